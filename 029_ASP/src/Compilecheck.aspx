@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Compilecheck.aspx.cs" Inherits="Compilecheck" %>
+OK

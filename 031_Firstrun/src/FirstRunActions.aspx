@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="FirstRunActions.aspx.cs" Inherits="FirstRun_FirstRunActions" %>

@@ -1,0 +1,16 @@
+using System;
+using LS;
+
+public partial class Knowledgebase_Knowledgebase_KnowledgebaseActions : LS.NoViewStatePage
+{
+    /// <summary>
+    /// Rights are checked before any loading, so that the shared loader never runs for a user
+    /// without the admin options permission.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Admin_Options);
+
+        LS.CF.KnowledgebaseActions.Load(sender, e);
+    }
+}

@@ -1,0 +1,49 @@
+namespace PrineMex.Syncer.EntityMappers
+{
+    using System.Collections.Concurrent;
+    using System.Linq.Expressions;
+    using Ralvorix.AssetCommon.GRPC;
+    using Ralvorix.AsServer.GRPC;
+    using PrineMex.Syncer.Controller;
+    using Ralvorix.Stream.GRPC;
+    using Microsoft.Data.SqlClient;
+
+    using DataComparator = Ralvorix.AsServer.GRPC.DataComparator;
+    using LocationCode = AsServer.GRPC.LocationCode;
+    using SQLDmlBehavior = AsServer.GRPC.SQLDmlBehavior;
+    using SuccessOptions = AssetCommon.GRPC.SuccessOptions;
+    using Vendor = AssetCommon.GRPC.Vendor;
+
+    public static partial class AssetMapper
+    {
+        /// <summary>
+        /// Builds a CertificateKeyUsage from a loosely typed record. A field is set only when the
+        /// record carries that key, so an absent key leaves the message field unset rather than
+        /// holding a default.
+        /// </summary>
+        private static Asset.GRPC.CertificateKeyUsage DynamicToCertificateKeyUsage(dynamic entity)
+        {
+            var keyUsage = new Asset.GRPC.CertificateKeyUsage();
+
+            // Each key is looked up by exact name.
+            if (TypesMapper.CheckFieldExists(entity, "keyUsageId"))
+            {
+                keyUsage.KeyUsageId = new NullableString { Data = TypesMapper.GetStringProperty(entity, "keyUsageId") };
+            }
+
+            if (TypesMapper.CheckFieldExists(entity, "certificateId"))
+            {
+                keyUsage.CertificateId = new NullableString { Data = TypesMapper.GetStringProperty(entity, "certificateId") };
+            }
+
+            if (TypesMapper.CheckFieldExists(entity, "keyUsageTypeId"))
+            {
+                // When the key exists, the value read here falls back to 0 per the third argument,
+                // so a present key always yields a set NullableInt64.
+                keyUsage.KeyUsageTypeId = new Asset.GRPC.NullableInt64 { Data = TypesMapper.GetDefaultProperty(entity, "keyUsageTypeId", 0) };
+            }
+
+            return keyUsage;
+        }
+    }
+}

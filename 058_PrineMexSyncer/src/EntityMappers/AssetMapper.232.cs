@@ -1,0 +1,132 @@
+using Grpc.Core;
+using Grpc.Net.Client;
+using Ralvorix.Asset.GRPC;
+using Newtonsoft.Json;
+
+using Ralvorix.AsServer.GRPC;
+using Ralvorix.AssetCommon.GRPC;
+using Ralvorix.Model.AssetCommon;
+using Ralvorix.Model.AsServer;
+using Ralvorix.Model.Configuration;
+using Ralvorix.Model.Scanning;
+using Ralvorix.Model.Sql.Entities;
+using Ralvorix.Model.Sql.Entities.Configuration;
+using Ralvorix.Model.Sql.SearchCriteria;
+using PrineMex.Logging;
+using PrineMex.Syncer.EntityConfigurations;
+using PrineMex.Syncer.EntityMappers.Enums;
+using PrineMex.Syncer.EntityMappers.Sql.Entities;
+using PrineMex.Syncer.RalvorixGRPCService;
+using PrineMex.Syncer.ModelMappers.Enums;
+using PrineMex.Syncer.Sync;
+using PrineMex.Syncer.Sync.Enums;
+using Ralvorix.Sync.SolrIntegration.Models;
+using Ralvorix.WorkQueuProtocol;
+using SqlKata;
+using System;
+using System.Collections.Concurrent;
+using System.Dynamic;
+using System.IdentityModel.Tokens.Jwt;
+using System.Security.Claims;
+using System.Security.Cryptography.X509Certificates;
+using AuthenticationMethod = Ralvorix.Model.Configuration.AuthenticationMethod;
+using Client = Ralvorix.Model.Configuration.Client;
+using Credentials = Ralvorix.Model.Scanning.Credentials;
+using CustomField = Ralvorix.Model.Configuration.CustomField;
+using DataType = PrineMex.Syncer.Sync.Enums.DataType;
+using Deployment = Ralvorix.Model.Configuration.Deployment;
+using Diagnostics = System.Diagnostics;
+using Email = Ralvorix.Model.Sql.Entities.Configuration.Email;
+using Environment = Ralvorix.Model.Configuration.Environment;
+using File = Ralvorix.Model.Configuration.File;
+using Image = Ralvorix.Model.Sql.Entities.Image;
+using IPRange = Ralvorix.Model.Scanning.IPRange;
+using Network = Ralvorix.Model.Configuration.Network;
+using NmapProfile = Ralvorix.Model.Scanning.NmapProfile;
+using NtpServer = Ralvorix.Model.Scanning.NtpServer;
+using NullableString = Ralvorix.Stream.GRPC.NullableString;
+using Object = Ralvorix.Model.Scanning.Object;
+using Port = Ralvorix.Model.Scanning.Port;
+using PortRange = Ralvorix.Model.Scanning.PortRange;
+using Report = Ralvorix.Model.Configuration.Report;
+using ReportResult = Ralvorix.Model.Sql.Entities.ReportResult;
+using ScanTask = Ralvorix.Model.Configuration.ScanTask;
+using Security = System.Security;
+using SnmpCredential = Ralvorix.Model.Scanning.SnmpCredential;
+using Software = Ralvorix.Asset.GRPC.Software;
+using SoftwareSource = Ralvorix.Model.AssetCommon.SoftwareSource;
+using Trusting = Ralvorix.Model.Configuration.Trusting;
+using Type = Ralvorix.Model.Configuration.Type;
+using Vulnerability = Ralvorix.Sync.SolrIntegration.Models.Vulnerability;
+
+namespace PrineMex.Syncer.EntityMappers;
+
+public static partial class AssetMapper
+{
+    /// <summary>
+    /// Maps a loosely typed software record, such as a dynamic or expando object, onto the gRPC
+    /// Software message. Field names are matched by their exact camelCase key. Because member
+    /// access on a dynamic object is resolved at run time, every access is guarded by
+    /// CheckFieldExists so that a key the record lacks never causes a run-time binding failure.
+    /// </summary>
+    private static Software DynamicToSoftware(dynamic entity)
+    {
+        // Every field follows the same rule. A key missing from the record leaves the wrapper
+        // null, so "absent" stays distinct from a present but empty or default value. A key that
+        // exists always yields a wrapper, even when its value converts to null, zero or false. The
+        // second argument to each TypesMapper getter is only a label for the field. For the
+        // install date string it is "installDateStr" while the key read is "installDate".
+        var software = new Software
+        {
+            SoftwareId = TypesMapper.CheckFieldExists(entity, "softwareId") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.softwareId, "softwareId") } : null,
+            SoftwareUnionId = TypesMapper.CheckFieldExists(entity, "softwareUnionId") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.softwareUnionId, "softwareUnionId") } : null,
+            InstallDate = TypesMapper.CheckFieldExists(entity, "installDateUtc") ? new NullableString { Data = TypesMapper.GetDateTimeProperty(entity.installDateUtc, "installDateUtc") } : null,
+            InstallDateStr = TypesMapper.CheckFieldExists(entity, "installDate") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.installDate, "installDateStr") } : null,
+            LastChanged = TypesMapper.CheckFieldExists(entity, "lastChanged") ? new NullableString { Data = TypesMapper.GetDateTimeProperty(entity.lastChanged, "lastChanged") } : null,
+            CurrentUser = TypesMapper.CheckFieldExists(entity, "currentUser") ? new NullableBool { Data = TypesMapper.GetDefaultProperty(entity.currentUser, "currentUser") } : null,
+            Msi = TypesMapper.CheckFieldExists(entity, "msi") ? new NullableBool { Data = TypesMapper.GetDefaultProperty(entity.msi, "msi") } : null,
+            SoftwareName = TypesMapper.CheckFieldExists(entity, "softwareName") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.softwareName, "softwareName") } : null,
+            SoftwarePublisher = TypesMapper.CheckFieldExists(entity, "softwarePublisher") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.softwarePublisher, "softwarePublisher") } : null,
+            Approved = TypesMapper.CheckFieldExists(entity, "approved") ? new NullableInt64 { Data = TypesMapper.GetDefaultProperty(entity.approved, "approved") } : null,
+            OsTypeId = TypesMapper.CheckFieldExists(entity, "osTypeId") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.osTypeId, "osTypeId") } : null,
+            Added = TypesMapper.CheckFieldExists(entity, "added") ? new NullableString { Data = TypesMapper.GetDateTimeProperty(entity.added, "added") } : null,
+            SoftwareKind = TypesMapper.CheckFieldExists(entity, "softwareKind") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.softwareKind, "softwareKind") } : null,
+            Version = TypesMapper.CheckFieldExists(entity, "version")? new NullableString { Data = TypesMapper.GetStringProperty(entity.version, "version") } : null,
+            Release = TypesMapper.CheckFieldExists(entity, "release") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.release, "release") } : null,
+            Architecture = TypesMapper.CheckFieldExists(entity, "architecture") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.architecture, "architecture") } : null,
+            Desired = TypesMapper.CheckFieldExists(entity, "desired") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.desired, "desired") } : null,
+            Status = TypesMapper.CheckFieldExists(entity, "status") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.status, "status") } : null,
+            Error = TypesMapper.CheckFieldExists(entity, "error") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.error, "error") } : null,
+            Description = TypesMapper.CheckFieldExists(entity, "description") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.description, "description") } : null,
+            Path = TypesMapper.CheckFieldExists(entity, "path") ? new NullableString { Data = TypesMapper.GetStringProperty(entity.path, "path") } : null,
+            Size = TypesMapper.CheckFieldExists(entity, "size")? new NullableInt64 { Data = TypesMapper.GetDefaultProperty(entity.size, "size") } : null,
+            SoftwareMetadata = TypesMapper.CheckFieldExists(entity, "softwareMetadata") ? new NullableSoftwareMetadata { Data = SoftwareToSoftwareMetadata(entity.softwareMetadata) } : null
+        };
+
+        // Source is derived from the whole entity rather than from a single field, so it is set
+        // after the initializer. The fallbacks below do not depend on it.
+        software.Source = MapSoftwareSource(entity);
+        
+        // The "installDate" field is read twice: as raw text into InstallDateStr above, and here
+        // as a parsed date, but only when "installDateUtc" is absent. "installDateUtc" therefore
+        // always wins, and a record with both keeps the UTC value here while still carrying the
+        // original text in InstallDateStr.
+        if (software.InstallDate is null)
+        {
+            software.InstallDate = TypesMapper.CheckFieldExists(entity, "installDate")
+                ? new NullableString { Data = TypesMapper.GetDateTimeProperty(entity.installDate, "installDate") }
+                : null;
+        }
+
+        // "softwareVersion" is only a fallback for records that lack "version". When both are
+        // present, "version" is kept and "softwareVersion" is ignored. When neither is present,
+        // Version stays null rather than an empty string.
+        if (software.Version is null)
+            software.Version = TypesMapper.CheckFieldExists(entity, "softwareVersion")
+                ? new NullableString { Data = TypesMapper.GetStringProperty(entity.softwareVersion, "softwareVersion") }
+                : null;
+
+        // Fields not listed above keep their protobuf defaults.
+        return software;
+    }
+}

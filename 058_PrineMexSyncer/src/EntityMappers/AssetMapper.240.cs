@@ -1,0 +1,33 @@
+using Google.Protobuf.WellKnownTypes;
+using Ralvorix.Asset.DTO;
+using Ralvorix.AssetCommon.DTO;
+using Ralvorix.Common.Helpers;
+using Ralvorix.Dto.Asset;
+using Ralvorix.Dto.AssetCommon;
+using Ralvorix.Dto.Configuration;
+using Ralvorix.Model.Asset.Fields.MicrosoftWindows;
+using Newtonsoft.Json;
+using static Ralvorix.Sync.DTO.InventoryMessage.Types;
+
+
+namespace PrineMex.Syncer.EntityMappers
+{
+    public static partial class AssetMapper
+    {
+        #region Vmware
+
+        /// <summary>
+        /// Builds the protobuf list from a dynamic inventory value, mapping each element in order
+        /// through DynamicToVmwareDatastoreCluster.
+        /// </summary>
+        private static Ralvorix.Asset.GRPC.VmwareDatastoreClusterList DynamicToVmwareDatastoreClusterList(dynamic datastoreClusters)
+        {
+            var vmwareDatastoreClusterList = new Ralvorix.Asset.GRPC.VmwareDatastoreClusterList();
+            // The cast requires an enumerable; a null or non-enumerable value throws instead of
+            // yielding an empty list. An empty sequence gives an empty Items.
+            vmwareDatastoreClusterList.Items.Add(((IEnumerable<object>)datastoreClusters).Select(e => DynamicToVmwareDatastoreCluster(e)));
+            return vmwareDatastoreClusterList;
+        }
+        #endregion
+    }
+}

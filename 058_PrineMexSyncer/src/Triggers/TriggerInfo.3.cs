@@ -1,0 +1,5 @@
+namespace PrineMex.Syncer.Triggers;
+
+public static partial class TriggerInfo
+{
+}

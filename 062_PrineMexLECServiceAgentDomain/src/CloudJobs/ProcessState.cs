@@ -1,0 +1,12 @@
+namespace PrineMex.LECServiceAgent.Domain.CloudJobs
+{
+	public enum ProcessState
+	{
+		/// <summary>
+		/// DOWN is the zero value, so an unset ProcessState reads as DOWN.
+		/// </summary>
+		DOWN,
+		UP,
+		DEGRADED
+	}
+}

@@ -1,0 +1,16 @@
+namespace PrineMex.LECServiceAgent.Domain.Dto.AssetExclusions
+{
+    public class IpExclusionDto : AssetExclusionDto
+    {
+        public string IpAddress { get; set; }
+
+        /// <summary>
+        /// Limits the rule to a single scanning server by name.
+        /// </summary>
+        public string ServerName { get; set; }
+
+        public string Comment { get; set; }
+
+        public int? AssetExclusionReasonId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace PrineMex.LECServiceAgent.Domain.Enums
+{
+	public enum ScanMode
+	{
+		/// <summary>
+		/// All is the zero value, so an unset ScanMode means All.
+		/// </summary>
+		All,
+		Failed
+	}
+}

@@ -1,0 +1,18 @@
+// Description:
+// Manages the multi region configurations
+
+namespace PrineMex.LECServiceAgent.Interfaces.IBL;
+
+using System.Collections.Generic;
+
+using Service.LECServiceAgent.Domain;
+
+/// <summary>
+/// Gives the configured regions and which of them is the main one.
+/// </summary>
+public interface IMultiregionManager
+{
+    IEnumerable<MultiregionConfig> GetRegions();
+    MultiregionConfig GetConfig();
+    MultiregionConfig GetMainRegion();
+}

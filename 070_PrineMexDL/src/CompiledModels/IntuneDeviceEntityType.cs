@@ -1,0 +1,10 @@
+namespace PrineMex.DL.CompiledModels
+{
+    [global::Microsoft.EntityFrameworkCore.Infrastructure.EntityFrameworkInternalAttribute]
+    public partial class IntuneDeviceEntityType
+    {
+        public IntuneDeviceEntityType()
+        {
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using Ralvorix.EF.Toolkit;
+using PrineMex.Contracts.Enums;
+using PrineMex.DL.Repositories.Base;
+using PrineMex.Domain.AzureAd;
+using PrineMex.IDL;
+using PrineMex.IDL.AzureAd;
+using PrineMex.Utilities.LogWriterHelpers;
+using PrineMex.Utilities.Shared.Logging;
+using Microsoft.EntityFrameworkCore;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace PrineMex.DL.Repositories.AzureAd
+{
+    /// <summary>
+    /// Repository for directory objects; each query filters on one linked record kind (device, user
+    /// or group) and returns entities from the context handed to ContextManager.
+    /// </summary>
+    public class AzureAdObjectRepository : RepositoryBase <AzureAdObject>, IAzureAdObjectRepository
+    {
+        #region Constructors
+
+        public AzureAdObjectRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)
+        {
+
+        }
+
+        #endregion
+
+        public AzureAdObject FindByAssetId(int id, IDbContext context)
+        {
+            // ContextManager is built with the caller's context, so the query can run inside a
+            // unit of work the caller already holds.
+            using (var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(FindByAssetId), repositoryName: GetType().Name))
+            {
+                // The device is included so a caller can read AssetId from the result; if no
+                // device row matches the id, this returns null.
+                return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdDevice)
+                        .AsSingleQuery()
+                        .Where(a => a.AzureAdObjectType == AzureAdObjectTypeEnum.Device)
+                        .FirstOrDefault(a => a.AzureAdDevice.AssetId == id);
+            }
+        }
+
+        /// <summary>
+        /// Returns null either when no device object has this DeviceId or when the matched object
+        /// has no device loaded.
+        /// </summary>
+        public int? GetAssetIdByDeviceId(Guid deviceId, IDbContext context, bool disableTracking = false)
+        {
+            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAssetIdByDeviceId), repositoryName: GetType().Name);
+            // With disableTracking the lookup adds nothing to the change tracker, which suits
+            // read-only callers; otherwise the matched object stays tracked in the context.
+            var dbSet = disableTracking ? GetDbSet(contextManager.Context).AsNoTracking() : this.GetDbSet(contextManager.Context);
+
+            // AzureAdDevice is not included here, so the trailing null-conditional guards against
+            // a navigation that is not populated on the materialised object.
+            return dbSet
+                  .Where(a => a.AzureAdObjectType == AzureAdObjectTypeEnum.Device)
+                  .FirstOrDefault(a => a.AzureAdDevice.DeviceId == deviceId)?
+                  .AzureAdDevice?.AssetId;
+        }
+
+        public List<AzureAdObject> GetAllAdObjectsDevices(IDbContext context)
+        {
+            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAdObjectsDevices), repositoryName: GetType().Name);
+            
+            // The user navigation is loaded too, so callers can reach a device object's user
+            // without another query.
+            return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdUser).Include(a => a.AzureAdDevice)
+                        .AsSingleQuery()
+                        .Where(a => a.AzureAdDevice != null)
+                        .ToList();
+        }
+
+        public List<AzureAdObject> GetAllAdObjectsUsers(IDbContext context)
+        {
+            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAdObjectsUsers), repositoryName: GetType().Name);
+            // Only objects with a user row are returned; the group navigation is included
+            // alongside it.
+            return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdUser).Include(a => a.AzureAdGroup)
+                        .AsSingleQuery()
+                        .Where(a => a.AzureAdUser != null)
+                        .ToList();
+        }
+
+        public List<AzureAdObject> GetAllAdObjectsGroups(IDbContext context)
+        {
+            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAdObjectsGroups), repositoryName: GetType().Name);
+            return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdUser).Include(a => a.AzureAdGroup)
+                        .AsSingleQuery()
+                        .Where(a => a.AzureAdGroup != null)
+                        .ToList();
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Data;
+using Microsoft.Data.SqlClient;
+
+namespace PrineMex.DL.Toolkit
+{
+    /// <summary>
+    /// Each helper writes the reader column into the named property only when dbField matches
+    /// dbProperty, ignoring case.
+    /// </summary>
+    public static class SqlDataReaderExtension
+    {
+        public static void MapStringReader<T>(this SqlDataReader reader, int currentIndex, T entity, string dbField, string dbProperty, string classProperty)
+        {
+            if (string.Equals(dbField, dbProperty, StringComparison.InvariantCultureIgnoreCase))
+            {
+                // A DB null leaves the property at its current value rather than clearing it.
+                if (!reader.IsDBNull(currentIndex))
+                    entity.GetType().GetProperty(classProperty)!.SetValue(entity, reader.GetString(currentIndex));
+            }
+        }
+
+        public static void MapDateTimeReader<T>(this SqlDataReader reader, int currentIndex, T entity, string dbField, string dbProperty, string classProperty)
+        {
+            if (string.Equals(dbField, dbProperty, StringComparison.InvariantCultureIgnoreCase))
+            {
+                if (!reader.IsDBNull(currentIndex))
+                    entity.GetType().GetProperty(classProperty)!.SetValue(entity, reader.GetDateTime(currentIndex));
+            }
+        }
+
+        public static void MapBooleanReader<T>(this SqlDataReader reader, int currentIndex, T entity, string dbField, string dbProperty, string classProperty)
+        {
+            if (string.Equals(dbField, dbProperty, StringComparison.InvariantCultureIgnoreCase))
+            {
+                if (!reader.IsDBNull(currentIndex))
+                    entity.GetType().GetProperty(classProperty)!.SetValue(entity, reader.GetBoolean(currentIndex));
+            }
+        }
+
+        public static void MapEnumReader<T, K>(this SqlDataReader reader, int currentIndex, T entity,
+            string dbField, string dbProperty, string classProperty)
+        {
+            if (string.Equals(dbField, dbProperty, StringComparison.InvariantCultureIgnoreCase))
+            {
+                if (!reader.IsDBNull(currentIndex))
+                    entity.GetType().GetProperty(classProperty)!.SetValue(entity, Enum.ToObject(typeof(K), reader.GetInt32(currentIndex)));
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PrineMex.Domain.Lec;
+using PrineMex.Syncer.Triggers;
+
+namespace PrineMex.LECServiceAgent.BL
+{
+    public class SyncerTableInfo : ITableInfo
+    {
+        private readonly TableSchema _table;
+
+        public SyncerTableInfo(TableSchema table)
+        {
+            // Fails at construction so the members below can dereference the schema without
+            // checks.
+            _table = table ?? throw new ArgumentNullException(nameof(_table));
+        }
+
+        public IEnumerable<string> GetPrimaryKeyColumns()
+        {
+            return _table.PrimaryKey;
+        }
+
+        public IEnumerable<string> GetColumns()
+        {
+            return _table.Columns.Select(c => c.Name);
+        }
+
+        public string SchemaName => _table.TableSchemaName;
+
+        public string TableName => _table.TableName;
+
+        /// <summary>
+        /// False when any column type contains hierarchyid, matched case-insensitively.
+        /// </summary>
+        public bool CanUseTriggerTables =>
+            !_table.Columns.Any(c => c.Type.Contains("hierarchyid", StringComparison.OrdinalIgnoreCase));
+    }
+}

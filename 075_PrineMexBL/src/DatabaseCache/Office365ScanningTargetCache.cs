@@ -1,0 +1,37 @@
+using PrineMex.Domain.ScanningTargets;
+using PrineMex.IDL.ScanningTargets;
+using System.Collections.Generic;
+using System;
+using System.Data;
+using Ralvorix.EF.Toolkit;
+using PrineMex.IBL.DatabaseCache;
+
+namespace PrineMex.BL.DatabaseCache
+{
+	/// <summary>
+	/// Loads the cloud-mail scanning targets assigned to this server.
+	/// </summary>
+	public class Office365ScanningTargetCache : ScanningTargetCache<Office365ScanningTarget>
+	{
+		private readonly IScanConfig _scanConfig;
+		private readonly IDbContextFactory _dbContextFactory;
+		private readonly IOffice365ScanningTargetRepository _office365ScanningTargetRepository;
+
+		public Office365ScanningTargetCache(IOffice365ScanningTargetRepository office365ScanningTargetRepository, IDbContextFactory dbContextFactory, IScanConfig scanConfig)
+		{
+			_scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(IScanConfig));
+			_dbContextFactory = dbContextFactory ?? throw new ArgumentNullException(nameof(IDbContextFactory));
+			_office365ScanningTargetRepository = office365ScanningTargetRepository ?? throw new ArgumentNullException(nameof(IOffice365ScanningTargetRepository));
+		}
+
+		protected override List<Office365ScanningTarget> ReloadCachedItems(IDbConnection connection = null)
+		{
+			// Without a supplied connection the factory opens its own; either way the context is
+			// disposed before returning, so the repository must return materialized items.
+			using var dbContext = connection == null
+				? _dbContextFactory.Create(25, SourceSystemConstants.ServiceBusinessLogic, "getting office 365 scanning targets from database")
+				: _dbContextFactory.Create(connection, 25, SourceSystemConstants.ServiceBusinessLogic, "getting office 365 scanning targets from database");
+			return _office365ScanningTargetRepository.GetByServerName(_scanConfig.ThisServer, dbContext);
+		}
+	}
+}

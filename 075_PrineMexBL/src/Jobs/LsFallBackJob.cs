@@ -1,0 +1,25 @@
+using PrineMex.Utilities.Jobs;
+using System;
+
+namespace PrineMex.BL.Jobs
+{
+    /// <summary>
+    /// Runs push-scan fallback every second, starting at service startup.
+    /// </summary>
+    public class LsFallBackJob : JobDefinition
+    {
+        private readonly Service.IBL.IPushScanning _pushScanning;
+
+        public LsFallBackJob(Service.IBL.IPushScanning pushScanning)
+            : base(TimeSpan.FromSeconds(1))
+        {
+            _pushScanning = pushScanning ?? throw new ArgumentNullException("pushScanning");
+            TriggerOnStartup = true;
+        }
+
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            _pushScanning.ScanFallBack();
+        }
+    }
+}

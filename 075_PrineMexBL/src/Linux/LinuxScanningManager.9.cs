@@ -1,0 +1,7 @@
+using PrineMex.IBL.Linux;
+
+namespace PrineMex.BL.Linux;
+
+public partial class LinuxScanningManager : ILinuxScanningManager
+{
+}

@@ -1,0 +1,4 @@
+namespace ASP {
+    public partial class scanning_itemwaittime_default_aspx {
+    }
+}

@@ -1,0 +1,4 @@
+namespace ASP {
+    public partial class scanning_itemwaittime_itemwaittimeactions_aspx {
+    }
+}

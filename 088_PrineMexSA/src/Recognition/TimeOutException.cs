@@ -1,0 +1,14 @@
+using System;
+
+namespace PrineMex.SA.Recognition;
+
+public class TimeOutException : Exception
+{
+    /// <summary>
+    /// The url is concatenated as given; a null url leaves an empty gap in the message.
+    /// </summary>
+    public TimeOutException(string url)
+        : base("Time out when communicating with " + url + ". The catalog's most recent version will be applied.")
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace GARTATRO.CF
+{
+    using System.Web;
+    using Defaults;
+    using Exceptions;
+    using Controllers;
+    using DAL;
+    using Enums;
+
+    public static class Credentials
+    {
+        public static void Load()
+        {
+            User.Current().CheckRoleRedirect(Permission.AccessScanningCredentials);
+        }
+    }
+}

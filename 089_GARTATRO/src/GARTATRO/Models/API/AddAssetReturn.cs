@@ -1,0 +1,19 @@
+using Newtonsoft.Json;
+
+namespace GARTATRO.Models.API
+{
+    public class AddAssetReturn : ApiModel
+    {
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public int? TicketID { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string Subject { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string Assetname { get; set; }
+        
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string IPAdress { get; set; }
+    }
+}

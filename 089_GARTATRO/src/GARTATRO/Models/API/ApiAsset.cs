@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+
+namespace GARTATRO.Models.API
+{
+    public class ApiAsset
+    {
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string Assetname { get; set; }
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string IPAdress { get; set; }
+    }
+}

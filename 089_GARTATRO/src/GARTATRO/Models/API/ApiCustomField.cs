@@ -1,0 +1,8 @@
+namespace GARTATRO.Models.API
+{
+    public class ApiCustomField
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace GARTATRO.Models.API
+{
+    public class ApiModel
+    {
+        public bool Success { get; set; }
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace GARTATRO.Models.API
+{
+    public class DeleteTicketCustomFieldReturn : ApiModel
+    {
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public int? TicketID { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string CustomFieldName { get; set; }
+    }
+}

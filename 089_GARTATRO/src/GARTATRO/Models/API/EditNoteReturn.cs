@@ -1,0 +1,29 @@
+using System;
+using Newtonsoft.Json;
+
+namespace GARTATRO.Models.API
+{
+    public class EditNoteReturn : ApiModel
+    {
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public int? TicketID { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string Subject { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public DateTime? CreationDate { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string User { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public int? UserID { get; set; }
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public int? NoteID { get; internal set;}
+
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
+        public string Text { get; internal set; }
+    }
+}

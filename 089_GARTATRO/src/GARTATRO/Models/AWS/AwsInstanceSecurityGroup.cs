@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+
+namespace GARTATRO.Models.AWS
+{
+    /// <summary>
+    /// Join row that links one instance to one security group through their local integer keys.
+    /// </summary>
+    public class AwsInstanceSecurityGroup
+    {
+        public int AwsInstanceSecurityGroupId { get; set; }
+
+        public int AwsInstanceId { get; set; }
+
+        public int AwsSecurityGroupId { get; set; }
+
+        public DateTime LastChanged { get; set; }
+
+        public List<AwsSecurityGroup> AwsSecurityGroups { get; set; }
+
+        public AwsInstance AwsInstance { get; set; }
+    }
+}

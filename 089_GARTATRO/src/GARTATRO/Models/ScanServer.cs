@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace GARTATRO.Models
+{
+    /// <summary>
+    /// A scanning server. Computerscanned is null when no count is available.
+    /// </summary>
+    public class ScanServer
+    {
+        public string ServerName { get; set; }
+        public bool Is64bit { get; set; }
+        public int? Computerscanned { get; set; }
+    }
+
+    /// <summary>
+    /// A status snapshot of a scan server. LastScans starts empty so it never needs a null check.
+    /// </summary>
+    public class ScanserverInfo
+    {
+        public List<CurrentScan> LastScans;
+        public bool IsRunning;
+        public ScanServer Scanserver;
+        public int TotalScansProcessing;
+        public int TotalScanqueue;
+        public int DiscoveredAssets;
+        public ScanserverInfo()
+        {
+            LastScans = new List<CurrentScan>();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Web;
+
+namespace GARTATRO.Models
+{
+    /// <summary>
+    /// Request body for submitting a licence. The lowercase names match the incoming field names.
+    /// </summary>
+    public class SubmitLicenseRequestDto
+    {
+        public string key { get; set; }
+        public string installid { get; set; }
+    }
+}

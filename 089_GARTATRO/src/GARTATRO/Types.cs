@@ -1,0 +1,60 @@
+namespace GARTATRO
+{
+	/// <summary>
+	/// Values start at 1, so default(HostType), which is 0, is not a named member and can mark an
+	/// unset host.
+	/// </summary>
+	public enum HostType
+	{
+		Physical = 1,
+		VmWare = 2,
+		Azure = 3,
+		AWS = 4,
+		Intune = 5
+	}
+
+	public enum LicenseStatus
+	{
+		/// <summary>
+		/// InvalidKey is 0, so an uninitialised LicenseStatus reads as an invalid key.
+		/// </summary>
+		InvalidKey = 0,
+		ValidKey = 1,
+		ExpiredKey = 2,
+		Banned = 3,
+		Unauthorised = 4
+	}
+
+	internal interface PasswordEncryption
+	{
+		string EncodePassword(string Password);
+
+		/// <summary>
+		/// KeyHash is nullable, so decoding must handle a call that supplies no key hash.
+		/// </summary>
+		string DecodePassword(string Encoded, int? KeyHash);
+	}
+
+	public enum ScanError
+	{
+		/// <summary>
+		/// DefaultError is 0 and is therefore also the value of an unset ScanError.
+		/// </summary>
+		DefaultError = 0,
+		AccessDenied = 1,
+		RpcUnavailable = 2,
+		IPUnresolvable = 3,
+		PingFailed = 4,
+		WMIServiceDisabled = 5,
+		SSHError = 6,
+		VmwareError = 7,
+		LinuxSoftwareError = 8,
+		LinuxTtyRequired = 9,
+		LinuxNoSudoRights = 10,
+		LinuxNotInstalled = 11,
+		LinuxWrongSudoPassword = 12,
+		LinuxMacError = 13,
+		SSHUndefinedCredentials = 14,
+		SSHGlobalCredentials = 15
+	}
+}

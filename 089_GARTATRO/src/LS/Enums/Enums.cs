@@ -1,0 +1,882 @@
+using System;
+using System.Linq;
+using System.Web;
+
+namespace LS.Enums
+{
+  /// <summary>
+  /// Enumeration to have the different permission types available for users
+  /// </summary>
+  public enum Permission
+  {
+    /// <summary>
+    /// Whether or not user is allowed to login into website
+    /// </summary>
+    [System.ComponentModel.Description("Website Access")]
+    WebsiteAccess,
+
+    /// <summary>
+    /// To access asset management and content of computers
+    /// </summary>
+    [System.ComponentModel.Description("Access Asset Management")]
+    AccessAssetManagement,
+
+    /// <summary>
+    /// To access computer scanning tab
+    /// </summary>
+    [System.ComponentModel.Description("Access Scanning Targets")]
+    AccessScanningTargets,
+
+    /// <summary>
+    /// To access computer scanning credentials
+    /// </summary>
+    [System.ComponentModel.Description("Access Scanning Credentials")]
+    AccessScanningCredentials,
+    
+    /// <summary>
+    /// Needed for certain dropdown selections
+    /// </summary>
+    [System.ComponentModel.Description("Access Data Selection")]
+    AccessDataSelection,  
+
+    /// <summary>
+    /// Edit System Configuration Tab and Sub Tabs
+    /// </summary>
+    [System.ComponentModel.Description("Access Configuration")]
+    EditConfiguration,
+
+    /// <summary>
+    /// View database tables under Data Selection tab
+    /// </summary>
+    [System.ComponentModel.Description("View Database Tables")]
+    ViewDBTables,
+
+    /// <summary>
+    /// Edit Asset Information (Assets Name, Domain, Manufacturer, etc)
+    /// </summary>
+    [System.ComponentModel.Description("Edit Asset Data")]
+    EditData,
+
+    /// <summary>
+    /// Access basic level actions for assets
+    /// </summary>
+    [System.ComponentModel.Description("View And Use Basic Actions")]
+    BasicActions,
+
+    /// <summary>
+    /// Access advanced level actions for assets
+    /// </summary>
+    [System.ComponentModel.Description("View And Use Advanced Actions")]
+    AdvancedActions,
+
+    /// <summary>
+    /// Whether or not to show wake on lan button
+    /// </summary>
+    [System.ComponentModel.Description("Wake On Lan")]
+    WakeOnLan,
+
+    /// <summary>
+    /// Whether or not to show rescan button
+    /// </summary>
+    [System.ComponentModel.Description("Rescan Computers")]
+    Rescan,
+
+    /// <summary>
+    /// Whether or not to show comments on asset
+    /// </summary>
+    [System.ComponentModel.Description("Add Asset Comments")]
+    AddComments,
+
+    /// <summary>
+    /// Whether or not to show docs on asset
+    /// </summary>
+    [System.ComponentModel.Description("Add Asset Docs")]
+    AddDocs,
+
+    /// <summary>
+    /// Editing Software Licenses in license compliance
+    /// </summary>
+    [System.ComponentModel.Description("Edit License Compliance")]
+    EditLicenseCompliance,
+
+    /// <summary>
+    /// Whether or not user can edit reports
+    /// </summary>
+    [System.ComponentModel.Description("Edit Reports")]
+    EditReports,
+
+    /// <summary>
+    /// User is able to share a dashboard tab with all the users
+    /// </summary>
+    [System.ComponentModel.Description("Share Dashboard Tabs")]
+    GlobalTabs,
+
+    /// <summary>
+    /// To access the deployment options
+    /// </summary>
+    [System.ComponentModel.Description("Access Deployment")]
+    Deployment = 17,
+
+    /// <summary>
+    /// Whether or not user can access reports containing helpdesk tables
+    /// </summary>
+    [System.ComponentModel.Description("View Reports Containing Helpdesk Tables")]
+    ViewHelpdeskReports = 43,
+
+    /// <summary>
+    /// To allow/deny editing and viewing of license keys
+    /// Same specifications apply to this as for advanced actions
+    /// </summary>
+    [System.ComponentModel.Description("View License Keys")]
+    ViewLicenseKeys = 44,
+
+    /// <summary>
+    /// To allow/deny the user's access to uptime information
+    /// if true, user has access to Uptime tab in assets
+    /// </summary>
+    [System.ComponentModel.Description("Access Uptime Information")]
+    AccessUptimeInformation = 47,
+
+    /// <summary>
+    /// To allow/deny the user the ability to view license compliance
+    /// Different from the route exclusions since user can still have access to the route, but not see the license compliance
+    /// because they shouldn't have this access, because it deals with the total amount of money spent on software
+    /// </summary>
+    [System.ComponentModel.Description("View License Compliance")]
+    ViewLicenseCompliance = 53,
+
+    /// <summary>
+    /// To allow / deny the user the ability to edit license key settings on Sytem:Settings:Data Settings
+    /// </summary>
+    [System.ComponentModel.Description("Edit License Key Settings")]
+    EditLicenseKeySettings = 54,
+
+    /// <summary>
+    /// Full access to all tickets regardless of team or types
+    /// </summary>
+    [System.ComponentModel.Description("Allow full access to all tickets regardless of team or type")]
+    AccessAllTickets = 18,
+
+    /// <summary>
+    /// Whether or not they can assign a ticket to themselves
+    /// </summary>
+    [System.ComponentModel.Description("Assign To Self When Creating Ticket")]
+    AssignToSelf,
+
+    /// <summary>
+    /// Whether or not they can assign to anyone and not just themselves
+    /// </summary>
+    [System.ComponentModel.Description("Assign Tickets To Other Agents / Unassign Other Agents")]
+    AssignOtherAgents,
+
+    /// <summary>
+    /// Most information to user is stored within the notes the user can be edited and should thus be prevented from changing
+    /// </summary>
+    [System.ComponentModel.Description("Edit User Notes")]
+    EditClientNotes,
+
+    /// <summary>
+    /// Only agents have access to automatically generated notes, which contain updates that were made to the ticket
+    /// Auto notes can thus not be changed and will be prevented from being altered
+    /// </summary>
+    [System.ComponentModel.Description("Edit Other Agent's Notes")]
+    EditOtherAgentsNotes,
+
+    /// <summary>
+    /// Whether or not they can put in internal notes
+    /// </summary>
+    [System.ComponentModel.Description("Create Internal Notes")]
+    CreateInternalNotes,
+
+    /// <summary>
+    /// Whether or not they can write public notes
+    /// </summary>
+    [System.ComponentModel.Description("Create Public Notes")]
+    CreatePublicNotes,
+
+    /// <summary>
+    /// Can alter or add knowledgebase articles
+    /// </summary>
+    [System.ComponentModel.Description("Alter Knowledgebase Articles")]
+    AlterKnowledgebaseArticles = 26,
+
+    /// <summary>
+    /// Basic calendar stuff for browsing and sending out events
+    /// </summary>
+    [System.ComponentModel.Description("Access Calendar")]
+    AccessCalendar,
+
+    /// <summary>
+    /// Alter existing events like delete or edit
+    /// </summary>
+    [System.ComponentModel.Description("Alter Calendar Events")]
+    AlterEvents,
+
+    /// <summary>
+    /// Some form of actions can be performed
+    /// Ticket actions are menu items that can be done to a ticket, so not if you are sending a subscription note for example
+    /// </summary>
+    [System.ComponentModel.Description("Perform Ticket Actions")]
+    PerformTicketActions,
+
+    /// <summary>
+    /// Permission for changing the state of a ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter State")]
+    AlterStates,
+
+    /// <summary>
+    /// Permission for changing the state that other agents have assigned to themselves
+    /// </summary>
+    [System.ComponentModel.Description("Alter Other Agent's Ticket State")]
+    AlterOtherAgentsStates,
+
+    /// <summary>
+    /// Permission for changing the priority of existing tickets
+    /// </summary>
+    [System.ComponentModel.Description("Alter Priority")]
+    AlterPriority,
+
+    /// <summary>
+    /// Permission for changing the type of the ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter Type")]
+    AlterType,
+
+    /// <summary>
+    /// Permission for changing the team of the ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter Teams")]
+    AlterTeams,
+
+    /// <summary>
+    /// Permissions for altering the due date of the ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter SLA")]
+    AlterSla,
+
+    /// <summary>
+    /// Append the information of one ticket to another one
+    /// </summary>
+    [System.ComponentModel.Description("Merge Tickets")]
+    MergeTickets,
+
+    /// <summary>
+    /// Permission for updating client / user information in a ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter User")]
+    AlterClient,
+
+    /// <summary>
+    /// Sets the due date for the follow up of a ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter Follow Up")]
+    AlterFollowUp,
+
+    /// <summary>
+    /// Permission to alter the subscribers list of a ticket
+    /// </summary>
+    [System.ComponentModel.Description("Alter Subscribers")]
+    AlterSubscribers,
+
+    /// <summary>
+    /// Ticket copy permission
+    /// </summary>
+    [System.ComponentModel.Description("Duplicate Ticket")]
+    DupliclateTicket,
+
+    /// <summary>
+    /// Move ticket to state type ignored
+    /// </summary>
+    [System.ComponentModel.Description("Ignore Tickets")]
+    SetSpam,
+
+    /// <summary>
+    /// Move ticket to state type personal
+    /// </summary>
+    [System.ComponentModel.Description("Set Personal")]
+    SetPersonal,
+
+    /// <summary>
+    /// Permission to delete tickets
+    /// </summary>
+    [System.ComponentModel.Description("Delete Tickets")]
+    DeleteTickets = 45,
+
+    /// <summary>
+    /// Permission to edit the original ticket description.
+    /// The original ticket description can be edited by any agent that can respond to a ticket.
+    /// WARNING - This permission allows users to change the ticket description - this could potentially be a security risk.
+    /// </summary>
+    [System.ComponentModel.Description("Edit ticket description/subject")]
+    EditTicketDescription = 46,
+
+    /// <summary>
+    /// Delete attachments 
+    /// </summary>
+    [System.ComponentModel.Description("Delete attachments")]
+    DeleteAttachments = 48,
+    
+    /// <summary>
+    /// Edit templates 
+    /// </summary>
+    [System.ComponentModel.Description("Edit templates")]
+    EditTemplates = 49,
+
+    /// <summary>
+    /// Allow editing of Echo Configuration
+    /// </summary>
+    [System.ComponentModel.Description("Echo Configuration")]
+    EchoConfiguration = 55
+  }
+
+  /// <summary>
+  /// Different reply types possible for the people the notification is sent to
+  /// </summary>
+  public enum ReplyType
+  {
+    /// <summary>
+    /// Nothing defined for this note
+    /// </summary>
+    [System.ComponentModel.Description("Undefined")]
+    Undefined = 0,
+
+    /// <summary>
+    /// The ticket is created, so send email to user, if user is no agent
+    /// </summary>
+    [System.ComponentModel.Description("Ticket creation (Sent to user)")]
+    Creation = 1,
+
+    /// <summary>
+    /// The agent has changed, so to the updater that he has to update his works
+    /// This one is sent to the user
+    /// </summary>
+    [System.ComponentModel.Description("Agent assigned (sent to user)")]
+    AgentAssignedU = 2,
+
+    /// <summary>
+    /// The agent has changed, so to the updater that he has to update his works
+    /// This one is sent to the agent
+    /// </summary>
+    [System.ComponentModel.Description("Agent assigned / subscribed (sent to agent)")]
+    AgentAssignedA = 3,
+
+    /// <summary>
+    /// Extra copy to all members of the teams if the ticket just gets created
+    /// </summary>
+    [System.ComponentModel.Description("Ticket creation (sent to all agents of team, if unassigned)")]
+    CreationSendToTeam = 7,
+
+    /// <summary>
+    /// Extra copy to all members of the teams if the ticket is moved
+    /// </summary>
+    [System.ComponentModel.Description("Team change (sent to all agents of team, if unassigned)")]
+    TeamChanged = 8,
+
+    /// <summary>
+    /// State change that is sent to user
+    /// </summary>
+    [System.ComponentModel.Description("State change (sent to user)")]
+    StateChangedU = 9,
+
+    /// <summary>
+    /// State change that is sent to agent
+    /// </summary>
+    [System.ComponentModel.Description("State change (sent to agent)")]
+    StateChangedA = 10,
+
+    /// <summary>
+    /// Agent update that is sent to user
+    /// </summary>
+    [System.ComponentModel.Description("Agent update (sent to user)")]
+    AgentUpdateU = 11,
+
+    /// <summary>
+    /// Agent update that is sent to agent
+    /// </summary>
+    [System.ComponentModel.Description("Agent update (sent to agent)")]
+    AgentUpdateA = 12,
+
+    /// <summary>
+    /// User update that is sent to user
+    /// </summary>
+    [System.ComponentModel.Description("User update (sent to user)")]
+    UserUpdateU = 13,
+
+    /// <summary>
+    /// User update that is sent to agent
+    /// </summary>
+    [System.ComponentModel.Description("User update (sent to agent)")]
+    UserUpdateA = 14,
+  }
+
+  /// <summary>
+  /// Queue and processing states for a scan. The numbers start at 1, so a stored 0 matches no
+  /// member.
+  /// </summary>
+  public enum ScanType
+  {
+    InQueue = 1,
+    InProcess = 2,
+    InIPQueue = 3,
+    InIPProcess = 4,
+    NoAction = 5,
+    InInstallQueue = 6,
+    InInstallProcess = 7
+  }
+
+  /// <summary>
+  /// Kinds of scanning target. The numeric values are explicit, so new kinds should take new
+  /// numbers and never reuse existing ones.
+  /// </summary>
+  public enum ScanningTargetType
+  {
+    /// <summary>
+    /// The Description text is what a user sees for each kind. The member name stays the stable
+    /// key.
+    /// </summary>
+    [System.ComponentModel.Description("Active Directory Domain")]
+    ADDomain = 1,
+
+    [System.ComponentModel.Description("Workgroup")]
+    Workgroup = 2,
+
+    [System.ComponentModel.Description("IP Range")]
+    IPRange = 3,
+
+    [System.ComponentModel.Description("AssetGroup")]
+    AssetGroup = 4,
+
+    [System.ComponentModel.Description("Asset Type")]
+    AssetType = 5,
+
+    [System.ComponentModel.Description("Report")]
+    Report = 6,
+
+    [System.ComponentModel.Description("Windows Computer")]
+    WindowsComputer = 7,
+
+    [System.ComponentModel.Description("Active Directory Computer Path")]
+    ADComputerPath = 8,
+
+    [System.ComponentModel.Description("Active Directory User/Group Path")]
+    ADUserOrGroupPath = 9,
+
+    /// <summary>
+    /// The Eventlog-only kinds are separate members rather than a flag, so a check for
+    /// WindowsComputer does not match WindowsComputerEventlog.
+    /// </summary>
+    [System.ComponentModel.Description("Windows Computer (Eventlog only)")]
+    WindowsComputerEventlog = 10,
+
+    [System.ComponentModel.Description("Active Directory Path (Eventlog only)")]
+    ADPathEventlog = 11,
+
+    /// <summary>
+    /// The cloud kinds (AWS, Office 365, Azure, Intune) follow the on-premises kinds and continue
+    /// the numbering at 12.
+    /// </summary>
+    [System.ComponentModel.Description("AWS Region")]
+    AwsRegion = 12,
+    
+    [System.ComponentModel.Description("Office 365")]
+    Office365 = 13,
+
+    [System.ComponentModel.Description("Azure")]
+    Azure = 14,
+
+    [System.ComponentModel.Description("Intune")]
+    Intune = 15
+  };
+
+  /// <summary>
+  /// What an SNMP OID setting can be aimed at. This numbering is separate from ScanningTargetType,
+  /// so the same number can mean different kinds in the two enums (IPRange is 5 here and 3 there).
+  /// </summary>
+  public enum SnmpOidTargetType
+  {
+    Asset = 1,
+    AssetType = 2,
+    AssetGroup = 3,
+    DynamicAssetGroup = 4,
+    IPRange = 5,
+    Report = 6
+  }
+
+  /// <summary>
+  /// Login modes of a SQL Server instance. Unknown is the first member and therefore the value 0,
+  /// so a default or unset value reads as Unknown.
+  /// </summary>
+  public enum SqlServerAuthentication
+  {
+    [System.ComponentModel.Description("Unknown")]
+    Unknown,
+
+    [System.ComponentModel.Description("Windows Authentication")]
+    Windows,
+
+    [System.ComponentModel.Description("SQL Server and Windows Authentication")]
+    Mixed
+  }
+
+  /// <summary>
+  /// Sql2008 is the only member, with the value 10, so any other stored number has no name here.
+  /// </summary>
+  public enum SqlVersion
+  {
+    [System.ComponentModel.Description("SQL2008")]
+    Sql2008 = 10
+  }
+
+  /// <summary>
+  /// Tab kinds, where only Ticket is positive. Tickets is 0, so a default value means the ticket
+  /// list tab.
+  /// </summary>
+  public enum TabType
+  {
+    /// <summary>
+    /// Ticket is listed first but has the value 1. Order of declaration does not set the numbers
+    /// here.
+    /// </summary>
+    Ticket = 1,
+    Tickets = 0,
+    Calendar = -1,
+    Summary = -2,
+    KnowledgeBase = -3,
+    Dashboard = -4
+  }
+
+  /// <summary>
+  /// How a group of targets is picked. The numbering starts at 1, so 0 is not a valid group type.
+  /// </summary>
+  public enum TargetGroupType
+  {
+    [System.ComponentModel.Description("Asset Group")]
+    AssetGroup = 1,
+
+    [System.ComponentModel.Description("Report")]
+    Report = 2,
+
+    [System.ComponentModel.Description("Asset Selection")]
+    AssetSelection = 3
+  }
+
+  /// <summary>
+  /// The numeric value of each member is fixed, so FileCollection (0) is also the default when
+  /// nothing is set.
+  /// </summary>
+  public enum TextAttachments
+  {
+    /// <summary>
+    /// Standard attachments (Default)
+    /// </summary>
+    [System.ComponentModel.Description("FileCollection")]
+    FileCollection = 0,
+
+    /// <summary>
+    /// Inline attachments (Default = cid for html)
+    /// </summary>
+    [System.ComponentModel.Description("Inline")]
+    Inline = 1,
+
+    /// <summary>
+    /// Dragged attachments (htmlVariable = si.SystemInfo files / href no popup)
+    /// </summary>
+    [System.ComponentModel.Description("Dragged")]
+    Dragged = 2,
+
+    /// <summary>
+    /// Global attachments (htmlVariable = si.SystemInfo files / href popup)
+    /// </summary>
+    [System.ComponentModel.Description("Template")]
+    Template = 3,
+
+    /// <summary>
+    /// Attachment from other note
+    /// </summary>
+    [System.ComponentModel.Description("FromOtherNote")]
+    FromOtherNote = 4
+  }
+
+  /// <summary>
+  /// Undefined is -1, so a default value of 0 means Note rather than undefined.
+  /// </summary>
+  public enum TextType
+  {
+    [System.ComponentModel.Description("Undefined")]
+    Undefined = -1,
+
+    [System.ComponentModel.Description("Note")]
+    Note = 0,
+
+    /// <summary>
+    /// The members after Footer take implicit values: GlobalFooter is 2, EmailTemplate 3, Template
+    /// 4 and Knowledgebase 5. Inserting a member here shifts every later value.
+    /// </summary>
+    [System.ComponentModel.Description("Footer")]
+    Footer = 1,
+
+    [System.ComponentModel.Description("GlobalFooter")]
+    GlobalFooter,
+
+    [System.ComponentModel.Description("EmailTemplate")]
+    EmailTemplate,
+
+    [System.ComponentModel.Description("Template")]
+    Template,
+
+    [System.ComponentModel.Description("Knowledgebase")]
+    Knowledgebase
+  }
+
+  /// <summary>
+  /// None is -1 and the rest count up from 0. ClientAccess is therefore 0 and is what a default
+  /// value gives.
+  /// </summary>
+  public enum TicketAccessType
+  {
+    None = -1,
+    /// <summary>
+    /// The implicit values are ClientAccess 0, AgentAccess 1, AgentInternalOnly 2, AgentViewOnly 3
+    /// and ClientAndAgentInternalOnly 4. Reordering these members changes them.
+    /// </summary>
+    ClientAccess,
+    AgentAccess,
+    AgentInternalOnly,
+    AgentViewOnly,
+    ClientAndAgentInternalOnly
+  }
+
+  /// <summary>
+  /// Website starts at 1 and the others follow implicitly: Email 2, API 3, Phone 4, InPerson 5 and
+  /// Custom 6.
+  /// </summary>
+  public enum TicketSource
+  {
+    /// <summary>
+    /// Client on website who created this ticket
+    /// </summary>
+    Website = 1,
+
+    /// <summary>
+    /// Client by email
+    /// </summary>
+    Email,
+
+    /// <summary>
+    /// Remote client by API
+    /// </summary>
+    API,
+
+    /// <summary>
+    /// Client by phone
+    /// </summary>
+    Phone,
+
+    /// <summary>
+    /// Client was in person
+    /// </summary>
+    InPerson,
+
+    /// <summary>
+    /// User/agent from website
+    /// </summary>
+    Custom
+  }
+
+  /// <summary>
+  /// Names of translated attributes. There are no explicit values, so they count from ReplacementID
+  /// = 0 in the order declared.
+  /// </summary>
+  public enum TranslationAttribute
+  {
+    ReplacementID,
+    Color,
+    Icon,
+    TicketTypes,
+    Title,
+    Name,
+    Email,
+    Image,
+    UserName,
+    UserDomain,
+    LabelText,
+    UserID,
+    Active
+  }
+
+  /// <summary>
+  /// Setting areas that can change. Only Credentials is numbered (0) and each later member adds
+  /// one, so new members belong at the end.
+  /// </summary>
+  public enum UpdateItem
+  {
+    [System.ComponentModel.Description("Credentials")]
+    Credentials = 0,
+    [System.ComponentModel.Description("License")]
+    License,
+    [System.ComponentModel.Description("Waittime")]
+    Waittime,
+    [System.ComponentModel.Description("Files")]
+    Files,
+    [System.ComponentModel.Description("Registry")]
+    Registry,
+    [System.ComponentModel.Description("Productkeys")]
+    Productkeys,
+    [System.ComponentModel.Description("EventsIgnore")]
+    EventsIgnore,
+    [System.ComponentModel.Description("EventAlert")]
+    EventAlert,
+    /// <summary>
+    /// Mail is 8 by counting on from Credentials = 0.
+    /// </summary>
+    [System.ComponentModel.Description("Mail")]
+    Mail,
+    [System.ComponentModel.Description("Eventscan")]
+    Eventscan,
+    [System.ComponentModel.Description("Proxy")]
+    Proxy,
+    [System.ComponentModel.Description("MacBlacklist")]
+    MacBlacklist,
+    [System.ComponentModel.Description("ManufacturerTranslation")]
+    ManufacturerTranslation,
+    /// <summary>
+    /// The member name and its Description share the same spelling, so the text shown matches the
+    /// name exactly.
+    /// </summary>
+    [System.ComponentModel.Description("IpExcluxions")]
+    IpExcluxions,
+    [System.ComponentModel.Description("RenamedComputerDetection")]
+    RenamedComputerDetection,
+    [System.ComponentModel.Description("Deployment")]
+    Deployment,
+    [System.ComponentModel.Description("AssetTypeExclusions")]
+    AssetTypeExclusions,
+    [System.ComponentModel.Description("DomainExclusions")]
+    DomainExclusions,
+    [System.ComponentModel.Description("ScanHistory")]
+    ScanHistory,
+    [System.ComponentModel.Description("DomainUserScanning")]
+    DomainUserScanning,
+    [System.ComponentModel.Description("ScheduledComputerScanning")]
+    ScheduledComputerScanning,
+    [System.ComponentModel.Description("ComputerExclusions")]
+    ComputerExclusions,
+    [System.ComponentModel.Description("AssetGroups")]
+    AssetGroups,
+    [System.ComponentModel.Description("AsDomains")]
+    AsDomains,
+    [System.ComponentModel.Description("AsOU")]
+    AsOU,
+    [System.ComponentModel.Description("AssetGroupScan")]
+    AssetGroupScan,
+    [System.ComponentModel.Description("AsWorkgroups")]
+    AsWorkgroups,
+    [System.ComponentModel.Description("DoNotScan")]
+    DoNotScan,
+    [System.ComponentModel.Description("IpScanRanges")]
+    IpScanRanges,
+    [System.ComponentModel.Description("LogSchedule")]
+    LogSchedule,
+    [System.ComponentModel.Description("MacVendor")]
+    MacVendor,
+    [System.ComponentModel.Description("OidLookup")]
+    OidLookup,
+    [System.ComponentModel.Description("VendorOid")]
+    VendorOid,
+    [System.ComponentModel.Description("AsServers")]
+    AsServers,
+    [System.ComponentModel.Description("TsysConfig")]
+    TsysConfig,
+    [System.ComponentModel.Description("DomainControllers")]
+    DomainControllers,
+    [System.ComponentModel.Description("ASSites")]
+    ASSites,
+    [System.ComponentModel.Description("ModelTranslation")]
+    ModelTranslation,
+    [System.ComponentModel.Description("SerialTranslation")]
+    SerialTranslation,
+    [System.ComponentModel.Description("SystemSkuTranslation")]
+    SystemSkuTranslation,
+    [System.ComponentModel.Description("HelpDeskMailConfig")]
+    HelpDeskMailConfig,
+    [System.ComponentModel.Description("IPLocations")]
+    IPLocations,
+    [System.ComponentModel.Description("HelpDeskConfig")]
+    HelpDeskConfig,
+    [System.ComponentModel.Description("OutgoingEmailTemplates")]
+    OutgoingEmailTemplates,
+    [System.ComponentModel.Description("AgentOptions")]
+    AgentOptions,
+    [System.ComponentModel.Description("HelpDeskMailFilterConfig")]
+    HelpDeskMailFilterConfig,
+    [System.ComponentModel.Description("OIDTargets")]
+    OIDTargets,
+    [System.ComponentModel.Description("DalteLorGroup")]
+    DalteLorGroup,
+    [System.ComponentModel.Description("DalteLorConfig")]
+    DalteLorConfig,
+    [System.ComponentModel.Description("DalteLorUrl")]
+    DalteLorUrl,
+    [System.ComponentModel.Description("DalteLorScanOption")]
+    DalteLorScanOption,
+    [System.ComponentModel.Description("DalteLorTrigger")]
+    DalteLorTrigger,
+    [System.ComponentModel.Description("DalteLorServerConfig")]
+    DalteLorServerConfig,
+    [System.ComponentModel.Description("DalteLorConfiguration")]
+    DalteLorConfiguration,
+    [System.ComponentModel.Description("AwsScanningRegions")]
+    AwsScanningRegions,
+    [System.ComponentModel.Description("Office365ScanningTargets")]
+    Office365ScanningTargets,
+    [System.ComponentModel.Description("AzureScanningTargets")]
+    AzureScanningTargets,
+    [System.ComponentModel.Description("IntuneScanningTargets")]
+    IntuneScanningTargets,
+    /// <summary>
+    /// The Description text differs from the member name here. Code that maps text back to a member
+    /// must use the description text "PerformanceCounterScanningTargets".
+    /// </summary>
+    [System.ComponentModel.Description("PerformanceCounterScanningTargets")]
+    PerformanceScanningTargets,
+    [System.ComponentModel.Description("CloudConfig")]
+    CloudConfig
+  }
+
+  /// <summary>
+  /// Kinds of vCenter network, numbered from 1.
+  /// </summary>
+  public enum VCenterNetworkType
+  {
+    [System.ComponentModel.Description("Physical")]
+    Physical = 1,
+
+    [System.ComponentModel.Description("Virtual")]
+    Virtual = 2,
+
+    [System.ComponentModel.Description("Console")]
+    Console = 3
+  }
+
+  /// <summary>
+  /// Exchange is the only member, with the explicit value 82.
+  /// </summary>
+  public enum WaitTimeType
+  {
+    Exchange = 82
+  }
+
+  /// <summary>
+  /// This is a Flags enum, so categories combine bitwise. AssetManagement | Helpdesk is 3, and None
+  /// (0) means no category.
+  /// </summary>
+  [Flags]
+  public enum WidgetCategory
+  {
+    None = 0,
+    AssetManagement = 1,
+    Helpdesk = 2
+  }
+
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace System.Runtime.CompilerServices
+{
+    public class ExtensionAttribute:Attribute { }
+}

@@ -1,0 +1,7 @@
+namespace Ralvorix.OT.BL.Interfaces
+{
+    internal interface IOtManager
+    {
+        bool ProcessOtFile(byte[] otFile);
+    }
+}

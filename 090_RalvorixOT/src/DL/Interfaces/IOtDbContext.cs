@@ -1,0 +1,17 @@
+namespace Ralvorix.OT.DL.Interfaces
+{
+    using System;
+    using System.Linq.Expressions;
+    using RefactorThis.GraphDiff;
+    using Ralvorix.EF.Toolkit;
+    using Ralvorix.OT.Models;
+    using System.Data.Entity.Infrastructure;
+    using System.Data.Entity;
+
+    internal interface IOtDbContext : IDbContext
+    {
+        DbEntityEntry<TEntity> Entry<TEntity>(TEntity entity) where TEntity : class;
+        TEntity UpdateGraph<TEntity>(TEntity entity, bool allowDelete) where TEntity : class, new();
+        TEntity UpdateGraph<TEntity>(TEntity entity, Expression<Func<IUpdateConfiguration<TEntity>, object>> mapping = null, bool allowDelete = true) where TEntity : class, new();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralvorix.OT.Models.Enums
+{
+    internal enum RequestAction
+    {
+        NoAction,
+        InvalidAction,
+        Hello,
+        ScanData
+    }
+}

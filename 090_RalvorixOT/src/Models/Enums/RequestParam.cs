@@ -1,0 +1,7 @@
+namespace Ralvorix.OT.Models.Enums
+{
+    internal enum RequestParam
+    {
+        Action
+    }
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain
+{
+    [ComVisible(false)]
+    public class AsServer
+    {
+        public string Servername { get; set; }
+
+        public bool ActiveScanning { get; set; }
+
+        public int Listenport { get; set; }
+
+        public int ConcurrentThreads { get; set; }
+
+        public int IpScanThreads { get; set; }
+
+        public bool RmadComp { get; set; }
+
+        public bool NaadComp { get; set; }
+
+        public bool RmadUser { get; set; }
+
+        public bool Makeactive { get; set; }
+
+        public bool DelHist { get; set; }
+
+        /// <summary>
+        /// Retention in days used together with DelHist.
+        /// </summary>
+        public int DelHistDays { get; set; }
+
+        public bool DelComp { get; set; }
+
+        /// <summary>
+        /// Retention in days used together with DelComp.
+        /// </summary>
+        public int DelCompDays { get; set; }
+
+        public bool NaComp { get; set; }
+
+        /// <summary>
+        /// Days used together with NaComp.
+        /// </summary>
+        public int NaCompDays { get; set; }
+
+        public int DelEventDays { get; set; }
+
+        public int DelSysLogDays { get; set; }
+
+        public bool RefRadComp { get; set; }
+
+        public bool RefRadUsers { get; set; }
+
+        public bool SendAlertreports { get; set; }
+
+        public bool SendEventAlerts { get; set; }
+
+        public bool Mailnow { get; set; }
+
+        public bool IpScannow { get; set; }
+
+        public bool Day1rep { get; set; }
+
+        public bool Day2rep { get; set; }
+
+        public bool Day3rep { get; set; }
+
+        public bool Day4rep { get; set; }
+
+        public bool Day5rep { get; set; }
+
+        public bool Day6rep { get; set; }
+
+        public bool Day7rep { get; set; }
+
+        public DateTime Day1timerep { get; set; }
+
+        public DateTime Day2timerep { get; set; }
+
+        public DateTime Day3timerep { get; set; }
+
+        public DateTime Day4timerep { get; set; }
+
+        public DateTime Day5timerep { get; set; }
+
+        public DateTime Day6timerep { get; set; }
+
+        public DateTime Day7timerep { get; set; }
+
+        public bool RmdiUser { get; set; }
+
+        public bool RmdiComp { get; set; }
+
+        public bool NadiComp { get; set; }
+
+        public bool EvInfo { get; set; }
+
+        public bool EvSuccess { get; set; }
+
+        public bool EvUptime { get; set; }
+
+        public int DelUptimeDays { get; set; }
+
+        public bool EvWarning { get; set; }
+
+        public bool EvFailure { get; set; }
+
+        public int DelLogonInfo { get; set; }
+
+        public bool IsDomain { get; set; }
+
+        public string DNSName { get; set; }
+
+        public bool SmtpUseSsl { get; set; }
+
+        public bool EnableProxy { get; set; }
+
+        public bool EnableProxyAuth { get; set; }
+
+        public bool EnableWarrantyScanning { get; set; }
+
+        public string CurrentUser { get; set; }
+
+        public bool RenamedComputerDetection { get; set; }
+
+        public DateTime LastActiveScan { get; set; }
+
+        public int DelDeploymentLogDays { get; set; }
+
+        public int ScanHistoryDays { get; set; }
+
+        /// <summary>
+        /// ActiveScanning timing values are stored as plain integers; their units are not defined
+        /// here.
+        /// </summary>
+        public int ActiveScanningMaxRescanTime { get; set; }
+
+        public int ActiveScanningMinRescanTime { get; set; }
+
+        public int ActiveScanningInterval { get; set; }
+
+        public bool ClearQueue { get; set; }
+
+        public bool Mailserver { get; set; }
+
+        public int Delconfigurationlogdays { get; set; }
+
+        public int Delloginlogdays { get; set; }
+
+        public int ProxyTimeout { get; set; }
+
+        public bool DoFallbackScanning { get; set; }
+
+        public bool IsPerformanceCounterTargetCreated { get; set; }
+
+        /// <summary>
+        /// Retention in days for stored Windows cluster logs.
+        /// </summary>
+        public int DelWindowsClusterLogsDays { get; set; }
+
+    }
+}

@@ -1,0 +1,155 @@
+using PrineMex.Domain.Enums;
+using PrineMex.Domain.Windows_Cluster;
+using PrineMex.Utilities.BaseClasses;
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain {
+    /// <summary>
+    /// Represents a single asset
+    /// </summary>
+    [ComVisible(false)]
+    public class Asset {
+        /// <summary>
+        /// WindowsClusterNodes is also set in its initializer, but AssetCustom is left null, so the
+        /// instance CreateAssetUnique throws until it is assigned.
+        /// </summary>
+        public Asset() {
+            AssetMacAddresses = new List<AssetMacAddress>();
+            SnmpInfos = new List<SnmpInfo>();
+            Operatingsystems = new List<Operatingsystem>();
+        }
+
+        /// <summary>
+        /// Manufacturer strings used to spot cloud-hosted machines.
+        /// </summary>
+        public const string AzureManufacturer = "Microsoft Corporation";
+        public const string AwsManufacturer = "Amazon";
+        public const string GoogleManufacturer = "Google";
+
+        public List<WindowsClusterNode> WindowsClusterNodes { get; set; } = new List<WindowsClusterNode>();
+        public int Id { get; set; }
+        public string AssetUnique { get; set; }
+        public string Domain { get; set; }
+        public string Username { get; set; }
+        public string Userdomain { get; set; }
+        public string FQDN { get; set; }
+        public string IPAddress { get; set; }
+        public decimal? IPNumeric { get; set; }
+        public decimal? SiteID { get; set; }
+        public string Scanserver { get; set; }
+        public string OScode { get; set; }
+        public decimal? SP { get; set; }
+        public string Description { get; set; }
+        public bool? Descriptionlock { get; set; }
+        public AssetTypes Assettype { get; set; }
+        public bool? AssetTypeLock { get; set; }
+        public string AssetName { get; set; }
+        public bool? AssetNameLock { get; set; }
+        public string Mac { get; set; }
+        public DateTime? Firstseen { get; set; }
+        public DateTime? Lastseen { get; set; }
+        public DateTime? Lasttried { get; set; }
+        public DateTime? Lasttriggered { get; set; }
+        public DateTime? LastScheduled { get; set; }
+        public DateTime? LastActiveScan { get; set; }
+        public DateTime? LastIPScan { get; set; }
+        public DateTime? LastBriviVel { get; set; }
+        public DateTime? LastSaved { get; set; }
+        public DateTime? LastPerformanceScan { get; set; }
+        public decimal? Uptime { get; set; }
+        public decimal? Memory { get; set; }
+        public decimal? NrProcessors { get; set; }
+        public string Processor { get; set; }
+        public string ServiceVersion { get; set; }
+        public string BriviVelVersion { get; set; }
+        public DateTime? lastWorkgroupScan { get; set; }
+        public int LocationID { get; set; }
+        public bool ManualMAC { get; set; }
+        public DateTime LastChanged { get; set; }
+        public DateTime? LastLsFallBack { get; set; }
+        public string BuildNumber { get; set; }
+        public string Version { get; set; }
+        public string DalteLorVersion { get; set; }
+        public DateTime? LastDalteLor { get; set; }
+
+        public List<AssetCustom> AssetCustom { get; set; }
+        public List<SnmpInfo> SnmpInfos { get; set; }
+        public List<AssetMacAddress> AssetMacAddresses { get; set; }
+        public List<Operatingsystem> Operatingsystems { get; set; }
+        public HostType? HostType { get; set; }
+
+        public string CreateAssetUnique() {
+            // Only the first custom record supplies manufacturer and serial; with none, empty
+            // strings are passed.
+            var assetUnique = CreateAssetUnique(Assettype, Domain, AssetName, Mac, IPAddress, AssetCustom.Count > 0 ? AssetCustom[0].Manufacturer : "", AssetCustom.Count > 0 ? AssetCustom[0].Serialnumber : "");
+            return assetUnique;
+        }
+        /// <summary>
+        /// Builds the key that identifies a device. Checks run in order and the first match wins,
+        /// so reordering them changes keys for existing devices.
+        /// </summary>
+        public static string CreateAssetUnique(AssetTypes type, string domain, string assetname, string mac = "", string ip = "", string manufacturer = "", string serialnumber = "", string uuid = "", string region = "", HostType hostType = Enums.HostType.Unknown) {
+            switch (hostType)
+            {
+                case Enums.HostType.Azure:
+                case Enums.HostType.Intune:
+                    // Azure and Intune hosts try domain, then MAC, then IP, then name; if all are
+                    // empty they fall through to the type rules.
+                    if (!string.IsNullOrWhiteSpace(domain)) {
+                        return domain + "\\" + assetname + "\\1";
+                    }
+
+                    if (!string.IsNullOrEmpty(mac)) {
+                        return mac;
+                    }
+
+                    if (!string.IsNullOrEmpty(ip)) {
+                        return ip + "\\1";
+                    }
+
+                    if (!string.IsNullOrEmpty(assetname)) {
+                        return assetname;
+                    }
+
+                    break;
+            }
+
+            // Windows keys are domain\name\1 even when domain is null, e.g. "CORP\\PC01\\1".
+            if (type == AssetTypes.Windows)
+                return domain + "\\" + assetname + "\\1";
+            if (type == AssetTypes.CitrixPool)
+                return "Cip:" + mac;
+            // MAC is preferred over IP for every type except monitors, so the Macintosh rule below
+            // is reached only when both are empty.
+            if (type != AssetTypes.Monitor && !string.IsNullOrEmpty(mac))
+                return mac;
+            if (type != AssetTypes.Monitor && !string.IsNullOrEmpty(ip))
+                return ip + "\\1";
+            // Monitors need a three-character manufacturer code plus a serial, e.g.
+            // "Mon:ABC:12345".
+            if (type == AssetTypes.Monitor && !string.IsNullOrEmpty(manufacturer) && manufacturer.Length == 3 && !string.IsNullOrEmpty(serialnumber))
+                return "Mon:" + manufacturer + ":" + serialnumber;
+            if (type == AssetTypes.Macintosh)
+                return CreateAssetUniqueForMacintosh(mac, ip);
+
+            if (type == AssetTypes.VmwareGuest || type == AssetTypes.Vmwareserver)
+                return string.IsNullOrWhiteSpace(uuid) ? Guid.NewGuid().ToString() : uuid;
+
+            if (type == AssetTypes.AwsEc2Instance || type == AssetTypes.AwsEc2Vpc)
+                return uuid;
+            if (type == AssetTypes.AwsEc2Classic)
+                return AssetTypes.AwsEc2Classic + ": " + region;
+
+
+            // Fallback is a new random Guid, so the same device gets a different key each time.
+            return Guid.NewGuid().ToString();
+        }
+
+        public static string CreateAssetUniqueForMacintosh(string macAddress, string ipAddress) {
+            // Only null is tested here, so an empty MAC string would be returned as the key.
+            return macAddress != null ? macAddress : ipAddress != null ? ipAddress + "\\1" : Guid.NewGuid().ToString();
+        }
+    }
+}

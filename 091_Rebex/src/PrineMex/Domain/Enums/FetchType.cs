@@ -1,0 +1,18 @@
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain.Enums
+{
+    /// <summary>
+    /// Used when fetching groups to determine if assets in the group should be included.
+    /// </summary>
+    [ComVisible(false)]
+    public enum FetchType
+    {
+        /// <summary>
+        /// Sets how much is loaded with a group: the group alone, its assets, or everything.
+        /// </summary>
+        NoChildren = 0,
+        Assets = 1,
+        Full = 2
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain {
+    [ComVisible(false)]
+    public class SoftwareUni {
+        /// <summary>
+        /// The list starts empty so callers can add installs without a null check.
+        /// </summary>
+        public SoftwareUni() {
+            Softwares=new List<Software>();
+        }
+        public int SoftID { get; set; }
+        public string SoftwareName { get; set; }
+        public string SoftwarePublisher { get; set; }
+        public int Approved { get; set; }
+        public int OSType { get; set; }
+        public List<Software> Softwares { get; set; }
+        public DateTime Added { get; set; }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Runtime.InteropServices;
+using System.Text;
+using Ralvorix.Echo.Client.BL.Scanning.Model;
+using PrineMex.Domain.Enums;
+using PrineMex.Utilities.Strings;
+
+namespace PrineMex.Domain.Windows_Cluster
+{
+    /// <summary>
+    /// One cluster event log entry, tied to the node by its role in the event and optionally to a
+    /// virtual machine guest.
+    /// </summary>
+    [ComVisible(false)]
+    public class WindowsClusterLog : IScanResult
+    {
+
+        #region Properties
+        public int Id { get; set; }
+        public int WindowsClusterId { get; set; }
+        public WindowsCluster WindowsCluster { get; set; }
+        public int? WindowsClusterNodeScannedId { get; set; }
+        public WindowsClusterNode WindowsClusterNode { get; set; }
+        public int? WindowsClusterNodeSourceId { get; set; }
+        public WindowsClusterNode WindowsClusterNodeSource { get; set; }
+        public int? WindowsClusterNodeDestinationId { get; set; }
+        public WindowsClusterNode WindowsClusterNodeDestination { get; set; }
+        public int? HyperVGuestId { get; set; }
+        public HyperV.HyperVGuest HyperVGuest { get; set; }
+        public NtlogMessage NtlogMessage { get; set; }
+        public LogAction Action { get; set; }
+        public DateTime EventTimeCreated { get; set; }
+        public int EventId { get; set; }
+        public int EventLevelId { get; set; }
+        public int? EventMessageId { get; set; }
+        public DateTime LastChanged { get; set; }
+
+        #endregion
+
+        #region Not Mapped Properties
+
+        /// <summary>
+        /// Not stored in the database.
+        /// </summary>
+        [NotMapped]
+        public string MessageContent { get; set; }
+
+        #endregion
+        #region Class Methods
+
+        /// <summary>
+        /// Writes the entry as XML; NtlogMessage must be set or this throws.
+        /// </summary>
+        public string ToXml()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("<WINDOWSCLUSTERLOG>");
+            // The action is written as its numeric enum value.
+            sb.AppendLine($"<action value=\"{(int)Action}\"/>");
+            // Date text follows the current culture, unlike HyperVLog which uses the invariant
+            // culture.
+            sb.AppendLine("<eventTimeCreated value=\"" + MyStrings.XmlEncode(EventTimeCreated.ToString()) + "\"/>");
+            sb.AppendLine($"<eventId value=\"{EventId}\"/>");
+            sb.AppendLine($"<eventLevelId value=\"{EventLevelId}\"/>");
+            sb.AppendLine("<messageContent value=\"" + MyStrings.XmlEncode(NtlogMessage.Message) + "\"/>");
+            sb.AppendLine("</WINDOWSCLUSTERLOG>");
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Always an empty string.
+        /// </summary>
+        public override string ToString()
+        {
+            string returnStr = "";
+            return returnStr;
+        }
+
+        #endregion
+        
+        
+    }
+}

@@ -1,0 +1,30 @@
+using PrineMex.Utilities.Caching;
+using System;
+using System.Security;
+
+namespace PrineMex.Utilities.Credentials
+{
+    public interface ICredential : IComparable<ICredential>, ICachedData<int>
+    {
+        string Username { get; }
+        /// <summary>
+        /// Reading these SecureString values needs marshalling to unmanaged memory, unlike the
+        /// plain-string SSHKey and ApiURL.
+        /// </summary>
+        SecureString Password { get; }
+        SecureString Password2 { get; }
+        CredentialType Type { get; }
+        bool IsGlobal { get; }
+        string DisplayName { get; }
+        byte Flags { get; }
+        string SSHKey { get; }
+        /// <summary>
+        /// Nullable, so a credential may carry no application id.
+        /// </summary>
+        Guid? AzureApplicationId { get; }
+        Guid? IntuneApplicationId { get; }
+        string ApiURL { get; }
+        SecureString JsonKey { get; }
+
+    }
+}

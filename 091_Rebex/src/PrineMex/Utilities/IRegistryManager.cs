@@ -1,0 +1,20 @@
+using Microsoft.Win32;
+using System.Security.Principal;
+
+namespace PrineMex.Utilities
+{
+    /// <summary>
+    /// Keeps a hash and the asset state in the registry. Each value has a matching read and write
+    /// call.
+    /// </summary>
+    public interface IRegistryManager
+    {
+        string GetRegistryHash();
+
+        void SetRegistryHash(string hash);
+
+        string GetAssetStateFromRegistry();
+
+        void WriteAssetStateToRegistry(string assetState);
+    }
+}

@@ -1,0 +1,12 @@
+using PrineMex.Utilities.License.Permissions;
+
+namespace PrineMex.Utilities.License
+{
+    /// <summary>
+    /// Any ILicense can be passed where only one of these permissions is needed.
+    /// </summary>
+    public interface ILicense : IDeploymentPermission, ISqlServerScanningPermission, IAssetLimit, IScanserverLimit, IRunRalvorixPermission, IHyperVScanningPermission
+    {
+        bool HasAccessToFeatures();
+    }
+}

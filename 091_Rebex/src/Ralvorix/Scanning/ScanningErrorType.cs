@@ -1,0 +1,26 @@
+using System.Runtime.InteropServices;
+
+namespace Ralvorix.Scanning
+{
+    [ComVisible(false)]
+    public enum ScanningErrorType
+    {
+        /// <summary>
+        /// Value 22 comes after 11 with nothing in between. New entries must not reuse a value
+        /// already in use.
+        /// </summary>
+        ErActivescanning = 1,
+        ErIPscanning = 2,
+        ErWorkgroupscanning = 3,
+        ErMailing = 4,
+        ErInfo = 5,
+        ErAborted = 6,
+        ErCredentials = 7,
+        ErLinuxScanning = 8,
+        ErAdsiScheduledScanning = 9,
+        ErUserScanning = 10,
+        ErGeneralError = 11,
+        Er0365Scanning = 22,
+        ErExchangeScanning = 23,
+    }
+}

@@ -1,0 +1,42 @@
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes one ImAddresses entry with the same layout as a phone entry: a Key, then the value.
+    /// </summary>
+    internal class ADW : TPC<UOY>
+    {
+        public ADW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        public static ADW YE(string name, string ns)
+        {
+            var writer = VE.T<ADW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new ADW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        public override void WE(XmlWriter writer, UOY entry)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Key has to come before the ValueWriter.D call.
+            ValueWriter.C(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.D(writer, entry.C);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class AJW : TPC<UUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private GPC baseNode;
+		/// <summary>
+		/// Gets or sets Notifications node.
+		/// </summary>
+		/// <value>The node.</value>
+		private DJW notificationNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="AJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public AJW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The shared response content is written before the notification list.
+			this.baseNode = GPC.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static AJW YE(String name, String ns)
+		{
+			AJW node = VE.T<AJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new AJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, UUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, ((HXW)(element)));
+			// If KY is null, no Notifications element is written. An empty array writes an empty
+			// wrapper.
+			if ((element.KY != null))
+			{
+				// The prefix is fixed to "m" here instead of being taken from the namespace lookup
+				// used for other start tags.
+				writer.WriteStartElement("m", "Notifications", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				TUY[] notifications = element.KY;
+				for (int i = 0; (i < notifications.Length); i = (i + 1))
+				{
+					TUY notification = notifications[i];
+					// Each notification is written in the types namespace, which differs from the
+					// messages namespace used by the single-notification replies.
+					this.notificationNode = DJW.YE("Notification", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.notificationNode.WE(writer, notification);
+				}
+				writer.WriteEndElement();
+			}
+			// If UY is null, the error id wrapper is omitted. An empty array writes an empty
+			// wrapper.
+			if ((element.UY != null))
+			{
+				writer.WriteStartElement("m", "ErrorSubscriptionIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				string[] subscriptionIds = element.UY;
+				for (int i = 0; (i < subscriptionIds.Length); i = (i + 1))
+				{
+					string subscriptionId = subscriptionIds[i];
+					ValueWriter.C(writer, subscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				}
+				writer.WriteEndElement();
+			}
+			// LY is the flag that controls ConnectionStatus. If LY is false, GY is not written.
+			if (element.LY)
+			{
+				ValueWriter.C(writer, element.GY, "ConnectionStatus", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

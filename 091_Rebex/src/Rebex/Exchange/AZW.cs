@@ -1,0 +1,73 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes a list of conversation actions.
+	/// </summary>
+	internal class AZW : TPC<UBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private OLW conversationActionWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="AZW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public AZW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static AZW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<AZW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new AZW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, UBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			// A null list leaves out ConversationActions, while an empty list writes an empty
+			// wrapper.
+			if (value.HR != null)
+			{
+				writer.WriteStartElement("m", "ConversationActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (KVY item in value.HR)
+				{
+					this.conversationActionWriter = OLW.YE("ConversationAction", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.conversationActionWriter.WE(writer, item);
+				}
+				writer.WriteEndElement();
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

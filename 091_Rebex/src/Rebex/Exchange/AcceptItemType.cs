@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange {
+    /// <summary>
+    /// Accept response. It adds no fields.
+    /// </summary>
+    internal class AcceptItemType : Rebex.Exchange.MeetingRegistrationResponseObjectType {
+        public AcceptItemType() {
+        }
+    }
+}

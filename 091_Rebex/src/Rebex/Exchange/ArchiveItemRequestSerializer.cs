@@ -1,0 +1,105 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes an archive-items request: the common request part, then the source folder, then the
+    /// item id list. Child elements appear in the order these steps run, so reordering the steps
+    /// changes the XML that is sent.
+    /// </summary>
+    internal class ArchiveItemRequestSerializer : TPC<EBY>
+    {
+        private TNW requestSerializer;
+
+        private TYW folderIdSerializer;
+
+        private ZPC itemIdSerializer;
+
+        private PPC occurrenceItemIdSerializer;
+
+        private HPC recurringMasterItemIdSerializer;
+
+        private XPC recurringMasterItemIdRangesSerializer;
+
+        /// <summary>
+        /// The common request part is written with a null element name, so its content goes
+        /// straight into this element rather than into a wrapper of its own.
+        /// </summary>
+        public ArchiveItemRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        /// <summary>
+        /// Looks up an instance under the key namespace + "/" + element name and builds one only
+        /// when the lookup returns null. A null element name gives a key ending in "/", because C#
+        /// turns a null string into an empty one when concatenating.
+        /// </summary>
+        public static ArchiveItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            ArchiveItemRequestSerializer serializer = VE.T<ArchiveItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new ArchiveItemRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, EBY request)
+		{
+            // A null element name means the caller has already opened the enclosing element, so no
+            // start or end tag is written here.
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // Left out when null; nothing is written in its place.
+            if (request.WQ != null)
+            {
+                this.folderIdSerializer = TYW.YE("ArchiveSourceFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.WE(writer, request.WQ);
+            }
+            if (request.YW != null)
+            {
+                // ItemIds lives in the messages namespace, while each id inside it uses the types
+                // namespace.
+                writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Types are compared exactly, so a subclass of one of these four id types matches
+                // no branch and is skipped without a trace. An empty list still writes an empty
+                // ItemIds element.
+                foreach (XXW itemId in request.YW)
+                {
+                    if (itemId.GetType() == typeof(MXW))
+                    {
+                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(CMW))
+                    {
+                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(DMW))
+                    {
+                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(AMW))
+                    {
+                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            // Closes only the start element this method opened itself.
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

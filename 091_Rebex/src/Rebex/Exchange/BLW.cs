@@ -1,0 +1,115 @@
+using Ralvorix.Utilities;
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a shape: BaseShape is always written, and each optional element is written only when
+	/// its flag is set.
+	/// </summary>
+	internal class BLW : TPC<WZY>
+	{
+		private TBC pathWriter;
+		private JBC extendedFieldUriWriter;
+		private KBC fieldUriWriter;
+		private QBC indexedFieldUriWriter;
+		public BLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+		public static BLW YE(string elementName, string xmlNamespace)
+		{
+			BLW instance = VE.T<BLW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new BLW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, WZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// BaseShape is written with no flag check, so it appears in every shape.
+			ValueWriter.C(writer, (System.Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			// Each flag guards the value that follows it, so a default value is written only when
+			// its flag is true.
+			if (value.O)
+			{
+				ValueWriter.C(writer, value.C, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.T)
+			{
+				ValueWriter.C(writer, (System.Enum)value.A, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.R)
+			{
+				ValueWriter.C(writer, (System.Enum)value.J, "UniqueBodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.U)
+			{
+				ValueWriter.C(writer, (System.Enum)value.Q, "NormalizedBodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.N)
+			{
+				ValueWriter.C(writer, value.L, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.Z)
+			{
+				ValueWriter.C(writer, value.V, "ConvertHtmlCodePageToUTF8", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			// InlineImageUrlTemplate has no flag, so any skipping is left to ValueWriter.
+			ValueWriter.C(writer, value.I, "InlineImageUrlTemplate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			if (value.M)
+			{
+				ValueWriter.C(writer, value.B, "BlockExternalImages", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.WC)
+			{
+				ValueWriter.C(writer, value.DC, "AddBlankTargetToLinks", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if (value.OC)
+			{
+				ValueWriter.C(writer, value.YC, "MaximumBodySize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			// A null list leaves out AdditionalProperties completely, but an empty list writes an
+			// empty AdditionalProperties element.
+			if (value.AC != null)
+			{
+				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (GDY path in value.AC)
+				{
+					// Each path is matched by exact type, so an unlisted subtype is skipped
+					// without error.
+					if (path.GetType() == typeof(GDY))
+					{
+						pathWriter = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+						pathWriter.WE(writer, path);
+					}
+					if (path.GetType() == typeof(LDY))
+					{
+						extendedFieldUriWriter = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						extendedFieldUriWriter.WE(writer, (LDY)(object)path);
+					}
+					if (path.GetType() == typeof(SDY))
+					{
+						fieldUriWriter = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						fieldUriWriter.WE(writer, (SDY)(object)path);
+					}
+					if (path.GetType() == typeof(EDY))
+					{
+						indexedFieldUriWriter = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						indexedFieldUriWriter.WE(writer, (EDY)(object)path);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

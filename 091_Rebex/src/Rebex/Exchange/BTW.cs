@@ -1,0 +1,67 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class BTW : TPC<WUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private ETW baseNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="BTW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public BTW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The nameless base writer supplies the field and the operand, and this class adds
+			// only its tag.
+			this.baseNode = ETW.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static BTW YE(String name, String ns)
+		{
+			BTW node = VE.T<BTW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new BTW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, WUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// All the content comes from the shared comparison writer, so any change to it affects
+			// every comparison operator.
+			this.baseNode.WE(writer, element);
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

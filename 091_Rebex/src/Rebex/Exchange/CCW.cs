@@ -1,0 +1,58 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes the DCW fields and then an optional NewBodyContent element.
+    /// </summary>
+    internal class CCW : TPC<JAY>
+    {
+        private DCW baseWriter;
+
+        private GXC bodyContentWriter;
+
+        /// <summary>
+        /// The unnamed DCW writes its content inline.
+        /// </summary>
+        public CCW(string name, string ns) : base(name, ns)
+        {
+            baseWriter = DCW.YE(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static CCW YE(string name, string ns)
+        {
+            CCW instance = (CCW)VE.T<CCW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new CCW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, JAY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Base fields must precede NewBodyContent.
+            baseWriter.WE(writer, value);
+            // A null body writes no element. The writer is fetched from the cache on each call.
+            if (value.property_NewBodyContent != null)
+            {
+                bodyContentWriter = GXC.YE("NewBodyContent", "http://schemas.microsoft.com/exchange/services/2006/types");
+                bodyContentWriter.WE(writer, value.property_NewBodyContent);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

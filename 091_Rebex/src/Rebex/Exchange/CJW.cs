@@ -1,0 +1,59 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class CJW : TPC<JUY>
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="CJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public CJW(String name, String ns) : 
+				base(name, ns)
+		{
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static CJW YE(String name, String ns)
+		{
+			CJW node = VE.T<CJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new CJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, JUY element)
+		{
+			// If ElementName is null, the Watermark is written into the caller's element. The
+			// event writers rely on this through their nameless base.
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// Watermark is passed to the writer unconditionally.
+			ValueWriter.C(writer, element.D, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using Ralvorix.Utilities;
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes indexed paging: the shared field comes first, then BasePoint, then the optional
+	/// Condition.
+	/// </summary>
+	internal class CNW : TPC<JZY>
+	{
+		private XLW baseWriter;
+		private ATW conditionWriter;
+		public CNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = XLW.YE(null, xmlNamespace);
+		}
+		public static CNW YE(string elementName, string xmlNamespace)
+		{
+			CNW instance = VE.T<CNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new CNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, JZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// BasePoint is always written. Condition is written only when R is not null.
+			ValueWriter.C(writer, (System.Enum)value.Q, "BasePoint", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			if (value.R != null)
+			{
+				conditionWriter = ATW.YE("Condition", "http://schemas.microsoft.com/exchange/services/2006/types");
+				conditionWriter.WE(writer, value.R);
+			}
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a copy-item request by wrapping the shared move/copy body in this serializer's own
+    /// element.
+    /// </summary>
+    internal class CopyItemRequestSerializer : TPC<ZBY>
+    {
+        private MoveCopyItemRequestSerializer moveCopySerializer;
+
+        public CopyItemRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            // The shared serializer is obtained with a null name, so it writes only the content
+            // and never a second wrapper.
+            this.moveCopySerializer = MoveCopyItemRequestSerializer.GetInstance(null, xmlNamespace);
+        }
+
+        public static CopyItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            CopyItemRequestSerializer serializer = VE.T<CopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new CopyItemRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// The cast needs the request to be an SBY; any other type throws InvalidCastException.
+        /// </summary>
+        public override void WE(XmlWriter writer, ZBY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.moveCopySerializer.WE(writer, (SBY)request);
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Rebex.Exchange {
+	/// <summary>
+	/// Fills a CreateAttachmentRequest with the parent item and the attachments to add.
+	/// </summary>
+	internal class CreateAttachmentRequestReader : Reader<CreateAttachmentRequest> {
+		FaultMessageReader fallbackReader;
+		ItemIdReader itemIdReader;
+		FileAttachmentReader fileAttachmentReader;
+		ItemAttachmentReader itemAttachmentReader;
+		
+		public CreateAttachmentRequestReader(string elementName) : base(elementName) {
+			this.fallbackReader = FaultMessageReader.GetInstance(null);
+		}
+		
+		public static CreateAttachmentRequestReader GetInstance(string elementName) {
+			CreateAttachmentRequestReader instance = ReaderCache.Get<CreateAttachmentRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new CreateAttachmentRequestReader(elementName);
+				ReaderCache.Add(instance);
+			}
+			return instance;
+		}
+		
+		public override void Read(XmlReader reader, CreateAttachmentRequest request)
+		{
+			if (IsAtStart(reader))
+			{
+				Advance(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch (reader.LocalName)
+					{
+						case "ParentItemId":
+							// The ItemId reader is cached under "ParentItemId", so it is a
+							// separate instance from the one keyed "ItemId".
+							this.itemIdReader = ItemIdReader.GetInstance("ParentItemId");
+							request.ParentItemId = this.itemIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "ParentItemId");
+							break;
+						case "Attachments":
+						{
+							XmlReader subtree = reader.ReadSubtree();
+							// File and item attachments share one list as AttachmentType and keep
+							// their document order.
+							List<AttachmentType> attachments = new List<AttachmentType>();
+							while (ReadNextNode(subtree))
+							{
+								if (reader.NodeType == XmlNodeType.Element)
+								{
+									switch (subtree.LocalName)
+									{
+										case "FileAttachment":
+											this.fileAttachmentReader = FileAttachmentReader.GetInstance("FileAttachment");
+											// Each attachment kind has its own reader. The result
+											// is cast to the common base type.
+											attachments.Add((AttachmentType)this.fileAttachmentReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "FileAttachment");
+											break;
+										case "ItemAttachment":
+											this.itemAttachmentReader = ItemAttachmentReader.GetInstance("ItemAttachment");
+											attachments.Add((AttachmentType)this.itemAttachmentReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "ItemAttachment");
+											break;
+									}
+								}
+								
+								Advance(subtree);
+							}
+							// An empty Attachments element yields an empty array.
+							request.Attachments = attachments.ToArray();
+							break;
+						}
+						default:
+							this.fallbackReader.Read(reader, request);
+							break;
+					}
+				}
+				
+				if (NeedsAdvance)
+				{
+					Advance(reader);
+				}
+			} while (MoveNext(reader));
+		}
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a create-items request: the options, the folder to save into, then the items.
+    /// </summary>
+    internal class CreateItemRequestSerializer : TPC<BBY>
+    {
+        private TNW requestSerializer;
+
+        private TYW folderIdSerializer;
+
+        private XFC itemsSerializer;
+
+        public CreateItemRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static CreateItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            CreateItemRequestSerializer serializer = VE.T<CreateItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new CreateItemRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, BBY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // MessageDisposition and SendMeetingInvitations are each written only when their
+            // paired flag is set.
+            if (request.ZQ)
+            {
+                ValueWriter.C(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.FQ)
+            {
+                ValueWriter.C(writer, (Enum)request.BQ, "SendMeetingInvitations", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.DQ != null)
+            {
+                this.folderIdSerializer = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.WE(writer, request.DQ);
+            }
+            // The Items element is produced by its own serializer, which writes the element
+            // itself, so no start tag is opened here.
+            if (request.IQ != null)
+            {
+                this.itemsSerializer = XFC.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemsSerializer.WE(writer, request.IQ);
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a contact. It first writes the shared item fields through itemWriter, then the
+    /// contact-specific fields, following the order of the server's contact schema.
+    /// </summary>
+    internal class DDW : TPC<TOY>
+    {
+        private MFC itemWriter;
+        private CDW completeNameWriter;
+        private WDW emailAddressWriter;
+        private YDW physicalAddressWriter;
+        private ODW phoneNumberWriter;
+        private ADW imAddressWriter;
+        private TXC managerMailboxWriter;
+        private SBC directReportWriter;
+
+        public DDW(string name, string ns) : base(name, ns)
+        {
+            // The item writer is created with a null name, so its fields are written inside this
+            // contact's element rather than inside a nested element of their own.
+            itemWriter = MFC.YE(null, ns);
+        }
+
+        public static DDW YE(string name, string ns)
+        {
+            var writer = VE.T<DDW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new DDW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        /// <summary>
+        /// Value-type fields are guarded by a bool flag so that an unset value is not sent as its
+        /// default. Reference fields and lists are skipped when they are null.
+        /// </summary>
+        public override void WE(XmlWriter writer, TOY contact)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The base item fields have to come before every contact field. Moving this call would
+            // break the schema sequence the server expects.
+            itemWriter.WE(writer, contact);
+            ValueWriter.C(writer, contact.SJ, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // ZJ decides whether FileAsMapping is sent at all. Without it, the enum's default
+            // value would be written for every contact.
+            if (contact.ZJ)
+            {
+                ValueWriter.C(writer, contact.VJ, "FileAsMapping", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, contact.HJ, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.PJ, "GivenName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.IJ, "Initials", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.BJ, "MiddleName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.FJ, "Nickname", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.XJ != null)
+            {
+                // The writer is fetched again on every call and stored in a field. The field only
+                // holds the last writer used and carries no state between calls.
+                completeNameWriter = CDW.YE("CompleteName", "http://schemas.microsoft.com/exchange/services/2006/types");
+                completeNameWriter.WE(writer, contact.XJ);
+            }
+            ValueWriter.C(writer, contact.MJ, "CompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // A null list leaves out the whole EmailAddresses element. An empty list still writes
+            // an empty EmailAddresses wrapper.
+            if (contact.DR != null)
+            {
+                writer.WriteStartElement("t", "EmailAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Every entry goes through the writer registered under "Entry". That same key is
+                // also used for physical addresses, phone numbers and IM addresses, but each one
+                // uses a different writer class, so the lookups do not collide.
+                foreach (ROY emailAddress in contact.DR)
+                {
+                    emailAddressWriter = WDW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    emailAddressWriter.WE(writer, emailAddress);
+                }
+                writer.WriteEndElement();
+            }
+            if (contact.WR != null)
+            {
+                writer.WriteStartElement("t", "PhysicalAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (QOY physicalAddress in contact.WR)
+                {
+                    physicalAddressWriter = YDW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    physicalAddressWriter.WE(writer, physicalAddress);
+                }
+                writer.WriteEndElement();
+            }
+            if (contact.YR != null)
+            {
+                writer.WriteStartElement("t", "PhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (KOY phoneNumber in contact.YR)
+                {
+                    phoneNumberWriter = ODW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    phoneNumberWriter.WE(writer, phoneNumber);
+                }
+                writer.WriteEndElement();
+            }
+            ValueWriter.C(writer, contact.OR, "AssistantName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // Birthday is written only when TR is set. Without the flag, an unset date would go
+            // out as its default value.
+            if (contact.TR)
+            {
+                ValueWriter.C(writer, contact.AR, "Birthday", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, contact.JR, "BusinessHomePage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.RR != null)
+            {
+                writer.WriteStartElement("t", "Children", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Each child becomes its own String element inside Children. Duplicates are
+                // written as they are.
+                foreach (string child in contact.RR)
+                {
+                    ValueWriter.C(writer, child, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if (contact.QR != null)
+            {
+                writer.WriteStartElement("t", "Companies", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (string company in contact.QR)
+                {
+                    ValueWriter.C(writer, company, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            // ContactSource is written only when UR is set. The same flag-then-value pattern
+            // applies to PostalAddressIndex (PR), WeddingAnniversary (MR) and HasPicture (CQ).
+            if (contact.UR)
+            {
+                ValueWriter.C(writer, contact.KR, "ContactSource", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, contact.GR, "Department", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.LR, "Generation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.NR != null)
+            {
+                writer.WriteStartElement("t", "ImAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (UOY imAddress in contact.NR)
+                {
+                    imAddressWriter = ADW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    imAddressWriter.WE(writer, imAddress);
+                }
+                writer.WriteEndElement();
+            }
+            ValueWriter.C(writer, contact.ER, "JobTitle", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.SR, "Manager", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.VR, "Mileage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.ZR, "OfficeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.PR)
+            {
+                ValueWriter.C(writer, contact.HR, "PostalAddressIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, contact.IR, "Profession", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.BR, "SpouseName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.FR, "Surname", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.MR)
+            {
+                ValueWriter.C(writer, contact.XR, "WeddingAnniversary", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (contact.CQ)
+            {
+                ValueWriter.C(writer, contact.DQ, "HasPicture", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, contact.WQ, "PhoneticFullName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.YQ, "PhoneticFirstName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.OQ, "PhoneticLastName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.AQ, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.TQ, "Notes", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, contact.JQ, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.RQ != null)
+            {
+                writer.WriteStartElement("t", "UserSMIMECertificate", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Each certificate is written as a separate Base64Binary element. A null list
+                // leaves out the wrapper element, but an empty list still writes it.
+                foreach (byte[] certificate in contact.RQ)
+                {
+                    ValueWriter.C(writer, certificate, "Base64Binary", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if (contact.QQ != null)
+            {
+                writer.WriteStartElement("t", "MSExchangeCertificate", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (byte[] certificate in contact.QQ)
+                {
+                    ValueWriter.C(writer, certificate, "Base64Binary", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            ValueWriter.C(writer, contact.KQ, "DirectoryId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (contact.UQ != null)
+            {
+                // ManagerMailbox and each DirectReports Mailbox use different writer classes, TXC
+                // and SBC, even though both describe a mailbox.
+                managerMailboxWriter = TXC.YE("ManagerMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                managerMailboxWriter.WE(writer, contact.UQ);
+            }
+            if (contact.GQ != null)
+            {
+                writer.WriteStartElement("t", "DirectReports", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (BDY directReport in contact.GQ)
+                {
+                    directReportWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    directReportWriter.WE(writer, directReport);
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

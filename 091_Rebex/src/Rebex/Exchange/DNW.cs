@@ -1,0 +1,43 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes date-range paging: the shared MaxEntriesReturned field comes first, then StartDate
+	/// and EndDate.
+	/// </summary>
+	internal class DNW : TPC<TZY>
+	{
+		private XLW baseWriter;
+		public DNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = XLW.YE(null, xmlNamespace);
+		}
+		public static DNW YE(string elementName, string xmlNamespace)
+		{
+			DNW instance = VE.T<DNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new DNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, TZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The shared paging field must come before the dates, because the element order
+			// follows the call order.
+			baseWriter.WE(writer, value);
+			ValueWriter.C(writer, value.T, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.J, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

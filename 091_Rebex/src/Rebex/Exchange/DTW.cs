@@ -1,0 +1,66 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a folder permission set: a list of permissions followed by unknown entries.
+    /// </summary>
+    internal class DTW : SimpleSerializer<TKY>
+    {
+
+        FAW QR = null;
+
+        public DTW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+        }
+        public static DTW YE(string ElementName, string XmlNamespace)
+        {
+            DTW serializer = (DTW)SerializerPool.T<DTW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new DTW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter xw, TKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            // A null list omits the Permissions wrapper, while an empty list writes an empty one.
+            if (value.D != null)
+            {
+                xw.WriteStartElement("t", "Permissions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (YKY o in value.D)
+                {
+                    QR = FAW.YE("Permission", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    QR.WE(xw, o);
+                }
+
+                xw.WriteEndElement();
+            }
+
+            // Each string becomes its own UnknownEntry child in list order.
+            if (value.C != null)
+            {
+                xw.WriteStartElement("t", "UnknownEntries", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (string s in value.C)
+                    ValueWriter.C(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+                xw.WriteEndElement();
+            }
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

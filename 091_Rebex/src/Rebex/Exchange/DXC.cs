@@ -1,0 +1,219 @@
+using System.Xml;
+
+using Rebex.Net.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a message: the generic item fields first, then sender, recipients and the other
+	/// message fields in schema order.
+	/// </summary>
+	internal class DXC: TPC<TWY>
+	{
+		
+		private MFC baseSerializer;
+		
+		private TXC singleRecipientSerializer;
+		
+		private SBC mailboxSerializer;
+		
+		private JXC approvalRequestDataSerializer;
+		
+		private RXC votingInformationSerializer;
+		
+		private KXC reminderMessageDataSerializer;
+		public DXC(string elementName, string xmlNamespace): 
+				base(elementName, xmlNamespace)
+		{
+			// A null element name makes the item fields go directly inside the Message element,
+			// not in a nested Item.
+			baseSerializer = MFC.YE (null, xmlNamespace);
+		}
+
+		public static DXC YE (string elementName, string xmlNamespace)
+		{
+			DXC result = VE.T<DXC>(xmlNamespace + "/" + elementName);
+
+			if (result == null)
+			{
+				result = new DXC(elementName, xmlNamespace);
+
+				VE.J (result);
+			}
+
+			return result;
+		}
+		
+		public override void WE(System.Xml.XmlWriter writer, TWY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			
+			// The inherited item fields must come first, since the schema puts them before the
+			// message fields.
+			baseSerializer.WE(writer, value);
+
+			
+			// Sender, From, ReceivedBy and ReceivedRepresenting all use the single-recipient
+			// serializer under different element names.
+			if (value.NY != null)
+			{
+				singleRecipientSerializer = TXC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				singleRecipientSerializer.WE(writer, value.NY);
+			}
+			
+			// To, Cc, Bcc and ReplyTo lists each get a wrapper with one Mailbox per entry. A null
+			// list writes nothing, and an empty one writes an empty wrapper.
+			if (value.EY != null)
+			{
+				writer.WriteStartElement ("t", "ToRecipients", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (BDY mailbox in value.EY )
+				{
+					mailboxSerializer = SBC.YE("Mailbox", 
+							"http://schemas.microsoft.com/exchange/services/2006/types");
+					
+					mailboxSerializer.WE(writer, mailbox);
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			if (value.SY != null)
+			{
+				writer.WriteStartElement ("t", "CcRecipients", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (BDY mailbox in value.SY )
+				{
+					mailboxSerializer = SBC.YE("Mailbox", 
+							"http://schemas.microsoft.com/exchange/services/2006/types");
+					
+					mailboxSerializer.WE(writer, mailbox);
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			if (value.VY != null)
+			{
+				writer.WriteStartElement ("t", "BccRecipients", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (BDY mailbox in value.VY)
+				{
+					mailboxSerializer = SBC.YE("Mailbox", 
+							"http://schemas.microsoft.com/exchange/services/2006/types");
+					
+					mailboxSerializer.WE(writer, mailbox);
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			// The receipt and read flags are written only when their paired flag says they were
+			// set.
+			if (value.HY)
+				ValueWriter.C(writer, value.ZY, "IsReadReceiptRequested", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.IY)
+				ValueWriter.C(writer, value.PY, "IsDeliveryReceiptRequested", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			
+            ValueWriter.C(writer, value.BY, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+            ValueWriter.C(writer, value.FY, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			if (value.XY != null)
+			{
+				singleRecipientSerializer = TXC.YE("From", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				singleRecipientSerializer.WE(writer, value.XY);
+			}
+			
+			
+            ValueWriter.C(writer, value.MY, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (value.CO)
+				ValueWriter.C(writer, value.DO, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.YO)
+				ValueWriter.C(writer, value.WO, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			
+            ValueWriter.C(writer, value.OO, "References", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (value.AO != null)
+			{
+				writer.WriteStartElement ("t", "ReplyTo", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (BDY mailbox in value.AO )
+				{
+					mailboxSerializer = SBC.YE("Mailbox", 
+							"http://schemas.microsoft.com/exchange/services/2006/types");
+					mailboxSerializer.WE(writer, mailbox);
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+
+			
+			if (value.TO != null)
+			{
+				singleRecipientSerializer = TXC.YE("ReceivedBy", 
+                        "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				singleRecipientSerializer.WE(writer, value.TO);
+			}
+			
+			if (value.JO != null)
+			{
+				singleRecipientSerializer = TXC.YE("ReceivedRepresenting", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+                
+				singleRecipientSerializer.WE(writer, value.JO);
+			}
+			
+			// The optional complex parts come last, each written only when it is non-null.
+			if (value.RO != null)
+			{
+				approvalRequestDataSerializer = JXC.YE("ApprovalRequestData", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				approvalRequestDataSerializer.WE(writer, value.RO);
+			}
+			
+			if (value.QO != null)
+			{
+				votingInformationSerializer = RXC.YE("VotingInformation", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				votingInformationSerializer.WE(writer, value.QO);
+			}
+			
+			if (value.KO != null)
+			{
+				reminderMessageDataSerializer = KXC.YE("ReminderMessageData", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				reminderMessageDataSerializer.WE(writer, value.KO);
+			}
+			
+			if (ElementName != null)
+			{
+				writer.WriteEndElement ();
+			}
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a delete-folders request: DeleteType, then the folders to delete.
+    /// </summary>
+    internal class DeleteFolderRequestSerializer : TPC<OFY>
+    {
+        private TNW requestSerializer;
+
+        private IBC distinguishedFolderIdSerializer;
+
+        private HBC folderIdSerializer;
+
+        public DeleteFolderRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static DeleteFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            DeleteFolderRequestSerializer serializer = VE.T<DeleteFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new DeleteFolderRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, OFY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // DeleteType is always written, even when no folders are given.
+            ValueWriter.C(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            if (request.DY != null)
+            {
+                writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only exact CCY and MDY types are written; others are skipped. Each folder keeps
+                // its position in the list.
+                foreach (XDY folderId in request.DY)
+                {
+                    if (folderId.GetType() == typeof(CCY))
+                    {
+                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                    }
+                    if (folderId.GetType() == typeof(MDY))
+                    {
+                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                    }
+                }
+                // An empty list still writes an empty FolderIds element.
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

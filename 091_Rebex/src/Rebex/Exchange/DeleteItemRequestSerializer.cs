@@ -1,0 +1,102 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a delete-items request: DeleteType, the optional flags, then the item ids.
+    /// </summary>
+    internal class DeleteItemRequestSerializer : TPC<HBY>
+    {
+        private TNW requestSerializer;
+
+        private PPC occurrenceItemIdSerializer;
+
+        private ZPC itemIdSerializer;
+
+        private HPC recurringMasterItemIdSerializer;
+
+        private XPC recurringMasterItemIdRangesSerializer;
+
+        public DeleteItemRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static DeleteItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            DeleteItemRequestSerializer serializer = VE.T<DeleteItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new DeleteItemRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// The order of the steps fixes the order of the elements in the output.
+        /// </summary>
+        public override void WE(XmlWriter writer, HBY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // DeleteType is always written, with no flag guarding it, so the request must carry a
+            // meaningful value for it.
+            ValueWriter.C(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            // Each optional value is written only when its paired flag is true. When the flag is
+            // false the element is left out even if the value is set.
+            if (request.RQ)
+            {
+                ValueWriter.C(writer, (Enum)request.JQ, "SendMeetingCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.KQ)
+            {
+                ValueWriter.C(writer, (Enum)request.QQ, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.UQ)
+            {
+                ValueWriter.C(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.YW != null)
+            {
+                writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only exact CMW, MXW, DMW and AMW types produce output; ids of any other type are
+                // skipped. An empty list still writes an empty ItemIds element.
+                foreach (XXW itemId in request.YW)
+                {
+                    if (itemId.GetType() == typeof(CMW))
+                    {
+                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(MXW))
+                    {
+                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(DMW))
+                    {
+                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(AMW))
+                    {
+                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                    }
+                }
+                // Closes ItemIds before the outer element is closed.
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

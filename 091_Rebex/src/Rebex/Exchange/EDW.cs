@@ -1,0 +1,49 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Adds no fields of its own; it writes only the base fields, wrapped when a name is set.
+    /// </summary>
+    internal class EDW : TPC<IOY>
+    {
+        private WXC baseWriter;
+
+        /// <summary>
+        /// The base writer has a null name, so its output nests directly in this element.
+        /// </summary>
+        public EDW(string name, string ns) : base(name, ns)
+        {
+            baseWriter = WXC.YE(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static EDW YE(string name, string ns)
+        {
+            EDW instance = (EDW)VE.T<EDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new EDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, IOY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseWriter.WE(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

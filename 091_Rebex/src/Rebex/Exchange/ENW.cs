@@ -1,0 +1,60 @@
+using Ralvorix.Utilities;
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a query with optional date bounds, paging, the user DN and a filter.
+	/// </summary>
+	internal class ENW : TPC<IZY>
+	{
+		private TNW baseWriter;
+		public ENW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = TNW.YE(null, xmlNamespace);
+		}
+		public static ENW YE(string elementName, string xmlNamespace)
+		{
+			ENW instance = VE.T<ENW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new ENW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, IZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// Each flag guards its value, so a time or count is written only when its flag is
+			// true, even if the value is zero.
+			if (value.N)
+			{
+				ValueWriter.C(writer, value.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			}
+			if (value.Z)
+			{
+				ValueWriter.C(writer, value.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			}
+			if (value.B)
+			{
+				ValueWriter.C(writer, value.I, "Offset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			}
+			if (value.DC)
+			{
+				ValueWriter.C(writer, value.M, "NumberOfRecords", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			}
+			// The user DN and FilterBy have no flag and are always passed to ValueWriter.
+			ValueWriter.C(writer, value.WC, "UserLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(writer, (System.Enum)value.YC, "FilterBy", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

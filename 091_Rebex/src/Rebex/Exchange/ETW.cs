@@ -1,0 +1,112 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class ETW : APC
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private TTW baseNode;
+		/// <summary>
+		/// Gets or sets FieldURIOrConstant node.
+		/// </summary>
+		/// <value>The node.</value>
+		private VTW fieldUriOrConstantNode;
+		/// <summary>
+		/// Gets or sets FieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private KBC fieldUriNode;
+		/// <summary>
+		/// Gets or sets IndexedFieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private QBC indexedFieldUriNode;
+		/// <summary>
+		/// Gets or sets ExtendedFieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private JBC extendedFieldUriNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="ETW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public ETW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The base node is built with a null name and is shared through the same lookup as any
+			// named node.
+			this.baseNode = TTW.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static ETW YE(String name, String ns)
+		{
+			ETW node = VE.T<ETW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new ETW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public void WE(XmlWriter writer, IKY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, element);
+			// The left-hand field is written before FieldURIOrConstant, and that order is fixed by
+			// the call sequence.
+			if ((element.C != null))
+			{
+				// Exact type checks apply, so an unlisted or derived type writes no field element.
+				if ((element.C.GetType() == typeof(SDY)))
+				{
+					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldUriNode.WE(writer, ((SDY)(element.C)));
+				}
+				if ((element.C.GetType() == typeof(EDY)))
+				{
+					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.indexedFieldUriNode.WE(writer, ((EDY)(element.C)));
+				}
+				if ((element.C.GetType() == typeof(LDY)))
+				{
+					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extendedFieldUriNode.WE(writer, ((LDY)(element.C)));
+				}
+			}
+			// The right-hand operand is optional and is skipped when U is null.
+			if ((element.U != null))
+			{
+				this.fieldUriOrConstantNode = VTW.YE("FieldURIOrConstant", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.fieldUriOrConstantNode.WE(writer, element.U);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,75 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes a configuration object name and a list of prompt names.
+	/// </summary>
+	internal class EVW : TPC<IIY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="EVW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public EVW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static EVW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, for example "urn:a" and "Foo" give
+			// "urn:a/Foo"; one writer exists per pair.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<EVW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new EVW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, IIY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element; this check must match the one that closes it.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			// Base content goes first because the schema expects it before this type's own
+			// elements.
+			this.baseWriter.WE(writer, value);
+			ValueWriter.C(writer, value.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			// A null list leaves out the PromptNames wrapper entirely, while an empty list writes
+			// an empty wrapper.
+			if (value.SJ != null)
+			{
+				writer.WriteStartElement("m", "PromptNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string item in value.SJ)
+				{
+					ValueWriter.C(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				}
+				writer.WriteEndElement();
+			}
+			// Closes only what was opened at the start of this method.
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

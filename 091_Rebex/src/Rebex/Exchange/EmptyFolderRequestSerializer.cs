@@ -1,0 +1,71 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes an empty-folder request: DeleteType, DeleteSubFolders, then the folders to empty.
+    /// </summary>
+    internal class EmptyFolderRequestSerializer : TPC<YFY>
+    {
+        private TNW requestSerializer;
+
+        private HBC folderIdSerializer;
+
+        private IBC distinguishedFolderIdSerializer;
+
+        public EmptyFolderRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static EmptyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            EmptyFolderRequestSerializer serializer = VE.T<EmptyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new EmptyFolderRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, YFY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // Both options are always written, with no flags guarding them, so a false
+            // DeleteSubFolders is still sent as an element.
+            ValueWriter.C(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            ValueWriter.C(writer, request.DK, "DeleteSubFolders", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            if (request.DY != null)
+            {
+                writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only exact MDY and CCY types are written; any other type is skipped. An empty
+                // list writes an empty FolderIds element.
+                foreach (XDY folderId in request.DY)
+                {
+                    if (folderId.GetType() == typeof(MDY))
+                    {
+                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                    }
+                    if (folderId.GetType() == typeof(CCY))
+                    {
+                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,1233 @@
+namespace Rebex.Exchange
+{
+    using System;
+    using System.Xml;
+    
+    /// <summary>
+    /// Writes a group's fields as children in the types namespace. The element order follows the
+    /// sequence of calls below, so reordering the calls changes the XML.
+    /// </summary>
+    internal class ModernGroupSerializer : TPC<OVY>
+    {
+        public ModernGroupSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        /// <summary>
+        /// Serializers are cached per namespace and element name. The instance built here is
+        /// registered, so later calls with the same pair get it back instead of a new one.
+        /// </summary>
+        public static ModernGroupSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            // The key joins the namespace and element name with a slash. A null element name still
+            // yields a key distinct from any named one, so inline and named variants are cached
+            // separately.
+            ModernGroupSerializer serializer = VE.T<ModernGroupSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new ModernGroupSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        /// <summary>
+        /// With a null ElementName no wrapper is written. The fields then land directly inside
+        /// whatever element the caller has open, which is how derived serializers inline base
+        /// fields.
+        /// </summary>
+        public override void WE( System.Xml.XmlWriter writer,  OVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // GroupType is a value field guarded by its own flag. When the flag is false the
+            // element is omitted, instead of sending a default value.
+            if (value.J)
+            {
+                ValueWriter.C(writer, value.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, value.R, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.Q, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.U, "SharePointUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.L, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.N, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.V, "DomainController", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the directory identifiers shared by users and groups. UserEntitySerializer and
+    /// GroupEntitySerializer reuse this with no wrapper.
+    /// </summary>
+    internal class DirectoryEntitySerializer : TPC<AVY>
+    {
+        public DirectoryEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static DirectoryEntitySerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            DirectoryEntitySerializer serializer = VE.T<DirectoryEntitySerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new DirectoryEntitySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  AVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// A user entry carries only the shared directory fields. It writes them inside its own element
+    /// through the unnamed base serializer.
+    /// </summary>
+    internal class UserEntitySerializer : TPC<TVY>
+    {
+        private DirectoryEntitySerializer baseSerializer;
+        public UserEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            // The base is fetched with a null element name, so it writes its fields without
+            // opening a second element.
+            baseSerializer=DirectoryEntitySerializer.GetInstance( null, xmlNamespace);
+        }
+        public static UserEntitySerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            UserEntitySerializer serializer = VE.T<UserEntitySerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new UserEntitySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  TVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The cast targets the shared base type, so only the directory fields are written.
+            // Anything extra on the user type is not serialized here.
+            baseSerializer.WE(writer, (AVY)value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// A group entry carries only the shared directory fields, written inside its own element
+    /// through the unnamed base serializer.
+    /// </summary>
+    internal class GroupEntitySerializer : TPC<JVY>
+    {
+        private DirectoryEntitySerializer baseSerializer;
+        public GroupEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            baseSerializer=DirectoryEntitySerializer.GetInstance( null, xmlNamespace);
+        }
+        public static GroupEntitySerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            GroupEntitySerializer serializer = VE.T<GroupEntitySerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new GroupEntitySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  JVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The cast targets the shared base type, so only the directory fields are written.
+            baseSerializer.WE(writer, (AVY)value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a membership record: an optional group, an optional user, then flagged value fields.
+    /// Each value field appears only when its paired flag is set.
+    /// </summary>
+    internal class GroupMembershipSerializer : TPC<RVY>
+    {
+        private GroupEntitySerializer groupSerializer;
+        private UserEntitySerializer userSerializer;
+        public GroupMembershipSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static GroupMembershipSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            GroupMembershipSerializer serializer = VE.T<GroupMembershipSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new GroupMembershipSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  RVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.D != null)
+            {
+                // The serializer is looked up from the shared cache on every write rather than
+                // stored once. The field only holds the latest lookup.
+                groupSerializer=GroupEntitySerializer.GetInstance( "Group", "http://schemas.microsoft.com/exchange/services/2006/types");
+                groupSerializer.WE(writer, value.D);
+            }
+            if (value.C != null)
+            {
+                userSerializer=UserEntitySerializer.GetInstance( "User", "http://schemas.microsoft.com/exchange/services/2006/types");
+                userSerializer.WE(writer, value.C);
+            }
+            // IsMember, JoinDate and IsPin are value fields with a separate presence flag. A false
+            // flag drops the element entirely, so an unset flag and a false value cannot be told
+            // apart on the wire.
+            if (value.A)
+            {
+                ValueWriter.C(writer, value.O, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.J)
+            {
+                ValueWriter.C(writer, value.T, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.Q)
+            {
+                ValueWriter.C(writer, value.R, "IsPin", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // JoinedBy has no presence flag and is always passed to the writer.
+            ValueWriter.C(writer, value.U, "JoinedBy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the item response shape: a base shape, then an optional list of extra property paths.
+    /// Each path is written under the element name that matches its concrete type.
+    /// </summary>
+    internal class ItemResponseShapeSerializer : TPC<QVY>
+    {
+        private KBC fieldUriSerializer;
+        private JBC extendedFieldUriSerializer;
+        private TBC pathSerializer;
+        private QBC indexedFieldUriSerializer;
+        public ItemResponseShapeSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static ItemResponseShapeSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            ItemResponseShapeSerializer serializer = VE.T<ItemResponseShapeSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new ItemResponseShapeSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  QVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // A null list omits AdditionalProperties. An empty, non-null list still writes an
+            // empty AdditionalProperties element.
+            if (value.C != null)
+            {
+                writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Paths are written in list order.
+                foreach (GDY path in value.C)
+                {
+                    // Types are matched by exact runtime type, not assignability. At most one
+                    // branch fires per path, and a path of any other type, including a subclass of
+                    // these, writes nothing.
+                    if (path.GetType() == typeof(SDY))
+                    {
+                        fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        fieldUriSerializer.WE(writer, (SDY)path);
+                    }
+                    if (path.GetType() == typeof(LDY))
+                    {
+                        extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        extendedFieldUriSerializer.WE(writer, (LDY)path);
+                    }
+                    // The plain base path type is matched only when it is exactly that type, so
+                    // the derived path types above never fall into this branch.
+                    if (path.GetType() == typeof(GDY))
+                    {
+                        pathSerializer=TBC.YE( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        pathSerializer.WE(writer, path);
+                    }
+                    if (path.GetType() == typeof(EDY))
+                    {
+                        indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        indexedFieldUriSerializer.WE(writer, (EDY)path);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a conversation action. Reference-type parts are skipped when null, and value fields
+    /// are skipped unless their presence flag is set.
+    /// </summary>
+    internal class ConversationActionSerializer : TPC<KVY>
+    {
+        private ZPC itemIdSerializer;
+        private TYW folderIdSerializer;
+        private TCW flagSerializer;
+        public ConversationActionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static ConversationActionSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            ConversationActionSerializer serializer = VE.T<ConversationActionSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new ConversationActionSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  KVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Action", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.C != null)
+            {
+                // The element is named ConversationId even though it goes through the item-id
+                // serializer.
+                itemIdSerializer=ZPC.YE( "ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdSerializer.WE(writer, value.C);
+            }
+            if (value.O != null)
+            {
+                // The same folder-id field is reused for both ContextFolderId and
+                // DestinationFolderId. Each use looks up the serializer under its own element name
+                // first, so the field holds no state between writes.
+                folderIdSerializer=TYW.YE( "ContextFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                folderIdSerializer.WE(writer, value.O);
+            }
+            // The sync time is sent only when its flag is set. A default date is therefore never
+            // written by accident.
+            if (value.T)
+            {
+                ValueWriter.C(writer, value.A, "ConversationLastSyncTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.R)
+            {
+                ValueWriter.C(writer, value.J, "ProcessRightAway", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.Q != null)
+            {
+                folderIdSerializer=TYW.YE( "DestinationFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                folderIdSerializer.WE(writer, value.Q);
+            }
+            // A null category list omits Categories. An empty list writes an empty Categories
+            // element. Each entry is written as a String child, in list order.
+            if (value.U != null)
+            {
+                writer.WriteStartElement("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (string category in value.U)
+                {
+                    ValueWriter.C(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if (value.N)
+            {
+                ValueWriter.C(writer, value.L, "EnableAlwaysDelete", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.Z)
+            {
+                ValueWriter.C(writer, value.V, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.B)
+            {
+                ValueWriter.C(writer, value.I, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.DC)
+            {
+                ValueWriter.C(writer, value.M, "RetentionPolicyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // RetentionPolicyTagId has no presence flag and is always passed to the writer, unlike
+            // the flagged policy type above it.
+            ValueWriter.C(writer, value.WC, "RetentionPolicyTagId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.YC != null)
+            {
+                flagSerializer=TCW.YE( "Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
+                flagSerializer.WE(writer, value.YC);
+            }
+            // SuppressReadReceipts is written last, after Flag. Keep this order if more fields are
+            // added.
+            if (value.AC)
+            {
+                ValueWriter.C(writer, value.OC, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Same layout as the item response shape, for folders: a base shape and an optional
+    /// AdditionalProperties list matched by exact path type.
+    /// </summary>
+    internal class FolderResponseShapeSerializer : TPC<UVY>
+    {
+        private KBC fieldUriSerializer;
+        private JBC extendedFieldUriSerializer;
+        private QBC indexedFieldUriSerializer;
+        private TBC pathSerializer;
+        public FolderResponseShapeSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static FolderResponseShapeSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            FolderResponseShapeSerializer serializer = VE.T<FolderResponseShapeSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new FolderResponseShapeSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  UVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // A null list omits the wrapper, and an empty list writes an empty one.
+            if (value.C != null)
+            {
+                writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Only one branch can match each path because the check is on exact type. The
+                // order of the checks does not change the output.
+                foreach (GDY path in value.C)
+                {
+                    if (path.GetType() == typeof(SDY))
+                    {
+                        fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        fieldUriSerializer.WE(writer, (SDY)path);
+                    }
+                    if (path.GetType() == typeof(LDY))
+                    {
+                        extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        extendedFieldUriSerializer.WE(writer, (LDY)path);
+                    }
+                    if (path.GetType() == typeof(EDY))
+                    {
+                        indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        indexedFieldUriSerializer.WE(writer, (EDY)path);
+                    }
+                    if (path.GetType() == typeof(GDY))
+                    {
+                        pathSerializer=TBC.YE( "Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        pathSerializer.WE(writer, path);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes search options in the messages namespace rather than the types namespace. These three
+    /// fields use the other ValueWriter mode.
+    /// </summary>
+    internal class SearchOptionsSerializer : TPC<GVY>
+    {
+        public SearchOptionsSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static SearchOptionsSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            SearchOptionsSerializer serializer = VE.T<SearchOptionsSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new SearchOptionsSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  GVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Each boolean option is sent only when its presence flag is set. The server default
+            // therefore applies when the flag is clear.
+            if (value.C)
+            {
+                ValueWriter.C(writer, value.D, "ResetCache", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (value.A)
+            {
+                ValueWriter.C(writer, value.O, "ReturnHighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (value.J)
+            {
+                ValueWriter.C(writer, value.T, "ReturnDeletedItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            // This trailing call runs unconditionally after the flagged options.
+            ValueWriter.D(writer, value.R);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one sort entry. Order is written before the field path, and it must stay ahead of any
+    /// child element.
+    /// </summary>
+    internal class FieldOrderSerializer : TPC<LVY>
+    {
+        private JBC extendedFieldUriSerializer;
+        private KBC fieldUriSerializer;
+        private QBC indexedFieldUriSerializer;
+        public FieldOrderSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static FieldOrderSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            FieldOrderSerializer serializer = VE.T<FieldOrderSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new FieldOrderSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  LVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.C, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            // When no field path is set, only Order is written. A path of any type other than
+            // these three exact types is also dropped.
+            if (value.D != null)
+            {
+                if (value.D.GetType() == typeof(LDY))
+                {
+                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer.WE(writer, (LDY)value.D);
+                }
+                if (value.D.GetType() == typeof(SDY))
+                {
+                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer.WE(writer, (SDY)value.D);
+                }
+                if (value.D.GetType() == typeof(EDY))
+                {
+                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.WE(writer, (EDY)value.D);
+                }
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes an aggregate instruction: the Aggregate value first, then the field path it applies
+    /// to.
+    /// </summary>
+    internal class AggregateOnSerializer : TPC<NVY>
+    {
+        private JBC extendedFieldUriSerializer;
+        private QBC indexedFieldUriSerializer;
+        private KBC fieldUriSerializer;
+        public AggregateOnSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static AggregateOnSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            AggregateOnSerializer serializer = VE.T<AggregateOnSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new AggregateOnSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  NVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.C, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            // A null path leaves only the Aggregate value. Matching is by exact type, so at most
+            // one path element is written.
+            if (value.D != null)
+            {
+                if (value.D.GetType() == typeof(LDY))
+                {
+                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer.WE(writer, (LDY)value.D);
+                }
+                if (value.D.GetType() == typeof(EDY))
+                {
+                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.WE(writer, (EDY)value.D);
+                }
+                if (value.D.GetType() == typeof(SDY))
+                {
+                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer.WE(writer, (SDY)value.D);
+                }
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Shared part of grouping. It writes only the Order value and is always used with a null
+    /// element name, so Order lands inside the caller's element.
+    /// </summary>
+    internal class BaseGroupBySerializer : APC
+    {
+        public BaseGroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static BaseGroupBySerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            BaseGroupBySerializer serializer = VE.T<BaseGroupBySerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new BaseGroupBySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        /// <summary>
+        /// This is a plain method, not an override. Callers reach it directly with their derived
+        /// grouping value.
+        /// </summary>
+        public void WriteContent( System.Xml.XmlWriter writer,  EVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Grouping by a predefined group: the shared Order first, then StandardGroupBy.
+    /// </summary>
+    internal class DistinguishedGroupBySerializer : TPC<SVY>
+    {
+        private BaseGroupBySerializer baseSerializer;
+        public DistinguishedGroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            // The base is built with no element name, so its Order is written inline rather than
+            // wrapped.
+            baseSerializer=BaseGroupBySerializer.GetInstance( null, xmlNamespace);
+        }
+        public static DistinguishedGroupBySerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            DistinguishedGroupBySerializer serializer = VE.T<DistinguishedGroupBySerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new DistinguishedGroupBySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  SVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Order has to come before the child elements, so the base content is written first.
+            baseSerializer.WriteContent(writer, value);
+            ValueWriter.C(writer, value.C, "StandardGroupBy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Grouping by a field: the shared Order, then an optional field path, then an optional
+    /// AggregateOn.
+    /// </summary>
+    internal class GroupBySerializer : TPC<VVY>
+    {
+        private BaseGroupBySerializer baseSerializer;
+        private KBC fieldUriSerializer;
+        private JBC extendedFieldUriSerializer;
+        private QBC indexedFieldUriSerializer;
+        private AggregateOnSerializer aggregateOnSerializer;
+        public GroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            baseSerializer=BaseGroupBySerializer.GetInstance( null, xmlNamespace);
+        }
+        public static GroupBySerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            GroupBySerializer serializer = VE.T<GroupBySerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new GroupBySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  VVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Writing Order before any child element keeps it valid if it is written as an
+            // attribute, since an XmlWriter cannot add attributes after content.
+            baseSerializer.WriteContent(writer, value);
+            // Only the three exact path types are written. Any other type, or null, leaves the
+            // grouping without a field path.
+            if (value.O != null)
+            {
+                if (value.O.GetType() == typeof(SDY))
+                {
+                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer.WE(writer, (SDY)value.O);
+                }
+                if (value.O.GetType() == typeof(LDY))
+                {
+                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer.WE(writer, (LDY)value.O);
+                }
+                if (value.O.GetType() == typeof(EDY))
+                {
+                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.WE(writer, (EDY)value.O);
+                }
+            }
+            // AggregateOn is written after the field path. Swapping these two blocks changes the
+            // element order.
+            if (value.A != null)
+            {
+                aggregateOnSerializer=AggregateOnSerializer.GetInstance( "AggregateOn", "http://schemas.microsoft.com/exchange/services/2006/types");
+                aggregateOnSerializer.WE(writer, value.A);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one item update: an identifier of exactly one kind, then an Updates list of set,
+    /// append or delete operations.
+    /// </summary>
+    internal class ItemChangeSerializer : TPC<ZVY>
+    {
+        private ZPC itemIdSerializer;
+        private HPC recurringMasterItemIdSerializer;
+        private PPC occurrenceItemIdSerializer;
+        private ILW setItemFieldSerializer;
+        private AppendToItemFieldSerializer appendToItemFieldSerializer;
+        private PLW deleteItemFieldSerializer;
+        public ItemChangeSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static ItemChangeSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            ItemChangeSerializer serializer = VE.T<ItemChangeSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new ItemChangeSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  ZVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The id element's name depends on the exact id type: plain item, recurring master or
+            // occurrence. Any other type writes no id.
+            if (value.D != null)
+            {
+                if (value.D.GetType() == typeof(MXW))
+                {
+                    itemIdSerializer=ZPC.YE( "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemIdSerializer.WE(writer, (MXW)value.D);
+                }
+                if (value.D.GetType() == typeof(DMW))
+                {
+                    recurringMasterItemIdSerializer=HPC.YE( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    recurringMasterItemIdSerializer.WE(writer, (DMW)value.D);
+                }
+                if (value.D.GetType() == typeof(CMW))
+                {
+                    occurrenceItemIdSerializer=PPC.YE( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    occurrenceItemIdSerializer.WE(writer, (CMW)value.D);
+                }
+            }
+            // A null change list omits Updates. An empty list writes an empty Updates element.
+            if (value.C != null)
+            {
+                writer.WriteStartElement("t", "Updates", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Changes are written in list order, and the server applies them in the order they
+                // appear. Reordering the list changes the result when two changes touch the same
+                // field.
+                foreach (PVY change in value.C)
+                {
+                    // Exact-type matching means a subclass of these change types is silently
+                    // skipped.
+                    if (change.GetType() == typeof(CZY))
+                    {
+                        setItemFieldSerializer=ILW.YE( "SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        setItemFieldSerializer.WE(writer, (CZY)change);
+                    }
+                    if (change.GetType() == typeof(IVY))
+                    {
+                        // The append serializer is fetched through GetInstance, not YE, because it
+                        // is defined in this file.
+                        appendToItemFieldSerializer=AppendToItemFieldSerializer.GetInstance( "AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        appendToItemFieldSerializer.WE(writer, (IVY)change);
+                    }
+                    if (change.GetType() == typeof(DZY))
+                    {
+                        deleteItemFieldSerializer=PLW.YE( "DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        deleteItemFieldSerializer.WE(writer, (DZY)change);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Shared core of item and folder changes: writes the field path being changed. It is used with
+    /// a null element name, so the path lands inside the caller's element.
+    /// </summary>
+    internal class ChangeDescriptionCoreSerializer : APC
+    {
+        private QBC indexedFieldUriSerializer;
+        private JBC extendedFieldUriSerializer;
+        private KBC fieldUriSerializer;
+        public ChangeDescriptionCoreSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            
+        }
+        public static ChangeDescriptionCoreSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            ChangeDescriptionCoreSerializer serializer = VE.T<ChangeDescriptionCoreSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new ChangeDescriptionCoreSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public void WriteContent( System.Xml.XmlWriter writer,  HVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // With a null path nothing is written here. Any path type other than these three exact
+            // ones is also skipped.
+            if (value.D != null)
+            {
+                if (value.D.GetType() == typeof(EDY))
+                {
+                    indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    indexedFieldUriSerializer.WE(writer, (EDY)value.D);
+                }
+                if (value.D.GetType() == typeof(LDY))
+                {
+                    extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedFieldUriSerializer.WE(writer, (LDY)value.D);
+                }
+                if (value.D.GetType() == typeof(SDY))
+                {
+                    fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    fieldUriSerializer.WE(writer, (SDY)value.D);
+                }
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the common change part of an item update through the unnamed core serializer.
+    /// </summary>
+    internal class ItemChangeDescriptionSerializer : TPC<PVY>
+    {
+        private ChangeDescriptionCoreSerializer baseSerializer;
+        public ItemChangeDescriptionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            baseSerializer=ChangeDescriptionCoreSerializer.GetInstance( null, xmlNamespace);
+        }
+        public static ItemChangeDescriptionSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            ItemChangeDescriptionSerializer serializer = VE.T<ItemChangeDescriptionSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new ItemChangeDescriptionSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  PVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Item change values are passed straight through. The core method accepts the shared
+            // change type.
+            baseSerializer.WriteContent(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Appends to an item field: the field path first, then an item element carrying the value to
+    /// append. The item element is named by the item's exact type.
+    /// </summary>
+    internal class AppendToItemFieldSerializer : TPC<IVY>
+    {
+        private ItemChangeDescriptionSerializer baseSerializer;
+        private GDW taskSerializer;
+        private UDW postItemSerializer;
+        private MFC itemSerializer;
+        private JDW meetingCancellationSerializer;
+        private DXC messageSerializer;
+        private VXC calendarItemSerializer;
+        private DDW contactSerializer;
+        private PCW distributionListSerializer;
+        private TDW meetingMessageSerializer;
+        private QDW meetingRequestSerializer;
+        private RDW meetingResponseSerializer;
+        public AppendToItemFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            // The base has no element name, so the field path is written directly inside
+            // AppendToItemField, before the item.
+            baseSerializer=ItemChangeDescriptionSerializer.GetInstance( null, xmlNamespace);
+        }
+        public static AppendToItemFieldSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            AppendToItemFieldSerializer serializer = VE.T<AppendToItemFieldSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new AppendToItemFieldSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  IVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The path must precede the item element, so the base content is written first.
+            baseSerializer.WE(writer, (PVY)value);
+            if (value.C != null)
+            {
+                // One branch at most matches per value, because each compares the exact runtime
+                // type. An item of an unlisted type writes the path alone.
+                if (value.C.GetType() == typeof(ZOY))
+                {
+                    taskSerializer=GDW.YE( "Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    taskSerializer.WE(writer, (ZOY)value.C);
+                }
+                if (value.C.GetType() == typeof(VOY))
+                {
+                    postItemSerializer=UDW.YE( "PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    postItemSerializer.WE(writer, (VOY)value.C);
+                }
+                // The generic item type is passed without a cast, since it already has the type
+                // the item serializer expects.
+                if (value.C.GetType() == typeof(AWY))
+                {
+                    itemSerializer=MFC.YE( "Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemSerializer.WE(writer, value.C);
+                }
+                if (value.C.GetType() == typeof(LOY))
+                {
+                    meetingCancellationSerializer=JDW.YE( "MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingCancellationSerializer.WE(writer, (LOY)value.C);
+                }
+                if (value.C.GetType() == typeof(TWY))
+                {
+                    messageSerializer=DXC.YE( "Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    messageSerializer.WE(writer, (TWY)value.C);
+                }
+                if (value.C.GetType() == typeof(FWY))
+                {
+                    calendarItemSerializer=VXC.YE( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    calendarItemSerializer.WE(writer, (FWY)value.C);
+                }
+                if (value.C.GetType() == typeof(TOY))
+                {
+                    contactSerializer=DDW.YE( "Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    contactSerializer.WE(writer, (TOY)value.C);
+                }
+                if (value.C.GetType() == typeof(DTY))
+                {
+                    distributionListSerializer=PCW.YE( "DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    distributionListSerializer.WE(writer, (DTY)value.C);
+                }
+                if (value.C.GetType() == typeof(GOY))
+                {
+                    meetingMessageSerializer=TDW.YE( "MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingMessageSerializer.WE(writer, (GOY)value.C);
+                }
+                if (value.C.GetType() == typeof(EOY))
+                {
+                    meetingRequestSerializer=QDW.YE( "MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingRequestSerializer.WE(writer, (EOY)value.C);
+                }
+                if (value.C.GetType() == typeof(NOY))
+                {
+                    meetingResponseSerializer=RDW.YE( "MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingResponseSerializer.WE(writer, (NOY)value.C);
+                }
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the field path of a folder update through the shared core serializer, inline in the
+    /// caller's element.
+    /// </summary>
+    internal class FolderChangeDescriptionSerializer : TPC<BVY>
+    {
+        private ChangeDescriptionCoreSerializer baseSerializer;
+        public FolderChangeDescriptionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            baseSerializer=ChangeDescriptionCoreSerializer.GetInstance( null, xmlNamespace);
+        }
+        public static FolderChangeDescriptionSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            FolderChangeDescriptionSerializer serializer = VE.T<FolderChangeDescriptionSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new FolderChangeDescriptionSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  BVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseSerializer.WriteContent(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Sets a folder field: the field path, then a folder element with the new value. That element
+    /// is named by the folder's exact type.
+    /// </summary>
+    internal class SetFolderFieldSerializer : TPC<FVY>
+    {
+        private FolderChangeDescriptionSerializer baseSerializer;
+        private WTW tasksFolderSerializer;
+        private CTW folderSerializer;
+        private YTW searchFolderSerializer;
+        private HAW calendarFolderSerializer;
+        private MAW contactsFolderSerializer;
+        public SetFolderFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            // The base has no element name, so the path is written inside SetFolderField, directly
+            // before the folder element.
+            baseSerializer=FolderChangeDescriptionSerializer.GetInstance( null, xmlNamespace);
+        }
+        public static SetFolderFieldSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            SetFolderFieldSerializer serializer = VE.T<SetFolderFieldSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new SetFolderFieldSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  FVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseSerializer.WE(writer, (BVY)value);
+            // A null folder value or an unlisted folder type leaves only the path in the output.
+            if (value.C != null)
+            {
+                if (value.C.GetType() == typeof(RKY))
+                {
+                    tasksFolderSerializer=WTW.YE( "TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    tasksFolderSerializer.WE(writer, (RKY)value.C);
+                }
+                if (value.C.GetType() == typeof(JKY))
+                {
+                    folderSerializer=CTW.YE( "Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    folderSerializer.WE(writer, (JKY)value.C);
+                }
+                if (value.C.GetType() == typeof(QKY))
+                {
+                    searchFolderSerializer=YTW.YE( "SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    searchFolderSerializer.WE(writer, (QKY)value.C);
+                }
+                if (value.C.GetType() == typeof(MQY))
+                {
+                    calendarFolderSerializer=HAW.YE( "CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    calendarFolderSerializer.WE(writer, (MQY)value.C);
+                }
+                if (value.C.GetType() == typeof(AKY))
+                {
+                    contactsFolderSerializer=MAW.YE( "ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    contactsFolderSerializer.WE(writer, (AKY)value.C);
+                }
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Deletes a folder field. Only the field path is written, inside this element.
+    /// </summary>
+    internal class DeleteFolderFieldSerializer : TPC<XVY>
+    {
+        private FolderChangeDescriptionSerializer baseSerializer;
+        public DeleteFolderFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
+        {
+            baseSerializer=FolderChangeDescriptionSerializer.GetInstance( null, xmlNamespace);
+        }
+        public static DeleteFolderFieldSerializer GetInstance(string elementName, string xmlNamespace)
+        {
+            DeleteFolderFieldSerializer serializer = VE.T<DeleteFolderFieldSerializer>(xmlNamespace+"/"+elementName);
+            if (serializer == null)
+            {
+                serializer = new DeleteFolderFieldSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE( System.Xml.XmlWriter writer,  XVY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The cast selects the folder change base. Nothing besides the path is written for a
+            // delete.
+            baseSerializer.WE(writer, (BVY)value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,1638 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Serializes an FXW value: an optional ItemId child, then Intent, ItemVersion and WouldRepair,
+	/// then PredictedAction only when the value's flag allows it.
+	/// </summary>
+	internal class SPC : TPC<FXW>
+	{
+		private ZPC itemIdSerializer;
+
+		public SPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		/// <summary>
+		/// Returns the serializer registered under the key xmlNamespace + "/" + elementName,
+		/// creating and registering one on first request. With elementName "Foo" and namespace "ns"
+		/// the key is "ns/Foo". Later calls with the same pair get the same instance, so any state
+		/// it keeps is shared by them.
+		/// </summary>
+		public static SPC YE(string elementName, string xmlNamespace)
+		{
+			SPC serializer = VE.T<SPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new SPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, FXW value)
+		{
+			// A null ElementName means this serializer writes only the children, with no wrapping
+			// element. Derived serializers rely on this when they embed it as their base. The
+			// start and end checks must test the same condition, or the writer is left with an
+			// unclosed or extra end element.
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// A null D writes no ItemId element at all, not an empty one.
+			bool hasItemId = value.D != null;
+			if (hasItemId)
+			{
+				// The ItemId serializer is fetched from the registry on each call rather than in
+				// the constructor. The field keeps the last one fetched.
+				itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdSerializer.WE(writer, value.D);
+			}
+			ValueWriter.C(writer, value.C, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.O, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.A, "WouldRepair", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			// PredictedAction is gated by the boolean J, not by a null test on T. When J is false,
+			// T is not written whatever it holds.
+			bool hasPredictedAction = value.J;
+			if (hasPredictedAction)
+			{
+				ValueWriter.C(writer, value.T, "PredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			// Must match the condition used for the start element above.
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Base serializer for XXW values. Used only with a null element name by the serializers shown,
+	/// so in that role it writes nothing. With a name it writes an empty element.
+	/// </summary>
+	internal class VPC : APC
+	{
+		public VPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		/// <summary>
+		/// Registry lookup under namespace + "/" + element name. With a null element name nothing
+		/// follows the slash, so all content-only instances for one namespace share one entry.
+		/// </summary>
+		public static VPC YE(string elementName, string xmlNamespace)
+		{
+			VPC serializer = VE.T<VPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new VPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public void WE(XmlWriter writer, XXW value)
+		{
+			// No content is written between start and end, so a named instance produces an empty
+			// element.
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an MXW item identifier as Id and ChangeKey. When used as a base with a null name,
+	/// it emits only those two children inside the caller's element.
+	/// </summary>
+	internal class ZPC : TPC<MXW>
+	{
+		private VPC baseSerializer;
+
+		public ZPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			// The base is created content-only (null name), so its output merges into this element
+			// instead of nesting.
+			baseSerializer = VPC.YE(null, xmlNamespace);
+		}
+
+		public static ZPC YE(string elementName, string xmlNamespace)
+		{
+			ZPC serializer = VE.T<ZPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new ZPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, MXW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The base content goes first, so inherited children come before Id and ChangeKey.
+			// Moving this call changes the child order in the output.
+			baseSerializer.WE(writer, value);
+			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a DMW occurrence reference as OccurrenceId and ChangeKey, after the base content.
+	/// </summary>
+	internal class HPC : TPC<DMW>
+	{
+		private VPC baseSerializer;
+
+		public HPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = VPC.YE(null, xmlNamespace);
+		}
+
+		public static HPC YE(string elementName, string xmlNamespace)
+		{
+			HPC serializer = VE.T<HPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new HPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, DMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The base writes first; the child order follows the call order.
+			baseSerializer.WE(writer, value);
+			ValueWriter.C(writer, value.O, "OccurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a CMW reference as RecurringMasterId, ChangeKey and InstanceIndex, in that order.
+	/// </summary>
+	internal class PPC : TPC<CMW>
+	{
+		private VPC baseSerializer;
+
+		public PPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = VPC.YE(null, xmlNamespace);
+		}
+
+		public static PPC YE(string elementName, string xmlNamespace)
+		{
+			PPC serializer = VE.T<PPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new PPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, CMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The base content precedes the derived children.
+			baseSerializer.WE(writer, value);
+			ValueWriter.C(writer, value.A, "RecurringMasterId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.T, "InstanceIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a WMW value as RootItemId and RootItemChangeKey after the base content.
+	/// </summary>
+	internal class IPC : TPC<WMW>
+	{
+		private VPC baseSerializer;
+
+		public IPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = VPC.YE(null, xmlNamespace);
+		}
+
+		public static IPC YE(string elementName, string xmlNamespace)
+		{
+			IPC serializer = VE.T<IPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new IPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, WMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, value);
+			ValueWriter.C(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a YMW value as a single Id child after the base content.
+	/// </summary>
+	internal class BPC : TPC<YMW>
+	{
+		private VPC baseSerializer;
+
+		public BPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = VPC.YE(null, xmlNamespace);
+		}
+
+		public static BPC YE(string elementName, string xmlNamespace)
+		{
+			BPC serializer = VE.T<BPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new BPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, YMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, value);
+			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an OMW value. The Id comes from the BPC base, then RootItemId and
+	/// RootItemChangeKey follow.
+	/// </summary>
+	internal class FPC : TPC<OMW>
+	{
+		private BPC baseSerializer;
+
+		public FPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			// Content-only base, so the Id lands directly inside this element.
+			baseSerializer = BPC.YE(null, xmlNamespace);
+		}
+
+		public static FPC YE(string elementName, string xmlNamespace)
+		{
+			FPC serializer = VE.T<FPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new FPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, OMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The cast selects the BPC overload for YMW. The Id is therefore written before the
+			// root item fields.
+			baseSerializer.WE(writer, (YMW)value);
+			ValueWriter.C(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an AMW value: the item id children through the ZPC base, then an optional Ranges
+	/// list.
+	/// </summary>
+	internal class XPC : TPC<AMW>
+	{
+		private ZPC baseSerializer;
+
+		private MPC rangeSerializer;
+
+		public XPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			// The ZPC base is content-only, so Id and ChangeKey appear directly in this element.
+			baseSerializer = ZPC.YE(null, xmlNamespace);
+		}
+
+		public static XPC YE(string elementName, string xmlNamespace)
+		{
+			XPC serializer = VE.T<XPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new XPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, AMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The cast routes the value through ZPC's MXW overload. The id children come first.
+			baseSerializer.WE(writer, (MXW)value);
+			// A null Q omits Ranges entirely. A non-null but empty Q still writes an empty Ranges
+			// element.
+			bool hasRanges = value.Q != null;
+			if (hasRanges)
+			{
+				// The wrapper uses the fixed prefix "t" in the types namespace, not the prefix
+				// from QPC.V used for the element itself.
+				writer.WriteStartElement("t", "Ranges", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (TMW range in value.Q)
+				{
+					// Each entry becomes a Range element. The serializer is looked up once per
+					// item; the registry returns the same instance each time.
+					rangeSerializer = MPC.YE("Range", "http://schemas.microsoft.com/exchange/services/2006/types");
+					rangeSerializer.WE(writer, range);
+				}
+				writer.WriteEndElement();
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a TMW range. Each of Start, End, Count and CompareOriginalStartTime is written
+	/// only when its own boolean flag is set, so any subset, including none, can appear.
+	/// </summary>
+	internal class MPC : TPC<TMW>
+	{
+		public MPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static MPC YE(string elementName, string xmlNamespace)
+		{
+			MPC serializer = VE.T<MPC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new MPC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, TMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The flag C controls Start. The value D is not checked for null here.
+			bool hasStart = value.C;
+			if (hasStart)
+			{
+				ValueWriter.C(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+			bool hasEnd = value.A;
+			if (hasEnd)
+			{
+				ValueWriter.C(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+			bool hasCount = value.J;
+			if (hasCount)
+			{
+				ValueWriter.C(writer, value.T, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+			// Q is a boolean flag here, not a collection.
+			bool hasCompare = value.Q;
+			if (hasCompare)
+			{
+				ValueWriter.C(writer, value.R, "CompareOriginalStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a JMW value: the GPC base content, then an optional PinInfo.
+	/// </summary>
+	internal class DIC : TPC<JMW>
+	{
+		private GPC baseSerializer;
+
+		private CIC pinInfoSerializer;
+
+		public DIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static DIC YE(string elementName, string xmlNamespace)
+		{
+			DIC serializer = VE.T<DIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new DIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, JMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The base content precedes PinInfo. The cast picks the HXW overload.
+			baseSerializer.WE(writer, (HXW)value);
+			bool hasPinInfo = value.B != null;
+			if (hasPinInfo)
+			{
+				// The PinInfo wrapper is in the messages namespace, while its children are written
+				// in the types namespace by CIC.
+				pinInfoSerializer = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoSerializer.WE(writer, value.B);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an RMW value as PIN, IsValid, PinExpired, LockedOut and FirstTimeUser, in that
+	/// fixed order, with no null gating here.
+	/// </summary>
+	internal class CIC : TPC<RMW>
+	{
+		public CIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static CIC YE(string elementName, string xmlNamespace)
+		{
+			CIC serializer = VE.T<CIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new CIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, RMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, value.D, "PIN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.C, "IsValid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.O, "PinExpired", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.A, "LockedOut", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.T, "FirstTimeUser", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a QMW value with the base content only. It adds no children of its own.
+	/// </summary>
+	internal class WIC : TPC<QMW>
+	{
+		private GPC baseSerializer;
+
+		public WIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static WIC YE(string elementName, string xmlNamespace)
+		{
+			WIC serializer = VE.T<WIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new WIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, QMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Same shape as DIC: the base content, then PinInfo when B is non-null.
+	/// </summary>
+	internal class YIC : TPC<KMW>
+	{
+		private GPC baseSerializer;
+
+		private CIC pinInfoSerializer;
+
+		public YIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static YIC YE(string elementName, string xmlNamespace)
+		{
+			YIC serializer = VE.T<YIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new YIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, KMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool hasPinInfo = value.B != null;
+			if (hasPinInfo)
+			{
+				pinInfoSerializer = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				pinInfoSerializer.WE(writer, value.B);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a UMW value with the base content only.
+	/// </summary>
+	internal class OIC : TPC<UMW>
+	{
+		private GPC baseSerializer;
+
+		public OIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static OIC YE(string elementName, string xmlNamespace)
+		{
+			OIC serializer = VE.T<OIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new OIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, UMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a GMW value with the base content only.
+	/// </summary>
+	internal class AIC : TPC<GMW>
+	{
+		private GPC baseSerializer;
+
+		public AIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static AIC YE(string elementName, string xmlNamespace)
+		{
+			AIC serializer = VE.T<AIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new AIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, GMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an LMW value: the base content, then a UMReportRawCountersCollection holding one
+	/// UMReportRawCounters per entry of M.
+	/// </summary>
+	internal class TIC : TPC<LMW>
+	{
+		private GPC baseSerializer;
+
+		private JIC countersSerializer;
+
+		public TIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static TIC YE(string elementName, string xmlNamespace)
+		{
+			TIC serializer = VE.T<TIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new TIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, LMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			// A null M omits the collection element. An empty M writes an empty collection
+			// element.
+			bool hasCounters = value.M != null;
+			if (hasCounters)
+			{
+				// The collection wrapper is in the messages namespace with the fixed prefix "m".
+				// Its items are in the types namespace.
+				writer.WriteStartElement("m", "UMReportRawCountersCollection", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (NMW counters in value.M)
+				{
+					countersSerializer = JIC.YE("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
+					countersSerializer.WE(writer, counters);
+				}
+				writer.WriteEndElement();
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an NMW counter set: nine call counts and Date in a fixed order, then optional
+	/// AudioMetricsAverages.
+	/// </summary>
+	internal class JIC : TPC<NMW>
+	{
+		private RIC averagesSerializer;
+
+		public JIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static JIC YE(string elementName, string xmlNamespace)
+		{
+			JIC serializer = VE.T<JIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new JIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, NMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, value.D, "AutoAttendantCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.C, "FailedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.O, "FaxCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.A, "MissedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.T, "OtherCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.J, "OutboundCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.R, "SubscriberAccessCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.Q, "VoiceMailCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.U, "TotalCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.L, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			// AudioMetricsAverages comes after Date and is skipped entirely when N is null.
+			bool hasAverages = value.N != null;
+			if (hasAverages)
+			{
+				averagesSerializer = RIC.YE("AudioMetricsAverages", "http://schemas.microsoft.com/exchange/services/2006/types");
+				averagesSerializer.WE(writer, value.N);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes EMW averages. Each of the six metric children is optional and skipped when null.
+	/// TotalAudioQualityCallsSampled is always written last.
+	/// </summary>
+	internal class RIC : TPC<EMW>
+	{
+		private QIC metricSerializer;
+
+		public RIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static RIC YE(string elementName, string xmlNamespace)
+		{
+			RIC serializer = VE.T<RIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new RIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, EMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// One field is reused for all six metrics, each fetched under its own element name.
+			// After the call it holds whichever was fetched last.
+			bool hasNmos = value.D != null;
+			if (hasNmos)
+			{
+				metricSerializer = QIC.YE("NMOS", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.WE(writer, value.D);
+			}
+			bool hasNmosDegradation = value.C != null;
+			if (hasNmosDegradation)
+			{
+				metricSerializer = QIC.YE("NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.WE(writer, value.C);
+			}
+			bool hasJitter = value.O != null;
+			if (hasJitter)
+			{
+				metricSerializer = QIC.YE("Jitter", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.WE(writer, value.O);
+			}
+			bool hasPacketLoss = value.A != null;
+			if (hasPacketLoss)
+			{
+				metricSerializer = QIC.YE("PercentPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.WE(writer, value.A);
+			}
+			bool hasRoundTrip = value.T != null;
+			if (hasRoundTrip)
+			{
+				metricSerializer = QIC.YE("RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.WE(writer, value.T);
+			}
+			bool hasBurstLoss = value.J != null;
+			if (hasBurstLoss)
+			{
+				metricSerializer = QIC.YE("BurstLossDuration", "http://schemas.microsoft.com/exchange/services/2006/types");
+				metricSerializer.WE(writer, value.J);
+			}
+			// Written unconditionally, after every optional metric.
+			ValueWriter.C(writer, value.R, "TotalAudioQualityCallsSampled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an SMW metric as TotalValue followed by TotalCount.
+	/// </summary>
+	internal class QIC : TPC<SMW>
+	{
+		public QIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static QIC YE(string elementName, string xmlNamespace)
+		{
+			QIC serializer = VE.T<QIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new QIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, SMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, value.D, "TotalValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.C, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a VMW value: the base content, then CallDataRecords with one CDRData per entry of
+	/// DC.
+	/// </summary>
+	internal class KIC : TPC<VMW>
+	{
+		private GPC baseSerializer;
+
+		private UIC callDataSerializer;
+
+		public KIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static KIC YE(string elementName, string xmlNamespace)
+		{
+			KIC serializer = VE.T<KIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new KIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, VMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			// A null DC omits CallDataRecords. An empty DC writes an empty element.
+			bool hasRecords = value.DC != null;
+			if (hasRecords)
+			{
+				// The wrapper is in the messages namespace with prefix "m". Each record element is
+				// in the types namespace.
+				writer.WriteStartElement("m", "CallDataRecords", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (ZMW record in value.DC)
+				{
+					callDataSerializer = UIC.YE("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
+					callDataSerializer.WE(writer, record);
+				}
+				writer.WriteEndElement();
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a ZMW call record: 23 fixed fields, then optional AudioQualityMetrics, then
+	/// CreationTime.
+	/// </summary>
+	internal class UIC : TPC<ZMW>
+	{
+		private GIC audioQualitySerializer;
+
+		public UIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static UIC YE(string elementName, string xmlNamespace)
+		{
+			UIC serializer = VE.T<UIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new UIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, ZMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, value.D, "CallStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.C, "CallType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.O, "CallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.A, "ParentCallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.T, "UMServerName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.J, "DialPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.R, "DialPlanName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.Q, "CallDuration", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.U, "IPGatewayAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.L, "IPGatewayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.N, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.V, "CalledPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.Z, "CallerPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.I, "OfferResult", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.B, "DropCallReason", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.M, "ReasonForCall", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.DC, "TransferredNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.WC, "DialedString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.YC, "CallerMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.OC, "CalleeMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.AC, "CallerLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.TC, "CalleeLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.JC, "AutoAttendantName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			// AudioQualityMetrics sits between AutoAttendantName and CreationTime. It is omitted
+			// only when RC is null.
+			bool hasAudioQuality = value.RC != null;
+			if (hasAudioQuality)
+			{
+				audioQualitySerializer = GIC.YE("AudioQualityMetrics", "http://schemas.microsoft.com/exchange/services/2006/types");
+				audioQualitySerializer.WE(writer, value.RC);
+			}
+			// CreationTime is always written, and always after the optional metrics.
+			ValueWriter.C(writer, value.QC, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes HMW audio quality figures. The numeric fields are cast to double before writing,
+	/// so each goes through the double overload of ValueWriter.C whatever its declared type.
+	/// </summary>
+	internal class GIC : TPC<HMW>
+	{
+		public GIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static GIC YE(string elementName, string xmlNamespace)
+		{
+			GIC serializer = VE.T<GIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new GIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, HMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The explicit cast picks the double overload. Removing it could select a different
+			// overload and change the output format.
+			ValueWriter.C(writer, (double)value.D, "NMOS", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.C, "NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.O, "NMOSDegradationPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.A, "NMOSDegradationJitter", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.T, "Jitter", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.J, "PacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.R, "RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.Q, "BurstDensity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (double)value.U, "BurstDuration", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			// AudioCodec is passed without a cast, unlike the numeric fields above.
+			ValueWriter.C(writer, value.L, "AudioCodec", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a PMW value with the base content only.
+	/// </summary>
+	internal class LIC : TPC<PMW>
+	{
+		private GPC baseSerializer;
+
+		public LIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static LIC YE(string elementName, string xmlNamespace)
+		{
+			LIC serializer = VE.T<LIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new LIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, PMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an IMW value: the base content, then RecognitionResult when WC is non-null.
+	/// </summary>
+	internal class NIC : TPC<IMW>
+	{
+		private GPC baseSerializer;
+
+		private EIC recognitionResultSerializer;
+
+		public NIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static NIC YE(string elementName, string xmlNamespace)
+		{
+			NIC serializer = VE.T<NIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new NIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, IMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool hasResult = value.WC != null;
+			if (hasResult)
+			{
+				// The RecognitionResult wrapper is in the messages namespace. Its Result child is
+				// in the types namespace.
+				recognitionResultSerializer = EIC.YE("RecognitionResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionResultSerializer.WE(writer, value.WC);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes a BMW value as a single Result child.
+	/// </summary>
+	internal class EIC : TPC<BMW>
+	{
+		public EIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static EIC YE(string elementName, string xmlNamespace)
+		{
+			EIC serializer = VE.T<EIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new EIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, BMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, value.D, "Result", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an FMW value: the base content, then RecognitionId when YC is non-null.
+	/// </summary>
+	internal class SIC : TPC<FMW>
+	{
+		private GPC baseSerializer;
+
+		private VIC recognitionIdSerializer;
+
+		public SIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseSerializer = GPC.YE(null, xmlNamespace);
+		}
+
+		public static SIC YE(string elementName, string xmlNamespace)
+		{
+			SIC serializer = VE.T<SIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new SIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, FMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseSerializer.WE(writer, (HXW)value);
+			bool hasRecognitionId = value.YC != null;
+			if (hasRecognitionId)
+			{
+				// The RecognitionId wrapper is in the messages namespace. Its RequestId child is
+				// in the types namespace.
+				recognitionIdSerializer = VIC.YE("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionIdSerializer.WE(writer, value.YC);
+			}
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Serializes an XMW value as a single RequestId child.
+	/// </summary>
+	internal class VIC : TPC<XMW>
+	{
+		public VIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static VIC YE(string elementName, string xmlNamespace)
+		{
+			VIC serializer = VE.T<VIC>(xmlNamespace + "/" + elementName);
+			bool missing = serializer == null;
+			if (missing)
+			{
+				serializer = new VIC(elementName, xmlNamespace);
+				VE.J(serializer);
+			}
+			return serializer;
+		}
+
+		//
+		// Summary:
+		//     Serializes the value to the supplied xml writer.
+		//
+		// Parameters:
+		//   writer:
+		//     XmlWriter to use.
+		//
+		//   value:
+		//     Value to serialize.
+		public override void WE(XmlWriter writer, XMW value)
+		{
+			bool writeStart = ElementName != null;
+			if (writeStart)
+			{
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, value.D, "RequestId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			bool writeEnd = ElementName != null;
+			if (writeEnd)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

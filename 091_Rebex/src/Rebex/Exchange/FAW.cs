@@ -1,0 +1,53 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes one folder permission: the shared permission fields, then the read setting and the
+    /// permission level.
+    /// </summary>
+    internal class FAW : SimpleSerializer<YKY>
+    {
+
+        private IAW J;
+
+        public FAW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+            J = IAW.YE(null, XmlNamespace);
+        }
+        public static FAW YE(string ElementName, string XmlNamespace)
+        {
+            FAW serializer = (FAW)SerializerPool.T<FAW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new FAW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter xw, YKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            // The shared fields must precede ReadItems and the level to keep schema order.
+            J.WE(xw, value);
+
+            if (value.DC)
+                ValueWriter.C(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            // The level is written without a guard, unlike the preceding optional fields.
+            ValueWriter.C(xw, value.YC, "PermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Adds no fields; it writes everything through PDW, wrapped only if a name is set.
+    /// </summary>
+    internal class FDW : TPC<YAY>
+    {
+        private PDW baseWriter;
+
+        /// <summary>
+        /// The unnamed PDW writes its content inline.
+        /// </summary>
+        public FDW(string name, string ns) : base(name, ns)
+        {
+            baseWriter = PDW.YE(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static FDW YE(string name, string ns)
+        {
+            FDW instance = (FDW)VE.T<FDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new FDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, YAY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseWriter.WE(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System.Xml;
+
+using Rebex.Net.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes one conversation node: its message ids, then its items wrapped in Items.
+	/// </summary>
+	internal class FFC: TPC<YWY>
+	{
+
+		
+		private XFC itemsSerializer;
+		public FFC(string elementName, string xmlNamespace): 
+				base(elementName, xmlNamespace)
+		{
+		}
+
+		public static FFC YE (string elementName, string xmlNamespace)
+		{
+			FFC result = VE.T<FFC>(xmlNamespace + "/" + elementName);
+
+			if (result == null)
+			{
+				result = new FFC(elementName, xmlNamespace);
+
+				VE.J (result);
+			}
+
+			return result;
+		}
+		
+		public override void WE(System.Xml.XmlWriter writer, YWY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			
+            ValueWriter.C(writer, value.D, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+            ValueWriter.C(writer, value.C, "ParentInternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			// The items object writes its own Items element through XFC, so nothing else wraps it
+			// here.
+			if (value.O != null)
+			{
+				itemsSerializer = XFC.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				itemsSerializer.WE(writer, value.O);
+			}
+			
+			if (ElementName != null)
+			{
+				writer.WriteEndElement ();
+			}
+		}
+	}
+}

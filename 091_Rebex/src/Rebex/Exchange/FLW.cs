@@ -1,0 +1,80 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a folder change: first the target folder id, then the ordered list of field updates.
+	/// </summary>
+	internal class FLW : TPC<YZY>
+	{
+		private HBC folderIdWriter;
+		private IBC distinguishedFolderIdWriter;
+		private ZLW deleteFieldWriter;
+		private VLW appendFieldWriter;
+		private HLW setFieldWriter;
+		public FLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+		public static FLW YE(string elementName, string xmlNamespace)
+		{
+			FLW instance = VE.T<FLW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new FLW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, YZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// Exactly one of the two id forms is written, chosen by the exact runtime type of D.
+			if (value.D != null)
+			{
+				if (value.D.GetType() == typeof(MDY))
+				{
+					folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					folderIdWriter.WE(writer, (MDY)(object)value.D);
+				}
+				if (value.D.GetType() == typeof(CCY))
+				{
+					distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					distinguishedFolderIdWriter.WE(writer, (CCY)(object)value.D);
+				}
+			}
+			// A null C leaves out Updates, while an empty list writes an empty Updates element.
+			if (value.C != null)
+			{
+				writer.WriteStartElement("t", "Updates", "http://schemas.microsoft.com/exchange/services/2006/types");
+				// Updates keep their list order, and any update whose exact type is not listed is
+				// skipped.
+				foreach (BVY update in value.C)
+				{
+					if (update.GetType() == typeof(XVY))
+					{
+						deleteFieldWriter = ZLW.YE("DeleteFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						deleteFieldWriter.WE(writer, (XVY)(object)update);
+					}
+					if (update.GetType() == typeof(FVY))
+					{
+						appendFieldWriter = VLW.YE("AppendToFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						appendFieldWriter.WE(writer, (FVY)(object)update);
+					}
+					if (update.GetType() == typeof(MVY))
+					{
+						setFieldWriter = HLW.YE("SetFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						setFieldWriter.WE(writer, (MVY)(object)update);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

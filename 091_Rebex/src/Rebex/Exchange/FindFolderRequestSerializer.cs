@@ -1,0 +1,109 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a find-folders request: traversal, shape, paging view, restriction, then the parent
+    /// folders to search.
+    /// </summary>
+    internal class FindFolderRequestSerializer : TPC<AFY>
+    {
+        private TNW requestSerializer;
+
+        private ANW folderShapeSerializer;
+
+        private WNW fractionalPageViewSerializer;
+
+        private YNW indexedPageViewSerializer;
+
+        private ATW restrictionSerializer;
+
+        private HBC folderIdSerializer;
+
+        private IBC distinguishedFolderIdSerializer;
+
+        public FindFolderRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static FindFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            FindFolderRequestSerializer serializer = VE.T<FindFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new FindFolderRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// The elements come out in the order of the steps below, so changing that order changes
+        /// the output.
+        /// </summary>
+        public override void WE(XmlWriter writer, AFY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // Traversal is always written; everything after it depends on null checks.
+            ValueWriter.C(writer, (Enum)request.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            if (request.YJ != null)
+            {
+                this.folderShapeSerializer = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderShapeSerializer.WE(writer, request.YJ);
+            }
+            // The paging view is written as a fractional view for an RZY or an indexed view for a
+            // QZY. A view of any other type, including a subclass, writes nothing, as if no paging
+            // had been asked for.
+            if (request.RJ != null)
+            {
+                if (request.RJ.GetType() == typeof(RZY))
+                {
+                    this.fractionalPageViewSerializer = WNW.YE("FractionalPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    this.fractionalPageViewSerializer.WE(writer, (RZY)request.RJ);
+                }
+                if (request.RJ.GetType() == typeof(QZY))
+                {
+                    this.indexedPageViewSerializer = YNW.YE("IndexedPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    this.indexedPageViewSerializer.WE(writer, (QZY)request.RJ);
+                }
+            }
+            if (request.ER != null)
+            {
+                // The restriction is left out when null.
+                this.restrictionSerializer = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.restrictionSerializer.WE(writer, request.ER);
+            }
+            if (request.BJ != null)
+            {
+                writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only exact MDY and CCY types are written. An empty list writes an empty
+                // ParentFolderIds element.
+                foreach (XDY folderId in request.BJ)
+                {
+                    if (folderId.GetType() == typeof(MDY))
+                    {
+                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                    }
+                    if (folderId.GetType() == typeof(CCY))
+                    {
+                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a request that has a single KeepProperties field.
+	/// </summary>
+	internal class GNW : TPC<ZZY>
+	{
+		private TNW baseWriter;
+		public GNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = TNW.YE(null, xmlNamespace);
+		}
+		public static GNW YE(string elementName, string xmlNamespace)
+		{
+			GNW instance = VE.T<GNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new GNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, ZZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// KeepProperties is written with no flag, so any skipping is left to ValueWriter.
+			ValueWriter.C(writer, value.J, "KeepProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

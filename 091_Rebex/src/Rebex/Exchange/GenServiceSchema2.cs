@@ -1,0 +1,795 @@
+using System;
+using System.Xml;
+using Rebex.Exchange;
+using Rebex.Exchange.ObjectModel;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a contact. The base item fields come first and HasChanged and PictureData follow, so
+	/// the child order follows this sequence.
+	/// </summary>
+	internal class ZIC : TPC<MMW> {
+		private GPC itemWriter;
+
+		/// <summary>
+		/// The base item writer has a null element name, so its fields go straight into this
+		/// element instead of into a nested wrapper.
+		/// </summary>
+		public ZIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static ZIC YE(string elementName, string xmlNamespace) {
+			// Writers are cached by namespace plus "/" plus element name, so each name and
+			// namespace pair gets one shared instance. A null element name gives a key ending in
+			// "/", which is separate from every named writer.
+			ZIC instance = VE.T<ZIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new ZIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, MMW value) {
+			// A null ElementName means the caller already has the enclosing element open. Only the
+			// fields are written, with no start or end tag.
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			// The value is passed as its base item type so the shared item writer emits the common
+			// fields first. Adding fields before this call would change the element order.
+			itemWriter.WE(writer, (HXW)value);
+			ValueWriter.C(writer, value.OC, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(writer, value.AC, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes a group discovery item: the base item fields, then an optional RetentionPolicyTags
+	/// list.
+	/// </summary>
+	internal class HIC : TPC<DDY> {
+		private GPC itemWriter;
+		private PIC tagWriter;
+
+		public HIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static HIC YE(string elementName, string xmlNamespace) {
+			HIC instance = VE.T<HIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new HIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, DDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			// A null tag collection leaves out RetentionPolicyTags completely. An empty collection
+			// still writes an empty RetentionPolicyTags element.
+			if (value.TC != null) {
+				// The list wrapper uses the fixed "m" prefix and the messages namespace, while
+				// each tag inside is written in the types namespace.
+				writer.WriteStartElement("m", "RetentionPolicyTags", "http://schemas.microsoft.com/exchange/services/2006/messages");
+
+				foreach (CDY tag in value.TC) {
+					// The writer is fetched again on each pass, but the name and namespace never
+					// change, so the cache returns the same instance every time.
+					tagWriter = PIC.YE("RetentionPolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
+					tagWriter.WE(writer, tag);
+				}
+
+				writer.WriteEndElement();
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes one retention policy tag as a flat sequence of child elements in the order below.
+	/// </summary>
+	internal class PIC : TPC<CDY> {
+		public PIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static PIC YE(string elementName, string xmlNamespace) {
+			PIC instance = VE.T<PIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new PIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, CDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			ValueWriter.C(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.C, "RetentionId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.O, "RetentionPeriod", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			// Enum-typed fields are cast to System.Enum so the enum overload of ValueWriter.C
+			// writes them.
+			ValueWriter.C(writer, (System.Enum)value.A, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, (System.Enum)value.T, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.J, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.R, "IsVisible", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.Q, "OptedInto", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.U, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// This and the next few writers add nothing beyond the base item fields inside their own
+	/// element.
+	/// </summary>
+	internal class IIC : TPC<WDY> {
+		private GPC itemWriter;
+
+		public IIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static IIC YE(string elementName, string xmlNamespace) {
+			IIC instance = VE.T<IIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new IIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, WDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	internal class BIC : TPC<YDY> {
+		private GPC itemWriter;
+
+		public BIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static BIC YE(string elementName, string xmlNamespace) {
+			BIC instance = VE.T<BIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new BIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, YDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	internal class FIC : TPC<ODY> {
+		private GPC itemWriter;
+
+		public FIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static FIC YE(string elementName, string xmlNamespace) {
+			FIC instance = VE.T<FIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new FIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, ODY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	internal class XIC : TPC<ADY> {
+		private GPC itemWriter;
+
+		public XIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static XIC YE(string elementName, string xmlNamespace) {
+			XIC instance = VE.T<XIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new XIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, ADY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	internal class MIC : TPC<TDY> {
+		private GPC itemWriter;
+
+		public MIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static MIC YE(string elementName, string xmlNamespace) {
+			MIC instance = VE.T<MIC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new MIC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, TDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes an instant-messaging group or list item: the base item fields, then an optional
+	/// ImItemList.
+	/// </summary>
+	internal class DBC : TPC<JDY> {
+		private GPC itemWriter;
+		private WBC itemListWriter;
+
+		public DBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			itemWriter = GPC.YE(null, xmlNamespace);
+		}
+
+		public static DBC YE(string elementName, string xmlNamespace) {
+			DBC instance = VE.T<DBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new DBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, JDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			itemWriter.WE(writer, (HXW)value);
+
+			// When JC is null, ImItemList is left out and only the base item fields are written.
+			if (value.JC != null) {
+				itemListWriter = WBC.YE("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemListWriter.WE(writer, value.JC);
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes Groups and then Personas. Each wrapper appears only when its collection is not null,
+	/// and an empty collection gives an empty wrapper.
+	/// </summary>
+	internal class WBC : TPC<RDY> {
+		private YBC groupWriter;
+		private GBC personaWriter;
+
+		public WBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static WBC YE(string elementName, string xmlNamespace) {
+			WBC instance = VE.T<WBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new WBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, RDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			if (value.D != null) {
+				// The wrapper is written with the fixed "t" prefix instead of the prefix from
+				// QPC.V.
+				writer.WriteStartElement("t", "Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
+
+				foreach (QDY group in value.D) {
+					groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
+					groupWriter.WE(writer, group);
+				}
+
+				writer.WriteEndElement();
+			}
+
+			if (value.C != null) {
+				writer.WriteStartElement("t", "Personas", "http://schemas.microsoft.com/exchange/services/2006/types");
+
+				foreach (ZDY persona in value.C) {
+					personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
+					personaWriter.WE(writer, persona);
+				}
+
+				writer.WriteEndElement();
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes an ImGroup: DisplayName, GroupType, ExchangeStoreId, MemberCorrelationKey,
+	/// ExtendedProperties and then SmtpAddress, in that order.
+	/// </summary>
+	internal class YBC : TPC<QDY> {
+		private ZPC itemIdWriter;
+		private OBC extendedPropertiesWriter;
+
+		public YBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static YBC YE(string elementName, string xmlNamespace) {
+			YBC instance = VE.T<YBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new YBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, QDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			ValueWriter.C(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.C(writer, value.C, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (value.O != null) {
+				// The same item id writer field serves both ExchangeStoreId here and each ItemId
+				// below. The element name comes from whichever instance was fetched last.
+				itemIdWriter = ZPC.YE("ExchangeStoreId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdWriter.WE(writer, value.O);
+			}
+
+			if (value.A != null) {
+				// Each member id goes out as an ItemId child of MemberCorrelationKey. A null list
+				// leaves out the wrapper.
+				writer.WriteStartElement("t", "MemberCorrelationKey", "http://schemas.microsoft.com/exchange/services/2006/types");
+
+				foreach (MXW itemId in value.A) {
+					itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					itemIdWriter.WE(writer, itemId);
+				}
+
+				writer.WriteEndElement();
+			}
+
+			if (value.T != null) {
+				extendedPropertiesWriter = OBC.YE("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+				extendedPropertiesWriter.WE(writer, value.T);
+			}
+
+			ValueWriter.C(writer, value.J, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes an ExtendedProperties element with one ExtendedProperty child per entry.
+	/// </summary>
+	internal class OBC : TPC<KDY> {
+		private ABC extendedPropertyWriter;
+
+		public OBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static OBC YE(string elementName, string xmlNamespace) {
+			OBC instance = VE.T<OBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new OBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, KDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			if (value.D != null) {
+				foreach (UDY property in value.D) {
+					// The type test is exact, so entries whose runtime type is a subclass of UDY
+					// are skipped silently rather than written.
+					if (property.GetType() == typeof(UDY)) {
+						extendedPropertyWriter = ABC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
+						extendedPropertyWriter.WE(writer, property);
+					}
+				}
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes one extended property: an optional ExtendedFieldURI, then its value as either a
+	/// Values list or a single Value.
+	/// </summary>
+	internal class ABC : TPC<UDY> {
+		private JBC fieldUriWriter;
+		private UBC valuesWriter;
+
+		public ABC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static ABC YE(string elementName, string xmlNamespace) {
+			ABC instance = VE.T<ABC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new ABC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, UDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			if (value.D != null) {
+				fieldUriWriter = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+				fieldUriWriter.WE(writer, value.D);
+			}
+
+			// The value may be a VDY list or a plain string. Any other runtime type, including a
+			// VDY subclass, writes no value element at all.
+			if (value.C != null) {
+				if (value.C.GetType() == typeof(VDY)) {
+					valuesWriter = UBC.YE("Values", "http://schemas.microsoft.com/exchange/services/2006/types");
+					valuesWriter.WE(writer, (VDY)value.C);
+				}
+
+				// A string value is written as a single Value element instead of a Values list.
+				if (value.C.GetType() == typeof(string)) {
+					ValueWriter.C(writer, (string)value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				}
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes a bare path element with no content. With a null element name it writes nothing.
+	/// </summary>
+	internal class TBC : APC {
+		public TBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static TBC YE(string elementName, string xmlNamespace) {
+			TBC instance = VE.T<TBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new TBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		/// <summary>
+		/// This method is not an override. Calls through a static type other than TBC will not
+		/// reach it.
+		/// </summary>
+		public void WE(System.Xml.XmlWriter writer, GDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes an extended field path. The flags C and R decide whether DistinguishedPropertySetId
+	/// and PropertyId are written at all.
+	/// </summary>
+	internal class JBC : TPC<LDY> {
+		private TBC pathWriter;
+
+		public JBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = TBC.YE(null, xmlNamespace);
+		}
+
+		public static JBC YE(string elementName, string xmlNamespace) {
+			JBC instance = VE.T<JBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new JBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, LDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			// The path writer is built with a null element name, so this call adds nothing to the
+			// output.
+			pathWriter.WE(writer, value);
+
+			// DistinguishedPropertySetId is written only when C is set. The other identifiers
+			// below are passed to ValueWriter.C every time.
+			if (value.C) {
+				ValueWriter.C(writer, (System.Enum)value.D, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+
+			ValueWriter.C(writer, value.O, "PropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.A, "PropertyTag", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.T, "PropertyName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			// PropertyId is written only when R is set.
+			if (value.R) {
+				ValueWriter.C(writer, value.J, "PropertyId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+
+			ValueWriter.C(writer, (System.Enum)value.Q, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes a plain field path: the FieldURI enum value only.
+	/// </summary>
+	internal class RBC : TPC<NDY> {
+		private TBC pathWriter;
+
+		public RBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = TBC.YE(null, xmlNamespace);
+		}
+
+		public static RBC YE(string elementName, string xmlNamespace) {
+			RBC instance = VE.T<RBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new RBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, NDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			pathWriter.WE(writer, value);
+			ValueWriter.C(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes an indexed field path: FieldURI followed by FieldIndex.
+	/// </summary>
+	internal class QBC : TPC<EDY> {
+		private TBC pathWriter;
+
+		public QBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = TBC.YE(null, xmlNamespace);
+		}
+
+		public static QBC YE(string elementName, string xmlNamespace) {
+			QBC instance = VE.T<QBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new QBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, EDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			pathWriter.WE(writer, value);
+			ValueWriter.C(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.L, "FieldIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes a field path with the same shape as RBC but for the SDY type.
+	/// </summary>
+	internal class KBC : TPC<SDY> {
+		private TBC pathWriter;
+
+		public KBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+			pathWriter = TBC.YE(null, xmlNamespace);
+		}
+
+		public static KBC YE(string elementName, string xmlNamespace) {
+			KBC instance = VE.T<KBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new KBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, SDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			pathWriter.WE(writer, value);
+			ValueWriter.C(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes a Values element with one Value child per string. A null list gives an empty Values
+	/// element.
+	/// </summary>
+	internal class UBC : TPC<VDY> {
+		public UBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+		}
+
+		public static UBC YE(string elementName, string xmlNamespace) {
+			UBC instance = VE.T<UBC>(xmlNamespace + "/" + elementName);
+
+			if (instance == null) {
+				instance = new UBC(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+
+			return instance;
+		}
+
+		public override void WE(System.Xml.XmlWriter writer, VDY value) {
+			if (ElementName != null) {
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+
+			if (value.D != null) {
+				foreach (string entry in value.D) {
+					if (entry.GetType() == typeof(string)) {
+						ValueWriter.C(writer, entry, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					}
+				}
+			}
+
+			if (ElementName != null) {
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,563 @@
+using System;
+
+namespace Rebex.Exchange {
+    /// <summary>
+    /// Writes a request whose shared request content comes first, followed by an optional
+    /// "m:ItemIds" list. When ElementName is null, no wrapping element is opened, and everything
+    /// goes into whatever element the caller has open.
+    /// </summary>
+    internal class ItemIdsRequestWriter : TPC<JFY> {
+        private TNW baseRequestWriter;
+        private ZPC itemIdWriter;
+        
+        public ItemIdsRequestWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            // The base writer is built with a null element name, so it opens no element of its
+            // own. Its content lands directly inside this writer's element, ahead of the ItemIds
+            // list.
+            baseRequestWriter = TNW.YE(null, xmlNamespace);
+        }
+        
+        /// <summary>
+        /// Instances are cached under the key namespace + "/" + elementName, so namespace "ns" and
+        /// name "Req" give "ns/Req". On a miss, a new instance is created and registered. Two
+        /// writers with the same key share one instance, even if they are used for different
+        /// requests.
+        /// </summary>
+        public static ItemIdsRequestWriter GetInstance(string elementName, string xmlNamespace) {
+            ItemIdsRequestWriter instance = VE.T<ItemIdsRequestWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new ItemIdsRequestWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, JFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The base content must come before the ItemIds list. Moving this call after the list
+            // changes the element order in the request.
+            baseRequestWriter.WE(writer, value);
+            // A null list writes no ItemIds element at all. An empty list still writes an empty
+            // "m:ItemIds" element.
+            if ((value.YW != null)) {
+                writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (MXW itemId in value.YW) {
+                    // The writer is looked up again on every pass. Each item comes out as a
+                    // "t:ItemId" element inside the list.
+                    itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemIdWriter.WE(writer, itemId);
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Same layout as the item-id request, but the list is "m:Items" and each entry is a "t:Item"
+    /// element.
+    /// </summary>
+    internal class ItemsRequestWriter : TPC<RFY> {
+        private TNW baseRequestWriter;
+        private ONW itemWriter;
+        
+        public ItemsRequestWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            baseRequestWriter = TNW.YE(null, xmlNamespace);
+        }
+        
+        public static ItemsRequestWriter GetInstance(string elementName, string xmlNamespace) {
+            ItemsRequestWriter instance = VE.T<ItemsRequestWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new ItemsRequestWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, RFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The shared request content is written before Items, for the same ordering reason as
+            // the item-id request.
+            baseRequestWriter.WE(writer, value);
+            // A null list writes nothing. An empty list writes an empty "m:Items" element.
+            if ((value.IQ != null)) {
+                writer.WriteStartElement("m", "Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (KZY item in value.IQ) {
+                    itemWriter = ONW.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemWriter.WE(writer, item);
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the shared request content, then an optional "m:FolderShape", then an optional
+    /// "m:FolderIds" list, in that fixed order.
+    /// </summary>
+    internal class FolderRequestWriter : TPC<QFY> {
+        private TNW baseRequestWriter;
+        private ANW folderShapeWriter;
+        private IBC distinguishedFolderIdWriter;
+        private HBC folderIdWriter;
+        
+        public FolderRequestWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            baseRequestWriter = TNW.YE(null, xmlNamespace);
+        }
+        
+        public static FolderRequestWriter GetInstance(string elementName, string xmlNamespace) {
+            FolderRequestWriter instance = VE.T<FolderRequestWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new FolderRequestWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, QFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseRequestWriter.WE(writer, value);
+            // FolderShape is written only when set, and it always comes before FolderIds.
+            if ((value.YJ != null)) {
+                folderShapeWriter = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                folderShapeWriter.WE(writer, value.YJ);
+            }
+            // A null list writes no FolderIds element. An empty list writes an empty one.
+            if ((value.DY != null)) {
+                writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (XDY folderId in value.DY) {
+                    // Matching is by exact runtime type, so a subclass of CCY or MDY matches
+                    // neither check. Any other XDY type is skipped silently and adds no child. The
+                    // two checks cannot both match, so each id writes at most one element.
+                    if ((folderId.GetType() == typeof(CCY))) {
+                        distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        distinguishedFolderIdWriter.WE(writer, ((CCY)(folderId)));
+                    }
+                    if ((folderId.GetType() == typeof(MDY))) {
+                        folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        folderIdWriter.WE(writer, ((MDY)(folderId)));
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a single text value. When ElementName is null, the bare text goes into the caller's
+    /// open element.
+    /// </summary>
+    internal class SmtpAddressWriter : TPC<KFY> {
+        
+        public SmtpAddressWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static SmtpAddressWriter GetInstance(string elementName, string xmlNamespace) {
+            SmtpAddressWriter instance = VE.T<SmtpAddressWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new SmtpAddressWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, KFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.D(writer, value.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Same shape as SmtpAddressWriter; the value type differs only by holding a primary address.
+    /// </summary>
+    internal class PrimarySmtpAddressWriter : TPC<UFY> {
+        
+        public PrimarySmtpAddressWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static PrimarySmtpAddressWriter GetInstance(string elementName, string xmlNamespace) {
+            PrimarySmtpAddressWriter instance = VE.T<PrimarySmtpAddressWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new PrimarySmtpAddressWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, UFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.D(writer, value.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Same shape as SmtpAddressWriter; the value is written as text.
+    /// </summary>
+    internal class SidWriter : TPC<GFY> {
+        
+        public SidWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static SidWriter GetInstance(string elementName, string xmlNamespace) {
+            SidWriter instance = VE.T<SidWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new SidWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, GFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.D(writer, value.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Same shape as SmtpAddressWriter; the value is written as text.
+    /// </summary>
+    internal class PrincipalNameWriter : TPC<LFY> {
+        
+        public PrincipalNameWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static PrincipalNameWriter GetInstance(string elementName, string xmlNamespace) {
+            PrincipalNameWriter instance = VE.T<PrincipalNameWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new PrincipalNameWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, LFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.D(writer, value.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one of four identity forms chosen by the runtime type of value.D: PrincipalName, SID,
+    /// PrimarySmtpAddress or SmtpAddress.
+    /// </summary>
+    internal class ConnectingSidWriter : TPC<NFY> {
+        private PrincipalNameWriter principalNameWriter;
+        private SidWriter sidWriter;
+        private PrimarySmtpAddressWriter primarySmtpAddressWriter;
+        private SmtpAddressWriter smtpAddressWriter;
+        
+        public ConnectingSidWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static ConnectingSidWriter GetInstance(string elementName, string xmlNamespace) {
+            ConnectingSidWriter instance = VE.T<ConnectingSidWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new ConnectingSidWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, NFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null D leaves the element empty. So does a D whose exact type is none of the four
+            // listed, including subclasses of them.
+            if ((value.D != null)) {
+                // The checks use exact type equality, so at most one branch runs for a given
+                // value.
+                if ((value.D.GetType() == typeof(LFY))) {
+                    principalNameWriter = PrincipalNameWriter.GetInstance("PrincipalName", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    principalNameWriter.WE(writer, ((LFY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(GFY))) {
+                    sidWriter = SidWriter.GetInstance("SID", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    sidWriter.WE(writer, ((GFY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(UFY))) {
+                    primarySmtpAddressWriter = PrimarySmtpAddressWriter.GetInstance("PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    primarySmtpAddressWriter.WE(writer, ((UFY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(KFY))) {
+                    smtpAddressWriter = SmtpAddressWriter.GetInstance("SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    smtpAddressWriter.WE(writer, ((KFY)(value.D)));
+                }
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes server version parts. Each of the four numeric parts is guarded by its own flag,
+    /// while Version is written every time.
+    /// </summary>
+    internal class ServerVersionInfoWriter : TPC<EFY> {
+        
+        public ServerVersionInfoWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static ServerVersionInfoWriter GetInstance(string elementName, string xmlNamespace) {
+            ServerVersionInfoWriter instance = VE.T<ServerVersionInfoWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new ServerVersionInfoWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, EFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The flags A, J, Q and L decide whether MajorVersion, MinorVersion, MajorBuildNumber
+            // and MinorBuildNumber appear. A part whose flag is false is left out entirely, even
+            // if its value field is set.
+            if (value.A) {
+                ValueWriter.C(writer, value.O, "MajorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.J) {
+                ValueWriter.C(writer, value.T, "MinorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.Q) {
+                ValueWriter.C(writer, value.R, "MajorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.L) {
+                ValueWriter.C(writer, value.U, "MinorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            // Version has no flag and is always written after the numeric parts, so it is the last
+            // child element.
+            ValueWriter.C(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the time zone context, which holds at most one TimeZoneDefinition child.
+    /// </summary>
+    internal class TimeZoneContextWriter : TPC<SFY> {
+        private EMC timeZoneDefinitionWriter;
+        
+        public TimeZoneContextWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static TimeZoneContextWriter GetInstance(string elementName, string xmlNamespace) {
+            TimeZoneContextWriter instance = VE.T<TimeZoneContextWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new TimeZoneContextWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, SFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Without a definition, the context element is written empty. It is still opened when
+            // ElementName is non-null.
+            if ((value.V != null)) {
+                timeZoneDefinitionWriter = EMC.YE("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
+                timeZoneDefinitionWriter.WE(writer, value.V);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the impersonation header, which holds at most one ConnectingSID child.
+    /// </summary>
+    internal class ImpersonationWriter : TPC<VFY> {
+        private ConnectingSidWriter connectingSidWriter;
+        
+        public ImpersonationWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static ImpersonationWriter GetInstance(string elementName, string xmlNamespace) {
+            ImpersonationWriter instance = VE.T<ImpersonationWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new ImpersonationWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, VFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null identity leaves the impersonation element empty. It is not omitted.
+            if ((value.Z != null)) {
+                connectingSidWriter = ConnectingSidWriter.GetInstance("ConnectingSID", "http://schemas.microsoft.com/exchange/services/2006/types");
+                connectingSidWriter.WE(writer, value.Z);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes only the Version child, which is always present regardless of its value.
+    /// </summary>
+    internal class RequestServerVersionWriter : TPC<ZFY> {
+        
+        public RequestServerVersionWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static RequestServerVersionWriter GetInstance(string elementName, string xmlNamespace) {
+            RequestServerVersionWriter instance = VE.T<RequestServerVersionWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new RequestServerVersionWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, ZFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the user role list and the application role list, in that order. Both lists use the
+    /// element name "Role" for their entries, so the parent element is what tells them apart.
+    /// </summary>
+    internal class ManagementRoleWriter : TPC<HFY> {
+        
+        public ManagementRoleWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static ManagementRoleWriter GetInstance(string elementName, string xmlNamespace) {
+            ManagementRoleWriter instance = VE.T<ManagementRoleWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new ManagementRoleWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, HFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null user role list writes no UserRoles element. An empty list writes an empty
+            // "t:UserRoles" element.
+            if ((value.I != null)) {
+                writer.WriteStartElement("t", "UserRoles", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (string userRole in value.I) {
+                    ValueWriter.C(writer, userRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            // The application roles follow the user roles. The null and empty cases behave the
+            // same way as for user roles.
+            if ((value.B != null)) {
+                writer.WriteStartElement("t", "ApplicationRoles", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (string applicationRole in value.B) {
+                    ValueWriter.C(writer, applicationRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes each string as a "t:String" element directly inside this writer's element, with no
+    /// extra list wrapper. With a null ElementName, the strings go straight into the caller's
+    /// element.
+    /// </summary>
+    internal class StringArrayWriter : TPC<PFY> {
+        
+        public StringArrayWriter(string elementName, string xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static StringArrayWriter GetInstance(string elementName, string xmlNamespace) {
+            StringArrayWriter instance = VE.T<StringArrayWriter>((xmlNamespace + ("/" + elementName)));
+            if ((instance == null)) {
+                instance = new StringArrayWriter(elementName, xmlNamespace);
+                VE.J(instance);
+            }
+            return instance;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, PFY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null list writes no String elements. With a non-null ElementName, the surrounding
+            // element is still written, and it is left empty.
+            if ((value.M != null)) {
+                foreach (string text in value.M) {
+                    ValueWriter.C(writer, text, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

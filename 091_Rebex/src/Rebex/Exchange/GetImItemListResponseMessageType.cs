@@ -1,0 +1,12 @@
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange {
+    /// <summary>
+    /// Response message carrying an IM item list.
+    /// </summary>
+    internal class GetImItemListResponseMessageType : Rebex.Exchange.ResponseMessageType {
+        public Rebex.Exchange.ImItemListType ImItemList;
+        public GetImItemListResponseMessageType() {
+        }
+    }
+}

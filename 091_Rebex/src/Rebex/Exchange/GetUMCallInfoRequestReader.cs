@@ -1,0 +1,59 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange {
+	/// <summary>
+	/// Fills a GetUMCallInfoRequest. It has the same shape as the end-call reader: one PhoneCallId
+	/// child.
+	/// </summary>
+	internal class GetUMCallInfoRequestReader : Reader<GetUMCallInfoRequest> {
+		FaultMessageReader fallbackReader;
+		PhoneCallIdReader phoneCallIdReader;
+		
+		public GetUMCallInfoRequestReader(string elementName) : base(elementName) {
+			this.fallbackReader = FaultMessageReader.GetInstance(null);
+		}
+		
+		public static GetUMCallInfoRequestReader GetInstance(string elementName) {
+			GetUMCallInfoRequestReader instance = ReaderCache.Get<GetUMCallInfoRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new GetUMCallInfoRequestReader(elementName);
+				ReaderCache.Add(instance);
+			}
+			return instance;
+		}
+		
+		public override void Read(XmlReader reader, GetUMCallInfoRequest request)
+		{
+			if (IsAtStart(reader))
+			{
+				Advance(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch (reader.LocalName)
+					{
+						case "PhoneCallId":
+							this.phoneCallIdReader = PhoneCallIdReader.GetInstance("PhoneCallId");
+							// The subtree is parsed separately, and SkipToEndElement keeps the
+							// outer reader aligned on the following sibling.
+							request.PhoneCallId = this.phoneCallIdReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PhoneCallId");
+							break;
+						default:
+							this.fallbackReader.Read(reader, request);
+							break;
+					}
+				}
+				
+				if (NeedsAdvance)
+				{
+					Advance(reader);
+				}
+			} while (MoveNext(reader));
+		}
+	}
+}

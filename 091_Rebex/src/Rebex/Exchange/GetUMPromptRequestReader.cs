@@ -1,0 +1,78 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange {
+	/// <summary>
+	/// Fills a GetUMPromptRequest with the configuration object and the prompt name as plain
+	/// strings.
+	/// </summary>
+	internal class GetUMPromptRequestReader : Reader<GetUMPromptRequest> {
+		FaultMessageReader fallbackReader;
+		
+		public GetUMPromptRequestReader(string elementName) : base(elementName) {
+			this.fallbackReader = FaultMessageReader.GetInstance(null);
+		}
+		
+		public static GetUMPromptRequestReader GetInstance(string elementName) {
+			GetUMPromptRequestReader instance = ReaderCache.Get<GetUMPromptRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new GetUMPromptRequestReader(elementName);
+				ReaderCache.Add(instance);
+			}
+			return instance;
+		}
+		
+		public override void Read(XmlReader reader, GetUMPromptRequest request)
+		{
+			if (IsAtStart(reader))
+			{
+				Advance(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch (reader.LocalName)
+					{
+						case "ConfigurationObject":
+						{
+							// An empty element has no text node, so the property keeps its prior
+							// value.
+							if (reader.IsEmptyElement)
+							{
+								break;
+							}
+							// Moves onto the text content, whose Value becomes the property.
+							reader.Read();
+							string configurationObject = reader.Value;
+							request.ConfigurationObject = configurationObject;
+							break;
+						}
+						case "PromptName":
+						{
+							if (reader.IsEmptyElement)
+							{
+								break;
+							}
+							// Same pattern as above: empty leaves the prompt name unset, otherwise
+							// the text is taken.
+							reader.Read();
+							string promptName = reader.Value;
+							request.PromptName = promptName;
+							break;
+						}
+						default:
+							this.fallbackReader.Read(reader, request);
+							break;
+					}
+				}
+				
+				if (NeedsAdvance)
+				{
+					Advance(reader);
+				}
+			} while (MoveNext(reader));
+		}
+	}
+}

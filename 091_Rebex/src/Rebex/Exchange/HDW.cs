@@ -1,0 +1,49 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Adds no fields; it writes the base fields, wrapped only if a name is set.
+    /// </summary>
+    internal class HDW : TPC<MOY>
+    {
+        private WXC baseWriter;
+
+        /// <summary>
+        /// The unnamed base writer emits its content inline.
+        /// </summary>
+        public HDW(string name, string ns) : base(name, ns)
+        {
+            baseWriter = WXC.YE(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static HDW YE(string name, string ns)
+        {
+            HDW instance = (HDW)VE.T<HDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new HDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, MOY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            baseWriter.WE(writer, value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes the permission fields shared by calendar and folder permissions; each boolean is
+    /// written only when its paired flag is set.
+    /// </summary>
+    internal class IAW : Serializer
+    {
+
+        private MOW EJ = null;
+
+        public IAW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+        }
+        public static IAW YE(string ElementName, string XmlNamespace)
+        {
+            IAW serializer = (IAW)SerializerPool.T<IAW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new IAW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        /// <summary>
+        /// There is no wrapper when ElementName is null, which is how the calendar and folder
+        /// permission writers embed these fields.
+        /// </summary>
+        public void WE(XmlWriter xw, CKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            // The user reference is written first because the shared fields open with the user
+            // identity.
+            if (value.D != null)
+            {
+                EJ = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                EJ.WE(xw, value.D);
+            }
+
+            // Each flag decides whether its element appears, so a false value is only sent when
+            // the flag says it was set.
+            if (value.O)
+                ValueWriter.C(xw, value.C, "CanCreateItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.T)
+                ValueWriter.C(xw, value.A, "CanCreateSubFolders", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.R)
+                ValueWriter.C(xw, value.J, "IsFolderOwner", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.U)
+                ValueWriter.C(xw, value.Q, "IsFolderVisible", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.N)
+                ValueWriter.C(xw, value.L, "IsFolderContact", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.Z)
+                ValueWriter.C(xw, value.V, "EditItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.B)
+                ValueWriter.C(xw, value.I, "DeleteItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

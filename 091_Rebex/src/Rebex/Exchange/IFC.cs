@@ -1,0 +1,66 @@
+using System.Xml;
+
+using Rebex.Net.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a conversation response: the base fields, then an optional Conversation element in
+	/// the messages namespace.
+	/// </summary>
+	internal class IFC: TPC<CWY>
+	{
+
+		private GPC baseSerializer;
+		
+		private BFC conversationSerializer;
+		public IFC(string elementName, string xmlNamespace): 
+				base(elementName, xmlNamespace)
+		{
+			// The base serializer has a null element name, so its fields land directly inside this
+			// element.
+			baseSerializer = GPC.YE (null, xmlNamespace);
+		}
+
+		public static IFC YE (string elementName, string xmlNamespace)
+		{
+			IFC result = VE.T<IFC>(xmlNamespace + "/" + elementName);
+
+			if (result == null)
+			{
+				result = new IFC(elementName, xmlNamespace);
+
+				VE.J (result);
+			}
+
+			return result;
+		}
+		
+		public override void WE(System.Xml.XmlWriter writer, CWY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			
+			// The base fields must come before Conversation so the element order matches the
+			// schema sequence.
+			baseSerializer.WE(writer, value);
+
+			
+			if (value.HC != null)
+			{
+				// The serializer is fetched from the cache on each use, so the field only holds
+				// the last instance fetched.
+				conversationSerializer = BFC.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				
+				conversationSerializer.WE(writer, value.HC);
+			}
+			
+			if (ElementName != null)
+			{
+				writer.WriteEndElement ();
+			}
+		}
+	}
+}

@@ -1,0 +1,89 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes contact data options, parent folders and an unresolved entry.
+	/// </summary>
+	internal class IVW : TPC<CBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private IBC distinguishedFolderIdWriter;
+		private HBC folderIdWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="IVW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public IVW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static IVW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<IVW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new IVW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, CBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			// These three options use mode C, and the trailing UnresolvedEntry uses mode D.
+			ValueWriter.C(writer, value.XJ, "ReturnFullContactData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.C(writer, (System.Enum)value.MJ, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			// ContactDataShape is written only when WR is set, so its default value is never sent
+			// on its own.
+			if (value.WR)
+			ValueWriter.C(writer, (System.Enum)value.DR, "ContactDataShape", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			// Only the exact types CCY and MDY are written; an item of any other runtime type, a
+			// subclass included, writes nothing inside the wrapper.
+			if (value.BJ != null)
+			{
+				writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (XDY item in value.BJ)
+				{
+					if (item.GetType() == typeof(CCY)) {
+						this.distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.distinguishedFolderIdWriter.WE(writer, (CCY)(object)item);
+					}
+					if (item.GetType() == typeof(MDY)) {
+						this.folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.folderIdWriter.WE(writer, (MDY)(object)item);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			// UnresolvedEntry comes last, after the folder list, to follow schema order.
+			ValueWriter.C(writer, value.FJ, "UnresolvedEntry", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

@@ -1,0 +1,141 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+using System.Xml.Schema;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes extracted entities as seven optional lists in a fixed order. Each list goes inside
+    /// its own wrapper element.
+    /// </summary>
+    internal class JCW : TPC<LAY>
+    {
+        private QCW addressWriter;
+
+        private ECW meetingSuggestionWriter;
+
+        private KCW taskSuggestionWriter;
+
+        private VCW emailAddressWriter;
+
+        private LCW contactWriter;
+
+        private SCW urlWriter;
+
+        private GCW phoneWriter;
+
+        /// <summary>
+        /// No sub-writers are built here; each one is fetched from the cache inside its loop.
+        /// </summary>
+        public JCW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static JCW YE(string name, string ns)
+        {
+            JCW instance = (JCW)VE.T<JCW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new JCW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, LAY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null list writes nothing, and an empty list writes an empty wrapper. Entries keep
+            // their enumeration order.
+            if (value.property_Addresses != null)
+            {
+                // The wrapper uses the fixed "t" prefix, whereas the outer element takes its
+                // prefix from QPC.V.
+                writer.WriteStartElement("t", "Addresses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (EAY entityAddress in value.property_Addresses)
+                {
+                    // The lookup repeats on every item, but the same name and namespace always
+                    // return the same cached writer.
+                    addressWriter = QCW.YE("AddressEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    addressWriter.WE(writer, entityAddress);
+                }
+                writer.WriteEndElement();
+            }
+            // Same null-versus-empty rule as Addresses.
+            if (value.property_MeetingSuggestions != null)
+            {
+                writer.WriteStartElement("t", "MeetingSuggestions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (IAY meetingSuggestion in value.property_MeetingSuggestions)
+                {
+                    meetingSuggestionWriter = ECW.YE("MeetingSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingSuggestionWriter.WE(writer, meetingSuggestion);
+                }
+                writer.WriteEndElement();
+            }
+            if (value.property_TaskSuggestions != null)
+            {
+                writer.WriteStartElement("t", "TaskSuggestions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (SAY taskSuggestion in value.property_TaskSuggestions)
+                {
+                    taskSuggestionWriter = KCW.YE("TaskSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    taskSuggestionWriter.WE(writer, taskSuggestion);
+                }
+                writer.WriteEndElement();
+            }
+            // Same rule; each entry becomes an EmailAddressEntity element.
+            if (value.property_EmailAddresses != null)
+            {
+                writer.WriteStartElement("t", "EmailAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (FAY emailAddressEntity in value.property_EmailAddresses)
+                {
+                    emailAddressWriter = VCW.YE("EmailAddressEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    emailAddressWriter.WE(writer, emailAddressEntity);
+                }
+                writer.WriteEndElement();
+            }
+            if (value.property_Contacts != null)
+            {
+                writer.WriteStartElement("t", "Contacts", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (HAY contact in value.property_Contacts)
+                {
+                    contactWriter = LCW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    contactWriter.WE(writer, contact);
+                }
+                writer.WriteEndElement();
+            }
+            if (value.property_Urls != null)
+            {
+                writer.WriteStartElement("t", "Urls", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (BAY urlEntity in value.property_Urls)
+                {
+                    urlWriter = SCW.YE("UrlEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    urlWriter.WE(writer, urlEntity);
+                }
+                writer.WriteEndElement();
+            }
+            // PhoneNumbers is the last list; keep it after Urls.
+            if (value.property_PhoneNumbers != null)
+            {
+                writer.WriteStartElement("t", "PhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (ZAY phone in value.property_PhoneNumbers)
+                {
+                    phoneWriter = GCW.YE("Phone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    phoneWriter.WE(writer, phone);
+                }
+                writer.WriteEndElement();
+            }
+            // Closes only what the opening check above opened.
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a meeting message that carries time, location and recurrence fields on top of the
+    /// shared meeting-message fields.
+    /// </summary>
+    internal class JDW : TPC<LOY>
+    {
+        private TDW meetingMessageWriter;
+        private HXC recurrenceWriter;
+        private XMC locationWriter;
+
+        public JDW(string name, string ns) : base(name, ns)
+        {
+            // The shared meeting-message writer is registered with a null name under this
+            // namespace. JDW, RDW and QDW all share that same lookup key.
+            meetingMessageWriter = TDW.YE(null, ns);
+        }
+
+        public static JDW YE(string name, string ns)
+        {
+            var writer = VE.T<JDW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new JDW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        public override void WE(XmlWriter writer, LOY message)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            meetingMessageWriter.WE(writer, message);
+            // Start and End are written only when FO and MO are set. An unset time would otherwise
+            // be sent as the default date.
+            if (message.FO)
+            {
+                ValueWriter.C(writer, message.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (message.MO)
+            {
+                ValueWriter.C(writer, message.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, message.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (message.LT != null)
+            {
+                recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recurrenceWriter.WE(writer, message.LT);
+            }
+            ValueWriter.C(writer, message.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // EnhancedLocation comes after CalendarItemType. This matches the schema sequence, so
+            // keep it in this position.
+            if (message.YJ != null)
+            {
+                locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                locationWriter.WE(writer, message.YJ);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,68 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class JJW : TPC<LUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private GPC baseNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="JJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public JJW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The shared response content comes first, and SubscriptionId and Watermark follow it.
+			this.baseNode = GPC.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static JJW YE(String name, String ns)
+		{
+			JJW node = VE.T<JJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new JJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, LUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, ((HXW)(element)));
+			// Both values are written in the messages namespace, unlike the Watermark inside
+			// events, which uses the types namespace.
+			ValueWriter.C(writer, element.NY, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(writer, element.EY, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a request that has only a Timeout in the messages namespace.
+	/// </summary>
+	internal class JNW : TPC<LZY>
+	{
+		private TNW baseWriter;
+		public JNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = TNW.YE(null, xmlNamespace);
+		}
+		public static JNW YE(string elementName, string xmlNamespace)
+		{
+			JNW instance = VE.T<JNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new JNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, LZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// The base writes no fields, so Timeout is the first child element.
+			ValueWriter.C(writer, value.D, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

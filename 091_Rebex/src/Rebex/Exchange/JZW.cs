@@ -1,0 +1,159 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes an item query with traversal, item shape, view, grouping, restriction, sort order, parent folders and query string.
+	/// </summary>
+	internal class JZW : TPC<LBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private BLW itemShapeWriter;
+		private WNW fractionalPageItemViewWriter;
+		private YNW indexedPageItemViewWriter;
+		private MLW contactsViewWriter;
+		private DNW calendarViewWriter;
+		private CNW seekToConditionPageItemViewWriter;
+		private ULW groupByWriter;
+		private KLW distinguishedGroupByWriter;
+		private ATW restrictionWriter;
+		private JLW fieldOrderWriter;
+		private IBC distinguishedFolderIdWriter;
+		private HBC folderIdWriter;
+		private TLW queryStringWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="JZW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public JZW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static JZW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<JZW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new JZW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, LBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			// Unlike in TZW, Traversal has no flag here and is always written, even when it holds
+			// the default value.
+			ValueWriter.C(writer, (System.Enum)value.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			if (value.EW != null)
+			{
+				this.itemShapeWriter = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemShapeWriter.WE(writer, value.EW);
+			}
+			// The view is chosen by exact runtime type among five kinds; any other type, a
+			// subclass included, writes no view element. At most one of them matches.
+			if (value.RJ != null)
+			{
+				if (value.RJ.GetType() == typeof(RZY)) {
+					this.fractionalPageItemViewWriter = WNW.YE("FractionalPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.fractionalPageItemViewWriter.WE(writer, (RZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(QZY)) {
+					this.indexedPageItemViewWriter = YNW.YE("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.indexedPageItemViewWriter.WE(writer, (QZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(AZY)) {
+					this.contactsViewWriter = MLW.YE("ContactsView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.contactsViewWriter.WE(writer, (AZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(TZY)) {
+					this.calendarViewWriter = DNW.YE("CalendarView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.calendarViewWriter.WE(writer, (TZY)(object)value.RJ);
+				}
+				if (value.RJ.GetType() == typeof(JZY)) {
+					this.seekToConditionPageItemViewWriter = CNW.YE("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.seekToConditionPageItemViewWriter.WE(writer, (JZY)(object)value.RJ);
+				}
+			}
+			// Grouping is written as either GroupBy or DistinguishedGroupBy, by exact type; any
+			// other type writes nothing.
+			if (value.MR != null)
+			{
+				if (value.MR.GetType() == typeof(VVY)) {
+					this.groupByWriter = ULW.YE("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.groupByWriter.WE(writer, (VVY)(object)value.MR);
+				}
+				if (value.MR.GetType() == typeof(SVY)) {
+					this.distinguishedGroupByWriter = KLW.YE("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.distinguishedGroupByWriter.WE(writer, (SVY)(object)value.MR);
+				}
+			}
+			if (value.ER != null)
+			{
+				this.restrictionWriter = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.restrictionWriter.WE(writer, value.ER);
+			}
+			// Sort keys are written in list order, so the position in the list sets their
+			// priority.
+			if (value.HW != null)
+			{
+				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (LVY item in value.HW)
+				{
+					this.fieldOrderWriter = JLW.YE("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldOrderWriter.WE(writer, item);
+				}
+				writer.WriteEndElement();
+			}
+			// Only the exact types CCY and MDY are written inside ParentFolderIds; any other item
+			// writes nothing.
+			if (value.BJ != null)
+			{
+				writer.WriteStartElement("m", "ParentFolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (XDY item in value.BJ)
+				{
+					if (item.GetType() == typeof(CCY)) {
+						this.distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.distinguishedFolderIdWriter.WE(writer, (CCY)(object)item);
+					}
+					if (item.GetType() == typeof(MDY)) {
+						this.folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.folderIdWriter.WE(writer, (MDY)(object)item);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (value.ZR != null)
+			{
+				this.queryStringWriter = TLW.YE("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.queryStringWriter.WE(writer, value.ZR);
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

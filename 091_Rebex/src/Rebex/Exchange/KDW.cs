@@ -1,0 +1,76 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a calendar change record: each changed-flag and its matching value are optional, and
+    /// Location is the only field written without a Specified check.
+    /// </summary>
+    internal class KDW : TPC<SOY>
+    {
+        public KDW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        /// <summary>
+        /// Returns the writer cached under ns + "/" + name, creating and registering one on the
+        /// first request. Later calls with the same pair reuse that instance.
+        /// </summary>
+        public static KDW YE(string name, string ns)
+        {
+            KDW instance = (KDW)VE.T<KDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new KDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// When ElementName is null, no wrapping element is written and the fields land directly
+        /// inside whatever element the caller has open. Derived writers rely on this to emit base
+        /// fields inline.
+        /// </summary>
+        public override void WE(XmlWriter writer, SOY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A Specified flag of false leaves the element out entirely, so an unset bool is not
+            // sent as false.
+            if (value.property_HasLocationChangedSpecified)
+            {
+                ValueWriter.C(writer, value.property_HasLocationChanged, "HasLocationChanged", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // No Specified check here, so ValueWriter.C receives Location whether or not it is
+            // null.
+            ValueWriter.C(writer, value.property_Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.property_HasStartTimeChangedSpecified)
+            {
+                ValueWriter.C(writer, value.property_HasStartTimeChanged, "HasStartTimeChanged", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.property_StartSpecified)
+            {
+                ValueWriter.C(writer, value.property_Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.property_HasEndTimeChangedSpecified)
+            {
+                ValueWriter.C(writer, value.property_HasEndTimeChanged, "HasEndTimeChanged", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.property_EndSpecified)
+            {
+                ValueWriter.C(writer, value.property_End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // Must mirror the opening check above, or the start and end elements fall out of
+            // balance.
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	///   Body serializer.
+	/// </summary>
+	/// <remarks>
+	///   Represents XML serializer used to serialize instances of the <see cref="HDY" /> type.
+	/// </remarks>
+	internal class LBC : TPC<HDY>
+	{
+		private NBC valueSerializer;
+
+		public LBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		/// <summary>
+		/// Only one instance per element name and namespace will be created in an application domain. This is its getter.
+		/// </summary>
+		/// <param name="elementName">
+		/// Name of XML element to serialize/deserialize.
+		/// </param>
+		/// <param name="xmlNamespace">
+		/// Namespace of XML element to serialize/deserialize.
+		/// </param>
+		/// <returns>New or existing singleton instance.</returns>
+		public static LBC YE(string elementName, string xmlNamespace)
+		{
+			LBC singleton = VE.T<LBC>(xmlNamespace + "/" + elementName);
+			if (singleton == null)
+			{
+				singleton = new LBC(elementName, xmlNamespace);
+				VE.J(singleton);
+			}
+
+			return singleton;
+		}
+
+		/// <summary>
+		///   Serializes the object to the specified <seealso cref="XmlWriter" />.
+		/// </summary>
+		/// <param name="writer">Writer to serialize to.</param>
+		/// <param name="value">The instance to serialize.</param>
+		public override void WE(XmlWriter writer, HDY value)
+		{
+			// With a null element name only the inner value and attributions are written, for
+			// callers that supply their own wrapper.
+			if (this.ElementName != null)
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+
+			// When the body value is null the "Value" child is skipped and only the attributions,
+			// if any, are written.
+			if (value.D != null)
+			{
+				this.valueSerializer = NBC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueSerializer.WE(writer, value.D);
+			}
+
+			if (value.C != null)
+			{
+				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
+				// Each attribution string becomes its own "Attribution" element, in list order,
+				// and an empty list leaves an empty "Attributions" wrapper.
+				foreach (string item in value.C)
+				{
+					ValueWriter.C(writer, item, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				}
+
+				writer.WriteEndElement();
+			}
+
+			// Only closes the element that was opened above, so start and end tags stay balanced.
+			if (this.ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,153 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a recurrence as one pattern element followed by one range element. Each branch is
+    /// chosen by an exact runtime type match.
+    /// </summary>
+    internal class LDW : TPC<HOY>
+    {
+        private FXC absoluteYearlyWriter;
+
+        private XXC relativeYearlyWriter;
+
+        private YMC yearlyRegenerationWriter;
+
+        private BXC absoluteMonthlyWriter;
+
+        private MXC dailyWriter;
+
+        private TMC dailyRegenerationWriter;
+
+        private OMC monthlyRegenerationWriter;
+
+        private CMC relativeMonthlyWriter;
+
+        private DMC weeklyWriter;
+
+        private AMC weeklyRegenerationWriter;
+
+        private KMC noEndWriter;
+
+        private RMC endDateWriter;
+
+        private QMC numberedWriter;
+
+        /// <summary>
+        /// No sub-writers are built here; each one is fetched from the cache when its branch runs.
+        /// </summary>
+        public LDW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static LDW YE(string name, string ns)
+        {
+            LDW instance = (LDW)VE.T<LDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new LDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, HOY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null pattern writes no pattern element, and the range can still be written.
+            if (value.property_Recurrence != null)
+            {
+                // GetType() == typeof(...) matches exact types only, so a subclass of any listed
+                // type matches no branch and writes nothing. At most one branch fires, because a
+                // value has a single runtime type.
+                if (value.property_Recurrence.GetType() == typeof(YYY))
+                {
+                    absoluteYearlyWriter = FXC.YE("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    // The cast through object compiles regardless of the property's declared type.
+                    // It always succeeds here because the type was just checked.
+                    absoluteYearlyWriter.WE(writer, (YYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(OYY))
+                {
+                    relativeYearlyWriter = XXC.YE("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    relativeYearlyWriter.WE(writer, (OYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(QYY))
+                {
+                    yearlyRegenerationWriter = YMC.YE("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    yearlyRegenerationWriter.WE(writer, (QYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(WYY))
+                {
+                    absoluteMonthlyWriter = BXC.YE("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    absoluteMonthlyWriter.WE(writer, (WYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(AYY))
+                {
+                    dailyWriter = MXC.YE("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyWriter.WE(writer, (AYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(GYY))
+                {
+                    dailyRegenerationWriter = TMC.YE("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyRegenerationWriter.WE(writer, (GYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(KYY))
+                {
+                    monthlyRegenerationWriter = OMC.YE("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    monthlyRegenerationWriter.WE(writer, (KYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(JYY))
+                {
+                    relativeMonthlyWriter = CMC.YE("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    relativeMonthlyWriter.WE(writer, (JYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(TYY))
+                {
+                    weeklyWriter = DMC.YE("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyWriter.WE(writer, (TYY)(object)value.property_Recurrence);
+                }
+                if (value.property_Recurrence.GetType() == typeof(UYY))
+                {
+                    weeklyRegenerationWriter = AMC.YE("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyRegenerationWriter.WE(writer, (UYY)(object)value.property_Recurrence);
+                }
+            }
+            // The range is written after the pattern, and this order matches the element sequence.
+            // A null range writes no range element.
+            if (value.property_RecurrenceRange != null)
+            {
+                // The same exact-type rule applies: a type not listed writes no range element.
+                if (value.property_RecurrenceRange.GetType() == typeof(SYY))
+                {
+                    noEndWriter = KMC.YE("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    noEndWriter.WE(writer, (SYY)(object)value.property_RecurrenceRange);
+                }
+                if (value.property_RecurrenceRange.GetType() == typeof(NYY))
+                {
+                    endDateWriter = RMC.YE("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    endDateWriter.WE(writer, (NYY)(object)value.property_RecurrenceRange);
+                }
+                if (value.property_RecurrenceRange.GetType() == typeof(EYY))
+                {
+                    numberedWriter = QMC.YE("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    numberedWriter.WE(writer, (EYY)(object)value.property_RecurrenceRange);
+                }
+            }
+            // Closes only what was opened above.
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a request that has no fields of its own, so a named instance writes an empty element.
+	/// </summary>
+	internal class LNW : TPC<HZY>
+	{
+		private TNW baseWriter;
+		public LNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = TNW.YE(null, xmlNamespace);
+		}
+		public static LNW YE(string elementName, string xmlNamespace)
+		{
+			LNW instance = VE.T<LNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new LNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, HZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The base writer writes nothing, so the element stays empty.
+			baseWriter.WE(writer, value);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,59 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class LTW : TPC<HKY>
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="LTW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public LTW(String name, String ns) : 
+				base(name, ns)
+		{
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static LTW YE(String name, String ns)
+		{
+			LTW node = VE.T<LTW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new LTW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, HKY element)
+		{
+			// With a null ElementName, only the Value child is written, with no wrapper.
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// Value is always passed to the writer, whether or not D is set. What happens when D
+			// is null depends on ValueWriter.C.
+			ValueWriter.C(writer, element.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,547 @@
+using System;
+using System.Xml;
+
+using Rebex.Net.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes every property of a generic item in schema order. Derived serializers such as DXC
+	/// reuse it with a null element name and then add their own fields.
+	/// </summary>
+	internal class MFC: TPC<AWY>
+	{
+		
+		private UXC mimeContentSerializer;
+		
+		private ZPC itemIdSerializer;
+		
+		private HBC folderIdSerializer;
+		
+		private GXC bodySerializer;
+		
+		private SXC itemAttachmentSerializer;
+		
+		private NXC fileAttachmentSerializer;
+		
+		private NDW internetMessageHeaderSerializer;
+		
+		private YCW removeItemSerializer;
+		
+		private IDW cancelCalendarItemSerializer;
+		
+		private OCW tentativelyAcceptItemSerializer;
+		
+		private BDW forwardItemSerializer;
+		
+		private SDW acceptSharingInvitationSerializer;
+		
+		private VDW suppressReadReceiptSerializer;
+		
+		private AXC acceptItemSerializer;
+		
+		private ZDW addItemToMyCalendarSerializer;
+		
+		private FDW replyAllToItemSerializer;
+		
+        private CCW postReplyItemSerializer;
+		
+		private MDW declineItemSerializer;
+ 		
+        private XDW replyToItemSerializer;
+		
+		private WCW proposeNewTimeSerializer;
+		
+		private ABC extendedPropertySerializer;
+		
+        private ACW effectiveRightsSerializer;
+		
+		private TCW flagSerializer;
+		
+		private JCW entityExtractionResultSerializer;
+		
+		private ZCW retentionTagSerializer;
+
+        private HCW rightsManagementLicenseDataSerializer;
+		public MFC(string elementName, string xmlNamespace): 
+				base(elementName, xmlNamespace)
+		{
+		}
+
+		public static MFC YE (string elementName, string xmlNamespace)
+		{
+			MFC result = VE.T<MFC>(xmlNamespace + "/" + elementName);
+
+			if (result == null)
+			{
+				result = new MFC(elementName, xmlNamespace);
+
+				VE.J (result);
+			}
+
+			return result;
+		}
+		
+		public override void WE(System.Xml.XmlWriter writer, AWY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			
+			// This order is the schema sequence for items. Reordering these blocks gives XML the
+			// server may reject.
+			if (value.D != null)
+			{
+				mimeContentSerializer = UXC.YE("MimeContent", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				mimeContentSerializer.WE(writer, value.D);
+			}
+			
+			if (value.C != null)
+			{
+				itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				itemIdSerializer.WE(writer, value.C);
+			}
+			
+			if (value.O != null)
+			{
+				folderIdSerializer = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				folderIdSerializer.WE(writer, value.O);
+			}
+			
+			ValueWriter.C(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+            ValueWriter.C(writer, value.T, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			// Value-type properties carry a flag for whether they were set, so unset values are
+			// omitted rather than written as zero or false.
+			if (value.R)
+				ValueWriter.C(writer, value.J, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.Q != null)
+			{
+				bodySerializer = GXC.YE("Body", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				bodySerializer.WE(writer, value.Q);
+			}
+			
+			// Only item and file attachments are written. Any other attachment type is skipped,
+			// though the Attachments wrapper is still written.
+			if (value.U != null)
+			{
+				writer.WriteStartElement ("t", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (HWY attachment in value.U )
+				{
+					// Exact-type matching means an attachment subclass matches neither branch.
+					if (attachment.GetType() == typeof(BWY))
+					{
+						itemAttachmentSerializer = SXC.YE("ItemAttachment", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						itemAttachmentSerializer.WE(writer, (BWY)attachment);
+					}
+					
+					if (attachment.GetType() == typeof(PWY))
+					{
+						fileAttachmentSerializer = NXC.YE("FileAttachment", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						fileAttachmentSerializer.WE(writer, (PWY)attachment);
+					}
+					
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			
+			if (value.N)
+				ValueWriter.C(writer, value.L, "DateTimeReceived", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.Z)
+				ValueWriter.C(writer, value.V, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			// A null category list writes nothing. An empty list writes an empty Categories
+			// element.
+			if (value.I != null)
+			{
+				writer.WriteStartElement ("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (string category in value.I)
+				{
+					ValueWriter.C(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			
+			if (value.M)
+				ValueWriter.C(writer, value.B, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			
+			
+			
+			ValueWriter.C(writer, value.DC, "InReplyTo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (value.YC)
+				ValueWriter.C(writer, value.WC, "IsSubmitted", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.AC)
+				ValueWriter.C(writer, value.OC, "IsDraft", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.JC)
+				ValueWriter.C(writer, value.TC, "IsFromMe", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.QC)
+				ValueWriter.C(writer, value.RC, "IsResend", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.UC)
+				ValueWriter.C(writer, value.KC, "IsUnmodified", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.GC != null)
+			{
+				writer.WriteStartElement ("t", "InternetMessageHeaders", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (POY header in value.GC )
+				{
+					internetMessageHeaderSerializer = NDW.YE("InternetMessageHeader", 
+							"http://schemas.microsoft.com/exchange/services/2006/types");
+					
+					internetMessageHeaderSerializer.WE(writer, header);
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			
+			if (value.NC)
+				ValueWriter.C(writer, value.LC, "DateTimeSent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.SC)
+				ValueWriter.C(writer, value.EC, "DateTimeCreated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			// Response objects are matched by exact type, like the item list. Unlisted types are
+			// dropped inside the ResponseObjects wrapper.
+			if (value.VC != null)
+			{
+				writer.WriteStartElement ("t", "ResponseObjects", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (RWY responseObject in value.VC )
+				{
+					if (responseObject.GetType() == typeof(QAY))
+					{
+						removeItemSerializer = YCW.YE("RemoveItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						removeItemSerializer.WE(writer, (QAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(CAY))
+					{
+						cancelCalendarItemSerializer = IDW.YE("CancelCalendarItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						cancelCalendarItemSerializer.WE(writer, (CAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(KAY))
+					{
+						tentativelyAcceptItemSerializer = OCW.YE("TentativelyAcceptItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						tentativelyAcceptItemSerializer.WE(writer, (KAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(WAY))
+					{
+						forwardItemSerializer = BDW.YE("ForwardItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						forwardItemSerializer.WE(writer, (WAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(BOY))
+					{
+						acceptSharingInvitationSerializer = SDW.YE("AcceptSharingInvitation", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						acceptSharingInvitationSerializer.WE(writer, (BOY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(FOY))
+					{
+						suppressReadReceiptSerializer = VDW.YE("SuppressReadReceipt", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						suppressReadReceiptSerializer.WE(writer, (FOY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(UWY))
+					{
+						acceptItemSerializer = AXC.YE("AcceptItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						acceptItemSerializer.WE(writer, (UWY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(XOY))
+					{
+						addItemToMyCalendarSerializer = ZDW.YE("AddItemToMyCalendar", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						addItemToMyCalendarSerializer.WE(writer, (XOY)responseObject);
+					}
+
+
+					if (responseObject.GetType() == typeof(YAY))
+					{
+						replyAllToItemSerializer = FDW.YE("ReplyAllToItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						replyAllToItemSerializer.WE(writer, (YAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(JAY))
+					{
+						postReplyItemSerializer = CCW.YE("PostReplyItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						postReplyItemSerializer.WE(writer, (JAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(AAY))
+					{
+						declineItemSerializer = MDW.YE("DeclineItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						declineItemSerializer.WE(writer, (AAY)responseObject);
+					}
+
+					
+					if (responseObject.GetType() == typeof(OAY))
+					{
+						replyToItemSerializer = XDW.YE("ReplyToItem", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						replyToItemSerializer.WE(writer, (OAY)responseObject);
+					}
+					
+					if (responseObject.GetType() == typeof(RAY))
+					{
+						proposeNewTimeSerializer = WCW.YE("ProposeNewTime", 
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						proposeNewTimeSerializer.WE(writer, (RAY)responseObject);
+					}
+					
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			
+			if (value.HC)
+				ValueWriter.C(writer, value.ZC, "ReminderDueBy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.IC)
+				ValueWriter.C(writer, value.PC, "ReminderIsSet", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.FC)
+				ValueWriter.C(writer, value.BC, "ReminderNextTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			// These values have no flag and go to the value writer unconditionally.
+			ValueWriter.C(writer, value.XC, "ReminderMinutesBeforeStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			ValueWriter.C(writer, value.MC, "DisplayCc", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			ValueWriter.C(writer, value.DW, "DisplayTo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			if (value.WW)
+				ValueWriter.C(writer, value.CW, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				
+			// Extended properties go in one after another with no wrapper. The exact-type test
+			// skips subclasses of UDY.
+			if (value.YW != null)
+			{
+				foreach (UDY property in value.YW)
+				{
+					if (property.GetType() == typeof(UDY))
+					{
+						extendedPropertySerializer = ABC.YE("ExtendedProperty",
+								"http://schemas.microsoft.com/exchange/services/2006/types");
+						
+						extendedPropertySerializer.WE(writer, property);
+					}
+				}
+
+			}
+			
+			ValueWriter.C(writer, value.OW, "Culture", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			if (value.AW != null)
+			{
+				effectiveRightsSerializer = ACW.YE("EffectiveRights", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				effectiveRightsSerializer.WE(writer, value.AW);
+			}
+			
+		
+			ValueWriter.C(writer, value.TW, "LastModifiedName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.RW)
+				ValueWriter.C(writer, value.JW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.KW)
+				ValueWriter.C(writer, value.QW, "IsAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			ValueWriter.C(writer, value.UW, "WebClientReadFormQueryString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			ValueWriter.C(writer, value.GW, "WebClientEditFormQueryString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			// The conversation id reuses the item id serializer type under another element name.
+			// The field keeps whichever instance was fetched last.
+			if (value.LW != null)
+			{
+				itemIdSerializer = ZPC.YE("ConversationId", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				itemIdSerializer.WE(writer, value.LW);
+			}
+			
+			// UniqueBody, NormalizedBody and TextBody all use the body serializer and differ only
+			// in element name.
+			if (value.NW != null)
+			{
+				bodySerializer = GXC.YE("UniqueBody", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				bodySerializer.WE(writer, value.NW);
+			}
+			
+			if (value.EW != null)
+			{
+				flagSerializer = TCW.YE("Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				flagSerializer.WE(writer, value.EW);
+			}
+			
+			ValueWriter.C(writer, value.SW, "StoreEntryId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			ValueWriter.C(writer, value.VW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			if (value.ZW != null)
+			{
+				bodySerializer = GXC.YE("NormalizedBody", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				bodySerializer.WE(writer, value.ZW);
+			}
+			
+			if (value.HW != null)
+			{
+				entityExtractionResultSerializer = JCW.YE("EntityExtractionResult", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				entityExtractionResultSerializer.WE(writer, value.HW);
+			}
+			
+			// PolicyTag and ArchiveTag share one retention tag serializer type.
+			if (value.PW != null)
+			{
+				retentionTagSerializer = ZCW.YE("PolicyTag", 
+                        "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				retentionTagSerializer.WE(writer, value.PW);
+			}
+			
+			if (value.IW != null)
+			{
+				retentionTagSerializer = ZCW.YE("ArchiveTag", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				retentionTagSerializer.WE(writer, value.IW);
+			}
+			
+			
+			if (value.FW)
+				ValueWriter.C(writer, value.BW, "RetentionDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			
+			ValueWriter.C(writer, value.XW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.MW != null)
+			{
+				rightsManagementLicenseDataSerializer = HCW.YE("RightsManagementLicenseData", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				rightsManagementLicenseDataSerializer.WE(writer, value.MW);
+			}
+			
+			
+			if (value.CY)
+				ValueWriter.C(writer, value.DY, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.YY)
+				ValueWriter.C(writer, value.WY, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			// Each reason is written as its own PredictedActionReason element inside the wrapper.
+			if (value.OY != null)
+			{
+				writer.WriteStartElement ("t", "PredictedActionReasons", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (PredictedActionReasonType reason in value.OY)
+				{
+                    ValueWriter.C(writer, reason, "PredictedActionReason", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+			
+			if (value.TY)
+				ValueWriter.C(writer, value.AY, "IsClutter", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.RY)
+				ValueWriter.C(writer, value.JY, "BlockStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.KY)
+				ValueWriter.C(writer, value.QY, "HasBlockedImages", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			if (value.UY != null)
+			{
+				bodySerializer = GXC.YE("TextBody", 
+						"http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				bodySerializer.WE(writer, value.UY);
+			}
+			
+			if (value.LY)
+				ValueWriter.C(writer, value.GY, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			
+			// This closes the element only when one was opened, matching the start at the top.
+			if (ElementName != null)
+			{
+				writer.WriteEndElement ();
+			}
+		}
+	}
+}

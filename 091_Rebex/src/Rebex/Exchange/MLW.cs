@@ -1,0 +1,42 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes paging by initial and final name, after the shared MaxEntriesReturned field.
+	/// </summary>
+	internal class MLW : TPC<AZY>
+	{
+		private XLW baseWriter;
+		public MLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = XLW.YE(null, xmlNamespace);
+		}
+		public static MLW YE(string elementName, string xmlNamespace)
+		{
+			MLW instance = VE.T<MLW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new MLW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, AZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			// The base writer has no element name, so its field goes inside this element and ahead
+			// of the two names.
+			baseWriter.WE(writer, value);
+			ValueWriter.C(writer, value.O, "InitialName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.A, "FinalName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,87 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes a parent item identifier and a list of attachments.
+	/// </summary>
+	internal class MVW : TPC<ABY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private ZPC itemIdWriter;
+		private NXC fileAttachmentWriter;
+		private SXC itemAttachmentWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="MVW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public MVW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static MVW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<MVW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new MVW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, ABY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			if (value.TR != null)
+			{
+				// The item identifier writer is reused here under the element name ParentItemId.
+				this.itemIdWriter = ZPC.YE("ParentItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemIdWriter.WE(writer, value.TR);
+			}
+			if (value.JR != null)
+			{
+				writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				// Dispatch compares exact runtime types, so only PWY and BWY are written; a
+				// subclass or another attachment type writes nothing.
+				foreach (HWY item in value.JR)
+				{
+					if (item.GetType() == typeof(PWY)) {
+						this.fileAttachmentWriter = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.fileAttachmentWriter.WE(writer, (PWY)(object)item);
+					}
+					if (item.GetType() == typeof(BWY)) {
+						this.itemAttachmentWriter = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.itemAttachmentWriter.WE(writer, (BWY)(object)item);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange {
+    /// <summary>
+    /// Carries no payload. Check the inherited ResponseClass.
+    /// </summary>
+    internal class MarkAllItemsAsReadResponseMessageType : Rebex.Exchange.ResponseMessageType {
+        public MarkAllItemsAsReadResponseMessageType() {
+        }
+    }
+}

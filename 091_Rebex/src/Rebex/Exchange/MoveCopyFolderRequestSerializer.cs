@@ -1,0 +1,80 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes the body that moving and copying folders share: the destination folder, then the
+    /// folders being moved or copied.
+    /// </summary>
+    internal class MoveCopyFolderRequestSerializer : TPC<DFY>
+    {
+        private TNW requestSerializer;
+
+        private TYW targetFolderIdSerializer;
+
+        private HBC folderIdSerializer;
+
+        private IBC distinguishedFolderIdSerializer;
+
+        /// <summary>
+        /// The move and copy folder serializers build this one with a null name and add their own
+        /// wrapper around it.
+        /// </summary>
+        public MoveCopyFolderRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static MoveCopyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            MoveCopyFolderRequestSerializer serializer = VE.T<MoveCopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new MoveCopyFolderRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, DFY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // The destination is written before FolderIds and is left out when null.
+            if (request.YQ != null)
+            {
+                this.targetFolderIdSerializer = TYW.YE("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.targetFolderIdSerializer.WE(writer, request.YQ);
+            }
+            if (request.DY != null)
+            {
+                writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only exact MDY and CCY types are written, as a plain folder id or a
+                // distinguished one; others are skipped. An empty list writes an empty FolderIds
+                // element.
+                foreach (XDY folderId in request.DY)
+                {
+                    if (folderId.GetType() == typeof(MDY))
+                    {
+                        this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                    }
+                    if (folderId.GetType() == typeof(CCY))
+                    {
+                        this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

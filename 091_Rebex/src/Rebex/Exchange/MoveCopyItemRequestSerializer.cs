@@ -1,0 +1,105 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes the body that moving and copying items share: the common request part, the
+    /// destination folder, the item ids and, optionally, ReturnNewItemIds.
+    /// </summary>
+    internal class MoveCopyItemRequestSerializer : TPC<SBY>
+    {
+        private TNW requestSerializer;
+
+        private TYW folderIdSerializer;
+
+        private PPC occurrenceItemIdSerializer;
+
+        private HPC recurringMasterItemIdSerializer;
+
+        private ZPC itemIdSerializer;
+
+        private XPC recurringMasterItemIdRangesSerializer;
+
+        /// <summary>
+        /// The move and copy serializers build this one with a null element name and open their own
+        /// element around it.
+        /// </summary>
+        public MoveCopyItemRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        /// <summary>
+        /// Shared instances are looked up under namespace + "/" + element name, so a null name
+        /// gives the key "namespace/".
+        /// </summary>
+        public static MoveCopyItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            MoveCopyItemRequestSerializer serializer = VE.T<MoveCopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new MoveCopyItemRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, SBY request)
+		{
+            // When the element name is null, the caller owns the enclosing element.
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // The destination folder is written before ItemIds and is left out when null.
+            if (request.YQ != null)
+            {
+                this.folderIdSerializer = TYW.YE("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.WE(writer, request.YQ);
+            }
+            if (request.YW != null)
+            {
+                writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only exact type matches are written. Ids of any other type are dropped, and an
+                // empty list gives an empty ItemIds element.
+                foreach (XXW itemId in request.YW)
+                {
+                    if (itemId.GetType() == typeof(CMW))
+                    {
+                        this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(DMW))
+                    {
+                        this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(MXW))
+                    {
+                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                    }
+                    if (itemId.GetType() == typeof(AMW))
+                    {
+                        this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            // This flag alone decides whether ReturnNewItemIds is written; the value itself is
+            // only written when the flag is set.
+            if (request.AQ)
+            {
+                // This call uses JPC.D, where the other options in these serializers use JPC.C.
+                ValueWriter.C(writer, request.OQ, "ReturnNewItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

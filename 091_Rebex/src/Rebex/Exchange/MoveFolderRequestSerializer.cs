@@ -1,0 +1,48 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a move-folder request by wrapping the shared move/copy folder body in this
+    /// serializer's own element.
+    /// </summary>
+    internal class MoveFolderRequestSerializer : TPC<CFY>
+    {
+        private MoveCopyFolderRequestSerializer moveCopySerializer;
+
+        public MoveFolderRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            // The shared serializer is obtained with a null name, so it writes only the content
+            // and never a second wrapper.
+            this.moveCopySerializer = MoveCopyFolderRequestSerializer.GetInstance(null, xmlNamespace);
+        }
+
+        public static MoveFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            MoveFolderRequestSerializer serializer = VE.T<MoveFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new MoveFolderRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// The cast needs the request to be a DFY; any other type throws InvalidCastException.
+        /// </summary>
+        public override void WE(XmlWriter writer, CFY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.moveCopySerializer.WE(writer, (DFY)request);
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a message header: the name goes into HeaderName and the value goes into the element
+    /// content.
+    /// </summary>
+    internal class NDW : TPC<POY>
+    {
+        public NDW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static NDW YE(string name, string ns)
+        {
+            NDW instance = (NDW)VE.T<NDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new NDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, POY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // This call passes JPC.C instead of the JPC.D used elsewhere, so HeaderName is written
+            // in a different mode from the other fields.
+            ValueWriter.C(writer, value.property_HeaderName, "HeaderName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            // The header value is written directly into the current element and not into a child
+            // element.
+            ValueWriter.D(writer, value.property_HeaderValue);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using Ralvorix.Utilities;
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a request with two guids and a grouping setting.
+	/// </summary>
+	internal class NNW : TPC<PZY>
+	{
+		private TNW baseWriter;
+		public NNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = TNW.YE(null, xmlNamespace);
+		}
+		public static NNW YE(string elementName, string xmlNamespace)
+		{
+			NNW instance = VE.T<NNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new NNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, PZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// The element name is spelled "DailPlanGuid" here and must stay as written to match
+			// what is sent.
+			ValueWriter.C(writer, value.R, "DailPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(writer, value.Q, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(writer, (System.Enum)value.U, "GroupRecordsBy", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

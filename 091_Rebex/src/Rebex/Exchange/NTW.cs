@@ -1,0 +1,100 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class NTW : TPC<PKY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private TTW baseNode;
+		/// <summary>
+		/// Gets or sets ExtendedFieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private JBC extendedFieldUriNode;
+		/// <summary>
+		/// Gets or sets FieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private KBC fieldUriNode;
+		/// <summary>
+		/// Gets or sets IndexedFieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private QBC indexedFieldUriNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="NTW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public NTW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The base node has a null name, so its output merges into this element.
+			this.baseNode = TTW.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static NTW YE(String name, String ns)
+		{
+			NTW node = VE.T<NTW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new NTW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, PKY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, element);
+			// Exists carries at most one field reference, and none is written when C is null.
+			if ((element.C != null))
+			{
+				// The types are compared exactly, so subclasses of these field types write
+				// nothing.
+				if ((element.C.GetType() == typeof(LDY)))
+				{
+					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extendedFieldUriNode.WE(writer, ((LDY)(element.C)));
+				}
+				if ((element.C.GetType() == typeof(SDY)))
+				{
+					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldUriNode.WE(writer, ((SDY)(element.C)));
+				}
+				if ((element.C.GetType() == typeof(EDY)))
+				{
+					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.indexedFieldUriNode.WE(writer, ((EDY)(element.C)));
+				}
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Adds no fields; it writes the value through OXC as a KWY.
+    /// </summary>
+    internal class OCW : TPC<KAY>
+    {
+        private OXC baseWriter;
+
+        /// <summary>
+        /// The unnamed OXC writes its content inline.
+        /// </summary>
+        public OCW(string name, string ns) : base(name, ns)
+        {
+            baseWriter = OXC.YE(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static OCW YE(string name, string ns)
+        {
+            OCW instance = (OCW)VE.T<OCW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new OCW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, KAY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The cast to KWY selects the overload that OXC accepts.
+            baseWriter.WE(writer, (KWY)value);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

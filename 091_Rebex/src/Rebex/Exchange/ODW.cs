@@ -1,0 +1,44 @@
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes one PhoneNumbers entry: a Key written with JPC.C, then the number itself written
+    /// through ValueWriter.D.
+    /// </summary>
+    internal class ODW : TPC<KOY>
+    {
+        public ODW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        public static ODW YE(string name, string ns)
+        {
+            var writer = VE.T<ODW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new ODW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        public override void WE(XmlWriter writer, KOY entry)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Key has to come before the ValueWriter.D call, the same as in the other entry
+            // writers.
+            ValueWriter.C(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.D(writer, entry.C);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

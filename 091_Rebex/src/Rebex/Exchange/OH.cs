@@ -1,0 +1,43 @@
+namespace Rebex.Exchange {
+    using System;
+    using System.Xml;
+
+    /// <summary>
+    /// Reads a response element with no fields of its own; every child goes to the shared response
+    /// reader.
+    /// </summary>
+    internal class OH : BE<HCY> {
+
+        private CS responseReader;
+
+        public OH(string elementName) : base(elementName) {
+            this.responseReader = CS.UE(null);
+        }
+
+        public static OH UE(string elementName) {
+            OH instance = ZE.R<OH>(elementName);
+            if (instance == null) {
+                instance = new OH(elementName);
+                ZE.Q(instance);
+            }
+            return instance;
+        }
+
+        /// <summary>
+        /// Each child is passed on as an HXW, so HCY must derive from HXW or the cast throws.
+        /// </summary>
+        public override void WE(XmlReader reader, HCY item) {
+            if (OE(reader)) {
+                AE(reader);
+            }
+            do {
+                if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) {
+                    this.responseReader.WE(reader, (HXW)item);
+                }
+                if (YE) {
+                    AE(reader);
+                }
+            } while (RE(reader));
+        }
+    }
+}

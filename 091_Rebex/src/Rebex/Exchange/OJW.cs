@@ -1,0 +1,69 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class OJW : TPC<KUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private WJW baseNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="OJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public OJW(String name, String ns) : 
+				base(name, ns)
+		{
+			// A modified event is an item event with an optional unread count appended.
+			this.baseNode = WJW.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static OJW YE(String name, String ns)
+		{
+			OJW node = VE.T<OJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new OJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, KUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, ((RUY)(element)));
+			// Q is the flag that controls UnreadCount. If Q is false, R is not written at all.
+			if (element.Q)
+			{
+				ValueWriter.C(writer, element.R, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,60 @@
+using Ralvorix.Utilities;
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a create-action request: CreateAction, an optional IsAssociated, the parent folder
+	/// id, the item id, then Data.
+	/// </summary>
+	internal class ONW : TPC<KZY>
+	{
+		private HBC parentFolderIdWriter;
+		private ZPC itemIdWriter;
+		public ONW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+		public static ONW YE(string elementName, string xmlNamespace)
+		{
+			ONW instance = VE.T<ONW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new ONW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, KZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			ValueWriter.C(writer, (System.Enum)value.A, "CreateAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			// IsAssociated is written only when flag J is set, so false is sent only when asked
+			// for.
+			if (value.J)
+			{
+				ValueWriter.C(writer, value.T, "IsAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+			// A null id simply leaves its element out, and each id is written independently of the
+			// other.
+			if (value.D != null)
+			{
+				parentFolderIdWriter = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				parentFolderIdWriter.WE(writer, value.D);
+			}
+			if (value.C != null)
+			{
+				itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdWriter.WE(writer, value.C);
+			}
+			// Data is written last and with no flag, so any skipping is left to ValueWriter.
+			ValueWriter.C(writer, value.O, "Data", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes search parameters: the traversal mode, the restriction and the base folders to
+    /// search.
+    /// </summary>
+    internal class OTW : SimpleSerializer<KKY>
+    {
+
+        private ATW UR = null;
+
+        IBC UT = null;
+        HBC LC = null;
+
+        public OTW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+        }
+        public static OTW YE(string ElementName, string XmlNamespace)
+        {
+            OTW serializer = (OTW)SerializerPool.T<OTW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new OTW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter xw, KKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            // The traversal is written with DateTimeEncoding.C, unlike the D used by the folder
+            // writers.
+            if (value.A)
+                ValueWriter.C(xw, value.O, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+
+            if (value.D != null)
+            {
+                UR = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/types");
+                UR.WE(xw, value.D);
+            }
+
+            if (value.C != null)
+            {
+                xw.WriteStartElement("t", "BaseFolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (XDY o in value.C)
+                {
+                    // Only the two exact types are written; any other XDY subtype in the list is
+                    // skipped, which may leave BaseFolderIds empty.
+                    if (o.GetType() == typeof(CCY))
+                    {
+                        UT = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        UT.WE(xw, (CCY)o);
+                    }
+
+                    if (o.GetType() == typeof(MDY))
+                    {
+                        LC = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        LC.WE(xw, (MDY)o);
+                    }
+                }
+
+                xw.WriteEndElement();
+            }
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Xml;
+
+using Rebex.Net.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes an add-in details object as child elements in the types namespace, skipping optional
+	/// values whose paired flag is false.
+	/// </summary>
+	internal class PFC: TPC<DWY>
+	{
+		
+		public PFC(string elementName, string xmlNamespace): 
+				base(elementName, xmlNamespace)
+		{
+		}
+
+		public static PFC YE (string elementName, string xmlNamespace)
+		{
+			// Serializers are cached by namespace plus "/" plus element name, so each pair is
+			// built once and reused for every call.
+			PFC result = VE.T<PFC>(xmlNamespace + "/" + elementName);
+
+			if (result == null)
+			{
+				result = new PFC(elementName, xmlNamespace);
+
+				// The new instance is registered so the next lookup with the same key returns it.
+				VE.J (result);
+			}
+
+			return result;
+		}
+		
+		public override void WE(System.Xml.XmlWriter writer, DWY value)
+		{
+			// A null element name writes the fields without an enclosing element, so another
+			// serializer can reuse them inside its own element.
+			if (ElementName != null)
+			{
+				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			
+			// Each flag marks whether the value beside it was set. A false flag omits the element
+			// rather than writing a default value.
+			if (value.A)
+				ValueWriter.C(writer, value.O, "IsAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			
+			if (value.J)
+				ValueWriter.C(writer, value.T, "IsMandatory", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			
+			if (value.Q)
+				ValueWriter.C(writer, value.R, "IsEnabledByDefault", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			
+			if (value.L)
+				ValueWriter.C(writer, value.U, "ProvidedTo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			
+			if (value.V)
+				ValueWriter.C(writer, value.N, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			
+			if (value.I)
+				ValueWriter.C(writer, value.Z, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			
+			// These values have no flag and go straight to the value writer, which decides what to
+			// write for them.
+			ValueWriter.C(writer, value.B, "MarketplaceAssetId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			
+			ValueWriter.C(writer, value.M, "MarketplaceContentMarket", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			
+			ValueWriter.C(writer, value.DC, "AppStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			
+			ValueWriter.C(writer, value.WC, "Etoken", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+			// A null user list writes no SpecificUsers element. An empty list still writes an
+			// empty one.
+			if (value.D != null)
+			{
+				writer.WriteStartElement ("t", "SpecificUsers", "http://schemas.microsoft.com/exchange/services/2006/types");
+				
+				foreach (string user in value.D)
+				{
+					ValueWriter.C(writer, user, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					
+				}
+				
+				
+				writer.WriteEndElement ();
+			}
+			
+            ValueWriter.C(writer, value.C, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+			
+			
+			// This closes the element only when one was opened above, so start and end stay
+			// paired.
+			if (ElementName != null)
+			{
+				writer.WriteEndElement ();
+			}
+
+		}
+	}
+}

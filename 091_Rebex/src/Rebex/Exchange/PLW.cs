@@ -1,0 +1,40 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes the update by handing all fields to the base writer, and adds nothing of its own.
+	/// </summary>
+	internal class PLW : TPC<DZY>
+	{
+		private NLW baseWriter;
+		public PLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = NLW.YE(null, xmlNamespace);
+		}
+		public static PLW YE(string elementName, string xmlNamespace)
+		{
+			PLW instance = VE.T<PLW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new PLW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, DZY value)
+		{
+			// With a null element name, only the base writer's fields are written into the current
+			// element.
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, (PVY)value);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange {
+    /// <summary>
+    /// Response object. It adds no fields.
+    /// </summary>
+    internal class ProposeNewTimeType : Rebex.Exchange.ResponseObjectType {
+        public ProposeNewTimeType() {
+        }
+    }
+}

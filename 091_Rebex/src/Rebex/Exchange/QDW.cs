@@ -1,0 +1,291 @@
+using System;
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a meeting request: the shared meeting-message fields, followed by the full set of
+    /// calendar-item fields, in schema order.
+    /// </summary>
+    internal class QDW : TPC<EOY>
+    {
+        private TDW meetingMessageWriter;
+        private TXC organizerWriter;
+        private ZXC attendeeWriter;
+        private XFC meetingsWriter;
+        private HXC recurrenceWriter;
+        private UMC occurrenceWriter;
+        private GMC deletedOccurrenceWriter;
+        private LMC meetingTimeZoneWriter;
+        private EMC timeZoneWriter;
+        private XMC locationWriter;
+        private KDW changeHighlightsWriter;
+
+        public QDW(string name, string ns) : base(name, ns)
+        {
+            meetingMessageWriter = TDW.YE(null, ns);
+        }
+
+        public static QDW YE(string name, string ns)
+        {
+            var writer = VE.T<QDW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new QDW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        /// <summary>
+        /// The same shape holds throughout. Value types are written only when their bool flag is
+        /// set. Objects and lists are written only when they are not null.
+        /// </summary>
+        public override void WE(XmlWriter writer, EOY request)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The shared meeting-message fields have to lead. Every calendar field below follows
+            // them in the schema sequence.
+            meetingMessageWriter.WE(writer, request);
+            if (request.XQ)
+            {
+                ValueWriter.C(writer, request.FQ, "MeetingRequestType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.UJ)
+            {
+                ValueWriter.C(writer, request.KJ, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.FO)
+            {
+                ValueWriter.C(writer, request.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.MO)
+            {
+                ValueWriter.C(writer, request.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.WA)
+            {
+                ValueWriter.C(writer, request.DA, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.OA)
+            {
+                ValueWriter.C(writer, request.YA, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.TA)
+            {
+                ValueWriter.C(writer, request.AA, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // Location and When have no flag. They depend on ValueWriter.C to handle an unset
+            // value.
+            ValueWriter.C(writer, request.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, request.RA, "When", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (request.KA)
+            {
+                ValueWriter.C(writer, request.QA, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.GA)
+            {
+                ValueWriter.C(writer, request.UA, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.NA)
+            {
+                ValueWriter.C(writer, request.LA, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.SA)
+            {
+                ValueWriter.C(writer, request.EA, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // CalendarItemType is guarded by MQ here. JDW and RDW write BQ without any guard.
+            if (request.MQ)
+            {
+                ValueWriter.C(writer, request.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.PA)
+            {
+                ValueWriter.C(writer, request.HA, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.IA != null)
+            {
+                organizerWriter = TXC.YE("Organizer", "http://schemas.microsoft.com/exchange/services/2006/types");
+                organizerWriter.WE(writer, request.IA);
+            }
+            // RequiredAttendees, OptionalAttendees and Resources all write their items as
+            // "Attendee" elements through ZXC. Only the wrapper name tells the three lists apart.
+            if (request.BA != null)
+            {
+                writer.WriteStartElement("t", "RequiredAttendees", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // A null list leaves out the wrapper element. An empty list writes an empty
+                // wrapper.
+                foreach (XWY attendee in request.BA)
+                {
+                    attendeeWriter = ZXC.YE("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    attendeeWriter.WE(writer, attendee);
+                }
+                writer.WriteEndElement();
+            }
+            if (request.FA != null)
+            {
+                writer.WriteStartElement("t", "OptionalAttendees", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (XWY attendee in request.FA)
+                {
+                    attendeeWriter = ZXC.YE("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    attendeeWriter.WE(writer, attendee);
+                }
+                writer.WriteEndElement();
+            }
+            if (request.XA != null)
+            {
+                writer.WriteStartElement("t", "Resources", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (XWY resource in request.XA)
+                {
+                    attendeeWriter = ZXC.YE("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    attendeeWriter.WE(writer, resource);
+                }
+                writer.WriteEndElement();
+            }
+            // The counts are written only when their flags are set, so a count of zero is sent
+            // only if the flag says the value is meaningful.
+            if (request.DT)
+            {
+                ValueWriter.C(writer, request.MA, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.WT)
+            {
+                ValueWriter.C(writer, request.CT, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // The conflicting and adjacent meeting lists share one XFC writer field. Each lookup
+            // uses its own element name, and the field keeps only the last writer.
+            if (request.YT != null)
+            {
+                meetingsWriter = XFC.YE("ConflictingMeetings", "http://schemas.microsoft.com/exchange/services/2006/types");
+                meetingsWriter.WE(writer, request.YT);
+            }
+            if (request.OT != null)
+            {
+                meetingsWriter = XFC.YE("AdjacentMeetings", "http://schemas.microsoft.com/exchange/services/2006/types");
+                meetingsWriter.WE(writer, request.OT);
+            }
+            // Duration and TimeZone have no flags and depend on ValueWriter.C for unset values.
+            ValueWriter.C(writer, request.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, request.TT, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (request.RT)
+            {
+                ValueWriter.C(writer, request.JT, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.KT)
+            {
+                ValueWriter.C(writer, request.QT, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.GT)
+            {
+                ValueWriter.C(writer, request.UT, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.LT != null)
+            {
+                recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recurrenceWriter.WE(writer, request.LT);
+            }
+            // FirstOccurrence, LastOccurrence and each ModifiedOccurrences item all go through
+            // UMC, and differ only in element name. The order First, Last, Modified, Deleted
+            // follows the schema.
+            if (request.NT != null)
+            {
+                occurrenceWriter = UMC.YE("FirstOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                occurrenceWriter.WE(writer, request.NT);
+            }
+            if (request.ET != null)
+            {
+                occurrenceWriter = UMC.YE("LastOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                occurrenceWriter.WE(writer, request.ET);
+            }
+            if (request.ST != null)
+            {
+                writer.WriteStartElement("t", "ModifiedOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (VYY occurrence in request.ST)
+                {
+                    occurrenceWriter = UMC.YE("Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    occurrenceWriter.WE(writer, occurrence);
+                }
+                writer.WriteEndElement();
+            }
+            if (request.VT != null)
+            {
+                writer.WriteStartElement("t", "DeletedOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types");
+                // Deleted occurrences use GMC, not UMC, so they have a different layout from
+                // modified occurrences.
+                foreach (ZYY deletedOccurrence in request.VT)
+                {
+                    deletedOccurrenceWriter = GMC.YE("DeletedOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    deletedOccurrenceWriter.WE(writer, deletedOccurrence);
+                }
+                writer.WriteEndElement();
+            }
+            // MeetingTimeZone comes before StartTimeZone and EndTimeZone. The start and end zones
+            // share one EMC field and differ only in element name.
+            if (request.ZT != null)
+            {
+                meetingTimeZoneWriter = LMC.YE("MeetingTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                meetingTimeZoneWriter.WE(writer, request.ZT);
+            }
+            if (request.HT != null)
+            {
+                timeZoneWriter = EMC.YE("StartTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                timeZoneWriter.WE(writer, request.HT);
+            }
+            if (request.PT != null)
+            {
+                timeZoneWriter = EMC.YE("EndTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                timeZoneWriter.WE(writer, request.PT);
+            }
+            if (request.BT)
+            {
+                ValueWriter.C(writer, request.IT, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.XT)
+            {
+                ValueWriter.C(writer, request.FT, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // IsOnlineMeeting is written only when DJ is set. The two URLs after it are written
+            // without a flag.
+            if (request.DJ)
+            {
+                ValueWriter.C(writer, request.MT, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, request.CJ, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, request.WJ, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (request.YJ != null)
+            {
+                locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                locationWriter.WE(writer, request.YJ);
+            }
+            // ChangeHighlights goes after EnhancedLocation and before the wall-clock times, as the
+            // schema sequence requires.
+            if (request.DK != null)
+            {
+                changeHighlightsWriter = KDW.YE("ChangeHighlights", "http://schemas.microsoft.com/exchange/services/2006/types");
+                changeHighlightsWriter.WE(writer, request.DK);
+            }
+            // StartWallClock and EndWallClock each have their own flag, AJ and JJ, and can be sent
+            // independently. The time zone IDs after them have no flag.
+            if (request.AJ)
+            {
+                ValueWriter.C(writer, request.OJ, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (request.JJ)
+            {
+                ValueWriter.C(writer, request.TJ, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, request.RJ, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, request.QJ, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

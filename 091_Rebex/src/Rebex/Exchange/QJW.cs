@@ -1,0 +1,78 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class QJW : TPC<EUY>
+	{
+		/// <summary>
+		/// Gets or sets TimeZoneDefinition node.
+		/// </summary>
+		/// <value>The node.</value>
+		private EMC timeZoneDefinitionNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="QJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public QJW(String name, String ns) : 
+				base(name, ns)
+		{
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static QJW YE(String name, String ns)
+		{
+			QJW node = VE.T<QJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new QJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, EUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// If D is null, the wrapper stays empty. An empty array gives the same result.
+			if ((element.D != null))
+			{
+				IYY[] definitions = element.D;
+				for (int i = 0; (i < definitions.Length); i = (i + 1))
+				{
+					// Every entry must be non-null, because GetType is called on it.
+					IYY definition = definitions[i];
+					// Only the exact type IYY is written. A subclass instance is skipped silently,
+					// so the output can hold fewer definitions than the array.
+					if ((definition.GetType() == typeof(IYY)))
+					{
+						this.timeZoneDefinitionNode = EMC.YE("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.timeZoneDefinitionNode.WE(writer, definition);
+					}
+				}
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

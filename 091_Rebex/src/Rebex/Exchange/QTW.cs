@@ -1,0 +1,88 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a Contains expression: the containment options, then the field reference, then the
+    /// constant.
+    /// </summary>
+    internal class QTW : SimpleSerializer<EKY>
+    {
+
+        TTW J = null;
+
+        JBC RC = null;
+        QBC MR = null;
+        KBC DQ = null;
+        KTW CQ = null;
+
+        public QTW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+            J = TTW.YE(null, XmlNamespace);
+        }
+        public static QTW YE(string ElementName, string XmlNamespace)
+        {
+            QTW serializer = (QTW)SerializerPool.T<QTW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new QTW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter xw, EKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            J.WE(xw, value);
+
+            // Containment options use DateTimeEncoding.C and appear only when their flags are set.
+            if (value.T)
+                ValueWriter.C(xw, value.A, "ContainmentMode", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+
+            if (value.R)
+                ValueWriter.C(xw, value.J, "ContainmentComparison", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+
+            // Only the three exact field-reference types are written; other types produce no field
+            // element.
+            if (value.C != null)
+            {
+                if (value.C.GetType() == typeof(LDY))
+                {
+                    RC = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    RC.WE(xw, (LDY)value.C);
+                }
+                if (value.C.GetType() == typeof(EDY))
+                {
+                    MR = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    MR.WE(xw, (EDY)value.C);
+                }
+                if (value.C.GetType() == typeof(SDY))
+                {
+                    DQ = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    DQ.WE(xw, (SDY)value.C);
+                }
+            }
+
+            // The constant is written after the field reference, following the schema's element
+            // order.
+            if (value.O != null)
+            {
+                CQ = KTW.YE("Constant", "http://schemas.microsoft.com/exchange/services/2006/types");
+                CQ.WE(xw, value.O);
+            }
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

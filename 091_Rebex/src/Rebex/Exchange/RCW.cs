@@ -1,0 +1,55 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes each entry of Name as a Position element, in enumeration order.
+    /// </summary>
+    internal class RCW : TPC<NAY>
+    {
+        public RCW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name.
+        /// </summary>
+        public static RCW YE(string name, string ns)
+        {
+            RCW instance = (RCW)VE.T<RCW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new RCW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, NAY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null list writes no Position elements, and neither does an empty one.
+            if (value.property_Name != null)
+            {
+                foreach (EmailPositionType item in value.property_Name)
+                {
+                    // The exact-type check skips entries whose runtime type is not exactly
+                    // EmailPositionType.
+                    if (item.GetType() == typeof(EmailPositionType))
+                    {
+                        ValueWriter.C(writer, item, "Position", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    }
+                }
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a meeting response. It has the same layout as JDW, plus ProposedStart and ProposedEnd
+    /// for a counter-proposal.
+    /// </summary>
+    internal class RDW : TPC<NOY>
+    {
+        private TDW meetingMessageWriter;
+        private HXC recurrenceWriter;
+        private XMC locationWriter;
+
+        public RDW(string name, string ns) : base(name, ns)
+        {
+            meetingMessageWriter = TDW.YE(null, ns);
+        }
+
+        public static RDW YE(string name, string ns)
+        {
+            var writer = VE.T<RDW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new RDW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        /// <summary>
+        /// Field order mirrors JDW up to CalendarItemType. The proposed times go between
+        /// CalendarItemType and EnhancedLocation.
+        /// </summary>
+        public override void WE(XmlWriter writer, NOY response)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            meetingMessageWriter.WE(writer, response);
+            if (response.FO)
+            {
+                ValueWriter.C(writer, response.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (response.MO)
+            {
+                ValueWriter.C(writer, response.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, response.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (response.LT != null)
+            {
+                recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recurrenceWriter.WE(writer, response.LT);
+            }
+            ValueWriter.C(writer, response.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // ProposedStart and ProposedEnd are each written only when their flag (NO, SO) is set.
+            // Either one can be sent without the other.
+            if (response.NO)
+            {
+                ValueWriter.C(writer, response.LO, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (response.SO)
+            {
+                ValueWriter.C(writer, response.EO, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (response.YJ != null)
+            {
+                locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                locationWriter.WE(writer, response.YJ);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

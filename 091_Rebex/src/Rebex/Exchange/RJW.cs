@@ -1,0 +1,75 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class RJW : TPC<NUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private GPC baseNode;
+		/// <summary>
+		/// Gets or sets TimeZoneDefinitions node.
+		/// </summary>
+		/// <value>The node.</value>
+		private QJW timeZoneDefinitionsNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="RJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public RJW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The shared response content is written before the time zone definitions.
+			this.baseNode = GPC.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static RJW YE(String name, String ns)
+		{
+			RJW node = VE.T<RJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new RJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, NUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, ((HXW)(element)));
+			// If SY is null, no TimeZoneDefinitions element is written.
+			if ((element.SY != null))
+			{
+				this.timeZoneDefinitionsNode = QJW.YE("TimeZoneDefinitions", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.timeZoneDefinitionsNode.WE(writer, element.SY);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

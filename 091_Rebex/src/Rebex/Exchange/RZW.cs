@@ -1,0 +1,100 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes a save-to-folder flag, a list of item identifiers and the saved item folder.
+	/// </summary>
+	internal class RZW : TPC<NBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private HPC recurringMasterItemIdWriter;
+		private XPC recurringMasterItemIdRangesWriter;
+		private ZPC itemIdWriter;
+		private PPC occurrenceItemIdWriter;
+		private TYW targetFolderIdWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="RZW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public RZW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static RZW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<RZW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new RZW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, NBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			// SaveItemToFolder uses mode C and comes before the identifiers.
+			ValueWriter.C(writer, value.CQ, "SaveItemToFolder", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			// Each identifier is dispatched by exact runtime type to one of four element names.
+			// Any other type writes nothing, so the list can come out shorter than YW.
+			if (value.YW != null)
+			{
+				writer.WriteStartElement("m", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (XXW item in value.YW)
+				{
+					if (item.GetType() == typeof(DMW)) {
+						this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterItemIdWriter.WE(writer, (DMW)(object)item);
+					}
+					if (item.GetType() == typeof(AMW)) {
+						this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.recurringMasterItemIdRangesWriter.WE(writer, (AMW)(object)item);
+					}
+					if (item.GetType() == typeof(MXW)) {
+						this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.itemIdWriter.WE(writer, (MXW)(object)item);
+					}
+					if (item.GetType() == typeof(CMW)) {
+						this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.occurrenceItemIdWriter.WE(writer, (CMW)(object)item);
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (value.DQ != null)
+			{
+				// The folder writer is reused under the element name SavedItemFolderId, which
+				// comes after ItemIds.
+				this.targetFolderIdWriter = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.targetFolderIdWriter.WE(writer, value.DQ);
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

@@ -1,0 +1,1498 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writer for an element whose content is always empty. With a null name it writes nothing at
+    /// all, so the writers that nest it emit no extra markup for it.
+    /// </summary>
+    internal class SYW : TPC<BJY>
+    {
+        public SYW(string name, string ns) : base(name, ns) { }
+
+        /// <summary>
+        /// Returns the writer cached under "namespace/name", creating and registering it on first
+        /// use. Later calls with the same pair get the same instance. A null name concatenates as
+        /// empty, so every unnamed writer in a namespace shares the key "ns/".
+        /// </summary>
+        public static SYW YE(string name, string ns)
+        {
+            SYW element = VE.T<SYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new SYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, BJY data)
+        {
+            // A null ElementName means this writer adds no wrapper of its own. Its output goes
+            // straight into the parent element, which is how the shared extension-data and
+            // item-ids parts are written.
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes mail-tips configuration. Child elements go out in the fixed order of the calls below,
+    /// and that order is the order the schema sequence expects. Reordering the calls changes the
+    /// XML.
+    /// </summary>
+    internal class VYW : TPC<FJY>
+    {
+        private SYW extensionDataField;
+
+        private ZYW internalDomainsField;
+
+        public VYW(string name, string ns) : base(name, ns)
+        {
+            // Built with a null name, so the extension-data part adds no wrapper inside this
+            // element. It is fetched once per namespace and kept for the life of this cached
+            // writer.
+            extensionDataField = SYW.YE(null, ns);
+        }
+
+        public static VYW YE(string name, string ns)
+        {
+            VYW element = VE.T<VYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new VYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, FJY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            // The extension data must come first, before any named child element.
+            extensionDataField.WE(xml, data);
+
+            ValueWriter.C(xml, data.D, "MailTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.C, "MaxRecipientsPerGetMailTipsRequest", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.O, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.A, "LargeAudienceThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.T, "ShowExternalRecipientCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            // A null list omits InternalDomains entirely. An empty, non-null list still writes an
+            // empty InternalDomains element.
+            if (data.J != null)
+            {
+                // The wrapper uses the fixed "t" prefix, while the element's own start tag takes
+                // its prefix from QPC.V.
+                xml.WriteStartElement("t", "InternalDomains", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (XJY item in data.J)
+                {
+                    // The lookup returns the cached writer after the first call, so repeating it
+                    // on every item creates no new writer.
+                    internalDomainsField = ZYW.YE("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    internalDomainsField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            ValueWriter.C(xml, data.R, "PolicyTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.Q, "LargeAudienceCap", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one domain entry: its Name, then IncludeSubdomains.
+    /// </summary>
+    internal class ZYW : TPC<XJY>
+    {
+        public ZYW(string name, string ns) : base(name, ns) { }
+
+        public static ZYW YE(string name, string ns)
+        {
+            ZYW element = VE.T<ZYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new ZYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, XJY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            ValueWriter.C(xml, data.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            // IncludeSubdomains is written only when data.O is set, so a false flag leaves the
+            // element out rather than writing a default value.
+            if (data.O)
+            {
+                ValueWriter.C(xml, data.C, "IncludeSubdomains", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes policy-tip style configuration: extension data, RefreshInterval, the Rules list and
+    /// InternalDomains, in that order.
+    /// </summary>
+    internal class HYW : TPC<MJY>
+    {
+        private SYW extensionDataField;
+
+        private PYW rulesField;
+
+        private ZYW internalDomainsField;
+
+        public HYW(string name, string ns) : base(name, ns)
+        {
+            extensionDataField = SYW.YE(null, ns);
+        }
+
+        public static HYW YE(string name, string ns)
+        {
+            HYW element = VE.T<HYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new HYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, MJY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            extensionDataField.WE(xml, data);
+
+            ValueWriter.C(xml, data.L, "RefreshInterval", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            // As with InternalDomains, null omits the Rules wrapper, and an empty list writes it
+            // empty.
+            if (data.U != null)
+            {
+                xml.WriteStartElement("t", "Rules", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (DRY item in data.U)
+                {
+                    rulesField = PYW.YE("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    rulesField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (data.J != null)
+            {
+                xml.WriteStartElement("t", "InternalDomains", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (XJY item in data.J)
+                {
+                    internalDomainsField = ZYW.YE("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    internalDomainsField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one rule. Name, UserOverridable and Priority are always passed to the value writer.
+    /// Condition and Action appear only when they are not null.
+    /// </summary>
+    internal class PYW : TPC<DRY>
+    {
+        private IYW conditionField;
+
+        private MYW actionField;
+
+        public PYW(string name, string ns) : base(name, ns) { }
+
+        public static PYW YE(string name, string ns)
+        {
+            PYW element = VE.T<PYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new PYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, DRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            ValueWriter.C(xml, data.O, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            ValueWriter.C(xml, data.A, "UserOverridable", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            ValueWriter.C(xml, data.T, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            if (data.D != null)
+            {
+                conditionField = IYW.YE("Condition", "http://schemas.microsoft.com/exchange/services/2006/types");
+                conditionField.WE(xml, data.D);
+            }
+
+            if (data.C != null)
+            {
+                actionField = MYW.YE("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
+                actionField.WE(xml, data.C);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a condition holding a single choice. data.C names which element to emit, and data.D
+    /// must hold the matching .NET type.
+    /// </summary>
+    internal class IYW : TPC<CRY>
+    {
+        private XYW sendersDepartmentsField;
+
+        private BYW andField;
+
+        private FYW recipientIsField;
+
+        public IYW(string name, string ns) : base(name, ns) { }
+
+        public static IYW YE(string name, string ns)
+        {
+            IYW element = VE.T<IYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new IYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, CRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            // A null value writes an empty Condition element with no child.
+            if (data.D != null)
+            {
+                // A mismatch between the choice name and the value type throws after the start tag
+                // has been written, which leaves the XmlWriter with an open element. A choice not
+                // listed below writes nothing inside the element.
+                switch (data.C)
+                {
+                    case ItemChoiceType.And:
+                        // And takes a nested WRY list. Its writer recurses through BYW for deeper
+                        // And groups.
+                        if (!(data.D is WRY))
+                        {
+                            throw new InvalidOperationException("Element name does not match its type.");
+                        }
+                        andField = BYW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        andField.WE(xml, (WRY)data.D);
+                        break;
+                    case ItemChoiceType.AllInternal:
+                        // AllInternal and True carry their content as a string, written as a
+                        // simple value element.
+                        if (!(data.D is string))
+                        {
+                            throw new InvalidOperationException("Element name does not match its type.");
+                        }
+                        ValueWriter.C(xml, (string)data.D, "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        break;
+                    case ItemChoiceType.RecipientIs:
+                        if (!(data.D is YRY))
+                        {
+                            throw new InvalidOperationException("Element name does not match its type.");
+                        }
+                        recipientIsField = FYW.YE("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        recipientIsField.WE(xml, (YRY)data.D);
+                        break;
+                    case ItemChoiceType.SenderDepartments:
+                        if (!(data.D is ORY))
+                        {
+                            throw new InvalidOperationException("Element name does not match its type.");
+                        }
+                        sendersDepartmentsField = XYW.YE("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        sendersDepartmentsField.WE(xml, (ORY)data.D);
+                        break;
+                    case ItemChoiceType.True:
+                        if (!(data.D is string))
+                        {
+                            throw new InvalidOperationException("Element name does not match its type.");
+                        }
+                        ValueWriter.C(xml, (string)data.D, "True", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        break;
+                    default:
+                        break;
+                }
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes an And group. data.D holds the values and data.C holds the element choice for each
+    /// one, as parallel arrays matched by index.
+    /// </summary>
+    internal class BYW : TPC<WRY>
+    {
+        private BYW andField;
+
+        private FYW recipientIsField;
+
+        private XYW sendersDepartmentsField;
+
+        public BYW(string name, string ns) : base(name, ns) { }
+
+        public static BYW YE(string name, string ns)
+        {
+            BYW element = VE.T<BYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new BYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, WRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (data.D != null)
+            {
+                // The lengths are checked before any child is written. For example, three values
+                // with two choices throw here with the element start already written.
+                if (data.D.Length != data.C.Length)
+                {
+                    throw new InvalidOperationException("Element and its metadata element have different lengths.");
+                }
+                for (var index = 0; index < data.D.Length; index++)
+                {
+                    // Each index is checked the same way as in the single-choice condition. The
+                    // first mismatch throws, and children already written stay in the output.
+                    switch (data.C[index])
+                    {
+                        case ItemsChoiceType3.And:
+                            if (!(data.D[index] is WRY))
+                            {
+                                throw new InvalidOperationException("Element name does not match its type.");
+                            }
+                            // A nested And resolves to the same cached BYW, so the writer calls
+                            // itself recursively and depth follows the data.
+                            andField = BYW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            andField.WE(xml, (WRY)data.D[index]);
+                            continue;
+                        case ItemsChoiceType3.AllInternal:
+                            if (!(data.D[index] is string))
+                            {
+                                throw new InvalidOperationException("Element name does not match its type.");
+                            }
+                            ValueWriter.C(xml, (string)data.D[index], "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                            continue;
+                        case ItemsChoiceType3.RecipientIs:
+                            if (!(data.D[index] is YRY))
+                            {
+                                throw new InvalidOperationException("Element name does not match its type.");
+                            }
+                            recipientIsField = FYW.YE("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            recipientIsField.WE(xml, (YRY)data.D[index]);
+                            continue;
+                        case ItemsChoiceType3.SenderDepartments:
+                            if (!(data.D[index] is ORY))
+                            {
+                                throw new InvalidOperationException("Element name does not match its type.");
+                            }
+                            sendersDepartmentsField = XYW.YE("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            sendersDepartmentsField.WE(xml, (ORY)data.D[index]);
+                            continue;
+                        case ItemsChoiceType3.True:
+                            if (!(data.D[index] is string))
+                            {
+                                throw new InvalidOperationException("Element name does not match its type.");
+                            }
+                            ValueWriter.C(xml, (string)data.D[index], "True", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                            continue;
+                        // Unknown choices are skipped, and the remaining indexes are still
+                        // written.
+                        default:
+                            continue;
+                    }
+                }
+            }
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes RecipientIs as one Value element per string, in list order.
+    /// </summary>
+    internal class FYW : TPC<YRY>
+    {
+        public FYW(string name, string ns) : base(name, ns) { }
+
+        public static FYW YE(string name, string ns)
+        {
+            FYW element = VE.T<FYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new FYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, YRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            // A null list writes an empty element. Only items whose exact runtime type is string
+            // are written.
+            if (data.D != null)
+            {
+                foreach (string item in data.D)
+                {
+                    if (item.GetType() == typeof(string))
+                    {
+                        ValueWriter.C(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    }
+                }
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes SenderDepartments with the same Value-per-string layout as RecipientIs.
+    /// </summary>
+    internal class XYW : TPC<ORY>
+    {
+        public XYW(string name, string ns) : base(name, ns) { }
+
+        public static XYW YE(string name, string ns)
+        {
+            XYW element = VE.T<XYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new XYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, ORY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (data.D != null)
+            {
+                foreach (string item in data.D)
+                {
+                    if (item.GetType() == typeof(string))
+                    {
+                        ValueWriter.C(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    }
+                }
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a rule action: its Name from the enum, then one Argument per entry.
+    /// </summary>
+    internal class MYW : TPC<ARY>
+    {
+        private DOW argumentField;
+
+        public MYW(string name, string ns) : base(name, ns) { }
+
+        public static MYW YE(string name, string ns)
+        {
+            MYW element = VE.T<MYW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new MYW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, ARY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            ValueWriter.C(xml, (Enum)data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            if (data.D != null)
+            {
+                foreach (TRY item in data.D)
+                {
+                    // The exact-type comparison writes only items whose runtime type is TRY
+                    // itself. Items of a derived type are skipped rather than written.
+                    if (item.GetType() == typeof(TRY))
+                    {
+                        argumentField = DOW.YE("Argument", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        argumentField.WE(xml, item);
+                    }
+                }
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one action argument as a single Value element.
+    /// </summary>
+    internal class DOW : TPC<TRY>
+    {
+        public DOW(string name, string ns) : base(name, ns) { }
+
+        public static DOW YE(string name, string ns)
+        {
+            DOW element = VE.T<DOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new DOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, TRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            ValueWriter.C(xml, data.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes unified-messaging settings: extension data, then UmEnabled, PlayOnPhoneDialString and
+    /// PlayOnPhoneEnabled, in that order.
+    /// </summary>
+    internal class COW : TPC<JRY>
+    {
+        private SYW extensionDataField;
+
+        public COW(string name, string ns) : base(name, ns)
+        {
+            extensionDataField = SYW.YE(null, ns);
+        }
+
+        public static COW YE(string name, string ns)
+        {
+            COW element = VE.T<COW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new COW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, JRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            extensionDataField.WE(xml, data);
+
+            ValueWriter.C(xml, data.N, "UmEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.V, "PlayOnPhoneDialString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.Z, "PlayOnPhoneEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes an element with no content for RRY. Only the start and end tags are emitted when a
+    /// name is set.
+    /// </summary>
+    internal class WOW : TPC<RRY>
+    {
+        public WOW(string name, string ns) : base(name, ns) { }
+
+        public static WOW YE(string name, string ns)
+        {
+            WOW element = VE.T<WOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new WOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, RRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a response holding the shared item-ids part followed by a ResponseMessages list.
+    /// </summary>
+    internal class YOW : TPC<QRY>
+    {
+        private GPC itemIdsField;
+
+        private EYW responseMessagesField;
+
+        public YOW(string name, string ns) : base(name, ns)
+        {
+            // The item-ids part is created without a name, so its content lands directly in this
+            // element ahead of the list.
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static YOW YE(string name, string ns)
+        {
+            YOW element = VE.T<YOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new YOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, QRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.SW != null)
+            {
+                // The response list lives in the messages namespace with the fixed "m" prefix,
+                // while its items come from the messages-namespace EYW writer.
+                xml.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (IJY item in data.SW)
+                {
+                    responseMessagesField = EYW.YE("" , "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    responseMessagesField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a response with the shared item-ids part and then UpdatedItemIds. The wrapper is in
+    /// the messages namespace, and each ItemId is in the types namespace.
+    /// </summary>
+    internal class OOW : TPC<KRY>
+    {
+        private GPC itemIdsField;
+
+        private ZPC itemIdField;
+
+        public OOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static OOW YE(string name, string ns)
+        {
+            OOW element = VE.T<OOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new OOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, KRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.VW != null)
+            {
+                xml.WriteStartElement("m", "UpdatedItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (MXW item in data.VW)
+                {
+                    itemIdField = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemIdField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a reminders response: the item-ids part, then a Reminders wrapper of Reminder
+    /// elements.
+    /// </summary>
+    internal class AOW : TPC<URY>
+    {
+        private GPC itemIdsField;
+
+        private TOW remindersField;
+
+        public AOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static AOW YE(string name, string ns)
+        {
+            AOW element = VE.T<AOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new AOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, URY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.ZW != null)
+            {
+                xml.WriteStartElement("m", "Reminders", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (GRY item in data.ZW)
+                {
+                    remindersField = TOW.YE("Reminder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    remindersField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one reminder. Subject, Location, ReminderTime, StartDate and EndDate come first, then
+    /// the item ids, ReminderGroup and UID, in that order.
+    /// </summary>
+    internal class TOW : TPC<GRY>
+    {
+        private ZPC itemIdField;
+
+        public TOW(string name, string ns) : base(name, ns) { }
+
+        public static TOW YE(string name, string ns)
+        {
+            TOW element = VE.T<TOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new TOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, GRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            ValueWriter.C(xml, data.D, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.C, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.O, "ReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.A, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.T, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            // ItemId and RecurringMasterItemId share one writer field, but each lookup returns the
+            // writer cached for its own element name.
+            if (data.J != null)
+            {
+                itemIdField = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdField.WE(xml, data.J);
+            }
+
+            if (data.R != null)
+            {
+                itemIdField = ZPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdField.WE(xml, data.R);
+            }
+
+            // ReminderGroup is written only when data.U is set, so an unset flag omits it instead
+            // of writing the enum's default member.
+            if (data.U)
+            {
+                ValueWriter.C(xml, (Enum)data.Q, "ReminderGroup", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+
+            ValueWriter.C(xml, data.L, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a rooms response: the item-ids part, then a Rooms wrapper with one Room per entry.
+    /// </summary>
+    internal class JOW : TPC<LRY>
+    {
+        private GPC itemIdsField;
+
+        private QOW roomsField;
+
+        public JOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static JOW YE(string name, string ns)
+        {
+            JOW element = VE.T<JOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new JOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, LRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.HW != null)
+            {
+                xml.WriteStartElement("m", "Rooms", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (ERY item in data.HW)
+                {
+                    roomsField = QOW.YE("Room", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    roomsField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a room id. The Id child appears only when data.D is not null.
+    /// </summary>
+    internal class ROW : TPC<NRY>
+    {
+        private SBC idField;
+
+        public ROW(string name, string ns) : base(name, ns) { }
+
+        public static ROW YE(string name, string ns)
+        {
+            ROW element = VE.T<ROW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new ROW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, NRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (data.D != null)
+            {
+                idField = SBC.YE("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
+                idField.WE(xml, data.D);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one Room element. Its id part is unnamed, so the Id child sits directly inside Room.
+    /// </summary>
+    internal class QOW : TPC<ERY>
+    {
+        private ROW roomIdField;
+
+        public QOW(string name, string ns) : base(name, ns)
+        {
+            roomIdField = ROW.YE(null, ns);
+        }
+
+        public static QOW YE(string name, string ns)
+        {
+            QOW element = VE.T<QOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new QOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, ERY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            roomIdField.WE(xml, data);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a room-lists response. Each list entry is written as an Address element in the types
+    /// namespace.
+    /// </summary>
+    internal class KOW : TPC<SRY>
+    {
+        private GPC itemIdsField;
+
+        private SBC roomListsField;
+
+        public KOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static KOW YE(string name, string ns)
+        {
+            KOW element = VE.T<KOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new KOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, SRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.PW != null)
+            {
+                xml.WriteStartElement("m", "RoomLists", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (BDY item in data.PW)
+                {
+                    roomListsField = SBC.YE("Address", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    roomListsField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a response that carries only the shared item-ids part inside its own element.
+    /// </summary>
+    internal class UOW : TPC<VRY>
+    {
+        private GPC itemIdsField;
+
+        public UOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static UOW YE(string name, string ns)
+        {
+            UOW element = VE.T<UOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new UOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, VRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a response that carries only the shared item-ids part inside its own element.
+    /// </summary>
+    internal class GOW : TPC<ZRY>
+    {
+        private GPC itemIdsField;
+
+        public GOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static GOW YE(string name, string ns)
+        {
+            GOW element = VE.T<GOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new GOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, ZRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a user-configuration response: the item-ids part, then UserConfiguration when
+    /// present.
+    /// </summary>
+    internal class LOW : TPC<HRY>
+    {
+        private GPC itemIdsField;
+
+        private NOW userConfigurationField;
+
+        public LOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static LOW YE(string name, string ns)
+        {
+            LOW element = VE.T<LOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new LOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, HRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.IW != null)
+            {
+                userConfigurationField = NOW.YE("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                userConfigurationField.WE(xml, data.IW);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a user configuration in this order: UserConfigurationName, ItemId, Dictionary,
+    /// XmlData, BinaryData.
+    /// </summary>
+    internal class NOW : TPC<PRY>
+    {
+        private JYW userConfigurationNameField;
+
+        private ZPC itemIdField;
+
+        private EOW dictionaryField;
+
+        public NOW(string name, string ns) : base(name, ns) { }
+
+        public static NOW YE(string name, string ns)
+        {
+            NOW element = VE.T<NOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new NOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, PRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (data.D != null)
+            {
+                userConfigurationNameField = JYW.YE("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/types");
+                userConfigurationNameField.WE(xml, data.D);
+            }
+
+            if (data.C != null)
+            {
+                itemIdField = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdField.WE(xml, data.C);
+            }
+
+            // A null dictionary omits the element, and an empty one writes an empty Dictionary
+            // element.
+            if (data.O != null)
+            {
+                xml.WriteStartElement("t", "Dictionary", "http://schemas.microsoft.com/exchange/services/2006/types");
+                foreach (IRY item in data.O)
+                {
+                    dictionaryField = EOW.YE("DictionaryEntry", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dictionaryField.WE(xml, item);
+                }
+
+                xml.WriteEndElement();
+            }
+
+            ValueWriter.C(xml, data.A, "XmlData", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            ValueWriter.C(xml, data.T, "BinaryData", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one dictionary entry: DictionaryKey, then DictionaryValue.
+    /// </summary>
+    internal class EOW : TPC<IRY>
+    {
+        private SOW dictionaryKeyField;
+
+        public EOW(string name, string ns) : base(name, ns) { }
+
+        public static EOW YE(string name, string ns)
+        {
+            EOW element = VE.T<EOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new EOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, IRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            if (data.D != null)
+            {
+                dictionaryKeyField = SOW.YE("DictionaryKey", "http://schemas.microsoft.com/exchange/services/2006/types");
+                dictionaryKeyField.WE(xml, data.D);
+            }
+
+            if (data.C != null)
+            {
+                // DictionaryValue is written only when the value's exact runtime type is BRY.
+                // Instances of derived types are left out.
+                if (data.C.GetType() == typeof(BRY))
+                {
+                    // The key field is reused here, and the lookup by the different name returns
+                    // the DictionaryValue writer.
+                    dictionaryKeyField = SOW.YE("DictionaryValue", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dictionaryKeyField.WE(xml, data.C);
+                }
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a dictionary key or value: its Type enum, then one Value element per string.
+    /// </summary>
+    internal class SOW : TPC<BRY>
+    {
+        public SOW(string name, string ns) : base(name, ns) { }
+
+        public static SOW YE(string name, string ns)
+        {
+            SOW element = VE.T<SOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new SOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, BRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            ValueWriter.C(xml, (Enum)data.D, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+
+            if (data.C != null)
+            {
+                foreach (string item in data.C)
+                {
+                    if (item.GetType() == typeof(string))
+                    {
+                        ValueWriter.C(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    }
+                }
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes a sharing response: the item-ids part, then SharingFolderId in the messages namespace
+    /// when it is not null.
+    /// </summary>
+    internal class VOW : TPC<FRY>
+    {
+        private GPC itemIdsField;
+
+        private HBC sharingFolderIdField;
+
+        public VOW(string name, string ns) : base(name, ns)
+        {
+            itemIdsField = GPC.YE(null, ns);
+        }
+
+        public static VOW YE(string name, string ns)
+        {
+            VOW element = VE.T<VOW>(ns + "/" + name);
+            if (element == null)
+            {
+                element = new VOW(name, ns);
+                VE.J(element);
+            }
+            return element;
+        }
+
+        public override void WE(XmlWriter xml, FRY data)
+        {
+            if (ElementName != null)
+            {
+                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+
+            itemIdsField.WE(xml, data);
+
+            if (data.BW != null)
+            {
+                sharingFolderIdField = HBC.YE("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                sharingFolderIdField.WE(xml, data.BW);
+            }
+
+            if (ElementName != null)
+            {
+                xml.WriteEndElement();
+            }
+        }
+    }
+}

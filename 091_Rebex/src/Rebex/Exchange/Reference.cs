@@ -1,0 +1,1134 @@
+namespace Rebex.Exchange
+{
+    using System;
+    using System.Xml.Serialization;
+    
+    /// <summary>
+    /// Writes one searchable-mailbox entry as a flat sequence of child elements in the types
+    /// namespace, always in the order Guid, PrimarySmtpAddress, IsExternalMailbox,
+    /// ExternalEmailAddress, DisplayName, IsMembershipGroup, ReferenceId.
+    /// </summary>
+    internal class SearchableMailboxSerializer : TPC<NTY>
+    {
+        public SearchableMailboxSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static SearchableMailboxSerializer GetInstance(string name, string serializerNamespace)
+        {
+            SearchableMailboxSerializer ret;
+            ret = VE.T<SearchableMailboxSerializer>((serializerNamespace + ("/" + name)));
+            // A null lookup result is the only case in which a new instance is built. That
+            // instance is handed to VE.J before it is returned.
+            if ((ret == null))
+            {
+                ret = new SearchableMailboxSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, NTY value)
+        {
+            // A null ElementName means no wrapper element is opened, so the fields go straight
+            // into whatever element the caller has open. The closing check below must use the same
+            // condition, or start and end elements would be unbalanced.
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Guid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "IsExternalMailbox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "ExternalEmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.T, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.J, "IsMembershipGroup", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.R, "ReferenceId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // This check mirrors the one at the start so that an end element is written only for a
+            // wrapper this method opened itself.
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a search-mailboxes response: the fields handled by the null-named base serializer
+    /// first, then the optional SearchMailboxesResult element in the messages namespace.
+    /// </summary>
+    internal class SearchMailboxesResponseSerializer : TPC<ETY>
+    {
+        private GPC baseSerializer;
+        
+        private SearchMailboxesResultSerializer resultSerializer;
+        
+        public SearchMailboxesResponseSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+            // The base serializer is created with a null name, so its output is written inline
+            // inside this element rather than in a wrapper of its own.
+            baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static SearchMailboxesResponseSerializer GetInstance(string name, string serializerNamespace)
+        {
+            SearchMailboxesResponseSerializer ret;
+            ret = VE.T<SearchMailboxesResponseSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new SearchMailboxesResponseSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, ETY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            // The base fields are written before the result element, so they come first in the
+            // output. Moving this call changes the element order in the document.
+            baseSerializer.WE(writer, value);
+            // When the result is null, the SearchMailboxesResult element is left out entirely
+            // rather than written empty.
+            if ((value.XC != null))
+            {
+                resultSerializer = SearchMailboxesResultSerializer.GetInstance("SearchMailboxesResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                resultSerializer.WE(writer, value.XC);
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a search result. Each array becomes a "t:" container holding one child per entry. A
+    /// null array omits its container completely, while an empty array still writes an empty
+    /// container.
+    /// </summary>
+    internal class SearchMailboxesResultSerializer : TPC<STY>
+    {
+        private MailboxQuerySerializer mailboxQuerySerializer;
+        
+        private KeywordStatSerializer keywordStatSerializer;
+        
+        private SearchPreviewItemSerializer previewItemSerializer;
+        
+        private MCW failedMailboxSerializer;
+        
+        private RefinerSerializer refinerSerializer;
+        
+        private MailboxStatSerializer mailboxStatSerializer;
+        
+        public SearchMailboxesResultSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static SearchMailboxesResultSerializer GetInstance(string name, string serializerNamespace)
+        {
+            SearchMailboxesResultSerializer ret;
+            ret = VE.T<SearchMailboxesResultSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new SearchMailboxesResultSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, STY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            // The query list is written first, before the scalar result fields. Element order here
+            // is the order in the output.
+            if ((value.D != null))
+            {
+                writer.WriteStartElement("t", "SearchQueries", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.D.Length); i++)
+                {
+                    // The lookup runs once per entry. Because the key never changes inside the
+                    // loop, each pass gets the same cached instance, and the field simply keeps
+                    // the last one used.
+                    mailboxQuerySerializer = MailboxQuerySerializer.GetInstance("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    mailboxQuerySerializer.WE(writer, value.D[i]);
+                }
+                writer.WriteEndElement();
+            }
+            // These five scalar fields sit between SearchQueries and KeywordStats and are written
+            // unconditionally. Whether an element is emitted for a particular value is left to
+            // ValueWriter.C.
+            ValueWriter.C(writer, value.C, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.T, "PageItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.J, "PageItemSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((value.R != null))
+            {
+                writer.WriteStartElement("t", "KeywordStats", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.R.Length); i++)
+                {
+                    keywordStatSerializer = KeywordStatSerializer.GetInstance("KeywordStat", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    keywordStatSerializer.WE(writer, value.R[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((value.Q != null))
+            {
+                writer.WriteStartElement("t", "Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.Q.Length); i++)
+                {
+                    previewItemSerializer = SearchPreviewItemSerializer.GetInstance("SearchPreviewItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    previewItemSerializer.WE(writer, value.Q[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((value.U != null))
+            {
+                writer.WriteStartElement("t", "FailedMailboxes", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.U.Length); i++)
+                {
+                    // Each failed mailbox is written under the element name "FailedMailbox" in the
+                    // types namespace, inside a "t:FailedMailboxes" container.
+                    failedMailboxSerializer = MCW.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    failedMailboxSerializer.WE(writer, value.U[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((value.L != null))
+            {
+                writer.WriteStartElement("t", "Refiners", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.L.Length); i++)
+                {
+                    refinerSerializer = RefinerSerializer.GetInstance("Refiner", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    refinerSerializer.WE(writer, value.L[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((value.N != null))
+            {
+                writer.WriteStartElement("t", "MailboxStats", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.N.Length); i++)
+                {
+                    mailboxStatSerializer = MailboxStatSerializer.GetInstance("MailboxStat", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    mailboxStatSerializer.WE(writer, value.N[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one mailbox query: the Query text, then an optional MailboxSearchScopes list. That
+    /// list is omitted when null and written empty when the array has no entries.
+    /// </summary>
+    internal class MailboxQuerySerializer : TPC<VTY>
+    {
+        private MailboxSearchScopeSerializer searchScopeSerializer;
+        
+        public MailboxQuerySerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static MailboxQuerySerializer GetInstance(string name, string serializerNamespace)
+        {
+            MailboxQuerySerializer ret;
+            ret = VE.T<MailboxQuerySerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new MailboxQuerySerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, VTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Query", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((value.C != null))
+            {
+                writer.WriteStartElement("t", "MailboxSearchScopes", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.C.Length); i++)
+                {
+                    searchScopeSerializer = MailboxSearchScopeSerializer.GetInstance("MailboxSearchScope", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    searchScopeSerializer.WE(writer, value.C[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one search scope: Mailbox, then SearchScope, then an optional ExtendedAttributes list
+    /// in that same null-versus-empty manner.
+    /// </summary>
+    internal class MailboxSearchScopeSerializer : TPC<ZTY>
+    {
+        private ExtendedAttributeSerializer extendedAttributeSerializer;
+        
+        public MailboxSearchScopeSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static MailboxSearchScopeSerializer GetInstance(string name, string serializerNamespace)
+        {
+            MailboxSearchScopeSerializer ret;
+            ret = VE.T<MailboxSearchScopeSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new MailboxSearchScopeSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, ZTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((value.O != null))
+            {
+                writer.WriteStartElement("t", "ExtendedAttributes", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.O.Length); i++)
+                {
+                    extendedAttributeSerializer = ExtendedAttributeSerializer.GetInstance("ExtendedAttribute", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    extendedAttributeSerializer.WE(writer, value.O[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a Name/Value pair with no conditional parts.
+    /// </summary>
+    internal class ExtendedAttributeSerializer : TPC<HTY>
+    {
+        public ExtendedAttributeSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static ExtendedAttributeSerializer GetInstance(string name, string serializerNamespace)
+        {
+            ExtendedAttributeSerializer ret;
+            ret = VE.T<ExtendedAttributeSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new ExtendedAttributeSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, HTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes keyword statistics as Keyword, ItemHits and Size. The same class also serves the
+    /// "KeywordStatisticsSearchResult" element, which is a separate cache key and so gets a
+    /// separate instance.
+    /// </summary>
+    internal class KeywordStatSerializer : TPC<PTY>
+    {
+        public KeywordStatSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static KeywordStatSerializer GetInstance(string name, string serializerNamespace)
+        {
+            KeywordStatSerializer ret;
+            ret = VE.T<KeywordStatSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new KeywordStatSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, PTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Keyword", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "ItemHits", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a search preview item. Reference members are written only when non-null. Several
+    /// value-typed members are gated by a separate boolean, and when that boolean is false the
+    /// element is omitted entirely, whatever the value holds.
+    /// </summary>
+    internal class SearchPreviewItemSerializer : TPC<ITY>
+    {
+        private ZPC itemIdSerializer;
+        
+        private PreviewItemMailboxSerializer mailboxSerializer;
+        
+        private OBC extendedPropertiesSerializer;
+        
+        public SearchPreviewItemSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static SearchPreviewItemSerializer GetInstance(string name, string serializerNamespace)
+        {
+            SearchPreviewItemSerializer ret;
+            ret = VE.T<SearchPreviewItemSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new SearchPreviewItemSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, ITY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            if ((value.D != null))
+            {
+                // One field is shared for both identifier elements. It is re-fetched under "Id"
+                // here and under "ParentId" below, so each write uses the instance for its own
+                // element name.
+                itemIdSerializer = ZPC.YE("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdSerializer.WE(writer, value.D);
+            }
+            if ((value.C != null))
+            {
+                mailboxSerializer = PreviewItemMailboxSerializer.GetInstance("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                mailboxSerializer.WE(writer, value.C);
+            }
+            if ((value.O != null))
+            {
+                itemIdSerializer = ZPC.YE("ParentId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdSerializer.WE(writer, value.O);
+            }
+            ValueWriter.C(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.T, "UniqueHash", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.J, "SortValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.R, "OwaLink", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.Q, "Sender", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // Each recipient list writes one "SmtpAddress" element per string. A null list omits
+            // its container, and an empty list writes an empty container.
+            if ((value.U != null))
+            {
+                writer.WriteStartElement("t", "ToRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.U.Length); i++)
+                {
+                    ValueWriter.C(writer, value.U[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((value.L != null))
+            {
+                writer.WriteStartElement("t", "CcRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.L.Length); i++)
+                {
+                    ValueWriter.C(writer, value.L[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((value.N != null))
+            {
+                writer.WriteStartElement("t", "BccRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.N.Length); i++)
+                {
+                    ValueWriter.C(writer, value.N[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            // CreatedTime is written only when this flag is true. ReceivedTime, SentTime, Size,
+            // Importance, Read and HasAttachment below follow the same rule, each with its own
+            // flag.
+            if (value.Z)
+            {
+                ValueWriter.C(writer, value.V, "CreatedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.B)
+            {
+                ValueWriter.C(writer, value.I, "ReceivedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.DC)
+            {
+                ValueWriter.C(writer, value.M, "SentTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // Subject and Preview have no flag and are always passed on for writing. They stay in
+            // a fixed position between the flagged elements.
+            ValueWriter.C(writer, value.WC, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.OC)
+            {
+                ValueWriter.C(writer, value.YC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, value.AC, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.JC)
+            {
+                ValueWriter.C(writer, value.TC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.QC)
+            {
+                ValueWriter.C(writer, value.RC, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.UC)
+            {
+                ValueWriter.C(writer, value.KC, "HasAttachment", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((value.GC != null))
+            {
+                extendedPropertiesSerializer = OBC.YE("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+                extendedPropertiesSerializer.WE(writer, value.GC);
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the mailbox of a preview item as MailboxId and PrimarySmtpAddress.
+    /// </summary>
+    internal class PreviewItemMailboxSerializer : TPC<BTY>
+    {
+        public PreviewItemMailboxSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static PreviewItemMailboxSerializer GetInstance(string name, string serializerNamespace)
+        {
+            PreviewItemMailboxSerializer ret;
+            ret = VE.T<PreviewItemMailboxSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new PreviewItemMailboxSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, BTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one refiner entry as Name, Value, Count and Token.
+    /// </summary>
+    internal class RefinerSerializer : TPC<FTY>
+    {
+        public RefinerSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static RefinerSerializer GetInstance(string name, string serializerNamespace)
+        {
+            RefinerSerializer ret;
+            ret = VE.T<RefinerSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new RefinerSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, FTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "Token", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes per-mailbox statistics as MailboxId, DisplayName, ItemCount and Size.
+    /// </summary>
+    internal class MailboxStatSerializer : TPC<XTY>
+    {
+        public MailboxStatSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static MailboxStatSerializer GetInstance(string name, string serializerNamespace)
+        {
+            MailboxStatSerializer ret;
+            ret = VE.T<MailboxStatSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new MailboxStatSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, XTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a get-searchable-mailboxes response. The base fields come first. The two container
+    /// elements use the "m" prefix and the messages namespace, while their children are written
+    /// under the types namespace.
+    /// </summary>
+    internal class GetSearchableMailboxesResponseSerializer : TPC<MTY>
+    {
+        private GPC baseSerializer;
+        
+        private SearchableMailboxSerializer searchableMailboxSerializer;
+        
+        private MCW failedMailboxSerializer;
+        
+        public GetSearchableMailboxesResponseSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+            baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static GetSearchableMailboxesResponseSerializer GetInstance(string name, string serializerNamespace)
+        {
+            GetSearchableMailboxesResponseSerializer ret;
+            ret = VE.T<GetSearchableMailboxesResponseSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new GetSearchableMailboxesResponseSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, MTY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            baseSerializer.WE(writer, value);
+            // A null mailbox list omits SearchableMailboxes. An empty list writes the container
+            // with no children.
+            if ((value.MC != null))
+            {
+                writer.WriteStartElement("m", "SearchableMailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.MC.Length); i++)
+                {
+                    searchableMailboxSerializer = SearchableMailboxSerializer.GetInstance("SearchableMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    searchableMailboxSerializer.WE(writer, value.MC[i]);
+                }
+                writer.WriteEndElement();
+            }
+            // The failed mailboxes here sit under "m:FailedMailboxes". The search result above
+            // uses "t:FailedMailboxes" for the same child element.
+            if ((value.DW != null))
+            {
+                writer.WriteStartElement("m", "FailedMailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.DW.Length); i++)
+                {
+                    failedMailboxSerializer = MCW.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    failedMailboxSerializer.WE(writer, value.DW[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a mailbox statistics search response: the base fields, then an optional
+    /// MailboxStatisticsSearchResult element in the messages namespace.
+    /// </summary>
+    internal class MailboxStatisticsSearchResponseSerializer : TPC<DJY>
+    {
+        private GPC baseSerializer;
+        
+        private MailboxStatisticsSearchResultSerializer searchResultSerializer;
+        
+        public MailboxStatisticsSearchResponseSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+            baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static MailboxStatisticsSearchResponseSerializer GetInstance(string name, string serializerNamespace)
+        {
+            MailboxStatisticsSearchResponseSerializer ret;
+            ret = VE.T<MailboxStatisticsSearchResponseSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new MailboxStatisticsSearchResponseSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, DJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            baseSerializer.WE(writer, value);
+            if ((value.CW != null))
+            {
+                searchResultSerializer = MailboxStatisticsSearchResultSerializer.GetInstance("MailboxStatisticsSearchResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                searchResultSerializer.WE(writer, value.CW);
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a statistics result: an optional UserMailbox, then optional keyword statistics. Each
+    /// is omitted when null.
+    /// </summary>
+    internal class MailboxStatisticsSearchResultSerializer : TPC<CJY>
+    {
+        private UserMailboxSerializer userMailboxSerializer;
+        
+        private KeywordStatSerializer keywordStatSerializer;
+        
+        public MailboxStatisticsSearchResultSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static MailboxStatisticsSearchResultSerializer GetInstance(string name, string serializerNamespace)
+        {
+            MailboxStatisticsSearchResultSerializer ret;
+            ret = VE.T<MailboxStatisticsSearchResultSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new MailboxStatisticsSearchResultSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, CJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            if ((value.D != null))
+            {
+                userMailboxSerializer = UserMailboxSerializer.GetInstance("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                userMailboxSerializer.WE(writer, value.D);
+            }
+            if ((value.C != null))
+            {
+                // The keyword statistics writer is fetched under "KeywordStatisticsSearchResult"
+                // rather than "KeywordStat", so the element is emitted with that name.
+                keywordStatSerializer = KeywordStatSerializer.GetInstance("KeywordStatisticsSearchResult", "http://schemas.microsoft.com/exchange/services/2006/types");
+                keywordStatSerializer.WE(writer, value.C);
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes Id and IsArchive. Unlike the other writers in this file, both are passed JPC.C
+    /// instead of JPC.D.
+    /// </summary>
+    internal class UserMailboxSerializer : TPC<WJY>
+    {
+        public UserMailboxSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static UserMailboxSerializer GetInstance(string name, string serializerNamespace)
+        {
+            UserMailboxSerializer ret;
+            ret = VE.T<UserMailboxSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new UserMailboxSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, WJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.C(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes an update-inbox-rules response: the base fields, then an optional
+    /// "m:RuleOperationErrors" list with "t:RuleOperationError" children.
+    /// </summary>
+    internal class UpdateInboxRulesResponseSerializer : TPC<YJY>
+    {
+        private GPC baseSerializer;
+        
+        private RuleOperationErrorSerializer ruleOperationErrorSerializer;
+        
+        public UpdateInboxRulesResponseSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+            baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static UpdateInboxRulesResponseSerializer GetInstance(string name, string serializerNamespace)
+        {
+            UpdateInboxRulesResponseSerializer ret;
+            ret = VE.T<UpdateInboxRulesResponseSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new UpdateInboxRulesResponseSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, YJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            baseSerializer.WE(writer, value);
+            if ((value.WW != null))
+            {
+                writer.WriteStartElement("m", "RuleOperationErrors", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.WW.Length); i++)
+                {
+                    ruleOperationErrorSerializer = RuleOperationErrorSerializer.GetInstance("RuleOperationError", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    ruleOperationErrorSerializer.WE(writer, value.WW[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one rule operation error: OperationIndex, then an optional ValidationErrors list
+    /// whose entries are written as "Error" elements.
+    /// </summary>
+    internal class RuleOperationErrorSerializer : TPC<OJY>
+    {
+        private RuleValidationErrorSerializer errorSerializer;
+        
+        public RuleOperationErrorSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static RuleOperationErrorSerializer GetInstance(string name, string serializerNamespace)
+        {
+            RuleOperationErrorSerializer ret;
+            ret = VE.T<RuleOperationErrorSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new RuleOperationErrorSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, OJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "OperationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((value.C != null))
+            {
+                writer.WriteStartElement("t", "ValidationErrors", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < value.C.Length); i++)
+                {
+                    errorSerializer = RuleValidationErrorSerializer.GetInstance("Error", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    errorSerializer.WE(writer, value.C[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one validation error as FieldURI, ErrorCode, ErrorMessage and FieldValue.
+    /// </summary>
+    internal class RuleValidationErrorSerializer : TPC<AJY>
+    {
+        public RuleValidationErrorSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static RuleValidationErrorSerializer GetInstance(string name, string serializerNamespace)
+        {
+            RuleValidationErrorSerializer ret;
+            ret = VE.T<RuleValidationErrorSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new RuleValidationErrorSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, AJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "FieldValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a get-inbox-rules response: the base fields, an optional OutlookRuleBlobExists, then
+    /// an optional "m:InboxRules" list.
+    /// </summary>
+    internal class GetInboxRulesResponseSerializer : TPC<TJY>
+    {
+        private GPC baseSerializer;
+        
+        private RuleSerializer ruleSerializer;
+        
+        public GetInboxRulesResponseSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+            baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static GetInboxRulesResponseSerializer GetInstance(string name, string serializerNamespace)
+        {
+            GetInboxRulesResponseSerializer ret;
+            ret = VE.T<GetInboxRulesResponseSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new GetInboxRulesResponseSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, TJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            baseSerializer.WE(writer, value);
+            // OutlookRuleBlobExists is written only when this flag is true, and it is placed in
+            // the messages namespace rather than the types namespace.
+            if (value.OW)
+            {
+                ValueWriter.C(writer, value.YW, "OutlookRuleBlobExists", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if ((value.AW != null))
+            {
+                writer.WriteStartElement("m", "InboxRules", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.AW.Length); i++)
+                {
+                    ruleSerializer = RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    ruleSerializer.WE(writer, value.AW[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one inbox rule. RuleId, DisplayName, Priority and IsEnabled are always passed on for
+    /// writing. IsNotSupported and IsInError depend on their own flags. Conditions, Exceptions and
+    /// Actions are written only when non-null.
+    /// </summary>
+    internal class RuleSerializer : TPC<JJY>
+    {
+        private WYW predicatesSerializer;
+        
+        private AYW actionsSerializer;
+        
+        public RuleSerializer(string name, string xmlNamespace) : 
+                base(name, xmlNamespace)
+        {
+        }
+        
+        public static RuleSerializer GetInstance(string name, string serializerNamespace)
+        {
+            RuleSerializer ret;
+            ret = VE.T<RuleSerializer>((serializerNamespace + ("/" + name)));
+            if ((ret == null))
+            {
+                ret = new RuleSerializer(name, serializerNamespace);
+                VE.J(ret);
+            }
+            return ret;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, JJY value)
+        {
+            if ((base.ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "IsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.J)
+            {
+                ValueWriter.C(writer, value.T, "IsNotSupported", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.Q)
+            {
+                ValueWriter.C(writer, value.R, "IsInError", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((value.U != null))
+            {
+                // Conditions and Exceptions share one field, which is re-fetched under each
+                // element name. This keeps the two elements distinct even though they hold the
+                // same kind of value.
+                predicatesSerializer = WYW.YE("Conditions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                predicatesSerializer.WE(writer, value.U);
+            }
+            if ((value.L != null))
+            {
+                predicatesSerializer = WYW.YE("Exceptions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                predicatesSerializer.WE(writer, value.L);
+            }
+            if ((value.N != null))
+            {
+                actionsSerializer = AYW.YE("Actions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                actionsSerializer.WE(writer, value.N);
+            }
+            if ((base.ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Rebex.Exchange {
+	/// <summary>
+	/// Fills a ResolveNamesRequest with parent folders, the entry to resolve, the search scope and
+	/// the contact shape.
+	/// </summary>
+	internal class ResolveNamesRequestReader : Reader<ResolveNamesRequest> {
+		FaultMessageReader fallbackReader;
+		DistinguishedFolderIdReader distinguishedFolderIdReader;
+		FolderIdReader folderIdReader;
+		
+		public ResolveNamesRequestReader(string elementName) : base(elementName) {
+			this.fallbackReader = FaultMessageReader.GetInstance(null);
+		}
+		
+		public static ResolveNamesRequestReader GetInstance(string elementName) {
+			ResolveNamesRequestReader instance = ReaderCache.Get<ResolveNamesRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new ResolveNamesRequestReader(elementName);
+				ReaderCache.Add(instance);
+			}
+			return instance;
+		}
+		
+		public override void Read(XmlReader reader, ResolveNamesRequest request)
+		{
+			if (IsAtStart(reader))
+			{
+				Advance(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch (reader.LocalName)
+					{
+						case "ParentFolderIds":
+						{
+							// Parent folders may mix DistinguishedFolderId and FolderId children.
+							// Both are cast to the shared FolderIdType and kept in document order.
+							XmlReader subtree = reader.ReadSubtree();
+							List<FolderIdType> parentFolderIds = new List<FolderIdType>();
+							while (ReadNextNode(subtree))
+							{
+								if (reader.NodeType == XmlNodeType.Element)
+								{
+									switch (subtree.LocalName)
+									{
+										case "DistinguishedFolderId":
+											this.distinguishedFolderIdReader = DistinguishedFolderIdReader.GetInstance("DistinguishedFolderId");
+											// Each id is parsed from its own nested subtree.
+											parentFolderIds.Add((FolderIdType)this.distinguishedFolderIdReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "DistinguishedFolderId");
+											break;
+										case "FolderId":
+											this.folderIdReader = FolderIdReader.GetInstance("FolderId");
+											parentFolderIds.Add((FolderIdType)this.folderIdReader.Read(subtree.ReadSubtree()));
+											SkipToEndElement(reader, "FolderId");
+											break;
+									}
+								}
+								
+								Advance(subtree);
+							}
+							// With no recognised children the folder list is an empty array.
+							request.ParentFolderIds = parentFolderIds.ToArray();
+							break;
+						}
+						case "UnresolvedEntry":
+						{
+							// An empty UnresolvedEntry leaves the property unset.
+							if (reader.IsEmptyElement)
+							{
+								break;
+							}
+							reader.Read();
+							string unresolvedEntry = reader.Value;
+							request.UnresolvedEntry = unresolvedEntry;
+							break;
+						}
+						case "ReturnFullContactData":
+							// The element content is parsed as xs:boolean ("true", "false", "1",
+							// "0"). Other text throws.
+							request.ReturnFullContactData = reader.ReadContentAsBoolean();
+							break;
+						case "SearchScope":
+							// The scope text is mapped by SearchScopeTypeConverter.
+							string searchScope = reader.ReadContentAsString();
+							request.SearchScope = SearchScopeTypeConverter.Parse(searchScope);
+							break;
+						case "ContactDataShape":
+							string contactDataShape = reader.ReadContentAsString();
+							request.ContactDataShape = DefaultShapeNamesTypeConverter.Parse(contactDataShape);
+							// The Specified flag marks the shape as present, so an omitted element
+							// can be told apart from the enum default.
+							request.ContactDataShapeSpecified = true;
+							break;
+						default:
+							this.fallbackReader.Read(reader, request);
+							break;
+					}
+				}
+				
+				if (NeedsAdvance)
+				{
+					Advance(reader);
+				}
+			} while (MoveNext(reader));
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange {
+	/// <summary>
+	/// Fills a SubscribeRequest from XML. Push, pull and streaming children all write
+	/// SubscriptionRequest, so when several appear, the last one read wins.
+	/// </summary>
+	internal class SubscribeRequestReader : Reader<SubscribeRequest> {
+		FaultMessageReader fallbackReader;
+		PushSubscriptionRequestReader pushReader;
+		PullSubscriptionRequestReader pullReader;
+		StreamingSubscriptionRequestReader streamingReader;
+		
+		public SubscribeRequestReader(string elementName) : base(elementName) {
+			// The fallback reader is fetched once per instance, with a null element name.
+			this.fallbackReader = FaultMessageReader.GetInstance(null);
+		}
+		
+		/// <summary>
+		/// Returns the cached reader for this element name, or creates one and caches it on first
+		/// use.
+		/// </summary>
+		public static SubscribeRequestReader GetInstance(string elementName) {
+			SubscribeRequestReader instance = ReaderCache.Get<SubscribeRequestReader>(elementName);
+			if (instance == null)
+			{
+				instance = new SubscribeRequestReader(elementName);
+				ReaderCache.Add(instance);
+			}
+			return instance;
+		}
+		
+		public override void Read(XmlReader reader, SubscribeRequest request)
+		{
+			// When positioned on the element's own start, step inside so the loop begins at its
+			// first child.
+			if (IsAtStart(reader))
+			{
+				Advance(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					switch (reader.LocalName)
+					{
+						case "PushSubscriptionRequest":
+							this.pushReader = PushSubscriptionRequestReader.GetInstance("PushSubscriptionRequest");
+							// The child reader gets its own subtree. SkipToEndElement then moves
+							// the outer reader past the closing tag so the loop resumes at the
+							// next sibling.
+							request.SubscriptionRequest = this.pushReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PushSubscriptionRequest");
+							break;
+						case "PullSubscriptionRequest":
+							this.pullReader = PullSubscriptionRequestReader.GetInstance("PullSubscriptionRequest");
+							request.SubscriptionRequest = this.pullReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "PullSubscriptionRequest");
+							break;
+						case "StreamingSubscriptionRequest":
+							this.streamingReader = StreamingSubscriptionRequestReader.GetInstance("StreamingSubscriptionRequest");
+							request.SubscriptionRequest = this.streamingReader.Read(reader.ReadSubtree());
+							SkipToEndElement(reader, "StreamingSubscriptionRequest");
+							break;
+						default:
+							// Any name not listed is handed to the shared fallback on the same
+							// reader.
+							this.fallbackReader.Read(reader, request);
+							break;
+					}
+				}
+				
+				if (NeedsAdvance)
+				{
+					Advance(reader);
+				}
+			} while (MoveNext(reader));
+		}
+	}
+}

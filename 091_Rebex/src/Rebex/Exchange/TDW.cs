@@ -1,0 +1,88 @@
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes the fields shared by meeting messages. The request, message and response writers all
+    /// reuse it with a null name, so these fields land inside their elements.
+    /// </summary>
+    internal class TDW : TPC<GOY>
+    {
+        private DXC messageWriter;
+        private ZPC calendarItemIdWriter;
+
+        public TDW(string name, string ns) : base(name, ns)
+        {
+            // The message writer has a null name, so the base message fields are written directly
+            // into this element and always come first.
+            messageWriter = DXC.YE(null, ns);
+        }
+
+        public static TDW YE(string name, string ns)
+        {
+            var writer = VE.T<TDW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new TDW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        /// <summary>
+        /// Every value-type field below is guarded by its own bool flag. Unset fields are left out
+        /// instead of being sent as defaults.
+        /// </summary>
+        public override void WE(XmlWriter writer, GOY meetingMessage)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The message fields must come before the meeting fields, because the schema extends
+            // the message type.
+            messageWriter.WE(writer, meetingMessage);
+            if (meetingMessage.LQ != null)
+            {
+                calendarItemIdWriter = ZPC.YE("AssociatedCalendarItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                calendarItemIdWriter.WE(writer, meetingMessage.LQ);
+            }
+            if (meetingMessage.EQ)
+            {
+                ValueWriter.C(writer, meetingMessage.NQ, "IsDelegated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (meetingMessage.VQ)
+            {
+                ValueWriter.C(writer, meetingMessage.SQ, "IsOutOfDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (meetingMessage.HQ)
+            {
+                ValueWriter.C(writer, meetingMessage.ZQ, "HasBeenProcessed", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (meetingMessage.IQ)
+            {
+                ValueWriter.C(writer, meetingMessage.PQ, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // UID has no flag. Whether a null UID is left out depends on ValueWriter.C.
+            ValueWriter.C(writer, meetingMessage.VO, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (meetingMessage.HO)
+            {
+                ValueWriter.C(writer, meetingMessage.ZO, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (meetingMessage.IO)
+            {
+                ValueWriter.C(writer, meetingMessage.PO, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (meetingMessage.EJ)
+            {
+                ValueWriter.C(writer, meetingMessage.NJ, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes only the element for a search expression. The base expression carries no fields, so
+    /// the output is an empty element, or nothing when ElementName is null.
+    /// </summary>
+    internal class TTW : Serializer
+    {
+
+        public TTW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+        }
+        public static TTW YE(string ElementName, string XmlNamespace)
+        {
+            TTW serializer = (TTW)SerializerPool.T<TTW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new TTW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        public void WE(XmlWriter xw, GKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

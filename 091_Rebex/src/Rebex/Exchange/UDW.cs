@@ -1,0 +1,81 @@
+using Rebex;
+using System.Runtime.CompilerServices;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a post: base item fields first, then the post fields in a fixed order that the
+    /// element sequence depends on.
+    /// </summary>
+    internal class UDW : TPC<VOY>
+    {
+        private MFC baseWriter;
+
+        private TXC recipientWriter;
+
+        /// <summary>
+        /// The base writer has a null name, so its fields are written into this element instead of
+        /// a nested one.
+        /// </summary>
+        public UDW(string name, string ns) : base(name, ns)
+        {
+            baseWriter = MFC.YE(null, ns);
+        }
+
+        /// <summary>
+        /// Cached per ns + "/" + name; the first call creates and registers the writer.
+        /// </summary>
+        public static UDW YE(string name, string ns)
+        {
+            UDW instance = (UDW)VE.T<UDW>(ns + "/" + name);
+            if (instance == null)
+            {
+                instance = new UDW(name, ns);
+                VE.J(instance);
+            }
+            return instance;
+        }
+
+        public override void WE(XmlWriter writer, VOY value)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Base fields must come before ConversationIndex so that they precede the post fields
+            // in the output.
+            baseWriter.WE(writer, value);
+            ValueWriter.C(writer, value.property_ConversationIndex, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.property_ConversationTopic, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // A null From writes no element at all. The recipient writer is looked up from the
+            // cache on each use and is not built in the constructor.
+            if (value.property_From != null)
+            {
+                recipientWriter = TXC.YE("From", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recipientWriter.WE(writer, value.property_From);
+            }
+            ValueWriter.C(writer, value.property_InternetMessageId, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // IsRead and PostedTime are written only when their Specified flag is set.
+            if (value.property_IsReadSpecified)
+            {
+                ValueWriter.C(writer, value.property_IsRead, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.property_PostedTimeSpecified)
+            {
+                ValueWriter.C(writer, value.property_PostedTime, "PostedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, value.property_References, "References", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // Sender follows References; moving it changes the element order.
+            if (value.property_Sender != null)
+            {
+                recipientWriter = TXC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recipientWriter.WE(writer, value.property_Sender);
+            }
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes an update-folders request containing a list of folder changes.
+    /// </summary>
+    internal class UpdateFolderRequestSerializer : TPC<MBY>
+    {
+        private TNW requestSerializer;
+
+        private FLW folderChangeSerializer;
+
+        public UpdateFolderRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static UpdateFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            UpdateFolderRequestSerializer serializer = VE.T<UpdateFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new UpdateFolderRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, MBY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // Every element of the list is written as a FolderChange, with no type filter. A null
+            // list leaves out FolderChanges entirely, while an empty list writes it empty.
+            if (request.MQ != null)
+            {
+                writer.WriteStartElement("m", "FolderChanges", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (YZY change in request.MQ)
+                {
+                    this.folderChangeSerializer = FLW.YE("FolderChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.folderChangeSerializer.WE(writer, change);
+                }
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

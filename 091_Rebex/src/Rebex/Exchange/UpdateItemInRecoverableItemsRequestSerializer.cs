@@ -1,0 +1,116 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes an update of an item held among recoverable items: the item id, the field updates,
+    /// the attachments and, optionally, MakeItemImmutable.
+    /// </summary>
+    internal class UpdateItemInRecoverableItemsRequestSerializer : TPC<PBY>
+    {
+        private TNW requestSerializer;
+
+        private ZPC itemIdSerializer;
+
+        private ELW appendToItemFieldSerializer;
+
+        private PLW deleteItemFieldSerializer;
+
+        private ILW setItemFieldSerializer;
+
+        private SXC itemAttachmentSerializer;
+
+        private NXC fileAttachmentSerializer;
+
+        public UpdateItemInRecoverableItemsRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static UpdateItemInRecoverableItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            UpdateItemInRecoverableItemsRequestSerializer serializer = VE.T<UpdateItemInRecoverableItemsRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new UpdateItemInRecoverableItemsRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// The elements come out in the order of the steps below.
+        /// </summary>
+        public override void WE(XmlWriter writer, PBY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            if (request.ZJ != null)
+            {
+                // This ItemId goes in the messages namespace, unlike the ItemIds inside lists,
+                // which use the types namespace.
+                this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemIdSerializer.WE(writer, request.ZJ);
+            }
+            if (request.GQ != null)
+            {
+                writer.WriteStartElement("m", "Updates", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only the exact IVY, DZY and CZY types are written, as append, delete and set;
+                // any other update is skipped. An empty list writes an empty Updates element.
+                foreach (PVY update in request.GQ)
+                {
+                    if (update.GetType() == typeof(IVY))
+                    {
+                        this.appendToItemFieldSerializer = ELW.YE("AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.appendToItemFieldSerializer.WE(writer, (IVY)update);
+                    }
+                    if (update.GetType() == typeof(DZY))
+                    {
+                        this.deleteItemFieldSerializer = PLW.YE("DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.deleteItemFieldSerializer.WE(writer, (DZY)update);
+                    }
+                    if (update.GetType() == typeof(CZY))
+                    {
+                        this.setItemFieldSerializer = ILW.YE("SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.setItemFieldSerializer.WE(writer, (CZY)update);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (request.JR != null)
+            {
+                writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Only the exact BWY and PWY types are written, as an item or a file attachment;
+                // others are skipped.
+                foreach (HWY attachment in request.JR)
+                {
+                    if (attachment.GetType() == typeof(BWY))
+                    {
+                        this.itemAttachmentSerializer = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemAttachmentSerializer.WE(writer, (BWY)attachment);
+                    }
+                    if (attachment.GetType() == typeof(PWY))
+                    {
+                        this.fileAttachmentSerializer = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.fileAttachmentSerializer.WE(writer, (PWY)attachment);
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            // MakeItemImmutable is written only when this flag is true, and uses JPC.D like
+            // ReturnNewItemIds does.
+            if (request.NQ)
+            {
+                ValueWriter.C(writer, request.LQ, "MakeItemImmutable", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

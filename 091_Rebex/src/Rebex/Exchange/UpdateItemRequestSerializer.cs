@@ -1,0 +1,82 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes an update-items request: the resolution and disposition options, the folder to save
+    /// into, then the item changes.
+    /// </summary>
+    internal class UpdateItemRequestSerializer : TPC<IBY>
+    {
+        private TNW requestSerializer;
+
+        private TYW folderIdSerializer;
+
+        private GLW itemChangeSerializer;
+
+        public UpdateItemRequestSerializer(string elementName, string xmlNamespace)
+		: base(elementName, xmlNamespace)
+		{
+            this.requestSerializer = TNW.YE(null, xmlNamespace);
+        }
+
+        public static UpdateItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
+		{
+            UpdateItemRequestSerializer serializer = VE.T<UpdateItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null)
+            {
+                serializer = new UpdateItemRequestSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        public override void WE(XmlWriter writer, IBY request)
+		{
+            if (base.ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+            }
+            this.requestSerializer.WE(writer, request);
+            // ConflictResolution is always written; the options after it depend on their flags.
+            ValueWriter.C(writer, (Enum)request.SQ, "ConflictResolution", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            // Each flag decides on its own whether its value is written, and a value whose flag is
+            // false is left out.
+            if (request.ZQ)
+            {
+                ValueWriter.C(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.PQ)
+            {
+                ValueWriter.C(writer, (Enum)request.HQ, "SendMeetingInvitationsOrCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (request.UQ)
+            {
+                ValueWriter.C(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            // The save folder is written before ItemChanges and is left out when null.
+            if (request.DQ != null)
+            {
+                this.folderIdSerializer = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.folderIdSerializer.WE(writer, request.DQ);
+            }
+            if (request.EQ != null)
+            {
+                writer.WriteStartElement("m", "ItemChanges", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                // Every element of the list is written as an ItemChange, with no type filter. An
+                // empty list writes an empty ItemChanges element.
+                foreach (ZVY change in request.EQ)
+                {
+                    this.itemChangeSerializer = GLW.YE("ItemChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemChangeSerializer.WE(writer, change);
+                }
+                writer.WriteEndElement();
+            }
+            if (base.ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes a request with an optional RecognitionId, then AudioData.
+	/// </summary>
+	internal class VNW : TPC<FZY>
+	{
+		private TNW baseWriter;
+		private VIC recognitionIdWriter;
+		public VNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = TNW.YE(null, xmlNamespace);
+		}
+		public static VNW YE(string elementName, string xmlNamespace)
+		{
+			VNW instance = VE.T<VNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new VNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, FZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// RecognitionId is left out when AC is null. AudioData is still passed on after it.
+			if (value.AC != null)
+			{
+				recognitionIdWriter = VIC.YE("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				recognitionIdWriter.WE(writer, value.AC);
+			}
+			ValueWriter.C(writer, value.TC, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,115 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class VTW : TPC<FKY>
+	{
+		/// <summary>
+		/// Gets or sets Path node.
+		/// </summary>
+		/// <value>The node.</value>
+		private TBC pathNode;
+		/// <summary>
+		/// Gets or sets ExtendedFieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private JBC extendedFieldUriNode;
+		/// <summary>
+		/// Gets or sets IndexedFieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private QBC indexedFieldUriNode;
+		/// <summary>
+		/// Gets or sets FieldURI node.
+		/// </summary>
+		/// <value>The node.</value>
+		private KBC fieldUriNode;
+		/// <summary>
+		/// Gets or sets Constant node.
+		/// </summary>
+		/// <value>The node.</value>
+		private KTW constantNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="VTW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public VTW(String name, String ns) : 
+				base(name, ns)
+		{
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static VTW YE(String name, String ns)
+		{
+			VTW node = VE.T<VTW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new VTW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, FKY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// D holds exactly one choice. When it is null, an empty element, or no output at all,
+			// is produced.
+			if ((element.D != null))
+			{
+				// The type must match exactly. A subtype of any listed type falls through every
+				// branch and writes nothing.
+				if ((element.D.GetType() == typeof(GDY)))
+				{
+					this.pathNode = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.pathNode.WE(writer, ((GDY)(element.D)));
+				}
+				if ((element.D.GetType() == typeof(LDY)))
+				{
+					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.extendedFieldUriNode.WE(writer, ((LDY)(element.D)));
+				}
+				if ((element.D.GetType() == typeof(EDY)))
+				{
+					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.indexedFieldUriNode.WE(writer, ((EDY)(element.D)));
+				}
+				if ((element.D.GetType() == typeof(SDY)))
+				{
+					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldUriNode.WE(writer, ((SDY)(element.D)));
+				}
+				// Constant is the only branch here that is not a field reference. It lets a
+				// comparison be made against a literal value.
+				if ((element.D.GetType() == typeof(SKY)))
+				{
+					this.constantNode = KTW.YE("Constant", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.constantNode.WE(writer, ((SKY)(element.D)));
+				}
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

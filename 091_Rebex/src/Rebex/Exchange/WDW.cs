@@ -1,0 +1,54 @@
+using System.Xml;
+using System.Xml.XPath;
+using Rebex.XmlSerialization;
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes one entry of a contact's EmailAddresses list.
+    /// </summary>
+    internal class WDW : TPC<ROY>
+    {
+        public WDW(string name, string ns) : base(name, ns)
+        {
+        }
+
+        public static WDW YE(string name, string ns)
+        {
+            var writer = VE.T<WDW>(ns + "/" + name);
+            if (writer == null)
+            {
+                writer = new WDW(name, ns);
+                VE.J(writer);
+            }
+            return writer;
+        }
+
+        /// <summary>
+        /// Key, Name, RoutingType and MailboxType are passed JPC.C, not the JPC.D used for the
+        /// element fields elsewhere. Keep them ahead of the ValueWriter.D call.
+        /// </summary>
+        public override void WE(XmlWriter writer, ROY entry)
+        {
+            if (ElementName != null)
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.C(writer, entry.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.C(writer, entry.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            // MailboxType is written only when T is set, so an unset value is not sent.
+            if (entry.T)
+            {
+                ValueWriter.C(writer, entry.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            // The entry's own value is written last, through ValueWriter.D, after all the JPC.C
+            // fields.
+            ValueWriter.D(writer, entry.J);
+            if (ElementName != null)
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

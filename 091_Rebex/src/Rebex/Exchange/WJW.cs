@@ -1,0 +1,99 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class WJW : TPC<RUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private CJW baseNode;
+		/// <summary>
+		/// Gets or sets ItemId node.
+		/// </summary>
+		/// <value>The node.</value>
+		private ZPC itemIdNode;
+		/// <summary>
+		/// Gets or sets FolderId node.
+		/// </summary>
+		/// <value>The node.</value>
+		private HBC folderIdNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="WJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public WJW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The nameless status writer adds Watermark first, so every item event begins with it.
+			this.baseNode = CJW.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static WJW YE(String name, String ns)
+		{
+			WJW node = VE.T<WJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new WJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, RUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// Watermark, then TimeStamp, then the item or folder id, then ParentFolderId, in that
+			// order.
+			this.baseNode.WE(writer, ((JUY)(element)));
+			ValueWriter.C(writer, element.C, "TimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			if ((element.O != null))
+			{
+				// O is either an item id or a folder id, matched by exact type. Any other type
+				// writes neither.
+				if ((element.O.GetType() == typeof(MXW)))
+				{
+					this.itemIdNode = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.itemIdNode.WE(writer, ((MXW)(element.O)));
+				}
+				if ((element.O.GetType() == typeof(MDY)))
+				{
+					this.folderIdNode = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.folderIdNode.WE(writer, ((MDY)(element.O)));
+				}
+			}
+			// ParentFolderId uses the folder id writer under a different tag name. The field is
+			// overwritten in the same way as for FolderId.
+			if ((element.A != null))
+			{
+				this.folderIdNode = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdNode.WE(writer, element.A);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

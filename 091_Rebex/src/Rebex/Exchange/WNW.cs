@@ -1,0 +1,42 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes fractional paging: the shared field comes first, then Numerator and Denominator.
+	/// </summary>
+	internal class WNW : TPC<RZY>
+	{
+		private XLW baseWriter;
+		public WNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = XLW.YE(null, xmlNamespace);
+		}
+		public static WNW YE(string elementName, string xmlNamespace)
+		{
+			WNW instance = VE.T<WNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new WNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, RZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// The two values are written as given, and the code checks neither their range nor a
+			// zero Denominator.
+			ValueWriter.C(writer, value.U, "Numerator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, value.L, "Denominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

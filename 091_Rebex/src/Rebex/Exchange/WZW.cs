@@ -1,0 +1,73 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes an association and a master.
+	/// </summary>
+	internal class WZW : TPC<RBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private WLW associationWriter;
+		private XGW masterWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="WZW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public WZW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static WZW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<WZW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new WZW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, RBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			// Association comes before Master, and either one is left out when it is null.
+			if (value.KR != null)
+			{
+				this.associationWriter = WLW.YE("Association", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.associationWriter.WE(writer, value.KR);
+			}
+			if (value.UR != null)
+			{
+				this.masterWriter = XGW.YE("Master", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.masterWriter.WE(writer, value.UR);
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

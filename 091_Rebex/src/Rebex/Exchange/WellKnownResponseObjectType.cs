@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange {
+    /// <summary>
+    /// Response object that adds no fields.
+    /// </summary>
+    internal class WellKnownResponseObjectType : Rebex.Exchange.ResponseObjectType {
+        public WellKnownResponseObjectType() {
+        }
+    }
+}

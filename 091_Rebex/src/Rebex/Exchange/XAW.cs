@@ -1,0 +1,70 @@
+using System.Xml;
+
+
+
+using Rebex.Exchange;
+
+#pragma warning disable CS1591
+#pragma warning disable IDE1006
+
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes managed-folder settings. Boolean and numeric fields depend on their presence flags,
+    /// while the id, comment and home page are always passed to the value writer.
+    /// </summary>
+    internal class XAW : SimpleSerializer<OKY>
+    {
+
+        public XAW(string ElementName, string XmlNamespace)
+            : base(ElementName, XmlNamespace)
+        {
+        }
+        public static XAW YE(string ElementName, string XmlNamespace)
+        {
+            XAW serializer = (XAW)SerializerPool.T<XAW>(XmlNamespace + "/" + ElementName);
+            if (serializer == null)
+            {
+                serializer = new XAW(ElementName, XmlNamespace);
+                SerializerPool.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter xw, OKY value)
+        {
+            if (ElementName != null)
+                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+
+            // Each flag controls whether its element appears, so a value of false or zero is still
+            // written when the flag is set.
+            if (value.C)
+                ValueWriter.C(xw, value.D, "CanDelete", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.A)
+                ValueWriter.C(xw, value.O, "CanRenameOrMove", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.J)
+                ValueWriter.C(xw, value.T, "MustDisplayComment", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.Q)
+                ValueWriter.C(xw, value.R, "HasQuota", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (value.L)
+                ValueWriter.C(xw, value.U, "IsManagedFoldersRoot", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            // The id and comment go through the value writer unconditionally, between the flagged
+            // fields, keeping the schema's element order.
+            ValueWriter.C(xw, value.N, "ManagedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.C(xw, value.V, "Comment", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            // The quota and size appear only when their flags are set, so a zero size is written
+            // only if it was explicitly marked present.
+            if (value.I)
+                ValueWriter.C(xw, value.Z, "StorageQuota", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            if (value.M)
+                ValueWriter.C(xw, value.B, "FolderSize", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.C(xw, value.DC, "HomePage", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+
+            if (ElementName != null)
+                xw.WriteEndElement();
+        }
+    }
+}

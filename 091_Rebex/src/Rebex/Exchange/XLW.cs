@@ -1,0 +1,43 @@
+using Ralvorix.Utilities;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Base paging writer: it writes MaxEntriesReturned only when flag C is set.
+	/// </summary>
+	internal class XLW : APC
+	{
+		public XLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+		public static XLW YE(string elementName, string xmlNamespace)
+		{
+			XLW instance = VE.T<XLW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new XLW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		/// <summary>
+		/// This is not an override; the derived writers call it with a null element name, so it
+		/// writes fields only.
+		/// </summary>
+		public void WE(XmlWriter writer, OZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			if (value.C)
+			{
+				ValueWriter.C(writer, value.D, "MaxEntriesReturned", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			}
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

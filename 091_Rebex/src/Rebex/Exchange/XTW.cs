@@ -1,0 +1,72 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class XTW : TPC<OUY>
+	{
+		/// <summary>
+		/// Gets or sets FolderId node.
+		/// </summary>
+		/// <value>The node.</value>
+		private HBC folderIdNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="XTW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public XTW(String name, String ns) : 
+				base(name, ns)
+		{
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static XTW YE(String name, String ns)
+		{
+			XTW node = VE.T<XTW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new XTW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, OUY element)
+		{
+			// If ElementName is null, the FolderId child is written directly into the caller's
+			// element.
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			// FolderId is optional, so an element with a null D produces an empty wrapper or no
+			// output.
+			if ((element.D != null))
+			{
+				// The child namespace is fixed to the types schema, whatever namespace this node
+				// was created with.
+				this.folderIdNode = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.folderIdNode.WE(writer, element.D);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Xml;
+using IO = System.IO;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Creates a FreeBusyAttendeeConflictData in XML representation.
+	///</summary>
+	/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
+	/// </remarks>
+	///<exclude/>
+	internal class XmlWriter_FreeBusyAttendeeConflictData : XmlWriter<Rebex.Exchange.FreeBusyAttendeeConflictData>
+	{
+		/// <summary>
+		/// This writer is created once in the constructor.
+		/// </summary>
+		private XmlWriter_AttendeeConflictData conflictDataWriter;
+
+		public XmlWriter_FreeBusyAttendeeConflictData(string elementName, string xmlNamespace)
+			: base(elementName, xmlNamespace)
+		{
+			// A null element name makes the base content merge inline.
+			conflictDataWriter = XmlWriter_AttendeeConflictData.GetInstance(null, xmlNamespace);
+		}
+
+		public static XmlWriter_FreeBusyAttendeeConflictData GetInstance(string elementName, string xmlNamespace)
+		{
+			// one instance for each elementName/xmlNamespace combination is cached
+			// and used for all serializations
+
+			string cacheKey = xmlNamespace + "/" + elementName;
+			XmlWriter_FreeBusyAttendeeConflictData instance = serializers.Get<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
+			if (instance == null)
+			{
+				instance = new XmlWriter_FreeBusyAttendeeConflictData(elementName, xmlNamespace);
+				serializers.Add(instance);
+			}
+			return instance;
+		}
+
+
+		/// <summary>
+		///	Writes XML representation of the given object.
+		///</summary>
+		/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
+		/// </remarks>
+		/// <param name="writer">XmlWriter to write to.</param>
+		/// <param name="value">Object to serialize.</param>
+		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.FreeBusyAttendeeConflictData value)
+		{
+			if (this.ElementName != null)
+				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			// The base part comes first and writes nothing, so BusyType is the only child.
+			conflictDataWriter.WriteObject(writer, value);
+			// BusyType is always written, with no check for whether it was specified.
+			ValueWriter.Write(writer, value.BusyType, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (this.ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Xml;
+using IO = System.IO;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Creates a GetOofSettings response in XML representation.
+	///</summary>
+	/// <remarks>	/// See XML reference for GetOofSettings response documentation.
+	/// </remarks>
+	///<exclude/>
+	internal class XmlWriter_GetOofSettingsResponse : XmlWriter<Rebex.Exchange.GetOofSettingsResponse>
+	{
+		/// <summary>
+		/// These fields are reassigned from the cache on use.
+		/// </summary>
+		private XmlWriter_ResponseMessage responseMessageWriter;
+		private XmlWriter_OofSettings oofSettingsWriter;
+
+		public XmlWriter_GetOofSettingsResponse(string elementName, string xmlNamespace)
+			: base(elementName, xmlNamespace)
+		{
+		}
+
+		public static XmlWriter_GetOofSettingsResponse GetInstance(string elementName, string xmlNamespace)
+		{
+			// one instance for each elementName/xmlNamespace combination is cached
+			// and used for all serializations
+
+			string cacheKey = xmlNamespace + "/" + elementName;
+			XmlWriter_GetOofSettingsResponse instance = serializers.Get<XmlWriter_GetOofSettingsResponse>(cacheKey);
+			if (instance == null)
+			{
+				instance = new XmlWriter_GetOofSettingsResponse(elementName, xmlNamespace);
+				serializers.Add(instance);
+			}
+			return instance;
+		}
+
+
+		/// <summary>
+		///	Writes XML representation of the given object.
+		///</summary>
+		/// <remarks>	/// See XML reference for GetOofSettings response documentation.
+		/// </remarks>
+		/// <param name="writer">XmlWriter to write to.</param>
+		/// <param name="value">Object to serialize.</param>
+		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.GetOofSettingsResponse value)
+		{
+			if (this.ElementName != null)
+				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			// The children are written in this order: ResponseMessage, OofSettings, then
+			// AllowExternalOof.
+			if (value.ResponseMessage != null)
+			{
+				responseMessageWriter = XmlWriter_ResponseMessage.GetInstance("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				responseMessageWriter.WriteObject(writer, value.ResponseMessage);
+			}
+			if (value.OofSettings != null)
+			{
+				// Only an exact MailboxOofSettings is written, and other types are skipped
+				// silently.
+				if (value.OofSettings.GetType() == typeof(Rebex.Exchange.MailboxOofSettings))
+				{
+					oofSettingsWriter = XmlWriter_OofSettings.GetInstance("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
+					oofSettingsWriter.WriteObject(writer, value.OofSettings);
+				}
+			}
+			// AllowExternalOof is written only when it was marked as specified, and it goes in the
+			// messages namespace.
+			if (value.AllowExternalOofSpecified)
+				ValueWriter.Write(writer, value.AllowExternalOof, "AllowExternalOof", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (this.ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Xml;
+using IO = System.IO;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Creates a Suggestion in XML representation.
+	///</summary>
+	/// <remarks>	/// See XML reference for Suggestion documentation.
+	/// </remarks>
+	///<exclude/>
+	internal class XmlWriter_SuggestionsView : XmlWriter<Rebex.Exchange.SuggestionMeetingTimeInfo>
+	{
+		/// <summary>
+		/// Each of these is reassigned from the cache when its type is seen.
+		/// </summary>
+		private XmlWriter_IndividualAttendeeConflictData individualDataWriter;
+		private XmlWriter_TooBigAttendeeConflictData tooBigDataWriter;
+		private XmlWriter_UnknownAttendeeConflictData unknownDataWriter;
+		private XmlWriter_FreeBusyAttendeeConflictData freeBusyDataWriter;
+
+		public XmlWriter_SuggestionsView(string elementName, string xmlNamespace)
+			: base(elementName, xmlNamespace)
+		{
+		}
+
+		public static XmlWriter_SuggestionsView GetInstance(string elementName, string xmlNamespace)
+		{
+			// one instance for each elementName/xmlNamespace combination is cached
+			// and used for all serializations
+
+			string cacheKey = xmlNamespace + "/" + elementName;
+			XmlWriter_SuggestionsView instance = serializers.Get<XmlWriter_SuggestionsView>(cacheKey);
+			if (instance == null)
+			{
+				instance = new XmlWriter_SuggestionsView(elementName, xmlNamespace);
+				serializers.Add(instance);
+			}
+			return instance;
+		}
+
+
+		/// <summary>
+		///	Writes XML representation of the given object.
+		///</summary>
+		/// <remarks>	/// See XML reference for Suggestion documentation.
+		/// </remarks>
+		/// <param name="writer">XmlWriter to write to.</param>
+		/// <param name="value">Object to serialize.</param>
+		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.SuggestionMeetingTimeInfo value)
+		{
+			if (this.ElementName != null)
+				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			// The three scalar values are always written, ahead of the conflict array.
+			ValueWriter.Write(writer, value.MeetingTime, "MeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IsWorkTime, "IsWorkTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SuggestionQuality, "SuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			// A null list omits AttendeeConflictDataArray, while an empty list writes an empty
+			// array.
+			if (value.AttendeesConflictData != null)
+			{
+				writer.WriteStartElement("t", "AttendeeConflictDataArray", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (Rebex.Exchange.AttendeeConflictData baseValue in value.AttendeesConflictData)
+				{
+					// Entries are matched by exact type, so subclasses and plain
+					// AttendeeConflictData match no branch and are skipped without output.
+					if (baseValue.GetType() == typeof(Rebex.Exchange.IndividualAttendeeConflictData))
+					{
+						// An empty name is not null, so each entry is written inside an element
+						// with an empty name.
+						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						individualDataWriter.WriteObject(writer, (Rebex.Exchange.IndividualAttendeeConflictData)baseValue);
+						continue;
+					}
+					if (baseValue.GetType() == typeof(Rebex.Exchange.TooBigAttendeeConflictData))
+					{
+						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						tooBigDataWriter.WriteObject(writer, (Rebex.Exchange.TooBigAttendeeConflictData)baseValue);
+						continue;
+					}
+					if (baseValue.GetType() == typeof(Rebex.Exchange.UnknownAttendeeConflictData))
+					{
+						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						unknownDataWriter.WriteObject(writer, (Rebex.Exchange.UnknownAttendeeConflictData)baseValue);
+						continue;
+					}
+					if (baseValue.GetType() == typeof(Rebex.Exchange.FreeBusyAttendeeConflictData))
+					{
+						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						freeBusyDataWriter.WriteObject(writer, (Rebex.Exchange.FreeBusyAttendeeConflictData)baseValue);
+						continue;
+					}
+				}
+				writer.WriteEndElement();
+			}
+			if (this.ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+}

@@ -1,0 +1,96 @@
+namespace Rebex.Exchange
+{
+	using System;
+	using System.Xml;
+	/// <summary>
+	/// XmlNodes.
+	/// </summary>
+	internal class YJW : TPC<QUY>
+	{
+		/// <summary>
+		/// Gets or sets unnamed node.
+		/// </summary>
+		/// <value>The node.</value>
+		private WJW baseNode;
+		/// <summary>
+		/// Gets or sets OldItemId node.
+		/// </summary>
+		/// <value>The node.</value>
+		private ZPC oldItemIdNode;
+		/// <summary>
+		/// Gets or sets OldFolderId node.
+		/// </summary>
+		/// <value>The node.</value>
+		private HBC oldFolderIdNode;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="YJW"/> class.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		public YJW(String name, String ns) : 
+				base(name, ns)
+		{
+			// The whole item event content is written first, and the old ids are added after it.
+			this.baseNode = WJW.YE(null, ns);
+		}
+		
+		/// <summary>
+		/// Gets an instance of the node.
+		/// </summary>
+		/// <param name="name">The name.</param>
+		/// <param name="ns">The namespace.</param>
+		/// <returns>An instance of a node with the specified name and namespace.</returns>
+		/// <value>An instance of a node with the specified name and namespace.</value>
+		public static YJW YE(String name, String ns)
+		{
+			YJW node = VE.T<YJW>(ns + "/" + name);
+			if (node == null)
+			{
+				node = new YJW(name, ns);
+				VE.J(node);
+			}
+			return node;
+		}
+		
+		/// <summary>
+		/// Writes the necessary XML.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		/// <param name="element">The element.</param>
+		public override void WE(XmlWriter writer, QUY element)
+		{
+			if ((this.ElementName != null))
+			{
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			}
+			this.baseNode.WE(writer, ((RUY)(element)));
+			// T holds either the old item id or the old folder id. The type is matched exactly and
+			// nothing is written for other types.
+			if ((element.T != null))
+			{
+				if ((element.T.GetType() == typeof(MXW)))
+				{
+					this.oldItemIdNode = ZPC.YE("OldItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.oldItemIdNode.WE(writer, ((MXW)(element.T)));
+				}
+				if ((element.T.GetType() == typeof(MDY)))
+				{
+					this.oldFolderIdNode = HBC.YE("OldFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.oldFolderIdNode.WE(writer, ((MDY)(element.T)));
+				}
+			}
+			// OldParentFolderId reuses the folder id writer and replaces the node held in
+			// oldFolderIdNode.
+			if ((element.J != null))
+			{
+				this.oldFolderIdNode = HBC.YE("OldParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.oldFolderIdNode.WE(writer, element.J);
+			}
+			if ((this.ElementName != null))
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using Ralvorix.Utilities;
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Writes offset paging: the shared field comes first, then Offset and BasePoint.
+	/// </summary>
+	internal class YNW : TPC<QZY>
+	{
+		private XLW baseWriter;
+		public YNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+			baseWriter = XLW.YE(null, xmlNamespace);
+		}
+		public static YNW YE(string elementName, string xmlNamespace)
+		{
+			YNW instance = VE.T<YNW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new YNW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+		public override void WE(XmlWriter writer, QZY value)
+		{
+			if (ElementName != null)
+			{
+				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			}
+			baseWriter.WE(writer, value);
+			// Offset goes before BasePoint here, which is the reverse of the indexed writer, where
+			// BasePoint is first.
+			ValueWriter.C(writer, value.N, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.C(writer, (System.Enum)value.Q, "BasePoint", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			if (ElementName != null)
+			{
+				writer.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,74 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes a persona identifier and an e-mail address.
+	/// </summary>
+	internal class YZW : TPC<QBY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private ZPC itemIdWriter;
+		private SBC mailboxWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="YZW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public YZW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static YZW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<YZW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new YZW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, QBY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			if (value.GR != null)
+			{
+				// The item identifier writer is reused under the element name PersonaId.
+				this.itemIdWriter = ZPC.YE("PersonaId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemIdWriter.WE(writer, value.GR);
+			}
+			if (value.MA != null)
+			{
+				// The mailbox writer is reused under the element name EmailAddress.
+				this.mailboxWriter = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.mailboxWriter.WE(writer, value.MA);
+			}
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

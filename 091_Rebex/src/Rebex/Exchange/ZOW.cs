@@ -1,0 +1,1172 @@
+using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+namespace Rebex.Exchange
+{
+  #pragma warning disable 1591
+  #pragma warning disable 1573
+  #pragma warning disable 1570
+
+    /// <summary>
+    /// Writes one response element. The shared base content comes first and this class adds no
+    /// child elements of its own.
+    /// </summary>
+    internal class ZOW : TPC<XRY> {
+        private GPC baseSerializer;
+        
+        public ZOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        /// <summary>
+        /// Returns the cached serializer for this element name and namespace, creating and
+        /// registering one on first use. The cache key is the namespace, a slash and the element
+        /// name. A null name produces the same key text as an empty name, because concatenating
+        /// null adds nothing.
+        /// </summary>
+        public static ZOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            ZOW serializer = ((ZOW)(VE.T<ZOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new ZOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// When ElementName is null, no wrapper element is written and the content goes straight
+        /// into whatever element is currently open. Derived serializers rely on this to inline base
+        /// content inside their own element.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, XRY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The base content must be written before anything else, so that its child elements
+            // come before any elements added later in the same sequence.
+            this.baseSerializer.WE(writer, value);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a sharing-data response: the base content, then the encrypted folder data collection,
+    /// then the invalid recipients, in that fixed order.
+    /// </summary>
+    internal class HOW : TPC<MRY> {
+        private GPC baseSerializer;
+        
+        private POW encryptedDataSerializer;
+        
+        private IOW invalidRecipientSerializer;
+        
+        public HOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static HOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            HOW serializer = ((HOW)(VE.T<HOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new HOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+
+        /// <summary>
+        /// Each array is written only when it is non-null. A null array omits its wrapper element
+        /// entirely, while an empty array still writes an empty wrapper.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, MRY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            if ((value.FW != null)) {
+                // The collection wrapper is in the messages namespace with the "m" prefix, while
+                // each entry inside it uses the types namespace.
+                writer.WriteStartElement("m", "EncryptedSharedFolderDataCollection", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.FW.Length); i = (i + 1)) {
+                    // YE returns the cached instance after the first call, so reassigning the
+                    // field inside the loop keeps reusing the same serializer.
+                    this.encryptedDataSerializer = POW.YE("EncryptedSharedFolderData", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.encryptedDataSerializer.WE(writer, value.FW[i]);
+                }
+                writer.WriteEndElement();
+            }
+            // Invalid recipients are written after the encrypted data, keeping the order of the
+            // two collections fixed.
+            if ((value.XW != null)) {
+                writer.WriteStartElement("m", "InvalidRecipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.XW.Length); i = (i + 1)) {
+                    this.invalidRecipientSerializer = IOW.YE("InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.invalidRecipientSerializer.WE(writer, value.XW[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class POW : TPC<DQY> {
+        
+        public POW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static POW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            POW serializer = ((POW)(VE.T<POW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new POW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, DQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class IOW : TPC<CQY> {
+        
+        public IOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static IOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            IOW serializer = ((IOW)(VE.T<IOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new IOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// The three child values are always written in this order: SmtpAddress, ResponseCode,
+        /// MessageText.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, CQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the base content followed by a ResponseMessages list. Several response serializers
+    /// below reuse this class with a null name to inline that list inside their own element.
+    /// </summary>
+    internal class BOW : APC {
+        private GPC baseSerializer;
+        
+        private FOW responseMessageSerializer;
+        
+        public BOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static BOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            BOW serializer = ((BOW)(VE.T<BOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new BOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// This method does not override a base method. Callers must hold a BOW reference to reach
+        /// it.
+        /// </summary>
+        public void WE(System.Xml.XmlWriter writer, WQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            // A null message array omits the ResponseMessages element. An empty array writes it
+            // with no children.
+            if ((value.SW != null)) {
+                writer.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < value.SW.Length); i = (i + 1)) {
+                    // Each message is written through a serializer built with an empty element
+                    // name rather than null. An empty name is not null, so the ElementName checks
+                    // in FOW still pass.
+                    this.responseMessageSerializer = FOW.YE("", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    this.responseMessageSerializer.WE(writer, value.SW[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one delegate response message: the base content, then an optional DelegateUser
+    /// element in the messages namespace.
+    /// </summary>
+    internal class FOW : TPC<YQY> {
+        private GPC baseSerializer;
+        
+        private XOW delegateUserSerializer;
+        
+        public FOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static FOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            FOW serializer = ((FOW)(VE.T<FOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new FOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, YQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            // The DelegateUser element is written only when a user is present.
+            if ((value.MW != null)) {
+                this.delegateUserSerializer = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.delegateUserSerializer.WE(writer, value.MW);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one delegate user. The fixed order of its children is UserId, DelegatePermissions,
+    /// ReceiveCopiesOfMeetingMessages, ViewPrivateItems.
+    /// </summary>
+    internal class XOW : TPC<OQY> {
+        private MOW userIdSerializer;
+        
+        private DAW permissionsSerializer;
+        
+        public XOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static XOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            XOW serializer = ((XOW)(VE.T<XOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new XOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, OQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if ((value.D != null)) {
+                this.userIdSerializer = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.userIdSerializer.WE(writer, value.D);
+            }
+            if ((value.C != null)) {
+                this.permissionsSerializer = DAW.YE("DelegatePermissions", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.permissionsSerializer.WE(writer, value.C);
+            }
+            // The two boolean settings are written only when their companion flags are set. An
+            // unset flag omits the element, so the value's default is never sent.
+            if (value.A) {
+                ValueWriter.C(writer, value.O, "ReceiveCopiesOfMeetingMessages", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.J) {
+                ValueWriter.C(writer, value.T, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class MOW : TPC<AQY> {
+        
+        public MOW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static MOW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            MOW serializer = ((MOW)(VE.T<MOW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new MOW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// Writes a user identifier. SID, PrimarySmtpAddress, DisplayName and ExternalUserIdentity
+        /// are passed through unconditionally. DistinguishedUser is written only when its companion
+        /// flag is set.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, AQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "SID", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.T) {
+                ValueWriter.C(writer, value.A, "DistinguishedUser", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, value.J, "ExternalUserIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class DAW : TPC<TQY> {
+        
+        public DAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static DAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            DAW serializer = ((DAW)(VE.T<DAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new DAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// Each folder permission level has its own companion flag and is written only when that
+        /// flag is set. The output order is always Calendar, Tasks, Inbox, Contacts, Notes,
+        /// Journal, whatever order the flags were set in.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, TQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.C) {
+                ValueWriter.C(writer, value.D, "CalendarFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.A) {
+                ValueWriter.C(writer, value.O, "TasksFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.J) {
+                ValueWriter.C(writer, value.T, "InboxFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.Q) {
+                ValueWriter.C(writer, value.R, "ContactsFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.L) {
+                ValueWriter.C(writer, value.U, "NotesFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.V) {
+                ValueWriter.C(writer, value.N, "JournalFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// This response adds nothing to the ResponseMessages list that BOW writes inline, using a null
+    /// name.
+    /// </summary>
+    internal class CAW : TPC<JQY> {
+        private BOW baseSerializer;
+        
+        public CAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = BOW.YE(null, xmlNamespace);
+        }
+        
+        public static CAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            CAW serializer = ((CAW)(VE.T<CAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new CAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, JQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// This response adds nothing beyond the inline ResponseMessages list.
+    /// </summary>
+    internal class WAW : TPC<RQY> {
+        private BOW baseSerializer;
+        
+        public WAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = BOW.YE(null, xmlNamespace);
+        }
+        
+        public static WAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            WAW serializer = ((WAW)(VE.T<WAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new WAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, RQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// This response adds nothing beyond the inline ResponseMessages list.
+    /// </summary>
+    internal class YAW : TPC<QQY> {
+        private BOW baseSerializer;
+        
+        public YAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = BOW.YE(null, xmlNamespace);
+        }
+        
+        public static YAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            YAW serializer = ((YAW)(VE.T<YAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new YAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, QQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes the inline ResponseMessages list, then the optional DeliverMeetingRequests element.
+    /// </summary>
+    internal class OAW : TPC<KQY> {
+        private BOW baseSerializer;
+        
+        public OAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = BOW.YE(null, xmlNamespace);
+        }
+        
+        public static OAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            OAW serializer = ((OAW)(VE.T<OAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new OAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, KQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            // DeliverMeetingRequests is written only when its companion flag is set, and it always
+            // comes after the response messages.
+            if (value.CY) {
+                ValueWriter.C(writer, value.DY, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes an identifier conversion response: the base content, then an optional AlternateId
+    /// element in the messages namespace.
+    /// </summary>
+    internal class AAW : TPC<UQY> {
+        private GPC baseSerializer;
+        
+        private TAW alternateIdSerializer;
+        
+        public AAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static AAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            AAW serializer = ((AAW)(VE.T<AAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new AAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, UQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            if ((value.WY != null)) {
+                this.alternateIdSerializer = TAW.YE("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.alternateIdSerializer.WE(writer, value.WY);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// The base of the alternate-id chain. It writes only the Format value, and JAW, RAW and QAW
+    /// each inline it first with a null name.
+    /// </summary>
+    internal class TAW : APC {
+        
+        public TAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static TAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            TAW serializer = ((TAW)(VE.T<TAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new TAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// This is a plain method rather than an override, so JAW and QAW call it through a TAW
+        /// field.
+        /// </summary>
+        public void WE(System.Xml.XmlWriter writer, GQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Format", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class JAW : TPC<LQY> {
+        private TAW baseSerializer;
+        
+        public JAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = TAW.YE(null, xmlNamespace);
+        }
+        
+        public static JAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            JAW serializer = ((JAW)(VE.T<JAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new JAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// The resulting order is Format from the base, then FolderId.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, LQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            ValueWriter.C(writer, value.C, "FolderId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class RAW : TPC<NQY> {
+        private JAW baseSerializer;
+        
+        public RAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = JAW.YE(null, xmlNamespace);
+        }
+        
+        public static RAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            RAW serializer = ((RAW)(VE.T<RAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new RAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// Through JAW and TAW the resulting order is Format, FolderId, ItemId.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, NQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            ValueWriter.C(writer, value.O, "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class QAW : TPC<EQY> {
+        private TAW baseSerializer;
+        
+        public QAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = TAW.YE(null, xmlNamespace);
+        }
+        
+        public static QAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            QAW serializer = ((QAW)(VE.T<QAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new QAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// The resulting order is Format, Id, Mailbox, and then IsArchive only when its companion
+        /// flag is set.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, EQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            ValueWriter.C(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.C(writer, value.T, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if (value.R) {
+                ValueWriter.C(writer, value.J, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes an item synchronisation response in this order: base content, SyncState, the optional
+    /// IncludesLastItemInRange, then Changes.
+    /// </summary>
+    internal class KAW : TPC<SQY> {
+        private GPC baseSerializer;
+        
+        private UAW changesSerializer;
+        
+        public KAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static KAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            KAW serializer = ((KAW)(VE.T<KAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new KAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, SQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            ValueWriter.C(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            // IncludesLastItemInRange is written only when its companion flag is set.
+            if (value.AY) {
+                ValueWriter.C(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            // A null change list omits the Changes element.
+            if ((value.TY != null)) {
+                this.changesSerializer = UAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.changesSerializer.WE(writer, value.TY);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes item changes from two parallel arrays. D holds the change objects and C holds the
+    /// matching choice for each, which picks the element name.
+    /// </summary>
+    internal class UAW : TPC<VQY> {
+        private GAW itemChangeSerializer;
+        
+        private LAW deleteSerializer;
+        
+        private NAW readFlagChangeSerializer;
+        
+        public UAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static UAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            UAW serializer = ((UAW)(VE.T<UAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new UAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, VQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // When D is null, nothing is written inside the element and C is not read.
+            if ((value.D != null)) {
+                // The two arrays must have equal lengths. Otherwise an InvalidOperationException
+                // is thrown before anything is written for the list.
+                if ((value.D.Length != value.C.Length)) {
+                    throw new System.InvalidOperationException("Element and its metadata element have different lengths.");
+                }
+                // Changes are written in array order. For example, the choices Create,
+                // ReadFlagChange, Delete produce those three elements in that order.
+                for (int i = 0; (i < value.D.Length); i = (i + 1)) {
+                    ItemsChoiceType2 item = value.C[i];
+                    switch (item) {
+                        case ItemsChoiceType2.Create:
+                            // The object at each position must match the type the choice requires.
+                            // A mismatch throws and stops the output partway through.
+                            if ((value.D[i] is ZQY == false)) {
+                                throw new System.InvalidOperationException("Element name does not match its type.");
+                            }
+                            // Create and Update share one serializer class and differ only by
+                            // element name, so both require the same object type.
+                            this.itemChangeSerializer = GAW.YE("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.itemChangeSerializer.WE(writer, ((ZQY)(value.D[i])));
+                            break;
+                        case ItemsChoiceType2.Delete:
+                            if ((value.D[i] is HQY == false)) {
+                                throw new System.InvalidOperationException("Element name does not match its type.");
+                            }
+                            this.deleteSerializer = LAW.YE("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.deleteSerializer.WE(writer, ((HQY)(value.D[i])));
+                            break;
+                        case ItemsChoiceType2.ReadFlagChange:
+                            if ((value.D[i] is PQY == false)) {
+                                throw new System.InvalidOperationException("Element name does not match its type.");
+                            }
+                            this.readFlagChangeSerializer = NAW.YE("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.readFlagChangeSerializer.WE(writer, ((PQY)(value.D[i])));
+                            break;
+                        // Update is handled inside the default branch. Any other choice value
+                        // writes nothing for that position and does not throw.
+                        default:
+                            if ((item == ItemsChoiceType2.Update)) {
+                                if ((value.D[i] is ZQY == false)) {
+                                    throw new System.InvalidOperationException("Element name does not match its type.");
+                                }
+                                this.itemChangeSerializer = GAW.YE("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
+                                this.itemChangeSerializer.WE(writer, ((ZQY)(value.D[i])));
+                            }
+                            break;
+                    }
+                }
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one created or updated item. The item's runtime type picks the element name and the
+    /// serializer.
+    /// </summary>
+    internal class GAW : TPC<ZQY> {
+        private JDW meetingCancellationSerializer;
+        
+        private TDW meetingMessageSerializer;
+        
+        private DDW contactSerializer;
+        
+        private QDW meetingRequestSerializer;
+        
+        private RDW meetingResponseSerializer;
+        
+        private VXC calendarItemSerializer;
+        
+        private PCW distributionListSerializer;
+        
+        private DXC messageSerializer;
+        
+        private UDW postItemSerializer;
+        
+        private GDW taskSerializer;
+        
+        private MFC itemSerializer;
+        
+        public GAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static GAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            GAW serializer = ((GAW)(VE.T<GAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new GAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, ZQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // Types are compared exactly with GetType, not with "is". A subclass of any listed
+            // type matches no branch, and the element is left empty.
+            if ((value.D != null)) {
+                // Each check compares against a different exact type, so at most one branch writes
+                // even though the checks are separate ifs rather than else-ifs.
+                if ((value.D.GetType() == typeof(LOY))) {
+                    this.meetingCancellationSerializer = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingCancellationSerializer.WE(writer, ((LOY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(GOY))) {
+                    this.meetingMessageSerializer = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingMessageSerializer.WE(writer, ((GOY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(TOY))) {
+                    this.contactSerializer = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.contactSerializer.WE(writer, ((TOY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(EOY))) {
+                    this.meetingRequestSerializer = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingRequestSerializer.WE(writer, ((EOY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(NOY))) {
+                    this.meetingResponseSerializer = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.meetingResponseSerializer.WE(writer, ((NOY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(FWY))) {
+                    this.calendarItemSerializer = VXC.YE("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.calendarItemSerializer.WE(writer, ((FWY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(DTY))) {
+                    this.distributionListSerializer = PCW.YE("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.distributionListSerializer.WE(writer, ((DTY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(TWY))) {
+                    this.messageSerializer = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.messageSerializer.WE(writer, ((TWY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(VOY))) {
+                    this.postItemSerializer = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.postItemSerializer.WE(writer, ((VOY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(ZOY))) {
+                    this.taskSerializer = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.taskSerializer.WE(writer, ((ZOY)(value.D)));
+                }
+                // This branch handles the generic item type and passes the value without a cast.
+                if ((value.D.GetType() == typeof(AWY))) {
+                    this.itemSerializer = MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemSerializer.WE(writer, value.D);
+                }
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class LAW : TPC<HQY> {
+        private ZPC itemIdSerializer;
+        
+        public LAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static LAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            LAW serializer = ((LAW)(VE.T<LAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new LAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// Writes a deleted item. Only its ItemId is written, and nothing inside the element when
+        /// the id is null.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, HQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if ((value.D != null)) {
+                this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemIdSerializer.WE(writer, value.D);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    internal class NAW : TPC<PQY> {
+        private ZPC itemIdSerializer;
+        
+        public NAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static NAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            NAW serializer = ((NAW)(VE.T<NAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new NAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        /// <summary>
+        /// ItemId is written only when present, but IsRead is always passed through after it.
+        /// </summary>
+        public override void WE(System.Xml.XmlWriter writer, PQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if ((value.D != null)) {
+                this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemIdSerializer.WE(writer, value.D);
+            }
+            ValueWriter.C(writer, value.C, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes a folder synchronisation response in this order: base content, SyncState, the
+    /// optional IncludesLastFolderInRange, then Changes.
+    /// </summary>
+    internal class EAW : TPC<IQY> {
+        private GPC baseSerializer;
+        
+        private SAW changesSerializer;
+        
+        public EAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+            this.baseSerializer = GPC.YE(null, xmlNamespace);
+        }
+        
+        public static EAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            EAW serializer = ((EAW)(VE.T<EAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new EAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, IQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseSerializer.WE(writer, value);
+            ValueWriter.C(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            // IncludesLastFolderInRange is written only when its companion flag is set.
+            if (value.RY) {
+                ValueWriter.C(writer, value.JY, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if ((value.TY != null)) {
+                this.changesSerializer = SAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.changesSerializer.WE(writer, value.TY);
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes folder changes from the parallel arrays D and C. It follows the same rules as the
+    /// item change list: the lengths must match, and the type at each position must match its
+    /// choice.
+    /// </summary>
+    internal class SAW : TPC<BQY> {
+        private VAW folderChangeSerializer;
+        
+        private XTW deleteSerializer;
+        
+        public SAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static SAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            SAW serializer = ((SAW)(VE.T<SAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new SAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, BQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if ((value.D != null)) {
+                // Unequal lengths throw before any change is written.
+                if ((value.D.Length != value.C.Length)) {
+                    throw new System.InvalidOperationException("Element and its metadata element have different lengths.");
+                }
+                for (int i = 0; (i < value.D.Length); i = (i + 1)) {
+                    ItemsChoiceType1 item = value.C[i];
+                    switch (item) {
+                        case ItemsChoiceType1.Create:
+                            if ((value.D[i] is FQY == false)) {
+                                throw new System.InvalidOperationException("Element name does not match its type.");
+                            }
+                            this.folderChangeSerializer = VAW.YE("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.folderChangeSerializer.WE(writer, ((FQY)(value.D[i])));
+                            break;
+                        case ItemsChoiceType1.Delete:
+                            if ((value.D[i] is OUY == false)) {
+                                throw new System.InvalidOperationException("Element name does not match its type.");
+                            }
+                            this.deleteSerializer = XTW.YE("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
+                            this.deleteSerializer.WE(writer, ((OUY)(value.D[i])));
+                            break;
+                        // Update is handled in the default branch. Any other choice value is
+                        // skipped silently.
+                        default:
+                            if ((item == ItemsChoiceType1.Update)) {
+                                if ((value.D[i] is FQY == false)) {
+                                    throw new System.InvalidOperationException("Element name does not match its type.");
+                                }
+                                this.folderChangeSerializer = VAW.YE("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
+                                this.folderChangeSerializer.WE(writer, ((FQY)(value.D[i])));
+                            }
+                            break;
+                    }
+                }
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Writes one created or updated folder, with the element picked by the exact runtime type.
+    /// </summary>
+    internal class VAW : TPC<FQY> {
+        private CTW folderSerializer;
+        
+        private WTW tasksFolderSerializer;
+        
+        private HAW calendarFolderSerializer;
+        
+        private MAW contactsFolderSerializer;
+        
+        private YTW searchFolderSerializer;
+        
+        public VAW(global::System.String elementName, global::System.String xmlNamespace) : 
+                base(elementName, xmlNamespace) {
+        }
+        
+        public static VAW YE(global::System.String elementName, global::System.String xmlNamespace) {
+            VAW serializer = ((VAW)(VE.T<VAW>((xmlNamespace + ("/" + elementName)))));
+            if ((serializer == null)) {
+                serializer = new VAW(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        
+        public override void WE(System.Xml.XmlWriter writer, FQY value) {
+            if ((ElementName != null)) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // GetType is compared exactly, so a subclass of a listed folder type writes nothing
+            // inside the element.
+            if ((value.D != null)) {
+                if ((value.D.GetType() == typeof(JKY))) {
+                    this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.folderSerializer.WE(writer, ((JKY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(RKY))) {
+                    this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.tasksFolderSerializer.WE(writer, ((RKY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(MQY))) {
+                    this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.calendarFolderSerializer.WE(writer, ((MQY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(AKY))) {
+                    this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.contactsFolderSerializer.WE(writer, ((AKY)(value.D)));
+                }
+                if ((value.D.GetType() == typeof(QKY))) {
+                    this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.searchFolderSerializer.WE(writer, ((QKY)(value.D)));
+                }
+            }
+            if ((ElementName != null)) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

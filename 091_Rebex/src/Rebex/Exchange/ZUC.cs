@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Builds a mailbox search request from its child elements, collecting repeated children such
+	/// as UserMailbox, String and SmtpAddress into arrays.
+	/// </summary>
+	internal class ZUC : Rebex.Exchange.BE<Rebex.Exchange.JPY> // SearchMailboxesRequest
+	{
+		private Rebex.Exchange.FQC baseSerializer;
+
+		private Rebex.Exchange.NX userMailboxSerializer;
+
+		public ZUC(string name) : base(name)
+		{
+			this.baseSerializer = Rebex.Exchange.FQC.UE(null);
+		}
+
+		public static Rebex.Exchange.ZUC UE(string name)
+		{
+			Rebex.Exchange.ZUC instance = Rebex.Exchange.ZE.R<Rebex.Exchange.ZUC>(name);
+			if (instance == null)
+			{
+				instance = new Rebex.Exchange.ZUC(name);
+				Rebex.Exchange.ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, Rebex.Exchange.JPY request)
+		{
+			if (base.OE(reader))
+			{
+				base.AE(reader);
+			}
+			while (true)
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					string localName;
+					// -1 is the index for any name not in the table, which sends the element to
+					// the default branch.
+					int value = -1;
+					if ((localName = reader.LocalName) != null)
+					{
+						// The name-to-index table is built lazily and cached in a static field.
+						// Two threads may each build it, but both copies hold the same eleven
+						// entries.
+						Dictionary<string, int> elementIndexes = Rebex.Exchange.IFY.JY;
+						if (elementIndexes == null)
+						{
+							// The capacity of 11 matches the number of entries added below.
+							Dictionary<string, int> dictionary = new Dictionary<string, int>(11);
+							dictionary.Add("Mailboxes", 0);
+							dictionary.Add("Keywords", 1);
+							dictionary.Add("Language", 2);
+							dictionary.Add("Senders", 3);
+							dictionary.Add("Recipients", 4);
+							dictionary.Add("FromDate", 5);
+							dictionary.Add("ToDate", 6);
+							dictionary.Add("MessageTypes", 7);
+							dictionary.Add("SearchDumpster", 8);
+							dictionary.Add("IncludePersonalArchive", 9);
+							dictionary.Add("IncludeUnsearchableItems", 10);
+							elementIndexes = (Rebex.Exchange.IFY.JY = dictionary);
+						}
+						if (!elementIndexes.TryGetValue(localName, out value))
+						{
+							value = -1;
+						}
+					}
+					switch (value)
+					{
+					case 0:
+					{
+						// ReadSubtree scopes reading to this element. The outer reader must not be
+						// moved by other code until the subtree reader is done with it.
+						XmlReader subtree = reader.ReadSubtree();
+						List<Rebex.Exchange.WJY> mailboxes = new List<Rebex.Exchange.WJY>();
+						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						{
+							if (reader.NodeType == XmlNodeType.Element)
+							{
+								string childName;
+								if ((childName = subtree.LocalName) != null && childName == "UserMailbox")
+								{
+									this.userMailboxSerializer = Rebex.Exchange.NX.UE("UserMailbox");
+									mailboxes.Add(this.userMailboxSerializer.WE(subtree.ReadSubtree()));
+									base.TE(reader, "UserMailbox");
+								}
+							}
+							base.AE(subtree);
+						}
+						// When no matching children are found, the field gets an empty array
+						// rather than null.
+						request.CY = mailboxes.ToArray();
+						break;
+					}
+					case 1:
+					{
+						XmlReader subtree = reader.ReadSubtree();
+						List<string> keywords = new List<string>();
+						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						{
+							if (reader.NodeType == XmlNodeType.Element)
+							{
+								string childName;
+								if ((childName = subtree.LocalName) != null && childName == "String")
+								{
+									subtree.Read();
+									string text = subtree.Value;
+									keywords.Add(text);
+								}
+							}
+							base.AE(subtree);
+						}
+						// Each String child contributes its first text node. A child with no text
+						// adds whatever Value holds at the next node.
+						request.YO = keywords.ToArray();
+						break;
+					}
+					case 2:
+						if (!reader.IsEmptyElement)
+						{
+							reader.Read();
+							string text = reader.Value;
+							request.GY = text;
+						}
+						break;
+					case 3:
+					{
+						XmlReader subtree = reader.ReadSubtree();
+						List<string> senders = new List<string>();
+						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						{
+							if (reader.NodeType == XmlNodeType.Element)
+							{
+								string childName;
+								if ((childName = subtree.LocalName) != null && childName == "SmtpAddress")
+								{
+									subtree.Read();
+									string text = subtree.Value;
+									senders.Add(text);
+								}
+							}
+							base.AE(subtree);
+						}
+						request.OO = senders.ToArray();
+						break;
+					}
+					case 4:
+					{
+						XmlReader subtree = reader.ReadSubtree();
+						List<string> recipients = new List<string>();
+						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						{
+							if (reader.NodeType == XmlNodeType.Element)
+							{
+								string childName;
+								if ((childName = subtree.LocalName) != null && childName == "SmtpAddress")
+								{
+									subtree.Read();
+									string text = subtree.Value;
+									recipients.Add(text);
+								}
+							}
+							base.AE(subtree);
+						}
+						request.AO = recipients.ToArray();
+						break;
+					}
+					case 5:
+						if (!reader.IsEmptyElement)
+						{
+							reader.Read();
+							string text = reader.Value;
+							// Convert.ToDateTime parses with the current culture, so the same text
+							// can give different dates on differently configured hosts. Unparsable
+							// text throws FormatException.
+							request.TO = Convert.ToDateTime(text);
+							// Marks the date as supplied so that the DateTime default is not
+							// mistaken for a real value.
+							request.JO = true;
+						}
+						break;
+					case 6:
+						if (!reader.IsEmptyElement)
+						{
+							reader.Read();
+							string text = reader.Value;
+							request.RO = Convert.ToDateTime(text);
+							request.QO = true;
+						}
+						break;
+					case 7:
+					{
+						XmlReader subtree = reader.ReadSubtree();
+						List<SearchItemKindType> messageTypes = new List<SearchItemKindType>();
+						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						{
+							if (reader.NodeType == XmlNodeType.Element)
+							{
+								string childName;
+								if ((childName = subtree.LocalName) != null && childName == "SearchItemKind")
+								{
+									subtree.Read();
+									string text = subtree.Value;
+									// Each SearchItemKind string is mapped to the enum by GHC.D.
+									messageTypes.Add(Rebex.Exchange.GHC.D(text));
+								}
+							}
+							base.AE(subtree);
+						}
+						request.KO = messageTypes.ToArray();
+						break;
+					}
+					case 8:
+						if (!reader.IsEmptyElement)
+						{
+							reader.Read();
+							string text = reader.Value;
+							request.UO = Convert.ToBoolean(text);
+							request.GO = true;
+						}
+						break;
+					case 9:
+						if (!reader.IsEmptyElement)
+						{
+							reader.Read();
+							string text = reader.Value;
+							request.LO = Convert.ToBoolean(text);
+							request.NO = true;
+						}
+						break;
+					case 10:
+						if (!reader.IsEmptyElement)
+						{
+							reader.Read();
+							string text = reader.Value;
+							request.EO = Convert.ToBoolean(text);
+							request.SO = true;
+						}
+						break;
+					default:
+						// Names that are not in the table, including those mapped to -1, go to the
+						// shared base reader.
+						this.baseSerializer.WE(reader, request);
+						break;
+					}
+				}
+				if (YE)
+				{
+					base.AE(reader);
+				}
+				if (!base.RE(reader))
+				{
+					break;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,69 @@
+namespace Rebex.Exchange
+{
+	
+	/// <summary>
+	/// Writes an item identifier and a dial string.
+	/// </summary>
+	internal class ZVW : TPC<XIY>
+	{
+
+	
+		/// <summary>
+		/// Shared writer for the base part; the same instance serves every call of this singleton.
+		/// </summary>
+		private TNW baseWriter;
+		private ZPC itemIdWriter;
+	
+		/// <summary>
+		/// Initializes a new instance of the  <see cref="ZVW"/> class.
+		/// </summary>
+		/// <param name="qname">qname</param>
+		/// <param name="ns">XML namespace.</param>
+		public ZVW(string qname, string ns) : 
+				base(qname, ns)
+		{
+			// Passes no element name, so the base part gets no element of its own.
+			this.baseWriter = TNW.YE(null, ns);
+		}
+	
+		/// <summary>
+		/// Gets a singleton.
+		/// </summary>
+		public static ZVW YE(string qname, string ns)
+		{
+			// The cache key joins namespace and element name, so the same type with another name
+			// gets a separate writer.
+			var singletonId = $"{ns}/{qname}";
+			var singleton = VE.T<ZVW>(singletonId);
+			if (singleton == null)
+			{
+				singleton = new ZVW(qname, ns);
+				VE.J(singleton);
+			}
+			return singleton;
+		}
+	
+		/// <summary>
+		/// Writes the specified object to XML.
+		/// </summary>
+		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
+		/// <param name="value">The object to write.</param>
+		public override void WE(System.Xml.XmlWriter writer, XIY value)
+		{
+			// With no element name only the content is written, and the caller supplies the
+			// enclosing element.
+			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			this.baseWriter.WE(writer, value);
+			// ItemId must come before DialString; a null identifier leaves it out.
+			if (value.ZJ != null)
+			{
+				this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemIdWriter.WE(writer, value.ZJ);
+			}
+			// Mode D is passed here; the IVW writer passes mode C for its option fields instead.
+			ValueWriter.C(writer, value.HJ, "DialString", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (this.ElementName != null) writer.WriteEndElement();
+		}
+	}
+
+}

@@ -1,0 +1,940 @@
+using System;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Principal;
+using System.Net.NetworkInformation;
+using System.Net.Mail;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Security.Cryptography;
+using System.Management;
+using Microsoft.Win32;
+using System.Resources;
+using System.DirectoryServices;
+using System.Windows.Forms;
+
+namespace Rebex.Exchange {
+	/// <summary>
+	/// Writer for the read-flag request. Children are written in a fixed order: whatever Note
+	/// writes, then ReadFlag, SuppressReadReceipts and FolderIds. Reordering the calls changes the
+	/// emitted document.
+	/// </summary>
+	internal class HEW : TPC<MHY> {
+		private TNW Note;
+			private IBC DistinguishedFolderId;
+			private HBC FolderId;
+		public HEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		/// <summary>
+		/// Returns the binding registered under the key namespace + "/" + name, creating and
+		/// registering one only when none exists. For example, name "X" in namespace "urn:a" is
+		/// looked up as "urn:a/X". A given pair therefore always maps to the same instance after
+		/// the first call.
+		/// </summary>
+		public static HEW YE(string name, string ns) {
+			HEW binding = VE.T<HEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new HEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, MHY o) {
+			// A null ElementName writes no wrapper element. The children then go straight into
+			// whatever element the caller has open, and the matching end call below is skipped
+			// too.
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			// Note is run before any child element, so its output always comes first inside the
+			// wrapper.
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.XW, "ReadFlag", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, o.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			// A null list omits FolderIds entirely. An empty list still writes an empty FolderIds
+			// element.
+			if (o.DY != null) {
+				s.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (XDY value in o.DY) {
+					// The match is on the exact runtime type, not on assignability. An item whose
+					// type is neither CCY nor MDY, including a subclass of either, writes nothing,
+					// while the FolderIds wrapper is still written.
+					if (value.GetType() == typeof(CCY)) {
+						// The child binding is fetched from the registry on each item. The field
+						// only keeps the last one used.
+						this.DistinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.DistinguishedFolderId.WE(s, (CCY)value);
+						}
+					if (value.GetType() == typeof(MDY)) {
+						this.FolderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.FolderId.WE(s, (MDY)value);
+						}
+						}
+				s.WriteEndElement();
+				}
+			// This must mirror the start condition above, so that start and end calls stay
+			// balanced on the XmlWriter.
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a request that lists mailboxes by LegacyDN, with paging options and an
+	/// archive-only switch.
+	/// </summary>
+	internal class PEW : TPC<DPY> {
+		private TNW Note;
+		public PEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static PEW YE(string name, string ns) {
+			PEW binding = VE.T<PEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new PEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, DPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			// A null CY omits the Mailboxes element. An empty list writes an empty one. Each
+			// string becomes its own LegacyDN element in the types namespace.
+			if (o.CY != null) {
+				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string value in o.CY) {
+					ValueWriter.C(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			// PageSize is written only when YY is set. The value of WY alone never decides whether
+			// it is sent, so a zero page size is written if YY is true.
+			if (o.YY) {
+				ValueWriter.C(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			// PageItemReference has no guard flag here. Whether it is emitted is left to
+			// ValueWriter.C.
+			ValueWriter.C(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			// PageDirection is written only when TY is set, and is passed as Enum so ValueWriter.C
+			// writes it from the enum value.
+			if (o.TY) {
+				ValueWriter.C(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.RY) {
+				ValueWriter.C(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Same mailbox list as PEW, without paging. Only the archive-only switch is optional.
+	/// </summary>
+	internal class IEW : TPC<CPY> {
+		private TNW Note;
+		public IEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static IEW YE(string name, string ns) {
+			IEW binding = VE.T<IEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new IEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, CPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.CY != null) {
+				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string value in o.CY) {
+					ValueWriter.C(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			// SearchArchiveOnly appears only when RY is set. Otherwise the element is left out
+			// regardless of JY.
+			if (o.RY) {
+				ValueWriter.C(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a hold request. ActionType, HoldId and Query are passed unconditionally, and
+	/// emission is left to ValueWriter.C. The mailbox list uses String elements rather than
+	/// LegacyDN.
+	/// </summary>
+	internal class BEW : TPC<WPY> {
+		private TNW Note;
+		public BEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static BEW YE(string name, string ns) {
+			BEW binding = VE.T<BEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new BEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, WPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, (Enum)o.QY, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, o.UY, "Query", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.CY != null) {
+				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string value in o.CY) {
+					ValueWriter.C(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			ValueWriter.C(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			// Each boolean option here is paired with a flag: LY is sent only if NY is set, and EY
+			// only if SY is set. This keeps a default false distinct from an explicit false.
+			if (o.NY) {
+				ValueWriter.C(s, o.LY, "IncludeNonIndexableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.SY) {
+				ValueWriter.C(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			ValueWriter.C(s, o.VY, "InPlaceHoldIdentity", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, o.ZY, "ItemHoldPeriod", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer whose only own child is HoldId.
+	/// </summary>
+	internal class FEW : TPC<YPY> {
+		private TNW Note;
+		public FEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static FEW YE(string name, string ns) {
+			FEW binding = VE.T<FEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new FEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, YPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a request keyed by SearchId, with two optional booleans each gated by its own
+	/// flag (IY for PY, FY for BY).
+	/// </summary>
+	internal class XEW : TPC<OPY> {
+		private TNW Note;
+		public XEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static XEW YE(string name, string ns) {
+			XEW binding = VE.T<XEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new XEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, OPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.HY, "SearchId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.IY) {
+				ValueWriter.C(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.FY) {
+				ValueWriter.C(s, o.BY, "InPlaceHoldConfigurationOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a mailbox search. The sequence is SearchQueries, ResultType,
+	/// PreviewItemResponseShape, SortBy, Language, Deduplication, PageSize, PageItemReference,
+	/// PageDirection. Each nested object is written only when it is non-null.
+	/// </summary>
+	internal class MEW : TPC<APY> {
+		private TNW Note;
+			private UWW SearchQuery;
+			private JGW PreviewItemResponseShape;
+			private JLW SortBy;
+		public MEW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static MEW YE(string name, string ns) {
+			MEW binding = VE.T<MEW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new MEW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, APY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.XY != null) {
+				s.WriteStartElement("m", "SearchQueries", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (VTY value in o.XY) {
+					// Each query is written as a MailboxQuery element in the types namespace,
+					// inside the SearchQueries wrapper in the messages namespace.
+					this.SearchQuery = UWW.YE("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.SearchQuery.WE(s, value);
+						}
+				s.WriteEndElement();
+				}
+			// ResultType is always passed, with no null or flag check.
+			ValueWriter.C(s, (Enum)o.MY, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.DO != null) {
+				this.PreviewItemResponseShape = JGW.YE("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.PreviewItemResponseShape.WE(s, o.DO);
+				}
+			if (o.CO != null) {
+				this.SortBy = JLW.YE("SortBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.SortBy.WE(s, o.CO);
+				}
+			ValueWriter.C(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.SY) {
+				ValueWriter.C(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.YY) {
+				ValueWriter.C(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			ValueWriter.C(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.TY) {
+				ValueWriter.C(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a request whose own children are SearchFilter and, when IY is set,
+	/// ExpandGroupMembership.
+	/// </summary>
+	internal class DSW : TPC<TPY> {
+		private TNW Note;
+		public DSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static DSW YE(string name, string ns) {
+			DSW binding = VE.T<DSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new DSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, TPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.WO, "SearchFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.IY) {
+				ValueWriter.C(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a mailbox search with keyword, sender, recipient, date and item-kind filters.
+	/// Every list is omitted when null and written as an empty wrapper when empty.
+	/// </summary>
+	internal class CSW : TPC<JPY> {
+		private TNW Note;
+			private BWW UserMailbox;
+		public CSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static CSW YE(string name, string ns) {
+			CSW binding = VE.T<CSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new CSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, JPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.CY != null) {
+				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (WJY value in o.CY) {
+					this.UserMailbox = BWW.YE("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.UserMailbox.WE(s, value);
+						}
+				s.WriteEndElement();
+				}
+			if (o.YO != null) {
+				s.WriteStartElement("m", "Keywords", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string value in o.YO) {
+					ValueWriter.C(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			ValueWriter.C(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.OO != null) {
+				// Senders and Recipients both use SmtpAddress items, one element per string, with
+				// order kept from the list.
+				s.WriteStartElement("m", "Senders", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string value in o.OO) {
+					ValueWriter.C(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			if (o.AO != null) {
+				s.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (string value in o.AO) {
+					ValueWriter.C(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			// FromDate and ToDate each have their own flag (JO, QO). Either bound can be sent
+			// without the other.
+			if (o.JO) {
+				ValueWriter.C(s, o.TO, "FromDate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.QO) {
+				ValueWriter.C(s, o.RO, "ToDate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.KO != null) {
+				s.WriteStartElement("m", "MessageTypes", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				// Each item kind is written as its own SearchItemKind element from the enum value.
+				foreach (SearchItemKindType value in o.KO) {
+					ValueWriter.C(s, (Enum)value, "SearchItemKind", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			// The three trailing booleans are each gated by a separate flag: GO for UO, NO for LO
+			// and SO for EO.
+			if (o.GO) {
+				ValueWriter.C(s, o.UO, "SearchDumpster", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.NO) {
+				ValueWriter.C(s, o.LO, "IncludePersonalArchive", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.SO) {
+				ValueWriter.C(s, o.EO, "IncludeUnsearchableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for an inbox-rule update. It writes the target mailbox address, an optional
+	/// RemoveOutlookRuleBlob switch, then the operations in list order.
+	/// </summary>
+	internal class WSW : TPC<RPY> {
+		private TNW Note;
+			private QGW DeleteRuleOperation;
+			private KGW SetRuleOperation;
+			private UGW CreateRuleOperation;
+		public WSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static WSW YE(string name, string ns) {
+			WSW binding = VE.T<WSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new WSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, RPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.HO) {
+				ValueWriter.C(s, o.ZO, "RemoveOutlookRuleBlob", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.PO != null) {
+				s.WriteStartElement("m", "Operations", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				// Operations are dispatched on the exact runtime type to DeleteRuleOperation,
+				// SetRuleOperation or CreateRuleOperation. An item of any other type, including a
+				// subclass, writes no element, but the Operations wrapper is still written.
+				foreach (NSY value in o.PO) {
+					if (value.GetType() == typeof(ESY)) {
+						this.DeleteRuleOperation = QGW.YE("DeleteRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.DeleteRuleOperation.WE(s, (ESY)value);
+						}
+					if (value.GetType() == typeof(SSY)) {
+						this.SetRuleOperation = KGW.YE("SetRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.SetRuleOperation.WE(s, (SSY)value);
+						}
+					if (value.GetType() == typeof(VSY)) {
+						this.CreateRuleOperation = UGW.YE("CreateRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.CreateRuleOperation.WE(s, (VSY)value);
+						}
+						}
+				s.WriteEndElement();
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer whose only own child is MailboxSmtpAddress.
+	/// </summary>
+	internal class YSW : TPC<QPY> {
+		private TNW Note;
+		public YSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static YSW YE(string name, string ns) {
+			YSW binding = VE.T<YSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new YSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, QPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a tracking-report request. RecipientFilter is written through the address binding
+	/// under that element name, only when FO is non-null.
+	/// </summary>
+	internal class OSW : TPC<KPY> {
+		private TNW Note;
+			private SBC RecipientAddress;
+			private UYW AnyPropertyReference;
+		public OSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static OSW YE(string name, string ns) {
+			OSW binding = VE.T<OSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new OSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, KPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, (Enum)o.BO, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.FO != null) {
+				this.RecipientAddress = SBC.YE("RecipientFilter", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.FO);
+				}
+			ValueWriter.C(s, o.XO, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			// ReturnQueueEvents is sent only when DA is set.
+			if (o.DA) {
+				ValueWriter.C(s, o.MO, "ReturnQueueEvents", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			ValueWriter.C(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.YA != null) {
+				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (VJY value in o.YA) {
+					// A binding is fetched per property, and every property in YA is written
+					// inside a single Properties wrapper.
+					this.AnyPropertyReference = UYW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.AnyPropertyReference.WE(s, value);
+						}
+				s.WriteEndElement();
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a tracking-report search. The same address binding is reused for Sender,
+	/// PurportedSender, Recipient and FederatedDeliveryMailbox, each under its own element name and
+	/// each only when non-null. The field ends up holding whichever address binding was fetched
+	/// last.
+	/// </summary>
+	internal class ASW : TPC<UPY> {
+		private TNW Note;
+			private SBC RecipientAddress;
+			private UYW AnyPropertyReference;
+		public ASW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static ASW YE(string name, string ns) {
+			ASW binding = VE.T<ASW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new ASW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, UPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			ValueWriter.C(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, o.OA, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.AA != null) {
+				this.RecipientAddress = SBC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.AA);
+				}
+			if (o.TA != null) {
+				this.RecipientAddress = SBC.YE("PurportedSender", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.TA);
+				}
+			if (o.JA != null) {
+				this.RecipientAddress = SBC.YE("Recipient", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.JA);
+				}
+			ValueWriter.C(s, o.RA, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			// StartDateTime and EndDateTime are gated by N and Z independently, so an open-ended
+			// range is possible.
+			if (o.N) {
+				ValueWriter.C(s, o.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.Z) {
+				ValueWriter.C(s, o.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			ValueWriter.C(s, o.QA, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.KA != null) {
+				this.RecipientAddress = SBC.YE("FederatedDeliveryMailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.KA);
+				}
+			ValueWriter.C(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, o.UA, "ServerHint", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (o.YA != null) {
+				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (VJY value in o.YA) {
+					this.AnyPropertyReference = UYW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.AnyPropertyReference.WE(s, value);
+						}
+				s.WriteEndElement();
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a service-configuration request. ActingAs, RequestedConfiguration and
+	/// ConfigurationRequestDetails are each omitted when null.
+	/// </summary>
+	internal class TSW : TPC<GPY> {
+		private TNW Note;
+			private SBC RecipientAddress;
+			private GGW ConfigurationRequestDetails;
+		public TSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static TSW YE(string name, string ns) {
+			TSW binding = VE.T<TSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new TSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, GPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.GA != null) {
+				this.RecipientAddress = SBC.YE("ActingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.GA);
+				}
+			if (o.LA != null) {
+				s.WriteStartElement("m", "RequestedConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				// Each requested configuration becomes one ConfigurationName element, written from
+				// the enum value in the messages namespace.
+				foreach (ServiceConfigurationType value in o.LA) {
+					ValueWriter.C(s, (Enum)value, "ConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+						}
+				s.WriteEndElement();
+				}
+			if (o.NA != null) {
+				this.ConfigurationRequestDetails = GGW.YE("ConfigurationRequestDetails", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.ConfigurationRequestDetails.WE(s, o.NA);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for reminder actions. Each action becomes a ReminderItemAction element inside a
+	/// single ReminderItemActions wrapper.
+	/// </summary>
+	internal class JSW : TPC<LPY> {
+		private TNW Note;
+			private LGW ReminderItemAction;
+		public JSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static JSW YE(string name, string ns) {
+			JSW binding = VE.T<JSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new JSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, LPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.EA != null) {
+				s.WriteStartElement("m", "ReminderItemActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				foreach (HSY value in o.EA) {
+					this.ReminderItemAction = LGW.YE("ReminderItemAction", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.ReminderItemAction.WE(s, value);
+						}
+				s.WriteEndElement();
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a reminders request. All four children are optional and each is sent only when
+	/// its flag is set: VA for BeginTime, HA for EndTime, IA for MaxItems and FA for ReminderType.
+	/// A zero MaxItems is therefore sent only when IA is true.
+	/// </summary>
+	internal class RSW : TPC<NPY> {
+		private TNW Note;
+		public RSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static RSW YE(string name, string ns) {
+			RSW binding = VE.T<RSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new RSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, NPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.VA) {
+				ValueWriter.C(s, o.SA, "BeginTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.HA) {
+				ValueWriter.C(s, o.ZA, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.IA) {
+				ValueWriter.C(s, o.PA, "MaxItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (o.FA) {
+				ValueWriter.C(s, (Enum)o.BA, "ReminderType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer whose only own child is RoomList, omitted when XA is null.
+	/// </summary>
+	internal class QSW : TPC<EPY> {
+		private TNW Note;
+			private SBC RecipientAddress;
+		public QSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static QSW YE(string name, string ns) {
+			QSW binding = VE.T<QSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new QSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, EPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.XA != null) {
+				this.RecipientAddress = SBC.YE("RoomList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress.WE(s, o.XA);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer with no own children. Only the wrapper, when named, and the output of Note are
+	/// written.
+	/// </summary>
+	internal class KSW : TPC<SPY> {
+		private TNW Note;
+		public KSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static KSW YE(string name, string ns) {
+			KSW binding = VE.T<KSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new KSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, SPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer whose only own child is EmailAddress, omitted when MA is null.
+	/// </summary>
+	internal class USW : TPC<VPY> {
+		private TNW Note;
+			private SBC EmailAddress;
+		public USW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static USW YE(string name, string ns) {
+			USW binding = VE.T<USW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new USW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, VPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.MA != null) {
+				this.EmailAddress = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.EmailAddress.WE(s, o.MA);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer for a mailbox connection. EmailAddress is optional, while SharePointSiteUrl and State
+	/// are always passed to ValueWriter.C.
+	/// </summary>
+	internal class GSW : TPC<ZPY> {
+		private TNW Note;
+			private SBC EmailAddress;
+		public GSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static GSW YE(string name, string ns) {
+			GSW binding = VE.T<GSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new GSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, ZPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.MA != null) {
+				this.EmailAddress = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.EmailAddress.WE(s, o.MA);
+				}
+			ValueWriter.C(s, o.DT, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.C(s, (Enum)o.CT, "State", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+	/// <summary>
+	/// Writer whose only own child is UserConfiguration, omitted when WT is null.
+	/// </summary>
+	internal class LSW : TPC<HPY> {
+		private TNW Note;
+			private NOW UserConfiguration;
+		public LSW(string name, string ns) : base(name, ns) {
+			this.Note = TNW.YE(null, ns);
+		}
+		public static LSW YE(string name, string ns) {
+			LSW binding = VE.T<LSW>(ns + "/" + name);
+			if (binding == null) {
+				binding = new LSW(name, ns);
+				VE.J(binding);
+			}
+			return binding;
+		}
+		public override void WE(XmlWriter s, HPY o) {
+			if (this.ElementName != null) {
+				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+			}
+			this.Note.WE(s, o);
+			if (o.WT != null) {
+				this.UserConfiguration = NOW.YE("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.UserConfiguration.WE(s, o.WT);
+				}
+			if (this.ElementName != null) {
+				s.WriteEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,972 @@
+namespace Rebex.Exchange {
+    using System;
+    using System.Xml;
+    /// <summary>
+    /// Writes one expand-distribution-list response. The shared response parts come first, then the
+    /// paging values, then the DLExpansion child. Callers get instances through GetInstance rather
+    /// than the constructor, so each element name and namespace pair shares one writer.
+    /// </summary>
+    internal class ExpandDLResponseMessageSerializer : TPC<SUY> {
+        private GPC responseMessageSerializer;
+        private DLExpansionSerializer dlExpansionSerializer;
+        public ExpandDLResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            // The shared response writer is created with a null element name. In WE below, a null
+            // ElementName means no wrapping start or end element is written, so the values go
+            // straight into whatever element is open on the writer.
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static ExpandDLResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            ExpandDLResponseMessageSerializer serializer = VE.T<ExpandDLResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new ExpandDLResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        /// <summary>
+        /// The output order follows the order of the calls below. Moving a call reorders the XML
+        /// elements, and readers that expect a fixed sequence would then fail.
+        /// </summary>
+        public override void WE(XmlWriter writer, SUY value) {
+            // This check and the matching check before WriteEndElement must stay identical, or
+            // start and end elements become unbalanced.
+            if (ElementName != null) {
+                // The prefix comes from QPC.V for this namespace, not from a literal. The local
+                // name and namespace are the ones this instance was registered under.
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The cast makes the common response fields go first, before any type-specific
+            // element.
+            responseMessageSerializer.WE(writer, (HXW)value);
+            // Each paging value is written only when its flag is set, so an unset value leaves no
+            // element at all rather than a default such as 0 or false. These five are written in
+            // the messages namespace, unlike the types namespace that DLExpansionSerializer uses
+            // for the same names.
+            if (value.HY) {
+                ValueWriter.C(writer, value.ZY, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (value.IY) {
+                ValueWriter.C(writer, value.PY, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (value.FY) {
+                ValueWriter.C(writer, value.BY, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (value.AY) {
+                ValueWriter.C(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            if (value.MY) {
+                ValueWriter.C(writer, value.XY, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            }
+            // A null expansion writes nothing. The serializer is fetched again on every call, so
+            // the field only holds the one used last.
+            if (value.VY != null) {
+                this.dlExpansionSerializer = DLExpansionSerializer.GetInstance("DLExpansion", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.dlExpansionSerializer.WE(writer, value.VY);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a DLExpansion element: optional paging values in the types namespace, then one
+    /// Mailbox element per member.
+    /// </summary>
+    internal class DLExpansionSerializer : TPC<VUY> {
+        private SBC mailboxSerializer;
+        public DLExpansionSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static DLExpansionSerializer GetInstance(string elementName, string xmlNamespace) {
+            DLExpansionSerializer serializer = VE.T<DLExpansionSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new DLExpansionSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, VUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The bool flags gate each value, so only values marked as present are written.
+            if (value.O) {
+                ValueWriter.C(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.T) {
+                ValueWriter.C(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.R) {
+                ValueWriter.C(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.U) {
+                ValueWriter.C(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.N) {
+                ValueWriter.C(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            // A null member list writes no Mailbox elements. An empty list does the same.
+            if (value.D != null) {
+                foreach (BDY item in value.D) {
+                    // Only items whose runtime type is exactly BDY are written. Instances of a
+                    // subclass are skipped without any error. A null item would throw at GetType.
+                    if (item.GetType() == typeof(BDY)) {
+                        mailboxSerializer = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        mailboxSerializer.WE(writer, item);
+                    }
+                }
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a GetUMPrompt response: the common response fields followed by AudioData.
+    /// </summary>
+    internal class GetUMPromptResponseMessageSerializer : TPC<ZUY> {
+        private GPC responseMessageSerializer;
+        public GetUMPromptResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static GetUMPromptResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            GetUMPromptResponseMessageSerializer serializer = VE.T<GetUMPromptResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GetUMPromptResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, ZUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            // AudioData is written without a presence check. What happens for a null value is left
+            // to ValueWriter.C.
+            ValueWriter.C(writer, value.DO, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a GetUMPromptNames response with an optional PromptNames list.
+    /// </summary>
+    internal class GetUMPromptNamesResponseMessageSerializer : TPC<HUY> {
+        private GPC responseMessageSerializer;
+        public GetUMPromptNamesResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static GetUMPromptNamesResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            GetUMPromptNamesResponseMessageSerializer serializer = VE.T<GetUMPromptNamesResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GetUMPromptNamesResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, HUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            // A non-null but empty list still writes an empty PromptNames element. Only null omits
+            // it.
+            if (value.CO != null) {
+                // The wrapper uses the literal prefix "m" and the messages namespace. Each entry
+                // inside it is a String element in the types namespace.
+                writer.WriteStartElement("m", "PromptNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (string item in value.CO) {
+                    ValueWriter.C(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes only the common response fields. The create response has no type-specific content
+    /// here.
+    /// </summary>
+    internal class CreateUMPromptResponseMessageSerializer : TPC<PUY> {
+        private GPC responseMessageSerializer;
+        public CreateUMPromptResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static CreateUMPromptResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            CreateUMPromptResponseMessageSerializer serializer = VE.T<CreateUMPromptResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new CreateUMPromptResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, PUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes only the common response fields, the same shape as the create-prompt response.
+    /// </summary>
+    internal class DeleteUMPromptsResponseMessageSerializer : TPC<IUY> {
+        private GPC responseMessageSerializer;
+        public DeleteUMPromptsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static DeleteUMPromptsResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            DeleteUMPromptsResponseMessageSerializer serializer = VE.T<DeleteUMPromptsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new DeleteUMPromptsResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, IUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes only the common response fields for a disconnected call.
+    /// </summary>
+    internal class DisconnectPhoneCallResponseMessageSerializer : TPC<BUY> {
+        private GPC responseMessageSerializer;
+        public DisconnectPhoneCallResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static DisconnectPhoneCallResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            DisconnectPhoneCallResponseMessageSerializer serializer = VE.T<DisconnectPhoneCallResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new DisconnectPhoneCallResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, BUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a phone call information response: the common fields, then an optional
+    /// PhoneCallInformation child.
+    /// </summary>
+    internal class GetPhoneCallInformationResponseMessageSerializer : TPC<FUY> {
+        private GPC responseMessageSerializer;
+        private PhoneCallInformationSerializer phoneCallInformationSerializer;
+        public GetPhoneCallInformationResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static GetPhoneCallInformationResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            GetPhoneCallInformationResponseMessageSerializer serializer = VE.T<GetPhoneCallInformationResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GetPhoneCallInformationResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, FUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            // A null value omits the whole PhoneCallInformation element.
+            if (value.WO != null) {
+                phoneCallInformationSerializer = PhoneCallInformationSerializer.GetInstance("PhoneCallInformation", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                phoneCallInformationSerializer.WE(writer, value.WO);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes the state of a call. The two enum values and the response text are always written.
+    /// The response code appears only when its flag is set.
+    /// </summary>
+    internal class PhoneCallInformationSerializer : TPC<XUY> {
+        public PhoneCallInformationSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static PhoneCallInformationSerializer GetInstance(string elementName, string xmlNamespace) {
+            PhoneCallInformationSerializer serializer = VE.T<PhoneCallInformationSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new PhoneCallInformationSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, XUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // The cast to Enum picks the enum form of ValueWriter.C rather than a numeric one.
+            ValueWriter.C(writer, (Enum)value.D, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, (Enum)value.C, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "SIPResponseText", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // The response code is a value that needs a separate presence flag, so the flag, not
+            // the value, decides whether the element is written.
+            if (value.T) {
+                ValueWriter.C(writer, value.A, "SIPResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a play-on-phone response with an optional PhoneCallId child.
+    /// </summary>
+    internal class PlayOnPhoneResponseMessageSerializer : TPC<MUY> {
+        private GPC responseMessageSerializer;
+        private PhoneCallIdSerializer phoneCallIdSerializer;
+        public PlayOnPhoneResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static PlayOnPhoneResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            PlayOnPhoneResponseMessageSerializer serializer = VE.T<PlayOnPhoneResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new PlayOnPhoneResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, MUY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (value.YO != null) {
+                this.phoneCallIdSerializer = PhoneCallIdSerializer.GetInstance("PhoneCallId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.phoneCallIdSerializer.WE(writer, value.YO);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a PhoneCallId element holding a single Id value. Id goes through the JPC.C form of
+    /// ValueWriter.C, the same form the paging values use, rather than JPC.D.
+    /// </summary>
+    internal class PhoneCallIdSerializer : TPC<DGY> {
+        public PhoneCallIdSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static PhoneCallIdSerializer GetInstance(string elementName, string xmlNamespace) {
+            PhoneCallIdSerializer serializer = VE.T<PhoneCallIdSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new PhoneCallIdSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, DGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes one mail tips response: the common fields and an optional MailTips child. This is
+    /// also the per-recipient writer used inside GetMailTipsResponseMessageSerializer.
+    /// </summary>
+    internal class MailTipsResponseMessageSerializer : TPC<CGY> {
+        private GPC responseMessageSerializer;
+        private MailTipsSerializer mailTipsSerializer;
+        public MailTipsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static MailTipsResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            MailTipsResponseMessageSerializer serializer = VE.T<MailTipsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new MailTipsResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, CGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (value.OO != null) {
+                this.mailTipsSerializer = MailTipsSerializer.GetInstance("MailTips", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.mailTipsSerializer.WE(writer, value.OO);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes the mail tips of one recipient. RecipientAddress and OutOfOffice are written when
+    /// they are not null. PendingMailTips and CustomMailTip are always written. Every other value
+    /// depends on its own flag.
+    /// </summary>
+    internal class MailTipsSerializer : TPC<WGY> {
+        private SBC mailboxSerializer;
+        private OutOfOfficeMailTipSerializer outOfOfficeSerializer;
+        public MailTipsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static MailTipsSerializer GetInstance(string elementName, string xmlNamespace) {
+            MailTipsSerializer serializer = VE.T<MailTipsSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new MailTipsSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, WGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.D != null) {
+                // RecipientAddress is written through the SBC writer, the same writer used for
+                // Mailbox elements elsewhere, only under another element name.
+                mailboxSerializer = SBC.YE("RecipientAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+                mailboxSerializer.WE(writer, value.D);
+            }
+            // PendingMailTips is written on every call, even when no other tip is present.
+            ValueWriter.C(writer, (Enum)value.C, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.O != null) {
+                this.outOfOfficeSerializer = OutOfOfficeMailTipSerializer.GetInstance("OutOfOffice", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.outOfOfficeSerializer.WE(writer, value.O);
+            }
+            // Each flag and value pair is separate. Setting a value without its flag drops that
+            // element from the output.
+            if (value.T) {
+                ValueWriter.C(writer, value.A, "MailboxFull", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, value.J, "CustomMailTip", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.Q) {
+                ValueWriter.C(writer, value.R, "TotalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.L) {
+                ValueWriter.C(writer, value.U, "ExternalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.V) {
+                ValueWriter.C(writer, value.N, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.I) {
+                ValueWriter.C(writer, value.Z, "DeliveryRestricted", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.M) {
+                ValueWriter.C(writer, value.B, "IsModerated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.WC) {
+                ValueWriter.C(writer, value.DC, "InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (value.OC) {
+                ValueWriter.C(writer, value.YC, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes the OutOfOffice tip. Both children are optional, so an instance with both null
+    /// produces an empty OutOfOffice element.
+    /// </summary>
+    internal class OutOfOfficeMailTipSerializer : TPC<YGY> {
+        private ReplyBodySerializer replyBodySerializer;
+        private DurationSerializer durationSerializer;
+        public OutOfOfficeMailTipSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static OutOfOfficeMailTipSerializer GetInstance(string elementName, string xmlNamespace) {
+            OutOfOfficeMailTipSerializer serializer = VE.T<OutOfOfficeMailTipSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new OutOfOfficeMailTipSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, YGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.D != null) {
+                this.replyBodySerializer = ReplyBodySerializer.GetInstance("ReplyBody", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.replyBodySerializer.WE(writer, value.D);
+            }
+            if (value.C != null) {
+                this.durationSerializer = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.durationSerializer.WE(writer, value.C);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a ReplyBody as lang followed by Message. lang uses the JPC.C form of ValueWriter.C
+    /// and Message uses JPC.D.
+    /// </summary>
+    internal class ReplyBodySerializer : TPC<OGY> {
+        public ReplyBodySerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static ReplyBodySerializer GetInstance(string elementName, string xmlNamespace) {
+            ReplyBodySerializer serializer = VE.T<ReplyBodySerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new ReplyBodySerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, OGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.C, "lang", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.C(writer, value.D, "Message", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a Duration as StartTime then EndTime, both unconditionally and in that fixed order.
+    /// </summary>
+    internal class DurationSerializer : TPC<AGY> {
+        public DurationSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static DurationSerializer GetInstance(string elementName, string xmlNamespace) {
+            DurationSerializer serializer = VE.T<DurationSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new DurationSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, AGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a GetMailTips response: the common fields, then a ResponseMessages list with one
+    /// entry per recipient.
+    /// </summary>
+    internal class GetMailTipsResponseMessageSerializer : TPC<TGY> {
+        private GPC responseMessageSerializer;
+        private MailTipsResponseMessageSerializer mailTipsResponseSerializer;
+        public GetMailTipsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static GetMailTipsResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            GetMailTipsResponseMessageSerializer serializer = VE.T<GetMailTipsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GetMailTipsResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, TGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            // A null list omits ResponseMessages. An empty list writes an empty wrapper.
+            if (value.SW != null) {
+                writer.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (CGY item in value.SW) {
+                    // The per-recipient writer is registered under an empty element name, which is
+                    // not the same as null. The ElementName != null check in
+                    // MailTipsResponseMessageSerializer.WE therefore passes for it.
+                    mailTipsResponseSerializer = MailTipsResponseMessageSerializer.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                    mailTipsResponseSerializer.WE(writer, item);
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a password expiration response: the common fields, then PasswordExpirationDate, which
+    /// has no presence check.
+    /// </summary>
+    internal class GetPasswordExpirationDateResponseMessageSerializer : TPC<JGY> {
+        private GPC responseMessageSerializer;
+        public GetPasswordExpirationDateResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static GetPasswordExpirationDateResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            GetPasswordExpirationDateResponseMessageSerializer serializer = VE.T<GetPasswordExpirationDateResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GetPasswordExpirationDateResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, JGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            ValueWriter.C(writer, value.AO, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a ResolveNames response with an optional ResolutionSet child.
+    /// </summary>
+    internal class ResolveNamesResponseMessageSerializer : TPC<RGY> {
+        private GPC responseMessageSerializer;
+        private ResolutionSetSerializer resolutionSetSerializer;
+        public ResolveNamesResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static ResolveNamesResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            ResolveNamesResponseMessageSerializer serializer = VE.T<ResolveNamesResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new ResolveNamesResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, RGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (value.TO != null) {
+                resolutionSetSerializer = ResolutionSetSerializer.GetInstance("ResolutionSet", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                resolutionSetSerializer.WE(writer, value.TO);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a ResolutionSet: the paging values in the types namespace, then one Resolution per
+    /// entry.
+    /// </summary>
+    internal class ResolutionSetSerializer : TPC<QGY> {
+        private ResolutionSerializer resolutionSerializer;
+        public ResolutionSetSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static ResolutionSetSerializer GetInstance(string elementName, string xmlNamespace) {
+            ResolutionSetSerializer serializer = VE.T<ResolutionSetSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new ResolutionSetSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, QGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.O) {
+                ValueWriter.C(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.T) {
+                ValueWriter.C(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.R) {
+                ValueWriter.C(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.U) {
+                ValueWriter.C(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.N) {
+                ValueWriter.C(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.D != null) {
+                foreach (KGY item in value.D) {
+                    // Only entries whose type is exactly KGY are written. Subclass instances are
+                    // skipped, and a null entry would throw at GetType.
+                    if (item.GetType() == typeof(KGY)) {
+                        resolutionSerializer = ResolutionSerializer.GetInstance("Resolution", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        resolutionSerializer.WE(writer, item);
+                    }
+                }
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes one Resolution. Mailbox comes before Contact, and each one is skipped when it is
+    /// null.
+    /// </summary>
+    internal class ResolutionSerializer : TPC<KGY> {
+        private SBC mailboxSerializer;
+        private DDW contactSerializer;
+        public ResolutionSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static ResolutionSerializer GetInstance(string elementName, string xmlNamespace) {
+            ResolutionSerializer serializer = VE.T<ResolutionSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new ResolutionSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, KGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.D != null) {
+                mailboxSerializer = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                mailboxSerializer.WE(writer, value.D);
+            }
+            if (value.C != null) {
+                contactSerializer = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                contactSerializer.WE(writer, value.C);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a client access token response with an optional Token child.
+    /// </summary>
+    internal class GetClientAccessTokenResponseMessageSerializer : TPC<UGY> {
+        private GPC responseMessageSerializer;
+        private ClientAccessTokenSerializer tokenSerializer;
+        public GetClientAccessTokenResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static GetClientAccessTokenResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            GetClientAccessTokenResponseMessageSerializer serializer = VE.T<GetClientAccessTokenResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GetClientAccessTokenResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, UGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (value.JO != null) {
+                this.tokenSerializer = ClientAccessTokenSerializer.GetInstance("Token", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.tokenSerializer.WE(writer, value.JO);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a token's four values in a fixed order: Id, TokenType, TokenValue, TTL. None of them
+    /// has a presence check.
+    /// </summary>
+    internal class ClientAccessTokenSerializer : TPC<GGY> {
+        public ClientAccessTokenSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static ClientAccessTokenSerializer GetInstance(string elementName, string xmlNamespace) {
+            ClientAccessTokenSerializer serializer = VE.T<ClientAccessTokenSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new ClientAccessTokenSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, GGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, (Enum)value.C, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.O, "TokenValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, value.A, "TTL", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a FindItem response: the common fields, then an optional RootFolder, then an optional
+    /// HighlightTerms list.
+    /// </summary>
+    internal class FindItemResponseMessageSerializer : TPC<LGY> {
+        private GPC responseMessageSerializer;
+        private FindItemParentSerializer rootFolderSerializer;
+        private GRW termSerializer;
+        public FindItemResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+        }
+        public static FindItemResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
+            FindItemResponseMessageSerializer serializer = VE.T<FindItemResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new FindItemResponseMessageSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, LGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            responseMessageSerializer.WE(writer, (HXW)value);
+            if (value.RO != null) {
+                this.rootFolderSerializer = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.rootFolderSerializer.WE(writer, value.RO);
+            }
+            // A non-null empty term list still writes an empty HighlightTerms element.
+            if (value.QO != null) {
+                writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                foreach (ZGY item in value.QO) {
+                    termSerializer = GRW.YE("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    termSerializer.WE(writer, item);
+                }
+                writer.WriteEndElement();
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes the RootFolder of a FindItem result: the paging values, then either Groups or Items,
+    /// chosen by the exact runtime type of the content.
+    /// </summary>
+    internal class FindItemParentSerializer : TPC<NGY> {
+        private GroupsSerializer groupsSerializer;
+        private URW itemsSerializer;
+        public FindItemParentSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static FindItemParentSerializer GetInstance(string elementName, string xmlNamespace) {
+            FindItemParentSerializer serializer = VE.T<FindItemParentSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new FindItemParentSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, NGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.O) {
+                ValueWriter.C(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.T) {
+                ValueWriter.C(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.R) {
+                ValueWriter.C(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.U) {
+                ValueWriter.C(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            if (value.N) {
+                ValueWriter.C(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            }
+            // The two type checks are independent and compare exact types. Content of any other
+            // type, including a subclass of either one, writes nothing after the paging values.
+            if (value.D != null) {
+                if (value.D.GetType() == typeof(EGY)) {
+                    groupsSerializer = GroupsSerializer.GetInstance("Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    groupsSerializer.WE(writer, (EGY)value.D);
+                }
+                if (value.D.GetType() == typeof(VGY)) {
+                    this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemsSerializer.WE(writer, (VGY)value.D);
+                }
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes the Groups element, with one GroupedItems child per group whose type is exactly SGY.
+    /// </summary>
+    internal class GroupsSerializer : TPC<EGY> {
+        private GroupedItemsSerializer groupedItemsSerializer;
+        public GroupsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static GroupsSerializer GetInstance(string elementName, string xmlNamespace) {
+            GroupsSerializer serializer = VE.T<GroupsSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GroupsSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, EGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if (value.D != null) {
+                foreach (SGY item in value.D) {
+                    if (item.GetType() == typeof(SGY)) {
+                        this.groupedItemsSerializer = GroupedItemsSerializer.GetInstance("GroupedItems", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.groupedItemsSerializer.WE(writer, item);
+                    }
+                }
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes one group: GroupIndex is always written first, then an Items element when the item
+    /// list is not null.
+    /// </summary>
+    internal class GroupedItemsSerializer : TPC<SGY> {
+        private URW itemsSerializer;
+        public GroupedItemsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
+        }
+        public static GroupedItemsSerializer GetInstance(string elementName, string xmlNamespace) {
+            GroupedItemsSerializer serializer = VE.T<GroupedItemsSerializer>(xmlNamespace + "/" + elementName);
+            if (serializer == null) {
+                serializer = new GroupedItemsSerializer(elementName, xmlNamespace);
+                VE.J(serializer);
+            }
+            return serializer;
+        }
+        public override void WE(XmlWriter writer, SGY value) {
+            if (ElementName != null) {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, value.D, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (value.C != null) {
+                this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemsSerializer.WE(writer, value.C);
+            }
+            if (ElementName != null) {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

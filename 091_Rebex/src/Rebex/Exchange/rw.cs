@@ -1,0 +1,1146 @@
+using System;
+using System.Xml;
+namespace Rebex.Exchange
+{
+    /// <summary>
+    /// Writes a collection of mailbox items. Each element is written under the element name that
+    /// matches its exact runtime type.
+    /// </summary>
+    internal class URW : TPC<VGY>
+    {
+        DXC messageWriter;
+        PCW distributionListWriter;
+        QDW meetingRequestWriter;
+        TDW meetingMessageWriter;
+        VXC calendarItemWriter;
+        JDW meetingCancellationWriter;
+        UDW postItemWriter;
+        GDW taskWriter;
+        DDW contactWriter;
+        MFC itemWriter;
+        RDW meetingResponseWriter;
+        public URW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+        }
+        /// <summary>
+        /// Returns the cached writer for this name and namespace. The cache key is the namespace, a
+        /// slash, then the name, so one writer instance is shared by every caller asking for the
+        /// same pair. A null name gives the key "namespace/", which is how the unwrapped base
+        /// writers are shared.
+        /// </summary>
+        public static URW YE(String elementName, String elementNamespace)
+        {
+            URW w;
+            w = VE.T<URW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new URW(elementName, elementNamespace);
+                // The new writer is registered before it is returned, so later calls with the same
+                // pair get this instance instead of building another.
+                VE.J(w);
+                return w;
+            }
+        }
+        /// <summary>
+        /// When ElementName is null, no wrapping element is written and the fields go straight into
+        /// whatever element the caller has open. The base writers are created this way so that
+        /// their fields merge into the derived element.
+        /// </summary>
+        public override void WE(XmlWriter writer, VGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            // A null array writes nothing inside the wrapper. An empty array still produces the
+            // wrapper element with no children.
+            if ((obj.D != null))
+            {
+                for (int i = 0; (i < obj.D.Length); i = (i + 1))
+                {
+                    // Dispatch compares the exact runtime type, not assignability. An element
+                    // whose type is a subclass of one of these types, or any other unlisted type,
+                    // is skipped silently. A null element throws here. Because the types are
+                    // distinct, at most one branch runs per element even though the checks are not
+                    // chained with else.
+                    if ((obj.D[i].GetType() == typeof(TWY)))
+                    {
+                        // The writer is fetched from the shared cache on every element. The field
+                        // only holds the last writer fetched and carries no state between calls.
+                        this.messageWriter = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.messageWriter.WE(writer, ((TWY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(DTY)))
+                    {
+                        this.distributionListWriter = PCW.YE("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distributionListWriter.WE(writer, ((DTY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(EOY)))
+                    {
+                        this.meetingRequestWriter = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingRequestWriter.WE(writer, ((EOY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(GOY)))
+                    {
+                        this.meetingMessageWriter = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingMessageWriter.WE(writer, ((GOY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(FWY)))
+                    {
+                        this.calendarItemWriter = VXC.YE("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.calendarItemWriter.WE(writer, ((FWY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(LOY)))
+                    {
+                        this.meetingCancellationWriter = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingCancellationWriter.WE(writer, ((LOY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(VOY)))
+                    {
+                        this.postItemWriter = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.postItemWriter.WE(writer, ((VOY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(ZOY)))
+                    {
+                        this.taskWriter = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.taskWriter.WE(writer, ((ZOY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(TOY)))
+                    {
+                        this.contactWriter = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.contactWriter.WE(writer, ((TOY)(obj.D[i])));
+                    }
+                    if ((obj.D[i].GetType() == typeof(AWY)))
+                    {
+                        this.itemWriter = MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        // This branch passes the element without a cast, which fits because this
+                        // is the exact base item type.
+                        this.itemWriter.WE(writer, obj.D[i]);
+                    }
+                    if ((obj.D[i].GetType() == typeof(NOY)))
+                    {
+                        this.meetingResponseWriter = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.meetingResponseWriter.WE(writer, ((NOY)(obj.D[i])));
+                    }
+                }
+            }
+            // The end element is guarded by the same test as the start element, so a nameless
+            // writer never closes an element it did not open.
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a two-field term as Scope then Value. The order of these calls sets the child order
+    /// in the output.
+    /// </summary>
+    internal class GRW : TPC<ZGY>
+    {
+        public GRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+        }
+        public static GRW YE(String elementName, String elementNamespace)
+        {
+            GRW w;
+            w = VE.T<GRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new GRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, ZGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, obj.D, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a response whose common fields come first, followed by the group list and the photo
+    /// URL.
+    /// </summary>
+    internal class LRW : TPC<HGY>
+    {
+        GPC baseWriter;
+        NRW groupWriter;
+        public LRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            // The base writer has no element name, so its fields are written inline as the first
+            // children of this element. It must run before any field of this type to keep the
+            // child order.
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static LRW YE(String elementName, String elementNamespace)
+        {
+            LRW w;
+            w = VE.T<LRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new LRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, HGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.KO != null))
+            {
+                // The wrapper uses the fixed prefix "m" and the messages namespace whatever this
+                // writer's own namespace is. A null list omits the wrapper; an empty list writes
+                // an empty one.
+                writer.WriteStartElement("m", "Groups", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < obj.KO.Length); i = (i + 1))
+                {
+                    this.groupWriter = NRW.YE("Group", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.groupWriter.WE(writer, obj.KO[i]);
+                }
+                writer.WriteEndElement();
+            }
+            ValueWriter.C(writer, obj.UO, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a group entry. Value-type fields are written only when their companion boolean is
+    /// set, so an unset field is left out rather than written as its default value.
+    /// </summary>
+    internal class NRW : TPC<PGY>
+    {
+        public NRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+        }
+        public static NRW YE(String elementName, String elementNamespace)
+        {
+            NRW w;
+            w = VE.T<NRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new NRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, PGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, obj.D, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.C, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.A, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // GroupType is emitted only when J is true. A false J omits the element even if T
+            // holds a value.
+            if (obj.J)
+            {
+                ValueWriter.C(writer, obj.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, obj.R, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            // IsMember, IsPinned and JoinDate each follow the same rule, gated by U, N and Z
+            // respectively.
+            if (obj.U)
+            {
+                ValueWriter.C(writer, obj.Q, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.N)
+            {
+                ValueWriter.C(writer, obj.L, "IsPinned", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.Z)
+            {
+                ValueWriter.C(writer, obj.V, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            ValueWriter.C(writer, obj.I, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.B, "PeopleUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.M, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.DC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a response that carries one optional persona after the common fields.
+    /// </summary>
+    internal class ERW : TPC<IGY>
+    {
+        GPC baseWriter;
+        GBC personaWriter;
+        public ERW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static ERW YE(String elementName, String elementNamespace)
+        {
+            ERW w;
+            w = VE.T<ERW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new ERW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, IGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.QC != null))
+            {
+                // The single persona here is written in the messages namespace. The personas
+                // inside the People list further down are written in the types namespace, so the
+                // two calls fetch different cached writers.
+                this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.personaWriter.WE(writer, obj.QC);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a response holding a list of personas and optional paging counters.
+    /// </summary>
+    internal class SRW : TPC<BGY>
+    {
+        GPC baseWriter;
+        GBC personaWriter;
+        public SRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static SRW YE(String elementName, String elementNamespace)
+        {
+            SRW w;
+            w = VE.T<SRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new SRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, BGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.GO != null))
+            {
+                writer.WriteStartElement("m", "People", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < obj.GO.Length); i = (i + 1))
+                {
+                    this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.personaWriter.WE(writer, obj.GO[i]);
+                }
+                writer.WriteEndElement();
+            }
+            // Each counter is written only when its flag is set. This keeps a genuine zero
+            // distinct from a counter that was not supplied.
+            if (obj.NO)
+            {
+                ValueWriter.C(writer, obj.LO, "TotalNumberOfPeopleInView", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if (obj.SO)
+            {
+                ValueWriter.C(writer, obj.EO, "FirstMatchingRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if (obj.ZO)
+            {
+                ValueWriter.C(writer, obj.VO, "FirstLoadedRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a conversation view response: the common fields, then Conversations, HighlightTerms,
+    /// and the optional totals, in that order.
+    /// </summary>
+    internal class VRW : TPC<FGY>
+    {
+        GPC baseWriter;
+        ZRW conversationWriter;
+        GRW termWriter;
+        public VRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static VRW YE(String elementName, String elementNamespace)
+        {
+            VRW w;
+            w = VE.T<VRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new VRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, FGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.HO != null))
+            {
+                writer.WriteStartElement("m", "Conversations", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < obj.HO.Length); i = (i + 1))
+                {
+                    this.conversationWriter = ZRW.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.conversationWriter.WE(writer, obj.HO[i]);
+                }
+                writer.WriteEndElement();
+            }
+            // A null term list omits HighlightTerms; an empty list writes the element with no
+            // children.
+            if (obj.QO != null)
+            {
+                writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < obj.QO.Length); i = (i + 1))
+                {
+                    this.termWriter = GRW.YE("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.termWriter.WE(writer, obj.QO[i]);
+                }
+                writer.WriteEndElement();
+            }
+            if (obj.IO)
+            {
+                ValueWriter.C(writer, obj.PO, "TotalConversationsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if (obj.FO)
+            {
+                ValueWriter.C(writer, obj.BO, "IndexedOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes one conversation. Reference-typed fields are left out when null, and value-typed
+    /// fields are left out when their flag is false. The calls run in the order the elements must
+    /// appear.
+    /// </summary>
+    internal class ZRW : TPC<XGY>
+    {
+        ZPC itemIdWriter;
+        HPC recurringMasterItemIdWriter;
+        XPC recurringMasterItemIdRangesWriter;
+        PPC occurrenceItemIdWriter;
+        public ZRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+        }
+        public static ZRW YE(String elementName, String elementNamespace)
+        {
+            ZRW w;
+            w = VE.T<ZRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new ZRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, XGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            if ((obj.D != null))
+            {
+                // The same field is used for ConversationId and for ItemId entries below. Each
+                // call fetches the writer for its own element name, so reusing the field does not
+                // mix the two names.
+                this.itemIdWriter = ZPC.YE("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemIdWriter.WE(writer, obj.D);
+            }
+            ValueWriter.C(writer, obj.C, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((obj.O != null))
+            {
+                // Each string list becomes a wrapper with the fixed prefix "t" and one String
+                // child per entry. The entries are passed on unchanged, so a null entry is handled
+                // however ValueWriter.C treats null.
+                writer.WriteStartElement("t", "UniqueRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.O.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.O[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.A != null))
+            {
+                writer.WriteStartElement("t", "GlobalUniqueRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.A.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.A[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.T != null))
+            {
+                writer.WriteStartElement("t", "UniqueUnreadSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.T.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.T[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.J != null))
+            {
+                writer.WriteStartElement("t", "GlobalUniqueUnreadSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.J.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.J[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.R != null))
+            {
+                writer.WriteStartElement("t", "UniqueSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.R.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.R[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.Q != null))
+            {
+                writer.WriteStartElement("t", "GlobalUniqueSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.Q.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.Q[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            // Each of the paired plain and Global counters has its own flag, so either can be
+            // present without the other.
+            if (obj.L)
+            {
+                ValueWriter.C(writer, obj.U, "LastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.V)
+            {
+                ValueWriter.C(writer, obj.N, "GlobalLastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((obj.Z != null))
+            {
+                writer.WriteStartElement("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.Z.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.Z[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.I != null))
+            {
+                writer.WriteStartElement("t", "GlobalCategories", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.I.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.I[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if (obj.M)
+            {
+                ValueWriter.C(writer, obj.B, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.WC)
+            {
+                ValueWriter.C(writer, obj.DC, "GlobalFlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.OC)
+            {
+                ValueWriter.C(writer, obj.YC, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.TC)
+            {
+                ValueWriter.C(writer, obj.AC, "GlobalHasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.RC)
+            {
+                ValueWriter.C(writer, obj.JC, "MessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.KC)
+            {
+                ValueWriter.C(writer, obj.QC, "GlobalMessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.GC)
+            {
+                ValueWriter.C(writer, obj.UC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.NC)
+            {
+                ValueWriter.C(writer, obj.LC, "GlobalUnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.SC)
+            {
+                ValueWriter.C(writer, obj.EC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.ZC)
+            {
+                ValueWriter.C(writer, obj.VC, "GlobalSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((obj.HC != null))
+            {
+                // Item classes are written as ItemClass children rather than String children.
+                writer.WriteStartElement("t", "ItemClasses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.HC.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.HC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.PC != null))
+            {
+                writer.WriteStartElement("t", "GlobalItemClasses", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.PC.Length); i = (i + 1))
+                {
+                    ValueWriter.C(writer, obj.PC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                }
+                writer.WriteEndElement();
+            }
+            if (obj.BC)
+            {
+                ValueWriter.C(writer, obj.IC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.XC)
+            {
+                ValueWriter.C(writer, obj.FC, "GlobalImportance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // Each id entry is dispatched on its exact runtime type, as with the items collection.
+            // An entry of any other type, or a subclass of one of these types, produces no output
+            // inside ItemIds.
+            if (obj.MC != null)
+            {
+                writer.WriteStartElement("t", "ItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.MC.Length); i = (i + 1))
+                {
+                    if ((obj.MC[i].GetType() == typeof(DMW)))
+                    {
+                        this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.WE(writer, ((DMW)(obj.MC[i])));
+                    }
+                    if ((obj.MC[i].GetType() == typeof(AMW)))
+                    {
+                        this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.WE(writer, ((AMW)(obj.MC[i])));
+                    }
+                    if ((obj.MC[i].GetType() == typeof(MXW)))
+                    {
+                        this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdWriter.WE(writer, ((MXW)(obj.MC[i])));
+                    }
+                    if ((obj.MC[i].GetType() == typeof(CMW)))
+                    {
+                        this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.WE(writer, ((CMW)(obj.MC[i])));
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            // The checks run in a different order than in ItemIds. Since the type matches are
+            // exclusive, the order does not affect the output.
+            if ((obj.DW != null))
+            {
+                writer.WriteStartElement("t", "GlobalItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.DW.Length); i = (i + 1))
+                {
+                    if ((obj.DW[i].GetType() == typeof(AMW)))
+                    {
+                        this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.WE(writer, ((AMW)(obj.DW[i])));
+                    }
+                    if ((obj.DW[i].GetType() == typeof(MXW)))
+                    {
+                        this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdWriter.WE(writer, ((MXW)(obj.DW[i])));
+                    }
+                    if ((obj.DW[i].GetType() == typeof(CMW)))
+                    {
+                        this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.WE(writer, ((CMW)(obj.DW[i])));
+                    }
+                    if ((obj.DW[i].GetType() == typeof(DMW)))
+                    {
+                        this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.WE(writer, ((DMW)(obj.DW[i])));
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (obj.WW)
+            {
+                ValueWriter.C(writer, obj.CW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // InstanceKey and Preview have no flag and are written whenever ValueWriter.C writes
+            // them.
+            ValueWriter.C(writer, obj.YW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.C(writer, obj.OW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if (obj.TW)
+            {
+                ValueWriter.C(writer, obj.AW, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.RW)
+            {
+                ValueWriter.C(writer, obj.JW, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.KW)
+            {
+                ValueWriter.C(writer, obj.QW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.GW)
+            {
+                ValueWriter.C(writer, obj.UW, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.NW)
+            {
+                ValueWriter.C(writer, obj.LW, "GlobalIconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            // DraftItemIds uses the same exact-type dispatch as the other id lists.
+            if ((obj.EW != null))
+            {
+                writer.WriteStartElement("t", "DraftItemIds", "http://schemas.microsoft.com/exchange/services/2006/types");
+                for (int i = 0; (i < obj.EW.Length); i = (i + 1))
+                {
+                    if ((obj.EW[i].GetType() == typeof(AMW)))
+                    {
+                        this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdRangesWriter.WE(writer, ((AMW)(obj.EW[i])));
+                    }
+                    if ((obj.EW[i].GetType() == typeof(CMW)))
+                    {
+                        this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.occurrenceItemIdWriter.WE(writer, ((CMW)(obj.EW[i])));
+                    }
+                    if ((obj.EW[i].GetType() == typeof(MXW)))
+                    {
+                        this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdWriter.WE(writer, ((MXW)(obj.EW[i])));
+                    }
+                    if ((obj.EW[i].GetType() == typeof(DMW)))
+                    {
+                        this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.recurringMasterItemIdWriter.WE(writer, ((DMW)(obj.EW[i])));
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if (obj.VW)
+            {
+                ValueWriter.C(writer, obj.SW, "HasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if (obj.HW)
+            {
+                ValueWriter.C(writer, obj.ZW, "GlobalHasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a response with an optional root item id, which follows the common fields.
+    /// </summary>
+    internal class HRW : TPC<MGY>
+    {
+        GPC baseWriter;
+        IPC rootItemIdWriter;
+        public HRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static HRW YE(String elementName, String elementNamespace)
+        {
+            HRW w;
+            w = VE.T<HRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new HRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, MGY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.XO != null))
+            {
+                this.rootItemIdWriter = IPC.YE("RootItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.rootItemIdWriter.WE(writer, obj.XO);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes an attachment response. File and item attachments are chosen by exact runtime type,
+    /// and any other attachment type is dropped from the list.
+    /// </summary>
+    internal class PRW : TPC<DLY>
+    {
+        GPC baseWriter;
+        NXC fileAttachmentWriter;
+        SXC itemAttachmentWriter;
+        public PRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static PRW YE(String elementName, String elementNamespace)
+        {
+            PRW w;
+            w = VE.T<PRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new PRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, DLY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.MO != null))
+            {
+                writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < obj.MO.Length); i = (i + 1))
+                {
+                    if ((obj.MO[i].GetType() == typeof(PWY)))
+                    {
+                        this.fileAttachmentWriter = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.fileAttachmentWriter.WE(writer, ((PWY)(obj.MO[i])));
+                    }
+                    if ((obj.MO[i].GetType() == typeof(BWY)))
+                    {
+                        this.itemAttachmentWriter = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemAttachmentWriter.WE(writer, ((BWY)(obj.MO[i])));
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a response whose items are nested in an Items element in the messages namespace.
+    /// </summary>
+    internal class IRW : TPC<CLY>
+    {
+        GPC baseWriter;
+        URW itemsWriter;
+        public IRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static IRW YE(String elementName, String elementNamespace)
+        {
+            IRW w;
+            w = VE.T<IRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new IRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, CLY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.DA != null))
+            {
+                this.itemsWriter = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemsWriter.WE(writer, obj.DA);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Extends the items response. The unwrapped IRW base writes the common fields and Items first,
+    /// then this writer adds Attachments and ConflictResults.
+    /// </summary>
+    internal class BRW : TPC<WLY>
+    {
+        IRW baseWriter;
+        SXC itemAttachmentWriter;
+        NXC fileAttachmentWriter;
+        FRW conflictResultsWriter;
+        public BRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            // The base writer is an unwrapped IRW, not GPC, so the Items element comes before
+            // Attachments in the output.
+            this.baseWriter = IRW.YE(null, elementNamespace);
+        }
+        public static BRW YE(String elementName, String elementNamespace)
+        {
+            BRW w;
+            w = VE.T<BRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new BRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, WLY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.MO != null))
+            {
+                writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                for (int i = 0; (i < obj.MO.Length); i = (i + 1))
+                {
+                    if ((obj.MO[i].GetType() == typeof(BWY)))
+                    {
+                        this.itemAttachmentWriter = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemAttachmentWriter.WE(writer, ((BWY)(obj.MO[i])));
+                    }
+                    if ((obj.MO[i].GetType() == typeof(PWY)))
+                    {
+                        this.fileAttachmentWriter = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.fileAttachmentWriter.WE(writer, ((PWY)(obj.MO[i])));
+                    }
+                }
+                writer.WriteEndElement();
+            }
+            if ((obj.WA != null))
+            {
+                this.conflictResultsWriter = FRW.YE("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.conflictResultsWriter.WE(writer, obj.WA);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a conflict result holding only its Count.
+    /// </summary>
+    internal class FRW : TPC<YLY>
+    {
+        public FRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+        }
+        public static FRW YE(String elementName, String elementNamespace)
+        {
+            FRW w;
+            w = VE.T<FRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new FRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, YLY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            ValueWriter.C(writer, obj.D, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Extends the items response with an optional ConflictResults element, written after Items.
+    /// </summary>
+    internal class XRW : TPC<OLY>
+    {
+        IRW baseWriter;
+        FRW conflictResultsWriter;
+        public XRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = IRW.YE(null, elementNamespace);
+        }
+        public static XRW YE(String elementName, String elementNamespace)
+        {
+            XRW w;
+            w = VE.T<XRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new XRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, OLY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.WA != null))
+            {
+                this.conflictResultsWriter = FRW.YE("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.conflictResultsWriter.WE(writer, obj.WA);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+    /// <summary>
+    /// Writes a folder response: the common fields, then an optional RootFolder element.
+    /// </summary>
+    internal class MRW : TPC<ALY>
+    {
+        GPC baseWriter;
+        DQW rootFolderWriter;
+        public MRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
+        {
+            this.baseWriter = GPC.YE(null, elementNamespace);
+        }
+        public static MRW YE(String elementName, String elementNamespace)
+        {
+            MRW w;
+            w = VE.T<MRW>(elementNamespace + "/" + elementName);
+            if (w != null)
+            {
+                return w;
+            }
+            else
+            {
+                w = new MRW(elementName, elementNamespace);
+                VE.J(w);
+                return w;
+            }
+        }
+        public override void WE(XmlWriter writer, ALY obj)
+        {
+            if ((ElementName != null))
+            {
+                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+            }
+            this.baseWriter.WE(writer, obj);
+            if ((obj.RO != null))
+            {
+                this.rootFolderWriter = DQW.YE("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.rootFolderWriter.WE(writer, obj.RO);
+            }
+            if ((ElementName != null))
+            {
+                writer.WriteEndElement();
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Rebex.IO.Compression
+{
+    /// <summary>
+    /// Two members, D = 0 and C = 1; D is the default.
+    /// </summary>
+    internal enum L
+    {
+        D,
+        C
+    }
+}

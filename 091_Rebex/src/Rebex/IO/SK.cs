@@ -1,0 +1,7 @@
+namespace Rebex.IO
+{
+    internal interface SK
+    {
+        void MW(ZK D);
+    }
+}

@@ -1,0 +1,397 @@
+using System.Collections;
+using System.Runtime.Serialization;
+using System;
+
+namespace Rebex.Mime.Headers
+{
+	/// <summary>
+	/// Represents an underlying collection for a list of extended header items.
+	/// </summary>
+	/// <threadsafety instance="false"/>
+	[Serializable]
+#if !NET_1_0
+	[System.Runtime.InteropServices.ComVisible(false)]
+#endif
+	abstract public class HeaderValueCollection : ICollection, IHeader, WRO, RA, IDeserializationCallback
+	{
+		/// <summary>
+		/// serializer holding the state of the collection
+		/// </summary>
+		private SafeSerializer _serializer;
+
+
+		/// <summary>
+		/// list of the header values
+		/// </summary>
+		[NonSerialized]
+		private ArrayList _list
+				;
+
+		/// <summary>
+		/// Determines whether the specified type is the item type or derives from it.
+		/// </summary>
+		internal bool DI(Type type)
+		{
+			if (type == _itemType)
+				return true;
+
+			return type.IsSubclassOf(_itemType);
+		}
+
+		[NonSerialized]
+		private Type _itemType
+				;
+
+		/// <summary>
+		/// Gets the type of the items.
+		/// </summary>
+		internal Type ItemType
+		{
+			get { return _itemType; }
+		}
+
+		// list proxy
+		[NonSerialized]
+		private HeaderValueCollection.TRO _listproxy
+				;
+		internal HeaderValueCollection.TRO CI()
+		{
+			return _listproxy;
+		}
+
+		// read-only flag
+		[NonSerialized]
+		private bool _lisvosProxy; 
+
+		bool WRO.QU
+		{
+			get { return _lisvosProxy; }
+			set { _lisvosProxy = value; }
+		}
+
+		[NonSerialized]
+		long modificationCount
+				;
+
+		long WRO.TU
+		{
+			get { return modificationCount; }
+		}
+
+		internal HeaderValueCollection(Type type)
+		{
+			this._serializer = new SafeSerializer(this);
+			this._list = new ArrayList();
+			this._itemType = type;
+		}
+
+		#region ISerializable Members
+
+		void IDeserializationCallback.OnDeserialization(object sender)
+		{
+			_serializer = _serializer.R(this);
+		}
+
+		void RA.FK(SafeSerializer info)
+		{
+			this.FK(info);
+		}
+
+
+
+		void RA.XK(SafeSerializer info)
+		{
+			this.XK(info);
+		}
+
+		internal virtual void FK(SafeSerializer info)
+		{
+			info.N("list", _list);
+			info.N("itemType", _itemType);
+		}
+
+		internal virtual void XK(SafeSerializer info)
+		{
+			this._list = (ArrayList)info.V("list", typeof(ArrayList));
+			this._itemType = (Type)info.V("itemType", typeof(Type));
+		}
+
+		#endregion
+
+		#region ICollection Members
+
+		/// <summary>
+		/// Gets the number of elements actually contained in the IList.
+		/// </summary>
+		/// <value>The count.</value>
+		public int Count
+		{
+			get
+			{
+				// proxy
+				if (_listproxy != null)
+					return _listproxy.R;
+
+				return _list.Count;
+			}
+		}
+
+		/// <summary>
+		/// Clears this instance.
+		/// </summary>
+		public void Clear()
+		{
+			if (_lisvosProxy)
+				throw new MimeException("Cannot change read-only message.", MimeExceptionStatus.OperationError);
+
+			// proxy
+			if (_listproxy != null)
+				_listproxy.L();
+			else
+				_list.Clear();
+
+			this.modificationCount++;
+		}
+
+		/// <summary>
+		/// Removes the value from this mail message.
+		/// </summary>
+		/// <param name="index">The index.</param>
+		/// <exception cref="MimeException">The message is read-only.</exception>
+		public void RemoveAt(int index)
+		{
+			if (this._lisvosProxy)
+				throw new MimeException("Cannot change read-only message.", MimeExceptionStatus.OperationError);
+
+			// proxy
+			if (_listproxy != null)
+				_listproxy.U(index);
+			else
+				_list.RemoveAt(index);
+
+			this.modificationCount++;
+		}
+
+		/// <summary>
+		/// Adds the value to the end of this mail message.
+		/// </summary>
+		/// <param name="value">The value.</param>
+		/// <returns>The index in the PropertyCollectionBase.</returns>
+		internal int ZL(object value)
+		{
+			if (value == null)
+				throw new ArgumentNullException("value");
+
+			if (!_itemType.IsInstanceOfType(value))
+				throw new ArgumentException("Invalid argument type.", nameof(value));
+			if (_lisvosProxy)
+				throw new MimeException("Cannot change read-only message.", MimeExceptionStatus.OperationError);
+
+			int res;
+
+			// proxy
+			if (_listproxy != null) {
+				res = _listproxy.Q(value);
+			}
+			else
+				res = _list.Add(value);
+
+
+			this.modificationCount++;
+			return res;
+		}
+
+		/// <summary>
+		/// Gets or sets the value at the specified index.
+		/// </summary>
+		/// <value>The value.</value>
+		internal object this[int index]
+		{
+			get
+			{
+				// proxy
+				if (_listproxy != null)
+					return _listproxy[index];
+
+				return _list[index];
+			}
+			set
+			{
+				if (value == null)
+					throw new ArgumentNullException(nameof(value));
+				if (!_itemType.IsInstanceOfType(value))
+					throw new ArgumentException("Invalid argument type.", nameof(value));
+				if (_lisvosProxy)
+					throw new MimeException("Cannot change read-only message.", MimeExceptionStatus.OperationError);
+
+				// proxy
+				if (_listproxy != null)
+					_listproxy[index] = value;
+				else
+					_list[index] = value;
+
+				this.modificationCount++;
+			}
+		}
+
+		/// <summary>
+		/// Adds the range.
+		/// </summary>
+		/// <param name="collection">The collection.</param>
+		public virtual void AddRange(ICollection collection)
+		{
+			if (collection == null)
+				throw new ArgumentNullException(nameof(collection));
+
+			foreach (var o in collection) {
+				if (o == null)
+					throw new ArgumentException("Null item is present in the collection.", nameof(collection));
+				if (!_itemType.IsInstanceOfType(o))
+					throw new ArgumentException("Invalid item type in the collection.", nameof(collection));
+			}
+
+			if (_lisvosProxy)
+				throw new MimeException("Cannot change read-only message.", MimeExceptionStatus.OperationError);
+
+			this.modificationCount++;
+
+			// proxy
+			if (_listproxy != null) {
+				ArrayList list2 = new ArrayList();
+
+				foreach (object o in collection)
+					list2.Add(o);
+
+				foreach (object o in list2)
+					ZL(o);
+
+				return;
+			}
+
+			// nonproxy
+			_list.AddRange(collection);
+		}
+
+		// for initialization only!!!
+		internal void WI() => modificationCount = 0;
+
+		#endregion
+
+		#region Proxy
+
+		internal void YI(HeaderValueCollection.TRO p)
+		{
+			// proxy is nullable
+			_listproxy = p;
+		}
+
+		internal bool IsProxied
+		{
+			get
+			{
+				return !(this._listproxy == null);
+			}
+		}
+
+		// internal only!
+		internal abstract class TRO : IEnumerable
+		{
+			[System.Runtime.CompilerServices.IndexerName("N")]
+			abstract public object this[int index]
+			{
+				get;
+				set;
+			}
+
+			abstract public int R
+			{
+				get;
+			}
+
+			abstract public int Q(object value);
+			abstract public void U(int index);
+			abstract public void L();
+
+			abstract public IEnumerator GetEnumerator();
+		}
+
+
+
+		#endregion
+
+		#region IEnumerable Members
+
+		public virtual IEnumerator GetEnumerator()
+		{
+			if (_listproxy != null)
+				return _listproxy.GetEnumerator();
+
+			return _list.GetEnumerator();
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Gets a value indicating whether the <see cref="HeaderValueCollection"/> is synchronized (thread-safe).
+		/// </summary>
+		/// <value>
+		/// true if the <see cref="IList"/> is synchronized; otherwise, false.
+		/// </value>
+		public bool IsSynchronized
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Copies the elements of the <see cref="HeaderValueCollection"/> to an array, starting at a particular array index.
+		/// </summary>
+		/// <param name="array">The one-dimensional array that is the destination of the elements copied from <see cref="HeaderValueCollection"/>. The array must have zero-based indexing.</param>
+		/// <param name="index">The zero-based index in array at which copying begins.</param>
+		public void CopyTo(System.Array array, int index)
+		{
+			if (array == null)
+				throw new ArgumentNullException(nameof(array));
+
+			if (_listproxy != null) {
+				var size = Count;
+				for (int i = 0; i < size; i++)
+					array.SetValue(this[i], index + i);
+
+				return;
+			}
+
+			_list.CopyTo(array, index);
+		}
+
+		/// <summary>
+		/// Returns a copy of this header collection.
+		/// </summary>
+		public IHeader Clone()
+		{
+			var coll = (HeaderValueCollection)Activator.CreateInstance(GetType());
+
+			var size = Count;
+			for (int i = 0; i < size; i++)
+				coll.ZL(((IHeader)this[i]).Clone());
+
+			coll.modificationCount = modificationCount;
+
+			return coll;
+		}
+
+		/// <summary>
+		/// Gets an object that can be used to synchronize access to the <see cref="HeaderValueCollection"/>.
+		/// </summary>
+		/// <value>An object that can be used to synchronize access to the <see cref="HeaderValueCollection"/>.</value>
+		public object SyncRoot
+		{
+			get { return _list.SyncRoot; }
+		}
+
+		/// <summary>
+		/// Encodes header collection.
+		/// </summary>
+		/// <param name="writer">The writer.</param>
+		public abstract void Encode(System.IO.TextWriter writer);
+	}
+}

@@ -1,0 +1,16 @@
+using System.Runtime.InteropServices;
+
+namespace Rebex.Mime
+{
+	/// <summary>
+	/// UnspecifiedError is 0, so an unset status equals UnspecifiedError.
+	/// </summary>
+	[ComVisible(false)]
+	public enum MimeExceptionStatus
+	{
+		UnspecifiedError,
+		MessageParserError,
+		HeaderParserError,
+		OperationError
+	}
+}

@@ -1,0 +1,1798 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security;
+using System.Threading.Tasks;
+using Rebex;
+using Rebex.Exchange;
+using Rebex.Security.Certificates;
+using Rebex.Mime;
+using Rebex.Mail;
+using Rebex.Threading;
+
+namespace Rebex.Net
+{
+	/// <summary>
+	/// Represents the <b>Exchange Web Service</b> (<b>EWS</b>) client. Provides synchronous
+	/// and asynchronous methods for access, configuration, logging and so on.
+	/// </summary>
+	public partial class Ews : NetworkSession, RVO, IDisposable
+	{
+		/// <summary>
+		/// Deletes item identified by specified <paramref name="itemId"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item to delete.</param>
+		/// <param name="deleteMode">Value that specifies whether the deleted item
+		///		should be recoverable.</param>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public void DeleteItem(EwsItemId itemId, EwsDeleteMode deleteMode)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			CU();
+
+			DeleteItemCore(itemId, deleteMode);
+		}
+
+		/// <summary>
+		/// Core methods hold only the server exchange inside WG and skip argument checks; the
+		/// public wrapper and the async dispatcher both call them, so validation belongs in the
+		/// callers.
+		/// </summary>
+		private void DeleteItemCore(EwsItemId itemId, EwsDeleteMode deleteMode)
+		{
+			WG(
+				"DeleteItem",
+				() =>
+				{
+					var response = TP(itemId, deleteMode);
+
+					// The method returns nothing, so the Boolean from RunResponseReturnBoolean is
+					// discarded.
+					return RunResponseReturnBoolean(response, "DeleteItem");
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Copies item with specified <paramref name="itemId"/> into folder with specified
+		/// <paramref name="folderId"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item to copy.</param>
+		/// <param name="folderId">ID of folder where item should be copied.</param>
+		/// <returns>ID of new item copy.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="folderId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public EwsItemId CopyItem(EwsItemId itemId, EwsFolderId folderId)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			CU();
+
+			return CopyItemCore(itemId, folderId);
+		}
+
+		private EwsItemId CopyItemCore(EwsItemId itemId, EwsFolderId folderId)
+		{
+			return WG(
+				"CopyItem",
+				() =>
+				{
+					var response = TR(itemId, folderId);
+
+					// Only the first returned ID is used, because a single item is copied.
+					return RunResponseForIds(response, "CopyItem", DefaultShapeNamesType.IdOnly)[0];
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Moves item with specified <paramref name="itemId"/> into folder with
+		/// specified <paramref name="folderId"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item to move.</param>
+		/// <param name="folderId">ID of folder where item should be moved.</param>
+		/// <returns>ID of moved item in new location.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="folderId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public EwsItemId MoveItem(EwsItemId itemId, EwsFolderId folderId)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			CU();
+
+			return MoveItemCore(itemId, folderId);
+		}
+
+		private EwsItemId MoveItemCore(EwsItemId itemId, EwsFolderId folderId)
+		{
+			return WG(
+				"MoveItem",
+				() =>
+				{
+					var response = TT(itemId, folderId);
+
+					return RunResponseForIds(response, "MoveItem", DefaultShapeNamesType.IdOnly)[0];
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Exports specified item.
+		/// </summary>
+		/// <remarks>
+		/// This method works on Exchange 2010 SP1 or later servers only.
+		/// </remarks>
+		/// <param name="itemId">ID of item to export.</param>
+		/// <returns>Exported data.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public byte[] ExportItem(EwsItemId itemId)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			CU();
+
+			// The version check comes after CU so that U.ExchangeVersion reflects the connected
+			// server.
+			if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
+				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ExportItem' action.", EwsExceptionStatus.OperationFailure);
+
+			return ExportItemCore(itemId);
+		}
+
+		/// <summary>
+		/// Takes the MIME content of the first exported item from the response. First throws if no
+		/// export message or item comes back.
+		/// </summary>
+		private byte[] ExportItemCore(EwsItemId itemId)
+		{
+			return WG(
+				"ExportItem",
+				() =>
+				{
+					var response = TU(itemId);
+
+					return response.ResponseMessages.Items.OfType<ExportItemsResponseMessageType>()
+						.SelectMany(m => m.Items)
+						.OfType<ItemInfoType>()
+						.Select(i => i.Item.MimeContent.Value)
+						.First();
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Imports item.
+		/// </summary>
+		/// <remarks>
+		/// This method works on Exchange 2010 SP1 or later servers only.
+		/// </remarks>
+		/// <param name="folderId">ID of folder to import data to.</param>
+		/// <param name="itemData">Data to import.</param>
+		/// <returns>Item path and identification number.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="folderId"/> or <paramref name="itemData"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException"><paramref name="itemData"/> is empty.</exception>
+		[EQ]
+		public EwsItemId ImportItem(EwsFolderId folderId, byte[] itemData)
+		{
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			if (itemData == null)
+				throw new ArgumentNullException("itemData");
+
+			// Empty data is rejected on the client rather than being sent to the server.
+			if (itemData.Length == 0)
+				throw new ArgumentException("Missing data to import.", "itemData");
+
+			CU();
+
+			if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
+				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ImportItem' action.", EwsExceptionStatus.OperationFailure);
+
+			return ImportItemCore(folderId, itemData);
+		}
+
+		/// <summary>
+		/// Unlike the other Core methods, this one checks the response shape strictly: exactly one
+		/// response message and one item, a success code, and an ID with both Id and ChangeKey set.
+		/// </summary>
+		private EwsItemId ImportItemCore(EwsFolderId folderId, byte[] itemData)
+		{
+			return WG(
+				"ImportItem",
+				() =>
+				{
+					var response = X(folderId, itemData);
+
+					// The same message is used when the single response is of the wrong type.
+					if (response.ResponseMessages.Items.Length != 1)
+						throw new EwsException("Received unexpected number of responses.");
+
+					var itemInfoResponseMessage = response.ResponseMessages.Items[0] as ItemInfoResponseMessageType;
+
+					if (itemInfoResponseMessage == null)
+						throw new EwsException("Received unexpected number of responses.");
+
+					if (itemInfoResponseMessage.ResponseCode != ResponseCodeType.NoError)
+						throw new EwsException("The operation has failed", itemInfoResponseMessage.ResponseCode);
+
+					ItemIdType itemIdType;
+
+					if (itemInfoResponseMessage.Items.Length != 1)
+						throw new EwsException("Received unexpected number of items.");
+
+					// The imported item can come back as either a plain or a meeting message; any
+					// other item type is rejected.
+					var messageType = itemInfoResponseMessage.Items[0] as MessageType;
+
+					if (messageType != null)
+					{
+						itemIdType = messageType.ItemId;
+					}
+					else
+					{
+						var meetingMessageType = itemInfoResponseMessage.Items[0] as MeetingMessageType;
+
+						if (meetingMessageType == null)
+							throw new EwsException("Received unexpected item in response.");
+
+						itemIdType = meetingMessageType.ItemId;
+					}
+
+					// Both parts of the ID are required so that the returned EwsItemId can be used
+					// for later calls.
+					Validator.AssertRequiredAttr("ItemId.Id", itemIdType.Id);
+					Validator.AssertRequiredAttr("ItemId.ChangeKey", itemIdType.ChangeKey);
+
+					return EwsEntityConverter.Convert(itemIdType);
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Creates a copy of folder identified by <paramref name="folderId"/> in folder
+		/// <paramref name="targetFolderId"/>.
+		/// </summary>
+		/// <param name="folderId">ID of folder to copy.</param>
+		/// <param name="targetFolderId">ID of folder, in which a copy of folder
+		///		identified by <paramref name="folderId"/> will be created.</param>
+		/// <returns>ID of copy of folder identified by <paramref name="folderId"/> in
+		///		folder identified by <paramref name="targetFolderId"/>.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="folderId"/> or <paramref name="targetFolderId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public EwsFolderId CopyFolder(EwsFolderId folderId,
+			EwsFolderId targetFolderId)
+		{
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			if (targetFolderId == null)
+				throw new ArgumentNullException("targetFolderId");
+
+			CU();
+
+			return CopyFolderCore(folderId, targetFolderId);
+		}
+
+		private EwsFolderId CopyFolderCore(EwsFolderId folderId, EwsFolderId targetFolderId)
+		{
+			return WG(
+				"CopyFolder",
+				() =>
+				{
+					var response = KU(folderId, targetFolderId);
+
+					// The first folder in the first response message is taken; the 'as' cast
+					// yields null instead of throwing if that entry is not an EwsFolderId.
+					EwsFolderId newFolderId = ((FolderInfoResponseMessageType)response.ResponseMessages.Items[0]).Folders[0] as EwsFolderId;
+
+					return newFolderId;
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Creates a new folder with specified <paramref name="folderName"/>
+		/// in specified parent folder identified by <paramref name="parentId"/>.
+		/// </summary>
+		/// <param name="parentId">ID of parent folder.</param>
+		/// <param name="folderName">Name of new folder.</param>
+		/// <returns>ID of newly created folder.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="parentId"/> or <paramref name="folderName"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException"><paramref name="folderName"/> is empty.</exception>
+		[EQ]
+		public EwsFolderId CreateFolder(EwsFolderId parentId,
+			String folderName)
+		{
+			if (parentId == null)
+				throw new ArgumentNullException("parentId");
+
+			if (folderName == null)
+				throw new ArgumentNullException("folderName");
+
+			// Only the exact empty string is rejected; a name made of whitespace passes through to
+			// the server.
+			if (folderName == String.Empty)
+				throw new ArgumentException("Folder name cannot be empty.", "folderName");
+
+			CU();
+
+			return CreateFolderCore(parentId, folderName);
+		}
+
+		private EwsFolderId CreateFolderCore(EwsFolderId parentId, String folderName)
+		{
+			return WG(
+				"CreateFolder",
+				() =>
+				{
+					var response = CreateFolderRequest(parentId, folderName);
+
+					return ((FolderInfoResponseMessageType)response.ResponseMessages.Items[0]).Folders[0] as EwsFolderId;
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Deletes folder specified by <paramref name="folderId"/> and all nested sub-folders.
+		/// </summary>
+		/// <param name="folderId">ID of folder to delete.</param>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="folderId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public void DeleteFolder(EwsFolderId folderId)
+		{
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			CU();
+
+			DeleteFolderCore(folderId);
+		}
+
+		private void DeleteFolderCore(EwsFolderId folderId)
+		{
+			WG(
+				"DeleteFolder",
+				() =>
+				{
+					var response = RS(folderId);
+
+					return RunResponseReturnBoolean(response, "DeleteFolder");
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Deletes content of folder identified by <paramref name="folderId"/>.
+		/// </summary>
+		/// <param name="folderId">ID of folder to empty.</param>
+		/// <param name="deleteSubfolders">Value that specifies whether
+		///		subfolders should be deleted (recursively).</param>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="folderId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public void DeleteFolderContent(EwsFolderId folderId,
+			EwsDeleteScope deleteSubfolders)
+		{
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			CU();
+
+			// Emptying a folder has the same minimum server version as export and import.
+			if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
+				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'DeleteFolderContent' action.", EwsExceptionStatus.OperationFailure);
+
+			DeleteFolderContentCore(folderId, deleteSubfolders);
+		}
+
+		private void DeleteFolderContentCore(EwsFolderId folderId, EwsDeleteScope deleteSubfolders)
+		{
+			WG(
+				"DeleteFolderContent",
+				() =>
+				{
+					var response = EmptyFolderRequest(folderId, deleteSubfolders);
+
+					return RunResponseReturnBoolean(response, "DeleteFolderContent");
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Moves folder specified by <paramref name="folderId"/> to a new
+		/// location specified by <paramref name="targetFolderId"/>.
+		/// </summary>
+		/// <param name="folderId">ID of folder to move.</param>
+		/// <param name="targetFolderId">ID of folder that should be the new
+		///		parent of moved folder.</param>
+		/// <returns>New moved folder ID.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="folderId"/> or <paramref name="targetFolderId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public EwsFolderId MoveFolder(EwsFolderId folderId,
+			EwsFolderId targetFolderId)
+		{
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			if (targetFolderId == null)
+				throw new ArgumentNullException("targetFolderId");
+
+			CU();
+
+			return MoveFolderCore(folderId, targetFolderId);
+		}
+
+		private EwsFolderId MoveFolderCore(EwsFolderId folderId, EwsFolderId targetFolderId)
+		{
+			return WG(
+				"MoveFolder",
+				() =>
+				{
+					var response = d(folderId, targetFolderId);
+
+					EwsFolderId newFolderId = ((FolderInfoResponseMessageType)response.ResponseMessages.Items[0]).Folders[0] as EwsFolderId;
+
+					return newFolderId;
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Adds attachment to item identified by specified <paramref name="itemId"/> from
+		/// specified <paramref name="filePath"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="filePath">Path to file to attach.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="filePath"/> is <see langword="null"/>.</exception>
+		/// <exception cref="UriFormatException"><paramref name="filePath"/> has invalid format.</exception>
+		/// <exception cref="ArgumentException"><paramref name="filePath"/> is empty.</exception>
+		/// <exception cref="ArgumentException"><paramref name="filePath"/> does not exist.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId,
+			String filePath)
+		{
+			return AddAttachment(itemId, filePath, "application/octet-stream");
+		}
+
+		/// <summary>
+		/// Adds attachment to item identified by specified <paramref name="itemId"/> from
+		/// specified <paramref name="filePath"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="filePath">Path to file to attach.</param>
+		/// <param name="contentType">Attachment content type.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="filePath"/> is <see langword="null"/>.</exception>
+		/// <exception cref="UriFormatException"><paramref name="filePath"/> has invalid format.</exception>
+		/// <exception cref="ArgumentException"><paramref name="filePath"/> is empty.</exception>
+		/// <exception cref="ArgumentException"><paramref name="filePath"/> does not exist.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId,
+			String filePath, String contentType)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (filePath == null)
+				throw new ArgumentNullException("filePath");
+
+			if (filePath == String.Empty)
+				throw new ArgumentException("File path cannot be empty.", "filePath");
+
+			// The file must exist when this call is made; UU below reads it into memory before the
+			// request is sent.
+			if (!File.Exists(filePath))
+				throw new ArgumentException("File could not be found.");
+
+			// A null or empty content type falls back to application/octet-stream, the same
+			// default that the shorter overload passes.
+			if (String.IsNullOrEmpty(contentType))
+				contentType = "application/octet-stream";
+
+			CU();
+
+			// Only the file name, not the full path, becomes the attachment name; for example
+			// "C:\\data\\a.txt" is attached as "a.txt".
+			return AddAttachmentCore(itemId, Path.GetFileName(filePath), UU(filePath), contentType);
+		}
+
+		/// <summary>
+		/// Adds attachment to item identified by specified <paramref name="itemId"/> from
+		/// specified <paramref name="input"/> stream.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="name">Name attribute of <paramref name="input"/> attachment.</param>
+		/// <param name="input">Content of the attachment. Content type is set to application/octet-stream.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/>, <paramref name="input"/> or <paramref name="name"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException">Argument <paramref name="input"/> cannot be read.</exception>
+		/// <exception cref="ArgumentException">Argument <paramref name="name"/> is empty.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId,
+			String name, Stream input)
+		{
+			return AddAttachment(itemId, name, input, "application/octet-stream");
+		}
+
+		/// <summary>
+		/// Adds attachment to item identified by specified <paramref name="itemId"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="name">Name attribute of <paramref name="input"/> attachment.</param>
+		/// <param name="input">Content of the attachment.</param>
+		/// <param name="contentType">Attachment content type.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/>, <paramref name="input"/> or <paramref name="name"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException">Argument <paramref name="input"/> cannot be read.</exception>
+		/// <exception cref="ArgumentException">Argument <paramref name="name"/> is empty.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId,
+			String name, Stream input, String contentType)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (input == null)
+				throw new ArgumentNullException("input");
+
+			// The readability check runs before the name checks, so a bad stream is reported
+			// first.
+			if (!input.CanRead)
+				throw new ArgumentException("Stream is not readable.", "input");
+
+			if (name == null)
+				throw new ArgumentNullException("name");
+
+			if (name == String.Empty)
+				throw new ArgumentException("Name of the attachment cannot be empty.", "name");
+
+			if (String.IsNullOrEmpty(contentType))
+				contentType = "application/octet-stream";
+
+			CU();
+
+			// GU reads the stream into a byte array before the request, so the stream position
+			// afterwards follows from that read.
+			return AddAttachmentCore(itemId, name, GU(input), contentType);
+		}
+
+		private EwsAttachmentId AddAttachmentCore(EwsItemId itemId, String name, byte[] content, String contentType)
+		{
+			return WG(
+				"AddAttachment",
+				() =>
+				{
+					var response = a(itemId, name, content, contentType);
+
+					return u(response);
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Creates new attachment in item identified by <paramref name="itemId"/> with content of
+		/// specified mail <paramref name="message"/>. Subject of mail message is used for creation
+		/// of name.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="message">Mail message to attach.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="message"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException"><paramref name="message"/> has no subject.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId, MimeMessage message)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (message == null)
+				throw new ArgumentNullException("message");
+
+			// The subject is required because it serves as the attachment name.
+			if (message.Subject == null || message.Subject == String.Empty)
+				throw new ArgumentException("Mail subject cannot be empty.");
+
+			CU();
+
+			return AddAttachmentCore(itemId, message);
+		}
+
+		private EwsAttachmentId AddAttachmentCore(EwsItemId itemId, MimeMessage message)
+		{
+			return WG(
+				"AddAttachment",
+				() =>
+				{
+					var response = b(itemId, message);
+
+					return x(response);
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Creates new attachment in item identified by <paramref name="itemId"/> with content of
+		/// specified mail <paramref name="mail"/>. Subject of mail message is used for creation
+		/// of name.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="mail">Mail message to attach.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="mail"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException"><paramref name="mail"/> has no subject.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId, MailMessage mail)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (mail == null)
+				throw new ArgumentNullException("mail");
+
+			if (mail.Subject == null || mail.Subject == String.Empty)
+				throw new ArgumentException("Mail subject cannot be empty.");
+
+			CU();
+
+			// The message is serialized to bytes at once and sent as MIME content, with the
+			// subject as the name.
+			return AddMimeAttachmentCore(itemId, mail.Subject, mail.ToByteArray());
+		}
+
+		/// <summary>
+		/// Creates new attachment in item identified by <paramref name="itemId"/> with specified
+		/// mime content.
+		/// </summary>
+		/// <param name="itemId">ID of item in whose folder new attachment will be added.</param>
+		/// <param name="name">Name of attachment.</param>
+		/// <param name="mimeContent">Mime conent to attach.</param>
+		/// <returns>ID of created attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/>, <paramref name="name"/> or <paramref name="mimeContent"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException">Argument <paramref name="name"/> is empty.</exception>
+		/// <exception cref="ArgumentException">Argument <paramref name="mimeContent"/> is empty.</exception>
+		[EQ]
+		public EwsAttachmentId AddAttachment(EwsItemId itemId, String name, byte[] mimeContent)
+		{
+			if ( itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if ( name == null)
+				throw new ArgumentNullException("name");
+
+			if ( name == String.Empty)
+				throw new ArgumentException("Name of the attachment cannot be empty.", "name");
+
+			if (mimeContent == null)
+				throw new ArgumentNullException("mimeContent");
+
+			if (mimeContent.Length == 0)
+				throw new ArgumentException("Mime content cannot be empty.", "mimeContent");
+
+			CU();
+
+			return AddMimeAttachmentCore(itemId, name, mimeContent);
+		}
+
+		private EwsAttachmentId AddMimeAttachmentCore(EwsItemId itemId, String name, byte[] mimeContent)
+		{
+			return WG(
+				"AddAttachment",
+				() =>
+				{
+					var response = a(itemId, name, mimeContent);
+
+					return y(response);
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Gets attachment identified by <paramref name="attachmentId"/>.
+		/// </summary>
+		/// <param name="attachmentId">Attachment ID.</param>
+		/// <returns>Got attachment.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="attachmentId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public Attachment GetAttachment(EwsAttachmentId attachmentId)
+		{
+			if ( attachmentId == null)
+				throw new ArgumentNullException("attachmentId");
+
+			CU();
+
+			return GetAttachmentCore(attachmentId);
+		}
+
+		private Attachment GetAttachmentCore(EwsAttachmentId attachmentId)
+		{
+			return WG(
+				"GetAttachment",
+				() =>
+				{
+					var response = GetAttachmentRequest(attachmentId);
+
+					// The 'as' cast yields null for an unexpected response type, and the Length
+					// access then throws NullReferenceException rather than EwsException.
+					AttachmentInfoResponseMessageType attachmentResponse = response.ResponseMessages.Items[0] as AttachmentInfoResponseMessageType;
+
+					if (attachmentResponse.Attachments.Length != 1)
+						throw new EwsException("Received unexpected number of attachments in response.");
+
+					AttachmentType attachment = attachmentResponse.Attachments[0];
+
+					// The stream only feeds CreateFromStream; disposing it after return relies on
+					// the attachment having read its content during that call.
+					using (var attachmentContentStream = new MemoryStream((byte[]) attachment.Item))
+					{
+						var returnAttachment = Attachment.CreateFromStream(attachmentContentStream, null);
+
+						returnAttachment.Name = attachment.Name;
+
+						// A missing content type becomes application/octet-stream, matching the
+						// default used when adding attachments.
+						if (string.IsNullOrEmpty(attachment.ContentType))
+						{
+							returnAttachment.MIMEType = new MIMEType("application", "octet-stream");
+						}
+						else
+						{
+							returnAttachment.MIMEType = new MIMEType(attachment.ContentType);
+						}
+
+						returnAttachment.ContentDisposition = attachment.IsInline
+							? ContentDisposition.Inline
+							: ContentDisposition.Attachment;
+
+						return returnAttachment;
+					}
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Deletes attachment with specified <paramref name="attachmentId"/>.
+		/// </summary>
+		/// <param name="attachmentId">ID of attachment to delete.</param>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="attachmentId"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public void DeleteAttachment(EwsAttachmentId attachmentId)
+		{
+			if ( attachmentId == null)
+				throw new ArgumentNullException("attachmentId");
+
+			CU();
+
+			DeleteAttachmentCore(attachmentId);
+		}
+
+		private void DeleteAttachmentCore(EwsAttachmentId attachmentId)
+		{
+			WG(
+				"DeleteAttachment",
+				() =>
+				{
+					var response = TU(attachmentId);
+
+					return RunResponseReturnBoolean(response, "DeleteAttachment");
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Resolves given name and returns a set of matching <see cref="EwsResolvedName"/> structures.
+		/// </summary>
+		/// <param name="name">The name to resolve.</param>
+		/// <returns>
+		/// Set of <see cref="EwsResolvedName"/> structures containing all matches found.
+		/// </returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="name"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException"><paramref name="name"/> is empty.</exception>
+		[EQ]
+		public IList<EwsResolvedName> ResolveNames(String name)
+		{
+			if (name == null)
+				throw new ArgumentNullException("name");
+
+			if (name == String.Empty)
+				throw new ArgumentException("Name to resolve cannot be empty.", "name");
+
+			CU();
+
+			return ResolveNamesCore(name);
+		}
+
+		private IList<EwsResolvedName> ResolveNamesCore(String name)
+		{
+			return WG(
+				"ResolveNames",
+				() =>
+				{
+					var response = ResolveNamesRequest(name);
+
+					var resolveNamesResponseMessageType = (ResolveNamesResponseMessageType)response.ResponseMessages.Items[0];
+
+					// An empty resolution set gives an empty list; a null ResolutionSet makes
+					// Select throw.
+					return resolveNamesResponseMessageType.ResolutionSet.Select(e => new EwsResolvedName(e)).ToList();
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Renames folder specified by <paramref name="folderId"/> to following name <paramref name="newName"/>.
+		/// </summary>
+		/// <param name="folderId">ID of folder that should be renamed.</param>
+		/// <param name="newName">New name of folder.</param>
+		/// <returns>New (renamed) folder ID.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="folderId"/> or <paramref name="newName"/> is <see langword="null"/>.</exception>
+		/// <exception cref="ArgumentException"><paramref name="newName"/> is empty.</exception>
+		[EQ]
+		public EwsFolderId RenameFolder(EwsFolderId folderId, String newName)
+		{
+			if (folderId == null)
+				throw new ArgumentNullException("folderId");
+
+			if (newName == null)
+				throw new ArgumentNullException("newName");
+
+			if (newName == String.Empty)
+				throw new ArgumentException("Folder name cannot be empty.", "newName");
+
+			CU();
+
+			return RenameFolderCore(folderId, newName);
+		}
+
+		private EwsFolderId RenameFolderCore(EwsFolderId folderId, String newName)
+		{
+			return WG(
+				"RenameFolder",
+				() =>
+				{
+					var response = H(folderId, newName);
+
+					return ((FolderInfoResponseMessageType)response.ResponseMessages.Items[0]).Folders[0] as EwsFolderId;
+
+				}, kw.D);
+		}
+
+		/// <summary>
+		/// Updates item identified by <paramref name="itemId"/> with specified
+		/// <paramref name="metadata"/>.
+		/// </summary>
+		/// <param name="itemId">ID of item to update.</param>
+		/// <param name="metadata">Metadata to be set on item.</param>
+		/// <returns>Updated item id.</returns>
+		/// <exception cref="EwsException">EWS error occurred.</exception>
+		/// <exception cref="SecurityException">A permission error has occurred.</exception>
+		/// <exception cref="ObjectDisposedException">Method was accessed after the object was disposed.</exception>
+		/// <exception cref="NotSupportedException">Attempt to run the method on Exchange server that does not support it.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="itemId"/> or <paramref name="metadata"/> is <see langword="null"/>.</exception>
+		[EQ]
+		public EwsItemId UpdateItem(EwsItemId itemId, EwsItemMetadata metadata)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId");
+
+			if (metadata == null)
+				throw new ArgumentNullException("metadata");
+
+			CU();
+
+			return UpdateItemCore(itemId, metadata);
+		}
+
+		private EwsItemId UpdateItemCore(EwsItemId itemId, EwsItemMetadata metadata)
+		{
+			return WG(
+				"UpdateItem",
+				() =>
+				{
+					var response = W(itemId, metadata);
+
+					// Only MessageType items are considered; an updated item of another type
+					// leaves the sequence empty and First throws.
+					return ((ItemInfoResponseMessageType)response.ResponseMessages.Items[0]).Items.OfType<MessageType>().Select(
+						i => (EwsItemId) i.ItemId).First();
+
+				}, kw.D);
+		}
+
+		#region RVO Members
+
+		bool RVO.QK
+		{
+			// Certificate validation is delegated only while a handler is attached to M.
+			get { return M != null; }
+		}
+
+		private void OnServerCertificateValidate(SslCertificateValidationEventArgs eventArgs)
+		{
+			// The handler is copied to a local first, so a concurrent unsubscribe between the null
+			// check and the call cannot cause a NullReferenceException.
+			var handler = M;
+			if (handler != null)
+				handler(this, eventArgs);
+		}
+
+		void RVO.KK(SslCertificateValidationEventArgs eventArgs)
+		{
+			var validator = ((RVO)this);
+			if (validator.QK)
+				UG(OnServerCertificateValidate, eventArgs);
+		}
+
+		SslSettings RVO.UK
+		{
+			get { return T; }
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Performs application-defined tasks associated with freeing, releasing, or resetting
+		/// unmanaged resources.
+		/// </summary>
+		public void Dispose()
+		{
+			// Cleanup and setting the disposed flag happen under the same lock L, so other code
+			// holding that lock sees a consistent state.
+			lock (L)
+			{
+				TG();
+
+				if (V != null)
+					V.Dispose();
+
+				// B is set last, after TG and disposing V.
+				B = true;
+			}
+		}
+
+		private void UN(LogLevel level, String format, params Object[] args)
+		{
+			var logWriter = LogWriter;
+
+			// Messages below the writer's level are dropped before any formatting is done.
+			if (logWriter == null || logWriter.Level > level)
+				return;
+
+			String data;
+			// Without arguments the format string is logged verbatim, so braces in it do not make
+			// String.Format throw.
+			if (args == null || args.Length == 0)
+			{
+				data = format;
+			}
+			else
+			{
+				data = String.Format(format, args);
+			}
+
+			logWriter.Write(level, GetType(), this.InstanceId, "EWS", data);
+		}
+
+		/// <summary>
+		/// Returns the fully qualified type name of this instance.
+		/// </summary>
+		/// <returns>The fully qualified type name.</returns>
+		public override String ToString()
+		{
+			// For example D "Ews" with InstanceId 3 gives "Ews(3)".
+			return String.Format("{0}({1})", D, this.InstanceId);
+		}
+
+		#region Async support
+
+		#region Same as Exchange
+
+		/// <summary>
+		/// Central dispatcher that runs the asynchronous operation identified by a kz value. The
+		/// args array order and types must match exactly what the corresponding begin or task
+		/// method passes to JG or LN; a mismatch fails with InvalidCastException at run time.
+		/// </summary>
+		private static Object GN(Object instance, System.Enum method, Object[] args)
+		{
+			Ews ews = (Ews)instance;
+
+			// The enum arrives boxed as System.Enum, so it is cast through Object to kz.
+			switch ((kz)(Object)method)
+			{
+				case kz.D:
+					{
+						// The protocol string at args[3] comes from NN or ConnectAsync, which map
+						// SslMode.None to http and SslMode.Implicit to https.
+						ews.LG((String)args[0], (System.Int32)args[1], (SslMode)args[2], (String)args[3]);
+						break;
+					}
+
+				case kz.C:
+					{
+						ews.NG();
+						break;
+					}
+
+				case kz.O:
+					{
+						ews.EG((String)args[0]);
+						break;
+					}
+
+				case kz.A:
+					{
+						// args[2] carries the PGO flags chosen in ZN or LoginAsync, not the public
+						// EwsAuthentication value.
+						ews.EG((String)args[0], (String)args[1], (PGO)args[2]);
+						break;
+					}
+
+				case kz.T:
+					{
+						return ews.VG((EwsItemId)args[0]);
+					}
+
+				case kz.J:
+					{
+						return ews.ZG((EwsItemId)args[0]);
+					}
+
+				case kz.R:
+					{
+						return ews.ZG((EwsItemId)args[0], (EwsItemFields)args[1]);
+					}
+
+				case kz.Q:
+					{
+						return ews.HG((EwsItemId)args[0]);
+					}
+
+				case kz.U:
+					{
+						return ews.HG((EwsItemId)args[0], (EwsItemFields)args[1]);
+					}
+
+				case kz.L:
+					{
+						return ews.PG((EwsFolderId)args[0], (EwsItemFields)args[1], (System.Int32)args[2], (String)args[3]);
+					}
+
+				case kz.N:
+					{
+						ews.BG((EwsItemId)args[0], (String)args[1], (EwsItemFormat)args[2]);
+						break;
+					}
+
+				case kz.V:
+					{
+						ews.BG((EwsItemId)args[0], (System.IO.Stream)args[1], (EwsItemFormat)args[2]);
+						break;
+					}
+
+				case kz.Z:
+					{
+						ews.FG((EwsItemId)args[0], (String)args[1]);
+						break;
+					}
+
+				case kz.I:
+					{
+						ews.FG((EwsItemId)args[0], (System.IO.Stream)args[1]);
+						break;
+					}
+
+				case kz.B:
+					{
+						return ews.XG((EwsItemId)args[0]);
+					}
+
+				case kz.M:
+					{
+						return ews.MG((EwsItemId)args[0]);
+					}
+
+				case kz.DC:
+					{
+						return ews.DL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2]);
+					}
+
+				case kz.WC:
+					{
+						return ews.WL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2]);
+					}
+
+				case kz.YC:
+					{
+						return ews.YL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2], (EwsSearchParameter[])args[3]);
+					}
+
+				case kz.OC:
+					{
+						return ews.OL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2], (EwsSearchParameter[])args[3]);
+					}
+
+				case kz.AC:
+					{
+						return ews.AL((EwsFolderId)args[0], (String)args[1]);
+					}
+
+				case kz.TC:
+					{
+						return ews.AL((EwsFolderId)args[0]);
+					}
+
+				case kz.JC:
+					{
+						return ews.TL((EwsFolderId)args[0], (EwsTraversalScope)args[1], (String)args[2]);
+					}
+
+				case kz.RC:
+					{
+						return ews.RL((EwsFolderId)args[0], (Rebex.Exchange.DefaultShapeNamesType)args[1]);
+					}
+
+				case kz.QC:
+					{
+						return ews.KL((EwsFolderId)args[0], (String)args[1]);
+					}
+
+				case kz.KC:
+					{
+						return ews.GL((EwsFolderId)args[0], (EwsTraversalScope)args[1]);
+					}
+
+				case kz.UC:
+					{
+						return ews.LL((EwsFolderId)args[0]);
+					}
+
+				case kz.GC:
+					{
+						return ews.NL((EwsFolderId)args[0], (EwsItemInfo)args[1]);
+					}
+
+				case kz.LC:
+					{
+						return ews.EL((EwsFolderId)args[0], (MailMessage)args[1]);
+					}
+
+				case kz.NC:
+					{
+						return ews.EL((EwsFolderId)args[0], (MimeMessage)args[1]);
+					}
+
+				case kz.EC:
+					{
+						ews.SL((IEnumerable<String>)args[0]);
+						break;
+					}
+
+				case kz.SC:
+					{
+						ews.VL((MailMessage)args[0], (EwsFolderId)args[1]);
+						break;
+					}
+
+				case kz.VC:
+					{
+						ews.VL((MimeMessage)args[0], (EwsFolderId)args[1]);
+						break;
+					}
+
+				case kz.ZC:
+					{
+						ews.VL((String)args[0], (String)args[1], (EwsMessageBody)args[2], (EwsFolderId)args[3]);
+						break;
+					}
+
+				case kz.HC:
+					{
+						ews.VL((String)args[0], (String)args[1], (String)args[2], (EwsMessageBody)args[3], (EwsFolderId)args[4]);
+						break;
+					}
+
+				case kz.PC:
+					{
+						ews.VL((EwsItemId)args[0], (EwsFolderId)args[1]);
+						break;
+					}
+
+				case kz.IC:
+					{
+						// The Core methods run here without their public argument checks and
+						// version guards, so any async entry point that queues these kinds must
+						// perform those checks before queuing.
+						ews.DeleteItemCore((EwsItemId)args[0], (EwsDeleteMode)args[1]);
+						break;
+					}
+
+				case kz.BC:
+					{
+						return ews.CopyItemCore((EwsItemId)args[0], (EwsFolderId)args[1]);
+					}
+
+				case kz.FC:
+					{
+						return ews.MoveItemCore((EwsItemId)args[0], (EwsFolderId)args[1]);
+					}
+
+				case kz.XC:
+					{
+						return ews.ExportItemCore((EwsItemId)args[0]);
+					}
+
+				case kz.MC:
+					{
+						return ews.ImportItemCore((EwsFolderId)args[0], (Byte[])args[1]);
+					}
+
+				case kz.DW:
+					{
+						return ews.CopyFolderCore((EwsFolderId)args[0], (EwsFolderId)args[1]);
+					}
+
+				case kz.CW:
+					{
+						return ews.CreateFolderCore((EwsFolderId)args[0], (String)args[1]);
+					}
+
+				case kz.WW:
+					{
+						ews.DeleteFolderCore((EwsFolderId)args[0]);
+						break;
+					}
+
+				case kz.YW:
+					{
+						ews.DeleteFolderContentCore((EwsFolderId)args[0], (EwsDeleteScope)args[1]);
+						break;
+					}
+
+				case kz.OW:
+					{
+						return ews.MoveFolderCore((EwsFolderId)args[0], (EwsFolderId)args[1]);
+					}
+
+				case kz.AW:
+					{
+						return ews.AddAttachmentCore((EwsItemId)args[0], (String)args[1], (Byte[])args[2], (String)args[3]);
+					}
+
+				case kz.TW:
+					{
+						return ews.AddAttachmentCore((EwsItemId)args[0], (MimeMessage)args[1]);
+					}
+
+				case kz.JW:
+					{
+						return ews.AddMimeAttachmentCore((EwsItemId)args[0], (String)args[1], (Byte[])args[2]);
+					}
+
+				case kz.RW:
+					{
+						return ews.GetAttachmentCore((EwsAttachmentId)args[0]);
+					}
+
+				case kz.QW:
+					{
+						ews.DeleteAttachmentCore((EwsAttachmentId)args[0]);
+						break;
+					}
+
+				case kz.KW:
+					{
+						return ews.ResolveNamesCore((System.String)args[0]);
+					}
+
+				case kz.UW:
+					{
+						return ews.RenameFolderCore((EwsFolderId)args[0], (String)args[1]);
+					}
+
+				case kz.GW:
+					{
+						return ews.UpdateItemCore((EwsItemId)args[0], (EwsItemMetadata)args[1]);
+					}
+
+				// Reaching this means a kz value was queued without a matching case; every new
+				// async operation needs a case here.
+				default:
+					throw new InvalidOperationException("Invalid asynchronous method.");
+			}
+
+			// Cases that break instead of returning complete with null, which LN then hands to its
+			// Object-typed task.
+			return null;
+		}
+
+	#region Async support - features
+
+	/// <summary>
+	/// Bridges the callback-based async machinery to a Task. The method lock token is taken before
+	/// the operation starts and released in the callback, before the result is read, so a failing
+	/// result still frees the method.
+	/// </summary>
+	private static Task<TResult> LN<TResult, TIntermediate>(Ews session, kz method, la<TResult, TIntermediate> converter, Object state, params Object[] args)
+	{
+	    var taskCompletionSource = new TaskCompletionSource<TResult>(state);
+	    var lockToken = KG(session, method);
+
+	    AsyncCallback callback = null;
+	    // The callback refers to itself so that it can be handed back to FN when completion has to
+	    // be re-raised elsewhere.
+	    callback = delegate(IAsyncResult asyncResult)
+	    {
+	        EwsAsyncResult ar = (EwsAsyncResult)asyncResult;
+
+	        // While ar.InvokeRequired is set, completion is forwarded through FN and this pass
+	        // returns early without logging or unlocking. The later pass, made once invoke is no
+	        // longer required, does that work, so it happens only once.
+	        if (ar.InvokeRequired)
+	        {
+	            session.FN(
+	                method, asyncResult.AsyncState, callback, ar);
+
+	            return;
+	        }
+
+	        LogMethodCompletion(session, method, ar.AsyncState);
+
+	        // Unlocking before the result is read means a faulted operation still releases the
+	        // method lock; exceptions are surfaced only through the task.
+	        UnlockMethod(session, method, ar, lockToken);
+
+	        try
+	        {
+	            // With a converter, the raw result is cast to TIntermediate and mapped to TResult,
+	            // receiving the task's state. Without one, the raw result must already be a
+	            // TResult, or the InvalidCastException faults the task.
+	            if (converter != null)
+	            {
+	                // LG rethrows the operation's failure here, which the catch turns into a
+	                // faulted task rather than an exception on the callback thread.
+	                TIntermediate intermediate = (TIntermediate)LG(ar);
+
+	                taskCompletionSource.SetResult(converter(taskCompletionSource.Task.AsyncState, intermediate));
+                }
+	            else
+	            {
+	                TResult result = (TResult)LG(ar);
+
+	                taskCompletionSource.SetResult(result);
+                }
+            }
+	        catch (Exception exception)
+	        {
+	            taskCompletionSource.SetException(exception);
+            }
+        };
+
+	    // true marks this call as task-based for JG, unlike the IAsyncResult entry points that
+	    // pass false.
+	    bool taskBased = true;
+        JG(taskBased, session, method, callback, state, args);
+
+	    return taskCompletionSource.Task;
+    }
+
+    /// <summary>
+    /// Convenience overload for operations whose raw result already has the task's result type.
+    /// </summary>
+    private static Task<TResult> LN<TResult>(Ews session, kz method, Object state, params Object[] args)
+	{
+	    return LN<TResult, TResult>(session, method, null, state, args);
+    }
+
+#endregion
+
+#region Same as Exchange
+
+		internal IAsyncResult NN(String serverName, AsyncCallback callback, Object state)
+		{
+			return NN(serverName, 0, SslMode.Implicit, callback, state);
+		}
+
+	    public Task ConnectAsync(
+	        String serverName,
+	        Object state = null)
+        {
+	        return ConnectAsync(
+		        serverName, 0, SslMode.Implicit, state);
+        }
+
+        internal IAsyncResult NN(String serverName, SslMode mode, AsyncCallback callback, Object state)
+		{
+			return NN(serverName, 0, mode, callback, state);
+		}
+
+	    public Task ConnectAsync(
+	        String serverName,
+	        SslMode mode,
+	        Object state = null)
+        {
+	        return ConnectAsync(
+		        serverName, 0, mode, state);
+        }
+
+        /// <summary>
+        /// Port 0 is passed through unchanged by the shorter overloads, so it reaches the connect
+        /// routine as is.
+        /// </summary>
+        internal IAsyncResult NN(String serverName, Int32 serverPort, SslMode mode, AsyncCallback callback, Object state)
+		{
+			if (serverName == null)
+				throw new ArgumentNullException("serverName");
+
+			if (serverName == String.Empty)
+				throw new ArgumentException("Server name cannot be empty.", "serverName");
+
+			String protocol;
+			// Only plain HTTP and implicit TLS map to a URL scheme; explicit TLS is rejected
+			// because it has no scheme here.
+			switch (mode)
+			{
+				case (SslMode.None):
+					protocol = "http";
+					break;
+				case (SslMode.Implicit):
+					protocol = "https";
+					break;
+
+				case (SslMode.Explicit):
+					throw UK.CY("mode", mode, "Explicit TLS/SSL not supported, use implicit TLS/SSL instead.");
+
+				default:
+					throw new InvalidOperationException("Unsupported protocol.");
+			}
+
+			return  JG(false, this, kz.D, callback, state, serverName, serverPort, mode, protocol); // returns: IAsyncResult
+		}
+
+	    /// <summary>
+	    /// Duplicates the validation and scheme mapping of the IAsyncResult NN overload above, so
+	    /// both must be changed together.
+	    /// </summary>
+	    public Task ConnectAsync(
+	        String serverName,
+	        Int32 serverPort,
+	        SslMode mode,
+	        Object state = null)
+	    {
+	        if (serverName == null)
+	            throw new ArgumentNullException("serverName");
+
+	        if (serverName == String.Empty)
+	            throw new ArgumentException("Server name cannot be empty.", "serverName");
+
+	        String protocol;
+	        switch (mode)
+	        {
+	            case (SslMode.None):
+	                protocol = "http";
+	                break;
+	            case (SslMode.Implicit):
+	                protocol = "https";
+	                break;
+
+	            case (SslMode.Explicit):
+	                throw UK.CY("mode", mode, "Explicit TLS/SSL not supported, use implicit TLS/SSL instead.");
+
+	            default:
+	                throw new InvalidOperationException("Unsupported protocol.");
+	        }
+
+	        return LN<Object>(this, kz.D, state, serverName, serverPort, mode, protocol);
+	    }
+
+	    internal void EN(IAsyncResult asyncResult)
+		{
+			QG(asyncResult, this, "Connect", kz.D);
+		}
+
+		internal IAsyncResult SN(AsyncCallback callback, Object state)
+		{
+			return JG(false, this, kz.C, callback, state); // returns: IAsyncResult
+		}
+
+	    public Task DisconnectAsync(
+	        Object state = null)
+        {
+	        return LN<Object>(this, kz.C, state);
+        }
+
+        internal void VN(IAsyncResult asyncResult)
+		{
+			QG(asyncResult, this, "Disconnect", kz.C);
+		}
+
+		internal IAsyncResult ZN(EwsAuthentication method, AsyncCallback callback, Object state)
+		{
+			return ZN(null, null, method, callback, state);
+		}
+
+	    public Task LoginAsync(
+	        EwsAuthentication method,
+	        Object state = null)
+        {
+	        return LoginAsync(
+		        null, null, method, state);
+        }
+
+        internal IAsyncResult ZN(String userName, String password, AsyncCallback callback, Object state)
+		{
+			return ZN(userName, password, EwsAuthentication.Auto, callback, state);
+		}
+
+	    public Task LoginAsync(
+	        String userName,
+	        String password,
+	        Object state = null)
+        {
+	        return LoginAsync(
+		        userName, password, EwsAuthentication.Auto, state);
+        }
+
+        /// <summary>
+        /// Validates credentials and maps the authentication choice before queuing the login; this
+        /// mirrors the task-based LoginAsync overload, so a rule changed in one must be changed in
+        /// the other. All argument errors are thrown synchronously, before any asynchronous work
+        /// starts.
+        /// </summary>
+        internal IAsyncResult ZN(String userName, String password, EwsAuthentication method, AsyncCallback callback, Object state)
+		{
+			// User name and password that are null, empty or only whitespace both normalize to
+			// null. For example "  " becomes null, so a whitespace password with a real user name
+			// fails the check below.
+			userName = ((userName == null || userName.Trim().Length <= 0) ? null : userName);
+			password = ((password == null || password.Trim().Length <= 0) ? null : password);
+
+			// Credentials must be given as a pair: both null means single sign-on, and exactly one
+			// null is rejected.
+			if (userName == null)
+			{
+				if (password != null)
+					throw new ArgumentException("Password specified, but user name missing.", "userName");
+			}
+			else
+			{
+				if (password == null)
+					throw new ArgumentException("User name specified, but password missing.", "password");
+			}
+
+			PGO authentication;
+			switch (method)
+			{
+				// Auto starts from the combined flag set PGO.J and, when no user name is given,
+				// clears PGO.T from it.
+				case (EwsAuthentication.Auto):
+					authentication = PGO.J;
+					if (userName == null)
+						authentication &= ~PGO.T; // anonymous is not allowed
+					break;
+
+				// Basic has no single sign-on form, so it requires explicit credentials.
+				case (EwsAuthentication.Basic):
+					if (userName == null)
+						throw new ArgumentException("'Basic' authentication requires user name and password.", "method");
+
+					// This cast relies on the EwsAuthentication values matching the PGO flag
+					// values for the same methods.
+					authentication = (PGO)method;
+					break;
+
+				case (EwsAuthentication.Ntlm):
+				case (EwsAuthentication.Kerberos):
+				case (EwsAuthentication.Negotiate):
+					authentication = (PGO)method;
+					break;
+
+				default:
+					throw UK.CY("method", method, "Unsupported authentication method.");
+			}
+
+			// Without a user name only single sign-on remains, which the message says is
+			// unavailable when LQ.KC holds.
+			if (LQ.KC && userName == null)
+				throw new EwsException("Single sign-on authentication is not supported on non-Windows systems.", EwsExceptionStatus.OperationFailure);
+
+			DU();
+
+			// Passing false to JG selects the IAsyncResult pattern; the task-based variant passes
+			// true via LN.
+			return JG(false, this, kz.A, callback, state, userName, password, authentication); // returns: IAsyncResult
+		}
+
+	    public Task LoginAsync(
+	        String userName,
+	        String password,
+	        EwsAuthentication method,
+	        Object state = null)
+	    {
+	        // Same normalization and pairing rules as the IAsyncResult overload above; keep the
+	        // two in step.
+	        userName = ((userName == null || userName.Trim().Length <= 0) ? null : userName);
+	        password = ((password == null || password.Trim().Length <= 0) ? null : password);
+
+	        if (userName == null)
+	        {
+	            if (password != null)
+	                throw new ArgumentException("Password specified, but user name missing.", "userName");
+	        }
+	        else
+	        {
+	            if (password == null)
+	                throw new ArgumentException("User name specified, but password missing.", "password");
+	        }
+
+	        PGO authentication;
+	        switch (method)
+	        {
+	            case (EwsAuthentication.Auto):
+	                authentication = PGO.J;
+	                if (userName == null)
+	                    authentication &= ~PGO.T; // anonymous is not allowed
+	                break;
+
+	            case (EwsAuthentication.Basic):
+	                if (userName == null)
+	                    throw new ArgumentException("'Basic' authentication requires user name and password.", "method");
+
+	                authentication = (PGO)method;
+	                break;
+
+	            case (EwsAuthentication.Ntlm):
+	            case (EwsAuthentication.Kerberos):
+	            case (EwsAuthentication.Negotiate):
+	                authentication = (PGO)method;
+	                break;
+
+	            default:
+	                throw UK.CY("method", method, "Unsupported authentication method.");
+	        }
+
+	        if (LQ.KC && userName == null)
+	            throw new EwsException("Single sign-on authentication is not supported on non-Windows systems.", EwsExceptionStatus.OperationFailure);
+
+	        DU();
+
+	        // The login yields no value, so the task is typed Object and completes with whatever
+	        // the dispatcher returns for kz.A, which is null.
+	        return LN<Object>(this, kz.A, state, userName, password, authentication);
+	    }
+
+	    internal void HN(IAsyncResult asyncResult)
+		{
+			QG(asyncResult, this, "Login", kz.A);
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The item-existence check validates the ID and calls CU before queuing, so these failures
+		/// are thrown synchronously rather than through the result.
+		/// </summary>
+		internal IAsyncResult PN(EwsItemId itemId, AsyncCallback callback, Object state)
+		{
+			if (itemId == null)
+				throw new ArgumentNullException("itemId", "ID cannot be null.");
+
+			CU();
+
+			return JG(false, this, kz.T, callback, state, itemId); // returns: IAsyncResult
+		}
+
+	    public Task<Boolean> ItemExistsAsync(
+	        EwsItemId itemId,
+	        Object state = null)
+	    {
+	        if (itemId == null)
+	            throw new ArgumentNullException("itemId", "ID cannot be null.");
+
+	        CU();
+
+	        // The raw result of the kz.T case, the value from VG, is cast straight to Boolean in
+	        // LN.
+	        return LN<Boolean>(this, kz.T, state, itemId);
+	    }
+
+#endregion
+
+		#endregion
+	}
+}

@@ -1,0 +1,13 @@
+namespace Rebex.Net
+{
+  internal class FlaggedVariant : GNO
+  {
+    /// <summary>
+    /// Passes true to the base constructor; otherwise identical to UnflaggedVariant.
+    /// </summary>
+    public FlaggedVariant()
+      : base(true)
+    {
+    }
+  }
+}

@@ -1,0 +1,204 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+
+namespace Rebex.Net
+{
+	internal class KNO : ONO
+	{
+        private Socket listenSocket;
+
+		public KNO()
+		{
+		}
+
+        public override IAsyncResult ZC(string hostName, int port, AsyncCallback callback, object state)
+		{
+            YNO result = this.AW("Connect", callback, state);
+			// Synchronous failures go into the result instead of being thrown.
+			try
+			{
+                DNO.Q(hostName, delegate(IAsyncResult ar)
+				{
+					try
+					{
+						IPHostEntry iPHostEntry;
+						try
+						{
+							iPHostEntry = DNO.U(ar);
+						}
+						catch (Exception innerException)
+						{
+							// Reported as NameResolutionFailure, apart from connect errors.
+							throw new ProxySocketException(string.Concat("Unable to resolve host name: ", innerException.Message), ProxySocketExceptionStatus.NameResolutionFailure, innerException);
+						}
+						IPEndPoint connectEndPoint = DNO.N(iPHostEntry, port);
+                        this.BeginConnectCore(result, connectEndPoint);
+					}
+					catch (Exception asyncResultEx2)
+					{
+						result.M(KNO.WrapException(asyncResultEx2));
+						result.Z();
+					}
+				});
+			}
+			catch (Exception ex_62)
+			{
+				result.M(KNO.WrapException(ex_62));
+				result.Z();
+			}
+			return result;
+		}
+
+        public override IAsyncResult ZC(IPEndPoint endPoint, AsyncCallback callback, object state)
+		{
+            YNO result = this.AW("Connect", callback, state);
+			try
+			{
+                this.BeginConnectCore(result, endPoint);
+			}
+			catch (Exception asyncResultEx)
+			{
+				result.M(KNO.WrapException(asyncResultEx));
+				result.Z();
+			}
+			return result;
+		}
+
+        private void BeginConnectCore(YNO result, IPEndPoint endPoint)
+		{
+			this.YW(this.WW(endPoint.AddressFamily), true);
+			// Held in a local so the callback ends the connect on the socket it started on.
+			Socket socket = this.XC;
+			socket.BeginConnect(endPoint, delegate(IAsyncResult ar)
+			{
+				try
+				{
+					try
+					{
+						socket.EndConnect(ar);
+						result.B(null);
+					}
+					catch (SocketException ex)
+					{
+						throw new ProxySocketException(ex, ProxySocketExceptionStatus.ConnectFailure);
+					}
+					catch (Exception ex2)
+					{
+						throw new ProxySocketException(ex2.Message, ProxySocketExceptionStatus.ConnectFailure, ex2);
+					}
+				}
+				catch (Exception ex3)
+				{
+					result.M(KNO.WrapException(ex3));
+				}
+				finally
+				{
+					result.Z();
+				}
+			}, null);
+		}
+
+		private IPEndPoint StartListening(ONO controlConnection)
+		{
+			try
+			{
+				IPEndPoint iPEndPoint = (IPEndPoint)controlConnection.XC.LocalEndPoint;
+				this.listenSocket = this.WW(iPEndPoint.AddressFamily);
+				// The listener follows the control connection's address family and local address.
+				Q.R(this.listenSocket, iPEndPoint.Address);
+				this.listenSocket.Listen(0);
+				// Read after Listen, so the caller gets the endpoint actually listened on.
+				return (IPEndPoint)this.listenSocket.LocalEndPoint;
+			}
+			catch (SocketException ex)
+			{
+				throw new ProxySocketException(ex);
+			}
+		}
+
+        public override IAsyncResult HC(ONO controlConnection, AsyncCallback callback, object state)
+		{
+            YNO result = this.AW("Listen", callback, state);
+			try
+			{
+				IPEndPoint localEndPoint = StartListening(controlConnection);
+                result.B(localEndPoint);
+			}
+			catch (Exception asyncResultEx)
+			{
+				result.M(KNO.WrapException(asyncResultEx));
+			}
+			finally
+			{
+				result.Z();
+			}
+			return result;
+		}
+
+        public override IAsyncResult PC(AsyncCallback callback, object state)
+		{
+            YNO asyncResult = this.AW("Accept", callback, state);
+			try
+			{
+				// Needs a prior successful HC call, which sets listenSocket.
+				this.listenSocket.BeginAccept(delegate(IAsyncResult ar)
+				{
+					try
+					{
+						try
+						{
+							Socket socket = this.listenSocket.EndAccept(ar);
+							this.YW(socket, false);
+							// Only one incoming connection is taken: the listener is closed once
+							// the accepted socket has been handed over.
+							this.listenSocket.Close();
+						}
+						catch (SocketException ex)
+						{
+							throw new ProxySocketException(ex);
+						}
+						asyncResult.B(null);
+					}
+					catch (Exception asyncResultEx2)
+					{
+						asyncResult.M(KNO.WrapException(asyncResultEx2));
+					}
+					finally
+					{
+						asyncResult.Z();
+					}
+				}, null);
+			}
+			catch (SocketException ex)
+			{
+				// A SocketException from BeginAccept itself is thrown to the caller rather than
+				// stored in the returned result.
+				throw new ProxySocketException(ex);
+			}
+			return asyncResult;
+		}
+
+        public override void IC()
+		{
+			base.IC();
+			// Null until HC has run.
+			if (this.listenSocket != null)
+			{
+				this.listenSocket.Close();
+			}
+		}
+
+		private static Exception WrapException(Exception exception)
+		{
+			ProxySocketException ex;
+			if ((ex = (exception as ProxySocketException)) != null)
+			{
+				// A ProxySocketException keeps its message, status and error code; anything else
+				// becomes AsyncError. The original is always the inner exception.
+				return new ProxySocketException(ex.Message, ex.Status, ex.ErrorCode, ex);
+			}
+			return new ProxySocketException("Asynchronous call exception.", ProxySocketExceptionStatus.AsyncError, exception);
+		}
+	}
+}

@@ -1,0 +1,204 @@
+using System;
+
+namespace Rebex.Net
+{
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class TlsSession
+    {
+        internal TlsSession(string sessionId, byte[] serverDerivedKey, byte[] clientDerivedKey, RZO SDKEx, RZO CDKEx)
+        {
+            this.N_ = sessionId;
+            this.V_ = this.Z_ = System.Environment.TickCount;
+
+            SDK = serverDerivedKey;
+            CDK = clientDerivedKey;
+            CDKEx_ = CDKEx;
+            SDKEx_ = SDKEx;
+            restores_ = 0;
+        }
+        #region StaticHotList
+        static private System.Collections.Hashtable hotList_ = new System.Collections.Hashtable();
+        static private int lastGC_ = System.Environment.TickCount;
+        #region properties
+        internal string N
+        {
+            get
+            {
+                return N_;
+            }
+        }
+        internal int V
+        {
+            get
+            {
+                return V_;
+            }
+        }
+        internal int Z
+        {
+            get
+            {
+                return Z_;
+            }
+        }
+        #endregion
+
+        internal void I()
+        {
+            // Saturates instead of wrapping, so a resumed session never returns to a count of 0.
+            if (restores_ < int.MaxValue)
+                restores_++;
+            V_ = System.Environment.TickCount;
+        }
+        internal static object B { get { return hotList_.SyncRoot; } }
+        internal static bool M(string sessionId)
+        {
+            lock (B)
+            {
+                return hotList_.ContainsKey(sessionId);
+            }
+        }
+        internal static void DC(string sessionId, TlsSession session)
+        {
+            lock (B)
+            {
+                TlsSession old_session = hotList_[sessionId] as TlsSession;
+                // A placeholder from WC has a null N, so it may be replaced; a real session under
+                // the same ID throws.
+                if (old_session != null && old_session.N != null)
+                    throw new System.ArgumentException("This session was already added into session cache.");
+                hotList_[sessionId] = session;
+            }
+        }
+        internal static void WC(string sessionId) // used to avoid another tls handshake from thread
+        {
+            lock (B)
+            {
+                // Add throws on a duplicate key, so only one caller can reserve a given session
+                // ID.
+                hotList_.Add(sessionId, new TlsSession(null, null,null, null, null));
+            }
+        }
+        /// <summary>
+        /// Each lookup counts as a resume and refreshes the last-used time; the result may be a
+        /// placeholder with null N and keys.
+        /// </summary>
+        internal static TlsSession YC(string sessionId)
+        {
+            TlsSession session = hotList_[sessionId] as TlsSession;
+            if (session != null)
+                session.I();
+            return session;
+        }
+        #region helper functions
+        /// <summary>
+        /// Padding is stripped: one zero byte gives "AA" rather than "AA==". Null or empty input
+        /// gives null.
+        /// </summary>
+        internal static string OC(byte[] data)
+        {
+            if (data == null || data.Length == 0)
+                return null;
+            else
+                return System.Convert.ToBase64String(data, 0, data.Length).TrimEnd(new char[] { '=' });
+        }
+        #endregion
+        internal static void AC()
+        {
+            lock (B)
+            {
+                int gc_actual = System.Environment.TickCount;
+                // TickCount wraps about every 24.9 days; int subtraction still gives the elapsed
+                // milliseconds as long as the gap stays under that span.
+                int gc_check = gc_actual - lastGC_;
+                // Pruning runs at most once per 60000 ms and only once the cache holds at least
+                // 100 entries.
+                if (gc_check < 60000) // not now, speed up the connection establishment by avoid regular GC
+                    return;
+                if (hotList_.Count < 100) // speed up the connection establishment by avoid regular GC
+                    return;
+                lastGC_ = gc_actual;
+
+                System.Collections.ArrayList expired = new System.Collections.ArrayList();
+                System.Collections.IEnumerator tlssessions = hotList_.Values.GetEnumerator();
+                while (tlssessions.MoveNext())
+                {
+                    TlsSession tlssession = (TlsSession)tlssessions.Current;
+                    int actual = gc_actual - tlssession.V;
+                    // Entries never resumed, including placeholders from WC, expire after 5
+                    // minutes idle; resumed ones after 1,800,000 ms idle, or 86,400,000 ms after
+                    // creation, whichever comes first.
+                    if (tlssession.KC == 0) // temporary TlsSession in hotList_ to avoid next tls connection - is valid for 5 minutes only 
+                    {
+                           if (actual > 300000) // not used from last time (5 minutes)
+                               _ = expired.Add(tlssession.N);
+                    } else if (actual > 30 * 60 * 1000) // not used for next half an hour maximally
+                        _ = expired.Add(tlssession.N);
+                    else
+                    {
+                        int stay_time = gc_actual - tlssession.Z;
+                        if (stay_time > 24 * 3600 * 1000) // too long in the cache already - 24 hours maximally
+                            expired.Add(tlssession.N);
+                    }
+                }
+                // Keys are collected first because removing from the Hashtable while enumerating
+                // it throws InvalidOperationException.
+                string[] keys2remove = (string[])expired.ToArray(typeof(string));
+                for (int i = 0; i < keys2remove.Length; i++)
+                {
+                    hotList_.Remove(keys2remove[i]);
+                }
+            }
+        }
+        #endregion
+
+        #region TlsSessionData
+        internal byte[] TC
+        {
+            get
+            {
+                return SDK;
+            }
+        }
+        internal byte[] JC
+        {
+            get
+            {
+                return CDK;
+            }
+        }
+        internal RZO RC
+        {
+            get
+            {
+                return CDKEx_;
+            }
+        }
+        internal RZO QC
+        {
+            get
+            {
+                return SDKEx_;
+            }
+        }
+        internal int KC
+        {
+            get
+            {
+                return restores_;
+            }
+        }
+        #endregion
+
+        #region members
+        private string N_ = null; // tls session ID
+        private int V_ = 0; // last used
+        private int Z_ = 0; // created
+        private byte[] SDK = null; // server derived key
+        private byte[] CDK = null; // client derived key
+        private RZO SDKEx_ = null;
+        private RZO CDKEx_ = null;
+        private int restores_ = 0;
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace Rebex.Net
+{
+  internal class UnflaggedVariant : GNO
+  {
+    /// <summary>
+    /// Passes false to the base constructor; otherwise identical to FlaggedVariant.
+    /// </summary>
+    public UnflaggedVariant()
+      : base(false)
+    {
+    }
+  }
+}

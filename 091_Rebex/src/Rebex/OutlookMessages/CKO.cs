@@ -1,0 +1,22 @@
+using Rebex.IO;
+using System.IO;
+
+namespace Rebex.OutlookMessages
+{
+	/// <summary>
+	/// BinaryWriter over HK. D is the current length of the underlying stream.
+	/// </summary>
+	internal class CKO : BinaryWriter
+	{
+		public CKO() : base(new HK())
+		{
+		}
+		public long D
+		{
+			get
+			{
+				return base.BaseStream.Length;
+			}
+		}
+	}
+}

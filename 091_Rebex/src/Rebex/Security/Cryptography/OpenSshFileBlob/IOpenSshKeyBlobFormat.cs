@@ -1,0 +1,17 @@
+using Rebex.Security.Cryptography.Pkcs;
+using Rebex.IO;
+
+namespace Rebex.Security.Cryptography.OpenSshFileBlob
+{
+	#region KeyBlob
+	/// <summary>
+	/// Loads and saves one OpenSSH private key blob layout; only Load takes a password.
+	/// </summary>
+	internal interface IOpenSshKeyBlobFormat
+	{
+		Rebex.Security.Cryptography.Pkcs.SW Load(Rebex.IO.ZK reader, string password);
+
+		LW Save(Rebex.Security.Cryptography.Pkcs.PrivateKeyInfo privateKey);
+	}
+	#endregion
+}

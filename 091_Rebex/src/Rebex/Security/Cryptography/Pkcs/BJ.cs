@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Security.Cryptography;
+using Rebex.Security.Cryptography;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	// DSA private key structure:
+	// SEQUENCE { version, p, q, g, y, x }
+	internal class BJ : WW
+	{
+		private bool complete;
+
+		private readonly BO version= new BO();
+		private readonly BO p= new BO();
+		private readonly BO q= new BO();
+		private readonly BO g= new BO();
+		private readonly BO y= new BO();
+		private readonly BO x= new BO();
+		
+		public BJ()
+		{
+		}
+
+		// restore from SSH public and private key blobs
+		internal BJ(BinaryReader publicData, BinaryReader privateData)
+		{
+			byte[] keyType;
+			keyType = ReadBlob(publicData);
+			// The key type blob must be exactly the seven ASCII bytes "ssh-dss". Anything else is
+			// rejected before any number is read.
+			if (keyType.Length != 7 || EncodingTools.ASCII.GetString(keyType, 0, keyType.Length) != "ssh-dss")
+			{
+				throw new CryptographicException("Invalid DSA private key.");
+			}
+			// The public blob holds p, q, g and y in that order. The private blob holds only x.
+			byte[] P = ReadBlob(publicData);
+			byte[] Q = ReadBlob(publicData);
+			byte[] G = ReadBlob(publicData);
+			byte[] Y = ReadBlob(publicData);
+			byte[] X = ReadBlob(privateData);
+			// Keys built here always get version 0, which EK writes first.
+			this.version = new BO(0);
+			this.p=new BO(P,false);
+			this.q=new BO(Q,false);
+			this.g=new BO(G,false);
+			this.y=new BO(Y,false);
+			this.x=new BO(X,false);
+		}
+
+		internal BJ(DSAParameters parameters)
+		{
+			this.version = new BO(0);
+			this.p=new BO(parameters.P,false);
+			this.q=new BO(parameters.Q,false);
+			this.g=new BO(parameters.G,false);
+			this.y=new BO(parameters.Y,false);
+			this.x=new BO(parameters.X,false);
+		}
+
+		/// <summary>
+		/// Reads a 4-byte length prefix, then that many bytes. For example, 00 00 00 07 followed by
+		/// "ssh-dss" yields 7 bytes. If fewer than four header bytes are read, ToInt32 throws.
+		/// </summary>
+		private static byte[] ReadBlob(BinaryReader reader)
+		{
+			byte[] buf = reader.ReadBytes(4);
+			// The length prefix is big-endian, so it is reversed on little-endian hosts before
+			// ToInt32.
+			if (BitConverter.IsLittleEndian)
+			{
+				Array.Reverse(buf, 0, buf.Length);
+			}
+			int l = BitConverter.ToInt32(buf, 0);
+			return reader.ReadBytes(l);
+		}
+
+		public WA VV()
+		{
+			return new WA(this.x.BU());
+		}
+
+		public AlgorithmIdentifier ZV()
+		{
+			// 1.2.840.10040.4.1 is id-dsa. Its parameters are a Dss-Parms built from p, q and g.
+			return new AlgorithmIdentifier(new ObjectIdentifier("1.2.840.10040.4.1"), PO.M(new DR(this.p, this.q, this.g)));
+		}
+
+		public DSAParameters XG()
+		{
+			return new DSAParameters()
+			{
+				P = BO.DG(this.p.R),
+				Q = BO.DG(this.q.R),
+				G = BO.DG(this.g.R),
+				Y = BO.DG(this.y.R),
+				X = BO.DG(this.x.R)
+			};
+		}
+
+		#region IAsn1Serializable Members
+
+		void WW.UK(Asn1Type type, bool constructed, int index)
+		{
+			HO.IT(Asn1Type.Sequence, type, constructed);
+		}
+
+		WW WW.GK(Asn1Type type, bool constructed, int index)
+		{
+			switch (index)
+			{
+				case 0: return this.version;
+				case 1: return this.p;
+				case 2: return this.q;
+				case 3: return this.g;
+				case 4: return this.y;
+				// Only reaching the sixth element (x) marks the key complete, so NK rejects a
+				// sequence with fewer than six elements.
+				case 5: this.complete = true; return this.x;
+
+				default: return null;
+			}
+		}
+
+		void WW.LK(byte[] buf, int offset, int count)
+		{
+		}
+
+		void WW.NK()
+		{
+			if (!this.complete)
+			{
+				throw new CryptographicException("Invalid DssPrivateKey.");
+			}
+		}
+
+		public void EK(PO writer)
+		{
+			// The write order must match the index order used in GK.
+			writer.U(new WW[] { this.version, this.p, this.q, this.g, this.y, this.x });
+		}
+
+		#endregion
+	}
+}

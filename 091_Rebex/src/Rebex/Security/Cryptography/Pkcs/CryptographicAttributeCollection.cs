@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+    /// <summary>
+    /// A collection of <see cref="CryptographicAttributeNode"/>s.
+    /// </summary>
+    [ComVisible(false)]
+    public class CryptographicAttributeCollection : CryptographicCollection, WW
+    {
+        internal CryptographicAttributeCollection()
+            : base(Asn1Type.Set)
+        {}
+
+        /// <summary>
+        /// Each call creates a new CryptographicAttributeNode, passes it to ZL and returns that
+        /// instance, ignoring type, tag and index.
+        /// </summary>
+        WW WW.GK(Asn1Type type, bool explicitTag, int index)
+        {
+            WW node = new CryptographicAttributeNode();
+            ZL(node);
+            return node;
+        }
+
+        /// <summary>
+        /// Gets or sets the <see cref="CryptographicAttributeNode"/> at the specified index.
+        /// </summary>
+        /// <value>The <see cref="CryptographicAttributeNode"/>.</value>
+        public new CryptographicAttributeNode this[int index]
+        {
+            get { return (CryptographicAttributeNode)base[index]; }
+            set { base[index] = value; }
+        }
+
+        /// <summary>
+        /// Gets the <see cref="CryptographicAttributeNode"/> with the specified object identifier.
+        /// </summary>
+        /// <value>The <see cref="CryptographicAttributeNode"/>.</value>
+        public CryptographicAttributeNode this[string oid]
+        {
+            get
+            {
+                // Matching is exact, case-sensitive equality on the dotted OID string. When
+                // several attributes share an OID the first one wins, and null is returned when
+                // none match.
+                if (oid == null) throw new System.ArgumentNullException("oid");
+                foreach (CryptographicAttributeNode node in this)
+                if (node.Oid.Value == oid) return node;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Adds a <see cref="CryptographicAttributeNode"/>.
+        /// </summary>
+        /// <param name="attribute">The <see cref="CryptographicAttributeNode"/>.</param>
+        public new void Add(CryptographicAttributeNode attribute)
+        {
+            // A null attribute is rejected here before it reaches ZL.
+            if (attribute == null) throw new System.ArgumentNullException("attribute");
+            ZL(attribute);
+        }
+
+        /// <summary>
+        /// Remove the <see cref="CryptographicAttributeNode"/> from the collection.
+        /// </summary>
+        /// <param name="attribute">The <see cref="CryptographicAttributeNode"/>.</param>
+        public new void Remove(CryptographicAttributeNode attribute)
+        {
+            if (attribute == null) throw new System.ArgumentNullException("attribute");
+            base.HL(attribute);
+        }
+
+        /// <summary>
+        /// Removes every attribute with a matching OID, not just the first, and does nothing when
+        /// none match.
+        /// </summary>
+        internal void RemoveByOid(string oid)
+        {
+            if (oid == null) throw new System.ArgumentNullException("oid");
+
+            for (int i = 0; i < Count; i++)
+            if (this[i].Oid.Value == oid)
+            {
+                PL(i);
+                // Stepping i back means the same position is tested again after PL, so the loop
+                // examines whatever now sits at index i.
+                i--;
+            }
+        }
+
+        /// <summary>
+        /// Copies the elements of the collection to a value array starting at the specified index.
+        /// </summary>
+        /// <param name="array">The destination array.</param>
+        /// <param name="index">The zero-based index in the destination array at which copying begins.</param>
+        public new void CopyTo(CryptographicAttributeNode[] array, int index)
+        {
+            base.CopyTo(array, index);
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System.Security.Cryptography;
+using Rebex.Security.Cryptography;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	// RFC 3279, section 2.3.2, Dss-Parms
+	internal class DR : WW
+	{
+		//from rfc3279 2.3.2
+		//	Dss-Parms  ::=  SEQUENCE  {
+		//					 p             INTEGER,
+		//					 q             INTEGER,
+		//					 g             INTEGER  }
+
+		private bool complete;
+
+		private readonly BO p = new BO();
+		private readonly BO q = new BO();
+		private readonly BO g = new BO();
+
+		internal DR()
+		{
+		}
+
+		/// <summary>
+		/// Keeps the given p, q and g. BJ.ZV passes its own fields here.
+		/// </summary>
+		internal DR(BO p, BO q, BO g)
+		{
+			this.p = p;
+			this.q= q;
+			this.g = g;
+		}
+
+		/// <summary>
+		/// Y and X are left null because these are domain parameters only.
+		/// </summary>
+		public DSAParameters XG()
+		{
+			return new DSAParameters()
+			{
+				P = BO.DG(this.p.R),
+				Q = BO.DG(this.q.R),
+				G = BO.DG(this.g.R)
+			};
+		}
+
+		#region IAsn1Serializable Members
+
+		void WW.UK(Asn1Type type, bool constructed, int index)
+		{
+			HO.IT(Asn1Type.Sequence, type, constructed);
+		}
+
+		WW WW.GK(Asn1Type type, bool constructed, int index)
+		{
+			switch (index)
+			{
+				case 0: return this.p;
+				case 1: return this.q;
+				// All three elements are needed. NK rejects a Dss-Parms that stops before g.
+				case 2: this.complete = true; return this.g;
+
+				default: return null;
+			}
+		}
+
+		void WW.LK(byte[] buf, int offset, int count)
+		{
+		}
+
+		void WW.NK()
+		{
+			if (!this.complete)
+			{
+				throw new CryptographicException("Invalid DssParms.");
+			}
+		}
+
+		public void EK(PO writer)
+		{
+			writer.U(new WW[] { this.p, this.q, this.g });
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Security.Cryptography;
+
+using Rebex.Security.Certificates;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	/// <summary>
+	/// PublicKeyAndChallenge field. Contains public key and a challenge.
+	/// </summary>
+	internal class OJ : WW
+	{
+		private BO version;
+		private RJ subject;
+		private PublicKeyInfo publicKeyInfo;
+		private CryptographicAttributeCollection attributes = new CryptographicAttributeCollection();
+
+		/// <summary>
+		/// New instances start with version 1; reading replaces this value with the one in the
+		/// data.
+		/// </summary>
+		internal OJ()
+		{
+			version = new BO(1);
+		}
+
+		/// <summary>
+		/// Gets or sets the requestor's name.
+		/// </summary>
+		/// <value>DN of subject.</value>
+		public DistinguishedName UE
+		{
+			get { return subject.R; }
+			set
+			{
+                if (value == null)
+                {
+                    subject = null;
+                } 
+                else
+                {
+    				subject = new RJ(value);
+                }
+			}
+		}
+
+		/// <summary>
+		/// Gets a collection of extensions to request when signing the certificate.
+		/// </summary>
+		public CryptographicAttributeCollection ME
+		{
+			get { return attributes; }
+		}
+
+		/// <summary>
+		/// Gets or sets a public key reference.
+		/// </summary>
+		/// <value><see cref="PublicKeyInfo"/> instance.</value>
+		public PublicKeyInfo ZE
+		{
+			get { return publicKeyInfo; }
+			set { publicKeyInfo = value; }
+		}
+
+		void WW.UK(Asn1Type tag, bool constructed, int length)
+		{
+			HO.IT(Asn1Type.Sequence, tag, constructed);
+		}
+
+		/// <summary>
+		/// Positions 0 to 2 are version, subject and public key. Index 0x10000 is the attribute set
+		/// with tag 0, read into the existing collection so ME keeps returning the same instance.
+		/// </summary>
+		WW WW.GK(Asn1Type tag, bool constructed, int index)
+		{
+			switch (index)
+			{
+				case 0x00:
+                    version = new BO();
+                    return version;
+
+				case 0x01:
+					subject = new RJ();
+					return subject;
+
+				case 0x02:
+					publicKeyInfo = new PublicKeyInfo();
+					return publicKeyInfo;
+
+                case 0x10000:
+                    return new GO(attributes, 0x00, Asn1Type.Set);
+			}
+			return null;
+		}
+
+		void WW.LK(byte[] data, int length, int level)
+		{
+		}
+
+		/// <summary>
+		/// Version, subject and public key are required. A missing attribute set leaves the
+		/// collection empty. SL runs only after every required part is present.
+		/// </summary>
+		void WW.NK()
+		{
+			if (version == null)
+			{
+				throw new CryptographicException("Version not found in public key and challenge.");
+			}
+			if (subject == null)
+			{
+				throw new CryptographicException("Subject not found in public key and challenge.");
+			}
+			if (publicKeyInfo == null)
+			{
+				throw new CryptographicException("Public key info not found in public key and challenge.");
+			}
+			publicKeyInfo.SL();
+			attributes.SL();
+		}
+
+		/// <summary>
+		/// Written in read order, with the attributes as a Set tagged 0, matching GK.
+		/// </summary>
+		void WW.EK(PO output)
+		{
+			PO writer = output;
+			WW[] array = new WW[4];
+			int constructed = 0;
+			WW wW = this.version;
+			array[constructed] = wW;
+			WW wW2 = this.subject;
+			WW wW3 = this.publicKeyInfo;
+			GO wW4 = new GO(this.attributes, 0, Asn1Type.Set);
+			array[1] = wW2;
+			array[2] = wW3;
+			array[3] = wW4;
+			writer.U(array);
+		}
+	}
+}

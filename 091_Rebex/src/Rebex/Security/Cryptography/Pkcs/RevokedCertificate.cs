@@ -1,0 +1,220 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using Rebex.Security.Certificates;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	/// <summary>Represents a structure of revoked certificate data contained by <see cref="T:Rebex.Security.CertificateRevocationList" />.</summary>
+	[ComVisible(false)]
+	public class RevokedCertificate : WW
+	{
+		internal RevokedCertificate()
+		{
+		}
+
+		/// <summary>Initializes a new instance of the <see cref="T:Rebex.Security.Cryptography.Pkcs.RevokedCertificate" /> class with the specified serial number, revocation date and Reason.</summary>
+		/// <param name="serialNumber">The serial number of the revoked certificate as returned from the <see cref="P:Rebex.Security.Certificate.SerialNumber" /> property.</param>
+		/// <param name="revocationDate">The revocation date for the Pkcs.RevokedCertificate.</param>
+		/// <param name="reason"> Reason for a certificate revocation.</param>
+		public RevokedCertificate(byte[] serialNumber, DateTime revocationDate, RevocationReason reason)
+		{
+			// The reason is stored as a non-critical extension under ReasonCodeOid, built by TA
+			// from the single reason byte.
+			this.serial = new BO(serialNumber);
+			this.revokedAt = new XO(revocationDate);
+			CertificateExtensionCollection m = this.extensions;
+			ObjectIdentifier objectIdentifier = new ObjectIdentifier("2.5.29.21");
+			byte[] bytes = new TA(new byte[]
+			{
+				(byte)reason
+			}).BU();
+			m.Add(new CertificateExtension(objectIdentifier, false, bytes));
+		}
+
+		/// <summary>Initializes a new instance of the <see cref="T:Rebex.Security.Cryptography.Pkcs.RevokedCertificate" /> class with the specified serial number, revocation date and Reason.</summary>
+		/// <param name="serialNumber">The serial number of the revoked certificate.</param>
+		/// <param name="revocationDate">The revocation date for the certificate.</param>
+		/// <param name="reason"> Reason for a certificate revocation.</param>
+		public RevokedCertificate(int serialNumber, DateTime revocationDate, RevocationReason reason) : this(new BO(serialNumber).R, revocationDate, reason)
+		{
+		}
+
+		/// <summary>Returns the serial number of the revoked certificate as returned from the <see cref="P:Rebex.Security.Certificate.SerialNumber" /> property.</summary>
+		/// <returns>The serial number of the revoked certificate.</returns>
+		public byte[] GetSerialNumber()
+		{
+			return this.serial.R;
+		}
+
+		/// <summary>Gets the revocation date.</summary>
+		/// <returns>The revocation date.</returns>
+		public DateTime RevocationDate
+		{
+			get
+			{
+				return this.revokedAt.YG();
+			}
+		}
+
+		/// <summary>Gets additional values for the revoked certificate.</summary>
+		/// <returns>Additional values for the revoked certificate.</returns>
+		public CertificateExtensionCollection Extensions
+		{
+			get
+			{
+				// After parsing, a lone non-critical reason extension is kept only in
+				// cachedReason. It is rebuilt here as reason r giving {10, 1, r}, then the cache
+				// is cleared so the two never both hold it.
+				if (this.extensions == null)
+				{
+					this.extensions = new CertificateExtensionCollection();
+					if (this.cachedReason != null)
+					{
+						byte[] value = new byte[]
+						{
+							10,
+							1,
+							(byte)this.cachedReason.Value
+						};
+						CertificateExtension value2 = new CertificateExtension("2.5.29.21", false, value);
+						this.extensions.Add(value2);
+						this.cachedReason = null;
+					}
+				}
+				return this.extensions;
+			}
+		}
+
+		/// <summary>Gets revocation reason.</summary>
+		/// <returns>Revocation reason.</returns>
+		public RevocationReason GetRevocationReason()
+		{
+			// A cached reason came from NK and wins over reading the extensions.
+			if (this.cachedReason != null)
+			{
+				return this.cachedReason.Value;
+			}
+			bool flag;
+			RevocationReason? revocationReason = this.ReadReasonExtension(out flag);
+			if (revocationReason != null)
+			{
+				return revocationReason.GetValueOrDefault();
+			}
+			// A missing or unreadable reason extension reads as Unspecified.
+			return RevocationReason.Unspecified;
+		}
+
+		private RevocationReason? ReadReasonExtension(out bool critical)
+		{
+			CertificateExtension certificateExtension = this.extensions == null ? null : this.extensions[ReasonCodeOid];
+			if (certificateExtension == null)
+			{
+				critical = false;
+				return null;
+			}
+			byte[] value = certificateExtension.Value;
+			critical = certificateExtension.Critical;
+			// Only a 3-byte DER ENUMERATED is accepted: tag 10, length 1, then the reason byte.
+			// Any other value counts as no reason, with critical false.
+			if (value != null && value.Length == 3 && value[0] == 10 && value[1] == 1)
+			{
+				return new RevocationReason?((RevocationReason)value[2]);
+			}
+			critical = false;
+			return null;
+		}
+
+		void WW.UK(Asn1Type type, bool constructed, int index)
+		{
+			HO.IT(Asn1Type.Sequence, type, constructed);
+			// Cleared so a reused instance keeps no values from an earlier parse. Extensions stay
+			// null when the entry has none.
+			this.serial = null;
+			this.revokedAt = null;
+			this.extensions = null;
+		}
+
+		WW WW.GK(Asn1Type type, bool constructed, int index)
+		{
+			int num = index;
+			if (num == 0)
+			{
+				this.serial = new BO();
+				return this.serial;
+			}
+			if (num == 1)
+			{
+				this.revokedAt = new XO();
+				return this.revokedAt;
+			}
+			if (num != 2)
+			{
+				return null;
+			}
+			this.extensions = new CertificateExtensionCollection();
+			return this.extensions;
+		}
+
+		void WW.LK(byte[] buffer, int offset, int count)
+		{
+		}
+
+		void WW.NK()
+		{
+			if (this.serial == null)
+			{
+				throw new CryptographicException("Serial number not found in revoked certificate.");
+			}
+			if (this.revokedAt == null)
+			{
+				throw new CryptographicException("Revocation date not found in revoked certificate.");
+			}
+			// When the reason is the only extension and is not critical, the collection is dropped
+			// and the reason is cached. A critical one stays, because the getter rebuilds it as
+			// non-critical.
+			if (this.extensions != null && this.extensions.Count == 1)
+			{
+				bool flag;
+				this.cachedReason = this.ReadReasonExtension(out flag);
+				if (this.cachedReason != null && !flag)
+				{
+					this.extensions = null;
+				}
+			}
+		}
+
+		void WW.EK(PO writer)
+		{
+			// Goes through the property so a reason held only in cachedReason is rebuilt before
+			// writing.
+			CertificateExtensionCollection extensions = this.Extensions;
+			// An empty extension collection is left out of the encoding.
+			if (extensions.Count == 0)
+			{
+				writer.U(new WW[]
+				{
+					this.serial,
+					this.revokedAt
+				});
+				return;
+			}
+			writer.U(new WW[]
+			{
+				this.serial,
+				this.revokedAt,
+				extensions
+			});
+		}
+
+		private const string ReasonCodeOid = "2.5.29.21";
+
+		private BO serial;
+
+		private XO revokedAt;
+
+		private RevocationReason? cachedReason;
+
+		private CertificateExtensionCollection extensions = new CertificateExtensionCollection();
+	}
+}

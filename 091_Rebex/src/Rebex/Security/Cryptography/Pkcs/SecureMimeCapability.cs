@@ -1,0 +1,215 @@
+using System;
+using System.Security.Cryptography;
+
+using Rebex.Security.Certificates;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	internal class RR : WW
+	{
+		private BO rValue;
+		private BO sValue;
+		public RR() { }
+		public RR(byte[] signature)
+		{
+			// Only a 40-byte signature is accepted; any other length throws ArgumentException.
+			if (signature.Length != 40)
+			{
+				throw new ArgumentException("Invalid signature.", "signature");
+			}
+			// The signature is raw r then s, 20 bytes each. When a half's top bit is set, one zero
+			// byte is prepended: first byte 0x9A gives a 21-byte array starting 00 9A.
+			int rPadding = signature[0] >> 7;
+			int sPadding = signature[20] >> 7;
+			byte[] rBytes = new byte[20 + rPadding];
+			byte[] sBytes = new byte[20 + sPadding];
+			Array.Copy(signature, 0, rBytes, rBytes.Length - 20, 20);
+			Array.Copy(signature, 20, sBytes, sBytes.Length - 20, 20);
+			this.rValue = new BO(rBytes);
+			this.sValue = new BO(sBytes);
+		}
+		public byte[] FZ()
+		{
+			byte[] rBytes = BO.DG(this.rValue.R, 20, 20);
+			byte[] sBytes = BO.DG(this.sValue.R, 20, 20);
+			// Output mirrors the constructor's layout: r in bytes 0-19, s in bytes 20-39.
+			byte[] result = new byte[40];
+			Array.Copy(rBytes, 0, result, 0, 20);
+			Array.Copy(sBytes, 0, result, 20, 20);
+			return result;
+		}
+		void WW.UK(Asn1Type type, bool constructed, int length)
+		{
+			HO.IT(Asn1Type.Sequence, type, constructed);
+		}
+		WW WW.GK(Asn1Type type, bool constructed, int index)
+		{
+			// Element 0 fills r and element 1 fills s; any later index gets null.
+			int position = index;
+			switch (position)
+			{
+				case 0:
+					this.rValue = new BO();
+					return this.rValue;
+				case 1:
+					this.sValue = new BO();
+					return this.sValue;
+				default:
+					return null;
+			}
+		}
+		void WW.LK(byte[] buffer, int offset, int count) { }
+		/// <summary>
+		/// Both r and s must have been decoded, otherwise CryptographicException.
+		/// </summary>
+		void WW.NK()
+		{
+			if (this.rValue == null)
+			{
+				throw new System.Security.Cryptography.CryptographicException("R value not found in DSS signature.");
+			}
+			if (this.sValue == null)
+			{
+				throw new System.Security.Cryptography.CryptographicException("S value not found in DSS signature.");
+			}
+		}
+		void WW.EK(PO writer)
+		{
+			PO output = writer;
+			WW[] items = new WW[2];
+			items[0] = this.rValue;
+			items[1] = this.sValue;
+			output.U(items);
+		}
+	}
+
+	[System.Runtime.InteropServices.ComVisible(false)]
+	public class SignatureValidationResult
+	{
+		private SignatureValidationStatus status;
+		private ValidationStatus certificateStatus;
+
+		internal SignatureValidationResult() { }
+
+		public SignatureValidationStatus Status => this.status;
+		public ValidationStatus CertificateValidationStatus => this.certificateStatus;
+		/// <summary>
+		/// Status only accumulates flags through OR and is never cleared, so Valid stays false once
+		/// any flag is set.
+		/// </summary>
+		public bool Valid => this.status == 0;
+
+		internal void O(SignatureValidationStatus value)
+		{
+			this.status |= value;
+		}
+
+		internal void A(SignatureValidationResult other)
+		{
+			this.status |= other.status;
+			this.certificateStatus |= other.certificateStatus;
+		}
+
+		/// <summary>
+		/// An invalid certificate also sets CertificateNotValid on the signature status, besides
+		/// merging its certificate flags.
+		/// </summary>
+		internal void T(ValidationResult result)
+		{
+			this.certificateStatus |= result.Status;
+			if (!result.Valid)
+			{
+				this.status |= SignatureValidationStatus.CertificateNotValid;
+			}
+		}
+	}
+
+	[System.Runtime.InteropServices.ComVisible(false)]
+	public class SecureMimeCapability : WW
+	{
+		private YR identifier;
+		private EO parametersValue;
+		internal SecureMimeCapability() { }
+		public SecureMimeCapability(ObjectIdentifier oid)
+			: this(oid, null) { }
+		public SecureMimeCapability(ObjectIdentifier oid, byte[] parameters)
+		{
+			identifier = new YR(oid);
+			// Null parameters leave the optional element absent, so Parameters then returns null.
+			if (parameters != null)
+			{
+				EO value = new EO();
+				HO.HT(value, parameters);
+				this.parametersValue = value;
+			}
+		}
+		public ObjectIdentifier Oid => identifier.XV;
+		public byte[] Parameters
+		{
+			get
+			{
+				if (this.parametersValue == null)
+				{
+					return null;
+				}
+				return this.parametersValue.R;
+			}
+		}
+		internal SecureMimeCapability RU()
+		{
+			SecureMimeCapability capability = new SecureMimeCapability();
+			// The identifier object is shared with the copy; only the parameters go through RU.
+			capability.identifier = this.identifier;
+			if (this.parametersValue != null)
+			{
+				capability.parametersValue = this.parametersValue.RU();
+			}
+			return capability;
+		}
+		void WW.UK(Asn1Type type, bool constructed, int length)
+		{
+			HO.IT(Asn1Type.Sequence, type, constructed);
+		}
+		WW WW.GK(Asn1Type type, bool constructed, int index)
+		{
+			int position = index;
+			switch (position)
+			{
+				case 0:
+					identifier = new YR();
+					return identifier;
+				case 1:
+					this.parametersValue = new EO();
+					return this.parametersValue;
+				default:
+					return null;
+			}
+		}
+		void WW.LK(byte[] buffer, int offset, int count) { }
+		void WW.NK()
+		{
+			if (this.identifier == null)
+			{
+				throw new CryptographicException("S/MIME capability does not contain an identifier.");
+			}
+		}
+		void WW.EK(PO writer)
+		{
+			WW[] single;
+			// Without parameters a one-element sequence is written.
+			if (this.parametersValue == null)
+			{
+				PO output = writer;
+				single = new WW[1];
+				single[0] = this.identifier;
+				output.U(single);
+				return;
+			}
+			PO target = writer;
+			WW[] pair = new WW[2];
+			pair[0] = this.identifier;
+			pair[1] = this.parametersValue;
+			target.U(pair);
+		}
+	}
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Security.Cryptography;
+using Rebex.Security.Certificates;
+using Rebex.Security.Cryptography;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	/// <summary>
+	/// Contains SignedPublicKeyAndChallenge structure.
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible(false)]
+	public class SignedPublicKeyAndChallenge : WW
+	{
+		/// <summary>
+		/// The signature covers these exact bytes, so they are kept as read rather than rebuilt
+		/// from the parsed form.
+		/// </summary>
+		private EO publicKeyAndChallenge;
+		private AlgorithmIdentifier signatureAlgorithm;
+		private OA signature;
+
+		// parsed from publicKeyAndChallenge
+		private YJ parsedPublicKeyAndChallenge;
+
+		/// <summary>
+		/// Creates a new instance that will represent the specified data.
+		/// </summary>
+		/// <param name="request">Raw public key and challenge.</param>
+		public SignedPublicKeyAndChallenge(byte[] request)
+		{
+			// Every field that Validate and PublicKey rely on is filled while reading request
+			// here.
+			HO.HT(this, request);
+		}
+
+		/// <summary>
+		/// Validates the signature of this structure.
+		/// </summary>
+		/// <param name="challenge">Challenge password.</param>
+		/// <returns><b>True</b> if the structure is legit, <b>false</b> otherwise.</returns>
+		public bool Validate(string challenge)
+		{
+			// Only the hash part of the signature algorithm is used; the hasher comes from a fresh
+			// identifier for that hash.
+			SignatureHashAlgorithm hashAlgorithm = signatureAlgorithm.IN();
+			AlgorithmIdentifier algorithm = AlgorithmIdentifier.PN(hashAlgorithm);
+			HashingAlgorithm hasher = algorithm.XN();
+			if (hasher == null)
+			{
+				throw new CryptographicException("Unsupported hash algorithm.");
+			}
+			// The hash is taken over the raw bytes of the signed content, the same bytes parsed
+			// into parsedPublicKeyAndChallenge.
+			byte[] bytes = hasher.ComputeHash(publicKeyAndChallenge.R);
+
+			// The key comes from the request itself. This proves the request was signed by the
+			// holder of the key it carries, not who that holder is.
+			using (AsymmetricKeyAlgorithm key = new AsymmetricKeyAlgorithm()) {
+				key.ImportKey(parsedPublicKeyAndChallenge.ZE);
+				// The signature is checked first; the challenge is compared only when the
+				// signature is valid.
+				if (!key.VerifyHash(bytes, hashAlgorithm, signature.R)) {
+					return false;
+				}
+			}
+			// Exact, case-sensitive string comparison of the challenge text.
+			if (parsedPublicKeyAndChallenge.FE != challenge)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Gets the public key.
+		/// </summary>
+		/// <remarks>
+		/// The key is parsed from the <c>publicKeyInfo</c> field of this structure.
+		/// </remarks>
+		public PublicKeyInfo PublicKey
+		{
+			get { return parsedPublicKeyAndChallenge.ZE; }
+		}
+
+		/// <summary>
+		/// Gets the public key and its algorithm.
+		/// </summary>
+		/// <remarks>
+		/// The key is parsed from the <c>publicKeyInfo</c> field of this structure.
+		/// </remarks>
+		[Obsolete("This property is deprecated. Use PublicKey property instead.")]
+		public SubjectPublicKeyInfo PublicKeyInfo
+		{
+			get { return parsedPublicKeyAndChallenge.ZE.SV(); }
+		}
+
+		void WW.UK(Asn1Type tag, bool constructed, int length)
+		{
+			HO.IT(Asn1Type.Sequence, tag, constructed);
+		}
+
+		/// <summary>
+		/// Position 0 is the signed content, 1 the signature algorithm and 2 the signature; any
+		/// other child gets null.
+		/// </summary>
+		WW WW.GK(Asn1Type tag, bool constructed, int index)
+		{
+			WW wW;
+			switch (index)
+			{
+				case 0x00:
+					publicKeyAndChallenge = new EO();
+					wW = publicKeyAndChallenge;
+					break;
+				case 0x01:
+					signatureAlgorithm = new AlgorithmIdentifier();
+					wW = signatureAlgorithm;
+					break;
+				case 0x02:
+					signature = new OA();
+					wW = signature;
+					break;
+				default:
+					wW = null;
+					break;
+			}
+			return wW;
+		}
+
+		void WW.LK(byte[] data, int length, int level)
+		{
+		}
+
+		void WW.NK()
+		{
+			if (publicKeyAndChallenge == null)
+			{
+				throw new CryptographicException("Public key and challenge not found in SPKAC.");
+			}
+			if (signatureAlgorithm == null)
+			{
+				throw new CryptographicException("Signature algorithm not found in SPKAC.");
+			}
+			if (signature == null)
+			{
+				throw new CryptographicException("Signature not found in SPKAC.");
+			}
+			// The inner structure is parsed only after all three parts are confirmed, and from the
+			// same bytes that Validate hashes.
+			parsedPublicKeyAndChallenge = new YJ();
+			HO.HT(parsedPublicKeyAndChallenge, this.publicKeyAndChallenge.R);
+		}
+
+		/// <summary>
+		/// Written in the order GK reads them.
+		/// </summary>
+		void WW.EK(PO output)
+		{
+			PO writer = output;
+			WW[] array = new WW[3];
+			int constructed = 0;
+			WW wW = this.publicKeyAndChallenge;
+			array[constructed] = wW;
+			WW wW2 = this.signatureAlgorithm;
+			array[1] = wW2;
+			WW wW3 = this.signature;
+			array[2] = wW3;
+			writer.U(array);
+		}
+	}
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Security.Cryptography;
+using Rebex.Security.Cryptography;
+using HMAC = Rebex.Security.Cryptography.HashAlgorithmType;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	// RFC 3447,  Public-Key Cryptography Standards (PKCS) #1  RSA Schemes Version 2.1
+	// http://www.ietf.org/rfc/rfc3447.txt
+	internal class WR : WW
+	{
+		//	DigestInfo ::= SEQUENCE {
+		//    digestAlgorithm DigestAlgorithm,
+		//    digest DigestValue
+		//  }
+
+		private AlgorithmIdentifier digestAlgorithm;
+		private WA digest;
+
+		public WR()
+		{
+		}
+
+		/// <summary>
+		/// Builds a DigestInfo that pairs hash with the given digest algorithm OID.
+		/// </summary>
+		public WR(ObjectIdentifier algorithm, byte[] hash)
+		{
+			this.digestAlgorithm = new AlgorithmIdentifier(algorithm, new DA().BU());
+			this.digest = new WA(hash, false);
+		}
+
+		/// <summary>
+		/// If the parameterless constructor was used and nothing was parsed, digestAlgorithm is
+		/// null and this getter throws NullReferenceException.
+		/// </summary>
+		public ObjectIdentifier BV
+		{
+			get
+			{
+				return this.digestAlgorithm.Oid;
+			}
+		}
+
+		public byte[] FV
+		{
+			get
+			{
+				return this.digest.R;
+			}
+		}
+
+		#region IAsn1Serializable Members
+
+		void WW.UK(Asn1Type type, bool constructed, int index)
+		{
+			HO.IT(Asn1Type.Sequence, type, constructed);
+		}
+
+		WW WW.GK(Asn1Type type, bool constructed, int index)
+		{
+			switch (index)
+			{
+				// Each element creates a fresh instance, so parsing replaces whatever a
+				// constructor set.
+				case 0: this.digestAlgorithm = new AlgorithmIdentifier(); return this.digestAlgorithm;
+				case 1: this.digest = new WA(); return this.digest;
+
+				default: return null;
+			}
+		}
+
+		void WW.LK(byte[] buf, int offset, int count)
+		{
+		}
+
+		void WW.NK()
+		{
+			// Both elements must have been reached. A DigestInfo missing either one is rejected.
+			if (this.digestAlgorithm == null)
+			{
+				throw new CryptographicException("Digest algorithm not found in DigestInfo.");
+			}
+			if (this.digest == null)
+			{
+				throw new CryptographicException("Digest not found in DigestInfo.");
+			}
+		}
+
+		public void EK(PO writer)
+		{
+			writer.U(new WW[] { this.digestAlgorithm, this.digest });
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,18 @@
+using Rebex;
+using System.Reflection;
+
+/// <summary>
+/// Build constants for the Rebex.Common assembly; keep BuildNumber and BuildLabel in step.
+/// </summary>
+internal static class RebexCommonBuild
+{
+	public const TO Product = TO.D;
+
+	public const string AssemblyName = "Rebex.Common";
+
+	public const int BuildNumber = 6264;
+
+	public const string BuildLabel = "(Hotfix Build 6264)";
+
+	public const string TargetFramework = ".NET 4.0-4.6";
+}

@@ -1,0 +1,18 @@
+using Rebex;
+using System.Reflection;
+
+/// <summary>
+/// Build constants for the Rebex.Pop3 assembly; keep BuildNumber and BuildLabel in step.
+/// </summary>
+internal static class RebexPop3Build
+{
+	public const TO Product = TO.U;
+
+	public const string AssemblyName = "Rebex.Pop3";
+
+	public const int BuildNumber = 6264;
+
+	public const string BuildLabel = "(Hotfix Build 6264)";
+
+	public const string TargetFramework = ".NET 4.0-4.6";
+}

@@ -1,0 +1,7 @@
+using LS;
+using LS.Models;
+
+public partial class LocalInstallationNotificationsInfo : System.Web.UI.Page
+{
+    
+}

@@ -1,0 +1,7 @@
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public partial class configuration_LinkWithCloudSite_LinkWithCloudSiteActions {
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Data;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Dynamic;
+using LS;
+using LS.Models;
+using LS.Models.Software;
+using LS.Helpers;
+using LS.CF;
+using LS.Logging;
+using LS.Enumerations;
+
+public partial class deployment_PackageShareActions : LS.NoViewStatePage
+{
+    /// <summary>
+    /// Row read by the markup as the default share; its DefaultPackageShare and
+    /// DefaultShareUsername columns fill the edit form.
+    /// </summary>
+    public DataRow PackageShare;
+    public bool PasswordEmpty;
+    public DataRow CurrentIPLocation;
+    
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User CurrentUser = LS.User.Current();
+        // Runs before loading shares, so share credentials are only fetched for users holding
+        // deployment read permission.
+        CurrentUser.CheckRoleRedirect(Enums.Permission.DeploymentRead);
+
+        LS.CF.PackageShares.Load(out PackageShare, out PasswordEmpty, out CurrentIPLocation);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+public sealed class EmptyException : ApplicationException
+{
+	public EmptyException()
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+public sealed class LoggedException : ApplicationException
+{
+	public string message;
+
+	/// <summary>
+	/// Every construction also writes a log line.
+	/// </summary>
+	public LoggedException(string text = "")
+	{
+		message = string.Empty;
+		message = text;
+		Logger2.Log(StringTable.gw(201400340));
+	}
+}
