@@ -7,7 +7,7 @@ using System.Security.Cryptography.X509Certificates;
 
 namespace Rebex
 {
-    internal static class DnsHelper
+    internal static partial class DnsHelper
     {
         [SecuritySafeCritical]
         public static string[] GetDnsServers()

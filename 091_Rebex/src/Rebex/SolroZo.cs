@@ -77,7 +77,7 @@ namespace Rebex
 				case TimeComparisonGranularity.Days:
 					break;
 				default:
-					throw UK.CY(paramName, value, "Invalid enum value.");
+					throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Rebex
 					break;
 
 				default:
-					throw UK.CY(paramName, value, "Invalid enum value.");
+					throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace Rebex
 					break;
 
 				default:
-					throw UK.CY(paramName, value, "Invalid enum value.");
+					throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace Rebex
 					break;
 
 				default:
-					throw UK.CY(paramName, value, "Invalid enum value.");
+					throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace Rebex
 				case LinkProcessingMode.ThrowExceptionOnLinks:
 					break;
 				default:
-					throw UK.CY(paramName, value, "Invalid enum value.");
+					throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 			}
 		}
 
@@ -169,7 +169,7 @@ namespace Rebex
 				case MoveMode.FilesOnly:
 					break;
 				default:
-					throw UK.CY(paramName, value, "Invalid enum value.");
+					throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 			}
 		}
 
@@ -180,7 +180,7 @@ namespace Rebex
 			// ItemDateTimes is checked as flags. Any combination of the lowest three bits passes,
 			// and any higher bit is rejected.
 			if (((int)value & ~7) != 0)
-				throw UK.CY(paramName, value, "Invalid enum value.");
+				throw Tools.CreateOutOfRangeException(paramName, value, "Invalid enum value.");
 		}
 	}
 }

@@ -9,6 +9,7 @@ namespace Rebex.Mime
 	public enum MimeExceptionStatus
 	{
 		UnspecifiedError,
+		UnknownError = UnspecifiedError,
 		MessageParserError,
 		HeaderParserError,
 		OperationError

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace Rebex.Mime
+namespace Rebex.Mime.Headers
 {
     /// <summary>
     /// Unknown is -1, so the default 0 is QuotedPrintable, not Unknown.

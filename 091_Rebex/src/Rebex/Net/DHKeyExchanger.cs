@@ -20,18 +20,18 @@ namespace Rebex.Net
             this.m_hashAlgorithmId = hashAlgorithmId;
         }
 
-        public override void NegotiateKey(SshSession session, byte[] clientIdentification, byte[] serverIdentification, byte[] clientKeyExchangePacket, byte[] serverKeyExchangePacket, out SshKeyDeriver keyDeriver, out byte[] sessionId, out SshPublicKey hostKey)
+        public override void NegotiateKey(SshSession session, byte[] clientIdentification, byte[] serverIdentification, byte[] clientKeyExchangePacket, byte[] serverKeyExchangePacket, out SshKeyHasher keyDeriver, out byte[] sessionId, out SshPublicKey hostKey)
         {
             session.Log(LogLevel.Debug, "Negotiating key.");
 
-            AsymmetricKeyAlgorithm bf_dh = new AsymmetricKeyAlgorithm();
+            KeyAgreementAlgorithm bf_dh = new KeyAgreementAlgorithm();
             byte[] clientContrib;
             byte[] hostKeyBytes;
             byte[] serverContrib;
             byte[] sshSignResult;
             try
             {
-                DiffieHellmanParameters p = AsymmetricKeyAlgorithm.GetDhParameters(this.m_modulusBits);
+                DiffieHellmanParameters p = KeyAgreementAlgorithm.GetDhParameters(this.m_modulusBits);
                 bf_dh.ImportKey(p);
 
                 int minimumSize = session.Parameters.MinimumDiffieHellmanKeySize;
@@ -41,19 +41,19 @@ namespace Rebex.Net
                 // The client public value is mpint-formatted once. The same bytes are sent to the
                 // server and later written into the exchange hash.
                 clientContrib = FormatMpInt(bf_dh.Encrypt(new byte[0]));
-                MSG_KEXDH_INIT initPacket = new MSG_KEXDH_INIT(clientContrib);
+                AEO initPacket = new AEO(clientContrib);
                 session.WritePacket(initPacket, true);
 
-                byte[] responsePacket = session.ReadPacket(MsgTypes.KexDhReply);
-                MSG_KEXDH_REPLY reply = new MSG_KEXDH_REPLY(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
-                sshSignResult = reply.GetSignature();
-                hostKeyBytes = reply.GetHostKey();
-                serverContrib = reply.GetServerValue();
+                byte[] responsePacket = session.ReadPacket((byte)BNO.L);
+                TEO reply = new TEO(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
+                sshSignResult = reply.BO();
+                hostKeyBytes = reply.FO();
+                serverContrib = reply.IO();
                 // Decrypting the server value yields the shared secret, which is mpint-formatted
                 // before it seeds the deriver.
                 byte[] serverContribResult = FormatMpInt(bf_dh.Decrypt(serverContrib));
 
-                keyDeriver = new DHKeyDeriver(this.m_hashAlgorithmId, serverContribResult);
+                keyDeriver = new SshSharedSecretHasher(this.m_hashAlgorithmId, serverContribResult);
             }
             finally
             {
@@ -78,7 +78,7 @@ namespace Rebex.Net
             WriteByteArray(hostKeyStream, serverContrib);
 
             // The derived hash becomes the session id and is what the host key signed.
-            sessionId = keyDeriver.DeriveKeyMaterial(hostKeyStream.ToArray(), null);
+            sessionId = keyDeriver.ComputeHash(hostKeyStream.ToArray(), null);
             SshException ve = this.ValidateSignature(hostKeyBytes, sessionId, sshSignResult, out hostKey);
 			if (ve != null) throw ve;
         }

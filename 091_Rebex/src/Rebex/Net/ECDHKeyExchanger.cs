@@ -20,7 +20,7 @@ namespace Rebex.Net
             this.m_keySize = keySize;
         }
 
-        public override void NegotiateKey(SshSession session, byte[] clientIdentification, byte[] serverIdentification, byte[] clientKeyExchangePacket, byte[] serverKeyExchangePacket, out SshKeyDeriver keyDeriver, out byte[] sessionId, out SshPublicKey hostKey)
+        public override void NegotiateKey(SshSession session, byte[] clientIdentification, byte[] serverIdentification, byte[] clientKeyExchangePacket, byte[] serverKeyExchangePacket, out SshKeyHasher keyDeriver, out byte[] sessionId, out SshPublicKey hostKey)
         {
             session.Log(LogLevel.Debug, "Negotiating key.");
 
@@ -28,35 +28,35 @@ namespace Rebex.Net
             byte[] sshHostKey;
             byte[] serverContrib;
             byte[] sshSignResult;
-            using (AsymmetricKeyAlgorithm bf_ecdh = new AsymmetricKeyAlgorithm())
+            using (KeyAgreementAlgorithm bf_ecdh = new KeyAgreementAlgorithm())
             {
                 bf_ecdh.GenerateKey(AsymmetricKeyAlgorithmId.ECDH, this.m_curveName, 0);
 
                 // The public point is sent as a plain string, not an mpint, and enters the
                 // exchange hash unformatted.
                 clientContrib = bf_ecdh.GetPublicKey();
-                MSG_KEXECDH_INIT initPacket = new MSG_KEXECDH_INIT(clientContrib);
+                AEO initPacket = new AEO(clientContrib);
                 session.WritePacket(initPacket, true);
 
-                byte[] responsePacket = session.ReadPacket(MsgTypes.KexDhReply);
-                MSG_KEXECDH_REPLY reply = new MSG_KEXECDH_REPLY(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
-                sshHostKey = reply.GetHostKey();
-                serverContrib = reply.GetServerPublicKey();
-                sshSignResult = reply.GetSignature();
+                byte[] responsePacket = session.ReadPacket((byte)BNO.L);
+                TEO reply = new TEO(responsePacket, 0, responsePacket.Length, EncodingTools.ASCII);
+                sshHostKey = reply.FO();
+                serverContrib = reply.IO();
+                sshSignResult = reply.BO();
 
                 KeyMaterialDeriver deriver = bf_ecdh.GetKeyMaterialDeriver(serverContrib);
 				// Two derivers are possible. One exposes the raw shared secret, which is fed to
-				// DHKeyDeriver. The other is a native CNG deriver that only produces derived
+				// SshSharedSecretHasher. The other is a native CNG deriver that only produces derived
 				// material.
 				SharedSecretKeyMaterialDeriver custom = deriver as SharedSecretKeyMaterialDeriver;
 				if (custom == null)
-					keyDeriver = new NativederivationCNGKeyMaterialDeriver(deriver, this.m_hashAlgorithmId);
+					keyDeriver = new SshKeyMaterialHasher(deriver, this.m_hashAlgorithmId);
 				else
 				{
-					// The secret is reversed, so DHKeyDeriver receives it in the opposite byte
+					// The secret is reversed, so SshSharedSecretHasher receives it in the opposite byte
 					// order from SharedSecret.
 					byte[] bSecret = ArrayTools.ReverseByteArray(custom.SharedSecret);
-					keyDeriver = new DHKeyDeriver(this.m_hashAlgorithmId, bSecret);
+					keyDeriver = new SshSharedSecretHasher(this.m_hashAlgorithmId, bSecret);
 				}
             }
 
@@ -72,7 +72,7 @@ namespace Rebex.Net
             WriteByteArray(hostKeyStream, clientContrib);
             WriteByteArray(hostKeyStream, serverContrib);
 
-            NativederivationCNGKeyMaterialDeriver ncCngKeyDeriver = keyDeriver as NativederivationCNGKeyMaterialDeriver;
+            SshKeyMaterialHasher ncCngKeyDeriver = keyDeriver as SshKeyMaterialHasher;
             if (ncCngKeyDeriver != null)
             {
                 session.Log(LogLevel.Debug, "Using MS CNG key material deriver.");
@@ -81,16 +81,16 @@ namespace Rebex.Net
                 int size = (this.m_keySize + 7) / 8;
                 // The first attempt uses the -1 setting. If the signature checks out, the method
                 // returns at once.
-                ncCngKeyDeriver.SetKeySize(size, -1);
-                sessionId = keyDeriver.DeriveKeyMaterial(hostKeyStream.ToArray(), null);
+                ncCngKeyDeriver.SetSecretLength(size, -1);
+                sessionId = keyDeriver.ComputeHash(hostKeyStream.ToArray(), null);
                 SshException ve1 = this.ValidateSignature(sshHostKey, sessionId, sshSignResult, out hostKey);
                 if (ve1 == null) return;
                 // The first check failed, so the hash is derived again with the 0 setting and
                 // checked once more below.
-                ncCngKeyDeriver.SetKeySize(size, 0);
+                ncCngKeyDeriver.SetSecretLength(size, 0);
             }
 
-            sessionId = keyDeriver.DeriveKeyMaterial(hostKeyStream.ToArray(), null);
+            sessionId = keyDeriver.ComputeHash(hostKeyStream.ToArray(), null);
 
             SshException ve2 = this.ValidateSignature(sshHostKey, sessionId, sshSignResult, out hostKey);
             // Only the last failure is thrown. With the CNG deriver, the exception's Cause names

@@ -165,7 +165,7 @@ namespace Rebex.Net
 			encodedPacket[3] = (byte)((splPackLength) & 0xFF);
 
 			encodedPacket[4] = (byte)paddingLength;
-			Helpers.MLO.J(encodedPacket, packetLength + 5, paddingLength);
+			Helpers.BinaryHelper.FillRandom(encodedPacket, packetLength + 5, paddingLength);
 
 			var calculatedMac = GetMac(encodedPacket, 0, paddedLength);
 

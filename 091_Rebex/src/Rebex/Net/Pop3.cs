@@ -127,7 +127,7 @@ namespace Rebex.Net
 		/// </summary>
 		public Pop3()
 		{
-			Trash.Utility.Initialize();
+			ComponentInfo.EnsureInitialized();
 			InitializeVariables();
 			Settings = new Pop3Settings();
 		}
@@ -1371,7 +1371,7 @@ namespace Rebex.Net
 
 			// check serverPort parameter
 			if (serverPort < IPEndPoint.MinPort + 1 || serverPort > IPEndPoint.MaxPort)
-				throw Trash.Exception.CreateArgumentOutOfRange("serverPort", serverPort, "Port is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("serverPort", serverPort, "Port is out of range of valid values.");
 
 			return InternalConnect(serverName, serverPort, parameters, security);
 		}
@@ -1386,7 +1386,7 @@ namespace Rebex.Net
 					SetState(Pop3State.Connecting);
 					UpdateLastOperationTime();
 
-					WriteLog(LogLevel.Info, "Info", "Connecting to {0}:{1} using {2} {3}.", serverName, serverPort, ClassName, Trash.Utility.GetAssemblyVersion(GetType()));
+					WriteLog(LogLevel.Info, "Info", "Connecting to {0}:{1} using {2} {3}.", serverName, serverPort, ClassName, ComponentInfo.GetVersion(GetType()));
 
 					if (socketFactory != null)
 						WriteLog(LogLevel.Info, "Info", "Using proxy {0}.", socketFactory);
@@ -1978,7 +1978,7 @@ namespace Rebex.Net
 				case Pop3Authentication.Ntlm:
 				case Pop3Authentication.GssApi:
 					{
-						if (Trash.Utility.IsNonWindowsPlatform)
+						if (LQ.KC)
 							throw new Pop3Exception("SSPI authentication is not supported on non-Windows systems.", Pop3ExceptionStatus.OperationFailure);
 
 						WriteLog(LogLevel.Debug, "Info", "Attempting {0} authentication.", method.ToString().ToUpper(CultureInfo.InvariantCulture));
@@ -2499,7 +2499,7 @@ namespace Rebex.Net
 			// Sequence numbers start at 1, so zero or a negative number is rejected before the
 			// connection is used.
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			Lock();
 			try
@@ -2616,7 +2616,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			InternalDelete(sequenceNumber);
 		}
@@ -2826,7 +2826,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			// check input streams
 			if (output == null)
@@ -2889,7 +2889,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 			if (fields == Pop3ListFields.None)
 				throw new ArgumentException("No fields specified.", "fields");
 
@@ -3230,7 +3230,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 			if (fileName == null)
 				throw new ArgumentNullException("fileName");
 			if (fileName.Length == 0)
@@ -3600,7 +3600,7 @@ namespace Rebex.Net
 
 			// check serverPort parameter
 			if (serverPort < IPEndPoint.MinPort + 1 || serverPort > IPEndPoint.MaxPort)
-				throw Trash.Exception.CreateArgumentOutOfRange("serverPort", serverPort, "Port is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("serverPort", serverPort, "Port is out of range of valid values.");
 
 			// Arguments are validated synchronously, so bad input throws from this call, before
 			// any asynchronous work starts.
@@ -3628,7 +3628,7 @@ namespace Rebex.Net
 
 			// check serverPort parameter
 			if (serverPort < IPEndPoint.MinPort + 1 || serverPort > IPEndPoint.MaxPort)
-				throw Trash.Exception.CreateArgumentOutOfRange("serverPort", serverPort, "Port is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("serverPort", serverPort, "Port is out of range of valid values.");
 
 			// Same validation as BeginConnect. The task is created only after the arguments have
 			// passed.
@@ -3832,7 +3832,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			return BeginInvokeCore(false, OPERATION.Delete, callback, state, sequenceNumber);
 		}
@@ -3848,7 +3848,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			return BeginTask<object, object>(this, OPERATION.Delete, null, state, sequenceNumber);
 		}
@@ -3926,7 +3926,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			// check input streams
 			if (output == null)
@@ -3951,7 +3951,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			// check input streams
 			if (output == null)
@@ -3972,7 +3972,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 			if (fields == Pop3ListFields.None)
 				throw new ArgumentException("No fields specified.", "fields");
 
@@ -3997,7 +3997,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 			if (fields == Pop3ListFields.None)
 				throw new ArgumentException("No fields specified.", "fields");
 
@@ -4104,7 +4104,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 			if (fileName == null)
 				throw new ArgumentNullException("fileName");
 			if (fileName.Length == 0)
@@ -4127,7 +4127,7 @@ namespace Rebex.Net
 		{
 			// check input parameter
 			if (sequenceNumber <= 0)
-				throw Trash.Exception.CreateArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 			if (fileName == null)
 				throw new ArgumentNullException("fileName");
 			if (fileName.Length == 0)
@@ -4512,7 +4512,7 @@ namespace Rebex.Net
 			set
 			{
 				if (value < -1)
-					throw Trash.Exception.CreateArgumentOutOfRange("value", value, "Timeout is out of range of valid values.");
+					throw Utils.CreateOutOfRangeException("value", value, "Timeout is out of range of valid values.");
 
 				// Timeout values: 0 and -1 are stored as -1 (infinite). Values from 1 to 999 are
 				// raised to 1000. For example, 250 becomes 1000.
@@ -4633,7 +4633,7 @@ namespace Rebex.Net
 		{
 			get
 			{
-				return Trash.Utility.GetAssemblyVersion(typeof(Pop3));
+				return ComponentInfo.GetVersion(typeof(Pop3));
 			}
 		}
 

@@ -74,7 +74,7 @@ namespace Rebex.Net
         /// </summary>
         public Imap()
         {
-            LibraryInitializer.Initialize();
+            ComponentInfo.EnsureInitialized();
 
             // The system ANSI code page is mapped to the matching ISO charset name where one is
             // listed. Code pages 1256 and 1258 use UTF-8. Any other code page keeps the default

@@ -251,6 +251,7 @@ namespace Rebex.Net
 		}
 	}
 
+#if REBEX_MIME // needs Rebex.Mime.MimeMessage (see Rebex.csproj)
 	/// <summary>
 	/// Arguments of <see cref="Smtp.SendingMessage"/> event.
 	/// </summary>
@@ -294,6 +295,7 @@ namespace Rebex.Net
 			get { return _message; }
 		}
 	}
+#endif
 	#endregion
 
 	/// <summary>

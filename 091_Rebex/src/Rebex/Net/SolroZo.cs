@@ -84,7 +84,8 @@ namespace Rebex.Net {
     [ComVisible(false)]
     public enum SshChannelExtendedDataMode {        
         Discard,
-        TreatAsNormalData
+        TreatAsNormalData,
+        NormalAndStderrSeparately
     }
 
     [ComVisible(false)]

@@ -16,7 +16,10 @@ namespace Rebex.Net
 	/// Secure Shell (SSH) application-level protocol.
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class Ssh : NetworkSession, IDisposable, IShellChannelFactory
+	public class Ssh : NetworkSession, IDisposable
+#if REBEX_TERMINAL
+		, IShellChannelFactory
+#endif
 	{
 		/// <summary>
 		/// SSH protocol default port number.
@@ -38,7 +41,7 @@ namespace Rebex.Net
 		private bool _forwardingEventHandlerIsDefault;
 		private List<SshTunnel> _tunnels;
 		private List<SshTunnel> _incomingTunnels;
-		private List<ForwardedTcpipChannel> _incomingChannels;
+		private List<EFO> _incomingChannels;
 		private Encoding _encoding = EncodingTools.Default;
 		private int _timeout = 60000;
 		private object _sync = new object();
@@ -304,7 +307,7 @@ namespace Rebex.Net
 				UserName = null;
 				_tunnels = new List<SshTunnel>();
 				_incomingTunnels = new List<SshTunnel>();
-				_incomingChannels = new List<ForwardedTcpipChannel>();
+				_incomingChannels = new List<EFO>();
 				_forwardingEventHandlerIsDefault = true;
 			}
 		}
@@ -473,7 +476,7 @@ namespace Rebex.Net
 						session.Timeout = _timeout;
 						session.Parameters = parameters;
 						session.Encoding = _encoding;
-						session.Options = _parameters.GetSessionOptions();
+						session.Options = _parameters.ToSshOptions();
 
 						attempts--;
 						if (session.Negotiate(context, attempts <= 0))
@@ -622,7 +625,7 @@ namespace Rebex.Net
 					if (_connected)
 						throw new InvalidOperationException("Already authenticated to the server.");
 
-					_session.Options = _parameters.GetSessionOptions();
+					_session.Options = _parameters.ToSshOptions();
 
 					_SshSession session = _session as _SshSession;
 					if (session == null)
@@ -782,10 +785,10 @@ namespace Rebex.Net
 		[AsyncVariant]
 		public SshTunnel StartOutgoingTunnel(string localHostName, int localPort, string targetHostName, int targetPort)
 		{
-			IPEndPoint localEndPoint = DnsHelper.ParseIPEndPoint(localHostName, localPort);
+			IPEndPoint localEndPoint = DNO.N(localHostName, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry entry = DnsHelper.GetHost(localHostName);
+				IPHostEntry entry = DNO.R(localHostName);
 				localEndPoint = ProxySocket.ToEndPoint(entry, localPort);
 			}
 
@@ -923,7 +926,7 @@ namespace Rebex.Net
 		private void _CloseForwarding(bool notify)
 		{
 			SshTunnel[] tunnels;
-			ForwardedTcpipChannel[] channels;
+			EFO[] channels;
 
 			lock (_sync)
 			{
@@ -941,14 +944,14 @@ namespace Rebex.Net
 
 			// close sockets
 			foreach (SshTunnel tunnel in tunnels)
-				tunnel._CloseForwarding(notify);
+				tunnel.KC(notify);
 
 			// close orphaned channels
-			foreach (ForwardedTcpipChannel channel in channels)
+			foreach (EFO channel in channels)
 			{
-				channel.Close();
+				channel.TC();
 
-				WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Identifier);
+				WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Z);
 			}
 		}
 
@@ -956,7 +959,7 @@ namespace Rebex.Net
 		{
 			SshTunnel tunnel = e.Handle.Tag as SshTunnel;
 			if (tunnel != null)
-				tunnel._HandleForwardingRequest(e);
+				tunnel.PC(e);
 		}
 
 		internal void _RegisterTunnel(SshTunnel tunnel, bool incoming)
@@ -980,7 +983,7 @@ namespace Rebex.Net
 			}
 		}
 
-		internal void _RegisterIncomingChannel(ForwardedTcpipChannel channel)
+		internal void _RegisterIncomingChannel(EFO channel)
 		{
 			lock (_sync)
 			{
@@ -989,7 +992,7 @@ namespace Rebex.Net
 			}
 		}
 
-		internal void _UnregisterIncomingChannel(ForwardedTcpipChannel channel)
+		internal void _UnregisterIncomingChannel(EFO channel)
 		{
 			lock (_sync)
 			{
@@ -998,7 +1001,7 @@ namespace Rebex.Net
 					return;
 			}
 
-			WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Identifier);
+			WriteLog(LogLevel.Info, "SSH", "Closing tunnel {0}.", channel.Z);
 		}
 
 		#endregion
@@ -1027,12 +1030,12 @@ namespace Rebex.Net
 			{
 				DemandSession();
 
-				_session.Options = _parameters.GetSessionOptions();
+				_session.Options = _parameters.ToSshOptions();
 				SshChannel channel = _session.OpenSession();
 				channel.ExtendedDataMode = SshChannelExtendedDataMode.TreatAsNormalData;
 				channel.RequestExec(command);
 
-				SshShell shell = new SshShell(this, channel, ShellChannelOptions.RemoteExecute);
+				ShellWrapped shell = new ShellWrapped(this, channel, ShellChannelOptions.RemoteExecute);
 				shell.Timeout = _timeout;
 				shell.Encoding = _encoding;
 				return shell;
@@ -1091,7 +1094,7 @@ namespace Rebex.Net
 			{
 				DemandSession();
 
-				_session.Options = _parameters.GetSessionOptions();
+				_session.Options = _parameters.ToSshOptions();
 				SshChannel channel = _session.OpenSession();
 
 				ShellChannelOptions ops = ShellChannelOptions.Shell | ShellChannelOptions.AwaitingPrompt;
@@ -1103,10 +1106,10 @@ namespace Rebex.Net
 
 				channel.RequestShell();
 
-				SshShell shell = new SshShell(this, channel, ops);
+				ShellWrapped shell = new ShellWrapped(this, channel, ops);
 				shell.Timeout = _timeout;
 				if (mode == ShellMode.WellKnownShell)
-					shell.InitializeWellKnownShell();
+					shell.DetectKnownShellInternal();
 
 				return shell;
 			}
@@ -1121,6 +1124,7 @@ namespace Rebex.Net
 			}
 		}
 
+#if REBEX_TERMINAL // scripting and virtual terminals need the terminal emulation engine (see Rebex.csproj)
 		/// <summary>
 		/// Starts a scripting session.
 		/// </summary>
@@ -1258,9 +1262,11 @@ namespace Rebex.Net
 				throw;
 			}
 		}
+#endif
 
 		#endregion
 
+#if REBEX_TERMINAL // scripting and virtual terminals need the terminal emulation engine (see Rebex.csproj)
 		#region IShellFactory
 
 		ShellChannel IShellChannelFactory.CreateShellChannel(TerminalOptions options, int columns, int rows)
@@ -1297,6 +1303,7 @@ namespace Rebex.Net
 		}
 
 		#endregion
+#endif
 
 		private SocketException TestSocketAvailability()
 		{
@@ -1371,7 +1378,7 @@ namespace Rebex.Net
 
 			SocketException ex = TestSocketAvailability();
 			if (ex == null)
-				return SshConnectionState.Ready;
+				return SshConnectionState.ConnectedState;
 
 			return new SshConnectionState(false, ex.NativeErrorCode);
 		}
@@ -1632,9 +1639,11 @@ namespace Rebex.Net
 				case _Ops.StartCommand: return obj._StartCommand((string)args[0]);
 				case _Ops.RunCommand: return obj._RunCommand((string)args[0]);
 				case _Ops.StartShell: return obj._StartShell((ShellMode)args[0]);
+#if REBEX_TERMINAL // scripting and virtual terminals need the terminal emulation engine (see Rebex.csproj)
 				case _Ops.StartScripting: return obj._StartScripting((string)args[0], (TerminalOptions)args[1], (int)args[2], (int)args[3]);
 				case _Ops.StartTerminalScripting: return obj._StartScripting((TerminalOptions)args[0], (int)args[1], (int)args[2]);
 				case _Ops.StartVirtualTerminal: return obj._StartVirtualTerminal((TerminalOptions)args[0], (int)args[1], (int)args[2]);
+#endif
 				default: throw new InvalidOperationException("Invalid asynchronous method.");
 			}
 		}
@@ -2088,10 +2097,10 @@ namespace Rebex.Net
 		internal IAsyncResult BeginStartOutgoingTunnel(string localHostName, int localPort, string targetHostName, int targetPort,
 			AsyncCallback callback, object state)
 		{
-			IPEndPoint localEndPoint = DnsHelper.ParseIPEndPoint(localHostName, localPort);
+			IPEndPoint localEndPoint = DNO.N(localHostName, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry entry = DnsHelper.GetHost(localHostName);
+				IPHostEntry entry = DNO.R(localHostName);
 				localEndPoint = ProxySocket.ToEndPoint(entry, localPort);
 			}
 
@@ -2104,10 +2113,10 @@ namespace Rebex.Net
 		/// </summary>
 		public Task<SshTunnel> StartOutgoingTunnelAsync(string localHostName, int localPort, string targetHostName, int targetPort, object state = null)
 		{
-			IPEndPoint localEndPoint = DnsHelper.ParseIPEndPoint(localHostName, localPort);
+			IPEndPoint localEndPoint = DNO.N(localHostName, localPort);
 			if (localEndPoint == null)
 			{
-				IPHostEntry entry = DnsHelper.GetHost(localHostName);
+				IPHostEntry entry = DNO.R(localHostName);
 				localEndPoint = ProxySocket.ToEndPoint(entry, localPort);
 			}
 
@@ -2521,6 +2530,7 @@ namespace Rebex.Net
 			return (Shell)_EndOp(ar, this, "StartShell", _Ops.StartShell);
 		}
 
+#if REBEX_TERMINAL // scripting and virtual terminals need the terminal emulation engine (see Rebex.csproj)
 		internal IAsyncResult BeginStartScripting(AsyncCallback callback, object state)
 		{
 			return BeginStartScripting(null, null, DefaultScriptingColumns, DefaultScriptingRows, callback, state);
@@ -2702,6 +2712,7 @@ namespace Rebex.Net
 		{
 			return (VirtualTerminal)_EndOp(ar, this, "StartVirtualTerminal", _Ops.StartVirtualTerminal);
 		}
+#endif
 
 		#endregion
 

@@ -22,7 +22,7 @@ namespace Rebex.Net
 			byte[] clientKeyExchangePacket,
 			byte[] serverKeyExchangePacket,
 
-			out SshKeyDeriver keyDeriver,
+			out SshKeyHasher keyDeriver,
 			out byte[] sessionId,
 			out SshPublicKey hostKey);
 

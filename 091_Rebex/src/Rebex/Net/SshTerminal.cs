@@ -137,8 +137,8 @@ namespace Rebex.Net
             int sent = _channel.Send(buffer, offset, count);
             // The byte count is logged at Debug level and the actual bytes at Verbose level. Only
             // the sent range is logged, not the full count requested.
-            _ssh.Log(LogLevel.Debug, "Info", "Sent {0} bytes of data.", sent);
-            _ssh.Log(LogLevel.Verbose, "Info", "Sent data: ", buffer, offset, sent);
+            _ssh.WriteLog(LogLevel.Debug, "Info", "Sent {0} bytes of data.", sent);
+            _ssh.WriteLog(LogLevel.Verbose, "Info", "Sent data: ", buffer, offset, sent);
             return sent;
         }
 
@@ -146,8 +146,8 @@ namespace Rebex.Net
         {
             // Logs only the bytes actually received, which may be fewer than count.
             int received = _channel.Receive(buffer, offset, count);
-            _ssh.Log(LogLevel.Debug, "Info", "Received {0} bytes of data.", received);
-            _ssh.Log(LogLevel.Verbose, "Info", "Received data: ", buffer, offset, received);
+            _ssh.WriteLog(LogLevel.Debug, "Info", "Received {0} bytes of data.", received);
+            _ssh.WriteLog(LogLevel.Verbose, "Info", "Received data: ", buffer, offset, received);
             return received;
         }
 
@@ -156,7 +156,7 @@ namespace Rebex.Net
             // The new size is applied to the channel first; the log line records the requested
             // values.
             _channel.SetTerminalSize(width, height);
-            _ssh.Log(LogLevel.Debug, "Info", "Set terminal size to {0}x{1}.", width, height);
+            _ssh.WriteLog(LogLevel.Debug, "Info", "Set terminal size to {0}x{1}.", width, height);
         }
 
 

@@ -52,9 +52,9 @@ namespace Rebex.Net
 			// which KC uses to tell the two modes apart.
 			listener = new ALO(localEndPoint, null, this);
 			listener.V();
-			ssh.SKC(this, false);
+			ssh._RegisterTunnel(this, false);
 
-			ssh.UN(LogLevel.Info, "SSH", "Started tunneling from local {0} to remote {1}:{2}.",
+			ssh.WriteLog(LogLevel.Info, "SSH", "Started tunneling from local {0} to remote {1}:{2}.",
 				this.localEndPoint, this.remoteHost, this.remotePort);
 		}
 
@@ -88,9 +88,9 @@ namespace Rebex.Net
 			// Tagging the handle with this tunnel lets incoming forwarding requests be routed back
 			// here.
 			forwardingHandle.Tag = this;
-			ssh.SKC(this, true);
+			ssh._RegisterTunnel(this, true);
 
-			ssh.UN(LogLevel.Info, "SSH", "Started tunneling from remote {0}:{1} to local {2}.",
+			ssh.WriteLog(LogLevel.Info, "SSH", "Started tunneling from remote {0}:{1} to local {2}.",
 				 this.remoteHost, this.remotePort, localEndPoint);
 		}
 
@@ -101,7 +101,7 @@ namespace Rebex.Net
 
 		private void Log(LogLevel level, string message, Exception error)
 		{
-			ssh.UN(level, "SSH", "{0}: {1}", message, error);
+			ssh.WriteLog(level, "SSH", "{0}: {1}", message, error);
 		}
 
 		void OLO.UC(Socket socket)
@@ -121,9 +121,9 @@ namespace Rebex.Net
 				SshChannel channel = session.OpenTcpIpTunnel(remoteHost, remotePort);
 				EFO tunnel = new EFO(ssh, socket, channel);
 
-				ssh.ZKC(tunnel);
+				ssh._RegisterIncomingChannel(tunnel);
 
-				ssh.UN(LogLevel.Info, "SSH", "Started tunnel {0} from local {1} to remote {2}:{3}.",
+				ssh.WriteLog(LogLevel.Info, "SSH", "Started tunnel {0} from local {1} to remote {2}:{3}.",
 					tunnel.Z, localEndPoint, remoteHost, remotePort);
 			}
 			catch (Exception error)
@@ -167,7 +167,7 @@ namespace Rebex.Net
 						// ObjectDisposedException; that case is logged as a timeout rather than as
 						// a generic error.
 						if (error is ObjectDisposedException)
-							ssh.UN(LogLevel.Error, "SSH", "{0}: {1}", "Error while establishing tunnel", "Connection timed out.");
+							ssh.WriteLog(LogLevel.Error, "SSH", "{0}: {1}", "Error while establishing tunnel", "Connection timed out.");
 						else
 							Log(LogLevel.Error, "Error while establishing tunnel", error);
 						e.Reject();
@@ -210,9 +210,9 @@ namespace Rebex.Net
 			{
 				EFO tunnel = new EFO(ssh, socket, channel);
 
-				ssh.ZKC(tunnel);
+				ssh._RegisterIncomingChannel(tunnel);
 
-				ssh.UN(LogLevel.Info, "SSH", "Started tunnel {0} from remote {1}:{2} to local {3}.",
+				ssh.WriteLog(LogLevel.Info, "SSH", "Started tunnel {0} from remote {1}:{2} to local {3}.",
 					 tunnel.Z, remoteHost, remotePort, localEndPoint);
 			}
 			catch (Exception error)
@@ -255,17 +255,17 @@ namespace Rebex.Net
 					session.StopTcpIpForward(forwardingHandle);
 				}
 
-				ssh.VKC(this);
+				ssh._UnregisterTunnel(this);
 				if (listener != null)
 				{
-					ssh.UN(LogLevel.Info, "SSH",
+					ssh.WriteLog(LogLevel.Info, "SSH",
 						 "Stopped tunneling from local {0} to remote {1}:{2}.",
 						 localEndPoint, remoteHost, remotePort);
 				}
 
 				if (forwardingHandle != null)
 				{
-					ssh.UN(LogLevel.Info, "SSH",
+					ssh.WriteLog(LogLevel.Info, "SSH",
 						 "Stopped tunneling from remote {0}:{1} to local {2}.",
 						 remoteHost, remotePort, localEndPoint);
 				}
@@ -338,7 +338,7 @@ namespace Rebex.Net
 
 		private void LogError(string message, Exception error)
 		{
-			ssh.UN(LogLevel.Error, "SSH", "{0}: {1}", message, error);
+			ssh.WriteLog(LogLevel.Error, "SSH", "{0}: {1}", message, error);
 		}
 
 		private void OnExtendedDataReceived(object sender, SshExtendedDataReceivedEventArgs e)
@@ -357,7 +357,7 @@ namespace Rebex.Net
 					{
 						if (channel.State == SshChannelState.Closed)
 						{
-							ssh.HKC(this);
+							ssh._UnregisterIncomingChannel(this);
 						}
 						channelEof = true;
 					}
@@ -515,7 +515,7 @@ namespace Rebex.Net
 
 		private bool IsChannelOpen()
 		{
-			return !channelEof && channel.State == SshChannelState.Connected && ssh.VF;
+			return !channelEof && channel.State == SshChannelState.Connected && ssh.IsAvailable;
 		}
 
 		private bool IsExpectedError(Exception error)

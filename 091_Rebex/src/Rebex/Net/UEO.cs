@@ -11,7 +11,7 @@ namespace Rebex.Net
     {
         public UEO(byte[] source, int index, int length, Encoding encoding)
             :
-            base(source, index, length, PacketType.KexGroupExchangeReply, encoding)
+            base(source, index, length, (BNO)PacketType.KexGroupExchangeReply, encoding)
         {
         }
     }

@@ -101,7 +101,7 @@ namespace Rebex.Net {
 			// The 16 cookie bytes are filled by the helper call below and written unchanged into
 			// the encoded packet.
 			cookie = new byte[16];
-			Rebex.Helpers.MLO.J(cookie, 0, cookie.Length);
+			Rebex.Helpers.BinaryHelper.FillRandom(cookie, 0, cookie.Length);
 
 			SshEncryptionAlgorithm allowed = parameters.EncryptionAlgorithms;
 			var preferred = parameters.GetEncryptionAlgorithms();
@@ -276,7 +276,7 @@ namespace Rebex.Net {
 		/// values set to None. An unknown host key name throws, while an unknown key exchange name
 		/// returns null.
 		/// </summary>
-		public PSO KO(YEO other, out SshKeyExchangeAlgorithm keyExchangeAlgorithm, out string keyExchangeName, out SshHostKeyAlgorithm hostKeyAlgorithm, out string hostKeyName) {
+		public SshKeyExchanger KO(YEO other, out SshKeyExchangeAlgorithm keyExchangeAlgorithm, out string keyExchangeName, out SshHostKeyAlgorithm hostKeyAlgorithm, out string hostKeyName) {
 			keyExchangeName = FindFirstMatch(other.KexAlgorithms, KexAlgorithms);
 			hostKeyName = FindFirstMatch(other.ServerHostKeyAlgorithms, ServerHostKeyAlgorithms);
 			if (keyExchangeName == null || hostKeyName == null) {
@@ -404,13 +404,15 @@ namespace Rebex.Net {
 			}
 			switch (group) {
 				case 0: {
-					return new ISO(hostKeyAlgorithm, hashAlgorithm);
+					// group exchange has no exchanger; KC does not offer it
+					keyExchangeAlgorithm = SshKeyExchangeAlgorithm.None;
+					return null;
 				}
 				case -1: {
-					return new FSO(hostKeyAlgorithm, curve, hashAlgorithm, keySize);
+					return new ECDHKeyExchanger(hostKeyName, curve, hashAlgorithm, keySize);
 				}
 				default: {
-					return new BSO(group, hostKeyAlgorithm, hashAlgorithm);
+					return new DHKeyExchanger(KeyAgreementAlgorithm.GetDhGroupSize(group), hostKeyName, hashAlgorithm);
 				}
 			}
 		}

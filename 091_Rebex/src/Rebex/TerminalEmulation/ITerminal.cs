@@ -570,6 +570,7 @@ namespace Rebex.TerminalEmulation
 	#endregion
 
 	#region IFileSendingHandler
+#if REBEX_TERMINAL // needs the terminal emulation engine (see Rebex.csproj)
 	/// <summary>
 	/// Callback raised before a file is sent.
 	/// </summary>
@@ -577,6 +578,7 @@ namespace Rebex.TerminalEmulation
 	{
 		void OnFileSending(FileSendingEventArgs e);
 	}
+#endif
 	#endregion
 
 	#region HomeEndKeysMode
@@ -638,6 +640,7 @@ namespace Rebex.TerminalEmulation
 	#endregion
 
 	#region ITerminal
+#if REBEX_TERMINAL // needs the terminal emulation engine (see Rebex.csproj)
 	/// <summary>
 	/// Represents the interface that provides basic operations for a terminal emulator.
 	/// </summary>
@@ -831,6 +834,7 @@ namespace Rebex.TerminalEmulation
 		[SecuritySafeCritical]
 		void Save(Stream output, TerminalCaptureFormat format, TerminalCaptureOptions options);
 	}
+#endif
 	#endregion
 
 	#region ITerminalDisplay
@@ -1528,6 +1532,7 @@ namespace Rebex.TerminalEmulation
 	#endregion
 
 	#region ITerminalCore
+#if REBEX_TERMINAL // needs the terminal emulation engine (see Rebex.csproj)
 	/// <summary>
 	/// Adds error and disconnect notification and logging to ITerminal. One Log overload records a
 	/// byte range (offset, count); the other takes a format string with arguments.
@@ -1544,6 +1549,7 @@ namespace Rebex.TerminalEmulation
 
 		void Log(LogLevel level, string area, string format, params object[] args);
 	}
+#endif
 	#endregion
 
 	#region ICharacterMeasurer
@@ -1623,6 +1629,7 @@ namespace Rebex.TerminalEmulation
 	#endregion
 
 	#region IFileReceivingHandler
+#if REBEX_TERMINAL // needs the terminal emulation engine (see Rebex.csproj)
 	/// <summary>
 	/// Callback raised before a file is received.
 	/// </summary>
@@ -1630,5 +1637,6 @@ namespace Rebex.TerminalEmulation
 	{
 		void OnFileReceiving(FileReceivingEventArgs e);
 	}
+#endif
 	#endregion
 }

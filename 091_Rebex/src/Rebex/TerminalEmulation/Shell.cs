@@ -109,7 +109,7 @@ namespace Rebex.TerminalEmulation
             {
                 if (value < -1)
                 {
-                    throw UK.CY("value", value, "Timeout is out of range of valid values.");
+                    throw Tools.CreateOutOfRangeException("value", value, "Timeout is out of range of valid values.");
                 }
                 if (value < 1)
                 {

@@ -221,7 +221,13 @@ namespace Rebex.TerminalEmulation
             get { return _rows; }
             // A null row count is checked as 50 and the column count as 80, so only the row value
             // given here is validated.
-            set { VirtualTerminal.CheckDimensions(80, value ?? 50); _rows = value; }
+            set
+            {
+#if REBEX_TERMINAL // the sizes only matter to virtual terminals
+                VirtualTerminal.CheckForValidTerminalDimensions(80, value ?? 50);
+#endif
+                _rows = value;
+            }
         }
 
         /// <summary>
@@ -234,7 +240,13 @@ namespace Rebex.TerminalEmulation
             get { return _colums; }
             // A null column count is checked as 80 and the row count as 50, so only the column
             // value given here is validated.
-            set { VirtualTerminal.CheckDimensions(value ?? 80, 50); _colums = value; }
+            set
+            {
+#if REBEX_TERMINAL // the sizes only matter to virtual terminals
+                VirtualTerminal.CheckForValidTerminalDimensions(value ?? 80, 50);
+#endif
+                _colums = value;
+            }
         }
 
         /// <summary>
@@ -400,11 +412,11 @@ namespace Rebex.TerminalEmulation
 
                 // Italic takes the ForegroundBlinking slot. Later lines override earlier ones, so
                 // underline beats italic and bold beats both.
-                if (italic) foregroundIndex = _schemeColors[(int) SchemeColorName.ForegroundBlinking];
-                if (underline == ConsoleUnderline.Single) foregroundIndex = _schemeColors[(int) SchemeColorName.ForegroundUnderline];
-                else if (underline == ConsoleUnderline.Double) foregroundIndex = _schemeColors[(int) SchemeColorName.ForegroundDoubleUnderline];
+                if (italic) foregroundIndex = _schemeColors[(int) SchemeColorName.Italic];
+                if (underline == ConsoleUnderline.Single) foregroundIndex = _schemeColors[(int) SchemeColorName.SingleUnderline];
+                else if (underline == ConsoleUnderline.Double) foregroundIndex = _schemeColors[(int) SchemeColorName.DoubleUnderline];
 
-                if (bold) foregroundIndex = _schemeColors[(int) SchemeColorName.ForegroundBold];
+                if (bold) foregroundIndex = _schemeColors[(int) SchemeColorName.Bold];
             }
             else
             {

@@ -374,7 +374,7 @@ namespace Rebex.TerminalEmulation
 			{
 				// The index is checked before the array is read, so out-of-range values surface as
 				// ArgumentOutOfRangeException rather than IndexOutOfRangeException.
-				throw ExceptionHelper.ArgumentOutOfRangeException("index", index, TerminalMessages.PaletteIndexOutOfRange);
+				throw Tools.CreateOutOfRangeException("index", index, TerminalMessages.PaletteIndexOutOfRange);
 			}
 
 			// Unpacks 0xAARRGGBB. For example, 0xFF5f87af gives a=255, r=0x5f, g=0x87, b=0xaf.
@@ -399,7 +399,7 @@ namespace Rebex.TerminalEmulation
 		{
 			if (index < 0 || index >= 256)
 			{
-				throw ExceptionHelper.ArgumentOutOfRangeException("index", index, TerminalMessages.PaletteIndexOutOfRange);
+				throw Tools.CreateOutOfRangeException("index", index, TerminalMessages.PaletteIndexOutOfRange);
 			}
 			// The index is checked before read-only status, so a bad index on a predefined palette
 			// reports the range error first.

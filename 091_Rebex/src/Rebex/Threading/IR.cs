@@ -115,7 +115,7 @@ namespace Rebex.Threading
 
         }
 
-        public void SendProgress<D>(EventHandler<D> progressDelegate, object sender, D progressDelegateData)
+        public void SendProgress<D>(System.EventHandler<D> progressDelegate, object sender, D progressDelegateData)
         {
             CheckDisposed();
 
@@ -125,7 +125,7 @@ namespace Rebex.Threading
                     (operationState) =>
                     {
                         object[] pair = (object[])operationState;
-                        EventHandler<D> sendProgress = (EventHandler<D>)pair[0];
+                        System.EventHandler<D> sendProgress = (System.EventHandler<D>)pair[0];
                         object sendSender = pair[1];
                         D delegateData = (D)pair[2];
 
@@ -186,7 +186,7 @@ namespace Rebex.Threading
         /// <param name="progressDelegate">Log notification delegate.</param>
         /// <param name="sender">The generic object that acts as source of the event.</param>
         /// <param name="progressDelegateData">Log data.</param>
-        public void SendLogData<D>(EventHandler<D> progressDelegate, object sender, D progressDelegateData)
+        public void SendLogData<D>(System.EventHandler<D> progressDelegate, object sender, D progressDelegateData)
         {
             // Same blocking rule as the HR<D> overload, applied to event-handler delegates.
             CheckDisposed();
@@ -249,7 +249,7 @@ namespace Rebex.Threading
         {
             object[] pair = (object[])operationState;
 
-            EventHandler<D> sendProgress = (EventHandler<D>)pair[0];
+            System.EventHandler<D> sendProgress = (System.EventHandler<D>)pair[0];
             object sender = pair[1];
             D delegateData = (D)pair[2];
 

@@ -272,6 +272,10 @@ namespace Rebex.Mime.Headers
 			_list.AddRange(collection);
 		}
 
+		internal int AddItem(object value) => ZL(value);
+
+		internal void SetReadOnly() => _lisvosProxy = true;
+
 		// for initialization only!!!
 		internal void WI() => modificationCount = 0;
 

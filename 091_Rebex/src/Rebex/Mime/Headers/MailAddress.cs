@@ -235,10 +235,10 @@ namespace Rebex.Mime.Headers
             }
             else
             {
-                _displayName.Encode(writer, true);
+                _displayName.EncodeInternal(writer, true);
                 if (!_address.IsEmpty)
                 {
-                    Utils.WriteSpace(writer);
+                    ORO.A(writer);
                     _address.Encode(writer, true);
                 }
             }
@@ -338,9 +338,9 @@ namespace Rebex.Mime.Headers
                         // The flag passed to Add is true only when whitespace separated this word
                         // from the previous item.
                         if (lastNameEnd != itemStart)
-                            dName.Add(word, true);
+                            dName.Ownerize(word, true);
                         else
-                            dName.Add(word, false);
+                            dName.Ownerize(word, false);
                     }
                     else
                     {
@@ -396,7 +396,7 @@ namespace Rebex.Mime.Headers
                         // A trailing comment becomes the display name: "a@b (John)" gives "John".
                         // Spaces and parentheses are trimmed from both ends.
                         var comment = parser.GetCommentValue().Trim(' ', '(', ')');
-                        dName.Add(MimeAtom.Create(new Atom(comment)), true);
+                        dName.Ownerize(MimeAtom.Mimeize(new Atom(comment)), true);
                     }
                 }
             }

@@ -137,9 +137,9 @@ namespace Rebex.Mime.Headers
                 if (!first)
                 {
                     writer.Write(",");
-                    // Encoded entries are separated by a comma plus Utils.WriteSpace, not by the
+                    // Encoded entries are separated by a comma plus ORO.A (a space or a fold), not by the
                     // literal ", " used in ToString.
-                    Utils.WriteSpace(writer);
+                    ORO.A(writer);
                 }
                 first = false;
 

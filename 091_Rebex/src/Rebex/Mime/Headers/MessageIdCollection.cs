@@ -132,7 +132,7 @@ namespace Rebex.Mime.Headers
             foreach (MessageId messageId in this)
             {
                 if (!first)
-                    Utils.WriteSpace(writer);
+                    ORO.A(writer);
                 first = false;
 
                 messageId.Encode(writer);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Rebex.Mime.Util;
 
 namespace Rebex.Mime.Headers
 {

@@ -123,7 +123,7 @@ namespace Rebex.Mime.Headers
 				return;
 
 			string str = ToString();
-			WordEncoder.Encode(writer, str, false, encodeQuestionMarks, 76);
+			ORO.D(writer, str, false, encodeQuestionMarks, 76);
 		}
 		#endregion
 

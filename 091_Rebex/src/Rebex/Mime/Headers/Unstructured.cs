@@ -94,7 +94,7 @@ namespace Rebex.Mime.Headers
 			if (writer == null)
 				throw new ArgumentNullException("writer");
 
-			WordEncoder.Encode(writer, _val, true, false, 108);
+			ORO.D(writer, _val, true, false, 108);
 		}
 
 		#endregion

@@ -8,7 +8,7 @@ namespace Rebex.Security.Cryptography
 	/// </summary>
 	/// <seealso cref="KeyMaterialDeriver.DeriveKeyMaterial"/>
 	[ComVisible(false)]
-	public class KeyDerivationOptions
+	public partial class KeyDerivationOptions
 	{
 		/// <summary>
 		/// These fields are set inside the library, not through public setters. Label is passed to

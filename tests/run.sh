@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds everything and runs every test, with the local servers the tests talk to.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+eval "$(tests/ssh/start-sshd.sh)"
+trap 'kill "$(cat "$ENTERPRISE_SSHD_PIDFILE")" 2>/dev/null || true' EXIT
+dotnet build Enterprise.slnx
+dotnet test Enterprise.slnx --no-build
