@@ -160,5 +160,48 @@ namespace PrineMex.Domain
         /// </summary>
         public int DelWindowsClusterLogsDays { get; set; }
 
+        public bool AllowBriviVelConfigDownload { get; set; }
+        public DateTime? AssetRadarCompatibleLastScanned { get; set; }
+        public bool CheckAssetRadarCompatibilityNow { get; set; }
+        public string CloudId { get; set; }
+        public bool CreateAssetsFromForwardedPackets { get; set; }
+        public bool DelAssetRadarComp { get; set; }
+        public bool DelAssetRadarCompUnknownOnly { get; set; }
+        public int DelAssetRadarDays { get; set; }
+        public int DelAssetRadarLogDays { get; set; }
+        public int DelHyperVLogsDays { get; set; }
+        public int DelLapsDays { get; set; }
+        public int DelPerformanceCounterDays { get; set; }
+        public bool DelSccmComp { get; set; }
+        public int DelSccmDataDays { get; set; }
+        public bool? EnableAssetRecognition { get; set; }
+        public bool HideIndirectlyConnectedDevices { get; set; }
+        public bool IgnoreNonWindowsForComputerPaths { get; set; }
+        public bool InstallAssetRadarDriverNow { get; set; }
+        public bool IomtCleanup { get; set; }
+        public int IomtCleanupDays { get; set; }
+        public bool IsAssetRadarCompatible { get; set; }
+        public bool IsAssetRadarEnabled { get; set; }
+        public string MakeactiveIndirect { get; set; }
+        public int? MaxDeploymentThreads { get; set; }
+        public int? NumberOfDevicesToSetInterfaceAsUplink { get; set; }
+        public string ProxyDomain { get; set; }
+        public string ProxyLogin { get; set; }
+        public string ProxyName { get; set; }
+        public string ProxyPassword { get; set; }
+        public int? ProxyPasswordKeyHash { get; set; }
+        public int? ProxyPort { get; set; }
+        public bool? RenamedComputerDetectionWithoutMac { get; set; }
+        public bool SaddComp { get; set; }
+        public bool SaddUser { get; set; }
+        public bool ScanLastLogon { get; set; }
+        public bool ScanSecurityGroups { get; set; }
+        public bool? SetLastSeenForIndirectScans { get; set; }
+        public bool SupportDhcpRelay { get; set; }
+        public bool SupportErspan { get; set; }
+        public bool SupportUdpTunnel { get; set; }
+        public bool TriggerIpScanForForwardedPackets { get; set; }
+        public int UniTableCleanupDays { get; set; }
+        public string Version { get; set; }
     }
 }

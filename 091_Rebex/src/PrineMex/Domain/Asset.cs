@@ -1,9 +1,10 @@
 using PrineMex.Domain.Enums;
-using PrineMex.Domain.Windows_Cluster;
+using PrineMex.Domain.WindowsCluster;
 using PrineMex.Utilities.BaseClasses;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using PrineMex.Domain.Softwares;
 
 namespace PrineMex.Domain {
     /// <summary>
@@ -151,5 +152,22 @@ namespace PrineMex.Domain {
             // Only null is tested here, so an empty MAC string would be returned as the key.
             return macAddress != null ? macAddress : ipAddress != null ? ipAddress + "\\1" : Guid.NewGuid().ToString();
         }
+        public List<Antivirus> Antiviruses { get; set; } = new List<Antivirus>();
+        public List<AssetUserRelation> AssetUserRelations { get; set; } = new List<AssetUserRelation>();
+        public string CloudId { get; set; }
+        public string CreatedBy { get; set; }
+        public string DalteLorVersionDirect { get; set; }
+        public string DalteLorVersionThroughRelay { get; set; }
+        public List<IndirectScan> IndirectScans { get; set; } = new List<IndirectScan>();
+        public DateTime? LastAssetRadarScan { get; set; }
+        public DateTime? LastDalteLorDirect { get; set; }
+        public DateTime? LastDalteLorThroughRelay { get; set; }
+        public DateTime? LastSccmScan { get; set; }
+        public string LastseenCredentials { get; set; }
+        public string LasttriedCredentials { get; set; }
+        public string LasttriggeredCredentials { get; set; }
+        public Guid? RecognitionDeviceId { get; set; }
+        public ScannedBy ScannedBy { get; set; }
+        public List<SoftwareHistory> SoftwareHistories { get; set; } = new List<SoftwareHistory>();
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using PrineMex.Domain.ExtendedDisplay;
+using PrineMex.Domain.Enums;
 
 namespace PrineMex.Domain {
     [ComVisible(false)]
@@ -104,6 +106,13 @@ namespace PrineMex.Domain {
         public bool? PreventCleanup { get; set; }
         public bool? LockSystemSku { get; set; }
         public bool DmidecodeError { get; set; }
+        public string CouldScanNtLogEvent { get; set; }
+        public ExtendedDisplayUni ExtendedDisplayUni { get; set; }
+        public int? ExtendedDisplayUniId { get; set; }
+        public string FirmwareVersion { get; set; }
+        public bool? IsNetworkNode { get; set; }
+        public string SerialNumberScanned { get; set; }
+        public string VesaManufacturerCode { get; set; }
     }
 
     /// <summary>
@@ -115,6 +124,8 @@ namespace PrineMex.Domain {
         public int AssetID { get; set; }
         public string Mac { get; set; }
         public DateTime LastChanged { get; set; }
+        public ScannedBy FoundByLastScanTypeBitmask { get; set; }
+        public bool IsSvi { get; set; }
     }
 
     [ComVisible(false)]
@@ -125,5 +136,6 @@ namespace PrineMex.Domain {
         public string AssetTypeIcon16 { get; set; }
         public string AssetTypeIcon48 { get; set; }
         public DateTime LastChanged { get; set; }
+        public string CloudId { get; set; }
     }
 }

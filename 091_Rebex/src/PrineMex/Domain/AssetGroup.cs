@@ -34,5 +34,6 @@ namespace PrineMex.Domain {
         };
 
 
+        public string CloudStatus { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using System.Web.UI;
 using System.ComponentModel.DataAnnotations;
 using PrineMex.Domain.Oid;
 

@@ -89,5 +89,9 @@ namespace PrineMex.Domain
       // File encryption is on by default; the nullable flags left unset here stay null, not false.
       UseFileEncryption = true;
     }
+    public string AdminPassword { get; set; }
+    public string AdminPasswordHash { get; set; }
+    public string AdminUserName { get; set; }
+    public string NegotiatedTerms { get; set; }
   }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using PrineMex.Utilities.Credentials;
 
 namespace PrineMex.Domain
 {
@@ -85,5 +86,12 @@ namespace PrineMex.Domain
     {
       return !Equals(left, right);
     }
+    public string ApiKey { get; set; }
+    public string CloudId { get; set; }
+    public string Context { get; set; }
+    public bool KeyHashValid { get; set; }
+    public DateTime? LastChanged { get; set; }
+    public string SccmServer { get; set; }
+    public SshCredentialSubType? SshSubType { get; set; }
   }
 }

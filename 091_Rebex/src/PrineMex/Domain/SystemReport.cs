@@ -24,5 +24,9 @@ namespace PrineMex.Domain
 
       return systemReport;
     }
+    public string ChangedBy { get; set; }
+    public DateTime? Created { get; set; }
+    public string CreatedBy { get; set; }
+    public DateTime? LastChanged { get; set; }
   }
 }

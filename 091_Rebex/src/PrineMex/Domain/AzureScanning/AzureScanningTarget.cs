@@ -88,5 +88,10 @@ namespace PrineMex.Domain.AzureScanning
 
         #endregion Methods    
 
+        public string CloudId { get; set; }
+        public List<AzureScanningFilter> FiltersAsObject { get; set; } = new List<AzureScanningFilter>();
+        public DateTime? LastScanned { get; set; }
+        public ScanSchedules.ScanSchedule ScanSchedule { get; set; }
+        public string ServerName { get; set; }
     }
 }

@@ -36,5 +36,6 @@ namespace PrineMex.Domain.AzureScanning
         public List<Network> Networks { get; set; }
 
         public List<Disk> Disks { get; set; }
+        public DateTime? LastChanged { get; set; }
     }
 }

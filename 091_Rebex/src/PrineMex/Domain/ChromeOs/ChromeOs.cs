@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using PrineMex.Domain.Device;
 using PrineMex.Domain.Enums;
 
 namespace PrineMex.Domain.ChromeOs

@@ -76,5 +76,7 @@ namespace PrineMex.Domain.Citrix
     public List<CitrixVirtualInterface> VirtualInterfaces { get; set; }
     public List<CitrixGuestExtraInfo> ExtraInfos { get; set; }
     public List<CitrixVirtualBlockDevice> VirtualBlockDevices { get; set; }
+    public bool IsDalteLorExclusive { get; set; }
+    public DateTime? LastChanged { get; set; }
   }
 }

@@ -64,5 +64,6 @@ namespace PrineMex.Domain.Citrix
     public List<CitrixHostPatch> Patches { get; set; }
     public List<CitrixHostPhysicalCpu> PhysicalCpus { get; set; }
     public List<CitrixHostCrashDump> CrashDumps { get; set; }
+    public bool IsDalteLorExclusive { get; set; }
   }
 }

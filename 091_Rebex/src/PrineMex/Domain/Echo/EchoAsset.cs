@@ -39,5 +39,6 @@ namespace PrineMex.Domain.Echo
     }
 
     #endregion
+    public string Version { get; set; }
   }
 }

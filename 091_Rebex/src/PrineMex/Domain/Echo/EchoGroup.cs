@@ -42,5 +42,9 @@ namespace PrineMex.Domain.Echo
     }
 
     #endregion
+    public bool? AllowPerformanceScanning { get; set; }
+    public bool AutoUpdate { get; set; }
+    public bool? IsExclusive { get; set; }
+    public string ScanserverUpdate { get; set; }
   }
 }

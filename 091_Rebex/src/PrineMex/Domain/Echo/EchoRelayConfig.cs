@@ -44,5 +44,7 @@ namespace PrineMex.Domain.Echo
     }
 
     #endregion
+    public string RelaySecret { get; set; }
+    public int? RelaySecretKeyHash { get; set; }
   }
 }

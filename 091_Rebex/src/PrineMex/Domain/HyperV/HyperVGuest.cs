@@ -54,5 +54,6 @@ namespace PrineMex.Domain.HyperV
         #endregion
         
         
+        public int? GuestAssetId { get; set; }
     }
 }

@@ -31,5 +31,6 @@ namespace PrineMex.Domain.Intune
         public string AppId { get; set; }
 
         #endregion
+        public Guid TenantId { get; set; }
     }
 }

@@ -138,5 +138,8 @@ namespace PrineMex.Domain.Intune
         public string DeviceCategoryDisplayName { get; set; }
         public string DeviceCategoryDescription { get; set; }
         #endregion
+        public bool IsDalteLorExclusive { get; set; }
+        public DateTime? LastChanged { get; set; }
+        public DateTime? LastUpdateDateTimeUtc { get; set; }
     };
 }

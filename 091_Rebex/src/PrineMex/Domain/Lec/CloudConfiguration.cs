@@ -2,6 +2,7 @@ using PrineMex.Utilities.Encryption;
 using PrineMex.Utilities.Logging;
 using System;
 using System.Runtime.InteropServices;
+using PrineMex.Domain.Lec.Enums;
 
 namespace PrineMex.Domain.Lec
 {
@@ -65,7 +66,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error encrypting ClientKey for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error encrypting ClientKey for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -90,7 +91,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error decrypting ClientKey for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error decrypting ClientKey for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -113,7 +114,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error encrypting InstallKey for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error encrypting InstallKey for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -136,7 +137,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error decrypting InstallKey for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error decrypting InstallKey for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -162,7 +163,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error encrypting RefreshToken for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error encrypting RefreshToken for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -183,7 +184,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error decrypting RefreshToken for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error decrypting RefreshToken for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -204,7 +205,7 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error encrypting AccessToken for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error encrypting AccessToken for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
@@ -225,9 +226,38 @@ namespace PrineMex.Domain.Lec
                 }
                 catch (Exception ex)
                 {
-                    Logging.Error($"Error decrypting AccessToken for CloudConfiguration {CloudConfigurationId}.", ex);
+                    Utilities.Logging.Logging.Error($"Error decrypting AccessToken for CloudConfiguration {CloudConfigurationId}.", ex);
                 }
             }
         }
+        public DateTime? AccessTokenValidUntil { get; set; }
+        public string ClientId { get; set; }
+        public string ClientIdInternal { get; set; }
+        public string ClientSecret { get; set; }
+        public string ClientSecretInternal { get; set; }
+        public CloudConfigurationDeleteAction CloudConfigurationDeleteAction { get; set; }
+        public string CompanyName { get; set; }
+        public string DigitalLicenseInfo { get; set; }
+        public DateTime? FirstGetInitialPushProgress { get; set; }
+        public string InitialPushPreviousStatus { get; set; }
+        public int InitialPushRetries { get; set; }
+        public DateTime? InitialPushRetryTime { get; set; }
+        public string InstallationDescription { get; set; }
+        public string InstallationName { get; set; }
+        public bool IsDeleted { get; set; }
+        public bool IsDualModeEnabled { get; set; }
+        public bool IsInitialPushSuccessful { get; set; }
+        public string JournalSyncBatch { get; set; }
+        public int? JournalSyncInterval { get; set; }
+        public string LastLinkCheckWasSuccessful { get; set; }
+        public DateTime? LastSyncedDateTime { get; set; }
+        public int NumberOfChangesForNextSync { get; set; }
+        public int NumberOfFailedAttempts { get; set; }
+        public int? NumberOfLastSyncedRecords { get; set; }
+        public string PushIdentifier { get; set; }
+        public string PushIdentifierInternal { get; set; }
+        public string Region { get; set; }
+        public bool RetryInitialPushNow { get; set; }
+        public DateTime? StatusLastChanged { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using PrineMex.Domain.ScanningTargets;
 
 namespace PrineMex.Domain.Oid
 {
@@ -40,5 +41,6 @@ namespace PrineMex.Domain.Oid
     public IpScanRange IpScanRange { get; set; }
     public List<OidKey> OidKeys { get; set; }
     public List<OidData> OidDatas { get; set; }
+    public IpRangeScanningTarget IpRangeScanningTarget { get; set; }
   }
 }

@@ -85,5 +85,6 @@ namespace PrineMex.Domain.PerformanceCounters
 
             return result;
         }
+        public long? Metrics { get; set; }
     }
 }

@@ -23,5 +23,6 @@ namespace PrineMex.Domain.Privacy
         [NotMapped]
         public string CrudAction { get; set; }
         public string Data { get; set; }
+        public string Description { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using System.Text;
 using Ralvorix.Echo.Client.BL.Scanning.Model;
 using PrineMex.Utilities.Strings;
 
-namespace PrineMex.Domain.Windows_Cluster
+namespace PrineMex.Domain.WindowsCluster
 {
     /// <summary>
     /// Failover cluster with its name, address and member nodes.

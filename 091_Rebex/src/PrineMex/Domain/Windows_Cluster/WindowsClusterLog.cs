@@ -6,7 +6,7 @@ using Ralvorix.Echo.Client.BL.Scanning.Model;
 using PrineMex.Domain.Enums;
 using PrineMex.Utilities.Strings;
 
-namespace PrineMex.Domain.Windows_Cluster
+namespace PrineMex.Domain.WindowsCluster
 {
     /// <summary>
     /// One cluster event log entry, tied to the node by its role in the event and optionally to a

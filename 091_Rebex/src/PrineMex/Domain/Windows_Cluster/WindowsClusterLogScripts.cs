@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PrineMex.Domain.Windows_Cluster
+namespace PrineMex.Domain.WindowsCluster
 {
     [ComVisible(false)]
     public static class WindowsClusterLogScripts

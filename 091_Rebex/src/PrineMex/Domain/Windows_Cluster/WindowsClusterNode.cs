@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Ralvorix.Echo.Client.BL.Scanning.Model;
 
-namespace PrineMex.Domain.Windows_Cluster
+namespace PrineMex.Domain.WindowsCluster
 {
     /// <summary>
     /// Cluster member node with the event logs in which it was scanned, source or destination.
@@ -88,5 +88,6 @@ namespace PrineMex.Domain.Windows_Cluster
         #endregion
 
 
+        public string AssetName { get; set; }
     }
 }

@@ -134,5 +134,9 @@ namespace PrineMex.Domain.vCenter
             }
         }
 
+        public bool? HTActive { get; set; }
+        public string HTAvailable { get; set; }
+        public string NumCoresPerSocket { get; set; }
+        public string NumCpu { get; set; }
     }
 }

@@ -47,5 +47,9 @@ namespace PrineMex.Domain.vCenter
         public int NumEffectiveHosts { get; set; }
         
         public string OverallStatus { get; set; }
+        public string DefaultVmBehavior { get; set; }
+        public bool? DrsEnabled { get; set; }
+        public bool? HaEnabled { get; set; }
+        public string NumVmotions { get; set; }
     }
 }

@@ -19,5 +19,6 @@ namespace PrineMex.Domain.vCenter
         public Asset Asset { get; set; }
         public VmwareProductInfo ProductInfo { get; set; }
         public List<DataCenter> Datacenters { get; set; }
+        public string FullHostName { get; set; }
     }
 }

@@ -108,5 +108,9 @@ namespace PrineMex.Domain.vCenter
 
             return uniqueIdentifier;
         }
+        public bool IsDalteLorExclusive { get; set; }
+        public bool? ToolsRunningStatusAsByte { get; set; }
+        public bool? ToolsStatusAsByte { get; set; }
+        public bool? ToolsVersionStatusAsByte { get; set; }
     }
 }

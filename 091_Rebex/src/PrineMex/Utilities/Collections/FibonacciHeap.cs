@@ -7,7 +7,7 @@ namespace PrineMex.Utilities.Collections
     /// Min-heap by default; pass reverse to pop the largest key first. Keys that compare equal are
     /// allowed and are popped in no guaranteed order.
     /// </summary>
-    public class FibonacciHeap<K, V> : Heap<K, V>
+    public class FibonacciHeap<K, V> : IHeap<K, V>
     {
         /// <summary>
         /// Each node sits in a circular doubly linked list of its siblings, so a lone node points

@@ -9,7 +9,7 @@ namespace PrineMex.Utilities.Data
     /// Members return IDbConnection and Db* base types rather than SqlClient types, so callers are
     /// not tied to one provider.
     /// </summary>
-    public interface IDB
+    public interface IDB : IDatabase
     {
         string ConnectionString { get; set; }
 

@@ -19,7 +19,7 @@ namespace PrineMex.Utilities.Jobs
       _action = action;
     }
 
-    public override void Execute()
+    public override void Execute(JobExecutionResultEventArgs e)
     {
       _action.Invoke();
     }

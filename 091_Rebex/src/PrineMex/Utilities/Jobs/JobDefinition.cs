@@ -12,7 +12,7 @@ namespace PrineMex.Utilities.Jobs
   {
     private static readonly ILog JobLogger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType.Name);
 
-    public abstract void Execute();
+    public abstract void Execute(JobExecutionResultEventArgs e);
 
     private readonly object _lock = new object();
     public bool IsRunning { get; private set; } = false;
@@ -45,6 +45,7 @@ namespace PrineMex.Utilities.Jobs
 
       JobLogger.Info(string.Format("Started job " + JobName.PadRight(50)));
 
+      var result = new JobExecutionResultEventArgs();
       var sw = Stopwatch.StartNew();
       try
       {
@@ -61,7 +62,7 @@ namespace PrineMex.Utilities.Jobs
           if (TimerStopsWhenJobIsRunning)
             timer?.Stop();
 
-          Execute();
+          Execute(result);
         }
       }
       catch (Exception ex)
@@ -71,8 +72,14 @@ namespace PrineMex.Utilities.Jobs
       }
       finally
       {
+        // The job may have changed its Interval or asked never to run again.
+        if (timer != null && Interval > TimeSpan.Zero && result.ReturnStatus is JobReturnStatus.DefinitionModified or JobReturnStatus.IntervalChanged or JobReturnStatus.ChangedIntervalAndRescheduled)
+          timer.Interval = Interval.TotalMilliseconds;
+
         // Restarting in finally means scheduling resumes even after a failed run.
-        if (TimerStopsWhenJobIsRunning)
+        if (result.ReturnStatus == JobReturnStatus.RemoveThisJobAndDoNotRunAgain)
+          timer?.Stop();
+        else if (TimerStopsWhenJobIsRunning)
           timer?.Start();
 
         IsRunning = false;

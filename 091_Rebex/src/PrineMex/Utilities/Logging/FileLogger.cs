@@ -12,7 +12,7 @@ namespace PrineMex.Utilities.Logging
         {
             if (_section == null)
             {
-                if (level >= PrineMex.Utilities.Logging.LogLevel.DEBUG)
+                if (level >= LogLevel.DEBUG)
                 {
                     if (e == null)
                     {

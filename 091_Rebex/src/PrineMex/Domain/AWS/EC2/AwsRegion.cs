@@ -27,5 +27,7 @@ namespace PrineMex.Domain.AWS.EC2
 			};
 			return copy;
 		}
+		public string Icon { get; set; }
+		public DateTime LastChanged { get; set; }
 	}
 }

@@ -49,5 +49,6 @@ namespace PrineMex.Domain.AWS.EC2
         public DateTime LastChanged { get; set; }
 
         public Asset Asset { get; set; }
+        public bool IsDalteLorExclusive { get; set; }
     }
 }

@@ -135,5 +135,6 @@ namespace PrineMex.Domain.AWS.EC2
         public Ami Ami { get; set; }
 
         public Host Host { get; set; }
+        public bool IsDalteLorExclusive { get; set; }
     }
 }

@@ -1,0 +1,10 @@
+namespace PrineMex.Domain.Apl
+{
+    /// <summary>
+    /// Schemas whose mappings take the schema name from the member name.
+    /// </summary>
+    public enum Schema
+    {
+        lec
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+using PrineMex.Domain.ScanSchedules;
+using PrineMex.Domain.ScanningTargets;
+
+namespace PrineMex.Domain.AzureAd
+{
+    [ComVisible(false)]
+    public class AzureAdScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId
+    {
+        public int ScheduleId { get; set; }
+        public string Name { get; set; }
+        public DateTime LastUpdate { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace PrineMex.Domain.Enums
+{
+    /// <summary>
+    /// Names as the callers use them; names differing only in case share a value.
+    /// </summary>
+    public enum OsType
+    {
+        None = 0,
+        Linux = 1,
+        Windows = 2
+    }
+}

@@ -1,0 +1,61 @@
+namespace PrineMex.Domain.Enums
+{
+    /// <summary>
+    /// The change stamps kept in the SystemUpdate row; each name is the name of the stamp's
+    /// property there (see SystemUpdateRepository.UpdateCacheItems).
+    /// </summary>
+    public enum SystemUpdate
+    {
+        AWSRegions,
+        AWT,
+        AdcomputerScanningtargetsP,
+        AgentsWithSites,
+        AsServer,
+        AssetGroup,
+        AssetIpExcludes,
+        AssetRadar,
+        AssetType,
+        AssetTypeExcludes,
+        AzureTarget,
+        BlockInOnPrem,
+        ChromeOsScanningTargets,
+        CloudConfig,
+        CloudConfiguration,
+        CloudConfigurations,
+        CloudEncryption,
+        IntuneScanningTargetToCredential,
+        IntuneScanningTargets,
+        IntuneScanningV2,
+        IntuneV2ScanningTargets,
+        IpLocation,
+        IpRangeScanningTargets,
+        Lec_ADDomain,
+        Lec_ADUserPath,
+        Lec_BaseEvent,
+        O365,
+        Office365ScanningTargets,
+        Office365V2ScanningCreds,
+        Office365V2ScanningTargetUpdated,
+        ReportScanningTargetUpdated,
+        SCCM,
+        ScannedItemInterval,
+        ScanningtargetCredentialsMapping,
+        SccmScanningCreds,
+        SearchScanCredentialsChromeOs,
+        SearchScanCredentialsSystemAws,
+        SearchScanCredentialsSystemAzure,
+        SearchScanCredentialsVmWareUem,
+        Server_License,
+        SystemCredentials,
+        TsysConfig,
+        UniqueIPCredentialMapping,
+        UpdatePendingChanges,
+        WINDOWS_COMPUTER,
+        WINDOWS_EVENT_LOG,
+        WindowsComputerExclusions,
+        WindowsCreds,
+        WindowsEventExclusion,
+        WorkgroupOrDomainExclusions,
+        WorkgroupsJob
+    }
+}

@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain.Lec
+{
+    [ComVisible(false)]
+    public class CloudSiteInstallation
+    {
+        public int CloudSiteInstallationId { get; set; }
+        public int SiteId { get; set; }
+        public bool InstallKey { get; set; }
+        public string Status { get; set; }
+        public string DisplayName { get; set; }
+        public string Description { get; set; }
+        public string Type { get; set; }
+        public string License { get; set; }
+        public string Fqdn { get; set; }
+        public DateTime LastChangedUtc { get; set; }
+        public string CloudId { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain.Recognition
+{
+    [ComVisible(false)]
+    public class CatalogModel
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public DateTime? LastUpdateTime { get; set; }
+        public long TypeId { get; set; }
+        public long BrandId { get; set; }
+        public string ModelCodes { get; set; }
+        public bool IsFamily { get; set; }
+        public long? FamilyId { get; set; }
+        public DateTime? ReleaseDate { get; set; }
+        public DateTime? EndOfLifeDate { get; set; }
+        public DateTime? EndOfSupportDate { get; set; }
+        public string ManualUrl { get; set; }
+        public string FaqUrl { get; set; }
+        public byte? Popularity { get; set; }
+        public string PriceClass { get; set; }
+        public string ProductClass { get; set; }
+        public byte? MatchScore { get; set; }
+        public string SmartHomeAppleHomeKit { get; set; }
+        public string SmartHomeIftttHandle { get; set; }
+        public string SmartHomeHomeAssistantHandle { get; set; }
+        public string SmartHomeOpenHabHandle { get; set; }
+        public string SmartHomeAmazonAlexa { get; set; }
+        public string SmartHomeAmazonAlexaLanguageCodes { get; set; }
+        public string SmartHomeGoogleAssistant { get; set; }
+        public string SmartHomeGoogleAssistantLanguageCodes { get; set; }
+        public DateTime LastOnlineUpdateTimeUtc { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace PrineMex.Domain.Recognition
+{
+    /// <summary>
+    /// Captured identification data (protocol, message type, payload) of a device or an asset,
+    /// by MAC address; dirty until it has been sent for recognition.
+    /// </summary>
+    public interface IFingerPrint
+    {
+        int Id { get; set; }
+        string MacAddress { get; set; }
+        int Protocol { get; set; }
+        int MessageType { get; set; }
+        string Data { get; set; }
+        bool IsDirty { get; set; }
+        DateTime LastChanged { get; set; }
+    }
+}

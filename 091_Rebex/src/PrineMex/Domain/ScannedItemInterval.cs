@@ -1,0 +1,17 @@
+using System.Runtime.InteropServices;
+using PrineMex.Domain.Enums;
+using PrineMex.Utilities.BaseClasses;
+
+namespace PrineMex.Domain
+{
+    [ComVisible(false)]
+    public class ScannedItemInterval
+    {
+        public int Id { get; set; }
+        public int WaitDays { get; set; }
+        public PrineMex.Domain.Enums.ScanItemMode Mode { get; set; }
+        public string Name { get; set; }
+        public bool Trackchanges { get; set; }
+        public WaitTimeType ScannedItemIntervalType { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain.ScanningTargetCredentials
+{
+    [ComVisible(false)]
+    public class UniqueWindowsCredential
+    {
+        public int Id { get; set; }
+        public string AssetUnique { get; set; }
+        public int CredId { get; set; }
+        public string CloudId { get; set; }
+        public SystemCredential Credential { get; set; }
+    }
+}

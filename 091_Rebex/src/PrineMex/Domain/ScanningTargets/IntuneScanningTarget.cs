@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+using PrineMex.Domain.ScanSchedules;
+
+namespace PrineMex.Domain.ScanningTargets
+{
+    [ComVisible(false)]
+    public class IntuneScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId
+    {
+        public int ScheduleId { get; set; }
+        public DateTime LastUpdate { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+using PrineMex.Domain.ScanSchedules;
+
+namespace PrineMex.Domain.ScanningTargets
+{
+    [ComVisible(false)]
+    public class IntuneV2ScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId
+    {
+        public int ScheduleId { get; set; }
+        public string Name { get; set; }
+        public bool AlwaysIncludeAllIntuneRecords { get; set; }
+        public DateTime LastUpdate { get; set; }
+    }
+}

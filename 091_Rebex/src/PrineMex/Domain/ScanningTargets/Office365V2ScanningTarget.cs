@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+using PrineMex.Domain.ScanSchedules;
+
+namespace PrineMex.Domain.ScanningTargets
+{
+    [ComVisible(false)]
+    public class Office365V2ScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId
+    {
+        public int ScheduleId { get; set; }
+        public string Name { get; set; }
+        public DateTime LastUpdate { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+using PrineMex.Domain.ScanSchedules;
+
+namespace PrineMex.Domain.ScanningTargets
+{
+    [ComVisible(false)]
+    public class SccmScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId
+    {
+        public string Name { get; set; }
+        public int ScheduleId { get; set; }
+        public DateTime LastUpdate { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain.VMwareWorkspaceOneUem
+{
+    [ComVisible(false)]
+    public class VMwareWorkspaceOneUemUser
+    {
+        public int Id { get; set; }
+        public string Uuid { get; set; }
+        public int VMwareWorkspaceOneUemOrganizationGroupId { get; set; }
+    }
+}

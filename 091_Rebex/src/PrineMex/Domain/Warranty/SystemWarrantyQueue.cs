@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+namespace PrineMex.Domain.Warranty
+{
+    [ComVisible(false)]
+    public class SystemWarrantyQueue
+    {
+        public int AssetId { get; set; }
+        public DateTime TimeStamp { get; set; }
+        public string CloudId { get; set; }
+    }
+}

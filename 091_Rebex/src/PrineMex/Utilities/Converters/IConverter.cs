@@ -1,0 +1,7 @@
+namespace PrineMex.Utilities.Converters
+{
+    public interface IConverter<T>
+    {
+        T Convert(T value);
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineMex.Utilities.DateSources
+{
+    public interface IDateSource
+    {
+        DateTime GetDate();
+    }
+}

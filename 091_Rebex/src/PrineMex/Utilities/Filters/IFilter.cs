@@ -1,0 +1,7 @@
+namespace PrineMex.Utilities.Filters
+{
+    public interface IFilter<T>
+    {
+        bool IsMatch(T value);
+    }
+}

@@ -1,0 +1,18 @@
+using System.Data;
+
+namespace PrineMex.Utilities.License
+{
+    /// <summary>
+    /// The licence currently in force, refreshed from the database.
+    /// </summary>
+    public interface ILicenseCache
+    {
+        ILicense License { get; }
+        bool HasLicense { get; }
+        bool IsTrialLicense { get; }
+        LicenseType LicenseType { get; }
+        LicenseStatus LicenseStatus { get; }
+        string LicenseKey { get; }
+        void RefreshLicense(DateTime? lastUpdate, IDbConnection conn, int installStatus, string whitelist);
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineMex.Utilities.License.TrialStart
+{
+    public interface ITrialStartLookup
+    {
+        DateTime? GetTrialStart();
+    }
+}
