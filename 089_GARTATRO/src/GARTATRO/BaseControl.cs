@@ -5,9 +5,9 @@ using System.Xml.Linq;
 using System.Web.UI;
 using System.Data;
 using System.Text;
-using GARTATRO;
+using LS;
 
-namespace GARTATRO
+namespace LS
 {
     public class BaseControl : Page
     {

@@ -1,11 +1,11 @@
-using GARTATRO.WS.Exclude;
+using LS.WS.Exclude;
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 
-namespace GARTATRO
+namespace LS
 {
 	public partial class CheckNTUser
 	{
@@ -40,6 +40,11 @@ namespace GARTATRO
 		public struct TOKEN_USER
 		{
 			public CheckNTUser.SID_AND_ATTRIBUTES User;
+		}
+
+		public enum TOKEN_INFORMATION_CLASS
+		{
+			TokenGroups = 2,
 		}
 
 		public enum LogonType

@@ -7,13 +7,12 @@ using System.Data.SqlClient;
 using System.Data.SqlServerCe;
 using System.Linq;
 using System.Web;
-using GARTATRO.AssetJournal;
-using GARTATRO.Controllers;
-using GARTATRO.DataModel;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
+using LS.AssetJournal;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
 
-namespace GARTATRO
+namespace LS
 {
     /// <summary>
     /// Preforms all the Database operations

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 
-namespace GARTATRO
+namespace LS
 {
     public static class DynamicGroup
     {
@@ -11,10 +11,10 @@ namespace GARTATRO
             int teller;
             try
             {
-                var dt = Database.ExecuteDataset("Select FilterID, Compare, Operator, Comparevalue, versioncomparevalue From tsysassetgroupfilter where AssetGroupID = @AssetGroupID group by Compare,Operator,Comparevalue,FilterID,versioncomparevalue order by Compare, Operator", true, Database.NewDBParameter("@AssetGroupID", AssetGroupID));
+                var dt = DB.ExecuteDataset("Select FilterID, Compare, Operator, Comparevalue, versioncomparevalue From tsysassetgroupfilter where AssetGroupID = @AssetGroupID group by Compare,Operator,Comparevalue,FilterID,versioncomparevalue order by Compare, Operator", true, DB.NewDBParameter("@AssetGroupID", AssetGroupID));
                 if (dt.Rows.Count == 0)
                 {
-                    dt = Database.ExecuteDataset("SELECT * FROM tblAssets", true);
+                    dt = DB.ExecuteDataset("SELECT * FROM tblAssets", true);
                     return dt;
                 }
                 var whereStringBuilder = new StringBuilder();
@@ -126,22 +126,22 @@ namespace GARTATRO
                         var tempstring = FixAdsiPath(Filters["Comparevalue"].ToString());
                         if (!string.IsNullOrWhiteSpace(tuple.Item2))
                         {
-                            parameters[teller] = Database.NewDBParameter("@Parameter" + teller, string.Format("%{0}%", tempstring));
+                            parameters[teller] = DB.NewDBParameter("@Parameter" + teller, string.Format("%{0}%", tempstring));
                         }
                         else
                         {
-                            parameters[teller] = Database.NewDBParameter("@Parameter" + teller, tempstring);
+                            parameters[teller] = DB.NewDBParameter("@Parameter" + teller, tempstring);
                         }
                     }
                     else
                     {
                         if (!string.IsNullOrWhiteSpace(tuple.Item2))
                         {
-                            parameters[teller] = Database.NewDBParameter("@Parameter" + teller, string.Format("%{0}%", Filters["Comparevalue"]));
+                            parameters[teller] = DB.NewDBParameter("@Parameter" + teller, string.Format("%{0}%", Filters["Comparevalue"]));
                         }
                         else
                         {
-                            parameters[teller] = Database.NewDBParameter("@Parameter" + teller, Filters["Comparevalue"].ToString());
+                            parameters[teller] = DB.NewDBParameter("@Parameter" + teller, Filters["Comparevalue"].ToString());
                         }
                     }
                     teller++;
@@ -156,7 +156,7 @@ namespace GARTATRO
                         {
                             versionvalue = Filters["versioncomparevalue"].ToString();
                         }
-                        parameters[teller] = Database.NewDBParameter("@Parameter" + teller, string.Format("%{0}%", versionvalue));
+                        parameters[teller] = DB.NewDBParameter("@Parameter" + teller, string.Format("%{0}%", versionvalue));
 
                         teller++;
                     }
@@ -170,7 +170,7 @@ namespace GARTATRO
                 {
                     whereSoftwareWithoutproduct.Append("))");
                 }
-                dt = Database.ExecuteDataset(queryBuilder + whereSoftwareWithoutproduct.ToString() + " ORDER BY tblA.AssetName", true, parameters);
+                dt = DB.ExecuteDataset(queryBuilder + whereSoftwareWithoutproduct.ToString() + " ORDER BY tblA.AssetName", true, parameters);
 
                 return dt;
             }

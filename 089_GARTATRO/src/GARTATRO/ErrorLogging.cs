@@ -7,14 +7,14 @@ using System.Security.Principal;
 using System.Web;
 using System.Web.Compilation;
 using System.Web.UI;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Extensions;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Extensions;
 using log4net;
 using Page = System.Web.UI.Page;
 
-namespace GARTATRO
+namespace LS
 {
     public static class ErrorLogging
     {

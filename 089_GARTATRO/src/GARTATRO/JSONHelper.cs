@@ -1,4 +1,4 @@
-namespace GARTATRO {
+namespace LS {
     using Newtonsoft.Json;
 
     public static class JSONHelper {

@@ -1,4 +1,4 @@
-namespace GARTATRO {
+namespace LS {
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -7,19 +7,19 @@ namespace GARTATRO {
 
     using Lucene.Net.Analysis.Standard;
 
-    using GARTATRO.Enums;
-    using GARTATRO.Models;
+    using LS.Enums;
+    using LS.Models;
 
     using Lucene.Net.Analysis;
     using Lucene.Net.Documents;
     using Lucene.Net.Index;
-    using Lucene.Net.QueryParsers;
+    using Lucene.Net.QueryParsers.Classic;
     using Lucene.Net.Search;
     using Lucene.Net.Search.Highlight;
     using Lucene.Net.Store;
     using Lucene.Net.Util;
 
-    using Version = Lucene.Net.Util.Version;
+    using Version = Lucene.Net.Util.LuceneVersion;
 
     internal static class KBSearch {
         private static readonly string LUCENEDIR = AppDomain.CurrentDomain.BaseDirectory + "App_Data/kbs_index";
@@ -48,9 +48,9 @@ namespace GARTATRO {
         /// isNew true recreates the index from scratch. Each article's old document is deleted by
         /// kbid before re-adding, so reindexing replaces rather than duplicates.
         /// </summary>
-        internal static void AddToLuceneIndex(Dictionary<int, KBArticle> data, bool isNew) {
-            var analyzer = new StandardAnalyzer(Version.LUCENE_29);
-            var writer = new IndexWriter(directory, analyzer, isNew, IndexWriter.MaxFieldLength.UNLIMITED);
+        internal static void AddToLuceneIndex(Dictionary<int, KBArticle> data, bool isNew = false) {
+            var analyzer = new StandardAnalyzer(Version.LUCENE_48);
+            var writer = new IndexWriter(directory, new IndexWriterConfig(Version.LUCENE_48, analyzer) { OpenMode = (isNew ? OpenMode.CREATE : OpenMode.APPEND) });
 
             try {
                 foreach (KeyValuePair<int, KBArticle> kbArticle in data) {
@@ -99,19 +99,19 @@ namespace GARTATRO {
                     writer.AddDocument(doc);
                 }
             } catch {
-                analyzer.Close();
+                analyzer.Dispose();
                 writer.Dispose();
                 throw;
             }
 
-            analyzer.Close();
+            analyzer.Dispose();
             writer.Dispose();
         }
 
         internal static void ClearLuceneIndexRecord(string ID) {
             //init lucene
-            var analyzer = new StandardAnalyzer(Version.LUCENE_29);
-            var writer = new IndexWriter(directory, analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+            var analyzer = new StandardAnalyzer(Version.LUCENE_48);
+            var writer = new IndexWriter(directory, new IndexWriterConfig(Version.LUCENE_48, analyzer) { OpenMode = OpenMode.APPEND });
             try {
                 var searchQuery = new TermQuery(new Term("kbid", ID));
                 writer.DeleteDocuments(searchQuery);
@@ -119,39 +119,39 @@ namespace GARTATRO {
             }
 
             //close handles
-            analyzer.Close();
+            analyzer.Dispose();
             writer.Dispose();
         }
 
         internal static bool ClearLuceneIndex() {
-            var analyzer = new StandardAnalyzer(Version.LUCENE_29);
+            var analyzer = new StandardAnalyzer(Version.LUCENE_48);
             // create true already empties the index. A failure returns false instead of throwing.
-            var index = new IndexWriter(directory, analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED);
+            var index = new IndexWriter(directory, new IndexWriterConfig(Version.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE });
 
             try {
                 index.DeleteAll();
             } catch (Exception) {
-                analyzer.Close();
+                analyzer.Dispose();
                 index.Dispose();
                 return false;
             }
 
-            analyzer.Close();
+            analyzer.Dispose();
             index.Dispose();
             return true;
         }
 
         internal static void Optimize() {
-            var analyzer = new StandardAnalyzer(Version.LUCENE_29);
+            var analyzer = new StandardAnalyzer(Version.LUCENE_48);
             // Failures are only logged.
-            var index = new IndexWriter(directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED);
+            var index = new IndexWriter(directory, new IndexWriterConfig(Version.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE_OR_APPEND });
             try {
-                index.Optimize();
+                index.ForceMerge(1);
             } catch (Exception ex) {
                 ErrorLogging.LogToFile(ex, "");
             }
 
-            analyzer.Close();
+            analyzer.Dispose();
             index.Dispose();
         }
 
@@ -174,14 +174,14 @@ namespace GARTATRO {
         /// </summary>
         private static DataTable IndexSearcher(string[] searchQuery) {
             // Returns a table with no columns when no index exists yet.
-            if (!IndexReader.IndexExists(directory)) {
+            if (!DirectoryReader.IndexExists(directory)) {
                 return new DataTable();
             }
 
-            var analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_29);
+            var analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
             //search query
-            var searcher = new IndexSearcher(IndexReader.Open(directory, true));
-            var reader = IndexReader.Open(directory, true);
+            var searcher = new IndexSearcher(DirectoryReader.Open(directory));
+            var reader = DirectoryReader.Open(directory);
             var hits = new List<Document>();
             List<string> defaultFields;
             BooleanQuery finalQuery;
@@ -201,11 +201,11 @@ namespace GARTATRO {
                 foreach (string boolExpr in searchQuery) {
                     var innerQuery = new BooleanQuery();
                     foreach (string field in defaultFields) {
-                        var parser = new QueryParser(Version.LUCENE_29, field, analyzer);
+                        var parser = new QueryParser(Version.LUCENE_48, field, analyzer);
                         parser.MultiTermRewriteMethod =
                             MultiTermQuery.SCORING_BOOLEAN_QUERY_REWRITE;
 
-                        parser.DefaultOperator = QueryParser.Operator.OR;
+                        parser.DefaultOperator = Operator.OR;
                         Query tempq = parseQuery(boolExpr, parser);
                         innerQuery.Add(tempq, Occur.SHOULD);
                     }
@@ -227,7 +227,7 @@ namespace GARTATRO {
                 foreach (var score in topFieldCollector.ScoreDocs) {
                     var doc = searcher.Doc(score.Doc);
                     using (var stringReader = new StringReader(doc.Get("message" + (int) User.Current().Lang))) {
-                        TokenStream stream = analyzer.TokenStream("", stringReader);
+                        TokenStream stream = analyzer.GetTokenStream("", stringReader);
                         var stringResult = highlighter.GetBestFragments(stream,
                                                                         doc.Get("message" + (int) User.Current().Lang),
                                                                         1,
@@ -240,7 +240,7 @@ namespace GARTATRO {
                     }
 
                     using (var stringReader2 = new StringReader(doc.Get("name" + (int) User.Current().Lang))) {
-                        TokenStream stream2 = analyzer.TokenStream("", stringReader2);
+                        TokenStream stream2 = analyzer.GetTokenStream("", stringReader2);
                         var stringResult2 = highlighter.GetBestFragments(stream2,
                                                                          doc.Get("name" + (int) User.Current().Lang),
                                                                          1,
@@ -258,8 +258,8 @@ namespace GARTATRO {
             }
 
             reader.Dispose();
-            analyzer.Close();
-            searcher.Dispose();
+            analyzer.Dispose();
+            searcher.IndexReader.Dispose();
 
             return Convert(hits);
         }
@@ -332,17 +332,15 @@ namespace GARTATRO {
         /// with the vocabulary size.
         /// </summary>
         private static List<string> GetAllFields() {
-            var rdr = IndexReader.Open(directory, false);
-            TermEnum terms = rdr.Terms();
+            var rdr = DirectoryReader.Open(directory);
             var fields = new List<String>();
 
-            while (terms.Next()) {
-                fields.Add(terms.Term.Field);
+            foreach (string field in (IEnumerable<string>)MultiFields.GetFields(rdr) ?? new string[0]) {
+                fields.Add(field);
             }
 
             fields = fields.Distinct().ToList();
 
-            terms.Dispose();
             rdr.Dispose();
 
             return fields;

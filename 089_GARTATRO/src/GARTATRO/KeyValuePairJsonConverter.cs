@@ -1,4 +1,4 @@
-namespace GARTATRO {
+namespace LS {
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-namespace GARTATRO {
+namespace LS {
     public static class LSColors {
         /// <summary>
         /// Hex RGB values without a leading '#'. Each call returns a new array, so callers can

@@ -5,15 +5,14 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Globalization;
-using GARTATRO.Content;
-using GARTATRO.Controllers;
-using GARTATRO.DAL;
-using GARTATRO.Encryption;
-using GARTATRO.Enums;
-using GARTATRO.Properties;
+using LS.Controllers;
+using LS.DAL;
+using LS.Encryption;
+using LS.Enums;
+using LS.Properties;
 
-namespace GARTATRO {
-    public class License {
+namespace LS {
+    public partial class License {
         #region private fields
 
         private int _agentlicenseerror;

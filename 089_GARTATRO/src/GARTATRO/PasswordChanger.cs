@@ -3,7 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Web;
 
-namespace GARTATRO
+namespace LS
 {
 	/// <summary>
 	/// Keeps the connectionStrings section of web.config encrypted, or decrypts it when the

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace GARTATRO
+namespace LS
 {
 	public static class StreamReaderExtension
 	{

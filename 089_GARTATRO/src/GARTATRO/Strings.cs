@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO
+namespace LS
 {
 	public class Strings
 	{

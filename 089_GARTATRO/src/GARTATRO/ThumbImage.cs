@@ -9,7 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Web;
 
-namespace GARTATRO {
+namespace LS {
     /// <summary>
     /// Builds JPEG thumbnails for users, help-desk users and assets, and caches the bitmaps in
     /// Application-state Hashtables so each one is drawn only once.

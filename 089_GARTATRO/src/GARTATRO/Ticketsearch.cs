@@ -1,14 +1,15 @@
 using HtmlAgilityPack;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Enums;
+using LS.Models;
 using Lucene.Net.Analysis;
+using Lucene.Net.Analysis.Core;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
 using Lucene.Net.Util;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,9 +18,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 using ag.O;
-using LuceneVersion = Lucene.Net.Util.Version;
+using LuceneVersion = Lucene.Net.Util.LuceneVersion;
 
-namespace GARTATRO
+namespace LS
 {
     static class TicketSearch
     {
@@ -59,7 +60,7 @@ namespace GARTATRO
         internal static void AddToLuceneIndex(DataTable data, bool isNew)
         {
             var analyzer = new CaseInsensitiveWhitespaceAnalyzer();
-            var writer = new IndexWriter(directory, analyzer, isNew, IndexWriter.MaxFieldLength.UNLIMITED); // create the writer
+            var writer = new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = (isNew ? OpenMode.CREATE : OpenMode.APPEND) }); // create the writer
             try
             {
                 for (int i = 0; i < data.Rows.Count; i++) // remove older index entries
@@ -75,7 +76,7 @@ namespace GARTATRO
                     {
                         if (col.ColumnName == "followupticks" || col.ColumnName == "dateticks" || col.ColumnName == "slaticks" || col.ColumnName == "updatedticks")
                         {
-                            var longField = new NumericField(col.ColumnName, Field.Store.YES, true).SetLongValue((long)data.Rows[i][col.ColumnName]);
+                            var longField = new Int64Field(col.ColumnName, (long)data.Rows[i][col.ColumnName], Field.Store.YES);
                             longField.Boost = 1.0f;
                             doc.Add(longField);
                         }
@@ -101,7 +102,7 @@ namespace GARTATRO
                     writer.AddDocument(doc);
                     if ((int)HttpContext.Current.Application["HdLuceneRamReady"] == 1) // Add to RAM Directory?
                     {
-                        var writerTemp = new IndexWriter(RAMDirectory, analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+                        var writerTemp = new IndexWriter(RAMDirectory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.APPEND });
                         try
                         {
                             writerTemp.AddDocument(doc);
@@ -115,18 +116,18 @@ namespace GARTATRO
             }
             catch
             {
-                analyzer.Close();
+                analyzer.Dispose();
                 writer.Dispose();
                 throw;
             }
-            analyzer.Close();
+            analyzer.Dispose();
             writer.Dispose();
         }
 
         internal static void ClearLuceneIndexRecords(params int[] IDs)
         {
             var analyzer = new CaseInsensitiveWhitespaceAnalyzer();
-            var writer = new IndexWriter(directory, analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+            var writer = new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.APPEND });
             try
             {
                 var searchQuery = new BooleanQuery(); // create boolean query
@@ -138,7 +139,7 @@ namespace GARTATRO
                 writer.DeleteDocuments(searchQuery); // remove old
                 if ((int)HttpContext.Current.Application["HdLuceneRamReady"] == 1) // Remove from RAM Directory?
                 {
-                    var writerTemp = new IndexWriter(RAMDirectory, analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+                    var writerTemp = new IndexWriter(RAMDirectory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.APPEND });
                     try
                     {
                         writerTemp.DeleteDocuments(searchQuery);
@@ -152,7 +153,7 @@ namespace GARTATRO
             catch (Exception)
             {
             }
-            analyzer.Close();
+            analyzer.Dispose();
             writer.Dispose();
         }
 
@@ -190,13 +191,13 @@ namespace GARTATRO
         internal static bool ClearLuceneIndex()
         {
             var analyzer = new CaseInsensitiveWhitespaceAnalyzer();
-            var writer = new IndexWriter(directory, analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED);
+            var writer = new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE });
             try
             {
                 writer.DeleteAll(); // remove all
                 if ((int)HttpContext.Current.Application["HdLuceneRamReady"] == 1) // Clear RAM Directory?
                 {
-                    var writerTemp = new IndexWriter(RAMDirectory, analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+                    var writerTemp = new IndexWriter(RAMDirectory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.APPEND });
                     try
                     {
                         writerTemp.DeleteAll();
@@ -209,11 +210,11 @@ namespace GARTATRO
             }
             catch
             {
-                analyzer.Close();
+                analyzer.Dispose();
                 writer.Dispose();
                 return false;
             }
-            analyzer.Close();
+            analyzer.Dispose();
             writer.Dispose();
             return true;
         }
@@ -222,16 +223,16 @@ namespace GARTATRO
         internal static void Optimize()
         {
             var analyzer = new CaseInsensitiveWhitespaceAnalyzer();
-            var writer = new IndexWriter(directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED);
+            var writer = new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE_OR_APPEND });
             try
             {
-                writer.Optimize(); // clean up
+                writer.ForceMerge(1); // clean up
                 if ((int)HttpContext.Current.Application["HdLuceneRamReady"] == 1) // Clean up RAM Directory?
                 {
-                    var writerTemp = new IndexWriter(RAMDirectory, analyzer, false, IndexWriter.MaxFieldLength.UNLIMITED);
+                    var writerTemp = new IndexWriter(RAMDirectory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.APPEND });
                     try
                     {
-                        writerTemp.Optimize();
+                        writerTemp.ForceMerge(1);
                     }
                     finally
                     {
@@ -243,7 +244,7 @@ namespace GARTATRO
             {
                 ErrorLogging.LogToFile(e, "");
             }
-            analyzer.Close();
+            analyzer.Dispose();
             writer.Dispose();
         }
 
@@ -263,13 +264,13 @@ namespace GARTATRO
 
         private static Dictionary<string, DataRow> IndexSearcher(string[] searchQuery, bool agent, bool limitToTeam, int[] agentteams, string[] agenttypes, WebUser user = null, string sessionID = null, bool countonly = false)
         {
-			if (IndexReader.IndexExists(directory))
+			if (DirectoryReader.IndexExists(directory))
 			{
-				var analyzer = new GARTATRO.TicketSearch.CaseInsensitiveWhitespaceAnalyzer();
+				var analyzer = new LS.TicketSearch.CaseInsensitiveWhitespaceAnalyzer();
 				Query query;
 				string searchbases;
 				QueryParser queryparser;
-				var searcher = (int)HttpContext.Current.Application["HdLuceneRamReady"] == 1 ? new IndexSearcher(RAMDirectory) : new IndexSearcher(IndexReader.Open(directory, true));
+				var searcher = (int)HttpContext.Current.Application["HdLuceneRamReady"] == 1 ? new IndexSearcher(DirectoryReader.Open(RAMDirectory)) : new IndexSearcher(DirectoryReader.Open(directory));
 				Lucene.Net.Documents.Document doc;
 				var hitsList = new List<Document>();
 
@@ -301,9 +302,9 @@ namespace GARTATRO
 					{
 						if (agentteams.Length > 0)
 						{
-							queryparser = new QueryParser(LuceneVersion.LUCENE_29, "teamid", analyzer);
+							queryparser = new QueryParser(LuceneVersion.LUCENE_48, "teamid", analyzer);
 							queryparser.MultiTermRewriteMethod = MultiTermQuery.SCORING_BOOLEAN_QUERY_REWRITE;
-							queryparser.DefaultOperator = QueryParser.Operator.OR;
+							queryparser.DefaultOperator = Operator.OR;
 							searchbases = "";
 							foreach (int t in agentteams)
 							{
@@ -321,9 +322,9 @@ namespace GARTATRO
 						}
 						if (agenttypes.Length > 0)
 						{
-							queryparser = new QueryParser(LuceneVersion.LUCENE_29, "tickettypeid", analyzer);
+							queryparser = new QueryParser(LuceneVersion.LUCENE_48, "tickettypeid", analyzer);
 							queryparser.MultiTermRewriteMethod = MultiTermQuery.SCORING_BOOLEAN_QUERY_REWRITE;
-							queryparser.DefaultOperator = QueryParser.Operator.OR;
+							queryparser.DefaultOperator = Operator.OR;
 							searchbases = "";
 							foreach (string t in agenttypes)
 							{
@@ -341,10 +342,10 @@ namespace GARTATRO
 						}
 						if (u.IsAgent())
 						{
-							queryparser = new QueryParser(LuceneVersion.LUCENE_29, "agentid", analyzer);
+							queryparser = new QueryParser(LuceneVersion.LUCENE_48, "agentid", analyzer);
 							query = parseQuery(u.AgentID.ToString(), queryparser);
 							filterAgentsTeams.Add(query, Occur.SHOULD);
-							queryparser = new QueryParser(LuceneVersion.LUCENE_29, "subscribers", analyzer);
+							queryparser = new QueryParser(LuceneVersion.LUCENE_48, "subscribers", analyzer);
 							query = parseQuery(string.Concat("*x", u.AgentID, "x*"), queryparser);
 							filterAgentsTeams.Add(query, Occur.SHOULD);
 						}
@@ -356,9 +357,9 @@ namespace GARTATRO
 						foreach (string field in fields)
 						{
 							var textBooleanQuery = new BooleanQuery();
-							queryparser = new QueryParser(LuceneVersion.LUCENE_29, field, analyzer);
+							queryparser = new QueryParser(LuceneVersion.LUCENE_48, field, analyzer);
 							queryparser.MultiTermRewriteMethod = MultiTermQuery.SCORING_BOOLEAN_QUERY_REWRITE;
-							queryparser.DefaultOperator = QueryParser.Operator.OR;
+							queryparser.DefaultOperator = Operator.OR;
 							query = parseQuery(query1, queryparser);
 							textBooleanQuery.Add(query, Occur.SHOULD);
 
@@ -417,10 +418,10 @@ namespace GARTATRO
 					{
 						var filterAgentsTeams2 = new BooleanQuery();
 						filterAgentsTeams2.Add(filterAgentsTeams, Occur.SHOULD);
-						queryparser = new QueryParser(LuceneVersion.LUCENE_29, "fromuserid", analyzer);
+						queryparser = new QueryParser(LuceneVersion.LUCENE_48, "fromuserid", analyzer);
 						query = parseQuery(u.UserID.ToString(), queryparser);
 						filterAgentsTeams2.Add(query, Occur.SHOULD);
-						queryparser = new QueryParser(LuceneVersion.LUCENE_29, "userrelations", analyzer);
+						queryparser = new QueryParser(LuceneVersion.LUCENE_48, "userrelations", analyzer);
 						query = parseQuery("*x" + u.UserID + "x*", queryparser);
 						filterAgentsTeams2.Add(query, Occur.SHOULD);
 						rootQuery.Add(filterAgentsTeams2, Occur.MUST);
@@ -430,10 +431,10 @@ namespace GARTATRO
 					{
 						var userIsSubscriber = new BooleanQuery();
 
-						queryparser = new QueryParser(LuceneVersion.LUCENE_29, "fromuserid", analyzer);
+						queryparser = new QueryParser(LuceneVersion.LUCENE_48, "fromuserid", analyzer);
 						query = parseQuery(u.UserID.ToString(), queryparser);
 						userIsSubscriber.Add(query, Occur.SHOULD);
-						queryparser = new QueryParser(LuceneVersion.LUCENE_29, "userrelations", analyzer);
+						queryparser = new QueryParser(LuceneVersion.LUCENE_48, "userrelations", analyzer);
 						query = parseQuery("*x" + u.UserID + "x*", queryparser);
 						userIsSubscriber.Add(query, Occur.SHOULD);
 
@@ -450,12 +451,12 @@ namespace GARTATRO
 				}
 				catch
 				{
-					analyzer.Close();
-					searcher.Dispose();
+					analyzer.Dispose();
+					searcher.IndexReader.Dispose();
 					throw;
 				}
-				analyzer.Close();
-				searcher.Dispose();
+				analyzer.Dispose();
+				searcher.IndexReader.Dispose();
 				return Convert(hitsList);
 			}
 			return new Dictionary<string, DataRow>();
@@ -623,17 +624,17 @@ namespace GARTATRO
             {
                 return new List<Document>();
             }
-            var searcher = new IndexSearcher(directory, false);
-            var reader = IndexReader.Open(directory, false);
+            var searcher = new IndexSearcher(DirectoryReader.Open(directory));
+            var reader = DirectoryReader.Open(directory);
             var hitsList = new List<Document>();
-            var docEnum = reader.TermDocs();
-            while (docEnum.Next())
+            var liveDocs = MultiFields.GetLiveDocs(reader);
+            for (int d = 0; d < reader.MaxDoc; d++)
             {
-                hitsList.Add(searcher.Doc(docEnum.Doc));
+                if (liveDocs == null || liveDocs.Get(d))
+                    hitsList.Add(searcher.Doc(d));
             }
-            docEnum.Dispose();
             reader.Dispose();
-            searcher.Dispose();
+            searcher.IndexReader.Dispose();
             return hitsList;
         }
 
@@ -709,12 +710,7 @@ namespace GARTATRO
             var analyzer = new CaseInsensitiveWhitespaceAnalyzer();
             try
             {
-                var writer = new IndexWriter(
-                    RAMDirectory,
-                    analyzer,
-                    true,
-                    IndexWriter.MaxFieldLength.UNLIMITED
-                    );
+                var writer = new IndexWriter(RAMDirectory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE });
                 try
                 {
                     foreach (var doc in GetAllDocs())
@@ -735,9 +731,10 @@ namespace GARTATRO
 
         public class CaseInsensitiveWhitespaceAnalyzer : Lucene.Net.Analysis.Analyzer
         {
-            public override TokenStream TokenStream(string fieldName, TextReader reader)
+            protected override TokenStreamComponents CreateComponents(string fieldName, TextReader reader)
             {
-                return new LowerCaseFilter(new WhitespaceTokenizer(reader));
+                var tokenizer = new WhitespaceTokenizer(LuceneVersion.LUCENE_48, reader);
+                return new TokenStreamComponents(tokenizer, new LowerCaseFilter(LuceneVersion.LUCENE_48, tokenizer));
             }
         }
     }

@@ -1,4 +1,4 @@
-namespace GARTATRO
+namespace LS
 {
 	/// <summary>
 	/// Values start at 1, so default(HostType), which is 0, is not a named member and can mark an

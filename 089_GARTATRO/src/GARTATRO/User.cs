@@ -1,10 +1,10 @@
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.WS;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.WS;
 
-namespace GARTATRO
+namespace LS
 {
     /// <summary>
     /// Maps the current ASP.NET session to its WebUser, which lives in the shared WebUsers cache

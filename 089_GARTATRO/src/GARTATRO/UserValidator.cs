@@ -2,10 +2,10 @@ using System;
 using System.DirectoryServices.AccountManagement;
 using System.Linq;
 using System.Security.Principal;
-using GARTATRO.Enums;
+using LS.Enums;
 using Microsoft.Win32;
 
-namespace GARTATRO
+namespace LS
 {
     /// <summary>
     /// Checks a login against the local machine or a domain and reports a CredentialStatus instead

@@ -11,10 +11,10 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 using Microsoft.Win32;
 
-namespace GARTATRO
+namespace LS
 {
     /// <summary>
     /// Shared helpers for encoding, conversion, HTTP and hashing.
@@ -49,7 +49,7 @@ namespace GARTATRO
         /// Returns default(T) for null, DBNull or a value that cannot be cast directly. A boxed int
         /// read as long gives 0, not the number.
         /// </summary>
-        public static T FixDbNull<T>(object o)
+        public static T FixDbNull<T>(this object o)
         {
             try
             {

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.Security;
 using System.Security.Principal;
 using System.Linq;
-using GARTATRO.Enums;
+using LS.Enums;
 using System.Data;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
@@ -15,11 +15,11 @@ using System.Collections.Specialized;
 using System.Management;
 using System.Data.Odbc;
 using System.ComponentModel;
-using GARTATRO.Models;
-using GARTATRO.Controllers;
+using LS.Models;
+using LS.Controllers;
 using System.Net.Mail;
 
-namespace GARTATRO
+namespace LS
 {
     public class WebUser
     {
@@ -47,9 +47,9 @@ namespace GARTATRO
         public int UserID = 0;
         public int AgentID = 0;
         string _assetState = "";
-        public GARTATRO.Models.CalendarSettings CalendarSettings;
+        public LS.Models.CalendarSettings CalendarSettings;
         public bool Inactive = false;
-        public GARTATRO.WS.Exclude.JsHelpdeskCache Cache;
+        public LS.WS.Exclude.JsHelpdeskCache Cache;
         public List<string> MappedWindowsGroups;
         public Dictionary<int, DataRow> Tabs = new Dictionary<int, DataRow>();
         public object TabsLock = new object();
@@ -63,7 +63,7 @@ namespace GARTATRO
 
         public WebUser()
         {
-            Lang = (GARTATRO.Enums.Language)TranslationController.GetDefaultLanguage().Id;
+            Lang = (LS.Enums.Language)TranslationController.GetDefaultLanguage().Id;
             UserAgent = HttpContext.Current.Request.UserAgent;
             Browser = General.GetIEBrowserMode();
 
@@ -83,7 +83,7 @@ namespace GARTATRO
                 if (Users.Rows.Count > 0 && Users.Rows[0][0].ToString() != "") // Found
                 {
                     Displayname = Users.Rows[0]["name"].ToString().Trim();
-                    Lang = (GARTATRO.Enums.Language) Users.Rows[0]["language"];
+                    Lang = (LS.Enums.Language) Users.Rows[0]["language"];
 
                     if (Displayname == "") Displayname = UserDomain + @"\" + UserName;
 
@@ -149,7 +149,7 @@ namespace GARTATRO
             CalendarSettings = CalendarController.GetUserCalendarSettings(UserID);
             SetUserData();
             SetSessionObjects();
-            Cache = new GARTATRO.WS.Exclude.JsHelpdeskCache(this).RefreshCache(HttpContext.Current.Session.SessionID, true);
+            Cache = new LS.WS.Exclude.JsHelpdeskCache(this).RefreshCache(HttpContext.Current.Session.SessionID, true);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace GARTATRO
         /// </summary>
         public WebUser(string userdomain, string username, string pass)
         {
-            Lang = (GARTATRO.Enums.Language)TranslationController.GetDefaultLanguage().Id;
+            Lang = (LS.Enums.Language)TranslationController.GetDefaultLanguage().Id;
 
             UserAgent = HttpContext.Current.Request.UserAgent;
 
@@ -178,7 +178,7 @@ namespace GARTATRO
                 if (Users.Rows.Count > 0)
                 {
                     UserID = (int)Users.Rows[0]["userid"];
-                    Lang = (GARTATRO.Enums.Language)Users.Rows[0]["language"];
+                    Lang = (LS.Enums.Language)Users.Rows[0]["language"];
                     int.TryParse(Users.Rows[0]["firstdayofweek"].ToString(), out Firstdayofweek);
                     NoMailAsUser = Utils.FixDbNull<bool>(Users.Rows[0]["NoMailAsUser"]);
                     DataTable Agents = DB.ExecuteDataset("SELECT agentid, active FROM htblagents WHERE userid=@p1", DB.NewDBParameter("@p1", UserID));
@@ -210,7 +210,7 @@ namespace GARTATRO
                 if (Users.Rows.Count > 0 && Users.Rows[0][0].ToString() != "") //Found
                 {
                     Displayname = Users.Rows[0]["name"].ToString().Trim();
-                    Lang = (GARTATRO.Enums.Language)Users.Rows[0]["language"];
+                    Lang = (LS.Enums.Language)Users.Rows[0]["language"];
 
                     if (Displayname == "") Displayname = UserDomain + @"\" + UserName;
 
@@ -245,7 +245,7 @@ namespace GARTATRO
             CalendarSettings = CalendarController.GetUserCalendarSettings(UserID);
             SetUserData();
             SetSessionObjects();
-            Cache = new GARTATRO.WS.Exclude.JsHelpdeskCache(this).RefreshCache(HttpContext.Current.Session.SessionID, true);
+            Cache = new LS.WS.Exclude.JsHelpdeskCache(this).RefreshCache(HttpContext.Current.Session.SessionID, true);
         }
 
         public WebUser(string displayName) 
@@ -716,7 +716,7 @@ namespace GARTATRO
             }
         }
 
-        public void CheckOrRolesRedirect(Permission[] webroles)
+        public void CheckOrRolesRedirect(params Permission[] webroles)
         {
             bool role = false;
             List<string> items = new List<string>();

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.AssetJournal
+namespace LS.AssetJournal
 {
     /// <summary>
     /// Decides whether changes to a table are recorded in the asset change history. A table counts

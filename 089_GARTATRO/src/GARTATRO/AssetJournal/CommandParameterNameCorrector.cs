@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Irony;
 using Irony.Parsing;
 using log4net;
 
-namespace GARTATRO.AssetJournal
+namespace LS.AssetJournal
 {
     /// <summary>
     /// Renames the parameters of INSERT, UPDATE and DELETE commands after the columns they fill, so

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace GARTATRO.AssetJournal
+namespace LS.AssetJournal
 {
     public static class SQLCommandParser
     {
@@ -60,7 +60,7 @@ namespace GARTATRO.AssetJournal
             {
                 // Drops the "dbo." schema prefix and brackets and upper-cases the result, so
                 // "[dbo].[Asset]" and "dbo.asset" can resolve to the same key.
-                return GARTATRO.Strings.RemoveBrackets(regexMatch.ToString().Replace("dbo.", string.Empty)).ToUpperInvariant();
+                return LS.Strings.RemoveBrackets(regexMatch.ToString().Replace("dbo.", string.Empty)).ToUpperInvariant();
             }
 
             return null;

@@ -3,11 +3,11 @@ using System.Data.SqlClient;
 using System.Data.SqlServerCe;
 using System.Web;
 using System.Web.UI;
-using GARTATRO;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS;
+using LS.Controllers;
+using LS.Enums;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class ActiveX_ActivexActions
     {
@@ -49,7 +49,7 @@ namespace GARTATRO.CF
         {
             Page postedPage = (Page)HttpContext.Current.Handler;
             HttpContext context = HttpContext.Current;
-            var jsReturnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            var jsReturnObj = new LS.WS.Exclude.JsReturnObject();
 
             try
             {
@@ -114,7 +114,7 @@ namespace GARTATRO.CF
         {
             Page postedPage = (Page)HttpContext.Current.Handler;
             HttpContext context = HttpContext.Current;
-            var jsReturnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            var jsReturnObj = new LS.WS.Exclude.JsReturnObject();
 
             string _guid = context.Request["guid"];
 

@@ -3,10 +3,10 @@ using System.Data.SqlClient;
 using System.Data.SqlServerCe;
 using System.Web;
 using System.Web.UI;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS.Controllers;
+using LS.Enums;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class AntivirusActions
     {
@@ -42,7 +42,7 @@ namespace GARTATRO.CF
         {
             Page postedPage = (Page)HttpContext.Current.Handler;
             HttpContext context = HttpContext.Current;
-            var jsReturnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            var jsReturnObj = new LS.WS.Exclude.JsReturnObject();
 
             try
             {
@@ -118,7 +118,7 @@ namespace GARTATRO.CF
         {
             Page postedPage = (Page)HttpContext.Current.Handler;
             HttpContext context = HttpContext.Current;
-            var jsReturnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            var jsReturnObj = new LS.WS.Exclude.JsReturnObject();
 
             string _name = context.Request["name"];
 

@@ -4,9 +4,9 @@ using System.Data.SqlClient;
 using System.Data.SqlServerCe;
 using System.Web;
 using System.Web.UI;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class AssetDeployments
     {

@@ -1,12 +1,11 @@
-namespace GARTATRO.CF {
+namespace LS.CF {
     using System;
     using System.Web;
     using System.Text;
     using System.Data;
     using System.Collections.Generic;
     using System.Linq;
-    using GARTATRO.Exceptions;
-    using GARTATRO.WS.Software;
+    using LS.Exceptions;
     using System.Data.SqlServerCe;
 
     public static class AuthorActions {

@@ -1,18 +1,17 @@
-namespace GARTATRO.CF
+namespace LS.CF
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Web;
     using System.Text;
-    using GARTATRO.Defaults;
-    using GARTATRO.Exceptions;
-    using GARTATRO.Controllers;
-    using GARTATRO.DAL;
-    using GARTATRO.Enums;
-    using GARTATRO.Models;
-    using GARTATRO.Models.Cloud;
-    using GARTATRO.WS.Exclude;
+    using LS.Exceptions;
+    using LS.Controllers;
+    using LS.DAL;
+    using LS.Enums;
+    using LS.Models;
+    using LS.Models.Cloud;
+    using LS.WS.Exclude;
     using Newtonsoft.Json;
 
     public class CloudOptions
@@ -126,7 +125,7 @@ namespace GARTATRO.CF
                     scanserverHtml.Append("</select>");
                 }
                 js.AddedRows.Add(new[] { configId.ToString(), "<a href=\"https://app.cloudportal.example/" + HttpUtility.UrlEncode(valueDic["clientname"]) + "/login\" target=\"_blank\">" + HttpUtility.HtmlEncode(valueDic["clientname"]) + "</a>", scanserverHtml.ToString(), $"{config.Status}", config.FeedbackMessage ?? "" });
-                var ajt = new GARTATRO.AssetJournal.AssetJournalTracker();
+                var ajt = new LS.AssetJournal.AssetJournalTracker();
                 ajt.IsEnabled = false;
                 UpdateController.Update(UpdateItem.CloudConfig);
             }
@@ -148,7 +147,7 @@ namespace GARTATRO.CF
                 var configId = int.Parse(_context.Request["configid"]);
                 CloudConfigurationController.DeleteConfiguration(configId);
                 UpdateController.Update(UpdateItem.CloudConfig);
-                var ajt = new GARTATRO.AssetJournal.AssetJournalTracker();
+                var ajt = new LS.AssetJournal.AssetJournalTracker();
                 ajt.IsEnabled = false;
             }
             catch (Exception ex)

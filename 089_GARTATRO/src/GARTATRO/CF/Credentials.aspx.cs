@@ -1,7 +1,6 @@
-namespace GARTATRO.CF
+namespace LS.CF
 {
     using System.Web;
-    using Defaults;
     using Exceptions;
     using Controllers;
     using DAL;

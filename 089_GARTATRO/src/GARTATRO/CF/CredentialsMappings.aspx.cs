@@ -1,12 +1,11 @@
-namespace GARTATRO.CF
+namespace LS.CF
 {
     using System;
     using System.Collections.Generic;
     using System.Web;
-    using GARTATRO.Common.Utils;
-    using GARTATRO.Controllers;
-    using GARTATRO.Enums;
-    using GARTATRO.Models;
+    using LS.Controllers;
+    using LS.Enums;
+    using LS.Models;
 
     public class CredentialsMappings
     {

@@ -1,10 +1,10 @@
-using GARTATRO.Controllers;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Extensions;
-using GARTATRO.Models;
-using GARTATRO.WS;
+using LS.Controllers;
+using LS.DAL;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Extensions;
+using LS.Models;
+using LS.WS;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,10 +30,10 @@ using System.Web.Configuration;
 using System.Xml.Serialization;
 using System.Security.Principal;
 using System.Web.SessionState;
-using GARTATRO.Controllers.Azure;
-using GARTATRO.Controllers.Intune;
+using LS.Controllers.Azure;
+using LS.Controllers.Intune;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Server-side handlers for the credentials page. Every handler reads its input straight from
@@ -62,7 +62,7 @@ namespace GARTATRO.CF
         {
             var page = (Page)HttpContext.Current.Handler;
             var context = HttpContext.Current;
-            var ret = new Exclude.JsReturnObject();
+            var ret = new WS.Exclude.JsReturnObject();
             if (page.IsPostBack)
             {
                 try
@@ -89,7 +89,7 @@ namespace GARTATRO.CF
                     // Refreshes all cached data after every successful postback action, so pages
                     // read the new credentials and mappings. The catch blocks below skip it, so a
                     // failed save leaves the caches as they were.
-                    UpdateController.Update(UpdateItem.All);
+                    UpdateController.Update((UpdateItem[])Enum.GetValues(typeof(UpdateItem)));
                 }
                 catch (SqlException ex1)
                 {
@@ -184,7 +184,7 @@ namespace GARTATRO.CF
                     default:
                         throw new CustomException("Action not found");
                 }
-                UpdateController.Update(UpdateItem.All);
+                UpdateController.Update((UpdateItem[])Enum.GetValues(typeof(UpdateItem)));
             }
         }
 
@@ -246,7 +246,7 @@ namespace GARTATRO.CF
         /// Renames an IP address across all of its credential rows. The HTML-encoded new value is
         /// echoed back so the client can redraw the cell.
         /// </summary>
-        private static void Edituniqueiptable(ref Exclude.JsReturnObject ret)
+        private static void Edituniqueiptable(ref WS.Exclude.JsReturnObject ret)
         {
             var page = (Page)HttpContext.Current.Handler;
             var context = HttpContext.Current;
@@ -411,7 +411,7 @@ namespace GARTATRO.CF
                 }
 
             }
-            UpdateController.Update(UpdateItem.All);
+            UpdateController.Update((UpdateItem[])Enum.GetValues(typeof(UpdateItem)));
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace GARTATRO.CF
         /// Renames a domain across all of its credential rows. Unlike Edituniqueiptable, this
         /// catches its own errors and always writes a JSON answer.
         /// </summary>
-        private static void Editdomaincredentials(ref Exclude.JsReturnObject ret)
+        private static void Editdomaincredentials(ref WS.Exclude.JsReturnObject ret)
         {
             var page = (Page)HttpContext.Current.Handler;
             var context = HttpContext.Current;
@@ -461,7 +461,7 @@ namespace GARTATRO.CF
         /// credentials also get their own scanning target, created right after the insert with this
         /// credential at priority 1.
         /// </summary>
-        private static void Addcred(ref Exclude.JsReturnObject ret)
+        private static void Addcred(ref WS.Exclude.JsReturnObject ret)
         {
             var context = HttpContext.Current;
 
@@ -749,7 +749,7 @@ namespace GARTATRO.CF
         {
             var page = (Page)HttpContext.Current.Handler;
             var context = HttpContext.Current;
-            var ret = new Exclude.JsReturnObject();
+            var ret = new WS.Exclude.JsReturnObject();
             try
             {
                 var credid = int.Parse(context.Request["id"]);
@@ -799,7 +799,7 @@ namespace GARTATRO.CF
         /// so fields still holding the "*****" placeholder keep their stored value. Errors are not
         /// caught here and reach the catch blocks in Load.
         /// </summary>
-        private static void Savecred(ref Exclude.JsReturnObject ret)
+        private static void Savecred(ref WS.Exclude.JsReturnObject ret)
         {
             var context = HttpContext.Current;
 
@@ -1061,7 +1061,7 @@ namespace GARTATRO.CF
             var context = HttpContext.Current;
             var type = context.Request.QueryString["type"];
             var mtype = context.Request["mtype"];
-            var ret = new Exclude.JsReturnObject();
+            var ret = new WS.Exclude.JsReturnObject();
 
             var dt = new DataTable();
 
@@ -1132,7 +1132,7 @@ namespace GARTATRO.CF
                 if (!string.IsNullOrEmpty(context.Request["password"]) && !string.IsNullOrEmpty(context.Request["name"]))
                 {
                     SAddcred(ref ret);
-                    UpdateController.Update(UpdateItem.All);
+                    UpdateController.Update((UpdateItem[])Enum.GetValues(typeof(UpdateItem)));
                     page.Response.Write(ret.GetJson());
                 }
                 else
@@ -1288,7 +1288,7 @@ namespace GARTATRO.CF
                                 ret.AddedRows.Add(new[] { credid.ToString(), ((CredentialType)credInfo.Rows[0]["CredType"]).GetDescription(), HttpUtility.HtmlEncode(credInfo.Rows[0]["Credname"].ToString()), HttpUtility.HtmlEncode(newid), ((CredentialType)credInfo.Rows[0]["CredType"]).GetIcon() });
                             }
                         }
-                        UpdateController.Update(UpdateItem.All);
+                        UpdateController.Update((UpdateItem[])Enum.GetValues(typeof(UpdateItem)));
                         page.Response.Write(ret.GetJson());
                     }
                     catch (SqlException ex1)
@@ -1365,7 +1365,7 @@ namespace GARTATRO.CF
         /// the domain, IP or computer named by the request "type". Errors go into ret, and Update
         /// runs whether or not the insert succeeded.
         /// </summary>
-        private static void SAddcred(ref Exclude.JsReturnObject ret)
+        private static void SAddcred(ref WS.Exclude.JsReturnObject ret)
         {
             var context = HttpContext.Current;
             try
@@ -1465,7 +1465,7 @@ namespace GARTATRO.CF
                 ret.Error = true;
                 ret.Emsg = ex.Message;
             }
-            UpdateController.Update(UpdateItem.All);
+            UpdateController.Update((UpdateItem[])Enum.GetValues(typeof(UpdateItem)));
         }
 
         /// <summary>
@@ -1475,7 +1475,7 @@ namespace GARTATRO.CF
         private static void DeleteMapping()
         {
             var context = HttpContext.Current;
-            var ret = new Exclude.JsReturnObject();
+            var ret = new WS.Exclude.JsReturnObject();
             try
             {
                 var id = context.Request["id"];
@@ -1534,7 +1534,7 @@ namespace GARTATRO.CF
             var context = HttpContext.Current;
             var FileText = (FileUpload)page.FindControl("FileText");
 
-            var ret = new Exclude.JsReturnObject();
+            var ret = new WS.Exclude.JsReturnObject();
 
             context.Response.Clear();
             var enc = ((CredentialEncryption)context.Application["CredentialEncryption"]);

@@ -3,10 +3,10 @@ using System.Data;
 using System.Text;
 using System.Web;
 using System.Web.UI;
-using GARTATRO.Enums;
-using GARTATRO.WS.Exclude;
+using LS.Enums;
+using LS.WS.Exclude;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class CustomScanningActions
     {

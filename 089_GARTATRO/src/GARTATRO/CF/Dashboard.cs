@@ -1,8 +1,8 @@
 using System.Data;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Models;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class Dashboard
     {

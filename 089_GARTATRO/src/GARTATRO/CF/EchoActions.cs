@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Script.Serialization;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Helpers.Lr;
-using GARTATRO.Models;
-using GARTATRO.Models.ViewModels;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Models;
+using LS.WS.Exclude;
 using Newtonsoft.Json;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public class EchoActions
     {

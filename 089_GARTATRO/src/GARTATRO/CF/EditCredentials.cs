@@ -4,10 +4,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using GARTATRO.Controllers;
-using GARTATRO.Helpers.Lr;
+using LS.Controllers;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class EditCredentials
     {
@@ -40,19 +39,19 @@ namespace GARTATRO.CF
 
                     switch ((int)dt.Rows[0]["Credtype"])
                     {
-                        case (int)Ls.Communication.CredentialType.domain:
+                        case (int)Enums.CredentialType.Windows:
                             credImage.Src = General.PathPrefix() + "images/windows48.png";
                             lblType.InnerText = "Type: Windows";
                             break;
-                        case (int)Ls.Communication.CredentialType.snmp:
+                        case (int)Enums.CredentialType.SNMP:
                             credImage.Src = General.PathPrefix() + "images/deviceserver48.png";
                             lblType.InnerText = "Type: SNMP";
                             break;
-                        case (int)Ls.Communication.CredentialType.ssh:
+                        case (int)Enums.CredentialType.SSH:
                             credImage.Src = General.PathPrefix() + "images/linux48.png";
                             lblType.InnerText = "Type: SSH";
                             break;
-                        case (int)Ls.Communication.CredentialType.vmware:
+                        case (int)Enums.CredentialType.VMware:
                             credImage.Src = General.PathPrefix() + "images/vmware48.png";
                             lblType.InnerText = "Type: VMware";
                             break;

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Web;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class EmailAlerts
     {

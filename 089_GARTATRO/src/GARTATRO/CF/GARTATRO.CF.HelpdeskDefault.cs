@@ -7,14 +7,14 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.IO;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
-using GARTATRO.DAL;
-using GARTATRO.WS.Exclude;
-using GARTATRO.WS;
+using LS.Controllers;
+using LS.Models;
+using LS.DAL;
+using LS.WS.Exclude;
+using LS.WS;
 using System.Web.UI.WebControls.WebParts;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// This class builds the help desk start page. Agents get a tabbed widget dashboard, and end

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Models;
-using GARTATRO.WS;
+using LS;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Models;
+using LS.WS;
 using System.Web.UI;
-using GARTATRO.WS.Exclude;
-using Tr = GARTATRO.Translator;
+using LS.WS.Exclude;
+using Tr = LS.Translator;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class HdConfigActions
     {
@@ -519,9 +519,9 @@ namespace GARTATRO.CF
                             // ParseNonNoteImages rewrites tempadditional through ref. The images
                             // it returns are saved as attachments, and each placeholder key is
                             // then replaced with the saved reference.
-                            var images = GARTATRO.WS.GlobalActions.ParseNonNoteImages(ref tempadditional, TextType.Knowledgebase, tempid);
+                            var images = LS.WS.GlobalActions.ParseNonNoteImages(ref tempadditional, TextType.Knowledgebase, tempid);
 
-                            foreach (var mapping in GARTATRO.WS.GlobalActions.SaveTextAttachments(TextType.Knowledgebase,
+                            foreach (var mapping in LS.WS.GlobalActions.SaveTextAttachments(TextType.Knowledgebase,
                                 new Dictionary<TextAttachments, object>
                                     {
                                         { TextAttachments.Dragged, images}
@@ -539,7 +539,7 @@ namespace GARTATRO.CF
                         {
                             // Only the ref rewrite of the text is used here. The returned images
                             // are not saved.
-                            GARTATRO.WS.GlobalActions.ParseNonNoteImages(ref tempadditional, TextType.Template, tempid);
+                            LS.WS.GlobalActions.ParseNonNoteImages(ref tempadditional, TextType.Template, tempid);
                         }
 
                         //Update parameters list for SQL query
@@ -547,8 +547,8 @@ namespace GARTATRO.CF
                     }
 
                     //THIS IS FOR TEXTS WITH IMAGES - EMAIL TEMPLATES
-                    Dictionary<GARTATRO.Enums.Language, string> emailtexts = new Dictionary<GARTATRO.Enums.Language, string>();
-                    Dictionary<GARTATRO.Enums.Language, string> additionaltext2 = new Dictionary<GARTATRO.Enums.Language, string>();
+                    Dictionary<LS.Enums.Language, string> emailtexts = new Dictionary<LS.Enums.Language, string>();
+                    Dictionary<LS.Enums.Language, string> additionaltext2 = new Dictionary<LS.Enums.Language, string>();
                     // lang{n}xx is the third field, such as the e-mail body or message2. For
                     // e-mail templates it gets the same image saving as knowledge base text and is
                     // trimmed.
@@ -561,9 +561,9 @@ namespace GARTATRO.CF
                         foreach (var text in emailtexts)
                         {
                             tempadditional2 = text.Value;
-                            var imagesfromemail = GARTATRO.WS.GlobalActions.ParseNonNoteImages(ref tempadditional2, TextType.EmailTemplate, tempid);
+                            var imagesfromemail = LS.WS.GlobalActions.ParseNonNoteImages(ref tempadditional2, TextType.EmailTemplate, tempid);
 
-                            foreach (var mapping in GARTATRO.WS.GlobalActions.SaveTextAttachments(TextType.EmailTemplate,
+                            foreach (var mapping in LS.WS.GlobalActions.SaveTextAttachments(TextType.EmailTemplate,
                                new Dictionary<TextAttachments, object>
                                    {
                                        { TextAttachments.Dragged, imagesfromemail}
@@ -689,7 +689,7 @@ namespace GARTATRO.CF
 
                         case "shortcut":
                             LoggingController.InsertLogItem(LogAction.Changed, "Altered 'effect' text field for a specific language. (General)", lastvaluefromquery, context.Request["lang1"], User.Current());
-                            GARTATRO.Controllers.HDShortcutController.UpdateHDShortcut(tempid);
+                            LS.Controllers.HDShortcutController.UpdateHDShortcut(tempid);
                             break;
 
                         case "scheduletype":
@@ -724,7 +724,7 @@ namespace GARTATRO.CF
 
                         case "customfield":
                             LoggingController.InsertLogItem(LogAction.Changed, "Altered custom field language data. (Ticket custom fields)", context.Request["lang1"], User.Current());
-                            GARTATRO.Controllers.HDCustomFieldController.UpdateCustomField(tempid);
+                            LS.Controllers.HDCustomFieldController.UpdateCustomField(tempid);
                             TicketTypeController.UpdateAllTicketTypes();
                             break;
 
@@ -744,12 +744,12 @@ namespace GARTATRO.CF
 
                         case "kb":
                             LoggingController.InsertLogItem(LogAction.Changed, "Altered language data for ticket priority '" + lastvaluefromquery + "'. (Ticket priorities)", lastvaluefromquery, context.Request["lang1"], User.Current());
-                            GARTATRO.Controllers.KBArticleController.UpdateKBArticle(tempid);
+                            LS.Controllers.KBArticleController.UpdateKBArticle(tempid);
                             break;
 
                         case "kbcategory":
                             LoggingController.InsertLogItem(LogAction.Changed, "Altered language data for ticket priority '" + lastvaluefromquery + "'. (Ticket priorities)", lastvaluefromquery, context.Request["lang1"], User.Current());
-                            GARTATRO.Controllers.KBCategoryController.UpdateKBCategory(tempid);
+                            LS.Controllers.KBCategoryController.UpdateKBCategory(tempid);
                             break;
 
                         case "source":
@@ -759,7 +759,7 @@ namespace GARTATRO.CF
 
                         case "report":
                             LoggingController.InsertLogItem(LogAction.Changed, "Altered language data for ticket priority '" + lastvaluefromquery + "'. (Ticket priorities)", lastvaluefromquery, context.Request["lang1"], User.Current());
-                            GARTATRO.Controllers.HDReportController.UpdateHDReport(tempid);
+                            LS.Controllers.HDReportController.UpdateHDReport(tempid);
                             break;
                     }
                     #endregion

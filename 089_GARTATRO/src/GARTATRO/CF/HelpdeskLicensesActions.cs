@@ -1,11 +1,11 @@
-using GARTATRO.Controllers;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
+using LS.Controllers;
+using LS.DAL;
+using LS.Enums;
 using System;
 using System.Web;
 using System.Web.UI;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Page-load handler that dispatches on the "action" request value. Every branch acts only on

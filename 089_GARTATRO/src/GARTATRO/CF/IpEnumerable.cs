@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Enumerator to enumerate over an IpRange and return a list with all ips of a particular range

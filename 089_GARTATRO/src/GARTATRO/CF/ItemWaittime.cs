@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// CF ItemWaittime

@@ -1,12 +1,12 @@
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS.Controllers;
+using LS.Enums;
 using System;
 using System.Web.UI;
-using GARTATRO.WS.Exclude;
-using GARTATRO.Exceptions;
+using LS.WS.Exclude;
+using LS.Exceptions;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// CF ItemwaitTimeActions
@@ -142,7 +142,7 @@ namespace GARTATRO.CF
                 // The types are compared exactly, so only CustomException itself skips the file
                 // log. Its subclasses are still logged.
                 if (x.GetType() != typeof(CustomException))
-                    GARTATRO.ErrorLogging.LogToFile(x);
+                    LS.ErrorLogging.LogToFile(x);
 
                 retObj.Error = true;
                 retObj.Emsg = x.Message;

@@ -6,16 +6,15 @@ using System.Net.Mail;
 using System.Web.SessionState;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using ThoughtWorks.QRCode.Codec;
 using System.Text.RegularExpressions;
 using System.ServiceModel;
 using System.Web;
 using System.Web.Script.Serialization;
 using Microsoft.CSharp;
 
-using Enums = GARTATRO.Enums;
-using GARTATRO.Exceptions;
-namespace GARTATRO.CF {
+using Enums = LS.Enums;
+using LS.Exceptions;
+namespace LS.CF {
 public class KnowledgebaseActions
 {
   public KnowledgebaseActions()
@@ -451,7 +450,7 @@ public class KnowledgebaseActions
   /// old text is indexed.
   /// </summary>
   internal static void AddKBToLucene(int kbid) {
-    var dict = new Dictionary<int, GARTATRO.Models.KBArticle> { 
+    var dict = new Dictionary<int, LS.Models.KBArticle> { 
       {
         kbid, 
         Controllers.KBArticleController.GetCachedArticle(kbid)
@@ -594,7 +593,7 @@ public class KnowledgebaseActions
       }
       else {
         if (User.Current().IsAgent()) {
-          foreach (GARTATRO.Models.Team team in Controllers.AgentController.GetCachedAgent(User.Current().AgentID).Teams.Values) {
+          foreach (LS.Models.Team team in Controllers.AgentController.GetCachedAgent(User.Current().AgentID).Teams.Values) {
             if (pair.Value.TeamAccess.ContainsKey(team.TeamID) && pair.Value.TeamAccess[team.TeamID] == true) {
               access = true;
               break;

@@ -9,12 +9,11 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 using System.Linq;
-using GARTATRO.Licensing;
-using GARTATRO.WS.Exclude;
+using LS.WS.Exclude;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class LicenseActions
     {
@@ -365,7 +364,7 @@ namespace GARTATRO.CF
                     "DELETE FROM tblOSSublicenseDocs WHERE Doclink=@Doclink",
                     DB.NewDBParameter("@Doclink", doclink));
 
-                System.IO.File.Delete(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.LicenseDocs) + filename);
+                System.IO.File.Delete(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.LicenseDocs) + filename);
             }
         }
 
@@ -816,7 +815,7 @@ namespace GARTATRO.CF
 
                 context.Response.ContentType = "application/octet-stream";
 
-                context.Response.TransmitFile(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.LicenseDocs) + filename);
+                context.Response.TransmitFile(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.LicenseDocs) + filename);
             }
             catch
             {
@@ -850,7 +849,7 @@ namespace GARTATRO.CF
 
                 context.Response.ContentType = "application/octet-stream";
 
-                context.Response.TransmitFile(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.LicenseDocs) + filename);
+                context.Response.TransmitFile(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.LicenseDocs) + filename);
 
             }
             catch
@@ -881,7 +880,7 @@ namespace GARTATRO.CF
                     "DELETE FROM tblSublicenseDocs WHERE Doclink=@Doclink",
                     DB.NewDBParameter("@Doclink", doclink));
 
-                System.IO.File.Delete(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.LicenseDocs) + filename);
+                System.IO.File.Delete(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.LicenseDocs) + filename);
             }
         }
 
@@ -2060,7 +2059,7 @@ namespace GARTATRO.CF
                       "DELETE FROM tblSqlLicenseDocs WHERE Doclink=@Doclink",
                       DB.NewDBParameter("@Doclink", doclink));
 
-                    System.IO.File.Delete(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.LicenseDocs) + filename);
+                    System.IO.File.Delete(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.LicenseDocs) + filename);
                 }
             }
             catch (Exception ex)
@@ -2097,7 +2096,7 @@ namespace GARTATRO.CF
 
                 context.Response.ContentType = "application/octet-stream";
 
-                context.Response.TransmitFile(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.LicenseDocs) + filename);
+                context.Response.TransmitFile(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.LicenseDocs) + filename);
 
             }
             catch

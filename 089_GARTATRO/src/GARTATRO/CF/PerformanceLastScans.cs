@@ -3,10 +3,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Models;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public class PerformanceLastScans
     {
@@ -22,7 +22,7 @@ namespace GARTATRO.CF
         {
             int id = int.Parse(System.Web.HttpContext.Current.Request["id"]);
 
-            scans = new PerformanceTargetController(new GARTATRO.DAL.PerformanceTargetRepository()).GetPerformanceTargetLastScans(id);
+            scans = new PerformanceTargetController(new LS.DAL.PerformanceTargetRepository()).GetPerformanceTargetLastScans(id);
         }
 
     }

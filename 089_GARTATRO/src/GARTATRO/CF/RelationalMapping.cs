@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class RelationalMapping
     {

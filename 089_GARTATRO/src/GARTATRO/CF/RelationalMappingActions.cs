@@ -7,13 +7,13 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Net.Mail;
-using GARTATRO.WS.Exclude;
-using GARTATRO.Controllers;
-using GARTATRO;
-using GARTATRO.Exceptions;
-using GARTATRO.Enums;
+using LS.WS.Exclude;
+using LS.Controllers;
+using LS;
+using LS.Exceptions;
+using LS.Enums;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class RelationalMappingActions
     {
@@ -165,7 +165,7 @@ namespace GARTATRO.CF
                 {
                     // If the checksum does not match, nothing is inserted and an empty reply
                     // without an error is written.
-                    if (GARTATRO.General.ValidChecksum(context.Request["chksm"], name + reversename + icon10 + icon16))
+                    if (LS.General.ValidChecksum(context.Request["chksm"], name + reversename + icon10 + icon16))
                     {
                         // New ids are the current maximum plus one, raised to at least 200, so a
                         // maximum of 150 gives 200 and a maximum of 230 gives 231.

@@ -5,12 +5,12 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Net.Mail;
-using GARTATRO.WS.Exclude;
-using GARTATRO;
-using GARTATRO.Controllers;
-using GARTATRO.Exceptions;
+using LS.WS.Exclude;
+using LS;
+using LS.Controllers;
+using LS.Exceptions;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class ScanningMethods
     {

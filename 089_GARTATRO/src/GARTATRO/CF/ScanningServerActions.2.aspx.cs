@@ -1,28 +1,25 @@
 using System;
 using System.Data;
 using System.Web.UI;
-using GARTATRO.Engineering;
-using GARTATRO.WS.Exclude;
+using LS.WS.Exclude;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using GARTATRO.Controllers;
-using GARTATRO.Controllers.Azure;
-using GARTATRO.Controllers.Intune;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Controllers.Azure;
+using LS.Controllers.Intune;
+using LS.Enums;
+using LS.Models;
 using System.Web;
-using GARTATRO.Controllers.Aws;
-using GARTATRO.Exceptions;
-using GARTATRO.Helpers.Aws;
-using GARTATRO.Models.Aws;
-using GARTATRO.Models.AWS;
-using GARTATRO.Models.Office365;
-using GARTATRO.Controllers.Office365;
+using LS.Controllers.Aws;
+using LS.Exceptions;
+using LS.Models.AWS;
+using LS.Models.Office365;
+using LS.Controllers.Office365;
 using System.Linq;
-using GARTATRO.Models.Azure;
-using GARTATRO.Models.Intune;
+using LS.Models.Azure;
+using LS.Models.Intune;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static partial class ScanningServerActions
     {
@@ -255,7 +252,7 @@ namespace GARTATRO.CF
                 }
                 
                 // add scanning targets for AWS
-                foreach (var awsScanningRegion in GARTATRO.Controllers.Aws.AwsConfigController.GetAllScanningRegions(servername))
+                foreach (var awsScanningRegion in LS.Controllers.Aws.AwsConfigController.GetAllScanningRegions(servername))
                 {
                     var lastscanned = "";
                     // Only times after a fixed cutoff are shown, so a default or unset Lastscanned
@@ -282,7 +279,7 @@ namespace GARTATRO.CF
                 }
 
                 // add scanning targets for Office365
-                foreach (var scanningTarget in GARTATRO.Controllers.Office365.Office365ScanningTargetController.GetAllScanningTargets(servername))
+                foreach (var scanningTarget in LS.Controllers.Office365.Office365ScanningTargetController.GetAllScanningTargets(servername))
                 {
                     var lastscanned = "";
                     // Uses the same cutoff as the AWS rows, so an unset last scan time shows as an
@@ -588,7 +585,7 @@ namespace GARTATRO.CF
                     // already been saved, so a failure can leave a partial set.
                     var regionId = int.Parse(regionIdString);
 
-                    var scanningTargetId = GARTATRO.Controllers.Aws.AwsConfigController.AddScanningRegion(new AwsScanningRegion()
+                    var scanningTargetId = LS.Controllers.Aws.AwsConfigController.AddScanningRegion(new AwsScanningRegion()
                     {
                         Servername = scanningServerName,
                         Description = description,

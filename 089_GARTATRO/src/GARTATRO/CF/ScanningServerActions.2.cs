@@ -1,23 +1,19 @@
-namespace GARTATRO.CF {
+namespace LS.CF {
     using System;
     using System.Data;
     using System.Web;
-    using GARTATRO.Enums;
-    using GARTATRO.FieldObject;
+    using LS.Enums;
     using System.Collections.Generic;
     using System.Text.RegularExpressions;
     using System.Web.SessionState;
-    using GARTATRO.Classes;
     using System.Linq;
     using System.Data.SqlClient;
     using System.Data.SqlServerCe;
     using System.ServiceModel;
-    using GARTATRO.Exceptions;
+    using LS.Exceptions;
     using System.Data.Common;
-    using GemBox.Spreadsheet;
-    using GARTATRO.Repositories;
     using System.IO;
-    using GARTATRO.Controllers;
+    using LS.Controllers;
 
     static public partial class ScanningServerActions  {
 
@@ -95,7 +91,7 @@ namespace GARTATRO.CF {
                         // The push to the scanners and the log entry happen only when nothing was
                         // a duplicate. This keeps the log in step with what was stored.
                         if(string.IsNullOrEmpty(strerror)) {
-                            GARTATRO.Controllers.UpdateController.Update(UpdateItem.DoNotScan);
+                            LS.Controllers.UpdateController.Update(UpdateItem.DoNotScan);
                             LoggingController.InsertLogItem(LogAction.Added, "Added Exclusion of type 'Windows computer'. (Scanning exclusions)", User.Current());
                         } else {
                             jso.Error = true;
@@ -135,7 +131,7 @@ namespace GARTATRO.CF {
                             }
                         }
                         if(string.IsNullOrEmpty(strerror)) {
-                            GARTATRO.Controllers.UpdateController.Update(UpdateItem.DomainExclusions);
+                            LS.Controllers.UpdateController.Update(UpdateItem.DomainExclusions);
                             LoggingController.InsertLogItem(LogAction.Added, "Added Exclusion of type 'Domain exclusion'. (Scanning exclusions)", User.Current());
                         } else {
                             jso.Error = true;
@@ -191,7 +187,7 @@ namespace GARTATRO.CF {
                             }
                         }
                         // One push and one log entry cover the whole batch of types.
-                        GARTATRO.Controllers.UpdateController.Update(UpdateItem.AssetTypeExclusions);
+                        LS.Controllers.UpdateController.Update(UpdateItem.AssetTypeExclusions);
                         LoggingController.InsertLogItem(LogAction.Added, "Added Exclusion of type 'Assettype exclusion'. (Scanning exclusions)", User.Current());
                     }
                 } else if(ctx.Request["exclusions"] == "4") {
@@ -311,7 +307,7 @@ namespace GARTATRO.CF {
                                                         DB.NewDBParameter("@Comment", comment));
                                 }
                             }
-                            GARTATRO.Controllers.UpdateController.Update(UpdateItem.IpExcluxions);
+                            LS.Controllers.UpdateController.Update(UpdateItem.IpExcluxions);
                             LoggingController.InsertLogItem(LogAction.Added, "Added Exclusion of type 'IP Address exclusion'. (Scanning exclusions)", User.Current());
                         } else {
                             if(dtServers.Rows.Count > 1) {
@@ -358,7 +354,7 @@ namespace GARTATRO.CF {
                                         DB.NewDBParameter("@source", sourceName),
                                         DB.NewDBParameter("@code", eventId),
                                         DB.NewDBParameter("@Comment", comment));
-                    GARTATRO.Controllers.UpdateController.Update(UpdateItem.EventsIgnore);
+                    LS.Controllers.UpdateController.Update(UpdateItem.EventsIgnore);
                     LoggingController.InsertLogItem(LogAction.Added, "Added Exclusion of type 'Eventsource - Event ID exclusion'. (Scanning exclusions)", User.Current());
                 }
             } catch(System.Data.SqlClient.SqlException ex) {
@@ -468,7 +464,7 @@ namespace GARTATRO.CF {
                                       DB.NewDBParameter("@AssetName", targetValue),
                                       DB.NewDBParameter("@Servername", scanningServerName));
 
-                    GARTATRO.Controllers.UpdateController.Update(UpdateItem.DoNotScan);
+                    LS.Controllers.UpdateController.Update(UpdateItem.DoNotScan);
                     LoggingController.InsertLogItem(LogAction.Deleted, "Deleted exclusion of type 'Windows computer'. (Scanning exclusions)", User.Current());
                 } else if(ctx.Request["type"] == "2") {
                     //Domain
@@ -476,7 +472,7 @@ namespace GARTATRO.CF {
                                        DB.NewDBParameter("@DomainName", targetValue),
                                        DB.NewDBParameter("@ServerName", scanningServerName));
 
-                    GARTATRO.Controllers.UpdateController.Update(UpdateItem.DomainExclusions);
+                    LS.Controllers.UpdateController.Update(UpdateItem.DomainExclusions);
                     LoggingController.InsertLogItem(LogAction.Deleted, "Deleted exclusion of type 'Domain'. (Scanning exclusions)", User.Current());
                 } else if(ctx.Request["type"] == "3") {
                     //assetype
@@ -486,7 +482,7 @@ namespace GARTATRO.CF {
                                         DB.NewDBParameter("@assettype", assetType),
                                         DB.NewDBParameter("@ServerName", scanningServerName));
 
-                    GARTATRO.Controllers.UpdateController.Update(UpdateItem.AssetTypeExclusions);
+                    LS.Controllers.UpdateController.Update(UpdateItem.AssetTypeExclusions);
                     LoggingController.InsertLogItem(LogAction.Deleted, "Deleted exclusion of type 'Assettype'. (Scanning exclusions)", User.Current());
                 } else if(ctx.Request["type"] == "4") {
                     //ipaddress
@@ -494,7 +490,7 @@ namespace GARTATRO.CF {
                                       DB.NewDBParameter("@IPaddress", targetValue),
                                       DB.NewDBParameter("@ServerName", scanningServerName));
 
-                    GARTATRO.Controllers.UpdateController.Update(UpdateItem.IpExcluxions);
+                    LS.Controllers.UpdateController.Update(UpdateItem.IpExcluxions);
                     LoggingController.InsertLogItem(LogAction.Deleted, "Deleted exclusion of type 'IP Address'. (Scanning exclusions)", User.Current());
                 } else if(ctx.Request["type"] == "5") {
                     //event
@@ -504,7 +500,7 @@ namespace GARTATRO.CF {
                     DB.ExecuteNonQuery("DELETE FROM tsyseventignore WHERE IgnoreID=@IgnoreID",
                                        DB.NewDBParameter("@IgnoreID", value));
 
-                    GARTATRO.Controllers.UpdateController.Update(UpdateItem.EventsIgnore);
+                    LS.Controllers.UpdateController.Update(UpdateItem.EventsIgnore);
                     LoggingController.InsertLogItem(LogAction.Deleted, "Deleted exclusion of type 'Eventsource - Eventid'. (Scanning exclusions)", User.Current());
                 }
             } catch(Exception ex) {

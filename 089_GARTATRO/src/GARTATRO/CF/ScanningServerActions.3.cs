@@ -1,22 +1,22 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using GARTATRO.Controllers;
-using GARTATRO.Controllers.Azure;
-using GARTATRO.Controllers.Aws;
-using GARTATRO.Controllers.Intune;
-using GARTATRO.Controllers.Office365;
-using GARTATRO.Enums;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.Controllers.Azure;
+using LS.Controllers.Aws;
+using LS.Controllers.Intune;
+using LS.Controllers.Office365;
+using LS.Enums;
+using LS.WS.Exclude;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Every handler reads "Servername" from the request and sets ScanNow=1 on that server's
     /// enabled rows for one target kind. It then calls UpdateController.Update for the matching
     /// item and writes a JsReturnObject as JSON to the current page's response.
     /// </summary>
-    public static class ScanningServerActions
+    public static partial class ScanningServerActions
     {
         /// <summary>
         /// Each access builds a new controller instance, so no state carries over between requests

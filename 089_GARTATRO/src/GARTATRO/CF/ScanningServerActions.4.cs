@@ -1,23 +1,23 @@
-namespace GARTATRO.CF
+namespace LS.CF
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Web;
-    using GARTATRO.Controllers;
-    using GARTATRO.Controllers.Aws;
-    using GARTATRO.Controllers.Azure;
-    using GARTATRO.Controllers.Intune;
-    using GARTATRO.Controllers.Office365;
-    using GARTATRO.DAL;
-    using GARTATRO.Enums;
-    using GARTATRO.Exceptions;
-    using GARTATRO.Models;
-    using GARTATRO.Models.AWS;
-    using GARTATRO.Models.Azure;
-    using GARTATRO.Models.Intune;
-    using GARTATRO.Models.Office365;
-    using GARTATRO.WS.Exclude;
+    using LS.Controllers;
+    using LS.Controllers.Aws;
+    using LS.Controllers.Azure;
+    using LS.Controllers.Intune;
+    using LS.Controllers.Office365;
+    using LS.DAL;
+    using LS.Enums;
+    using LS.Exceptions;
+    using LS.Models;
+    using LS.Models.AWS;
+    using LS.Models.Azure;
+    using LS.Models.Intune;
+    using LS.Models.Office365;
+    using LS.WS.Exclude;
 
     using Optimized = ag.O.Optimized;
 
@@ -311,7 +311,7 @@ namespace GARTATRO.CF
             int id = int.Parse(c.Request["UniqueInfo"]);
             // Cached mapping keys have the form "<mapping target type as int>_<target id>", so
             // this picks the credential mapping of this Office 365 target only.
-            IEnumerable<KeyValuePair<string, CredentialMapping>> credMapping = CredentialMappingsController.GetCachedCredentialMappings().Where(x => x.Key == (int)MappingTargetType.CloudO365 + "_" + id);
+            IEnumerable<KeyValuePair<string, CredentialMapping>> credMapping = CredentialMappingsController.GetCachedCredentialMappings().Where(x => x.Key == (int)CredentialMappingType.Office365 + "_" + id);
             if (credMapping.Any())
             {
                 // Only the first credential of the first matching mapping is deleted; a target
@@ -713,7 +713,7 @@ namespace GARTATRO.CF
 
             // Same key layout as the Office 365 delete, "<IntuneO365 as int>_<id>", built with an
             // explicit ToString on the enum value.
-            List<KeyValuePair<string, CredentialMapping>> keyValue = CredentialMappingsController.GetCachedCredentialMappings().Where(x => (x.Key == ((int)MappingTargetType.IntuneO365).ToString() + "_" + uniqueInfo)).ToList();
+            List<KeyValuePair<string, CredentialMapping>> keyValue = CredentialMappingsController.GetCachedCredentialMappings().Where(x => (x.Key == ((int)CredentialMappingType.Intune).ToString() + "_" + uniqueInfo)).ToList();
             if (Optimized.ListAny(keyValue))
             {
                 // Only the first credential of the mapping is deleted; a mapping with an empty

@@ -3,23 +3,21 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.UI;
-using GemBox.Spreadsheet;
 using System.IO;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using ICSharpCode.SharpZipLib.Zip;
-using GARTATRO.Exceptions;
-using GARTATRO.Models;
-using GARTATRO.Controllers;
-using GARTATRO.Models.AWS;
-using GARTATRO.Controllers.Aws;
-using GARTATRO.Enums;
-using GARTATRO.Controllers.Office365;
-using GARTATRO.Controllers.Intune;
-using GARTATRO.DAL;
+using LS.Exceptions;
+using LS.Models;
+using LS.Controllers;
+using LS.Models.AWS;
+using LS.Controllers.Aws;
+using LS.Enums;
+using LS.Controllers.Office365;
+using LS.Controllers.Intune;
+using LS.DAL;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static partial class ScanningServerActions
     {

@@ -9,24 +9,19 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI.WebControls;
-using DDay.iCal;
-using GemBox.Spreadsheet;
 using HtmlAgilityPack;
-using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
-using GARTATRO.Controllers;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.WS.Exclude;
-using GARTATRO.Models;
-using ThoughtWorks.QRCode.Codec;
+using LS.Controllers;
+using LS.DAL;
+using LS.Enums;
+using LS.Exceptions;
+using LS.WS.Exclude;
+using LS.Models;
 using System.Web.Script.Serialization;
 using System.Web.UI;
-using GARTATRO.WS;
+using LS.WS;
 using System.Web.SessionState;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static partial class ScanningServerActions
     {

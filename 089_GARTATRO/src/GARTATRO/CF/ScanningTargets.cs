@@ -1,12 +1,10 @@
 using System;
 using System.Data;
-using GARTATRO.Models;
+using LS.Models;
 using System.Web;
 using System.Collections.Generic;
-using GARTATRO.Framework;
-using GARTATRO.Core;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Builds the scan target list page for one scanning server. All results come back through ref

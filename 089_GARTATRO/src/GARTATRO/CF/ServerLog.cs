@@ -1,8 +1,8 @@
 using System.Data;
 using System.Web;
-using GARTATRO.Models;
+using LS.Models;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Loads the server list and the recent error log for one scanning server.

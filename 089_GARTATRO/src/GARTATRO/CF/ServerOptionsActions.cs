@@ -2,14 +2,11 @@ using System;
 using System.Web;
 using System.Data;
 using System.Web.UI;
-using GARTATRO.Framework;
-using GARTATRO.Exceptions;
-using GARTATRO.WS.Exclude;
-using GARTATRO.Models;
-using GARTATRO.SearchLib;
-using GARTATRO.ASLib;
+using LS.Exceptions;
+using LS.WS.Exclude;
+using LS.Models;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public class ServerOptionsActions
     {

@@ -2,11 +2,11 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARTATRO.Models;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS.Models;
+using LS.Controllers;
+using LS.Enums;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Loads and saves the cleanup, port and thread settings for the server named in the request.

@@ -6,14 +6,14 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Dynamic;
 using System.Data.SqlServerCe;
-using GARTATRO.Controllers;
-using GARTATRO.Exceptions;
+using LS.Controllers;
+using LS.Exceptions;
 using System.Web.Script.Serialization;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS.Models;
+using LS.Enums;
 
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static partial class TicketContentActions
     {

@@ -1,15 +1,14 @@
-using GARTATRO.Controllers;
-using GARTATRO.Exceptions;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Exceptions;
+using LS.Models;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using UtilsComponent;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static partial class TicketContentActions
     {

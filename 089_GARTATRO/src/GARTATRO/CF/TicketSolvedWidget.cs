@@ -1,13 +1,13 @@
 using System.Web;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 using System.Data.SqlClient;
 using System.Net.Mail;
-using GARTATRO.Models;
-using GARTATRO.Enums;
-using GARTATRO.Controllers;
+using LS.Models;
+using LS.Enums;
+using LS.Controllers;
 
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     /// <summary>
     /// Its Load method does nothing at present.

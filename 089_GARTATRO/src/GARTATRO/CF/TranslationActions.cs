@@ -1,6 +1,6 @@
-using GARTATRO.Controllers;
-using GARTATRO.Exceptions;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Exceptions;
+using LS.Models;
 using Lucene.Net.Support;
 using Newtonsoft.Json;
 using System;
@@ -13,13 +13,13 @@ using System.Web;
 using System.Linq.Expressions;
 using System.Data.SqlClient;
 using System.Web.UI;
-using GARTATRO.WS.Exclude;
-using Tr;
-using GARTATRO.Enums;
+using LS.WS.Exclude;
+using static LS.Translator;
+using LS.Enums;
 using System.Web.UI.WebControls;
 
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
     public static class TranslationActions
     {

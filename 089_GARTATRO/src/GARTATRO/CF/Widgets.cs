@@ -4,7 +4,7 @@ using System.Data;
 using System.IO;
 using System.Web;
 
-namespace GARTATRO.CF
+namespace LS.CF
 {
 	/// <summary>
 	/// Loads widget definitions from tsysWebcontrols and lists the icon file names in

@@ -1,11 +1,10 @@
-using GARTATRO.Controllers.Azure;
-using GARTATRO.Controllers.Intune;
-using GARTATRO.DAL;
-using GARTATRO.Exceptions;
-using GARTATRO.Helpers;
-using GARTATRO.Models;
-using GARTATRO.Models.AWS;
-using GARTATRO.Models.Azure;
+using LS.Controllers.Azure;
+using LS.Controllers.Intune;
+using LS.DAL;
+using LS.Exceptions;
+using LS.Models;
+using LS.Models.AWS;
+using LS.Models.Azure;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,7 +16,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Asset lookups, MAC and unique-key upkeep, and cascading deletes of assets with their

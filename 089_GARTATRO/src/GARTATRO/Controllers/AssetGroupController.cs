@@ -1,13 +1,11 @@
-using GemBox.Spreadsheet;
-using ICSharpCode.SharpZipLib.Zip;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.DAL;
+using LS.Enums;
+using LS.Models;
 using System;
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Reads asset groups through the repository.

@@ -1,11 +1,9 @@
-using GemBox.Spreadsheet;
-using GARTATRO.DAL;
-using GARTATRO.Helpers;
-using GARTATRO.Models;
+using LS.DAL;
+using LS.Models;
 using System;
 using System.Web.UI.WebControls;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Looks up asset type names.

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Loads helpdesk auto-close rules from the database and serves them from the cache, along with

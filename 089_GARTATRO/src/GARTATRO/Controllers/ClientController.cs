@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using GARTATRO.Enums;
-using GARTATRO.Models;
-using GARTATRO.Tasks;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Keeps the directory users from htblusers in a cache dictionary keyed by userid; each method

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using GARTATRO.DAL;
-using GARTATRO.Encryption;
-using GARTATRO.Models.Cloud;
+using LS.DAL;
+using LS.Encryption;
+using LS.Models.Cloud;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Stores cloud connection settings; the refresh token, access token, install key and client

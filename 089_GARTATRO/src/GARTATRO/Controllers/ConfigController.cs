@@ -1,9 +1,9 @@
 using System;
 using System.Data;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
+using LS.DAL;
+using LS.Enums;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class ConfigController
     {

@@ -1,8 +1,8 @@
 using System;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
+using LS.DAL;
+using LS.Enums;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Thin pass-through to the credential repository; every rule on names, passwords and keys is

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
-using GARTATRO.Models;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Reads the value list of a custom field from the database and builds CustomFieldValue objects

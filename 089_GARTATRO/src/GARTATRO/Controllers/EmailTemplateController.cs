@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Provides database methods and cache methods for EmailTemplate Object
@@ -114,7 +114,7 @@ namespace GARTATRO.Controllers
             // null or non-numeric value still makes int.Parse throw.
             ReplyType rt = (Enum.IsDefined(typeof(ReplyType), int.Parse(dr["replytype"].ToString()))) ?
                     (ReplyType)(int.Parse(dr["replytype"].ToString())) :
-                    ReplyType.System;
+                    ReplyType.Undefined;
 
             // The three lists start as null and are filled below only when matching link rows
             // exist. A template with no links of a kind keeps null for that list.

@@ -5,12 +5,11 @@ using System.Web;
 using System.Data;
 using System.Security.Cryptography;
 using System.Text;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS.Models;
+using LS.Enums;
 using System;
-using GemBox.Spreadsheet;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class EventController
     {

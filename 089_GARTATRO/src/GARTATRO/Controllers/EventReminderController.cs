@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GARTATRO;
-using GARTATRO.Models;
-using GARTATRO.Database;
-using GARTATRO.Enums;
-using ThoughtWorks.QRCode.Codec;
+using LS;
+using LS.Models;
+using LS.Enums;
 using System.Data;
 using System.Data.SqlServerCe;
-using GARTATRO.Database.SchemaClasses;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Reads and writes per-agent event reminders (htbleventreminders) and event change notices

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using GARTATRO.Database;
-using GARTATRO.Enums;
+using LS.Enums;
 using System.Timers;
-using GARTATRO.Database.SchemaClasses;
 using System.Data.SqlServerCe;
-using GARTATRO.Models;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Loads event types with their per-language names and maintains the shared cached dictionary.

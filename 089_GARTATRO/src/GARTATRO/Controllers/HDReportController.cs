@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GARTATRO.Enums;
+using LS.Enums;
 using System.Data;
 using System.Web;
-using GARTATRO.Models;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Builds report definitions with their per-language titles and keeps the shared report cache

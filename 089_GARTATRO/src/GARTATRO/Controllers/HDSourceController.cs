@@ -1,12 +1,12 @@
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Loads ticket sources with per-language names and descriptions and keeps the source cache

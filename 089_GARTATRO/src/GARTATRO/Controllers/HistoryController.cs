@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Writes ticket history rows and stamps the ticket with the latest history id.
@@ -66,7 +66,7 @@ namespace GARTATRO.Controllers
             #endregion
 
             #region Set user id if passed to method, otherwise, current user
-            if (userID == 0) { userID = Controllers.User.Current().UserID; }
+            if (userID == 0) { userID = User.Current().UserID; }
             #endregion
 
             #region statement words

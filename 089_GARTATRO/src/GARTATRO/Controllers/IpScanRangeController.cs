@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class IpScanRangeController
     {

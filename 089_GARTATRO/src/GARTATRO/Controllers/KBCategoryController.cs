@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Builds knowledge base categories with team rights and translations, and keeps the shared

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Loads announcement items with their per-language translations and keeps them in the shared

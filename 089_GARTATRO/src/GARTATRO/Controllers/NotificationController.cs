@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     internal class NotificationController
     {
@@ -91,7 +91,7 @@ namespace GARTATRO.Controllers
                 case 1:
                 case 30:
                     data["actionname"] = CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, data["ticketstateid"].ToString(), user);
-                    data["iconcolor"] = GARTATRO.WS.HelpdeskActions.GetStateStyle(data["ticketstateid"].ToString(), user);
+                    data["iconcolor"] = LS.WS.HelpdeskActions.GetStateStyle(data["ticketstateid"].ToString(), user);
                     break;
                 case 2:
                     data["actionname"] = CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Name, data["tickettypeid"].ToString(), user);
@@ -99,7 +99,7 @@ namespace GARTATRO.Controllers
                     break;
                 case 3:
                     data["actionname"] = CacheController.GetItemFromCache(CacheItem.Priority, TranslationAttribute.Name, data["priority"].ToString(), user);
-                    data["iconcolor"] =  GARTATRO.WS.HelpdeskActions.GetPriorityStyle(data["priority"].ToString(), user);
+                    data["iconcolor"] =  LS.WS.HelpdeskActions.GetPriorityStyle(data["priority"].ToString(), user);
                     break;
                 case 5:
                 case 31:
@@ -110,7 +110,7 @@ namespace GARTATRO.Controllers
                     break;
                 case 50:
                     data["actionname"] = CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, data["ticketstateid"].ToString(), user);
-                    data["iconcolor"] = GARTATRO.WS.HelpdeskActions.GetStateStyle(data["ticketstateid"].ToString(), user);
+                    data["iconcolor"] = LS.WS.HelpdeskActions.GetStateStyle(data["ticketstateid"].ToString(), user);
                     break;
             }
 

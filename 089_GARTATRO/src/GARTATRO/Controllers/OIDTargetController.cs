@@ -1,4 +1,4 @@
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     using System.Collections.Generic;
     using System.Data;

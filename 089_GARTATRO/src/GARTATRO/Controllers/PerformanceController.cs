@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ag.O;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Models;
-using GARTATRO.Models.PerformanceCounters;
+using LS.DAL;
+using LS.Enums;
+using LS.Models;
+using LS.Models.PerformanceCounters;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Builds chart data and statistics for an asset's performance metrics from the repository.

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Models;
-using GARTATRO.Models.PerformanceCounters;
+using LS.DAL;
+using LS.Enums;
+using LS.Models;
+using LS.Models.PerformanceCounters;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Manages performance scanning targets through PerformanceTargetRepository.

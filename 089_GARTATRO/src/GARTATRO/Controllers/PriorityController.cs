@@ -1,10 +1,10 @@
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class PriorityController
     {

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Win32;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class RegistryController
     {

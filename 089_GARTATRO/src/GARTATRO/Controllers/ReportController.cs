@@ -1,8 +1,8 @@
-using GARTATRO.IDAL;
+using LS.IDAL;
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class ReportController
     {
@@ -10,7 +10,7 @@ namespace GARTATRO.Controllers
 
         public ReportController()
         {
-            _reportRepo = new GARTATRO.DAL.ReportRepositorySqlServer();
+            _reportRepo = new LS.DAL.ReportRepositorySqlServer();
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.DAL;
-using GARTATRO.Models;
+using LS.DAL;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class ReportPageController
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GARTATRO.DAL;
-using GARTATRO.Models;
+using LS.DAL;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class ScanServerController
     {

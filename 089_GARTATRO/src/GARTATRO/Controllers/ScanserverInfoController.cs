@@ -1,8 +1,8 @@
 using System;
-using GARTATRO.DAL;
-using GARTATRO.Models;
+using LS.DAL;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class ScanserverInfoController
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.DAL;
-using GARTATRO.Models.SQL_Server;
+using LS.DAL;
+using LS.Models.SQL_Server;
 
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     using Models;
     public class SoftwareController

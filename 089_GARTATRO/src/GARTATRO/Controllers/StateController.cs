@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class StateController
     {

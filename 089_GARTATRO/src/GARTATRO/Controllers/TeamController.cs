@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS.Controllers;
+using LS.Models;
+using LS.Enums;
 using System.Data;
 using System.Text;
 using System.Linq;
 using System.Xml.Linq;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Builds Team objects from the team tables and keeps the cached team dictionary up to date.

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS.Models;
+using LS.Enums;
 using System.Data;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Loads template categories and maintains the cached category dictionary.

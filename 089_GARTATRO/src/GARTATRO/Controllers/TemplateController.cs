@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS.Models;
+using LS.Enums;
 using System.Data;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     /// <summary>
     /// Loads reply templates with their per-language name and text, and maintains the cached

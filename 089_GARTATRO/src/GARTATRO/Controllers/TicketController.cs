@@ -3,12 +3,12 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Enums;
+using LS.Models;
 using System.Web.Script.Serialization;
 using System.Globalization;
 
-namespace GARTATRO.Controllers
+namespace LS.Controllers
 {
     public class TicketController
     {
@@ -416,11 +416,11 @@ namespace GARTATRO.Controllers
 
                     // The Action entry holds the previous value, so history keeps both old and new
                     // values.
-                    Dictionary<GARTATRO.Enums.HistoryItem, object> historyItems = new Dictionary<GARTATRO.Enums.HistoryItem, object> {
-                        { GARTATRO.Enums.HistoryItem.Action, dt.Rows[0]["data"] },
-                        { GARTATRO.Enums.HistoryItem.Status, 1 },
-                        { GARTATRO.Enums.HistoryItem.FieldID, fieldId },
-                        { GARTATRO.Enums.HistoryItem.NewValue, customFieldValue }
+                    Dictionary<LS.Enums.HistoryItem, object> historyItems = new Dictionary<LS.Enums.HistoryItem, object> {
+                        { LS.Enums.HistoryItem.Action, dt.Rows[0]["data"] },
+                        { LS.Enums.HistoryItem.Status, 1 },
+                        { LS.Enums.HistoryItem.FieldID, fieldId },
+                        { LS.Enums.HistoryItem.NewValue, customFieldValue }
                     };
 
                     // Classed by emptiness: from empty to filled is Added, filled to filled is
@@ -454,10 +454,10 @@ namespace GARTATRO.Controllers
                        DB.NewDBParameter("@data", customFieldValue),
                        DB.NewDBParameter("@tickettypefieldid", ticketTypeFieldId));
 
-                    Dictionary<GARTATRO.Enums.HistoryItem, object> historyItems = new Dictionary<GARTATRO.Enums.HistoryItem, object> {
-                        { GARTATRO.Enums.HistoryItem.Status, 1 },
-                        { GARTATRO.Enums.HistoryItem.FieldID, fieldId },
-                        { GARTATRO.Enums.HistoryItem.NewValue, customFieldValue }
+                    Dictionary<LS.Enums.HistoryItem, object> historyItems = new Dictionary<LS.Enums.HistoryItem, object> {
+                        { LS.Enums.HistoryItem.Status, 1 },
+                        { LS.Enums.HistoryItem.FieldID, fieldId },
+                        { LS.Enums.HistoryItem.NewValue, customFieldValue }
                     };
 
                     HistoryController.InsertHistory(HistoryType.CustomfieldAdded, ticketId, historyItems);

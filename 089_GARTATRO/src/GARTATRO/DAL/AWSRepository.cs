@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
-using GARTATRO.Models.AWS;
+using LS.Models.AWS;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
-    using Generic;
 
     /// <summary>
     /// Data access for inventoried cloud records. Every method runs one parameterized query per

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using GARTATRO.Models.Azure;
+using LS.Models.Azure;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     /// <summary>
     /// Each method here runs its SQL through DB and maps rows to model objects with Utils by column

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using GARTATRO.Models.Cloud;
+using LS.Models.Cloud;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     public class CloudConfigurationRepository
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     public class ConfigRepository
     {

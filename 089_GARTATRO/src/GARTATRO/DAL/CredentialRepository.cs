@@ -1,7 +1,7 @@
 using System;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     /// <summary>
     /// Credential rows live in tsyscredentials, and CredID is the key used by delete and the name

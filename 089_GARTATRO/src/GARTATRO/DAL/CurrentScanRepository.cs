@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using GARTATRO.Models;
+using LS.Models;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     public class CurrentScanRepository
     {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using GARTATRO.Models.Intune;
+using LS.Models.Intune;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     public class IntuneRepository
     {

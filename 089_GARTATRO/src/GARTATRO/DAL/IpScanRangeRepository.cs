@@ -1,6 +1,6 @@
-using GARTATRO.Models;
+using LS.Models;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     /// <summary>
     /// Scan ranges are stored as start and end text, each tied to a scanning server name.

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using GARTATRO.IDAL;
-using GARTATRO.Models;
-using GARTATRO.Models.PerformanceCounters;
-using GARTATRO.Enums;
+using LS.IDAL;
+using LS.Models;
+using LS.Models.PerformanceCounters;
+using LS.Enums;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     public class PerformanceCounterRepository
     {

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using GARTATRO.Enums;
-using GARTATRO.Models;
-using GARTATRO.Models.Intune;
-using GARTATRO.Models.Azure;
+using LS.Enums;
+using LS.Models;
+using LS.Models.Intune;
+using LS.Models.Azure;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     /// <summary>
     /// Data access for scan schedules, the scan queue, and the Azure, Intune, AWS and Office 365

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using GARTATRO.Models;
-using GARTATRO.Models.SQL_Server;
+using LS.Models;
+using LS.Models.SQL_Server;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     /// <summary>
     /// Reads the database server instances found on scanned assets, together with their databases,
@@ -72,7 +72,7 @@ namespace GARTATRO.DAL
                 // State stays at its default when the column is null or blank. Otherwise the
                 // stored value is unboxed as the State enum, which requires the column's type to
                 // match the enum's underlying type.
-                if (!string.IsNullOrWhiteSpace(row["State"]?.ToString())) service.State = (State)row["State"];
+                if (!string.IsNullOrWhiteSpace(row["State"]?.ToString())) service.State = (LS.Models.SQL_Server.State)row["State"];
                 // StartupType follows the same rule as State.
                 if (!string.IsNullOrWhiteSpace(row["StartupType"]?.ToString())) service.StartupType = (StartupType)row["StartupType"];
                 services.Add(service);

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
-using GARTATRO.Models.vCenter;
+using LS.Models.vCenter;
 
-namespace GARTATRO.DAL
+namespace LS.DAL
 {
     /// <summary>
     /// Reads and removes stored virtualization records: hosts, guests, datastores, networks,
@@ -408,10 +408,10 @@ namespace GARTATRO.DAL
             return Utils.FixDbNull<int>(DB.ExecuteScalar("SELECT VcenterID FROM tblVmwareVcenters WHERE AssetID = @AssetID", DB.NewDBParameter("@AssetID", assetId)));
         }
 
-        internal List<GARTATRO.Models.vCenter.VCenter> GetAllVcenters()
+        internal List<LS.Models.vCenter.VCenter> GetAllVcenters()
         {
             // Columns are aliased to Id and AssetId to match the model's property names.
-            return Utils.DataTableToList<GARTATRO.Models.vCenter.VCenter>(DB.ExecuteDataset("SELECT VcenterID AS Id, AssetID AS AssetId FROM tblVmwareVcenters"));
+            return Utils.DataTableToList<LS.Models.vCenter.VCenter>(DB.ExecuteDataset("SELECT VcenterID AS Id, AssetID AS AssetId FROM tblVmwareVcenters"));
         }
 
         internal VmwareProductInfo GetCenterProductInfoByVCenterId(int vcenterId)

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
-namespace GARTATRO.Encryption
+namespace LS.Encryption
 {
     public class DataEncryption
     {

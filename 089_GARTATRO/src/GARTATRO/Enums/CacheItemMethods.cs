@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using System.util.collections;
+using System.Collections.ObjectModel;
 
-namespace GARTATRO.Enums
+namespace LS.Enums
 {
     public static class CacheItemMethods
     {

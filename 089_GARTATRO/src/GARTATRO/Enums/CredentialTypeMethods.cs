@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace GARTATRO.Enums
+namespace LS.Enums
 {
     public static class CredentialTypeMethods
     {

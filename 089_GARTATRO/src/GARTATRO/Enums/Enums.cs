@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace GARTATRO.Enums
+namespace LS.Enums
 {
 	/// <summary>
 	/// Values are not contiguous (1 to 3, then 20 and 30), so code must not treat them as a dense

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Web;
 
-namespace GARTATRO.Enums
+namespace LS.Enums
 {
     public static class FolderMethods
     {

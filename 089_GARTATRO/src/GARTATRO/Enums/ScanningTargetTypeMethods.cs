@@ -1,4 +1,4 @@
-namespace GARTATRO.Enums
+namespace LS.Enums
 {
     public static class ScanningTargetTypeMethods
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Exceptions
+namespace LS.Exceptions
 {
     public class CustomException : Exception
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Exceptions
+namespace LS.Exceptions
 {
     /// <summary>
     /// LogToFile skips this type when writing to the error file.

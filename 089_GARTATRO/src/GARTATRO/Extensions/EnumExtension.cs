@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace GARTATRO.Extensions
+namespace LS.Extensions
 {
     public static class EnumExtension
     {

@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Extensions
+namespace LS.Extensions
 {
     /// <summary>
     /// Writes every string as HTML-encoded text, for example "&lt;b&gt;" becomes

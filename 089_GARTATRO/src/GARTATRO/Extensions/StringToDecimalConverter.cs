@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 
-namespace GARTATRO.Extensions
+namespace LS.Extensions
 {
     public class StringToDecimalConverter
     {

@@ -1,8 +1,8 @@
 using System.Linq;
 using System.Xml;
-using GARTATRO.Models.RSS;
+using LS.Models.RSS;
 
-namespace GARTATRO.Extensions
+namespace LS.Extensions
 {
     public static class XmlTextReaderExtensions
     {

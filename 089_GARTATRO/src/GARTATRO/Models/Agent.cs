@@ -1,9 +1,9 @@
-using GARTATRO.Controllers;
+using LS.Controllers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     public class Agent
     {

@@ -1,6 +1,6 @@
 using System.Web;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Minimal asset reference that carries only an ID and a name.

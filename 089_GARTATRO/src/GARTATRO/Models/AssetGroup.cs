@@ -1,6 +1,6 @@
 using System.Web;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Asset group row. Builtin and Dynamic are false after the empty constructor.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Web;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Menu entry that can hold nested entries. Items is never null after either constructor.

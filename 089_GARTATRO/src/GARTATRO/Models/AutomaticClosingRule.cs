@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     public class AutomaticClosingRule
     {

@@ -1,10 +1,10 @@
-using GARTATRO.Enums;
+using LS.Enums;
 using log4net;
 using System;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Models{
+namespace LS.Models{
     /// <summary>
     /// Represents a Credential
     /// </summary>

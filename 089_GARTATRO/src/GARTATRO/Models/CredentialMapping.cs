@@ -1,10 +1,10 @@
-using GARTATRO.Enums;
+using LS.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Represents a Credential Mapping

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     /// <summary>
     /// Represents a scan
     /// </summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     /// <summary>
     /// Represents a custom field value
     /// </summary>

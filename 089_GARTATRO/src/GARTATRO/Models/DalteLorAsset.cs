@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.Enums;
-using GARTATRO.Interfaces.Models;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Asset reporting through the agent; the Guid ids identify the agent record, while AssetID

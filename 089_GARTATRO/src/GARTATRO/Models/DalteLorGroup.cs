@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Agent group; Name starts empty, never null, while Urls stays null until set.

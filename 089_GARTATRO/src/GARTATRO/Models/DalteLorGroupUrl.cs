@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Server entry for an agent group; Sortorder sets its place in the group's list.

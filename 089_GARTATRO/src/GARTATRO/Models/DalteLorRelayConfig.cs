@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Relay settings; new instances default to 3 send retries, a retry time of 60, and Created set

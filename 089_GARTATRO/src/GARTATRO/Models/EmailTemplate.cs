@@ -1,10 +1,10 @@
-using GARTATRO.Enums;
-using GARTATRO.Extensions;
+using LS.Enums;
+using LS.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Represents the EmailTemplate

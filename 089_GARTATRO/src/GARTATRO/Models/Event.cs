@@ -4,10 +4,10 @@ using Newtonsoft.Json;
 
 using System.Text;
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Models;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     public class Event {
         public Dictionary<int, EventReminder> ReminderPerAgent = new Dictionary<int, EventReminder>();
         public List<EventInfo> EventInfo = new List<EventInfo>();
@@ -95,7 +95,7 @@ namespace GARTATRO.Models {
             get;
             set;
         }
-        public GARTATRO.Enums.Period RepeatType {
+        public LS.Enums.Period RepeatType {
             get;
             set;
         }
@@ -145,7 +145,7 @@ namespace GARTATRO.Models {
         public Event() { }
 
 
-        public Event(int eventId, string title, DateTime start, DateTime end, string description, bool isAllDay, Ticket ticket, string subject, EventType eventType, bool isPublic, bool isRepeating, Dictionary<int, EventAgent> agents, Dictionary<int, EventTeam> teams, Agent creator, GARTATRO.Enums.Period repeatType, int occurences, int endType, DateTime repeatEndDate, int amount, List<DayOfWeek> weekDays, bool byDayOfMonth, int dayOfMonth, int weekNumber, DayOfWeek weekday, int reminderTime, bool deleted, Dictionary<int, EventReminder> reminderPerAgent, List<EventInfo> eventInfo) {
+        public Event(int eventId, string title, DateTime start, DateTime end, string description, bool isAllDay, Ticket ticket, string subject, EventType eventType, bool isPublic, bool isRepeating, Dictionary<int, EventAgent> agents, Dictionary<int, EventTeam> teams, Agent creator, LS.Enums.Period repeatType, int occurences, int endType, DateTime repeatEndDate, int amount, List<DayOfWeek> weekDays, bool byDayOfMonth, int dayOfMonth, int weekNumber, DayOfWeek weekday, int reminderTime, bool deleted, Dictionary<int, EventReminder> reminderPerAgent, List<EventInfo> eventInfo) {
             this.EventID = eventId;
             this.Title = title;
             this.Start = start;
@@ -216,7 +216,7 @@ namespace GARTATRO.Models {
             this.Deleted = deleted;
         }
 
-        public Event(int eventId, string title, DateTime start, DateTime end, string description, bool isAllDay, Ticket ticket, string subject, EventType eventType, bool isRepeating, Dictionary<int, EventAgent> agents, Dictionary<int, EventTeam> teams, Agent creator, bool isPublic, int reminderTime, bool deleted, GARTATRO.Enums.Period repeatType, int occurences, int endType, DateTime repeatEndDate, int amount, List<DayOfWeek> weekDays, bool byDayOfMonth, int dayOfMonth, int weekNumber, DayOfWeek weekday, Dictionary<int, EventReminder> reminderPerAgent, List<EventInfo> eventInfo) {
+        public Event(int eventId, string title, DateTime start, DateTime end, string description, bool isAllDay, Ticket ticket, string subject, EventType eventType, bool isRepeating, Dictionary<int, EventAgent> agents, Dictionary<int, EventTeam> teams, Agent creator, bool isPublic, int reminderTime, bool deleted, LS.Enums.Period repeatType, int occurences, int endType, DateTime repeatEndDate, int amount, List<DayOfWeek> weekDays, bool byDayOfMonth, int dayOfMonth, int weekNumber, DayOfWeek weekday, Dictionary<int, EventReminder> reminderPerAgent, List<EventInfo> eventInfo) {
             this.EventID = eventId;
             this.Title = title;
             this.Start = start;
@@ -296,20 +296,20 @@ namespace GARTATRO.Models {
             DateTime? occurence = null;
             if(this.IsRepeating) {
                 switch(this.RepeatType) {
-                    case GARTATRO.Enums.Period.Daily:
+                    case LS.Enums.Period.Daily:
                         occurence = EventController.GetUpcommingDailyOccurence(this, null);
                         break;
-                    case GARTATRO.Enums.Period.Weekly:
+                    case LS.Enums.Period.Weekly:
                         occurence = EventController.GetUpcommingWeeklyOccurence(this, null);
                         break;
-                    case GARTATRO.Enums.Period.Monthly:
+                    case LS.Enums.Period.Monthly:
                         if(ByDayOfMonth) {
                             occurence = EventController.GetUpcommingMonthlyByMonthdayOccurence(this, null);
                         } else {
                             occurence = EventController.GetUpcommingMonthlyByWeekdayOccurence(this, null);
                         }
                         break;
-                    case GARTATRO.Enums.Period.Yearly:
+                    case LS.Enums.Period.Yearly:
                         occurence = EventController.GetUpcommingYearlyOccurence(this, null);
                         break;
                 }
@@ -353,13 +353,13 @@ namespace GARTATRO.Models {
                 // when amount is 1 :
                 if(this.Amount == 1) {
                     switch(this.RepeatType) {
-                        case GARTATRO.Enums.Period.Weekly:
+                        case LS.Enums.Period.Weekly:
                             result = Tr.Do("Weekly on", Tr.TranslationEncoding.Javascript);
                             break;
-                        case GARTATRO.Enums.Period.Monthly:
+                        case LS.Enums.Period.Monthly:
                             result = Tr.Do("Monthly", Tr.TranslationEncoding.Javascript);
                             break;
-                        case GARTATRO.Enums.Period.Yearly:
+                        case LS.Enums.Period.Yearly:
                             result = Tr.Do("Yearly", Tr.TranslationEncoding.Javascript);
                             break;
                         default:
@@ -369,13 +369,13 @@ namespace GARTATRO.Models {
                 } else {
                     result = Tr.Do("Every") + " "+(this.Amount)+" ";
                     switch(this.RepeatType) {
-                        case GARTATRO.Enums.Period.Weekly:
+                        case LS.Enums.Period.Weekly:
                             result += Tr.Do("weeks on");
                             break;
-                        case GARTATRO.Enums.Period.Monthly:
+                        case LS.Enums.Period.Monthly:
                             result += Tr.Do("months");
                             break;
-                        case GARTATRO.Enums.Period.Yearly:
+                        case LS.Enums.Period.Yearly:
                             result += Tr.Do("years");
                             break;
                         default:
@@ -387,7 +387,7 @@ namespace GARTATRO.Models {
                 result += " ";
 
                 // if weekly, we have to post the weekdays setting:
-                if (this.RepeatType == GARTATRO.Enums.Period.Weekly) {
+                if (this.RepeatType == LS.Enums.Period.Weekly) {
                     string weekDaysString = "";
                     int weekDaysCount = 0;
                     if (this.WeekDays.Contains(DayOfWeek.Monday)) {
@@ -441,7 +441,7 @@ namespace GARTATRO.Models {
                     } else {
                         result += weekDaysString;
                     }
-                } else if (this.RepeatType == GARTATRO.Enums.Period.Monthly) {
+                } else if (this.RepeatType == LS.Enums.Period.Monthly) {
                     if(this.ByDayOfMonth == false) {
                         result += Tr.Do("on the")+" ";
                         switch(this.WeekNumber) {

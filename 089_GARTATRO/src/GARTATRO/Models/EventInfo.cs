@@ -1,7 +1,7 @@
 using System;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     public class EventInfo {
 
         public EventInfo(int infoId, EventInfoType type, int eventId, int userId, string title, DateTime date, Agent agent) {

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using GARTATRO.Enums;
-using GARTATRO.Extensions;
+using LS.Enums;
+using LS.Extensions;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     public class EventNotification {
         public int ReminderID {
             get;
@@ -72,7 +72,7 @@ namespace GARTATRO.Models {
                 ReminderTypeString += ", ";
             }
             ReminderTypeString = ReminderTypeString.TrimEnd(new char[] { ',', ' ' });
-            ReminderTypeString = ReminderTypeString.ToLowerInvariant().UCaseFirst();
+            ReminderTypeString = Strings.UCaseFirst(ReminderTypeString.ToLowerInvariant());
             return ReminderTypeString;
         }
     }

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     public class EventReminder {
         public int ReminderID {
             get;

@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Text;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     public class EventTeam {
         public Team Team {
             get;

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GARTATRO.Enums;
-using GARTATRO.Web.Logic;
+using LS.Enums;
 
-namespace GARTATRO.Models {
+namespace LS.Models {
     public class EventType {
         public int EventTypeID {
             get;
@@ -31,7 +30,7 @@ namespace GARTATRO.Models {
             set;
         }
 
-        public EventType(int eventTypeId, string name, bool isAgentAvailable, bool isDefault, string color, Dictionary<GARTATRO.Enums.Language, string> nameTranslations) {
+        public EventType(int eventTypeId, string name, bool isAgentAvailable, bool isDefault, string color, Dictionary<LS.Enums.Language, string> nameTranslations) {
             this.EventTypeID = eventTypeId;
             this.Name = name;
             this.IsAgentAvailable = isAgentAvailable;

@@ -1,9 +1,9 @@
 using System;
 using System.Text;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS.Controllers;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Knowledge base article whose name and message can carry per-language translations with

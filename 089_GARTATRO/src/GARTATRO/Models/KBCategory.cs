@@ -1,7 +1,7 @@
 using System.Text;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Knowledge base category with translated names and per-team access flags keyed by team id.

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Language known to the application; Enabled and Supported are separate flags.

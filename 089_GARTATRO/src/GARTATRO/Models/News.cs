@@ -1,8 +1,8 @@
 using System;
 using System.Text;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// News item whose description and text have per-language translations with fallback to the

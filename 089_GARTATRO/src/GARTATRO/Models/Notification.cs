@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Notification built from a history entry; TicketID and UserID link it to the ticket and user

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// One labelled key of a network device query target; Data holds the value read for it.

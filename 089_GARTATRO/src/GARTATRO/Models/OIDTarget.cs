@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Device query target and its keys; some members are excluded from XML serialization.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Type of a query target, with its display name and icon.

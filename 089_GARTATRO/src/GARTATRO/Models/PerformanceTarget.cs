@@ -1,9 +1,9 @@
-using GARTATRO.Enums;
-using GARTATRO.Extensions;
+using LS.Enums;
+using LS.Extensions;
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A set of assets whose performance counters are collected every Interval minutes. Which group

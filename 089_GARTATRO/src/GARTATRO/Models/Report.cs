@@ -1,4 +1,4 @@
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A saved report query with its title.

@@ -1,6 +1,6 @@
 using System.Web;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A report page and its name.

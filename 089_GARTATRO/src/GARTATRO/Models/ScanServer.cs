@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A scanning server. Computerscanned is null when no count is available.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A recurring schedule. WeekDays and MonthDays are stored as integers, and their encoding is

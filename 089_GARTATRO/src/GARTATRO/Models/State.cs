@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Text;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A ticket state. ReplacementID and IsDefault are kept alongside the per-language names.

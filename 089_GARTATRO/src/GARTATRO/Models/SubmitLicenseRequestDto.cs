@@ -1,6 +1,6 @@
 using System.Web;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// Request body for submitting a licence. The lowercase names match the incoming field names.

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Text;
-using GARTATRO.Enums;
+using LS.Enums;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A helpdesk team. Ticket types, members and team leads are keyed by id.

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A reply template with per-language name and text. Each falls back to its untranslated value.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A template category with an id and a name.

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A ticket header. Only the id and subject are set by the constructor; the rest start out null

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models
+namespace LS.Models
 {
     /// <summary>
     /// A custom field. White is stored as null, so any colour that is unset or white reads back as

@@ -5,10 +5,10 @@ using System.Web.Script.Services;
 using System.Web.Services;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Models;
 
-namespace GARTATRO.OnlineHelp {
+namespace LS.OnlineHelp {
     public partial class GlossaryStatuses : RalvoRixPage {
         protected void Page_Load(object sender, EventArgs e) {
             if (!Access.CanAccessOnlineHelpGlossaryStatus()) {

@@ -1,4 +1,4 @@
-namespace GARTATRO.OnlineHelp
+namespace LS.OnlineHelp
 {
 
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Utility
+namespace LS.Utility
 {
     public class Constants
     {

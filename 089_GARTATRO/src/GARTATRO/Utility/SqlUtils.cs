@@ -1,7 +1,7 @@
 using System;
-using GARTATRO.Utility;
+using LS.Utility;
 
-namespace GARTATRO.Utility
+namespace LS.Utility
 {
     /// <summary>
     /// Builds DataTable/DataView filter expressions (Convert(..., System.String) LIKE ...), not

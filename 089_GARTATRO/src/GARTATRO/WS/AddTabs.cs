@@ -2,9 +2,9 @@ using System;
 using System.Globalization;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARTATRO;
+using LS;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     /// Handles the add-tab page: loads a tab name for editing, and on postback inserts a tab and

@@ -1,10 +1,9 @@
-using GARTATRO.Constants;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Extensions;
-using GARTATRO.Models;
-using GARTATRO.Models.API;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Extensions;
+using LS.Models;
+using LS.Models.API;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -18,7 +17,7 @@ using System.Text.RegularExpressions;
 using System.Web;
 using Vereyon.Web;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public class Api
     {
@@ -29,21 +28,21 @@ namespace GARTATRO.WS
             // handling.
             if (context.Request["action"] == null) { return; }
 
-            GARTATRO.Models.License l = (GARTATRO.Models.License)CacheController.GetFromCache(GARTATRO.Enums.CacheItem.License);
+            LS.License l = (LS.License)CacheController.GetFromCache(LS.Enums.CacheItem.License);
             // Only these editions can use the API. Any other edition gets the license error below.
-            if (l.Edition == GARTATRO.Enums.LicenseType.Trial
-                || l.Edition == GARTATRO.Enums.LicenseType.Standard
-                || l.Edition == GARTATRO.Enums.LicenseType.Premium
-                || l.Edition == GARTATRO.Enums.LicenseType.Enterprise
-                || l.Edition == GARTATRO.Enums.LicenseType.Corporate
-                || l.Edition == GARTATRO.Enums.LicenseType.Ultimate
-                || l.Edition == GARTATRO.Enums.LicenseType.Professional
-                || l.Edition == GARTATRO.Enums.LicenseType.NetworkSupport
-                || l.Edition == GARTATRO.Enums.LicenseType.AssetsLimited)
+            if (l.Edition == LS.Enums.LicenseType.Trial
+                || l.Edition == LS.Enums.LicenseType.Standard
+                || l.Edition == LS.Enums.LicenseType.Premium
+                || l.Edition == LS.Enums.LicenseType.Enterprise
+                || l.Edition == LS.Enums.LicenseType.Corporate
+                || l.Edition == LS.Enums.LicenseType.Ultimate
+                || l.Edition == LS.Enums.LicenseType.Professional
+                || l.Edition == LS.Enums.LicenseType.NetworkSupport
+                || l.Edition == LS.Enums.LicenseType.AssetsLimited)
             {
                 // Expired and unauthorised keys still keep API access. Other statuses fall through
                 // to the license error.
-                if (l.Status == GARTATRO.Models.LicenseStatus.ValidKey || l.Status == LicenseStatus.ExpiredKey || l.Status == LicenseStatus.Unauthorised)
+                if (l.Status == LicenseStatus.ValidKey || l.Status == LicenseStatus.ExpiredKey || l.Status == LicenseStatus.Unauthorised)
                 {
                     // Action names are matched without case.
                     switch (context.Request["action"].ToLower())
@@ -506,7 +505,7 @@ namespace GARTATRO.WS
                             {
                                 DictHistory.Add(HistoryItem.AgentID2, agentID);
                             }
-                            HistoryController.InsertHistory(agentassigned ? HistoryType.IncomingEmailAgent : HistoryType.IncomingEmail, ticketid, DictHistory);
+                            HistoryController.InsertHistory(agentassigned ? HistoryType.TicketCreatedAndAgentAssigned : HistoryType.TicketCreated, ticketid, DictHistory);
 
                             // userid_lastnote is set to the ticket owner, read back from the row
                             // just inserted.
@@ -1041,7 +1040,7 @@ namespace GARTATRO.WS
                                         // unsubscribe still runs. For example, subscribers=5,7
                                         // with unsubscribe=7 subscribes only 5.
                                         List<int> agentsMinusAgentsNeedUnsubscribing = agentsToSubscribe.Intersect(agentsToUnsubscribe).ToList();
-                                        if (agentsMinusAgentsNeedUnsubscribing.AnyOptimized())
+                                        if (agentsMinusAgentsNeedUnsubscribing.Any())
                                         {
                                             foreach (int agent in agentsMinusAgentsNeedUnsubscribing)
                                             {
@@ -1051,7 +1050,7 @@ namespace GARTATRO.WS
 
                                         // If every requested subscriber cancelled out, the insert
                                         // and its history are skipped entirely.
-                                        if (!agentsToSubscribe.AnyOptimized())
+                                        if (!agentsToSubscribe.Any())
                                         {
                                             subscriberquery = "";
                                             hasSubscribers = false;
@@ -1225,7 +1224,7 @@ namespace GARTATRO.WS
                                             // ispersonal is known to parse here, because
                                             // personalChanged is only set after TryParse
                                             // succeeded.
-                                            HistoryController.InsertHistory(Boolean.Parse(ispersonal) ? HistoryType.Personal : HistoryType.Notpersonal, ticketid, DictHistory);
+                                            HistoryController.InsertHistory(Boolean.Parse(ispersonal) ? HistoryType.SetPersonal : HistoryType.UnsetPersonal, ticketid, DictHistory);
                                         }
 
                                         Message = "The update was successful.";
@@ -1751,7 +1750,7 @@ namespace GARTATRO.WS
                                 res = new AddAssetReturn()
                                 {
                                     Success = false,
-                                    Message = "Something went wrong. The asset could not be assigned -> " + Helpers.JSONHelper.EscapeValue(e.Message)
+                                    Message = "Something went wrong. The asset could not be assigned -> " + JSONHelper.EscapeValue(e.Message)
                                 };
                             }
                         }
@@ -1897,7 +1896,7 @@ namespace GARTATRO.WS
                                 res = new RemoveAssetReturn()
                                 {
                                     Success = false,
-                                    Message = "Something went wrong. The asset could not be unassigned -> " + Helpers.JSONHelper.EscapeValue(e.Message)
+                                    Message = "Something went wrong. The asset could not be unassigned -> " + JSONHelper.EscapeValue(e.Message)
                                 };
                             }
                         }
@@ -1992,7 +1991,7 @@ namespace GARTATRO.WS
                                 res = new GetAssetsReturn()
                                 {
                                     Success = false,
-                                    Message = "Something went wrong. No assets could be returned -> " + Helpers.JSONHelper.EscapeValue(e.Message)
+                                    Message = "Something went wrong. No assets could be returned -> " + JSONHelper.EscapeValue(e.Message)
                                 };
                             }
                         }
@@ -2183,7 +2182,7 @@ namespace GARTATRO.WS
                                     int ticketowner = (int)DB.ExecuteScalar("SELECT TOP 1 htblticket.fromuserid FROM htblticket WHERE htblticket.ticketid = @p1", new IDbDataParameter[] { DB.NewDBParameter("@p1", ticketid) });
 
                                     DictHistory = new Dictionary<HistoryItem, object>() { { HistoryItem.NoteID, noteID } };
-                                    HistoryController.InsertHistory((typeid == 1 ? HistoryType.NewNote : HistoryType.NewInternalNote), ticketid, DictHistory);
+                                    HistoryController.InsertHistory((typeid == 1 ? HistoryType.AddedPublicNote : HistoryType.AddedInternalNote), ticketid, DictHistory);
 
                                     // Only public notes update userid_lastnote. lastuserreply is
                                     // only bumped when the author is the owner or a linked user,

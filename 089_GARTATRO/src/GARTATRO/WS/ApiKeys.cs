@@ -6,13 +6,13 @@ using System.Linq;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.UI;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.WS.Exclude;
+using LS.Enums;
+using LS.Exceptions;
+using LS.WS.Exclude;
 
 #endregion
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     ///   Summary description for API Keys functionality.

@@ -5,9 +5,9 @@ using System.Web.UI;
 using System.Management;
 using System.Web.UI.WebControls;
 using System.Data;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     /// Static helpers that fill the DataTables behind the asset pages; every query takes the asset

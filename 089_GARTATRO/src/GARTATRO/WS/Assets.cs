@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Web;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public static class Assets
     {

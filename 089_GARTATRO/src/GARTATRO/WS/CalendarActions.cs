@@ -2,19 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GARTATRO.Exceptions;
-using GARTATRO.Controllers;
-using GARTATRO.WS.Exclude;
-using GARTATRO.Controllers.Exclude;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS.Exceptions;
+using LS.Controllers;
+using LS.WS.Exclude;
+using LS.Models;
+using LS.Enums;
 using System.Data;
 using System.Web;
 using System.Globalization;
 using Newtonsoft.Json;
 using System.Web.Script.Serialization;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public class CalendarActions
     {
@@ -32,14 +31,14 @@ namespace GARTATRO.WS
                 case "scheduleinfo":
                     int id;
                     bool success = int.TryParse(context.Request["id"], out id);
-                    if (success && !GARTATRO.Controllers.EventController.IsEventVisible(id))
+                    if (success && !LS.Controllers.EventController.IsEventVisible(id))
                     {
                         context.Response.Redirect(General.PathPrefix() + "Calendar/default.aspx");
                         break;
                     }
                     if (page.IsPostBack)
                     {
-                        if (success && !GARTATRO.Controllers.EventController.IsEventEditable(id))
+                        if (success && !LS.Controllers.EventController.IsEventEditable(id))
                             break;
                         CalendarActions.ChangeSchedule();
                     }
@@ -83,7 +82,7 @@ namespace GARTATRO.WS
                     CalendarActions.ChangeMyEventsFilter();
                     break;
                 case "makemecreator":
-                    if (User.Current().IsInRole(GARTATRO.Enums.Permission.AlterEvents))
+                    if (User.Current().IsInRole(LS.Enums.Permission.AlterEvents))
                         CalendarActions.MakeMeCreator();
                     break;
                 case "saveview":
@@ -291,10 +290,10 @@ namespace GARTATRO.WS
             try
             {
                 Event schedule = new Event();
-                GARTATRO.Models.Agent creator;
+                LS.Models.Agent creator;
 
-                var agents = GARTATRO.Controllers.AgentController.GetCachedAgents();
-                var teams = GARTATRO.Controllers.TeamController.GetCachedTeams();
+                var agents = LS.Controllers.AgentController.GetCachedAgents();
+                var teams = LS.Controllers.TeamController.GetCachedTeams();
                 
                 string title = context.Request["title"];
                 if (title.Length > 150)
@@ -342,14 +341,14 @@ namespace GARTATRO.WS
 
 #region agents
 
-                var agentsdict = new Dictionary<Int32, GARTATRO.Models.EventAgent>();
+                var agentsdict = new Dictionary<Int32, LS.Models.EventAgent>();
                 var requestedAgentsDict =  JsonConvert.DeserializeObject<Dictionary<int, Dictionary<string, object>>>(context.Request["agents"]); // [{"id":11,"editAllowed":true}]
                 if (requestedAgentsDict != null)
                 {
                     foreach (var agentDict in requestedAgentsDict.Values)
                     {
                         var id = (int) (long) agentDict["id"];
-                        var eventagent = new GARTATRO.Models.EventAgent(agents[id], Utils.FixDbNull<bool>(agentDict["editAllowed"]));
+                        var eventagent = new LS.Models.EventAgent(agents[id], Utils.FixDbNull<bool>(agentDict["editAllowed"]));
                         agentsdict.Add(id, eventagent);
                     }
                 }
@@ -358,14 +357,14 @@ namespace GARTATRO.WS
 
 #region teams
 
-                var teamsdict = new Dictionary<Int32, GARTATRO.Models.EventTeam>();
+                var teamsdict = new Dictionary<Int32, LS.Models.EventTeam>();
                 var requestedTeamsDict = JsonConvert.DeserializeObject<Dictionary<int, Dictionary<string, object>>>(context.Request["teams"]);
                 if (requestedTeamsDict != null)
                 {
                     foreach (var teamDict in requestedTeamsDict.Values)
                     {
                         var id = (int) (long)teamDict["id"];
-                        var eventteam = new GARTATRO.Models.EventTeam(teams[id], Utils.FixDbNull<bool>(teamDict["editAllowed"]));
+                        var eventteam = new LS.Models.EventTeam(teams[id], Utils.FixDbNull<bool>(teamDict["editAllowed"]));
                         teamsdict.Add(id, eventteam);
                     }
                 }
@@ -730,9 +729,9 @@ namespace GARTATRO.WS
                     (string)
                     DB.ExecuteScalar("SELECT subject FROM htblticket WHERE ticketid = @ticketid",
                                      DB.NewDBParameter("@ticketid", ticketid));
-                Ticket ticket = null;
+                Models.Ticket ticket = null;
                 if (ticketid != 0)
-                    ticket = new Ticket(ticketid, ticketsubject);
+                    ticket = new Models.Ticket(ticketid, ticketsubject);
                 if (!isadeletecall)
                 {
                     EventType eventtype = EventTypeController.GetClonedCachedEventTypes()[type];
@@ -1267,8 +1266,8 @@ namespace GARTATRO.WS
                               DB.NewDBParameter("@p11", dw["reminder"]));
             DataTable dt = DB.ExecuteDataset("SELECT * FROM htblscheduleagents WHERE htblscheduleagents.scheduleid = @p1", DB.NewDBParameter("@p1", scheduleid));
 
-            var agents = GARTATRO.Controllers.AgentController.GetCachedAgents();
-            var agentsdict = new Dictionary<Int32, GARTATRO.Models.EventAgent>();
+            var agents = LS.Controllers.AgentController.GetCachedAgents();
+            var agentsdict = new Dictionary<Int32, LS.Models.EventAgent>();
             foreach (DataRow dr in dt.Rows)
             {
                 int newagentid;
@@ -1278,7 +1277,7 @@ namespace GARTATRO.WS
                     DB.NewDBParameter("@nextreminder", dw["date"]),
                     DB.NewDBParameter("@editAllowed", dr["editAllowed"]));
                 var newagentid2 = (int)dr["AgentID"];
-                var eventagent2 = new GARTATRO.Models.EventAgent(agents[newagentid2], Utils.FixDbNull<bool>(dr["editAllowed"]));
+                var eventagent2 = new LS.Models.EventAgent(agents[newagentid2], Utils.FixDbNull<bool>(dr["editAllowed"]));
                 agentsdict.Add(newagentid2, eventagent2);
             }
 
@@ -1292,12 +1291,12 @@ namespace GARTATRO.WS
                     DB.NewDBParameter("@editAllowed", dr["EditAllowed"]));
             }
 
-            var teams = GARTATRO.Controllers.TeamController.GetCachedTeams();
-            var teamsdict = new Dictionary<Int32, GARTATRO.Models.EventTeam>();
+            var teams = LS.Controllers.TeamController.GetCachedTeams();
+            var teamsdict = new Dictionary<Int32, LS.Models.EventTeam>();
             foreach (DataRow dr in dt.Rows)
             {
                 var id = (int)dr["teamid"];
-                var eventteam = new GARTATRO.Models.EventTeam(teams[id], Utils.FixDbNull<bool>(dr["editAllowed"]));
+                var eventteam = new LS.Models.EventTeam(teams[id], Utils.FixDbNull<bool>(dr["editAllowed"]));
                 teamsdict.Add(id, eventteam);
             }
 
@@ -1313,9 +1312,9 @@ namespace GARTATRO.WS
             }
 
             Dictionary<int, Event> events = (Dictionary<int, Event>)CacheController.GetFromCache(CacheItem.Event);
-            GARTATRO.Models.Agent final = agents[User.Current().AgentID];
+            LS.Models.Agent final = agents[User.Current().AgentID];
             string ticketsubject = (string)DB.ExecuteScalar("SELECT subject FROM htblticket WHERE ticketid = @ticketid", DB.NewDBParameter("@ticketid", ticketid));
-            Ticket ticket = new Ticket(ticketid, ticketsubject);
+            Models.Ticket ticket = new Models.Ticket(ticketid, ticketsubject);
             EventType eventtype = EventTypeController.GetClonedCachedEventTypes()[(int)dw["typeid"]];
             var schedule = new Event(newscheduleid, Utils.FixDbNull<string>(dw["title"]), dtend, dtlastreminder, Utils.FixDbNull<string>(dw["description"]), allday,
                                     ticket, "subject", eventtype, Utils.FixDbNull<bool>(dw["public"]), false, agentsdict, teamsdict, final, Utils.FixDbNull<int>(dw["reminder"]), false);

@@ -3,9 +3,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Configuration;
 using System.Data;
-using GARTATRO.WS.Exclude;
+using LS.WS.Exclude;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public static class EditReportActions
     {
@@ -14,7 +14,7 @@ namespace GARTATRO.WS
             General.CheckWebsiteAccess();
             Page p = (Page)HttpContext.Current.Handler;
             HttpContext c = HttpContext.Current;
-            GARTATRO.WS.Exclude.JsReturnObject jRtrn = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject jRtrn = new LS.WS.Exclude.JsReturnObject();
             switch (c.Request["action"])
             {
                 case "savereport":
@@ -26,7 +26,7 @@ namespace GARTATRO.WS
             }
             p.Response.Write(jRtrn.GetJson());
         }
-        public static void SaveQuery(HttpContext c, Page p,ref GARTATRO.WS.Exclude.JsReturnObject r, bool isnew = false)
+        public static void SaveQuery(HttpContext c, Page p,ref LS.WS.Exclude.JsReturnObject r, bool isnew = false)
         {
             //static html doesn't upload properly so uses url encoded title
             string title = System.Web.HttpUtility.UrlDecode(c.Request["title"]);
@@ -153,7 +153,7 @@ namespace GARTATRO.WS
             return newquery;
         }
 
-        private static void TestQuery(HttpContext c, Page p, ref GARTATRO.WS.Exclude.JsReturnObject r)
+        private static void TestQuery(HttpContext c, Page p, ref LS.WS.Exclude.JsReturnObject r)
         {
             string newquery = c.Request["query"];
             try

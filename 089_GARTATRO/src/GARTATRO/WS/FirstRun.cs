@@ -3,21 +3,22 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net;
-using GARTATRO.Controllers;
-using GARTATRO.Controllers.Aws;
-using GARTATRO.Controllers.Azure;
-using GARTATRO.Controllers.Intune;
-using GARTATRO.Controllers.Office365;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Controllers.Aws;
+using LS.Controllers.Azure;
+using LS.Controllers.Intune;
+using LS.Controllers.Office365;
+using LS.Enums;
+using LS.Models;
+using LS.WS.Exclude;
 using System.Web;
-using GARTATRO.Models.AWS;
-using GARTATRO.Models.Azure;
-using GARTATRO.Models.Intune;
-using GARTATRO.Models.Office365;
+using LS.Models.AWS;
+using LS.Models.Azure;
+using LS.Models.Intune;
+using LS.Models.Office365;
 
 using System.Web.UI;
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public static class FirstRun
 {
@@ -41,7 +42,7 @@ namespace GARTATRO.WS
             User.Current().CheckRoleRedirect(Permission.EditConfiguration);
 
             License license = (License) CacheController.GetFromCache(CacheItem.License);
-            LicenseController licenseController = new LicenseController(new GARTATRO.DAL.ConfigRepository());
+            LicenseController licenseController = new LicenseController(new LS.DAL.ConfigRepository());
             isLicenseFilledIn = licenseController.IsLicenseFilledIn();
 
             // The first server row supplies the name, domain and range used throughout; an empty
@@ -99,7 +100,7 @@ namespace GARTATRO.WS
 
             PasswordEncryption encryption = ((CredentialEncryption)context.Application["CredentialEncryption"]).CredentialEncryptionAlgorithm;
             int? encryptionKey = ((CredentialEncryption) context.Application["CredentialEncryption"]).credentialEncryptionHash;
-            var credentialController = new CredentialController(new GARTATRO.DAL.CredentialRepository());
+            var credentialController = new CredentialController(new LS.DAL.CredentialRepository());
 
             // Scan interfaces
             if (context.Request["cbScanIP"] != null && context.Request["cbScanIP"] == "on")
@@ -585,7 +586,7 @@ namespace GARTATRO.WS
 
                     if (newId > 0)
                     {
-                        intuneController.AddCredentialToScanningTarget(newId, credentialId, (int)AzureUseCredentialType.User);
+                        intuneController.AddCredentialToScanningTarget(newId, credentialId, 1);
                         UpdateController.Update(UpdateItem.IntuneScanningTargets);
                         CredentialMappingsController.UpdateMapping(CredentialMappingType.Intune, newId.ToString());
                     }
@@ -614,7 +615,7 @@ namespace GARTATRO.WS
                     // still mapped and cached even if the credential was not added.
                     if (credentialId > 0 && newId > 0)
                     {
-                        Office365ScanningTargetController.AddCredential(newId, credentialId, (int)AzureUseCredentialType.User);
+                        Office365ScanningTargetController.AddCredential(newId, credentialId, 1);
                     }
 
                     if (newId > 0)
@@ -632,7 +633,7 @@ namespace GARTATRO.WS
                 try
                 {
                     // A bad license key is logged and otherwise ignored, so setup still completes.
-                    var lc = new LicenseController(new GARTATRO.DAL.ConfigRepository());
+                    var lc = new LicenseController(new LS.DAL.ConfigRepository());
                     var newLicense = lc.CreateLicenseWithKey(desiredLicense);
                     lc.AddLicense(newLicense);
                 }

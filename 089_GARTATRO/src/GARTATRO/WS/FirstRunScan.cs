@@ -1,9 +1,10 @@
-using GARTATRO.Controllers;
-using GARTATRO.DAL;
+using LS.Controllers;
+using LS.DAL;
 using System;
 using System.Web;
 using Newtonsoft.Json;
-namespace GARTATRO.WS
+using LS.WS.Exclude;
+namespace LS.WS
 {
     public static class FirstRunScan
     {

@@ -1,5 +1,5 @@
 using System;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 using Microsoft.Win32;
 using System.Web;
 using System.Collections.Generic;
@@ -17,13 +17,12 @@ using System.Xml;
 using System.Linq;
 using System.Collections.Specialized;
 using System.Globalization;
-using GARTATRO.Enums;
-using GARTATRO.Www;
-using GARTATRO.WS.Exclude;
+using LS.Enums;
+using LS.WS.Exclude;
 using System.Management;
 using System.Net;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public class GlobalActions
     {
@@ -169,7 +168,7 @@ namespace GARTATRO.WS
 
         #region parsing c#
 
-        internal static void ParseImagesInText(ref string text, GARTATRO.Enums.TextType textType = GARTATRO.Enums.TextType.Undefined, int itemID = -2)
+        internal static void ParseImagesInText(ref string text, LS.Enums.TextType textType = LS.Enums.TextType.Undefined, int itemID = -2)
         {
             HttpContext context = HttpContext.Current;
             CheckCreateFolders();
@@ -184,7 +183,7 @@ namespace GARTATRO.WS
 
             // enkel knowledgebase heeft echte afwijkende attachments uit db, hier eerst checkend voor parsing van afwijking
             // hierna als ziende dat item is verwijderd alsnog standaard parsen voor teksten van andere attachment type (copy/paste/inline etc...)
-            if (textType == GARTATRO.Enums.TextType.Knowledgebase && itemID > 0)
+            if (textType == LS.Enums.TextType.Knowledgebase && itemID > 0)
             {
                 // formats to filter
                 string baselnk = context.Request.Url.GetLeftPart(UriPartial.Authority) + "/Knowledgebase/";
@@ -577,7 +576,7 @@ namespace GARTATRO.WS
             text = ptext;
         }
 
-        internal static Dictionary<string, byte[]> ParseDraggedImagesInText(ref string text, GARTATRO.Enums.TextType textType = GARTATRO.Enums.TextType.Undefined, int itemID = -2)
+        internal static Dictionary<string, byte[]> ParseDraggedImagesInText(ref string text, LS.Enums.TextType textType = LS.Enums.TextType.Undefined, int itemID = -2)
         {
             var draggedimages = new Dictionary<string, byte[]>();
             HttpContext context = HttpContext.Current;
@@ -639,7 +638,7 @@ namespace GARTATRO.WS
             return draggedimages;
         }
 
-        internal static Dictionary<string, string> ParseImagesFromOtherNotes(ref string note, GARTATRO.Enums.TextType textType = GARTATRO.Enums.TextType.Undefined, int itemID = -2)
+        internal static Dictionary<string, string> ParseImagesFromOtherNotes(ref string note, LS.Enums.TextType textType = LS.Enums.TextType.Undefined, int itemID = -2)
         {
             var parsed = new Dictionary<string, string>();
             HttpContext context = HttpContext.Current;
@@ -698,7 +697,7 @@ namespace GARTATRO.WS
             return parsed;
         }
 
-        internal static Dictionary<string, byte[]> ParseNonNoteImages(ref string text, GARTATRO.Enums.TextType textType = GARTATRO.Enums.TextType.Undefined, int itemID = -2)
+        internal static Dictionary<string, byte[]> ParseNonNoteImages(ref string text, LS.Enums.TextType textType = LS.Enums.TextType.Undefined, int itemID = -2)
         {
             var draggedimages = ParseDraggedImagesInText(ref text, textType, itemID); //parse to new format
             ParseImagesInText(ref text, textType, itemID);
@@ -713,8 +712,8 @@ namespace GARTATRO.WS
         {
             HttpContext context = HttpContext.Current;
             var directories = new Dictionary<string, string>();
-            directories.Add(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.HelpdeskFiles), "Error creating helpdesk attachments directory.");
-            directories.Add(GARTATRO.Enums.FolderMethods.GetPath(GARTATRO.Enums.LSFolder.HelpdeskTemplateFiles), "Error creating template attachments directory.");
+            directories.Add(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskFiles), "Error creating helpdesk attachments directory.");
+            directories.Add(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskTemplateFiles), "Error creating template attachments directory.");
 
             foreach (var kv in directories)
             {
@@ -767,7 +766,7 @@ namespace GARTATRO.WS
             parameters.Add(DB.NewDBParameter(parameterName, contentId.ToString()));
         }
 
-        private static void ParseForBase64(GARTATRO.Enums.TextType textType, int itemID, ref string text, ref Dictionary<string, byte[]> draggedimages)
+        private static void ParseForBase64(LS.Enums.TextType textType, int itemID, ref string text, ref Dictionary<string, byte[]> draggedimages)
         {
             CheckCreateFolders();
 
@@ -824,7 +823,7 @@ namespace GARTATRO.WS
             text = sb.ToString();
         }
 
-        internal static Dictionary<string, string> SaveTextAttachments(GARTATRO.Enums.TextType textType, Dictionary<GARTATRO.Enums.TextAttachments, object> attachmentsList, int itemID = 0)
+        internal static Dictionary<string, string> SaveTextAttachments(LS.Enums.TextType textType, Dictionary<LS.Enums.TextAttachments, object> attachmentsList, int itemID = 0)
         {
             HttpContext context = HttpContext.Current;
             string filename;
@@ -832,7 +831,7 @@ namespace GARTATRO.WS
             var parsed = new Dictionary<string, string>();
             CheckCreateFolders();
 
-            if (textType == GARTATRO.Enums.TextType.Undefined || textType == TextType.Footer || textType == TextType.GlobalFooter || textType == TextType.EmailTemplate || textType == TextType.Knowledgebase)
+            if (textType == LS.Enums.TextType.Undefined || textType == TextType.Footer || textType == TextType.GlobalFooter || textType == TextType.EmailTemplate || textType == TextType.Knowledgebase)
             {
                 if (attachmentsList.ContainsKey(TextAttachments.Dragged))
                 {

@@ -2,9 +2,8 @@ using System;
 using System.Web.UI;
 using System.Web;
 using System.Data.SqlClient;
-using GARTATRO.Data;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public static class Goto
     {

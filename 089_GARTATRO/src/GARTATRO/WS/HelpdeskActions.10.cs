@@ -2,17 +2,17 @@ using System.Data;
 using System.Text;
 using System.Web;
 using System.Web.UI;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Models;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Web.Script.Serialization;
-using GARTATRO.WS.Exclude;
+using LS.WS.Exclude;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {

@@ -5,11 +5,11 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.Enums;
+using LS.WS.Exclude;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
 	public partial class HelpdeskActions
 	{

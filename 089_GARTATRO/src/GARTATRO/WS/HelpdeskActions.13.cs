@@ -5,20 +5,18 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Web;
-using GARTATRO.Exceptions;
-using GARTATRO.Constants;
-using GARTATRO.Controllers;
+using LS.Exceptions;
+using LS.Controllers;
 using System.Web.Script.Serialization;
 using System.DirectoryServices;
 using System.Security.Cryptography;
-using GARTATRO.Enums;
-using Ralvorix.AssetActions;
-using GARTATRO.WS.Exclude;
+using LS.Enums;
+using LS.WS.Exclude;
 using System.Web.UI;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void AddMultipleSubscription()
         {
@@ -62,10 +60,10 @@ namespace GARTATRO.WS
                 {
                     foreach (var id in agentid)
                     {
-                        dt = Database.ExecuteDataset("SELECT subscriberid, ticketid, [type] FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", Database.NewDBParameter("@p1", tick.Key), Database.NewDBParameter("@p2", id));
+                        dt = DB.ExecuteDataset("SELECT subscriberid, ticketid, [type] FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", DB.NewDBParameter("@p1", tick.Key), DB.NewDBParameter("@p2", id));
                         if (dt.Rows.Count == 0)//Insert
                         {
-                            Database.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)", Database.NewDBParameter("@p1", tick.Key), Database.NewDBParameter("@p2", id), Database.NewDBParameter("@p3", type));
+                            DB.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)", DB.NewDBParameter("@p1", tick.Key), DB.NewDBParameter("@p2", id), DB.NewDBParameter("@p3", type));
                             var htstypes = new Dictionary<HistoryItem, object> {
                       {HistoryItem.Type, type},
                       {HistoryItem.AgentID2, id}//agentid of agent getting subscribed
@@ -74,7 +72,7 @@ namespace GARTATRO.WS
                         }
                         else if (type != Convert.ToInt32(dt.Rows[0]["type"]))//update
                         {
-                            Database.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2", Database.NewDBParameter("@p1", type), Database.NewDBParameter("@p2", dt.Rows[0]["subscriberid"]));
+                            DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2", DB.NewDBParameter("@p1", type), DB.NewDBParameter("@p2", dt.Rows[0]["subscriberid"]));
                             var htstypes = new Dictionary<HistoryItem, object> {
                       {HistoryItem.AgentID2, id},//agentid of agent getting subscribed
                       {HistoryItem.Type, type}
@@ -108,7 +106,7 @@ namespace GARTATRO.WS
                 followup = int.Parse(context.Request["length"]);
                 int ticketid = int.Parse(context.Request["id"]);
 
-                Database.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", Database.NewDBParameter("@p1", followup == -3 ? 0 : 1), Database.NewDBParameter("@p3", ticketid), Database.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
+                DB.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", DB.NewDBParameter("@p1", followup == -3 ? 0 : 1), DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
 
                 var htsdays = new Dictionary<HistoryItem, object> {
                     {HistoryItem.AgentID, User.Current().AgentID},
@@ -141,7 +139,7 @@ namespace GARTATRO.WS
                 followup = int.Parse(context.Request["custfol"]);
                 int ticketid = int.Parse(context.Request["id"]);
 
-                Database.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", Database.NewDBParameter("@p1", 1), Database.NewDBParameter("@p3", ticketid), Database.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
+                DB.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", DB.NewDBParameter("@p1", 1), DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
 
                 var htsdays = new Dictionary<HistoryItem, object> {
                     {HistoryItem.AgentID, User.Current().AgentID},
@@ -191,7 +189,7 @@ namespace GARTATRO.WS
 
                 foreach (var tick in str)
                 {
-                    Database.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", Database.NewDBParameter("@p1", followup == -3 ? 0 : 1), Database.NewDBParameter("@p3", tick), Database.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", DB.NewDBParameter("@p1", followup == -3 ? 0 : 1), DB.NewDBParameter("@p3", tick), DB.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
                     
                     var htsdays = new Dictionary<HistoryItem, object> {
                         {HistoryItem.AgentID, User.Current().AgentID},
@@ -230,7 +228,7 @@ namespace GARTATRO.WS
 
                 foreach (var tick in ticks)
                 {
-                    Database.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", Database.NewDBParameter("@p1", 1), Database.NewDBParameter("@p3", tick.Key), Database.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET flagged = @p1, flaggeddate = @p2 WHERE ticketid = @p3", DB.NewDBParameter("@p1", 1), DB.NewDBParameter("@p3", tick.Key), DB.NewDBParameter("@p2", followup <= -1 ? Convert.ToDateTime("1900-01-01 00:00:00.000") : new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(followup)));
 
                     var htsdays = new Dictionary<HistoryItem, object> {
                         {HistoryItem.AgentID, User.Current().AgentID},
@@ -287,7 +285,7 @@ namespace GARTATRO.WS
                     if (!string.IsNullOrWhiteSpace(ext) && !General.AllowedExtensions.Contains(ext)) throw new CustomException("Extension '" + ext + "' is not allowed as attachment.", "");
                 }
 
-                Database.ExecuteInsert("INSERT htbltemplates (name,text,categoryid) VALUES(@p1,@p2,@p3)", out id, Database.NewDBParameter("@p1", name), Database.NewDBParameter("@p2", txt), Database.NewDBParameter("@p3", categoryid));
+                DB.ExecuteInsert("INSERT htbltemplates (name,text,categoryid) VALUES(@p1,@p2,@p3)", out id, DB.NewDBParameter("@p1", name), DB.NewDBParameter("@p2", txt), DB.NewDBParameter("@p3", categoryid));
                 
                 jsr.AddedRows.Add(new string[] { id.ToString(), name, categoryid.ToString() });
 
@@ -298,7 +296,7 @@ namespace GARTATRO.WS
                 }, id);
 
                 GlobalActions.ParseNonNoteImages(ref txt, TextType.Template, id);
-                Database.ExecuteNonQuery("UPDATE htbltemplates SET text = @p1 WHERE templateid = @p2", Database.NewDBParameter("@p1", txt), Database.NewDBParameter("@p2", id));
+                DB.ExecuteNonQuery("UPDATE htbltemplates SET text = @p1 WHERE templateid = @p2", DB.NewDBParameter("@p1", txt), DB.NewDBParameter("@p2", id));
 
                 TemplateController.UpdateTemplate(id);
             }
@@ -333,15 +331,15 @@ namespace GARTATRO.WS
 
                 if (name != "" && General.ValidChecksum(ctx.Request["chksm"], name + email))
                 {
-                    if (Database.ExecuteDataset("SELECT * FROM htblusers WHERE email = @email", Database.NewDBParameter("@email", email)).Rows.Count != 0)
+                    if (DB.ExecuteDataset("SELECT * FROM htblusers WHERE email = @email", DB.NewDBParameter("@email", email)).Rows.Count != 0)
                     {
                         jsr.ErrorType = "known";
                         throw new CustomException("This email is already in use!", "");
                     }
 
                     int i;
-                    Database.ExecuteInsert("INSERT INTO htblUsers(name, email, description, address, telephone, mobile, fax, company, department, language) VALUES(@p1,@p3,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)", out i, Database.NewDBParameter("@p1", name), Database.NewDBParameter("@p3", email), Database.NewDBParameter("@p5", description), Database.NewDBParameter("@p6", address), Database.NewDBParameter("@p7", telephone), Database.NewDBParameter("@p8", mobile), Database.NewDBParameter("@p9", fax), Database.NewDBParameter("@p10", company), Database.NewDBParameter("@p11", department), Database.NewDBParameter("@p12", language));
-                    Database.ExecuteNonQuery("UPDATE htblusers SET img = @p1 WHERE userid = @p2", Database.NewDBParameter("@p1", i + ".jpg"), Database.NewDBParameter("@p2", i));
+                    DB.ExecuteInsert("INSERT INTO htblUsers(name, email, description, address, telephone, mobile, fax, company, department, language) VALUES(@p1,@p3,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)", out i, DB.NewDBParameter("@p1", name), DB.NewDBParameter("@p3", email), DB.NewDBParameter("@p5", description), DB.NewDBParameter("@p6", address), DB.NewDBParameter("@p7", telephone), DB.NewDBParameter("@p8", mobile), DB.NewDBParameter("@p9", fax), DB.NewDBParameter("@p10", company), DB.NewDBParameter("@p11", department), DB.NewDBParameter("@p12", language));
+                    DB.ExecuteNonQuery("UPDATE htblusers SET img = @p1 WHERE userid = @p2", DB.NewDBParameter("@p1", i + ".jpg"), DB.NewDBParameter("@p2", i));
 
                     string[] arr = new string[] { i.ToString(), HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(email) };
 
@@ -382,10 +380,10 @@ namespace GARTATRO.WS
                 double id = 0;
                 if (double.TryParse(context.Request["ticknr"].Trim().Replace("#", "").Replace(".", "").Replace(",", ""), out id))
                 {
-                    if (Database.ExecuteDataset("SELECT ticketid FROM htblticket WHERE ticketid = @ticketid",Database.NewDBParameter("@ticketid", id)).Rows.Count == 0)
+                    if (DB.ExecuteDataset("SELECT ticketid FROM htblticket WHERE ticketid = @ticketid",DB.NewDBParameter("@ticketid", id)).Rows.Count == 0)
                         throw new CustomException(Translator.Do("This ticket does not exist", Translator.TranslationEncoding.Html) + ".", "");
 
-                    DataTable dt = Database.ExecuteDataset("SELECT newtid FROM htblticketmerges WHERE oldtid = @p1", Database.NewDBParameter("@p1",id));
+                    DataTable dt = DB.ExecuteDataset("SELECT newtid FROM htblticketmerges WHERE oldtid = @p1", DB.NewDBParameter("@p1",id));
                     jsr.Emsg = dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : id.ToString();
                 }
                 else
@@ -412,7 +410,7 @@ namespace GARTATRO.WS
             
             try
             {
-                foreach (DataRow dr in Database.ExecuteDataset("SELECT DISTINCT htblusers.name FROM htblusers " + (agent ? "INNER JOIN htblagents ON htblagents.userid = htblusers.userid " : "") + "WHERE (htblusers.name LIKE @p1)  OR (htblusers.email LIKE @p1)", true, Database.NewDBParameter("@p1", "%" + search + "%")).Rows)
+                foreach (DataRow dr in DB.ExecuteDataset("SELECT DISTINCT htblusers.name FROM htblusers " + (agent ? "INNER JOIN htblagents ON htblagents.userid = htblusers.userid " : "") + "WHERE (htblusers.name LIKE @p1)  OR (htblusers.email LIKE @p1)", true, DB.NewDBParameter("@p1", "%" + search + "%")).Rows)
                 {
                     jsr.AddedRows.Add(new string[] { dr[0].ToString() });
                 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -419,7 +419,7 @@ namespace GARTATRO.WS
                                 // When the s3 search text is set, only tickets whose client name
                                 // contains it are kept. The match ignores case. An empty s3 keeps
                                 // every ticket.
-                                if (((DataTable)context.Session["ticketssummary"]).Rows[0]["s3"].ToString() == "" || GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.Name, dt.Rows[i]["fromuserid"].ToString()).ToLower().Contains(((DataTable)context.Session["ticketssummary"]).Rows[0]["s3"].ToString().ToLower()))
+                                if (((DataTable)context.Session["ticketssummary"]).Rows[0]["s3"].ToString() == "" || LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.Name, dt.Rows[i]["fromuserid"].ToString()).ToLower().Contains(((DataTable)context.Session["ticketssummary"]).Rows[0]["s3"].ToString().ToLower()))
                                 {
                                     int ticketid = int.Parse(dt.Rows[i]["ticketid"].ToString());
                                     // The joins return one row per ticket for each history, team,
@@ -679,7 +679,7 @@ namespace GARTATRO.WS
                                     // which is 0 when there are none.
                                     dt.Rows[i]["clientnotes"] = DB.ExecuteScalar("SELECT COUNT(noteid) FROM htblnotes WHERE ticketid = @p1 AND userid = @p2 AND notetype = 1", true, DB.NewDBParameter("@p1", dt.Rows[i]["ticketid"]), DB.NewDBParameter("@p2", dt.Rows[i]["fromuserid"]));
                                     dt.Rows[i]["agentnotes"] = DB.ExecuteScalar("SELECT COUNT(noteid) FROM htblnotes WHERE ticketid = @p1 AND userid = @p2 AND notetype = 1", true, DB.NewDBParameter("@p1", dt.Rows[i]["ticketid"]), DB.NewDBParameter("@p2", dt.Rows[i]["agentuserid"]));
-                                    KeyValuePair<int, List<GARTATRO.Models.TicketCustomField>> customs = GetTicketCustomFields(int.Parse(dt.Rows[i]["ticketid"].ToString()));
+                                    KeyValuePair<int, List<LS.Models.TicketCustomField>> customs = GetTicketCustomFields(int.Parse(dt.Rows[i]["ticketid"].ToString()));
                                     string cstring = "";
                                     foreach (var custom in customs.Value)
                                     {
@@ -732,15 +732,15 @@ namespace GARTATRO.WS
                         // The display names, icons and colours come from cached lookups keyed by
                         // the ids stored on the row.
                         dr["statecolor"] = GetStateStyle(dr["ticketstateid"].ToString());
-                        dr["statename"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.TicketState, GARTATRO.Enums.TranslationAttribute.Name, dr["ticketstateid"].ToString());
-                        dr["userdomain"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.UserDomain, dr["fromuserid"].ToString());
-                        dr["username"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.UserName, dr["fromuserid"].ToString());
-                        dr["name"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.Name, dr["fromuserid"].ToString());
-                        dr["agentuserdomain"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.UserDomain, dr["agentuserid"].ToString());
-                        dr["agentusername"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.UserName, dr["agentuserid"].ToString());
-                        dr["agentname"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Client, GARTATRO.Enums.TranslationAttribute.Name, dr["agentuserid"].ToString());
-                        dr["typeicon"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.TicketType, GARTATRO.Enums.TranslationAttribute.Icon, dr["tickettypeid"].ToString());
-                        dr["typename"] = GARTATRO.Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.TicketType, GARTATRO.Enums.TranslationAttribute.Name, dr["tickettypeid"].ToString());
+                        dr["statename"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketState, LS.Enums.TranslationAttribute.Name, dr["ticketstateid"].ToString());
+                        dr["userdomain"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.UserDomain, dr["fromuserid"].ToString());
+                        dr["username"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.UserName, dr["fromuserid"].ToString());
+                        dr["name"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.Name, dr["fromuserid"].ToString());
+                        dr["agentuserdomain"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.UserDomain, dr["agentuserid"].ToString());
+                        dr["agentusername"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.UserName, dr["agentuserid"].ToString());
+                        dr["agentname"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Client, LS.Enums.TranslationAttribute.Name, dr["agentuserid"].ToString());
+                        dr["typeicon"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Icon, dr["tickettypeid"].ToString());
+                        dr["typename"] = LS.Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Name, dr["tickettypeid"].ToString());
                         // Every row in ndt was added after its ticket was stored in both
                         // dictionaries, so these lookups find a value.
                         dr["slainitialresponse"] = tic1sla[int.Parse(dr["ticketid"].ToString())];

@@ -1,16 +1,16 @@
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Enums;
+using LS.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
 using System.Web;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 using System.Web.UI;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -30,11 +30,11 @@ namespace GARTATRO.WS
                 var ticketids = context.Request["agentid"].Split(',');
                 foreach (var tick in ticketids)
                 {
-                    users = Database.ExecuteDataset(
+                    users = DB.ExecuteDataset(
                                                 @"SELECT htblusers.userid, htblusers.name, htblusers.userdomain, htblusers.username FROM htblusers INNER JOIN 
                                                             htblagents ON htblagents.userid = htblusers.userid WHERE htblagents.agentid = @p1 ORDER BY htblusers.name ASC",
                                                     true,
-                                                    Database.NewDBParameter("@p1", int.Parse(tick))).Rows;
+                                                    DB.NewDBParameter("@p1", int.Parse(tick))).Rows;
                     
                     int check = int.Parse(context.Request["subscr"]);
                     result.AddedRows.Add(new string[]
@@ -63,16 +63,16 @@ namespace GARTATRO.WS
             try
             {
                 int ticketNr = int.Parse(context.Request["id"]);
-                int previousAssignedAgent = (int)Database.ExecuteScalar("SELECT TOP 1 htblticket.agentid FROM htblticket WHERE htblticket.ticketid = @p1", Database.NewDBParameter("@p1", ticketNr));
+                int previousAssignedAgent = (int)DB.ExecuteScalar("SELECT TOP 1 htblticket.agentid FROM htblticket WHERE htblticket.ticketid = @p1", DB.NewDBParameter("@p1", ticketNr));
                 var historyitems = new Dictionary<HistoryItem, object>
                             { 
                                 {HistoryItem.AgentID, User.Current().AgentID},
                                 {HistoryItem.AgentID2, previousAssignedAgent},
                                 {HistoryItem.Status, 1}
                             };
-                HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.Unassigned, ticketNr, historyitems);
+                HistoryController.InsertHistory(LS.Enums.HistoryType.Unassigned, ticketNr, historyitems);
 
-                Database.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @tid", Database.NewDBParameter("@tid", ticketNr));
+                DB.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @tid", DB.NewDBParameter("@tid", ticketNr));
             }
             catch (Exception ex)
             {
@@ -115,8 +115,8 @@ namespace GARTATRO.WS
                                 {HistoryItem.AgentID, User.Current().AgentID},
                                 {HistoryItem.Status, 1}
                             };
-                    HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.Unassigned, tck, historyitems);
-                    Database.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @tid", Database.NewDBParameter("@tid", tck));
+                    HistoryController.InsertHistory(LS.Enums.HistoryType.Unassigned, tck, historyitems);
+                    DB.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @tid", DB.NewDBParameter("@tid", tck));
                 }
             }
             catch (Exception ex)
@@ -163,23 +163,23 @@ namespace GARTATRO.WS
                     xtra += " OR htblticket.agentid = @agentid OR htblticket.fromuserid = @userid)";
                 }
 
-                result.Emsg = Database.ExecuteScalar(
+                result.Emsg = DB.ExecuteScalar(
                     @"SELECT COUNT(htblticket.ticketid) FROM htblticket LEFT OUTER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid <> @p1 AND ('#' + CONVERT(NVARCHAR(50),htblticket.ticketid) + ': ' + htblticket.subject) LIKE @p2" + xtra,
-                    Database.NewDBParameter("@p1", id),
-                    Database.NewDBParameter("@p2", "%" + filter + "%"),
-                    Database.NewDBParameter("@agentid", User.Current().AgentID),
-                        Database.NewDBParameter("@userid", User.Current().UserID))
+                    DB.NewDBParameter("@p1", id),
+                    DB.NewDBParameter("@p2", "%" + filter + "%"),
+                    DB.NewDBParameter("@agentid", User.Current().AgentID),
+                        DB.NewDBParameter("@userid", User.Current().UserID))
                 .ToString();
 
 
-                foreach (DataRow r in Database.ExecuteDataset(
+                foreach (DataRow r in DB.ExecuteDataset(
                                                     @"SELECT htblticket.ticketid, htblticket.subject FROM htblticket 
                                     LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid 
                                     WHERE htblticket.ticketid <> @p1 AND ('#' + CONVERT(NVARCHAR(50),htblticket.ticketid) + ': ' + htblticket.subject) LIKE @p2" + xtra + " ORDER BY htblticket.ticketid desc",
                                     (page_nr - 1) * 100, 100, true,
-                                    Database.NewDBParameter("@p1", id), Database.NewDBParameter("@p2", "%" + filter + "%"),
-                                    Database.NewDBParameter("@agentid", User.Current().AgentID),
-                                    Database.NewDBParameter("@userid", User.Current().UserID)).Rows)
+                                    DB.NewDBParameter("@p1", id), DB.NewDBParameter("@p2", "%" + filter + "%"),
+                                    DB.NewDBParameter("@agentid", User.Current().AgentID),
+                                    DB.NewDBParameter("@userid", User.Current().UserID)).Rows)
                 {
                     result.AddedRows.Add(new string[] { r["ticketid"].ToString(), r["subject"].ToString() });
                 }
@@ -220,9 +220,9 @@ namespace GARTATRO.WS
                     string note = context.Request["duplicatedescription"];
                     string[] ccusers = context.Request["dupccusers"].Split(',');
 
-                    DataRow row = Database.ExecuteDataset(
+                    DataRow row = DB.ExecuteDataset(
                         @"SELECT htblticket.*, htblticketteam.teamid, GETDATE() AS datenow FROM htblticket INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1",
-                        Database.NewDBParameter("@p1", tickId)).Rows[0];
+                        DB.NewDBParameter("@p1", tickId)).Rows[0];
 
                     int newTickID = 0;
                     
@@ -231,30 +231,30 @@ namespace GARTATRO.WS
                     GlobalActions.ParseImagesInText(ref note, TextType.Note, -2);
                     note = Vereyon.Web.HtmlSanitizer.SanitizeHtml(note);
                     
-                    Database.ExecuteInsert(
+                    DB.ExecuteInsert(
                     @"INSERT INTO htblticket ([subject],[priority],[ticketstateid],[fromuserid],[agentid],[tickettypeid],[deadline],[sourceid],[updated],[accountid],[replyaddress],
                                     [extradata],[clientconcerning],[assetid],[agentinitiated],[alias],[autoclose],
                                     [duplicateid], [userid_lastnote], lastuserreply) VALUES (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,GETDATE(),@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p23,@p24, @lastuserreply)",
                     out newTickID,
-                    Database.NewDBParameter("@p1", subjectforcopy),
-                    Database.NewDBParameter("@p2", priorityforcopy),
-                    Database.NewDBParameter("@p3", stateforcopy),
-                    Database.NewDBParameter("@p4", userIDforcopy),
-                    Database.NewDBParameter("@p5", (agentforcopy == 0 ? DBNull.Value : (object)agentforcopy)),
-                    Database.NewDBParameter("@p6", typeforcopy),
-                    Database.NewDBParameter("@p7", row["deadline"]),
-                    Database.NewDBParameter("@p8", row["sourceid"]),
-                    Database.NewDBParameter("@p10", row["accountid"]),
-                    Database.NewDBParameter("@p11", row["replyaddress"]),
-                    Database.NewDBParameter("@p12", row["extradata"]),
-                    Database.NewDBParameter("@p13", row["clientconcerning"]),
-                    Database.NewDBParameter("@p14", row["assetid"]),
-                    Database.NewDBParameter("@p15", row["agentinitiated"]),
-                    Database.NewDBParameter("@p16", row["alias"]),
-                    Database.NewDBParameter("@p17", row["autoclose"]),
-                    Database.NewDBParameter("@p23", tickId),
-                    Database.NewDBParameter("@p24", userIDforcopy),
-                    Database.NewDBParameter("@lastuserreply", row["lastuserreply"]));
+                    DB.NewDBParameter("@p1", subjectforcopy),
+                    DB.NewDBParameter("@p2", priorityforcopy),
+                    DB.NewDBParameter("@p3", stateforcopy),
+                    DB.NewDBParameter("@p4", userIDforcopy),
+                    DB.NewDBParameter("@p5", (agentforcopy == 0 ? DBNull.Value : (object)agentforcopy)),
+                    DB.NewDBParameter("@p6", typeforcopy),
+                    DB.NewDBParameter("@p7", row["deadline"]),
+                    DB.NewDBParameter("@p8", row["sourceid"]),
+                    DB.NewDBParameter("@p10", row["accountid"]),
+                    DB.NewDBParameter("@p11", row["replyaddress"]),
+                    DB.NewDBParameter("@p12", row["extradata"]),
+                    DB.NewDBParameter("@p13", row["clientconcerning"]),
+                    DB.NewDBParameter("@p14", row["assetid"]),
+                    DB.NewDBParameter("@p15", row["agentinitiated"]),
+                    DB.NewDBParameter("@p16", row["alias"]),
+                    DB.NewDBParameter("@p17", row["autoclose"]),
+                    DB.NewDBParameter("@p23", tickId),
+                    DB.NewDBParameter("@p24", userIDforcopy),
+                    DB.NewDBParameter("@lastuserreply", row["lastuserreply"]));
 
                     if (context.Request["followuptype"] != null && context.Request["followuptype"] != "-3")
                     {
@@ -269,26 +269,26 @@ namespace GARTATRO.WS
                             followupdate = new DateTime(1900, 1, 1);
                         }
                         followupdate = new DateTime(followupdate.Year, followupdate.Month, followupdate.Day,0,0,0);
-                        Database.ExecuteNonQuery("UPDATE htblticket SET flagged = 1, flaggeddate = @p1 WHERE ticketid = @p2", Database.NewDBParameter("@p1", followupdate), Database.NewDBParameter("@p2", newTickID));
+                        DB.ExecuteNonQuery("UPDATE htblticket SET flagged = 1, flaggeddate = @p1 WHERE ticketid = @p2", DB.NewDBParameter("@p1", followupdate), DB.NewDBParameter("@p2", newTickID));
                     }
 
-                    Database.ExecuteNonQuery(@"INSERT htblticketteam (ticketid, teamid) VALUES (@p1, @p2)",
-                                       Database.NewDBParameter("@p1", newTickID), Database.NewDBParameter("@p2", teamforcopy));
+                    DB.ExecuteNonQuery(@"INSERT htblticketteam (ticketid, teamid) VALUES (@p1, @p2)",
+                                       DB.NewDBParameter("@p1", newTickID), DB.NewDBParameter("@p2", teamforcopy));
 
                     string emailMessageID = GetNewEmailMessageID();
                     int noteID;
                     /// <summary>
                     /// Inserts the note into the database on the new ticket.
                     /// </summary>                    
-                    Database.ExecuteInsert(
+                    DB.ExecuteInsert(
                         @"INSERT htblnotes ([ticketid],[userid],[note],[notetype],[servicechange],[emailmessageid]) VALUES (@p1,@p2,@p4,@p5,@p7,@emailmessageid)",
                         out noteID,
-                        Database.NewDBParameter("@p1", newTickID),
-                        Database.NewDBParameter("@p2", userIDforcopy),
-                        Database.NewDBParameter("@p4", note),
-                        Database.NewDBParameter("@p5", 3),
-                        Database.NewDBParameter("@p7", 1),
-                        Database.NewDBParameter("@emailmessageid", emailMessageID));
+                        DB.NewDBParameter("@p1", newTickID),
+                        DB.NewDBParameter("@p2", userIDforcopy),
+                        DB.NewDBParameter("@p4", note),
+                        DB.NewDBParameter("@p5", 3),
+                        DB.NewDBParameter("@p7", 1),
+                        DB.NewDBParameter("@emailmessageid", emailMessageID));
 
                     int ownerId = 0;
                     var attachList = new Dictionary<TextAttachments, object>();
@@ -300,10 +300,10 @@ namespace GARTATRO.WS
                         note = note.Replace(r.Key, r.Value);
                     }
 
-                    Database.ExecuteNonQuery(
+                    DB.ExecuteNonQuery(
                         @"UPDATE htblnotes SET note = @note WHERE noteid = @noteid",
-                        Database.NewDBParameter("@noteid", noteID),
-                        Database.NewDBParameter("@note", Vereyon.Web.HtmlSanitizer.SanitizeHtml(note)));
+                        DB.NewDBParameter("@noteid", noteID),
+                        DB.NewDBParameter("@note", Vereyon.Web.HtmlSanitizer.SanitizeHtml(note)));
 
                     foreach (var a in dupattach)
                     {
@@ -311,7 +311,7 @@ namespace GARTATRO.WS
                         {
                             try
                             {
-                                Database.ExecuteNonQuery(@"INSERT htblattachements ([noteid],[fileid],[mediatype],[contentid],[filename]) SELECT " + noteID + @", fileid, mediatype, contentid, filename FROM htblattachements WHERE attachmentid = @p1", Database.NewDBParameter("@p1", a));
+                                DB.ExecuteNonQuery(@"INSERT htblattachements ([noteid],[fileid],[mediatype],[contentid],[filename]) SELECT " + noteID + @", fileid, mediatype, contentid, filename FROM htblattachements WHERE attachmentid = @p1", DB.NewDBParameter("@p1", a));
                             }
                             catch(Exception ex)
                             {
@@ -326,7 +326,7 @@ namespace GARTATRO.WS
                         {
                             try
                             {
-                                Database.ExecuteNonQuery(@"INSERT htblticketuserrelation (ticketid, userid, type) VALUES(@ticketid, @userid, 1)", Database.NewDBParameter("@ticketid", newTickID), Database.NewDBParameter("@userid", cc));
+                                DB.ExecuteNonQuery(@"INSERT htblticketuserrelation (ticketid, userid, type) VALUES(@ticketid, @userid, 1)", DB.NewDBParameter("@ticketid", newTickID), DB.NewDBParameter("@userid", cc));
                             }
                             catch(Exception ex)
                             {
@@ -335,15 +335,15 @@ namespace GARTATRO.WS
                         }
                     }
 
-                    var cfields = Database.ExecuteDataset(@"SELECT DISTINCT * FROM htblticketcustomfield WHERE ticketid = @tid", Database.NewDBParameter("@tid", tickId)).Rows;
+                    var cfields = DB.ExecuteDataset(@"SELECT DISTINCT * FROM htblticketcustomfield WHERE ticketid = @tid", DB.NewDBParameter("@tid", tickId)).Rows;
                     foreach (DataRow cf in cfields)
                     {
                         try
                         {
-                            Database.ExecuteNonQuery(
+                            DB.ExecuteNonQuery(
                             @"INSERT htblticketcustomfield (ticketid, fieldid, data, tickettypefieldid) VALUES (@ticketid, @fieldid, @data, @tickettypefieldid)",
-                            Database.NewDBParameter("@ticketid", newTickID), Database.NewDBParameter("@fieldid", cf["fieldid"]), Database.NewDBParameter("@data", cf["data"]),
-                            Database.NewDBParameter("@tickettypefieldid", cf["tickettypefieldid"]));
+                            DB.NewDBParameter("@ticketid", newTickID), DB.NewDBParameter("@fieldid", cf["fieldid"]), DB.NewDBParameter("@data", cf["data"]),
+                            DB.NewDBParameter("@tickettypefieldid", cf["tickettypefieldid"]));
                         }
                         catch(Exception ex)
                         {
@@ -398,15 +398,15 @@ namespace GARTATRO.WS
                 int tid = int.Parse(context.Request["tid"]);
                 int uid = int.Parse(context.Request["uid"]);
 
-                Database.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @tid AND userid = @uid",
-                    Database.NewDBParameter("@tid", tid), Database.NewDBParameter("@uid", uid));
+                DB.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @tid AND userid = @uid",
+                    DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@uid", uid));
 
                 var histitems = new Dictionary<HistoryItem, object>
                                         { 
                                             {HistoryItem.UserID2, uid},
                                             {HistoryItem.Status, 1}
                                         };
-                HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.CCClientRemoved, tid, histitems);
+                HistoryController.InsertHistory(LS.Enums.HistoryType.CCClientRemoved, tid, histitems);
 
                 GetTicketCCusers(tid, true);
             }
@@ -438,9 +438,9 @@ namespace GARTATRO.WS
             {
                 foreach (string adclient in adclvalues)
                 {
-                    DataRow dr = Database.ExecuteDataset(
+                    DataRow dr = DB.ExecuteDataset(
                         "SELECT username, userdomain, Displayname, Email, UPN, Description, Telephone, Fax, Mobile, Company, Department, Street, Zip, City, Country FROM tblADusers WHERE aduserid=@aduserid",
-                        Database.NewDBParameter("@aduserid", adclient))
+                        DB.NewDBParameter("@aduserid", adclient))
                                          .Rows[0];
 
                     string displayName;
@@ -453,21 +453,21 @@ namespace GARTATRO.WS
                         displayName = dr["userdomain"] + "\\" + dr["username"];
                     }
                     int userid;
-                    Database.ExecuteInsert(
+                    DB.ExecuteInsert(
                         @"INSERT INTO htblusers(username, userdomain, name, email, upn, description, telephone, fax, mobile, company, department, address) VALUES (@username,@userdomain,@name, @email, @upn, @description, @telephone, @fax, @mobile, @company, @department,@address)",
                         out userid,
-                        Database.NewDBParameter("@username", dr["username"]),
-                        Database.NewDBParameter("@userdomain", dr["userdomain"]),
-                        Database.NewDBParameter("@name", displayName),
-                        Database.NewDBParameter("@email", dr["Email"]),
-                        Database.NewDBParameter("@upn", dr["UPN"]),
-                        Database.NewDBParameter("@description", dr["Description"]),
-                        Database.NewDBParameter("@telephone", dr["Telephone"]),
-                        Database.NewDBParameter("@fax", dr["Fax"]),
-                        Database.NewDBParameter("@mobile", dr["Mobile"]),
-                        Database.NewDBParameter("@company", dr["Company"]),
-                        Database.NewDBParameter("@department", dr["Department"]),
-                        Database.NewDBParameter("@address", dr["Street"] + " " + dr["Zip"] + " " + dr["City"]));
+                        DB.NewDBParameter("@username", dr["username"]),
+                        DB.NewDBParameter("@userdomain", dr["userdomain"]),
+                        DB.NewDBParameter("@name", displayName),
+                        DB.NewDBParameter("@email", dr["Email"]),
+                        DB.NewDBParameter("@upn", dr["UPN"]),
+                        DB.NewDBParameter("@description", dr["Description"]),
+                        DB.NewDBParameter("@telephone", dr["Telephone"]),
+                        DB.NewDBParameter("@fax", dr["Fax"]),
+                        DB.NewDBParameter("@mobile", dr["Mobile"]),
+                        DB.NewDBParameter("@company", dr["Company"]),
+                        DB.NewDBParameter("@department", dr["Department"]),
+                        DB.NewDBParameter("@address", dr["Street"] + " " + dr["Zip"] + " " + dr["City"]));
                     if (clientIDs != "")
                     {
                         clientIDs += ",";
@@ -480,19 +480,19 @@ namespace GARTATRO.WS
             int tickId = int.Parse(context.Request["ticketid"]);
             foreach (string val in values)
             {
-                if (Database.ExecuteDataset("SELECT userid FROM htblticketuserrelation WHERE userid = @p2 AND ticketid = @p1",
-                    Database.NewDBParameter("@p1", tickId),
-                    Database.NewDBParameter("@p2", val)).Rows.Count == 0)
+                if (DB.ExecuteDataset("SELECT userid FROM htblticketuserrelation WHERE userid = @p2 AND ticketid = @p1",
+                    DB.NewDBParameter("@p1", tickId),
+                    DB.NewDBParameter("@p2", val)).Rows.Count == 0)
                 {
-                    Database.ExecuteNonQuery("INSERT htblticketuserrelation (ticketid, userid, type) VALUES (@p1,@p2,1)",
-                        Database.NewDBParameter("@p1", tickId), Database.NewDBParameter("@p2", val));
+                    DB.ExecuteNonQuery("INSERT htblticketuserrelation (ticketid, userid, type) VALUES (@p1,@p2,1)",
+                        DB.NewDBParameter("@p1", tickId), DB.NewDBParameter("@p2", val));
 
                     var histitems = new Dictionary<HistoryItem, object>
                                         { 
                                             {HistoryItem.UserID2, val},
                                             {HistoryItem.Status, 1}
                                         };
-                    HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.CCClientAdded, tickId, histitems);
+                    HistoryController.InsertHistory(LS.Enums.HistoryType.CCClientAdded, tickId, histitems);
                 }
             }
 
@@ -523,10 +523,10 @@ namespace GARTATRO.WS
             {
                 int id = int.Parse(context.Request["fid"]);
                 newname = context.Request["newtitle"];
-                if (Database.ExecuteDataset("SELECT filterid FROM htblcustomticketfilters WHERE title = @p1 AND userid = @userid", Database.NewDBParameter("@p1", newname), Database.NewDBParameter("@userid", User.Current().UserID)).Rows.Count > 0)
+                if (DB.ExecuteDataset("SELECT filterid FROM htblcustomticketfilters WHERE title = @p1 AND userid = @userid", DB.NewDBParameter("@p1", newname), DB.NewDBParameter("@userid", User.Current().UserID)).Rows.Count > 0)
                     throw new Exception(Translator.Do("This title is already used") + "!");
 
-                Database.ExecuteNonQuery("UPDATE htblcustomticketfilters SET title = @p1 WHERE filterid = @p2", Database.NewDBParameter("@p1", newname), Database.NewDBParameter("@p2", id));
+                DB.ExecuteNonQuery("UPDATE htblcustomticketfilters SET title = @p1 WHERE filterid = @p2", DB.NewDBParameter("@p1", newname), DB.NewDBParameter("@p2", id));
 
                 
                 result.Emsg = newname;
@@ -557,14 +557,14 @@ namespace GARTATRO.WS
                 var users = context.Request["clients"].Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
                 foreach (var uid in users)
                 {
-                    Database.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @p1 AND userid = @p2", Database.NewDBParameter("@p1", tid), Database.NewDBParameter("@p2", uid));
+                    DB.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @p1 AND userid = @p2", DB.NewDBParameter("@p1", tid), DB.NewDBParameter("@p2", uid));
 
                     var histitems = new Dictionary<HistoryItem, object>
                                         { 
                                             {HistoryItem.UserID2, uid},
                                             {HistoryItem.Status, 1}
                                         };
-                    HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.CCClientRemoved, tid, histitems);
+                    HistoryController.InsertHistory(LS.Enums.HistoryType.CCClientRemoved, tid, histitems);
                 }
 
                 GetTicketCCusers(tid, true);
@@ -601,9 +601,9 @@ namespace GARTATRO.WS
                 .Select(int.Parse).ToList();
             foreach (var ccuser in ccList)
             {                
-                    Database.ExecuteNonQuery("INSERT htblticketuserrelation (userid, ticketid, [type]) VALUES (@p2,@p1,1)",
-                                    Database.NewDBParameter("@p1", tickId),
-                                    Database.NewDBParameter("@p2", ccuser));
+                    DB.ExecuteNonQuery("INSERT htblticketuserrelation (userid, ticketid, [type]) VALUES (@p2,@p1,1)",
+                                    DB.NewDBParameter("@p1", tickId),
+                                    DB.NewDBParameter("@p2", ccuser));
                     var histitems = new Dictionary<HistoryItem, object>
                                         { 
                                             { HistoryItem.UserID2, ccuser},
@@ -634,9 +634,9 @@ namespace GARTATRO.WS
             try
             {
                 int nid = int.Parse(context.Request["nid"]);
-                if (Database.ExecuteScalar(@"SELECT TOP 1 status FROM htblhistory WHERE noteid = @p1 AND (typeid = 11 OR typeid = 30 OR typeid = 13 OR typeid = 12)", Database.NewDBParameter("@p1", nid)).ToString() == "2")
+                if (DB.ExecuteScalar(@"SELECT TOP 1 status FROM htblhistory WHERE noteid = @p1 AND (typeid = 11 OR typeid = 30 OR typeid = 13 OR typeid = 12)", DB.NewDBParameter("@p1", nid)).ToString() == "2")
                 {
-                    Database.ExecuteNonQuery("UPDATE htblhistory SET status = 0 WHERE noteid = @p1 AND (typeid = 11 OR typeid = 30 OR typeid = 13 OR typeid = 12)", Database.NewDBParameter("@p1", nid));
+                    DB.ExecuteNonQuery("UPDATE htblhistory SET status = 0 WHERE noteid = @p1 AND (typeid = 11 OR typeid = 30 OR typeid = 13 OR typeid = 12)", DB.NewDBParameter("@p1", nid));
                 }
             }
             catch (Exception ex)

@@ -7,21 +7,17 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Security;
 using System.Security.Cryptography;
-using System.Linq.Dynamic;
-using ActiveQueryBuilder.Core;
-using ActiveQueryBuilder.Web.Server;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
+using LS.Controllers;
+using LS.Models;
+using LS.Enums;
+using LS.Exceptions;
 using Newtonsoft.Json;
-using GARTATRO.Extensions;
-using GARTATRO.Misc;
+using LS.Extensions;
 using System.Web.UI.HtmlControls;
 using System.Xml.XPath;
 using System.Drawing;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {

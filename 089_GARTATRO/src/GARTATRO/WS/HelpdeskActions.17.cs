@@ -10,27 +10,16 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARTATRO.Bllv2.Controllers;
-using GARTATRO.Bllv2.Exceptions;
-using GARTATRO.Bllv2.Extensions;
-using GARTATRO.Bllv2.Graphics;
-using GARTATRO.Bllv2.Logging;
-using GARTATRO.Cache;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.General;
-using GARTATRO.Infrastructure.Constants;
-using GARTATRO.Models;
-using GARTATRO.Models.Json;
-using GARTATRO.Scheduling;
-using GARTATRO.Translations;
-using GARTATRO.Utility;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Models;
+using LS.Utility;
+using LS.WS.Exclude;
 using Newtonsoft.Json;
 using Page = System.Web.UI.Page;
-using CacheItem = GARTATRO.Enums.CacheItem;
-namespace GARTATRO.WS{
+using CacheItem = LS.Enums.CacheItem;
+namespace LS.WS{
 	public partial class HelpdeskActions{
 		#region HelpdeskActions
 
@@ -361,7 +350,7 @@ namespace GARTATRO.WS{
 					teamQuery += " OR htblticketteam.teamid = " + desk.TeamID;
 
 					var ttIDs =
-						CacheController.GetItemFromCache(CacheItem.Team_TicketTypes_TeamAttribute, TranslationAttribute.Name, desk.TeamID.ToString(), user)
+						string.Join(",", (desk.TicketTypes ?? new Dictionary<int, TicketType>()).Keys)
 							.Split(new[]{','}, StringSplitOptions.RemoveEmptyEntries);
 
 					foreach (var ttIDvar in ttIDs){

@@ -4,13 +4,12 @@ using System.Linq;
 using System.Web;
 using System.Text;
 using System.Data;
-using GARTATRO.Helpers;
-using GARTATRO.Models;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS.Models;
+using LS.Controllers;
+using LS.Enums;
 using System.Data.SqlClient;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -72,22 +71,22 @@ namespace GARTATRO.WS
                                 str.Append("<img alt=\"\" src=\"" + General.PathPrefix() + "images/dynamic/" + customfield.Color2.Replace("#", "") + ".png\" width=\"16\" height=\"16\" align=\"absbottom\"/>&nbsp;");
                             }
                             // data
-                            if (customfield.Type == (int)GARTATRO.Enums.CustomFieldType.Url)
+                            if (customfield.Type == (int)LS.Enums.CustomFieldType.Hyperlink)
                             {
                                 str.Append("<a href=\"" + HttpUtility.HtmlEncode(customfield.Value) + "\" title=\"" + HttpUtility.HtmlEncode(customfield.Value) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(customfield.Value) + "</a>");
                             }
                             else
                             {
                                 DateTime tryDate;
-                                if (customfield.Type == (int)GARTATRO.Enums.CustomFieldType.DateTime && DateTime.TryParse(customfield.Value, out tryDate))
+                                if (customfield.Type == (int)LS.Enums.CustomFieldType.DateTime && DateTime.TryParse(customfield.Value, out tryDate))
                                 {
                                     str.Append(HttpUtility.HtmlEncode(tryDate.ToString(User.Current().DateTimeFormat)));
                                 }
-                                else if (customfield.Type == (int)GARTATRO.Enums.CustomFieldType.DateOnly && DateTime.TryParse(customfield.Value, out tryDate))
+                                else if (customfield.Type == (int)LS.Enums.CustomFieldType.Date && DateTime.TryParse(customfield.Value, out tryDate))
                                 {
                                     str.Append(HttpUtility.HtmlEncode(tryDate.ToString(User.Current().DateFormat)));
                                 }
-                                else if (customfield.Type == (int)GARTATRO.Enums.CustomFieldType.CheckBox)
+                                else if (customfield.Type == (int)LS.Enums.CustomFieldType.Checkbox)
                                 {
                                     str.Append(Tr.Do(customfield.Value == "1" ? "yes" : "no"));
                                 }
@@ -97,7 +96,7 @@ namespace GARTATRO.WS
                                 }
                             }
                             // type money
-                            if (customfield.Type == (int)GARTATRO.Enums.CustomFieldType.Money)
+                            if (customfield.Type == (int)LS.Enums.CustomFieldType.Currency)
                             {
                                 str.Append(" " + HttpUtility.HtmlEncode(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol));
                             }
@@ -258,7 +257,7 @@ namespace GARTATRO.WS
                             break;
 
                         case FilterType.DateCreatedShort:
-                            str.Append("<td valign=\"center\" " + (r["blue"].ToString() == "1" ? "style=\"font-weight: bold;\"" : "") + ">" + GARTATRO.Helpers.General.TimeAgo(created, (DateTime)r["datetimenow"]) + "</td>");
+                            str.Append("<td valign=\"center\" " + (r["blue"].ToString() == "1" ? "style=\"font-weight: bold;\"" : "") + ">" + LS.General.TimeAgo(created, (DateTime)r["datetimenow"]) + "</td>");
                             break;
 
                         case FilterType.LastchangedDateShort:
@@ -268,7 +267,7 @@ namespace GARTATRO.WS
                             }
                             else
                             {
-                                str.Append("<td valign=\"center\" " + (r["blue"].ToString() == "1" ? "style=\"font-weight: bold;\"" : "") + ">" + GARTATRO.Helpers.General.TimeAgo(lastchanged, (DateTime)r["datetimenow"]) + "</td>");
+                                str.Append("<td valign=\"center\" " + (r["blue"].ToString() == "1" ? "style=\"font-weight: bold;\"" : "") + ">" + LS.General.TimeAgo(lastchanged, (DateTime)r["datetimenow"]) + "</td>");
                             }
                             break;
 

@@ -1,16 +1,13 @@
 using System.Web;
-using GARTATRO.Controllers;
+using LS.Controllers;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web.Script.Serialization;
-using GARTATRO.Class;
-using GARTATRO.Enums;
-using GARTATRO.Models;
-using GARTATRO.WS.Class;
-using User = GARTATRO.WS.Class.User;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {

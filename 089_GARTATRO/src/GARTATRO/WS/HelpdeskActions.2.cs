@@ -12,26 +12,19 @@ using System.Web.Security;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 
-using GARTATRO.Enums;
+using LS.Enums;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Web.Caching;
 using System.Net.Mail;
-using ICSharpCode.SharpZipLib.Zip;
-using GemBox.Spreadsheet;
-using ThoughtWorks.QRCode.Codec;
 using log4net;
 using System.Web.Mail;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
-using GARTATRO.Exceptions;
-using GARTATRO.ExtensionMethods;
-using GARTATRO.Controllers;
-using GARTATRO.Modules;
-using GARTATRO.WS.Exclude;
+using LS.Exceptions;
+using LS.Controllers;
+using LS.WS.Exclude;
 using Microsoft.Win32;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -44,8 +37,8 @@ namespace GARTATRO.WS
             try
             {
                 var ticketid = int.Parse(context.Request["tid"]);
-                var t = Database.ExecuteDataset(@"SELECT htblticket.priority, htblticket.ticketstateid, htblticket.agentid, htblticket.tickettypeid, htblticket.deadline, htblticketteam.teamid 
-                                                            FROM htblticket JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid=@p1", Database.NewDBParameter("@p1", ticketid)).Rows[0];
+                var t = DB.ExecuteDataset(@"SELECT htblticket.priority, htblticket.ticketstateid, htblticket.agentid, htblticket.tickettypeid, htblticket.deadline, htblticketteam.teamid 
+                                                            FROM htblticket JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid=@p1", DB.NewDBParameter("@p1", ticketid)).Rows[0];
                 var deletenotification = false;
 
 
@@ -62,16 +55,16 @@ namespace GARTATRO.WS
                 {
                     if (context.Request["recalculatesla"] == "on")
                     {
-                        if (User.Current().IsAgent() && Database.ExecuteDataset(@"SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3",
-                            Database.NewDBParameter("@p3", ticketid),
-                            Database.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count == 0) { throw new CustomException("Teamleaders can only adjust the SLA of their own teams.", ""); }
+                        if (User.Current().IsAgent() && DB.ExecuteDataset(@"SELECT htblagentteam.webroleid FROM htblagentteam INNER JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3",
+                            DB.NewDBParameter("@p3", ticketid),
+                            DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count == 0) { throw new CustomException("Teamleaders can only adjust the SLA of their own teams.", ""); }
                     }
 
-                    Database.ExecuteDataset("UPDATE htblticket SET priority=@priority,ticketstateid=@state, tickettypeid=@type, websitechange=1 WHERE ticketid=@tid",
-                        Database.NewDBParameter("@tid", ticketid),
-                        Database.NewDBParameter("@priority", priority),
-                        Database.NewDBParameter("@state", state),
-                        Database.NewDBParameter("@type", type));
+                    DB.ExecuteDataset("UPDATE htblticket SET priority=@priority,ticketstateid=@state, tickettypeid=@type, websitechange=1 WHERE ticketid=@tid",
+                        DB.NewDBParameter("@tid", ticketid),
+                        DB.NewDBParameter("@priority", priority),
+                        DB.NewDBParameter("@state", state),
+                        DB.NewDBParameter("@type", type));
 
                     if ((int)t["priority"] != priority)
                     {
@@ -90,18 +83,18 @@ namespace GARTATRO.WS
                         deletenotification = true;
                     }
 
-                    var prevteam = Database.ExecuteDataset("select teamid from htblticketteam WHERE ticketid=@tid", Database.NewDBParameter("@tid", ticketid));
+                    var prevteam = DB.ExecuteDataset("select teamid from htblticketteam WHERE ticketid=@tid", DB.NewDBParameter("@tid", ticketid));
                     if (prevteam.Rows.Count == 0)
                     {
-                        Database.ExecuteDataset("INSERT INTO htblticketteam(teamid,ticketid) VALUES(@team,@tid)",
-                            Database.NewDBParameter("@tid", ticketid),
-                            Database.NewDBParameter("@team", team));
+                        DB.ExecuteDataset("INSERT INTO htblticketteam(teamid,ticketid) VALUES(@team,@tid)",
+                            DB.NewDBParameter("@tid", ticketid),
+                            DB.NewDBParameter("@team", team));
                     }
                     else
                     {
-                        Database.ExecuteDataset("UPDATE htblticketteam SET teamid=@team WHERE ticketid=@tid",
-                            Database.NewDBParameter("@tid", ticketid),
-                            Database.NewDBParameter("@team", team));
+                        DB.ExecuteDataset("UPDATE htblticketteam SET teamid=@team WHERE ticketid=@tid",
+                            DB.NewDBParameter("@tid", ticketid),
+                            DB.NewDBParameter("@team", team));
                     }
 
                     if (prevteam.Rows.Count == 0 || prevteam.Rows[0][0].ToString() != team.ToString())
@@ -117,14 +110,14 @@ namespace GARTATRO.WS
                     if (context.Request["recalculatesla"] == "on")
                     {
                         SetTicketsSLA(
-                            Database.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department,
+                            DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department,
                                     GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid WHERE ticketid = @p1",
-                            Database.NewDBParameter("@p1", ticketid)), (context.Request["nowdate"] == "on"));
-                        if (Database.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid)).ToString() != "")
+                            DB.NewDBParameter("@p1", ticketid)), (context.Request["nowdate"] == "on"));
+                        if (DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid)).ToString() != "")
                         {
                             var h = new Dictionary<HistoryItem, object>()
                             {
-                                { HistoryItem.Action, Database.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid)).ToString()},
+                                { HistoryItem.Action, DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid)).ToString()},
                                 { HistoryItem.Status, 1 }
                             };
                             HistoryController.InsertHistory(HistoryType.TicketSLAchanged, ticketid, h);
@@ -135,7 +128,7 @@ namespace GARTATRO.WS
                     {
                         var ht = new Dictionary<HistoryItem, object>() { { HistoryItem.Status, 1 } };
                         HistoryController.InsertHistory(HistoryType.Unassigned, ticketid, ht);
-                        Database.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
+                        DB.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
                     }
 
                     if (agent > -2)
@@ -144,7 +137,7 @@ namespace GARTATRO.WS
                         {
                             if (t["agentid"].ToString() == "" || (int)t["agentid"] != int.Parse(context.Request["agent"]))
                             {
-                                Database.ExecuteNonQuery("UPDATE htblticket SET agentid=@p1 WHERE ticketid=@p2", Database.NewDBParameter("@p1", agent), Database.NewDBParameter("@p2", ticketid));
+                                DB.ExecuteNonQuery("UPDATE htblticket SET agentid=@p1 WHERE ticketid=@p2", DB.NewDBParameter("@p1", agent), DB.NewDBParameter("@p2", ticketid));
                                 var ht = new Dictionary<HistoryItem, object>() { { HistoryItem.AgentID, agent }, { HistoryItem.AgentID2, agent } };
                                 HistoryController.InsertHistory(HistoryType.AgentAssigned, ticketid, ht);
                                 deletenotification = true;
@@ -152,16 +145,16 @@ namespace GARTATRO.WS
                         }
                         else if (agent == -1 && t["agentid"].ToString() != "")
                         {
-                            var prevagent = Database.ExecuteDataset("SELECT htblticket.agentid FROM htblticket WHERE htblticket.ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
+                            var prevagent = DB.ExecuteDataset("SELECT htblticket.agentid FROM htblticket WHERE htblticket.ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
                             var ht = new Dictionary<HistoryItem, object>() { { HistoryItem.Status, 1 }, { HistoryItem.AgentID2, prevagent.Rows[0]["agentid"] } };
                             HistoryController.InsertHistory(HistoryType.Unassigned, ticketid, ht);
-                            Database.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
+                            DB.ExecuteNonQuery("UPDATE htblticket SET agentid = NULL WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
                         }
                     }
 
                     if (User.Current().IsInRole(Permission.AlterSubscribers))
                     {
-                        var curSubscribers = Database.ExecuteDataset("SELECT * FROM htblticketsubscribers WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
+                        var curSubscribers = DB.ExecuteDataset("SELECT * FROM htblticketsubscribers WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
                         List<string> newSubscribers = new List<string>();
 
                         foreach (var subscriber in subscribers)
@@ -174,16 +167,16 @@ namespace GARTATRO.WS
                                 string sType = subscriber.Split(new char[] { '|' })[1];
 
 
-                                var inList = Database.ExecuteDataset("SELECT subscriberid, [type] FROM htblticketsubscribers WHERE agentid = @p1 AND ticketid = @p2",
-                                    Database.NewDBParameter("@p1", sAgentID),
-                                    Database.NewDBParameter("@p2", ticketid));
+                                var inList = DB.ExecuteDataset("SELECT subscriberid, [type] FROM htblticketsubscribers WHERE agentid = @p1 AND ticketid = @p2",
+                                    DB.NewDBParameter("@p1", sAgentID),
+                                    DB.NewDBParameter("@p2", ticketid));
                                 if (inList.Rows.Count > 0)
                                 {
                                     if (sType != "0" && inList.Rows[0]["type"].ToString() != sType)
                                     {
-                                        Database.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2",
-                                            Database.NewDBParameter("@p1", sType),
-                                            Database.NewDBParameter("@p2", inList.Rows[0]["subscriberid"]));
+                                        DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2",
+                                            DB.NewDBParameter("@p1", sType),
+                                            DB.NewDBParameter("@p2", inList.Rows[0]["subscriberid"]));
 
                                         var ht = new Dictionary<HistoryItem, object>() {
                                             { HistoryItem.AgentID, User.Current().AgentID },
@@ -199,10 +192,10 @@ namespace GARTATRO.WS
                                 {
                                     if (sType != "0")
                                     {
-                                        Database.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)",
-                                            Database.NewDBParameter("@p1", ticketid),
-                                            Database.NewDBParameter("@p2", sAgentID),
-                                            Database.NewDBParameter("@p3", sType));
+                                        DB.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)",
+                                            DB.NewDBParameter("@p1", ticketid),
+                                            DB.NewDBParameter("@p2", sAgentID),
+                                            DB.NewDBParameter("@p3", sType));
 
                                         var ht = new Dictionary<HistoryItem, object> { 
                                             { HistoryItem.Type, sType }, 
@@ -220,7 +213,7 @@ namespace GARTATRO.WS
                         {
                             if (!newSubscribers.Contains(s))
                             {
-                                Database.ExecuteDataset("DELETE FROM htblticketsubscribers WHERE agentid = @p1 AND ticketid = @p2", Database.NewDBParameter("@p1", s), Database.NewDBParameter("@p2", ticketid));
+                                DB.ExecuteDataset("DELETE FROM htblticketsubscribers WHERE agentid = @p1 AND ticketid = @p2", DB.NewDBParameter("@p1", s), DB.NewDBParameter("@p2", ticketid));
                                 var ht = new Dictionary<HistoryItem, object>() { { HistoryItem.AgentID, User.Current().AgentID }, { HistoryItem.Status, 1 }, { HistoryItem.AgentID2, s } };
                                 HistoryController.InsertHistory(HistoryType.Subscriberremoved, ticketid, ht);
                                 deletenotification = true;
@@ -234,14 +227,14 @@ namespace GARTATRO.WS
                 var fields = context.Request["customfields"].Split(new char[] { '|' });
 
 
-                foreach (DataRow cfa in Database.ExecuteDataset(@"SELECT fieldid, data FROM htblticketcustomfield WHERE htblticketcustomfield.ticketid = @p1", Database.NewDBParameter("@p1", ticketid)).Rows)
+                foreach (DataRow cfa in DB.ExecuteDataset(@"SELECT fieldid, data FROM htblticketcustomfield WHERE htblticketcustomfield.ticketid = @p1", DB.NewDBParameter("@p1", ticketid)).Rows)
                 {
                     if (!fields.Contains(cfa["fieldid"].ToString()))
                     {
-                        var ticketTypes = Database.ExecuteDataset("SELECT tickettypeid FROM htblticket where ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
-                        if (Database.ExecuteDataset("SELECT * FROM htbltickettypecustomfield WHERE tickettypeid = @p1 AND fieldid = @p2", Database.NewDBParameter("@p1", ticketTypes.Rows[0]["tickettypeid"]), Database.NewDBParameter("@p2", cfa["fieldid"])).Rows.Count > 0)
+                        var ticketTypes = DB.ExecuteDataset("SELECT tickettypeid FROM htblticket where ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
+                        if (DB.ExecuteDataset("SELECT * FROM htbltickettypecustomfield WHERE tickettypeid = @p1 AND fieldid = @p2", DB.NewDBParameter("@p1", ticketTypes.Rows[0]["tickettypeid"]), DB.NewDBParameter("@p2", cfa["fieldid"])).Rows.Count > 0)
                         {
-                            Database.ExecuteNonQuery("DELETE FROM htblticketcustomfield where ticketid = @p1 and fieldid = @p2", Database.NewDBParameter("@p1", ticketid), Database.NewDBParameter("@p2", cfa["fieldid"]));
+                            DB.ExecuteNonQuery("DELETE FROM htblticketcustomfield where ticketid = @p1 and fieldid = @p2", DB.NewDBParameter("@p1", ticketid), DB.NewDBParameter("@p2", cfa["fieldid"]));
                             var ht = new Dictionary<HistoryItem, object>() {
                                 { HistoryItem.Action, cfa["data"] },
                                 { HistoryItem.Status, 1 },
@@ -258,30 +251,30 @@ namespace GARTATRO.WS
                     {
                         string cfdata = context.Request["c_" + fieldid] ?? "";
 
-                        DataRow cf = Database.ExecuteDataset("SELECT * FROM htblcustomfields WHERE fieldid = @fieldid", Database.NewDBParameter("@fieldid", fieldid)).Rows[0];
-                        var olds = Database.ExecuteDataset(@"SELECT * FROM htblticketcustomfield
+                        DataRow cf = DB.ExecuteDataset("SELECT * FROM htblcustomfields WHERE fieldid = @fieldid", DB.NewDBParameter("@fieldid", fieldid)).Rows[0];
+                        var olds = DB.ExecuteDataset(@"SELECT * FROM htblticketcustomfield
                                                 WHERE htblticketcustomfield.ticketid = @p1 AND htblticketcustomfield.fieldid = @p2",
-                            Database.NewDBParameter("@p1", ticketid),
-                            Database.NewDBParameter("@p2", fieldid));
+                            DB.NewDBParameter("@p1", ticketid),
+                            DB.NewDBParameter("@p2", fieldid));
 
                         int fieldType = (int)cf["type"];
                         switch (fieldType)
                         {
-                            case (int)FieldTypes.DateTime:
+                            case (int)CustomFieldType.Date:
                                 cfdata = General.GetSaveDate(cfdata, false).ToString();
                                 break;
-                            case (int)FieldTypes.DateTimeLocalTime:
+                            case (int)CustomFieldType.DateTime:
                                 cfdata = General.GetSaveDate(cfdata, true).ToString();
                                 break;
 
                         }
 
-                        int ttypeid = (int)Database.ExecuteScalar("SELECT tickettypeid FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
+                        int ttypeid = (int)DB.ExecuteScalar("SELECT tickettypeid FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
 
-                        object ttypeFieldID = Database.ExecuteScalar(@"select htbltickettypecustomfield.tickettypecustomfieldid from htbltickettypecustomfield
+                        object ttypeFieldID = DB.ExecuteScalar(@"select htbltickettypecustomfield.tickettypecustomfieldid from htbltickettypecustomfield
 			                            WHERE htbltickettypecustomfield.fieldid = @fieldid AND htbltickettypecustomfield.tickettypeid = @typeid",
-                            Database.NewDBParameter("@fieldid", fieldid),
-                            Database.NewDBParameter("@typeid", ttypeid)) ?? DBNull.Value;
+                            DB.NewDBParameter("@fieldid", fieldid),
+                            DB.NewDBParameter("@typeid", ttypeid)) ?? DBNull.Value;
 
                         if (olds.Rows.Count != 0)
                         {
@@ -289,10 +282,10 @@ namespace GARTATRO.WS
                             {
                                 if (!string.IsNullOrEmpty(cfdata))
                                 {
-                                    Database.ExecuteNonQuery("UPDATE htblticketcustomfield SET data = @data WHERE ticketid = @p1 AND fieldid = @p2",
-                                        Database.NewDBParameter("@p1", ticketid),
-                                        Database.NewDBParameter("@p2", fieldid),
-                                        Database.NewDBParameter("@data", cfdata)
+                                    DB.ExecuteNonQuery("UPDATE htblticketcustomfield SET data = @data WHERE ticketid = @p1 AND fieldid = @p2",
+                                        DB.NewDBParameter("@p1", ticketid),
+                                        DB.NewDBParameter("@p2", fieldid),
+                                        DB.NewDBParameter("@data", cfdata)
                                     );
                                     var ht = new Dictionary<HistoryItem, object> {
                                         { HistoryItem.Action, olds.Rows[0]["data"] },
@@ -304,9 +297,9 @@ namespace GARTATRO.WS
                                 }
                                 else
                                 {
-                                    Database.ExecuteNonQuery("DELETE FROM htblticketcustomfield where ticketid = @p1 and fieldid = @p2",
-                                    Database.NewDBParameter("@p1", ticketid),
-                                    Database.NewDBParameter("@p2", fieldid)
+                                    DB.ExecuteNonQuery("DELETE FROM htblticketcustomfield where ticketid = @p1 and fieldid = @p2",
+                                    DB.NewDBParameter("@p1", ticketid),
+                                    DB.NewDBParameter("@p2", fieldid)
                                     );
                                     var ht = new Dictionary<HistoryItem, object> {
                                         { HistoryItem.Action, olds.Rows[0]["data"] },
@@ -320,19 +313,19 @@ namespace GARTATRO.WS
                             {
                                 if (string.IsNullOrEmpty(olds.Rows[0]["data"].ToString()))
                                 {
-                                    Database.ExecuteNonQuery("DELETE FROM htblticketcustomfield where ticketid = @p1 and fieldid = @p2",
-                                        Database.NewDBParameter("@p1", ticketid),
-                                        Database.NewDBParameter("@p2", fieldid)
+                                    DB.ExecuteNonQuery("DELETE FROM htblticketcustomfield where ticketid = @p1 and fieldid = @p2",
+                                        DB.NewDBParameter("@p1", ticketid),
+                                        DB.NewDBParameter("@p2", fieldid)
                                     );
                                 }
                             }
 
                             if (ttypeFieldID != null && (olds.Rows[0]["tickettypefieldid"] == DBNull.Value || (int)olds.Rows[0]["tickettypefieldid"] != (int)ttypeFieldID))
                             {
-                                Database.ExecuteNonQuery(@"UPDATE htblticketcustomfield SET tickettypefieldid = @tickettypefieldid WHERE ticketid = @p1 AND fieldid = @p2",
-                                    Database.NewDBParameter("@p1", ticketid),
-                                    Database.NewDBParameter("@p2", fieldid),
-                                    Database.NewDBParameter("@tickettypefieldid", ttypeFieldID)
+                                DB.ExecuteNonQuery(@"UPDATE htblticketcustomfield SET tickettypefieldid = @tickettypefieldid WHERE ticketid = @p1 AND fieldid = @p2",
+                                    DB.NewDBParameter("@p1", ticketid),
+                                    DB.NewDBParameter("@p2", fieldid),
+                                    DB.NewDBParameter("@tickettypefieldid", ttypeFieldID)
                                 );
                             }
                         }
@@ -340,11 +333,11 @@ namespace GARTATRO.WS
                         {
                             if (!string.IsNullOrWhiteSpace(cfdata))
                             {
-                                Database.ExecuteNonQuery(@"INSERT INTO htblticketcustomfield(fieldid,ticketid,data,tickettypefieldid) VALUES(@fieldid,@tid,@data,@tickettypefieldid)",
-                            Database.NewDBParameter("@tid", ticketid),
-                            Database.NewDBParameter("@fieldid", fieldid),
-                            Database.NewDBParameter("@data", cfdata),
-                            Database.NewDBParameter("@tickettypefieldid", ttypeFieldID));
+                                DB.ExecuteNonQuery(@"INSERT INTO htblticketcustomfield(fieldid,ticketid,data,tickettypefieldid) VALUES(@fieldid,@tid,@data,@tickettypefieldid)",
+                            DB.NewDBParameter("@tid", ticketid),
+                            DB.NewDBParameter("@fieldid", fieldid),
+                            DB.NewDBParameter("@data", cfdata),
+                            DB.NewDBParameter("@tickettypefieldid", ttypeFieldID));
                                 var ht = new Dictionary<HistoryItem, object> {
                             { HistoryItem.Status, 1 },
                             { HistoryItem.FieldID, fieldid},
@@ -365,30 +358,30 @@ namespace GARTATRO.WS
                     {
                         string cfdata = context.Request["c_" + fieldid] ?? "";
 
-                        switch ((int)Database.ExecuteScalar(@"SELECT [type] FROM htblcustomfields
+                        switch ((int)DB.ExecuteScalar(@"SELECT [type] FROM htblcustomfields
                                             WHERE htblcustomfields.fieldid = @p1",
-                            Database.NewDBParameter("@p1", fieldid)))
+                            DB.NewDBParameter("@p1", fieldid)))
                         {
-                            case (int)FieldTypes.DateTime:
+                            case (int)CustomFieldType.Date:
                                 cfdata = General.GetSaveDate(cfdata, false).ToString();
                                 break;
-                            case (int)FieldTypes.DateTimeLocalTime:
+                            case (int)CustomFieldType.DateTime:
                                 cfdata = General.GetSaveDate(cfdata, true).ToString();
                                 break;
                         }
 
-                        var olds = Database.ExecuteDataset(@"SELECT htblticketcustomfield.fieldid, htblticketcustomfield.data FROM htblticketcustomfield 
+                        var olds = DB.ExecuteDataset(@"SELECT htblticketcustomfield.fieldid, htblticketcustomfield.data FROM htblticketcustomfield 
                                                 WHERE htblticketcustomfield.ticketid = @p1 AND htblticketcustomfield.fieldid = @p2",
-                            Database.NewDBParameter("@p1", ticketid),
-                            Database.NewDBParameter("@p2", fieldid));
+                            DB.NewDBParameter("@p1", ticketid),
+                            DB.NewDBParameter("@p2", fieldid));
                         if (olds.Rows.Count != 0)
                         {
                             if (olds.Rows[0]["data"].ToString() != cfdata)
                             {
-                                Database.ExecuteNonQuery("UPDATE htblticketcustomfield SET data = @data WHERE ticketid = @p1 AND fieldid = @p2",
-                                    Database.NewDBParameter("@p1", ticketid),
-                                    Database.NewDBParameter("@p2", fieldid),
-                                    Database.NewDBParameter("@data", cfdata));
+                                DB.ExecuteNonQuery("UPDATE htblticketcustomfield SET data = @data WHERE ticketid = @p1 AND fieldid = @p2",
+                                    DB.NewDBParameter("@p1", ticketid),
+                                    DB.NewDBParameter("@p2", fieldid),
+                                    DB.NewDBParameter("@data", cfdata));
                                 var ht = new Dictionary<HistoryItem, object> {
                             { HistoryItem.Action, olds.Rows[0]["data"] },
                             { HistoryItem.Status, 1 },
@@ -400,10 +393,10 @@ namespace GARTATRO.WS
                         }
                         else
                         {
-                            Database.ExecuteNonQuery(@"INSERT INTO htblticketcustomfield(fieldid,ticketid,data) VALUES(@fieldid,@tid,@data)",
-                                Database.NewDBParameter("@tid", ticketid),
-                                Database.NewDBParameter("@fieldid", fieldid),
-                                Database.NewDBParameter("@data", cfdata));
+                            DB.ExecuteNonQuery(@"INSERT INTO htblticketcustomfield(fieldid,ticketid,data) VALUES(@fieldid,@tid,@data)",
+                                DB.NewDBParameter("@tid", ticketid),
+                                DB.NewDBParameter("@fieldid", fieldid),
+                                DB.NewDBParameter("@data", cfdata));
                             if (cfdata != "")
                             {
                                 var ht = new Dictionary<HistoryItem, object> {
@@ -419,14 +412,14 @@ namespace GARTATRO.WS
 
                 foreach (var rcf in removedFields)
                 {
-                    DataTable getOldCustomFields = Database.ExecuteDataset("SELECT data FROM htblticketcustomfield WHERE fieldid = @fieldid AND ticketid=@ticketid", Database.NewDBParameter("@fieldid", rcf), Database.NewDBParameter("@ticketid", ticketid));
+                    DataTable getOldCustomFields = DB.ExecuteDataset("SELECT data FROM htblticketcustomfield WHERE fieldid = @fieldid AND ticketid=@ticketid", DB.NewDBParameter("@fieldid", rcf), DB.NewDBParameter("@ticketid", ticketid));
                     if (getOldCustomFields.Rows.Count > 0)
                     {
                         string oldDescr = getOldCustomFields.Rows[0][0].ToString();
 
-                        Database.ExecuteNonQuery("DELETE FROM htblticketcustomfield WHERE fieldid = @fieldid AND ticketid=@ticketid",
-                            Database.NewDBParameter("@fieldid", rcf),
-                            Database.NewDBParameter("@ticketid", ticketid)
+                        DB.ExecuteNonQuery("DELETE FROM htblticketcustomfield WHERE fieldid = @fieldid AND ticketid=@ticketid",
+                            DB.NewDBParameter("@fieldid", rcf),
+                            DB.NewDBParameter("@ticketid", ticketid)
                         );
 
                         var ht = new Dictionary<HistoryItem, object> {
@@ -448,11 +441,11 @@ namespace GARTATRO.WS
                 }
                 else if ((context.Request["removeticketsla"] ?? "") == "on")
                 {
-                    Database.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0 WHERE ticketid = @px",
-                        Database.NewDBParameter("@p1", DBNull.Value),
-                        Database.NewDBParameter("@p2", DBNull.Value),
-                        Database.NewDBParameter("@p3", ""),
-                        Database.NewDBParameter("@px", ticketid)
+                    DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0 WHERE ticketid = @px",
+                        DB.NewDBParameter("@p1", DBNull.Value),
+                        DB.NewDBParameter("@p2", DBNull.Value),
+                        DB.NewDBParameter("@p3", ""),
+                        DB.NewDBParameter("@px", ticketid)
                     );
                     var ht = new Dictionary<HistoryItem, object> {
                         { HistoryItem.AgentID, User.Current().AgentID },
@@ -465,22 +458,22 @@ namespace GARTATRO.WS
                     int sladay = int.Parse(context.Request["sladay"]);
                     int slahour = int.Parse(context.Request["slahour"]);
                     int slaminute = int.Parse(context.Request["slaminute"]);
-                    DataRow ticketdata = Database.ExecuteDataset(@"SELECT slainitial, slaresolved, resolvecalc, GETDATE() AS datenow from htblticket WHERE ticketid = @p1",
-                        Database.NewDBParameter("@p1", ticketid)
+                    DataRow ticketdata = DB.ExecuteDataset(@"SELECT slainitial, slaresolved, resolvecalc, GETDATE() AS datenow from htblticket WHERE ticketid = @p1",
+                        DB.NewDBParameter("@p1", ticketid)
                     ).Rows[0];
 
                     if (bool.Parse(ticketdata["resolvecalc"].ToString()))
                     {
-                        Database.ExecuteNonQuery(@"UPDATE htblticket SET slaresolved = @p1 WHERE ticketid = @p2",
-                            Database.NewDBParameter("@p1", ((DateTime)ticketdata["datenow"]).AddMinutes(slaminute + (slahour * 60) + (sladay * 24 * 60))),
-                            Database.NewDBParameter("@p2", ticketid)
+                        DB.ExecuteNonQuery(@"UPDATE htblticket SET slaresolved = @p1 WHERE ticketid = @p2",
+                            DB.NewDBParameter("@p1", ((DateTime)ticketdata["datenow"]).AddMinutes(slaminute + (slahour * 60) + (sladay * 24 * 60))),
+                            DB.NewDBParameter("@p2", ticketid)
                         );
                     }
                     else
                     {
-                        Database.ExecuteNonQuery(@"UPDATE htblticket SET slainitial = @p1 WHERE ticketid = @p2",
-                            Database.NewDBParameter("@p1", ((DateTime)ticketdata["datenow"]).AddMinutes(slaminute + (slahour * 60) + (sladay * 24 * 60))),
-                            Database.NewDBParameter("@p2", ticketid)
+                        DB.ExecuteNonQuery(@"UPDATE htblticket SET slainitial = @p1 WHERE ticketid = @p2",
+                            DB.NewDBParameter("@p1", ((DateTime)ticketdata["datenow"]).AddMinutes(slaminute + (slahour * 60) + (sladay * 24 * 60))),
+                            DB.NewDBParameter("@p2", ticketid)
                         );
                     }
 
@@ -499,18 +492,18 @@ namespace GARTATRO.WS
                     {
                         if (state == 1)
                         {
-                            DataTable emailmessageid = Database.ExecuteDataset(@"SELECT TOP 1 emailmessageid FROM htblnotes WHERE ticketid = @p1 AND emailmessageid IS NOT NULL ORDER BY date DESC", Database.NewDBParameter("@p1", ticketid));
+                            DataTable emailmessageid = DB.ExecuteDataset(@"SELECT TOP 1 emailmessageid FROM htblnotes WHERE ticketid = @p1 AND emailmessageid IS NOT NULL ORDER BY date DESC", DB.NewDBParameter("@p1", ticketid));
 
-                            Database.ExecuteNonQuery("INSERT htblnotes (ticketid, userid, note, notetype, servicechange, emailmessageid) VALUES (@p1, @p2, @p3, @p4, @p5, @p6)",
-                                Database.NewDBParameter("@p1", ticketid),
-                                Database.NewDBParameter("@p2", User.Current().UserID),
+                            DB.ExecuteNonQuery("INSERT htblnotes (ticketid, userid, note, notetype, servicechange, emailmessageid) VALUES (@p1, @p2, @p3, @p4, @p5, @p6)",
+                                DB.NewDBParameter("@p1", ticketid),
+                                DB.NewDBParameter("@p2", User.Current().UserID),
 
-                                Database.NewDBParameter("@p3", "<b>" + Translator.Do(Strings.UCaseFirst("Ticket closed"), Translator.TranslationEncoding.Html) + "</b>"),
-                                Database.NewDBParameter("@p4", 2),
-                                Database.NewDBParameter("@p5", 1),
-                                Database.NewDBParameter("@p6", emailmessageid.Rows.Count > 0 ? emailmessageid.Rows[0][0] : ""));
+                                DB.NewDBParameter("@p3", "<b>" + Translator.Do(Strings.UCaseFirst("Ticket closed"), Translator.TranslationEncoding.Html) + "</b>"),
+                                DB.NewDBParameter("@p4", 2),
+                                DB.NewDBParameter("@p5", 1),
+                                DB.NewDBParameter("@p6", emailmessageid.Rows.Count > 0 ? emailmessageid.Rows[0][0] : ""));
 
-                            Database.ExecuteNonQuery("DELETE FROM htblnotificationschecked WHERE histid IN (SELECT histid FROM htblhistory WHERE ticketid = @tid)", Database.NewDBParameter("@tid", ticketid));
+                            DB.ExecuteNonQuery("DELETE FROM htblnotificationschecked WHERE histid IN (SELECT histid FROM htblhistory WHERE ticketid = @tid)", DB.NewDBParameter("@tid", ticketid));
                         }
                         var ht = new Dictionary<HistoryItem, object> {
                 { HistoryItem.Status, 0 }
@@ -529,7 +522,7 @@ namespace GARTATRO.WS
                 }
                 else
                 {
-                    statustoset = (int)Database.ExecuteScalar("SELECT ticketstateid FROM htblticketstates WHERE [default]=1");
+                    statustoset = (int)DB.ExecuteScalar("SELECT ticketstateid FROM htblticketstates WHERE [default]=1");
                 }
 
                 result.ReturnValues.Add("ticketstatus", statustoset);

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -127,7 +127,7 @@ namespace GARTATRO.WS
                     ((Dictionary<int, Dictionary<int, UserStamp>>)context.Application["addingnotes"])[tid].Remove(i);
                 }
 
-                DataTable dstable = Database.ExecuteDataset("SELECT  htblticket.ticketid, htblticket.ticketstateid, htblticket.sourceid, htblticket.priority, htblticket.fromuserid, htblticket.tickettypeid, \n                                                        htblticket.date, htblagents.userid AS agentuserid, htblticket.ispersonal, htblticket.updated, htblticket.subject, htblusers.userdomain AS fromuserdomain, htblusers.username AS fromusername,\n                                                        htblticket.agentid, htblusers.department, htblusers.company, GETDATE() AS datenow, CASE WHEN htblticket.resolvecalc = 0 THEN htblticket.slainitial - GETDATE() \n                                                        ELSE htblticket.slaresolved - GETDATE() END AS slatime, htblticket.resolvecalc AS slatype, htblticket.slaname, CASE WHEN htblticket.flaggeddate = '1900-01-01 00:00:00.000' THEN '' ELSE DATEDIFF(day,GETDATE(),htblticket.flaggeddate) END AS fld, htblticket.flagged,\n                                                        CASE WHEN htblticket.flaggeddate = '1900-01-01 00:00:00.000' THEN 'blue' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 3 THEN 'red' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 8 THEN 'orange' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 31 THEN 'yellow' ELSE 'purple' END AS flagcolor\n                                                        FROM htblticket LEFT JOIN htblusers ON htblusers.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid\n                                                        WHERE (htblticket.ticketid = @p1)", true, Database.NewDBParameter("@p1", tid));
+                DataTable dstable = DB.ExecuteDataset("SELECT  htblticket.ticketid, htblticket.ticketstateid, htblticket.sourceid, htblticket.priority, htblticket.fromuserid, htblticket.tickettypeid, \n                                                        htblticket.date, htblagents.userid AS agentuserid, htblticket.ispersonal, htblticket.updated, htblticket.subject, htblusers.userdomain AS fromuserdomain, htblusers.username AS fromusername,\n                                                        htblticket.agentid, htblusers.department, htblusers.company, GETDATE() AS datenow, CASE WHEN htblticket.resolvecalc = 0 THEN htblticket.slainitial - GETDATE() \n                                                        ELSE htblticket.slaresolved - GETDATE() END AS slatime, htblticket.resolvecalc AS slatype, htblticket.slaname, CASE WHEN htblticket.flaggeddate = '1900-01-01 00:00:00.000' THEN '' ELSE DATEDIFF(day,GETDATE(),htblticket.flaggeddate) END AS fld, htblticket.flagged,\n                                                        CASE WHEN htblticket.flaggeddate = '1900-01-01 00:00:00.000' THEN 'blue' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 3 THEN 'red' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 8 THEN 'orange' WHEN DATEDIFF(day,GETDATE(),htblticket.flaggeddate) < 31 THEN 'yellow' ELSE 'purple' END AS flagcolor\n                                                        FROM htblticket LEFT JOIN htblusers ON htblusers.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid\n                                                        WHERE (htblticket.ticketid = @p1)", true, DB.NewDBParameter("@p1", tid));
 
                 if (dstable.Rows[0]["agentid"].ToString() != "")
                 {
@@ -143,9 +143,9 @@ namespace GARTATRO.WS
                     { js.AddCCClient = true; }
                 }
 
-                if (Database.ExecuteDataset("SELECT oldid FROM htbloldticketdata WHERE ticketid = @p1", true, Database.NewDBParameter("@p1", tid)).Rows.Count > 0)
+                if (DB.ExecuteDataset("SELECT oldid FROM htbloldticketdata WHERE ticketid = @p1", true, DB.NewDBParameter("@p1", tid)).Rows.Count > 0)
                 {
-                    DataTable dtable = Database.ExecuteDataset("SELECT note, noteid FROM htblnotes WHERE notetype = 3 AND ticketid = @p1", true, Database.NewDBParameter("@p1", tid));
+                    DataTable dtable = DB.ExecuteDataset("SELECT note, noteid FROM htblnotes WHERE notetype = 3 AND ticketid = @p1", true, DB.NewDBParameter("@p1", tid));
 
                     js.Subject = HttpUtility.HtmlEncode(dstable.Rows[0]["subject"].ToString());
                     string note = dtable.Rows[0]["note"].ToString();
@@ -164,7 +164,7 @@ namespace GARTATRO.WS
 
                         try
                         {
-                            uid = Database.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, Database.NewDBParameter("@p1", note.Substring(pos + 9, end - pos - 9)), Database.NewDBParameter("@p2", dtable.Rows[0]["noteid"])).Rows[0][0].ToString();
+                            uid = DB.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, DB.NewDBParameter("@p1", note.Substring(pos + 9, end - pos - 9)), DB.NewDBParameter("@p2", dtable.Rows[0]["noteid"])).Rows[0][0].ToString();
                         }
                         catch
                         {
@@ -180,9 +180,9 @@ namespace GARTATRO.WS
 
                     //Render calendar events
 
-                    DataTable calendartable = Database.ExecuteDataset(@"SELECT DISTINCT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblfiles.bithash, htblattachements.mediatype FROM htblnotes
+                    DataTable calendartable = DB.ExecuteDataset(@"SELECT DISTINCT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblfiles.bithash, htblattachements.mediatype FROM htblnotes
                                                     INNER JOIN htblattachements ON htblnotes.noteid = htblattachements.noteid INNER JOIN htblfiles ON htblattachements.fileid = htblfiles.fileid
-                                                    WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid = @nid AND htblattachements.filename LIKE '%.ics'", true, Database.NewDBParameter("@tid", tid), Database.NewDBParameter("@nid", dtable.Rows[0]["noteid"]));
+                                                    WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid = @nid AND htblattachements.filename LIKE '%.ics'", true, DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@nid", dtable.Rows[0]["noteid"]));
                     if (calendartable.Rows.Count != 0)
                     {
                         calendartable = calendartable.AsEnumerable().GroupBy(r => r.Field<String>("bithash")).Select(g => g.First()).CopyToDataTable();
@@ -233,8 +233,8 @@ namespace GARTATRO.WS
 
                 if (js.TimeWorked == 1)
                 {
-                    DataTable dsnotestime = Database.ExecuteDataset(@"SELECT noteid, timeworked, timeworkeddate, htblusers.name FROM htblnotes INNER JOIN htblusers ON htblusers.userid = htblnotes.timeworkeduserid
-                                                            WHERE ticketid = @p1 AND timeworked IS NOT NULL AND timeworked <> ''", true, Database.NewDBParameter("@p1", tid));
+                    DataTable dsnotestime = DB.ExecuteDataset(@"SELECT noteid, timeworked, timeworkeddate, htblusers.name FROM htblnotes INNER JOIN htblusers ON htblusers.userid = htblnotes.timeworkeduserid
+                                                            WHERE ticketid = @p1 AND timeworked IS NOT NULL AND timeworked <> ''", true, DB.NewDBParameter("@p1", tid));
 
                     double totalMin = 0;
                     foreach (DataRow dr in dsnotestime.Rows)
@@ -277,10 +277,10 @@ namespace GARTATRO.WS
 
                 }
 
-                DataTable dscclist = Database.ExecuteDataset(@"SELECT DISTINCT htblusers.name, htblusers.username, htblusers.userdomain, htblusers.email, htblusers.userid, htblusers.address,
+                DataTable dscclist = DB.ExecuteDataset(@"SELECT DISTINCT htblusers.name, htblusers.username, htblusers.userdomain, htblusers.email, htblusers.userid, htblusers.address,
                                                         htblusers.company, htblusers.telephone, htblusers.mobile, htblusers.department FROM htblticketuserrelation 
                                                         JOIN htblusers ON htblticketuserrelation.userid = htblusers.userid
-                                                        WHERE (htblticketuserrelation.type = 1) AND (htblticketuserrelation.ticketid = @p1) AND htblusers.userid <> @userid", true, Database.NewDBParameter("@p1", tid), Database.NewDBParameter("@userid", dstable.Rows[0]["fromuserid"]));
+                                                        WHERE (htblticketuserrelation.type = 1) AND (htblticketuserrelation.ticketid = @p1) AND htblusers.userid <> @userid", true, DB.NewDBParameter("@p1", tid), DB.NewDBParameter("@userid", dstable.Rows[0]["fromuserid"]));
                 foreach (DataRow dr in dscclist.Rows)
                 {
                     js.CCusers.Add(new string[] { dr["userid"].ToString(), HttpUtility.HtmlEncode(dr["name"].ToString()), HttpUtility.HtmlEncode(dr["username"].ToString()), HttpUtility.HtmlEncode(dr["userdomain"].ToString()), HttpUtility.HtmlEncode(dr["email"].ToString()), HttpUtility.HtmlEncode(dr["address"].ToString()), HttpUtility.HtmlEncode(dr["company"].ToString()), HttpUtility.HtmlEncode(dr["department"].ToString()), HttpUtility.HtmlEncode(dr["telephone"].ToString()), HttpUtility.HtmlEncode(dr["mobile"].ToString()), GetUserImageVersion(dr["userid"].ToString(), dr["userdomain"].ToString(), dr["username"].ToString()) });
@@ -298,7 +298,7 @@ namespace GARTATRO.WS
 
                 string sqlshowall = showagentnotes || User.Current().IsAgent() ? "" : "AND htblnotes.notetype <> 2 ";
 
-                DataTable dtnotes = Database.ExecuteDataset(@"SELECT htblnotes.ticketid, htblnotes.noteid, htblnotes.userid, htblnotes.note, htblnotes.date, htblagents.agentid,
+                DataTable dtnotes = DB.ExecuteDataset(@"SELECT htblnotes.ticketid, htblnotes.noteid, htblnotes.userid, htblnotes.note, htblnotes.date, htblagents.agentid,
                                                 htblnotes.notetype, htblusers.email, htblusers.img, htblusers.name, htblusers.upn, htblusers.username, htblusers.userdomain,
                                                 COALESCE(htblusers.name,COALESCE(htblusers.email, htblusers.userdomain +'\\'+ htblusers.username)) as Displayname, htblusers.description
                                                 FROM htblnotes 
@@ -311,7 +311,7 @@ namespace GARTATRO.WS
                                                 or htblticket.agentid = @CurrentAgentID 
                                                 or htblticket.ticketid in (select ticketid from htblticketsubscribers where agentid=@CurrentAgentID)
                                                 or htblticketteam.teamid in (select teamid from htblagentteam where agentid=@CurrentAgentID)
-                                                or @showall = 1) " + sqlshowall + " ORDER BY htblnotes.date ASC", true, Database.NewDBParameter("@tid", tid), Database.NewDBParameter("@CurrentAgentID", User.Current().AgentID), Database.NewDBParameter("@lastnoteid", lastnoteid), Database.NewDBParameter("@showall", User.Current().IsAgent() && User.Current().IsInRole(Enums.Permission.AccessAllTickets)));
+                                                or @showall = 1) " + sqlshowall + " ORDER BY htblnotes.date ASC", true, DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@CurrentAgentID", User.Current().AgentID), DB.NewDBParameter("@lastnoteid", lastnoteid), DB.NewDBParameter("@showall", User.Current().IsAgent() && User.Current().IsInRole(Enums.Permission.AccessAllTickets)));
 
                 dtnotes.Columns.Add("mayedit");
                 dtnotes.Columns.Add("dtype", typeof(string));
@@ -336,7 +336,7 @@ namespace GARTATRO.WS
 
                         try
                         {
-                            uid = Database.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, Database.NewDBParameter("@p1", note.Substring(pos + 9, end - pos - 9)), Database.NewDBParameter("@p2", dr["noteid"])).Rows[0][0].ToString();
+                            uid = DB.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, DB.NewDBParameter("@p1", note.Substring(pos + 9, end - pos - 9)), DB.NewDBParameter("@p2", dr["noteid"])).Rows[0][0].ToString();
                         }
                         catch
                         {
@@ -349,8 +349,8 @@ namespace GARTATRO.WS
 
                     newnote += note.Substring(st, note.Length - st);
 
-                    DataTable lastedithtml = Database.ExecuteDataset(@"SELECT TOP 1 htblusers.name, htblhistory.date FROM htblusers INNER JOIN htblhistory ON htblhistory.userid = htblusers.userid 
-                                                                WHERE htblhistory.typeid = 22 AND htblhistory.noteid = @p1 ORDER BY htblhistory.date desc", true, Database.NewDBParameter("@p1", dr["noteid"]));
+                    DataTable lastedithtml = DB.ExecuteDataset(@"SELECT TOP 1 htblusers.name, htblhistory.date FROM htblusers INNER JOIN htblhistory ON htblhistory.userid = htblusers.userid 
+                                                                WHERE htblhistory.typeid = 22 AND htblhistory.noteid = @p1 ORDER BY htblhistory.date desc", true, DB.NewDBParameter("@p1", dr["noteid"]));
 
                     string editHtml = "";
                     if (lastedithtml.Rows.Count > 0)
@@ -370,9 +370,9 @@ namespace GARTATRO.WS
                     else
                     { dr["mayedit"] = "0"; }
 
-                    DataTable calendartable = Database.ExecuteDataset(@"SELECT DISTINCT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblfiles.bithash, htblattachements.mediatype FROM htblnotes
+                    DataTable calendartable = DB.ExecuteDataset(@"SELECT DISTINCT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblfiles.bithash, htblattachements.mediatype FROM htblnotes
                                                     INNER JOIN htblattachements ON htblnotes.noteid = htblattachements.noteid INNER JOIN htblfiles ON htblattachements.fileid = htblfiles.fileid
-                                                    WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid = @nid AND htblattachements.filename LIKE '%.ics'", true, Database.NewDBParameter("@tid", tid), Database.NewDBParameter("@nid", dr["noteid"]));
+                                                    WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid = @nid AND htblattachements.filename LIKE '%.ics'", true, DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@nid", dr["noteid"]));
                     if (calendartable.Rows.Count != 0)
                     {
                         calendartable = calendartable.AsEnumerable().GroupBy(r => r.Field<String>("bithash")).Select(g => g.First()).CopyToDataTable();
@@ -413,13 +413,13 @@ namespace GARTATRO.WS
                     dr["calendar"] = calendarHtml;
                 }
 
-                DataTable dtfiles = Database.ExecuteDataset(@"SELECT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblattachements.attachmentid, htblattachements.deleted, 
+                DataTable dtfiles = DB.ExecuteDataset(@"SELECT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblattachements.attachmentid, htblattachements.deleted, 
                                                 htblfiles.bithash, htblnotes.noteid, htblattachements.mediatype FROM htblnotes 
                                                 INNER JOIN htblattachements ON htblnotes.noteid = htblattachements.noteid INNER JOIN htblfiles ON htblattachements.fileid = htblfiles.fileid
                                                 WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid > @lastnoteid AND htblfiles.fileid NOT IN (SELECT fileid FROM htblfooterattachements) 
                                                 AND htblattachements.deleted = 0 " + (hasEditRights ? "" :
                     "AND (htblnotes.notetype = 1 OR htblnotes.notetype = 3 OR htblnotes.userid = @userid) ")
-                    + "ORDER BY htblnotes.date DESC", true, Database.NewDBParameter("@tid", tid), Database.NewDBParameter("@lastnoteid", lastnoteid), Database.NewDBParameter("@userid", User.Current().UserID));
+                    + "ORDER BY htblnotes.date DESC", true, DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@lastnoteid", lastnoteid), DB.NewDBParameter("@userid", User.Current().UserID));
 
                 foreach (DataRow dr in dtfiles.Rows)
                 {
@@ -427,14 +427,14 @@ namespace GARTATRO.WS
                         dr["filename"] = dr["filename"] + "." + General.GetDefaultExtension(dr["mediatype"].ToString());
                 }
 
-                DataTable dstableschedule = Database.ExecuteDataset(@"SELECT htblusers.name,htblusers.username, htblusers.userdomain,htblschedule.createdby, htblagents.userid, htblschedule.description, htblschedule.title, 
+                DataTable dstableschedule = DB.ExecuteDataset(@"SELECT htblusers.name,htblusers.username, htblusers.userdomain,htblschedule.createdby, htblagents.userid, htblschedule.description, htblschedule.title, 
                                                 htblschedule.date, htblschedule.scheduleid, htblschedulerepeat.ends, htblschedulerepeat.occurrences, htblschedulerepeat.enddate AS enddate2, 
                                                 htblschedule.allday, htblschedulerepeat.repeatid, htblschedulerepeat.amount, htblschedulerepeat.repeattype, htblschedulerepeat.weekdays, 
                                                 htblschedulerepeat.dayofmonth, htblschedulerepeat.day, htblschedule.enddate FROM htblschedule 
                                                 LEFT OUTER JOIN htblagents on htblagents.agentid=htblschedule.createdby
                                                 LEFT OUTER JOIN htblusers on htblagents.userid=htblusers.userid
                                                 LEFT OUTER JOIN htblschedulerepeat ON htblschedulerepeat.scheduleid = htblschedule.scheduleid
-                                                WHERE     (ticketid = @tid) AND htblschedule.scheduleid > @lastscheduleid AND htblschedule.deleted <> 1", true, Database.NewDBParameter("@tid", tid), Database.NewDBParameter("@lastscheduleid", lastscheduleid));
+                                                WHERE     (ticketid = @tid) AND htblschedule.scheduleid > @lastscheduleid AND htblschedule.deleted <> 1", true, DB.NewDBParameter("@tid", tid), DB.NewDBParameter("@lastscheduleid", lastscheduleid));
                 for (int i = dstableschedule.Rows.Count - 1; i >= 0; i--)
                 {
                     DataRow dr = dstableschedule.Rows[i];
@@ -455,27 +455,27 @@ namespace GARTATRO.WS
                 }
                 foreach (DataRow s in dstableschedule.Rows)
                 {
-                    GARTATRO.Models.Event tevent = Controllers.EventController.GetCachedEvent((int)s["scheduleid"]);
+                    LS.Models.Event tevent = Controllers.EventController.GetCachedEvent((int)s["scheduleid"]);
                     js.Lastschedules.Add(new string[] { tevent.EventID.ToString(), tevent.Title, tevent.Start.ToString(User.Current().ShortDateTimeFormat), tevent.End.ToString(User.Current().ShortDateTimeFormat), tevent.Description, tevent.Creator.Client.Name, Controllers.EventController.IsEventEditable(tevent).ToString(), tevent.IsRepeating.ToString(), tevent.EndType.ToString(), tevent.Occurences.ToString(), tevent.IsRepeating ? tevent.GetRepeatSummary() : "" });
                 }
 
                 js.LastUpdate = (DateTime)dstable.Rows[0]["updated"];
 
-                DataTable dtdeletedatts = Database.ExecuteDataset("Select attachmentid from htblattachements where deleted = 1 and noteid in (SELECT noteid from htblnotes where ticketid = @ticketid)", true, Database.NewDBParameter("@ticketid", tid));
+                DataTable dtdeletedatts = DB.ExecuteDataset("Select attachmentid from htblattachements where deleted = 1 and noteid in (SELECT noteid from htblnotes where ticketid = @ticketid)", true, DB.NewDBParameter("@ticketid", tid));
                 foreach (DataRow attDr in dtdeletedatts.Rows)
                 {
                     js.DeletedAttachments.Add(new string[] { attDr["attachmentid"].ToString() });
                 }
 
-                DataTable dtstatus = Database.ExecuteDataset("SELECT status FROM htblhistory WHERE status <> 1 AND ticketid = @p1 ORDER BY status DESC", true, Database.NewDBParameter("@p1", tid));
+                DataTable dtstatus = DB.ExecuteDataset("SELECT status FROM htblhistory WHERE status <> 1 AND ticketid = @p1 ORDER BY status DESC", true, DB.NewDBParameter("@p1", tid));
                 if (dtstatus.Rows.Count == 0)
                     js.Status = 1;
                 else
                     js.Status = int.Parse(dtstatus.Rows[0]["status"].ToString());
 
-                DataRow ticketRow = Database.ExecuteDataset(@"SELECT htblusers.username, htblusers.userdomain, htblusers.name name, htblticket.ticketstateid, htblticket.tickettypeid, htblticketteam.teamid, htblticket.priority
+                DataRow ticketRow = DB.ExecuteDataset(@"SELECT htblusers.username, htblusers.userdomain, htblusers.name name, htblticket.ticketstateid, htblticket.tickettypeid, htblticketteam.teamid, htblticket.priority
                                             FROM htblticket LEFT OUTER JOIN htblagents ON htblticket.agentid = htblagents.agentid LEFT OUTER JOIN htblusers ON htblagents.userid = htblusers.userid 
-                                            LEFT OUTER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1", true, Database.NewDBParameter("@p1", tid)).Rows[0];
+                                            LEFT OUTER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.ticketid = @p1", true, DB.NewDBParameter("@p1", tid)).Rows[0];
 
                 string tickettype = "";
                 string ticketicon = "";
@@ -532,8 +532,8 @@ namespace GARTATRO.WS
                 js.TicketData = new string[] { HttpUtility.HtmlEncode(ticketRow["name"].ToString()), HttpUtility.HtmlEncode(ticketRow["username"].ToString()), HttpUtility.HtmlEncode(ticketRow["userdomain"].ToString()), HttpUtility.HtmlEncode(ticketstate), GetStateStyle(ticketRow["ticketstateid"].ToString()), ticketRow["ticketstateid"].ToString(), HttpUtility.HtmlEncode(tickettype), ticketicon, HttpUtility.HtmlEncode(team), teamcolor, HttpUtility.HtmlEncode(prioritycolor), HttpUtility.HtmlEncode(priorityname) };
 
 
-                DataTable dsnotes = Database.ExecuteDataset(@"SELECT htblnotes.noteid, htblnotes.note, htblnotes.userid FROM htblnotes INNER JOIN htblhistory ON htblhistory.noteid = htblnotes.noteid 
-                                                        WHERE htblnotes.ticketid = @p1 AND htblhistory.typeid = 22 AND htblnotes.noteid <= @lastnoteid AND htblhistory.date > DATEADD(second, -15, GETDATE())", true, Database.NewDBParameter("@lastnoteid", lastnoteid), Database.NewDBParameter("@p1", tid));
+                DataTable dsnotes = DB.ExecuteDataset(@"SELECT htblnotes.noteid, htblnotes.note, htblnotes.userid FROM htblnotes INNER JOIN htblhistory ON htblhistory.noteid = htblnotes.noteid 
+                                                        WHERE htblnotes.ticketid = @p1 AND htblhistory.typeid = 22 AND htblnotes.noteid <= @lastnoteid AND htblhistory.date > DATEADD(second, -15, GETDATE())", true, DB.NewDBParameter("@lastnoteid", lastnoteid), DB.NewDBParameter("@p1", tid));
 
                 List<string> editNoteIds = new List<string>();
                 foreach (DataRow n in dsnotes.Rows)
@@ -556,7 +556,7 @@ namespace GARTATRO.WS
 
                             try
                             {
-                                uid = Database.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, Database.NewDBParameter("@p1", note.Substring(pos + 9, end - pos - 9)), Database.NewDBParameter("@p2", n["noteid"])).Rows[0][0].ToString();
+                                uid = DB.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, DB.NewDBParameter("@p1", note.Substring(pos + 9, end - pos - 9)), DB.NewDBParameter("@p2", n["noteid"])).Rows[0][0].ToString();
                             }
                             catch
                             {
@@ -569,10 +569,10 @@ namespace GARTATRO.WS
 
                         newnote += note.Substring(st, note.Length - st);
 
-                        DataTable lasteditdt = Database.ExecuteDataset(@"SELECT TOP 1 htblusers.name, htblhistory.date
+                        DataTable lasteditdt = DB.ExecuteDataset(@"SELECT TOP 1 htblusers.name, htblhistory.date
                                                                 FROM htblusers INNER JOIN htblhistory ON htblhistory.userid = htblusers.userid  
                                                                 WHERE htblhistory.typeid = 22 AND htblhistory.noteid = @p1 
-                                                                ORDER BY htblhistory.date desc", true, Database.NewDBParameter("@p1", n["noteid"]));
+                                                                ORDER BY htblhistory.date desc", true, DB.NewDBParameter("@p1", n["noteid"]));
 
                         string lastedithtml = "";
                         if (lasteditdt.Rows.Count > 0)
@@ -590,7 +590,7 @@ namespace GARTATRO.WS
                     }
                 }
 
-                DataTable dsstatus = Database.ExecuteDataset("SELECT TOP 1 htblhistory.status, htblusers.name, htblhistory.date, htblusers.userdomain, htblusers.username FROM htblusers \n                                                        INNER JOIN htblhistory ON htblusers.userid = htblhistory.userid INNER JOIN htblticket ON htblhistory.ticketid = htblticket.ticketid \n                                                        WHERE htblticket.ticketid = @p1 ORDER BY htblhistory.date DESC", true, Database.NewDBParameter("@p1", tid));
+                DataTable dsstatus = DB.ExecuteDataset("SELECT TOP 1 htblhistory.status, htblusers.name, htblhistory.date, htblusers.userdomain, htblusers.username FROM htblusers \n                                                        INNER JOIN htblhistory ON htblusers.userid = htblhistory.userid INNER JOIN htblticket ON htblhistory.ticketid = htblticket.ticketid \n                                                        WHERE htblticket.ticketid = @p1 ORDER BY htblhistory.date DESC", true, DB.NewDBParameter("@p1", tid));
 
                 if (dsstatus.Rows.Count > 0)
                 {
@@ -631,9 +631,9 @@ namespace GARTATRO.WS
                 TimeSpan age = (DateTime)dstable.Rows[0]["date"] - DateTime.Now;
                 js.Age = age.ToString(@"d\d\ h\h\ m\m");
 
-                DataTable dtsubscribers = Database.ExecuteDataset(@"SELECT subscriberid, [type], htblusers.name,
+                DataTable dtsubscribers = DB.ExecuteDataset(@"SELECT subscriberid, [type], htblusers.name,
                                                         htblusers.username, htblusers.userdomain, htblagents.userid FROM htblticketsubscribers INNER JOIN htblagents ON htblagents.agentid = htblticketsubscribers.agentid INNER JOIN 
-                                                        htblusers ON htblusers.userid = htblagents.userid WHERE htblticketsubscribers.ticketid = @p1 ORDER BY name ASC", true, Database.NewDBParameter("@p1", tid));
+                                                        htblusers ON htblusers.userid = htblagents.userid WHERE htblticketsubscribers.ticketid = @p1 ORDER BY name ASC", true, DB.NewDBParameter("@p1", tid));
 
                 foreach (DataRow s in dtsubscribers.Rows)
                 {
@@ -645,7 +645,7 @@ namespace GARTATRO.WS
 
                 //Check for unsent notes
 
-                DataTable dsunsentnotes = Database.ExecuteDataset("SELECT DISTINCT noteid FROM htblhistory WHERE ticketid = @p1 AND status = 2 AND noteid IS NOT NULL AND (typeid = 11 OR typeid = 30 OR typeid = 12)", true, Database.NewDBParameter("@p1", tid));
+                DataTable dsunsentnotes = DB.ExecuteDataset("SELECT DISTINCT noteid FROM htblhistory WHERE ticketid = @p1 AND status = 2 AND noteid IS NOT NULL AND (typeid = 11 OR typeid = 30 OR typeid = 12)", true, DB.NewDBParameter("@p1", tid));
 
                 foreach (DataRow r in dsunsentnotes.Rows)
                 {
@@ -657,9 +657,9 @@ namespace GARTATRO.WS
                 int tickettypeid = int.Parse(dstable.Rows[0]["tickettypeid"].ToString());
                 js.Customfields.Add(RenderTicketCustomFields(tid, tickettypeid, true));
                 
-                DataTable dsLastEditOldData = Database.ExecuteDataset(@"SELECT TOP 1  htblusers.name, htbloldticketdata.changed
+                DataTable dsLastEditOldData = DB.ExecuteDataset(@"SELECT TOP 1  htblusers.name, htbloldticketdata.changed
                                                                     FROM htblusers INNER JOIN htbloldticketdata ON htbloldticketdata.userid = htblusers.userid 
-                                                                    WHERE htbloldticketdata.ticketid = @p1 ORDER BY htbloldticketdata.changed desc", true, Database.NewDBParameter("@p1", tid));
+                                                                    WHERE htbloldticketdata.ticketid = @p1 ORDER BY htbloldticketdata.changed desc", true, DB.NewDBParameter("@p1", tid));
 
 
                 if (dsLastEditOldData.Rows.Count > 0)
@@ -669,8 +669,8 @@ namespace GARTATRO.WS
                     js.DescriptionEdit = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Translator.Do("Last Edit By:", Translator.TranslationEncoding.Html) + " </b>" + lastEditOldDataUser + " " + Translator.Do("on", Translator.TranslationEncoding.Html) + " " + lastEditOldDataDate.ToString(User.Current().DateTimeFormat) + "</div>";
                 }
 
-                DataTable externalNotes = Database.ExecuteDataset(@"SELECT htblnotes.noteid, htblnotes.userid, htblagents.agentid FROM htblnotes LEFT JOIN 
-                                                            htblagents ON htblnotes.userid = htblagents.userid WHERE htblnotes.ticketid = @ticketid AND htblnotes.notetype = 1", new IDbDataParameter[] { Database.NewDBParameter("@ticketid", tid) });
+                DataTable externalNotes = DB.ExecuteDataset(@"SELECT htblnotes.noteid, htblnotes.userid, htblagents.agentid FROM htblnotes LEFT JOIN 
+                                                            htblagents ON htblnotes.userid = htblagents.userid WHERE htblnotes.ticketid = @ticketid AND htblnotes.notetype = 1", new IDbDataParameter[] { DB.NewDBParameter("@ticketid", tid) });
                 foreach (DataRow n in externalNotes.Rows)
                 {
                     if (n["userid"].ToString() != dstable.Rows[0]["fromuserid"].ToString() && n["agentid"].ToString() == "")
@@ -694,7 +694,7 @@ namespace GARTATRO.WS
 
                 if (!User.Current().IsAgent() && dstable.Rows[0]["fromuserid"].ToString() == User.Current().UserID.ToString())
                 {
-                    dsclient = Database.ExecuteDataset(@"SELECT ticketid, subject, ticketstateid, date FROM htblticket WHERE fromuserid = @p1 AND spam <> 1 ORDER by date DESC", true, Database.NewDBParameter("@p1", dstable.Rows[0]["fromuserid"]), Database.NewDBParameter("@p2", context.Request["tid"]));
+                    dsclient = DB.ExecuteDataset(@"SELECT ticketid, subject, ticketstateid, date FROM htblticket WHERE fromuserid = @p1 AND spam <> 1 ORDER by date DESC", true, DB.NewDBParameter("@p1", dstable.Rows[0]["fromuserid"]), DB.NewDBParameter("@p2", context.Request["tid"]));
                 }
                 else if (User.Current().IsAgent())
                 {
@@ -711,22 +711,22 @@ namespace GARTATRO.WS
                     parList = (List<IDbDataParameter>)getTeamLimitationResult[1];
                     sqlLimit = getTeamLimitationResult[0].ToString();
 
-                    parList.Add(Database.NewDBParameter("@agentid", agentid));
-                    parList.Add(Database.NewDBParameter("@userid", userid));
-                    parList.Add(Database.NewDBParameter("@p1", dstable.Rows[0]["fromuserid"]));
+                    parList.Add(DB.NewDBParameter("@agentid", agentid));
+                    parList.Add(DB.NewDBParameter("@userid", userid));
+                    parList.Add(DB.NewDBParameter("@p1", dstable.Rows[0]["fromuserid"]));
 
-                    dsclient = Database.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.ticketstateid, htblticket.date FROM htblticket LEFT OUTER JOIN
+                    dsclient = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.ticketstateid, htblticket.date FROM htblticket LEFT OUTER JOIN
                                                         htblticketteam ON htblticketteam.ticketid = htblticket.ticketid WHERE htblticket.fromuserid = @p1 AND htblticket.spam <> 1 " +
                                                     (User.Current().IsAgent() ? (limitedAccess ? sqlLimit : "") : "AND htblticket.fromuserid = @userid") + " ORDER by date DESC", true, parList.ToArray());
                 }
 
-                GARTATRO.Models.Client client = GARTATRO.Controllers.ClientController.GetCachedClient(int.Parse(dstable.Rows[0]["fromuserid"].ToString()));
+                LS.Models.Client client = LS.Controllers.ClientController.GetCachedClient(int.Parse(dstable.Rows[0]["fromuserid"].ToString()));
                 if (client != null)
                 {
                     js.ClientData = new string[] { dstable.Rows[0]["fromuserid"].ToString(), HttpUtility.HtmlEncode(client.Name ?? ""), HttpUtility.HtmlEncode(client.Username ?? ""), HttpUtility.HtmlEncode(client.Userdomain ?? ""), HttpUtility.HtmlEncode(client.Email ?? ""), HttpUtility.HtmlEncode(client.Address ?? ""), HttpUtility.HtmlEncode(client.Company ?? ""), HttpUtility.HtmlEncode(client.Department ?? ""), HttpUtility.HtmlEncode(client.Telephone ?? ""), HttpUtility.HtmlEncode(client.Mobile ?? ""), HttpUtility.HtmlEncode(client.Info ?? ""), dsclient.Rows.Count <= 0 ? "0" : dsclient.Rows.Count.ToString(), dsclient.Rows.Count <= 0 ? "" : ((DateTime)dsclient.Rows[dsclient.Rows.Count - 1]["date"]).ToString(User.Current().DateFormat + " HH:mm"), dsclient.Rows.Count <= 0 ? "" : ((DateTime)dsclient.Rows[0]["date"]).ToString(User.Current().DateFormat + " HH:mm"), General.GetThumbnail(1, 32, (int)dstable.Rows[0]["fromuserid"], client.Userdomain, client.Username, "", false) };
                 }
 
-                js.HistoryCount = (int)Database.ExecuteScalar("SELECT COUNT(histid) FROM htblhistory WHERE ticketid = @ticketid", Database.NewDBParameter("@ticketid", tid));
+                js.HistoryCount = (int)DB.ExecuteScalar("SELECT COUNT(histid) FROM htblhistory WHERE ticketid = @ticketid", DB.NewDBParameter("@ticketid", tid));
             }
 
             page.Response.Write(js.GetJson());

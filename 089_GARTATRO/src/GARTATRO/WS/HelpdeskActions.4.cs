@@ -4,23 +4,19 @@ using System.Web;
 using System.Linq;
 using System.Data.OleDb;
 using System.Data;
-using GARTATRO.WS.Exclude;
+using LS.WS.Exclude;
 using System.Web.Security;
 using System.Text.RegularExpressions;
 using System.Text;
 using System.Data.Common;
-using GARTATRO.Models;
-using GARTATRO.Enums;
-using GARTATRO.Jobs;
-using GARTATRO.Controllers;
-using GemBox.Spreadsheet;
-using GARTATRO.Exceptions;
+using LS.Models;
+using LS.Enums;
+using LS.Controllers;
+using LS.Exceptions;
 using HtmlAgilityPack;
 using System.Web.UI;
 using System.Globalization;
-using GARTATRO.ImportExport;
-using GARTATRO.Performance;
-namespace GARTATRO.WS
+namespace LS.WS
 {
 	/// <summary>
 	/// The helpdeskactions class contains all the webservice calls for the helpdesk.
@@ -378,7 +374,7 @@ namespace GARTATRO.WS
 									if (filterType == "1")
 									{
 										// only add tickettypes which are public (not agent type)
-										foreach (KeyValuePair<int, GARTATRO.Models.TicketType> tt in TicketTypeController.GetClonedCachedTicketTypes().Where(x => !x.Value.AgentType).ToList())
+										foreach (KeyValuePair<int, LS.Models.TicketType> tt in TicketTypeController.GetClonedCachedTicketTypes().Where(x => !x.Value.AgentType).ToList())
 										{
 											if (strF.ToString() != "")
 											{
@@ -392,7 +388,7 @@ namespace GARTATRO.WS
 									if (filterType == "0")
 									{
 										// only add public states
-										foreach (KeyValuePair<int, GARTATRO.Models.State> s in StateController.GetClonedCachedStates().Where(x => x.Value.IsPublic).ToList())
+										foreach (KeyValuePair<int, LS.Models.State> s in StateController.GetClonedCachedStates().Where(x => x.Value.IsPublic).ToList())
 										{
 											if (strF.ToString() != "")
 											{
@@ -455,7 +451,7 @@ namespace GARTATRO.WS
 							{
 								teamIds.Add(team.TeamID);
 								var catL = new List<string>();
-								catL.Add(Controllers.CacheController.GetItemFromCache(CacheItem.TeamAssignedCategories, TranslationAttribute.CategoryName, "" + team.TeamID, user));
+								catL.Add(string.Join(",", (team.TicketTypes ?? new Dictionary<int, LS.Models.TicketType>()).Keys));
 								foreach (var s in catL)
 								{
 									var cats = s.Split(',');

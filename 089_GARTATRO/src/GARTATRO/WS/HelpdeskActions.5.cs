@@ -14,7 +14,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Script.Serialization;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -22,9 +22,9 @@ namespace GARTATRO.WS
         #region Assign Tickets
         private static void AssignTickets()
         {
-            Dictionary<GARTATRO.Enums.HistoryItem, object> history;
+            Dictionary<LS.Enums.HistoryItem, object> history;
             int sub, agentid, sub2;
-            GARTATRO.WS.Exclude.JsReturnObject JsReturnValues = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject JsReturnValues = new LS.WS.Exclude.JsReturnObject();
             System.Web.UI.Page page = (System.Web.UI.Page)System.Web.HttpContext.Current.Handler;
             HttpContext req = HttpContext.Current; 
             try
@@ -54,7 +54,7 @@ namespace GARTATRO.WS
                 }
                 // The message lists every refused ticket, e.g. "#12, #15, " trimmed to "#12, #15".
                 if (!canPick)
-                    throw new GARTATRO.Exceptions.CustomException("You have no edit rights to ticket: " + pickError.ToString().TrimEnd(',', ' '), "");
+                    throw new LS.Exceptions.CustomException("You have no edit rights to ticket: " + pickError.ToString().TrimEnd(',', ' '), "");
 
                 // Each ticket is written on its own. If a later ticket fails, the earlier tickets
                 // keep their changes, because this method undoes nothing.
@@ -80,27 +80,27 @@ namespace GARTATRO.WS
                                                   DB.NewDBParameter("@p1", childHrml.Key),
                                                   DB.NewDBParameter("@p2", User.Current().AgentID),
                                                   DB.NewDBParameter("@p3", sub));
-                            history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                            history = new Dictionary<LS.Enums.HistoryItem, object>
                             {
-                                {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                                {GARTATRO.Enums.HistoryItem.Type, sub},
-                                {GARTATRO.Enums.HistoryItem.AgentID2, User.Current().AgentID},
+                                {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                                {LS.Enums.HistoryItem.Type, sub},
+                                {LS.Enums.HistoryItem.AgentID2, User.Current().AgentID},
                             };
-                            Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.SubscriberAdded, Int32.Parse(childHrml.Key), history, 0);
+                            Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.SubscriberAdded, Int32.Parse(childHrml.Key), history, 0);
                         }
                         else if (sub != (Int32)ds.Rows[0]["type"])
                         {
                             DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2",
                                                           DB.NewDBParameter("@p1", sub),
                                                           DB.NewDBParameter("@p2", ds.Rows[0]["subscriberid"]));
-                            history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                            history = new Dictionary<LS.Enums.HistoryItem, object>
                             {
-                                {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                                {GARTATRO.Enums.HistoryItem.Type, sub},
-                                {GARTATRO.Enums.HistoryItem.AgentID2, User.Current().AgentID},
-                                {GARTATRO.Enums.HistoryItem.Status, 1}
+                                {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                                {LS.Enums.HistoryItem.Type, sub},
+                                {LS.Enums.HistoryItem.AgentID2, User.Current().AgentID},
+                                {LS.Enums.HistoryItem.Status, 1}
                             };
-                            Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.Subscribertypealtered, Int32.Parse(childHrml.Key), history, 0);
+                            Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.Subscribertypealtered, Int32.Parse(childHrml.Key), history, 0);
                         }
                     }
                     // The previous assignee is read from htblticket before the agentid UPDATE
@@ -125,49 +125,49 @@ namespace GARTATRO.WS
                                                           DB.NewDBParameter("@p1", childHrml.Key),
                                                           DB.NewDBParameter("@p2", agent2),
                                                           DB.NewDBParameter("@p3", sub2));
-                                    history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                                    history = new Dictionary<LS.Enums.HistoryItem, object>
                                     {
-                                        {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                                        {GARTATRO.Enums.HistoryItem.Type, sub2},
-                                        {GARTATRO.Enums.HistoryItem.AgentID2, agent2},
+                                        {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                                        {LS.Enums.HistoryItem.Type, sub2},
+                                        {LS.Enums.HistoryItem.AgentID2, agent2},
                                     };
-                                    Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.SubscriberAdded, Int32.Parse(childHrml.Key), history, 0);
+                                    Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.SubscriberAdded, Int32.Parse(childHrml.Key), history, 0);
                                 }
                                 else if (sub2 != (Int32)ds.Rows[0]["type"])
                                 {
                                     DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2",
                                                           DB.NewDBParameter("@p1", sub2),
                                                           DB.NewDBParameter("@p2", ds.Rows[0]["subscriberid"]));
-                                    history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                                    history = new Dictionary<LS.Enums.HistoryItem, object>
                                     {
-                                        {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                                        {GARTATRO.Enums.HistoryItem.Type, sub2},
-                                        {GARTATRO.Enums.HistoryItem.AgentID2, agent2},
-                                        {GARTATRO.Enums.HistoryItem.Status, 1}
+                                        {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                                        {LS.Enums.HistoryItem.Type, sub2},
+                                        {LS.Enums.HistoryItem.AgentID2, agent2},
+                                        {LS.Enums.HistoryItem.Status, 1}
                                     };
-                                    Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.Subscribertypealtered, Int32.Parse(childHrml.Key), history, 0);
+                                    Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.Subscribertypealtered, Int32.Parse(childHrml.Key), history, 0);
                                 }
                             }
                         }
                     }
 
                     //Add to history
-                    history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                    history = new Dictionary<LS.Enums.HistoryItem, object>
                     {
-                        {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                        {GARTATRO.Enums.HistoryItem.AgentID2, agentid}
+                        {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                        {LS.Enums.HistoryItem.AgentID2, agentid}
                     };
                     // The AgentAssigned history row records the current user as actor and agentid
                     // as the new assignee, and it is written before the ticket row itself changes.
-                    Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.AgentAssigned, Int32.Parse(childHrml.Key), history, 0);
+                    Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.AgentAssigned, Int32.Parse(childHrml.Key), history, 0);
                     DB.ExecuteNonQuery("UPDATE htblticket SET agentid=@p1 WHERE ticketid=@p2",
                                           DB.NewDBParameter("@p1",agentid),
                                           DB.NewDBParameter("@p2",childHrml.Key));
-                    GARTATRO.WS.Exclude.JsHelpdeskCache cache = User.Current().Cache;
+                    LS.WS.Exclude.JsHelpdeskCache cache = User.Current().Cache;
 
                     // Both the ticket's notifications and its unassigned notification are dropped
                     // from the current user's cache so the list no longer shows them.
-                    cache.RemoveNotificationByTicketid(Int32.Parse(childHrml.Key), GARTATRO.Enums.HistoryType.None);
+                    cache.RemoveNotificationByTicketid(Int32.Parse(childHrml.Key), LS.Enums.HistoryType.None);
                     cache.RemoveUnassignedNotification(Int32.Parse(childHrml.Key));
                     GetTicketMozaiek(Int32.Parse(childHrml.Key), true);
                 }
@@ -204,22 +204,22 @@ namespace GARTATRO.WS
                 int id = Int32.Parse(req.Request["id"]);
 
                 if (!Controllers.TicketController.HasEditRights(id))
-                    throw new GARTATRO.Exceptions.CustomException("You have no edit rights to ticket: #" + id, "");
+                    throw new LS.Exceptions.CustomException("You have no edit rights to ticket: #" + id, "");
 
                 // The current user's own subscription is removed before taking the ticket,
                 // matching what AssignTickets does for the new assignee.
                 DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", DB.NewDBParameter("@p1", id), DB.NewDBParameter("@p2", User.Current().AgentID));
                     DB.ExecuteNonQuery("UPDATE htblticket SET agentid=@p1 WHERE ticketid=@p2", DB.NewDBParameter("@p1",User.Current().AgentID), DB.NewDBParameter("@p2",id));
-                    Dictionary<GARTATRO.Enums.HistoryItem, object> history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                    Dictionary<LS.Enums.HistoryItem, object> history = new Dictionary<LS.Enums.HistoryItem, object>
                     {
-                        {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                        {GARTATRO.Enums.HistoryItem.AgentID2, User.Current().AgentID}
+                        {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                        {LS.Enums.HistoryItem.AgentID2, User.Current().AgentID}
                     };
-                    Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.AgentAssigned, id, history, 0);
+                    Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.AgentAssigned, id, history, 0);
 
-                    GARTATRO.WS.Exclude.JsHelpdeskCache cache = User.Current().Cache;
+                    LS.WS.Exclude.JsHelpdeskCache cache = User.Current().Cache;
                         cache.RemoveUnassignedNotification(id);
-                        cache.RemoveNotificationByTicketid(id, GARTATRO.Enums.HistoryType.None);
+                        cache.RemoveNotificationByTicketid(id, LS.Enums.HistoryType.None);
                     GetTicketMozaiek(id, true);
             }
             catch(Exception ex){
@@ -236,7 +236,7 @@ namespace GARTATRO.WS
         /// </summary>
         private static void ChangeTypes()
         {
-            GARTATRO.WS.Exclude.JsReturnObject JsReturnValues = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject JsReturnValues = new LS.WS.Exclude.JsReturnObject();
             System.Web.UI.Page page = (System.Web.UI.Page)System.Web.HttpContext.Current.Handler;
             HttpContext req = HttpContext.Current; 
             // typeid is parsed outside the try block, so a missing or non-numeric value escapes
@@ -265,7 +265,7 @@ namespace GARTATRO.WS
                     bool isTeamAdmin = DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
                                         "JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid \n" +
                                         "WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", DB.NewDBParameter("@p3", childID), DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
-                    bool canAccessTeam = User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) || DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
+                    bool canAccessTeam = User.Current().IsInRole(LS.Enums.Permission.AccessAllTickets) || DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
                                     "JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid \n" +
                                     "WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", DB.NewDBParameter("@p3", childID), DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
 
@@ -283,13 +283,13 @@ namespace GARTATRO.WS
                             // Changing the team is allowed either to a user with team access who
                             // holds AlterTeams, or to a team admin of that ticket. The request
                             // fails on the first ticket that neither rule covers.
-                            if (!canAccessTeam || !User.Current().IsInRole(GARTATRO.Enums.Permission.AlterTeams))
+                            if (!canAccessTeam || !User.Current().IsInRole(LS.Enums.Permission.AlterTeams))
                             {
                                 if (!isTeamAdmin)
                                 {
                                     if (User.Current().UserDomain != ".." || User.Current().UserName.ToLower() != "unauthenticated")
                                     {
-                                        throw new GARTATRO.Exceptions.CustomException("No permission to change team.", "");
+                                        throw new LS.Exceptions.CustomException("No permission to change team.", "");
                                     }
                                 }
                             }
@@ -298,13 +298,13 @@ namespace GARTATRO.WS
                         {
                             // The SLA rule is the same as the team rule, with AlterSla in place of
                             // AlterTeams.
-                            if (!canAccessTeam || !User.Current().IsInRole(GARTATRO.Enums.Permission.AlterSla))
+                            if (!canAccessTeam || !User.Current().IsInRole(LS.Enums.Permission.AlterSla))
                             {
                                 if (!isTeamAdmin)
                                 {
                                     if (User.Current().UserDomain != ".." || User.Current().UserName.ToLower() != "unauthenticated")
                                     {
-                                        throw new GARTATRO.Exceptions.CustomException("No permission to alter the sla.", "");
+                                        throw new LS.Exceptions.CustomException("No permission to alter the sla.", "");
                                     }
                                 }
                             }
@@ -313,7 +313,7 @@ namespace GARTATRO.WS
                 }
                 if (!canPick)
                 {
-                    throw new GARTATRO.Exceptions.CustomException("You have no edit rights to ticket: " + pickError.ToString().TrimEnd(',', ' '), "");
+                    throw new LS.Exceptions.CustomException("You have no edit rights to ticket: " + pickError.ToString().TrimEnd(',', ' '), "");
                 }
                 
                 foreach (KeyValuePair<string, string> childHrml in tickets)
@@ -324,13 +324,13 @@ namespace GARTATRO.WS
                         DB.NewDBParameter("@p2", childHrml.Key));
 
                     //Add to ticket history
-                    Dictionary<GARTATRO.Enums.HistoryItem, object> history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                    Dictionary<LS.Enums.HistoryItem, object> history = new Dictionary<LS.Enums.HistoryItem, object>
                     {
-                        {GARTATRO.Enums.HistoryItem.TicketTypeID, ticketTypeID},
-                        {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                        {GARTATRO.Enums.HistoryItem.Status, 1}
+                        {LS.Enums.HistoryItem.TicketTypeID, ticketTypeID},
+                        {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                        {LS.Enums.HistoryItem.Status, 1}
                     };
-                    Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.TypeChanged, Int32.Parse(childHrml.Key), history, 0);
+                    Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.TypeChanged, Int32.Parse(childHrml.Key), history, 0);
                     
 					DataTable ticketfiedls = DB.ExecuteDataset("SELECT * from htblticketcustomfield WHERE htblticketcustomfield.ticketid = @ticketid", DB.NewDBParameter("@ticketid", childHrml.Key));
                     // The type id is read back after the UPDATE, so it equals ticketTypeID.
@@ -355,13 +355,13 @@ namespace GARTATRO.WS
                         DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @p1", DB.NewDBParameter("@p1", childHrml.Key));
                         DB.ExecuteNonQuery("INSERT htblticketteam (ticketid, teamid) VALUES (@p1,@p2)", DB.NewDBParameter("@p1", childHrml.Key), DB.NewDBParameter("@p2", dt.Rows[0]["teamid"]));
                         //Add to ticket history	
-                        history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                        history = new Dictionary<LS.Enums.HistoryItem, object>
                         {
-                            {GARTATRO.Enums.HistoryItem.TeamID, dt.Rows[0]["teamid"]},
-                            {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                            {GARTATRO.Enums.HistoryItem.Status, 0}
+                            {LS.Enums.HistoryItem.TeamID, dt.Rows[0]["teamid"]},
+                            {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                            {LS.Enums.HistoryItem.Status, 0}
                         };
-                        Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.TeamChanged, Int32.Parse(childHrml.Key), history, 0);
+                        Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.TeamChanged, Int32.Parse(childHrml.Key), history, 0);
                     }
 
                     if (req.Request["recalculatesla"] == "on")
@@ -374,17 +374,17 @@ namespace GARTATRO.WS
                         // non-empty slaname on the ticket.
                         if (DB.ExecuteDataset("SELECT TOP 1 slaname FROM htblticket WHERE htblticket.ticketid = @p1", DB.NewDBParameter("@p1", childHrml.Key)).Rows[0]["slaname"].ToString() != "")
                         {
-                            history = new Dictionary<GARTATRO.Enums.HistoryItem, object>
+                            history = new Dictionary<LS.Enums.HistoryItem, object>
                             {
-                                {GARTATRO.Enums.HistoryItem.TeamID, dt.Rows[0]["teamid"]},
-                                {GARTATRO.Enums.HistoryItem.AgentID, User.Current().AgentID},
-                                {GARTATRO.Enums.HistoryItem.Action, DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", childHrml.Key)).ToString()},
-                                {GARTATRO.Enums.HistoryItem.Status, 1}
+                                {LS.Enums.HistoryItem.TeamID, dt.Rows[0]["teamid"]},
+                                {LS.Enums.HistoryItem.AgentID, User.Current().AgentID},
+                                {LS.Enums.HistoryItem.Action, DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", childHrml.Key)).ToString()},
+                                {LS.Enums.HistoryItem.Status, 1}
                             };
-                            Controllers.HistoryController.InsertHistory(GARTATRO.Enums.HistoryType.TicketSLAchanged, Int32.Parse(childHrml.Key), history, 0);
+                            Controllers.HistoryController.InsertHistory(LS.Enums.HistoryType.TicketSLAchanged, Int32.Parse(childHrml.Key), history, 0);
                         }
                     }
-                    User.Current().Cache.RemoveNotificationByTicketid(Int32.Parse(childHrml.Key), GARTATRO.Enums.HistoryType.None);
+                    User.Current().Cache.RemoveNotificationByTicketid(Int32.Parse(childHrml.Key), LS.Enums.HistoryType.None);
                 }
                 {
                     //Get ticket type properties
@@ -404,11 +404,11 @@ namespace GARTATRO.WS
                     JsReturnValues.ReturnValues.Add("ReplyState", defaultState);
                     // Type and team names and colors come from the translation cache and are
                     // HTML-encoded because the client inserts them into the page.
-                    JsReturnValues.ReturnValues.Add("TypeName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.TicketType, GARTATRO.Enums.TranslationAttribute.Name, ticketTypeID.ToString())));
+                    JsReturnValues.ReturnValues.Add("TypeName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Name, ticketTypeID.ToString())));
                     JsReturnValues.ReturnValues.Add("TypeIcon", dt2.Rows[0]["icon"].ToString());
-                    JsReturnValues.ReturnValues.Add("TypeColor", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.TicketType, GARTATRO.Enums.TranslationAttribute.Color, ticketTypeID.ToString())));
+                    JsReturnValues.ReturnValues.Add("TypeColor", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Color, ticketTypeID.ToString())));
                     JsReturnValues.ReturnValues.Add("AdjustTeam", req.Request["adjustteam"] == "on" ? "1" : "0");
-                    JsReturnValues.ReturnValues.Add("TeamName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(GARTATRO.Enums.CacheItem.Team, GARTATRO.Enums.TranslationAttribute.Name, dt.Rows[0]["teamid"].ToString())));
+                    JsReturnValues.ReturnValues.Add("TeamName", HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(LS.Enums.CacheItem.Team, LS.Enums.TranslationAttribute.Name, dt.Rows[0]["teamid"].ToString())));
                     JsReturnValues.ReturnValues.Add("TeamColor", HttpUtility.HtmlEncode(dt.Rows[0]["color"].ToString()));
 
                     // On success, Emsg is reused as a flag: "1" when the team or the SLA was

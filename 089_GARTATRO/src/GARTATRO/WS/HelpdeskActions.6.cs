@@ -7,13 +7,10 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Modules.API.Models;
+using LS.Controllers;
 using System.Text.RegularExpressions;
-using GARTATRO.API.Helpers;
-using KB_Item = GARTATRO.Controllers.KB_Item;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -49,7 +46,7 @@ namespace GARTATRO.WS
                     {
                         filesUploaded += "Only file extension .csv allowed.";
 
-                        throw new GARTATRO.Exceptions.CustomException(filesUploaded, "");
+                        throw new LS.Exceptions.CustomException(filesUploaded, "");
                     }
                     else
                     {
@@ -138,7 +135,7 @@ namespace GARTATRO.WS
 
                             if (dtFind.Rows.Count == 0)
                             {
-                                throw new GARTATRO.Exceptions.CustomException("The custom field '" + rows[0][d] + "' does not exist.", "");
+                                throw new LS.Exceptions.CustomException("The custom field '" + rows[0][d] + "' does not exist.", "");
                             }
                             else
                             {
@@ -404,7 +401,7 @@ namespace GARTATRO.WS
 
                             }
                         }
-                        Controllers.LoggingController.InsertLogItem(GARTATRO.Enums.LogAction.Added, "Imported a .CSV-file containing tickets. (Import tickets)"
+                        Controllers.LoggingController.InsertLogItem(LS.Enums.LogAction.Added, "Imported a .CSV-file containing tickets. (Import tickets)"
                             + (anyErrors ? ", failed" : ""),
                             User.Current());
                     }
@@ -539,9 +536,9 @@ namespace GARTATRO.WS
         /// </summary>
         private static void UpdateLicense()
         {
-            var licenseController = new LicenseController(new GARTATRO.DAL.ConfigRepository());
+            var licenseController = new LicenseController(new LS.DAL.ConfigRepository());
             var license = licenseController.CreateLicenseWithDbData();
-            CacheController.SetCacheItem(GARTATRO.Enums.CacheItem.License, license);
+            CacheController.SetCacheItem(LS.Enums.CacheItem.License, license);
         }
 
         /// <summary>
@@ -640,7 +637,7 @@ namespace GARTATRO.WS
                 {
                     DB.ExecuteNonQuery("DELETE FROM htblschedule WHERE scheduleid = @scheduleid", DB.NewDBParameter("@scheduleid", aSchedule["scheduleid"]));
 
-                    GARTATRO.Controllers.EventController.DeleteEvent(int.Parse(aSchedule["scheduleid"].ToString()));
+                    LS.Controllers.EventController.DeleteEvent(int.Parse(aSchedule["scheduleid"].ToString()));
                 }
                 // Repeating schedules count only when ends is not 1 and their enddate is past the
                 // cutoff.
@@ -649,7 +646,7 @@ namespace GARTATRO.WS
                 {
                     DB.ExecuteNonQuery("DELETE FROM htblschedule WHERE scheduleid = @scheduleid", DB.NewDBParameter("@scheduleid", aRepeat["scheduleid"]));
 
-                    GARTATRO.Controllers.EventController.DeleteEvent(int.Parse(aRepeat["scheduleid"].ToString()));
+                    LS.Controllers.EventController.DeleteEvent(int.Parse(aRepeat["scheduleid"].ToString()));
                 }
             }
         }

@@ -12,13 +12,12 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using HtmlAgilityPack;
 using System.Web.SessionState;
-using DDay.iCal;
 using System.Web.Services;
-using GARTATRO.Controllers;
+using LS.Controllers;
 using Microsoft.CSharp.RuntimeBinder;
 using Lucene.Net.Index;
 using Lucene.Net.Store;
-namespace GARTATRO.WS
+namespace LS.WS
 {
 	public partial class HelpdeskActions
 	{
@@ -53,13 +52,13 @@ namespace GARTATRO.WS
                 // Queued deletions are applied to the ticket index before this run adds new rows.
                 TicketSearch.ClearLuceneIndexRecords(TicketSearch.PopRecordsToDelete().ToArray());
 
-                minHistIdDs = Database.ExecuteDataset("SELECT MIN(histid) FROM htblhistory " + 
+                minHistIdDs = DB.ExecuteDataset("SELECT MIN(histid) FROM htblhistory " + 
 												"WHERE luceneadded = 0 AND ticketid IS NOT NULL", new IDbDataParameter[]{});
 
                 if (minHistIdDs.Rows.Count > 0 && minHistIdDs.Rows[0][0].ToString() != "") // not empty ds?
 				{
                     minHistId = (int)minHistIdDs.Rows[0][0]; // get now minhistid
-                    int maxHistId = (int)Database.ExecuteScalar("SELECT MAX(histid) FROM htblhistory " +
+                    int maxHistId = (int)DB.ExecuteScalar("SELECT MAX(histid) FROM htblhistory " +
                                                     "WHERE luceneadded = 0 AND ticketid IS NOT NULL", new IDbDataParameter[] { });
 
                     diff = 1000; //1000ish records at the time
@@ -78,15 +77,15 @@ namespace GARTATRO.WS
                         }
                         // Picks tickets that have no SLA name and never had a history row of type
                         // 29; these get their SLA set.
-                        resultstime = Database.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department, GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved
+                        resultstime = DB.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department, GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved
                                                     FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid
                                                     WHERE (htblhistory.histid BETWEEN @p1 AND @p2) AND (htblhistory.luceneadded = 0) AND htblticket.ticketid NOT IN (SELECT ticketid FROM htblhistory WHERE typeid = 29) AND (htblticket.slaname IS NULL OR htblticket.slaname = '')",
-                                                   Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)));
+                                                   DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)));
 
                         // Picks tickets that have an SLA name and resolvecalc other than 1. Each
                         // is paired with its earliest notetype 1 note written by an agent who is
                         // not the ticket's creator, ordered by ticket and then by note date.
-                        resultsresolvedtime = Database.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END AS slaresolvedX, htblticket.slabusiness, MIN(htblnotes.date) AS notedate
+                        resultsresolvedtime = DB.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END AS slaresolvedX, htblticket.slabusiness, MIN(htblnotes.date) AS notedate
                                                     FROM htblticket INNER JOIN
                                                         htblnotes ON htblticket.ticketid = htblnotes.ticketid AND htblticket.fromuserid <> htblnotes.userid INNER JOIN
                                                         htblagents ON htblnotes.userid = htblagents.userid INNER JOIN
@@ -94,7 +93,7 @@ namespace GARTATRO.WS
                                                     WHERE        (htblhistory.histid BETWEEN @p1 AND @p2) AND (htblticket.slaname <> '') AND (htblnotes.notetype = 1) AND (htblticket.resolvecalc <> 1)
                                                     GROUP BY htblticket.ticketid, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END, htblticket.slabusiness
                                                     ORDER BY htblticket.ticketid, notedate, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END, htblticket.slabusiness",
-                                                   Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)));
+                                                   DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)));
 
                         if (resultstime.Rows.Count > 0)
                         {
@@ -109,8 +108,8 @@ namespace GARTATRO.WS
                         int newhistid = 0;
                         // MAX over a window with no rows is DBNull. Its string form fails to
                         // parse, which leaves newhistid at 0.
-                        int.TryParse(Database.ExecuteScalar("SELECT MAX(histid) FROM htblhistory WHERE histid BETWEEN @p1 AND @p2", new IDbDataParameter[] { Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)) }).ToString(), out newhistid);
-                        results = Database.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblusers.name AS clientname, htblusers_1.name AS agentname, 
+                        int.TryParse(DB.ExecuteScalar("SELECT MAX(histid) FROM htblhistory WHERE histid BETWEEN @p1 AND @p2", new IDbDataParameter[] { DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)) }).ToString(), out newhistid);
+                        results = DB.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblusers.name AS clientname, htblusers_1.name AS agentname, 
                                                   htblusers.email AS clientemail, htblusers_1.email agentemail, htblticket.fromuserid, htblusers.username AS clientusername, 
                                                   htblusers.userdomain AS clientuserdomain, htblusers_1.userdomain AS agentuserdomain, htblusers_1.username AS agentusername, 
                                                   htblusers_1.userid AS agentuserid, CASE WHEN htblticket.agentid IS NULL THEN 0 ELSE htblticket.agentid END AS agentid, htblticket.tickettypeid, 
@@ -123,7 +122,7 @@ namespace GARTATRO.WS
                                                 WHERE  (htblhistory.histid BETWEEN @p1 AND @p2) AND (htblhistory.luceneadded = 0) AND htblhistory.ticketid IS NOT NULL
                                                 AND htblhistory.typeid NOT IN (6, 7, 8, 10, 14, 15, 23, 26, 27, 28, 29, 38, 42, 43, 44, 47, 48, 49)  
                                                 ORDER BY htblticket.ticketid",
-                                             Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)));
+                                             DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)));
                         int count = results.Rows.Count;
 
                         if (results.Rows.Count > 0)
@@ -150,8 +149,8 @@ namespace GARTATRO.WS
                             // history rows of excluded types. When newhistid is 0 the upper end
                             // falls back to the window end. A window that produced no index rows
                             // is not marked and stays at luceneadded = 0.
-                            Database.ExecuteDataset("UPDATE htblhistory SET luceneadded = 1 WHERE histid BETWEEN @p1 AND @p2",
-                                Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (newhistid == 0 ? minHistId + diff : newhistid)));
+                            DB.ExecuteDataset("UPDATE htblhistory SET luceneadded = 1 WHERE histid BETWEEN @p1 AND @p2",
+                                DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (newhistid == 0 ? minHistId + diff : newhistid)));
                         }
 
 
@@ -196,8 +195,8 @@ namespace GARTATRO.WS
             foreach (DataRow rrddrr in temp.Rows)
             {
                 int ticketidpar = int.Parse(rrddrr["ticketid"].ToString());
-                DataTable notes_query = Database.ExecuteDataset(@"SELECT note, notetype FROM htblnotes WHERE ticketid = @ticketid AND userid <> -1 ORDER BY notetype ASC, date ASC",
-                    Database.NewDBParameter("@ticketid", ticketidpar));
+                DataTable notes_query = DB.ExecuteDataset(@"SELECT note, notetype FROM htblnotes WHERE ticketid = @ticketid AND userid <> -1 ORDER BY notetype ASC, date ASC",
+                    DB.NewDBParameter("@ticketid", ticketidpar));
                 string notetype0 = "";
                 string notetype1 = "";
                 string notetype2 = "";
@@ -228,11 +227,11 @@ namespace GARTATRO.WS
 
                 //ticketsubscribes
                 DataTable subscribers =
-                        Database.ExecuteDataset(
+                        DB.ExecuteDataset(
                             @"SELECT DISTINCT htblticketsubscribers.agentid, htblusers.name, htblusers.email FROM htblticketsubscribers INNER JOIN
                                                           htblagents ON htblticketsubscribers.agentid = htblagents.agentid INNER JOIN
                                                           htblusers ON htblagents.userid = htblusers.userid WHERE htblticketsubscribers.ticketid = @p1",
-                            Database.NewDBParameter("@p1", ticketidpar));
+                            DB.NewDBParameter("@p1", ticketidpar));
 
 
                 // Ids are wrapped in x on both sides: agents 4 and 17 give "x4x17x", so a lookup
@@ -250,7 +249,7 @@ namespace GARTATRO.WS
                 if (rrddrr["agentid"].ToString() == "") rrddrr["agentid"] = 0;
 
 
-                DataTable defaultnote = Database.ExecuteDataset("SELECT DISTINCT userid FROM htblnotes WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketidpar));
+                DataTable defaultnote = DB.ExecuteDataset("SELECT DISTINCT userid FROM htblnotes WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketidpar));
                 // Same x-delimited form as subscribers. Notes by user -1 count here even though
                 // their text is left out of note1–note3.
                 string ddefaultnote = "x";
@@ -272,10 +271,10 @@ namespace GARTATRO.WS
 
                 // cc users
                 DataTable ccuser =
-                Database.ExecuteDataset(
+                DB.ExecuteDataset(
                     @"SELECT DISTINCT htblusers.userid, htblusers.name, htblusers.email FROM htblticketuserrelation INNER JOIN 
                                                         htblusers ON htblticketuserrelation.userid = htblusers.userid WHERE htblticketuserrelation.ticketid = @p1",
-                    Database.NewDBParameter("@p1", ticketidpar));
+                    DB.NewDBParameter("@p1", ticketidpar));
 
                 string awolie = "";
                 foreach (DataRow rrrrrsss in ccuser.Rows)
@@ -304,12 +303,12 @@ namespace GARTATRO.WS
         private static void BuildLuceneIndexes()
 		{
 			// If the index doesn't exist, build it
-			if (!IndexReader.IndexExists(new SimpleFSDirectory(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "App_Data/kbs_index"))))
+			if (!DirectoryReader.IndexExists(new SimpleFSDirectory(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "App_Data/kbs_index"))))
 			{
 				KBSearch.AddToLuceneIndex(KBArticleController.GetClonedCachedArticles(), true);
 			}
 
-            if (!IndexReader.IndexExists(new SimpleFSDirectory(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory +
+            if (!DirectoryReader.IndexExists(new SimpleFSDirectory(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory +
 				"App_Data/tickets_index"))))
 			{
 				int minHistId = 0;
@@ -322,17 +321,17 @@ namespace GARTATRO.WS
 				bool isfirst = false;
 
                 //reset
-                Database.ExecuteNonQuery("UPDATE htblhistory SET luceneadded = 0 WHERE ticketid IS NOT NULL", new IDbDataParameter[] { });
+                DB.ExecuteNonQuery("UPDATE htblhistory SET luceneadded = 0 WHERE ticketid IS NOT NULL", new IDbDataParameter[] { });
                  
 				// The reset above puts every ticket history row back to luceneadded = 0. This
 				// MIN/MAX therefore spans the whole history, and the rebuild indexes every ticket.
-				minHistIdDs = Database.ExecuteDataset("SELECT MIN(histid) FROM htblhistory " + 
+				minHistIdDs = DB.ExecuteDataset("SELECT MIN(histid) FROM htblhistory " + 
 					"WHERE luceneadded = 0 AND ticketid IS NOT NULL", new IDbDataParameter[]{});
 
-                if (Database.ExecuteDataset("SELECT TOP 1 htblticket.ticketid FROM htblticket", new IDbDataParameter[] { }).Rows.Count > 0 && minHistIdDs.Rows.Count > 0 && minHistIdDs.Rows[0][0].ToString() != "") // not empty ds?
+                if (DB.ExecuteDataset("SELECT TOP 1 htblticket.ticketid FROM htblticket", new IDbDataParameter[] { }).Rows.Count > 0 && minHistIdDs.Rows.Count > 0 && minHistIdDs.Rows[0][0].ToString() != "") // not empty ds?
 				{
 					minHistId = (int)minHistIdDs.Rows[0][0]; // get now minhistid
-                    int maxHistId = (int)Database.ExecuteScalar("SELECT MAX(histid) FROM htblhistory " +
+                    int maxHistId = (int)DB.ExecuteScalar("SELECT MAX(histid) FROM htblhistory " +
                                                     "WHERE luceneadded = 0 AND ticketid IS NOT NULL", new IDbDataParameter[] { });
 
 					diff = 1000; //1000ish records at the time
@@ -346,12 +345,12 @@ namespace GARTATRO.WS
 							diff = (maxHistId - minHistId);
 						}
 
-						resultstime = Database.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department, GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved
+						resultstime = DB.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department, GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved
                                                     FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid
                                                     WHERE (htblhistory.histid BETWEEN @p1 AND @p2) AND (htblhistory.luceneadded = 0) AND htblticket.ticketid NOT IN (SELECT ticketid FROM htblhistory WHERE typeid = 29) AND (htblticket.slaname IS NULL OR htblticket.slaname = '')",
-                                                                        Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)));
+                                                                        DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)));
 
-                        resultsresolvedtime = Database.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END AS slaresolvedX, htblticket.slabusiness, MIN(htblnotes.date) AS notedate
+                        resultsresolvedtime = DB.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END AS slaresolvedX, htblticket.slabusiness, MIN(htblnotes.date) AS notedate
                                                     FROM htblticket INNER JOIN
                                                         htblnotes ON htblticket.ticketid = htblnotes.ticketid AND htblticket.fromuserid <> htblnotes.userid INNER JOIN
                                                         htblagents ON htblnotes.userid = htblagents.userid INNER JOIN
@@ -359,7 +358,7 @@ namespace GARTATRO.WS
                                                     WHERE        (htblhistory.histid BETWEEN @p1 AND @p2) AND (htblticket.slaname <> '') AND (htblnotes.notetype = 1) AND (htblticket.resolvecalc <> 1)
                                                     GROUP BY htblticket.ticketid, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END, htblticket.slabusiness
                                                     ORDER BY htblticket.ticketid, notedate, CASE WHEN htblticket.slaresolved IS NULL THEN htblticket.slainitial ELSE htblticket.slaresolved END, htblticket.slabusiness",
-                                                   Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)));
+                                                   DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)));
 
                         if (resultstime.Rows.Count > 0)
                         {
@@ -371,8 +370,8 @@ namespace GARTATRO.WS
                             SetSLAResolvetime(resultsresolvedtime);
                         }
                         int newhistid = 0;
-                        int.TryParse(Database.ExecuteScalar("SELECT MAX(histid) FROM htblhistory WHERE histid BETWEEN @p1 AND @p2", new IDbDataParameter[] { Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)) }).ToString(), out newhistid);
-                        results = Database.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblusers.name AS clientname, htblusers_1.name AS agentname, 
+                        int.TryParse(DB.ExecuteScalar("SELECT MAX(histid) FROM htblhistory WHERE histid BETWEEN @p1 AND @p2", new IDbDataParameter[] { DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)) }).ToString(), out newhistid);
+                        results = DB.ExecuteDataset(@"SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblusers.name AS clientname, htblusers_1.name AS agentname, 
                                                   htblusers.email AS clientemail, htblusers_1.email agentemail, htblticket.fromuserid, htblusers.username AS clientusername, 
                                                   htblusers.userdomain AS clientuserdomain, htblusers_1.userdomain AS agentuserdomain, htblusers_1.username AS agentusername, 
                                                   htblusers_1.userid AS agentuserid, CASE WHEN htblticket.agentid IS NULL THEN 0 ELSE htblticket.agentid END AS agentid, htblticket.tickettypeid, 
@@ -385,7 +384,7 @@ namespace GARTATRO.WS
                                                 WHERE  (htblhistory.histid BETWEEN @p1 AND @p2) AND (htblhistory.luceneadded = 0) AND htblhistory.ticketid IS NOT NULL
                                                 AND htblhistory.typeid NOT IN (6, 7, 8, 10, 14, 15, 23, 26, 27, 28, 29, 38, 42, 43, 44, 47, 48, 49)
                                                 ORDER BY htblticket.ticketid",
-                                                     Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", (minHistId + diff)));
+                                                     DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", (minHistId + diff)));
 						int count = results.Rows.Count;
 
 						if (results.Rows.Count > 0)
@@ -401,8 +400,8 @@ namespace GARTATRO.WS
 						{
 							// Unlike RefreshDataWork there is no fallback here. count > 0 means
 							// the window holds history rows, so newhistid has been set.
-							Database.ExecuteDataset("UPDATE htblhistory SET luceneadded = 1 WHERE histid BETWEEN @p1 AND @p2",
-                                Database.NewDBParameter("@p1", minHistId), Database.NewDBParameter("@p2", newhistid));
+							DB.ExecuteDataset("UPDATE htblhistory SET luceneadded = 1 WHERE histid BETWEEN @p1 AND @p2",
+                                DB.NewDBParameter("@p1", minHistId), DB.NewDBParameter("@p2", newhistid));
 						}
 
 						/* All done; clean up */
@@ -470,7 +469,7 @@ namespace GARTATRO.WS
                     // is held. Later reads then use a detached copy instead of the shared row. An
                     // unknown tab id throws KeyNotFoundException, which the outer catch reports as
                     // an error.
-                    customfilterresult = istab ? currentTabs[filterid].Table.Clone() : Database.ExecuteDataset("SELECT * FROM htblcustomticketfilters WHERE filterid=@p1", Database.NewDBParameter("@p1", filterid));
+                    customfilterresult = istab ? currentTabs[filterid].Table.Clone() : DB.ExecuteDataset("SELECT * FROM htblcustomticketfilters WHERE filterid=@p1", DB.NewDBParameter("@p1", filterid));
                     if (istab) // Copy row to customfilterresult
                     {
                         DataRow newrow = customfilterresult.NewRow();
@@ -517,7 +516,7 @@ namespace GARTATRO.WS
                             // Level 0 lists every ticket state except 1. The ignored-tickets view
                             // (-1) leaves that level empty like the others.
                             List<string> jsticketstates = new List<string>();
-                            foreach (DataRow customfiltertickstat in Database.ExecuteDataset("SELECT ticketstateid FROM htblticketstates WHERE ticketstateid <> 1").Rows)
+                            foreach (DataRow customfiltertickstat in DB.ExecuteDataset("SELECT ticketstateid FROM htblticketstates WHERE ticketstateid <> 1").Rows)
                             {
                                 jsticketstates.Add(customfiltertickstat[0].ToString());
                             }
@@ -585,7 +584,7 @@ namespace GARTATRO.WS
                     try
                     {
                         Monitor.Enter(tablock2, ref tl2);
-                        customfilteritems = istab ? ((DataTable)User.Current().Tabs[filterid]["filters"]).Clone() : Database.ExecuteDataset("SELECT * FROM htblcustomticketfilteritems WHERE filterid=@p1 ORDER BY [type] ASC, [filteritemid] ASC", Database.NewDBParameter("@p1", filterid));
+                        customfilteritems = istab ? ((DataTable)User.Current().Tabs[filterid]["filters"]).Clone() : DB.ExecuteDataset("SELECT * FROM htblcustomticketfilteritems WHERE filterid=@p1 ORDER BY [type] ASC, [filteritemid] ASC", DB.NewDBParameter("@p1", filterid));
 
                         if (istab) // Copy filter-itemrows to customfilteritems
                         {

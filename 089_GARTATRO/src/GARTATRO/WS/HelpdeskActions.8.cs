@@ -1,5 +1,5 @@
-namespace GARTATRO.WS {
-	using GARTATRO.Enums;
+namespace LS.WS {
+	using LS.Enums;
 	using System;
 	using System.Collections.Generic;
 	using System.Data;
@@ -7,17 +7,12 @@ namespace GARTATRO.WS {
 	using System.Web;
 	using System.Web.Services;
 	using System.Timers;
-	using GARTATRO.WS.SupportObjects;
 	using System.Data.Common;
 	using System.Globalization;
-	using GARTATRO.Exceptions;
-	using GARTATRO.WS.Exclude;
-	using GARTATRO.Mail;
-	using GARTATRO.WS.Service.Interfaces;
-	using GARTATRO.WS.Service.Implementation;
+	using LS.Exceptions;
+	using LS.WS.Exclude;
 	using System.Dynamic;
-	using GARTATRO.Controllers;
-	using GARTATRO.Cache;
+	using LS.Controllers;
 	using System.Data.SqlClient;
 	using System.ComponentModel.Design;
 	using System.Security.Policy;
@@ -144,8 +139,8 @@ namespace GARTATRO.WS {
 									DB.NewDBParameter("@emailmessageid", newMessageID)
 									);
 
-						string aliasEmail = GARTATRO.Controllers.ClientController.GetCachedClient(User.Current().UserID).Email;
-						DataTable accountAlias = User.Current().IsAgent() && !string.IsNullOrEmpty(aliasEmail) ? DB.ExecuteDataset("SELECT accountid, email FROM htblemailaccountaliases WHERE email = @email", DB.NewDBParameter("@email", GARTATRO.Controllers.ClientController.GetCachedClient(User.Current().UserID).Email)) : new DataTable();
+						string aliasEmail = LS.Controllers.ClientController.GetCachedClient(User.Current().UserID).Email;
+						DataTable accountAlias = User.Current().IsAgent() && !string.IsNullOrEmpty(aliasEmail) ? DB.ExecuteDataset("SELECT accountid, email FROM htblemailaccountaliases WHERE email = @email", DB.NewDBParameter("@email", LS.Controllers.ClientController.GetCachedClient(User.Current().UserID).Email)) : new DataTable();
 						if (accountAlias.Rows.Count > 0) {
 							DB.ExecuteNonQuery("UPDATE htblticket SET accountid = @accountid, aliasemail = @aliasemail WHERE ticketid = @ticketid",
 											   DB.NewDBParameter("@accountid", accountAlias.Rows[0]["accountid"]),
@@ -278,7 +273,7 @@ namespace GARTATRO.WS {
 							if (agentassigned) {
 								dic.Add(HistoryItem.AgentID2, assignteam);
 							}
-							HistoryController.InsertHistory(agentassigned ? HistoryType.TicketCreatedAgentAssigned : HistoryType.TicketCreated, tid, dic);
+							HistoryController.InsertHistory(agentassigned ? HistoryType.TicketCreatedAndAgentAssigned : HistoryType.TicketCreated, tid, dic);
 							if (!agentassigned) {
 								Dictionary<HistoryItem, object> dic2 = new Dictionary<HistoryItem, object>() {
 									{ HistoryItem.NoteID, noteid }
@@ -330,10 +325,10 @@ namespace GARTATRO.WS {
                                             WHERE htblcustomfields.fieldid = @p1",
 									DB.NewDBParameter("@p1", fieldId)
 								)) {
-									case (int)CustomFields.Date:
+									case (int)CustomFieldType.Date:
 										data = General.GetSaveDate(data, false).ToString();
 										break;
-									case (int)CustomFields.DateAndTime:
+									case (int)CustomFieldType.DateTime:
 										data = General.GetSaveDate(data, true).ToString();
 										break;
 								}

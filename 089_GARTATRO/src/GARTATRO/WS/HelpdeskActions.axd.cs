@@ -9,7 +9,7 @@ using System.Web;
 using System.Web.UI;
 using Vereyon.Web;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -94,7 +94,7 @@ namespace GARTATRO.WS
                 var additionalData = new Dictionary<Enums.HistoryItem, object>
                 {
                     { Enums.HistoryItem.NoteID, noteid },
-                    { Enums.HistoryItem.Status, (int) Enums.Status.Open },
+                    { Enums.HistoryItem.Status, (int) Enums.HistoryStatus.New },
                     { Enums.HistoryItem.Date, ticketDate },
                     { Enums.HistoryItem.LuceneAdded, (int) Enums.LuceneAdded.Added }
                 };
@@ -215,7 +215,7 @@ namespace GARTATRO.WS
 
                     Dictionary<Enums.HistoryItem, object> p2 = new Dictionary<Enums.HistoryItem, object> {
                         { Enums.HistoryItem.NoteID, noteid },
-                        { Enums.HistoryItem.Status, (int) Enums.Status.Open },
+                        { Enums.HistoryItem.Status, (int) Enums.HistoryStatus.New },
                         { Enums.HistoryItem.Date, time },
                         { Enums.HistoryItem.LuceneAdded, (int) Enums.LuceneAdded.Added }
                     };
@@ -587,7 +587,7 @@ namespace GARTATRO.WS
                         DB.NewDBParameter("@company", row["Company"]),
                         DB.NewDBParameter("@department", row["Department"]),
                         DB.NewDBParameter("@address", string.Concat(row["Street"], " ", row["Zip"], " ", row["City"])),
-                        DB.NewDBParameter("@language", GARTATRO.Controllers.TranslationController.GetDefaultLanguage().Id)
+                        DB.NewDBParameter("@language", LS.Controllers.TranslationController.GetDefaultLanguage().Id)
                      );
                     if (str != "")
                     {

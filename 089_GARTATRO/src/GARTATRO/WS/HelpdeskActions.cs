@@ -1,14 +1,12 @@
-namespace GARTATRO.WS
+namespace LS.WS
 {
     using HtmlAgilityPack;
-    using GARTATRO;
-    using GARTATRO.Controllers;
-    using GARTATRO.Enums;
-    using GARTATRO.EventHandling;
-    using GARTATRO.EventHandling.EventManager;
-    using GARTATRO.Exceptions;
-    using GARTATRO.Models;
-    using GARTATRO.WS.Exclude;
+    using LS;
+    using LS.Controllers;
+    using LS.Enums;
+    using LS.Exceptions;
+    using LS.Models;
+    using LS.WS.Exclude;
     using log4net;
     using System;
     using System.Collections.Generic;
@@ -21,9 +19,6 @@ namespace GARTATRO.WS
     using System.Security.Principal;
     using System.Web;
     using System.Web.UI;
-    using ThoughtWorks.QRCode.Codec;
-    using ThoughtWorks.QRCode.Codec.Data;
-    using ThoughtWorks.QRCode.Codec.Util;
 
     public partial class HelpdeskActions
     {
@@ -504,13 +499,13 @@ namespace GARTATRO.WS
 
                 case "getmainmytickets":
                 {
-                    GARTATRO.WS.Exclude.JsReturnObject returnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+                    LS.WS.Exclude.JsReturnObject returnObj = new LS.WS.Exclude.JsReturnObject();
                     GetMainMyTickets(ref returnObj, false);
                     return;
                 }
                 case "getmainrecentchanges":
                 {
-                    GARTATRO.WS.Exclude.JsReturnObject returnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+                    LS.WS.Exclude.JsReturnObject returnObj = new LS.WS.Exclude.JsReturnObject();
                     GetRecentChanges(ref returnObj, false);
                     return;
                 }
@@ -680,7 +675,7 @@ namespace GARTATRO.WS
 
         private static void DeleteAttachment()
         {
-            GARTATRO.WS.Exclude.JsReturnObject returnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject returnObj = new LS.WS.Exclude.JsReturnObject();
             int ticketId;
             HttpContext current = HttpContext.Current;
             Page handler = (Page) HttpContext.Current.Handler;
@@ -713,7 +708,7 @@ namespace GARTATRO.WS
 
         private static void DeleteSingleAttachment()
         {
-            GARTATRO.WS.Exclude.JsReturnObject returnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject returnObj = new LS.WS.Exclude.JsReturnObject();
             HttpContext current = HttpContext.Current;
             Page handler = (Page) HttpContext.Current.Handler;
             try
@@ -743,7 +738,7 @@ namespace GARTATRO.WS
 
         private static void Removecustomfield()
         {
-            GARTATRO.WS.Exclude.JsReturnObject returnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject returnObj = new LS.WS.Exclude.JsReturnObject();
             Page handler = (Page) HttpContext.Current.Handler;
             HttpContext current = HttpContext.Current;
             try
@@ -775,7 +770,7 @@ namespace GARTATRO.WS
 
         private static void Addcustomfield()
         {
-            GARTATRO.WS.Exclude.JsReturnObject returnObj = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject returnObj = new LS.WS.Exclude.JsReturnObject();
             Page handler = (Page) HttpContext.Current.Handler;
             HttpContext current = HttpContext.Current;
             try

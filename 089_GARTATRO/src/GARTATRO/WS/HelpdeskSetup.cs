@@ -1,4 +1,4 @@
-using GARTATRO.Controllers;
+using LS.Controllers;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +9,7 @@ using System.Net;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     /// Gathers the data the help desk setup page needs and fills in the interface link host the

@@ -3,9 +3,9 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Web;
 using System.Data;
-using GARTATRO.Controllers;
+using LS.Controllers;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     /// Server-side data for the user and agent admin pages.

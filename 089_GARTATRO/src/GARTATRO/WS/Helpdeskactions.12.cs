@@ -12,9 +12,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARTATRO.WS.Exclude;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
+using LS.WS.Exclude;
+using LS.Enums;
+using LS.Exceptions;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls.Expressions;
 using System.Drawing.Imaging;
@@ -24,9 +24,9 @@ using System.Runtime.Caching;
 using System.Net.Mime;
 
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void MakeCustomSLA(int ticketid, string slaname, int hours, int sladay1, int slahour1, int slaminute1, int sladay2, int slahour2, int slaminute2, bool nowdate)
         {
@@ -40,8 +40,8 @@ namespace GARTATRO.WS
             string day;
 
 
-            DataTable dt = Database.ExecuteDataset("SELECT TOP 1 date from htblnotes WHERE notetype = 1 AND ticketid = @p1 ORDER BY date ASC", Database.NewDBParameter("@p1", ticketid));
-            DataRow dx = Database.ExecuteDataset("SELECT date, GETDATE() AS datenow FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid)).Rows[0];
+            DataTable dt = DB.ExecuteDataset("SELECT TOP 1 date from htblnotes WHERE notetype = 1 AND ticketid = @p1 ORDER BY date ASC", DB.NewDBParameter("@p1", ticketid));
+            DataRow dx = DB.ExecuteDataset("SELECT date, GETDATE() AS datenow FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid)).Rows[0];
 
 
             DateTime start;
@@ -92,12 +92,12 @@ namespace GARTATRO.WS
                 if (dt.Rows.Count > 0)
                 {
                     // Update Resolve Time and Name
-                    Database.ExecuteNonQuery("UPDATE htblticket SET slainitial = GETDATE(), slaresolved = @p2, slaname = @p3, resolvecalc = 1, slabusiness = 0 WHERE ticketid = @id", Database.NewDBParameter("@p2", start), Database.NewDBParameter("@p3", slaname), Database.NewDBParameter("@id", ticketid));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = GETDATE(), slaresolved = @p2, slaname = @p3, resolvecalc = 1, slabusiness = 0 WHERE ticketid = @id", DB.NewDBParameter("@p2", start), DB.NewDBParameter("@p3", slaname), DB.NewDBParameter("@id", ticketid));
                 }
                 else
                 {
                     // Update First Response Time and Name
-                    Database.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0, slabusiness = 0 WHERE ticketid = @id", Database.NewDBParameter("@p1", start), Database.NewDBParameter("@p2", DateTime.Parse("1900-01-01 00:00:00.000").AddMinutes(slaminute2 + (slahour2 * 60) + (sladay2 * 24 * 60))), Database.NewDBParameter("@p3", slaname), Database.NewDBParameter("@id", ticketid));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0, slabusiness = 0 WHERE ticketid = @id", DB.NewDBParameter("@p1", start), DB.NewDBParameter("@p2", DateTime.Parse("1900-01-01 00:00:00.000").AddMinutes(slaminute2 + (slahour2 * 60) + (sladay2 * 24 * 60))), DB.NewDBParameter("@p3", slaname), DB.NewDBParameter("@id", ticketid));
                 }
             }
             else
@@ -161,12 +161,12 @@ namespace GARTATRO.WS
                 if (dt.Rows.Count > 0)
                 {
                     // Update Resolve Time and Name
-                    Database.ExecuteNonQuery("UPDATE htblticket SET slainitial = GETDATE(), slaresolved = @p2, slaname = @p3, resolvecalc = 1, slabusiness = 1 WHERE ticketid = @id", Database.NewDBParameter("@p2", start), Database.NewDBParameter("@p3", slaname), Database.NewDBParameter("@id", ticketid));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = GETDATE(), slaresolved = @p2, slaname = @p3, resolvecalc = 1, slabusiness = 1 WHERE ticketid = @id", DB.NewDBParameter("@p2", start), DB.NewDBParameter("@p3", slaname), DB.NewDBParameter("@id", ticketid));
                 }
                 else
                 {
                     // Update First Response Time and Name
-                    Database.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0, slabusiness = 1 WHERE ticketid = @id", Database.NewDBParameter("@p1", start), Database.NewDBParameter("@p2", DateTime.Parse("1900-01-01 00:00:00.000").AddMinutes(slaminute2 + (slahour2 * 60) + (sladay2 * 24 * 60))), Database.NewDBParameter("@p3", slaname), Database.NewDBParameter("@id", ticketid));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0, slabusiness = 1 WHERE ticketid = @id", DB.NewDBParameter("@p1", start), DB.NewDBParameter("@p2", DateTime.Parse("1900-01-01 00:00:00.000").AddMinutes(slaminute2 + (slahour2 * 60) + (sladay2 * 24 * 60))), DB.NewDBParameter("@p3", slaname), DB.NewDBParameter("@id", ticketid));
                 }
             }
 
@@ -179,7 +179,7 @@ namespace GARTATRO.WS
                 { HistoryItem.Status, 1 }
             };
 
-            GARTATRO.Controllers.HistoryController.InsertHistory(HistoryType.CustomSLAadded, ticketid, parameters);
+            LS.Controllers.HistoryController.InsertHistory(HistoryType.CustomSLAadded, ticketid, parameters);
         }
 
 
@@ -217,15 +217,15 @@ namespace GARTATRO.WS
                     {
                         ticketid = int.Parse(item.Key);
 
-                        bool HasEditIn = Database.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
+                        bool HasEditIn = DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
                                                             "JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid \n" +
-                                                            "WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", Database.NewDBParameter("@p3", ticketid), Database.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
+                                                            "WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
 
-                        bool HasUpdateRights = Database.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
+                        bool HasUpdateRights = DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
                                                                 "JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid \n" +
-                                                                "WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", Database.NewDBParameter("@p3", ticketid), Database.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
+                                                                "WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
 
-                        if (!GARTATRO.Controllers.TicketController.HasEditRights(ticketid))
+                        if (!LS.Controllers.TicketController.HasEditRights(ticketid))
                         {
                             norights.Append("#" + ticketid + ", ");
                             allRightsGranted = false;
@@ -273,15 +273,15 @@ namespace GARTATRO.WS
 
                 try
                 {
-                    ox = Database.ExecuteScalar("SELECT TOP 1 htblfooterattachements.filename FROM htblfiles INNER JOIN\n" +
+                    ox = DB.ExecuteScalar("SELECT TOP 1 htblfooterattachements.filename FROM htblfiles INNER JOIN\n" +
                                             "htblfooterattachements ON htblfiles.fileid = htblfooterattachements.fileid\n" +
-                                            "WHERE (htblfiles.uid = @p2) AND (htblfooterattachements.userid = @p1)", true, Database.NewDBParameter("@p1", User.Current().UserID), Database.NewDBParameter("@p2", fileuid));
+                                            "WHERE (htblfiles.uid = @p2) AND (htblfooterattachements.userid = @p1)", true, DB.NewDBParameter("@p1", User.Current().UserID), DB.NewDBParameter("@p2", fileuid));
 
                     if (ox == null)
                     {
-                        ox = Database.ExecuteScalar("SELECT TOP 1 htblfooterattachements.filename FROM htblfiles INNER JOIN\n" +
+                        ox = DB.ExecuteScalar("SELECT TOP 1 htblfooterattachements.filename FROM htblfiles INNER JOIN\n" +
                                             "htblfooterattachements ON htblfiles.fileid = htblfooterattachements.fileid\n" +
-                                            "WHERE (htblfiles.uid = @p2) AND (htblfooterattachements.userid IS NULL)", true, Database.NewDBParameter("@p2", fileuid));
+                                            "WHERE (htblfiles.uid = @p2) AND (htblfooterattachements.userid IS NULL)", true, DB.NewDBParameter("@p2", fileuid));
                     }
 
                     if (ox == null)
@@ -318,13 +318,6 @@ namespace GARTATRO.WS
             }
         }
 
-
-        private static bool IsInsideFolder(string basedir, string path)
-        {
-            string root = Path.GetFullPath(basedir + "\\");
-            string full = Path.GetFullPath(path);
-            return full.StartsWith(root, StringComparison.OrdinalIgnoreCase) && full.Length > root.Length;
-        }
 
 
         internal static void SetSLAResolvetime(DataTable tickets)
@@ -402,7 +395,7 @@ namespace GARTATRO.WS
                     // No SLA-time                    
                     if (s.Ticks == 0)
                     {
-                        mainTime = (DateTime)Database.ExecuteScalar("SELECT GETDATE()");
+                        mainTime = (DateTime)DB.ExecuteScalar("SELECT GETDATE()");
                     }
                     else
                     {
@@ -463,7 +456,7 @@ namespace GARTATRO.WS
                     }
                 }
 
-                Database.ExecuteNonQuery("UPDATE htblticket SET slaresolved = @p1, resolvecalc = 1 WHERE ticketid = @p2", Database.NewDBParameter("@p1", mainTime), Database.NewDBParameter("@p2", ro["ticketid"]));
+                DB.ExecuteNonQuery("UPDATE htblticket SET slaresolved = @p1, resolvecalc = 1 WHERE ticketid = @p2", DB.NewDBParameter("@p1", mainTime), DB.NewDBParameter("@p2", ro["ticketid"]));
             }
         }
 
@@ -486,15 +479,15 @@ namespace GARTATRO.WS
                 if (User.Current().UserDomain != ".." || User.Current().UserName.ToLower() != "unauthenticated")
                     foreach (var ticketid in ids)
                     {
-                        bool HasEditIn = Database.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
+                        bool HasEditIn = DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
                                                             "JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid \n" +
-                                                            "WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", Database.NewDBParameter("@p3", ticketid), Database.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
+                                                            "WHERE htblagentteam.webroleid = 2 AND htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
 
-                        bool HasUpdateRights = Database.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
+                        bool HasUpdateRights = DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam \n" +
                                                                 "JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid \n" +
-                                                                "WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", Database.NewDBParameter("@p3", ticketid), Database.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
+                                                                "WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3", DB.NewDBParameter("@p3", ticketid), DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0;
 
-                        if (!GARTATRO.Controllers.TicketController.HasEditRights(ticketid))
+                        if (!LS.Controllers.TicketController.HasEditRights(ticketid))
                         {
                             norights.Append("#" + ticketid + ", ");
                             allRightsGranted = false;
@@ -514,11 +507,11 @@ namespace GARTATRO.WS
                 foreach (var ticketid in ids)
                 {
                     // Update Resolve Time and Name
-                    Database.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0 WHERE ticketid = @px",
-                            Database.NewDBParameter("@p1", DBNull.Value),
-                            Database.NewDBParameter("@p2", DBNull.Value),
-                            Database.NewDBParameter("@p3", ""),
-                            Database.NewDBParameter("@px", ticketid));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET slainitial = @p1, slaresolved = @p2, slaname = @p3, resolvecalc = 0 WHERE ticketid = @px",
+                            DB.NewDBParameter("@p1", DBNull.Value),
+                            DB.NewDBParameter("@p2", DBNull.Value),
+                            DB.NewDBParameter("@p3", ""),
+                            DB.NewDBParameter("@px", ticketid));
 
                     // Insert ticket history
                     Dictionary<HistoryItem, object> parameters = new Dictionary<HistoryItem, object>
@@ -527,7 +520,7 @@ namespace GARTATRO.WS
                         { HistoryItem.Status, 1 }
                     };
 
-                    GARTATRO.Controllers.HistoryController.InsertHistory(HistoryType.SLARemoved, ticketid, parameters);
+                    LS.Controllers.HistoryController.InsertHistory(HistoryType.SLARemoved, ticketid, parameters);
                 }
 
             }
@@ -564,9 +557,9 @@ namespace GARTATRO.WS
                 if (User.Current().IsInRole(Permission.AlterSubscribers))
                     foreach (var agentid in agentids)
                     {
-                        if (Database.ExecuteDataset("SELECT ticketid FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", Database.NewDBParameter("@p1", id), Database.NewDBParameter("@p2", agentid)).Rows.Count == 0)
+                        if (DB.ExecuteDataset("SELECT ticketid FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", DB.NewDBParameter("@p1", id), DB.NewDBParameter("@p2", agentid)).Rows.Count == 0)
                         {
-                            Database.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)", Database.NewDBParameter("@p1", id), Database.NewDBParameter("@p2", agentid), Database.NewDBParameter("@p3", type));
+                            DB.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)", DB.NewDBParameter("@p1", id), DB.NewDBParameter("@p2", agentid), DB.NewDBParameter("@p3", type));
 
                             Dictionary<HistoryItem, object> parameters = new Dictionary<HistoryItem, object>
                             {
@@ -574,7 +567,7 @@ namespace GARTATRO.WS
                                 { HistoryItem.Type, type }
                             };
 
-                            GARTATRO.Controllers.HistoryController.InsertHistory(HistoryType.SubscriberAdded, id, parameters);
+                            LS.Controllers.HistoryController.InsertHistory(HistoryType.SubscriberAdded, id, parameters);
                         }
                     }
 
@@ -610,14 +603,14 @@ namespace GARTATRO.WS
 
                 if (User.Current().IsInRole(Permission.AlterSubscribers))
                 {
-                    dt = Database.ExecuteDataset("SELECT agentid, ticketid FROM htblticketsubscribers WHERE subscriberid = @p1", Database.NewDBParameter("@p1", id));
+                    dt = DB.ExecuteDataset("SELECT agentid, ticketid FROM htblticketsubscribers WHERE subscriberid = @p1", DB.NewDBParameter("@p1", id));
                     if (dt.Rows.Count != 0)
                     {
                         cache = User.Current().Cache;
 
                         if (type == 0)
                         {
-                            Database.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE subscriberid = @p1", Database.NewDBParameter("@p1", id));
+                            DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE subscriberid = @p1", DB.NewDBParameter("@p1", id));
 
                             Dictionary<HistoryItem, object> parameters = new Dictionary<HistoryItem, object>
                             {       
@@ -626,7 +619,7 @@ namespace GARTATRO.WS
                                 { HistoryItem.Status, 1 }
                             };
 
-                            GARTATRO.Controllers.HistoryController.InsertHistory(HistoryType.Subscriberremoved, (int)(dt.Rows[0]["ticketid"] ?? 0), parameters);
+                            LS.Controllers.HistoryController.InsertHistory(HistoryType.Subscriberremoved, (int)(dt.Rows[0]["ticketid"] ?? 0), parameters);
 
 
                             // Remove notification
@@ -635,7 +628,7 @@ namespace GARTATRO.WS
 
                         else
                         {
-                            Database.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2", Database.NewDBParameter("@p1", type), Database.NewDBParameter("@p2", id));
+                            DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2", DB.NewDBParameter("@p1", type), DB.NewDBParameter("@p2", id));
 
                             Dictionary<HistoryItem, object> parameters = new Dictionary<HistoryItem, object>
                             {       
@@ -645,7 +638,7 @@ namespace GARTATRO.WS
                                 { HistoryItem.Status, 1 }
                             };
 
-                            GARTATRO.Controllers.HistoryController.InsertHistory(HistoryType.Subscribertypealtered, (int)(dt.Rows[0]["ticketid"] ?? 0), parameters);
+                            LS.Controllers.HistoryController.InsertHistory(HistoryType.Subscribertypealtered, (int)(dt.Rows[0]["ticketid"] ?? 0), parameters);
                         }
 
 

@@ -3,19 +3,19 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
+using LS.Controllers;
+using LS.Enums;
+using LS.Exceptions;
 using Microsoft.Win32;
 using Vereyon.Web;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
-using GARTATRO.CF;
-using GARTATRO.Models;
-using GARTATRO.WS.Exclude;
+using LS.CF;
+using LS.Models;
+using LS.WS.Exclude;
 
-namespace GARTATRO.WS{
+namespace LS.WS{
 
     /// <summary>
     /// handles from the knowledgebase page called ajax
@@ -642,7 +642,7 @@ namespace GARTATRO.WS{
                     var textHeader = importCSVArray[0][2].ToLower().Trim();
                     var attachmentHeader = importCSVArray[0][3].ToLower().Trim();
 
-                    Dictionary<int, GARTATRO.Models.KBCategory> rootCategories =
+                    Dictionary<int, LS.Models.KBCategory> rootCategories =
                         KBCategoryController.GetClonedCachedKbCategories();
                     Dictionary<int, KBArticle> allArticles =
                         KBArticleController.GetClonedCachedArticles();
@@ -838,7 +838,7 @@ namespace GARTATRO.WS{
         {
             Dictionary<int, KBCategory> cacheK;
             Dictionary<int, KBArticle> foundArticles;
-            GARTATRO.WS.Exclude.JsReturnObject returnObject = new GARTATRO.WS.Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject returnObject = new LS.WS.Exclude.JsReturnObject();
             HttpContext var_context = HttpContext.Current;
 
             var pg = (System.Web.UI.Page)HttpContext.Current.Handler;
@@ -910,7 +910,7 @@ namespace GARTATRO.WS{
                                         DB.NewDBParameter("@p2", strname)).ToString();
                 }
 
-                GARTATRO.Models.KBCategory category = KBArticleController.GetCachedArticle(kbid).Category;
+                LS.Models.KBCategory category = KBArticleController.GetCachedArticle(kbid).Category;
                 if (!category.UserAccess)
                 {
                     if (!User.Current().IsAgent() || !((Dictionary<int, bool>)var_context.Session["kbcategories"]).ContainsKey(category.KBCatergoryID))

@@ -1,7 +1,7 @@
-using GARTATRO.Controllers;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.DAL;
+using LS.Enums;
+using LS.WS.Exclude;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Security.Principal;
 using System.Web;
 using System.Web.UI.WebControls;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     /// Code for Login.aspx

@@ -10,17 +10,17 @@ using System.Text;
 using System.Web;
 using System.Web.Caching;
 using System.Web.UI;
-using GARTATRO.Controllers;
-using GARTATRO.Controllers.Office365;
-using GARTATRO.Controllers.Exchange;
-using GARTATRO.Enums;
-using GARTATRO.Models;
-using GARTATRO.Models.Exchange;
-using GARTATRO.Models.Office365;
-using GARTATRO.DAL;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.Controllers.Office365;
+using LS.Controllers.Exchange;
+using LS.Enums;
+using LS.Models;
+using LS.Models.Exchange;
+using LS.Models.Office365;
+using LS.DAL;
+using LS.WS.Exclude;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     /// <summary>
     /// Code for MainMaster.aspx
@@ -179,7 +179,7 @@ namespace GARTATRO.WS
             {
                 User.Current().SessionObjects["maxassets"] = DateTime.Now;
                 Page page = (Page)HttpContext.Current.Handler;
-                if (licenseObj.Edition != Edition.Invalid && User.Current().IsInRole(Permission.EditConfiguration))
+                if (licenseObj.Edition != LicenseType.Unlicensed && User.Current().IsInRole(Permission.EditConfiguration))
                 {
                     page.ClientScript.RegisterStartupScript(page.GetType(), "script",
                         nagbar(!licenseObj.Above10PercentOfAssetLimitMargin(assetCount)), true);

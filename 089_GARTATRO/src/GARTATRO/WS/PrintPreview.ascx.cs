@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public class PrintPreview
     {
@@ -22,7 +22,7 @@ namespace GARTATRO.WS
 
             // Inner join on the notetype 3 note means a ticket with no such note yields no row,
             // and every later Rows[0] read on ticketdetails then throws.
-            ticketdetails = Database.ExecuteDataset(@"SELECT TOP 1 htblticket.ticketid, htblticket.subject, htblticket.date, htblticket.priority, htblticket.ticketstateid, htblticket.fromuserid, htblticket.agentid, htblticket.tickettypeid,
+            ticketdetails = DB.ExecuteDataset(@"SELECT TOP 1 htblticket.ticketid, htblticket.subject, htblticket.date, htblticket.priority, htblticket.ticketstateid, htblticket.fromuserid, htblticket.agentid, htblticket.tickettypeid,
                                                 htblticket.deadline, GETDATE() AS datenow, htblticket.sourceid, htblsource.icon AS sourceicon, htblsource.name AS sourcename, htblticket.updated, htblnotes.note AS description, htblticket.flagged, htblusers.email AS fromemail, htblusers.img AS fromimg, 
                                                 htblusers.name AS fromname, htblusers.upn AS fromupn, htblusers.username AS fromusername, htblticket.assetid, htblticket.spam, htblemailaccounts.displayname AS emailaccount,
                                                 htblusers.userdomain AS fromuserdomain, htblteams.teamname, htblteams.color AS teamcolor, htblteams.img AS teamimg, htblusers_1.name AS agentname, htbltickettypes.notetype AS defnotetype,
@@ -40,7 +40,7 @@ namespace GARTATRO.WS
                                                 LEFT OUTER JOIN htbltickettypes ON htblticket.tickettypeid = htbltickettypes.tickettypeid 
                                                 LEFT OUTER JOIN htblsource ON htblsource.sourceid = htblticket.sourceid 
                                                 LEFT OUTER JOIN htblemailaccounts ON htblticket.accountid = htblemailaccounts.accountid 
-                                                WHERE htblticket.ticketid=@tid AND htblnotes.notetype = 3",true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                                                WHERE htblticket.ticketid=@tid AND htblnotes.notetype = 3",true, DB.NewDBParameter("@tid", context.Request["tid"]));
 
             // int.Parse throws when "tid" is missing or not numeric, but only after the query
             // above has already run with the raw value.
@@ -55,11 +55,11 @@ namespace GARTATRO.WS
                 !User.Current().IsInRole(Enums.Permission.AccessAllTickets) &&
                 // Check the team assignment
                 ticketdetails.Rows[0]["teamid"].ToString() != "" &&
-                Database.ExecuteDataset(@"SELECT agentid FROM htblagentteam WHERE agentid = @p1 AND teamid = @p2", Database.NewDBParameter("@p1", User.Current().AgentID), Database.NewDBParameter("@p2", ticketdetails.Rows[0]["teamid"].ToString())).Rows.Count == 0)
+                DB.ExecuteDataset(@"SELECT agentid FROM htblagentteam WHERE agentid = @p1 AND teamid = @p2", DB.NewDBParameter("@p1", User.Current().AgentID), DB.NewDBParameter("@p2", ticketdetails.Rows[0]["teamid"].ToString())).Rows.Count == 0)
             {
                 // When the agent has a subscription to the ticket, subtype is set from its type
                 // column; otherwise subtype keeps the caller's value.
-                DataTable subs = Database.ExecuteDataset("SELECT subscriberid, [type] FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2",true, Database.NewDBParameter("@p1", context.Request["tid"]), Database.NewDBParameter("@p2", User.Current().AgentID));
+                DataTable subs = DB.ExecuteDataset("SELECT subscriberid, [type] FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2",true, DB.NewDBParameter("@p1", context.Request["tid"]), DB.NewDBParameter("@p2", User.Current().AgentID));
                 if (subs.Rows.Count != 0)
                 {
                     subtype = int.Parse(subs.Rows[0]["type"].ToString());
@@ -90,18 +90,18 @@ namespace GARTATRO.WS
                 hdSettings = ((DataTable)context.Application["hdsetup"]).Rows[0];
 
                 // Load end user info
-                user = Database.ExecuteDataset(@"SELECT htblusers.userid, htblusers.email, htblusers.img, htblusers.name, htblusers.username, htblusers.userdomain, 
+                user = DB.ExecuteDataset(@"SELECT htblusers.userid, htblusers.email, htblusers.img, htblusers.name, htblusers.username, htblusers.userdomain, 
                                         htblusers.metrocolor, htblusers.description, htblusers.address, htblusers.telephone, htblusers.mobile, htblusers.fax, htblusers.company, htblusers.info,
                                         htblusers.department, htblusers.username AS adusername, htblusers.userdomain AS aduserdomain
                                         FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid
-                                        WHERE (htblticket.ticketid = @tid)", true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                                        WHERE (htblticket.ticketid = @tid)", true, DB.NewDBParameter("@tid", context.Request["tid"]));
 
                 // Load CC info
-                ccusers = Database.ExecuteDataset(@"SELECT DISTINCT htblusers.userid, htblusers.email, htblusers.img, htblusers.name, htblusers.username, htblusers.userdomain, htblusers.metrocolor, 
+                ccusers = DB.ExecuteDataset(@"SELECT DISTINCT htblusers.userid, htblusers.email, htblusers.img, htblusers.name, htblusers.username, htblusers.userdomain, htblusers.metrocolor, 
                                         htblusers.description, htblusers.address, htblusers.telephone, htblusers.mobile, htblusers.fax, htblusers.company
                                         FROM htblticketuserrelation INNER JOIN htblusers ON htblticketuserrelation.userid = htblusers.userid
-                                        WHERE (htblticketuserrelation.type = 1) AND htblusers.userid <> @uid AND ticketid = @p1", true, Database.NewDBParameter("@p1", context.Request["tid"])
-                                        , Database.NewDBParameter("@uid", user.Rows[0]["userid"]));
+                                        WHERE (htblticketuserrelation.type = 1) AND htblusers.userid <> @uid AND ticketid = @p1", true, DB.NewDBParameter("@p1", context.Request["tid"])
+                                        , DB.NewDBParameter("@uid", user.Rows[0]["userid"]));
 
                 // Load note info
                 string direction;
@@ -113,7 +113,7 @@ namespace GARTATRO.WS
                     direction = "DESC";
                 // Notetype 3 is the description, loaded through ticketdetails instead, so it is
                 // left out here.
-                notes = Database.ExecuteDataset(@"SELECT     htblnotes.ticketid, htblnotes.noteid, htblnotes.userid, htblnotes.note, htblnotes.date, htblnotes.notetype, htblusers.email, htblusers.img, htblusers.name, htblusers.upn, htblusers.username, htblusers.userdomain, COALESCE(htblusers.name,COALESCE(htblusers.email, htblusers.userdomain +'\'+ htblusers.username)) as Displayname, htblagents.agentid FROM         htblnotes INNER JOIN htblusers ON htblnotes.userid = htblusers.userid LEFT OUTER JOIN htblagents ON htblnotes.userid = htblagents.userid WHERE     (htblnotes.ticketid  = @tid) AND htblnotes.notetype <> 3 ORDER BY htblnotes.date " + direction, true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                notes = DB.ExecuteDataset(@"SELECT     htblnotes.ticketid, htblnotes.noteid, htblnotes.userid, htblnotes.note, htblnotes.date, htblnotes.notetype, htblusers.email, htblusers.img, htblusers.name, htblusers.upn, htblusers.username, htblusers.userdomain, COALESCE(htblusers.name,COALESCE(htblusers.email, htblusers.userdomain +'\'+ htblusers.username)) as Displayname, htblagents.agentid FROM         htblnotes INNER JOIN htblusers ON htblnotes.userid = htblusers.userid LEFT OUTER JOIN htblagents ON htblnotes.userid = htblagents.userid WHERE     (htblnotes.ticketid  = @tid) AND htblnotes.notetype <> 3 ORDER BY htblnotes.date " + direction, true, DB.NewDBParameter("@tid", context.Request["tid"]));
                 // These columns are added after the query and filled per row, so the print page
                 // can read files, the edit flag, the edit footer HTML and the display type
                 // alongside each note.
@@ -128,9 +128,9 @@ namespace GARTATRO.WS
                     notes.Rows[i]["dtype"] = "1";
 
                     // Load note attachements
-                    dt = Database.ExecuteDataset(@"SELECT DISTINCT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblfiles.bithash, htblattachements.mediatype FROM htblnotes
+                    dt = DB.ExecuteDataset(@"SELECT DISTINCT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblfiles.bithash, htblattachements.mediatype FROM htblnotes
                                                     INNER JOIN htblattachements ON htblnotes.noteid = htblattachements.noteid INNER JOIN htblfiles ON htblattachements.fileid = htblfiles.fileid
-                                                    WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid = @nid",true, Database.NewDBParameter("@tid", context.Request["tid"]), Database.NewDBParameter("@nid", notes.Rows[i]["noteid"]));
+                                                    WHERE (htblnotes.ticketid = @tid) AND htblnotes.noteid = @nid",true, DB.NewDBParameter("@tid", context.Request["tid"]), DB.NewDBParameter("@nid", notes.Rows[i]["noteid"]));
 
                     foreach (DataRow row in dt.Rows)
                     {
@@ -168,7 +168,7 @@ namespace GARTATRO.WS
                         {
                             // When no attachment matches the content id, the catch keeps contentid
                             // from the previous match, or "" for the first one.
-                            contentid = Database.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, Database.NewDBParameter("@p1", data.Substring(nextpos + 9, endingplace - nextpos - 9)), Database.NewDBParameter("@p2", notes.Rows[i]["noteid"])).Rows[0][0].ToString();
+                            contentid = DB.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2", true, DB.NewDBParameter("@p1", data.Substring(nextpos + 9, endingplace - nextpos - 9)), DB.NewDBParameter("@p2", notes.Rows[i]["noteid"])).Rows[0][0].ToString();
                         }
                         catch { }
 
@@ -187,10 +187,10 @@ namespace GARTATRO.WS
                     string appendage = "";
 
                     // History typeid 22 marks a note edit; only the newest one is shown.
-                    modified = Database.ExecuteDataset(@"SELECT TOP 1 htblusers.name, htblhistory.date
+                    modified = DB.ExecuteDataset(@"SELECT TOP 1 htblusers.name, htblhistory.date
                                                                     FROM htblusers INNER JOIN htblhistory ON htblhistory.userid = htblusers.userid 
                                                                     WHERE htblhistory.typeid = 22 AND htblhistory.noteid = @p1 
-                                                                    ORDER BY htblhistory.date desc", true, Database.NewDBParameter("@p1", notes.Rows[i]["noteid"]));
+                                                                    ORDER BY htblhistory.date desc", true, DB.NewDBParameter("@p1", notes.Rows[i]["noteid"]));
 
                     if (modified.Rows.Count > 0)
                     {
@@ -232,15 +232,15 @@ namespace GARTATRO.WS
                 }
 
                 // Load user stats
-                nroftickets = int.Parse(Database.ExecuteScalar("SELECT COUNT(ticketid) FROM htblticket WHERE fromuserid = @p1",true, Database.NewDBParameter("@p1", ticketdetails.Rows[0]["fromuserid"])).ToString());
+                nroftickets = int.Parse(DB.ExecuteScalar("SELECT COUNT(ticketid) FROM htblticket WHERE fromuserid = @p1",true, DB.NewDBParameter("@p1", ticketdetails.Rows[0]["fromuserid"])).ToString());
                 // With one ticket or none, firstticket and lastticket keep the caller's values.
                 if (nroftickets > 1)
                 {
-                    firstticket = (DateTime)Database.ExecuteScalar("SELECT TOP 1 date FROM htblticket WHERE fromuserid = @p1 ORDER BY date ASC",true, Database.NewDBParameter("@p1", ticketdetails.Rows[0]["fromuserid"]));                    
+                    firstticket = (DateTime)DB.ExecuteScalar("SELECT TOP 1 date FROM htblticket WHERE fromuserid = @p1 ORDER BY date ASC",true, DB.NewDBParameter("@p1", ticketdetails.Rows[0]["fromuserid"]));                    
                 }
                 if (nroftickets > 1)
                 {
-                    lastticket = (DateTime)Database.ExecuteScalar("SELECT TOP 1 date FROM htblticket WHERE fromuserid = @p1 ORDER BY date DESC",true, Database.NewDBParameter("@p1", ticketdetails.Rows[0]["fromuserid"]));
+                    lastticket = (DateTime)DB.ExecuteScalar("SELECT TOP 1 date FROM htblticket WHERE fromuserid = @p1 ORDER BY date DESC",true, DB.NewDBParameter("@p1", ticketdetails.Rows[0]["fromuserid"]));
                 }
 
                 // Parse Inline pictures
@@ -259,7 +259,7 @@ namespace GARTATRO.WS
 
                     try
                     {
-                        contentid2 = Database.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2",true, Database.NewDBParameter("@p1", data2.Substring(nextpos2 + 9, endingplace2 - nextpos2 - 9)), Database.NewDBParameter("@p2", ticketdetails.Rows[0]["noteid"])).Rows[0][0].ToString();
+                        contentid2 = DB.ExecuteDataset("select uid from htblfiles inner join htblattachements on htblattachements.fileid = htblfiles.fileid where htblattachements.contentid = @p1 AND htblattachements.noteid = @p2",true, DB.NewDBParameter("@p1", data2.Substring(nextpos2 + 9, endingplace2 - nextpos2 - 9)), DB.NewDBParameter("@p2", ticketdetails.Rows[0]["noteid"])).Rows[0][0].ToString();
                     }
                     catch { }
 
@@ -297,30 +297,30 @@ namespace GARTATRO.WS
 
                     // Load the last user who updated the ticket
                     if (ticketdetails.Rows[0]["date"].ToString() != "" && upd != updated)
-                        lastupdater = Database.ExecuteDataset(@"SELECT TOP 1 htblusers.username, htblusers.userdomain, 
+                        lastupdater = DB.ExecuteDataset(@"SELECT TOP 1 htblusers.username, htblusers.userdomain, 
                                                                 htblusers.name, htblusers.userdomain AS ADdom, htblusers.username AS ADname, htblhistory.date
                                                                 FROM htblusers INNER JOIN htblhistory ON htblusers.userid = htblhistory.userid
-                                                                WHERE htblhistory.ticketid = @p1 ORDER BY htblhistory.date DESC",true, Database.NewDBParameter("@p1", ticketdetails.Rows[0]["ticketid"]));
+                                                                WHERE htblhistory.ticketid = @p1 ORDER BY htblhistory.date DESC",true, DB.NewDBParameter("@p1", ticketdetails.Rows[0]["ticketid"]));
 
                     // Load assets
-                    assets = Database.ExecuteDataset(@"SELECT     htblticketasset.ticketid, htblticketasset.assetid, tblAssets.AssetUnique, tblAssets.Domain, tblAssets.Username, tblAssets.Userdomain, tblAssets.FQDN, tblAssets.IPAddress, tblAssets.IPNumeric, tblAssets.SiteID, tblAssets.Scanserver, tblAssets.OScode, tblAssets.SP, tblAssets.Description, tblAssets.Descriptionlock, tblAssets.Assettype, tblAssets.AssetTypeLock, tblAssets.AssetName, tblAssets.AssetNameLock, tblAssets.Mac, tblAssets.Firstseen, tblAssets.Lastseen, tblAssets.Lasttried, tblAssets.Lasttriggered, tblAssets.LastScheduled, tblAssets.LastActiveScan, tblAssets.LastIPScan, tblAssets.LastBriviVel, tblAssets.LastSaved, tblAssets.Uptime, tblAssets.Memory, tblAssets.NrProcessors, tblAssets.Processor, tblAssets.ServiceVersion, tblAssets.BriviVelVersion, tblAssets.lastWorkgroupScan, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon48 FROM         htblticketasset INNER JOIN tblAssets ON htblticketasset.assetid = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType WHERE     (htblticketasset.ticketid  = @tid)",true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                    assets = DB.ExecuteDataset(@"SELECT     htblticketasset.ticketid, htblticketasset.assetid, tblAssets.AssetUnique, tblAssets.Domain, tblAssets.Username, tblAssets.Userdomain, tblAssets.FQDN, tblAssets.IPAddress, tblAssets.IPNumeric, tblAssets.SiteID, tblAssets.Scanserver, tblAssets.OScode, tblAssets.SP, tblAssets.Description, tblAssets.Descriptionlock, tblAssets.Assettype, tblAssets.AssetTypeLock, tblAssets.AssetName, tblAssets.AssetNameLock, tblAssets.Mac, tblAssets.Firstseen, tblAssets.Lastseen, tblAssets.Lasttried, tblAssets.Lasttriggered, tblAssets.LastScheduled, tblAssets.LastActiveScan, tblAssets.LastIPScan, tblAssets.LastBriviVel, tblAssets.LastSaved, tblAssets.Uptime, tblAssets.Memory, tblAssets.NrProcessors, tblAssets.Processor, tblAssets.ServiceVersion, tblAssets.BriviVelVersion, tblAssets.lastWorkgroupScan, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon48 FROM         htblticketasset INNER JOIN tblAssets ON htblticketasset.assetid = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType WHERE     (htblticketasset.ticketid  = @tid)",true, DB.NewDBParameter("@tid", context.Request["tid"]));
 
                     // Load schedule
-                    schedule = Database.ExecuteDataset(@"SELECT COALESCE(htblusers.name,htblusers.userdomain +'\\'+ htblusers.username) as agentname, htblschedule.createdby, htblschedule.description, htblschedule.title, 
+                    schedule = DB.ExecuteDataset(@"SELECT COALESCE(htblusers.name,htblusers.userdomain +'\\'+ htblusers.username) as agentname, htblschedule.createdby, htblschedule.description, htblschedule.title, 
                                                 htblschedule.date, htblschedule.scheduleid, htblschedule.status, htblscheduletypes.color FROM htblschedule 
                                                 LEFT OUTER JOIN htblagents on htblagents.agentid = htblschedule.createdby 
                                                 LEFT OUTER JOIN htblusers on htblagents.userid = htblusers.userid 
-                                                INNER JOIN htblscheduletypes ON htblschedule.typeid = htblscheduletypes.typeid WHERE ticketid=@tid AND htblschedule.deleted <> 1",true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                                                INNER JOIN htblscheduletypes ON htblschedule.typeid = htblscheduletypes.typeid WHERE ticketid=@tid AND htblschedule.deleted <> 1",true, DB.NewDBParameter("@tid", context.Request["tid"]));
 
 
                     // Agents associated with schedule items
-                    agents = Database.ExecuteDataset(@"SELECT COALESCE(htblusers.name,tblADusers.Displayname) as agentname , htblschedule.scheduleid
+                    agents = DB.ExecuteDataset(@"SELECT COALESCE(htblusers.name,tblADusers.Displayname) as agentname , htblschedule.scheduleid
                          FROM htblagents INNER JOIN
                          htblscheduleagents ON htblagents.agentid = htblscheduleagents.AgentID INNER JOIN
                          htblschedule ON htblscheduleagents.ScheduleID = htblschedule.scheduleid INNER JOIN
                          htblusers ON htblagents.userid = htblusers.userid LEFT OUTER JOIN
                          tblADusers ON htblusers.username = tblADusers.Username AND htblusers.userdomain = tblADusers.Userdomain INNER JOIN
-                         htblticket ON htblschedule.ticketid = htblticket.ticketid WHERE htblticket.ticketid =@tid ",true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                         htblticket ON htblschedule.ticketid = htblticket.ticketid WHERE htblticket.ticketid =@tid ",true, DB.NewDBParameter("@tid", context.Request["tid"]));
 
                     // Load custom fields
                     try
@@ -330,7 +330,7 @@ namespace GARTATRO.WS
                         int tickettype = int.Parse(ticketdetails.Rows[0]["tickettypeid"].ToString());
                         // Non-agents never get fields flagged agentonly. Fields with no entry for
                         // the ticket type use the linked field's order index through daorder.
-                        customfields = Database.ExecuteDataset(@"SELECT htblticketcustomfield.data, htblcustomfields.name, htblcustomfields.type, htblcustomfields.labeltext, htblcustomfields.editable, htblticketcustomfield.fieldid, 
+                        customfields = DB.ExecuteDataset(@"SELECT htblticketcustomfield.data, htblcustomfields.name, htblcustomfields.type, htblcustomfields.labeltext, htblcustomfields.editable, htblticketcustomfield.fieldid, 
                                                     htblcustomfieldvalues.color, htblcustomfieldvalues.color2, CASE WHEN htbltickettypecustomfield.orderindex IS NULL 
                                                     THEN linkedtypes.orderindex ELSE htbltickettypecustomfield.orderindex END AS daorder
                                                     FROM         htblticketcustomfield INNER JOIN
@@ -345,7 +345,7 @@ namespace GARTATRO.WS
 													LEFT JOIN htblcustomfields linkedfields ON linkedfields.fieldid = linkedvalues.fieldid
 													LEFT OUTER JOIN htbltickettypecustomfield linkedtypes ON linkedtypes.fieldid = linkedfields.fieldid AND linkedtypes.tickettypeid=htblticket.tickettypeid
 
-                                                    WHERE     (htblticketcustomfield.ticketid = @tid) AND (htblticketcustomfield.data <> '') AND (htblticketcustomfield.data IS NOT NULL) " + (!User.Current().IsAgent() ? "AND (htbltickettypecustomfield.agentonly = 0 OR htbltickettypecustomfield.agentonly IS NULL) " : "") + "ORDER BY daorder, sortorder",true, Database.NewDBParameter("@tickettype", tickettype), Database.NewDBParameter("@tid", context.Request["tid"]));
+                                                    WHERE     (htblticketcustomfield.ticketid = @tid) AND (htblticketcustomfield.data <> '') AND (htblticketcustomfield.data IS NOT NULL) " + (!User.Current().IsAgent() ? "AND (htbltickettypecustomfield.agentonly = 0 OR htbltickettypecustomfield.agentonly IS NULL) " : "") + "ORDER BY daorder, sortorder",true, DB.NewDBParameter("@tickettype", tickettype), DB.NewDBParameter("@tid", context.Request["tid"]));
 
                         // Names and label texts are replaced with cached, translated values for
                         // each field id.
@@ -362,11 +362,11 @@ namespace GARTATRO.WS
 
                     // Lists only attachments of the description notes (notetype 3) that are not
                     // deleted, leaving out files used as footer attachments.
-                    files = Database.ExecuteDataset(@"SELECT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblattachements.contentid, htblattachements.deleted, 
+                    files = DB.ExecuteDataset(@"SELECT htblnotes.ticketid, htblfiles.fileid, htblfiles.uid, htblattachements.filename, htblattachements.contentid, htblattachements.deleted, 
                                             htblattachements.attachmentid, htblfiles.bithash, htblattachements.noteid, htblattachements.mediatype FROM htblnotes INNER JOIN 
                                             htblattachements ON htblnotes.noteid = htblattachements.noteid INNER JOIN htblfiles ON htblattachements.fileid = htblfiles.fileid
                                             WHERE (htblnotes.ticketid = @tid) AND htblfiles.fileid NOT IN (SELECT fileid FROM htblfooterattachements) AND htblattachements.deleted = 0 
-                                            AND htblnotes.notetype = 3 ORDER BY htblnotes.date ASC",true, Database.NewDBParameter("@tid", context.Request["tid"]));
+                                            AND htblnotes.notetype = 3 ORDER BY htblnotes.date ASC",true, DB.NewDBParameter("@tid", context.Request["tid"]));
                 }
             }
         }

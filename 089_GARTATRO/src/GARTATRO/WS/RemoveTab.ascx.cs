@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public static class RemoveTab
     {
@@ -17,7 +17,7 @@ namespace GARTATRO.WS
                 int tab = Convert.ToInt32(context.Request.Form["tabID"]);
                 context.Response.Write("saving...");
                 // The pageid filter limits the delete to tabs on the current user's page.
-                Database.ExecuteNonQuery("delete from tsysWebTabs where TabID=@tabid and pageid=@pageid", Database.NewDBParameter("@tabid", tab), Database.NewDBParameter("@pageid", User.Current().PageID));
+                DB.ExecuteNonQuery("delete from tsysWebTabs where TabID=@tabid and pageid=@pageid", DB.NewDBParameter("@tabid", tab), DB.NewDBParameter("@pageid", User.Current().PageID));
                 context.Response.Write("saved");
             }
         }

@@ -1,13 +1,13 @@
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using System.Linq;
-using GARTATRO.Enums;
-using GARTATRO.Controllers.Intune;
+using LS.Enums;
+using LS.Controllers.Intune;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     // Adds assets or scan targets to the scan queue and returns the result as JSON.
     public static class Rescan
@@ -17,15 +17,15 @@ namespace GARTATRO.WS
         // This function handles incomming rescan requests and writes the
         // result as JSON.
         //-------------------------------------------------------------------
-        public static void Load(object sender, EventArgs e, GARTATRO.Controllers.AssetController assetController, GARTATRO.DAL.ScanningTargetRepository targetRepository)
+        public static void Load(object sender, EventArgs e, LS.Controllers.AssetController assetController, LS.DAL.ScanningTargetRepository targetRepository)
         {
             HttpContext Context = HttpContext.Current;
 
             // Reporting page shouldn't be accessible specific roles
-            if ((!User.Current().IsInRole(GARTATRO.Enums.Permission.WakeOnLan)) && (!User.Current().IsInRole(GARTATRO.Enums.Permission.Rescan)))
+            if ((!User.Current().IsInRole(LS.Enums.Permission.WakeOnLan)) && (!User.Current().IsInRole(LS.Enums.Permission.Rescan)))
                 System.Web.HttpContext.Current.Response.Redirect(General.PathPrefix() + "noaccess.aspx?failed=1");
 
-            GARTATRO.WS.Exclude.JsReturnObject jrObj = new Exclude.JsReturnObject();
+            LS.WS.Exclude.JsReturnObject jrObj = new Exclude.JsReturnObject();
             string scantarget = Context.Request["scantarget"];
             string scanServer = Context.Request["scanserver"];
             string type = Context.Request["type"];

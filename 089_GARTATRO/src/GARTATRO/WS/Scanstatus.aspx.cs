@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
 
     // Determines the scan status of an asset.
@@ -23,7 +23,7 @@ namespace GARTATRO.WS
             if (Context.Request["assettype"] != null)
             {
                 var isNoSnmpId = int.Parse(Context.Request["assettype"]) == -1;
-                GARTATRO.Enums.ScanType leScanType = Enums.ScanType.InIPQueue;
+                LS.Enums.ScanType leScanType = Enums.ScanType.InIPQueue;
                 if (isNoSnmpId)
                     leScanType = Enums.ScanType.InQueue;
 

@@ -1,15 +1,15 @@
-using GARTATRO.Models.SQL_Server;
+using LS.Models.SQL_Server;
 using System.Collections.Generic;
 using System;
 using System.Data;
 using System.Web;
-using GARTATRO.DAL;
-using GARTATRO.Controllers;
-using GARTATRO.Controllers.Aws;
-using GARTATRO.Controllers.Azure;
-using GARTATRO.Controllers.Intune;
+using LS.DAL;
+using LS.Controllers;
+using LS.Controllers.Aws;
+using LS.Controllers.Azure;
+using LS.Controllers.Intune;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     // Loads the software related details of an asset.
     public static class Softcomp

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Web;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     // Writes a thumbnail of a user or an asset.
     public static class Thumbnailaspx

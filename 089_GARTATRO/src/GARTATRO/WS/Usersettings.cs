@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using GARTATRO.Enums;
-using GARTATRO.Exceptions;
-using GARTATRO.Settings;
-using GARTATRO.Controllers;
+using LS.Enums;
+using LS.Exceptions;
+using LS.Controllers;
 using System.Web;
 using System.Web.UI;
 
-namespace GARTATRO.WS {
+namespace LS.WS {
     public static class Usersettings {
         public static void Load(object sender, EventArgs e, out string dateformat, out string webusername, out Language lang, ref DataTable agconf, ref Dictionary<int, int> templatetypes, ref DataTable hdSettings) {
             Page page = (Page)HttpContext.Current.Handler;

@@ -12,11 +12,11 @@ using System.Collections.Generic;
 using System.Net.Mime;
 using System.Linq;
 using HtmlAgilityPack;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public class HelpdeskEmail
     {

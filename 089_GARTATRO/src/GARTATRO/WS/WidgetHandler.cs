@@ -3,14 +3,13 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Web;
-using GARTATRO.WS.DataTables;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.WS.Exclude;
+using LS.Controllers;
+using LS.Enums;
+using LS.WS.Exclude;
 using System.Collections.Generic;
-using GARTATRO.Exceptions;
+using LS.Exceptions;
 
-namespace GARTATRO.WS {
+namespace LS.WS {
     public static class WidgetHandler {
         public static void DeleteTabs(HttpContext context) {
             int tabID = int.Parse(context.Request.QueryString["tabID"]);

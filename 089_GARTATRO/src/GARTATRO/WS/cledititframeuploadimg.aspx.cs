@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Models;
 using System.Drawing;
 using System.Globalization;
 using System.Web.Security;
@@ -12,7 +12,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
     public partial class HelpdeskActions
     {
@@ -74,7 +74,7 @@ namespace GARTATRO.WS
                 }
 
 
-                Database.ExecuteNonQuery("UPDATE htblagents SET footer = @p1 WHERE agentid = @p2", Database.NewDBParameter("@p1", Vereyon.Web.HtmlSanitizer.SanitizeHtml(footertext)), Database.NewDBParameter("@p2", User.Current().AgentID));
+                DB.ExecuteNonQuery("UPDATE htblagents SET footer = @p1 WHERE agentid = @p2", DB.NewDBParameter("@p1", Vereyon.Web.HtmlSanitizer.SanitizeHtml(footertext)), DB.NewDBParameter("@p2", User.Current().AgentID));
                 UpdateController.Update(Enums.UpdateItem.AgentOptions);
             }
             catch (Exception ex)
@@ -115,7 +115,7 @@ namespace GARTATRO.WS
 
                 foreach (KeyValuePair<string, string> item in set)
                 {
-                    Database.ExecuteNonQuery("UPDATE htblticket SET priority = @p1 WHERE ticketid = @p2", Database.NewDBParameter("@p1", priority), Database.NewDBParameter("@p2", item.Key));
+                    DB.ExecuteNonQuery("UPDATE htblticket SET priority = @p1 WHERE ticketid = @p2", DB.NewDBParameter("@p1", priority), DB.NewDBParameter("@p2", item.Key));
                     var historydict = new System.Collections.Generic.Dictionary<Enums.HistoryItem, object>()
                         {
                              {Enums.HistoryItem.AgentID, User.Current().AgentID},
@@ -127,13 +127,13 @@ namespace GARTATRO.WS
                     {
                         // recalculate the SLA based on current settings
                         SetTicketsSLA(
-                            Database.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department,
-                                    GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid WHERE ticketid = @p1", Database.NewDBParameter("@p1", item.Key)),
+                            DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.tickettypeid, htblticket.date, htblticket.ticketstateid, htblticket.priority, htblticket.sourceid, htblticket.fromuserid, htblusers.company, htblusers.department,
+                                    GETDATE() AS datenow, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved FROM htblticket INNER JOIN htblusers ON htblticket.fromuserid = htblusers.userid WHERE ticketid = @p1", DB.NewDBParameter("@p1", item.Key)),
                             context.Request["nowdate"] == "on"
                         );
 
                         // add historys
-                        string slaoldname = Database.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", item.Key)).ToString();
+                        string slaoldname = DB.ExecuteScalar("SELECT slaname FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", item.Key)).ToString();
                         if (slaoldname != "")
                         {
                             historydict = new System.Collections.Generic.Dictionary<Enums.HistoryItem, object>()
@@ -151,7 +151,7 @@ namespace GARTATRO.WS
 
                 }
                 // get the priority
-                Database.ExecuteDataset("SELECT name, color FROM htblpriorities WHERE priority = @p1", Database.NewDBParameter("@p1", priority));
+                DB.ExecuteDataset("SELECT name, color FROM htblpriorities WHERE priority = @p1", DB.NewDBParameter("@p1", priority));
                 Priority selectedPriority = PriorityController.GetCachedPriority(priority);
                 jsreturnobject.AddedRows.Add(new string[] { page.Server.HtmlEncode(selectedPriority.GetNameTranslation()), selectedPriority.Color });
                 jsreturnobject.Emsg = context.Request["recalculatesla"] == "on" ? "1" : "0";
@@ -243,7 +243,7 @@ namespace GARTATRO.WS
                 if (hdsetup.Rows[0]["selectunrelated"].ToString() == "True" ||
                     hdsetup.Rows[0]["selectsamelocation"].ToString() == "True")
                 {
-                    selectAllowed = ticketaccess == Enums.TicketAccessType.NoAccess || ticketaccess == Enums.TicketAccessType.AgentAccess;
+                    selectAllowed = ticketaccess == Enums.TicketAccessType.None || ticketaccess == Enums.TicketAccessType.AgentAccess;
                 }
                 else
                 {
@@ -252,10 +252,10 @@ namespace GARTATRO.WS
 
                 if (!selectAllowed) page.Response.End();
 
-                int cnt = Database.ExecuteDataset("SELECT ticketid FROM htblticketasset WHERE ticketid = @tid AND assetid = @assetid", Database.NewDBParameter("@assetid", id), Database.NewDBParameter("@tid", tid)).Rows.Count;
+                int cnt = DB.ExecuteDataset("SELECT ticketid FROM htblticketasset WHERE ticketid = @tid AND assetid = @assetid", DB.NewDBParameter("@assetid", id), DB.NewDBParameter("@tid", tid)).Rows.Count;
                 if (cnt == 0)
                 {
-                    Database.ExecuteNonQuery("INSERT INTO htblticketasset(ticketid,assetid) VALUES(@tid,@assetid)", Database.NewDBParameter("@assetid", id), Database.NewDBParameter("@tid", tid));
+                    DB.ExecuteNonQuery("INSERT INTO htblticketasset(ticketid,assetid) VALUES(@tid,@assetid)", DB.NewDBParameter("@assetid", id), DB.NewDBParameter("@tid", tid));
 
                     var dict = new System.Collections.Generic.Dictionary<Enums.HistoryItem, object>()
                         {
@@ -334,8 +334,8 @@ namespace GARTATRO.WS
                 // if email is currently empty, see if there is an email in AD, otherwise we get stuck with a user without email
                 if (email == "")
                 {
-                    System.Data.DataTable mail = Database.ExecuteDataset(@"SELECT tblADusers.Email FROM tblADusers INNER JOIN htblusers ON htblusers.username = tblADusers.Username AND htblusers.userdomain = tblADusers.Userdomain
-                                                        WHERE htblusers.userid = @p1 AND tblADusers.Email NOT IN (SELECT email FROM htblusers)", Database.NewDBParameter("@p1", id));
+                    System.Data.DataTable mail = DB.ExecuteDataset(@"SELECT tblADusers.Email FROM tblADusers INNER JOIN htblusers ON htblusers.username = tblADusers.Username AND htblusers.userdomain = tblADusers.Userdomain
+                                                        WHERE htblusers.userid = @p1 AND tblADusers.Email NOT IN (SELECT email FROM htblusers)", DB.NewDBParameter("@p1", id));
                     if (mail.Rows.Count > 0)
                     {
                         email = mail.Rows[0][0].ToString();
@@ -348,12 +348,12 @@ namespace GARTATRO.WS
                 }
 
 
-                System.Data.DataTable dt = Database.ExecuteDataset(@"SELECT tblADusers.Displayname, htblusers.email, htblusers.userdomain, htblusers.username, tblADusers.Description, tblADusers.Telephone, tblADusers.Fax, 
+                System.Data.DataTable dt = DB.ExecuteDataset(@"SELECT tblADusers.Displayname, htblusers.email, htblusers.userdomain, htblusers.username, tblADusers.Description, tblADusers.Telephone, tblADusers.Fax, 
                                                     tblADusers.Mobile, tblADusers.Company, tblADusers.Department, tblADusers.Street, tblADusers.Zip, tblADusers.City, tblADusers.Country 
                                                     FROM htblusers LEFT OUTER JOIN tblADusers ON tblADusers.Userdomain = htblusers.userdomain AND tblADusers.Username = htblusers.username 
-                                                    WHERE userid = @p1", Database.NewDBParameter("@p1", id));
+                                                    WHERE userid = @p1", DB.NewDBParameter("@p1", id));
 
-                System.Data.DataTable emailcount = Database.ExecuteDataset("SELECT * FROM htblusers WHERE (htblusers.email = @email) AND htblusers.userid <> @p2", Database.NewDBParameter("@email", email), Database.NewDBParameter("@p2", id));
+                System.Data.DataTable emailcount = DB.ExecuteDataset("SELECT * FROM htblusers WHERE (htblusers.email = @email) AND htblusers.userid <> @p2", DB.NewDBParameter("@email", email), DB.NewDBParameter("@p2", id));
                 if (emailcount.Rows.Count != 0)
                 {
                     jsreturnobject.ErrorType = "known";
@@ -487,27 +487,27 @@ namespace GARTATRO.WS
                 string sql = @"UPDATE htblusers SET description = @p1, address = @p2, telephone = @p3, mobile = @p4, fax = @p5, img = @p7, company = @p8, name=@p9, email=@p10, 
                                     department = @p11, info = @p12, nameLock = @p13, descriptionLock = @p14, addressLock = @p15, telephoneLock = @p16, mobileLock = @p17, faxLock = @p18, 
                                     companyLock = @p19, departmentLock = @p20, emailLock = @p21 WHERE userid = @p6";
-                Database.ExecuteNonQuery(sql, Database.NewDBParameter("@p1", descriptionlock == 1 || dt.Rows[0]["Description"].ToString() == "" ? desc : dt.Rows[0]["Description"].ToString()),
-                                        Database.NewDBParameter("@p2", addresslock == 1 || (dt.Rows[0]["Street"].ToString() == "" && dt.Rows[0]["Zip"].ToString() == "" && dt.Rows[0]["City"].ToString() == "") ? address : dt.Rows[0]["Street"] + " " + dt.Rows[0]["Zip"] + " " + dt.Rows[0]["City"]),
-                                        Database.NewDBParameter("@p3", telephonelock == 1 || dt.Rows[0]["Telephone"].ToString() == "" ? telephone : dt.Rows[0]["Telephone"].ToString()),
-                                        Database.NewDBParameter("@p4", mobilelock == 1 || dt.Rows[0]["Mobile"].ToString() == "" ? mobile : dt.Rows[0]["Mobile"].ToString()),
-                                        Database.NewDBParameter("@p5", faxlock == 1 || dt.Rows[0]["Fax"].ToString() == "" ? fax : dt.Rows[0]["Fax"].ToString()),
-                                        Database.NewDBParameter("@p6", id),
-                                        Database.NewDBParameter("@p7", picture),
-                                        Database.NewDBParameter("@p8", companylock == 1 || dt.Rows[0]["Company"].ToString() == "" ? company : dt.Rows[0]["Company"].ToString()),
-                                        Database.NewDBParameter("@p9", namelock == 1 || dt.Rows[0]["Displayname"].ToString() == "" ? displayname : dt.Rows[0]["Displayname"].ToString()),
-                                        Database.NewDBParameter("@p10", emaillock == 1 || dt.Rows[0]["email"].ToString() == "" ? email : dt.Rows[0]["email"].ToString()),
-                                        Database.NewDBParameter("@p11", departmentlock == 1 || dt.Rows[0]["Department"].ToString() == "" ? department : dt.Rows[0]["Department"].ToString()),
-                                        Database.NewDBParameter("@p12", info == "" ? (object)DBNull.Value : info),
-                                        Database.NewDBParameter("@p13", namelock),
-                                        Database.NewDBParameter("@p14", descriptionlock),
-                                        Database.NewDBParameter("@p15", addresslock),
-                                        Database.NewDBParameter("@p16", telephonelock),
-                                        Database.NewDBParameter("@p17", mobilelock),
-                                        Database.NewDBParameter("@p18", faxlock),
-                                        Database.NewDBParameter("@p19", companylock),
-                                        Database.NewDBParameter("@p20", departmentlock),
-                                        Database.NewDBParameter("@p21", emaillock));
+                DB.ExecuteNonQuery(sql, DB.NewDBParameter("@p1", descriptionlock == 1 || dt.Rows[0]["Description"].ToString() == "" ? desc : dt.Rows[0]["Description"].ToString()),
+                                        DB.NewDBParameter("@p2", addresslock == 1 || (dt.Rows[0]["Street"].ToString() == "" && dt.Rows[0]["Zip"].ToString() == "" && dt.Rows[0]["City"].ToString() == "") ? address : dt.Rows[0]["Street"] + " " + dt.Rows[0]["Zip"] + " " + dt.Rows[0]["City"]),
+                                        DB.NewDBParameter("@p3", telephonelock == 1 || dt.Rows[0]["Telephone"].ToString() == "" ? telephone : dt.Rows[0]["Telephone"].ToString()),
+                                        DB.NewDBParameter("@p4", mobilelock == 1 || dt.Rows[0]["Mobile"].ToString() == "" ? mobile : dt.Rows[0]["Mobile"].ToString()),
+                                        DB.NewDBParameter("@p5", faxlock == 1 || dt.Rows[0]["Fax"].ToString() == "" ? fax : dt.Rows[0]["Fax"].ToString()),
+                                        DB.NewDBParameter("@p6", id),
+                                        DB.NewDBParameter("@p7", picture),
+                                        DB.NewDBParameter("@p8", companylock == 1 || dt.Rows[0]["Company"].ToString() == "" ? company : dt.Rows[0]["Company"].ToString()),
+                                        DB.NewDBParameter("@p9", namelock == 1 || dt.Rows[0]["Displayname"].ToString() == "" ? displayname : dt.Rows[0]["Displayname"].ToString()),
+                                        DB.NewDBParameter("@p10", emaillock == 1 || dt.Rows[0]["email"].ToString() == "" ? email : dt.Rows[0]["email"].ToString()),
+                                        DB.NewDBParameter("@p11", departmentlock == 1 || dt.Rows[0]["Department"].ToString() == "" ? department : dt.Rows[0]["Department"].ToString()),
+                                        DB.NewDBParameter("@p12", info == "" ? (object)DBNull.Value : info),
+                                        DB.NewDBParameter("@p13", namelock),
+                                        DB.NewDBParameter("@p14", descriptionlock),
+                                        DB.NewDBParameter("@p15", addresslock),
+                                        DB.NewDBParameter("@p16", telephonelock),
+                                        DB.NewDBParameter("@p17", mobilelock),
+                                        DB.NewDBParameter("@p18", faxlock),
+                                        DB.NewDBParameter("@p19", companylock),
+                                        DB.NewDBParameter("@p20", departmentlock),
+                                        DB.NewDBParameter("@p21", emaillock));
 
                 var dict = new System.Collections.Generic.Dictionary<Enums.HistoryItem, object>()
                         {

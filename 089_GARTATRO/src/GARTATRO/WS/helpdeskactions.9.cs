@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Models;
 
-namespace GARTATRO.WS
+namespace LS.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
 
         /// <summary>

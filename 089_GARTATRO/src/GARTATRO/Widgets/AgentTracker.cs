@@ -3,17 +3,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO.Helpers;
 using System.Text;
 using System.Web.Script.Serialization;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.WS;
+using LS.Controllers;
+using LS.Enums;
+using LS.WS;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
 
-namespace GARTATRO.Widgets {
+namespace LS.Widgets {
     /// <summary>
     /// Server-side logic of the agent tracker widget. Load fills the option lists, saves or
     /// restores the widget state, then ShowWidget builds the per-agent report tables, statistics
@@ -41,15 +40,15 @@ namespace GARTATRO.Widgets {
             WidgetForm.Action = bc.FormAction;
             // Without AccessAllTickets, only agents who share at least one team with the current
             // agent are listed. userid > 0 is required in both branches.
-            var ateams = Database.ExecuteDataset("SELECT htblusers.userid, htblusers.name FROM htblusers " +
+            var ateams = DB.ExecuteDataset("SELECT htblusers.userid, htblusers.name FROM htblusers " +
                                             "INNER JOIN htblagents ON htblagents.userid = htblusers.userid " +
                                             (User.Current().IsInRole(Permission.AccessAllTickets) ? " WHERE htblusers.userid > 0 " : "WHERE htblagents.agentid IN (SELECT agentid FROM htblagentteam WHERE teamid IN (SELECT teamid FROM htblagentteam WHERE agentid = @p1)) AND htblusers.userid > 0 ") + 
-                                            "ORDER BY htblusers.name", true, Database.NewDBParameter("@p1", User.Current().AgentID));
+                                            "ORDER BY htblusers.name", true, DB.NewDBParameter("@p1", User.Current().AgentID));
             // Only users without AccessAllTickets get the ORDER BY clause; the full team list
             // comes back in database order.
-            var dTeams = Database.ExecuteDataset("SELECT teamid, teamname FROM htblteams " +
+            var dTeams = DB.ExecuteDataset("SELECT teamid, teamname FROM htblteams " +
                 (User.Current().IsInRole(Permission.AccessAllTickets) ? "" : "WHERE teamid IN (SELECT teamid FROM htblagentteam WHERE agentid = @p1) ORDER BY teamname"),
-                true, Database.NewDBParameter("@p1", User.Current().AgentID));
+                true, DB.NewDBParameter("@p1", User.Current().AgentID));
             selectagent.DataSource = ateams;
             selectagent.DataTextField = "name";
             selectagent.DataValueField = "userid";
@@ -288,9 +287,9 @@ namespace GARTATRO.Widgets {
                     agentslist.Add(selectagent2.SelectedValue);
                 }
             } else {
-                agentslist = Database.ExecuteDataset("SELECT DISTINCT htblagents.userid FROM htblagentteam " + 
+                agentslist = DB.ExecuteDataset("SELECT DISTINCT htblagents.userid FROM htblagentteam " + 
                                                                     "INNER JOIN htblagents ON htblagents.agentid = htblagentteam.agentid " + 
-                                                                    "WHERE htblagentteam.teamid = @p1", true, Database.NewDBParameter("@p1", selectteams.SelectedValue)).Rows.OfType<DataRow>().Select(dr =>
+                                                                    "WHERE htblagentteam.teamid = @p1", true, DB.NewDBParameter("@p1", selectteams.SelectedValue)).Rows.OfType<DataRow>().Select(dr =>
                                                                         dr.Field<int>("userid").ToString()).ToList();
             }
             data = new List<DataTable>();
@@ -323,8 +322,8 @@ namespace GARTATRO.Widgets {
                 var data1 = HelpdeskActions.GetTeamLimitation(ref limitType, null);
                 teamlimitation = data1[0].ToString();
                 parameters = parameters.Concat((List<IDbDataParameter>)data1[1]).ToList();
-                parameters.Add(Database.NewDBParameter("@agentid", User.Current().AgentID));
-                parameters.Add(Database.NewDBParameter("@userid", User.Current().UserID));
+                parameters.Add(DB.NewDBParameter("@agentid", User.Current().AgentID));
+                parameters.Add(DB.NewDBParameter("@userid", User.Current().UserID));
             }
 
             string sSql = "";
@@ -371,19 +370,19 @@ namespace GARTATRO.Widgets {
             }
             // The date parameters are added even when no report is chosen, because the agent
             // statistics queries also use @d1 and @d2.
-            parameters.Add(Database.NewDBParameter("@d1", dt1));
-            parameters.Add(Database.NewDBParameter("@d2", dt2));
+            parameters.Add(DB.NewDBParameter("@d1", dt1));
+            parameters.Add(DB.NewDBParameter("@d2", dt2));
             if (sSql != "") {
-                parameters.Add(Database.NewDBParameter("@aid", User.Current().AgentID));
-                parameters.Add(Database.NewDBParameter("@uid", User.Current().UserID));
-                parameters.Add(Database.NewDBParameter("@r1", range1));
-                parameters.Add(Database.NewDBParameter("@r2", range2));
+                parameters.Add(DB.NewDBParameter("@aid", User.Current().AgentID));
+                parameters.Add(DB.NewDBParameter("@uid", User.Current().UserID));
+                parameters.Add(DB.NewDBParameter("@r1", range1));
+                parameters.Add(DB.NewDBParameter("@r2", range2));
                 // Each agent gets a copy of the shared parameter list, so @p1 is added once per
                 // query instead of piling up across agents.
                 foreach (var agentid in agentslist) {
                     var parms = new List<IDbDataParameter>(parameters);
-                    parms.Add(Database.NewDBParameter("@p1", agentid));
-                    var dataSet = Database.ExecuteDataset(sSql, true, parms.ToArray());
+                    parms.Add(DB.NewDBParameter("@p1", agentid));
+                    var dataSet = DB.ExecuteDataset(sSql, true, parms.ToArray());
                     if (selectreport.SelectedValue == "2") {
                         // The type id is swapped for its translated name and moved to column 0,
                         // because the chart builders use column 0 as the label and the later
@@ -410,11 +409,11 @@ namespace GARTATRO.Widgets {
                 foreach (var agentid in agentslist) {
                     //create agent info table
                     var parms = new List<IDbDataParameter>(parameters);
-                    parms.Add(Database.NewDBParameter("@p1", agentid));
+                    parms.Add(DB.NewDBParameter("@p1", agentid));
                     // Row tt=1 counts the agent's closed non-spam tickets in the range, and row
                     // tt=2 counts all their non-spam tickets. Neither query filters by ticket
                     // state other than tt=1.
-                    agentdata.Add(Database.ExecuteDataset("SELECT 1 AS tt, COUNT(htblticket.ticketid) AS cnt FROM htblticket INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid " +
+                    agentdata.Add(DB.ExecuteDataset("SELECT 1 AS tt, COUNT(htblticket.ticketid) AS cnt FROM htblticket INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid " +
                                                         "INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid " +
                                                         "WHERE (htblagents.userid = @p1) AND (htblticket.ticketstateid = 1) AND htblticket.spam <> 1 AND htblticket.date BETWEEN @d1 AND @d2 " + teamlimitation + "UNION " +
                                                         "SELECT 2 AS tt, COUNT(htblticket.ticketid) AS cnt FROM htblticket INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid " +
@@ -423,7 +422,7 @@ namespace GARTATRO.Widgets {
                                                         true, parms.ToArray()));
                     // Subscriptions are grouped by type for tickets not in state 1. This query
                     // ignores the date range and the team limitation.
-                    subscriptions.Add(Database.ExecuteDataset("SELECT htblticketsubscribers.type, COUNT(htblticketsubscribers.ticketid) AS cnt FROM htblticketsubscribers INNER JOIN htblticket ON htblticket.ticketid = htblticketsubscribers.ticketid WHERE htblticketsubscribers.agentid = @p1 AND htblticket.ticketstateid <> 1 GROUP BY htblticketsubscribers.type ORDER BY htblticketsubscribers.type", true, Database.NewDBParameter("@p1", agentid)));
+                    subscriptions.Add(DB.ExecuteDataset("SELECT htblticketsubscribers.type, COUNT(htblticketsubscribers.ticketid) AS cnt FROM htblticketsubscribers INNER JOIN htblticket ON htblticket.ticketid = htblticketsubscribers.ticketid WHERE htblticketsubscribers.agentid = @p1 AND htblticket.ticketstateid <> 1 GROUP BY htblticketsubscribers.type ORDER BY htblticketsubscribers.type", true, DB.NewDBParameter("@p1", agentid)));
                     //create the avg worked time and the most and least worked on tickets
                     int avgworkedtemp = -1;
                     // Each Tuple holds "minutes,ticketid" and the subject. The initial "0, 0" acts
@@ -432,7 +431,7 @@ namespace GARTATRO.Widgets {
                     Tuple<string, string> mostworked = new Tuple<string, string>("0, 0", ""), leastworked = new Tuple<string, string>("0, 0", "");
                     // Rows come ordered by ticket and then date. The worked-time loop below relies
                     // on this order to pair each history entry with the one before it.
-                    var datetbl = Database.ExecuteDataset("SELECT htblhistory.ticketid, htblhistory.date, htblhistory.typeid, htblhistory.ticketstateid, htblhistory.agentid, htblticket.subject,\n " +
+                    var datetbl = DB.ExecuteDataset("SELECT htblhistory.ticketid, htblhistory.date, htblhistory.typeid, htblhistory.ticketstateid, htblhistory.agentid, htblticket.subject,\n " +
                                         "htblticketstates.trackaswork, htblagents.userid FROM htblhistory INNER JOIN htblticket ON htblhistory.ticketid = htblticket.ticketid INNER JOIN \n" +
                                         "htblagents ON htblagents.agentid = htblhistory.agentid LEFT OUTER JOIN\n" +
                                         "htblticketstates ON htblhistory.ticketstateid = htblticketstates.ticketstateid \n" +
@@ -508,7 +507,7 @@ namespace GARTATRO.Widgets {
                     mostworkedon.Add(mostworked);
                     leastworkedon.Add(leastworked);
                     //create the avg response time and best and worst response time.
-                    var datetble = Database.ExecuteDataset("SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.date, MIN(htblnotes.date) AS notedate\n" +
+                    var datetble = DB.ExecuteDataset("SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.date, MIN(htblnotes.date) AS notedate\n" +
                                                         "FROM htblticket INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid INNER JOIN\n" +
                                                         "htblnotes ON htblticket.ticketid = htblnotes.ticketid AND htblticket.fromuserid <> htblnotes.userid\n" +
                                                         "INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid\n" +
@@ -537,7 +536,7 @@ namespace GARTATRO.Widgets {
                     bestresponse.Add(bestdiff);
                     worstresponse.Add(worstdiff);
                     //create avg resolution time and sla compliance percentage
-                    var tickettbl = Database.ExecuteDataset("SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.date, MAX(htblhistory.date) AS histdate\n" +
+                    var tickettbl = DB.ExecuteDataset("SELECT DISTINCT htblticket.ticketid, htblticket.subject, htblticket.date, MAX(htblhistory.date) AS histdate\n" +
                                         "FROM htblticket INNER JOIN htblhistory ON htblhistory.ticketid = htblticket.ticketid \n" +
                                         "INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid\n" +
                                         "INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid\n" +
@@ -554,12 +553,12 @@ namespace GARTATRO.Widgets {
                     // without an SLA are added to pc but can never breach, so they raise the
                     // compliance percentage.
                     int pc = 0, pcnc = 0;
-                    var opentbl = Database.ExecuteDataset("SELECT htblticket.ticketid, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved, htblticket.resolvecalc, htblhistory.date\n" +
+                    var opentbl = DB.ExecuteDataset("SELECT htblticket.ticketid, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved, htblticket.resolvecalc, htblhistory.date\n" +
                                                         "FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid\n" +
                                                         "INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid\n" +
                                                         "WHERE (htblticket.ticketstateid = 1) AND htblticket.spam <> 1 AND\n" +
                                                         "(htblhistory.ticketstateid = 1) AND (htblhistory.typeid = 1 OR htblhistory.typeid = 30) AND htblticket.date BETWEEN @d1 AND @d2 " + teamlimitation + "AND htblagents.userid = @p1 ORDER BY htblticket.ticketid, htblhistory.date", true, parms.ToArray());
-                    var closedtbl = Database.ExecuteDataset("SELECT htblticket.ticketid, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved, htblticket.resolvecalc, GETDATE() AS datenow\n" +
+                    var closedtbl = DB.ExecuteDataset("SELECT htblticket.ticketid, htblticket.slaname, htblticket.slainitial, htblticket.slaresolved, htblticket.resolvecalc, GETDATE() AS datenow\n" +
                                                         "FROM htblticket INNER JOIN htblagents ON htblagents.agentid = htblticket.agentid \n" +
                                                         "INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid \n" +
                                                         "WHERE (htblticket.ticketstateid <> 1) AND htblticket.spam <> 1 AND htblticket.date BETWEEN @d1 AND @d2 AND htblagents.userid = @p1 " + teamlimitation + "ORDER BY htblticket.ticketid", true, parms.ToArray());

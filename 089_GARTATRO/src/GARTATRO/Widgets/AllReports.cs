@@ -1,12 +1,12 @@
 using System;
 using System.Data;
 using System.Web.UI.WebControls;
-using GARTATRO;
+using LS;
 using System.Xml.Linq;
 using System.Web.UI.HtmlControls;
 using System.Web;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     public static class AllReports
     {

@@ -4,11 +4,11 @@ using System.Linq;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
-using GARTATRO.Controllers.Aws;
-using GARTATRO.DAL;
-using GARTATRO.Models.AWS;
+using LS.Controllers.Aws;
+using LS.DAL;
+using LS.Models.AWS;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     public static class AwsOverview
     {

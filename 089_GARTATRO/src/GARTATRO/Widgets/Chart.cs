@@ -9,7 +9,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     public static class Chart
     {
@@ -103,7 +103,7 @@ namespace GARTATRO.Widgets
                 // Users with both asset access and the agent role see asset reports and helpdesk
                 // objects merged. Because UNION drops ordering, the merged table is sorted
                 // afterwards through a DataView.
-                if (User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) && User.Current().IsAgent())
+                if (User.Current().IsInRole(LS.Enums.Permission.AccessAssetManagement) && User.Current().IsAgent())
                 {   //show all charts
                     // Asset chart reports are those whose title contains "chart:". Helpdesk charts
                     // are DB objects named with "chartHD", excluding time charts. Both are aliased
@@ -114,7 +114,7 @@ namespace GARTATRO.Widgets
                     dv.Sort = "Reporttitle ASC";
                     dt1 = dv.ToTable();
                 }
-                else if (User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement))
+                else if (User.Current().IsInRole(LS.Enums.Permission.AccessAssetManagement))
                 {   //show asset charts
                     dt1 = DB.ExecuteDataset("SELECT Reportquery, Reporttitle FROM tsysreports WHERE Reporttitle LIKE '%chart:%' order by reporttitle asc", true);
                 }
@@ -261,11 +261,11 @@ namespace GARTATRO.Widgets
                                     // parameters, plus the user and agent ids under both naming
                                     // forms, are sent with the query.
                                     if (User.Current().IsAgent()
-                                        && !User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets)
+                                        && !User.Current().IsInRole(LS.Enums.Permission.AccessAllTickets)
                                         && myreportquery.Contains("htblticket."))
                                     {
                                         Int32 forceddepartments = 0;
-                                        object[] tmp = GARTATRO.WS.HelpdeskActions.GetTeamLimitation(ref forceddepartments, null);
+                                        object[] tmp = LS.WS.HelpdeskActions.GetTeamLimitation(ref forceddepartments, null);
                                         teamlimit = tmp[0].ToString();
                                         paramlist = (List<IDbDataParameter>)tmp[1];
 
@@ -292,14 +292,14 @@ namespace GARTATRO.Widgets
                                         {
                                             foreach (DataRow row in data.Rows)
                                             {
-                                                row["typename"] = GARTATRO.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.TicketType, GARTATRO.Enums.TranslationAttribute.Name, row["tickettypeid"].ToString(), null);
+                                                row["typename"] = LS.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.TicketType, LS.Enums.TranslationAttribute.Name, row["tickettypeid"].ToString(), null);
                                             }
                                         }
                                         else if (column.ColumnName.ToLower() == "priority")
                                         {
                                             foreach (DataRow row in data.Rows)
                                             {
-                                                row["name"] = GARTATRO.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.Priority, GARTATRO.Enums.TranslationAttribute.Name, row["priority"].ToString(), null);
+                                                row["name"] = LS.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.Priority, LS.Enums.TranslationAttribute.Name, row["priority"].ToString(), null);
                                             }
                                         }
                                         else if (column.ColumnName.ToLower() == "teamid")
@@ -310,7 +310,7 @@ namespace GARTATRO.Widgets
                                                 // name, only translated.
                                                 if (row["teamid"].ToString() != "")
                                                 {
-                                                    row["teamname"] = GARTATRO.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.Team, GARTATRO.Enums.TranslationAttribute.Name, row["teamid"].ToString(), null);
+                                                    row["teamname"] = LS.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.Team, LS.Enums.TranslationAttribute.Name, row["teamid"].ToString(), null);
                                                 }
                                                 else
                                                 {
@@ -322,7 +322,7 @@ namespace GARTATRO.Widgets
                                         {
                                             foreach (DataRow row in data.Rows)
                                             {
-                                                row["statename"] = GARTATRO.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.TicketState, GARTATRO.Enums.TranslationAttribute.Name, row["ticketstateid"].ToString(), null);
+                                                row["statename"] = LS.Controllers.CacheController.GetItemFromCache(Enums.CacheItem.TicketState, LS.Enums.TranslationAttribute.Name, row["ticketstateid"].ToString(), null);
                                             }
                                         }
                                         else if (column.ColumnName.ToLower() == "source")
@@ -362,7 +362,7 @@ namespace GARTATRO.Widgets
                                 data = DB.ExecuteReport(myreport, out error, false);
                                 if (!String.IsNullOrWhiteSpace(error))
                                 {
-                                    throw new GARTATRO.Exceptions.CustomException(error, "");
+                                    throw new LS.Exceptions.CustomException(error, "");
                                 }
                             }
 
@@ -407,9 +407,9 @@ namespace GARTATRO.Widgets
                                                 // Field<string> requires username to be a string
                                                 // column, and the casts below need the dates to be
                                                 // DateTime when present.
-                                                List<al<object, object>> rows = data.AsEnumerable().Where(urow => urow.Field<string>("username") == user).Select(r => new al<object, object>(r["assigndate"], r["responsedate"])).ToList();
+                                                var rows = data.AsEnumerable().Where(urow => urow.Field<string>("username") == user).Select(r => new { starttime = r["assigndate"], endtime = r["responsedate"] }).ToList();
                                                 double minutescount = 0;
-                                                foreach (al<object, object> temp in rows)
+                                                foreach (var temp in rows)
                                                 {
                                                     if (temp.starttime.ToString() != "" && temp.endtime.ToString() != "")
                                                         minutescount = minutescount + (((DateTime)temp.endtime) - (DateTime)temp.starttime).TotalMinutes;
@@ -440,9 +440,9 @@ namespace GARTATRO.Widgets
                                             graph.Columns.Add("Average Minutes", typeof(float));
                                             foreach (string user in users)
                                             {
-                                                List<al<object, object>> rows = data.AsEnumerable().Where(urow => urow.Field<string>("teamname") == user).Select(r => new al<object, object>(r["assigndate"], r["responsedate"])).ToList();
+                                                var rows = data.AsEnumerable().Where(urow => urow.Field<string>("teamname") == user).Select(r => new { starttime = r["assigndate"], endtime = r["responsedate"] }).ToList();
                                                 double minutescount = 0;
-                                                foreach (al<object, object> temp in rows)
+                                                foreach (var temp in rows)
                                                 {
                                                     if (temp.starttime.ToString() != "" && temp.endtime.ToString() != "")
                                                         minutescount = minutescount + (((DateTime)temp.endtime) - (DateTime)temp.starttime).TotalMinutes;
@@ -547,7 +547,7 @@ namespace GARTATRO.Widgets
             {
                 // Only unexpected exceptions are logged. Every message is HTML-encoded before
                 // display.
-                if (ex.GetType() != typeof(GARTATRO.Exceptions.CustomException))
+                if (ex.GetType() != typeof(LS.Exceptions.CustomException))
                 {
                     ErrorLogging.LogToFile(ex, "");
                 }

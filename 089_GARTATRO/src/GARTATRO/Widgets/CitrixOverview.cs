@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     public static class CitrixOverview
     {
@@ -11,7 +11,7 @@ namespace GARTATRO.Widgets
         /// lists.
         /// </summary>
         public static void Load(object sender, EventArgs e, ref System.Web.UI.HtmlControls.HtmlForm WidgetForm,
-            ref List<GARTATRO.Models.Citrix.CitrixPool> pools, ref List<GARTATRO.Models.Citrix.CitrixHost> hostsWithNoPool,
+            ref List<LS.Models.Citrix.CitrixPool> pools, ref List<LS.Models.Citrix.CitrixHost> hostsWithNoPool,
             ref bool Showhosts, ref bool showguests, ref bool showstorages, ref bool shownetworks, ref bool showvdi, ref bool showtemplates, ref bool defaultexpanded, ref string height)
         {
             System.Web.HttpContext context = System.Web.HttpContext.Current;
@@ -54,7 +54,7 @@ namespace GARTATRO.Widgets
             }
         }
 
-        private static void ShowWidget(ref List<GARTATRO.Models.Citrix.CitrixPool> pools, ref List<GARTATRO.Models.Citrix.CitrixHost> hostsWithNoPool, ref bool showhosts,
+        private static void ShowWidget(ref List<LS.Models.Citrix.CitrixPool> pools, ref List<LS.Models.Citrix.CitrixHost> hostsWithNoPool, ref bool showhosts,
             ref bool showguests, ref bool showstorages, ref bool shownetworks, ref bool showvdi, ref bool showtemplates,
             ref bool defaultexpanded, ref string height)
         {

@@ -7,11 +7,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Linq;
-using GARTATRO;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
+using LS;
+using LS.Controllers;
+using LS.Enums;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Dashboard gauge widget comparing unassigned tickets and SLA-overdue tickets against all

@@ -6,11 +6,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARTATRO.Controllers;
-using GARTATRO.Enums;
-using GARTATRO.Models;
+using LS.Controllers;
+using LS.Enums;
+using LS.Models;
 
-namespace GARTATRO.Widgets {
+namespace LS.Widgets {
     /// <summary>
     /// Widget showing one cached helpdesk report with a user-set height and row limit.
     /// </summary>

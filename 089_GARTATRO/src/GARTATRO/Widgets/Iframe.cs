@@ -2,11 +2,11 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using GARTATRO;
-using GARTATRO.Enums;
+using LS;
+using LS.Enums;
 using System.Web;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Widget that embeds a page, with an optional separate address for each weekday.

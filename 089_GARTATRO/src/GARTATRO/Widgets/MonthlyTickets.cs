@@ -5,12 +5,12 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using GARTATRO;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
-using GARTATRO.Enums;
+using LS;
+using LS.Controllers;
+using LS.Models;
+using LS.Enums;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Widget showing ticket counts per month for one year, grouped by priority, ticket type or

@@ -3,10 +3,10 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARTATRO;
+using LS;
 using System.Web;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Widget showing one report chosen from tsysreports, with a stored title, height and row

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlServerCe;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Fills the disk-usage widget for the dashboard: scan queue, database size in MB, a progress

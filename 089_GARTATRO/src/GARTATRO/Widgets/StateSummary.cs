@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Xml.Linq;
-using GARTATRO.Enums;
-using GARTATRO.Controllers;
-using GARTATRO.Models;
-using GARTATRO.WS;
+using LS.Enums;
+using LS.Controllers;
+using LS.Models;
+using LS.WS;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Ticket-count-per-state widget grouped by agent, priority, type or source, with user-chosen

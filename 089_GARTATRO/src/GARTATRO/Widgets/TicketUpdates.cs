@@ -1,15 +1,15 @@
 using System;
 using System.Xml.Linq;
-using GARTATRO.Models;
-using GARTATRO.WS;
-using GARTATRO.Enums;
-using GARTATRO.Controllers;
+using LS.Models;
+using LS.WS;
+using LS.Enums;
+using LS.Controllers;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
     /// <summary>
     /// Settings holder for the ticket-changes widget: report choice and how many changes to list.

@@ -1,5 +1,4 @@
-using GARTATRO.Exceptions;
-using GARTATRO.Translation;
+using LS.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -13,7 +12,7 @@ using Optimized = ag.O.Optimized;
 using System.Globalization;
 
 
-namespace GARTATRO.Widgets
+namespace LS.Widgets
 {
 
     /// <summary>
@@ -108,11 +107,11 @@ namespace GARTATRO.Widgets
                 // every timechart report, asset-management users alone see everything except the
                 // timechartHD reports, and agents alone see only the timechartHD reports. Anyone
                 // else gets an empty table and the "No time chart reports available" message.
-                if (User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement) && User.Current().IsAgent())
+                if (User.Current().IsInRole(LS.Enums.Permission.AccessAssetManagement) && User.Current().IsAgent())
                 {
                     subReports = DB.ExecuteDataset("SELECT DBobjName, Displayname FROM tsysDBobjects WHERE DBobjName LIKE '%timechart%' order by Displayname asc", true);
                 }
-                else if (User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAssetManagement))
+                else if (User.Current().IsInRole(LS.Enums.Permission.AccessAssetManagement))
                 {
                     subReports = DB.ExecuteDataset("SELECT DBobjName, Displayname FROM tsysDBobjects WHERE DBobjName LIKE '%timechart%' AND DBobjName NOT LIKE '%timechartHD%' order by Displayname asc", true);
                 }
@@ -308,7 +307,7 @@ namespace GARTATRO.Widgets
                             // when the agent may see all tickets), and the range.
                             dataset = DB.ExecuteDataset(query, true,
                                 DB.NewDBParameter("@aid", User.Current().AgentID),
-                                DB.NewDBParameter("@teamrestriction", User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) ? 1 : 0),
+                                DB.NewDBParameter("@teamrestriction", User.Current().IsInRole(LS.Enums.Permission.AccessAllTickets) ? 1 : 0),
                                 DB.NewDBParameter("@startdate", startdate),
                                 DB.NewDBParameter("@enddate", enddate));
                         }
@@ -442,7 +441,7 @@ namespace GARTATRO.Widgets
                         {
                             subDataset = DB.ExecuteDataset(sql, true,
                                 DB.NewDBParameter("@aid", User.Current().AgentID),
-                                DB.NewDBParameter("@teamrestriction", User.Current().IsInRole(GARTATRO.Enums.Permission.AccessAllTickets) ? 1 : 0),
+                                DB.NewDBParameter("@teamrestriction", User.Current().IsInRole(LS.Enums.Permission.AccessAllTickets) ? 1 : 0),
                                 DB.NewDBParameter("@startdate", startdate),
                                 DB.NewDBParameter("@enddate", enddate));
                         }

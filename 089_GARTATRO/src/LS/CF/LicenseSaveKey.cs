@@ -51,7 +51,7 @@ namespace LS.CF
             Controllers.LicenseController licenseController = new Controllers.LicenseController(new DAL.ConfigRepository());
 
             // Banned and invalid keys are rejected before anything is written.
-            if ((license.Status == LicenseStatus.Banned) || (license.Status == LicenseStatus.Invalid))
+            if ((license.Status == LicenseStatus.Banned) || (license.Status == LicenseStatus.InvalidKey))
                 throw new LS.Exceptions.CustomException("invalid key", "");
 
             // The expiry date is formatted with the current user's date format for the message.

@@ -3,7 +3,6 @@ using LS.Controllers.Intune;
 using LS.Enums;
 using LS.Extensions;
 using LS.WS.Exclude;
-using LS.WS.Exclude.Objects;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LS.DAL;
 using LS.Models;
-using LS.Handlers;
 using LS.Enums;
 using System.Web;
 using System.Web.Caching;
@@ -295,7 +294,7 @@ namespace LS.Controllers
                                 try
                                 {
                                     LS.Controllers.LicenseController lc = new LS.Controllers.LicenseController(new LS.DAL.ConfigRepository());
-                                    LS.Models.License l = lc.CreateLicenseWithDbData();
+                                    LS.License l = lc.CreateLicenseWithDbData();
                                     SetCacheItem(CacheItem.License, l);
                                 }
                                 catch (Exception e)

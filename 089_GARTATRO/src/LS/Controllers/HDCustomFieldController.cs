@@ -8,6 +8,7 @@ using System.Runtime.Caching;
 using System.Web.UI.WebControls;
 
 using System.Linq;
+using LS.Models;
 
 namespace LS.Controllers
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Data.Sql;
 using System.Web;
-using Ralvorix;
 using LS;
-using LS.BL;
 using LS.DAL;
-using LS.DBAccess;
 using LS.Enums;
 
 namespace LS.Controllers

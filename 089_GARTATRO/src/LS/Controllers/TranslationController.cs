@@ -6,6 +6,7 @@ using System.Linq;
 using System.Web;
 using LS.Enums;
 using LS.Extensions;
+using ag.O;
 using LS.Models;
 
 namespace LS.Controllers

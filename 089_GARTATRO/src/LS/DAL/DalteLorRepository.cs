@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using LS.Enums;
 using LS.Extensions;
+using ag.O;
 using LS.Models;
 
 namespace LS.DAL

@@ -495,6 +495,7 @@ namespace LS.Enums
   /// </summary>
   public enum SnmpOidTargetType
   {
+    All = 0,
     Asset = 1,
     AssetType = 2,
     AssetGroup = 3,

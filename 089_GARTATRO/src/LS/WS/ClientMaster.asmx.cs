@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.UI.HtmlControls;
-using LS.DAL.SqlRepository;
 using LS.Controllers;
 using LS.Models;
 using LS.WS.Exclude;
@@ -25,7 +24,7 @@ namespace LS.WS
         public static void Init(object sender, EventArgs e, ref DataTable hdheader, ref string hdlogo, ref DataTable user, ref Dictionary<int, HDShortcut> hdshortcuts, ref DataTable hdSettings, ref JsHelpdeskCache hdcache)
         {
             var current = HttpContext.Current;
-            LS.WS.Exclude.General.CheckWebsiteAccess();
+            General.CheckWebsiteAccess();
 
             // The first-run flag is read from the database only while the session value is empty.
             // After that the answer is cached as "OK" for the session.
@@ -34,7 +33,7 @@ namespace LS.WS
                 bool active;
                 bool.TryParse(DB.ExecuteDataset("SELECT TOP 1 Firstrun FROM TsysConfig").Rows[0]["Firstrun"].ToString(), out active);
                 if (active)
-                   current.Response.Redirect(LS.WS.Exclude.General.PathPrefix() + "Firstrun/Default.aspx");
+                   current.Response.Redirect(General.PathPrefix() + "Firstrun/Default.aspx");
                 else
                     User.Current().SessionObjects["firstrun"] = "OK";
             }
@@ -45,7 +44,7 @@ namespace LS.WS
             {
                 current.Session.Clear();
                 current.Session.Abandon();
-                current.Response.Redirect(LS.WS.Exclude.General.PathPrefix() + "login.aspx");
+                current.Response.Redirect(General.PathPrefix() + "login.aspx");
             }
 
             //HDLOGO
@@ -124,7 +123,7 @@ namespace LS.WS
             //raise exception when page of tab doesnt match the current user page
             if ((int)ds.Rows[0]["PageID"] != User.Current().PageID && !isGlobal)
             {
-                LS.WS.Exclude.ErrorLogging.LogToFile(new Exception("This user is not allowed to see this tab (" + tabID + ")."), "");
+                ErrorLogging.LogToFile(new Exception("This user is not allowed to see this tab (" + tabID + ")."), "");
                 current.Response.Redirect(General.PathPrefix() + "Default.aspx");
             }
 
@@ -462,7 +461,7 @@ namespace LS.WS
                 {
                     // A widget that is not preloaded shows a spinner until the client script loads
                     // its content.
-                    div3.InnerHtml = "<div style='text-align:center'><img src='" + LS.WS.Exclude.General.PathPrefix() + "images/loading.gif' width='32' heigth='32'/></div>";
+                    div3.InnerHtml = "<div style='text-align:center'><img src='" + General.PathPrefix() + "images/loading.gif' width='32' heigth='32'/></div>";
                 }
                 divbuild.Controls.Add(div3);
 
@@ -676,7 +675,7 @@ namespace LS.WS
                 JsReturnObject ret = new JsReturnObject();
                 if (ex.GetType() != typeof(LS.Exceptions.CustomException))
                 {
-                    LS.WS.Exclude.ErrorLogging.LogToFile(ex, "");
+                    ErrorLogging.LogToFile(ex, "");
                 }
                 ret.Error = true;
                 ret.Emsg = ex.Message;

@@ -319,7 +319,7 @@ namespace LS.WS {
 
 				int tid = (int)DB.ExecuteScalar("SELECT ticketid FROM htblnotes WHERE noteid = @p1", DB.NewDBParameter("@p1", noteId));
 
-				HistoryController.InsertHistory(isdescription ? HistoryType.TicketDescriptionChanged : HistoryType.NoteChanged, tid, new Dictionary<HistoryItem, object> { { HistoryItem.NoteID, noteId }, { HistoryItem.Status, 1 } });
+				HistoryController.InsertHistory(isdescription ? HistoryType.TicketEdited : HistoryType.EditedNote, tid, new Dictionary<HistoryItem, object> { { HistoryItem.NoteID, noteId }, { HistoryItem.Status, 1 } });
 
 				if (isdescription) {
 					DB.ExecuteNonQuery("UPDATE htblticket SET subject = @p4 WHERE ticketid = @p2",
@@ -357,7 +357,7 @@ namespace LS.WS {
 					jro.AddedRows.Add(new[] { HtmlSanitizer.SanitizeHtml(FilterMailNote(newnote, false)) + lasteditinfo });
 				} else {
 					jro.AddedRows.Add(new[] { HtmlSanitizer.SanitizeHtml(FilterMailNote(newnote, true)) });
-					SimpleTicketDescription(tid, checkTicketCache: true);
+					SimpleTicketDescription(tid, refresh: true);
 				}
 			} catch (Exception ex) {
 				ErrorLogging.LogToFile(ex, "");

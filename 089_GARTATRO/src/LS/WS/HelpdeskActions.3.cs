@@ -400,7 +400,7 @@ namespace LS.WS {
                }
                var parameters = new Dictionary<Enums.HistoryItem, Object>() {
                   {Enums.HistoryItem.AgentID, User.Current().AgentID},
-                  {Enums.HistoryItem.DateModified, ((DateTime)ticket["datenow"]).AddMinutes(minutes + hours*60 + days*60*24)},
+                  {Enums.HistoryItem.NewValue, ((DateTime)ticket["datenow"]).AddMinutes(minutes + hours*60 + days*60*24)},
                   {Enums.HistoryItem.Status, 1}
                };
                Controllers.HistoryController.InsertHistory(Enums.HistoryType.TicketSLAtimeincreased, Int32.Parse(idp.Key), parameters);

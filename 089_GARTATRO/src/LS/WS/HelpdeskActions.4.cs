@@ -17,7 +17,7 @@ using LS.Controllers;
 
 namespace LS.WS
 {
-    public class HelpdeskActions
+    public partial class HelpdeskActions
     {
         private static void TransferFromUser()
         {
@@ -29,20 +29,20 @@ namespace LS.WS
             try
             {
                 tfrom = int.Parse(context.Request["clientid"]);
-                string fromName = Utils.FixDbNull<string>(Database.ExecuteScalar("Select name from htblUsers  where userid = @userid", Database.NewDBParameter("@userid", tfrom)));
+                string fromName = Utils.FixDbNull<string>(DB.ExecuteScalar("Select name from htblUsers  where userid = @userid", DB.NewDBParameter("@userid", tfrom)));
 
                 tto = int.Parse(context.Request["id"]);
-                string toName = Utils.FixDbNull<string>(Database.ExecuteScalar("Select name from htblUsers  where userid = @userid", Database.NewDBParameter("@userid", tto)));
+                string toName = Utils.FixDbNull<string>(DB.ExecuteScalar("Select name from htblUsers  where userid = @userid", DB.NewDBParameter("@userid", tto)));
 
-                DataTable all_ex_user_tickets = Database.ExecuteDataset("SELECT ticketid FROM htblticket WHERE fromuserid = @p1", Database.NewDBParameter("@p1", tfrom));
+                DataTable all_ex_user_tickets = DB.ExecuteDataset("SELECT ticketid FROM htblticket WHERE fromuserid = @p1", DB.NewDBParameter("@p1", tfrom));
 
-                Database.ExecuteNonQuery("UPDATE htblticket SET fromuserid = @p1 WHERE fromuserid = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
-                Database.ExecuteNonQuery("UPDATE htblhistory SET userid = @p1 WHERE userid = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
-                Database.ExecuteNonQuery("UPDATE htblhistory SET userid2 = @p1 WHERE userid2 = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
-                Database.ExecuteNonQuery("UPDATE htblhistory SET userid3 = @p1 WHERE userid3 = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
-                Database.ExecuteNonQuery("UPDATE htblnotes SET userid = @p1 WHERE userid = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
-                Database.ExecuteNonQuery("UPDATE htblticket SET userid_lastnote = @p1 WHERE userid_lastnote = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
-                Database.ExecuteNonQuery("UPDATE htblticketuserrelation SET userid = @p1 WHERE userid = @p2", Database.NewDBParameter("@p1", tto), Database.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblticket SET fromuserid = @p1 WHERE fromuserid = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblhistory SET userid = @p1 WHERE userid = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblhistory SET userid2 = @p1 WHERE userid2 = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblhistory SET userid3 = @p1 WHERE userid3 = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblnotes SET userid = @p1 WHERE userid = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblticket SET userid_lastnote = @p1 WHERE userid_lastnote = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
+                DB.ExecuteNonQuery("UPDATE htblticketuserrelation SET userid = @p1 WHERE userid = @p2", DB.NewDBParameter("@p1", tto), DB.NewDBParameter("@p2", tfrom));
 
                 // Add entry to the history of the tickets
                 foreach (DataRow ticketRow in all_ex_user_tickets.Rows)
@@ -81,19 +81,19 @@ namespace LS.WS
 
                 if (User.Current().IsAgent())
                 {
-                    dt = Database.ExecuteDataset("SELECT icon FROM htbltickettypes INNER JOIN htblticket ON htblticket.tickettypeid = htbltickettypes.tickettypeid WHERE htblticket.ticketid = @p1", 
-                        true, Database.NewDBParameter("@p1", id));
+                    dt = DB.ExecuteDataset("SELECT icon FROM htbltickettypes INNER JOIN htblticket ON htblticket.tickettypeid = htbltickettypes.tickettypeid WHERE htblticket.ticketid = @p1", 
+                        true, DB.NewDBParameter("@p1", id));
 
                     return "helpdesk/icons/" + dt.Rows[0][0];
                 }
                 else
                 {
-                     dt = Database.ExecuteDataset("SELECT CASE WHEN replacement.tickettypeid IS NOT NULL THEN replacement.icon ELSE htbltickettypes.icon END as typeid " +
+                     dt = DB.ExecuteDataset("SELECT CASE WHEN replacement.tickettypeid IS NOT NULL THEN replacement.icon ELSE htbltickettypes.icon END as typeid " +
                                             "FROM htbltickettypes " +
                                             "INNER JOIN htblticket ON htblticket.tickettypeid = htbltickettypes.tickettypeid " +
                                             "LEFT JOIN htbltickettypes replacement ON replacement.tickettypeid = htbltickettypes.replacementid " +
                                             "WHERE htblticket.ticketid = @typeid",
-                                            true, Database.NewDBParameter("@typeid", id));
+                                            true, DB.NewDBParameter("@typeid", id));
 
                     return "helpdesk/icons/" + dt.Rows[0][0];
                 }
@@ -145,11 +145,11 @@ namespace LS.WS
                 {
                     bool notiUpdated = false;
                     // Check for existing subscribers & history
-                    DataTable dt = Database.ExecuteDataset("SELECT subscriberid, ticketid, [type] FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", Database.NewDBParameter("@p1", ticketid), Database.NewDBParameter("@p2", agentId));
+                    DataTable dt = DB.ExecuteDataset("SELECT subscriberid, ticketid, [type] FROM htblticketsubscribers WHERE ticketid = @p1 AND agentid = @p2", DB.NewDBParameter("@p1", ticketid), DB.NewDBParameter("@p2", agentId));
 
                     if (dt.Rows.Count == 0)
                     {
-                        Database.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)", Database.NewDBParameter("@p1", ticketid), Database.NewDBParameter("@p2", agentId), Database.NewDBParameter("@p3", type));
+                        DB.ExecuteNonQuery("INSERT htblticketsubscribers (ticketid, agentid, [type]) VALUES (@p1, @p2, @p3)", DB.NewDBParameter("@p1", ticketid), DB.NewDBParameter("@p2", agentId), DB.NewDBParameter("@p3", type));
                         Dictionary<HistoryItem, object> help = new Dictionary<HistoryItem, object> 
                         { 
                             { HistoryItem.AgentID2, agentId },
@@ -160,7 +160,7 @@ namespace LS.WS
                     }
                     else if (type != Int32.Parse(dt.Rows[0]["type"].ToString()))
                     {
-                        Database.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2", Database.NewDBParameter("@p1", type), Database.NewDBParameter("@p2", dt.Rows[0]["subscriberid"]));
+                        DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET [type] = @p1 WHERE subscriberid = @p2", DB.NewDBParameter("@p1", type), DB.NewDBParameter("@p2", dt.Rows[0]["subscriberid"]));
                         Dictionary<HistoryItem, object> help = new Dictionary<HistoryItem, object> 
                         { 
                             { HistoryItem.AgentID2, agentId },
@@ -200,10 +200,10 @@ namespace LS.WS
                 string name;
                 foreach (int ticketid in ticketIds)
                 {
-                    name = Database.ExecuteScalar("SELECT subject FROM htblticket WHERE ticketid = @ticketid", Database.NewDBParameter("@ticketid", ticketid)).ToString(); //keep for logging
+                    name = DB.ExecuteScalar("SELECT subject FROM htblticket WHERE ticketid = @ticketid", DB.NewDBParameter("@ticketid", ticketid)).ToString(); //keep for logging
 
                     //Delete ticket
-                    Database.ExecuteNonQuery("DELETE FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", ticketid));
+                    DB.ExecuteNonQuery("DELETE FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", ticketid));
 
                     LoggingController.InsertLogItem(LogAction.Deleted, "Deleted ticket #" + ticketid + ": " + name + ".", ticketid, User.Current());
 
@@ -245,7 +245,7 @@ namespace LS.WS
 
                 if (context.Request["remove"] != null && context.Request["remove"] == "remove1")
                 {
-                    Database.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @p1, timeworkeduserid = @p3, timeworkeddate = GETDATE() WHERE noteid = @p2", Database.NewDBParameter("@p1", System.DBNull.Value), Database.NewDBParameter("@p2", noteid), Database.NewDBParameter("@p3", System.DBNull.Value));
+                    DB.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @p1, timeworkeduserid = @p3, timeworkeddate = GETDATE() WHERE noteid = @p2", DB.NewDBParameter("@p1", System.DBNull.Value), DB.NewDBParameter("@p2", noteid), DB.NewDBParameter("@p3", System.DBNull.Value));
                     Dictionary<HistoryItem, object> help = new Dictionary<HistoryItem, object> 
                     { 
                         { HistoryItem.Action, "" },
@@ -273,7 +273,7 @@ namespace LS.WS
                     if (minutes != 0)
                         output += minutes + "&nbsp;" + Translator.Do("minutes", Translator.TranslationEncoding.Html) + "&nbsp;";
 
-                    Database.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @p1, timeworkeduserid = @p3, timeworkeddate = GETDATE() WHERE noteid = @p2", Database.NewDBParameter("@p1", days * 24 * 60 + hours * 60 + minutes), Database.NewDBParameter("@p2", noteid), Database.NewDBParameter("@p3", User.Current().UserID));
+                    DB.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @p1, timeworkeduserid = @p3, timeworkeddate = GETDATE() WHERE noteid = @p2", DB.NewDBParameter("@p1", days * 24 * 60 + hours * 60 + minutes), DB.NewDBParameter("@p2", noteid), DB.NewDBParameter("@p3", User.Current().UserID));
 
                     Dictionary<HistoryItem, object> help = new Dictionary<HistoryItem, object> 
                     { 
@@ -283,7 +283,7 @@ namespace LS.WS
                     };
                     HistoryController.InsertHistory(HistoryType.TimeWorkedEdited, ticketid, help);
 
-                    e.AddedRows.Add(new String[] { "<b>&nbsp;" + Translator.Do("Worked on", Translator.TranslationEncoding.Html) + ":&nbsp;</b><span>" + output + @"</span><span style=""color: #888;"">(" + User.Current().Displayname + "&nbsp;-&nbsp;" + Database.GetDBDate().ToString(User.Current().DateTimeFormat) + @")</span>" });
+                    e.AddedRows.Add(new String[] { "<b>&nbsp;" + Translator.Do("Worked on", Translator.TranslationEncoding.Html) + ":&nbsp;</b><span>" + output + @"</span><span style=""color: #888;"">(" + User.Current().Displayname + "&nbsp;-&nbsp;" + DB.GetDBDate().ToString(User.Current().DateTimeFormat) + @")</span>" });
                 }
 
             }
@@ -332,8 +332,8 @@ namespace LS.WS
 
             try
             {
-                string name = (string)Database.ExecuteScalar("SELECT name FROM htbltemplates WHERE templateid=@p1", Database.NewDBParameter("@p1", id));
-                Database.ExecuteDataset("DELETE FROM htbltemplates WHERE templateid=@p1", Database.NewDBParameter("@p1", id));
+                string name = (string)DB.ExecuteScalar("SELECT name FROM htbltemplates WHERE templateid=@p1", DB.NewDBParameter("@p1", id));
+                DB.ExecuteDataset("DELETE FROM htbltemplates WHERE templateid=@p1", DB.NewDBParameter("@p1", id));
 
                 if (Directory.Exists(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskTemplateFiles)))
                 {
@@ -406,11 +406,11 @@ namespace LS.WS
                     }
 
 
-                    Database.ExecuteNonQuery("UPDATE htbltemplates SET text=@p1, name=@p2, categoryid=@p4 WHERE templateid=@p3",
-                        Database.NewDBParameter("@p1", reqtext),
-                        Database.NewDBParameter("@p2", newname),
-                        Database.NewDBParameter("@p3", id),
-                        Database.NewDBParameter("@p4", categoryid));
+                    DB.ExecuteNonQuery("UPDATE htbltemplates SET text=@p1, name=@p2, categoryid=@p4 WHERE templateid=@p3",
+                        DB.NewDBParameter("@p1", reqtext),
+                        DB.NewDBParameter("@p2", newname),
+                        DB.NewDBParameter("@p3", id),
+                        DB.NewDBParameter("@p4", categoryid));
 
                     string templateFilesRoot = Path.Combine(context.Server.MapPath("~/"), "helpdesk", "templatefiles");
                     foreach (string f in context.Request["filestodelete"].Split(new string[] { "|||" }, StringSplitOptions.None))
@@ -482,8 +482,8 @@ namespace LS.WS
                     GlobalActions.ParseNonNoteImages(ref reqtext, TextType.Template, id);
 
 
-                    string oldname = (string)Database.ExecuteScalar("select name from htbltemplates where templateid = @p2", Database.NewDBParameter("@p2", id));
-                    Database.ExecuteNonQuery("UPDATE htbltemplates SET text = @p1 WHERE templateid = @p2", Database.NewDBParameter("@p1", reqtext), Database.NewDBParameter("@p2", id));
+                    string oldname = (string)DB.ExecuteScalar("select name from htbltemplates where templateid = @p2", DB.NewDBParameter("@p2", id));
+                    DB.ExecuteNonQuery("UPDATE htbltemplates SET text = @p1 WHERE templateid = @p2", DB.NewDBParameter("@p1", reqtext), DB.NewDBParameter("@p2", id));
 
                     LoggingController.InsertLogItem(LogAction.Changed, "Altered ticket template: " + oldname + ". (Ticket templates)", oldname, newname, User.Current());
 
@@ -528,7 +528,7 @@ namespace LS.WS
             HttpContext context = HttpContext.Current;
             try
             {
-                DDay.iCal.IICalendarCollection iCals = DDay.iCal.iCalendar.LoadFromFile(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskFiles) + Database.ExecuteScalar("SELECT uid FROM htblfiles WHERE fileid = @p1", Database.NewDBParameter("@p1", fileid)).ToString());
+                DDay.iCal.IICalendarCollection iCals = DDay.iCal.iCalendar.LoadFromFile(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskFiles) + DB.ExecuteScalar("SELECT uid FROM htblfiles WHERE fileid = @p1", DB.NewDBParameter("@p1", fileid)).ToString());
                 string attend;
                 DDay.iCal.IEvent evt;
                 int i, j;
@@ -583,11 +583,11 @@ namespace LS.WS
 
                 foreach (int ticketid in ticketids)
                 {
-                    DataTable dt = Database.ExecuteDataset("SELECT subscriberid FROM htblticketsubscribers WHERE agentid = @p1 AND ticketid = @p2", Database.NewDBParameter("@p1", agentid), Database.NewDBParameter("@p2", ticketid));
+                    DataTable dt = DB.ExecuteDataset("SELECT subscriberid FROM htblticketsubscribers WHERE agentid = @p1 AND ticketid = @p2", DB.NewDBParameter("@p1", agentid), DB.NewDBParameter("@p2", ticketid));
 
                     if (dt.Rows.Count != 0)
                     {
-                        Database.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE subscriberid = @p1", Database.NewDBParameter("@p1", dt.Rows[0][0]));
+                        DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE subscriberid = @p1", DB.NewDBParameter("@p1", dt.Rows[0][0]));
 
                         Dictionary<HistoryItem, object> help = new Dictionary<HistoryItem, object> 
                         { 
@@ -632,7 +632,7 @@ namespace LS.WS
                                                     JOIN htblusers ON htblagents.userid = htblusers.userid
                                                     WHERE (htblagents.agentid = @p1)";
 
-                    dt = Database.ExecuteDataset(sql, Database.NewDBParameter("@p1", agentid)).Rows[0];
+                    dt = DB.ExecuteDataset(sql, DB.NewDBParameter("@p1", agentid)).Rows[0];
                     t.AddedRows.Add(new string[] { agentid.ToString(), (string)dt["name"], (string)dt["username"], (string)dt["userdomain"], dt["userid"].ToString() });
                 }
 
@@ -687,7 +687,7 @@ namespace LS.WS
             try
             {
                 //FQDN uitvragen!
-                DataTable helpDt = Database.ExecuteDataset(@"SELECT tblAssets.FQDN FROM tsysASServers INNER JOIN tblAssets ON tsysASServers.Servername = tblAssets.AssetName WHERE mailserver = 1");
+                DataTable helpDt = DB.ExecuteDataset(@"SELECT tblAssets.FQDN FROM tsysASServers INNER JOIN tblAssets ON tsysASServers.Servername = tblAssets.AssetName WHERE mailserver = 1");
                 if (helpDt.Rows.Count > 0 && helpDt.Rows[0][0].ToString() != "")
                 {
                     MessageId += helpDt.Rows[0][0].ToString();

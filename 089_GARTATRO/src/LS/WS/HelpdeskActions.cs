@@ -47,14 +47,14 @@ namespace LS.WS
                                                 WHERE (tblAssetUserRelations.Userdomain = @p1) AND (tblAssetUserRelations.Username = @p2) 
                                                 AND (tblAssetUserRelations.Type IN (SELECT RelationTypeID FROM htblshownclientrelations))";
 
-                        dt = Database.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Assettype, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon10 AS icon " + assetwhere,
+                        dt = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Assettype, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon10 AS icon " + assetwhere,
                                                             start, length, true,
-                                                            Database.NewDBParameter("@p1", User.Current().UserDomain),
-                                                            Database.NewDBParameter("@p2", User.Current().UserName));
+                                                            DB.NewDBParameter("@p1", User.Current().UserDomain),
+                                                            DB.NewDBParameter("@p2", User.Current().UserName));
                         
-                        jssrel.Emsg = ((int)Database.ExecuteScalar("SELECT count(tblAssets.AssetID) " + assetwhere, true,
-                                                            Database.NewDBParameter("@p1", User.Current().UserDomain),
-                                                            Database.NewDBParameter("@p2", User.Current().UserName))).ToString();
+                        jssrel.Emsg = ((int)DB.ExecuteScalar("SELECT count(tblAssets.AssetID) " + assetwhere, true,
+                                                            DB.NewDBParameter("@p1", User.Current().UserDomain),
+                                                            DB.NewDBParameter("@p2", User.Current().UserName))).ToString();
 
                     }
                     else
@@ -89,32 +89,32 @@ namespace LS.WS
                                                                                  (SELECT     RelationTypeID
                                                                                    FROM          htblshownclientrelations AS htblshownclientrelations_2))) AS derivedtbl_1";
 
-                        dt = Database.ExecuteDataset(@"SELECT AssetID, Domain, IPAddress, Assettype, AssetName, icon FROM " + assetwhere + " ORDER BY AssetName",
+                        dt = DB.ExecuteDataset(@"SELECT AssetID, Domain, IPAddress, Assettype, AssetName, icon FROM " + assetwhere + " ORDER BY AssetName",
                                                             start, length, true,
-                                                            Database.NewDBParameter("@p1", User.Current().UserDomain),
-                                                            Database.NewDBParameter("@p2", User.Current().UserName));
+                                                            DB.NewDBParameter("@p1", User.Current().UserDomain),
+                                                            DB.NewDBParameter("@p2", User.Current().UserName));
 
-                        jssrel.Emsg = ((int)Database.ExecuteScalar("SELECT count(AssetID) FROM " + assetwhere, true,
-                                                            Database.NewDBParameter("@p1", User.Current().UserDomain),
-                                                            Database.NewDBParameter("@p2", User.Current().UserName))).ToString();
+                        jssrel.Emsg = ((int)DB.ExecuteScalar("SELECT count(AssetID) FROM " + assetwhere, true,
+                                                            DB.NewDBParameter("@p1", User.Current().UserDomain),
+                                                            DB.NewDBParameter("@p2", User.Current().UserName))).ToString();
 
                     }
                 }
                 else
                 {
-                    dt = Database.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.Domain, tblAssets.IPAddress, 
+                    dt = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.Domain, tblAssets.IPAddress, 
                                         tblAssets.Assettype, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon10
                                         FROM         tblAssets INNER JOIN
                                                               tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType 
                                         WHERE AssetID NOT IN (SELECT AssetID FROM htblticketasset WHERE ticketid=@tid) AND (Domain LIKE @search OR AssetName LIKE @search) ORDER BY tblAssets.AssetName ASC",
                                             start, length, true,
-                                            Database.NewDBParameter("@tid", ticketid),
-                                            Database.NewDBParameter("@search", search));
+                                            DB.NewDBParameter("@tid", ticketid),
+                                            DB.NewDBParameter("@search", search));
 
-                    jssrel.Emsg = ((int)Database.ExecuteScalar(@"SELECT count(AssetID) FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM htblticketasset WHERE ticketid=@tid) AND (Domain LIKE @search OR AssetName LIKE @search)",
+                    jssrel.Emsg = ((int)DB.ExecuteScalar(@"SELECT count(AssetID) FROM tblAssets WHERE AssetID NOT IN (SELECT AssetID FROM htblticketasset WHERE ticketid=@tid) AND (Domain LIKE @search OR AssetName LIKE @search)",
                                            true,
-                                            Database.NewDBParameter("@tid", ticketid),
-                                            Database.NewDBParameter("@search", search))).ToString();
+                                            DB.NewDBParameter("@tid", ticketid),
+                                            DB.NewDBParameter("@search", search))).ToString();
                 }
 
                 foreach (DataRow r in dt.Rows)
@@ -166,9 +166,9 @@ namespace LS.WS
                 HistoryController.InsertHistory(HistoryType.TicketuserAltered, tid, historyVal);
 
                 // Change ticket user
-                Database.ExecuteNonQuery("UPDATE htblticket SET fromuserid=@userid WHERE ticketid=@tid",
-                    Database.NewDBParameter("@tid", tid),
-                    Database.NewDBParameter("@userid", userid));
+                DB.ExecuteNonQuery("UPDATE htblticket SET fromuserid=@userid WHERE ticketid=@tid",
+                    DB.NewDBParameter("@tid", tid),
+                    DB.NewDBParameter("@userid", userid));
 
                 // Reload the ticket mosaiek
                 GetTicketMozaiek(tid, true, false);
@@ -203,9 +203,9 @@ namespace LS.WS
 
                 if (TicketController.GetTicketAccess(tid, null, null) != TicketAccessType.AgentAccess) HttpContext.Current.Response.End();
 
-                Database.ExecuteNonQuery("DELETE FROM htblticketasset WHERE ticketid=@tid AND assetid=@assetid",
-                    Database.NewDBParameter("@assetid", assetid),
-                    Database.NewDBParameter("@tid", tid));
+                DB.ExecuteNonQuery("DELETE FROM htblticketasset WHERE ticketid=@tid AND assetid=@assetid",
+                    DB.NewDBParameter("@assetid", assetid),
+                    DB.NewDBParameter("@tid", tid));
 
                 var historyVal = new Dictionary<HistoryItem, object> { { HistoryItem.AssetID, assetid },
                                                                             { HistoryItem.Status, 1 }
@@ -266,16 +266,16 @@ namespace LS.WS
 
                     foreach (string assetid in assets)
                     {
-                        if (Database.ExecuteDataset("SELECT ticketid FROM htblticketasset WHERE ticketid = @tid AND assetid = @assetid",
-                                            Database.NewDBParameter("@assetid", assetid),
-                                            Database.NewDBParameter("@tid", ticket.Key)).Rows.Count == 0)
+                        if (DB.ExecuteDataset("SELECT ticketid FROM htblticketasset WHERE ticketid = @tid AND assetid = @assetid",
+                                            DB.NewDBParameter("@assetid", assetid),
+                                            DB.NewDBParameter("@tid", ticket.Key)).Rows.Count == 0)
                         {
-                            Database.ExecuteNonQuery("INSERT INTO htblticketasset(ticketid,assetid) VALUES(@tid,@assetid)",
-                                                Database.NewDBParameter("@assetid", assetid),
-                                                Database.NewDBParameter("@tid", ticket.Key));
+                            DB.ExecuteNonQuery("INSERT INTO htblticketasset(ticketid,assetid) VALUES(@tid,@assetid)",
+                                                DB.NewDBParameter("@assetid", assetid),
+                                                DB.NewDBParameter("@tid", ticket.Key));
 
-                            dt = Database.ExecuteDataset(@"SELECT tblAssets.AssetUnique, tblAssets.Domain, tblAssets.Username, tblAssets.Userdomain, tblAssets.FQDN, tblAssets.IPAddress, tblAssets.IPNumeric, tblAssets.SiteID, tblAssets.Scanserver, tblAssets.OScode, tblAssets.SP, tblAssets.Description, tblAssets.Descriptionlock, tblAssets.Assettype, tblAssets.AssetTypeLock, tblAssets.AssetName, tblAssets.AssetNameLock, tblAssets.Mac, tblAssets.Firstseen, tblAssets.Lastseen, tblAssets.Lasttried, tblAssets.Lasttriggered, tblAssets.LastScheduled, tblAssets.LastActiveScan, tblAssets.LastIPScan, tblAssets.LastBriviVel, tblAssets.LastSaved, tblAssets.Uptime, tblAssets.Memory, tblAssets.NrProcessors, tblAssets.Processor, tblAssets.ServiceVersion, tblAssets.BriviVelVersion, tblAssets.lastWorkgroupScan, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon48 FROM         tblAssets INNER JOIN tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType WHERE assetID=@assetid",
-                                                Database.NewDBParameter("@assetid", assetid));
+                            dt = DB.ExecuteDataset(@"SELECT tblAssets.AssetUnique, tblAssets.Domain, tblAssets.Username, tblAssets.Userdomain, tblAssets.FQDN, tblAssets.IPAddress, tblAssets.IPNumeric, tblAssets.SiteID, tblAssets.Scanserver, tblAssets.OScode, tblAssets.SP, tblAssets.Description, tblAssets.Descriptionlock, tblAssets.Assettype, tblAssets.AssetTypeLock, tblAssets.AssetName, tblAssets.AssetNameLock, tblAssets.Mac, tblAssets.Firstseen, tblAssets.Lastseen, tblAssets.Lasttried, tblAssets.Lasttriggered, tblAssets.LastScheduled, tblAssets.LastActiveScan, tblAssets.LastIPScan, tblAssets.LastBriviVel, tblAssets.LastSaved, tblAssets.Uptime, tblAssets.Memory, tblAssets.NrProcessors, tblAssets.Processor, tblAssets.ServiceVersion, tblAssets.BriviVelVersion, tblAssets.lastWorkgroupScan, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon48 FROM         tblAssets INNER JOIN tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType WHERE assetID=@assetid",
+                                                DB.NewDBParameter("@assetid", assetid));
                             json.AddedRows.Add(new String[] { assetid,
                                                         dt.Rows[0]["AssetName"].ToString(),
                                                         dt.Rows[0]["AssetTypeIcon10"].ToString() });
@@ -317,28 +317,28 @@ namespace LS.WS
 
                 if (state == 1 && User.Current().IsAgent())
                 {
-                    DataTable dt = Database.ExecuteDataset("SELECT agentid FROM htblticket WHERE ticketid = @p1", Database.NewDBParameter("@p1", tid));
+                    DataTable dt = DB.ExecuteDataset("SELECT agentid FROM htblticket WHERE ticketid = @p1", DB.NewDBParameter("@p1", tid));
                     if (dt.Rows[0]["agentid"].ToString() == "" || dt.Rows[0]["agentid"].ToString() == "0")
                     {
                         var historyVal = new Dictionary<HistoryItem, object> { { HistoryItem.AgentID2, User.Current().AgentID } };
                         HistoryController.InsertHistory(HistoryType.AgentAssigned, tid, historyVal);
 
 
-                        Database.ExecuteNonQuery("UPDATE htblticket SET agentid = @p1 WHERE ticketid=@p2",
-                        Database.NewDBParameter("@p1", User.Current().AgentID),
-                        Database.NewDBParameter("@p2", tid));
+                        DB.ExecuteNonQuery("UPDATE htblticket SET agentid = @p1 WHERE ticketid=@p2",
+                        DB.NewDBParameter("@p1", User.Current().AgentID),
+                        DB.NewDBParameter("@p2", tid));
                     }
 
-                    Database.ExecuteNonQuery("DELETE FROM htblnotificationschecked WHERE histid IN (SELECT histid FROM htblhistory WHERE ticketid = @tid)",
-                                        Database.NewDBParameter("@tid", tid));
+                    DB.ExecuteNonQuery("DELETE FROM htblnotificationschecked WHERE histid IN (SELECT histid FROM htblhistory WHERE ticketid = @tid)",
+                                        DB.NewDBParameter("@tid", tid));
                 }
 
                 var historyValState = new Dictionary<HistoryItem, object> { { HistoryItem.TicketStateID, state } };
                 HistoryController.InsertHistory(HistoryType.StatusChanged, tid, historyValState);
 
-                Database.ExecuteDataset("UPDATE htblticket SET ticketstateid=@stateid WHERE ticketid=@tid",
-                Database.NewDBParameter("@tid", tid),
-                Database.NewDBParameter("@stateid", state));
+                DB.ExecuteDataset("UPDATE htblticket SET ticketstateid=@stateid WHERE ticketid=@tid",
+                DB.NewDBParameter("@tid", tid),
+                DB.NewDBParameter("@stateid", state));
 
                 User.Current().Cache.RemoveNotificationByTicketid(tid, HistoryType.None);
 
@@ -375,8 +375,8 @@ namespace LS.WS
                 Event evnt = EventController.GetCachedEvent(schedid);
 
                 // Get data for history
-                DataTable dtsc = Database.ExecuteDataset(@"SELECT ticketid, title FROM htblschedule WHERE scheduleid=@schedid",
-                                            Database.NewDBParameter("@schedid", schedid));
+                DataTable dtsc = DB.ExecuteDataset(@"SELECT ticketid, title FROM htblschedule WHERE scheduleid=@schedid",
+                                            DB.NewDBParameter("@schedid", schedid));
                 EventController.DeleteEvent(schedid);
 
                 EventInfo eventInfo = EventReminderController.InsertEventInfo(EventInfoType.Deleted, schedid, User.Current().UserID, null);
@@ -423,19 +423,19 @@ namespace LS.WS
                 Int32 nid;
                 if (Int32.TryParse(ctx.Request["nid"], out nid))
                 {
-                    filename = Database.ExecuteScalar(@"SELECT TOP 1 htblattachements.filename FROM htblfiles INNER JOIN
+                    filename = DB.ExecuteScalar(@"SELECT TOP 1 htblattachements.filename FROM htblfiles INNER JOIN
                                             htblattachements ON htblfiles.fileid = htblattachements.fileid
                                             WHERE (htblfiles.uid = @p2) AND (htblattachements.noteid = @p1)", true,
-                            Database.NewDBParameter("@p1", nid),
-                            Database.NewDBParameter("@p2", fileuid)).ToString();
+                            DB.NewDBParameter("@p1", nid),
+                            DB.NewDBParameter("@p2", fileuid)).ToString();
 
-                    ticketid = int.Parse(Database.ExecuteScalar(@"select DISTINCT(ticket.ticketid) from htblattachements as attachm 
+                    ticketid = int.Parse(DB.ExecuteScalar(@"select DISTINCT(ticket.ticketid) from htblattachements as attachm 
                                                 inner join htblnotes as notes on attachm.noteid = notes.noteid 
                                                 INNER JOIN htblticket as ticket on ticket.ticketid = notes.ticketid
                                                 INNER JOIN htblfiles ON htblfiles.fileid = attachm.fileid
                                                 WHERE (htblfiles.uid = @p2) AND (attachm.noteid = @p1)", true,
-                            Database.NewDBParameter("@p1", nid),
-                            Database.NewDBParameter("@p2", fileuid)).ToString());
+                            DB.NewDBParameter("@p1", nid),
+                            DB.NewDBParameter("@p2", fileuid)).ToString());
 
                 }
 

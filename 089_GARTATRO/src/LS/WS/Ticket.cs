@@ -10,8 +10,6 @@ using LS.Controllers;
 using LS.Enums;
 using LS.Models;
 using LS.WS.Exclude;
-using ActiveQueryBuilder.View.WebServer.Common;
-using LS.WS.SessionHandler;
 
 namespace LS.WS
 {

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Web;
 using System.Linq;
-using LS.Services;
 using LS.WS.Exclude;
 using LS.Enums;
 using LS.Controllers;

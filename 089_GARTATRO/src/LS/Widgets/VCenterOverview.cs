@@ -1,4 +1,3 @@
-using DDay.iCal;
 using LS.Controllers;
 using LS.Controllers.vCenter;
 using LS.DAL;

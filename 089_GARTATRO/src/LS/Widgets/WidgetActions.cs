@@ -1,4 +1,3 @@
-using DDay.iCal;
 using LS.Controllers;
 using LS.DAL;
 using LS.Models;
@@ -41,7 +40,7 @@ namespace LS.Widgets
             foreach (var homepageWidget in reportPageReports)
             {
                 string retMsg;
-                DB.GetReportTotal(homepageWidget.HomepageQuery, out retMsg);
+                DB.GetReportTotal(homepageWidget.HomepageQuery, out retMsg, 0);
             }
         }
 

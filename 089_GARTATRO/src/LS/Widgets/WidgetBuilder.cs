@@ -1,5 +1,4 @@
 using log4net;
-using LS.Models.WidgetBuilder;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -15,7 +15,7 @@ namespace ag.O
 	    /// <exception cref="T:System.ArgumentNullException"><paramref name="source" /> is <b>null</b>.</exception>
 	    internal static bool ArrayAny<
 
-	    T>(T[] source)
+	    T>(this T[] source)
         {
             // Unlike the null-tolerant paths elsewhere, a null source is an error here, matching
             // Enumerable.Any.
@@ -30,7 +30,7 @@ namespace ag.O
         /// <exception cref="T:System.ArgumentNullException"><paramref name="source" /> is <b>null</b>.</exception>
         internal static bool ListAny<
 
-        T>(List<
+        T>(this List<
 
             T> source)
         {
@@ -58,7 +58,7 @@ namespace ag.O
         /// <exception cref="T:System.ArgumentNullException"><paramref name="source" /> is <b>null</b>.</exception>
         internal static T ListFirstOrDefault<
 
-        T>(List<
+        T>(this List<
 
             T> source)
         {

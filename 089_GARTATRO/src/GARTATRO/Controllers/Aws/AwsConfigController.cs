@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 
-namespace GARTATRO.Controllers.Aws
+namespace LS.Controllers.Aws
 {
     /// <summary>
     /// Manages scanning targets for cloud regions per agent server: schedules, credentials,
@@ -18,7 +18,7 @@ namespace GARTATRO.Controllers.Aws
         /// </summary>
         /// <param name="excludeServerForExistingTargets">Server that should be excluded for existing targets</param>
         /// <param name="currentScanningRegionId">Scanning Region, that shouldn't be excluded for existing targets (-1 = no exclusion)</param>
-        public static List<GARTATRO.Models.AWS.AwsRegion> GetAllRegions(string excludeServerForExistingTargets = "", int currentScanningRegionId = -1)
+        public static List<LS.Models.AWS.AwsRegion> GetAllRegions(string excludeServerForExistingTargets = "", int currentScanningRegionId = -1)
         {
             // Collects the region ids already targeted by this server, leaving out the target
             // being edited so its own region stays selectable. With no server given, nothing is
@@ -32,9 +32,9 @@ namespace GARTATRO.Controllers.Aws
             // Region id 0 in use is treated as covering all regions, so no region is offered.
             bool allRegionsAlreadyInUse = regionsInUse.Count > 0 && regionsInUse.Contains(0);
             if (allRegionsAlreadyInUse)
-                return new List<GARTATRO.Models.AWS.AwsRegion>();
+                return new List<LS.Models.AWS.AwsRegion>();
             else
-                return Utils.DataTableToList<GARTATRO.Models.AWS.AwsRegion>(DB.ExecuteDataset("SELECT RegionId, Code, Name, Icon FROM tsysAWSRegion" + (regionsInUse.Count == 0 ? "" : " WHERE RegionId NOT IN (" + string.Join(", ", regionsInUse) + ", 0)") + " ORDER BY Name ASC"));
+                return Utils.DataTableToList<LS.Models.AWS.AwsRegion>(DB.ExecuteDataset("SELECT RegionId, Code, Name, Icon FROM tsysAWSRegion" + (regionsInUse.Count == 0 ? "" : " WHERE RegionId NOT IN (" + string.Join(", ", regionsInUse) + ", 0)") + " ORDER BY Name ASC"));
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace GARTATRO.Controllers.Aws
         /// </summary>
         /// <param name="regionId">AWS Region ID</param>
         /// <returns>AWS Region</returns>
-        public static GARTATRO.Models.AWS.AwsRegion GetAwsRegionForRegionId(int regionId)
+        public static LS.Models.AWS.AwsRegion GetAwsRegionForRegionId(int regionId)
         {
             // Returns the first matching region, or null when the id is unknown.
             var dt = DB.ExecuteDataset("SELECT TOP 1 * FROM tsysAWSRegion WHERE tsysAWSRegion.RegionId = @regionId",
@@ -52,7 +52,7 @@ namespace GARTATRO.Controllers.Aws
 
             if (dt.Rows.Count > 0)
             {
-                return Utils.DataTableToList<GARTATRO.Models.AWS.AwsRegion>(dt)[0];
+                return Utils.DataTableToList<LS.Models.AWS.AwsRegion>(dt)[0];
             }
 
             return null;
@@ -62,7 +62,7 @@ namespace GARTATRO.Controllers.Aws
         /// Adds an AWS Scanning Region
         /// </summary>
         /// <param name="scanningRegion">an aws scanning region object</param>
-        public static int AddScanningRegion(GARTATRO.Models.AWS.AwsScanningRegion scanningRegion)
+        public static int AddScanningRegion(LS.Models.AWS.AwsScanningRegion scanningRegion)
         {
             // scheduleId first receives the new schedule's id and passes it to the region insert.
             // The second insert then overwrites it with that insert's id, and that value is what
@@ -112,7 +112,7 @@ namespace GARTATRO.Controllers.Aws
         /// Updates an AWS Scanning Region
         /// </summary>
         /// <param name="scanningRegion">an AWS scanning region object</param>
-        public static void UpdateScanningRegion(GARTATRO.Models.AWS.AwsScanningRegion scanningRegion)
+        public static void UpdateScanningRegion(LS.Models.AWS.AwsScanningRegion scanningRegion)
         {
             // The schedule id is looked up from the region row. int.Parse throws when no row
             // exists or ScheduleId is null.
@@ -160,7 +160,7 @@ namespace GARTATRO.Controllers.Aws
         /// Gets all AWS Scanning Regions
         /// </summary>
         /// <returns>a list of AWS scanning region objects</returns>
-        public static List<GARTATRO.Models.AWS.AwsScanningRegion> GetAllScanningRegions(string servername = "")
+        public static List<LS.Models.AWS.AwsScanningRegion> GetAllScanningRegions(string servername = "")
         {
             // An empty servername returns the targets of every server. The parameter is sent even
             // when the SQL does not use it.
@@ -169,7 +169,7 @@ namespace GARTATRO.Controllers.Aws
                     DB.NewDBParameter("@servername", servername)
                 });
 
-            return Utils.DataTableToList<GARTATRO.Models.AWS.AwsScanningRegion>(dt);
+            return Utils.DataTableToList<LS.Models.AWS.AwsScanningRegion>(dt);
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace GARTATRO.Controllers.Aws
         public static void EnableDisableAwsScanningTarget(string servername, bool enabled)
         {
             // Hands the change to the scanning target repository for the given agent server.
-            new GARTATRO.DAL.ScanningTargetRepository().EnableDisableAwsScanningTarget(servername, enabled);
+            new LS.DAL.ScanningTargetRepository().EnableDisableAwsScanningTarget(servername, enabled);
         }
 
         #endregion

@@ -1,11 +1,11 @@
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Models.AWS;
+using LS.DAL;
+using LS.Enums;
+using LS.Models.AWS;
 using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace GARTATRO.Controllers.Aws
+namespace LS.Controllers.Aws
 {
     /// <summary>
     /// Service layer that assembles AWS containers, subnets and instances from the repository,

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
-using GARTATRO.Models.Azure;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
+using LS.Models.Azure;
+using LS.DAL;
+using LS.Enums;
 
-namespace GARTATRO.Controllers.Azure
+namespace LS.Controllers.Azure
 {
     /// <summary>
     /// Thin wrapper over ScanningTargetRepository for Azure scan targets, their credentials,

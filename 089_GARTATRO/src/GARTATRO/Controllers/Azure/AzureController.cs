@@ -1,10 +1,10 @@
-using GARTATRO.DAL;
-using GARTATRO.Models.Azure;
+using LS.DAL;
+using LS.Models.Azure;
 using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace GARTATRO.Controllers.Azure
+namespace LS.Controllers.Azure
 {
     /// <summary>
     /// Service layer over AzureRepository for resource groups, virtual machines, networks and their

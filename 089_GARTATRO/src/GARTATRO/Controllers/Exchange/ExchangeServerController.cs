@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using GARTATRO.Database;
-using GARTATRO.Models.Exchange;
+using LS.Models.Exchange;
 using System.Data;
 
-namespace GARTATRO.Controllers.Exchange
+namespace LS.Controllers.Exchange
 {
     public class ExchangeServerController
     {

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using GARTATRO.Database;
-using GARTATRO.Models.Exchange;
+using LS.Models.Exchange;
 using System.Data;
 
-namespace GARTATRO.Controllers.Exchange
+namespace LS.Controllers.Exchange
 {
     public class ExchangeUserController
     {

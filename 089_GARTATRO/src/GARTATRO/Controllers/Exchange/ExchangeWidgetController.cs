@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
-using GARTATRO.Models.Exchange;
-namespace GARTATRO.Controllers.Exchange
+using LS.Models.Exchange;
+namespace LS.Controllers.Exchange
 {
     /// <summary>
     /// All data access is through static methods, so instances hold no state.

@@ -4,13 +4,12 @@ using System.Data;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using GARTATRO.Controllers;
-using GARTATRO.CustomExceptions;
-using GARTATRO.DAL;
-using GARTATRO.Enums;
-using GARTATRO.Models.Intune;
+using LS.Controllers;
+using LS.DAL;
+using LS.Enums;
+using LS.Models.Intune;
 
-namespace GARTATRO.Controllers.Intune
+namespace LS.Controllers.Intune
 {
     /// <summary>
     /// Thin layer that forwards Intune scanning-target operations to ScanningTargetRepository.

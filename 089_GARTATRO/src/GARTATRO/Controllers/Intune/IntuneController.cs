@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using log4net;
-using GARTATRO.Models;
-using GARTATRO.Models.Intune;
+using LS.Models;
+using LS.Models.Intune;
 
-namespace GARTATRO.Controllers.Intune
+namespace LS.Controllers.Intune
 {
     /// <summary>
     /// Forwards Intune device queries and cleanup to the injected repository.

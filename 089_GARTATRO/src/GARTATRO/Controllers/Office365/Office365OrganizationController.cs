@@ -1,7 +1,7 @@
-namespace GARTATRO.Controllers.Office365
+namespace LS.Controllers.Office365
 {
     using System.Collections.Generic;
-    using GARTATRO.Models.Office365;
+    using LS.Models.Office365;
     using System;
 
     /// <summary>
@@ -15,7 +15,7 @@ namespace GARTATRO.Controllers.Office365
             const string sql = @"SELECT OrganizationId, TenantId, DisplayName FROM tblO365Organization ORDER BY DisplayName";
             
             var dt = DB.ExecuteDataset(sql);
-            var orgs = Models.Utils.DataTableToList<Office365Organization>(dt);
+            var orgs = Utils.DataTableToList<Office365Organization>(dt);
 
             return orgs;
         }
@@ -50,7 +50,7 @@ namespace GARTATRO.Controllers.Office365
 
             if (dt.Rows.Count <= 0) return null;
 
-            return Models.Utils.DataTableToList<Office365Organization>(dt)[0];
+            return Utils.DataTableToList<Office365Organization>(dt)[0];
         }
 
         private static List<Office365Administrator> GetAdministratorsByOrganizationId(int organizationId)
@@ -63,7 +63,7 @@ namespace GARTATRO.Controllers.Office365
 
             var dt = DB.ExecuteDataset(sql, new[] { DB.NewDBParameter("@organizationId", organizationId) });
 
-            return Models.Utils.DataTableToList<Office365Administrator>(dt);
+            return Utils.DataTableToList<Office365Administrator>(dt);
         }
 
         private static List<Office365Domain> GetDomainsByOrganizationId(int organizationId)
@@ -72,7 +72,7 @@ namespace GARTATRO.Controllers.Office365
 
             var dt = DB.ExecuteDataset(sql, new[] { DB.NewDBParameter("@organizationId", organizationId) });
 
-            return Models.Utils.DataTableToList<Office365Domain>(dt);
+            return Utils.DataTableToList<Office365Domain>(dt);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace GARTATRO.Controllers.Office365
 
             var dt = DB.ExecuteDataset(sql, new[] { DB.NewDBParameter("@organizationId", organizationId) });
 
-            return Models.Utils.DataTableToList<Office365User>(dt);
+            return Utils.DataTableToList<Office365User>(dt);
         }
 
         #endregion

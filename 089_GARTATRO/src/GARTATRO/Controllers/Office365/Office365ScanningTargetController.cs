@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using GARTATRO.Models.Office365;
-using GARTATRO.DAL;
+using LS.Models.Office365;
+using LS.DAL;
 
-namespace GARTATRO.Controllers.Office365
+namespace LS.Controllers.Office365
 {
     public static class Office365ScanningTargetController
     {

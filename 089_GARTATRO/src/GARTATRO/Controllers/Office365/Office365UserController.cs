@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using GARTATRO.Models.Office365;
+using LS.Models.Office365;
 
-namespace GARTATRO.Controllers.Office365
+namespace LS.Controllers.Office365
 {
     /// <summary>
     /// Reads cloud user details, keyed by user principal name.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using GARTATRO.Models.Powershell;
+using LS.Models.Powershell;
 
-namespace GARTATRO.Controllers.Powershell
+namespace LS.Controllers.Powershell
 {
     public class PowershellResultController
     {
@@ -29,7 +29,7 @@ namespace GARTATRO.Controllers.Powershell
                 // One extra query per definition. The filter is on the definition only, not on
                 // @assetId, so each list holds result rows of every asset that ran this
                 // definition.
-                pd.PowershellResults = Utils.DataTableToList<GARTATRO.Models.Powershell.PowershellResult>(DB.ExecuteDataset(
+                pd.PowershellResults = Utils.DataTableToList<LS.Models.Powershell.PowershellResult>(DB.ExecuteDataset(
                                                         @"SELECT tblPowershellResult.PowershellResultId, tblPowershellResult.PowershellColumnDefinitionId, tblPowershellResult.AssetId,
                                             tblPowershellResult.RowIndex, tblPowershellResult.Value, tblPowershellColumnDefinition.PowershellDefinitionId, tblPowershellColumnDefinition.Name,
                                             tblPowershellColumnDefinition.Type FROM tblPowershellResult 

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     public class AddAssetReturn : ApiModel
     {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     public class AddNoteReturn : ApiModel
     {

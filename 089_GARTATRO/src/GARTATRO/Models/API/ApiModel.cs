@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     public class ApiModel
     {

@@ -1,7 +1,7 @@
 using System;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     public class EditNoteReturn : ApiModel
     {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     public class GetAssetsReturn : ApiModel
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     /// <summary>
     /// Reply model for a single ticket lookup. Every property is nullable, so a reply that is only

@@ -1,7 +1,7 @@
 using System.Web;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     /// <summary>
     /// Reply model for removing an asset. Each property is nullable, and its key is left out of the

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     /// <summary>
     /// Search reply. Count and the list of matching IDs are each left out of the JSON while null.

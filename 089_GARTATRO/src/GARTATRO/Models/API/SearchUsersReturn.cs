@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.API
+namespace LS.Models.API
 {
     /// <summary>
     /// Same shape as the ticket search reply. Count and Results are left out of the JSON while

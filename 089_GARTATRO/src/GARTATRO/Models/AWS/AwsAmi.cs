@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Stored record of a machine image. CreationDate and LastChanged are not nullable, so when

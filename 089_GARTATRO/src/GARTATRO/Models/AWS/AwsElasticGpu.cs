@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Child record of an instance. AwsInstanceId holds the parent's local integer key, not its

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Host record. AwsInstance.AwsHostId points at AWSHostId. State is an int here, unlike the

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Scanned instance tied to an asset. The links AwsContainerId, AwsSubnetId, AwsHostId and

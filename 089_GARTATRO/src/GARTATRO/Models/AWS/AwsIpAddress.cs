@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Address owned by a network interface through AwsNetworkInterfaceId.

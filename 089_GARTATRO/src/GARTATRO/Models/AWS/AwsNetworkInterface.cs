@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Interface owned by an instance through AwsInstanceId. SubnetId is a string id, not

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Region lookup row. AwsScanningRegion.RegionId refers to RegionId.

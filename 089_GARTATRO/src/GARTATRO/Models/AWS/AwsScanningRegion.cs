@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Scan setting for one region. RegionId points to AwsRegion.RegionId, and Lastscanned reads

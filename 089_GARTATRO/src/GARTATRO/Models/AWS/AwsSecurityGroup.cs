@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Security group with its join rows and rules. Both child lists start null until assigned.

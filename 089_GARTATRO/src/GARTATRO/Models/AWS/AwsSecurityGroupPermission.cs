@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// One rule of a security group, with a FromPort to ToPort range. Its IP range list starts

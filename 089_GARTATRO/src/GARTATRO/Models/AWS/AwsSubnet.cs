@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Subnet inside a container, linked through the container's local integer key. The instance

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// IPv6 block row. AWSSubnetId refers to AwsSubnet.AwsSubnetId.

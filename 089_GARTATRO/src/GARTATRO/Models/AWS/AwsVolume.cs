@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.AWS
+namespace LS.Models.AWS
 {
     /// <summary>
     /// Volume owned by an instance through AwsInstanceId. Size and Iops are ints and read 0 when

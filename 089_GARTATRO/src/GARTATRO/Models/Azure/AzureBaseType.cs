@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-namespace GARTATRO.Models.Azure
+namespace LS.Models.Azure
 {
     /// <summary>
     /// Base for stored Azure resources. Tags (JSON text) and TagsCollection (dictionary) are two

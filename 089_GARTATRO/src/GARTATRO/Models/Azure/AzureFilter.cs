@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using GARTATRO.Enums;
+using LS.Enums;
 
-namespace GARTATRO.Models.Azure
+namespace LS.Models.Azure
 {
     /// <summary>
     /// A list of filter values paired with a filter type. Filters starts null.

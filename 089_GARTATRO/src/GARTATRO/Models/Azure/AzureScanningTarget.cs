@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Azure
+namespace LS.Models.Azure
 {
     /// <summary>
     /// Azure scan target. Filters starts empty. ScheduleId and Schedule are set separately, and

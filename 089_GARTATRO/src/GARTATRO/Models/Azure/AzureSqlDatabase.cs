@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Azure
+namespace LS.Models.Azure
 {
     /// <summary>
     /// Database belonging to a server through SqlServerId. The dates are nullable and stay null

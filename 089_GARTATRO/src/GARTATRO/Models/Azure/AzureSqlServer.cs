@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Azure
+namespace LS.Models.Azure
 {
     /// <summary>
     /// SQL server resource. SqlDatabases starts empty, so databases can be added without a null

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// Only Hosts is initialised by the constructor; the other child lists stay null until a loader
     /// assigns them, so callers must check before enumerating them.

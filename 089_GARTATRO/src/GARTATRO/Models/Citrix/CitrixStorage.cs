@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// The constructor sets nothing, so both child lists start null.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// PoolId ties the template to its owning CitrixPool.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// A bootable device that is presented to a guest
     /// </summary>

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// Virtual Disk Image
     /// Also called a block device in networking context

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// A virtual network interface that is presented to a guest under a specified MAC address
     /// CitrixVirtualInterface are to VMs what PhysicalInterface are to a Host

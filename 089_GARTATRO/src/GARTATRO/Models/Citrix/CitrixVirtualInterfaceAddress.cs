@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Citrix {
+namespace LS.Models.Citrix {
     /// <summary>
     /// A static IP address that has manually been added to the VIF
     /// </summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Cloud
+namespace LS.Models.Cloud
 {
     /// <summary>
     /// The constructor sets nothing, so EnablePushToCloud starts null, meaning unset rather than

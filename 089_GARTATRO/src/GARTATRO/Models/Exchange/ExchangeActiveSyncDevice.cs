@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Exchange {
+namespace LS.Models.Exchange {
     public class ExchangeActiveSyncDevice {
         public ExchangeActiveSyncDevice() { }
 

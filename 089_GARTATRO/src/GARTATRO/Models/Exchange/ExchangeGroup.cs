@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 
-namespace GARTATRO.Models.Exchange {
+namespace LS.Models.Exchange {
 	public class ExchangeGroup {
 		public ExchangeGroup() { }
 

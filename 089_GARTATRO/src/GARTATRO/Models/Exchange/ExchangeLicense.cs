@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Exchange {
+namespace LS.Models.Exchange {
 	public class ExchangeLicense {
 		public ExchangeLicense() { }
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Intune
+namespace LS.Models.Intune
 {
     /// <summary>
     /// Record of one application found in an Intune container; IntuneContainerId links it to its

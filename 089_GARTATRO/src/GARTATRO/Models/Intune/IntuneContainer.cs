@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Intune
+namespace LS.Models.Intune
 {
     /// <summary>
     /// One Intune account with the applications and devices read from it.

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Intune
+namespace LS.Models.Intune
 {
     /// <summary>
     /// Flat copy of one Intune managed device; nullable fields stay null when the source gave no

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Intune
+namespace LS.Models.Intune
 {
     /// <summary>
     /// One remote action sent to an Intune device and its last known state; IntuneDeviceId points

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Intune
+namespace LS.Models.Intune
 {
     /// <summary>
     /// Scan target for Intune; ScanNow requests a run outside the schedule given by ScheduleId.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Tenant administrator account, flagged as licensed or not.

@@ -1,6 +1,6 @@
 using System;
 
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Plan assigned in a tenant; a null UserId means it is not tied to a single user.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Mail contact within one tenant organization.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Tenant domain; each flag is nullable, so null means not reported, which is not the same as

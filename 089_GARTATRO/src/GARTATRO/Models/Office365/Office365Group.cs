@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Tenant group whose type label comes from its mail and security flags.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Tenant mailbox; EmailAddresses holds every address in one string beside the primary one.

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// A directory tenant with its address data and the related collections gathered by a scan. The

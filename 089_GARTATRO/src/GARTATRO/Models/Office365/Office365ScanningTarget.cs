@@ -1,5 +1,5 @@
 using System;
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// Settings for one scan job against the cloud directory, run on the named server.

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-namespace GARTATRO.Models.Office365
+namespace LS.Models.Office365
 {
     /// <summary>
     /// One directory user within an organisation. Most flags and dates are nullable so that a value

@@ -1,10 +1,10 @@
-using GARTATRO.Enums;
+using LS.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Web;
 
-namespace GARTATRO.Models.PerformanceCounters
+namespace LS.Models.PerformanceCounters
 {
     /// <summary>
     /// Chart payload: the scan series per identifier, statistics keyed by a string, and the

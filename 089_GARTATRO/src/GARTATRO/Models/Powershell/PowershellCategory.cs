@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Powershell
+namespace LS.Models.Powershell
 {
     /// <summary>
     /// A named category with an icon.

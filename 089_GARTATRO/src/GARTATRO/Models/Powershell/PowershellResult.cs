@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.Powershell
+namespace LS.Models.Powershell
 {
     /// <summary>
     /// One cell of a script result: a column value for an asset. RowIndex orders the rows that

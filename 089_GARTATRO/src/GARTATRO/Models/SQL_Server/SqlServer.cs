@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.SQL_Server
+namespace LS.Models.SQL_Server
 {
     /// <summary>
     /// One database engine instance found on an asset. ClusterId is set only for clustered

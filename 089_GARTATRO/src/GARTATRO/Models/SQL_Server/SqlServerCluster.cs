@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GARTATRO.Models.SQL_Server
+namespace LS.Models.SQL_Server
 {
     /// <summary>
     /// A failover cluster and the nodes that belong to it.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.SQL_Server
+namespace LS.Models.SQL_Server
 {
     /// <summary>
     /// A cluster node. LinkedAssetId is null when the node does not match an inventoried asset.

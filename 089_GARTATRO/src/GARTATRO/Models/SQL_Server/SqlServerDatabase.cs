@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.SQL_Server
+namespace LS.Models.SQL_Server
 {
     /// <summary>
     /// One database on an instance. Sizes are in kilobytes, and null means they were not reported.

@@ -1,4 +1,4 @@
-namespace GARTATRO.Models.SQL_Server
+namespace LS.Models.SQL_Server
 {
     /// <summary>
     /// A service belonging to an instance. State and startup type are null when they are unknown.

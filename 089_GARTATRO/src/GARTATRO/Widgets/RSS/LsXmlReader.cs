@@ -3,7 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Xml;
 
-namespace GARTATRO.Widgets.RSS
+namespace LS.Widgets.RSS
 {
     /// <summary>
     /// XmlReader for RSS that rewrites lastBuildDate and pubDate text into RFC 1123 form in UTC.

@@ -1,7 +1,5 @@
-using LD.Models.QueryModels;
 using LS.Models;
 using LS.Models.Citrix;
-using LS.WebServices.Queries;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

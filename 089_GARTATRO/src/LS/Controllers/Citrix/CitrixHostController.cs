@@ -1,8 +1,5 @@
-using LD.Models.QueryModels;
 using LS.Models;
 using LS.Models.Citrix;
-using LS.Models.Monitoring;
-using LS.WebServices.Queries;
 using System;
 using System.Collections.Generic;
 using System.Data;

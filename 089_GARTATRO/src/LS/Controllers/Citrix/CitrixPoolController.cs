@@ -6,8 +6,6 @@ using System.Web;
 using System.Data;
 using LS.Models.Citrix;
 using LS.Models;
-using LS.WebServices.Queries;
-using LD.Models.QueryModels;
 
 namespace LS.Controllers.Citrix
 {

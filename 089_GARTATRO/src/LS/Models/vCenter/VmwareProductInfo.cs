@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+namespace LS.Models.vCenter
+{
+    /// <summary>The product information a vCenter or ESXi host reports. Same shape as the service's vCenter entities, plus the columns the console's queries add.</summary>
+    public class VmwareProductInfo
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string ApiType { get; set; }
+        public string ApiVersion { get; set; }
+        public string Build { get; set; }
+        public string FullName { get; set; }
+        public string InstanceUuid { get; set; }
+        public string LicenseProductName { get; set; }
+        public string LicenseProductVersion { get; set; }
+        public string LocaleBuild { get; set; }
+        public string LocaleVersion { get; set; }
+        public string OsType { get; set; }
+        public string ProductLineId { get; set; }
+        public string Vendor { get; set; }
+        public string Version { get; set; }
+        public VCenter VCenter { get; set; }
+        public Esxi Esxi { get; set; }
+    }
+}
