@@ -14,17 +14,17 @@ namespace PrineMex.Domain {
 
         public AsnType Get(string oid, string context = "")
         {
-            var oidl = new Oid(oid);
-            var res = Get(new List<Oid>() { oidl }, context);
+            var oidl = new SnmpSharpNet.Oid(oid);
+            var res = Get(new List<SnmpSharpNet.Oid>() { oidl }, context);
             // Returns null when the reply is missing or lacks the requested OID.
             return res != null && res.ContainsKey(oidl) ? res[oidl] : null;
         }
 
-        public Dictionary<Oid, AsnType> Get(List<Oid> oidList, string context = "")
+        public Dictionary<SnmpSharpNet.Oid, AsnType> Get(List<SnmpSharpNet.Oid> oidList, string context = "")
         {
             // An empty or null list gives an empty dictionary and sends nothing.
             var pdu = new FixedPdu(PduType.Get);
-            if (oidList == null || oidList.Count == 0) return new Dictionary<Oid, AsnType>();
+            if (oidList == null || oidList.Count == 0) return new Dictionary<SnmpSharpNet.Oid, AsnType>();
 
             foreach (var oid in oidList) {
                 pdu.VbList.Add(oid);
@@ -33,21 +33,21 @@ namespace PrineMex.Domain {
             return Get(pdu, context);
         }
 
-        public abstract Dictionary<Oid, AsnType> Get(Pdu pdu, string context = "");
+        public abstract Dictionary<SnmpSharpNet.Oid, AsnType> Get(Pdu pdu, string context = "");
 
         /// <summary>
         /// SNMPv1 has no GetBulk, so it steps one OID at a time with GetNext; later versions ask
         /// for up to expectedSize+1 values per request, capped at 100.
         /// </summary>
-        public Dictionary<Oid, AsnType> Walk(Oid root, string context = "", int expectedSize = 20)
+        public Dictionary<SnmpSharpNet.Oid, AsnType> Walk(SnmpSharpNet.Oid root, string context = "", int expectedSize = 20)
         {
             var pdu = Version == SnmpVersion.Ver1 ? new FixedPdu(PduType.GetNext) : new FixedPdu() {
                 Type = PduType.GetBulk,
                 MaxRepetitions = Math.Min(expectedSize + 1, 100),
                 NonRepeaters = 0
             };
-            var lastOid = (Oid)root.Clone();
-            var result = new Dictionary<Oid, AsnType>();
+            var lastOid = (SnmpSharpNet.Oid)root.Clone();
+            var result = new Dictionary<SnmpSharpNet.Oid, AsnType>();
             while (lastOid != null) {
                 // Each request gets a new id so replies to earlier requests are not taken for this
                 // one.
@@ -82,8 +82,8 @@ namespace PrineMex.Domain {
             return result;
         }
 
-        public Dictionary<Oid, AsnType> Walk(string root, string context = "", int expectedSize = 20) {
-            return Walk(new Oid(root), context, expectedSize);
+        public Dictionary<SnmpSharpNet.Oid, AsnType> Walk(string root, string context = "", int expectedSize = 20) {
+            return Walk(new SnmpSharpNet.Oid(root), context, expectedSize);
         }
 
         public int Timeout { get; set; }

@@ -4,7 +4,7 @@ using System.Xml;
 
 namespace PrineMex.Utilities.Strings
 {
-    public static class StringExtensions
+    public static partial class StringExtensions
     {
         /// <summary>
         /// Treats null as empty, so callers never get null back.

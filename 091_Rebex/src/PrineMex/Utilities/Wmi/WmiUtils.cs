@@ -29,7 +29,8 @@ namespace PrineMex.Utilities.Wmi
         /// </summary>
         public static ManagementObjectCollection GetObjectCollection(string query, ManagementScope scope, bool use64Bit = false)
         {
-            using var searcher = new ManagementObjectSearcher(scope, new ObjectQuery(query), CreateEnumerationOptions(use64Bit, true));
+            // The searcher is left to the collection: the caller disposes the collection.
+            var searcher = new ManagementObjectSearcher(scope, new ObjectQuery(query), CreateEnumerationOptions(use64Bit, true));
             return searcher.Get();
         }
 
