@@ -195,7 +195,7 @@ namespace Ralvorix.PowerShell
                     }
 
                     scriptResult.ErrorMessage = errorMessage;
-                    scriptResult.Status = scriptResult.Status == PsTaskStatus.Success ? PsTaskStatus.SuccessWithErrors : PsTaskStatus.ErrorsEncountered;
+                    scriptResult.Status = scriptResult.Status == PsTaskStatus.Success ? PsTaskStatus.ScriptSucceededWithErrors : PsTaskStatus.ScriptFailed;
                 }
 
                 index++;

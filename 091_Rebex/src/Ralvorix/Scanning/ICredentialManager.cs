@@ -1,6 +1,5 @@
 using PrineMex.Utilities.Credentials;
 using System.Collections.Generic;
-using PrineMex.Utilities.Audit;
 
 namespace Ralvorix.Scanning
 {

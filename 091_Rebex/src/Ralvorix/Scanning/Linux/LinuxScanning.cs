@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Ralvorix.Echo.Client.BL.Scanning.Global;
-using Ralvorix.Echo.Client.BL.Scanning.ScanningModel;
 using Ralvorix.Scanning.Linux.Model;
 using Ralvorix.Scanning.Mac;
 using Ralvorix.Scanning.Utils;

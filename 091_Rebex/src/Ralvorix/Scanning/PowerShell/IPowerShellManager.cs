@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using PrineMex.Domain;
 using PrineMex.Domain.HyperV;
-using PrineMex.Domain.Windows_Cluster;
+using PrineMex.Domain.WindowsCluster;
 
 namespace Ralvorix.Scanning.PowerShell
 {

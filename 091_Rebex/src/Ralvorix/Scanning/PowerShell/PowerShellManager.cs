@@ -5,7 +5,7 @@ using System.Security;
 using Ralvorix.PowerShell;
 using PrineMex.Domain;
 using PrineMex.Domain.HyperV;
-using PrineMex.Domain.Windows_Cluster;
+using PrineMex.Domain.WindowsCluster;
 using PrineMex.Utilities.Logging;
 using PrineMex.Utilities.Strings;
 using Error = PrineMex.Domain.Error;
@@ -114,7 +114,7 @@ namespace Ralvorix.Scanning.PowerShell
                 // A run that succeeded with errors is still accepted when the only problem is the
                 // unresolved "%1" parameter text in a message; any other error goes to the else
                 // branch.
-                if (scriptResult.Items != null && (scriptResult.Status == PsTaskStatus.ScriptSucceeded ||
+                if (scriptResult.Items != null && (scriptResult.Status == PsTaskStatus.Success ||
                                                    (scriptResult.Status == PsTaskStatus.ScriptSucceededWithErrors &&
                                                     scriptResult.ErrorMessage.ToLowerInvariant()
                                                         .Contains("parameter reference (%1) could not be found"))))
@@ -240,7 +240,7 @@ namespace Ralvorix.Scanning.PowerShell
             else
             {
                 // The same "%1" exception applies: other partial failures yield no records.
-                if (scriptResult.Items != null && (scriptResult.Status == PsTaskStatus.ScriptSucceeded ||
+                if (scriptResult.Items != null && (scriptResult.Status == PsTaskStatus.Success ||
                                                    (scriptResult.Status == PsTaskStatus.ScriptSucceededWithErrors &&
                                                     scriptResult.ErrorMessage.ToLowerInvariant()
                                                         .Contains("parameter reference (%1) could not be found"))))

@@ -1,5 +1,5 @@
 using System.Management;
-using PrineMex.Domain.Windows_Cluster;
+using PrineMex.Domain.WindowsCluster;
 
 namespace Ralvorix.Scanning.Wmi
 {

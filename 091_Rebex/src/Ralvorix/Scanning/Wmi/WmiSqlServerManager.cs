@@ -203,7 +203,7 @@ namespace Ralvorix.Scanning.Wmi
                     sqlInstance.SqlAuthenticationMode = GetSqlAuthenticationMode(sqlInstance.InstanceId, scope, connectionOptions);
                     // A null Version or an unrecognized one falls back to the generic display
                     // text.
-                    sqlInstance.DisplayVersion = sqlInstance.Version.GetSqlServerVersion() ?? "SQL Server (Unknown version)";
+                    sqlInstance.DisplayVersion = SqlUtils.GetSqlServerVersion(sqlInstance.Version) ?? "SQL Server (Unknown version)";
 
                     if (sqlInstance.IsClustered)
                     {

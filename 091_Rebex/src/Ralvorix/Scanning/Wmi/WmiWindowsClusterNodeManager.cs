@@ -1,4 +1,4 @@
-using PrineMex.Domain.Windows_Cluster;
+using PrineMex.Domain.WindowsCluster;
 using PrineMex.Utilities.Logging;
 using PrineMex.Utilities.Wmi;
 using System;

@@ -109,7 +109,7 @@ namespace Ralvorix.Scanning.Linux.Model
 
         readonly Dictionary<string, string> securityStatus = new Dictionary<string, string> {
             { "other"                           , "1" },
-            { "unknown "                        , "2" },
+            { "unknown"                         , "2" },
             { "none"                            , "3" },
             { "external interface locked out"   , "4" },
             { "external interface enabled"      , "5" },

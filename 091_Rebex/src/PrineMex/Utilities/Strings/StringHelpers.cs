@@ -1,0 +1,44 @@
+using System.Text.RegularExpressions;
+
+namespace PrineMex.Utilities.Strings
+{
+    /// <summary>
+    /// String helpers the scanners call on PrineMex.Utilities.Strings.StringHelpers (075's VMware
+    /// managers call RemoveJunk as well).
+    /// </summary>
+    public static class StringHelpers
+    {
+        /// <summary>
+        /// Turns control characters (tabs, line breaks, NULs) into blanks, folds runs of blanks
+        /// into one and trims, e.g. "Intel(R) Xeon(R) CPU\t  E5-2670\n" gives
+        /// "Intel(R) Xeon(R) CPU E5-2670". Null stays null.
+        /// </summary>
+        public static string RemoveJunk(this string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            return Regex.Replace(Regex.Replace(value, @"\p{C}", " "), " {2,}", " ").Trim();
+        }
+
+        /// <summary>
+        /// Escapes a value for use inside double quotes in bash: backslash, double quote, dollar
+        /// and backtick get a backslash, so the value reaches the command unchanged.
+        /// </summary>
+        public static string EscapeBashString(string value)
+        {
+            return Regex.Replace(value ?? "", "[\\\\\"$`]", "\\$0");
+        }
+
+        /// <summary>
+        /// Replaces only the first occurrence of find (ordinal); text without it comes back as is.
+        /// </summary>
+        public static string ReplaceFirstOccurance(string text, string find, string replacement)
+        {
+            int at = text.IndexOf(find, StringComparison.Ordinal);
+            return at < 0 ? text : text.Substring(0, at) + replacement + text.Substring(at + find.Length);
+        }
+    }
+}
