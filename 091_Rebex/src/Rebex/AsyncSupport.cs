@@ -24,6 +24,28 @@ namespace Rebex
 	}
 
 	/// <summary>
+	/// Marks a public method of a client class that has asynchronous variants (Begin/End and task).
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
+	internal sealed class EQAttribute : Attribute
+	{
+		public bool OldStyleOnly { get; set; }
+
+		/// <summary>
+		/// The asynchronous variants return nothing whatever the method returns.
+		/// </summary>
+		public bool IgnoreReturnType { get; set; }
+	}
+
+	/// <summary>
+	/// Marks a public entry point of a client class (an operation that takes the object's lock).
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
+	internal sealed class PublicMethodAttribute : Attribute
+	{
+	}
+
+	/// <summary>
 	/// Calls a method of an object with the given arguments on a pool thread, as an IAsyncResult.
 	/// </summary>
 	internal sealed class BK : IAsyncResult

@@ -16,7 +16,7 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginConnect(this Net.Pop3 instance, string serverName, AsyncCallback callback, object state)
 		{
-			return instance.NN(serverName, callback, state);
+			return instance.BeginConnect(serverName, callback, state);
 		}
 
 		/// <summary>
@@ -24,7 +24,7 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginConnect(this Net.Pop3 instance, string serverName, int serverPort, AsyncCallback callback, object state)
 		{
-			return instance.NN(serverName, serverPort, callback, state);
+			return instance.BeginConnect(serverName, serverPort, callback, state);
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace Rebex.Legacy
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static IAsyncResult BeginConnect(this Net.Pop3 instance, string serverName, int serverPort, Net.TlsParameters parameters, Net.Pop3Security security, AsyncCallback callback, object state)
 		{
-			return instance.NN(serverName, serverPort, parameters, security, callback, state);
+			return instance.BeginConnect(serverName, serverPort, parameters, security, callback, state);
 		}
 
 		/// <summary>
@@ -44,12 +44,12 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginConnect(this Net.Pop3 instance, string serverName, Net.SslMode security, AsyncCallback callback, object state)
 		{
-			return instance.NN(serverName, security, callback, state);
+			return instance.BeginConnect(serverName, security, callback, state);
 		}
 
 		public static IAsyncResult BeginConnect(this Net.Pop3 instance, string serverName, int serverPort, Net.SslMode security, AsyncCallback callback, object state)
 		{
-			return instance.NN(serverName, serverPort, security, callback, state);
+			return instance.BeginConnect(serverName, serverPort, security, callback, state);
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static string EndConnect(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.EN(asyncResult);
+			return instance.EndConnect(asyncResult);
 		}
 
 		/// <summary>
@@ -66,12 +66,12 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginDisconnect(this Net.Pop3 instance, bool rollbackChanges, AsyncCallback callback, object state)
 		{
-			return instance.SN(rollbackChanges, callback, state);
+			return instance.BeginDisconnect(rollbackChanges, callback, state);
 		}
 
 		public static string EndDisconnect(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.VN(asyncResult);
+			return instance.EndDisconnect(asyncResult);
 		}
 
 		/// <summary>
@@ -83,12 +83,12 @@ namespace Rebex.Legacy
 		[Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.")]
 		public static IAsyncResult BeginSecure(this Net.Pop3 instance, Net.TlsParameters parameters, AsyncCallback callback, object state)
 		{
-			return instance.CX(parameters, callback, state);
+			return instance.BeginSecure(parameters, callback, state);
 		}
 
 		public static IAsyncResult BeginSecure(this Net.Pop3 instance, AsyncCallback callback, object state)
 		{
-			return instance.CX(callback, state);
+			return instance.BeginSecure(callback, state);
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace Rebex.Legacy
 		[Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.")]
 		public static void EndSecure(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			instance.WX(asyncResult);
+			instance.EndSecure(asyncResult);
 		}
 
 		/// <summary>
@@ -108,22 +108,22 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginLogin(this Net.Pop3 instance, Net.Pop3Authentication method, AsyncCallback callback, object state)
 		{
-			return instance.ZN(method, callback, state);
+			return instance.BeginLogin(method, callback, state);
 		}
 
 		public static IAsyncResult BeginLogin(this Net.Pop3 instance, Net.GssApiProvider provider, AsyncCallback callback, object state)
 		{
-			return instance.ZN(provider, callback, state);
+			return instance.BeginLogin(provider, callback, state);
 		}
 
 		public static IAsyncResult BeginLogin(this Net.Pop3 instance, string userName, string password, Net.Pop3Authentication method, AsyncCallback callback, object state)
 		{
-			return instance.ZN(userName, password, method, callback, state);
+			return instance.BeginLogin(userName, password, method, callback, state);
 		}
 
 		public static IAsyncResult BeginLogin(this Net.Pop3 instance, string userName, string password, AsyncCallback callback, object state)
 		{
-			return instance.ZN(userName, password, callback, state);
+			return instance.BeginLogin(userName, password, callback, state);
 		}
 
 		/// <summary>
@@ -131,17 +131,17 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static void EndLogin(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			instance.HN(asyncResult);
+			instance.EndLogin(asyncResult);
 		}
 
 		public static IAsyncResult BeginUndelete(this Net.Pop3 instance, AsyncCallback callback, object state)
 		{
-			return instance.LTC(callback, state);
+			return instance.BeginUndelete(callback, state);
 		}
 
 		public static void EndUndelete(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			instance.NTC(asyncResult);
+			instance.EndUndelete(asyncResult);
 		}
 
 		/// <summary>
@@ -150,17 +150,17 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginDelete(this Net.Pop3 instance, int sequenceNumber, AsyncCallback callback, object state)
 		{
-			return instance.TDC(sequenceNumber, callback, state);
+			return instance.BeginDelete(sequenceNumber, callback, state);
 		}
 
 		public static void EndDelete(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			instance.JDC(asyncResult);
+			instance.EndDelete(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMessageList(this Net.Pop3 instance, Net.Pop3ListFields fields, AsyncCallback callback, object state)
 		{
-			return instance.GE(fields, callback, state);
+			return instance.BeginGetMessageList(fields, callback, state);
 		}
 
 		/// <summary>
@@ -168,7 +168,7 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static Net.Pop3MessageCollection EndGetMessageList(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.LE(asyncResult);
+			return instance.EndGetMessageList(asyncResult);
 		}
 
 		/// <summary>
@@ -176,22 +176,22 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginGetMessageHeaders(this Net.Pop3 instance, int sequenceNumber, System.IO.Stream output, AsyncCallback callback, object state)
 		{
-			return instance.WOC(sequenceNumber, output, callback, state);
+			return instance.BeginGetMessageHeaders(sequenceNumber, output, callback, state);
 		}
 
 		public static long EndGetMessageHeaders(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.YOC(asyncResult);
+			return instance.EndGetMessageHeaders(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMessageInfo(this Net.Pop3 instance, int sequenceNumber, Net.Pop3ListFields fields, AsyncCallback callback, object state)
 		{
-			return instance.XN(sequenceNumber, fields, callback, state);
+			return instance.BeginGetMessageInfo(sequenceNumber, fields, callback, state);
 		}
 
 		public static Net.Pop3MessageInfo EndGetMessageInfo(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.MN(asyncResult);
+			return instance.EndGetMessageInfo(asyncResult);
 		}
 
 		/// <summary>
@@ -199,22 +199,22 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginSendCommand(this Net.Pop3 instance, string command, bool multiline, AsyncCallback callback, object state)
 		{
-			return instance.SM(command, multiline, callback, state);
+			return instance.BeginSendCommand(command, multiline, callback, state);
 		}
 
 		public static void EndSendCommand(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			instance.VM(asyncResult);
+			instance.EndSendCommand(asyncResult);
 		}
 
 		public static IAsyncResult BeginReadResponse(this Net.Pop3 instance, AsyncCallback callback, object state)
 		{
-			return instance.ZM(callback, state);
+			return instance.BeginReadResponse(callback, state);
 		}
 
 		public static string EndReadResponse(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.HM(asyncResult);
+			return instance.EndReadResponse(asyncResult);
 		}
 
 		/// <summary>
@@ -222,62 +222,62 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static IAsyncResult BeginGetMessage(this Net.Pop3 instance, int sequenceNumber, System.IO.Stream output, AsyncCallback callback, object state)
 		{
-			return instance.OE(sequenceNumber, output, callback, state);
+			return instance.BeginGetMessage(sequenceNumber, output, callback, state);
 		}
 
 		public static IAsyncResult BeginGetMessage(this Net.Pop3 instance, int sequenceNumber, string fileName, AsyncCallback callback, object state)
 		{
-			return instance.OE(sequenceNumber, fileName, callback, state);
+			return instance.BeginGetMessage(sequenceNumber, fileName, callback, state);
 		}
 
 		public static long EndGetMessage(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.AE(asyncResult);
+			return instance.EndGetMessage(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMessageCount(this Net.Pop3 instance, AsyncCallback callback, object state)
 		{
-			return instance.ETC(callback, state);
+			return instance.BeginGetMessageCount(callback, state);
 		}
 
 		public static int EndGetMessageCount(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.STC(asyncResult);
+			return instance.EndGetMessageCount(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMailboxSize(this Net.Pop3 instance, AsyncCallback callback, object state)
 		{
-			return instance.VTC(callback, state);
+			return instance.BeginGetMailboxSize(callback, state);
 		}
 
 		public static long EndGetMailboxSize(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.ZTC(asyncResult);
+			return instance.EndGetMailboxSize(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMimeMessage(this Net.Pop3 instance, int sequenceNumber, AsyncCallback callback, object state)
 		{
-			return instance.RE(sequenceNumber, callback, state);
+			return instance.BeginGetMimeMessage(sequenceNumber, callback, state);
 		}
 
 		public static Mime.MimeMessage EndGetMimeMessage(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.QE(asyncResult);
+			return instance.EndGetMimeMessage(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMailMessage(this Net.Pop3 instance, int sequenceNumber, AsyncCallback callback, object state)
 		{
-			return instance.TE(sequenceNumber, callback, state);
+			return instance.BeginGetMailMessage(sequenceNumber, callback, state);
 		}
 
 		public static Mail.MailMessage EndGetMailMessage(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.JE(asyncResult);
+			return instance.EndGetMailMessage(asyncResult);
 		}
 
 		public static IAsyncResult BeginGetMessageSequenceNumber(this Net.Pop3 instance, string uniqueId, AsyncCallback callback, object state)
 		{
-			return instance.HTC(uniqueId, callback, state);
+			return instance.BeginGetMessageSequenceNumber(uniqueId, callback, state);
 		}
 
 		/// <summary>
@@ -286,7 +286,7 @@ namespace Rebex.Legacy
 		/// </summary>
 		public static int? EndGetMessageSequenceNumber(this Net.Pop3 instance, IAsyncResult asyncResult)
 		{
-			return instance.PTC(asyncResult);
+			return instance.EndGetMessageSequenceNumber(asyncResult);
 		}
 	}
 }

@@ -50,6 +50,7 @@ namespace Rebex.Net
 		Timeout,
 		ServerProtocolViolation,
 		TlsError,
+		AsyncError,
 	}
 
 	/// <summary>

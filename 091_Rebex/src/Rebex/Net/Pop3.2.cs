@@ -388,6 +388,10 @@ namespace Rebex.Net
 		[NonSerialized]
 		internal int TemplateLockCount;
 
+		/// <summary>Number of times this object was assigned to Pop3.Settings.</summary>
+		[NonSerialized]
+		internal int version;
+
 		#endregion
 
 		#region Construction and Destruction
@@ -834,7 +838,7 @@ namespace Rebex.Net
 
 			if (logWriter != null)
 			{
-				_tls.LogWriter = new TypedLogWriter(logWriter, pop3.GetType(), pop3.LogId, null);
+				_tls.LogWriter = new NestedLogWriter(logWriter, pop3.GetType(), pop3.InstanceId, null);
 			}
 
 			// do the first step and check validation result
@@ -866,7 +870,7 @@ namespace Rebex.Net
 		{
 			while (!result.IsCompleted)
 			{
-				pop3.ResetTimeout();
+				pop3.CheckTimeout();
 				Thread.Sleep(SLEEP_TIME);
 			}
 		}
@@ -1013,8 +1017,8 @@ namespace Rebex.Net
 			while (true)
 			{
 				// user cancelled transfer
-				if (pop3.IsAbortPending)
-					pop3.ResetTimeout();
+				if (pop3.IsAbortRequested)
+					pop3.CheckTimeout();
 
 				// wait for some data or timeout
 				if (Poll(MICROSECONDS_MULTIPLIER))
@@ -1026,7 +1030,7 @@ namespace Rebex.Net
 				}
 
 				// user cancelled transfer
-				pop3.ResetTimeout();
+				pop3.CheckTimeout();
 			}
 
 			// there is some data, read them

@@ -51,11 +51,11 @@ namespace Rebex.Net
 		// -------
 		// network
 		// -------
-		private SecureTcpSession session;			// connection with server
+		private Pop3Channel session;			// connection with server
 		private Pop3State state;                    // current POP3 session state
 		private Pop3TransferState xferState;		// current transfer state
 		private IAsyncResultNoResult asyncResult;	// current async operation
-		private Rebex.Threading.SynchronizationContextWrapper syncContext;		// = null if in synchronous operation; otherwise: context to be used for event firing
+		private Rebex.Threading.ActionDispatcher syncContext;		// = null if in synchronous operation; otherwise: context to be used for event firing
 		private bool busy;                          // object is busy while command is being processed
 		private bool abortRequested;				// true when abort was requested
 
@@ -320,27 +320,27 @@ namespace Rebex.Net
 		/// <summary>
 		/// Fires the specified event, taking care of synchronization.
 		/// </summary>
-		void FireEvent<TEventArgs>(Rebex.Threading.PartialListener<TEventArgs> method, TEventArgs eventArgs)
+		void FireEvent<TEventArgs>(Rebex.Threading.EventHandler<TEventArgs> method, TEventArgs eventArgs)
 		{
 			// Without a captured context, or when RaiseEventsFromCurrentThread is set, handlers
 			// run on the calling thread. Otherwise they are posted without waiting.
 			if (syncContext == null || Settings.RaiseEventsFromCurrentThread)
 				method(eventArgs);
 			else
-				syncContext.DoPost(method, eventArgs);
+				syncContext.BeginInvoke(method, eventArgs);
 		}
 
 		/// <summary>
 		/// Fires the specified event synchronously, even if the default is asynchronous, taking care of synchronization.
 		/// </summary>
-		void FireEventSynchronously<TEventArgs>(Rebex.Threading.PartialListener<TEventArgs> method, TEventArgs eventArgs)
+		void FireEventSynchronously<TEventArgs>(Rebex.Threading.EventHandler<TEventArgs> method, TEventArgs eventArgs)
 		{
 			// Certificate validation must finish before the handshake goes on, so here the handler
 			// is sent and waited for, not posted.
 			if (syncContext == null || Settings.RaiseEventsFromCurrentThread)
 				method(eventArgs);
 			else
-				syncContext.DoSend(method, eventArgs);
+				syncContext.Invoke(method, eventArgs);
 		}
 
 		/// <summary>
@@ -505,7 +505,7 @@ namespace Rebex.Net
 					this.tlsDebugLevel = value;
 
 					if (session != null)
-						session.SetDebugHandler(value, this.tlsDebugEventHandler);
+						session.SetDebugLevel(value, this.tlsDebugEventHandler);
 				}
 			}
 		}
@@ -524,7 +524,7 @@ namespace Rebex.Net
 				{
 					this.tlsDebugEventHandler += value;
 					if (session != null)
-						session.SetDebugHandler(this.tlsDebugLevel, this.tlsDebugEventHandler);
+						session.SetDebugLevel(this.tlsDebugLevel, this.tlsDebugEventHandler);
 				}
 			}
 			remove
@@ -533,7 +533,7 @@ namespace Rebex.Net
 				{
 					this.tlsDebugEventHandler -= value;
 					if (session != null)
-						session.SetDebugHandler(this.tlsDebugLevel, this.tlsDebugEventHandler);
+						session.SetDebugLevel(this.tlsDebugLevel, this.tlsDebugEventHandler);
 				}
 			}
 		}
@@ -738,7 +738,7 @@ namespace Rebex.Net
 			// cannot cause a null dereference here.
 			var socket = this.session;
 			if (socket != null)
-				socket.Abort();
+				socket.Close();
 
 			isConnected = false;
 			SetTransferState(Pop3TransferState.None);
@@ -923,7 +923,7 @@ namespace Rebex.Net
 					this.busy = true;
 
 					asyncResult = ar;
-					this.syncContext = new Rebex.Threading.SynchronizationContextWrapper();
+					this.syncContext = new Rebex.Threading.ActionDispatcher();
 
 					ar.Execute();
 					return ar;
@@ -1064,7 +1064,7 @@ namespace Rebex.Net
 				// Every command ends with CRLF and is encoded with the current Encoding, which
 				// also applies to user names and passwords.
 				byte[] data = encoding.GetBytes(command + "\r\n");
-				session.Send(data);
+				session.SendData(data);
 
 				// When logText is given it replaces the command in logs and events, so secrets
 				// never reach them.
@@ -1101,7 +1101,7 @@ namespace Rebex.Net
 				UpdateLastOperationTime();
 
 				int bytesRead;
-				string line = session.ReadLine(out bytesRead);
+				string line = session.ReceiveLine(out bytesRead);
 				return line;
 			}
 			catch (Pop3Exception ex)
@@ -1194,7 +1194,7 @@ namespace Rebex.Net
 			string line;
 			try
 			{
-				line = session.ReadLine(out bytesRead);
+				line = session.ReceiveLine(out bytesRead);
 				WriteLog(LogLevel.Debug, "Response", "{0}", line);
 			}
 			catch (Pop3Exception ex)
@@ -1250,7 +1250,7 @@ namespace Rebex.Net
 
 					// Invalid line endings are tolerated for Exchange servers or when the setting
 					// asks for it.
-					int bytesRead = session.ReadData(stream, isExchange || Settings.IgnoreInvalidEndings);
+					int bytesRead = session.ReceiveDataBlock(stream, isExchange || Settings.IgnoreInvalidEndings);
 					byteCount += bytesRead;
 					// Progress is reported only when bytes arrived, and carries the running total
 					// and the size of this read.
@@ -1411,10 +1411,10 @@ namespace Rebex.Net
 								WriteLog(LogLevel.Info, "Info", "Reconnecting to {0}.", address);
 						}
 
-						// Each attempt gets a fresh SecureTcpSession. The field always points at
+						// Each attempt gets a fresh Pop3Channel. The field always points at
 						// the attempt in progress, and a server that closed one connection does
 						// not affect the next.
-						session = new SecureTcpSession(this, socketFactory, address, serverPort);
+						session = new Pop3Channel(this, socketFactory, address, serverPort);
 						index++;
 						// Only the last address lets a "connection closed" failure escape. Earlier
 						// addresses swallow that status and fall through to the next address.
@@ -1491,11 +1491,6 @@ namespace Rebex.Net
 					ReleaseBusyFlag();
 					return serverInitialResponse;
 				}
-				catch (SocketException ex)
-				{
-					ReleaseResources();
-					throw new Pop3Exception(ex.Message, ex, Pop3ExceptionStatus.SocketError);
-				}
 				catch (ProxySocketException ex)
 				{
 					ReleaseResources();
@@ -1524,6 +1519,11 @@ namespace Rebex.Net
 
 					throw new Pop3Exception(ex.Message, ex, status);
 				}
+				catch (SocketException ex)
+				{
+					ReleaseResources();
+					throw new Pop3Exception(ex.Message, ex, Pop3ExceptionStatus.SocketError);
+				}
 				catch
 				{
 					ReleaseResources();
@@ -1540,7 +1540,7 @@ namespace Rebex.Net
 		// gets the list of addresses to try when connecting
 		private static string[] GetConnectAddresses(ISocketFactory factory, string serverName, int serverPort)
 		{
-			ProxySocket proxy = factory as ProxySocket;
+			Proxy proxy = factory as Proxy;
 
 			bool resolve;
 			if (factory == null || (proxy != null && (proxy.ProxyType == ProxyType.None || proxy.ProxyType == ProxyType.Socks4)))
@@ -1575,12 +1575,12 @@ namespace Rebex.Net
 		{
 			// The debug handler is set before negotiation so that handshake messages are already
 			// reported to it.
-			session.SetDebugHandler(tlsDebugLevel, tlsDebugEventHandler);
+			session.SetDebugLevel(tlsDebugLevel, tlsDebugEventHandler);
 			parameters = PrepareTlsParameters(parameters);
 
 			try
 			{
-				session.Negotiate(parameters);
+				session.UpgradeToTls(parameters);
 			}
 			catch (TlsException ex)
 			{
@@ -1816,7 +1816,7 @@ namespace Rebex.Net
 			// Caller-supplied parameters are cloned before the common name and verifier are
 			// changed, so the caller's object is never modified.
 			if (parameters == null)
-				parameters = settings.CreateTlsParameters();
+				parameters = settings.GetTlsParameters();
 			else
 				parameters = parameters.Clone();
 
@@ -1839,12 +1839,12 @@ namespace Rebex.Net
 			// Parameters are prepared before STLS is sent, so a validation error in them is raised
 			// without changing the protocol state.
 			parameters = PrepareTlsParameters(parameters);
-			session.SetDebugHandler(tlsDebugLevel, tlsDebugEventHandler);
+			session.SetDebugLevel(tlsDebugLevel, tlsDebugEventHandler);
 
 			// STLS must succeed before negotiation starts. Its -ERR reply throws, and in that case
 			// no handshake is attempted.
 			SendCommandReadResponse("STLS", false, false);
-			session.Negotiate(parameters);
+			session.UpgradeToTls(parameters);
 
 			ReadCapabilities();
 			isSecured = true;
@@ -2121,7 +2121,7 @@ namespace Rebex.Net
 						{
 							int sequenceNumber;
 							long length;
-							Pop3ResponseParser.ParseNumberAndLength(line, out sequenceNumber, out length);
+							Pop3ResponseParser.ParseNumberAndSize(line, out sequenceNumber, out length);
 							result.Add(new Pop3MessageInfo(sequenceNumber, (string)null, length));
 						}
 						catch (Pop3Exception ex)
@@ -2177,7 +2177,7 @@ namespace Rebex.Net
 						{
 							int sequenceNumber;
 							string uniqueId;
-							Pop3ResponseParser.ParseNumberAndUniqueId(line, out sequenceNumber, out uniqueId);
+							Pop3ResponseParser.ParseNumberAndUid(line, out sequenceNumber, out uniqueId);
 							Pop3MessageInfo info = new Pop3MessageInfo(sequenceNumber, uniqueId, 0L);
 							result.Add(info);
 							// The sequence-number table is filled together with the list.
@@ -2219,7 +2219,7 @@ namespace Rebex.Net
 			string response = SendCommandReadResponse("UIDL " + sequenceNumber, false);
 			int number;
 			string uniqueId;
-			Pop3ResponseParser.ParseNumberAndUniqueId(response, out number, out uniqueId);
+			Pop3ResponseParser.ParseNumberAndUid(response, out number, out uniqueId);
 			if (number != sequenceNumber)
 				throw new Pop3Exception("Message number mismatch.", Pop3ExceptionStatus.ServerProtocolViolation);
 
@@ -2243,7 +2243,7 @@ namespace Rebex.Net
 			string response = SendCommandReadResponse("LIST " + sequenceNumber, false);
 			int number;
 			long length;
-			Pop3ResponseParser.ParseNumberAndLength(response, out number, out length);
+			Pop3ResponseParser.ParseNumberAndSize(response, out number, out length);
 			if (number != sequenceNumber)
 				throw new Pop3Exception("Message number mismatch.", Pop3ExceptionStatus.ServerProtocolViolation);
 
@@ -2550,7 +2550,7 @@ namespace Rebex.Net
 					{
 						CheckConnectedAndLoggedIn();
 						string response = SendCommandReadResponse("STAT", false);
-						Pop3ResponseParser.ParseNumberAndLength(response, out listedMessageCount, out listedMailboxSize);
+						Pop3ResponseParser.ParseNumberAndSize(response, out listedMessageCount, out listedMailboxSize);
 					}
 
 					messageCount = listedMessageCount;
@@ -2739,11 +2739,11 @@ namespace Rebex.Net
 					for (int i = 0; i < uniqueIdList.Count; i++)
 					{
 						Pop3MessageInfo info = (Pop3MessageInfo)uniqueIdList[i];
-						// Each entry is copied before SetFields, so the cached Pop3MessageInfo
+						// Each entry is copied before VerifyCollected, so the cached Pop3MessageInfo
 						// objects are not changed by this caller's field choice.
 						info = new Pop3MessageInfo(info.SequenceNumber, info.UniqueId, info.Length);
-						info.SetFields(fields);
-						collection.Add(info, allowDuplicates);
+						info.VerifyCollected(fields);
+						collection.R(info, allowDuplicates);
 					}
 
 					return collection;
@@ -2787,8 +2787,8 @@ namespace Rebex.Net
 							info = new Pop3MessageInfo(uniqueIdNumber, uniqueIdInfo.UniqueId, lengthInfo.Length);
 						}
 
-						info.SetFields(fields);
-						collection.Add(info, allowDuplicates);
+						info.VerifyCollected(fields);
+						collection.R(info, allowDuplicates);
 						uniqueIdIndex++;
 						lengthIndex++;
 					}
@@ -2920,7 +2920,7 @@ namespace Rebex.Net
 				else
 					info = new Pop3MessageInfo(sequenceNumber, uniqueId, length);
 
-				info.SetFields(fields);
+				info.VerifyCollected(fields);
 				return info;
 			}
 			catch (Exception ex)
@@ -3162,7 +3162,7 @@ namespace Rebex.Net
 
 			SocketException ex = CheckSocketState();
 			if (ex == null)
-				return Pop3ConnectionState.ConnectedState;
+				return Pop3ConnectionState.Closed;
 
 			return new Pop3ConnectionState(false, ex.NativeErrorCode);
 		}
@@ -4349,7 +4349,7 @@ namespace Rebex.Net
 		[System.ComponentModel.Browsable(false)]
 		public Pop3Options Options
 		{
-			get { return this.settings.GetOldOptions(); }
+			get { return this.settings.GetOptions(); }
 			set
 			{
 				// The old options API is refused once Settings has been replaced after
@@ -4359,7 +4359,7 @@ namespace Rebex.Net
 
 				lock (syncRoot)
 				{
-					this.settings.SetOldOptions(value);
+					this.settings.SetOptions(value);
 				}
 			}
 		}
@@ -4491,7 +4491,7 @@ namespace Rebex.Net
 				lock (this)
 				{
 					CheckIsConnected();
-					return session.TlsSocket;
+					return session.SecureSocket;
 				}
 			}
 		}
