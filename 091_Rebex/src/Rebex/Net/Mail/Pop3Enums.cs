@@ -44,7 +44,8 @@ namespace Rebex.Net
 		Disconnected,
 		Connecting,
 		Ready,
-		Authorized,
+		// The session stays Ready after a login: a logged-in (authorized) session is a Ready one.
+		Authorized = Ready,
 		Sending,
 		Reading,
 		Downloading,
