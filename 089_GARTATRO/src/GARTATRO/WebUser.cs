@@ -45,6 +45,8 @@ namespace LS
         public bool CustomAuth = false;
         string pass;
         public int UserID = 0;
+        /// <summary>UserID under the name the newer pages read it by.</summary>
+        public int UserId => UserID;
         public int AgentID = 0;
         string _assetState = "";
         public LS.Models.CalendarSettings CalendarSettings;

@@ -430,5 +430,32 @@ namespace LS
             }
             return null;
         }
+
+        /// <summary>The name of the machine the console runs on.</summary>
+        public static string GetHostname()
+        {
+            return Dns.GetHostName();
+        }
+
+        /// <summary>A size in bytes (number text, invariant culture) as B, KB, MB, GB or TB in steps of 1024; with decimals: up to two.</summary>
+        public static string ConvertSizeToHumanReadableFormat(string bytes, bool decimals)
+        {
+            if (!double.TryParse(bytes, NumberStyles.Float, CultureInfo.InvariantCulture, out double size))
+                return bytes;
+            string[] units = { "B", "KB", "MB", "GB", "TB" };
+            int unit = 0;
+            while (Math.Abs(size) >= 1024 && unit < units.Length - 1)
+            {
+                size /= 1024;
+                unit++;
+            }
+            return size.ToString(decimals ? "0.##" : "0", CultureInfo.CurrentCulture) + " " + units[unit];
+        }
+
+        /// <summary>An amount of memory in bytes, as ConvertSizeToHumanReadableFormat writes it.</summary>
+        public static string FormatMemory(string bytes, bool decimals)
+        {
+            return ConvertSizeToHumanReadableFormat(bytes, decimals);
+        }
     }
 }

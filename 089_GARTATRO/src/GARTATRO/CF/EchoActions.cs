@@ -7,6 +7,7 @@ using LS.Controllers;
 using LS.Enums;
 using LS.Exceptions;
 using LS.Models;
+using LS.Models.ViewModels;
 using LS.WS.Exclude;
 using Newtonsoft.Json;
 

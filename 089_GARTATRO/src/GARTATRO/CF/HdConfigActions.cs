@@ -689,7 +689,7 @@ namespace LS.CF
 
                         case "shortcut":
                             LoggingController.InsertLogItem(LogAction.Changed, "Altered 'effect' text field for a specific language. (General)", lastvaluefromquery, context.Request["lang1"], User.Current());
-                            LS.Controllers.HDShortcutController.UpdateHDShortcut(tempid);
+                            LS.Controllers.Helpdesk.HDShortcutController.UpdateHDShortcut(tempid);
                             break;
 
                         case "scheduletype":

@@ -6,6 +6,7 @@ using LS.Models;
 using LS.Enums;
 using System.Data;
 using System.Data.SqlServerCe;
+using LS.Models.Helpdesk;
 
 namespace LS.Controllers
 {

@@ -6,7 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 
-namespace LS.Controllers
+namespace LS.Controllers.Helpdesk
 {
     /// <summary>
     /// Loads keyboard shortcuts with per-language effect texts and keeps the shortcut cache

@@ -150,7 +150,13 @@ namespace LS.Enums
 		TicketCustomField_lock = 59,
 		Ticketdescription_lock = 60,
 		EmailTemplates_lock = 61,
-		AutomaticClosingRules_lock = 62
+		AutomaticClosingRules_lock = 62,
+		// The licence under the names the newer pages read it by.
+		LicenseRecord = License,
+		LicenseStatus = License,
+		SiteLicense = License,
+		LSLICENSE = License,
+		license = License
 	}
 
 	/// <summary>
@@ -331,6 +337,9 @@ namespace LS.Enums
 		RemovedFromEvent = 4,
 		[Description("Event deleted")]
 		Deleted = 5,
+		/// <summary>Deleted under the name the newer pages read it by.</summary>
+		[Description("Event deleted")]
+		EventDeleted = Deleted,
 		[Description("Description altered")]
 		AlteredDescription = 6,
 		[Description("Reminder altered")]

@@ -4,7 +4,7 @@ using System.Web;
 using LS.Enums;
 using LS.Extensions;
 
-namespace LS.Models {
+namespace LS.Models.Helpdesk {
     public class EventNotification {
         public int ReminderID {
             get;

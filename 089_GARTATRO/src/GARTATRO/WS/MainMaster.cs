@@ -19,6 +19,7 @@ using LS.Models.Exchange;
 using LS.Models.Office365;
 using LS.DAL;
 using LS.WS.Exclude;
+using LS.Controllers.Helpdesk;
 
 namespace LS.WS
 {

@@ -8,6 +8,7 @@ using System.Web;
 using System.Web.Caching;
 using System.Threading;
 using LS.Exceptions;
+using LS.Controllers.Helpdesk;
 
 namespace LS.Controllers
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Web;
 using LS.Enums;
 using LS.Models;
+using LS.Models.Helpdesk;
 
 namespace LS.Controllers
 {

@@ -327,7 +327,38 @@ namespace LS.Enums
     /// Allow editing of Echo Configuration
     /// </summary>
     [System.ComponentModel.Description("Echo Configuration")]
-    EchoConfiguration = 55
+    EchoConfiguration = 55,
+
+    // The names the newer menus (main, scanning, software and configuration masters) check the
+    // same permissions by.
+    [System.ComponentModel.Description("Access Scanning Targets")]
+    ScanningTargets = AccessScanningTargets,
+    [System.ComponentModel.Description("Access Scanning Targets")]
+    ScanServers = AccessScanningTargets,
+    [System.ComponentModel.Description("Access Scanning Credentials")]
+    ScanningCredentials = AccessScanningCredentials,
+    [System.ComponentModel.Description("Access Scanning Credentials")]
+    ScanServerSettings = AccessScanningCredentials,
+    [System.ComponentModel.Description("Access Data Selection")]
+    ScanningDataSelection = AccessDataSelection,
+    [System.ComponentModel.Description("Access Data Selection")]
+    ScanServerCustomScan = AccessDataSelection,
+    [System.ComponentModel.Description("Access Configuration")]
+    Configuration = EditConfiguration,
+    [System.ComponentModel.Description("Edit Asset Data")]
+    EditAssets = EditData,
+    [System.ComponentModel.Description("View License Compliance")]
+    LicenseCompliance = ViewLicenseCompliance,
+    [System.ComponentModel.Description("Edit License Compliance")]
+    EditLicenses = EditLicenseCompliance,
+    [System.ComponentModel.Description("View License Keys")]
+    LicenseKeys = ViewLicenseKeys,
+    [System.ComponentModel.Description("Edit License Key Settings")]
+    EditLicenseKeys = EditLicenseKeySettings,
+    [System.ComponentModel.Description("Access Calendar")]
+    ViewCalendar = AccessCalendar,
+    [System.ComponentModel.Description("Alter Calendar Events")]
+    EditCalendar = AlterEvents
   }
 
   /// <summary>

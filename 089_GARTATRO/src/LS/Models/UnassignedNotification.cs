@@ -1,6 +1,6 @@
 using System;
 
-namespace LS.Models
+namespace LS.Models.Helpdesk
 {
     /// <summary>A ticket no agent has taken yet, as the agents of its teams see it.</summary>
     public class UnassignedNotification

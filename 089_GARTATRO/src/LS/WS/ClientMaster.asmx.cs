@@ -9,6 +9,7 @@ using LS.Controllers;
 using LS.Models;
 using LS.WS.Exclude;
 using System.Collections.Generic;
+using LS.Controllers.Helpdesk;
 
 namespace LS.WS
 {

@@ -6,6 +6,7 @@ using LS.Controllers;
 using LS.Enums;
 using LS.Models;
 using Newtonsoft.Json;
+using LS.Models.Helpdesk;
 
 namespace LS.WS.Exclude
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 
-namespace LS.Models
+namespace LS.Models.ViewModels
 {
     /// <summary>What the Echo (relay) configuration pages show: groups, their URLs and assets, schedules and scan servers, and the asset list's paging.</summary>
     public class EchoViewModel
