@@ -70,7 +70,7 @@ namespace Rebex.Net
         }
 
         internal ImapException(SocketException sx, ImapExceptionStatus status)
-            : this(SocketExceptionHelper.GetMessage(sx), sx, status)
+            : this(DnsHelper.FormatErrorMessage(sx), sx, status)
         {
         }
 

@@ -183,7 +183,7 @@ namespace Rebex.Net
                 {
                     return null;
                 }
-                return ImapMessageSet.UidToText(_uidValidity, _uidNext);
+                return ImapMessageSet.BuildUniqueId(_uidValidity, _uidNext);
             }
         }
 
@@ -292,14 +292,14 @@ namespace Rebex.Net
         /// <summary>
         /// Expects a LIST reply as attributes, delimiter and name.
         /// </summary>
-        internal static ImapFolder Parse(ImapResponseList responseList, string defaultDelimiter)
+        internal static ImapFolder Parse(ImapResponses responseList, string defaultDelimiter)
         {
             if (responseList.Count < 3)
             {
                 throw new ImapException("Unable to parse server response.", ImapExceptionStatus.ParsingError);
             }
-            string text = responseList.GetString(1);
-            string text2 = responseList.GetString(2);
+            string text = responseList.ParseString(1);
+            string text2 = responseList.ParseString(2);
             // A missing delimiter falls back to a slash.
             if (text == null)
             {
@@ -319,7 +319,7 @@ namespace Rebex.Net
                 imapFolder._name = "Inbox";
                 imapFolder._specialType = "inbox";
             }
-            ImapResponseList imapResponseList = responseList.GetItem(0) as ImapResponseList;
+            ImapResponses imapResponseList = responseList.GetValue(0) as ImapResponses;
             if (imapResponseList == null)
             {
                 return imapFolder;
@@ -328,7 +328,7 @@ namespace Rebex.Net
             {
                 // Each attribute starts with a backslash, which is dropped; anything shorter than
                 // two characters carries no name.
-                string @string = imapResponseList.GetString(i);
+                string @string = imapResponseList.ParseString(i);
                 if (@string == null || @string.Length < 2)
                 {
                     continue;
@@ -382,21 +382,21 @@ namespace Rebex.Net
             return imapFolder;
         }
 
-        internal static ImapFolder ParseStatus(string name, ImapResponseList status)
+        internal static ImapFolder ParseStatus(string name, ImapResponses status)
         {
             if (status.Count < 2)
             {
                 throw new ImapException("Unable to parse server response.", ImapExceptionStatus.ParsingError);
             }
             ImapFolder imapFolder = new ImapFolder(name, isReadOnly: false, isCurrent: false);
-            ImapResponseList imapResponseList = status.GetItem(1) as ImapResponseList;
+            ImapResponses imapResponseList = status.GetValue(1) as ImapResponses;
             if (imapResponseList != null)
             {
                 // Reads name and value pairs; a trailing unpaired item is ignored.
                 for (int i = 0; i < imapResponseList.Count - 1; i += 2)
                 {
-                    string @string = imapResponseList.GetString(i);
-                    string string2 = imapResponseList.GetString(i + 1);
+                    string @string = imapResponseList.ParseString(i);
+                    string string2 = imapResponseList.ParseString(i + 1);
                     if (@string != null && string2 != null)
                     {
                         imapFolder.UpdateStatus(@string, string2, "STATUS");
@@ -477,7 +477,7 @@ namespace Rebex.Net
             }
         }
 
-        internal void UpdateNotSeenCount(ImapResponseList status)
+        internal void UpdateNotSeenCount(ImapResponses status)
         {
             // Parses into a scratch folder so only the unseen count is copied and other fields
             // stay as they are.

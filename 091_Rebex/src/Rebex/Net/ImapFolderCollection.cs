@@ -71,7 +71,7 @@ namespace Rebex.Net
 
 		public IEnumerator<ImapFolder> GetEnumerator()
 		{
-			return ((IEnumerable)this).GetEnumerator().AsStrongType<ImapFolder>();
+			return EnumerableCast.CastEnumerator<ImapFolder>(((IEnumerable)this).GetEnumerator());
 		}
 
 		public object SyncRoot
@@ -128,7 +128,7 @@ namespace Rebex.Net
 			{
 				if (index < 0 || index >= _list.Count)
 				{
-					throw ExceptionFactory.ArgumentOutOfRange("index", index, "Index is out of the bounds of an array.");
+					throw Utils.CreateOutOfRangeException("index", index, "Index is out of the bounds of an array.");
 				}
 				// The folder is read before removal so its name can also be dropped from the
 				// lookup.

@@ -88,7 +88,7 @@ namespace Rebex.Net
 		{
 			// Wraps the non-generic list enumerator. Changing the collection while enumerating
 			// invalidates it, as with ArrayList.
-			return EnumeratorAdapter.Create<ImapMessageInfo>(((IEnumerable) this).GetEnumerator());
+			return EnumerableCast.CastEnumerator<ImapMessageInfo>(((IEnumerable) this).GetEnumerator());
 		}
 
 		/// <summary>
@@ -204,7 +204,7 @@ namespace Rebex.Net
 				}
 			}
 
-			if (ret.Length > 0)
+			if (ret.RangesCount > 0)
 				return ret;
 
 			return null;
@@ -242,7 +242,7 @@ namespace Rebex.Net
 				if (!mf_uniqueids.Contains(uniqueId))
 					mf_uniqueids.Add(uniqueId, item);
 			}
-			item.SetFlag(key, value, type < 0x10000000);
+			item.SetValue(key, value, type < 0x10000000);
 		}
 
 		#region Methods
@@ -327,7 +327,7 @@ namespace Rebex.Net
 			lock (_list)
 			{
 				if (index < 0 || index >= _list.Count) 
-					throw ArgumentExceptionUtils.CreateArgumentOutOfRangeException("index", index, "Index is out of the bounds of an array.");
+					throw Utils.CreateOutOfRangeException("index", index, "Index is out of the bounds of an array.");
 
 				ImapMessageInfo item = (ImapMessageInfo)_list[index];
 				_list.RemoveAt(index);
@@ -503,7 +503,7 @@ namespace Rebex.Net
 				ret = new ImapMessageSet((int[]) numbers.ToArray(typeof (int)));
 			else
 				ret = new ImapMessageSet((string[]) numbers.ToArray(typeof (string)));
-			if (ret.Length == 0)
+			if (ret.RangesCount == 0)
 			{
 				if (useSeqNumbers)
 				{
@@ -522,7 +522,7 @@ namespace Rebex.Net
 		internal void CleanFlags(ImapListFields flags)
 		{
 			foreach (ImapMessageInfo item in _list)
-				item.CleanFlags(flags);
+				item.CleanupInvalidFields(flags);
 
 			// remove hashtables if not needed
 			if ((flags & ImapListFields.UniqueId) != ImapListFields.UniqueId)

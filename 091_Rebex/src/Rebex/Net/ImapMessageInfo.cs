@@ -132,7 +132,7 @@ namespace Rebex.Net
 
         internal void SetValue(string name, object value, bool tryResolveBody)
         {
-            AtomCollection col = value as AtomCollection;
+            ImapResponses col = value as ImapResponses;
             byte[] data = value as byte[];
 
             switch (name)
@@ -147,7 +147,7 @@ namespace Rebex.Net
 
                 case "RFC822.SIZE":
                     // A size that cannot be parsed gives 0.
-                    _length = Conversions.StrToLong(AtomCollection.ToString(value, EncodingTools.ASCII), 0);
+                    _length = ImapUtil.ParseLong(ImapResponses.Convert(value, EncodingTools.ASCII), 0);
                     break;
 
                 case "UID":
@@ -156,7 +156,7 @@ namespace Rebex.Net
 
                 case "INTERNALDATE":
                     {
-                        string line = AtomCollection.ToString(value, EncodingTools.ASCII);
+                        string line = ImapResponses.Convert(value, EncodingTools.ASCII);
                         if (line != null)
                             _date = new MimeHeader("Date", line).Value as MailDateTime;
                         break;
@@ -165,8 +165,8 @@ namespace Rebex.Net
                 case "FLAGS":
                     if (col != null)
                     {
-                        _flags = Conversions.StrToImapMessageFlags(col);
-                        _keywords = Conversions.StrToImapMessageFlagsKeywords(col);
+                        _flags = ImapUtil.GetFlags(col);
+                        _keywords = ImapUtil.GetStringKeywords(col);
                         // The Keywords flag always follows whether any non-standard keywords were
                         // returned.
                         if (_keywords != null)
@@ -269,7 +269,7 @@ namespace Rebex.Net
             }
         }
 
-        private void ParseEnvelope(AtomCollection env)
+        private void ParseEnvelope(ImapResponses env)
         {
             try
             {
@@ -280,31 +280,31 @@ namespace Rebex.Net
 
                 MimeMessage message = new MimeMessage();
 
-                string valueStr = env.GetString(0);
+                string valueStr = env.ParseString(0);
                 if (valueStr != null)
                     _ = message.Headers.Add("Date", valueStr);
 
-                valueStr = env.GetString(1, true);
+                valueStr = env.ParseString(1, true);
                 if (valueStr != null)
                     _ = message.Headers.Add("Subject", valueStr);
 
-                _ = message.Headers.Add(new MimeHeader("From", EnvelopeStrToMailAddresses(env[2])));
-                MailAddressCollection sender = EnvelopeStrToMailAddresses(env[3]);
+                _ = message.Headers.Add(new MimeHeader("From", EnvelopeStrToMailAddresses(env.GetValue(2))));
+                MailAddressCollection sender = EnvelopeStrToMailAddresses(env.GetValue(3));
                 // Only the first sender address is kept, because the Sender header holds a single
                 // address.
                 if (sender.Count > 0)
                     _ = message.Headers.Add(new MimeHeader("Sender", sender[0]));
 
-                _ = message.Headers.Add(new MimeHeader("Reply-To", EnvelopeStrToMailAddresses(env[4])));
-                _ = message.Headers.Add(new MimeHeader("To", EnvelopeStrToMailAddresses(env[5])));
-                _ = message.Headers.Add(new MimeHeader("Cc", EnvelopeStrToMailAddresses(env[6])));
-                _ = message.Headers.Add(new MimeHeader("Bcc", EnvelopeStrToMailAddresses(env[7])));
+                _ = message.Headers.Add(new MimeHeader("Reply-To", EnvelopeStrToMailAddresses(env.GetValue(4))));
+                _ = message.Headers.Add(new MimeHeader("To", EnvelopeStrToMailAddresses(env.GetValue(5))));
+                _ = message.Headers.Add(new MimeHeader("Cc", EnvelopeStrToMailAddresses(env.GetValue(6))));
+                _ = message.Headers.Add(new MimeHeader("Bcc", EnvelopeStrToMailAddresses(env.GetValue(7))));
 
-                valueStr = env.GetString(8);
+                valueStr = env.ParseString(8);
                 if (valueStr != null)
                     _ = message.Headers.Add("In-Reply-To", valueStr);
 
-                valueStr = env.GetString(9);
+                valueStr = env.ParseString(9);
                 if (valueStr != null)
                     _ = message.Headers.Add("Message-ID", valueStr);
 
@@ -326,7 +326,7 @@ namespace Rebex.Net
             }
         }
 
-        private static bool IsPlainTextBody(AtomCollection body)
+        private static bool IsPlainTextBody(ImapResponses body)
         {
             // This matches text leaves, and also alternative or related multiparts, because those
             // hold the readable body of a mixed message.
@@ -347,7 +347,7 @@ namespace Rebex.Net
             return false;
         }
 
-        private static bool ParseBodyStructureType(AtomCollection body, out bool multipart, out string type, out string subtype, out int nextIndex)
+        private static bool ParseBodyStructureType(ImapResponses body, out bool multipart, out string type, out string subtype, out int nextIndex)
         {
             if (body.Count < 2)
             {
@@ -361,7 +361,7 @@ namespace Rebex.Net
             // In a BODYSTRUCTURE reply, a single part starts with its type string, while a
             // multipart starts with nested lists of child parts followed by the subtype string. A
             // null first item therefore marks a multipart.
-            type = body.GetString(0);
+            type = body.ParseString(0);
 
             if (type == null)
             {
@@ -373,13 +373,13 @@ namespace Rebex.Net
                 // first string after the children.
                 for (int i = 0; i < body.Count; i++)
                 {
-                    if (body[i] is AtomCollection)
+                    if (body.GetValue(i) is ImapResponses)
                     {
                         nextIndex = i + 1;
                         continue;
                     }
 
-                    subtype = body.GetString(i);
+                    subtype = body.ParseString(i);
                     break;
                 }
 
@@ -402,13 +402,13 @@ namespace Rebex.Net
                     return false;
                 }
 
-                subtype = body.GetString(1);
+                subtype = body.ParseString(1);
             }
 
             return true;
         }
 
-        private void ParseBodyStructure(AtomCollection body, string section, ImapMessagePartKind prefDisposition)
+        private void ParseBodyStructure(ImapResponses body, string section, ImapMessagePartKind prefDisposition)
         {
             if (!ParseBodyStructureType(body, out bool multipart, out string type, out string subtype, out int nextIndex))
                 return;
@@ -420,7 +420,7 @@ namespace Rebex.Net
                     _signedOrEncrypted = true;
 
                     // first body is signed part, second is signature.
-                    if (body[0] is AtomCollection body2)
+                    if (body.GetValue(0) is ImapResponses body2)
                         ParseBodyStructure(body2, section + "1.", prefDisposition);
                 }
                 else if (string.Compare(subtype, "alternative", true, CultureInfo.InvariantCulture) == 0)
@@ -429,7 +429,7 @@ namespace Rebex.Net
                     // kind, so both the plain and the HTML versions can stay Text.
                     for (int i = 0; i < nextIndex; i++)
                     {
-                        if (body[i] is AtomCollection body2)
+                        if (body.GetValue(i) is ImapResponses body2)
                             ParseBodyStructure(body2, section + (i + 1) + ".", prefDisposition);
                     }
                 }
@@ -440,7 +440,7 @@ namespace Rebex.Net
                     // kind.
                     for (int i = 0; i < nextIndex; i++)
                     {
-                        if (body[i] is AtomCollection body2)
+                        if (body.GetValue(i) is ImapResponses body2)
                         {
                             ParseBodyStructure(body2, section + (i + 1) + ".", prefDisposition);
 
@@ -454,7 +454,7 @@ namespace Rebex.Net
                     // The first child of any other multipart is its main content. The remaining
                     // children become linked resources for multipart/related and attachments
                     // otherwise.
-                    if (body[0] is AtomCollection body2)
+                    if (body.GetValue(0) is ImapResponses body2)
                         ParseBodyStructure(body2, section + "1.", prefDisposition);
 
                     if (string.Compare(subtype, "related", true, CultureInfo.InvariantCulture) == 0)
@@ -464,7 +464,7 @@ namespace Rebex.Net
 
                     for (int i = 1; i < nextIndex; i++)
                     {
-                        if (body[i] is AtomCollection body3)
+                        if (body.GetValue(i) is ImapResponses body3)
                         {
                             ParseBodyStructure(body3, section + (i + 1) + ".", prefDisposition);
                         }
@@ -507,29 +507,29 @@ namespace Rebex.Net
             else
                 subtype = subtype.ToLower(CultureInfo.InvariantCulture);
 
-            string contentId = body.GetString(3);
-            string description = body.GetString(4);
+            string contentId = body.ParseString(3);
+            string description = body.ParseString(4);
 
-            string encoding = body.GetString(5);
+            string encoding = body.ParseString(5);
             if (encoding == null)
                 encoding = "7bit";
             else
                 encoding = encoding.ToLower(CultureInfo.InvariantCulture);
 
             // A missing or unparsable size gives 0.
-            uint length = Conversions.StrToUint(body.GetString(6), 0);
+            uint length = ImapUtil.ParseUInt(body.ParseString(6), 0);
 
             string charset = null;
             string name = null;
 
-            if (body[2] is AtomCollection param)
+            if (body.GetValue(2) is ImapResponses param)
             {
                 // Parameters come as name/value pairs. An odd trailing item is ignored, and for a
                 // repeated name the first value wins.
                 for (int i = 0; i < param.Count - 1; i += 2)
                 {
-                    string pname = param.GetString(i);
-                    string pvalue = param.GetString(i + 1, true);
+                    string pname = param.ParseString(i);
+                    string pvalue = param.ParseString(i + 1, true);
 
                     if (string.Compare(pname, "charset", true, CultureInfo.InvariantCulture) == 0)
                     {
@@ -583,21 +583,21 @@ namespace Rebex.Net
         {
             MailAddressCollection story = new MailAddressCollection();
 
-            if (!(source is AtomCollection col))
+            if (!(source is ImapResponses col))
                 return story;
 
             for (int i = 0; i < col.Count; i++)
             {
-                if (!(col[i] is AtomCollection current))
+                if (!(col.GetValue(i) is ImapResponses current))
                     continue;
 
                 // An address entry is a list of display name, route, mailbox and host. Shorter
                 // entries are skipped. The route at index 1 is never read.
                 if (current.Count >= 4)
                 {
-                    string display = current.GetString(0, true);
-                    string user = current.GetString(2);
-                    string domain = current.GetString(3);
+                    string display = current.ParseString(0, true);
+                    string user = current.ParseString(2);
+                    string domain = current.ParseString(3);
 
                     if (display != null)
                     {
@@ -948,7 +948,7 @@ namespace Rebex.Net
 
             int code;
             if (ids.Length == 2)
-                code = Conversions.StrToInt(ids[1], 0);
+                code = ImapUtil.ParseInt(ids[1], 0);
             else
                 code = 4;//binary
 

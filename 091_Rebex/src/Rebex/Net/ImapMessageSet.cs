@@ -67,7 +67,7 @@ namespace Rebex.Net
 					// 0 or less
 					if (sequenceNumbers[i] <= 0 || sequenceNumbers[i] == int.MaxValue)
 						// 2147483647
-						throw Exceptions.ArgumentOutOfRange("sequenceNumbers[" + i + "]", sequenceNumbers[i], "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+						throw Utils.CreateOutOfRangeException("sequenceNumbers[" + i + "]", sequenceNumbers[i], "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 				}
 			}
 
@@ -279,7 +279,7 @@ namespace Rebex.Net
 			// int.MaxValue is reserved to mean the open upper end of a range, so it cannot be
 			// added as a single number.
 			if (sequenceNumber <= 0 || sequenceNumber == int.MaxValue)
-				throw Exceptions.ArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			_ranges.Add(new ImapMessageRange((uint)sequenceNumber, (uint)sequenceNumber));
 			Recalculate();
@@ -353,12 +353,12 @@ namespace Rebex.Net
 			}
 
 			if (from <= 0 || from == int.MaxValue)
-				throw Exceptions.ArgumentOutOfRange("from", from, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("from", from, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			// "to" may equal int.MaxValue, because that value is how open-ended ranges such as All
 			// and AddRangeFrom are expressed.
 			if (to <= 0)
-				throw Exceptions.ArgumentOutOfRange("to", to, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("to", to, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			if (to < from)
 				throw new ArgumentException("Lower bound is greater that upper bound.", "to");
@@ -389,12 +389,12 @@ namespace Rebex.Net
 			else
 			{
 				if (from == int.MaxValue)
-					throw Exceptions.ArgumentOutOfRange("from", from, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+					throw Utils.CreateOutOfRangeException("from", from, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 				// Excluding int.MaxValue - 1 would produce a start of int.MaxValue, which AddRange
 				// rejects. Failing here gives a clearer message.
 				if (from == (int.MaxValue - 1))
-					throw Exceptions.ArgumentOutOfRange("from", from, "Cannot exclude specified sequence number from the range.");
+					throw Utils.CreateOutOfRangeException("from", from, "Cannot exclude specified sequence number from the range.");
 
 				AddRange(from + 1, int.MaxValue);
 			}
@@ -422,11 +422,11 @@ namespace Rebex.Net
 			else
 			{
 				if (to <= 0)
-					throw Exceptions.ArgumentOutOfRange("to", to, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+					throw Utils.CreateOutOfRangeException("to", to, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 				// Excluding 1 would leave an empty range from 1 to 0.
 				if (to == 1)
-					throw Exceptions.ArgumentOutOfRange("to", to, "Cannot exclude specified sequence number from the range.");
+					throw Utils.CreateOutOfRangeException("to", to, "Cannot exclude specified sequence number from the range.");
 
 				AddRange(1, to - 1);
 			}
@@ -524,7 +524,7 @@ namespace Rebex.Net
 			else
 			{
 				if (value == uint.MaxValue)
-					throw Exceptions.ArgumentOutOfRange("from", from, "Cannot exclude specified unique ID from the range.");
+					throw Utils.CreateOutOfRangeException("from", from, "Cannot exclude specified unique ID from the range.");
 
 				// uint.MaxValue is rejected just above, so value + 1 cannot wrap around to 0.
 				AddRange(BuildUniqueId(control, value + 1), BuildUniqueId(control, uint.MaxValue));
@@ -567,7 +567,7 @@ namespace Rebex.Net
 			else
 			{
 				if (value == 1)
-					throw Exceptions.ArgumentOutOfRange("to", to, "Cannot exclude specified unique ID from the range.");
+					throw Utils.CreateOutOfRangeException("to", to, "Cannot exclude specified unique ID from the range.");
 
 				AddRange(BuildUniqueId(control, 1), BuildUniqueId(control, value - 1));
 			}
@@ -686,10 +686,10 @@ namespace Rebex.Net
 			// The long overload exists for callers that have no uint. Values outside 0 to
 			// 0xFFFFFFFF are rejected instead of being truncated.
 			if (validity > 0xFFFFFFFFL || validity < 0)
-				throw Exceptions.ArgumentOutOfRange("validity", validity, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("validity", validity, "Argument is out of range of valid values.");
 
 			if (id > 0xFFFFFFFFL || id < 0)
-				throw Exceptions.ArgumentOutOfRange("id", id, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("id", id, "Argument is out of range of valid values.");
 
 			return BuildUniqueId((uint)validity, (uint)id);
 		}
@@ -746,7 +746,7 @@ namespace Rebex.Net
 		internal static void CheckSequenceNumber(int sequenceNumber)
 		{
 			if (sequenceNumber <= 0 || sequenceNumber == int.MaxValue)
-				throw Exceptions.ArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 		}
 
 		internal static ImapMessageSet FromUniqueId(string uniqueId)
@@ -767,7 +767,7 @@ namespace Rebex.Net
 		internal static ImapMessageSet FromSequenceNumber(int sequenceNumber)
 		{
 			if (sequenceNumber <= 0 || sequenceNumber == int.MaxValue)
-				throw Exceptions.ArgumentOutOfRange("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
+				throw Utils.CreateOutOfRangeException("sequenceNumber", sequenceNumber, "Specified sequence number is out of range. Must be greater than 0 and less than Int32.MaxValue.");
 
 			ImapMessageSet ms = new ImapMessageSet(ImapMessageSetMode.SequenceNumber, 0);
 			ms.AddId((uint)sequenceNumber);

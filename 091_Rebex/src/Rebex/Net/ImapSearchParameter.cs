@@ -232,7 +232,7 @@ namespace Rebex.Net
 							{
 								collection.Add(FormatDateForSearch((DateTime)value));
 							}
-							else if (value is ImapSpecialChars)
+							else if (value is ImapParenthesis)
 							{
 								collection.Add(value);
 							}
@@ -300,7 +300,7 @@ namespace Rebex.Net
 				string item = collection[i] as string;
 				if (item != null)
 				{
-					sb.Append(ImapUtil.EscapeArgument(item));
+					sb.Append(ImapUtil.CookAtom(item) ?? ImapUtil.CookQ(item));
 				}
 				else
 				{
@@ -375,7 +375,7 @@ namespace Rebex.Net
 		public static ImapSearchParameter Arrived(DateTime on)
 		{
 			if (on.Year < 1970) // IMAP does not accept pre-1970 dates
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("on", on, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("on", on, "Argument is out of range of valid values.");
 			return Create(new object[] { "ON", on });
 		}
 
@@ -394,9 +394,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Lower bound is greater that upper bound.", "since");
 
 			if (since.Year < 1970 && since != MinDate) // IMAP does not accept pre-1970 dates
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("since", since, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("since", since, "Argument is out of range of valid values.");
 			if (before.Year < 1970) // IMAP does not accept pre-1970 dates
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("before", before, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("before", before, "Argument is out of range of valid values.");
 
 			if (since == before)
 			{
@@ -436,7 +436,7 @@ namespace Rebex.Net
 		public static ImapSearchParameter Sent(DateTime on)
 		{
 			if (on.Year < 1970) // IMAP does not accept pre-1970 dates
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("on", on, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("on", on, "Argument is out of range of valid values.");
 			return Create(new object[] { "SENTON", on });
 		}
 
@@ -455,9 +455,9 @@ namespace Rebex.Net
 				throw new ArgumentException("Lower bound is greater that upper bound.", "since");
 
 			if (since.Year < 1970 && since != MinDate) // IMAP does not accept pre-1970 dates
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("since", since, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("since", since, "Argument is out of range of valid values.");
 			if (before.Year < 1970) // IMAP does not accept pre-1970 dates
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("before", before, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("before", before, "Argument is out of range of valid values.");
 
 			if (since == before)
 			{
@@ -498,9 +498,9 @@ namespace Rebex.Net
 		public static ImapSearchParameter Size(long min, long max)
 		{
 			if (min < 0)
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("min", min, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("min", min, "Argument is out of range of valid values.");
 			if (max < 0)
-				throw ExceptionUtils.CreateArgumentOutOfRangeException("max", max, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("max", max, "Argument is out of range of valid values.");
 			if (min > max)
 				throw new ArgumentException("Lower bound is greater that upper bound.", "min");
 
@@ -675,7 +675,7 @@ namespace Rebex.Net
 				throw new ArgumentNullException("keyword");
 			if (keyword.Length == 0)
 				throw new ArgumentException("String cannot have zero length.", "keyword");
-			ImapUtil.CheckCustomFlagOrKeyword(new string[] { keyword });
+			ImapUtil.VerifyKeywords(new string[] { keyword });
 			return Create("KEYWORD", keyword);
 		}
 
@@ -690,7 +690,7 @@ namespace Rebex.Net
 				throw new ArgumentNullException("keyword");
 			if (keyword.Length == 0)
 				throw new ArgumentException("String cannot have zero length.", "keyword");
-			ImapUtil.CheckCustomFlagOrKeyword(new string[] { keyword });
+			ImapUtil.VerifyKeywords(new string[] { keyword });
 			return Create("UNKEYWORD", keyword);
 		}
 
@@ -703,7 +703,7 @@ namespace Rebex.Net
 		{
 			if (messageSet == null)
 				throw new ArgumentNullException("messageSet");
-			if (messageSet.InternalCount == 0)
+			if (messageSet.RangesCount == 0)
 				throw new ArgumentException("Message set cannot be empty.", "messageSet");
 			if (messageSet.IsUniqueIdSet)
 				return Create("UID", messageSet);

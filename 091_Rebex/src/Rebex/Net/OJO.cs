@@ -147,10 +147,10 @@ namespace Rebex.Net
 					case '(':
 						this.references.Add(new ImapResponses(tk, response, true, this.cs)); break;
 					case '{':
-						// The literal's bytes are not part of the line text: only the {n} prefix
-						// is consumed here, and exactly n bytes are then read from the response.
+						// The literal's bytes are not part of the line text: the reader replaced
+						// each literal by {i}, its index among the response's literals.
 						int length = tk.GetLiteralLength();
-						byte [] chars = response.ReceiveBytes(length);
+						byte [] chars = response.GetLiteral(length);
 						this.references.Add(chars); break;
 					case '\"':
 						// Quoted strings are stored as strings, so a quoted "NIL" remains text and

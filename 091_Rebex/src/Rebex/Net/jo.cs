@@ -73,8 +73,8 @@ namespace Rebex.Net
 			{
 				// The source and target ids are each formatted with the validity value named on
 				// their own line.
-				string sourceUid = ImapMessageSet.FormatUniqueId(uidValidity, sourceUids[i]);
-				string targetUid = ImapMessageSet.FormatUniqueId(sourceUidValidity, targetUids[i]);
+				string sourceUid = ImapMessageSet.BuildUniqueId(uidValidity, sourceUids[i]);
+				string targetUid = ImapMessageSet.BuildUniqueId(sourceUidValidity, targetUids[i]);
 				// With a duplicated uid the maps keep the last pair, while the lists keep every
 				// entry. MessageCount then exceeds the number of map entries.
 				_mapTargetToSource[targetUid] = sourceUid;
