@@ -411,7 +411,7 @@ namespace PrineMex.IDL
         /// <param name="ipLocation">The IpLocation entity that was decommissioned.</param>
         /// <param name="context">The Database context.</param>
         /// <returns>Number of updated assets.</returns>
-        int UpdateAssetLocation(IpLocation ipLocation, IDbContext context);
+        int UpdateAssetLocation(Domain.IpLocation.IpLocation ipLocation, IDbContext context);
         
         /// <summary>
         /// Re-Evaluates asset location based on the ip address. This will be required every time the ip ranges are changed.

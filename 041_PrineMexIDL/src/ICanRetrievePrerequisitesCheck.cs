@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using Ralvorix.EF.Toolkit;
@@ -21,20 +20,5 @@ namespace PrineMex.IDL
         /// <param name="context">Specify Context.</param>
         /// <returns>A prerequisite object based on the type to return.</returns>
         Task<T> RetrievePrerequisites(string serverName, IDbContext context);
-
-        /// <summary>
-        /// Get all prerequisites with completed activation that have not failed.
-        /// </summary>
-        /// <param name="serverName">Name of the server.</param>
-        /// <param name="context">The database context.</param>
-        /// <returns></returns>
-        IEnumerable<T> GetAllCloudPrerequisites(string serverName, IDbContext context);
-
-        /// <summary>
-        /// Delete cloud prerequisites by the PK.
-        /// </summary>
-        /// <param name="cloudPrerequisitesCheckId">This db pk</param>
-        /// <param name="context">The database context.</param>
-        void DeleteCloudPrerequisitesCheck(int cloudPrerequisitesCheckId, IDbContext context);
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 
-using PrineMex.IDL.Exceptions;
 
 namespace PrineMex.IDL
 {

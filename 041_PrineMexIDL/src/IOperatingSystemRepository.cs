@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 namespace PrineMex.IDL
 {
+    using OperatingSystem = PrineMex.Domain.OperatingSystem;
+
     public interface IOperatingSystemRepository : IRepositoryBase<OperatingSystem>
     {
         /// <summary>

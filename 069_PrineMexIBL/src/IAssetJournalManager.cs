@@ -1,5 +1,5 @@
 using PrineMex.ISA.DBProducer;
-using EntityFramework.Toolkit;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IBL
 {

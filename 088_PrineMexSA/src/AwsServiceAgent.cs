@@ -39,6 +39,7 @@ using AwsSecurityGroupPermission = PrineMex.Domain.AWS.EC2.SecurityGroupPermissi
 using AwsSecurityGroupPermissionIpRange = PrineMex.Domain.AWS.EC2.SecurityGroupPermissionIpRange;
 using IpAddress = PrineMex.Domain.AWS.EC2.IpAddress;
 using ElasticGpu = PrineMex.Domain.AWS.EC2.ElasticGpu;
+using AwsScanningRegion = PrineMex.Domain.ScanningTargets.AwsScanningRegion;
 
 namespace PrineMex.SA
 {
@@ -1247,10 +1248,10 @@ namespace PrineMex.SA
         }
 
         private IpAddress MapToAwsIpAddress(InstanceIpv6Address ipAddress) =>
-            new IpAddress(ipAddress.Ipv6Address, AwsIpAddressType.Ipv6, LastChanged);
+            new IpAddress(ipAddress.Ipv6Address, AwsIpAddressType.IpV6, LastChanged);
 
         private IpAddress MapToAwsIpAddress(InstancePrivateIpAddress ipAddress) =>
-            new IpAddress(ipAddress.PrivateIpAddress, AwsIpAddressType.Ipv4, LastChanged);
+            new IpAddress(ipAddress.PrivateIpAddress, AwsIpAddressType.IpV4, LastChanged);
 
         private AwsVolume MapToAwsVolume(Volume volume)
         {

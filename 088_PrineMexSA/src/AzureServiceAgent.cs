@@ -20,6 +20,7 @@ using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.HttpClient;
 using PrineMex.Utilities.Strings;
 using Microsoft.Identity.Client;
+using LogLevel = PrineMex.Logging.LogLevel;
 
 namespace PrineMex.SA;
 

@@ -52,6 +52,37 @@ public class IntuneAgent : IIntuneAgent
     }
 
     /// <summary>
+    /// Reads every managed device of the account with its detected applications, activation lock
+    /// bypass codes and device action results.
+    /// </summary>
+    public IntuneContainer ScanIntuneContainer(string email, Guid appId, string password)
+    {
+        var accessToken = AcquireAccessToken(email, appId, password);
+        using (var client = this.httpClientFactory.CreateClient(LogSection.SA).SetAuthorization("Bearer", accessToken))
+        {
+            var devices = this.GetIntuneManagedDevices(client, false).GetAwaiter().GetResult();
+            var detectedApps = GetDetectedApps(client).GetAwaiter().GetResult();
+            devices = this.AddApplicationsToDevices(detectedApps, devices, client);
+            SetActivationLockBypassCodes(client, devices).GetAwaiter().GetResult();
+
+            var deviceActionResults = new ConcurrentDictionary<string, List<DeviceActionResult>>();
+            foreach (var device in devices.Where(x => x.IntuneId is not null))
+            {
+                deviceActionResults.TryAdd(device.IntuneId, GetDeviceActionResults(client, device.IntuneId).GetAwaiter().GetResult());
+            }
+
+            SetDeviceActionResults(devices, deviceActionResults);
+
+            return new IntuneContainer
+            {
+                IntuneAccount = email,
+                AppId = appId.ToString(),
+                IntuneDevices = devices
+            };
+        }
+    }
+
+    /// <summary>
     /// Whether or not the credential is valid to use.
     /// </summary>
     /// <param name="credential">

@@ -543,7 +543,7 @@ namespace PrineMex.SA
         /// <param name="domainGraph"></param>
         /// <returns><see cref="Office365Domain"/> </returns>
         [CLSCompliant(false)]
-        public Office365Domain MapToOffice365Domain(Domain domainGraph)
+        public Office365Domain MapToOffice365Domain(Microsoft.Graph.Domain domainGraph)
         {
             try
             {

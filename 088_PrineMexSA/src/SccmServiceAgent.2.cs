@@ -11,7 +11,7 @@ using PrineMex.Utilities.Wmi;
 namespace PrineMex.SA;
 
 [SupportedOSPlatform("windows")]
-public class SccmServiceAgent : ISccmServiceAgent
+public partial class SccmServiceAgent : ISccmServiceAgent
 {
     private static IEnumerable<string> ExecuteQuery(ObjectQuery objectQuery, string propertyToLog)
     {

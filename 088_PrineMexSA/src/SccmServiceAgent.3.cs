@@ -10,7 +10,7 @@ namespace PrineMex.SA;
 /// Retrieves the SCCM site codes of the local site provider
 /// </summary>
 [SupportedOSPlatform("windows")]
-public class SccmServiceAgent: ISccmServiceAgent
+public partial class SccmServiceAgent: ISccmServiceAgent
 {
     private static readonly ObjectQuery SccmSiteQuery =
         new("SELECT SiteCode FROM SMS_ProviderLocation WHERE ProviderForLocalSite = True");

@@ -1,4 +1,3 @@
-using PrineMex.Domain.Models.SCCM;
 using PrineMex.ISA;
 using PrineMex.Logging;
 using PrineMex.Utilities.Wmi;
@@ -8,7 +7,7 @@ using System.Management;
 
 namespace PrineMex.SA
 {
-    public class SccmServiceAgent : ISccmServiceAgent
+    public partial class SccmServiceAgent : ISccmServiceAgent
     {
         /// <summary>
         /// Lazy iterator: the query runs only when enumerated, and the searcher is disposed once

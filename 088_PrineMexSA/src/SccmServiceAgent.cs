@@ -15,6 +15,7 @@ using PrineMex.Utilities.HttpClient;
 using PrineMex.Utilities.IpAddresses;
 using PrineMex.Utilities.Strings;
 using PrineMex.Utilities.Wmi;
+using EnumerationOptions = System.Management.EnumerationOptions;
 
 namespace PrineMex.SA
 {
@@ -22,7 +23,7 @@ namespace PrineMex.SA
     /// System.Management works only on Windows, so the whole agent is marked Windows-only.
     /// </summary>
     [System.Runtime.Versioning.SupportedOSPlatform(@"windows")]
-    public class SccmServiceAgent : ISccmServiceAgent
+    public partial class SccmServiceAgent : ISccmServiceAgent
     {
         private static readonly ObjectQuery PcManufacturerAndModelNumberOfProcessorsQuery = new ObjectQuery(@"SELECT * FROM Win32_ComputerSystem");
 

@@ -4,6 +4,9 @@ using System.Collections.Generic;
 
 namespace PrineMex.IDL.AutoUpdater
 {
+    // PrineMex.IDL.AutoUpdate is a namespace of this assembly; the alias makes AutoUpdate mean the entity here.
+    using AutoUpdate = PrineMex.Domain.AutoUpdater.AutoUpdate;
+
     /// <summary>
     /// Contract for stored update packages, keyed by version string; every call uses the
     /// caller-supplied context.

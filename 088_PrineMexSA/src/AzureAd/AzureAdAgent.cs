@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Configuration;
 using System.Text.RegularExpressions;
 using Microsoft.Graph;
+using Group = Microsoft.Graph.Group;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PrineMex.Domain.AzureAd;

@@ -18,6 +18,7 @@ using Newtonsoft.Json;
 using System.Text.RegularExpressions;
 using GoogleScope = Google.Apis.Admin.Directory.directory_v1.DirectoryService.Scope;
 using IHttpClientFactory = PrineMex.Utilities.HttpClient.IHttpClientFactory;
+using HttpClientFactory = Google.Apis.Http.HttpClientFactory;
 
 namespace PrineMex.SA.ChromeOs;
 

@@ -88,8 +88,8 @@ namespace PrineMex.SA.DBProducer
             // false, so LogS3Error returns without logging.
             _myLogger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
             s3Logging = PrineMex.Utilities.Logging.Logging.ShouldBeLogged(
-                PrineMex.Utilities.Logging.LogSection.S3ServiceAgent,
-                PrineMex.Utilities.Logging.LogLevel.Debug);
+                PrineMex.Logging.LogSection.S3ServiceAgent,
+                PrineMex.Logging.LogLevel.Debug);
         }
 
         /// <summary>

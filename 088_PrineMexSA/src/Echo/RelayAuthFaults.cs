@@ -14,6 +14,9 @@ internal static class RelayAuthFaults
 {
     internal const string UnrecognisedReason = "Unrecognised";
 
+    // The element name the server writes for the detail (the contract name of RelayAuthFaultMirror).
+    private const string RelayAuthFaultName = "RelayAuthFault";
+
     // Allowed characters for a server-sent reason. Anything else falls back to
     // UnrecognisedReason so a fault can never inject markup into a notification
     // or log message.
@@ -43,7 +46,7 @@ internal static class RelayAuthFaults
 
         // Only the first detail element is checked. Anything with another name or namespace is
         // left to the caller as an ordinary fault.
-        if (reader.LocalName != nameof(RelayAuthFaultMirror) || reader.NamespaceURI != Namespaces.Ralvorix)
+        if (reader.LocalName != RelayAuthFaultName || reader.NamespaceURI != Namespaces.Ralvorix)
         {
             return false;
         }
@@ -75,7 +78,7 @@ internal static class RelayAuthFaults
 
         // This is the inverse of the check in TryGetReason, so a detail is reported by at most one
         // of the two methods.
-        if (reader.LocalName == nameof(RelayAuthFaultMirror) && reader.NamespaceURI == Namespaces.Ralvorix)
+        if (reader.LocalName == RelayAuthFaultName && reader.NamespaceURI == Namespaces.Ralvorix)
         {
             return false;
         }
@@ -90,7 +93,7 @@ internal static class RelayAuthFaults
     /// The contract name and namespace must match what the server writes, or ReadObject cannot
     /// deserialise the detail.
     /// </summary>
-    [DataContract(Name = "RelayAuthFault", Namespace = "http://schemas.datacontract.org/2004/07/Ralvorix.Echo.Server.IService")]
+    [DataContract(Name = RelayAuthFaultName, Namespace = "http://schemas.datacontract.org/2004/07/Ralvorix.Echo.Server.IService")]
     private sealed class RelayAuthFaultMirror
     {
         [DataMember(Name = nameof(Reason))]

@@ -170,7 +170,7 @@ namespace PrineMex.SA.Echo
             var assetInfos = updatedAssets.Select(e => new EchoAssetInfo
             {
                 AssetId = e.Id,
-                Status = e.Status
+                Status = (AssetStatus)e.Status
             }).ToList();
 
             var assetgroupInfos = new List<EchoAssetGroupInfo>();
@@ -185,7 +185,7 @@ namespace PrineMex.SA.Echo
                     AssetGroupId = eg.Id,
 
 
-                    Status = eg.Status,
+                    Status = (AssetGroupStatus)eg.Status,
                     IsDefault = eg.Default,
 
                     Config = dalteLorConfig.Config,

@@ -586,12 +586,12 @@ namespace PrineMex.SA.EchoConfigurationServiceReference {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IEchoConfigurationService/VerifyRelay", ReplyAction="http://tempuri.org/IEchoConfigurationService/VerifyRelayResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(PrineMex.SA.EchoConfigurationServiceReference.RelayAccessDeniedFault), Action="http://tempuri.org/IEchoConfigurationService/VerifyRelayRelayAccessDeniedFaultFault", Name="RelayAccessDeniedFault")]
         [System.ServiceModel.FaultContractAttribute(typeof(PrineMex.SA.EchoConfigurationServiceReference.UnrecognisedFault), Action="http://tempuri.org/IEchoConfigurationService/VerifyRelayUnrecognisedFaultFault", Name="UnrecognisedFault")]
-        VerifyRelayDto VerifyRelay(System.Guid relayKey, string licenseKey);
+        PrineMex.Domain.Echo.VerifyRelayDto VerifyRelay(System.Guid relayKey, string licenseKey);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IEchoConfigurationService/OverrideRelayAccess", ReplyAction="http://tempuri.org/IEchoConfigurationService/OverrideRelayAccessResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(PrineMex.SA.EchoConfigurationServiceReference.RelayAccessDeniedFault), Action="http://tempuri.org/IEchoConfigurationService/OverrideRelayAccessRelayAccessDeniedFaultF" +
             "ault", Name="RelayAccessDeniedFault")]
-        OverrideRelayAccessDto OverrideRelayAccess(System.Guid relayKey, string licenseKey);
+        PrineMex.Domain.Echo.OverrideRelayAccessDto OverrideRelayAccess(System.Guid relayKey, string licenseKey);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IEchoConfigurationService/DisableRelay", ReplyAction="http://tempuri.org/IEchoConfigurationService/DisableRelayResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(PrineMex.SA.EchoConfigurationServiceReference.RelayAccessDeniedFault), Action="http://tempuri.org/IEchoConfigurationService/DisableRelayRelayAccessDeniedFault" +
@@ -635,11 +635,11 @@ namespace PrineMex.SA.EchoConfigurationServiceReference {
             return base.Channel.GetAssetData(relayKey);
         }
         
-        public VerifyRelayDto VerifyRelay(System.Guid relayKey, string licenseKey) {
+        public PrineMex.Domain.Echo.VerifyRelayDto VerifyRelay(System.Guid relayKey, string licenseKey) {
             return base.Channel.VerifyRelay(relayKey, licenseKey);
         }
         
-        public OverrideRelayAccessDto OverrideRelayAccess(System.Guid relayKey, string licenseKey) {
+        public PrineMex.Domain.Echo.OverrideRelayAccessDto OverrideRelayAccess(System.Guid relayKey, string licenseKey) {
             return base.Channel.OverrideRelayAccess(relayKey, licenseKey);
         }
         

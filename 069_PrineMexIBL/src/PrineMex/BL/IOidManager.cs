@@ -1,6 +1,7 @@
-using EntityFramework.Toolkit;
+using Ralvorix.EF.Toolkit;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
+using PrineMex.Utilities.BaseClasses;
 
 namespace PrineMex.BL
 {

@@ -9,6 +9,7 @@ using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.JSON;
 using PrineMex.Utilities.Logging;
+using PrineMex.Logging;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,9 @@
+using PrineMex.Domain.AWS.EC2;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.AWS
+{
+    public interface ISecurityGroupRepository : IRepositoryBase<SecurityGroup>
+    {
+    }
+}

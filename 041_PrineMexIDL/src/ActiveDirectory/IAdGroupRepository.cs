@@ -1,0 +1,9 @@
+using PrineMex.Domain.ActiveDirectory;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.ActiveDirectory
+{
+    public interface IAdGroupRepository : IRepositoryBase<AdGroup>
+    {
+    }
+}

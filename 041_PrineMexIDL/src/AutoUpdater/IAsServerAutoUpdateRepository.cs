@@ -1,0 +1,9 @@
+using PrineMex.Domain.AutoUpdater;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.AutoUpdater
+{
+    public interface IAsServerAutoUpdateRepository : IRepositoryBase<AsServerAutoUpdate>
+    {
+    }
+}

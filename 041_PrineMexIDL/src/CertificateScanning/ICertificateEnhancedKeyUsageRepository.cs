@@ -1,0 +1,9 @@
+using PrineMex.Domain.CertificateScanning;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.CertificateScanning
+{
+    public interface ICertificateEnhancedKeyUsageRepository : IRepositoryBase<CertificateEnhancedKeyUsage>
+    {
+    }
+}

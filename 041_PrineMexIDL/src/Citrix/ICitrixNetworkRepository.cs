@@ -1,0 +1,9 @@
+using PrineMex.Domain.Citrix;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.Citrix
+{
+    public interface ICitrixNetworkRepository : IRepositoryBase<CitrixNetwork>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IDL.DBProducer
+{
+    public interface IDatabaseSqlRepository : IDatabaseRepository
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.Domain;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL
+{
+    public interface ISystemLastCloudSyncDatesRepository : IRepositoryBase<SystemLastCloudSyncDates>
+    {
+    }
+}

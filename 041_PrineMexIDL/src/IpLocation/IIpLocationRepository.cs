@@ -1,0 +1,8 @@
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.IpLocation
+{
+    public interface IIpLocationRepository : IRepositoryBase<Domain.IpLocation.IpLocation>
+    {
+    }
+}

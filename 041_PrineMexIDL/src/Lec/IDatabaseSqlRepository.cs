@@ -1,0 +1,5 @@
+namespace PrineMex.IDL.Lec;
+
+public interface IDatabaseSqlRepository : IDatabaseRepository
+{
+}

@@ -1,0 +1,9 @@
+using PrineMex.Domain.Lec;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.Lec
+{
+    public interface INetworkDiscoveryMigrationRepository : IRepositoryBase<NetworkDiscoveryMigration>
+    {
+    }
+}

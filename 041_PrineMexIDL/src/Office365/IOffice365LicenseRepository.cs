@@ -1,0 +1,9 @@
+using PrineMex.Domain.Office365;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.Office365
+{
+    public interface IOffice365LicenseRepository : IRepositoryBase<Office365License>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.Domain.PerformanceCounters;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.PerformanceCounters
+{
+    public interface IPerformanceCountersScanMetricIdentifierRepository : IRepositoryBase<ScanMetricIdentifier>
+    {
+    }
+}

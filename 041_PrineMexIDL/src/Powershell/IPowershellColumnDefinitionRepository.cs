@@ -1,0 +1,9 @@
+using PrineMex.Domain.Powershell;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.Powershell
+{
+    public interface IPowershellColumnDefinitionRepository : IRepositoryBase<PowershellColumnDefinition>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.Domain.QuickFixes;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.QuickFixes
+{
+    public interface IQuickFixEngineeringInstalledByRepository : IRepositoryBase<QuickFixEngineeringInstalledBy>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.Domain.ScanningTargetCredentials;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.ScanningTargetCredentials
+{
+    public interface IIpRangeScanningTargetCredentialRepository : IRepositoryBase<IpRangeScanningTargetCredential>
+    {
+    }
+}

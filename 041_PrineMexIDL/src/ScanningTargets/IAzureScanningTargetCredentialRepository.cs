@@ -1,0 +1,9 @@
+using PrineMex.Domain.ScanningTargetCredentials;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.ScanningTargets
+{
+    public interface IAzureScanningTargetCredentialRepository : IRepositoryBase<AzureScanningTargetCredential>
+    {
+    }
+}

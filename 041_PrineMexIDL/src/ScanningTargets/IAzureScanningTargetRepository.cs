@@ -1,0 +1,11 @@
+using Ralvorix.EF.Toolkit;
+using PrineMex.Domain.ScanningTargets;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.ScanningTargets
+{
+    public interface IAzureScanningTargetRepository : IRepositoryBase<AzureScanningTarget>
+    {
+        List<AzureScanningTarget> GetByServerName(string serverName, IDbContext context);
+    }
+}

@@ -1,0 +1,11 @@
+using Ralvorix.EF.Toolkit;
+using PrineMex.Domain.ScanningTargets;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.ScanningTargets
+{
+    public interface IChromeOsScanningTargetRepository : IRepositoryBase<ChromeOsScanningTarget>
+    {
+        List<ChromeOsScanningTarget> GetByServerName(string serverName, IDbContext context);
+    }
+}

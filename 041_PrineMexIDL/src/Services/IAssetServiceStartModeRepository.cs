@@ -1,0 +1,9 @@
+using PrineMex.Domain.Services;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.Services
+{
+    public interface IAssetServiceStartModeRepository : IRepositoryBase<AssetServiceStartMode>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrineMex.Domain.Warranty;
+
+namespace PrineMex.IDL.Warranty
+{
+    public interface IWarrantyPrerequisitesRepository : ICanRetrievePrerequisitesCheck<WarrantyPrerequisites>
+    {
+    }
+}

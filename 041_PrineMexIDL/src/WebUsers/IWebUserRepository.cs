@@ -1,0 +1,9 @@
+using PrineMex.Domain.WebUsers;
+using PrineMex.IDL.Base;
+
+namespace PrineMex.IDL.WebUsers
+{
+    public interface IWebUserRepository : IRepositoryBase<WebUser>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrineMex.Utilities.Caching;
+
+namespace PrineMex.IBL.DatabaseCache
+{
+    public interface ITsysAssetTypeExcludeCache : IDataCache<int, ITsysAssetTypeExcludeCachedRow>
+    {
+    }
+}
