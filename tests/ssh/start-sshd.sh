@@ -20,6 +20,10 @@ dir=$(mktemp -d /tmp/enterprise-sshd.XXXXXX)
 for type in rsa ecdsa ed25519; do
   ssh-keygen -q -t "$type" -N "" -f "$dir/host_$type" >&2
 done
+# a client key in the OpenSSH format for public key logins
+ssh-keygen -q -t rsa -N "" -f "$dir/client_rsa" >&2
+cp "$dir/client_rsa.pub" "$dir/authorized_keys"
+chmod 711 "$dir"; chmod 644 "$dir/authorized_keys"
 cat > "$dir/sshd_config" <<CONF
 ListenAddress 127.0.0.1
 Port $port
@@ -30,6 +34,7 @@ PidFile $dir/sshd.pid
 PasswordAuthentication yes
 KbdInteractiveAuthentication yes
 PubkeyAuthentication yes
+AuthorizedKeysFile $dir/authorized_keys
 UsePAM no
 StrictModes no
 AllowUsers $user
@@ -43,4 +48,5 @@ done
 echo "export ENTERPRISE_SSHD_PIDFILE=$dir/sshd.pid"
 echo "export ENTERPRISE_SSH_PORT=$port"
 echo "export ENTERPRISE_SSH_USER=$user"
+echo "export ENTERPRISE_SSH_KEYFILE=$dir/client_rsa"
 echo "export ENTERPRISE_SSH_PASSWORD='$password'"

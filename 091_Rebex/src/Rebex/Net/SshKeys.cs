@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Numerics;
 using System.Security.Cryptography;
 using System.Text;
 using Rebex.Security.Certificates;
@@ -140,7 +141,8 @@ namespace Rebex.Net
 
 	/// <summary>
 	/// A private key for public key authentication, loaded from a PEM file (PKCS #1, PKCS #8 or
-	/// SEC 1, optionally encrypted): RSA keys sign with rsa-sha2-256, EC keys with ecdsa-sha2-*.
+	/// SEC 1, optionally encrypted) or an unencrypted OpenSSH key file: RSA keys sign with
+	/// rsa-sha2-256, EC keys with ecdsa-sha2-*.
 	/// </summary>
 	public class SshPrivateKey
 	{
@@ -154,6 +156,11 @@ namespace Rebex.Net
 		public SshPrivateKey(byte[] data, string password)
 		{
 			string pem = Encoding.ASCII.GetString(data);
+			if (pem.Contains("BEGIN OPENSSH PRIVATE KEY"))
+			{
+				_key = ReadOpenSshKey(pem);
+				return;
+			}
 			AsymmetricAlgorithm key = pem.Contains("EC PRIVATE KEY") || pem.Contains("BEGIN EC") ? ECDsa.Create() : (AsymmetricAlgorithm)RSA.Create();
 			try
 			{
@@ -173,6 +180,75 @@ namespace Rebex.Net
 					key.ImportFromEncryptedPem(pem, password);
 			}
 			_key = key;
+		}
+
+		/// <summary>
+		/// Reads the OpenSSH key format ("openssh-key-v1", the default of ssh-keygen) holding one RSA or
+		/// ECDSA key. Keys encrypted with a passphrase (bcrypt KDF) are not supported.
+		/// </summary>
+		private static AsymmetricAlgorithm ReadOpenSshKey(string pem)
+		{
+			PemFields fields = PemEncoding.Find(pem);
+			byte[] blob = Convert.FromBase64String(pem.Substring(fields.Base64Data.Start.Value, fields.Base64Data.End.Value - fields.Base64Data.Start.Value));
+			const string magic = "openssh-key-v1\0";
+			if (blob.Length < magic.Length || Encoding.ASCII.GetString(blob, 0, magic.Length) != magic)
+				throw new CryptographicException("Not an OpenSSH private key.");
+			var reader = new PacketReader(blob, magic.Length, blob.Length - magic.Length, EncodingTools.ASCII);
+			string cipher = reader.ReadString();
+			string kdf = reader.ReadString();
+			reader.ReadStringRaw();
+			if (cipher != "none" || kdf != "none")
+				throw new CryptographicException("Encrypted OpenSSH private keys (" + cipher + ", " + kdf + ") are not supported.");
+			if (reader.ReadUInt32() != 1)
+				throw new CryptographicException("OpenSSH key files with more than one key are not supported.");
+			reader.ReadStringRaw();
+			byte[] section = reader.ReadStringRaw();
+			var keys = new PacketReader(section, 0, section.Length, EncodingTools.ASCII);
+			keys.ReadUInt32();
+			keys.ReadUInt32();
+			string type = keys.ReadString();
+			if (type == "ssh-rsa")
+			{
+				BigInteger n = ReadMpInt(keys), e = ReadMpInt(keys), d = ReadMpInt(keys), iqmp = ReadMpInt(keys), p = ReadMpInt(keys), q = ReadMpInt(keys);
+				int size = n.ToByteArray(true, true).Length, half = (size + 1) / 2;
+				return RSA.Create(new RSAParameters
+				{
+					Modulus = n.ToByteArray(true, true),
+					Exponent = e.ToByteArray(true, true),
+					D = Pad(d, size),
+					P = Pad(p, half),
+					Q = Pad(q, half),
+					DP = Pad(d % (p - 1), half),
+					DQ = Pad(d % (q - 1), half),
+					InverseQ = Pad(iqmp, half),
+				});
+			}
+			if (type.StartsWith("ecdsa-sha2-", StringComparison.Ordinal))
+			{
+				string curve = keys.ReadString();
+				byte[] point = keys.ReadStringRaw();
+				int size = (point.Length - 1) / 2;
+				return ECDsa.Create(new ECParameters
+				{
+					Curve = curve == "nistp256" ? ECCurve.NamedCurves.nistP256 : curve == "nistp384" ? ECCurve.NamedCurves.nistP384 : ECCurve.NamedCurves.nistP521,
+					Q = new ECPoint { X = point.AsSpan(1, size).ToArray(), Y = point.AsSpan(1 + size, size).ToArray() },
+					D = Pad(ReadMpInt(keys), size),
+				});
+			}
+			throw new CryptographicException("Unsupported OpenSSH private key type '" + type + "'.");
+		}
+
+		private static BigInteger ReadMpInt(PacketReader reader)
+		{
+			return new BigInteger(reader.ReadStringRaw(), true, true);
+		}
+
+		private static byte[] Pad(BigInteger value, int length)
+		{
+			byte[] bytes = value.ToByteArray(true, true);
+			byte[] result = new byte[length];
+			bytes.CopyTo(result, length - bytes.Length);
+			return result;
 		}
 
 		private string CurveName

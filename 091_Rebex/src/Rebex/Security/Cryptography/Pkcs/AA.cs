@@ -3,7 +3,7 @@ using Rebex;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {
-    internal class AA : IO
+    internal class AA : PrimitiveNode
     {
         public AA()
         {

@@ -12,12 +12,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 	{
 		private bool complete;
 
-		private readonly BO version= new BO();
-		private readonly BO p= new BO();
-		private readonly BO q= new BO();
-		private readonly BO g= new BO();
-		private readonly BO y= new BO();
-		private readonly BO x= new BO();
+		private readonly INTEGER version= new INTEGER();
+		private readonly INTEGER p= new INTEGER();
+		private readonly INTEGER q= new INTEGER();
+		private readonly INTEGER g= new INTEGER();
+		private readonly INTEGER y= new INTEGER();
+		private readonly INTEGER x= new INTEGER();
 		
 		public BJ()
 		{
@@ -41,22 +41,22 @@ namespace Rebex.Security.Cryptography.Pkcs
 			byte[] Y = ReadBlob(publicData);
 			byte[] X = ReadBlob(privateData);
 			// Keys built here always get version 0, which EK writes first.
-			this.version = new BO(0);
-			this.p=new BO(P,false);
-			this.q=new BO(Q,false);
-			this.g=new BO(G,false);
-			this.y=new BO(Y,false);
-			this.x=new BO(X,false);
+			this.version = new INTEGER(0);
+			this.p=new INTEGER(P, true);
+			this.q=new INTEGER(Q, true);
+			this.g=new INTEGER(G, true);
+			this.y=new INTEGER(Y, true);
+			this.x=new INTEGER(X, true);
 		}
 
 		internal BJ(DSAParameters parameters)
 		{
-			this.version = new BO(0);
-			this.p=new BO(parameters.P,false);
-			this.q=new BO(parameters.Q,false);
-			this.g=new BO(parameters.G,false);
-			this.y=new BO(parameters.Y,false);
-			this.x=new BO(parameters.X,false);
+			this.version = new INTEGER(0);
+			this.p=new INTEGER(parameters.P, true);
+			this.q=new INTEGER(parameters.Q, true);
+			this.g=new INTEGER(parameters.G, true);
+			this.y=new INTEGER(parameters.Y, true);
+			this.x=new INTEGER(parameters.X, true);
 		}
 
 		/// <summary>
@@ -76,9 +76,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return reader.ReadBytes(l);
 		}
 
-		public WA VV()
+		public OCTET_STRING VV()
 		{
-			return new WA(this.x.BU());
+			return new OCTET_STRING(this.x.GetEncoded());
 		}
 
 		public AlgorithmIdentifier ZV()
@@ -91,11 +91,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			return new DSAParameters()
 			{
-				P = BO.DG(this.p.R),
-				Q = BO.DG(this.q.R),
-				G = BO.DG(this.g.R),
-				Y = BO.DG(this.y.R),
-				X = BO.DG(this.x.R)
+				P = INTEGER.ToBinary(this.p.R),
+				Q = INTEGER.ToBinary(this.q.R),
+				G = INTEGER.ToBinary(this.g.R),
+				Y = INTEGER.ToBinary(this.y.R),
+				X = INTEGER.ToBinary(this.x.R)
 			};
 		}
 

@@ -5,7 +5,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	internal class CJ : WW
 	{
-		private WA challenge;
+		private OCTET_STRING challenge;
 
 		/// <summary>
 		/// Creates a new instance containing the specified data.
@@ -13,7 +13,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="data">Raw data to contain.</param>
 		public CJ(byte[] data)
 		{
-			challenge = new WA(data);
+			challenge = new OCTET_STRING(data);
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			switch (index)
 			{
                 case 0x10000:
-                    challenge = new WA();
+                    challenge = new OCTET_STRING();
                     return new GO(challenge, 0x00, Asn1Type.OctetString);
 			}
 			return null;

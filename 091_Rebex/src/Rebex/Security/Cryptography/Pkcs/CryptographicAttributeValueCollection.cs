@@ -45,7 +45,9 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <param name="index">The zero-based index in the destination array at which copying begins.</param>
         public new void CopyTo(byte[][] array, int index)
         {
-            base.CopyTo(array, index);
+            // the elements are EO nodes: their encodings are copied
+            for (int i = 0; i < Count; i++)
+                array[index + i] = this[i];
         }
     }
 }

@@ -14,9 +14,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		private bool complete;
 
-		private readonly BO p = new BO();
-		private readonly BO q = new BO();
-		private readonly BO g = new BO();
+		private readonly INTEGER p = new INTEGER();
+		private readonly INTEGER q = new INTEGER();
+		private readonly INTEGER g = new INTEGER();
 
 		internal DR()
 		{
@@ -25,7 +25,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Keeps the given p, q and g. BJ.ZV passes its own fields here.
 		/// </summary>
-		internal DR(BO p, BO q, BO g)
+		internal DR(INTEGER p, INTEGER q, INTEGER g)
 		{
 			this.p = p;
 			this.q= q;
@@ -39,9 +39,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			return new DSAParameters()
 			{
-				P = BO.DG(this.p.R),
-				Q = BO.DG(this.q.R),
-				G = BO.DG(this.g.R)
+				P = INTEGER.ToBinary(this.p.R),
+				Q = INTEGER.ToBinary(this.q.R),
+				G = INTEGER.ToBinary(this.g.R)
 			};
 		}
 

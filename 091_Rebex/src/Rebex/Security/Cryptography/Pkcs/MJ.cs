@@ -16,8 +16,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		private bool complete;
 
-		private readonly BO modulus = new BO();
-		private readonly BO exponent = new BO();
+		private readonly INTEGER modulus = new INTEGER();
+		private readonly INTEGER exponent = new INTEGER();
 
 		public MJ()
 		{
@@ -25,8 +25,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		public MJ(RSAParameters parameters)
 		{
-			this.modulus = new BO(parameters.Modulus, false);
-			this.exponent = new BO(parameters.Exponent, false);
+			this.modulus = new INTEGER(parameters.Modulus, true);
+			this.exponent = new INTEGER(parameters.Exponent, true);
 		}
 
 		/// <summary>
@@ -36,8 +36,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			return new RSAParameters()
 			{
-				Modulus = BO.DG(this.modulus.R),
-				Exponent = BO.DG(this.exponent.R)
+				Modulus = INTEGER.ToBinary(this.modulus.R),
+				Exponent = INTEGER.ToBinary(this.exponent.R)
 			};
 		}
 

@@ -32,7 +32,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public byte[] Contents
+        public byte[] R
         {
             get { return m_Contents; }
         }
@@ -40,16 +40,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 
         #region ASN.1 data loading routines
 
-        public override void LoadHeader(Asn1Type typeTag, bool constructed, int contentsLength)
+        public override void UK(Asn1Type typeTag, bool constructed, int contentsLength)
         {
             // Clear the old state so that a reused node starts loading from empty.
             m_Contents = null;
             m_ContentsLength = 0;
-            base.LoadHeader(typeTag, constructed, contentsLength);
+            base.UK(typeTag, constructed, contentsLength);
         }
 
 
-        public override void LoadChunk(byte[] data, int offset, int count)
+        public override void LK(byte[] data, int offset, int count)
         {
             if (m_Contents == null)
             {
@@ -82,7 +82,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void EndLoadingContents()
+        public override void NK()
         {
             // No chunk arrived (zero-length contents), so Contents is an empty array rather than
             // null.
@@ -110,15 +110,15 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
 
-        public override void Write(DerEncoder encoder)
+        public override void EK(PO encoder)
         {
-            encoder.WriteTagContents(Type, m_Contents);
+            encoder.B(Type, m_Contents);
         }
 
 
         public byte[] GetEncoded()
         {
-            return DerEncoder.Encode(this);
+            return PO.M(this);
         }
     }
 }

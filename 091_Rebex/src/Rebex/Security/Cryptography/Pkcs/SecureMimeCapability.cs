@@ -7,8 +7,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 {
 	internal class RR : WW
 	{
-		private BO rValue;
-		private BO sValue;
+		private INTEGER rValue;
+		private INTEGER sValue;
 		public RR() { }
 		public RR(byte[] signature)
 		{
@@ -25,13 +25,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 			byte[] sBytes = new byte[20 + sPadding];
 			Array.Copy(signature, 0, rBytes, rBytes.Length - 20, 20);
 			Array.Copy(signature, 20, sBytes, sBytes.Length - 20, 20);
-			this.rValue = new BO(rBytes);
-			this.sValue = new BO(sBytes);
+			this.rValue = new INTEGER(rBytes);
+			this.sValue = new INTEGER(sBytes);
 		}
 		public byte[] FZ()
 		{
-			byte[] rBytes = BO.DG(this.rValue.R, 20, 20);
-			byte[] sBytes = BO.DG(this.sValue.R, 20, 20);
+			byte[] rBytes = INTEGER.ToBinary(this.rValue.R, 20, 20);
+			byte[] sBytes = INTEGER.ToBinary(this.sValue.R, 20, 20);
 			// Output mirrors the constructor's layout: r in bytes 0-19, s in bytes 20-39.
 			byte[] result = new byte[40];
 			Array.Copy(rBytes, 0, result, 0, 20);
@@ -49,10 +49,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 			switch (position)
 			{
 				case 0:
-					this.rValue = new BO();
+					this.rValue = new INTEGER();
 					return this.rValue;
 				case 1:
-					this.sValue = new BO();
+					this.sValue = new INTEGER();
 					return this.sValue;
 				default:
 					return null;

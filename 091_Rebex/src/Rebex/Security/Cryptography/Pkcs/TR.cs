@@ -79,7 +79,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
             private XO date;
             private EO otherKeyAttribute;
-            private readonly WA subjectKeyIdentifier = new WA();
+            private readonly OCTET_STRING subjectKeyIdentifier = new OCTET_STRING();
         }
 
         public TR()
@@ -105,7 +105,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                     }
                     else
                     {
-                        this.encryptedKey = new WA();
+                        this.encryptedKey = new OCTET_STRING();
                         return this.encryptedKey;
                     }
 
@@ -120,7 +120,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                 case 1:
                     if (this.recipientKeyIdentifier == null)
                     {
-                        this.encryptedKey = new WA();
+                        this.encryptedKey = new OCTET_STRING();
                         return this.encryptedKey;
                     }
                     break;
@@ -168,6 +168,6 @@ namespace Rebex.Security.Cryptography.Pkcs
 
         private SubjectIdentifier recipientIdentifier;
         private RecipientKeyIdentifier recipientKeyIdentifier;
-        private WA encryptedKey;
+        private OCTET_STRING encryptedKey;
     }
 }

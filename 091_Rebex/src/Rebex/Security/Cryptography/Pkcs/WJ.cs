@@ -10,7 +10,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	internal class WJ : WW
 	{
 		private AA isAuthority;
-		private BO pathLength;
+		private INTEGER pathLength;
 
 		public WJ() { }
 
@@ -41,7 +41,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				{
 					return Int32.MaxValue;
 				}
-				return pathLength.FU();
+				return pathLength.GetValueInt32();
 			}
 		}
 
@@ -59,7 +59,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 					return isAuthority;
 
 				case 0x01:
-					pathLength = new BO();
+					pathLength = new INTEGER();
 					return pathLength;
 			}
 			return null;

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using Rebex.Security.Cryptography;
-using HMAC = Rebex.Security.Cryptography.HashAlgorithmType;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {
@@ -15,7 +14,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		//  }
 
 		private AlgorithmIdentifier digestAlgorithm;
-		private WA digest;
+		private OCTET_STRING digest;
 
 		public WR()
 		{
@@ -26,8 +25,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		public WR(ObjectIdentifier algorithm, byte[] hash)
 		{
-			this.digestAlgorithm = new AlgorithmIdentifier(algorithm, new DA().BU());
-			this.digest = new WA(hash, false);
+			this.digestAlgorithm = new AlgorithmIdentifier(algorithm, PO.M(new NULL()));
+			this.digest = new OCTET_STRING(hash, false);
 		}
 
 		/// <summary>
@@ -64,7 +63,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				// Each element creates a fresh instance, so parsing replaces whatever a
 				// constructor set.
 				case 0: this.digestAlgorithm = new AlgorithmIdentifier(); return this.digestAlgorithm;
-				case 1: this.digest = new WA(); return this.digest;
+				case 1: this.digest = new OCTET_STRING(); return this.digest;
 
 				default: return null;
 			}

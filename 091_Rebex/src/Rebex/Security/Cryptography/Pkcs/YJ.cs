@@ -12,7 +12,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// signed.
         /// </summary>
         private PublicKeyInfo publicKeyInfo;
-        private MO challenge;
+        private StringIO challenge;
 
         internal YJ() { }
 
@@ -48,7 +48,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                     return publicKeyInfo;
 
                 case 0x01:
-                    challenge = new MO();
+                    challenge = new StringIO();
                     return challenge;
 			}
 			return null;

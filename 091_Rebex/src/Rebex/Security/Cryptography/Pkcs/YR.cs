@@ -10,7 +10,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Encodes and decodes the content bytes of an ASN.1 OBJECT IDENTIFIER and keeps the decoded
 	/// value in oid.
 	/// </summary>
-	internal class YR : IO
+	internal class YR : PrimitiveNode
 	{
 		internal const string UA = "2.5.4.3"; // commonName
 		internal const string GA = "1.2.840.113549.1.9.1"; // emailAddress

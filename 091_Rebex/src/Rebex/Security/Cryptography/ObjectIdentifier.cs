@@ -1,0 +1,40 @@
+using System;
+
+namespace Rebex.Security.Cryptography
+{
+	/// <summary>
+	/// An ASN.1 object identifier in dotted form, e.g. "1.2.840.113549.1.1.1".
+	/// </summary>
+	[Serializable]
+	public class ObjectIdentifier
+	{
+		private readonly string _value;
+
+		public ObjectIdentifier(string value)
+		{
+			_value = value;
+		}
+
+		public ObjectIdentifier(ObjectIdentifier oid)
+		{
+			if (oid == null)
+				throw new ArgumentNullException("oid");
+			_value = oid._value;
+		}
+
+		public string Value
+		{
+			get { return _value; }
+		}
+
+		public static explicit operator ObjectIdentifier(string value)
+		{
+			return new ObjectIdentifier(value);
+		}
+
+		public override string ToString()
+		{
+			return _value;
+		}
+	}
+}

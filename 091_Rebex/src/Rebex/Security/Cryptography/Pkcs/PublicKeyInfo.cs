@@ -1,0 +1,74 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	/// <summary>
+	/// A public key with its algorithm (RFC 5280 4.1.2.7, SubjectPublicKeyInfo):
+	/// SEQUENCE { algorithm AlgorithmIdentifier, subjectPublicKey BIT STRING }.
+	/// </summary>
+	[Serializable]
+	[ComVisible(false)]
+	public class PublicKeyInfo : WW
+	{
+		private AlgorithmIdentifier _algorithm;
+		private EO _publicKey;
+
+		public PublicKeyInfo()
+		{
+		}
+
+		/// <summary>
+		/// The DER encoding of the SubjectPublicKeyInfo.
+		/// </summary>
+		public byte[] Encode()
+		{
+			return PO.M(this);
+		}
+
+		public RSAParameters GetRSAParameters()
+		{
+			using (RSA rsa = RSA.Create())
+			{
+				rsa.ImportSubjectPublicKeyInfo(Encode(), out _);
+				return rsa.ExportParameters(false);
+			}
+		}
+
+		void WW.UK(Asn1Type type, bool isConstructed, int length)
+		{
+			HO.IT(Asn1Type.Sequence, type, isConstructed);
+		}
+
+		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		{
+			switch (index)
+			{
+				case 0:
+					_algorithm = new AlgorithmIdentifier();
+					return _algorithm;
+				case 1:
+					HO.IT(Asn1Type.BitString, type, isConstructed);
+					_publicKey = new EO();
+					return _publicKey;
+			}
+			return null;
+		}
+
+		void WW.LK(byte[] buffer, int offset, int count)
+		{
+		}
+
+		void WW.NK()
+		{
+			if (_algorithm == null || _publicKey == null)
+				throw new CryptographicException("Invalid public key info.");
+		}
+
+		void WW.EK(PO encoder)
+		{
+			encoder.U(new WW[] { _algorithm, _publicKey });
+		}
+	}
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using Rebex.Security.Certificates;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	/// <summary>
+	/// Identifies the certificate of a signer or recipient (RFC 5652 SignerIdentifier,
+	/// RecipientIdentifier): by issuer and serial number or by subject key identifier.
+	/// </summary>
+	[ComVisible(false)]
+	public class SubjectIdentifier
+	{
+		private readonly SubjectIdentifierType _type;
+		private readonly byte[] _subjectKeyIdentifier;
+		private DistinguishedName _issuer;
+		private byte[] _serialNumber;
+
+		internal SubjectIdentifier(SubjectIdentifierType type)
+		{
+			_type = type;
+		}
+
+		internal SubjectIdentifier(OCTET_STRING subjectKeyIdentifier)
+		{
+			if (subjectKeyIdentifier == null)
+				throw new ArgumentNullException("subjectKeyIdentifier");
+			_type = SubjectIdentifierType.SubjectKeyIdentifier;
+			_subjectKeyIdentifier = subjectKeyIdentifier.R;
+		}
+
+		public SubjectIdentifierType Type
+		{
+			get { return _type; }
+		}
+
+		public byte[] SubjectKeyIdentifier
+		{
+			get { return _subjectKeyIdentifier; }
+		}
+
+		public DistinguishedName Issuer
+		{
+			get { return _issuer; }
+		}
+
+		/// <summary>
+		/// The serial number as the INTEGER contents (big-endian two's complement).
+		/// </summary>
+		public byte[] SerialNumber
+		{
+			get { return _serialNumber; }
+		}
+
+		/// <summary>
+		/// The IssuerAndSerialNumber node (RFC 5652 10.2.4) that reads into and writes this identifier.
+		/// </summary>
+		internal WW DH()
+		{
+			return new IssuerAndSerialNumber(this);
+		}
+
+		private class IssuerAndSerialNumber : WW
+		{
+			private readonly SubjectIdentifier _owner;
+			private EO _issuer;
+			private INTEGER _serialNumber;
+
+			public IssuerAndSerialNumber(SubjectIdentifier owner)
+			{
+				_owner = owner;
+			}
+
+			void WW.UK(Asn1Type type, bool isConstructed, int length)
+			{
+				HO.IT(Asn1Type.Sequence, type, isConstructed);
+			}
+
+			WW WW.GK(Asn1Type type, bool isConstructed, int index)
+			{
+				switch (index)
+				{
+					case 0:
+						_issuer = new EO();
+						return _issuer;
+					case 1:
+						_serialNumber = new INTEGER();
+						return _serialNumber;
+				}
+				return null;
+			}
+
+			void WW.LK(byte[] buffer, int offset, int count)
+			{
+			}
+
+			void WW.NK()
+			{
+				if (_issuer == null || _serialNumber == null)
+					throw new CryptographicException("Invalid issuer and serial number.");
+				_owner._issuer = new DistinguishedName(_issuer.R);
+				_owner._serialNumber = _serialNumber.R;
+			}
+
+			void WW.EK(PO encoder)
+			{
+				encoder.U(new WW[] { new EO(_owner._issuer.ToArray()), new INTEGER(_owner._serialNumber) });
+			}
+		}
+	}
+}
