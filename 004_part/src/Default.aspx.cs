@@ -15,9 +15,9 @@ public partial class configuration_HelpdeskSetup_Default : LS.NoViewStatePage
     public DataTable DsEmailAccounts;
     public DataRow DsSetup;
     public DataTable DsFilters;
-    public Dictionary<Int32, Models.EmailTemplate> DsTemplates;
+    public Dictionary<Int32, LS.Models.EmailTemplate> DsTemplates;
     public DataTable DsRules;
-    public Dictionary<Int32, Models.AutomaticClosingRule> DsAutomaticClose;
+    public Dictionary<Int32, LS.Models.AutomaticClosingRule> DsAutomaticClose;
     public DataTable scanservers;
     public bool hasherror;
 

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using LS.Models;
 using Ralvorix.FeatureToggles;
 
-public partial class Configuration_Serveroptions_Default : System.Web.UI.Page
+public partial class Configuration_Serveroptions_Default
 {
     protected CheckBox SADDCOMP;
     protected CheckBox SADDUSER;

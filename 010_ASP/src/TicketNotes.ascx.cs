@@ -42,6 +42,6 @@ public class helpdesk_TicketNotes : NoViewStatePage, IRequiresSessionState
         LS.User.Current().CheckUserWebsiteAccess();
         // Passed by reference so the loader can set the fields and may change the fifty-note page
         // limit.
-        WS.TicketNotes.Load(sender, e, ref notes, ref ticketdata, ref subtype, ref maxnotesperpage);
+        LS.WS.TicketNotes.Load(sender, e, ref notes, ref ticketdata, ref subtype, ref maxnotesperpage);
     }
 }

@@ -17,11 +17,11 @@ public class configuration_Assetgroups_AssetgroupsJson : LS.NoViewStatePage, IRe
     {
         // Permission check runs first, so asset data is never loaded for users lacking
         // ManageAssets.
-        User.Current().CheckRoleRedirect(Enums.Permission.ManageAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ManageAssets);
         // Asset types load only on the first GET with action=addassets; on postbacks or other
         // actions Assettypes stays null, so readers must handle null.
-        if(Request["action"] == "addassets" && !IsPostBack) Assettypes = CF.Assetgroupjson.Addassets();
+        if(Request["action"] == "addassets" && !IsPostBack) Assettypes = LS.CF.Assetgroupjson.Addassets();
         
-        CF.Assetgroupjson.Load();
+        LS.CF.Assetgroupjson.Load();
     }
 }

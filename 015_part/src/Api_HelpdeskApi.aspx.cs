@@ -20,7 +20,7 @@ public partial class configuration_Api_HelpdeskApi : NoViewStatePage
     {
         // Role check runs before the key list loads, so users without permission are redirected
         // before any API keys are read.
-        User.Current().CheckRoleRedirect(Permission.ConfigureAPIKey);
+        LS.User.Current().CheckRoleRedirect(Permission.ConfigureAPIKey);
         ApiKeys.Load(ref apikeys);
     }
 }

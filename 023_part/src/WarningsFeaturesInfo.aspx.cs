@@ -36,7 +36,7 @@ public partial class MainMaster_WarningsFeaturesInfo : System.Web.UI.Page
     {
         // Every count read below comes from this view model, so it must be loaded before
         // totalling.
-        ViewModel = WS.WarningsFeaturesInfo.Load(sender, e);
+        ViewModel = LS.WS.WarningsFeaturesInfo.Load(sender, e);
 
         CalculateTotalCount();
     }

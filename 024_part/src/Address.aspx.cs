@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using LS.Controllers;
 using LS.DAL;
 using LS.Enums;
-using LS.General;
 using LS.Models.AzureAd;
 using LS.Models.AzureAd.AzureAdUserData;
 

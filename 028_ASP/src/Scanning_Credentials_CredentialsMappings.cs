@@ -25,7 +25,7 @@ public class Scanning_Credentials_CredentialsMappings : System.Web.UI.Page, IReq
     {
         // CredentialMappings is an out argument, so Load has to assign it; a null result would
         // throw when the page renders.
-        LS.CF.CredentialsMappings.Load(sender, e, out CredentialMappings);
+        LS.CF.CredentialsMappings.Load(sender, e, ref CredentialMappings);
     }
     
     protected new global::System.Web.Profile.DefaultProfile Profile {

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using LS;
 using LS.WS;
-using LS.DB;
 using LS.Enums;
 
 

@@ -10,6 +10,6 @@ public partial class Firstrun_AdminCredentials : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         // Fills ServerName through the ref argument; the markup can read it after load.
-        WS.FirstRun.GetFirstRunBuiltInCredentialNecessaryData(ref this.ServerName);
+        LS.WS.FirstRun.GetFirstRunBuiltInCredentialNecessaryData(ref this.ServerName);
     }
 }

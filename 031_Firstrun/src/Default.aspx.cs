@@ -17,6 +17,6 @@ public partial class Firstrun_Default : System.Web.UI.Page
     }
     protected void Page_Load(object sender, EventArgs e)
     {
-        ViewModel = WS.FirstRun.Load();
+        ViewModel = LS.WS.FirstRun.Load();
     }
 }

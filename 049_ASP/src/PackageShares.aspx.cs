@@ -90,7 +90,7 @@ namespace ASP
                 __w.Write("images/edit.png'}).addClass(\"left icon2\");\r\n                            img.appendTo(link);\r\n                            link.appendTo(temp);\r\n                            return temp.html();\r\n                        },\"aTargets\": [7]}\r\n            ]});\r\n            $(\"#sharesLink\").addClass(\"active\");\r\n            \r\n            $(document).on('click','#editLocation', function (event) {\r\n                event.preventDefault();\r\n                var startIP = $(this).parents().eq(1).children().eq(2).text();\r\n                var endIP = $(this).parents().eq(1).children().eq(3).text();\r\n\r\n                ");
                 // Checked before the credentials-read role, so a user holding both gets the full
                 // range editor rather than the share-only editor.
-                if (LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                if (LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                 {
                     __w.Write("\r\n                        StandardDialog(\"");
                     __w.Write(General.PathPrefix());
@@ -101,7 +101,7 @@ namespace ASP
                     __w.Write(General.PathPrefix());
                     __w.Write("images/online.png\" style=\"margin: 0 auto;\"/>');\r\n                        }\r\n                    \r\n                        return true;\r\n                    });\r\n                ");
                 }
-                else if (LS.User.Current().IsInRole(Enums.Permission.ConfigCredentialsRead))
+                else if (LS.User.Current().IsInRole(LS.Enums.Permission.ConfigCredentialsRead))
                 {
                     __w.Write("\r\n                    var locationId = $(this).parents().eq(1).data('locationid');\r\n\r\n                        StandardDialog(\"");
                     __w.Write(General.PathPrefix());
@@ -138,7 +138,7 @@ namespace ASP
                 // Two warning texts: a stronger one when no share is set yet, and a softer one
                 // once it is filled in; both keep class shareWarning so the edit handler can
                 // replace the text.
-                if (!CF.DeploymentActions.IsShareFilledIn())
+                if (!LS.CF.DeploymentActions.IsShareFilledIn())
                 {
                     __w.Write("\r\n            <span id=\"emptyShareWarning\" style=\"border: 1px solid rgb(196, 196, 196);display: inline-block;border-radius: 3px;padding: 7px;margin-bottom: 10px;\">\r\n                <img src=\"");
                     __w.Write(HttpUtility.HtmlEncode(General.PathPrefix()));
@@ -172,7 +172,7 @@ namespace ASP
                 __w.Write("images/edit.png\" width=\"16\" height=\"16\" style=\"margin-top: -2px;\"/>&nbsp;Edit</a>\r\n                </td>\r\n            </tr>\r\n        </table>\r\n    </div>\r\n    <div class=\"configbar\">IP address range locations</div>\r\n    <div class=\"content\">\r\n        ");
                 // The add-location button and hint are shown only to users who may change security
                 // settings.
-                if (LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                if (LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                 {
                     __w.Write("\r\n            <div style=\"border: 1px solid rgb(196, 196, 196);display: inline-block;border-radius: 3px;padding: 7px;margin-bottom: 10px;\">\r\n            <img src=\"");
                     __w.Write(HttpUtility.HtmlEncode(General.PathPrefix()));
@@ -185,7 +185,7 @@ namespace ASP
                 __w.Write("\r\n        <table id=\"iprangelocations\" cellspacing=\"0\" cellpadding=\"0\" class=\"configtable configtableGO\" style=\"float: inherit;\" data-cy=\"deployments-securityoptions-iprangelocations\">\r\n            <thead>\r\n                <tr>\r\n                    <th></th>\r\n                    <th>Location name</th>\r\n                    <th>IP-range start</th>\r\n                    <th>IP-range end</th>\r\n                    <th>Package share</th>\r\n                    <th>Share username</th>\r\n                    <th class=\"iprangelocationsPasswordHash\">Password hash</th>\r\n                    <th width=\"16\"></th>\r\n                    ");
                 // An extra header cell matches the delete column that rows get under the same
                 // permission, keeping header and body column counts equal.
-                if (LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                if (LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                 {
                     __w.Write("\r\n                        <th width=\"16\"></th>\r\n                    ");
                 }
@@ -201,7 +201,7 @@ namespace ASP
                     __w.Write("images/network.gif\" width=\"16\" height=\"16\" /></td>\r\n                    <td axis=\"IPLocation\" ");
                     // Without settings control the name cell is also locked; the IP, share and
                     // username cells are always locked.
-                    if (!LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                    if (!LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                     {
                         __w.Write(" class=\"lock\" ");
                     }
@@ -231,7 +231,7 @@ namespace ASP
                         __w.Write("images/bugsmall.gif\" style=\"margin: 0 auto;\" title=\"Packet share password and website hashes don't match.\"/>");
                     }
                     __w.Write("</td>\r\n                    <td style=\"text-align: center;\" class=\"lock\"></td>\r\n                    ");
-                    if (LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                    if (LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                     {
                         __w.Write("\r\n                    <td style=\"text-align: center;\" class=\"lock\"><a href=\"#\" rel=\"deliplocation\" class=\"table-action-deletelink\"><img src=\"");
                         __w.Write(General.PathPrefix());
@@ -245,14 +245,14 @@ namespace ASP
                 __w.Write("\r\n                <tr class=\"dummy\">\r\n                    <td><img src=\"");
                 __w.Write(General.PathPrefix());
                 __w.Write("images/network.gif\" width=\"16\" height=\"16\" /></td>\r\n                    <td axis=\"IPLocation\" ");
-                if (!LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                if (!LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                 {
                     __w.Write(" class=\"lock\" ");
                 }
                 __w.Write("></td>\r\n                    <td axis=\"Realstart\" class=\"ipv4 required lock \"></td>\r\n                    <td axis=\"Realend\" class=\"ipv4 required lock\"></td>\r\n                    <td axis=\"PackageShare\" class=\"lock\"></td>\r\n                    <td axis=\"ShareUsername\" class=\"lock\"></td>\r\n                    <td class=\"lock iprangelocationsPasswordHash\" style=\"text-align: center\"></td>\r\n                    <td style=\"text-align: center;\" class=\"lock\"></td>\r\n                    ");
                 // Must use the same permission test as the real rows and header so the template
                 // row has the same column count.
-                if (LS.User.Current().IsInRole(Enums.Permission.SecuritySettingsControl))
+                if (LS.User.Current().IsInRole(LS.Enums.Permission.SecuritySettingsControl))
                 {
                     __w.Write("\r\n                    <td style=\"text-align: center;\" class=\"lock\"><a href=\"#\" rel=\"deliplocation\" class=\"table-action-deletelink\"><img src=\"");
                     __w.Write(General.PathPrefix());

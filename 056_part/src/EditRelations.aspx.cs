@@ -41,7 +41,7 @@ public partial class Asset_Relations_EditRelations : LS.NoViewStatePage
         
         // Runs before any data access so a visitor without asset view permission never reaches the
         // queries.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.AssetView);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.AssetView);
 
         var controller = new AssetRelationController(new AssetRelationRepository());
         int intAssetIDCurrent;
@@ -52,11 +52,11 @@ public partial class Asset_Relations_EditRelations : LS.NoViewStatePage
           
              AssetRelationsParents = controller.GetParentRelations(intAssetIDCurrent);
              AssetRelationsChildren = controller.GetChildRelations(intAssetIDCurrent);
-             UserRelations = controller.GetAssetUserRelations(intAssetIDCurrent, Enums.RelationType.None, true, "");
+             UserRelations = controller.GetAssetUserRelations(intAssetIDCurrent, LS.Enums.RelationType.None, true, "");
         }
         // Relation types load whatever the AssetID, so the type choices are always available to
         // the page.
-        AssetRelationTypes = controller.GetAssetRelationTypes(Enums.RelationType.AssetRelation);
+        AssetRelationTypes = controller.GetAssetRelationTypes(LS.Enums.RelationType.AssetRelation);
 
     }
 }

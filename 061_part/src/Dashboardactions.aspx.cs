@@ -23,7 +23,7 @@ public partial class configuration_Dashboard_Dashboardactions : LS.NoViewStatePa
         // user's permission to change configuration has been checked.
         LS.User.Current().CheckRoleRedirect(Permission.WriteConfiguration);
 
-        CF.Dashboardactions.Load(ref Results);
+        LS.CF.Dashboardactions.Load(ref Results);
     }
 
   

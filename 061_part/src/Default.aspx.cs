@@ -23,7 +23,7 @@ public partial class configuration_Dashboard_Default : LS.NoViewStatePage
         // pages are only fetched after the user's configuration-write role has been checked.
         LS.User.Current().CheckRoleRedirect(Permission.WriteConfiguration);
 
-        CF.Dashboard.Load(ref Advancedsettings , ref Pages, ref Reportpages);        
+        LS.CF.Dashboard.Load(ref Advancedsettings , ref Pages, ref Reportpages);        
     }
 
 

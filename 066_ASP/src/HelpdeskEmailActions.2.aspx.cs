@@ -23,7 +23,7 @@ using Ralvorix.Misc;
 using NPoco;
 using Ralvorix.Entities.HelpdeskEmail;
 
-public partial class configuration_HelpdeskEmail_HelpdeskEmailActions : Page
+public partial class configuration_HelpdeskEmail_HelpdeskEmailActions
 {
     [WebMethod]
     public static string ConfigureSMTP(int id, int ssl, int protocol, string Auth, string username, string accessToken, string refreshToken, string password, string mailserver, int port, string emailname, string email, string signature, string footer, string alias, int recipientteam, string recipientcustomfield, string teams, string useHtml, string authentication, string clientId,

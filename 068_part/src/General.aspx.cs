@@ -23,7 +23,7 @@ public class User_Tabs_Exchange_General : NoViewStatePage, System.Web.SessionSta
     {
         // Staff without asset-information rights are redirected here, before any account data
         // loads.
-        Current().CheckRoleRedirect(Enums.Permission.AssetInformation);
+        Current().CheckRoleRedirect(LS.Enums.Permission.AssetInformation);
 
         // Account data loads only when the cached license grants the feature; otherwise
         // UserExchangeData stays null, so the page must handle null.

@@ -16,7 +16,7 @@ public partial class configuration_Widgets_Default : NoViewStatePage
     {
         Library.User.CheckRoleRedirect(Permission.Configuration);
 
-        CF.Widgets.Load(ref Icons, ref StandardWidgets, ref Widgets);
+        LS.CF.Widgets.Load(ref Icons, ref StandardWidgets, ref Widgets);
     }
 
     /// <summary>

@@ -17,6 +17,6 @@ using LS.Enums;
             Icons = new List<string>();
 
             
-            CF.WidgetActions.Load(ref Icons);
+            LS.CF.WidgetActions.Load(ref Icons);
         }
     }

@@ -34,12 +34,12 @@ public partial class reporttest : LS.NoViewStatePage
 	public bool IsCdrEnabled = false;
 	public bool ShowLifecycleDataInfoBlock = false;
 
-	public License license = (License)CacheController.GetFromCache(Enums.CacheItem.License);
+	public License license = (License)CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
     protected void Page_Load(object sender, EventArgs e)
     {
 		// Users without ViewAssets are redirected before any server data is loaded.
-		LS.User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+		LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
 
         HttpContext hc = HttpContext.Current;
 		this.Servername = hc.Request["@server"];

@@ -26,7 +26,7 @@ public partial class scanstatus : LS.NoViewStatePage
         LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.People);
          
         // Fills the three fields read by the markup.
-        LS.WS.Scanstatus.Load(sender, e, ref Inprogress, ref Placeinqueue, ref Serverdown);
+        LS.WS.Scanstatus.Load(sender, e, out Inprogress, ref Placeinqueue, ref Serverdown);
     }
 
 }

@@ -15,7 +15,7 @@
   using LS.Models.Office365;
   using Ralvorix.FeatureToggles;
 
-public partial class MainMaster_NavBar : System.Web.UI.Page
+public partial class MainMaster_NavBar
 {
   #region "Variables"
   #endregion

@@ -1,6 +1,6 @@
 using System;
 
-public class MainMaster_NavBar : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState {
+public partial class MainMaster_NavBar : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState {
 	
 	public LS.Models.ViewModels.NavBarViewModel ViewModel;
 	protected System.Web.Profile.DefaultProfile Profile {

@@ -27,7 +27,7 @@ public partial class configuration_ServerOptions_AutoUpdateTables : System.Web.U
     {
         // Runs before any data is loaded, so a user without read permission is redirected before
         // the update data is fetched.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Read);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Read);
 
         // Fills every field the markup renders; the markup reads them after Page_Load, so this
         // must run on every request.

@@ -22,7 +22,7 @@ public partial class Configuration_Serveroptions_Default : NoViewStatePage
     {
         // Permission check comes first so unauthorised users are redirected before the server
         // settings load.
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Read);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Read);
 
         LS.CF.DatabaseServer.Load(ref ServerName, ref Servers, ref Fetcher, ref ServerDown, ref AreAutoUpdatesEnabled, ref AutoUpdateMaintenancePeriod, ref AutoUpdateHistoryCount, ref HasCloudConfiguration);
     }

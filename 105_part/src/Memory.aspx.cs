@@ -18,9 +18,9 @@ public class Asset_Performance_Memory : System.Web.UI.Page
         get { return (DefaultProfile)Context.Profile; }
     }
 
-    protected global_asax ApplicationInstance
+    protected ASP.global_asax ApplicationInstance
     {
-        get { return (global_asax)Context.ApplicationInstance; }
+        get { return (ASP.global_asax)Context.ApplicationInstance; }
     }
 
     public Dictionary<PerformanceMetricType, PerformanceChart> MetricData;

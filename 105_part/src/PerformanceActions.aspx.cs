@@ -16,9 +16,9 @@ public class Asset_Performance_PerformanceActions : PageBase
         get { return (DefaultProfile)Context.Profile; }
     }
 
-    protected global_asax ApplicationInstance
+    protected ASP.global_asax ApplicationInstance
     {
-        get { return (global_asax)Context.ApplicationInstance; }
+        get { return (ASP.global_asax)Context.ApplicationInstance; }
     }
 
     /// <summary>

@@ -7,7 +7,6 @@ using LS.Enums;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI.HtmlControls;
-using CuttingEdge.Conditions;
 using ExtensionMethods;
 using LS.CF;
 using System.Web.SessionState;

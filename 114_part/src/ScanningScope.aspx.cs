@@ -10,7 +10,7 @@ using Ralvorix;
 using Ralvorix.FeatureToggles;
 
 
-public partial class Scanning_ScanningMethods_ScanningScope : System.Web.UI.Page
+public partial class Scanning_ScanningMethods_ScanningScope
 {
     #region Init event
 

@@ -18,7 +18,7 @@ public partial class hardwarelinux : Page
     protected void Page_Load(object sender, EventArgs e)
     {
         // The access check runs before any request values are read or settings are built.
-        User.Current().CheckUserWebsiteAccess();
+        LS.User.Current().CheckUserWebsiteAccess();
 
         // A missing query or form value becomes an empty string, so the ToLowerInvariant calls
         // below never run on null. No configured entry has an empty name, so an empty value

@@ -13,7 +13,7 @@ public partial class configuration_LinkWithCloudSite_CloudOverview : NoViewState
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        var currentUser = User.Current();
+        var currentUser = LS.User.Current();
         currentUser.CheckRoleRedirect(LS.Enums.Permission.configUpdate);
 
         var scanServers = DB.GetDataFromCache(false, 30, "web60scanServers", "SELECT * FROM tsysASServers ORDER BY Servername", new IDbDataParameter[0]);

@@ -25,6 +25,6 @@ public partial class configuration_LinkWithCloudSite_LinkWithCloudSiteActions : 
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        ViewModel = CF.CloudOptions.LoadActions();
+        ViewModel = LS.CF.CloudOptions.LoadActions();
     }
 }

@@ -28,7 +28,7 @@ public partial class deployment_PackageShareActions : LS.NoViewStatePage
         LS.User CurrentUser = LS.User.Current();
         // Runs before loading shares, so share credentials are only fetched for users holding
         // deployment read permission.
-        CurrentUser.CheckRoleRedirect(Enums.Permission.DeploymentRead);
+        CurrentUser.CheckRoleRedirect(LS.Enums.Permission.DeploymentRead);
 
         LS.CF.PackageShares.Load(out PackageShare, out PasswordEmpty, out CurrentIPLocation);
     }

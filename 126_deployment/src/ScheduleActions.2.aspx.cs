@@ -6,7 +6,7 @@ using System.Web;
 using System.Globalization;
 
 
-public partial class deployment_ScheduleActions : LSPage
+public partial class deployment_ScheduleActions
 {
     /// <summary>
     /// Bit 0 becomes 1, bit 1 becomes 2, and so on, in ascending order; 5 ("101") gives [1, 3], and

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Web;
+using LS;
+using LS.Controllers;
+using LS.Enums;
+
+namespace ASP
+{
+    /// <summary>
+    /// The site's application class (Global.asax). The precompiled pages cast
+    /// Context.ApplicationInstance to it; the start script registers it in bin/App_global_asax.compiled.
+    /// It fills the application state and cache entries that the pages and LS read but nothing else sets.
+    /// </summary>
+    public class global_asax : HttpApplication
+    {
+        protected void Application_Start(object sender, EventArgs e)
+        {
+            ConnectionStringSettings db = ConfigurationManager.ConnectionStrings["ralvorix"];
+            bool isSqlServer = !(db.ProviderName ?? "").StartsWith("System.Data.SqlServerCe", StringComparison.OrdinalIgnoreCase);
+            string version = typeof(global_asax).Assembly.GetName().Version.ToString();
+
+            Application["connectionstring"] = db.ConnectionString;
+            Application["IsSqlServer"] = isSqlServer;
+            Application["webversion"] = version;
+            Application["banner"] = "";
+            Application["showbanner"] = "";
+            CacheController.SetCacheItem(CacheItem.ConnectionString, db.ConnectionString);
+            CacheController.SetCacheItem(CacheItem.IsSqlServer, isSqlServer);
+            CacheController.SetCacheItem(CacheItem.WebVersion, version);
+            CacheController.SetCacheItem(CacheItem.WebUsers, new Dictionary<string, WebUser>());
+            // Lock objects that the code takes with lock(GetFromCache(..._lock)) and lock(Application["lock_..."]).
+            foreach (CacheItem item in Enum.GetValues(typeof(CacheItem)))
+                if (item.ToString().EndsWith("_lock")) CacheController.SetCacheItem(item, new object());
+            foreach (string name in new[] { "userpictures", "hduserpictures", "metropictures", "ticketmozaiek", "ticketSLAfinals", "ticketAssets", "ticketNotes", "ticketCCusers", "ClearIndexRecord" })
+                Application["lock_" + name] = new object();
+
+            // Settings kept in the database: without it they stay unset and the failure is logged.
+            try
+            {
+                Application["CredentialEncryption"] = new CredentialEncryption();
+                Application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblsetup");
+                Application["showrolechange"] = (bool)DB.ExecuteScalar("SELECT showrolechanges FROM tsysconfig");
+            }
+            catch (Exception ex)
+            {
+                ErrorLogging.LogToFile(ex, "Application_Start");
+            }
+        }
+
+        protected void Application_Error(object sender, EventArgs e)
+        {
+            // The console's error log (App_Data/web_errorlog.txt); customErrors then shows 500.aspx.
+            ErrorLogging.LogToFile(Server.GetLastError().GetBaseException());
+        }
+
+        protected void Application_BeginRequest(object sender, EventArgs e)
+        {
+            // The web server's name, which MainMaster and FirstRun compare with "iis server".
+            if (CacheController.GetFromCache(CacheItem.IISVersion) == null)
+                CacheController.SetCacheItem(CacheItem.IISVersion, Request.ServerVariables["SERVER_SOFTWARE"] ?? "");
+        }
+    }
+}

@@ -1,0 +1,70 @@
+#!/usr/bin/env bash
+# Builds the site (Ralvorix.Website + LS), lays it out in $SITE_DIR and serves it with Debian's
+# fastcgi-mono-server4 behind nginx on http://127.0.0.1:$SITE_PORT/.   `start-site.sh stop` stops both.
+# Settings: SITE_PORT (8089; fastcgi uses SITE_PORT+1), SITE_DIR (site/ at the repository root),
+# SITE_CONNECTION (the "ralvorix" connection string: the console's SQL Server),
+# SITE_USER (DOMAIN\name: the Windows account the IIS Windows authentication stand-in signs requests in as).
+set -euo pipefail
+here="$(cd "$(dirname "$0")" && pwd)"
+port="${SITE_PORT:-8089}"
+dir="${SITE_DIR:-$(dirname "$here")/site}"
+run="$dir/App_Data/host"   # nginx and fastcgi configuration, pid files and logs
+user="${SITE_USER:-RALVORIX\\admin}"
+connection="${SITE_CONNECTION:-Data Source=127.0.0.1,1433;Initial Catalog=ralvorixdb;Integrated Security=False;User ID=ralvorix;Password=ralvorix;Connect Timeout=5}"
+
+stop() {
+  for p in "$run/nginx.pid" "$run/fastcgi.pid"; do
+    [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null || true
+    rm -f "$p"
+  done
+}
+stop
+[ "${1:-}" = stop ] && exit 0
+
+for tool in nginx fastcgi-mono-server4; do
+  command -v "$tool" >/dev/null || { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y nginx mono-fastcgi-server4; break; }
+done
+
+proj="$here/Ralvorix.Website.csproj"
+dotnet build "$proj" -nologo -v q
+out="$(dotnet msbuild "$proj" -nologo -getProperty:TargetDir)"
+mapfile -t sources < <(dotnet msbuild "$proj" -nologo -getItem:Compile | python3 -c \
+  'import json,sys; [print(i["FullPath"]) for i in json.load(sys.stdin)["Items"]["Compile"]]')
+python3 "$here/layout.py" "$dir" "$out" "$connection" "$user" "${sources[@]}"
+
+mkdir -p "$run"
+cat > "$run/nginx.conf" <<EOF
+daemon off;
+pid $run/nginx.pid;
+error_log $run/nginx-error.log;
+events { worker_connections 64; }
+http {
+  access_log $run/nginx-access.log;
+  client_body_temp_path $run/body; fastcgi_temp_path $run/fastcgi; proxy_temp_path $run/proxy;
+  uwsgi_temp_path $run/uwsgi; scgi_temp_path $run/scgi;
+  server {
+    listen 127.0.0.1:$port;
+    root $dir;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_pass 127.0.0.1:$((port + 1));
+    }
+  }
+}
+EOF
+setsid fastcgi-mono-server4 /applications=/:"$dir" /socket=tcp:127.0.0.1:$((port + 1)) \
+  > "$run/fastcgi.log" 2>&1 < /dev/null & echo $! > "$run/fastcgi.pid"
+setsid nginx -c "$run/nginx.conf" > "$run/nginx.log" 2>&1 < /dev/null &
+
+# The first request starts the application; wait until it answers.
+for _ in $(seq 1 120); do
+  case "$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$port/ping.aspx")" in
+    000|502|504) ;;
+    *) echo "Site running: http://127.0.0.1:$port/"; exit 0 ;;
+  esac
+  sleep 1
+done
+echo "The site did not answer on http://127.0.0.1:$port/ping.aspx; see $run/" >&2
+exit 1
