@@ -6,7 +6,7 @@ namespace PrineMex.Utilities.Caching
 {
     public class CachedRelation<K, V> : ICachedData<K> where K : IComparable<K>
     {
-        public K ID { get; }
+        public K Id { get; }
         public IEnumerable<V> Relations { get; }
 
         public CachedRelation(K id, IEnumerable<V> relations)
@@ -14,7 +14,7 @@ namespace PrineMex.Utilities.Caching
             // Copies the relations once, so a lazy query is not run again each time Relations is
             // enumerated.
             Relations = relations.ToList();
-            ID = id;
+            Id = id;
         }
     }
 }

@@ -5,6 +5,6 @@ namespace PrineMex.Utilities.Caching
     /// </summary>
     public interface ICachedData<K>
     {
-        K ID { get; }
+        K Id { get; }
     }
 }

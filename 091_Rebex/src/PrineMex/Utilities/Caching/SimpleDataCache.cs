@@ -42,7 +42,7 @@ namespace PrineMex.Utilities.Caching
                         {
                             var tmp = CreateData(row);
                             if (IsValid(tmp))
-                                Cache[tmp.ID] = tmp;
+                                Cache[tmp.Id] = tmp;
                         }
                         catch (Exception ex)
                         {

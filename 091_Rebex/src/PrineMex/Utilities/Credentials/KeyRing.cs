@@ -63,7 +63,7 @@ namespace PrineMex.Utilities.Credentials
         /// </summary>
         public void GivePriority(CredentialFamily family, int credentialId)
         {
-            var index = _credentials.FindIndex(c => c.ID == credentialId);
+            var index = _credentials.FindIndex(c => c.Id == credentialId);
             if (index <= 0)
                 return;
 
