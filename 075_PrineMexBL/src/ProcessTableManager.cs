@@ -20,6 +20,6 @@ namespace PrineMex.BL
 
         public object LockProcessTable => _lockProcessTable;
 
-        public Dictionary<string, (string DataSource, string PropertyName)> ProcessTable => _processTable;
+        public Dictionary<string, (string Name, string Category)> ProcessTable => _processTable;
     }
 }

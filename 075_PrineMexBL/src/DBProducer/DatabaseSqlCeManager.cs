@@ -19,7 +19,7 @@ namespace PrineMex.BL.DBProducer
     /// SqlCe-specific manager. It lists tables, reads rows as chunks or as one JSON text, copies
     /// the database file, and reports file size. Blacklisted tables are always filtered out.
     /// </summary>
-    public class DatabaseSqlCeManager : BaseDatabaseManager, IDatabaseSqlCeManager
+    public partial class DatabaseSqlCeManager : BaseDatabaseManager, IDatabaseSqlCeManager
     {
         private readonly IDatabaseSqlCeRepository sqlCeRepository;
         private readonly IAssetJournalTrackerBlackList assetJournalTrackerBlackList;

@@ -3,7 +3,7 @@ using System.Runtime.Versioning;
 namespace PrineMex.BL.Deployment;
 
 [SupportedOSPlatform("windows")]
-public static class DeploymentConfig
+public static partial class DeploymentConfig
 {
     public static IEnumerable<char> GetCharacters(this string str)
     {

@@ -4,7 +4,7 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.BL.Deployment
 {
 	[SupportedOSPlatform("windows")]
-	public static class DeploymentConfig
+	public static partial class DeploymentConfig
     {
         #region Fields
 

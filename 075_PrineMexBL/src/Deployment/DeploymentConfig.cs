@@ -27,7 +27,7 @@ using System.Threading;
 namespace PrineMex.BL.Deployment;
 
 [SupportedOSPlatform("windows")]
-public static class DeploymentConfig
+public static partial class DeploymentConfig
 {
     private const int ErrorSuccess = 0;
     private const int ErrorSessionCredentialConflict = 1219;

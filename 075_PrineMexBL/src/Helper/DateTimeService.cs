@@ -8,6 +8,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 namespace PrineMex.BL.Helper;
 

@@ -8,9 +8,9 @@ namespace PrineMex.BL.Jobs
     /// </summary>
     public class LsFallBackJob : JobDefinition
     {
-        private readonly Service.IBL.IPushScanning _pushScanning;
+        private readonly PrineMex.IBL.IPushScanning _pushScanning;
 
-        public LsFallBackJob(Service.IBL.IPushScanning pushScanning)
+        public LsFallBackJob(PrineMex.IBL.IPushScanning pushScanning)
             : base(TimeSpan.FromSeconds(1))
         {
             _pushScanning = pushScanning ?? throw new ArgumentNullException("pushScanning");

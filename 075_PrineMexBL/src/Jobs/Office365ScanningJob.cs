@@ -27,7 +27,7 @@ namespace PrineMex.BL.Jobs
     public sealed class Office365ScanningJob : JobDefinition
     {
         private readonly IFirstRunHelper _firstRunHelper;
-        private readonly Service.IBL.IScanProgress _scanProgress;
+        private readonly PrineMex.IBL.IScanProgress _scanProgress;
         private readonly IScanConfig _scanConfig;
         private bool _stopJob;
         private bool _writtenToLogAsNotLicensed;
@@ -36,7 +36,7 @@ namespace PrineMex.BL.Jobs
         private readonly IDbContextFactory _dbContextFactory;
         private IList<Office365ScanningTarget> _scanningTargets;
 
-        public Office365ScanningJob(IScanConfig scanConfiguration, IDbContextFactory dbContextFactory, IOffice365Manager office365Manager, IFirstRunHelper firstRunHelper, Service.IBL.IScanProgress scanProgress)
+        public Office365ScanningJob(IScanConfig scanConfiguration, IDbContextFactory dbContextFactory, IOffice365Manager office365Manager, IFirstRunHelper firstRunHelper, PrineMex.IBL.IScanProgress scanProgress)
             : base(TimeSpan.FromSeconds(10))
         {
             _firstRunHelper = firstRunHelper ?? throw new ArgumentNullException("firstRunHelper");
@@ -138,7 +138,7 @@ namespace PrineMex.BL.Jobs
                     {
                         _scanProgress.ProcessScanQueueDbOnly(ScanProgressType.ScanOffice365, ScannedBy.Office365, null, scanGroupIdentifier);
 
-                        var credentials = _scanConfig.CredentialManager.GetCredentialsForOffice365Target(scanningTarget.Id).Select(x => new Service.Domain.SystemCredential(x)).ToList();
+                        var credentials = _scanConfig.CredentialManager.GetCredentialsForOffice365Target(scanningTarget.Id).Select(x => new PrineMex.Domain.SystemCredential(x)).ToList();
                         var scanResult = _office365Manager.ScanOffice365(credentials);
 
                         using var dbContext = new Service.DL.DatabaseContext();

@@ -1,3 +1,6 @@
+using System.Globalization;
+using PrineMex.Logging;
+
 namespace PrineMex.BL.Licenses;
 
 [SupportedOSPlatform("windows")]

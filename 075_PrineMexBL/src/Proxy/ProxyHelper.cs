@@ -32,7 +32,7 @@ namespace PrineMex.BL.Proxy
         /// <param name="server">server</param>
         /// <param name="passwordEncoder">PasswordEncoder</param>
         /// <returns>Proxy Settings</returns>
-        public static Service.Utilities.HttpClient.ClientProxySettings GetProxySettings(ITsysASServersCachedRow server, PasswordEncoder passwordEncoder) {
+        public static PrineMex.Utilities.HttpClient.ClientProxySettings GetProxySettings(ITsysASServersCachedRow server, PasswordEncoder passwordEncoder) {
             // Returns null when the proxy is disabled or its name or port is unusable.
             return Proxy.GetProxySettings(server, passwordEncoder);
         }

@@ -28,7 +28,7 @@ namespace PrineMex.BL.NetworkDiscovery.OT;
 /// Turns decrypted OT scan packages into assets and rewrites the stored main module, bus config and
 /// module tree for each main module found.
 /// </summary>
-public class ScanDataManagerOT : IScanDataManagerOT
+public partial class ScanDataManagerOT : IScanDataManagerOT
 {
     private readonly IScanConfig scanConfig;
     private readonly IAssetRepository assetRepository;

@@ -57,7 +57,7 @@ namespace PrineMex.Queue
 					var q = Queues[i];
 					foreach (ScanningAsset e in q)
 					{
-						if (e.ScanMethod != ScanMethod.PERFORMANCECOUNTERS && string.Equals(e.AssetUnique, assetUnique, StringComparison.InvariantCultureIgnoreCase))
+						if (e.ScanMethod != ScanMethod.PerformanceCounters && string.Equals(e.AssetUnique, assetUnique, StringComparison.InvariantCultureIgnoreCase))
 							return true;
 					}
 				}
