@@ -1,6 +1,6 @@
 namespace PrineMex.DL;
 
-using EF.Toolkit;
+using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Repositories;
 using PrineMex.DL.Repositories.Azure;
 using PrineMex.DL.Repositories.Citrix;
@@ -15,7 +15,6 @@ using PrineMex.DL.Repositories.WebUsers;
 using PrineMex.DL.Repositories.WindowsCluster;
 using PrineMex.DL.Toolkit;
 using PrineMex.Utilities.DateSources;
-using PrineMex.Utilities.ExtensionMethods;
 
 /// <summary>
 /// Holds one shared instance of each repository for the whole process. All of them use the same

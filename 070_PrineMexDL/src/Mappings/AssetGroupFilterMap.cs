@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using PrineMex.Domain;
 using PrineMex.Domain.Oid;
 
 namespace PrineMex.DL.Mappings;

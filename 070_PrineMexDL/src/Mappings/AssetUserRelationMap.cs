@@ -2,7 +2,7 @@ namespace PrineMex.DL.Mappings
 {
     using Microsoft.EntityFrameworkCore;
     using Microsoft.EntityFrameworkCore.Metadata.Builders;
-    using Service.Domain;
+    using PrineMex.Domain;
 
     /// <summary>Class AssetUserRelationMap.</summary>
     /// <seealso cref="Microsoft.EntityFrameworkCore.IEntityTypeConfiguration{AssetUserRelation}" />

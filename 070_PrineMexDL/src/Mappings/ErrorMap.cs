@@ -15,7 +15,7 @@ namespace PrineMex.DL.Mappings
 
         public void Configure(EntityTypeBuilder<Error> builder)
         {
-            builder.ToTable("Error", null);
+            builder.ToTable("Error", (string)null);
             builder.HasKey((Error x) => x.ErrorId);
             builder.Property((Error x) => x.ErrorId).IsRequired(true);
             builder.Property((Error x) => x.ErrorType).IsRequired(true);

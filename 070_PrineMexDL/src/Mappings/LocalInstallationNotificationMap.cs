@@ -1,4 +1,3 @@
-using PrineMex.Domain.Enums.LocalInstallationNotification;
 using PrineMex.Domain.LocalInstallationNotifications;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

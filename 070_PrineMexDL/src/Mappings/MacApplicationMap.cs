@@ -1,7 +1,5 @@
 using System;
 using JetBrains.Annotations;
-using PrineMex.Domain.Accounts;
-using PrineMex.Domain.Assets;
 using PrineMex.Domain.Mac;
 using PrineMex.Domain.Recognition;
 using PrineMex.Domain.Softwares;

@@ -14,7 +14,7 @@ using PrineMex.Domain.v2;
 using PrineMex.IDL;
 using PrineMex.Utilities.Data;
 using Microsoft.Data.SqlClient;
-using DbContext = PrineMex.DL.Infrastructure.DbContext;
+using DbContext = PrineMex.DL.DatabaseContext;
 
 namespace PrineMex.DL.Repositories
 {

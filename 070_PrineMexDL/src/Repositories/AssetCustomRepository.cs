@@ -46,7 +46,7 @@ namespace PrineMex.DL.Repositories
             context.Set<AssetCustom>()
                 .Where(x => x.AssetID == assetId)
                 .ExecuteUpdate(setter =>
-                     setter.SetProperty(p => p.State, assetCustomState));
+                     setter.SetProperty(p => p.State, (int)assetCustomState));
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace PrineMex.DL.Repositories
             context.Set<AssetCustom>()
                 .Where(x => assetsIds.Contains(x.AssetID))
                 .ExecuteUpdate(setter =>
-                     setter.SetProperty(p => p.State, assetCustomState));
+                     setter.SetProperty(p => p.State, (int)assetCustomState));
         }
 
         public IEnumerable<int> GetAllDistinctExtendedDisplayUniIds(IDbContext context)

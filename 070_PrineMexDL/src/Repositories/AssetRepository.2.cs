@@ -5,7 +5,7 @@ using System.Linq;
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain;
-using PrineMex.Domain.Extensions;
+using Atype = PrineMex.Utilities.BaseClasses.AssetTypes;
 using PrineMex.IDL;
 using Microsoft.EntityFrameworkCore;
 using System.Runtime.CompilerServices;

@@ -1,12 +1,9 @@
 using log4net;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain;
-using PrineMex.DL.Queries;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.IDL;
-using PrineMex.Robustness;
 using PrineMex.Utilities.BaseClasses;
-using PrineMex.Utilities.Extensions;
 using PrineMex.Utilities.IpAddresses;
 using Microsoft.EntityFrameworkCore;
 using System;

@@ -16,5 +16,18 @@ namespace PrineMex.DL.Repositories
             : base(dbContextFactory)
         {
         }
+
+        public Dictionary<int, int?> GetDomainRoleByAssetIds(IEnumerable<int> assetIds, IDbContext context)
+        {
+            var ids = assetIds.ToList();
+            using var contextManager = new ContextManager(DbContextFactory, context);
+            // An asset with several computer system rows keeps the first one read.
+            return GetDbSet(contextManager.Context)
+                .Where(cs => ids.Contains(cs.AssetId))
+                .Select(cs => new { cs.AssetId, cs.DomainRole })
+                .AsEnumerable()
+                .GroupBy(cs => cs.AssetId)
+                .ToDictionary(g => g.Key, g => g.First().DomainRole);
+        }
     }
 }

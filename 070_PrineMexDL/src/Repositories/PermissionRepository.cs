@@ -19,10 +19,8 @@ namespace PrineMex.DL.Repositories
         /// </summary>
         public IEnumerable<UserPermissionInfo> GetUserPermissionInfo(IDbContext context)
         {
-            // Uses its own new context rather than the one passed in, and disposes it when the
-            // method returns.
-            using var context2 = new distributed_serviceContext();
-            var query = from p in context2.Permissions
+            using var contextManager = new ContextManager(DbContextFactory, context);
+            var query = from p in GetDbSet(contextManager.Context)
                         where p.Roles.Any()
                         from r in p.Roles
                         from u in r.Users

@@ -33,6 +33,11 @@ namespace PrineMex.DL.Repositories
             return FindBy(p => p.Credtype == credentialType, context);
         }
 
+        public IList<SystemCredential> GetByCredentialTypes(int[] credentialTypes, IDbContext context)
+        {
+            return FindBy(p => credentialTypes.Contains(p.Credtype), context);
+        }
+
         /// <summary>
         /// Only credentials of a different type are compared, so a credential never clashes with
         /// its own type. The name match ignores case, so "Admin" and "admin" count as the same.
@@ -48,7 +53,7 @@ namespace PrineMex.DL.Repositories
             return GetAll(context).Select(p => p.Credname).ToList();
         }
 
-        public void UpdateGlobalCredential(IDbContext context, Service.Utilities.Credentials.CredentialType credentialType, string username, string password, int? keyHash, string intuneAppId = null, string azureAppId = null)
+        public void UpdateGlobalCredential(IDbContext context, PrineMex.Utilities.Credentials.CredentialType credentialType, string username, string password, int? keyHash, string intuneAppId = null, string azureAppId = null)
         {
             // Only the first credential of this type is updated. If none exists, nothing is
             // created and nothing is saved.

@@ -6,7 +6,6 @@ using System.Text;
 using Microsoft.EntityFrameworkCore;
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Infrastructure;
-using PrineMex.DL.Infrastructure.Extensions;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain;
 using PrineMex.Domain.Deployment;

@@ -2,7 +2,7 @@ using System.Reflection;
 using System.Text;
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.SqlCommandBuilder.Interfaces;
-using PrineMex.Utilities.ELinq.EnumerableExtensions;
+using static PrineMex.Utilities.ELinq.EnumerableExtensions;
 using Microsoft.Data.SqlClient;
 
 namespace PrineMex.DL.SqlCommandBuilder;

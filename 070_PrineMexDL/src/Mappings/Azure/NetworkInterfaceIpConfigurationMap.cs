@@ -1,10 +1,6 @@
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using PrineMex.Domain;
-using PrineMex.Domain.Discovery;
-using PrineMex.Domain.AssetInformation;
 using Microsoft.EntityFrameworkCore;
-using PrineMex.Domain.Users;
-using PrineMex.Domain.Azure;
 using PrineMex.Domain.AzureScanning;
 
 namespace PrineMex.DL.Mappings.Azure

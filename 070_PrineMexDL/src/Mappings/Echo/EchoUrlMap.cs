@@ -22,7 +22,7 @@ namespace PrineMex.DL.Mappings.Echo
         /// <param name="builder">Entity type builder for the EchoUrl entity.</param>
         public void Configure(EntityTypeBuilder<EchoUrl> builder)
         {
-            builder.ToTable("EchoUrl", null);
+            builder.ToTable("EchoUrl", (string)null);
             builder.HasKey((EchoUrl x) => x.Id);
             // The key is stored in the column echourlid rather than Id.
             builder.Property(x => x.Id).HasColumnName("echourlid").HasColumnType("UNIQUEIDENTIFIER").IsRequired(true);

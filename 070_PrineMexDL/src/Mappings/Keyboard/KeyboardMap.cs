@@ -8,13 +8,13 @@ namespace PrineMex.DL.Mappings.Keyboard
 	/// <summary>
 	/// Describes the Fluent API configuration for <see cref="Service.Domain.Keyboard.Keyboard" /> entity
 	/// </summary>
-	public class KeyboardMap : IEntityTypeConfiguration<Service.Domain.Keyboard.Keyboard>
+	public class KeyboardMap : IEntityTypeConfiguration<PrineMex.Domain.Keyboard.Keyboard>
 	{
 		public KeyboardMap()
 		{
 		}
 
-		public void Configure(EntityTypeBuilder<Service.Domain.Keyboard.Keyboard> builder)
+		public void Configure(EntityTypeBuilder<PrineMex.Domain.Keyboard.Keyboard> builder)
 		{
 			builder.ToTable("Keyboard", "dbo");
 

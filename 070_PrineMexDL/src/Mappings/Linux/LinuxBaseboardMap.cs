@@ -1,5 +1,4 @@
 using PrineMex.Domain.Linux;
-using PrineMex.DL.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 

@@ -1,6 +1,5 @@
 using System;
 using PrineMex.Domain.Linux;
-using PrineMex.DL.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 

@@ -1,5 +1,6 @@
 using PrineMex.Domain;
 using PrineMex.Domain.Linux;
+using static PrineMex.DL.Mappings.MappingNames;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 

@@ -1,4 +1,3 @@
-using PrineMex.Domain.Enums.NetworkDiscovery;
 using PrineMex.Domain.OT;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

@@ -2,8 +2,6 @@ namespace PrineMex.DL.Mappings.OT;
 
 #region Using directives
 using PrineMex.Domain.OT;
-using Ralvorix.Toolkit.EFCore;
-using Ralvorix.Utilities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 #endregion

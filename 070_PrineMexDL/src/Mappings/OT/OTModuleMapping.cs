@@ -1,5 +1,4 @@
 using PrineMex.Domain;
-using PrineMex.Domain.Enums.NetworkDiscovery.OT;
 using PrineMex.Domain.OT;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
-using PrineMex.Domain.Enums.NetworkDiscovery.OT;
 using PrineMex.Domain.OT;
 
 namespace PrineMex.DL.Mappings.OT

@@ -1,6 +1,4 @@
-using PrineMex.BL.Recognition;
 using PrineMex.Domain.Recognition;
-using PrineMex.SA.Recognition.Dtos.RiskInsight;
 
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

@@ -1,5 +1,4 @@
 using PrineMex.Domain.ScanningTargets;
-using PrineMex.Utilities.Constants;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 

@@ -8,13 +8,13 @@ namespace PrineMex.DL.Mappings.Sccm
     /// Maps imported computer records to Inv.SccmAsset; EF Core picks it up as an
     /// IEntityTypeConfiguration, so the parameterless constructor must remain.
     /// </summary>
-    public class SccmAssetMap : IEntityTypeConfiguration<Service.Domain.Sccm.SccmAsset>
+    public class SccmAssetMap : IEntityTypeConfiguration<PrineMex.Domain.Sccm.SccmAsset>
     {
         public SccmAssetMap()
         {
         }
 
-        public void Configure(EntityTypeBuilder<Service.Domain.Sccm.SccmAsset> builder)
+        public void Configure(EntityTypeBuilder<PrineMex.Domain.Sccm.SccmAsset> builder)
         {
             // Table & Column Mappings
             builder.ToTable("SccmAsset", "Inv");

@@ -1,8 +1,6 @@
 using PrineMex.Domain.VMwareWorkspaceOneUem;
-using PrineMex.DL.Core;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
-using PrineMex.DL.Constants;
 
 namespace PrineMex.DL.Mappings.VMwareWorkspaceOneUem
 {

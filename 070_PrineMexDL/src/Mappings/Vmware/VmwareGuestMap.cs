@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using PrineMex.Domain;
-using PrineMex.Domain._Base;
 using PrineMex.Domain.vCenter;
 using PrineMex.Utilities;
 using s = global::PrineMex.DL.StringResources.Domains;

@@ -9,7 +9,7 @@ namespace PrineMex.DL.Mappings.WindowsCluster
     /// Maps the cluster entity to dbo.WindowsCluster with an identity key; Name and Fqdn are
     /// required, IpAddress may be null.
     /// </summary>
-    public class WindowsClusterMap : IEntityTypeConfiguration<Service.Domain.WindowsCluster.WindowsCluster>
+    public class WindowsClusterMap : IEntityTypeConfiguration<PrineMex.Domain.WindowsCluster.WindowsCluster>
     {
 
         #region 'EntityTypeConfiguration' Members

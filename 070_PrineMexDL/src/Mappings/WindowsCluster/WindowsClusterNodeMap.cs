@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace PrineMex.DL.Mappings.WindowsCluster
 {
-    public class WindowsClusterNodeMap : IEntityTypeConfiguration<Service.Domain.WindowsCluster.WindowsClusterNode>
+    public class WindowsClusterNodeMap : IEntityTypeConfiguration<PrineMex.Domain.WindowsCluster.WindowsClusterNode>
     {
 
         #region 'EntityTypeConfiguration' Members

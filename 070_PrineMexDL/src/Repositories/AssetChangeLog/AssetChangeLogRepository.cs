@@ -5,9 +5,10 @@ using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.AssetChangeLog;
 using PrineMex.IDL.AssetChangeLog;
+using PrineMex.Logging;
 using PrineMex.Utilities;
 using Microsoft.EntityFrameworkCore;
-using DbContext = PrineMex.DL.Infrastructure.DbContext;
+using DbContext = PrineMex.DL.DatabaseContext;
 
 namespace PrineMex.DL.Repositories.AssetChangeLog
 {
@@ -56,6 +57,27 @@ namespace PrineMex.DL.Repositories.AssetChangeLog
 				.Where(log => log.AssetId == assetId && log.FieldId == fieldId)
 				.OrderByDescending(log => log.ChangedAt)
 				.FirstOrDefault();
+		}
+
+		public IList<Domain.AssetChangeLog.AssetChangeLog> GetLatestChangeLogForAssetFields(IDbContext context, int assetId, params int[] fieldIds)
+		{
+			return fieldIds.Select(fieldId => GetLatestChangeLogForAssetField(context, assetId, fieldId))
+				.Where(log => log != null)
+				.ToList();
+		}
+
+		/// <summary>
+		/// The latest log of each asset field is kept, however old, so the last change of every
+		/// field stays known.
+		/// </summary>
+		public void RemoveAllLogsOlderThan(IDbContext context, DateTime checkDate, LogSection logSection)
+		{
+			using var contextManager = new ContextManager(DbContextFactory, context);
+			var latestIds = GetAllLatestChangeLogs(contextManager.Context).Select(log => log.Id);
+			var removed = GetAllOldChangeLogs(contextManager.Context, checkDate)
+				.Where(log => !latestIds.Contains(log.Id))
+				.ExecuteDelete();
+			Logger.LogSection(logSection, LogLevel.Info, $"Removed {removed} asset change logs older than {checkDate}.");
 		}
 
 		internal IQueryable<Domain.AssetChangeLog.AssetChangeLog> GetAllLatestChangeLogs(IDbContext context)

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
-using System.Data.Entity.Infrastructure;
 using System.Linq;
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.AutoUpdater;
 using PrineMex.IDL.AutoUpdater;
-using Z.EntityFramework.Plus;
+using Microsoft.EntityFrameworkCore;
 
 namespace PrineMex.DL.Repositories.AutoUpdater
 {
@@ -121,37 +120,31 @@ namespace PrineMex.DL.Repositories.AutoUpdater
             using var cm = new ContextManager(DbContextFactory, context);
             // This is a set-based update run directly in the database without loading entities. It
             // returns the number of affected rows, which is 0 when the version does not exist.
-            return GetDbSet(cm.Context).Where(s => s.VersionInternal == version).Update(s => new Domain.AutoUpdater.AutoUpdate
-            {
-                IsValid = true
-            });
+            return GetDbSet(cm.Context).Where(s => s.VersionInternal == version).ExecuteUpdate(s => s.SetProperty(au => au.IsValid, true));
         }
         public int SetIsManualInstallationRequired(string version, bool manualInstallationRequired, IDbContext context = null)
         {
             using var cm = new ContextManager(DbContextFactory, context);
-            return GetDbSet(cm.Context).Where(s => s.VersionInternal == version).Update(s => new Domain.AutoUpdater.AutoUpdate
-            {
-                IsManualInstallationRequired = manualInstallationRequired
-            });
+            return GetDbSet(cm.Context).Where(s => s.VersionInternal == version).ExecuteUpdate(s => s.SetProperty(au => au.IsManualInstallationRequired, manualInstallationRequired));
         }
         public int DeleteVersion(string version, IDbContext context = null)
         {
             using var cm = new ContextManager(DbContextFactory, context);
             // This is a bulk delete run in the database that bypasses the change tracker. It
             // returns the affected row count.
-            return GetDbSet(cm.Context).Where(au => au.VersionInternal == version).Delete();
+            return GetDbSet(cm.Context).Where(au => au.VersionInternal == version).ExecuteDelete();
         }
 
         // Wrapper to extract timeout settings from context manager which adjusts the external context as well.
 
         private static void SetCommandTimeout(ContextManager cm, int? milliseconds)
         {
-            ((IObjectContextAdapter)cm.Context).ObjectContext.CommandTimeout = milliseconds;
+            ((DbContext)cm.Context).Database.SetCommandTimeout(milliseconds);
         }
 
         private static int? GetCommandTimeout(ContextManager cm)
         {
-            return ((IObjectContextAdapter)cm.Context).ObjectContext.CommandTimeout;
+            return ((DbContext)cm.Context).Database.GetCommandTimeout();
         }
 
         public Domain.AutoUpdater.AutoUpdate GetVersionToInstall(bool isFetcherServer, IDbContext context)

@@ -4,8 +4,6 @@ using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.AzureAd;
 using PrineMex.IDL;
 using PrineMex.IDL.AzureAd;
-using PrineMex.Utilities.LogWriterHelpers;
-using PrineMex.Utilities.Shared.Logging;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

@@ -54,6 +54,61 @@ namespace PrineMex.DL.Repositories.Base
         }
 
         
+        /// <summary>
+        /// Writes one property of the entity and saves; the other columns are left as stored.
+        /// </summary>
+        public void UpdateProperty<TProperty>(T entity, Expression<Func<T, TProperty>> property, TProperty value, IDbContext context)
+        {
+            using var ctm = new ContextManager(DbContextFactory, context);
+            var entry = AttachedEntry(entity, ctm.Context);
+            entry.Property(property).CurrentValue = value;
+            entry.Property(property).IsModified = true;
+            ctm.Context.SaveChanges();
+        }
+
+        /// <summary>
+        /// Writes the named properties of the entity (property name to value) and saves.
+        /// </summary>
+        public void UpdateMultipleProperties(T entity, Dictionary<string, object> properties, IDbContext context)
+        {
+            using var ctm = new ContextManager(DbContextFactory, context);
+            var entry = AttachedEntry(entity, ctm.Context);
+            foreach (var property in properties)
+            {
+                entry.Property(property.Key).CurrentValue = property.Value;
+                entry.Property(property.Key).IsModified = true;
+            }
+            ctm.Context.SaveChanges();
+        }
+
+        /// <summary>
+        /// Sets columns of the matching rows in the database at once, outside the change tracker;
+        /// returns the number of rows written.
+        /// </summary>
+        public int ExecuteUpdate(Expression<Func<T, bool>> predicate, Action<Microsoft.EntityFrameworkCore.Query.UpdateSettersBuilder<T>> setters, IDbContext context)
+        {
+            using var ctm = new ContextManager(DbContextFactory, context);
+            return ctm.Context.Set<T>().Where(predicate).ExecuteUpdate(setters);
+        }
+
+        /// <summary>
+        /// Runs the query on the given context, or on a context of its own made for the call.
+        /// </summary>
+        public TResult ManageContext<TResult>(IDbContext context, Func<IDbContext, TResult> query)
+        {
+            using var ctm = new ContextManager(DbContextFactory, context);
+            return query(ctm.Context);
+        }
+
+        private static Microsoft.EntityFrameworkCore.ChangeTracking.EntityEntry<T> AttachedEntry(T entity, IDbContext context)
+        {
+            // An entity the context does not track yet is attached as unchanged first.
+            var entry = context.Entry(entity);
+            if (entry.State == EntityState.Detached)
+                entry.State = EntityState.Unchanged;
+            return entry;
+        }
+
         public T FindById(Guid id, IDbContext context)
         {
             return base.FindById(new object[] { id }, context);

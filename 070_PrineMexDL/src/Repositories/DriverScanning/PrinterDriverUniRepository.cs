@@ -75,7 +75,7 @@ public class PrinterDriverUniRepository(IDbContextFactory dbContextFactory) : Re
         // Deletes at most one batch per call; callers repeat until the returned row count is zero.
         using var tx = new ContextManager(DbContextFactory, dbContext);
         
-        int deleteBatchSize = Service.Utilities.ConfigurationReader.GetIntSetting("printerdriverbackupTaskDeleteBatchSize", 10000);
+        int deleteBatchSize = PrineMex.Utilities.ConfigurationReader.GetIntSetting("printerdriverbackupTaskDeleteBatchSize", 10000);
         // For example, numberOfDays 30 removes printer drivers stamped more than 30 days before
         // now in UTC.
         DateTime dateLimit = DateTime.UtcNow.AddDays(-numberOfDays);

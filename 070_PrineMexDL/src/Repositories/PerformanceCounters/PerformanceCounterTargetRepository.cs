@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.EF.Toolkit.EFCore;
-using Ralvorix.EF.Toolkit.Helpers;
 using PrineMex.DL.Extensions;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.PerformanceCounters;
 using PrineMex.IDL.PerformanceCounters;
 using PrineMex.Logging;
-using Ralvorix.Utilities;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 

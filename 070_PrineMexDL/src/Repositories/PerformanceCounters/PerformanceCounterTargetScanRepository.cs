@@ -1,6 +1,5 @@
 using Ralvorix.EF.Toolkit;
 using Ralvorix.EF.Toolkit.EFCore;
-using Ralvorix.EF.Toolkit.Helpers;
 using PrineMex.DL.Extensions;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.PerformanceCounters;

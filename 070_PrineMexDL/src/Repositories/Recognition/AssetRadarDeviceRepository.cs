@@ -90,5 +90,19 @@ namespace PrineMex.DL.Repositories.Recognition
                     }).ToList();
             }
         }
+
+        /// <summary>
+        /// Devices whose MAC address is not waiting in the recognition queue.
+        /// </summary>
+        public List<AssetRadarDevice> GetAssetRadarDevicesNotYetAddedToRecognition(IDbContext contextManagerContext)
+        {
+            using (ContextManager cm = new ContextManager(DbContextFactory, contextManagerContext))
+            {
+                var queue = cm.Context.Set<Domain.SystemRecognitionQueue>();
+                return cm.Context.Set<AssetRadarDevice>().AsNoTracking()
+                    .Where(d => !queue.Any(q => q.MacAddress == d.MacAddress))
+                    .ToList();
+            }
+        }
     } // end class
 } // end namespace

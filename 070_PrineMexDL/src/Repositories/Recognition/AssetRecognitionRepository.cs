@@ -105,4 +105,16 @@ public partial class AssetRecognitionRepository : RepositoryBase<AssetRecognitio
         // input sequence is empty.
         contextManager.SaveChanges();
     }
+
+    /// <summary>
+    /// Removes recognitions older than the cutoff whose asset no longer exists.
+    /// </summary>
+    public int RemoveOldAndUnlinked(DateTime dateTimeToDelete, IDbContext context)
+    {
+        using var cm = new ContextManager(DbContextFactory, context);
+        var assets = cm.Context.Set<Domain.Asset>();
+        return GetDbSet(cm.Context)
+            .Where(r => r.RecognitionDate < dateTimeToDelete && !assets.Any(a => a.Id == r.AssetId))
+            .ExecuteDelete();
+    }
 }

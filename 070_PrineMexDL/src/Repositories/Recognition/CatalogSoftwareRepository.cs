@@ -52,6 +52,25 @@ namespace PrineMex.DL.Repositories.Recognition
         }
 
         /// <summary>
+        /// Records already linked to the catalog whose last attempt is not newer than the reference
+        /// time (or that have none) are due to be normalized again.
+        /// </summary>
+        public List<int> GetExistingSoftwareIdsToNormalize<T>(DateTime referenceDateTime)
+            where T : class, ICatalogSoftwareRelation
+        {
+            using (var contextManager = new ContextManager(DbContextFactory))
+            {
+                return contextManager.Context.Set<T>()
+                    .AsNoTracking()
+                    .Where(f => f.CatalogSoftwareId != null
+                        && (f.LastNormalizationAttempt == null || f.LastNormalizationAttempt <= referenceDateTime))
+                    .OrderBy(x => x.AssetId)
+                    .Select(x => x.Id)
+                    .ToList();
+            }
+        }
+
+        /// <summary>
         /// The caller decides which rows count as attempted. Every id in softwareIds gets the
         /// current database UTC time, so the next GetNewSoftwareIdsToNormalize call skips them for
         /// about an hour.

@@ -378,5 +378,18 @@ namespace PrineMex.DL.Repositories.Recognition
             return reader.IsDBNull(key) ? null : reader.GetString(key);
         }
         #endregion
+
+        /// <summary>
+        /// Removes fingerprints unchanged since the cutoff whose MAC address no asset holds any more.
+        /// </summary>
+        public int RemoveOldAndUnlinked(DateTime dateTimeToDelete, IDbContext context)
+        {
+            using var cm = new ContextManager(this.DbContextFactory, context);
+            var assets = cm.Context.Set<Domain.Asset>();
+            return GetDbSet(cm.Context)
+                .Where(f => f.LastChanged < dateTimeToDelete
+                            && !assets.Any(a => a.Mac == f.MacAddress || a.AssetMacAddresses.Any(m => m.Mac == f.MacAddress)))
+                .ExecuteDelete();
+        }
     }
 }

@@ -56,5 +56,18 @@ namespace PrineMex.DL.Repositories.Recognition
             cm.SaveChanges();
             // ReSharper restore PossibleMultipleEnumeration
         }
+
+        /// <summary>
+        /// Removes recognitions older than the cutoff whose MAC address no asset holds any more.
+        /// </summary>
+        public int RemoveOldAndUnlinked(DateTime dateTimeToDelete, IDbContext context)
+        {
+            using var cm = new ContextManager(this.DbContextFactory, context);
+            var assets = cm.Context.Set<Domain.Asset>();
+            return GetDbSet(cm.Context)
+                .Where(r => r.RecognitionDate < dateTimeToDelete
+                            && !assets.Any(a => a.Mac == r.MacAddress || a.AssetMacAddresses.Any(m => m.Mac == r.MacAddress)))
+                .ExecuteDelete();
+        }
     }
 }

@@ -1,8 +1,7 @@
 using System;
-using System.Data.Entity.Infrastructure;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using PrineMex.DL.Repositories.Base;
-using Entreg = PrineMex.Domain.ResourceApi.IExternalResource;
 using Interreg = PrineMex.IDL.ResourceApi.IExternalResourceRepository;
 using Entity = PrineMex.Domain.ResourceApi.ExternalResource;
 using Ralvorix.EF.Toolkit;
@@ -26,12 +25,12 @@ namespace PrineMex.DL.Repositories.ResourceApi
         /// </summary>
         private static void SetCommandTimeout(ContextManager manager, int? timeout)
         {
-            ((IObjectContextAdapter)manager.Context).ObjectContext.CommandTimeout = timeout;
+            ((DbContext)manager.Context).Database.SetCommandTimeout(timeout);
         }
 
         private static int? GetCommandTimeout(ContextManager manager)
         {
-            return ((IObjectContextAdapter)manager.Context).ObjectContext.CommandTimeout;
+            return ((DbContext)manager.Context).Database.GetCommandTimeout();
         }
 
         /// <summary>

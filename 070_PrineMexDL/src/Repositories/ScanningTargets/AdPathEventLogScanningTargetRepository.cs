@@ -4,7 +4,6 @@ using Ralvorix.EF.Toolkit;
 using Microsoft.EntityFrameworkCore;
 using PrineMex.Domain.ScanningTargets;
 using PrineMex.IDL.ScanningTargets;
-using PrineMex.DL.Queries.ScanningTargets;
 using PrineMex.DL.Repositories.Base;
 
 namespace PrineMex.DL.Repositories.ScanningTargets

@@ -5,7 +5,6 @@ using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.Recognition;
 using PrineMex.Domain.Softwares;
 using PrineMex.IDL.Softwares;
-using PrineMex.Utilities.Extensions;
 
 namespace PrineMex.DL.Repositories.Softwares;
 
@@ -45,6 +44,15 @@ public class SoftwareRepository : RepositoryBase<Software>, ISoftwareRepository
             .Where(s => s.AssetId == assetId)
             .OrderByDescending(s => s.LastChanged)
             .ThenByDescending(s => s.InstallDate)
+            .ToList();
+    }
+
+    public IList<Software> GetSoftwareAndCatalogInfoByAssetIds(List<int> assetIds, IDbContext context)
+    {
+        using var contextManager = new ContextManager(DbContextFactory, context);
+        return GetDbSet(contextManager.Context)
+            .Where(s => assetIds.Contains(s.AssetId))
+            .Include(s => s.CatalogSoftware)
             .ToList();
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Repositories.Base;
+using PrineMex.Domain.Enums;
 using PrineMex.Domain.vCenter;
 using PrineMex.IDL.Vmware;
 using PrineMex.Logging;
@@ -188,7 +189,7 @@ namespace PrineMex.DL.Repositories.Vmware
         /// </summary>
         internal static IQueryable<Esxi> IncludeAll(IQueryable<Esxi> query, bool includeAssets = false)
         {
-            var result = query
+            IQueryable<Esxi> result = query
                 .Include(e => e.Datastores)
                 .ThenInclude(d => d.Disks)
                 .Include(e => e.ProductInfo)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
+using PrineMex.DL.Mappings;
 
 namespace PrineMex.DL.Repositories.Vmware;
 

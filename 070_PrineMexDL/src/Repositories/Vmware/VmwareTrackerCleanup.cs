@@ -25,27 +25,27 @@ internal static class VmwareTrackerCleanup
         {
             Detach<DatastoreClusterDrsPodConfigRule>(dbContext, e => datastoreClusterIds.Contains(e.Entity.DatastoreClusterId));
             Detach<DatastoreClusterDrsVmOverride>(dbContext, e => datastoreClusterIds.Contains(e.Entity.DatastoreClusterId));
-            Detach<DatastoreClusterStorageDrs>(dbContext, e => datastoreClusterIds.Contains(e.Entity.DatastoreClusterId));
-            Detach<DatastoreCluster>(dbContext, e => datastoreClusterIds.Contains(e.Entity.DatastoreClusterId));
+            Detach<DatastoreClusterStorageDrs>(dbContext, e => datastoreClusterIds.Contains(e.Entity.Id));
+            Detach<DatastoreCluster>(dbContext, e => datastoreClusterIds.Contains(e.Entity.Id));
         }
 
         var esxiClusterIds = ToHashSet(ids.EsxiClusterIds);
         if (esxiClusterIds.Count > 0)
         {
-            Detach<EsxiCluster>(dbContext, e => esxiClusterIds.Contains(e.Entity.EsxiClusterId));
+            Detach<EsxiCluster>(dbContext, e => esxiClusterIds.Contains(e.Entity.Id));
         }
 
         var datacenterIds = ToHashSet(ids.DatacenterIds);
         if (datacenterIds.Count > 0)
         {
-            Detach<DataCenter>(dbContext, e => datacenterIds.Contains(e.Entity.DatacenterId));
+            Detach<DataCenter>(dbContext, e => datacenterIds.Contains(e.Entity.Id));
         }
 
         var vCenterId = ids.VCenterId;
         // VCenterId is a shadow property here, so it is read from the entry rather than from the
         // entity.
         Detach<VmwareProductInfo>(dbContext, e => GetShadowId(e, "VCenterId") == vCenterId);
-        Detach<VCenter>(dbContext, e => e.Entity.VCenterId == vCenterId);
+        Detach<VCenter>(dbContext, e => e.Entity.Id == vCenterId);
         DetachAssets(dbContext, ids.AssetIds);
     }
 
@@ -58,20 +58,20 @@ internal static class VmwareTrackerCleanup
     {
         using var _ = AutoDetectChangesOff(dbContext);
 
-        var dataCenterIds = GetLoadedIds<DataCenter>(dbContext, e => e.VCenterId == vCenterId, e => e.DatacenterId);
-        var esxiClusterIds = GetLoadedIds<EsxiCluster>(dbContext, e => dataCenterIds.Contains(e.DatacenterId), e => e.EsxiClusterId);
-        var esxiIds = GetLoadedIds<Esxi>(dbContext, e => esxiClusterIds.Contains(e.EsxiClusterId), e => e.EsxiId);
-        var datastoreClusterIds = GetLoadedIds<DatastoreCluster>(dbContext, e => dataCenterIds.Contains(e.DatacenterId), e => e.DatastoreClusterId);
+        var dataCenterIds = GetLoadedIds<DataCenter>(dbContext, e => e.VcenterId == vCenterId, e => e.Id);
+        var esxiClusterIds = GetLoadedIds<EsxiCluster>(dbContext, e => dataCenterIds.Contains(e.DatacenterId), e => e.Id);
+        var esxiIds = GetLoadedIds<Esxi>(dbContext, e => e.EsxiClusterId.HasValue && esxiClusterIds.Contains(e.EsxiClusterId.Value), e => e.Id);
+        var datastoreClusterIds = GetLoadedIds<DatastoreCluster>(dbContext, e => dataCenterIds.Contains(e.DatacenterId), e => e.Id);
         DetachVCenterHierarchy(dbContext, new DeletedVCenterIds
         {
             VCenterId = vCenterId,
             DatacenterIds = dataCenterIds,
             EsxiClusterIds = esxiClusterIds,
             EsxiIds = esxiIds,
-            VmIds = GetLoadedIds<VirtualMachine>(dbContext, e => esxiIds.Contains(e.EsxiId), e => e.VmId),
-            DatastoreIds = GetLoadedIds<Datastore>(dbContext, e => esxiIds.Contains(e.EsxiId), e => e.DatastoreId),
+            VmIds = GetLoadedIds<VirtualMachine>(dbContext, e => e.HostId.HasValue && esxiIds.Contains(e.HostId.Value), e => e.Id),
+            DatastoreIds = GetLoadedIds<Datastore>(dbContext, e => e.HostId.HasValue && esxiIds.Contains(e.HostId.Value), e => e.Id),
             DatastoreClusterIds = datastoreClusterIds,
-            ClearedDrsVmOverrideIds = GetLoadedIds<DatastoreClusterDrsVmOverride>(dbContext, e => datastoreClusterIds.Contains(e.DatastoreClusterId), e => e.RecordId)
+            ClearedDrsVmOverrideIds = GetLoadedIds<DatastoreClusterDrsVmOverride>(dbContext, e => datastoreClusterIds.Contains(e.DatastoreClusterId), e => e.Id)
         });
     }
 
@@ -87,8 +87,8 @@ internal static class VmwareTrackerCleanup
         DetachEsxiSubtree(
             dbContext,
             esxiIds,
-            GetLoadedIds<VirtualMachine>(dbContext, e => e.EsxiId == esxiId, e => e.VmId),
-            GetLoadedIds<Datastore>(dbContext, e => e.EsxiId == esxiId, e => e.DatastoreId));
+            GetLoadedIds<VirtualMachine>(dbContext, e => e.HostId == esxiId, e => e.Id),
+            GetLoadedIds<Datastore>(dbContext, e => e.HostId == esxiId, e => e.Id));
     }
 
     internal static void DetachEsxiHierarchy(
@@ -114,25 +114,25 @@ internal static class VmwareTrackerCleanup
         var deletedVmIds = ToHashSet(vmIds);
         if (deletedVmIds.Count > 0)
         {
-            Detach<Snapshot>(dbContext, e => deletedVmIds.Contains(e.Entity.VmId));
-            Detach<VmwareGuestNetwork>(dbContext, e => deletedVmIds.Contains(e.Entity.VmId));
-            Detach<VirtualMachine>(dbContext, e => deletedVmIds.Contains(e.Entity.VmId));
+            Detach<Snapshot>(dbContext, e => deletedVmIds.Contains(e.Entity.GuestId));
+            Detach<VmwareGuestNetwork>(dbContext, e => deletedVmIds.Contains(e.Entity.VirtualMachineId));
+            Detach<VirtualMachine>(dbContext, e => deletedVmIds.Contains(e.Entity.Id));
         }
 
         var deletedDatastoreIds = ToHashSet(datastoreIds);
         if (deletedDatastoreIds.Count > 0)
         {
             Detach<VmwareDisk>(dbContext, e => deletedDatastoreIds.Contains(e.Entity.DatastoreId));
-            Detach<Datastore>(dbContext, e => deletedDatastoreIds.Contains(e.Entity.DatastoreId));
+            Detach<Datastore>(dbContext, e => deletedDatastoreIds.Contains(e.Entity.Id));
         }
 
         var deletedEsxiIds = ToHashSet(esxiIds);
         if (deletedEsxiIds.Count > 0)
         {
-            Detach<VmwareNetwork>(dbContext, e => deletedEsxiIds.Contains(e.Entity.EsxiId));
+            Detach<VmwareNetwork>(dbContext, e => deletedEsxiIds.Contains(e.Entity.HostId));
             // Rows whose EsxiId shadow value is null fail the pattern and stay tracked.
             Detach<VmwareProductInfo>(dbContext, e => GetShadowId(e, "EsxiId") is int productEsxiId && deletedEsxiIds.Contains(productEsxiId));
-            Detach<Esxi>(dbContext, e => deletedEsxiIds.Contains(e.Entity.EsxiId));
+            Detach<Esxi>(dbContext, e => deletedEsxiIds.Contains(e.Entity.Id));
         }
     }
 
@@ -193,7 +193,7 @@ internal static class VmwareTrackerCleanup
         }
 
         var deletedAssetIds = ToHashSet(assetIds);
-        Detach<Asset>(dbContext, e => deletedAssetIds.Contains(e.Entity.AssetId));
+        Detach<Asset>(dbContext, e => deletedAssetIds.Contains(e.Entity.Id));
     }
 
     internal static void Detach<TEntity>(DbContext dbContext, Func<EntityEntry<TEntity>, bool> wasDeleted)

@@ -31,6 +31,11 @@ namespace PrineMex.Utilities
             return o == null || o is DBNull ? 0 : Convert.ToInt32(o);
         }
 
+        public static int FixDbNullInt(object o, int defaultValue)
+        {
+            return o == null || o is DBNull ? defaultValue : Convert.ToInt32(o);
+        }
+
         public static int? FixDbNullNullableInt(object o)
         {
             return o == null || o is DBNull ? null : Convert.ToInt32(o);

@@ -4,6 +4,14 @@ namespace PrineMex.Utilities.Sql
 {
     public static class SqlUtils
     {
+        /// <summary>
+        /// The name as a delimited SQL Server identifier, as T-SQL QUOTENAME does: in brackets, with
+        /// each closing bracket doubled.
+        /// </summary>
+        public static string QuoteName(string name)
+        {
+            return "[" + name.Replace("]", "]]") + "]";
+        }
 
         /// <summary>
         /// Returns an empty string unless the version starts with "13" and has at least three dot
