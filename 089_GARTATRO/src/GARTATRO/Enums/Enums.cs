@@ -800,6 +800,8 @@ namespace LS.Enums
 	{
 		None = 0,
 		Processor = 1,
+		// The name the CPU chart page asks for the processor load by.
+		CPUPercentUSage = Processor,
 		FreePhysicalMemory = 2,
 		UsedPhysicalMemory = 4,
 		TotalVisibleMemorySize = 8,

@@ -358,7 +358,20 @@ namespace LS.Enums
     [System.ComponentModel.Description("Access Calendar")]
     ViewCalendar = AccessCalendar,
     [System.ComponentModel.Description("Alter Calendar Events")]
-    EditCalendar = AlterEvents
+    EditCalendar = AlterEvents,
+    [System.ComponentModel.Description("Rescan Computers")]
+    RunScanning = Rescan,
+    [System.ComponentModel.Description("Access Configuration")]
+    WriteConfiguration = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    ConfigureSettings = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    EditSettings = EditConfiguration,
+    // DalteLor is the newer name of Echo.
+    [System.ComponentModel.Description("Echo Configuration")]
+    DalteLor = EchoConfiguration,
+    [System.ComponentModel.Description("Echo Configuration")]
+    DalteLors = EchoConfiguration
   }
 
   /// <summary>

@@ -3,11 +3,14 @@ using System.Data;
 
 namespace LS.Models.ViewModels
 {
-    /// <summary>What the Echo (relay) configuration pages show: groups, their URLs and assets, schedules and scan servers, and the asset list's paging.</summary>
+    /// <summary>What the Echo (relay) configuration pages show: groups, their URLs and assets, the relay settings and config row, schedules and scan servers, and the asset list's paging.</summary>
     public class EchoViewModel
     {
         public DalteLorGroup Group { get; set; }
         public List<DalteLorGroup> Groups { get; set; }
+        public List<DalteLorGroup> EchoAssetGroups { get; set; }
+        public DalteLorRelayConfig RelayConfig { get; set; }
+        public DataTable Config { get; set; }
         public DataTable Schedules { get; set; }
         public DataTable Scanservers { get; set; }
         public List<ScanServer> Urls { get; set; }
