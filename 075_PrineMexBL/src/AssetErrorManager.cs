@@ -39,7 +39,7 @@ namespace PrineMex.BL
         /// Unlike the other members, this takes a database and an open connection instead of an
         /// IDbContext.
         /// </summary>
-        public void DeleteOldScanErrors(int assetId, IDatabase db, IDbConnection sqlCon)
+        public void DeleteOldScanErrors(int assetId, IDB db, IDbConnection sqlCon)
         {
             this.bto.DeleteOldScanErrors(assetId, db, sqlCon);
         }

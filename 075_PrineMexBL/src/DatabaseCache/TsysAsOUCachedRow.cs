@@ -16,7 +16,7 @@ namespace PrineMex.BL.DatabaseCache
             OrganizatinalUnit = ou.FixAdsiPath();
         }
 
-        public string ID
+        public string Id
         {
             get
             {

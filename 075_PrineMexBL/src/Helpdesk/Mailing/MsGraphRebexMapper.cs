@@ -7,6 +7,7 @@ using Rebex.Mail;
 using Rebex.Mime.Headers;
 using PrineMex.Logging;
 using PrineMex.Utilities.ELinq;
+using LinkedResource = Rebex.Mail.LinkedResource;
 
 namespace PrineMex.BL.Helpdesk.Mailing;
 

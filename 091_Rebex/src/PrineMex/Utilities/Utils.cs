@@ -26,27 +26,27 @@ namespace PrineMex.Utilities
             }
         }
 
-        public static int FixDbNullInt(object o)
+        public static int FixDbNullInt(this object o)
         {
             return o == null || o is DBNull ? 0 : Convert.ToInt32(o);
         }
 
-        public static int FixDbNullInt(object o, int defaultValue)
+        public static int FixDbNullInt(this object o, int defaultValue)
         {
             return o == null || o is DBNull ? defaultValue : Convert.ToInt32(o);
         }
 
-        public static int? FixDbNullNullableInt(object o)
+        public static int? FixDbNullNullableInt(this object o)
         {
             return o == null || o is DBNull ? null : Convert.ToInt32(o);
         }
 
-        public static DateTime FixDbNullDateTime(object o)
+        public static DateTime FixDbNullDateTime(this object o)
         {
             return o == null || o is DBNull ? default(DateTime) : Convert.ToDateTime(o);
         }
 
-        public static DateTime? FixDbNullNullableDateTime(object o)
+        public static DateTime? FixDbNullNullableDateTime(this object o)
         {
             return o == null || o is DBNull ? null : Convert.ToDateTime(o);
         }
