@@ -18,7 +18,7 @@ namespace PrineMex.DL.Mappings.DriverScanning
 
             builder.HasKey(x => x.Id);
             // The database assigns the key on insert, so new records leave Id unset.
-            builder.Property(x => x.Id).HasColumnName("DriverUniId").HasColumnType("BIGINT").IsRequired().ValueGeneratedOnAdd();
+            builder.Property(x => x.Id).HasColumnName("Id").HasColumnType("BIGINT").IsRequired().ValueGeneratedOnAdd();
             builder.Property(x => x.AssetId).IsRequired();
             builder.Property(x => x.DriverUniId).HasColumnName("DriverUniId").IsRequired();
             builder.Property(x => x.AcceptPause).IsRequired();

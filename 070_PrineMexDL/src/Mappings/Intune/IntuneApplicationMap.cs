@@ -25,6 +25,8 @@ namespace PrineMex.DL.Mappings.Intune
             builder.Property(p => p.SizeInByte).HasColumnType("bigint").IsRequired(false);
             // Null means no device count was recorded, which differs from zero devices.
             builder.Property(p => p.DeviceCount).IsRequired(false);
+            // The device link is mapped from IntuneDevice without an inverse, so this list is not stored.
+            builder.Ignore(p => p.ManagedDevices);
         }
     }
 }

@@ -49,6 +49,8 @@ namespace PrineMex.DL.Mappings.Oid
             // by convention.
             builder.HasOne((OidTarget x) => x.IpRangeScanningTarget);
             builder.HasOne((OidTarget x) => x.Asset);
+            // The range is reached through IpRangeScanningTarget; the older IpScanRange reference is not stored.
+            builder.Ignore((OidTarget x) => x.IpScanRange);
 
             // One-to-many: OID keys and datas
             builder.HasMany((OidTarget x) => x.OidKeys)

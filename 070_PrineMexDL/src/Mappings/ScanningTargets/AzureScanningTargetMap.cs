@@ -46,6 +46,8 @@ namespace PrineMex.DL.Mappings.ScanningTargets
 			// through the filter table's ScanningTargetId.
 			builder.Ignore((AzureScanningTarget w) => (object)w.LastUpdate);
 			builder.Ignore((AzureScanningTarget w) => w.Filters);
+			// The schedule is reached through ScanSchedule; Schedule is the older copy used by Clone and IsScanNow.
+			builder.Ignore((AzureScanningTarget w) => w.Schedule);
 		}
 	}
 }

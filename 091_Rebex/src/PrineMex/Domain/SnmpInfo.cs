@@ -9,20 +9,20 @@ namespace PrineMex.Domain {
         /// <summary>
         /// IfIndex is the interface number from the SNMP interface table.
         /// </summary>
-        public int IfIndex { get; set; }
+        public int? IfIndex { get; set; }
         public string IfDescription { get; set; }
         /// <summary>
         /// Numeric interface fields use decimal, which holds the full range of 32-bit unsigned SNMP
         /// counters.
         /// </summary>
-        public decimal IfType { get; set; }
+        public decimal? IfType { get; set; }
         public decimal? IfMtu { get; set; }
-        public decimal IfSpeed { get; set; }
+        public decimal? IfSpeed { get; set; }
         public string IfIpAddress { get; set; }
         public string IfMask { get; set; }
         public string IfMacaddress { get; set; }
-        public int IfAdminstatus { get; set; }
-        public int IfOperstatus { get; set; }
+        public int? IfAdminstatus { get; set; }
+        public int? IfOperstatus { get; set; }
         public DateTime Lastchanged { get; set; }
         /// <summary>
         /// Flags the port as an uplink rather than a host-facing port.

@@ -10,5 +10,6 @@ namespace PrineMex.Domain.AzureAd
         public int ScheduleId { get; set; }
         public string Name { get; set; }
         public DateTime LastUpdate { get; set; }
+        public System.Collections.Generic.List<AzureAdScanningTargetCredential> Credentials { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace PrineMex.Domain.CertificateScanning
     [ComVisible(false)]
     public class Certificate
     {
-        public int CertificateId { get; set; }
+        public long CertificateId { get; set; }
         public string Thumbprint { get; set; }
         public string Serial { get; set; }
         public string Subject { get; set; }

@@ -21,14 +21,14 @@ namespace PrineMex.Domain.Citrix
 
     public string Name { get; set; }
     public string Description { get; set; }
-    public long Memory { get; set; }
-    public long CpuCount { get; set; }
+    public long? Memory { get; set; }
+    public long? CpuCount { get; set; }
     public string State { get; set; }
-    public bool Live { get; set; }
+    public bool? Live { get; set; }
     public DateTime? LastUpdated { get; set; }
 
     public string HvmBootPolicy { get; set; }
-    public double HvmShadowMultiplier { get; set; }
+    public double? HvmShadowMultiplier { get; set; }
     public string PciBus { get; set; }
     public string PvArguments { get; set; }
     public string PvBootloader { get; set; }
@@ -39,26 +39,26 @@ namespace PrineMex.Domain.Citrix
     public string ActionsAfterCrash { get; set; }
     public string ActionsAfterReboot { get; set; }
     public string ActionsAfterShutdown { get; set; }
-    public bool HaAlwaysRun { get; set; }
+    public bool? HaAlwaysRun { get; set; }
     public string HaRestartPriority { get; set; }
-    public long HardwarePlatformVersion { get; set; }
+    public long? HardwarePlatformVersion { get; set; }
     public string LastBootedRecord { get; set; }
     /// <summary>
     /// Memory bounds for the guest; no ordering between them is enforced here.
     /// </summary>
-    public long MemoryDynamicMax { get; set; }
-    public long MemoryDynamicMin { get; set; }
-    public long MemoryOverhead { get; set; }
-    public long MemoryStaticMax { get; set; }
-    public long MemoryStaticMin { get; set; }
-    public long MemoryTarget { get; set; }
-    public long Order { get; set; }
+    public long? MemoryDynamicMax { get; set; }
+    public long? MemoryDynamicMin { get; set; }
+    public long? MemoryOverhead { get; set; }
+    public long? MemoryStaticMax { get; set; }
+    public long? MemoryStaticMin { get; set; }
+    public long? MemoryTarget { get; set; }
+    public long? Order { get; set; }
     public string PowerState { get; set; }    
-    public long ShutdownDelay { get; set; }
-    public long StartDelay { get; set; }
+    public long? ShutdownDelay { get; set; }
+    public long? StartDelay { get; set; }
     public string Tags { get; set; }
-    public long UserVersion { get; set; }
-    public long Version { get; set; }
+    public long? UserVersion { get; set; }
+    public long? Version { get; set; }
 
     public DateTime? InstallTime { get; set; }
     public DateTime? StartTime { get; set; }

@@ -29,14 +29,14 @@ namespace PrineMex.Domain.Citrix
     /// </summary>
     public int? CrashDumpStorageId { get; set; }    
     public string Edition { get; set; }    
-    public bool Enabled { get; set; }
+    public bool? Enabled { get; set; }
     public string ExternalAuthenticationServiceName { get; set; }
     public string ExternalAuthenticationType { get; set; }
     public int? LocalCacheStorageId { get; set; }
     public long? MemoryOverhead { get; set; }
     public string PowerOnMode { get; set; }
     public string SchedulerPolicy { get; set; }
-    public bool SslLegacy { get; set; }
+    public bool? SslLegacy { get; set; }
     public int? SuspendImageStorageId { get; set; }
     public string Tags { get; set; }
 

@@ -17,7 +17,7 @@ namespace PrineMex.Domain.Citrix
     /// <summary>
     /// Largest packet size on this network.
     /// </summary>
-    public long Mtu { get; set; }
+    public long? Mtu { get; set; }
     public string Tags { get; set; }
     public List<CitrixPhysicalInterface> PhysicalInterfaces { get; set; }
     public List<CitrixVirtualInterface> VirtualInterfaces { get; set; }

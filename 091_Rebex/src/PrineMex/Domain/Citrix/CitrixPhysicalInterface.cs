@@ -23,7 +23,7 @@ namespace PrineMex.Domain.Citrix
         /// </summary>
         public string Mac { get; set; }
         
-        public long Mtu { get; set; }
+        public long? Mtu { get; set; }
         
         public string Dns { get; set; }
         
@@ -35,16 +35,16 @@ namespace PrineMex.Domain.Citrix
         
         public string Vendor { get; set; }
         
-        public long Speed { get; set; }
+        public long? Speed { get; set; }
         
         /// <summary>
         /// Nullable; null means no update time was recorded.
         /// </summary>
         public DateTime? LastUpdated { get; set; }
         
-        public bool CurrentlyAttached { get; set; }
+        public bool? CurrentlyAttached { get; set; }
         
-        public bool DisallowUnplug { get; set; }
+        public bool? DisallowUnplug { get; set; }
         
         public string IpV6 { get; set; }
         
@@ -56,17 +56,17 @@ namespace PrineMex.Domain.Citrix
         
         public string IpV6Gateway { get; set; }
         
-        public bool Managed { get; set; }
+        public bool? Managed { get; set; }
         
-        public bool Management { get; set; }
+        public bool? Management { get; set; }
         
-        public bool Physical { get; set; }
+        public bool? Physical { get; set; }
         
         public string PrimaryAddressType { get; set; }
         
-        public bool Carier { get; set; }
+        public bool? Carier { get; set; }
         
-        public bool Duplex { get; set; }
+        public bool? Duplex { get; set; }
         
         public string DeviceId { get; set; }
         

@@ -30,9 +30,9 @@ namespace PrineMex.Domain.Citrix
         
         public string Description { get; set; }
         
-        public int CpuCount { get; set; }
+        public int? CpuCount { get; set; }
         
-        public int SocketCount { get; set; }
+        public int? SocketCount { get; set; }
         
         public string CpuVendor { get; set; }
         
@@ -44,11 +44,11 @@ namespace PrineMex.Domain.Citrix
         
         public int? CrashDumpStorageId { get; set; }
         
-        public bool LivePatching { get; set; }
+        public bool? LivePatching { get; set; }
         
-        public bool PolicyNoVendorDevice { get; set; }
+        public bool? PolicyNoVendorDevice { get; set; }
         
-        public bool RedoLog { get; set; }
+        public bool? RedoLog { get; set; }
         
         public int? SuspendImageStorageId { get; set; }
         
@@ -56,25 +56,25 @@ namespace PrineMex.Domain.Citrix
         
         public string VSwitchController { get; set; }
         
-        public bool HighAvailability { get; set; }
+        public bool? HighAvailability { get; set; }
         
-        public bool HighAvailabilityAllowOvercommit { get; set; }
+        public bool? HighAvailabilityAllowOvercommit { get; set; }
         
-        public bool HighAvailabilityOvercommitted { get; set; }
+        public bool? HighAvailabilityOvercommitted { get; set; }
         
-        public long HighAvailabilityHostFailuresToTolerate { get; set; }
+        public long? HighAvailabilityHostFailuresToTolerate { get; set; }
         
-        public long HighAvailabilityPlanExistsFor { get; set; }
+        public long? HighAvailabilityPlanExistsFor { get; set; }
         
         public string HighAvailabilityClusterStack { get; set; }
         
-        public bool WorkloadBalancing { get; set; }
+        public bool? WorkloadBalancing { get; set; }
         
         public string WorkloadBalancingUrl { get; set; }
         
         public string WorkloadBalancingUsername { get; set; }
         
-        public bool WorkloadBalancingVerifyCert { get; set; }
+        public bool? WorkloadBalancingVerifyCert { get; set; }
         
         public string MasterHostUuid { get; set; }
         

@@ -18,25 +18,25 @@ namespace PrineMex.Domain.Citrix
         
         public string Description { get; set; }
         
-        public long PhysicalSize { get; set; }
+        public long? PhysicalSize { get; set; }
         
-        public long PhysicalUtilization { get; set; }
+        public long? PhysicalUtilization { get; set; }
         
         public string Type { get; set; }
         
         public string ContentType { get; set; }
         
-        public bool Clustered { get; set; }
+        public bool? Clustered { get; set; }
         
-        public bool IsToolsStorage { get; set; }
+        public bool? IsToolsStorage { get; set; }
         
-        public bool LocalCache { get; set; }
+        public bool? LocalCache { get; set; }
         
-        public bool Shared { get; set; }
+        public bool? Shared { get; set; }
         
         public string Tags { get; set; }
         
-        public long VirtualAllocation { get; set; }
+        public long? VirtualAllocation { get; set; }
 
         /// <summary>
         /// Hosts sharing this storage, by uuid.

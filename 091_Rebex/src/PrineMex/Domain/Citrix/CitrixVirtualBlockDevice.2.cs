@@ -18,16 +18,16 @@ namespace PrineMex.Domain.Citrix
         /// </summary>
         public int? DiskImageId { get; set; }
         
-        public bool Bootable { get; set; }
+        public bool? Bootable { get; set; }
         
-        public bool CurrentlyAttached { get; set; }
+        public bool? CurrentlyAttached { get; set; }
         
         public string Device { get; set; }
         
         /// <summary>
         /// Set on its own, separate from DiskImageId; the two are not cross-checked here.
         /// </summary>
-        public bool Empty { get; set; }
+        public bool? Empty { get; set; }
         
         public string Mode { get; set; }
         
@@ -39,15 +39,15 @@ namespace PrineMex.Domain.Citrix
         
         public string RuntimeProperties { get; set; }
         
-        public long StatusCode { get; set; }
+        public long? StatusCode { get; set; }
         
         public string StatusDetails { get; set; }
         
-        public bool StorageLock { get; set; }
+        public bool? StorageLock { get; set; }
         
         public string Type { get; set; }
         
-        public bool Unpluggable { get; set; }
+        public bool? Unpluggable { get; set; }
         
         public string UserDevice { get; set; }
         

@@ -14,7 +14,7 @@ namespace PrineMex.Domain.Echo
     #region Properties
 
     public bool Default { get; set; }
-    public DateTime Created { get; set; }
+    public DateTime? Created { get; set; }
     public DateTime LastChanged { get; set; }
     public int? ScheduleId { get; set; }
     public EchoAssetGroupStatus Status { get; set; }
@@ -34,7 +34,7 @@ namespace PrineMex.Domain.Echo
       Status = EchoAssetGroupStatus.Enabled;
       Created = System.DateTime.Now;
       // Copies Created so both timestamps are exactly equal.
-      LastChanged = Created;
+      LastChanged = Created.Value;
 
       // Lists start empty so assets and URLs can be added without null checks.
       EchoAssets = new List<EchoAsset>();

@@ -18,10 +18,10 @@ namespace PrineMex.Domain.HyperV
         public int AssetId { get; set; }
         public Asset Asset { get; set; }
         public string Name { get; set; }
-        public int EnabledState { get; set; }
-        public int HealthState { get; set; }
+        public int? EnabledState { get; set; }
+        public int? HealthState { get; set; }
         public DateTime LastChanged { get; set; }
-        public int Memory { get; set; }
+        public int? Memory { get; set; }
         public string InstanceId { get; set; }
         #endregion
 

@@ -29,7 +29,7 @@ namespace PrineMex.Domain.HyperV
         public int? HyperVGuestId { get; set; }
         public HyperVGuest HyperVGuest { get; set; }
         public NtlogMessage NtlogMessage { get; set; }
-        public LogAction Action { get; set; }
+        public LogAction? Action { get; set; }
         public DateTime EventTimeCreated { get; set; }
         public int EventId { get; set; }
         public int EventLevelId { get; set; }

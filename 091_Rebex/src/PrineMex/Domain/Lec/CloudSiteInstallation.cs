@@ -6,8 +6,8 @@ namespace PrineMex.Domain.Lec
     public class CloudSiteInstallation
     {
         public int CloudSiteInstallationId { get; set; }
-        public int SiteId { get; set; }
-        public bool InstallKey { get; set; }
+        public Guid SiteId { get; set; }
+        public Guid InstallKey { get; set; }
         public string Status { get; set; }
         public string DisplayName { get; set; }
         public string Description { get; set; }

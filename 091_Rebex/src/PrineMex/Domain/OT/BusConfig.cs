@@ -5,9 +5,9 @@ namespace PrineMex.Domain.OT
     [ComVisible(false)]
     public class BusConfig
     {
-        public int Id { get; set; }
-        public int? ModuleId { get; set; }
-        public int? MainModuleId { get; set; }
+        public Guid Id { get; set; }
+        public Guid? ModuleId { get; set; }
+        public Guid? MainModuleId { get; set; }
         public int Index { get; set; }
         public string Name { get; set; }
         public string Type { get; set; }

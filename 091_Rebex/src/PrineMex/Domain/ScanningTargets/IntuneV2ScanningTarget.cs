@@ -10,5 +10,6 @@ namespace PrineMex.Domain.ScanningTargets
         public string Name { get; set; }
         public bool AlwaysIncludeAllIntuneRecords { get; set; }
         public DateTime LastUpdate { get; set; }
+        public System.Collections.Generic.List<PrineMex.Domain.ScanningTargetCredentials.IntuneV2ScanningTargetCredential> Credentials { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace PrineMex.Domain.ScanningTargets
         public int ScheduleId { get; set; }
         public string Name { get; set; }
         public DateTime LastUpdate { get; set; }
+        public System.Collections.Generic.List<PrineMex.Domain.ScanningTargetCredentials.Office365V2ScanningTargetCredential> Credentials { get; set; }
     }
 }

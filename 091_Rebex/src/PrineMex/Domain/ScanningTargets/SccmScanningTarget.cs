@@ -9,5 +9,6 @@ namespace PrineMex.Domain.ScanningTargets
         public string Name { get; set; }
         public int ScheduleId { get; set; }
         public DateTime LastUpdate { get; set; }
+        public System.Collections.Generic.List<PrineMex.Domain.ScanningTargetCredentials.SccmScanningTargetCredential> Credentials { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace PrineMex.Domain.ScanningTargets
     {
         public int ScheduleId { get; set; }
         public DateTime LastUpdate { get; set; }
+        public System.Collections.Generic.List<PrineMex.Domain.ScanningTargetCredentials.VMwareWorkspaceOneUemScanningTargetCredential> Credentials { get; set; }
     }
 }

@@ -17,7 +17,7 @@ namespace PrineMex.Domain.WindowsCluster
         
         public int Id { get; set; }
         public int WindowsClusterId { get; set; }
-        public int AssetId { get; set; }
+        public int? AssetId { get; set; }
         public Asset Asset { get; set; }
         public WindowsCluster WindowsCluster { get; set; }
         public DateTime LastChanged { get; set; }

@@ -11,9 +11,9 @@ namespace PrineMex.Domain.vCenter
     {
         public int Id { get; set; }
         
-        public bool Enabled { get; set; }
+        public bool? Enabled { get; set; }
         
-        public bool IoLoadBalanceEnabled { get; set; }
+        public bool? IoLoadBalanceEnabled { get; set; }
         
         public string DefaultVmBehaviour { get; set; }
         

@@ -27,24 +27,24 @@ namespace PrineMex.Domain.vCenter
 
         public List<Esxi> Hosts { get; set; }
 
-        public int TotalCpu { get; set; }
+        public int? TotalCpu { get; set; }
         
-        public long TotalMemory { get; set; }
+        public long? TotalMemory { get; set; }
         
-        public int NumCpuCores { get; set; }
+        public int? NumCpuCores { get; set; }
         
-        public int NumCpuThreads { get; set; }
+        public int? NumCpuThreads { get; set; }
         
-        public int EffectiveCpu { get; set; }
+        public int? EffectiveCpu { get; set; }
         
-        public long EffectiveMemory { get; set; }
+        public long? EffectiveMemory { get; set; }
         
         /// <summary>
         /// Not kept in step with Hosts.Count.
         /// </summary>
-        public int NumHosts { get; set; }
+        public int? NumHosts { get; set; }
         
-        public int NumEffectiveHosts { get; set; }
+        public int? NumEffectiveHosts { get; set; }
         
         public string OverallStatus { get; set; }
         public string DefaultVmBehavior { get; set; }

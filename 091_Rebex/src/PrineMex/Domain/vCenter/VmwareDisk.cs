@@ -33,8 +33,8 @@ namespace PrineMex.Domain.vCenter
         
         public string Url { get; set; }
 
-        public long TotalSpace { get; set; }
+        public long? TotalSpace { get; set; }
 
-        public long FreeSpace { get; set; }
+        public long? FreeSpace { get; set; }
     }
 }

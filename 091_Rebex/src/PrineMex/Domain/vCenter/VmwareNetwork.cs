@@ -35,7 +35,7 @@ namespace PrineMex.Domain.vCenter
         public int? AssetId { get; set; }
         public string InternalKey { get; set; }
         public string Name { get; set; }
-        public NetworkType NetworkType { get; set; }
+        public NetworkType? NetworkType { get; set; }
         public string Ipv6Addresses { get; set; }
         /// <summary>
         /// Speed and Mtu stay null when the scan reports no value, so zero is never used to mean

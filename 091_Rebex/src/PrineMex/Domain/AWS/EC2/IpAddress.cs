@@ -18,6 +18,11 @@ namespace PrineMex.Domain.AWS.EC2
 			LastChanged = lastChanged;
 		}
 
+		// For EF Core when loading rows: Type is not mapped, so it comes back through TypeString.
+		private IpAddress()
+		{
+		}
+
 		public int Id { get; set; }
 
 		public int AwsNetworkInterfaceId { get; set; }

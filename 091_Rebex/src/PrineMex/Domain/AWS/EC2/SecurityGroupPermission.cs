@@ -21,16 +21,16 @@ namespace PrineMex.Domain.AWS.EC2
 
         public int AWSSecurityGroupId { get; set; }
 
-        public int FromPort { get; set; }
+        public int? FromPort { get; set; }
 
-        public int ToPort { get; set; }
+        public int? ToPort { get; set; }
 
         public string IpProtocol { get; set; }
 
         /// <summary>
         /// False means the rule is outbound.
         /// </summary>
-        public bool IsInbound { get; set; }
+        public bool? IsInbound { get; set; }
 
         public DateTime LastChanged { get; set; }
     }
