@@ -36,17 +36,17 @@ namespace Rebex.Exchange
             }
             // The order from CreateAssociated to Read is fixed by these calls and defines the
             // element sequence.
-            ValueWriter.C(writer, value.property_CreateAssociated, "CreateAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_CreateContents, "CreateContents", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_CreateHierarchy, "CreateHierarchy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_Delete, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_Modify, "Modify", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_Read, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "CreateAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "CreateContents", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "CreateHierarchy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.T, "Modify", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.J, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // When the flag is unset, ViewPrivateItems is left out completely, not written as
             // false.
-            if (value.property_ViewPrivateItemsSpecified)
+            if (value.Q)
             {
-                ValueWriter.C(writer, value.property_ViewPrivateItems, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.R, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null)
             {

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -31,8 +30,8 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             // Key has to come before the ValueWriter.D call.
-            ValueWriter.C(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.D(writer, entry.C);
+            ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.WriteContent(writer, entry.C);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

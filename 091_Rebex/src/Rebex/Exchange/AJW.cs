@@ -87,14 +87,14 @@ namespace Rebex.Exchange
 				for (int i = 0; (i < subscriptionIds.Length); i = (i + 1))
 				{
 					string subscriptionId = subscriptionIds[i];
-					ValueWriter.C(writer, subscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, subscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 				writer.WriteEndElement();
 			}
 			// LY is the flag that controls ConnectionStatus. If LY is false, GY is not written.
 			if (element.LY)
 			{
-				ValueWriter.C(writer, element.GY, "ConnectionStatus", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, element.GY, "ConnectionStatus", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if ((this.ElementName != null))
 			{

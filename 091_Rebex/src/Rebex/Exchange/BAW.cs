@@ -42,9 +42,9 @@ namespace Rebex.Exchange
             J.WE(xw, value);
 
             if (value.DC)
-                ValueWriter.C(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
             // The level is written without a guard, unlike the preceding optional fields.
-            ValueWriter.C(xw, value.WC, "CalendarPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.WC, "CalendarPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -1,6 +1,5 @@
 using System.Xml;
 
-using Rebex.Net.Xml;
 
 namespace Rebex.Exchange
 {
@@ -48,7 +47,7 @@ namespace Rebex.Exchange
 				conversationIdSerializer.WE(writer, value.D);
 			}
 			
-            ValueWriter.C(writer, value.C, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System;
 using System.Xml;
 namespace Rebex.Exchange
@@ -33,46 +32,46 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// BaseShape is written with no flag check, so it appears in every shape.
-			ValueWriter.C(writer, (System.Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, (System.Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Each flag guards the value that follows it, so a default value is written only when
 			// its flag is true.
 			if (value.O)
 			{
-				ValueWriter.C(writer, value.C, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.C, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.T)
 			{
-				ValueWriter.C(writer, (System.Enum)value.A, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, (System.Enum)value.A, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.R)
 			{
-				ValueWriter.C(writer, (System.Enum)value.J, "UniqueBodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, (System.Enum)value.J, "UniqueBodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.U)
 			{
-				ValueWriter.C(writer, (System.Enum)value.Q, "NormalizedBodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, (System.Enum)value.Q, "NormalizedBodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.N)
 			{
-				ValueWriter.C(writer, value.L, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.L, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.Z)
 			{
-				ValueWriter.C(writer, value.V, "ConvertHtmlCodePageToUTF8", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.V, "ConvertHtmlCodePageToUTF8", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			// InlineImageUrlTemplate has no flag, so any skipping is left to ValueWriter.
-			ValueWriter.C(writer, value.I, "InlineImageUrlTemplate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.I, "InlineImageUrlTemplate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.M)
 			{
-				ValueWriter.C(writer, value.B, "BlockExternalImages", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.B, "BlockExternalImages", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.WC)
 			{
-				ValueWriter.C(writer, value.DC, "AddBlankTargetToLinks", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.DC, "AddBlankTargetToLinks", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if (value.OC)
 			{
-				ValueWriter.C(writer, value.YC, "MaximumBodySize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.YC, "MaximumBodySize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			// A null list leaves out AdditionalProperties completely, but an empty list writes an
 			// empty AdditionalProperties element.

@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// Watermark is passed to the writer unconditionally.
-			ValueWriter.C(writer, element.D, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, element.D, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if ((this.ElementName != null))
 			{
 				writer.WriteEndElement();

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System;
 using System.Xml;
 namespace Rebex.Exchange
@@ -33,7 +32,7 @@ namespace Rebex.Exchange
 			}
 			baseWriter.WE(writer, value);
 			// BasePoint is always written. Condition is written only when R is not null.
-			ValueWriter.C(writer, (System.Enum)value.Q, "BasePoint", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.Q, "BasePoint", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (value.R != null)
 			{
 				conditionWriter = ATW.YE("Condition", "http://schemas.microsoft.com/exchange/services/2006/types");

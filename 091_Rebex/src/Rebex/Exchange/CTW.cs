@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 
             // An unread count of zero is written when the flag is set.
             if (value.OC)
-                ValueWriter.C(xw, value.YC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.YC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 			// enclosing element.
 			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
-			ValueWriter.C(writer, value.QR, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.QR, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

@@ -89,7 +89,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
 			_responseObjectCore.Write(writer,data);
-			ValueWriter.Write(writer, data.ObjectName, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+			ValueWriter.Write(writer, data.ObjectName, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -165,10 +165,10 @@ namespace Rebex.Exchange
 			_wellKnownResponseObject.Write(writer,data);
 
 			if (data.ProposedStartSpecified)
-				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.ProposedEndSpecified)
-				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -281,15 +281,15 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
 			if (data.IsUndecidedApprovalRequestSpecified)
-				ValueWriter.Write(writer, data.IsUndecidedApprovalRequest, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsUndecidedApprovalRequest, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.ApprovalDecisionSpecified)
-				ValueWriter.Write(writer, data.ApprovalDecision, "ApprovalDecision", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ApprovalDecision, "ApprovalDecision", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.ApprovalDecisionMaker, "ApprovalDecisionMaker", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.ApprovalDecisionMaker, "ApprovalDecisionMaker", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.ApprovalDecisionTimeSpecified)
-				ValueWriter.Write(writer, data.ApprovalDecisionTime, "ApprovalDecisionTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ApprovalDecisionTime, "ApprovalDecisionTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -336,7 +336,7 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			ValueWriter.Write(writer, data.VotingResponse, "VotingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.VotingResponse, "VotingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -366,10 +366,10 @@ namespace Rebex.Exchange
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.SendPromptSpecified)
-				ValueWriter.Write(writer, data.SendPrompt, "SendPrompt", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.SendPrompt, "SendPrompt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -403,14 +403,14 @@ namespace Rebex.Exchange
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.ReminderText, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.ReminderText, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.StartTimeSpecified)
-				ValueWriter.Write(writer, data.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.EndTimeSpecified)
-				ValueWriter.Write(writer, data.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -444,7 +444,7 @@ namespace Rebex.Exchange
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.CharacterSet, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+			ValueWriter.Write(writer, data.CharacterSet, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// The value is written as the element's text rather than as a child element.
 			ValueWriter.WriteContent(writer, data.Value);
 
@@ -480,10 +480,10 @@ namespace Rebex.Exchange
 			if (ElementName!=null)
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+			ValueWriter.Write(writer, data.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (data.IsTruncatedSpecified)
-				ValueWriter.Write(writer, data.IsTruncated, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+				ValueWriter.Write(writer, data.IsTruncated, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			ValueWriter.WriteContent(writer, data.Value);
 
@@ -528,19 +528,19 @@ namespace Rebex.Exchange
 				_attachmentIdXmlWriter.Write(writer,data.AttachmentId);
 			}
 
-			ValueWriter.Write(writer, data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.ContentType, "ContentType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.ContentId, "ContentId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.ContentLocation, "ContentLocation", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ContentType, "ContentType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ContentId, "ContentId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.ContentLocation, "ContentLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.SizeSpecified)
-				ValueWriter.Write(writer, data.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.LastModifiedTimeSpecified)
-				ValueWriter.Write(writer, data.LastModifiedTime, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.LastModifiedTime, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsInlineSpecified)
-				ValueWriter.Write(writer, data.IsInline, "IsInline", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsInline, "IsInline", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -579,9 +579,9 @@ namespace Rebex.Exchange
 			_attachment.Write(writer,data);
 
 			if (data.IsContactPhotoSpecified)
-				ValueWriter.Write(writer, data.IsContactPhoto, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsContactPhoto, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.Content, "Content", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.Content, "Content", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -618,7 +618,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
 
 			_attachment.Write(writer,data);
-			ValueWriter.Write(writer, data.AttachLongPathName, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.AttachLongPathName, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -778,55 +778,55 @@ namespace Rebex.Exchange
 
 			// Plain values such as UID are handed to ValueWriter without a null check here;
 			// whatever it does with a missing value decides whether the element appears at all.
-			ValueWriter.Write(writer, data.UID, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.UID, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// Value-type fields carry a separate Specified flag, so a default such as false or
 			// zero is written only when the flag says it was set, never merely because the field
 			// holds that value.
 			if (data.RecurrenceIdSpecified)
-				ValueWriter.Write(writer, data.RecurrenceId, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.RecurrenceId, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.DateTimeStampSpecified)
-				ValueWriter.Write(writer, data.DateTimeStamp, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.DateTimeStamp, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.StartSpecified)
-				ValueWriter.Write(writer, data.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.EndSpecified)
-				ValueWriter.Write(writer, data.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.OriginalStartSpecified)
-				ValueWriter.Write(writer, data.OriginalStart, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.OriginalStart, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsAllDayEventSpecified)
-				ValueWriter.Write(writer, data.IsAllDayEvent, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsAllDayEvent, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.LegacyFreeBusyStatusSpecified)
-				ValueWriter.Write(writer, data.LegacyFreeBusyStatus, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.LegacyFreeBusyStatus, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.When, "When", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.When, "When", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsMeetingSpecified)
-				ValueWriter.Write(writer, data.IsMeeting, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsMeeting, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsCancelledSpecified)
-				ValueWriter.Write(writer, data.IsCancelled, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsCancelled, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsRecurringSpecified)
-				ValueWriter.Write(writer, data.IsRecurring, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsRecurring, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.MeetingRequestWasSentSpecified)
-				ValueWriter.Write(writer, data.MeetingRequestWasSent, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.MeetingRequestWasSent, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsResponseRequestedSpecified)
-				ValueWriter.Write(writer, data.IsResponseRequested, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsResponseRequested, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.CalendarItemTypeSpecified)
-				ValueWriter.Write(writer, data.CalendarItemType, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.CalendarItemType, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.MyResponseTypeSpecified)
-				ValueWriter.Write(writer, data.MyResponseType, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.MyResponseType, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// The organizer is written through a writer keyed by "Organizer", so its element name
 			// comes from the lookup key, not from the SingleRecipient type.
@@ -878,10 +878,10 @@ namespace Rebex.Exchange
 			}
 
 			if (data.ConflictingMeetingCountSpecified)
-				ValueWriter.Write(writer, data.ConflictingMeetingCount, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ConflictingMeetingCount, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.AdjacentMeetingCountSpecified)
-				ValueWriter.Write(writer, data.AdjacentMeetingCount, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.AdjacentMeetingCount, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// Conflicting and adjacent meetings share one field but use two lookup keys, so each
 			// list gets its own cached writer and its own element name.
@@ -897,17 +897,17 @@ namespace Rebex.Exchange
 				_meetingsXmlWriter.Write(writer,data.AdjacentMeetings);
 			}
 
-			ValueWriter.Write(writer, data.Duration, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.TimeZone, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.Duration, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.TimeZone, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.AppointmentReplyTimeSpecified)
-				ValueWriter.Write(writer, data.AppointmentReplyTime, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.AppointmentReplyTime, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.AppointmentSequenceNumberSpecified)
-				ValueWriter.Write(writer, data.AppointmentSequenceNumber, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.AppointmentSequenceNumber, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.AppointmentStateSpecified)
-				ValueWriter.Write(writer, data.AppointmentState, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.AppointmentState, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.Recurrence!=null)
 			{
@@ -974,16 +974,16 @@ namespace Rebex.Exchange
 			}
 
 			if (data.ConferenceTypeSpecified)
-				ValueWriter.Write(writer, data.ConferenceType, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ConferenceType, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.AllowNewTimeProposalSpecified)
-				ValueWriter.Write(writer, data.AllowNewTimeProposal, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.AllowNewTimeProposal, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IsOnlineMeetingSpecified)
-				ValueWriter.Write(writer, data.IsOnlineMeeting, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsOnlineMeeting, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.MeetingWorkspaceUrl, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.NetShowUrl, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.MeetingWorkspaceUrl, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.NetShowUrl, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.EnhancedLocation!=null)
 			{
@@ -992,18 +992,18 @@ namespace Rebex.Exchange
 			}
 
 			if (data.StartWallClockSpecified)
-				ValueWriter.Write(writer, data.StartWallClock, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.StartWallClock, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.EndWallClockSpecified)
-				ValueWriter.Write(writer, data.EndWallClock, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.EndWallClock, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.StartTimeZoneId, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
-			ValueWriter.Write(writer, data.EndTimeZoneId, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.StartTimeZoneId, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.EndTimeZoneId, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.IntendedFreeBusyStatusSpecified)
-				ValueWriter.Write(writer, data.IntendedFreeBusyStatus, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IntendedFreeBusyStatus, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.JoinOnlineMeetingUrl, "JoinOnlineMeetingUrl", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, data.JoinOnlineMeetingUrl, "JoinOnlineMeetingUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.OnlineMeetingSettings!=null)
 			{
@@ -1012,7 +1012,7 @@ namespace Rebex.Exchange
 			}
 
 			if (data.IsOrganizerSpecified)
-				ValueWriter.Write(writer, data.IsOrganizer, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.IsOrganizer, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -1057,16 +1057,16 @@ namespace Rebex.Exchange
 			// The response type, last response time and proposed times are each written only when
 			// their Specified flags are set.
 			if (data.ResponseTypeSpecified)
-				ValueWriter.Write(writer, data.ResponseType, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ResponseType, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.LastResponseTimeSpecified)
-				ValueWriter.Write(writer, data.LastResponseTime, "LastResponseTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.LastResponseTime, "LastResponseTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.ProposedStartSpecified)
-				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (data.ProposedEndSpecified)
-				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();

@@ -81,13 +81,13 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, (IDY)value);
-			ValueWriter.C(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// MailboxType is written only when the T flag is set, so a default enum value is not
 			// sent as if it had been chosen.
 			if (value.T)
-				ValueWriter.C(writer, (Enum)value.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, (Enum)value.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The ItemId child is skipped entirely when J is null. The writer is looked up from
 			// the cache on each call and kept in the field; the lookup returns the same instance
 			// each time.
@@ -96,7 +96,7 @@ namespace Rebex.Exchange
 				this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.itemIdWriter.WE(writer, value.J);
 			}
-			ValueWriter.C(writer, value.R, "OriginalDisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.R, "OriginalDisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -129,8 +129,8 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.C(writer, value.D, "Number", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Number", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -172,8 +172,8 @@ namespace Rebex.Exchange
 
 	#region HBC
 	/// <summary>
-	/// Writes a folder id: Id and ChangeKey, passed with JPC.C where most other fields here use
-	/// JPC.D.
+	/// Writes a folder id: Id and ChangeKey, passed with XmlValueKind.Attribute where most other fields here use
+	/// XmlValueKind.Element.
 	/// </summary>
 	internal class HBC : TPC<MDY>
 	{
@@ -201,8 +201,8 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, value);
-			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -239,7 +239,7 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, value);
-			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -278,8 +278,8 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, value);
-			ValueWriter.C(writer, (Enum)value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (Enum)value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (value.O != null)
 			{
 				this.mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -326,19 +326,19 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
 			{
 				this.sourceIdWriter = ZPC.YE("SourceId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.sourceIdWriter.WE(writer, value.C);
 			}
-			ValueWriter.C(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.T)
-				ValueWriter.C(writer, value.A, "IsWritable", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.A, "IsWritable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.R)
-				ValueWriter.C(writer, value.J, "IsQuickContact", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.J, "IsQuickContact", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.U)
-				ValueWriter.C(writer, value.Q, "IsHidden", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.Q, "IsHidden", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.L != null)
 			{
 				this.folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -377,14 +377,14 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.C(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
 			{
 				// The "t" prefix is hard-coded here, while the outer element takes its prefix from
 				// QPC.V, so the two can differ for the same namespace.
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
-					ValueWriter.C(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -430,7 +430,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
-					ValueWriter.C(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -477,7 +477,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
-					ValueWriter.C(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -523,7 +523,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
-					ValueWriter.C(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -561,27 +561,27 @@ namespace Rebex.Exchange
 		{
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.C(writer, value.D, "Street", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "City", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "State", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "Country", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.T, "PostalCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.J, "PostOfficeBox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.R, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Street", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "City", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "State", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "Country", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "PostalCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "PostOfficeBox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.R, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.U)
-				ValueWriter.C(writer, value.Q, "Latitude", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.Q, "Latitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.N)
-				ValueWriter.C(writer, value.L, "Longitude", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.L, "Longitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.Z)
-				ValueWriter.C(writer, value.V, "Accuracy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.V, "Accuracy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.B)
-				ValueWriter.C(writer, value.I, "Altitude", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.I, "Altitude", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.DC)
-				ValueWriter.C(writer, value.M, "AltitudeAccuracy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.WC, "FormattedAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.YC, "LocationUri", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.M, "AltitudeAccuracy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.WC, "FormattedAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.YC, "LocationUri", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.AC)
-				ValueWriter.C(writer, (Enum)value.OC, "LocationSource", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, (Enum)value.OC, "LocationSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -619,14 +619,14 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement("t", "Values", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string item in value.D)
-					ValueWriter.C(writer, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (value.C != null)
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
-					ValueWriter.C(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -672,7 +672,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
-					ValueWriter.C(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -1136,7 +1136,7 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, (HXW)value);
-			ValueWriter.C(writer, value.UC, "AppMarketplaceUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.UC, "AppMarketplaceUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1178,7 +1178,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement("m", "Manifests", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (byte[] manifest in value.GC)
-					ValueWriter.C(writer, manifest, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+					ValueWriter.Write(writer, manifest, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				writer.WriteEndElement();
 			}
 			if (this.ElementName != null)
@@ -1250,10 +1250,10 @@ namespace Rebex.Exchange
 			if (this.ElementName != null)
 				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, (HXW)value);
-			ValueWriter.C(writer, value.LC, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.NC, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.EC, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.SC, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.LC, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NC, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EC, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.SC, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1304,7 +1304,7 @@ namespace Rebex.Exchange
 				}
 				writer.WriteEndElement();
 			}
-			ValueWriter.C(writer, value.ZC, "RawMasterTableXml", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.ZC, "RawMasterTableXml", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

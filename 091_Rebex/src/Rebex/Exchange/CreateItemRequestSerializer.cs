@@ -42,11 +42,11 @@ namespace Rebex.Exchange
             // paired flag is set.
             if (request.ZQ)
             {
-                ValueWriter.C(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.FQ)
             {
-                ValueWriter.C(writer, (Enum)request.BQ, "SendMeetingInvitations", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, (Enum)request.BQ, "SendMeetingInvitations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.DQ != null)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -51,18 +50,18 @@ namespace Rebex.Exchange
             // The base item fields have to come before every contact field. Moving this call would
             // break the schema sequence the server expects.
             itemWriter.WE(writer, contact);
-            ValueWriter.C(writer, contact.SJ, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.SJ, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // ZJ decides whether FileAsMapping is sent at all. Without it, the enum's default
             // value would be written for every contact.
             if (contact.ZJ)
             {
-                ValueWriter.C(writer, contact.VJ, "FileAsMapping", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, contact.VJ, "FileAsMapping", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, contact.HJ, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.PJ, "GivenName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.IJ, "Initials", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.BJ, "MiddleName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.FJ, "Nickname", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.HJ, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.PJ, "GivenName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.IJ, "Initials", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.BJ, "MiddleName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.FJ, "Nickname", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.XJ != null)
             {
                 // The writer is fetched again on every call and stored in a field. The field only
@@ -70,7 +69,7 @@ namespace Rebex.Exchange
                 completeNameWriter = CDW.YE("CompleteName", "http://schemas.microsoft.com/exchange/services/2006/types");
                 completeNameWriter.WE(writer, contact.XJ);
             }
-            ValueWriter.C(writer, contact.MJ, "CompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.MJ, "CompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list leaves out the whole EmailAddresses element. An empty list still writes
             // an empty EmailAddresses wrapper.
             if (contact.DR != null)
@@ -106,14 +105,14 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            ValueWriter.C(writer, contact.OR, "AssistantName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.OR, "AssistantName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // Birthday is written only when TR is set. Without the flag, an unset date would go
             // out as its default value.
             if (contact.TR)
             {
-                ValueWriter.C(writer, contact.AR, "Birthday", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, contact.AR, "Birthday", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, contact.JR, "BusinessHomePage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.JR, "BusinessHomePage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.RR != null)
             {
                 writer.WriteStartElement("t", "Children", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -121,7 +120,7 @@ namespace Rebex.Exchange
                 // written as they are.
                 foreach (string child in contact.RR)
                 {
-                    ValueWriter.C(writer, child, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, child, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -130,7 +129,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Companies", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string company in contact.QR)
                 {
-                    ValueWriter.C(writer, company, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, company, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -138,10 +137,10 @@ namespace Rebex.Exchange
             // applies to PostalAddressIndex (PR), WeddingAnniversary (MR) and HasPicture (CQ).
             if (contact.UR)
             {
-                ValueWriter.C(writer, contact.KR, "ContactSource", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, contact.KR, "ContactSource", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, contact.GR, "Department", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.LR, "Generation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.GR, "Department", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.LR, "Generation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.NR != null)
             {
                 writer.WriteStartElement("t", "ImAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -152,31 +151,31 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            ValueWriter.C(writer, contact.ER, "JobTitle", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.SR, "Manager", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.VR, "Mileage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.ZR, "OfficeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.ER, "JobTitle", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.SR, "Manager", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.VR, "Mileage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.ZR, "OfficeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.PR)
             {
-                ValueWriter.C(writer, contact.HR, "PostalAddressIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, contact.HR, "PostalAddressIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, contact.IR, "Profession", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.BR, "SpouseName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.FR, "Surname", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.IR, "Profession", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.BR, "SpouseName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.FR, "Surname", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.MR)
             {
-                ValueWriter.C(writer, contact.XR, "WeddingAnniversary", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, contact.XR, "WeddingAnniversary", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (contact.CQ)
             {
-                ValueWriter.C(writer, contact.DQ, "HasPicture", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, contact.DQ, "HasPicture", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, contact.WQ, "PhoneticFullName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.YQ, "PhoneticFirstName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.OQ, "PhoneticLastName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.AQ, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.TQ, "Notes", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, contact.JQ, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.WQ, "PhoneticFullName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.YQ, "PhoneticFirstName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.OQ, "PhoneticLastName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.AQ, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.TQ, "Notes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, contact.JQ, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.RQ != null)
             {
                 writer.WriteStartElement("t", "UserSMIMECertificate", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -184,7 +183,7 @@ namespace Rebex.Exchange
                 // leaves out the wrapper element, but an empty list still writes it.
                 foreach (byte[] certificate in contact.RQ)
                 {
-                    ValueWriter.C(writer, certificate, "Base64Binary", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, certificate, "Base64Binary", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -193,11 +192,11 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "MSExchangeCertificate", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (byte[] certificate in contact.QQ)
                 {
-                    ValueWriter.C(writer, certificate, "Base64Binary", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, certificate, "Base64Binary", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            ValueWriter.C(writer, contact.KQ, "DirectoryId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, contact.KQ, "DirectoryId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.UQ != null)
             {
                 // ManagerMailbox and each DirectReports Mailbox use different writer classes, TXC

@@ -69,12 +69,12 @@ namespace Rebex.Exchange
 			}
 			// SubscriptionId and PreviousWatermark are always passed to the writer, whether or not
 			// their values are set.
-			ValueWriter.C(writer, element.D, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, element.C, "PreviousWatermark", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, element.D, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, element.C, "PreviousWatermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// A is the flag that controls MoreEvents. If A is false, O is not written at all.
 			if (element.A)
 			{
-				ValueWriter.C(writer, element.O, "MoreEvents", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, element.O, "MoreEvents", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			// T holds the events and J holds the name of each one, matched by index.
 			if ((element.T != null))

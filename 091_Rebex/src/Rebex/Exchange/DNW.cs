@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -32,8 +31,8 @@ namespace Rebex.Exchange
 			// The shared paging field must come before the dates, because the element order
 			// follows the call order.
 			baseWriter.WE(writer, value);
-			ValueWriter.C(writer, value.T, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.J, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.T, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.J, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

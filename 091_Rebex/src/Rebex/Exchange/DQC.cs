@@ -39,7 +39,7 @@ namespace Rebex.Exchange
 					if (reader.LocalName == "Order")
 					{
 						string order = reader.ReadContentAsString();
-						target.D = DHC.D(order);
+						target.D = SortDirectionTypeParser.Parse(order);
 					}
 				}
 				if (YE)

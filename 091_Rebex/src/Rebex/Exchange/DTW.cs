@@ -54,7 +54,7 @@ namespace Rebex.Exchange
             {
                 xw.WriteStartElement("t", "UnknownEntries", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string s in value.C)
-                    ValueWriter.C(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                    ValueWriter.Write(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
                 xw.WriteEndElement();
             }

@@ -1,6 +1,5 @@
 using System.Xml;
 
-using Rebex.Net.Xml;
 
 namespace Rebex.Exchange
 {
@@ -121,16 +120,16 @@ namespace Rebex.Exchange
 			// The receipt and read flags are written only when their paired flag says they were
 			// set.
 			if (value.HY)
-				ValueWriter.C(writer, value.ZY, "IsReadReceiptRequested", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.ZY, "IsReadReceiptRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.IY)
-				ValueWriter.C(writer, value.PY, "IsDeliveryReceiptRequested", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.PY, "IsDeliveryReceiptRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			
-            ValueWriter.C(writer, value.BY, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.BY, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
-            ValueWriter.C(writer, value.FY, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.FY, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			if (value.XY != null)
@@ -141,16 +140,16 @@ namespace Rebex.Exchange
 			}
 			
 			
-            ValueWriter.C(writer, value.MY, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.MY, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.CO)
-				ValueWriter.C(writer, value.DO, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.DO, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.YO)
-				ValueWriter.C(writer, value.WO, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.WO, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			
-            ValueWriter.C(writer, value.OO, "References", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.OO, "References", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.AO != null)
 			{

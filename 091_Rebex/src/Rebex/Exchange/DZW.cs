@@ -60,12 +60,12 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string item in value.YA)
 				{
-					ValueWriter.C(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 				writer.WriteEndElement();
 			}
 			// Identity follows Properties to keep schema order.
-			ValueWriter.C(writer, value.RR, "Identity", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.RR, "Identity", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

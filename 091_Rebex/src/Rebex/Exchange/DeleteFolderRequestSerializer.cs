@@ -39,7 +39,7 @@ namespace Rebex.Exchange
             }
             this.requestSerializer.WE(writer, request);
             // DeleteType is always written, even when no folders are given.
-            ValueWriter.C(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            ValueWriter.Write(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             if (request.DY != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");

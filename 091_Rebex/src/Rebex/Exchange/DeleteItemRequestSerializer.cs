@@ -47,20 +47,20 @@ namespace Rebex.Exchange
             this.requestSerializer.WE(writer, request);
             // DeleteType is always written, with no flag guarding it, so the request must carry a
             // meaningful value for it.
-            ValueWriter.C(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            ValueWriter.Write(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             // Each optional value is written only when its paired flag is true. When the flag is
             // false the element is left out even if the value is set.
             if (request.RQ)
             {
-                ValueWriter.C(writer, (Enum)request.JQ, "SendMeetingCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, (Enum)request.JQ, "SendMeetingCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.KQ)
             {
-                ValueWriter.C(writer, (Enum)request.QQ, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, (Enum)request.QQ, "AffectedTaskOccurrences", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.UQ)
             {
-                ValueWriter.C(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.YW != null)
             {

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System;
 using System.Xml;
 namespace Rebex.Exchange
@@ -34,23 +33,23 @@ namespace Rebex.Exchange
 			// true, even if the value is zero.
 			if (value.N)
 			{
-				ValueWriter.C(writer, value.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (value.Z)
 			{
-				ValueWriter.C(writer, value.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (value.B)
 			{
-				ValueWriter.C(writer, value.I, "Offset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.I, "Offset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (value.DC)
 			{
-				ValueWriter.C(writer, value.M, "NumberOfRecords", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.M, "NumberOfRecords", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			// The user DN and FilterBy have no flag and are always passed to ValueWriter.
-			ValueWriter.C(writer, value.WC, "UserLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, (System.Enum)value.YC, "FilterBy", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.WC, "UserLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, (System.Enum)value.YC, "FilterBy", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -55,7 +55,7 @@ namespace Rebex.Exchange
 			// Base content goes first because the schema expects it before this type's own
 			// elements.
 			this.baseWriter.WE(writer, value);
-			ValueWriter.C(writer, value.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// A null list leaves out the PromptNames wrapper entirely, while an empty list writes
 			// an empty wrapper.
 			if (value.SJ != null)
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "PromptNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string item in value.SJ)
 				{
-					ValueWriter.C(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 				writer.WriteEndElement();
 			}

@@ -40,8 +40,8 @@ namespace Rebex.Exchange
             this.requestSerializer.WE(writer, request);
             // Both options are always written, with no flags guarding them, so a false
             // DeleteSubFolders is still sent as an element.
-            ValueWriter.C(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
-            ValueWriter.C(writer, request.DK, "DeleteSubFolders", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            ValueWriter.Write(writer, (Enum)request.TQ, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, request.DK, "DeleteSubFolders", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             if (request.DY != null)
             {
                 writer.WriteStartElement("m", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -9,13 +9,13 @@ namespace Rebex.Exchange
 {
     internal class BP : BE<KYY>
     {
-        private PP itemReader;
+        private IntervalRecurrencePatternReader itemReader;
         public BP(string elementName)
             : base(elementName)
         {
             // The shared reader is fetched once, here, with a null name, so it is reused for every
             // call rather than being looked up per element.
-            itemReader = PP.UE(null);
+            itemReader = IntervalRecurrencePatternReader.UE(null);
         }
         public static BP UE(string elementName)
         {
@@ -51,11 +51,11 @@ namespace Rebex.Exchange
 
     internal class FP : BE<UYY>
     {
-        private PP itemReader;
+        private IntervalRecurrencePatternReader itemReader;
         public FP(string elementName)
             : base(elementName)
         {
-            itemReader = PP.UE(null);
+            itemReader = IntervalRecurrencePatternReader.UE(null);
         }
         public static FP UE(string elementName)
         {
@@ -85,11 +85,11 @@ namespace Rebex.Exchange
 
     internal class XP : BE<GYY>
     {
-        private PP itemReader;
+        private IntervalRecurrencePatternReader itemReader;
         public XP(string elementName)
             : base(elementName)
         {
-            itemReader = PP.UE(null);
+            itemReader = IntervalRecurrencePatternReader.UE(null);
         }
         public static XP UE(string elementName)
         {
@@ -486,7 +486,7 @@ namespace Rebex.Exchange
 
     internal class TI : BE<PYY>
     {
-        private SP yearlyRecurrenceReader;
+        private RelativeYearlyRecurrenceReader yearlyRecurrenceReader;
         public TI(string elementName)
             : base(elementName)
         {
@@ -532,7 +532,7 @@ namespace Rebex.Exchange
 
                             case "RelativeYearlyRecurrence":
                             {
-                                yearlyRecurrenceReader = SP.UE("RelativeYearlyRecurrence");
+                                yearlyRecurrenceReader = RelativeYearlyRecurrenceReader.UE("RelativeYearlyRecurrence");
                                 // This sets the same member as "AbsoluteDate" above. When both
                                 // elements appear, whichever comes later in the document wins.
                                 item.C = yearlyRecurrenceReader.WE(reader.ReadSubtree());

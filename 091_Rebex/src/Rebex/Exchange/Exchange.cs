@@ -12,7 +12,7 @@ namespace Rebex.Exchange
         private XI itemReader;
 
 
-        private UP recurrenceReader;
+        private RecurrenceReader recurrenceReader;
 
 
         private SI enhancedLocationReader;
@@ -121,7 +121,7 @@ namespace Rebex.Exchange
                                 // UE returns the cached instance for this name from ZE. The field
                                 // therefore ends up holding a shared reader, not a new one per
                                 // call.
-                                recurrenceReader = UP.UE("Recurrence");
+                                recurrenceReader = RecurrenceReader.UE("Recurrence");
                                 // The child reader gets a ReadSubtree view, so it cannot read past
                                 // the Recurrence end tag. TE then moves the outer reader past that
                                 // element, keeping the outer loop in step. Both steps must stay in
@@ -216,13 +216,13 @@ namespace Rebex.Exchange
         private XH mailboxReader;
 
 
-        private KP attendeeReader;
+        private AttendeeReader attendeeReader;
 
 
         private SH meetingsReader;
 
 
-        private UP recurrenceReader;
+        private RecurrenceReader recurrenceReader;
 
 
         private YI occurrenceReader;
@@ -506,7 +506,7 @@ namespace Rebex.Exchange
 
                                             case "Attendee":
                                                 {
-                                                    attendeeReader = KP.UE("Attendee");
+                                                    attendeeReader = AttendeeReader.UE("Attendee");
                                                     // Each Attendee gets its own nested subtree so that
                                                     // the attendee reader stops at its end tag.
                                                     list.Add(attendeeReader.WE(subtree.ReadSubtree()));
@@ -540,7 +540,7 @@ namespace Rebex.Exchange
 
                                             case "Attendee":
                                                 {
-                                                    attendeeReader = KP.UE("Attendee");
+                                                    attendeeReader = AttendeeReader.UE("Attendee");
                                                     list.Add(attendeeReader.WE(subtree.ReadSubtree()));
                                                     base.TE(reader, "Attendee");
                                                     break;
@@ -567,7 +567,7 @@ namespace Rebex.Exchange
 
                                             case "Attendee":
                                                 {
-                                                    attendeeReader = KP.UE("Attendee");
+                                                    attendeeReader = AttendeeReader.UE("Attendee");
                                                     list.Add(attendeeReader.WE(subtree.ReadSubtree()));
                                                     base.TE(reader, "Attendee");
                                                     break;
@@ -693,7 +693,7 @@ namespace Rebex.Exchange
 
                         case "Recurrence":
                             {
-                                recurrenceReader = UP.UE("Recurrence");
+                                recurrenceReader = RecurrenceReader.UE("Recurrence");
                                 item.LT = recurrenceReader.WE(reader.ReadSubtree());
                                 base.TE(reader, "Recurrence");
                                 break;

@@ -41,22 +41,22 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // GroupType is a value field guarded by its own flag. When the flag is false the
             // element is omitted, instead of sending a default value.
             if (value.J)
             {
-                ValueWriter.C(writer, value.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.R, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.Q, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.U, "SharePointUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.L, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.N, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.V, "DomainController", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.R, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Q, "Photo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.U, "SharePointUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.L, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.N, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.V, "DomainController", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -90,8 +90,8 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -219,18 +219,18 @@ namespace Rebex.Exchange
             // apart on the wire.
             if (value.A)
             {
-                ValueWriter.C(writer, value.O, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.O, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.J)
             {
-                ValueWriter.C(writer, value.T, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.T, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.Q)
             {
-                ValueWriter.C(writer, value.R, "IsPin", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.R, "IsPin", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // JoinedBy has no presence flag and is always passed to the writer.
-            ValueWriter.C(writer, value.U, "JoinedBy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.U, "JoinedBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -268,7 +268,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits AdditionalProperties. An empty, non-null list still writes an
             // empty AdditionalProperties element.
             if (value.C != null)
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Action", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Action", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.C != null)
             {
                 // The element is named ConversationId even though it goes through the item-id
@@ -361,11 +361,11 @@ namespace Rebex.Exchange
             // written by accident.
             if (value.T)
             {
-                ValueWriter.C(writer, value.A, "ConversationLastSyncTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.A, "ConversationLastSyncTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.R)
             {
-                ValueWriter.C(writer, value.J, "ProcessRightAway", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.J, "ProcessRightAway", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.Q != null)
             {
@@ -379,29 +379,29 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string category in value.U)
                 {
-                    ValueWriter.C(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
             if (value.N)
             {
-                ValueWriter.C(writer, value.L, "EnableAlwaysDelete", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.L, "EnableAlwaysDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.Z)
             {
-                ValueWriter.C(writer, value.V, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.V, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.B)
             {
-                ValueWriter.C(writer, value.I, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.I, "DeleteType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.DC)
             {
-                ValueWriter.C(writer, value.M, "RetentionPolicyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.M, "RetentionPolicyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // RetentionPolicyTagId has no presence flag and is always passed to the writer, unlike
             // the flagged policy type above it.
-            ValueWriter.C(writer, value.WC, "RetentionPolicyTagId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.WC, "RetentionPolicyTagId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.YC != null)
             {
                 flagSerializer=TCW.YE( "Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -411,7 +411,7 @@ namespace Rebex.Exchange
             // added.
             if (value.AC)
             {
-                ValueWriter.C(writer, value.OC, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.OC, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null)
             {
@@ -450,7 +450,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits the wrapper, and an empty list writes an empty one.
             if (value.C != null)
             {
@@ -519,18 +519,18 @@ namespace Rebex.Exchange
             // therefore applies when the flag is clear.
             if (value.C)
             {
-                ValueWriter.C(writer, value.D, "ResetCache", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.D, "ResetCache", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (value.A)
             {
-                ValueWriter.C(writer, value.O, "ReturnHighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.O, "ReturnHighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (value.J)
             {
-                ValueWriter.C(writer, value.T, "ReturnDeletedItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.T, "ReturnDeletedItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // This trailing call runs unconditionally after the flagged options.
-            ValueWriter.D(writer, value.R);
+            ValueWriter.WriteContent(writer, value.R);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -567,7 +567,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.C, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.C, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // When no field path is set, only Order is written. A path of any type other than
             // these three exact types is also dropped.
             if (value.D != null)
@@ -624,7 +624,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.C, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.C, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // A null path leaves only the Aggregate value. Matching is by exact type, so at most
             // one path element is written.
             if (value.D != null)
@@ -682,7 +682,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -720,7 +720,7 @@ namespace Rebex.Exchange
             }
             // Order has to come before the child elements, so the base content is written first.
             baseSerializer.WriteContent(writer, value);
-            ValueWriter.C(writer, value.C, "StandardGroupBy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "StandardGroupBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -62,15 +62,15 @@ namespace Rebex.Exchange
 				itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				itemIdSerializer.WE(writer, value.D);
 			}
-			ValueWriter.C(writer, value.C, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "WouldRepair", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "WouldRepair", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// PredictedAction is gated by the boolean J, not by a null test on T. When J is false,
 			// T is not written whatever it holds.
 			bool hasPredictedAction = value.J;
 			if (hasPredictedAction)
 			{
-				ValueWriter.C(writer, value.T, "PredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.T, "PredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			// Must match the condition used for the start element above.
 			bool writeEnd = ElementName != null;
@@ -179,8 +179,8 @@ namespace Rebex.Exchange
 			// The base content goes first, so inherited children come before Id and ChangeKey.
 			// Moving this call changes the child order in the output.
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -231,8 +231,8 @@ namespace Rebex.Exchange
 			}
 			// The base writes first; the child order follows the call order.
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.O, "OccurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.O, "OccurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -283,9 +283,9 @@ namespace Rebex.Exchange
 			}
 			// The base content precedes the derived children.
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.A, "RecurringMasterId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.T, "InstanceIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.A, "RecurringMasterId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.T, "InstanceIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -335,8 +335,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -386,7 +386,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -440,8 +440,8 @@ namespace Rebex.Exchange
 			// The cast selects the BPC overload for YMW. The Id is therefore written before the
 			// root item fields.
 			baseSerializer.WE(writer, (YMW)value);
-			ValueWriter.C(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -563,23 +563,23 @@ namespace Rebex.Exchange
 			bool hasStart = value.C;
 			if (hasStart)
 			{
-				ValueWriter.C(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			bool hasEnd = value.A;
 			if (hasEnd)
 			{
-				ValueWriter.C(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			bool hasCount = value.J;
 			if (hasCount)
 			{
-				ValueWriter.C(writer, value.T, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.T, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			// Q is a boolean flag here, not a collection.
 			bool hasCompare = value.Q;
 			if (hasCompare)
 			{
-				ValueWriter.C(writer, value.R, "CompareOriginalStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.R, "CompareOriginalStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -687,11 +687,11 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, value.D, "PIN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "IsValid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "PinExpired", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "LockedOut", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.T, "FirstTimeUser", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "PIN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "IsValid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "PinExpired", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "LockedOut", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "FirstTimeUser", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1011,16 +1011,16 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, value.D, "AutoAttendantCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "FailedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "FaxCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "MissedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.T, "OtherCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.J, "OutboundCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.R, "SubscriberAccessCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.Q, "VoiceMailCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.U, "TotalCalls", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.L, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "AutoAttendantCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "FailedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "FaxCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "MissedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "OtherCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "OutboundCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.R, "SubscriberAccessCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Q, "VoiceMailCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.U, "TotalCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.L, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// AudioMetricsAverages comes after Date and is skipped entirely when N is null.
 			bool hasAverages = value.N != null;
 			if (hasAverages)
@@ -1115,7 +1115,7 @@ namespace Rebex.Exchange
 				metricSerializer.WE(writer, value.J);
 			}
 			// Written unconditionally, after every optional metric.
-			ValueWriter.C(writer, value.R, "TotalAudioQualityCallsSampled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.R, "TotalAudioQualityCallsSampled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1161,8 +1161,8 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, value.D, "TotalValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "TotalValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1277,29 +1277,29 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, value.D, "CallStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "CallType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "CallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "ParentCallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.T, "UMServerName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.J, "DialPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.R, "DialPlanName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.Q, "CallDuration", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.U, "IPGatewayAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.L, "IPGatewayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.N, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.V, "CalledPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.Z, "CallerPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.I, "OfferResult", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.B, "DropCallReason", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.M, "ReasonForCall", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.DC, "TransferredNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.WC, "DialedString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.YC, "CallerMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.OC, "CalleeMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.AC, "CallerLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.TC, "CalleeLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.JC, "AutoAttendantName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "CallStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "CallType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "CallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "ParentCallIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "UMServerName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "DialPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.R, "DialPlanName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Q, "CallDuration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.U, "IPGatewayAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.L, "IPGatewayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.N, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.V, "CalledPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Z, "CallerPhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.I, "OfferResult", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.B, "DropCallReason", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.M, "ReasonForCall", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DC, "TransferredNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.WC, "DialedString", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.YC, "CallerMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OC, "CalleeMailboxAlias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AC, "CallerLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TC, "CalleeLegacyExchangeDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.JC, "AutoAttendantName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// AudioQualityMetrics sits between AutoAttendantName and CreationTime. It is omitted
 			// only when RC is null.
 			bool hasAudioQuality = value.RC != null;
@@ -1309,7 +1309,7 @@ namespace Rebex.Exchange
 				audioQualitySerializer.WE(writer, value.RC);
 			}
 			// CreationTime is always written, and always after the optional metrics.
-			ValueWriter.C(writer, value.QC, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.QC, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1358,17 +1358,17 @@ namespace Rebex.Exchange
 			}
 			// The explicit cast picks the double overload. Removing it could select a different
 			// overload and change the output format.
-			ValueWriter.C(writer, (double)value.D, "NMOS", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.C, "NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.O, "NMOSDegradationPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.A, "NMOSDegradationJitter", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.T, "Jitter", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.J, "PacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.R, "RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.Q, "BurstDensity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (double)value.U, "BurstDuration", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, (double)value.D, "NMOS", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.C, "NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.O, "NMOSDegradationPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.A, "NMOSDegradationJitter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.T, "Jitter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.J, "PacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.R, "RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.Q, "BurstDensity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (double)value.U, "BurstDuration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// AudioCodec is passed without a cast, unlike the numeric fields above.
-			ValueWriter.C(writer, value.L, "AudioCodec", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.L, "AudioCodec", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1522,7 +1522,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, value.D, "Result", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "Result", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1627,7 +1627,7 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, value.D, "RequestId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "RequestId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{

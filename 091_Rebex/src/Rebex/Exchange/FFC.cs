@@ -1,6 +1,5 @@
 using System.Xml;
 
-using Rebex.Net.Xml;
 
 namespace Rebex.Exchange
 {
@@ -38,10 +37,10 @@ namespace Rebex.Exchange
 				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			
-            ValueWriter.C(writer, value.D, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
-            ValueWriter.C(writer, value.C, "ParentInternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "ParentInternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// The items object writes its own Items element through XFC, so nothing else wraps it
 			// here.

@@ -52,7 +52,7 @@ namespace Rebex.Exchange
             }
             this.requestSerializer.WE(writer, request);
             // Traversal is always written; everything after it depends on null checks.
-            ValueWriter.C(writer, (Enum)request.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            ValueWriter.Write(writer, (Enum)request.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             if (request.YJ != null)
             {
                 this.folderShapeSerializer = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -86,13 +86,13 @@ namespace Rebex.Exchange
 			// The order of the writes below fixes the order of the child elements in the output,
 			// and a schema-validated request can reject children that appear out of sequence, so
 			// new entries must be inserted at their schema position.
-			ValueWriter.C(writer, value.C, "PersonaType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "PersonaObjectStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "PersonaType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "PersonaObjectStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The flag guards the creation time because that value alone cannot signal absence;
 			// with the flag false the element is left out instead of writing a default time.
 			if (value.T)
 			{
-				ValueWriter.C(writer, value.A, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.A, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 
 			// A null collection writes nothing, while an empty one still writes an empty "Bodies"
@@ -111,31 +111,31 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 
-			ValueWriter.C(writer, value.R, "DisplayNameFirstLastSortKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.Q, "DisplayNameLastFirstSortKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.U, "CompanyNameSortKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.L, "HomeCitySortKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.N, "WorkCitySortKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.V, "DisplayNameFirstLastHeader", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.Z, "DisplayNameLastFirstHeader", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.I, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.B, "DisplayNameFirstLast", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.M, "DisplayNameLastFirst", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.DC, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.WC, "FileAsId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.YC, "DisplayNamePrefix", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.OC, "GivenName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.AC, "MiddleName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.TC, "Surname", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.JC, "Generation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.RC, "Nickname", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.QC, "YomiCompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.KC, "YomiFirstName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.UC, "YomiLastName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.GC, "Title", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.LC, "Department", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.NC, "CompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.EC, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.R, "DisplayNameFirstLastSortKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Q, "DisplayNameLastFirstSortKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.U, "CompanyNameSortKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.L, "HomeCitySortKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.N, "WorkCitySortKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.V, "DisplayNameFirstLastHeader", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Z, "DisplayNameLastFirstHeader", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.I, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.B, "DisplayNameFirstLast", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.M, "DisplayNameLastFirst", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.DC, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.WC, "FileAsId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.YC, "DisplayNamePrefix", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.OC, "GivenName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AC, "MiddleName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.TC, "Surname", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.JC, "Generation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RC, "Nickname", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.QC, "YomiCompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.KC, "YomiFirstName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.UC, "YomiLastName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.GC, "Title", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.LC, "Department", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.NC, "CompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.EC, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The single primary e-mail address goes out as "EmailAddress", while the list below
 			// reuses the same writer type under the element name "Address".
 			if (value.SC != null)
@@ -164,14 +164,14 @@ namespace Rebex.Exchange
 				this.phoneNumberSerializer.WE(writer, value.ZC);
 			}
 
-			ValueWriter.C(writer, value.HC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.PC, "HomeCity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.IC, "WorkCity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.HC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.PC, "HomeCity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IC, "WorkCity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The relevance score is written only when this flag is set, so an unset score is
 			// omitted rather than sent as zero.
 			if (value.FC)
 			{
-				ValueWriter.C(writer, value.BC, "RelevanceScore", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.BC, "RelevanceScore", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 
 			// Each list from here on follows one pattern: skip when null, otherwise open a named

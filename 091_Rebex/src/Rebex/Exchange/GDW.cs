@@ -46,18 +46,18 @@ namespace Rebex.Exchange
             }
             // Base fields must precede ActualWork.
             baseWriter.WE(writer, value);
-            if (value.property_ActualWorkSpecified)
+            if (value.AK)
             {
-                ValueWriter.C(writer, value.property_ActualWork, "ActualWork", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.YK, "ActualWork", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.property_AssignedTimeSpecified)
+            if (value.JK)
             {
-                ValueWriter.C(writer, value.property_AssignedTime, "AssignedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.TK, "AssignedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.property_BillingInformation, "BillingInformation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            if (value.property_ChangeCountSpecified)
+            ValueWriter.Write(writer, value.RK, "BillingInformation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.KK)
             {
-                ValueWriter.C(writer, value.property_ChangeCount, "ChangeCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.QK, "ChangeCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // A null list writes nothing, while an empty list writes an empty Companies element.
             // Each entry becomes a String child, and entries are written in enumeration order.
@@ -68,13 +68,13 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Companies", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string company in value.property_Companies)
                 {
-                    ValueWriter.C(writer, company, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, company, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if (value.property_CompleteDateSpecified)
+            if (value.GK)
             {
-                ValueWriter.C(writer, value.property_CompleteDate, "CompleteDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.UK, "CompleteDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Contacts follows the same rule as Companies: null omits it, and empty writes an
             // empty wrapper.
@@ -83,62 +83,62 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Contacts", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string contact in value.property_Contacts)
                 {
-                    ValueWriter.C(writer, contact, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, contact, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
-            if (value.property_DelegationStateSpecified)
+            if (value.EK)
             {
-                ValueWriter.C(writer, value.property_DelegationState, "DelegationState", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.NK, "DelegationState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.property_Delegator, "Delegator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            if (value.property_DueDateSpecified)
+            ValueWriter.Write(writer, value.SK, "Delegator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.ZK)
             {
-                ValueWriter.C(writer, value.property_DueDate, "DueDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.VK, "DueDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.property_IsAssignmentEditableSpecified)
+            if (value.PK)
             {
-                ValueWriter.C(writer, value.property_IsAssignmentEditable, "IsAssignmentEditable", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.HK, "IsAssignmentEditable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.property_IsCompleteSpecified)
+            if (value.BK)
             {
-                ValueWriter.C(writer, value.property_IsComplete, "IsComplete", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.IK, "IsComplete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.property_IsRecurringSpecified)
+            if (value.NA)
             {
-                ValueWriter.C(writer, value.property_IsRecurring, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.LA, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.property_IsTeamTaskSpecified)
+            if (value.XK)
             {
-                ValueWriter.C(writer, value.property_IsTeamTask, "IsTeamTask", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.FK, "IsTeamTask", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.property_Mileage, "Mileage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_Owner, "Owner", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            if (value.property_PercentCompleteSpecified)
+            ValueWriter.Write(writer, value.VR, "Mileage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.MK, "Owner", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            if (value.CU)
             {
-                ValueWriter.C(writer, value.property_PercentComplete, "PercentComplete", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.DU, "PercentComplete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // The recurrence writer is fetched from the cache on each use under the fixed name
             // "Recurrence".
-            if (value.property_Recurrence != null)
+            if (value.LT != null)
             {
                 recurrenceWriter = LDW.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recurrenceWriter.WE(writer, value.property_Recurrence);
+                recurrenceWriter.WE(writer, value.LT);
             }
-            if (value.property_StartDateSpecified)
+            if (value.YU)
             {
-                ValueWriter.C(writer, value.property_StartDate, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.WU, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            if (value.property_StatusSpecified)
+            if (value.AU)
             {
-                ValueWriter.C(writer, value.property_Status, "Status", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.OU, "Status", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.property_StatusDescription, "StatusDescription", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.TU, "StatusDescription", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // TotalWork must stay last, because the element order follows the order of these
             // calls.
-            if (value.property_TotalWorkSpecified)
+            if (value.RU)
             {
-                ValueWriter.C(writer, value.property_TotalWork, "TotalWork", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.JU, "TotalWork", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // This closes only what the opening check above opened.
             if (ElementName != null)

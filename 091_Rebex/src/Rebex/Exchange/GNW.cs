@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -30,7 +29,7 @@ namespace Rebex.Exchange
 			}
 			baseWriter.WE(writer, value);
 			// KeepProperties is written with no flag, so any skipping is left to ValueWriter.
-			ValueWriter.C(writer, value.J, "KeepProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.J, "KeepProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -10,7 +10,7 @@ namespace Rebex.Exchange
 	{
 		private AQC baseReader;
 		private ZH messageReader;
-		private QP calendarItemReader;
+		private CalendarItemReader calendarItemReader;
 		private ZI contactReader;
 		private GF distributionListReader;
 		private VH itemReader;
@@ -55,7 +55,7 @@ namespace Rebex.Exchange
 						TE(reader, "Message");
 						break;
 					case "CalendarItem":
-						calendarItemReader = QP.UE("CalendarItem");
+						calendarItemReader = CalendarItemReader.UE("CalendarItem");
 						target.C = calendarItemReader.WE(reader.ReadSubtree());
 						TE(reader, "CalendarItem");
 						break;

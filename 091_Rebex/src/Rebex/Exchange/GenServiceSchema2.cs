@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using Rebex.Exchange;
-using Rebex.Exchange.ObjectModel;
 
 namespace Rebex.Exchange
 {
@@ -44,8 +43,8 @@ namespace Rebex.Exchange
 			// The value is passed as its base item type so the shared item writer emits the common
 			// fields first. Adding fields before this call would change the element order.
 			itemWriter.WE(writer, (HXW)value);
-			ValueWriter.C(writer, value.OC, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.AC, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.OC, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AC, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -129,17 +128,17 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "RetentionId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "RetentionPeriod", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "RetentionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "RetentionPeriod", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Enum-typed fields are cast to System.Enum so the enum overload of ValueWriter.C
 			// writes them.
-			ValueWriter.C(writer, (System.Enum)value.A, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (System.Enum)value.T, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.J, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.R, "IsVisible", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.Q, "OptedInto", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.U, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, (System.Enum)value.A, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (System.Enum)value.T, "RetentionAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "Description", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.R, "IsVisible", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Q, "OptedInto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.U, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -432,8 +431,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.O != null) {
 				// The same item id writer field serves both ExchangeStoreId here and each ItemId
@@ -460,7 +459,7 @@ namespace Rebex.Exchange
 				extendedPropertiesWriter.WE(writer, value.T);
 			}
 
-			ValueWriter.C(writer, value.J, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.J, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -552,7 +551,7 @@ namespace Rebex.Exchange
 
 				// A string value is written as a single Value element instead of a Values list.
 				if (value.C.GetType() == typeof(string)) {
-					ValueWriter.C(writer, (string)value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, (string)value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 			}
 
@@ -629,19 +628,19 @@ namespace Rebex.Exchange
 			// DistinguishedPropertySetId is written only when C is set. The other identifiers
 			// below are passed to ValueWriter.C every time.
 			if (value.C) {
-				ValueWriter.C(writer, (System.Enum)value.D, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, (System.Enum)value.D, "DistinguishedPropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 
-			ValueWriter.C(writer, value.O, "PropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.A, "PropertyTag", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.T, "PropertyName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.O, "PropertySetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.A, "PropertyTag", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.T, "PropertyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			// PropertyId is written only when R is set.
 			if (value.R) {
-				ValueWriter.C(writer, value.J, "PropertyId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.J, "PropertyId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 
-			ValueWriter.C(writer, (System.Enum)value.Q, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.Q, "PropertyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -676,7 +675,7 @@ namespace Rebex.Exchange
 			}
 
 			pathWriter.WE(writer, value);
-			ValueWriter.C(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -711,8 +710,8 @@ namespace Rebex.Exchange
 			}
 
 			pathWriter.WE(writer, value);
-			ValueWriter.C(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.L, "FieldIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.L, "FieldIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -747,7 +746,7 @@ namespace Rebex.Exchange
 			}
 
 			pathWriter.WE(writer, value);
-			ValueWriter.C(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -782,7 +781,7 @@ namespace Rebex.Exchange
 			if (value.D != null) {
 				foreach (string entry in value.D) {
 					if (entry.GetType() == typeof(string)) {
-						ValueWriter.C(writer, entry, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+						ValueWriter.Write(writer, entry, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 					}
 				}
 			}

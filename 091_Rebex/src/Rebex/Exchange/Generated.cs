@@ -183,7 +183,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.D(writer, value.D);
+            ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -212,7 +212,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.D(writer, value.D);
+            ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -241,7 +241,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.D(writer, value.D);
+            ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -270,7 +270,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.D(writer, value.D);
+            ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -359,20 +359,20 @@ namespace Rebex.Exchange {
             // and MinorBuildNumber appear. A part whose flag is false is left out entirely, even
             // if its value field is set.
             if (value.A) {
-                ValueWriter.C(writer, value.O, "MajorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.O, "MajorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.J) {
-                ValueWriter.C(writer, value.T, "MinorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.T, "MinorVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.Q) {
-                ValueWriter.C(writer, value.R, "MajorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.R, "MajorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.L) {
-                ValueWriter.C(writer, value.U, "MinorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.U, "MinorBuildNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // Version has no flag and is always written after the numeric parts, so it is the last
             // child element.
-            ValueWriter.C(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -470,7 +470,7 @@ namespace Rebex.Exchange {
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -505,7 +505,7 @@ namespace Rebex.Exchange {
             if ((value.I != null)) {
                 writer.WriteStartElement("t", "UserRoles", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string userRole in value.I) {
-                    ValueWriter.C(writer, userRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, userRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -514,7 +514,7 @@ namespace Rebex.Exchange {
             if ((value.B != null)) {
                 writer.WriteStartElement("t", "ApplicationRoles", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string applicationRole in value.B) {
-                    ValueWriter.C(writer, applicationRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, applicationRole, "Role", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -552,7 +552,7 @@ namespace Rebex.Exchange {
             // element is still written, and it is left empty.
             if ((value.M != null)) {
                 foreach (string text in value.M) {
-                    ValueWriter.C(writer, text, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, text, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
             }
             if ((ElementName != null)) {

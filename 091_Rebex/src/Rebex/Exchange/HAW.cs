@@ -48,7 +48,7 @@ namespace Rebex.Exchange
             J.WE(xw, value);
 
             if (value.DC)
-                ValueWriter.C(xw, value.M, "SharingEffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.M, "SharingEffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.WC != null)
             {

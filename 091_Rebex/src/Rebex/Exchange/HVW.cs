@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 			// The enum is boxed so that the general enum overload writes it by name.
-			ValueWriter.C(writer, (System.Enum)value.IJ, "MailTipsRequested", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, (System.Enum)value.IJ, "MailTipsRequested", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

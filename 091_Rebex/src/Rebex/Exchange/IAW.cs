@@ -52,25 +52,25 @@ namespace Rebex.Exchange
             // Each flag decides whether its element appears, so a false value is only sent when
             // the flag says it was set.
             if (value.O)
-                ValueWriter.C(xw, value.C, "CanCreateItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.C, "CanCreateItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.T)
-                ValueWriter.C(xw, value.A, "CanCreateSubFolders", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.A, "CanCreateSubFolders", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.R)
-                ValueWriter.C(xw, value.J, "IsFolderOwner", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.J, "IsFolderOwner", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.U)
-                ValueWriter.C(xw, value.Q, "IsFolderVisible", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.Q, "IsFolderVisible", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.N)
-                ValueWriter.C(xw, value.L, "IsFolderContact", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.L, "IsFolderContact", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.Z)
-                ValueWriter.C(xw, value.V, "EditItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.V, "EditItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.B)
-                ValueWriter.C(xw, value.I, "DeleteItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.I, "DeleteItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -56,12 +56,12 @@ namespace Rebex.Exchange
 			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// These three options use mode C, and the trailing UnresolvedEntry uses mode D.
-			ValueWriter.C(writer, value.XJ, "ReturnFullContactData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
-			ValueWriter.C(writer, (System.Enum)value.MJ, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.Write(writer, value.XJ, "ReturnFullContactData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, (System.Enum)value.MJ, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// ContactDataShape is written only when WR is set, so its default value is never sent
 			// on its own.
 			if (value.WR)
-			ValueWriter.C(writer, (System.Enum)value.DR, "ContactDataShape", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.DR, "ContactDataShape", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// Only the exact types CCY and MDY are written; an item of any other runtime type, a
 			// subclass included, writes nothing inside the wrapper.
 			if (value.BJ != null)
@@ -81,7 +81,7 @@ namespace Rebex.Exchange
 				writer.WriteEndElement();
 			}
 			// UnresolvedEntry comes last, after the folder list, to follow schema order.
-			ValueWriter.C(writer, value.FJ, "UnresolvedEntry", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.FJ, "UnresolvedEntry", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -43,19 +42,19 @@ namespace Rebex.Exchange
             // be sent as the default date.
             if (message.FO)
             {
-                ValueWriter.C(writer, message.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, message.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (message.MO)
             {
-                ValueWriter.C(writer, message.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, message.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, message.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, message.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (message.LT != null)
             {
                 recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recurrenceWriter.WE(writer, message.LT);
             }
-            ValueWriter.C(writer, message.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, message.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // EnhancedLocation comes after CalendarItemType. This matches the schema sequence, so
             // keep it in this position.
             if (message.YJ != null)

@@ -57,8 +57,8 @@ namespace Rebex.Exchange
 			this.baseNode.WE(writer, ((HXW)(element)));
 			// Both values are written in the messages namespace, unlike the Watermark inside
 			// events, which uses the types namespace.
-			ValueWriter.C(writer, element.NY, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, element.EY, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, element.NY, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, element.EY, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if ((this.ElementName != null))
 			{
 				writer.WriteEndElement();

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -30,7 +29,7 @@ namespace Rebex.Exchange
 			}
 			baseWriter.WE(writer, value);
 			// The base writes no fields, so Timeout is the first child element.
-			ValueWriter.C(writer, value.D, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.D, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

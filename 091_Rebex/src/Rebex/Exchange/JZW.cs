@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 			this.baseWriter.WE(writer, value);
 			// Unlike in TZW, Traversal has no flag here and is always written, even when it holds
 			// the default value.
-			ValueWriter.C(writer, (System.Enum)value.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			if (value.EW != null)
 			{
 				this.itemShapeWriter = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");

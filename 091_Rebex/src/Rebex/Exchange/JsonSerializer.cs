@@ -200,7 +200,7 @@ namespace Rebex.Exchange
 			// The base part comes first so its content precedes Interval, matching the element
 			// order of the derived types.
 			baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.D, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -244,7 +244,7 @@ namespace Rebex.Exchange
 			baseSerializer.Write(writer, value);
 			// DayOfMonth has to follow Interval; swapping these two calls changes the element
 			// order the server receives.
-			ValueWriter.C(writer, value.C, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -285,9 +285,9 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.C, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "DayOfMonth", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The month value is cast to Enum so the enum overload of ValueWriter.C writes it.
-			ValueWriter.C(writer, (Enum)value.O, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, (Enum)value.O, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -328,9 +328,9 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (Enum)value.T, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (Enum)value.O, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.T, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.O, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -409,8 +409,8 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.J, "FirstDayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "FirstDayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -451,8 +451,8 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, (Enum)value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, (Enum)value.T, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, (Enum)value.A, "DaysOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.T, "DayOfWeekIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -674,7 +674,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.D, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -714,7 +714,7 @@ namespace Rebex.Exchange
 			}
 
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.C, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -754,7 +754,7 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.O, "NumberOfOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.O, "NumberOfOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -838,9 +838,9 @@ namespace Rebex.Exchange
 				itemIdSerializer.WE(writer, value.D);
 			}
 
-			ValueWriter.C(writer, value.C, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -875,7 +875,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -913,10 +913,10 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			// The name goes through JPC.C while BaseOffset uses JPC.D; that argument is the only
+			// The name goes through XmlValueKind.Attribute while BaseOffset uses XmlValueKind.Element; that argument is the only
 			// thing that differs between the two calls.
-			ValueWriter.C(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.D, "BaseOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.D, "BaseOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// One TimeChangeSerializer type serves both changes; the element name picks the cached
 			// instance, "Standard" or "Daylight".
@@ -968,8 +968,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.D, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.D, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.C != null)
 			{
@@ -977,7 +977,7 @@ namespace Rebex.Exchange
 				// which element is written, and any other type writes nothing in that slot.
 				if (value.C.GetType() == typeof(DateTime))
 				{
-					ValueWriter.C(writer, (DateTime)value.C, "AbsoluteDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, (DateTime)value.C, "AbsoluteDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 				if (value.C.GetType() == typeof(OYY))
 				{
@@ -988,7 +988,7 @@ namespace Rebex.Exchange
 
 			// Time is written after the date or recurrence no matter which of them, if any, was
 			// present.
-			ValueWriter.C(writer, value.O, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.O, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1027,8 +1027,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.T, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.T, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (value.D != null)
 			{
@@ -1068,7 +1068,7 @@ namespace Rebex.Exchange
 		}
 	}
 	/// <summary>
-	/// One period: Bias, Name and Id, all written through JPC.C.
+	/// One period: Bias, Name and Id, all written through XmlValueKind.Attribute.
 	/// </summary>
 	internal class PeriodSerializer : TPC<BYY>
 	{
@@ -1094,9 +1094,9 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.O, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.O, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null)
 			{
@@ -1137,7 +1137,7 @@ namespace Rebex.Exchange
 			}
 
 			// The group Id comes before the transitions.
-			ValueWriter.C(writer, value.C, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.C, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (value.D != null)
 			{
@@ -1249,7 +1249,7 @@ namespace Rebex.Exchange
 			}
 
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.C, "DateTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.C, "DateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1284,8 +1284,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, (Enum)value.D, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.D(writer, value.C);
+			ValueWriter.Write(writer, (Enum)value.D, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.WriteContent(writer, value.C);
 
 			if (ElementName != null)
 			{
@@ -1327,8 +1327,8 @@ namespace Rebex.Exchange
 			// To must come before TimeOffset and Month; the day and date subtypes append their own
 			// fields after this.
 			this.baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.O, "TimeOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.O, "TimeOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1368,8 +1368,8 @@ namespace Rebex.Exchange
 			}
 
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.T, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.J, "Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.T, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1409,7 +1409,7 @@ namespace Rebex.Exchange
 			}
 
 			this.baseSerializer.Write(writer, value);
-			ValueWriter.C(writer, value.R, "Day", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.R, "Day", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
 			{
@@ -1447,8 +1447,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			ValueWriter.C(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-			ValueWriter.C(writer, value.C, "Annotation", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "Annotation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// A null address leaves out PostalAddress; the two text fields are written either way.
 			if (value.O != null)

@@ -44,26 +44,26 @@ namespace Rebex.Exchange
             // sent as false.
             if (value.property_HasLocationChangedSpecified)
             {
-                ValueWriter.C(writer, value.property_HasLocationChanged, "HasLocationChanged", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_HasLocationChanged, "HasLocationChanged", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // No Specified check here, so ValueWriter.C receives Location whether or not it is
             // null.
-            ValueWriter.C(writer, value.property_Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.property_Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.property_HasStartTimeChangedSpecified)
             {
-                ValueWriter.C(writer, value.property_HasStartTimeChanged, "HasStartTimeChanged", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_HasStartTimeChanged, "HasStartTimeChanged", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.property_StartSpecified)
             {
-                ValueWriter.C(writer, value.property_Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.property_HasEndTimeChangedSpecified)
             {
-                ValueWriter.C(writer, value.property_HasEndTimeChanged, "HasEndTimeChanged", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_HasEndTimeChanged, "HasEndTimeChanged", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.property_EndSpecified)
             {
-                ValueWriter.C(writer, value.property_End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Must mirror the opening check above, or the start and end elements fall out of
             // balance.

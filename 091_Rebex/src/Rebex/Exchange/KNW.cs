@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -36,7 +35,7 @@ namespace Rebex.Exchange
 				pinInfoWriter = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				pinInfoWriter.WE(writer, value.A);
 			}
-			ValueWriter.C(writer, value.T, "UserUMMailboxPolicyGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.T, "UserUMMailboxPolicyGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

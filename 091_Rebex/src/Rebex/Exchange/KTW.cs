@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 
             // The value uses DateTimeEncoding.C, so date-time constants are encoded the same way
             // as the other filter values.
-            ValueWriter.C(xw, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+            ValueWriter.Write(xw, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -67,7 +67,7 @@ namespace Rebex.Exchange
 				// and an empty list leaves an empty "Attributions" wrapper.
 				foreach (string item in value.C)
 				{
-					ValueWriter.C(writer, item, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, item, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 
 				writer.WriteEndElement();

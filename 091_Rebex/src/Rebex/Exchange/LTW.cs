@@ -49,7 +49,7 @@ namespace Rebex.Exchange
 			}
 			// Value is always passed to the writer, whether or not D is set. What happens when D
 			// is null depends on ValueWriter.C.
-			ValueWriter.C(writer, element.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, element.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if ((this.ElementName != null))
 			{
 				writer.WriteEndElement();

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using Rebex.Net.Xml;
 
 namespace Rebex.Exchange
 {
@@ -112,16 +111,16 @@ namespace Rebex.Exchange
 				folderIdSerializer.WE(writer, value.O);
 			}
 			
-			ValueWriter.C(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
-            ValueWriter.C(writer, value.T, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.T, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			// Value-type properties carry a flag for whether they were set, so unset values are
 			// omitted rather than written as zero or false.
 			if (value.R)
-				ValueWriter.C(writer, value.J, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.J, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.Q != null)
 			{
@@ -163,10 +162,10 @@ namespace Rebex.Exchange
 			
 			
 			if (value.N)
-				ValueWriter.C(writer, value.L, "DateTimeReceived", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.L, "DateTimeReceived", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.Z)
-				ValueWriter.C(writer, value.V, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.V, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			// A null category list writes nothing. An empty list writes an empty Categories
 			// element.
@@ -176,7 +175,7 @@ namespace Rebex.Exchange
 				
 				foreach (string category in value.I)
 				{
-					ValueWriter.C(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, category, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 					
 				}
 				
@@ -186,27 +185,27 @@ namespace Rebex.Exchange
 			
 			
 			if (value.M)
-				ValueWriter.C(writer, value.B, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.B, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			
 			
 			
-			ValueWriter.C(writer, value.DC, "InReplyTo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.DC, "InReplyTo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.YC)
-				ValueWriter.C(writer, value.WC, "IsSubmitted", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.WC, "IsSubmitted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.AC)
-				ValueWriter.C(writer, value.OC, "IsDraft", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.OC, "IsDraft", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.JC)
-				ValueWriter.C(writer, value.TC, "IsFromMe", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.TC, "IsFromMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.QC)
-				ValueWriter.C(writer, value.RC, "IsResend", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.RC, "IsResend", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.UC)
-				ValueWriter.C(writer, value.KC, "IsUnmodified", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.KC, "IsUnmodified", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.GC != null)
 			{
@@ -226,10 +225,10 @@ namespace Rebex.Exchange
 			
 			
 			if (value.NC)
-				ValueWriter.C(writer, value.LC, "DateTimeSent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.LC, "DateTimeSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.SC)
-				ValueWriter.C(writer, value.EC, "DateTimeCreated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.EC, "DateTimeCreated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			// Response objects are matched by exact type, like the item list. Unlisted types are
 			// dropped inside the ResponseObjects wrapper.
@@ -353,23 +352,23 @@ namespace Rebex.Exchange
 			
 			
 			if (value.HC)
-				ValueWriter.C(writer, value.ZC, "ReminderDueBy", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.ZC, "ReminderDueBy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.IC)
-				ValueWriter.C(writer, value.PC, "ReminderIsSet", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.PC, "ReminderIsSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.FC)
-				ValueWriter.C(writer, value.BC, "ReminderNextTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.BC, "ReminderNextTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			// These values have no flag and go to the value writer unconditionally.
-			ValueWriter.C(writer, value.XC, "ReminderMinutesBeforeStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.XC, "ReminderMinutesBeforeStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.C(writer, value.MC, "DisplayCc", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.MC, "DisplayCc", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.C(writer, value.DW, "DisplayTo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.DW, "DisplayTo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (value.WW)
-				ValueWriter.C(writer, value.CW, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.CW, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				
 			// Extended properties go in one after another with no wrapper. The exact-type test
 			// skips subclasses of UDY.
@@ -388,7 +387,7 @@ namespace Rebex.Exchange
 
 			}
 			
-			ValueWriter.C(writer, value.OW, "Culture", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.OW, "Culture", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			if (value.AW != null)
@@ -400,17 +399,17 @@ namespace Rebex.Exchange
 			}
 			
 		
-			ValueWriter.C(writer, value.TW, "LastModifiedName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.TW, "LastModifiedName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.RW)
-				ValueWriter.C(writer, value.JW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.JW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.KW)
-				ValueWriter.C(writer, value.QW, "IsAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.QW, "IsAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
-			ValueWriter.C(writer, value.UW, "WebClientReadFormQueryString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.UW, "WebClientReadFormQueryString", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.C(writer, value.GW, "WebClientEditFormQueryString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.GW, "WebClientEditFormQueryString", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			// The conversation id reuses the item id serializer type under another element name.
@@ -440,10 +439,10 @@ namespace Rebex.Exchange
 				flagSerializer.WE(writer, value.EW);
 			}
 			
-			ValueWriter.C(writer, value.SW, "StoreEntryId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.SW, "StoreEntryId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
-			ValueWriter.C(writer, value.VW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.VW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			if (value.ZW != null)
@@ -481,10 +480,10 @@ namespace Rebex.Exchange
 			
 			
 			if (value.FW)
-				ValueWriter.C(writer, value.BW, "RetentionDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.BW, "RetentionDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			
-			ValueWriter.C(writer, value.XW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.XW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.MW != null)
 			{
@@ -496,10 +495,10 @@ namespace Rebex.Exchange
 			
 			
 			if (value.CY)
-				ValueWriter.C(writer, value.DY, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.DY, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.YY)
-				ValueWriter.C(writer, value.WY, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.WY, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			// Each reason is written as its own PredictedActionReason element inside the wrapper.
 			if (value.OY != null)
@@ -508,7 +507,7 @@ namespace Rebex.Exchange
 				
 				foreach (PredictedActionReasonType reason in value.OY)
 				{
-                    ValueWriter.C(writer, reason, "PredictedActionReason", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, reason, "PredictedActionReason", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 					
 				}
 				
@@ -518,13 +517,13 @@ namespace Rebex.Exchange
 			
 			
 			if (value.TY)
-				ValueWriter.C(writer, value.AY, "IsClutter", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.AY, "IsClutter", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.RY)
-				ValueWriter.C(writer, value.JY, "BlockStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.JY, "BlockStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.KY)
-				ValueWriter.C(writer, value.QY, "HasBlockedImages", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.QY, "HasBlockedImages", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			if (value.UY != null)
 			{
@@ -535,7 +534,7 @@ namespace Rebex.Exchange
 			}
 			
 			if (value.LY)
-				ValueWriter.C(writer, value.GY, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, value.GY, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			
 			// This closes the element only when one was opened, matching the start at the top.
 			if (ElementName != null)

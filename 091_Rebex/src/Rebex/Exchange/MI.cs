@@ -11,7 +11,7 @@ namespace Rebex.Exchange
         /// levels.
         /// </summary>
         XI _orgMeetingMsgFactory;
-        UP _recurrenceFactory;
+        RecurrenceReader _recurrenceFactory;
         SI _locationFactory;
 
         public MI(string virtualTag) : base(virtualTag) {
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
                                 case 3:
                                     // Recurrence is read as a subtree by its own reader, and TE is
                                     // called with the same tag afterwards.
-                                    this._recurrenceFactory = UP.UE ("Recurrence");
+                                    this._recurrenceFactory = RecurrenceReader.UE ("Recurrence");
                                     xmlResponse.LT = this._recurrenceFactory.WE (r.ReadSubtree ());
                                     TE (r, "Recurrence");
                                     break;

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -31,8 +30,8 @@ namespace Rebex.Exchange
 			// The base writer has no element name, so its field goes inside this element and ahead
 			// of the two names.
 			baseWriter.WE(writer, value);
-			ValueWriter.C(writer, value.O, "InitialName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.A, "FinalName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.O, "InitialName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.A, "FinalName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -42,9 +41,9 @@ namespace Rebex.Exchange
             }
             // These three calls must stay in this order, LobbyBypass, AccessLevel, then
             // Presenters, because the server schema reads child elements as a fixed sequence.
-            ValueWriter.C(writer, settings.D, "LobbyBypass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, settings.C, "AccessLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, settings.O, "Presenters", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, settings.D, "LobbyBypass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, settings.C, "AccessLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, settings.O, "Presenters", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -93,8 +93,8 @@ namespace Rebex.Exchange
             // only written when the flag is set.
             if (request.AQ)
             {
-                // This call uses JPC.D, where the other options in these serializers use JPC.C.
-                ValueWriter.C(writer, request.OQ, "ReturnNewItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                // This call uses XmlValueKind.Element, where the other options in these serializers use XmlValueKind.Attribute.
+                ValueWriter.Write(writer, request.OQ, "ReturnNewItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (base.ElementName != null)
             {

@@ -50,10 +50,10 @@ namespace Rebex.Exchange
 
 			// The text is written before the body type, and this order fixes the order of the two
 			// child elements in the output.
-			ValueWriter.C(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The body type is cast to System.Enum so the enum overload of the value writer is
 			// used and it is written by name.
-			ValueWriter.C(writer, (System.Enum)value.C, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, (System.Enum)value.C, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Closes only the element opened above under the same check, keeping the caller's
 			// element tree balanced.
 			if (this.ElementName != null)

@@ -34,12 +34,12 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            // This call passes JPC.C instead of the JPC.D used elsewhere, so HeaderName is written
+            // This call passes XmlValueKind.Attribute instead of the XmlValueKind.Element used elsewhere, so HeaderName is written
             // in a different mode from the other fields.
-            ValueWriter.C(writer, value.property_HeaderName, "HeaderName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.D, "HeaderName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // The header value is written directly into the current element and not into a child
             // element.
-            ValueWriter.D(writer, value.property_HeaderValue);
+            ValueWriter.WriteContent(writer, value.property_HeaderValue);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

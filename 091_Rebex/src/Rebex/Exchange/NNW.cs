@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System;
 using System.Xml;
 namespace Rebex.Exchange
@@ -32,9 +31,9 @@ namespace Rebex.Exchange
 			baseWriter.WE(writer, value);
 			// The element name is spelled "DailPlanGuid" here and must stay as written to match
 			// what is sent.
-			ValueWriter.C(writer, value.R, "DailPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.Q, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, (System.Enum)value.U, "GroupRecordsBy", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.R, "DailPlanGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Q, "GatewayGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, (System.Enum)value.U, "GroupRecordsBy", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

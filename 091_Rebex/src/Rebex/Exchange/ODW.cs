@@ -1,11 +1,10 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
     /// <summary>
-    /// Writes one PhoneNumbers entry: a Key written with JPC.C, then the number itself written
+    /// Writes one PhoneNumbers entry: a Key written with XmlValueKind.Attribute, then the number itself written
     /// through ValueWriter.D.
     /// </summary>
     internal class ODW : TPC<KOY>
@@ -33,8 +32,8 @@ namespace Rebex.Exchange
             }
             // Key has to come before the ValueWriter.D call, the same as in the other entry
             // writers.
-            ValueWriter.C(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.D(writer, entry.C);
+            ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.WriteContent(writer, entry.C);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

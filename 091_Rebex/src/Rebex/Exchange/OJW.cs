@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 			// Q is the flag that controls UnreadCount. If Q is false, R is not written at all.
 			if (element.Q)
 			{
-				ValueWriter.C(writer, element.R, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+				ValueWriter.Write(writer, element.R, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			}
 			if ((this.ElementName != null))
 			{

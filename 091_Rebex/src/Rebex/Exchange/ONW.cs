@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System;
 using System.Xml;
 namespace Rebex.Exchange
@@ -30,12 +29,12 @@ namespace Rebex.Exchange
 			{
 				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
-			ValueWriter.C(writer, (System.Enum)value.A, "CreateAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.A, "CreateAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// IsAssociated is written only when flag J is set, so false is sent only when asked
 			// for.
 			if (value.J)
 			{
-				ValueWriter.C(writer, value.T, "IsAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.T, "IsAssociated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			// A null id simply leaves its element out, and each id is written independently of the
 			// other.
@@ -50,7 +49,7 @@ namespace Rebex.Exchange
 				itemIdWriter.WE(writer, value.C);
 			}
 			// Data is written last and with no flag, so any skipping is left to ValueWriter.
-			ValueWriter.C(writer, value.O, "Data", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, value.O, "Data", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -43,7 +43,7 @@ namespace Rebex.Exchange
             // The traversal is written with DateTimeEncoding.C, unlike the D used by the folder
             // writers.
             if (value.A)
-                ValueWriter.C(xw, value.O, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+                ValueWriter.Write(xw, value.O, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
 
             if (value.D != null)
             {

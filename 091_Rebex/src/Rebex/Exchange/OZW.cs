@@ -104,7 +104,7 @@ namespace Rebex.Exchange
 			}
 			// Here the query string is written as a plain value, whereas TZW and JZW write it with
 			// a nested writer.
-			ValueWriter.C(writer, value.ZR, "QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.ZR, "QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

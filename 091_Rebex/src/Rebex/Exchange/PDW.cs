@@ -44,10 +44,10 @@ namespace Rebex.Exchange
             // Base fields must precede NewBodyContent.
             baseWriter.WE(writer, value);
             // A null body writes no element. The writer is looked up from the cache on each call.
-            if (value.property_NewBodyContent != null)
+            if (value.QU != null)
             {
                 bodyContentWriter = GXC.YE("NewBodyContent", "http://schemas.microsoft.com/exchange/services/2006/types");
-                bodyContentWriter.WE(writer, value.property_NewBodyContent);
+                bodyContentWriter.WE(writer, value.QU);
             }
             if (ElementName != null)
             {

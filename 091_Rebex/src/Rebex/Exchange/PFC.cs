@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using Rebex.Net.Xml;
 
 namespace Rebex.Exchange
 {
@@ -46,35 +45,35 @@ namespace Rebex.Exchange
 			// Each flag marks whether the value beside it was set. A false flag omits the element
 			// rather than writing a default value.
 			if (value.A)
-				ValueWriter.C(writer, value.O, "IsAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.O, "IsAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			
 			if (value.J)
-				ValueWriter.C(writer, value.T, "IsMandatory", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.T, "IsMandatory", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			
 			if (value.Q)
-				ValueWriter.C(writer, value.R, "IsEnabledByDefault", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.R, "IsEnabledByDefault", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			
 			if (value.L)
-				ValueWriter.C(writer, value.U, "ProvidedTo", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.U, "ProvidedTo", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			
 			if (value.V)
-				ValueWriter.C(writer, value.N, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.N, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			
 			if (value.I)
-				ValueWriter.C(writer, value.Z, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.Z, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			
 			// These values have no flag and go straight to the value writer, which decides what to
 			// write for them.
-			ValueWriter.C(writer, value.B, "MarketplaceAssetId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.B, "MarketplaceAssetId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			
-			ValueWriter.C(writer, value.M, "MarketplaceContentMarket", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.M, "MarketplaceContentMarket", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			
-			ValueWriter.C(writer, value.DC, "AppStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.DC, "AppStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			
-			ValueWriter.C(writer, value.WC, "Etoken", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.WC, "Etoken", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			// A null user list writes no SpecificUsers element. An empty list still writes an
 			// empty one.
@@ -84,7 +83,7 @@ namespace Rebex.Exchange
 				
 				foreach (string user in value.D)
 				{
-					ValueWriter.C(writer, user, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, user, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 					
 				}
 				
@@ -92,7 +91,7 @@ namespace Rebex.Exchange
 				writer.WriteEndElement ();
 			}
 			
-            ValueWriter.C(writer, value.C, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			
 			

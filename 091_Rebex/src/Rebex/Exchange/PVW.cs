@@ -54,7 +54,7 @@ namespace Rebex.Exchange
 			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// The address is the only field of this type beyond the base part.
-			ValueWriter.C(writer, value.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

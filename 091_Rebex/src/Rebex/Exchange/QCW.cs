@@ -41,7 +41,7 @@ namespace Rebex.Exchange
             }
             // The Position elements must precede Address.
             baseWriter.WE(writer, value);
-            ValueWriter.C(writer, value.property_Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.property_Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -54,60 +53,60 @@ namespace Rebex.Exchange
             meetingMessageWriter.WE(writer, request);
             if (request.XQ)
             {
-                ValueWriter.C(writer, request.FQ, "MeetingRequestType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.FQ, "MeetingRequestType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.UJ)
             {
-                ValueWriter.C(writer, request.KJ, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.KJ, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.FO)
             {
-                ValueWriter.C(writer, request.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.MO)
             {
-                ValueWriter.C(writer, request.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.WA)
             {
-                ValueWriter.C(writer, request.DA, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.DA, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.OA)
             {
-                ValueWriter.C(writer, request.YA, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.YA, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.TA)
             {
-                ValueWriter.C(writer, request.AA, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.AA, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Location and When have no flag. They depend on ValueWriter.C to handle an unset
             // value.
-            ValueWriter.C(writer, request.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, request.RA, "When", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, request.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, request.RA, "When", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (request.KA)
             {
-                ValueWriter.C(writer, request.QA, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.QA, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.GA)
             {
-                ValueWriter.C(writer, request.UA, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.UA, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.NA)
             {
-                ValueWriter.C(writer, request.LA, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.LA, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.SA)
             {
-                ValueWriter.C(writer, request.EA, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.EA, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // CalendarItemType is guarded by MQ here. JDW and RDW write BQ without any guard.
             if (request.MQ)
             {
-                ValueWriter.C(writer, request.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.PA)
             {
-                ValueWriter.C(writer, request.HA, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.HA, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.IA != null)
             {
@@ -152,11 +151,11 @@ namespace Rebex.Exchange
             // only if the flag says the value is meaningful.
             if (request.DT)
             {
-                ValueWriter.C(writer, request.MA, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.MA, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.WT)
             {
-                ValueWriter.C(writer, request.CT, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.CT, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // The conflicting and adjacent meeting lists share one XFC writer field. Each lookup
             // uses its own element name, and the field keeps only the last writer.
@@ -171,19 +170,19 @@ namespace Rebex.Exchange
                 meetingsWriter.WE(writer, request.OT);
             }
             // Duration and TimeZone have no flags and depend on ValueWriter.C for unset values.
-            ValueWriter.C(writer, request.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, request.TT, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, request.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, request.TT, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (request.RT)
             {
-                ValueWriter.C(writer, request.JT, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.JT, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.KT)
             {
-                ValueWriter.C(writer, request.QT, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.QT, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.GT)
             {
-                ValueWriter.C(writer, request.UT, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.UT, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.LT != null)
             {
@@ -244,20 +243,20 @@ namespace Rebex.Exchange
             }
             if (request.BT)
             {
-                ValueWriter.C(writer, request.IT, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.IT, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.XT)
             {
-                ValueWriter.C(writer, request.FT, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.FT, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // IsOnlineMeeting is written only when DJ is set. The two URLs after it are written
             // without a flag.
             if (request.DJ)
             {
-                ValueWriter.C(writer, request.MT, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.MT, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, request.CJ, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, request.WJ, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, request.CJ, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, request.WJ, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (request.YJ != null)
             {
                 locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -274,14 +273,14 @@ namespace Rebex.Exchange
             // independently. The time zone IDs after them have no flag.
             if (request.AJ)
             {
-                ValueWriter.C(writer, request.OJ, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.OJ, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (request.JJ)
             {
-                ValueWriter.C(writer, request.TJ, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, request.TJ, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, request.RJ, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, request.QJ, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, request.RJ, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, request.QJ, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

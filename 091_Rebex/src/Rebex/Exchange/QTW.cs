@@ -47,10 +47,10 @@ namespace Rebex.Exchange
 
             // Containment options use DateTimeEncoding.C and appear only when their flags are set.
             if (value.T)
-                ValueWriter.C(xw, value.A, "ContainmentMode", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+                ValueWriter.Write(xw, value.A, "ContainmentMode", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
 
             if (value.R)
-                ValueWriter.C(xw, value.J, "ContainmentComparison", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+                ValueWriter.Write(xw, value.J, "ContainmentComparison", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
 
             // Only the three exact field-reference types are written; other types produce no field
             // element.

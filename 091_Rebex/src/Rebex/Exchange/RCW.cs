@@ -42,7 +42,7 @@ namespace Rebex.Exchange
                     // EmailPositionType.
                     if (item.GetType() == typeof(EmailPositionType))
                     {
-                        ValueWriter.C(writer, item, "Position", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        ValueWriter.Write(writer, item, "Position", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                     }
                 }
             }

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -43,28 +42,28 @@ namespace Rebex.Exchange
             meetingMessageWriter.WE(writer, response);
             if (response.FO)
             {
-                ValueWriter.C(writer, response.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, response.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (response.MO)
             {
-                ValueWriter.C(writer, response.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, response.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, response.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, response.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (response.LT != null)
             {
                 recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recurrenceWriter.WE(writer, response.LT);
             }
-            ValueWriter.C(writer, response.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, response.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // ProposedStart and ProposedEnd are each written only when their flag (NO, SO) is set.
             // Either one can be sent without the other.
             if (response.NO)
             {
-                ValueWriter.C(writer, response.LO, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, response.LO, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (response.SO)
             {
-                ValueWriter.C(writer, response.EO, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, response.EO, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (response.YJ != null)
             {

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -32,7 +31,7 @@ namespace Rebex.Exchange
 			baseWriter.WE(writer, value);
 			// GlobalObjectId is written with no check. StateDefinition is written only when O is
 			// not null.
-			ValueWriter.C(writer, value.C, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.C, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.O != null)
 			{
 				stateDefinitionWriter = YGW.YE("StateDefinition", "http://schemas.microsoft.com/exchange/services/2006/messages");

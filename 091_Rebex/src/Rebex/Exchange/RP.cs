@@ -11,7 +11,7 @@ namespace Rebex.Exchange {
 		private  AP baseParser;
 		private  XI meetingMessageParser;
 		private  MI meetingCancellationParser;
-		private  QP calendarItemParser;
+		private  CalendarItemReader calendarItemParser;
 		private  ZI contactParser;
 		private  VH itemParser;
 		private  DB meetingResponseParser;
@@ -61,7 +61,7 @@ namespace Rebex.Exchange {
                         TE(reader, "MeetingCancellation");						
 						break;
 					case "CalendarItem":
-						calendarItemParser = QP.UE("CalendarItem");
+						calendarItemParser = CalendarItemReader.UE("CalendarItem");
 					    target.M = calendarItemParser.WE(reader.ReadSubtree());
                         TE(reader, "CalendarItem");						
 						break;

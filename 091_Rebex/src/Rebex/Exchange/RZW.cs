@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// SaveItemToFolder uses mode C and comes before the identifiers.
-			ValueWriter.C(writer, value.CQ, "SaveItemToFolder", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.Write(writer, value.CQ, "SaveItemToFolder", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// Each identifier is dispatched by exact runtime type to one of four element names.
 			// Any other type writes nothing, so the list can come out shorter than YW.
 			if (value.YW != null)

@@ -84,15 +84,15 @@ namespace Rebex.Exchange
             // The extension data must come first, before any named child element.
             extensionDataField.WE(xml, data);
 
-            ValueWriter.C(xml, data.D, "MailTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.D, "MailTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.C, "MaxRecipientsPerGetMailTipsRequest", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.C, "MaxRecipientsPerGetMailTipsRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.O, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.O, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.A, "LargeAudienceThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.A, "LargeAudienceThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.T, "ShowExternalRecipientCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.T, "ShowExternalRecipientCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             // A null list omits InternalDomains entirely. An empty, non-null list still writes an
             // empty InternalDomains element.
@@ -112,9 +112,9 @@ namespace Rebex.Exchange
                 xml.WriteEndElement();
             }
 
-            ValueWriter.C(xml, data.R, "PolicyTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.R, "PolicyTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.Q, "LargeAudienceCap", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.Q, "LargeAudienceCap", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
             {
@@ -148,13 +148,13 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.C(xml, data.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, data.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             // IncludeSubdomains is written only when data.O is set, so a false flag leaves the
             // element out rather than writing a default value.
             if (data.O)
             {
-                ValueWriter.C(xml, data.C, "IncludeSubdomains", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(xml, data.C, "IncludeSubdomains", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
 
             if (ElementName != null)
@@ -201,7 +201,7 @@ namespace Rebex.Exchange
 
             extensionDataField.WE(xml, data);
 
-            ValueWriter.C(xml, data.L, "RefreshInterval", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, data.L, "RefreshInterval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             // As with InternalDomains, null omits the Rules wrapper, and an empty list writes it
             // empty.
@@ -266,11 +266,11 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.C(xml, data.O, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, data.O, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-            ValueWriter.C(xml, data.A, "UserOverridable", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, data.A, "UserOverridable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-            ValueWriter.C(xml, data.T, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, data.T, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (data.D != null)
             {
@@ -348,7 +348,7 @@ namespace Rebex.Exchange
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        ValueWriter.C(xml, (string)data.D, "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        ValueWriter.Write(xml, (string)data.D, "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                         break;
                     case ItemChoiceType.RecipientIs:
                         if (!(data.D is YRY))
@@ -371,7 +371,7 @@ namespace Rebex.Exchange
                         {
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
-                        ValueWriter.C(xml, (string)data.D, "True", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        ValueWriter.Write(xml, (string)data.D, "True", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                         break;
                     default:
                         break;
@@ -446,7 +446,7 @@ namespace Rebex.Exchange
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            ValueWriter.C(xml, (string)data.D[index], "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                            ValueWriter.Write(xml, (string)data.D[index], "AllInternal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                             continue;
                         case ItemsChoiceType3.RecipientIs:
                             if (!(data.D[index] is YRY))
@@ -469,7 +469,7 @@ namespace Rebex.Exchange
                             {
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
-                            ValueWriter.C(xml, (string)data.D[index], "True", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                            ValueWriter.Write(xml, (string)data.D[index], "True", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                             continue;
                         // Unknown choices are skipped, and the remaining indexes are still
                         // written.
@@ -518,7 +518,7 @@ namespace Rebex.Exchange
                 {
                     if (item.GetType() == typeof(string))
                     {
-                        ValueWriter.C(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        ValueWriter.Write(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                     }
                 }
             }
@@ -561,7 +561,7 @@ namespace Rebex.Exchange
                 {
                     if (item.GetType() == typeof(string))
                     {
-                        ValueWriter.C(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        ValueWriter.Write(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                     }
                 }
             }
@@ -600,7 +600,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.C(xml, (Enum)data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, (Enum)data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (data.D != null)
             {
@@ -648,7 +648,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.C(xml, data.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(xml, data.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (ElementName != null)
             {
@@ -690,11 +690,11 @@ namespace Rebex.Exchange
 
             extensionDataField.WE(xml, data);
 
-            ValueWriter.C(xml, data.N, "UmEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.N, "UmEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.V, "PlayOnPhoneDialString", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.V, "PlayOnPhoneDialString", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.Z, "PlayOnPhoneEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.Z, "PlayOnPhoneEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
             {
@@ -929,15 +929,15 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.C(xml, data.D, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.D, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.C, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.C, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.O, "ReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.O, "ReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.A, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.A, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.T, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.T, "EndDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             // ItemId and RecurringMasterItemId share one writer field, but each lookup returns the
             // writer cached for its own element name.
@@ -957,10 +957,10 @@ namespace Rebex.Exchange
             // of writing the enum's default member.
             if (data.U)
             {
-                ValueWriter.C(xml, (Enum)data.Q, "ReminderGroup", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(xml, (Enum)data.Q, "ReminderGroup", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
 
-            ValueWriter.C(xml, data.L, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.L, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
             {
@@ -1339,9 +1339,9 @@ namespace Rebex.Exchange
                 xml.WriteEndElement();
             }
 
-            ValueWriter.C(xml, data.A, "XmlData", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.A, "XmlData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.C(xml, data.T, "BinaryData", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, data.T, "BinaryData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
             {
@@ -1428,7 +1428,7 @@ namespace Rebex.Exchange
                 xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            ValueWriter.C(xml, (Enum)data.D, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(xml, (Enum)data.D, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (data.C != null)
             {
@@ -1436,7 +1436,7 @@ namespace Rebex.Exchange
                 {
                     if (item.GetType() == typeof(string))
                     {
-                        ValueWriter.C(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                        ValueWriter.Write(xml, item, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                     }
                 }
             }

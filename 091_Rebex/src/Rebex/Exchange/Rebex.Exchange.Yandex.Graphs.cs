@@ -539,25 +539,25 @@ namespace Rebex.Exchange
 		/// Value-type overloads always write a node. Unlike strings and byte arrays, there is no
 		/// way to omit one; callers gate optional values themselves.
 		/// </summary>
-		public void WriteValue(System.Xml.XmlWriter writer, int value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, int value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
 			writer.WriteValue(value);
 			this.WriteEnd(writer, kind);
 		}
-		public void WriteValue(System.Xml.XmlWriter writer, long value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, long value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
 			writer.WriteValue(value);
 			this.WriteEnd(writer, kind);
 		}
-		internal void WriteValue(System.Xml.XmlWriter writer, double value, string name, string xmlNamespace, JPC kind)
+		internal void WriteValue(System.Xml.XmlWriter writer, double value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
 			writer.WriteValue(value);
 			this.WriteEnd(writer, kind);
 		}
-		public void WriteValue(System.Xml.XmlWriter writer, bool value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, bool value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
 			writer.WriteValue(value);
@@ -568,7 +568,7 @@ namespace Rebex.Exchange
 		/// value is converted to local time first, so the same instant can appear with different
 		/// offsets on different hosts.
 		/// </summary>
-		public void WriteValue(System.Xml.XmlWriter writer, System.DateTime value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, System.DateTime value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
 			string text;
@@ -580,7 +580,7 @@ namespace Rebex.Exchange
 		/// A null string writes nothing, not even an empty element. An empty string still writes an
 		/// element with no text.
 		/// </summary>
-		public void WriteValue(System.Xml.XmlWriter writer, string value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, string value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			if (value != null)
 			{
@@ -593,7 +593,7 @@ namespace Rebex.Exchange
 		/// Both null and zero-length arrays are omitted entirely. Non-empty ones are written as
 		/// base64 text.
 		/// </summary>
-		public void WriteValue(System.Xml.XmlWriter writer, byte[] value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, byte[] value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			if (value != null)
 			{
@@ -605,7 +605,7 @@ namespace Rebex.Exchange
 				}
 			}
 		}
-		public void WriteValue(System.Xml.XmlWriter writer, System.Enum value, string name, string xmlNamespace, JPC kind)
+		public void WriteValue(System.Xml.XmlWriter writer, System.Enum value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
 			LXW.D(writer, value);
@@ -614,30 +614,30 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Writes the element with an attribute named nil whose value is true.
 		/// </summary>
-		public void WriteNil(System.Xml.XmlWriter writer, string name, string xmlNamespace, JPC kind)
+		public void WriteNil(System.Xml.XmlWriter writer, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
-			this.WriteStart(writer, "nil", "http://www.w3.org/2001/XMLSchema-instance", JPC.C);
+			this.WriteStart(writer, "nil", "http://www.w3.org/2001/XMLSchema-instance", XmlValueKind.Attribute);
 			writer.WriteValue(true);
-			this.WriteEnd(writer, JPC.C);
+			this.WriteEnd(writer, XmlValueKind.Attribute);
 			this.WriteEnd(writer, kind);
 		}
-		private void WriteStart(System.Xml.XmlWriter writer, string name, string xmlNamespace, JPC kind)
+		private void WriteStart(System.Xml.XmlWriter writer, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			string prefix;
 			// The prefix is looked up before the kind is checked, so even attribute writes need a
 			// registered namespace. An unregistered one throws ApplicationException here, although
 			// the attribute branch does not use the prefix.
 			prefix = XmlNamespaces.GetPrefix(xmlNamespace);
-			JPC nodeKind = kind;
+			XmlValueKind nodeKind = kind;
 			// Only the two kinds handled here produce output. Any other kind value writes no start
 			// node, and WriteEnd writes no end node, so only the bare value reaches the writer.
 			switch (nodeKind)
 			{
-				case JPC.D:
+				case XmlValueKind.Element:
 					writer.WriteStartElement(prefix, name, xmlNamespace);
 					break;
-				case JPC.C:
+				case XmlValueKind.Attribute:
 					writer.WriteStartAttribute(name);
 					break;
 			}
@@ -647,15 +647,15 @@ namespace Rebex.Exchange
 		/// would close an attribute, or the reverse, and XmlWriter would throw or produce a
 		/// misnested document.
 		/// </summary>
-		private void WriteEnd(System.Xml.XmlWriter writer, JPC kind)
+		private void WriteEnd(System.Xml.XmlWriter writer, XmlValueKind kind)
 		{
-			JPC nodeKind = kind;
+			XmlValueKind nodeKind = kind;
 			switch (nodeKind)
 			{
-				case JPC.D:
+				case XmlValueKind.Element:
 					writer.WriteEndElement();
 					break;
-				case JPC.C:
+				case XmlValueKind.Attribute:
 					writer.WriteEndAttribute();
 					break;
 			}
@@ -810,20 +810,20 @@ namespace Rebex.Exchange
 			// XmlWriter accepts attributes only while the start tag is still open. When
 			// ElementName is null, no start tag is opened here, and the attribute lands on
 			// whatever element the caller has just opened.
-			this.ValueWriter.WriteValue(writer, (System.Enum)instance.R, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			this.ValueWriter.WriteValue(writer, (System.Enum)instance.R, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// A null MessageText is omitted by the string overload.
-			this.ValueWriter.WriteValue(writer, instance.D, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			this.ValueWriter.WriteValue(writer, instance.D, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// The flag decides whether ResponseCode is written. A code value is ignored unless the
 			// flag is set.
 			if (instance.O)
 			{
-				this.ValueWriter.WriteValue(writer, (System.Enum)instance.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				this.ValueWriter.WriteValue(writer, (System.Enum)instance.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			// DescriptiveLinkKey is likewise written only when its flag is set, because an int
 			// overload always emits an element.
 			if (instance.T)
 			{
-				this.ValueWriter.WriteValue(writer, instance.A, "DescriptiveLinkKey", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				this.ValueWriter.WriteValue(writer, instance.A, "DescriptiveLinkKey", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (instance.J != null)
 			{
@@ -895,12 +895,12 @@ namespace Rebex.Exchange
 			// attribute, which would be rejected once any child element below has been written.
 			this.baseSerializer.Write(writer, (HXW)instance);
 			// Child elements are emitted in exactly this order.
-			this.ValueWriter.WriteValue(writer, instance.Q, "IsOOF", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			this.ValueWriter.WriteValue(writer, (System.Enum)instance.U, "IsTranscriptionEnabledInMailboxConfig", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			this.ValueWriter.WriteValue(writer, instance.L, "IsMailboxQuotaExceeded", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			this.ValueWriter.WriteValue(writer, instance.N, "Greeting", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			this.ValueWriter.WriteValue(writer, instance.V, "GreetingName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			this.ValueWriter.WriteValue(writer, instance.Z, "TaskTimedOut", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			this.ValueWriter.WriteValue(writer, instance.Q, "IsOOF", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, (System.Enum)instance.U, "IsTranscriptionEnabledInMailboxConfig", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.L, "IsMailboxQuotaExceeded", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.N, "Greeting", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.V, "GreetingName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			this.ValueWriter.WriteValue(writer, instance.Z, "TaskTimedOut", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Json;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Rebex;
-using Rebex.Exchange.Soap;
 
 namespace Rebex.Exchange
 {

@@ -38,13 +38,13 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Guid", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "IsExternalMailbox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "ExternalEmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.T, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.J, "IsMembershipGroup", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.R, "ReferenceId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Guid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "IsExternalMailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "ExternalEmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.T, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.J, "IsMembershipGroup", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.R, "ReferenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // This check mirrors the one at the start so that an end element is written only for a
             // wrapper this method opened itself.
             if ((base.ElementName != null))
@@ -167,11 +167,11 @@ namespace Rebex.Exchange
             // These five scalar fields sit between SearchQueries and KeywordStats and are written
             // unconditionally. Whether an element is emitted for a particular value is left to
             // ValueWriter.C.
-            ValueWriter.C(writer, value.C, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.T, "PageItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.J, "PageItemSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.T, "PageItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.J, "PageItemSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((value.R != null))
             {
                 writer.WriteStartElement("t", "KeywordStats", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -262,7 +262,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Query", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Query", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((value.C != null))
             {
                 writer.WriteStartElement("t", "MailboxSearchScopes", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -311,8 +311,8 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((value.O != null))
             {
                 writer.WriteStartElement("t", "ExtendedAttributes", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -358,8 +358,8 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -397,9 +397,9 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Keyword", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "ItemHits", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Keyword", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "ItemHits", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -461,11 +461,11 @@ namespace Rebex.Exchange
                 itemIdSerializer = ZPC.YE("ParentId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 itemIdSerializer.WE(writer, value.O);
             }
-            ValueWriter.C(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.T, "UniqueHash", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.J, "SortValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.R, "OwaLink", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.Q, "Sender", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.T, "UniqueHash", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.J, "SortValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.R, "OwaLink", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.Q, "Sender", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // Each recipient list writes one "SmtpAddress" element per string. A null list omits
             // its container, and an empty list writes an empty container.
             if ((value.U != null))
@@ -473,7 +473,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "ToRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < value.U.Length); i++)
                 {
-                    ValueWriter.C(writer, value.U[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, value.U[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -482,7 +482,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "CcRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < value.L.Length); i++)
                 {
-                    ValueWriter.C(writer, value.L[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, value.L[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -491,7 +491,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "BccRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < value.N.Length); i++)
                 {
-                    ValueWriter.C(writer, value.N[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, value.N[i], "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -500,35 +500,35 @@ namespace Rebex.Exchange
             // flag.
             if (value.Z)
             {
-                ValueWriter.C(writer, value.V, "CreatedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.V, "CreatedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.B)
             {
-                ValueWriter.C(writer, value.I, "ReceivedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.I, "ReceivedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.DC)
             {
-                ValueWriter.C(writer, value.M, "SentTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.M, "SentTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Subject and Preview have no flag and are always passed on for writing. They stay in
             // a fixed position between the flagged elements.
-            ValueWriter.C(writer, value.WC, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.WC, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.OC)
             {
-                ValueWriter.C(writer, value.YC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.YC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.AC, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.AC, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.JC)
             {
-                ValueWriter.C(writer, value.TC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.TC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.QC)
             {
-                ValueWriter.C(writer, value.RC, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.RC, "Read", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.UC)
             {
-                ValueWriter.C(writer, value.KC, "HasAttachment", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.KC, "HasAttachment", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((value.GC != null))
             {
@@ -570,8 +570,8 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -607,10 +607,10 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "Token", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "Token", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -646,10 +646,10 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "ItemCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -826,8 +826,8 @@ namespace Rebex.Exchange
     }
     
     /// <summary>
-    /// Writes Id and IsArchive. Unlike the other writers in this file, both are passed JPC.C
-    /// instead of JPC.D.
+    /// Writes Id and IsArchive. Unlike the other writers in this file, both are passed XmlValueKind.Attribute
+    /// instead of XmlValueKind.Element.
     /// </summary>
     internal class UserMailboxSerializer : TPC<WJY>
     {
@@ -854,8 +854,8 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.C(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -946,7 +946,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "OperationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "OperationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((value.C != null))
             {
                 writer.WriteStartElement("t", "ValidationErrors", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -992,10 +992,10 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "FieldValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "FieldValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((base.ElementName != null))
             {
                 writer.WriteEndElement();
@@ -1042,7 +1042,7 @@ namespace Rebex.Exchange
             // the messages namespace rather than the types namespace.
             if (value.OW)
             {
-                ValueWriter.C(writer, value.YW, "OutlookRuleBlobExists", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, value.YW, "OutlookRuleBlobExists", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((value.AW != null))
             {
@@ -1095,17 +1095,17 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "IsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "Priority", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "IsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.J)
             {
-                ValueWriter.C(writer, value.T, "IsNotSupported", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.T, "IsNotSupported", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.Q)
             {
-                ValueWriter.C(writer, value.R, "IsInError", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.R, "IsInError", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((value.U != null))
             {

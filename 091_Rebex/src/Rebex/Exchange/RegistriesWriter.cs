@@ -66,7 +66,7 @@ namespace Rebex.Exchange
       }
       // The value is cast to Enum so the enum overload of ValueWriter.C is chosen. It is written
       // even when the configuration name was skipped.
-      ValueWriter.C(writer, (Enum)request.OT, "UserConfigurationProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, (Enum)request.OT, "UserConfigurationProperties", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -205,10 +205,10 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (request.TT)
-        ValueWriter.C(writer, (Enum)request.AT, "DataType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-      ValueWriter.C(writer, request.JT, "SharedFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+        ValueWriter.Write(writer, (Enum)request.AT, "DataType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.JT, "SharedFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -303,7 +303,7 @@ namespace Rebex.Exchange
         folderIdWriter = HBC.YE("IdOfFolderToShare", "http://schemas.microsoft.com/exchange/services/2006/messages");
         folderIdWriter.WE(writer, request.QT);
       }
-      ValueWriter.C(writer, request.KT, "SenderSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.KT, "SenderSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // A null list writes no Recipients element at all. An empty list writes an empty Recipients
       // wrapper.
       if (request.AO != null)
@@ -312,7 +312,7 @@ namespace Rebex.Exchange
         // SmtpAddress inside it uses the types namespace.
         writer.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
         foreach (string recipient in request.AO)
-          ValueWriter.C(writer, recipient, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+          ValueWriter.Write(writer, recipient, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
       if (ElementName != null)
@@ -428,7 +428,7 @@ namespace Rebex.Exchange
       // DeliverMeetingRequests is written only when the NT flag is set. When the flag is clear,
       // the LT value is ignored.
       if (request.NT)
-        ValueWriter.C(writer, (Enum)request.LT, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+        ValueWriter.Write(writer, (Enum)request.LT, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -535,7 +535,7 @@ namespace Rebex.Exchange
         writer.WriteEndElement();
       }
       if (request.NT)
-        ValueWriter.C(writer, (Enum)request.LT, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+        ValueWriter.Write(writer, (Enum)request.LT, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -572,14 +572,14 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// IncludePermissions is written before the UserIds list and is passed to ValueWriter.C on
-    /// every call. Its last argument is JPC.C, where most values here use JPC.D.
+    /// every call. Its last argument is XmlValueKind.Attribute, where most values here use XmlValueKind.Element.
     /// </summary>
     public override void WE(XmlWriter writer, OIY request)
     {
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.ST, "IncludePermissions", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+      ValueWriter.Write(writer, request.ST, "IncludePermissions", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       if (request.ET != null)
       {
         writer.WriteStartElement("m", "UserIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -634,7 +634,7 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, (Enum)request.ZT, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+      ValueWriter.Write(writer, (Enum)request.ZT, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       if (request.VT != null)
       {
         writer.WriteStartElement("m", "SourceIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -676,7 +676,7 @@ namespace Rebex.Exchange
   internal class DVW : TPC<TIY>
   {
     private TNW baseWriter;
-    private SGW mailboxWriter;
+    private SBC mailboxWriter;
     private AQW oofSettingsWriter;
 
     /// <summary>
@@ -712,7 +712,7 @@ namespace Rebex.Exchange
       if (request.UT != null)
         if (request.UT.GetType() == typeof(BSY))
         {
-          mailboxWriter = SGW.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+          mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxWriter.WE(writer, request.UT);
         }
       // The settings are written only when their runtime type is exactly ULY. Other types are
@@ -735,7 +735,7 @@ namespace Rebex.Exchange
   internal class CVW : TPC<JIY>
   {
     private TNW baseWriter;
-    private SGW mailboxWriter;
+    private SBC mailboxWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="CVW" /> class.
@@ -769,7 +769,7 @@ namespace Rebex.Exchange
       if (request.UT != null)
         if (request.UT.GetType() == typeof(BSY))
         {
-          mailboxWriter = SGW.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+          mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxWriter.WE(writer, request.UT);
         }
       if (ElementName != null)
@@ -908,7 +908,7 @@ namespace Rebex.Exchange
       }
       // SyncState is passed to ValueWriter.C on every call, even when it is null. The same holds
       // for MaxChangesReturned below.
-      ValueWriter.C(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // A null ignore list writes no Ignore element. An empty list writes an empty Ignore element.
       if (request.MT != null)
       {
@@ -920,10 +920,10 @@ namespace Rebex.Exchange
         }
         writer.WriteEndElement();
       }
-      ValueWriter.C(writer, request.DJ, "MaxChangesReturned", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.DJ, "MaxChangesReturned", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // SyncScope is written only when the WJ flag is set.
       if (request.WJ)
-        ValueWriter.C(writer, (Enum)request.CJ, "SyncScope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+        ValueWriter.Write(writer, (Enum)request.CJ, "SyncScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -978,7 +978,7 @@ namespace Rebex.Exchange
         syncFolderIdWriter = TYW.YE("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
         syncFolderIdWriter.WE(writer, request.FT);
       }
-      ValueWriter.C(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1026,10 +1026,10 @@ namespace Rebex.Exchange
       {
         writer.WriteStartElement("m", "SubscriptionIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
         foreach (string subscriptionId in request.OJ)
-          ValueWriter.C(writer, subscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+          ValueWriter.Write(writer, subscriptionId, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
-      ValueWriter.C(writer, request.AJ, "ConnectionTimeout", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.AJ, "ConnectionTimeout", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1071,8 +1071,8 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-      ValueWriter.C(writer, request.JJ, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.JJ, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1114,7 +1114,7 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1226,7 +1226,7 @@ namespace Rebex.Exchange
       {
         writer.WriteStartElement("m", "FolderNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
         foreach (string folderName in request.QJ)
-          ValueWriter.C(writer, folderName, "FolderName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+          ValueWriter.Write(writer, folderName, "FolderName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
       if (request.UT != null)
@@ -1277,13 +1277,13 @@ namespace Rebex.Exchange
       baseWriter.WE(writer, request);
       // ReturnFullTimeZoneData is written only when the GJ flag is set.
       if (request.GJ)
-        ValueWriter.C(writer, request.UJ, "ReturnFullTimeZoneData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+        ValueWriter.Write(writer, request.UJ, "ReturnFullTimeZoneData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       // A null id list writes no Ids wrapper. An empty list writes an empty wrapper.
       if (request.KJ != null)
       {
         writer.WriteStartElement("m", "Ids", "http://schemas.microsoft.com/exchange/services/2006/messages");
         foreach (string id in request.KJ)
-          ValueWriter.C(writer, id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+          ValueWriter.Write(writer, id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
         writer.WriteEndElement();
       }
       if (ElementName != null)
@@ -1374,8 +1374,8 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-      ValueWriter.C(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1418,8 +1418,8 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-      ValueWriter.C(writer, request.EJ, "HoursElapsedSinceLastModified", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.EJ, "HoursElapsedSinceLastModified", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }
@@ -1462,9 +1462,9 @@ namespace Rebex.Exchange
       if (ElementName != null)
         writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
-      ValueWriter.C(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-      ValueWriter.C(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-      ValueWriter.C(writer, request.TC, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+      ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+      ValueWriter.Write(writer, request.TC, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
         writer.WriteEndElement();
     }

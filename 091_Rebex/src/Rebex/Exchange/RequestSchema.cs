@@ -309,12 +309,12 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.OrganizerLocation, "OrganizerLocation", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.OrganizerLocation, "OrganizerLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.AttendeeLocation, "AttendeeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.AttendeeLocation, "AttendeeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -424,7 +424,7 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.OccurrenceDate, "OccurrenceDate", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.OccurrenceDate, "OccurrenceDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// The flag separates "not set" from false. Without the check, an unset bool would be
@@ -432,7 +432,7 @@ namespace Rebex.Exchange
 			if (value.IsOccurrencePresentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.IsOccurrencePresent, "IsOccurrencePresent", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.IsOccurrencePresent, "IsOccurrencePresent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -574,12 +574,12 @@ namespace Rebex.Exchange
 			// Attributes must be written before any child element, because XmlWriter rejects an
 			// attribute once element content has started. That is why ActionId and ExtensionId
 			// come ahead of the ClientExtension child.
-			ValueWriter.Write(writer, value.ActionId, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+			ValueWriter.Write(writer, value.ActionId, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.ExtensionId, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+			ValueWriter.Write(writer, value.ExtensionId, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			// A null ClientExtension omits the child element, leaving only the attributes.
@@ -640,14 +640,14 @@ namespace Rebex.Exchange
 			// UserId and EnabledOnly are attributes, so they must stay ahead of the
 			// UserEnabledExtensions and UserDisabledExtensions child elements. Moving them after a
 			// child would make XmlWriter throw.
-			ValueWriter.Write(writer, value.UserId, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+			ValueWriter.Write(writer, value.UserId, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			// Without the flag check, a false default would be written as an explicit attribute.
 			if (value.EnabledOnlySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.EnabledOnly, "EnabledOnly", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+				ValueWriter.Write(writer, value.EnabledOnly, "EnabledOnly", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 											
 			}
 			
@@ -663,7 +663,7 @@ namespace Rebex.Exchange
 				foreach(string enabledExtension in value.UserEnabledExtensions) {
 					
 					// Each entry is written as a String element in the types namespace.
-					ValueWriter.Write(writer, enabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+					ValueWriter.Write(writer, enabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 										
 					
 				}
@@ -680,7 +680,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("t", "UserDisabledExtensions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach(string disabledExtension in value.UserDisabledExtensions) {
 					
-					ValueWriter.Write(writer, disabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+					ValueWriter.Write(writer, disabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 										
 					
 				}
@@ -747,7 +747,7 @@ namespace Rebex.Exchange
 			}
 			
 			
-			ValueWriter.Write(writer, value.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -798,7 +798,7 @@ namespace Rebex.Exchange
 	
 		
 			
-			ValueWriter.Write(writer, value.BaseShape, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.BaseShape, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// Null skips AdditionalProperties. An empty list writes an empty wrapper element.
@@ -925,7 +925,7 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.RuleId, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.RuleId, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1148,7 +1148,7 @@ namespace Rebex.Exchange
 	
 		
 			
-			ValueWriter.Write(writer, value.ActionType, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.ActionType, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			if (value.ItemId != null) {
@@ -1160,7 +1160,7 @@ namespace Rebex.Exchange
 			}
 			
 			
-			ValueWriter.Write(writer, value.NewReminderTime, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.NewReminderTime, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1214,7 +1214,7 @@ namespace Rebex.Exchange
 			if (value.GoodThresholdSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.GoodThreshold, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.GoodThreshold, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1222,7 +1222,7 @@ namespace Rebex.Exchange
 			if (value.MaximumResultsByDaySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.MaximumResultsByDay, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.MaximumResultsByDay, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1230,7 +1230,7 @@ namespace Rebex.Exchange
 			if (value.MaximumNonWorkHourResultsByDaySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.MaximumNonWorkHourResultsByDay, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.MaximumNonWorkHourResultsByDay, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1238,7 +1238,7 @@ namespace Rebex.Exchange
 			if (value.MeetingDurationInMinutesSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.MeetingDurationInMinutes, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.MeetingDurationInMinutes, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1246,7 +1246,7 @@ namespace Rebex.Exchange
 			if (value.MinimumSuggestionQualitySpecified) {
 			
 				
-				ValueWriter.Write(writer, value.MinimumSuggestionQuality, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.MinimumSuggestionQuality, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1264,7 +1264,7 @@ namespace Rebex.Exchange
 			if (value.CurrentMeetingTimeSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.CurrentMeetingTime, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.CurrentMeetingTime, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1273,7 +1273,7 @@ namespace Rebex.Exchange
 			
 			// Written without a Specified check, leaving whatever the value writer does with a
 			// null to decide the output.
-			ValueWriter.Write(writer, value.GlobalObjectId, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.GlobalObjectId, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1336,7 +1336,7 @@ namespace Rebex.Exchange
 			if (value.MergedFreeBusyIntervalInMinutesSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.MergedFreeBusyIntervalInMinutes, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.MergedFreeBusyIntervalInMinutes, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1344,7 +1344,7 @@ namespace Rebex.Exchange
 			if (value.RequestedViewSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.RequestedView, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.RequestedView, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1395,17 +1395,17 @@ namespace Rebex.Exchange
 	
 		
 			
-			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.RoutingType, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1466,14 +1466,14 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.AttendeeType, "AttendeeType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.AttendeeType, "AttendeeType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// Unflagged ExcludeConflicts is omitted rather than written as false.
 			if (value.ExcludeConflictsSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.ExcludeConflicts, "ExcludeConflicts", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.ExcludeConflicts, "ExcludeConflicts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1531,7 +1531,7 @@ namespace Rebex.Exchange
 			if (value.SubscribeToAllFoldersSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.SubscribeToAllFolders, "SubscribeToAllFolders", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+				ValueWriter.Write(writer, value.SubscribeToAllFolders, "SubscribeToAllFolders", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 											
 			}
 			
@@ -1576,7 +1576,7 @@ namespace Rebex.Exchange
 					
 					
 					
-					ValueWriter.Write(writer, eventType, "EventType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+					ValueWriter.Write(writer, eventType, "EventType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 										
 					
 				}
@@ -1640,7 +1640,7 @@ namespace Rebex.Exchange
 			if (value.SubscribeToAllFoldersSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.SubscribeToAllFolders, "SubscribeToAllFolders", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Attribute);
+				ValueWriter.Write(writer, value.SubscribeToAllFolders, "SubscribeToAllFolders", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 											
 			}
 			
@@ -1681,7 +1681,7 @@ namespace Rebex.Exchange
 					
 					
 					
-					ValueWriter.Write(writer, eventType, "EventType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+					ValueWriter.Write(writer, eventType, "EventType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 										
 					
 				}
@@ -1693,7 +1693,7 @@ namespace Rebex.Exchange
 			
 			
 			// Watermark is written last, after the folder and event lists.
-			ValueWriter.Write(writer, value.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1755,7 +1755,7 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.Timeout, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Timeout, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1815,18 +1815,18 @@ namespace Rebex.Exchange
 			
 			
 			
-			ValueWriter.Write(writer, value.StatusFrequency, "StatusFrequency", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.StatusFrequency, "StatusFrequency", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
 			// The element name is "URL" in capitals, not the property name Url.
-			ValueWriter.Write(writer, value.Url, "URL", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Url, "URL", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.CallerData, "CallerData", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.CallerData, "CallerData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1875,17 +1875,17 @@ namespace Rebex.Exchange
 	
 		
 			
-			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+			ValueWriter.Write(writer, value.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1946,7 +1946,7 @@ namespace Rebex.Exchange
 			if (value.IncludeMimeContentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.IncludeMimeContent, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.IncludeMimeContent, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1954,7 +1954,7 @@ namespace Rebex.Exchange
 			if (value.BodyTypeSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1962,7 +1962,7 @@ namespace Rebex.Exchange
 			if (value.FilterHtmlContentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.FilterHtmlContent, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", ValueKind.Element);
+				ValueWriter.Write(writer, value.FilterHtmlContent, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			

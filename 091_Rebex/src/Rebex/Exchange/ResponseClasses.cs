@@ -55,10 +55,10 @@ namespace Rebex.Exchange
 			// The base fields must be written before this type's own fields. Moving this call
 			// changes the child order that goes out on the wire.
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.JC, "Culture", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.RC, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.QC, "UserObjectGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.KC, "TenantGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.JC, "Culture", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RC, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.QC, "UserObjectGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.KC, "TenantGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// This must match the start-element condition above, or the writer's element nesting
 			// becomes unbalanced.
 			if (ElementName != null)
@@ -99,8 +99,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.UC, "Email", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.GC, "SizeRequested", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.UC, "Email", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.GC, "SizeRequested", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -177,7 +177,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.LC, "ImListMigrationCompleted", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.LC, "ImListMigrationCompleted", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -231,7 +231,7 @@ namespace Rebex.Exchange
 				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				idSerializer.WE(writer, value.NC);
 			}
-			ValueWriter.C(writer, value.EC, "NewDisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.EC, "NewDisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -591,8 +591,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -631,7 +631,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -777,9 +777,9 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.BC, "TelUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.FC, "ImContactSipUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.XC, "ImTelephoneNumber", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.BC, "TelUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.FC, "ImContactSipUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.XC, "ImTelephoneNumber", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.NC != null)
 			{
 				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -826,8 +826,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.MC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.MC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.NC != null)
 			{
 				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -871,8 +871,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.CW, "DisableReason", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CW, "DisableReason", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -911,7 +911,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -950,7 +950,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			ValueWriter.C(writer, value.WW, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.WW, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -999,10 +999,10 @@ namespace Rebex.Exchange
 				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
-			// IsJunk and MoveItem are passed JPC.C, whereas the other value fields in this file
-			// pass JPC.D. Both flags are written before the item list.
-			ValueWriter.C(writer, value.OW, "IsJunk", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
-			ValueWriter.C(writer, value.AW, "MoveItem", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			// IsJunk and MoveItem are passed XmlValueKind.Attribute, whereas the other value fields in this file
+			// pass XmlValueKind.Element. Both flags are written before the item list.
+			ValueWriter.Write(writer, value.OW, "IsJunk", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.AW, "MoveItem", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// A null YW omits ItemIds. An empty list writes an empty ItemIds element.
 			if (value.YW != null)
 			{
@@ -1152,10 +1152,10 @@ namespace Rebex.Exchange
 			baseSerializer.WE(writer, value);
 			// The image is passed through as a value that is already encoded. No encoding takes
 			// place here.
-			ValueWriter.C(writer, value.TW, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.JW, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.RW, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(writer, value.QW, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.TW, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.JW, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.RW, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.QW, "DisclaimerText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -1295,7 +1295,7 @@ namespace Rebex.Exchange
 				// passed on to ValueWriter.C unchanged.
 				foreach (string extensionId in value.UW)
 				{
-					ValueWriter.C(writer, extensionId, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(writer, extensionId, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 				}
 				writer.WriteEndElement();
 			}
@@ -1308,7 +1308,7 @@ namespace Rebex.Exchange
 			// rather than being confused with the field not being set.
 			if (value.NW)
 			{
-				ValueWriter.C(writer, value.LW, "IsDebug", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.LW, "IsDebug", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (ElementName != null)
 			{
@@ -1388,15 +1388,15 @@ namespace Rebex.Exchange
 			// or default value is therefore sent only when the flag explicitly says to send it.
 			if (value.ZW)
 			{
-				ValueWriter.C(writer, value.VW, "MaxItemsToReturn", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.VW, "MaxItemsToReturn", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (value.PW)
 			{
-				ValueWriter.C(writer, value.HW, "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.HW, "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (value.BW)
 			{
-				ValueWriter.C(writer, value.IW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(writer, value.IW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			}
 			if (value.FW != null)
 			{

@@ -11,7 +11,7 @@ namespace Rebex.Exchange {
 
         private XI meetingMessageReader;
 
-        private QP calendarItemReader;
+        private CalendarItemReader calendarItemReader;
 
         private RB acceptSharingInvitationReader;
 
@@ -100,7 +100,7 @@ namespace Rebex.Exchange {
                             TE(reader, "MeetingMessage");
                             break;
                         case "CalendarItem":
-                            this.calendarItemReader = QP.UE("CalendarItem");
+                            this.calendarItemReader = CalendarItemReader.UE("CalendarItem");
                             items.Add((AWY)this.calendarItemReader.WE(reader.ReadSubtree()));
                             TE(reader, "CalendarItem");
                             break;

@@ -35,20 +35,20 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             // FlagStatus comes first and has no guard.
-            ValueWriter.C(writer, value.property_FlagStatus, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // These guards use the Set flags, not Specified, and each one gates only its own date.
             if (value.property_StartDateSet)
             {
-                ValueWriter.C(writer, value.property_StartDate, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.C, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.property_DueDateSet)
             {
-                ValueWriter.C(writer, value.property_DueDate, "DueDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.A, "DueDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // CompleteDate must stay after DueDate to keep the element order.
             if (value.property_CompleteDateSet)
             {
-                ValueWriter.C(writer, value.property_CompleteDate, "CompleteDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.J, "CompleteDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null)
             {

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -51,33 +50,33 @@ namespace Rebex.Exchange
             }
             if (meetingMessage.EQ)
             {
-                ValueWriter.C(writer, meetingMessage.NQ, "IsDelegated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.NQ, "IsDelegated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (meetingMessage.VQ)
             {
-                ValueWriter.C(writer, meetingMessage.SQ, "IsOutOfDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.SQ, "IsOutOfDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (meetingMessage.HQ)
             {
-                ValueWriter.C(writer, meetingMessage.ZQ, "HasBeenProcessed", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.ZQ, "HasBeenProcessed", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (meetingMessage.IQ)
             {
-                ValueWriter.C(writer, meetingMessage.PQ, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.PQ, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // UID has no flag. Whether a null UID is left out depends on ValueWriter.C.
-            ValueWriter.C(writer, meetingMessage.VO, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, meetingMessage.VO, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (meetingMessage.HO)
             {
-                ValueWriter.C(writer, meetingMessage.ZO, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.ZO, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (meetingMessage.IO)
             {
-                ValueWriter.C(writer, meetingMessage.PO, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.PO, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (meetingMessage.EJ)
             {
-                ValueWriter.C(writer, meetingMessage.NJ, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, meetingMessage.NJ, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null)
             {

@@ -14,7 +14,7 @@ namespace Rebex.Exchange
 		private VH itemReader;
 		private MI meetingCancellationReader;
 		private ZH messageReader;
-		private QP calendarItemReader;
+		private CalendarItemReader calendarItemReader;
 		private ZI contactReader;
 		private GF distributionListReader;
 		private XI meetingMessageReader;
@@ -75,7 +75,7 @@ namespace Rebex.Exchange
 						TE(reader, "Message");
 						break;
 					case "CalendarItem":
-						calendarItemReader = QP.UE("CalendarItem");
+						calendarItemReader = CalendarItemReader.UE("CalendarItem");
 						target.C = calendarItemReader.WE(reader.ReadSubtree());
 						TE(reader, "CalendarItem");
 						break;

@@ -62,9 +62,9 @@ namespace Rebex.Exchange
 			// Traversal and ViewFilter are written only when BR and XR are set, so unset enum
 			// values are left out.
 			if (value.BR)
-			ValueWriter.C(writer, (System.Enum)value.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.IR, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			if (value.XR)
-			ValueWriter.C(writer, (System.Enum)value.FR, "ViewFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+			ValueWriter.Write(writer, (System.Enum)value.FR, "ViewFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			// Only the exact types QZY and JZY are written, so any other view type, a subclass
 			// included, writes no paging element.
 			if (value.RJ != null)
@@ -96,7 +96,7 @@ namespace Rebex.Exchange
 			// MailboxScope uses mode D, unlike the mode C used for Traversal and ViewFilter, and
 			// it is written only when BW is set.
 			if (value.BW)
-			ValueWriter.C(writer, (System.Enum)value.IW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, (System.Enum)value.IW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.ZR != null)
 			{
 				this.queryStringWriter = TLW.YE("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -429,15 +429,15 @@ namespace Rebex.Exchange
     /// </summary>
     internal class AB: BE<HOY> 
 	{
-		private EP absoluteYearlyReader;
-		private SP relativeYearlyReader;
+		private AbsoluteYearlyRecurrenceReader absoluteYearlyReader;
+		private RelativeYearlyRecurrenceReader relativeYearlyReader;
 		private IP yearlyRegenerationReader;
-		private NP absoluteMonthlyReader;
-		private VP dailyRecurrenceReader;
+		private AbsoluteMonthlyRecurrenceReader absoluteMonthlyReader;
+		private DailyRecurrenceReader dailyRecurrenceReader;
 		private XP dailyRegenerationReader;
 		private BP monthlyRegenerationReader;
-		private HP relativeMonthlyReader;
-		private ZP weeklyRecurrenceReader;
+		private RelativeMonthlyRecurrenceReader relativeMonthlyReader;
+		private WeeklyRecurrenceReader weeklyRecurrenceReader;
 		private FP weeklyRegenerationReader;
 		private WI noEndReader;
 		private DI endDateReader;
@@ -481,7 +481,7 @@ namespace Rebex.Exchange
 						case "AbsoluteYearlyRecurrence":
 							// Each pattern reader is fetched from the cache by element name. The
 							// same instance is reused across documents.
-							absoluteYearlyReader = EP.UE("AbsoluteYearlyRecurrence");
+							absoluteYearlyReader = AbsoluteYearlyRecurrenceReader.UE("AbsoluteYearlyRecurrence");
 							// Any pattern element overwrites D. If a reply held two pattern
 							// elements, the earlier one would be lost.
 							target.D = absoluteYearlyReader.WE(reader.ReadSubtree());
@@ -492,7 +492,7 @@ namespace Rebex.Exchange
 						// element AB.ELEMENT.RelativeYearlyRecurrence
 						//
 						case "RelativeYearlyRecurrence":
-							relativeYearlyReader = SP.UE("RelativeYearlyRecurrence");
+							relativeYearlyReader = RelativeYearlyRecurrenceReader.UE("RelativeYearlyRecurrence");
 							target.D = relativeYearlyReader.WE(reader.ReadSubtree());
 							TE(reader, "RelativeYearlyRecurrence");
 							break;
@@ -510,7 +510,7 @@ namespace Rebex.Exchange
 						// element AB.ELEMENT.AbsoluteMonthlyRecurrence
 						//
 						case "AbsoluteMonthlyRecurrence":
-							absoluteMonthlyReader = NP.UE("AbsoluteMonthlyRecurrence");
+							absoluteMonthlyReader = AbsoluteMonthlyRecurrenceReader.UE("AbsoluteMonthlyRecurrence");
 							target.D = absoluteMonthlyReader.WE(reader.ReadSubtree());
 							TE(reader, "AbsoluteMonthlyRecurrence");
 							break;
@@ -519,7 +519,7 @@ namespace Rebex.Exchange
 						// element AB.ELEMENT.DailyRecurrence
 						//
 						case "DailyRecurrence":
-							dailyRecurrenceReader = VP.UE("DailyRecurrence");
+							dailyRecurrenceReader = DailyRecurrenceReader.UE("DailyRecurrence");
 							target.D = dailyRecurrenceReader.WE(reader.ReadSubtree());
 							TE(reader, "DailyRecurrence");
 							break;
@@ -546,7 +546,7 @@ namespace Rebex.Exchange
 						// element AB.ELEMENT.RelativeMonthlyRecurrence
 						//
 						case "RelativeMonthlyRecurrence":
-							relativeMonthlyReader = HP.UE("RelativeMonthlyRecurrence");
+							relativeMonthlyReader = RelativeMonthlyRecurrenceReader.UE("RelativeMonthlyRecurrence");
 							target.D = relativeMonthlyReader.WE(reader.ReadSubtree());
 							TE(reader, "RelativeMonthlyRecurrence");
 							break;
@@ -555,7 +555,7 @@ namespace Rebex.Exchange
 						// element AB.ELEMENT.WeeklyRecurrence
 						//
 						case "WeeklyRecurrence":
-							weeklyRecurrenceReader = ZP.UE("WeeklyRecurrence");
+							weeklyRecurrenceReader = WeeklyRecurrenceReader.UE("WeeklyRecurrence");
 							target.D = weeklyRecurrenceReader.WE(reader.ReadSubtree());
 							TE(reader, "WeeklyRecurrence");
 							break;

@@ -46,31 +46,31 @@ namespace Rebex.Exchange
             // Base fields must come before ConversationIndex so that they precede the post fields
             // in the output.
             baseWriter.WE(writer, value);
-            ValueWriter.C(writer, value.property_ConversationIndex, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.property_ConversationTopic, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.property_ConversationIndex, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.property_ConversationTopic, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null From writes no element at all. The recipient writer is looked up from the
             // cache on each use and is not built in the constructor.
-            if (value.property_From != null)
+            if (value.XY != null)
             {
                 recipientWriter = TXC.YE("From", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recipientWriter.WE(writer, value.property_From);
+                recipientWriter.WE(writer, value.XY);
             }
-            ValueWriter.C(writer, value.property_InternetMessageId, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.property_InternetMessageId, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // IsRead and PostedTime are written only when their Specified flag is set.
             if (value.property_IsReadSpecified)
             {
-                ValueWriter.C(writer, value.property_IsRead, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_IsRead, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.property_PostedTimeSpecified)
             {
-                ValueWriter.C(writer, value.property_PostedTime, "PostedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.property_PostedTime, "PostedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.property_References, "References", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.property_References, "References", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // Sender follows References; moving it changes the element order.
-            if (value.property_Sender != null)
+            if (value.NY != null)
             {
                 recipientWriter = TXC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recipientWriter.WE(writer, value.property_Sender);
+                recipientWriter.WE(writer, value.NY);
             }
             if (ElementName != null)
             {

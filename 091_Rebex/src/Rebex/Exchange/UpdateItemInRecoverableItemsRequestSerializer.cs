@@ -101,11 +101,11 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            // MakeItemImmutable is written only when this flag is true, and uses JPC.D like
+            // MakeItemImmutable is written only when this flag is true, and uses XmlValueKind.Element like
             // ReturnNewItemIds does.
             if (request.NQ)
             {
-                ValueWriter.C(writer, request.LQ, "MakeItemImmutable", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, request.LQ, "MakeItemImmutable", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (base.ElementName != null)
             {

@@ -40,20 +40,20 @@ namespace Rebex.Exchange
             }
             this.requestSerializer.WE(writer, request);
             // ConflictResolution is always written; the options after it depend on their flags.
-            ValueWriter.C(writer, (Enum)request.SQ, "ConflictResolution", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+            ValueWriter.Write(writer, (Enum)request.SQ, "ConflictResolution", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             // Each flag decides on its own whether its value is written, and a value whose flag is
             // false is left out.
             if (request.ZQ)
             {
-                ValueWriter.C(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, (Enum)request.VQ, "MessageDisposition", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.PQ)
             {
-                ValueWriter.C(writer, (Enum)request.HQ, "SendMeetingInvitationsOrCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, (Enum)request.HQ, "SendMeetingInvitationsOrCancellations", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (request.UQ)
             {
-                ValueWriter.C(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, request.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // The save folder is written before ItemChanges and is left out when null.
             if (request.DQ != null)

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -36,7 +35,7 @@ namespace Rebex.Exchange
 				recognitionIdWriter = VIC.YE("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				recognitionIdWriter.WE(writer, value.AC);
 			}
-			ValueWriter.C(writer, value.TC, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.TC, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -1,6 +1,5 @@
 using System.Xml;
 using System.Xml.XPath;
-using Rebex.XmlSerialization;
 
 namespace Rebex.Exchange
 {
@@ -25,7 +24,7 @@ namespace Rebex.Exchange
         }
 
         /// <summary>
-        /// Key, Name, RoutingType and MailboxType are passed JPC.C, not the JPC.D used for the
+        /// Key, Name, RoutingType and MailboxType are passed XmlValueKind.Attribute, not the XmlValueKind.Element used for the
         /// element fields elsewhere. Keep them ahead of the ValueWriter.D call.
         /// </summary>
         public override void WE(XmlWriter writer, ROY entry)
@@ -34,17 +33,17 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.C(writer, entry.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.C(writer, entry.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, entry.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, entry.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // MailboxType is written only when T is set, so an unset value is not sent.
             if (entry.T)
             {
-                ValueWriter.C(writer, entry.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, entry.A, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
-            // The entry's own value is written last, through ValueWriter.D, after all the JPC.C
+            // The entry's own value is written last, through ValueWriter.D, after all the XmlValueKind.Attribute
             // fields.
-            ValueWriter.D(writer, entry.J);
+            ValueWriter.WriteContent(writer, entry.J);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

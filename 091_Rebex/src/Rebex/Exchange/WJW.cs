@@ -67,7 +67,7 @@ namespace Rebex.Exchange
 			// Watermark, then TimeStamp, then the item or folder id, then ParentFolderId, in that
 			// order.
 			this.baseNode.WE(writer, ((JUY)(element)));
-			ValueWriter.C(writer, element.C, "TimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+			ValueWriter.Write(writer, element.C, "TimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if ((element.O != null))
 			{
 				// O is either an item id or a folder id, matched by exact type. Any other type

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -31,8 +30,8 @@ namespace Rebex.Exchange
 			baseWriter.WE(writer, value);
 			// The two values are written as given, and the code checks neither their range nor a
 			// zero Denominator.
-			ValueWriter.C(writer, value.U, "Numerator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, value.L, "Denominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.U, "Numerator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.L, "Denominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

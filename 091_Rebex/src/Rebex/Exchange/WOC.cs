@@ -8,7 +8,7 @@ namespace Rebex.Exchange {
 		private GF distributionListDeserializer;
 		private CB meetingRequestDeserializer;
 		private XI meetingMessageDeserializer;
-		private QP calendarItemDeserializer;
+		private CalendarItemReader calendarItemDeserializer;
 		private MI meetingCancellationDeserializer;
 		private YB postItemDeserializer;
 		private OB taskDeserializer;
@@ -64,7 +64,7 @@ namespace Rebex.Exchange {
 						this.TE(D, "MeetingMessage");
 						break;
 					case "CalendarItem":
-						this.calendarItemDeserializer = QP.UE("CalendarItem");
+						this.calendarItemDeserializer = CalendarItemReader.UE("CalendarItem");
 						list.Add(this.calendarItemDeserializer.WE(D.ReadSubtree()));
 						this.TE(D, "CalendarItem");
 						break;

@@ -38,30 +38,30 @@ namespace Rebex.Exchange
             // Each flag controls whether its element appears, so a value of false or zero is still
             // written when the flag is set.
             if (value.C)
-                ValueWriter.C(xw, value.D, "CanDelete", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.D, "CanDelete", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.A)
-                ValueWriter.C(xw, value.O, "CanRenameOrMove", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.O, "CanRenameOrMove", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.J)
-                ValueWriter.C(xw, value.T, "MustDisplayComment", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.T, "MustDisplayComment", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.Q)
-                ValueWriter.C(xw, value.R, "HasQuota", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.R, "HasQuota", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.L)
-                ValueWriter.C(xw, value.U, "IsManagedFoldersRoot", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.U, "IsManagedFoldersRoot", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
             // The id and comment go through the value writer unconditionally, between the flagged
             // fields, keeping the schema's element order.
-            ValueWriter.C(xw, value.N, "ManagedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
-            ValueWriter.C(xw, value.V, "Comment", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.N, "ManagedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.V, "Comment", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
             // The quota and size appear only when their flags are set, so a zero size is written
             // only if it was explicitly marked present.
             if (value.I)
-                ValueWriter.C(xw, value.Z, "StorageQuota", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.Z, "StorageQuota", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
             if (value.M)
-                ValueWriter.C(xw, value.B, "FolderSize", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
-            ValueWriter.C(xw, value.DC, "HomePage", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.B, "FolderSize", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.DC, "HomePage", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -1,6 +1,5 @@
 using System.Xml;
 
-using Rebex.Net.Xml;
 
 namespace Rebex.Exchange
 {

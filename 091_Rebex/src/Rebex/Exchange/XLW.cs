@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System.Xml;
 namespace Rebex.Exchange
 {
@@ -32,7 +31,7 @@ namespace Rebex.Exchange
 			}
 			if (value.C)
 			{
-				ValueWriter.C(writer, value.D, "MaxEntriesReturned", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+				ValueWriter.Write(writer, value.D, "MaxEntriesReturned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			}
 			if (ElementName != null)
 			{

@@ -1,4 +1,3 @@
-using Ralvorix.Utilities;
 using System;
 using System.Xml;
 namespace Rebex.Exchange
@@ -32,8 +31,8 @@ namespace Rebex.Exchange
 			baseWriter.WE(writer, value);
 			// Offset goes before BasePoint here, which is the reverse of the indexed writer, where
 			// BasePoint is first.
-			ValueWriter.C(writer, value.N, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-			ValueWriter.C(writer, (System.Enum)value.Q, "BasePoint", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+			ValueWriter.Write(writer, value.N, "Offset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, (System.Enum)value.Q, "BasePoint", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -63,17 +63,17 @@ namespace Rebex.Exchange
                 LC.WE(xw, value.C);
             }
 
-            ValueWriter.C(xw, value.O, "FolderClass", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.O, "FolderClass", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
-            ValueWriter.C(xw, value.A, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.A, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             // The flag guards the count, so a count of zero is still written when the flag is set
             // and nothing is written when it is clear.
             if (value.J)
-                ValueWriter.C(xw, value.T, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.T, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.Q)
-                ValueWriter.C(xw, value.R, "ChildFolderCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.R, "ChildFolderCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.U != null)
             {
@@ -104,7 +104,7 @@ namespace Rebex.Exchange
             // The flag gates the element, not the value, so a default value is written whenever
             // the flag is set.
             if (value.Z)
-                ValueWriter.C(xw, value.V, "DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.V, "DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
 
             if (value.I != null)
             {

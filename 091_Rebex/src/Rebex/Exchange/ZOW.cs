@@ -164,9 +164,9 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -300,10 +300,10 @@ namespace Rebex.Exchange
             // The two boolean settings are written only when their companion flags are set. An
             // unset flag omits the element, so the value's default is never sent.
             if (value.A) {
-                ValueWriter.C(writer, value.O, "ReceiveCopiesOfMeetingMessages", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.O, "ReceiveCopiesOfMeetingMessages", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.J) {
-                ValueWriter.C(writer, value.T, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.T, "ViewPrivateItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -335,13 +335,13 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "SID", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "SID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.T) {
-                ValueWriter.C(writer, value.A, "DistinguishedUser", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.A, "DistinguishedUser", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.J, "ExternalUserIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.J, "ExternalUserIdentity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -373,22 +373,22 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.C) {
-                ValueWriter.C(writer, value.D, "CalendarFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.D, "CalendarFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.A) {
-                ValueWriter.C(writer, value.O, "TasksFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.O, "TasksFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.J) {
-                ValueWriter.C(writer, value.T, "InboxFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.T, "InboxFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.Q) {
-                ValueWriter.C(writer, value.R, "ContactsFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.R, "ContactsFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.L) {
-                ValueWriter.C(writer, value.U, "NotesFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.U, "NotesFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.V) {
-                ValueWriter.C(writer, value.N, "JournalFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.N, "JournalFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -518,7 +518,7 @@ namespace Rebex.Exchange
             // DeliverMeetingRequests is written only when its companion flag is set, and it always
             // comes after the response messages.
             if (value.CY) {
-                ValueWriter.C(writer, value.DY, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, value.DY, "DeliverMeetingRequests", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -591,7 +591,7 @@ namespace Rebex.Exchange
             if ((ElementName != null)) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Format", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.D, "Format", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -623,7 +623,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
-            ValueWriter.C(writer, value.C, "FolderId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.C, "FolderId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -655,7 +655,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
-            ValueWriter.C(writer, value.O, "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.O, "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -688,10 +688,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
-            ValueWriter.C(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.C(writer, value.T, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.T, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (value.R) {
-                ValueWriter.C(writer, value.J, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.J, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -727,10 +727,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
-            ValueWriter.C(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            ValueWriter.Write(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             // IncludesLastItemInRange is written only when its companion flag is set.
             if (value.AY) {
-                ValueWriter.C(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             // A null change list omits the Changes element.
             if ((value.TY != null)) {
@@ -990,7 +990,7 @@ namespace Rebex.Exchange
                 this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.itemIdSerializer.WE(writer, value.D);
             }
-            ValueWriter.C(writer, value.C, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -1025,10 +1025,10 @@ namespace Rebex.Exchange
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
-            ValueWriter.C(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            ValueWriter.Write(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             // IncludesLastFolderInRange is written only when its companion flag is set.
             if (value.RY) {
-                ValueWriter.C(writer, value.JY, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, value.JY, "IncludesLastFolderInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((value.TY != null)) {
                 this.changesSerializer = SAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");

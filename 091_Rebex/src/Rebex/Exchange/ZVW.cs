@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 				this.itemIdWriter.WE(writer, value.ZJ);
 			}
 			// Mode D is passed here; the IVW writer passes mode C for its option fields instead.
-			ValueWriter.C(writer, value.HJ, "DialString", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(writer, value.HJ, "DialString", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) writer.WriteEndElement();
 		}
 	}

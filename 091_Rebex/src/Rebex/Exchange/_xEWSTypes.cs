@@ -325,7 +325,7 @@ namespace Rebex.Exchange
 		
 		private DB meetingResponseReader;
 		
-		private QP calendarItemReader;
+		private CalendarItemReader calendarItemReader;
 		
 		private GF distributionListReader;
 		
@@ -389,7 +389,7 @@ namespace Rebex.Exchange
 						TE(reader, "MeetingResponse");
 						break;
 					case("CalendarItem"):
-						calendarItemReader = QP.UE("CalendarItem");
+						calendarItemReader = CalendarItemReader.UE("CalendarItem");
 						o.D = calendarItemReader.WE(reader.ReadSubtree());
 						TE(reader, "CalendarItem");
 						break;

@@ -49,8 +49,8 @@ namespace Rebex.Exchange {
 			// Note is run before any child element, so its output always comes first inside the
 			// wrapper.
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.XW, "ReadFlag", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, o.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.XW, "ReadFlag", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.MW, "SuppressReadReceipts", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// A null list omits FolderIds entirely. An empty list still writes an empty FolderIds
 			// element.
 			if (o.DY != null) {
@@ -106,25 +106,25 @@ namespace Rebex.Exchange {
 			if (o.CY != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string value in o.CY) {
-					ValueWriter.C(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// PageSize is written only when YY is set. The value of WY alone never decides whether
 			// it is sent, so a zero page size is written if YY is true.
 			if (o.YY) {
-				ValueWriter.C(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			// PageItemReference has no guard flag here. Whether it is emitted is left to
 			// ValueWriter.C.
-			ValueWriter.C(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// PageDirection is written only when TY is set, and is passed as Enum so ValueWriter.C
 			// writes it from the enum value.
 			if (o.TY) {
-				ValueWriter.C(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.RY) {
-				ValueWriter.C(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -155,14 +155,14 @@ namespace Rebex.Exchange {
 			if (o.CY != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string value in o.CY) {
-					ValueWriter.C(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, value, "LegacyDN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// SearchArchiveOnly appears only when RY is set. Otherwise the element is left out
 			// regardless of JY.
 			if (o.RY) {
-				ValueWriter.C(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.JY, "SearchArchiveOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -192,27 +192,27 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, (Enum)o.QY, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, o.UY, "Query", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, (Enum)o.QY, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.UY, "Query", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.CY != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string value in o.CY) {
-					ValueWriter.C(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
-			ValueWriter.C(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// Each boolean option here is paired with a flag: LY is sent only if NY is set, and EY
 			// only if SY is set. This keeps a default false distinct from an explicit false.
 			if (o.NY) {
-				ValueWriter.C(s, o.LY, "IncludeNonIndexableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.LY, "IncludeNonIndexableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.SY) {
-				ValueWriter.C(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.C(s, o.VY, "InPlaceHoldIdentity", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, o.ZY, "ItemHoldPeriod", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.VY, "InPlaceHoldIdentity", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.ZY, "ItemHoldPeriod", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -239,7 +239,7 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -267,12 +267,12 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.HY, "SearchId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.HY, "SearchId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.IY) {
-				ValueWriter.C(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.FY) {
-				ValueWriter.C(s, o.BY, "InPlaceHoldConfigurationOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.BY, "InPlaceHoldConfigurationOnly", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -316,7 +316,7 @@ namespace Rebex.Exchange {
 				s.WriteEndElement();
 				}
 			// ResultType is always passed, with no null or flag check.
-			ValueWriter.C(s, (Enum)o.MY, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, (Enum)o.MY, "ResultType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.DO != null) {
 				this.PreviewItemResponseShape = JGW.YE("PreviewItemResponseShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.PreviewItemResponseShape.WE(s, o.DO);
@@ -325,16 +325,16 @@ namespace Rebex.Exchange {
 				this.SortBy = JLW.YE("SortBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.SortBy.WE(s, o.CO);
 				}
-			ValueWriter.C(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.SY) {
-				ValueWriter.C(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.EY, "Deduplication", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.YY) {
-				ValueWriter.C(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.WY, "PageSize", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.C(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.OY, "PageItemReference", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.TY) {
-				ValueWriter.C(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, (Enum)o.AY, "PageDirection", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -363,9 +363,9 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.WO, "SearchFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.WO, "SearchFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.IY) {
-				ValueWriter.C(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.PY, "ExpandGroupMembership", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -406,53 +406,53 @@ namespace Rebex.Exchange {
 			if (o.YO != null) {
 				s.WriteStartElement("m", "Keywords", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string value in o.YO) {
-					ValueWriter.C(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, value, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
-			ValueWriter.C(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.OO != null) {
 				// Senders and Recipients both use SmtpAddress items, one element per string, with
 				// order kept from the list.
 				s.WriteStartElement("m", "Senders", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string value in o.OO) {
-					ValueWriter.C(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			if (o.AO != null) {
 				s.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (string value in o.AO) {
-					ValueWriter.C(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, value, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// FromDate and ToDate each have their own flag (JO, QO). Either bound can be sent
 			// without the other.
 			if (o.JO) {
-				ValueWriter.C(s, o.TO, "FromDate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.TO, "FromDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.QO) {
-				ValueWriter.C(s, o.RO, "ToDate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.RO, "ToDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.KO != null) {
 				s.WriteStartElement("m", "MessageTypes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				// Each item kind is written as its own SearchItemKind element from the enum value.
 				foreach (SearchItemKindType value in o.KO) {
-					ValueWriter.C(s, (Enum)value, "SearchItemKind", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+					ValueWriter.Write(s, (Enum)value, "SearchItemKind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
 			// The three trailing booleans are each gated by a separate flag: GO for UO, NO for LO
 			// and SO for EO.
 			if (o.GO) {
-				ValueWriter.C(s, o.UO, "SearchDumpster", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.UO, "SearchDumpster", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.NO) {
-				ValueWriter.C(s, o.LO, "IncludePersonalArchive", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.LO, "IncludePersonalArchive", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.SO) {
-				ValueWriter.C(s, o.EO, "IncludeUnsearchableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.EO, "IncludeUnsearchableItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -484,9 +484,9 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.HO) {
-				ValueWriter.C(s, o.ZO, "RemoveOutlookRuleBlob", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.ZO, "RemoveOutlookRuleBlob", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.PO != null) {
 				s.WriteStartElement("m", "Operations", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -535,7 +535,7 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}
@@ -565,18 +565,18 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, (Enum)o.BO, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, (Enum)o.BO, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.FO != null) {
 				this.RecipientAddress = SBC.YE("RecipientFilter", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.FO);
 				}
-			ValueWriter.C(s, o.XO, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.XO, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// ReturnQueueEvents is sent only when DA is set.
 			if (o.DA) {
-				ValueWriter.C(s, o.MO, "ReturnQueueEvents", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.MO, "ReturnQueueEvents", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.C(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.YA != null) {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (VJY value in o.YA) {
@@ -618,8 +618,8 @@ namespace Rebex.Exchange {
 				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
-			ValueWriter.C(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, o.OA, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.OA, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.AA != null) {
 				this.RecipientAddress = SBC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.AA);
@@ -632,22 +632,22 @@ namespace Rebex.Exchange {
 				this.RecipientAddress = SBC.YE("Recipient", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.JA);
 				}
-			ValueWriter.C(s, o.RA, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.RA, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			// StartDateTime and EndDateTime are gated by N and Z independently, so an open-ended
 			// range is possible.
 			if (o.N) {
-				ValueWriter.C(s, o.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.L, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.Z) {
-				ValueWriter.C(s, o.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.V, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
-			ValueWriter.C(s, o.QA, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.QA, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.KA != null) {
 				this.RecipientAddress = SBC.YE("FederatedDeliveryMailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.KA);
 				}
-			ValueWriter.C(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, o.UA, "ServerHint", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, o.UA, "ServerHint", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.YA != null) {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (VJY value in o.YA) {
@@ -694,7 +694,7 @@ namespace Rebex.Exchange {
 				// Each requested configuration becomes one ConfigurationName element, written from
 				// the enum value in the messages namespace.
 				foreach (ServiceConfigurationType value in o.LA) {
-					ValueWriter.C(s, (Enum)value, "ConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+					ValueWriter.Write(s, (Enum)value, "ConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 						}
 				s.WriteEndElement();
 				}
@@ -767,16 +767,16 @@ namespace Rebex.Exchange {
 			}
 			this.Note.WE(s, o);
 			if (o.VA) {
-				ValueWriter.C(s, o.SA, "BeginTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.SA, "BeginTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.HA) {
-				ValueWriter.C(s, o.ZA, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.ZA, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.IA) {
-				ValueWriter.C(s, o.PA, "MaxItems", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, o.PA, "MaxItems", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (o.FA) {
-				ValueWriter.C(s, (Enum)o.BA, "ReminderType", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+				ValueWriter.Write(s, (Enum)o.BA, "ReminderType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 				}
 			if (this.ElementName != null) {
 				s.WriteEndElement();
@@ -899,8 +899,8 @@ namespace Rebex.Exchange {
 				this.EmailAddress = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.EmailAddress.WE(s, o.MA);
 				}
-			ValueWriter.C(s, o.DT, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
-			ValueWriter.C(s, (Enum)o.CT, "State", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+			ValueWriter.Write(s, o.DT, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(s, (Enum)o.CT, "State", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null) {
 				s.WriteEndElement();
 			}

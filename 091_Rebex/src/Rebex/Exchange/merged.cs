@@ -43,19 +43,19 @@ namespace Rebex.Exchange {
             // the messages namespace, unlike the types namespace that DLExpansionSerializer uses
             // for the same names.
             if (value.HY) {
-                ValueWriter.C(writer, value.ZY, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.ZY, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (value.IY) {
-                ValueWriter.C(writer, value.PY, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.PY, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (value.FY) {
-                ValueWriter.C(writer, value.BY, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.BY, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (value.AY) {
-                ValueWriter.C(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.OY, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             if (value.MY) {
-                ValueWriter.C(writer, value.XY, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.C);
+                ValueWriter.Write(writer, value.XY, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
             }
             // A null expansion writes nothing. The serializer is fetched again on every call, so
             // the field only holds the one used last.
@@ -90,19 +90,19 @@ namespace Rebex.Exchange {
             }
             // The bool flags gate each value, so only values marked as present are written.
             if (value.O) {
-                ValueWriter.C(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.T) {
-                ValueWriter.C(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.R) {
-                ValueWriter.C(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.U) {
-                ValueWriter.C(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.N) {
-                ValueWriter.C(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // A null member list writes no Mailbox elements. An empty list does the same.
             if (value.D != null) {
@@ -143,7 +143,7 @@ namespace Rebex.Exchange {
             responseMessageSerializer.WE(writer, (HXW)value);
             // AudioData is written without a presence check. What happens for a null value is left
             // to ValueWriter.C.
-            ValueWriter.C(writer, value.DO, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            ValueWriter.Write(writer, value.DO, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -177,7 +177,7 @@ namespace Rebex.Exchange {
                 // inside it is a String element in the types namespace.
                 writer.WriteStartElement("m", "PromptNames", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (string item in value.CO) {
-                    ValueWriter.C(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, item, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -318,13 +318,13 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast to Enum picks the enum form of ValueWriter.C rather than a numeric one.
-            ValueWriter.C(writer, (Enum)value.D, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, (Enum)value.C, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "SIPResponseText", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, (Enum)value.D, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, (Enum)value.C, "ConnectionFailureCause", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "SIPResponseText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // The response code is a value that needs a separate presence flag, so the flag, not
             // the value, decides whether the element is written.
             if (value.T) {
-                ValueWriter.C(writer, value.A, "SIPResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.A, "SIPResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -363,8 +363,8 @@ namespace Rebex.Exchange {
         }
     }
     /// <summary>
-    /// Writes a PhoneCallId element holding a single Id value. Id goes through the JPC.C form of
-    /// ValueWriter.C, the same form the paging values use, rather than JPC.D.
+    /// Writes a PhoneCallId element holding a single Id value. Id goes through the XmlValueKind.Attribute form of
+    /// ValueWriter.C, the same form the paging values use, rather than XmlValueKind.Element.
     /// </summary>
     internal class PhoneCallIdSerializer : TPC<DGY> {
         public PhoneCallIdSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -381,7 +381,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+            ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -448,7 +448,7 @@ namespace Rebex.Exchange {
                 mailboxSerializer.WE(writer, value.D);
             }
             // PendingMailTips is written on every call, even when no other tip is present.
-            ValueWriter.C(writer, (Enum)value.C, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, (Enum)value.C, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.O != null) {
                 this.outOfOfficeSerializer = OutOfOfficeMailTipSerializer.GetInstance("OutOfOffice", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.outOfOfficeSerializer.WE(writer, value.O);
@@ -456,29 +456,29 @@ namespace Rebex.Exchange {
             // Each flag and value pair is separate. Setting a value without its flag drops that
             // element from the output.
             if (value.T) {
-                ValueWriter.C(writer, value.A, "MailboxFull", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.A, "MailboxFull", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, value.J, "CustomMailTip", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.J, "CustomMailTip", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.Q) {
-                ValueWriter.C(writer, value.R, "TotalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.R, "TotalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.L) {
-                ValueWriter.C(writer, value.U, "ExternalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.U, "ExternalMemberCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.V) {
-                ValueWriter.C(writer, value.N, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.N, "MaxMessageSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.I) {
-                ValueWriter.C(writer, value.Z, "DeliveryRestricted", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.Z, "DeliveryRestricted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.M) {
-                ValueWriter.C(writer, value.B, "IsModerated", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.B, "IsModerated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.WC) {
-                ValueWriter.C(writer, value.DC, "InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.DC, "InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (value.OC) {
-                ValueWriter.C(writer, value.YC, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, value.YC, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -520,8 +520,8 @@ namespace Rebex.Exchange {
         }
     }
     /// <summary>
-    /// Writes a ReplyBody as lang followed by Message. lang uses the JPC.C form of ValueWriter.C
-    /// and Message uses JPC.D.
+    /// Writes a ReplyBody as lang followed by Message. lang uses the XmlValueKind.Attribute form of ValueWriter.C
+    /// and Message uses XmlValueKind.Element.
     /// </summary>
     internal class ReplyBodySerializer : TPC<OGY> {
         public ReplyBodySerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -538,8 +538,8 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.C, "lang", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
-            ValueWriter.C(writer, value.D, "Message", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.C, "lang", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(writer, value.D, "Message", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -563,8 +563,8 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -632,7 +632,7 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             responseMessageSerializer.WE(writer, (HXW)value);
-            ValueWriter.C(writer, value.AO, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            ValueWriter.Write(writer, value.AO, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -690,19 +690,19 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.O) {
-                ValueWriter.C(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.T) {
-                ValueWriter.C(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.R) {
-                ValueWriter.C(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.U) {
-                ValueWriter.C(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.N) {
-                ValueWriter.C(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.D != null) {
                 foreach (KGY item in value.D) {
@@ -803,10 +803,10 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, (Enum)value.C, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.O, "TokenValue", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, value.A, "TTL", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, (Enum)value.C, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.O, "TokenValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, value.A, "TTL", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -876,19 +876,19 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.O) {
-                ValueWriter.C(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.T) {
-                ValueWriter.C(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.R) {
-                ValueWriter.C(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.U) {
-                ValueWriter.C(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             if (value.N) {
-                ValueWriter.C(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.C);
+                ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             }
             // The two type checks are independent and compare exact types. Content of any other
             // type, including a subclass of either one, writes nothing after the paging values.
@@ -959,7 +959,7 @@ namespace Rebex.Exchange {
             if (ElementName != null) {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, value.D, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, value.D, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.C != null) {
                 this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.itemsSerializer.WE(writer, value.C);

@@ -166,8 +166,8 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, obj.D, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.D, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -224,7 +224,7 @@ namespace Rebex.Exchange
                 }
                 writer.WriteEndElement();
             }
-            ValueWriter.C(writer, obj.UO, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+            ValueWriter.Write(writer, obj.UO, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -261,35 +261,35 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, obj.D, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.C, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.A, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.D, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.C, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.A, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // GroupType is emitted only when J is true. A false J omits the element even if T
             // holds a value.
             if (obj.J)
             {
-                ValueWriter.C(writer, obj.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.T, "GroupType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, obj.R, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.R, "InboxUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // IsMember, IsPinned and JoinDate each follow the same rule, gated by U, N and Z
             // respectively.
             if (obj.U)
             {
-                ValueWriter.C(writer, obj.Q, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.Q, "IsMember", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.N)
             {
-                ValueWriter.C(writer, obj.L, "IsPinned", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.L, "IsPinned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.Z)
             {
-                ValueWriter.C(writer, obj.V, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.V, "JoinDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
-            ValueWriter.C(writer, obj.I, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.B, "PeopleUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.M, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.DC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.I, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.B, "PeopleUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.M, "PhotoUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.DC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();
@@ -390,15 +390,15 @@ namespace Rebex.Exchange
             // distinct from a counter that was not supplied.
             if (obj.NO)
             {
-                ValueWriter.C(writer, obj.LO, "TotalNumberOfPeopleInView", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, obj.LO, "TotalNumberOfPeopleInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (obj.SO)
             {
-                ValueWriter.C(writer, obj.EO, "FirstMatchingRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, obj.EO, "FirstMatchingRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (obj.ZO)
             {
-                ValueWriter.C(writer, obj.VO, "FirstLoadedRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, obj.VO, "FirstLoadedRowIndex", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((ElementName != null))
             {
@@ -465,11 +465,11 @@ namespace Rebex.Exchange
             }
             if (obj.IO)
             {
-                ValueWriter.C(writer, obj.PO, "TotalConversationsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, obj.PO, "TotalConversationsInView", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if (obj.FO)
             {
-                ValueWriter.C(writer, obj.BO, "IndexedOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", JPC.D);
+                ValueWriter.Write(writer, obj.BO, "IndexedOffset", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             }
             if ((ElementName != null))
             {
@@ -520,7 +520,7 @@ namespace Rebex.Exchange
                 this.itemIdWriter = ZPC.YE("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
                 this.itemIdWriter.WE(writer, obj.D);
             }
-            ValueWriter.C(writer, obj.C, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.C, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((obj.O != null))
             {
                 // Each string list becomes a wrapper with the fixed prefix "t" and one String
@@ -529,7 +529,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "UniqueRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.O.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.O[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.O[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -538,7 +538,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "GlobalUniqueRecipients", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.A.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.A[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.A[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -547,7 +547,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "UniqueUnreadSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.T.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.T[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.T[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -556,7 +556,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "GlobalUniqueUnreadSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.J.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.J[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.J[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -565,7 +565,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "UniqueSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.R.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.R[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.R[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -574,7 +574,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "GlobalUniqueSenders", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.Q.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.Q[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.Q[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -582,18 +582,18 @@ namespace Rebex.Exchange
             // present without the other.
             if (obj.L)
             {
-                ValueWriter.C(writer, obj.U, "LastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.U, "LastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.V)
             {
-                ValueWriter.C(writer, obj.N, "GlobalLastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.N, "GlobalLastDeliveryTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((obj.Z != null))
             {
                 writer.WriteStartElement("t", "Categories", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.Z.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.Z[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.Z[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -602,49 +602,49 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "GlobalCategories", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.I.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.I[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.I[i], "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
             if (obj.M)
             {
-                ValueWriter.C(writer, obj.B, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.B, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.WC)
             {
-                ValueWriter.C(writer, obj.DC, "GlobalFlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.DC, "GlobalFlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.OC)
             {
-                ValueWriter.C(writer, obj.YC, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.YC, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.TC)
             {
-                ValueWriter.C(writer, obj.AC, "GlobalHasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.AC, "GlobalHasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.RC)
             {
-                ValueWriter.C(writer, obj.JC, "MessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.JC, "MessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.KC)
             {
-                ValueWriter.C(writer, obj.QC, "GlobalMessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.QC, "GlobalMessageCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.GC)
             {
-                ValueWriter.C(writer, obj.UC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.UC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.NC)
             {
-                ValueWriter.C(writer, obj.LC, "GlobalUnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.LC, "GlobalUnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.SC)
             {
-                ValueWriter.C(writer, obj.EC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.EC, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.ZC)
             {
-                ValueWriter.C(writer, obj.VC, "GlobalSize", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.VC, "GlobalSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((obj.HC != null))
             {
@@ -652,7 +652,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "ItemClasses", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.HC.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.HC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.HC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
@@ -661,17 +661,17 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "GlobalItemClasses", "http://schemas.microsoft.com/exchange/services/2006/types");
                 for (int i = 0; (i < obj.PC.Length); i = (i + 1))
                 {
-                    ValueWriter.C(writer, obj.PC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                    ValueWriter.Write(writer, obj.PC[i], "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
                 }
                 writer.WriteEndElement();
             }
             if (obj.BC)
             {
-                ValueWriter.C(writer, obj.IC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.IC, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.XC)
             {
-                ValueWriter.C(writer, obj.FC, "GlobalImportance", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.FC, "GlobalImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // Each id entry is dispatched on its exact runtime type, as with the items collection.
             // An entry of any other type, or a subclass of one of these types, produces no output
@@ -736,31 +736,31 @@ namespace Rebex.Exchange
             }
             if (obj.WW)
             {
-                ValueWriter.C(writer, obj.CW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.CW, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // InstanceKey and Preview have no flag and are written whenever ValueWriter.C writes
             // them.
-            ValueWriter.C(writer, obj.YW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
-            ValueWriter.C(writer, obj.OW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.YW, "InstanceKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+            ValueWriter.Write(writer, obj.OW, "Preview", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (obj.TW)
             {
-                ValueWriter.C(writer, obj.AW, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.AW, "NextPredictedAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.RW)
             {
-                ValueWriter.C(writer, obj.JW, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.JW, "GroupingAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.KW)
             {
-                ValueWriter.C(writer, obj.QW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.QW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.GW)
             {
-                ValueWriter.C(writer, obj.UW, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.UW, "IconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.NW)
             {
-                ValueWriter.C(writer, obj.LW, "GlobalIconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.LW, "GlobalIconIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             // DraftItemIds uses the same exact-type dispatch as the other id lists.
             if ((obj.EW != null))
@@ -793,11 +793,11 @@ namespace Rebex.Exchange
             }
             if (obj.VW)
             {
-                ValueWriter.C(writer, obj.SW, "HasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.SW, "HasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if (obj.HW)
             {
-                ValueWriter.C(writer, obj.ZW, "GlobalHasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+                ValueWriter.Write(writer, obj.ZW, "GlobalHasIrm", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             }
             if ((ElementName != null))
             {
@@ -1048,7 +1048,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            ValueWriter.C(writer, obj.D, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", JPC.D);
+            ValueWriter.Write(writer, obj.D, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
             {
                 writer.WriteEndElement();

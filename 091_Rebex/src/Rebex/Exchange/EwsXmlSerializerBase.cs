@@ -1,0 +1,323 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Whether a value is written as a child element or as an attribute of the current element.
+	/// </summary>
+	internal enum XmlValueKind
+	{
+		Element,
+		Attribute,
+	}
+
+	/// <summary>
+	/// Namespace prefixes declared on the SOAP envelope (see IE.O): "m" for messages, "t" for types.
+	/// </summary>
+	internal static class QPC
+	{
+		public static string V(string xmlNamespace)
+		{
+			switch (xmlNamespace)
+			{
+				case "http://schemas.microsoft.com/exchange/services/2006/messages":
+					return "m";
+				case "http://schemas.microsoft.com/exchange/services/2006/types":
+					return "t";
+				case "http://schemas.xmlsoap.org/soap/envelope/":
+					return "soap";
+				default:
+					return null;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes simple values (strings, numbers, flags, dates, enums, binary) as an element or an
+	/// attribute in the form the EWS schema types use. A null value writes nothing.
+	/// </summary>
+	internal static class ValueWriter
+	{
+		public static string ToXmlText(object value)
+		{
+			switch (value)
+			{
+				case null:
+					return null;
+				case string text:
+					return text;
+				case bool flag:
+					return flag ? "true" : "false";
+				case DateTime date:
+					// Written as local time with the machine's UTC offset.
+					return XmlConvert.ToString(date, XmlDateTimeSerializationMode.Local);
+				case DateTimeOffset offset:
+					return XmlConvert.ToString(offset);
+				case TimeSpan span:
+					return XmlConvert.ToString(span);
+				case byte[] data:
+					// An empty array is left out like a null one.
+					return data.Length == 0 ? null : Convert.ToBase64String(data);
+				case double number:
+					return XmlConvert.ToString(number);
+				case float number:
+					return XmlConvert.ToString(number);
+				case decimal number:
+					return XmlConvert.ToString(number);
+				case Enum item:
+					// Flag combinations are xs:list values: names separated by single spaces.
+					return item.ToString().Replace(", ", " ");
+				case IFormattable formattable:
+					return formattable.ToString(null, CultureInfo.InvariantCulture);
+				default:
+					return value.ToString();
+			}
+		}
+
+		public static void Write(XmlWriter writer, object value, string name, string xmlNamespace, XmlValueKind kind)
+		{
+			string text = ToXmlText(value);
+			if (text == null)
+				return;
+			if (kind == XmlValueKind.Attribute)
+				// EWS attributes (Id, ChangeKey, ...) are unqualified.
+				writer.WriteAttributeString(name, text);
+			else
+				writer.WriteElementString(QPC.V(xmlNamespace), name, xmlNamespace, text);
+		}
+
+		/// <summary>
+		/// Writes the value as the text content of the element that is open.
+		/// </summary>
+		public static void WriteContent(XmlWriter writer, object value)
+		{
+			string text = ToXmlText(value);
+			if (text != null)
+				writer.WriteString(text);
+		}
+	}
+
+	/// <summary>
+	/// Untyped writer: writes a value of its type under ElementName in XmlNamespace. A null
+	/// ElementName writes only the content, for a caller that has already opened the element.
+	/// </summary>
+	internal abstract class APC
+	{
+		private readonly string elementName;
+		private readonly string xmlNamespace;
+
+		protected APC(string elementName, string xmlNamespace)
+		{
+			this.elementName = elementName;
+			this.xmlNamespace = xmlNamespace;
+		}
+
+		public string ElementName
+		{
+			get { return elementName; }
+		}
+
+		public string XmlNamespace
+		{
+			get { return xmlNamespace; }
+		}
+
+		/// <summary>
+		/// Writes the value through the typed WE(XmlWriter, T) of the writer class whose T fits
+		/// the value's type (the most derived one).
+		/// </summary>
+		public virtual void WE(XmlWriter writer, object value)
+		{
+			System.Reflection.MethodInfo best = null;
+			Type bestType = null;
+			foreach (System.Reflection.MethodInfo method in GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			{
+				if (method.Name != "WE")
+					continue;
+				System.Reflection.ParameterInfo[] parameters = method.GetParameters();
+				if (parameters.Length != 2 || parameters[0].ParameterType != typeof(XmlWriter) || parameters[1].ParameterType == typeof(object))
+					continue;
+				Type type = parameters[1].ParameterType;
+				if ((value == null ? !type.IsValueType : type.IsInstanceOfType(value)) && (bestType == null || bestType.IsAssignableFrom(type)))
+				{
+					best = method;
+					bestType = type;
+				}
+			}
+			if (best == null)
+				throw new ArgumentException(string.Format("{0} cannot write a value of type {1}.", GetType().Name, value == null ? "null" : value.GetType().FullName), "value");
+			best.Invoke(this, new object[] { writer, value });
+		}
+	}
+
+	internal abstract class TPC<T> : APC
+	{
+		protected TPC(string elementName, string xmlNamespace)
+			: base(elementName, xmlNamespace)
+		{
+		}
+
+		public abstract void WE(XmlWriter writer, T value);
+
+		public override void WE(XmlWriter writer, object value)
+		{
+			WE(writer, (T)value);
+		}
+	}
+
+	/// <summary>
+	/// Cache of writers: one instance per writer class and "namespace/elementName".
+	/// </summary>
+	internal static class VE
+	{
+		private static readonly Dictionary<(Type, string), APC> writers = new Dictionary<(Type, string), APC>();
+
+		public static T T<T>(string key) where T : APC
+		{
+			lock (writers)
+			{
+				APC writer;
+				writers.TryGetValue((typeof(T), key), out writer);
+				return (T)writer;
+			}
+		}
+
+		public static void J(APC writer)
+		{
+			lock (writers)
+			{
+				writers[(writer.GetType(), writer.XmlNamespace + "/" + writer.ElementName)] = writer;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Cache of readers: one instance per reader class and element name.
+	/// </summary>
+	internal static class ZE
+	{
+		private static readonly Dictionary<(Type, string), HE> readers = new Dictionary<(Type, string), HE>();
+
+		public static T R<T>(string name) where T : HE
+		{
+			lock (readers)
+			{
+				HE reader;
+				readers.TryGetValue((typeof(T), name), out reader);
+				return (T)reader;
+			}
+		}
+
+		public static void Q(HE reader)
+		{
+			lock (readers)
+			{
+				readers[(reader.GetType(), reader.Name)] = reader;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Reader base. A reader with an element name walks all nodes of the (sub)tree it is given:
+	/// elements, their attributes and text, in document order. A reader without a name reads the
+	/// part of a derived type that its type adds, one node at a time for the derived reader's loop.
+	/// </summary>
+	internal abstract class HE
+	{
+		private readonly string name;
+
+		protected HE(string name)
+		{
+			this.name = name;
+		}
+
+		public string Name
+		{
+			get { return name; }
+		}
+
+		/// <summary>
+		/// True when the loop must step to the next node itself; a nameless reader leaves that to
+		/// the loop of the reader that called it.
+		/// </summary>
+		protected internal bool YE
+		{
+			get { return name != null; }
+		}
+
+		/// <summary>
+		/// Reads the element the reader is on (or the whole tree of a fresh reader) into a new value.
+		/// </summary>
+		public virtual object CE(XmlReader reader)
+		{
+			throw new InvalidOperationException(GetType().Name + " reads no value of its own.");
+		}
+
+		/// <summary>
+		/// True for a fresh reader that is not on a node yet.
+		/// </summary>
+		protected internal bool OE(XmlReader reader)
+		{
+			return reader.ReadState == ReadState.Initial;
+		}
+
+		/// <summary>
+		/// Steps to the next node, passing through the attributes of an element before its content.
+		/// </summary>
+		protected internal void AE(XmlReader reader)
+		{
+			if (reader.NodeType == XmlNodeType.Attribute)
+			{
+				if (reader.MoveToNextAttribute())
+					return;
+				reader.MoveToElement();
+			}
+			else if (reader.NodeType == XmlNodeType.Element && reader.MoveToFirstAttribute())
+			{
+				return;
+			}
+			reader.Read();
+		}
+
+		/// <summary>
+		/// True while there are nodes left for this reader's loop.
+		/// </summary>
+		protected internal bool RE(XmlReader reader)
+		{
+			return name != null && reader.ReadState == ReadState.Interactive;
+		}
+
+		/// <summary>
+		/// Loop test for reading a list from a subtree reader: steps a fresh reader onto its first
+		/// node and is true while nodes remain.
+		/// </summary>
+		protected internal bool JE(XmlReader reader)
+		{
+			if (reader.ReadState == ReadState.Initial)
+				reader.Read();
+			return reader.ReadState == ReadState.Interactive;
+		}
+
+		/// <summary>
+		/// Moves past the element called name when a sub-reader has read it from a subtree, so the
+		/// loop goes on with the next sibling.
+		/// </summary>
+		protected internal void TE(XmlReader reader, string name)
+		{
+			if (reader.NodeType == XmlNodeType.Attribute)
+				reader.MoveToElement();
+			if (reader.NodeType == XmlNodeType.Element && reader.LocalName == name && !reader.IsEmptyElement)
+			{
+				int depth = reader.Depth;
+				while (reader.Read())
+				{
+					if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth)
+						break;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Parses DistinguishedFolderIdNameType text (the well-known folder names of the EWS schema).
+	/// </summary>
+	internal static class HEC
+	{
+		public static DistinguishedFolderIdNameType D(string value)
+		{
+			return EnumText.Parse<DistinguishedFolderIdNameType>(value);
+		}
+	}
+}
