@@ -1,5 +1,4 @@
 using Ralvorix.EF.Toolkit;
-using PrineMex.BL.Recognition;
 using PrineMex.Domain.Recognition;
 using PrineMex.IDL.Base;
 using System;

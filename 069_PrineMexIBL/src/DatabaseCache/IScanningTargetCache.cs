@@ -1,3 +1,4 @@
+using PrineMex.Domain;
 using PrineMex.Domain.Interfaces;
 using System.Data;
 
