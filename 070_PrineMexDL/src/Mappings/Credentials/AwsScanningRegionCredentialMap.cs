@@ -22,9 +22,7 @@ namespace PrineMex.DL.Mappings.Credentials
         {
             base.Configure(builder);
  
-            // Runs after base.Configure, so these column names replace the base names Id and
-            // TargetId.
-            builder.Property(x => x.Id).HasColumnName("CredentialId");
+            // Runs after base.Configure, so this column name replaces the base name TargetId.
             builder.Property(x => x.ScanningTargetId).HasColumnName("AwsRegionId");
         }
     }

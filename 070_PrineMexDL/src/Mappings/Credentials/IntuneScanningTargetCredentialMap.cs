@@ -14,13 +14,5 @@ namespace PrineMex.DL.Mappings.Credentials
         public IntuneScanningTargetCredentialMap() : base("Intune_Target_Credentials", "Credentials")
         {
         }
- 
-        public override void Configure(EntityTypeBuilder<IntuneScanningTargetCredential> builder)
-        {
-            base.Configure(builder);
- 
-            // Runs after base.Configure, so this replaces the base column name Id for the key.
-            builder.Property(x => x.Id).HasColumnName("CredentialId");
-        }
     }
 }

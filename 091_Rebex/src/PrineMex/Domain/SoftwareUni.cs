@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using PrineMex.Domain.Linux;
+using PrineMex.Domain.Mac;
 
 namespace PrineMex.Domain {
     [ComVisible(false)]
@@ -18,5 +20,8 @@ namespace PrineMex.Domain {
         public int OSType { get; set; }
         public List<Software> Softwares { get; set; }
         public DateTime Added { get; set; }
+        public string ApplicationId { get; set; }
+        public List<MacApplication> MacApplications { get; set; }
+        public List<LinuxSoftware> LinuxSoftwares { get; set; }
     }
 }
