@@ -7,7 +7,7 @@ namespace PrineMex.Domain.AzureAd
     {
         public int Id { get; set; }
         public int AzureAdContainerId { get; set; }
-        public int AzureAdObjectType { get; set; }
+        public AzureAdObjectType AzureAdObjectType { get; set; }
         public AzureAdContainer AzureAdContainer { get; set; }
         public AzureAdDevice AzureAdDevice { get; set; }
         public AzureAdGroup AzureAdGroup { get; set; }

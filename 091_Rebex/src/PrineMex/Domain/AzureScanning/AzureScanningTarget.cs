@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
+using PrineMex.Domain.AzureScanning;
 
-
-namespace PrineMex.Domain.AzureScanning
+// In the namespace its callers (IDL, the caches, IScanConfig, the credential map) import.
+namespace PrineMex.Domain.ScanningTargets
 {
     /// <summary>
     /// Azure scan target; Schedule must be set before Clone or IsScanNow, and Filters is never null

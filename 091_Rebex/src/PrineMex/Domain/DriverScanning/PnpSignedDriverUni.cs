@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.DriverScanning
 {
     [ComVisible(false)]
-    public class PnpSignedDriverUni
+    public class PnpSignedDriverUni : IDriverUni
     {
         public int Id { get; set; }
         public string DeviceName { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.DriverScanning
 {
     [ComVisible(false)]
-    public class PrinterDriverUni
+    public class PrinterDriverUni : IDriverUni
     {
         public int Id { get; set; }
         public string Name { get; set; }

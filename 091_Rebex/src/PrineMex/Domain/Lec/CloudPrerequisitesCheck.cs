@@ -1,15 +1,16 @@
 using System.Runtime.InteropServices;
+using PrineMex.Domain.Enums;
 
 namespace PrineMex.Domain.Lec
 {
     [ComVisible(false)]
-    public class CloudPrerequisitesCheck
+    public class CloudPrerequisitesCheck : IPrerequisitesCheck
     {
         public int CloudPrerequisitesCheckId { get; set; }
         public string ServerName { get; set; }
-        public int HasServiceTls1Dot2 { get; set; }
-        public int HasServiceInternetAccess { get; set; }
-        public int HasMinimumRalvorixVersion { get; set; }
+        public PrerequisiteResultStatus HasServiceTls1Dot2 { get; set; }
+        public PrerequisiteResultStatus HasServiceInternetAccess { get; set; }
+        public PrerequisiteResultStatus HasMinimumRalvorixVersion { get; set; }
         public string MinimumRalvorixVersion { get; set; }
         public int HasWebsiteTls1Dot2 { get; set; }
         public int HasWebsiteInternetAccess { get; set; }
@@ -24,5 +25,10 @@ namespace PrineMex.Domain.Lec
         public List<CloudPrerequisitesReason> Reasons { get; set; } = new List<CloudPrerequisitesReason>();
         public DateTime? MetricsSent { get; set; }
         public bool? AutoFixTls { get; set; }
+
+        /// <summary>
+        /// A check is finished once its end time is written.
+        /// </summary>
+        public bool IsFinished() => CheckEnded.HasValue;
     }
 }

@@ -23,5 +23,10 @@ namespace PrineMex.Domain.ScanSchedules
         public DateTime Day6Time { get; set; }
         public bool Day7 { get; set; }
         public DateTime Day7Time { get; set; }
+
+        /// <summary>
+        /// Every member is a value, so a member-wise copy is a full copy of the schedule.
+        /// </summary>
+        public ScanScheduleBase CopySchedule() => (ScanScheduleBase)MemberwiseClone();
     }
 }

@@ -26,5 +26,16 @@ namespace PrineMex.Domain.ScanningTargets
     public abstract class ScanningTarget<TSchedule> : ScanningTarget where TSchedule : class
     {
         public TSchedule ScanSchedule { get; set; }
+
+        /// <summary>
+        /// Copy of this target whose schedule is copied too, so changing the copy's schedule leaves
+        /// this one alone.
+        /// </summary>
+        protected T CloneWithSchedule<T>() where T : ScanningTarget<TSchedule>
+        {
+            var copy = (T)MemberwiseClone();
+            copy.ScanSchedule = (TSchedule)(object)(ScanSchedule as ScanSchedules.ScanScheduleBase)?.CopySchedule() ?? ScanSchedule;
+            return copy;
+        }
     }
 }
