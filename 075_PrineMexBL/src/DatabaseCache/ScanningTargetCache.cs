@@ -3,6 +3,7 @@ using PrineMex.Utilities.ELinq;
 using System;
 using System.Data;
 using System.Linq;
+using PrineMex.Domain;
 using PrineMex.Domain.Interfaces;
 using PrineMex.IBL.DatabaseCache;
 

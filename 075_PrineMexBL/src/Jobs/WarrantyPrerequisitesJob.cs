@@ -1,3 +1,5 @@
+using PrineMex.Domain.Enums;
+
 namespace PrineMex.BL.Jobs;
 
 /// <summary>
