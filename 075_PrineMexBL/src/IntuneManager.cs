@@ -549,7 +549,7 @@ namespace PrineMex.BL
         {
             Log($"Rescanning: {assetId}");
 
-            using var dbContextManager = new ContextManager(_contextFactory, callerNameMethodName: "Service.BL.IntuneManager.RescanAsset");
+            using var dbContextManager = new ContextManager(_contextFactory);
             // Returns false without scanning when the asset, its Intune device or its container is
             // missing.
             if (_assetRepository.FindById(assetId, dbContextManager.Context) == null)
@@ -630,7 +630,7 @@ namespace PrineMex.BL
         {
             Log("Stopping Intune service scan");
 
-            using var dbContext = dbContextFactory.Create(534, nameMethodName: "IntuneManager> Interrupt");
+            using var dbContext = dbContextFactory.Create();
 
             var scanningTargets = intuneScanningTargetRepository.GetByServerName(scanServer, dbContext);
 

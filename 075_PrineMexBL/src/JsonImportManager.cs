@@ -77,7 +77,7 @@ namespace PrineMex.BL
             // The server Guid is the key that links repeated imports of the same Exchange server
             // to one asset.
             exchange.AssetUnique = exchange.Server.Guid.ToString();
-            using(IDbContext context = _dbContextFactory.Create(contextName: nameof(_exchangeManager)))
+            using(IDbContext context = _dbContextFactory.Create())
             {
                 try
                 {
@@ -166,7 +166,7 @@ namespace PrineMex.BL
             {
                 // The context is disposed right after the save, before logging, even if the save
                 // throws.
-                using(IDbContext context = _dbContextFactory.Create(contextName: nameof(_airWatchManager)))
+                using(IDbContext context = _dbContextFactory.Create())
                 {
                     _airWatchManager.SaveAirWatchOrganizationGroups(orgGroupList, context);
                 }

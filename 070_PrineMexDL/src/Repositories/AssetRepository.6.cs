@@ -18,7 +18,7 @@ namespace PrineMex.DL.Repositories
     {
         public IList<MacAddressLastSeen> GetLastSeenByMacAddresses(List<string> macAddresses, IDbContext context = null)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, context, operationName: "DL.AssetRepository.GetLastSeenByMacAddresses"))
+            using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 return GetDbSet(contextManager.Context)
                     .AsSingleQuery()
@@ -40,7 +40,7 @@ namespace PrineMex.DL.Repositories
                 return new List<AssetRecognitionIdentifier>();
             }
             using (var contextManager = 
-                new ContextManager(DbContextFactory, context, operationName: "DL.AssetRepository.GetAssetRecognitionInfo"))
+                new ContextManager(DbContextFactory, context))
             {
                 return GetAssetRecognitionInfoInternal((DbContext)contextManager.Context, assetIds);
             }

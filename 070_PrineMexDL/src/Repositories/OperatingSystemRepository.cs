@@ -31,7 +31,7 @@ namespace PrineMex.DL.Repositories
         {
             // The query runs inside this using scope, so it must finish before the scope ends and
             // the manager is disposed.
-            using var contextManager = new ContextManager(DbContextFactory, context, method: "GetByAssetId", source: "PrineMex.DL");
+            using var contextManager = new ContextManager(DbContextFactory, context);
             // ToList runs the query now, before the manager is disposed; returning the bare query
             // would defer execution until after disposal. An asset with no operating systems gives
             // an empty list, not null.

@@ -476,10 +476,7 @@ public sealed partial class ChromeOsManager : IChromeOsManager
         try
         {
             using var contextManager = new ContextManager(
-                dbContextFactory,
-                sectionId: 485,
-                clazz: nameof(ChromeOsManager),
-                method: nameof(RescanAsset));
+                dbContextFactory);
 
             var existingAsset = assetRepository.FindById(assetId, contextManager.Context);
 

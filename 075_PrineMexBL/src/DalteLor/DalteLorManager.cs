@@ -290,7 +290,7 @@ public sealed class DalteLorManager : IDalteLorManager
         var message = $"Not enough memory available to process data in thread {_scanConfig.ThisServer}" +
                       ". This message will be send only once until thread is restarted.";
         Logging.Logger.Info(message);
-        using var dbContext = _dbContextFactory.Create(DatabaseContext.LocalInstallationNotification, nameof(AddHighMemoryUsageNotification), nameof(DalteLorManager));
+        using var dbContext = _dbContextFactory.Create();
         _localInstallationNotificationManager.AddAndSaveNonExistingHighMemoryUsageNotification(messageSummary, message, dbContext);
     }
 }

@@ -73,8 +73,8 @@ namespace PrineMex.BL.DatabaseCache
             // Uses the caller's connection when one is given; otherwise the factory opens its own
             // context.
             using (IDbContext context = connection == null
-                       ? dbContextFactory.Create(ExecutionContexts.Server, "ICentralVersionDetector", "ReloadCachedItems")
-                       : dbContextFactory.Create(connection, ExecutionContexts.Server, "ICentralVersionDetector", "ReloadCachedItems"))
+                       ? dbContextFactory.Create()
+                       : dbContextFactory.Create(connection))
             {
                 // The ScanServer filter runs after GetAllAsNoTracking returns.
                 return initialInterfaceRepository.GetAllAsNoTracking(context)

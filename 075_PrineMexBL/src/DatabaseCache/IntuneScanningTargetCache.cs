@@ -33,8 +33,8 @@ namespace PrineMex.BL.DatabaseCache
         protected override List<IntuneScanningTarget> ReloadCachedItems(System.Data.IDbConnection connection = null)
         {
             using (IDbContext context = connection == null
-                       ? dbContextFactory.Create(ExecutionContexts.Server, "IScanningTargetService", "GetScanningTargetsForThisServer")
-                       : dbContextFactory.Create(connection, ExecutionContexts.Server, "IScanningTargetService", "GetScanningTargetsForThisServer"))
+                       ? dbContextFactory.Create()
+                       : dbContextFactory.Create(connection))
             {
                 // ToList materialises the result before the context is disposed at the end of the
                 // using block.

@@ -30,8 +30,8 @@ namespace PrineMex.BL.DatabaseCache
         protected override List<IntuneV2ScanningTarget> ReloadCachedItems(System.Data.IDbConnection connection = null)
         {
             using (IDbContext context = connection == null
-                ? dbContextFactory.Create(ExecutionContexts.Server, "IScanningTargetService", "GetScanningTargetsForThisServer")
-                : dbContextFactory.Create(connection, ExecutionContexts.Server, "IScanningTargetService", "GetScanningTargetsForThisServer"))
+                ? dbContextFactory.Create()
+                : dbContextFactory.Create(connection))
             {
                 // Returned as is, without ToList. Whatever GetByServerName gives back has to be
                 // complete before the context is disposed when the using block ends.

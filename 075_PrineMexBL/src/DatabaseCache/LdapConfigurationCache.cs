@@ -62,7 +62,7 @@ namespace PrineMex.BL.DatabaseCache
 
 		List<LdapConfiguration> LoadCachedItems(IDbConnection connection)
 		{
-			using var dbContext = _dbContextFactory.Create(connection, 60, SourceSystemConstants.ServiceBusinessLogic, "getting ldap config fom database");
+			using var dbContext = _dbContextFactory.Create(connection);
 			return _ldapConfigurationRepository.GetByServerName(_scanConfig.ThisServer, dbContext).ToList();
 		}
 

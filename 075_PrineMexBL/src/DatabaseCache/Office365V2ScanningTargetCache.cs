@@ -29,8 +29,8 @@ namespace PrineMex.BL.DatabaseCache
 			// Without a supplied connection the factory opens its own; either way the context is
 			// disposed before returning, so the repository must return materialized items.
 			using var dbContext = connection == null
-				? _dbContextFactory.Create(25, SourceSystemConstants.ServiceBusinessLogic, "getting office 365 v2 scanning targets from database")
-				: _dbContextFactory.Create(connection, 25, SourceSystemConstants.ServiceBusinessLogic, "getting office 365 v2 scanning targets from database");
+				? _dbContextFactory.Create()
+				: _dbContextFactory.Create(connection);
 			return _office365V2ScanningTargetRepository.GetByServerName(_scanConfig.ThisServer, dbContext);
 		}
 	}

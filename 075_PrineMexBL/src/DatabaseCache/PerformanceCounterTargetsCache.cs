@@ -26,8 +26,8 @@ namespace PrineMex.BL.DatabaseCache
 			// Without a supplied connection the factory opens its own; the context is disposed on
 			// return, so the children must already be loaded.
 			using var dbContext = connection == null
-				? _dbContextFactory.Create(23, SourceSystemConstants.ServiceBusinessLogic, "getting performance counter targets from database")
-				: _dbContextFactory.Create(connection, 23, SourceSystemConstants.ServiceBusinessLogic, "getting performance counter targets from database");
+				? _dbContextFactory.Create()
+				: _dbContextFactory.Create(connection);
 			return _performanceCounterTargetRepository.GetAllWithChildren(dbContext);
 		}
 	}

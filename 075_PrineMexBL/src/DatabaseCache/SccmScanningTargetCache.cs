@@ -30,8 +30,8 @@ namespace PrineMex.BL.DatabaseCache
 			// Without a supplied connection the factory opens its own; ToList runs the query
 			// before the context is disposed.
 			using (var dbContext = connection == null
-				? _dbContextFactory.Create(27, SourceSystemConstants.ServiceBusinessLogic, "getting sccm scanning targets from database")
-				: _dbContextFactory.Create(connection, 27, SourceSystemConstants.ServiceBusinessLogic, "getting sccm scanning targets from database"))
+				? _dbContextFactory.Create()
+				: _dbContextFactory.Create(connection))
 			{
 				return _sccmScanningTargetRepository.GetByServerName(_scanConfig.ThisServer, dbContext).ToList();
 			}

@@ -675,8 +675,7 @@ namespace PrineMex.BL.DuplicateMerging
                 if (technicalAssetMacs == null)
                 {
                     technicalAssetMacs = GetTechnicalAssetMacs(duplicate.AssetId,
-                        _dbContextFactory.Create(conn, PerformanceId.AssetMacAddress,
-                            "DupAnalysis_Cloud_Duplicate_Macs", Constants.DeveloperErrorCommitter));
+                        _dbContextFactory.Create(conn));
                 }
 
                 // A duplicate with no stored MACs is treated as sharing every scanned MAC.
@@ -887,7 +886,7 @@ namespace PrineMex.BL.DuplicateMerging
                 DB.Instance.NewDBParameter("@assetId", duplicate.AssetId));
 
             // One context is shared by all vCenter removals for this asset.
-            using var db = _dbContextFactory.Create(PerformanceId.RemoveOldVMwareScan, "PrineMex.DL.DuplicateMerging.DuplicateChecker.RemoveStaleDataFromDb", Constants.DeveloperErrorCommitter);
+            using var db = _dbContextFactory.Create();
             foreach (DataRow row in dt.Rows)
             {
                 _vcenterRepository.RemoveVCenter(row["id"].FixDbNullInt(), db);

@@ -270,7 +270,7 @@ namespace PrineMex.BL.Jobs
                         continue;
                     }
 
-                    using (var context = _dbContextFactory.Create(ContextType.API))
+                    using (var context = _dbContextFactory.Create())
                     {
                         _azureScanningManager.SaveResourceGroups(resourceGroups, context);
                     }

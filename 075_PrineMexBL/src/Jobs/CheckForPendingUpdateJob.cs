@@ -102,7 +102,7 @@ namespace PrineMex.BL.Jobs
                 // so servers whose clocks disagree still use one clock.
                 var databaseNow = _dateTimeService.GetDatabaseDateTime();
                 var functionAlreadyAborted = false;
-                using (var manager = new ContextManager(_dbContextFactory, pageNumberForOutputDebugString: nameof(GeneralUpdateManager), pageNameForOutputDebugString: nameof(CheckForPendingUpdateJob)))
+                using (var manager = new ContextManager(_dbContextFactory))
                 {
                     //Add transaction to not block database operations due to this select statement
                     var transactionResult = manager.ExecuteInTransactionScope(TransactionTimeoutInSeconds, (context) =>

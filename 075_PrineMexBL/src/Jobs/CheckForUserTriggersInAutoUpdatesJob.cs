@@ -97,7 +97,7 @@ namespace PrineMex.BL.Jobs
                     _initialCheckForUserTrigger = true;
                 }
 
-                using (var manager = new ContextManager(_dbContextFactory, pageNumberForOutputDebugString: nameof(GeneralUpdateManager), pageNameForOutputDebugString: nameof(CheckForUserTriggersInAutoUpdatesJob)))
+                using (var manager = new ContextManager(_dbContextFactory))
                 {
                     var functionAlreadyAborted = false;
 

@@ -55,7 +55,7 @@ namespace PrineMex.BL.Jobs
         {
             // One context is used for both the load and the save, so the record changed by
             // PerformCheck is the one persisted.
-            using var contextManager = new ContextManager(_dbContextFactory, caller: "PrerequisitesJob.cs", queryType: 38);
+            using var contextManager = new ContextManager(_dbContextFactory);
             
             var prerequisitesCheck = _canRetrievePrerequisitesChecks.RetrievePrerequisites(_scanConfig.ThisServer, contextManager.Context).GetAwaiter().GetResult();
             if (prerequisitesCheck == null || prerequisitesCheck.IsFinished())

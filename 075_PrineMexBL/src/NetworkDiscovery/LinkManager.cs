@@ -47,7 +47,7 @@ namespace PrineMex.BL.NetworkDiscovery
 
             // The ContextManager is disposed in finally, so the context is released even when the
             // lookup or save throws.
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "UnlinkRequest", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
 
             try
             {
@@ -67,7 +67,7 @@ namespace PrineMex.BL.NetworkDiscovery
 
         public List<HubLink> GetApprovedHubLinks()
         {
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "GetApprovedHubLinks", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
 
             try
             {
@@ -85,7 +85,7 @@ namespace PrineMex.BL.NetworkDiscovery
         {
             Logger.LogSection(LogSection.OT, LogLevel.INFO, "Link Status API is getting triggered", LoggingType.PROD_LOG);
 
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "LinkStatusRequest", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
 
             try
             {
@@ -158,7 +158,7 @@ namespace PrineMex.BL.NetworkDiscovery
 
         public void ProcessOtHubStatus(DataPackage dataPackage)
         {
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "ProcessOtHubStatus", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
 
             try
             {
@@ -240,7 +240,7 @@ namespace PrineMex.BL.NetworkDiscovery
 
         public HubLink GetHubLink(Guid hubId)
         {
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "GetHubLink", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
             try
             {
                 return hubLinkRepository.GetHubLinkByHubId(hubId, db.Context);
@@ -255,7 +255,7 @@ namespace PrineMex.BL.NetworkDiscovery
         {
             Logger.LogSection(LogSection.OT, LogLevel.INFO, "Processing link request with hubId and hostname", LoggingType.PROD_LOG);
 
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "LinkingRequest", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
             try
             {
                 var context = db.Context;
@@ -298,7 +298,7 @@ namespace PrineMex.BL.NetworkDiscovery
 
         private void ResetLinkRequest(Guid hubId)
         {
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "ResetLinkRequest", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
 
             try
             {
@@ -353,7 +353,7 @@ namespace PrineMex.BL.NetworkDiscovery
         public void UpdateLastSync(Guid hubId)
         {
             Logger.LogSection(LogSection.OT, LogLevel.INFO, $"Processing hubLink {hubId}");
-            var db = new ContextManager(dbContextFactory, methodOrProperty: "UpdateLastSync", fileFullOrPartialPath: "Service/BL/NetworkDiscovery/OT/LinkManager.cs");
+            var db = new ContextManager(dbContextFactory);
 
             try
             {

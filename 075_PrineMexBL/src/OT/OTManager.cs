@@ -104,7 +104,7 @@ namespace PrineMex.BL.OT
 
                 // Each module gets its own context and is disposed in finally, so one failing
                 // module does not keep tracked changes from another.
-                var contextManager = new ContextManager(this.dbContextFactory, onMoment: 85);
+                var contextManager = new ContextManager(this.dbContextFactory);
 
                 try
                 {
@@ -165,7 +165,7 @@ namespace PrineMex.BL.OT
 
         public void UpdateLastSync(Guid hubGuid)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 134);
+            var contextManager = new ContextManager(this.dbContextFactory);
             try
             {
                 var value = hubLinkRepository.GetHubLinkByHubId(hubGuid, contextManager.Context);
@@ -180,7 +180,7 @@ namespace PrineMex.BL.OT
 
         private RsaKey GetKeyFromHubLink(Guid hubId)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 142);
+            var contextManager = new ContextManager(this.dbContextFactory);
             try
             {
                 var hub = hubLinkRepository.GetHubLinkByHubId(hubId, contextManager.Context);
@@ -255,7 +255,7 @@ namespace PrineMex.BL.OT
 
             try
             {
-                var contextManager = new ContextManager(this.dbContextFactory, onMoment: 203);
+                var contextManager = new ContextManager(this.dbContextFactory);
                 try
                 {
                     var hub = this.hubLinkRepository.GetHubLinkByHubId(linkingRequest.HubId, contextManager.Context);
@@ -297,7 +297,7 @@ namespace PrineMex.BL.OT
 
         public void UnlinkRequest(Guid hubId)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 235);
+            var contextManager = new ContextManager(this.dbContextFactory);
             try
             {
                 var hub = this.hubLinkRepository.GetHubLinkByHubId(hubId, contextManager.Context);
@@ -319,7 +319,7 @@ namespace PrineMex.BL.OT
 
         public void SetRequestPending(Guid hubId)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 245);
+            var contextManager = new ContextManager(this.dbContextFactory);
 
             try
             {
@@ -341,7 +341,7 @@ namespace PrineMex.BL.OT
 
         public HubLink GetHubLink(Guid hubId)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 256);
+            var contextManager = new ContextManager(this.dbContextFactory);
 
             try
             {
@@ -355,7 +355,7 @@ namespace PrineMex.BL.OT
 
         public List<HubLink> GetApprovedHubLinks()
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 262);
+            var contextManager = new ContextManager(this.dbContextFactory);
 
             try
             {
@@ -376,7 +376,7 @@ namespace PrineMex.BL.OT
         /// </returns>
         public async Task<LinkStatusResponse> LinkStatusRequest(LinkStatusRequest linkStatusRequest)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 268);
+            var contextManager = new ContextManager(this.dbContextFactory);
 
             try
             {
@@ -762,7 +762,7 @@ namespace PrineMex.BL.OT
             Logger.LogSection(LogSection.Hubs, LogLevel.Debug, "Query Task for Existing Module Asset");
 
             // This lookup uses its own context, separate from the one the asset is saved through.
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 633);
+            var contextManager = new ContextManager(this.dbContextFactory);
             try
             {
                 var existingModule = this.moduleRepository.GetByModuleId(moduleToMatch.Id, contextManager.Context);
@@ -853,7 +853,7 @@ namespace PrineMex.BL.OT
 
         public void ProcessOtHubStatus(DataPackage dataPackage)
         {
-            var contextManager = new ContextManager(this.dbContextFactory, onMoment: 695);
+            var contextManager = new ContextManager(this.dbContextFactory);
             try
             {
                 IDbContext context = contextManager.Context;

@@ -53,7 +53,7 @@ namespace PrineMex.BL.Softwares
                     {
                         // Each asset gets its own context, so a failure on one asset does not
                         // leave tracked state behind for the next.
-                        using var innerContext = _dbContextFactory.Create(38, ReportType.DataCleaner.ToString(), "SoftwareHistoryManager");
+                        using var innerContext = _dbContextFactory.Create();
                         var allSoftwareHistoryForCurrentAssetId = _softwareHistoryRepository.GetSoftwareHistoryByAssetIdOrderedByMostRecent(assetId, innerContext);
                         // ToHashSet keeps the first of each equal group. Because rows come newest
                         // first, the most recent row is the one that survives.

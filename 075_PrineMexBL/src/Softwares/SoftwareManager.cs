@@ -181,7 +181,7 @@ namespace PrineMex.BL.Softwares
                         // Each asset gets its own context, so a failure on one asset leaves the
                         // caller's context and the other assets untouched; batches already saved
                         // for that asset stay deleted.
-                        using (IDbContext copyContext = _dbContextFactory.Create(ILAEFMappingId.CleanUpSoftwareForAssetId, PerformanceArea.CleanUpScan))
+                        using (IDbContext copyContext = _dbContextFactory.Create())
                         {
                             ICollection<Software> softwareOfAsset = _softwareRepository.GetSoftwareByAssetIdOrderedByMostRecent(assetId, copyContext);
 
@@ -246,7 +246,7 @@ namespace PrineMex.BL.Softwares
                 {
                     try
                     {
-                        using (IDbContext copyContext = _dbContextFactory.Create(ILAEFMappingId.CleanUpMacApplicationForAssetId, PerformanceArea.CleanUpScan))
+                        using (IDbContext copyContext = _dbContextFactory.Create())
                         {
 
                             ICollection<MacApplication> softwareOfAsset = _macApplicationRepository.GetByAssetIdOrderedByMostRecent(assetId, copyContext);

@@ -65,7 +65,7 @@ namespace PrineMex.BL.Vmware
 
         public int SaveOrUpdateData(VCenterDomain.Esxi esxi, IDbContext dbContext)
         {
-            using var cm = new ContextManager(_dbContextFactory, dbContext, callSite: nameof(EsxiManager), method: nameof(SaveOrUpdateData));
+            using var cm = new ContextManager(_dbContextFactory, dbContext);
 
             int esxiId;
 

@@ -26,7 +26,7 @@ namespace PrineMex.DL.Repositories.AzureAd
         /// </summary>
         public List<AzureAdScanningTarget> GetByServerName(string serverName, IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetByServerName), repositoryName: GetType().Name);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             return this.GetDbSet(contextManager.Context)
                 .AsSingleQuery()
                 .Include(x => x.ScanSchedule)
@@ -39,7 +39,7 @@ namespace PrineMex.DL.Repositories.AzureAd
         /// </summary>
         public AzureAdScanningTarget GetByTargetId(int targetId, IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetByTargetId), repositoryName: GetType().Name);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             return this.GetDbSet(contextManager.Context)
                 .AsSingleQuery()
                 .Include(x => x.ScanSchedule)

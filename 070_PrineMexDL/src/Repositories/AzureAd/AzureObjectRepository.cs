@@ -30,7 +30,7 @@ namespace PrineMex.DL.Repositories.AzureAd
         {
             // ContextManager is built with the caller's context, so the query can run inside a
             // unit of work the caller already holds.
-            using (var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(FindByAssetId), repositoryName: GetType().Name))
+            using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 // The device is included so a caller can read AssetId from the result; if no
                 // device row matches the id, this returns null.
@@ -47,7 +47,7 @@ namespace PrineMex.DL.Repositories.AzureAd
         /// </summary>
         public int? GetAssetIdByDeviceId(Guid deviceId, IDbContext context, bool disableTracking = false)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAssetIdByDeviceId), repositoryName: GetType().Name);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             // With disableTracking the lookup adds nothing to the change tracker, which suits
             // read-only callers; otherwise the matched object stays tracked in the context.
             var dbSet = disableTracking ? GetDbSet(contextManager.Context).AsNoTracking() : this.GetDbSet(contextManager.Context);
@@ -62,7 +62,7 @@ namespace PrineMex.DL.Repositories.AzureAd
 
         public List<AzureAdObject> GetAllAdObjectsDevices(IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAdObjectsDevices), repositoryName: GetType().Name);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             
             // The user navigation is loaded too, so callers can reach a device object's user
             // without another query.
@@ -74,7 +74,7 @@ namespace PrineMex.DL.Repositories.AzureAd
 
         public List<AzureAdObject> GetAllAdObjectsUsers(IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAdObjectsUsers), repositoryName: GetType().Name);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             // Only objects with a user row are returned; the group navigation is included
             // alongside it.
             return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdUser).Include(a => a.AzureAdGroup)
@@ -85,7 +85,7 @@ namespace PrineMex.DL.Repositories.AzureAd
 
         public List<AzureAdObject> GetAllAdObjectsGroups(IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAdObjectsGroups), repositoryName: GetType().Name);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdUser).Include(a => a.AzureAdGroup)
                         .AsSingleQuery()
                         .Where(a => a.AzureAdGroup != null)

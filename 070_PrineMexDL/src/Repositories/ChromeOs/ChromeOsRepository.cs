@@ -26,7 +26,7 @@ public sealed class ChromeOsRepository : RepositoryBase<Domain.ChromeOs.ChromeOs
     public Domain.ChromeOs.ChromeOs? GetChromeOsByAssetId(int id, FetchType fetchType, IDbContext? context)
     {
         using IContextManager contextManager =
-            new ContextManager(DbContextFactory, context, logModule: nameof(ChromeOsRepository));
+            new ContextManager(DbContextFactory, context);
 
         // Only the first match is returned; if several rows share the asset id, which one comes
         // back is not fixed because no order is applied.
@@ -40,7 +40,7 @@ public sealed class ChromeOsRepository : RepositoryBase<Domain.ChromeOs.ChromeOs
     public List<Domain.ChromeOs.ChromeOs> GetAllByOuPath(string ouPath, FetchType fetchType, IDbContext? context)
     {
         using IContextManager contextManager =
-            new ContextManager(DbContextFactory, context, logModule: nameof(ChromeOsRepository));
+            new ContextManager(DbContextFactory, context);
 
         // An exact, case-sensitive-as-stored match on the path; child units under the given path
         // are not included.
@@ -51,7 +51,7 @@ public sealed class ChromeOsRepository : RepositoryBase<Domain.ChromeOs.ChromeOs
     public List<ChromeOsDeviceInfo> GetAllChromeOsByDeviceIds(List<string> ids, IDbContext? context)
     {
         using IContextManager contextManager =
-            new ContextManager(DbContextFactory, context, logModule: nameof(ChromeOsRepository));
+            new ContextManager(DbContextFactory, context);
 
         // Projects to a small info record so no navigation data is loaded; an empty id list yields
         // an empty result, and ids with no row are simply absent.
@@ -67,7 +67,7 @@ public sealed class ChromeOsRepository : RepositoryBase<Domain.ChromeOs.ChromeOs
     public Domain.ChromeOs.ChromeOs? GetChromeOsByDeviceId(string id, FetchType fetchType, IDbContext? context)
     {
         using IContextManager contextManager =
-            new ContextManager(DbContextFactory, context, logModule: nameof(ChromeOsRepository));
+            new ContextManager(DbContextFactory, context);
 
         // Returns null when no device has this id; includes are applied only for the fetch types
         // that define them.
@@ -81,7 +81,7 @@ public sealed class ChromeOsRepository : RepositoryBase<Domain.ChromeOs.ChromeOs
     public string GetOuByAssetId(int id, IDbContext? context)
     {
         using IContextManager contextManager =
-            new ContextManager(DbContextFactory, context, logModule: nameof(ChromeOsRepository));
+            new ContextManager(DbContextFactory, context);
 
         // Throws when no device is linked to the asset, because the result of FirstOrDefault is
         // dereferenced directly.
@@ -92,7 +92,7 @@ public sealed class ChromeOsRepository : RepositoryBase<Domain.ChromeOs.ChromeOs
     public List<Asset> GetAllChromeOsAssets(IDbContext? context)
     {
         using IContextManager contextManager =
-            new ContextManager(DbContextFactory, context, logModule: nameof(ChromeOsRepository));
+            new ContextManager(DbContextFactory, context);
 
         // Selects only the linked assets, so the result holds one entry per device, including
         // duplicates if devices share an asset.

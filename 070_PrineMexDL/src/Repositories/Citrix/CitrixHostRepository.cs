@@ -22,7 +22,7 @@ public class CitrixHostRepository : RepositoryBase<CitrixHost>, ICitrixHostRepos
 
     public void Remove(int hostId, IDbContext context)
     {
-        using IContextManager contextManager = new ContextManager(DbContextFactory, context, logModule: nameof(CitrixHostRepository));
+        using IContextManager contextManager = new ContextManager(DbContextFactory, context);
         // Guests and storages are loaded with the host so their rows can be deleted before the
         // host itself.
         CitrixHost host = GetDbSet(contextManager.Context)

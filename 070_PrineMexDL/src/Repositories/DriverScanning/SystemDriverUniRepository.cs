@@ -22,7 +22,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
 
         public Dictionary<string, int> GetAllAsNameAndId(IDbContext context)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllAsNameAndId)))
+            using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 // Names that differ only in case map to one key, so two such records make
                 // ToDictionary throw on the duplicate; a null result from GetAll yields null, not
@@ -34,7 +34,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
 
         public int GetUniqueKey(IDB db, IDbContext dbContext, SystemDriverUni systemDriverUni)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, dbContext, methodName: nameof(GetUniqueKey)))
+            using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
                 // A context that is not a DbContext passes a null connection on to db.
                 return db.GetUniqueKey(
@@ -53,7 +53,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
 
         public IEnumerable<SystemDriverUni> GetAllUnusedSystemDriverUnis(IDbContext context)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, context, methodName: nameof(GetAllUnusedSystemDriverUnis)))
+            using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 // AsEnumerable moves the zero-usage filter to memory, so every record and its
                 // SystemDrivers are loaded first; the result is lazy and is enumerated after the
@@ -67,7 +67,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
 
         public int RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, dbContext, methodName: nameof(RemoveAndSaveMultipleOlderThanDays)))
+            using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
                 // Falls back to 10000 when the setting is absent.
                 var batchSize = ConfigurationReader.GetIntSetting(ConfigOptions.SystemDriverUniCleanupBatchSize, 10000);

@@ -32,7 +32,7 @@ namespace PrineMex.DL.Repositories.ExtendedDisplay
 
         public void RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)
         {
-            using (var contextPackage = new ContextManager(DbContextFactory, dbContext, contextLoggingId: 28, contextName: "ExtendedDisplayUniRepository", contextMethodName: "RemoveAndSaveMultipleOlderThanDays"))
+            using (var contextPackage = new ContextManager(DbContextFactory, dbContext))
             {
                 // Sql parameters
                 var bulkRemovalCount = ConfigurationReader.GetIntSetting("BulkDeleteOfTemporaryTableEntriesAmount", 10000);

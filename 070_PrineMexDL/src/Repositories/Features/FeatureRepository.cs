@@ -20,7 +20,7 @@ namespace PrineMex.DL.Repositories.Features
             // Lowering the search term here and the caption in the query makes the match
             // case-insensitive. A null featureName throws before any query runs.
             featureName = featureName.ToLowerInvariant();
-            using (var contextManager = new ContextManager(DbContextFactory, context, contextLoggingId: 21, contextName: "FeatureRepository", contextMethodName: "GetByAssetIdAndFeatureName"))
+            using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 // Substring match, so one name can return several features of the same asset; an
                 // empty name matches every feature of that asset.
@@ -34,7 +34,7 @@ namespace PrineMex.DL.Repositories.Features
         /// </summary> 
         public IEnumerable<int> GetAllDistinctFeatureUniIds(IDbContext dbContext)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, dbContext, contextLoggingId: 29, contextName: "FeatureRepository", contextMethodName: "GetAllDistinctFeatureUniIds"))
+            using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
                 // The query is returned unexecuted and runs only when enumerated, which happens
                 // after the context manager has been disposed.

@@ -27,7 +27,7 @@ namespace PrineMex.DL.Repositories.Features
         /// </summary>
         public IEnumerable<FeatureUni> GetAllUnusedFeatureUnis(IDbContext dbContext)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, dbContext: dbContext, contextLoggingId: 25, contextName: "FeatureUniRepository", contextMethodName: "GetAllUnusedFeatureUnis"))
+            using (var contextManager = new ContextManager(DbContextFactory, context: dbContext))
             {
                 // AsEnumerable does not run the query, so enumeration happens after the using
                 // block has ended.
@@ -41,7 +41,7 @@ namespace PrineMex.DL.Repositories.Features
         /// </summary>
         public void RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)
         {
-            using (var contextPackage = new ContextManager(DbContextFactory, dbContext, contextLoggingId: 33, contextName: "FeatureUniRepository", contextMethodName: "RemoveAndSaveMultipleOlderThanDays"))
+            using (var contextPackage = new ContextManager(DbContextFactory, dbContext))
             {
                 // Sql parameters
                 var bulkRemovalCount = ConfigurationReader.GetIntSetting("BulkDeleteOfTemporaryTableEntriesAmount", 10000);

@@ -19,7 +19,7 @@ namespace PrineMex.DL.Repositories.Groups
         /// </summary> 
         public IEnumerable<int> GetAllDistinctGroupUniIds(IDbContext dbContext)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, dbContext, contextLoggingId: 20, contextName: "GroupRepository", contextMethodName: "GetAllDistinctGroupUniIds"))
+            using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
                 // Deferred query: Distinct runs in the database only when the caller enumerates
                 // the result, after the context manager has been disposed.

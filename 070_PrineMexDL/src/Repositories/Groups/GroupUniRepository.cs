@@ -22,7 +22,7 @@ namespace PrineMex.DL.Repositories.Groups
 
         public IEnumerable<GroupUni> GetAllUnusedGroupUnis(IDbContext dbContext)
         {
-            using (var contextManager = new ContextManager(DbContextFactory, dbContext: dbContext, contextLoggingId: 25, contextName: "GroupUniRepository", contextMethodName: "GetAllUnusedGroupUnis"))
+            using (var contextManager = new ContextManager(DbContextFactory, context: dbContext))
             {
                 // The filter runs in SQL as a NOT EXISTS over groups. The result stays deferred
                 // past disposal of the context manager.
@@ -36,7 +36,7 @@ namespace PrineMex.DL.Repositories.Groups
         /// </summary>
         public void RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)
         {
-            using (var contextPackage = new ContextManager(DbContextFactory, dbContext, contextLoggingId: 33, contextName: "GroupUniRepository", contextMethodName: "RemoveAndSaveMultipleOlderThanDays"))
+            using (var contextPackage = new ContextManager(DbContextFactory, dbContext))
             {
                 // Sql parameters
                 var bulkRemovalCount = ConfigurationReader.GetIntSetting("BulkDeleteOfTemporaryTableEntriesAmount", 10000);

@@ -33,7 +33,7 @@ namespace PrineMex.DL.Repositories.PerformanceCounters
         /// <returns>A <see cref="List{T}"/> containing all the <see cref="PerformanceCounterTarget"/> objects defined in the database.</returns>
         public IList<PerformanceCounterTarget> GetAllWithChildren(IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, method: "GetAllWithChildren", source: "PrineMex.DL");
+            using var contextManager = new ContextManager(DbContextFactory, context);
             // Each Include loads one navigation of CollectionDetails in the same query, so callers
             // can read authentication types, protocols, versions and ports without another query.
             return GetDbSet(contextManager.Context)
@@ -55,7 +55,7 @@ namespace PrineMex.DL.Repositories.PerformanceCounters
         public bool HasTargetForAssetId(int assetId, IDbContext context)
         {
             var parameter_assetId = new SqlParameter("assetId", assetId);
-            using var contextManager = new ContextManager(DbContextFactory, context, method: "HasTargetForAssetId", source: "PrineMex.DL");
+            using var contextManager = new ContextManager(DbContextFactory, context);
             // The raw SQL calls need the EF Core DatabaseFacade, which is reached through the
             // concrete DatabaseContext type rather than IDbContext.
             var databaseFacade = ((DatabaseContext)contextManager.Context).Database;

@@ -26,7 +26,7 @@ namespace PrineMex.DL.Repositories.PerformanceCounters
         public PerformanceCountersScan FindByIdWithMetrics(int id, IDbContext context)
         {
             // The manager tags the database operation and is disposed at the end of the method.
-            using var contextManager = new ContextManager(DbContextFactory, context, databaseOperationTag: global::Ralvorix.EF.Toolkit.DatabaseOperationTag.PerformanceCounters_Repository_FindByIdWithMetrics);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             return GetDbSet(contextManager.Context).AsSingleQuery().Where(x => x.Id == id).Include(x => x.Metrics).FirstOrDefault();
         }
 

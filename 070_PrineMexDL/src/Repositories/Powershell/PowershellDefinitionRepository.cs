@@ -20,7 +20,7 @@ namespace PrineMex.DL.Repositories.Powershell
         /// </summary>
         public List<PowershellDefinition> GetPowershellDefinitions(int assetTypeId, IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, databaseOperationTag: global::Ralvorix.EF.Toolkit.DatabaseOperationTag.Powershell_Repository_GetPowershellDefinitions);
+            using var contextManager = new ContextManager(DbContextFactory, context);
             return GetDbSet(contextManager.Context).AsSingleQuery().Where(x => x.AssetTypeId == assetTypeId).Include(x => x.PowershellColumnDefinitions).ToList();
         }
     }

@@ -20,7 +20,7 @@ namespace PrineMex.DL.Repositories.Powershell
         /// </summary>
         public List<PowershellResult> GetPowershellResultsByAssetId(int assetid, IDbContext context)
         {
-            using var contextManager = new ContextManager(DbContextFactory, context, databaseOperationTag: global::Ralvorix.EF.Toolkit.DatabaseOperationTag.Powershell_Repository_GetPowershellResultsByAssetId);
+            using var contextManager = new ContextManager(DbContextFactory, context);
 
             return GetDbSet(contextManager.Context).AsSingleQuery().Include(x => x.PowershellColumnDefinition).Where(x => x.AssetId == assetid).ToList();
         }

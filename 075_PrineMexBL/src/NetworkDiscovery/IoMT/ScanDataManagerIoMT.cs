@@ -110,9 +110,7 @@ public class ScanDataManagerIoMT : IScanDataManagerIoMT
             null, LogLevel.Debug);
 
         using ContextManager cm = new ContextManager(
-            dbContextFactory: this.dbContextFactory,
-            logSection: (int)LoggerSections.Scan,
-            callerInfo: nameof(ScanDataManagerIoMT));
+            contextFactory: this.dbContextFactory);
         {
             IDbContext dbContext = cm.Context;
             try
