@@ -54,6 +54,8 @@ for line in open(os.path.join(here, 'markup.txt')):
     os.makedirs(os.path.dirname(dest), exist_ok=True)
     text = open(os.path.join(repo, line[0]), encoding='utf-8-sig', errors='replace').read()
     text = re.sub(r'\s(?:CodeFile|CodeBehind)="[^"]*"', '', text, count=1, flags=re.I)
+    # The console's library, which the markup registers as the assembly Workstation, is LS here.
+    text = re.sub(r'Assembly="Workstation,[^"]*"', 'Assembly="LS"', text)
     open(dest, 'w', encoding='utf-8').write(text)
 
 with open(os.path.join(here, 'web.config')) as f:

@@ -47,8 +47,7 @@ namespace LS
 
         /// <summary>
         /// The console's version (cache item WebVersion, which the application start fills), as
-        /// the pages append it to script and style addresses. Every caller asks with online false;
-        /// the online version comes from the update check (GetCurrentVersion), which is not here.
+        /// the pages append it to script and style addresses. Every caller asks with online false.
         /// </summary>
         public static string GetWebversion(bool online = false)
         {
@@ -123,6 +122,39 @@ namespace LS
             if (trident.Success)
                 return "Internet Explorer " + (int.Parse(trident.Groups[1].Value) + 4);
             return request.Browser.Browser + " " + request.Browser.Version;
+        }
+
+        /// <summary>
+        /// The installed versions that the update check (main.master.js) compares with the online
+        /// ones: this console's and each scanning server's service (tsysASServers), as Servername
+        /// and Version pairs.
+        /// </summary>
+        public static void GetCurrentVersion(out string webversion, out List<Dictionary<string, string>> serviceversions)
+        {
+            webversion = GetWebversion();
+            serviceversions = DB.ExecuteDataset("SELECT Servername, Version FROM tsysASServers", true).Rows.Cast<DataRow>()
+                .Select(x => new Dictionary<string, string> { { "Servername", Convert.ToString(x["Servername"]) }, { "Version", Convert.ToString(x["Version"]) } })
+                .ToList();
+        }
+
+        /// <summary>
+        /// Height in px of the top menu (.grtop): the two bars main.master writes, the 38px logo and
+        /// search bar and the 33px menu bar. The new layout's TopBar takes the same height; the
+        /// style sheets and masters place everything below it from this value.
+        /// </summary>
+        public static int GetMenuHeight()
+        {
+            return 38 + 33;
+        }
+
+        /// <summary>
+        /// Width in px of the new layout's left menu, from which navigation.css.aspx sizes the panel
+        /// and its links. The masters clear it with width + 10, the 210px content margin of the
+        /// classic scanning menu it takes the place of.
+        /// </summary>
+        public static int GetNavigationLeftWidth()
+        {
+            return 210 - 10;
         }
 
         public static void CheckWebsiteAccess()

@@ -300,7 +300,11 @@ namespace LS.Enums
 		LongDateTime = 3,
 		ShortTime = 4,
 		Time = 5,
-		LongTime = 6
+		LongTime = 6,
+		// The names the helpdesk script checks custom date, date-time and time fields by.
+		DateFormat = Date,
+		DateTimeFormat = DateTime,
+		TimeFormat = Time
 	}
 
 	public enum DefaultState

@@ -371,7 +371,31 @@ namespace LS.Enums
     [System.ComponentModel.Description("Echo Configuration")]
     DalteLor = EchoConfiguration,
     [System.ComponentModel.Description("Echo Configuration")]
-    DalteLors = EchoConfiguration
+    DalteLors = EchoConfiguration,
+    // The configuration master's "Database tables" row.
+    [System.ComponentModel.Description("View Database Tables")]
+    Development = ViewDBTables,
+    // The helpdesk setup and API key pages, under Configuration.
+    [System.ComponentModel.Description("Access Configuration")]
+    Setup = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    ConfigureAPIKey = EditConfiguration,
+    // The user pages' asset information tabs.
+    [System.ComponentModel.Description("Access Asset Management")]
+    AssetInformation = AccessAssetManagement,
+    // The main master's sign-in check.
+    [System.ComponentModel.Description("Website Access")]
+    WebsiteLogin = WebsiteAccess,
+    // The administrator's pages: the knowledge-base options' actions and the report clean-up.
+    [System.ComponentModel.Description("Access Configuration")]
+    Admin_Options = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    Administrator = EditConfiguration,
+    // The database server page under Configuration.
+    [System.ComponentModel.Description("Access Configuration")]
+    ConfigurationMenu = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    Name_DatabaseInformation_Read = EditConfiguration
   }
 
   /// <summary>

@@ -1,0 +1,38 @@
+using System;
+using System.Data;
+using LS.DAL;
+using LS.Models.Sccm;
+
+namespace LS.Controllers.Sccm
+{
+    /// <summary>Service layer over SccmRepository for the SCCM sections of the asset page.</summary>
+    public class SccmController
+    {
+        private readonly SccmRepository _sccmRepository;
+
+        public SccmController(SccmRepository sccmRepository)
+        {
+            _sccmRepository = sccmRepository ?? throw new ArgumentException("sccmRepository");
+        }
+
+        /// <summary>The SCCM server that is this asset, with its sites; null when the asset is none.</summary>
+        public SccmServer GetSccmServerByAssetId(int assetId)
+        {
+            SccmServer server = _sccmRepository.GetSccmServerByAssetId(assetId);
+            if (server != null)
+                server.SccmSites = _sccmRepository.GetSccmSitesBySccmServerId(server.SccmServerId);
+            return server;
+        }
+
+        public SccmSite GetSccmSiteInfoBySccmSiteId(int sccmSiteId)
+        {
+            return _sccmRepository.GetSccmSiteBySccmSiteId(sccmSiteId);
+        }
+
+        /// <summary>The assets (Inv.SccmAsset rows) the site reported.</summary>
+        public DataTable GetAssetsForSccmSiteId(int sccmSiteId)
+        {
+            return _sccmRepository.GetAssetsForSccmSiteId(sccmSiteId);
+        }
+    }
+}
