@@ -53,9 +53,9 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							// The properties text is converted by VHC.D. If the element is empty,
+							// The properties text is converted by UserConfigurationPropertyTypeParser.Parse. If the element is empty,
 							// OT is left at its previous value.
-							request.OT = Rebex.Exchange.VHC.D(value);
+							request.OT = UserConfigurationPropertyTypeParser.Parse(value);
 						}
 					}
 					else

@@ -60,9 +60,9 @@ namespace Rebex.Exchange {
 						if (!D.IsEmptyElement) {
 							D.Read();
 							string value5 = D.Value;
-							// The group type is mapped through QZC.D. Its flag is set only when
+							// The group type is mapped through FederatedDirectoryGroupTypeTypeParser.Parse. Its flag is set only when
 							// the element has content.
-							C.T = QZC.D(value5);
+							C.T = FederatedDirectoryGroupTypeTypeParser.Parse(value5);
 							C.J = true;
 						}
 						break;

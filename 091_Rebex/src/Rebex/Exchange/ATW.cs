@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a restriction containing a single filter expression, choosing the element name from
     /// the expression's exact runtime type.
     /// </summary>
-    internal class ATW : SimpleSerializer<UKY>
+    internal class ATW : TPC<UKY>
     {
 
         FTW GR = null;
@@ -36,11 +36,11 @@ namespace Rebex.Exchange
         }
         public static ATW YE(string ElementName, string XmlNamespace)
         {
-            ATW serializer = (ATW)SerializerPool.T<ATW>(XmlNamespace + "/" + ElementName);
+            ATW serializer = (ATW)VE.T<ATW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ATW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private TNW baseWriter;
-		private OLW conversationActionWriter;
+		private ConversationActionSerializer conversationActionWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="AZW"/> class.
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "ConversationActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (KVY item in value.HR)
 				{
-					this.conversationActionWriter = OLW.YE("ConversationAction", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.conversationActionWriter = ConversationActionSerializer.GetInstance("ConversationAction", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.conversationActionWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes one calendar permission: the shared permission fields, then the read setting and the
     /// calendar permission level.
     /// </summary>
-    internal class BAW : SimpleSerializer<WKY>
+    internal class BAW : TPC<WKY>
     {
 
         private IAW J;
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
         }
         public static BAW YE(string ElementName, string XmlNamespace)
         {
-            BAW serializer = (BAW)SerializerPool.T<BAW>(XmlNamespace + "/" + ElementName);
+            BAW serializer = (BAW)VE.T<BAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new BAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -42,9 +42,9 @@ namespace Rebex.Exchange
             J.WE(xw, value);
 
             if (value.DC)
-                ValueWriter.Write(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // The level is written without a guard, unlike the preceding optional fields.
-            ValueWriter.Write(xw, value.WC, "CalendarPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.WC, "CalendarPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -213,7 +213,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<Rebex.Exchange.VJY> list = new List<Rebex.Exchange.VJY>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.UPY>.JE(xmlReader))
+						while (JE(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{

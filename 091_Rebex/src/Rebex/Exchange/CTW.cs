@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder with the base folder fields, its permission set and an optional unread
     /// count.
     /// </summary>
-    internal class CTW : SimpleSerializer<JKY>
+    internal class CTW : TPC<JKY>
     {
 
         ZAW J = null;
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
         }
         public static CTW YE(string ElementName, string XmlNamespace)
         {
-            CTW serializer = (CTW)SerializerPool.T<CTW>(XmlNamespace + "/" + ElementName);
+            CTW serializer = (CTW)VE.T<CTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new CTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 
             // An unread count of zero is written when the flag is set.
             if (value.OC)
-                ValueWriter.Write(xw, value.YC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.YC, "UnreadCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
                 xw.WriteEndElement();

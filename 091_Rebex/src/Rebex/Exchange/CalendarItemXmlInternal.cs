@@ -8,16 +8,16 @@ namespace Rebex.Exchange
 	/// Writes the response-object core, which is the message content followed by an optional
 	/// reference item id. It is the base step of the chain used by the accept writer.
 	/// </summary>
-	internal class ResponseObjectCoreXmlWriter:AbstractElementXmlWriter
+	internal class ResponseObjectCoreXmlWriter:APC
 	{
-		private MessageXmlWriter _message;
-		private ItemIdXmlWriter _referenceItemIdXmlWriter;
+		private DXC _message;
+		private ZPC _referenceItemIdXmlWriter;
 
 		public ResponseObjectCoreXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
 			// The message writer is looked up with a null name, so it writes its elements into
 			// whichever element this writer has opened instead of opening one of its own.
-			_message=MessageXmlWriter.GetObjectXmlWriter(null,ns);
+			_message=DXC.YE(null,ns);
 		}
 
 		/// <summary>
@@ -27,31 +27,31 @@ namespace Rebex.Exchange
 		/// </summary>
 		public new static ResponseObjectCoreXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ResponseObjectCoreXmlWriter output = WriterContext.Get<ResponseObjectCoreXmlWriter>(ns+"/"+localName);
+			ResponseObjectCoreXmlWriter output = VE.T<ResponseObjectCoreXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ResponseObjectCoreXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public void Write(XmlWriter writer, ResponseObjectCore data)
+		public void WE(XmlWriter writer, JWY data)
 		{
 			// A null element name marks this writer as a base-type step that is being reused by a
 			// derived writer; in that case it writes no start or end tag, and its output merges
 			// into the caller's element.
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 				
-			_message.Write(writer,data);
+			_message.WE(writer,data);
 
 			// The reference id is written after the message elements, which keeps the inherited
 			// content first.
-			if (data.ReferenceItemId!=null)
+			if (data.UO!=null)
 			{
-				_referenceItemIdXmlWriter=ItemIdXmlWriter.GetObjectXmlWriter("ReferenceItemId","http://schemas.microsoft.com/exchange/services/2006/types");
-				_referenceItemIdXmlWriter.Write(writer,data.ReferenceItemId);
+				_referenceItemIdXmlWriter=ZPC.YE("ReferenceItemId","http://schemas.microsoft.com/exchange/services/2006/types");
+				_referenceItemIdXmlWriter.WE(writer,data.UO);
 			}
 
 			if (ElementName!=null)
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds the ObjectName value after the core content.
 	/// </summary>
-	internal class ResponseObjectXmlWriter:AbstractElementXmlWriter
+	internal class ResponseObjectXmlWriter:APC
 	{
 		private ResponseObjectCoreXmlWriter _responseObjectCore;
 
@@ -74,22 +74,22 @@ namespace Rebex.Exchange
 
 		public new static ResponseObjectXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ResponseObjectXmlWriter output = WriterContext.Get<ResponseObjectXmlWriter>(ns+"/"+localName);
+			ResponseObjectXmlWriter output = VE.T<ResponseObjectXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ResponseObjectXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public void Write(XmlWriter writer, ResponseObject data)
+		public void WE(XmlWriter writer, RWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_responseObjectCore.Write(writer,data);
-			ValueWriter.Write(writer, data.ObjectName, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			_responseObjectCore.WE(writer,data);
+			ValueWriter.Write(writer, data.GO, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds nothing of its own; it only passes the data through to the response-object writer.
 	/// </summary>
-	internal class WellKnownResponseObjectXmlWriter:TypedElementXmlWriter<WellKnownResponseObject>
+	internal class WellKnownResponseObjectXmlWriter:TPC<QWY>
 	{
 		private ResponseObjectXmlWriter _responseObject;
 
@@ -111,21 +111,21 @@ namespace Rebex.Exchange
 
 		public new static WellKnownResponseObjectXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			WellKnownResponseObjectXmlWriter output = WriterContext.Get<WellKnownResponseObjectXmlWriter>(ns+"/"+localName);
+			WellKnownResponseObjectXmlWriter output = VE.T<WellKnownResponseObjectXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new WellKnownResponseObjectXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, WellKnownResponseObject data)
+		public override void WE(XmlWriter writer, QWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_responseObject.Write(writer,data);
+			_responseObject.WE(writer,data);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -137,7 +137,7 @@ namespace Rebex.Exchange
 	/// Extends the well-known response with an optional proposed start and end time, each written
 	/// only when its Specified flag is set.
 	/// </summary>
-	internal class MeetingRegistrationResponseObjectXmlWriter:TypedElementXmlWriter<MeetingRegistrationResponseObject>
+	internal class MeetingRegistrationResponseObjectXmlWriter:TPC<KWY>
 	{
 		private WellKnownResponseObjectXmlWriter _wellKnownResponseObject;
 
@@ -148,27 +148,27 @@ namespace Rebex.Exchange
 
 		public new static MeetingRegistrationResponseObjectXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			MeetingRegistrationResponseObjectXmlWriter output = WriterContext.Get<MeetingRegistrationResponseObjectXmlWriter>(ns+"/"+localName);
+			MeetingRegistrationResponseObjectXmlWriter output = VE.T<MeetingRegistrationResponseObjectXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new MeetingRegistrationResponseObjectXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, MeetingRegistrationResponseObject data)
+		public override void WE(XmlWriter writer, KWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_wellKnownResponseObject.Write(writer,data);
+			_wellKnownResponseObject.WE(writer,data);
 
-			if (data.ProposedStartSpecified)
-				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.NO)
+				ValueWriter.Write(writer, data.LO, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.ProposedEndSpecified)
-				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.SO)
+				ValueWriter.Write(writer, data.EO, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -180,7 +180,7 @@ namespace Rebex.Exchange
 	/// An accept item is written through three layers of nameless base writers, so the only tag it
 	/// opens is its own.
 	/// </summary>
-	internal class AcceptItemXmlWriter:TypedElementXmlWriter<AcceptItem>
+	internal class AcceptItemXmlWriter:TPC<UWY>
 	{
 		private MeetingRegistrationResponseObjectXmlWriter _meetingRegistrationResponseObject;
 
@@ -191,21 +191,21 @@ namespace Rebex.Exchange
 
 		public new static AcceptItemXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			AcceptItemXmlWriter output = WriterContext.Get<AcceptItemXmlWriter>(ns+"/"+localName);
+			AcceptItemXmlWriter output = VE.T<AcceptItemXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new AcceptItemXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, AcceptItem data)
+		public override void WE(XmlWriter writer, UWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_meetingRegistrationResponseObject.Write(writer,data);
+			_meetingRegistrationResponseObject.WE(writer,data);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -213,9 +213,9 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class SingleRecipientXmlWriter:TypedElementXmlWriter<SingleRecipient>
+	internal class SingleRecipientXmlWriter:TPC<GWY>
 	{
-		private EmailAddressXmlWriter _mailboxXmlWriter;
+		private SBC _mailboxXmlWriter;
 
 		public SingleRecipientXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -223,28 +223,28 @@ namespace Rebex.Exchange
 
 		public new static SingleRecipientXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			SingleRecipientXmlWriter output = WriterContext.Get<SingleRecipientXmlWriter>(ns+"/"+localName);
+			SingleRecipientXmlWriter output = VE.T<SingleRecipientXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new SingleRecipientXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, SingleRecipient data)
+		public override void WE(XmlWriter writer, GWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
 			// Only a mailbox whose runtime type is exactly EmailAddress is written; any subclass
 			// yields an empty recipient element with no Mailbox inside.
-			if (data.Mailbox!=null)
+			if (data.D!=null)
 			{
-				if (data.Mailbox.GetType()==typeof(EmailAddress))
+				if (data.D.GetType()==typeof(BDY))
 				{
-					_mailboxXmlWriter=EmailAddressXmlWriter.GetObjectXmlWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
-					_mailboxXmlWriter.Write(writer,data.Mailbox);
+					_mailboxXmlWriter=SBC.YE("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
+					_mailboxXmlWriter.WE(writer,data.D);
 				}
 			}
 
@@ -258,7 +258,7 @@ namespace Rebex.Exchange
 	/// Flags and times are written only when their Specified flags are set, while the decision
 	/// maker is always passed to ValueWriter.
 	/// </summary>
-	internal class ApprovalRequestDataXmlWriter:TypedElementXmlWriter<ApprovalRequestData>
+	internal class ApprovalRequestDataXmlWriter:TPC<LWY>
 	{
 		public ApprovalRequestDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -266,30 +266,30 @@ namespace Rebex.Exchange
 
 		public new static ApprovalRequestDataXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ApprovalRequestDataXmlWriter output = WriterContext.Get<ApprovalRequestDataXmlWriter>(ns+"/"+localName);
+			ApprovalRequestDataXmlWriter output = VE.T<ApprovalRequestDataXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ApprovalRequestDataXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, ApprovalRequestData data)
+		public override void WE(XmlWriter writer, LWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			if (data.IsUndecidedApprovalRequestSpecified)
-				ValueWriter.Write(writer, data.IsUndecidedApprovalRequest, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.C)
+				ValueWriter.Write(writer, data.D, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.ApprovalDecisionSpecified)
-				ValueWriter.Write(writer, data.ApprovalDecision, "ApprovalDecision", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.A)
+				ValueWriter.Write(writer, data.O, "ApprovalDecision", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.ApprovalDecisionMaker, "ApprovalDecisionMaker", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.T, "ApprovalDecisionMaker", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.ApprovalDecisionTimeSpecified)
-				ValueWriter.Write(writer, data.ApprovalDecisionTime, "ApprovalDecisionTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.R)
+				ValueWriter.Write(writer, data.J, "ApprovalDecisionTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -301,7 +301,7 @@ namespace Rebex.Exchange
 	/// Voting options go inside a UserOptions wrapper; a null list omits the wrapper, and an empty
 	/// list writes an empty one.
 	/// </summary>
-	internal class VotingInformationXmlWriter:TypedElementXmlWriter<VotingInformation>
+	internal class VotingInformationXmlWriter:TPC<NWY>
 	{
 		private VotingOptionDataXmlWriter _userOptionsXmlWriter;
 
@@ -311,32 +311,32 @@ namespace Rebex.Exchange
 
 		public new static VotingInformationXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			VotingInformationXmlWriter output = WriterContext.Get<VotingInformationXmlWriter>(ns+"/"+localName);
+			VotingInformationXmlWriter output = VE.T<VotingInformationXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new VotingInformationXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, VotingInformation data)
+		public override void WE(XmlWriter writer, NWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			if (data.UserOptions!=null)
+			if (data.D!=null)
 			{
 				writer.WriteStartElement("t","UserOptions","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(VotingOptionData option in data.UserOptions)
+				foreach(EWY option in data.D)
 				{
 					_userOptionsXmlWriter=VotingOptionDataXmlWriter.GetObjectXmlWriter("VotingOptionData","http://schemas.microsoft.com/exchange/services/2006/types");
-					_userOptionsXmlWriter.Write(writer,option);
+					_userOptionsXmlWriter.WE(writer,option);
 				}
 				writer.WriteEndElement();
 			}
 
-			ValueWriter.Write(writer, data.VotingResponse, "VotingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.C, "VotingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -344,7 +344,7 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class VotingOptionDataXmlWriter:TypedElementXmlWriter<VotingOptionData>
+	internal class VotingOptionDataXmlWriter:TPC<EWY>
 	{
 		public VotingOptionDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -352,24 +352,24 @@ namespace Rebex.Exchange
 
 		public new static VotingOptionDataXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			VotingOptionDataXmlWriter output = WriterContext.Get<VotingOptionDataXmlWriter>(ns+"/"+localName);
+			VotingOptionDataXmlWriter output = VE.T<VotingOptionDataXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new VotingOptionDataXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, VotingOptionData data)
+		public override void WE(XmlWriter writer, EWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.DisplayName, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.SendPromptSpecified)
-				ValueWriter.Write(writer, data.SendPrompt, "SendPrompt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.O)
+				ValueWriter.Write(writer, data.C, "SendPrompt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -381,7 +381,7 @@ namespace Rebex.Exchange
 	/// The reminder text and location are always passed to ValueWriter, while the start and end
 	/// times depend on their Specified flags.
 	/// </summary>
-	internal class ReminderMessageDataXmlWriter:TypedElementXmlWriter<ReminderMessageData>
+	internal class ReminderMessageDataXmlWriter:TPC<SWY>
 	{
 		public ReminderMessageDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -389,28 +389,28 @@ namespace Rebex.Exchange
 
 		public new static ReminderMessageDataXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ReminderMessageDataXmlWriter output = WriterContext.Get<ReminderMessageDataXmlWriter>(ns+"/"+localName);
+			ReminderMessageDataXmlWriter output = VE.T<ReminderMessageDataXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ReminderMessageDataXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, ReminderMessageData data)
+		public override void WE(XmlWriter writer, SWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.ReminderText, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.D, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.C, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.StartTimeSpecified)
-				ValueWriter.Write(writer, data.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.A)
+				ValueWriter.Write(writer, data.O, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.EndTimeSpecified)
-				ValueWriter.Write(writer, data.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.J)
+				ValueWriter.Write(writer, data.T, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -422,7 +422,7 @@ namespace Rebex.Exchange
 	/// The CharacterSet attribute must be written before the text content, because an XmlWriter
 	/// cannot add an attribute once content has started.
 	/// </summary>
-	internal class MimeContentXmlWriter:TypedElementXmlWriter<MimeContent>
+	internal class MimeContentXmlWriter:TPC<VWY>
 	{
 		public MimeContentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -430,23 +430,23 @@ namespace Rebex.Exchange
 
 		public new static MimeContentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			MimeContentXmlWriter output = WriterContext.Get<MimeContentXmlWriter>(ns+"/"+localName);
+			MimeContentXmlWriter output = VE.T<MimeContentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new MimeContentXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, MimeContent data)
+		public override void WE(XmlWriter writer, VWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.CharacterSet, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, data.D, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// The value is written as the element's text rather than as a child element.
-			ValueWriter.WriteContent(writer, data.Value);
+			ValueWriter.WriteContent(writer, data.C);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
 	/// The BodyType and IsTruncated attributes must both come before the text content, for the same
 	/// XmlWriter reason.
 	/// </summary>
-	internal class BodyXmlWriter:TypedElementXmlWriter<Body>
+	internal class BodyXmlWriter:TPC<ZWY>
 	{
 		public BodyXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -466,26 +466,26 @@ namespace Rebex.Exchange
 
 		public new static BodyXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			BodyXmlWriter output = WriterContext.Get<BodyXmlWriter>(ns+"/"+localName);
+			BodyXmlWriter output = VE.T<BodyXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new BodyXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, Body data)
+		public override void WE(XmlWriter writer, ZWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			ValueWriter.Write(writer, data.BodyType, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, data.D, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-			if (data.IsTruncatedSpecified)
-				ValueWriter.Write(writer, data.IsTruncated, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (data.O)
+				ValueWriter.Write(writer, data.C, "IsTruncated", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
-			ValueWriter.WriteContent(writer, data.Value);
+			ValueWriter.WriteContent(writer, data.A);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -497,9 +497,9 @@ namespace Rebex.Exchange
 	/// Writes the attachment fields that every attachment kind shares. File, reference and item
 	/// attachments reuse this writer with a null name and then add their own elements after it.
 	/// </summary>
-	internal class AttachmentXmlWriter:TypedElementXmlWriter<Attachment>
+	internal class AttachmentXmlWriter:TPC<HWY>
 	{
-		private AttachmentIdXmlWriter _attachmentIdXmlWriter;
+		private FPC _attachmentIdXmlWriter;
 
 		public AttachmentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -507,40 +507,40 @@ namespace Rebex.Exchange
 
 		public new static AttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			AttachmentXmlWriter output = WriterContext.Get<AttachmentXmlWriter>(ns+"/"+localName);
+			AttachmentXmlWriter output = VE.T<AttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new AttachmentXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, Attachment data)
+		public override void WE(XmlWriter writer, HWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
 			// The id element is written first and only when it is present.
-			if (data.AttachmentId!=null)
+			if (data.D!=null)
 			{
-				_attachmentIdXmlWriter=AttachmentIdXmlWriter.GetObjectXmlWriter("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
-				_attachmentIdXmlWriter.Write(writer,data.AttachmentId);
+				_attachmentIdXmlWriter=FPC.YE("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
+				_attachmentIdXmlWriter.WE(writer,data.D);
 			}
 
-			ValueWriter.Write(writer, data.Name, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.ContentType, "ContentType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.ContentId, "ContentId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.ContentLocation, "ContentLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.O, "ContentType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.A, "ContentId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.T, "ContentLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.SizeSpecified)
-				ValueWriter.Write(writer, data.Size, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.R)
+				ValueWriter.Write(writer, data.J, "Size", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.LastModifiedTimeSpecified)
-				ValueWriter.Write(writer, data.LastModifiedTime, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.U)
+				ValueWriter.Write(writer, data.Q, "LastModifiedTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsInlineSpecified)
-				ValueWriter.Write(writer, data.IsInline, "IsInline", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.N)
+				ValueWriter.Write(writer, data.L, "IsInline", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -551,7 +551,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// The shared attachment fields come first, followed by the contact-photo flag and the content.
 	/// </summary>
-	internal class FileAttachmentXmlWriter:TypedElementXmlWriter<FileAttachment>
+	internal class FileAttachmentXmlWriter:TPC<PWY>
 	{
 		private AttachmentXmlWriter _attachment;
 
@@ -562,26 +562,26 @@ namespace Rebex.Exchange
 
 		public new static FileAttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			FileAttachmentXmlWriter output = WriterContext.Get<FileAttachmentXmlWriter>(ns+"/"+localName);
+			FileAttachmentXmlWriter output = VE.T<FileAttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new FileAttachmentXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, FileAttachment data)
+		public override void WE(XmlWriter writer, PWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_attachment.Write(writer,data);
+			_attachment.WE(writer,data);
 
-			if (data.IsContactPhotoSpecified)
-				ValueWriter.Write(writer, data.IsContactPhoto, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.Z)
+				ValueWriter.Write(writer, data.V, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.Content, "Content", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.I, "Content", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -592,7 +592,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// The long path name follows the shared attachment fields.
 	/// </summary>
-	internal class ReferenceAttachmentXmlWriter:TypedElementXmlWriter<ReferenceAttachment>
+	internal class ReferenceAttachmentXmlWriter:TPC<IWY>
 	{
 		private AttachmentXmlWriter _attachment;
 
@@ -603,22 +603,22 @@ namespace Rebex.Exchange
 
 		public new static ReferenceAttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ReferenceAttachmentXmlWriter output = WriterContext.Get<ReferenceAttachmentXmlWriter>(ns+"/"+localName);
+			ReferenceAttachmentXmlWriter output = VE.T<ReferenceAttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ReferenceAttachmentXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, ReferenceAttachment data)
+		public override void WE(XmlWriter writer, IWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_attachment.Write(writer,data);
-			ValueWriter.Write(writer, data.AttachLongPathName, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			_attachment.WE(writer,data);
+			ValueWriter.Write(writer, data.B, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -626,19 +626,19 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class ItemAttachmentXmlWriter:TypedElementXmlWriter<ItemAttachment>
+	internal class ItemAttachmentXmlWriter:TPC<BWY>
 	{
 		private AttachmentXmlWriter _attachment;
-		private MeetingMessageXmlWriter _meetingMessageXmlWriter;
-		private MeetingCancellationMessageXmlWriter _meetingCancellationXmlWriter;
+		private TDW _meetingMessageXmlWriter;
+		private JDW _meetingCancellationXmlWriter;
 		private CalendarItemXmlWriter _calendarItemXmlWriter;
-		private ContactXmlWriter _contactXmlWriter;
-		private ItemXmlWriter _itemXmlWriter;
-		private MeetingResponseMessageXmlWriter _meetingResponseXmlWriter;
-		private MeetingRequestMessageXmlWriter _meetingRequestXmlWriter;
-		private MessageXmlWriter _messageXmlWriter;
-		private PostItemXmlWriter _postItemXmlWriter;
-		private TaskXmlWriter _taskXmlWriter;
+		private DDW _contactXmlWriter;
+		private MFC _itemXmlWriter;
+		private RDW _meetingResponseXmlWriter;
+		private QDW _meetingRequestXmlWriter;
+		private DXC _messageXmlWriter;
+		private UDW _postItemXmlWriter;
+		private GDW _taskXmlWriter;
 
 		public ItemAttachmentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -647,11 +647,11 @@ namespace Rebex.Exchange
 
 		public new static ItemAttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ItemAttachmentXmlWriter output = WriterContext.Get<ItemAttachmentXmlWriter>(ns+"/"+localName);
+			ItemAttachmentXmlWriter output = VE.T<ItemAttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ItemAttachmentXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
@@ -660,69 +660,69 @@ namespace Rebex.Exchange
 		/// Writes the shared attachment elements, then at most one nested item whose element name
 		/// depends on the item's runtime type.
 		/// </summary>
-		public override void Write(XmlWriter writer, ItemAttachment data)
+		public override void WE(XmlWriter writer, BWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			_attachment.Write(writer,data);
+			_attachment.WE(writer,data);
 
 			// Types are compared exactly, so a subclass of Message or Item that is not listed
 			// below matches no branch and its content is silently left out. The branches are
 			// mutually exclusive for that reason, even though none of them uses else.
-			if (data.Item!=null)
+			if (data.M!=null)
 			{
-				if (data.Item.GetType()==typeof(MeetingMessage))
+				if (data.M.GetType()==typeof(GOY))
 				{
-					_meetingMessageXmlWriter=MeetingMessageXmlWriter.GetObjectXmlWriter("MeetingMessage","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingMessageXmlWriter.Write(writer,(MeetingMessage)data.Item);
+					_meetingMessageXmlWriter=TDW.YE("MeetingMessage","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingMessageXmlWriter.WE(writer,(GOY)data.M);
 				}
-				if (data.Item.GetType()==typeof(MeetingCancellationMessage))
+				if (data.M.GetType()==typeof(LOY))
 				{
-					_meetingCancellationXmlWriter=MeetingCancellationMessageXmlWriter.GetObjectXmlWriter("MeetingCancellation","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingCancellationXmlWriter.Write(writer,(MeetingCancellationMessage)data.Item);
+					_meetingCancellationXmlWriter=JDW.YE("MeetingCancellation","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingCancellationXmlWriter.WE(writer,(LOY)data.M);
 				}
-				if (data.Item.GetType()==typeof(CalendarItem))
+				if (data.M.GetType()==typeof(FWY))
 				{
 					_calendarItemXmlWriter=CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_calendarItemXmlWriter.Write(writer,(CalendarItem)data.Item);
+					_calendarItemXmlWriter.WE(writer,(FWY)data.M);
 				}
-				if (data.Item.GetType()==typeof(Contact))
+				if (data.M.GetType()==typeof(TOY))
 				{
-					_contactXmlWriter=ContactXmlWriter.GetObjectXmlWriter("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
-					_contactXmlWriter.Write(writer,(Contact)data.Item);
+					_contactXmlWriter=DDW.YE("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
+					_contactXmlWriter.WE(writer,(TOY)data.M);
 				}
 				// The Item branch matches only objects whose runtime type is exactly Item, not the
 				// derived item types handled by the other branches.
-				if (data.Item.GetType()==typeof(Item))
+				if (data.M.GetType()==typeof(AWY))
 				{
-					_itemXmlWriter=ItemXmlWriter.GetObjectXmlWriter("Item","http://schemas.microsoft.com/exchange/services/2006/types");
-					_itemXmlWriter.Write(writer,data.Item);
+					_itemXmlWriter=MFC.YE("Item","http://schemas.microsoft.com/exchange/services/2006/types");
+					_itemXmlWriter.WE(writer,data.M);
 				}
-				if (data.Item.GetType()==typeof(MeetingResponseMessage))
+				if (data.M.GetType()==typeof(NOY))
 				{
-					_meetingResponseXmlWriter=MeetingResponseMessageXmlWriter.GetObjectXmlWriter("MeetingResponse","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingResponseXmlWriter.Write(writer,(MeetingResponseMessage)data.Item);
+					_meetingResponseXmlWriter=RDW.YE("MeetingResponse","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingResponseXmlWriter.WE(writer,(NOY)data.M);
 				}
-				if (data.Item.GetType()==typeof(MeetingRequestMessage))
+				if (data.M.GetType()==typeof(EOY))
 				{
-					_meetingRequestXmlWriter=MeetingRequestMessageXmlWriter.GetObjectXmlWriter("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingRequestXmlWriter.Write(writer,(MeetingRequestMessage)data.Item);
+					_meetingRequestXmlWriter=QDW.YE("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
+					_meetingRequestXmlWriter.WE(writer,(EOY)data.M);
 				}
-				if (data.Item.GetType()==typeof(Message))
+				if (data.M.GetType()==typeof(TWY))
 				{
-					_messageXmlWriter=MessageXmlWriter.GetObjectXmlWriter("Message","http://schemas.microsoft.com/exchange/services/2006/types");
-					_messageXmlWriter.Write(writer,(Message)data.Item);
+					_messageXmlWriter=DXC.YE("Message","http://schemas.microsoft.com/exchange/services/2006/types");
+					_messageXmlWriter.WE(writer,(TWY)data.M);
 				}
-				if (data.Item.GetType()==typeof(PostItem))
+				if (data.M.GetType()==typeof(VOY))
 				{
-					_postItemXmlWriter=PostItemXmlWriter.GetObjectXmlWriter("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_postItemXmlWriter.Write(writer,(PostItem)data.Item);
+					_postItemXmlWriter=UDW.YE("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
+					_postItemXmlWriter.WE(writer,(VOY)data.M);
 				}
-				if (data.Item.GetType()==typeof(Task))
+				if (data.M.GetType()==typeof(ZOY))
 				{
-					_taskXmlWriter=TaskXmlWriter.GetObjectXmlWriter("Task","http://schemas.microsoft.com/exchange/services/2006/types");
-					_taskXmlWriter.Write(writer,(Task)data.Item);
+					_taskXmlWriter=GDW.YE("Task","http://schemas.microsoft.com/exchange/services/2006/types");
+					_taskXmlWriter.WE(writer,(ZOY)data.M);
 				}
 			}
 
@@ -737,282 +737,282 @@ namespace Rebex.Exchange
 	/// is emitted in a fixed order, and a maintainer adding a field must slot it into that same
 	/// sequence rather than append it at the end.
 	/// </summary>
-	internal class CalendarItemXmlWriter:TypedElementXmlWriter<CalendarItem>
+	internal class CalendarItemXmlWriter:TPC<FWY>
 	{
-		private ItemXmlWriter _item;
+		private MFC _item;
 		private SingleRecipientXmlWriter _organizerXmlWriter;
 		private AttendeeXmlWriter _attendeeXmlWriter;
-		private ItemArrayXmlWriter _meetingsXmlWriter;
-		private RecurrenceXmlWriter _recurrenceXmlWriter;
-		private OccurrenceInfoXmlWriter _occurrenceXmlWriter;
-		private DeletedOccurrenceInfoXmlWriter _deletedOccurrenceXmlWriter;
-		private MeetingTimeZoneXmlWriter _meetingTimeZoneXmlWriter;
-		private TimeZoneDefinitionXmlWriter _timeZoneDefinitionXmlWriter;
-		private EnhancedLocationXmlWriter _enhancedLocationXmlWriter;
-		private OnlineMeetingSettingsXmlWriter _onlineMeetingSettingsXmlWriter;
+		private XFC _meetingsXmlWriter;
+		private RecurrenceSerializer _recurrenceXmlWriter;
+		private OccurrenceInfoSerializer _occurrenceXmlWriter;
+		private DeletedOccurrenceSerializer _deletedOccurrenceXmlWriter;
+		private TimeZoneSerializer _meetingTimeZoneXmlWriter;
+		private TimeZoneDefinitionSerializer _timeZoneDefinitionXmlWriter;
+		private AnnotatedPostalAddressSerializer _enhancedLocationXmlWriter;
+		private MMC _onlineMeetingSettingsXmlWriter;
 
 		public CalendarItemXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
-			_item=ItemXmlWriter.GetObjectXmlWriter(null,ns);
+			_item=MFC.YE(null,ns);
 		}
 
 		public new static CalendarItemXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			CalendarItemXmlWriter output = WriterContext.Get<CalendarItemXmlWriter>(ns+"/"+localName);
+			CalendarItemXmlWriter output = VE.T<CalendarItemXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new CalendarItemXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, CalendarItem data)
+		public override void WE(XmlWriter writer, FWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 				
 			// The inherited Item elements come first, inside the same element, because the shared
 			// writer was built with a null element name and so opens no wrapper of its own.
-			_item.Write(writer,data);
+			_item.WE(writer,data);
 
 			// Plain values such as UID are handed to ValueWriter without a null check here;
 			// whatever it does with a missing value decides whether the element appears at all.
-			ValueWriter.Write(writer, data.UID, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.VO, "UID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// Value-type fields carry a separate Specified flag, so a default such as false or
 			// zero is written only when the flag says it was set, never merely because the field
 			// holds that value.
-			if (data.RecurrenceIdSpecified)
-				ValueWriter.Write(writer, data.RecurrenceId, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.HO)
+				ValueWriter.Write(writer, data.ZO, "RecurrenceId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.DateTimeStampSpecified)
-				ValueWriter.Write(writer, data.DateTimeStamp, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.IO)
+				ValueWriter.Write(writer, data.PO, "DateTimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.StartSpecified)
-				ValueWriter.Write(writer, data.Start, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.FO)
+				ValueWriter.Write(writer, data.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.EndSpecified)
-				ValueWriter.Write(writer, data.End, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.MO)
+				ValueWriter.Write(writer, data.XO, "End", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.OriginalStartSpecified)
-				ValueWriter.Write(writer, data.OriginalStart, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.WA)
+				ValueWriter.Write(writer, data.DA, "OriginalStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsAllDayEventSpecified)
-				ValueWriter.Write(writer, data.IsAllDayEvent, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.OA)
+				ValueWriter.Write(writer, data.YA, "IsAllDayEvent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.LegacyFreeBusyStatusSpecified)
-				ValueWriter.Write(writer, data.LegacyFreeBusyStatus, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.TA)
+				ValueWriter.Write(writer, data.AA, "LegacyFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.When, "When", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.RA, "When", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsMeetingSpecified)
-				ValueWriter.Write(writer, data.IsMeeting, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.KA)
+				ValueWriter.Write(writer, data.QA, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsCancelledSpecified)
-				ValueWriter.Write(writer, data.IsCancelled, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.GA)
+				ValueWriter.Write(writer, data.UA, "IsCancelled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsRecurringSpecified)
-				ValueWriter.Write(writer, data.IsRecurring, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.NA)
+				ValueWriter.Write(writer, data.LA, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.MeetingRequestWasSentSpecified)
-				ValueWriter.Write(writer, data.MeetingRequestWasSent, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.SA)
+				ValueWriter.Write(writer, data.EA, "MeetingRequestWasSent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsResponseRequestedSpecified)
-				ValueWriter.Write(writer, data.IsResponseRequested, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.YO)
+				ValueWriter.Write(writer, data.WO, "IsResponseRequested", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.CalendarItemTypeSpecified)
-				ValueWriter.Write(writer, data.CalendarItemType, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.ZA)
+				ValueWriter.Write(writer, data.VA, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.MyResponseTypeSpecified)
-				ValueWriter.Write(writer, data.MyResponseType, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.PA)
+				ValueWriter.Write(writer, data.HA, "MyResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// The organizer is written through a writer keyed by "Organizer", so its element name
 			// comes from the lookup key, not from the SingleRecipient type.
-			if (data.Organizer!=null)
+			if (data.IA!=null)
 			{
 				_organizerXmlWriter=SingleRecipientXmlWriter.GetObjectXmlWriter("Organizer","http://schemas.microsoft.com/exchange/services/2006/types");
-				_organizerXmlWriter.Write(writer,data.Organizer);
+				_organizerXmlWriter.WE(writer,data.IA);
 			}
 
 			// A null list omits the wrapper entirely, while an empty but non-null list still
 			// writes an empty RequiredAttendees element; callers that want nothing sent must pass
 			// null.
-			if (data.RequiredAttendees!=null)
+			if (data.BA!=null)
 			{
 				writer.WriteStartElement("t","RequiredAttendees","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(Attendee attendee in data.RequiredAttendees)
+				foreach(XWY attendee in data.BA)
 				{
 					// The lookup returns the same cached writer on every pass, so fetching it
 					// inside the loop costs a cache hit per attendee but changes no output.
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
-					_attendeeXmlWriter.Write(writer,attendee);
+					_attendeeXmlWriter.WE(writer,attendee);
 				}
 				writer.WriteEndElement();
 			}
 
 			// Optional attendees follow the same null-versus-empty rule as required attendees.
-			if (data.OptionalAttendees!=null)
+			if (data.FA!=null)
 			{
 				writer.WriteStartElement("t","OptionalAttendees","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(Attendee attendee in data.OptionalAttendees)
+				foreach(XWY attendee in data.FA)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
-					_attendeeXmlWriter.Write(writer,attendee);
+					_attendeeXmlWriter.WE(writer,attendee);
 				}
 				writer.WriteEndElement();
 			}
 
 			// Resources are written with the attendee writer, so each resource appears as an
 			// Attendee element inside Resources.
-			if (data.Resources!=null)
+			if (data.XA!=null)
 			{
 				writer.WriteStartElement("t","Resources","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(Attendee resource in data.Resources)
+				foreach(XWY resource in data.XA)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
-					_attendeeXmlWriter.Write(writer,resource);
+					_attendeeXmlWriter.WE(writer,resource);
 				}
 				writer.WriteEndElement();
 			}
 
-			if (data.ConflictingMeetingCountSpecified)
-				ValueWriter.Write(writer, data.ConflictingMeetingCount, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.DT)
+				ValueWriter.Write(writer, data.MA, "ConflictingMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.AdjacentMeetingCountSpecified)
-				ValueWriter.Write(writer, data.AdjacentMeetingCount, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.WT)
+				ValueWriter.Write(writer, data.CT, "AdjacentMeetingCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			// Conflicting and adjacent meetings share one field but use two lookup keys, so each
 			// list gets its own cached writer and its own element name.
-			if (data.ConflictingMeetings!=null)
+			if (data.YT!=null)
 			{
-				_meetingsXmlWriter=ItemArrayXmlWriter.GetObjectXmlWriter("ConflictingMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingsXmlWriter.Write(writer,data.ConflictingMeetings);
+				_meetingsXmlWriter=XFC.YE("ConflictingMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
+				_meetingsXmlWriter.WE(writer,data.YT);
 			}
 
-			if (data.AdjacentMeetings!=null)
+			if (data.OT!=null)
 			{
-				_meetingsXmlWriter=ItemArrayXmlWriter.GetObjectXmlWriter("AdjacentMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingsXmlWriter.Write(writer,data.AdjacentMeetings);
+				_meetingsXmlWriter=XFC.YE("AdjacentMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
+				_meetingsXmlWriter.WE(writer,data.OT);
 			}
 
-			ValueWriter.Write(writer, data.Duration, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.TimeZone, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.TT, "TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.AppointmentReplyTimeSpecified)
-				ValueWriter.Write(writer, data.AppointmentReplyTime, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.RT)
+				ValueWriter.Write(writer, data.JT, "AppointmentReplyTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.AppointmentSequenceNumberSpecified)
-				ValueWriter.Write(writer, data.AppointmentSequenceNumber, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.KT)
+				ValueWriter.Write(writer, data.QT, "AppointmentSequenceNumber", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.AppointmentStateSpecified)
-				ValueWriter.Write(writer, data.AppointmentState, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.GT)
+				ValueWriter.Write(writer, data.UT, "AppointmentState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.Recurrence!=null)
+			if (data.LT!=null)
 			{
-				_recurrenceXmlWriter=RecurrenceXmlWriter.GetObjectXmlWriter("Recurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_recurrenceXmlWriter.Write(writer,data.Recurrence);
+				_recurrenceXmlWriter=RecurrenceSerializer.GetInstance("Recurrence","http://schemas.microsoft.com/exchange/services/2006/types");
+				_recurrenceXmlWriter.WE(writer,data.LT);
 			}
 
 			// First and last occurrences share one field and one writer type; only the key, and
 			// therefore the element name, differs between them.
-			if (data.FirstOccurrence!=null)
+			if (data.NT!=null)
 			{
-				_occurrenceXmlWriter=OccurrenceInfoXmlWriter.GetObjectXmlWriter("FirstOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_occurrenceXmlWriter.Write(writer,data.FirstOccurrence);
+				_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("FirstOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
+				_occurrenceXmlWriter.WE(writer,data.NT);
 			}
 
-			if (data.LastOccurrence!=null)
+			if (data.ET!=null)
 			{
-				_occurrenceXmlWriter=OccurrenceInfoXmlWriter.GetObjectXmlWriter("LastOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_occurrenceXmlWriter.Write(writer,data.LastOccurrence);
+				_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("LastOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
+				_occurrenceXmlWriter.WE(writer,data.ET);
 			}
 
 			// Each modified occurrence is written as an Occurrence element inside
 			// ModifiedOccurrences, with the same null-versus-empty rule as the attendee lists.
-			if (data.ModifiedOccurrences!=null)
+			if (data.ST!=null)
 			{
 				writer.WriteStartElement("t","ModifiedOccurrences","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(OccurrenceInfo occurrence in data.ModifiedOccurrences)
+				foreach(VYY occurrence in data.ST)
 				{
-					_occurrenceXmlWriter=OccurrenceInfoXmlWriter.GetObjectXmlWriter("Occurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-					_occurrenceXmlWriter.Write(writer,occurrence);
+					_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("Occurrence","http://schemas.microsoft.com/exchange/services/2006/types");
+					_occurrenceXmlWriter.WE(writer,occurrence);
 				}
 				writer.WriteEndElement();
 			}
 
-			if (data.DeletedOccurrences!=null)
+			if (data.VT!=null)
 			{
 				writer.WriteStartElement("t","DeletedOccurrences","http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(DeletedOccurrenceInfo occurrence in data.DeletedOccurrences)
+				foreach(ZYY occurrence in data.VT)
 				{
-					_deletedOccurrenceXmlWriter=DeletedOccurrenceInfoXmlWriter.GetObjectXmlWriter("DeletedOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-					_deletedOccurrenceXmlWriter.Write(writer,occurrence);
+					_deletedOccurrenceXmlWriter=DeletedOccurrenceSerializer.GetInstance("DeletedOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
+					_deletedOccurrenceXmlWriter.WE(writer,occurrence);
 				}
 				writer.WriteEndElement();
 			}
 
-			if (data.MeetingTimeZone!=null)
+			if (data.ZT!=null)
 			{
-				_meetingTimeZoneXmlWriter=MeetingTimeZoneXmlWriter.GetObjectXmlWriter("MeetingTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingTimeZoneXmlWriter.Write(writer,data.MeetingTimeZone);
+				_meetingTimeZoneXmlWriter=TimeZoneSerializer.GetInstance("MeetingTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
+				_meetingTimeZoneXmlWriter.WE(writer,data.ZT);
 			}
 
 			// Start and end time zones use the same definition writer under different keys; either
 			// may be present without the other.
-			if (data.StartTimeZone!=null)
+			if (data.HT!=null)
 			{
-				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionXmlWriter.GetObjectXmlWriter("StartTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_timeZoneDefinitionXmlWriter.Write(writer,data.StartTimeZone);
+				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionSerializer.GetInstance("StartTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
+				_timeZoneDefinitionXmlWriter.WE(writer,data.HT);
 			}
 
-			if (data.EndTimeZone!=null)
+			if (data.PT!=null)
 			{
-				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionXmlWriter.GetObjectXmlWriter("EndTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_timeZoneDefinitionXmlWriter.Write(writer,data.EndTimeZone);
+				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionSerializer.GetInstance("EndTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
+				_timeZoneDefinitionXmlWriter.WE(writer,data.PT);
 			}
 
-			if (data.ConferenceTypeSpecified)
-				ValueWriter.Write(writer, data.ConferenceType, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.BT)
+				ValueWriter.Write(writer, data.IT, "ConferenceType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.AllowNewTimeProposalSpecified)
-				ValueWriter.Write(writer, data.AllowNewTimeProposal, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.XT)
+				ValueWriter.Write(writer, data.FT, "AllowNewTimeProposal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IsOnlineMeetingSpecified)
-				ValueWriter.Write(writer, data.IsOnlineMeeting, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.DJ)
+				ValueWriter.Write(writer, data.MT, "IsOnlineMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.MeetingWorkspaceUrl, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.NetShowUrl, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.CJ, "MeetingWorkspaceUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.WJ, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.EnhancedLocation!=null)
+			if (data.YJ!=null)
 			{
-				_enhancedLocationXmlWriter=EnhancedLocationXmlWriter.GetObjectXmlWriter("EnhancedLocation","http://schemas.microsoft.com/exchange/services/2006/types");
-				_enhancedLocationXmlWriter.Write(writer,data.EnhancedLocation);
+				_enhancedLocationXmlWriter=AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation","http://schemas.microsoft.com/exchange/services/2006/types");
+				_enhancedLocationXmlWriter.WE(writer,data.YJ);
 			}
 
-			if (data.StartWallClockSpecified)
-				ValueWriter.Write(writer, data.StartWallClock, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.AJ)
+				ValueWriter.Write(writer, data.OJ, "StartWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.EndWallClockSpecified)
-				ValueWriter.Write(writer, data.EndWallClock, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.JJ)
+				ValueWriter.Write(writer, data.TJ, "EndWallClock", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.StartTimeZoneId, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, data.EndTimeZoneId, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.RJ, "StartTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.QJ, "EndTimeZoneId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.IntendedFreeBusyStatusSpecified)
-				ValueWriter.Write(writer, data.IntendedFreeBusyStatus, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.UJ)
+				ValueWriter.Write(writer, data.KJ, "IntendedFreeBusyStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			ValueWriter.Write(writer, data.JoinOnlineMeetingUrl, "JoinOnlineMeetingUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, data.GJ, "JoinOnlineMeetingUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.OnlineMeetingSettings!=null)
+			if (data.LJ!=null)
 			{
-				_onlineMeetingSettingsXmlWriter=OnlineMeetingSettingsXmlWriter.GetObjectXmlWriter("OnlineMeetingSettings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_onlineMeetingSettingsXmlWriter.Write(writer,data.OnlineMeetingSettings);
+				_onlineMeetingSettingsXmlWriter=MMC.YE("OnlineMeetingSettings","http://schemas.microsoft.com/exchange/services/2006/types");
+				_onlineMeetingSettingsXmlWriter.WE(writer,data.LJ);
 			}
 
-			if (data.IsOrganizerSpecified)
-				ValueWriter.Write(writer, data.IsOrganizer, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.EJ)
+				ValueWriter.Write(writer, data.NJ, "IsOrganizer", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -1024,9 +1024,9 @@ namespace Rebex.Exchange
 	/// Writes one attendee. Unlike the single-recipient writer, it writes the mailbox whatever its
 	/// runtime type, as long as it is not null.
 	/// </summary>
-	internal class AttendeeXmlWriter:TypedElementXmlWriter<Attendee>
+	internal class AttendeeXmlWriter:TPC<XWY>
 	{
-		private EmailAddressXmlWriter _mailboxXmlWriter;
+		private SBC _mailboxXmlWriter;
 
 		public AttendeeXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -1034,39 +1034,39 @@ namespace Rebex.Exchange
 
 		public new static AttendeeXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			AttendeeXmlWriter output = WriterContext.Get<AttendeeXmlWriter>(ns+"/"+localName);
+			AttendeeXmlWriter output = VE.T<AttendeeXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new AttendeeXmlWriter(localName,ns);
-				WriterContext.Add(output);
+				VE.J(output);
 			}
 			return output;
 		}
 
-		public override void Write(XmlWriter writer, Attendee data)
+		public override void WE(XmlWriter writer, XWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(XmlBase.WriteQualifiedName(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
 
-			if (data.Mailbox!=null)
+			if (data.D!=null)
 			{
-				_mailboxXmlWriter=EmailAddressXmlWriter.GetObjectXmlWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
-				_mailboxXmlWriter.Write(writer,data.Mailbox);
+				_mailboxXmlWriter=SBC.YE("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
+				_mailboxXmlWriter.WE(writer,data.D);
 			}
 
 			// The response type, last response time and proposed times are each written only when
 			// their Specified flags are set.
-			if (data.ResponseTypeSpecified)
-				ValueWriter.Write(writer, data.ResponseType, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.O)
+				ValueWriter.Write(writer, data.C, "ResponseType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.LastResponseTimeSpecified)
-				ValueWriter.Write(writer, data.LastResponseTime, "LastResponseTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.T)
+				ValueWriter.Write(writer, data.A, "LastResponseTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.ProposedStartSpecified)
-				ValueWriter.Write(writer, data.ProposedStart, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.R)
+				ValueWriter.Write(writer, data.J, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-			if (data.ProposedEndSpecified)
-				ValueWriter.Write(writer, data.ProposedEnd, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (data.U)
+				ValueWriter.Write(writer, data.Q, "ProposedEnd", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();

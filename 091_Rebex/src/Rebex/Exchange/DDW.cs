@@ -16,7 +16,7 @@ namespace Rebex.Exchange
         private YDW physicalAddressWriter;
         private ODW phoneNumberWriter;
         private ADW imAddressWriter;
-        private TXC managerMailboxWriter;
+        private SingleRecipientXmlWriter managerMailboxWriter;
         private SBC directReportWriter;
 
         public DDW(string name, string ns) : base(name, ns)
@@ -199,9 +199,9 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, contact.KQ, "DirectoryId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (contact.UQ != null)
             {
-                // ManagerMailbox and each DirectReports Mailbox use different writer classes, TXC
+                // ManagerMailbox and each DirectReports Mailbox use different writer classes, SingleRecipientXmlWriter
                 // and SBC, even though both describe a mailbox.
-                managerMailboxWriter = TXC.YE("ManagerMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                managerMailboxWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("ManagerMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
                 managerMailboxWriter.WE(writer, contact.UQ);
             }
             if (contact.GQ != null)

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a folder permission set: a list of permissions followed by unknown entries.
     /// </summary>
-    internal class DTW : SimpleSerializer<TKY>
+    internal class DTW : TPC<TKY>
     {
 
         FAW QR = null;
@@ -23,11 +23,11 @@ namespace Rebex.Exchange
         }
         public static DTW YE(string ElementName, string XmlNamespace)
         {
-            DTW serializer = (DTW)SerializerPool.T<DTW>(XmlNamespace + "/" + ElementName);
+            DTW serializer = (DTW)VE.T<DTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new DTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -54,7 +54,7 @@ namespace Rebex.Exchange
             {
                 xw.WriteStartElement("t", "UnknownEntries", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string s in value.C)
-                    ValueWriter.Write(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                    ValueWriter.Write(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
                 xw.WriteEndElement();
             }

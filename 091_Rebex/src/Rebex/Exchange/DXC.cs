@@ -12,15 +12,15 @@ namespace Rebex.Exchange
 		
 		private MFC baseSerializer;
 		
-		private TXC singleRecipientSerializer;
+		private SingleRecipientXmlWriter singleRecipientSerializer;
 		
 		private SBC mailboxSerializer;
 		
-		private JXC approvalRequestDataSerializer;
+		private ApprovalRequestDataXmlWriter approvalRequestDataSerializer;
 		
-		private RXC votingInformationSerializer;
+		private VotingInformationXmlWriter votingInformationSerializer;
 		
-		private KXC reminderMessageDataSerializer;
+		private ReminderMessageDataXmlWriter reminderMessageDataSerializer;
 		public DXC(string elementName, string xmlNamespace): 
 				base(elementName, xmlNamespace)
 		{
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 			// serializer under different element names.
 			if (value.NY != null)
 			{
-				singleRecipientSerializer = TXC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
+				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				singleRecipientSerializer.WE(writer, value.NY);
 			}
@@ -134,7 +134,7 @@ namespace Rebex.Exchange
 			
 			if (value.XY != null)
 			{
-				singleRecipientSerializer = TXC.YE("From", "http://schemas.microsoft.com/exchange/services/2006/types");
+				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("From", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				singleRecipientSerializer.WE(writer, value.XY);
 			}
@@ -170,7 +170,7 @@ namespace Rebex.Exchange
 			
 			if (value.TO != null)
 			{
-				singleRecipientSerializer = TXC.YE("ReceivedBy", 
+				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("ReceivedBy", 
                         "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				singleRecipientSerializer.WE(writer, value.TO);
@@ -178,7 +178,7 @@ namespace Rebex.Exchange
 			
 			if (value.JO != null)
 			{
-				singleRecipientSerializer = TXC.YE("ReceivedRepresenting", 
+				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("ReceivedRepresenting", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
                 
 				singleRecipientSerializer.WE(writer, value.JO);
@@ -187,7 +187,7 @@ namespace Rebex.Exchange
 			// The optional complex parts come last, each written only when it is non-null.
 			if (value.RO != null)
 			{
-				approvalRequestDataSerializer = JXC.YE("ApprovalRequestData", 
+				approvalRequestDataSerializer = ApprovalRequestDataXmlWriter.GetObjectXmlWriter("ApprovalRequestData", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				approvalRequestDataSerializer.WE(writer, value.RO);
@@ -195,7 +195,7 @@ namespace Rebex.Exchange
 			
 			if (value.QO != null)
 			{
-				votingInformationSerializer = RXC.YE("VotingInformation", 
+				votingInformationSerializer = VotingInformationXmlWriter.GetObjectXmlWriter("VotingInformation", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				votingInformationSerializer.WE(writer, value.QO);
@@ -203,7 +203,7 @@ namespace Rebex.Exchange
 			
 			if (value.KO != null)
 			{
-				reminderMessageDataSerializer = KXC.YE("ReminderMessageData", 
+				reminderMessageDataSerializer = ReminderMessageDataXmlWriter.GetObjectXmlWriter("ReminderMessageData", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				reminderMessageDataSerializer.WE(writer, value.KO);

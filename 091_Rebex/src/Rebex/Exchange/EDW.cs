@@ -9,14 +9,14 @@ namespace Rebex.Exchange
     /// </summary>
     internal class EDW : TPC<IOY>
     {
-        private WXC baseWriter;
+        private ResponseObjectXmlWriter baseWriter;
 
         /// <summary>
         /// The base writer has a null name, so its output nests directly in this element.
         /// </summary>
         public EDW(string name, string ns) : base(name, ns)
         {
-            baseWriter = WXC.YE(null, ns);
+            baseWriter = ResponseObjectXmlWriter.GetObjectXmlWriter(null, ns);
         }
 
         /// <summary>

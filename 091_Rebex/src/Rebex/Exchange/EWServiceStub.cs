@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
-using System.ServiceModel.Channels;
 using System.Xml;
 using System.Xml.Serialization;
 

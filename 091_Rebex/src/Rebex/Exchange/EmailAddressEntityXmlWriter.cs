@@ -6,32 +6,32 @@ namespace Rebex.Exchange
 	/// Writes an EmailAddressEntity as the extracted-entity children followed by a single
 	/// EmailAddress element.
 	/// </summary>
-	internal class EmailAddressEntityXmlWriter : XmlObjectWriter<EmailAddressEntity>
+	internal class EmailAddressEntityXmlWriter : TPC<FAY>
 	{
-		private ExtractedEntityXmlWriter baseWriter;
+		private RCW baseWriter;
 		public EmailAddressEntityXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		// The base writer is fetched with a null element name so it adds children only.
-		baseWriter=ExtractedEntityXmlWriter.GetWriter(null, xmlNamespace);
+		baseWriter=RCW.YE(null, xmlNamespace);
 		}
 		public static EmailAddressEntityXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-		EmailAddressEntityXmlWriter instance=XmlWriterCache.Find<EmailAddressEntityXmlWriter>(xmlNamespace+"/"+elementName);
+		EmailAddressEntityXmlWriter instance=VE.T<EmailAddressEntityXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new EmailAddressEntityXmlWriter(elementName, xmlNamespace);
-			XmlWriterCache.Add(instance);
+			VE.J(instance);
 			}
 		return instance;
 		}
-		public override void Write(XmlWriter writer, EmailAddressEntity value)
+		public override void WE(XmlWriter writer, FAY value)
 		{
 		// Start and end are both guarded by the same test, keeping the element balanced.
 		if(ElementName!=null) {
-		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// Base content goes first, ahead of EmailAddress.
-		baseWriter.Write(writer, value);
-		ValueWriter.Write(writer, value.EmailAddress, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+		baseWriter.WE(writer, value);
+		ValueWriter.Write(writer, value.RC, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 		if(ElementName!=null) {
 		writer.WriteEndElement();
 		}

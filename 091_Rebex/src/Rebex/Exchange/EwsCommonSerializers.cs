@@ -306,52 +306,6 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads a YearlyRegeneration pattern: it has only the Interval of the interval pattern base,
-	/// like the daily, weekly and monthly regeneration readers.
-	/// </summary>
-	internal class IP : BE<QYY>
-	{
-		private IntervalRecurrencePatternReader itemReader;
-
-		public IP(string elementName)
-			: base(elementName)
-		{
-			itemReader = IntervalRecurrencePatternReader.UE(null);
-		}
-
-		public static IP UE(string elementName)
-		{
-			IP instance = ZE.R<IP>(elementName);
-			if (instance == null)
-			{
-				instance = new IP(elementName);
-				ZE.Q(instance);
-			}
-			return instance;
-		}
-
-		public override void WE(XmlReader reader, QYY item)
-		{
-			if (OE(reader))
-			{
-				AE(reader);
-			}
-			do
-			{
-				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
-				{
-					itemReader.WE(reader, item);
-				}
-				if (YE)
-				{
-					AE(reader);
-				}
-			}
-			while (RE(reader));
-		}
-	}
-
-	/// <summary>
 	/// Reads a GetImItemListResponse: the response message part and the ImItemList element.
 	/// </summary>
 	internal class IZ : BE<KCY>
@@ -395,6 +349,50 @@ namespace Rebex.Exchange
 					{
 						responseReader.WE(reader, target);
 					}
+				}
+				if (YE)
+				{
+					AE(reader);
+				}
+			}
+			while (RE(reader));
+		}
+	}
+
+	/// <summary>
+	/// Reads an AddDistributionGroupToImListResponse: the ImGroup response body, read by FZ.
+	/// </summary>
+	internal class BZ : BE<UCY>
+	{
+		private FZ groupResponseReader;
+
+		public BZ(string name) : base(name)
+		{
+			groupResponseReader = FZ.UE(null);
+		}
+
+		public static BZ UE(string name)
+		{
+			BZ instance = ZE.R<BZ>(name);
+			if (instance == null)
+			{
+				instance = new BZ(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, UCY target)
+		{
+			if (OE(reader))
+			{
+				AE(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					groupResponseReader.WE(reader, target);
 				}
 				if (YE)
 				{

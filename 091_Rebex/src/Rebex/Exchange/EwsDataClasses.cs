@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 		public object DR;
 		public object FJ;
 		public object MJ;
-		public object WR;
+		public bool WR;
 		public object XJ;
 	}
 
@@ -334,7 +334,7 @@ namespace Rebex.Exchange
 		public bool RY;
 	}
 
-	internal class CSY
+	internal class CSY : ANY
 	{
 	}
 
@@ -423,15 +423,15 @@ namespace Rebex.Exchange
 		public bool J;
 		public bool L;
 		public string M;
-		public string N;
+		public ClientExtensionTypeType N;
 		public bool O;
 		public bool Q;
 		public bool R;
 		public bool T;
-		public string U;
+		public ClientExtensionProvidedToType U;
 		public bool V;
 		public string WC;
-		public string Z;
+		public ClientExtensionScopeType Z;
 	}
 
 	internal class DYY
@@ -883,11 +883,11 @@ namespace Rebex.Exchange
 		public BDY D;
 	}
 
-	internal class GYY : CYY
+	internal class GYY : RYY
 	{
 	}
 
-	internal class GZY
+	internal class GZY : IDY
 	{
 	}
 
@@ -926,8 +926,8 @@ namespace Rebex.Exchange
 
 	internal class HFY
 	{
-		public object B;
-		public object I;
+		public string[] B;
+		public string[] I;
 	}
 
 	internal class HHY : IDY
@@ -1181,7 +1181,7 @@ namespace Rebex.Exchange
 
 	internal class JIY : IDY
 	{
-		public BDY UT;
+		public BSY UT;
 	}
 
 	internal class JMW : HXW
@@ -1316,7 +1316,7 @@ namespace Rebex.Exchange
 
 	internal class KSY
 	{
-		public string C;
+		public SetClientExtensionActionIdType C;
 		public DWY D;
 		public string O;
 	}
@@ -1354,7 +1354,7 @@ namespace Rebex.Exchange
 		public bool SO;
 	}
 
-	internal class KYY : CYY
+	internal class KYY : RYY
 	{
 	}
 
@@ -1759,7 +1759,7 @@ namespace Rebex.Exchange
 		public bool PY;
 	}
 
-	internal class OSY
+	internal class OSY : ANY
 	{
 	}
 
@@ -1826,7 +1826,7 @@ namespace Rebex.Exchange
 
 	internal class PFY
 	{
-		public object M;
+		public string[] M;
 	}
 
 	internal class PHY : IDY
@@ -2253,7 +2253,7 @@ namespace Rebex.Exchange
 	internal class TIY : IDY
 	{
 		public object HT;
-		public BDY UT;
+		public BSY UT;
 	}
 
 	internal class TMW
@@ -2298,9 +2298,9 @@ namespace Rebex.Exchange
 		public string OR;
 		public string PJ;
 		public bool PR;
-		public object QQ;
+		public byte[][] QQ;
 		public string[] QR;
-		public object RQ;
+		public byte[][] RQ;
 		public string[] RR;
 		public string SJ;
 		public string SR;
@@ -2393,9 +2393,11 @@ namespace Rebex.Exchange
 		public KVY[] HR;
 	}
 
-	internal class UCY : HXW
+	/// <summary>
+	/// AddDistributionGroupToImListResponse: the same ImGroup payload as AddImGroupResponse (GCY).
+	/// </summary>
+	internal class UCY : GCY
 	{
-		public QDY RC;
 	}
 
 	internal class UDY
@@ -2469,7 +2471,7 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class UYY : CYY
+	internal class UYY : RYY
 	{
 	}
 
@@ -2555,7 +2557,7 @@ namespace Rebex.Exchange
 	internal class VVY : EVY
 	{
 		public NVY A;
-		public LDY O;
+		public GDY O;
 	}
 
 	internal class VWY
@@ -2652,7 +2654,7 @@ namespace Rebex.Exchange
 		public string ZY;
 	}
 
-	internal class WSY
+	internal class WSY : ANY
 	{
 	}
 
@@ -2838,7 +2840,7 @@ namespace Rebex.Exchange
 		public string KY;
 	}
 
-	internal class YSY
+	internal class YSY : ANY
 	{
 	}
 
@@ -3074,7 +3076,7 @@ namespace Rebex.Exchange
 
 	internal class ZSY
 	{
-		public VXW D;
+		public System.Xml.XmlElement D;
 	}
 
 	internal class ZVY

@@ -38,7 +38,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = FDYReader.UE("Value").WE(reader.ReadSubtree());
+							target.D = RZ.UE("Value").WE(reader.ReadSubtree());
 							TE(reader, "Value");
 							break;
 						case "Attributions":
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
 					switch (reader.LocalName)
 					{
 						case "Value":
-							target.D = JCYReader.UE("Value").WE(reader.ReadSubtree());
+							target.D = ZZ.UE("Value").WE(reader.ReadSubtree());
 							TE(reader, "Value");
 							break;
 						case "Attributions":
@@ -967,66 +967,6 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads FDY (Value): the elements and attributes VBC writes.
-	/// </summary>
-	internal class FDYReader : BE<FDY>
-	{
-		public FDYReader(string name) : base(name)
-		{
-		}
-
-		public static FDYReader UE(string name)
-		{
-			FDYReader instance = ZE.R<FDYReader>(name);
-			if (instance == null)
-			{
-				instance = new FDYReader(name);
-				ZE.Q(instance);
-			}
-			return instance;
-		}
-
-		public override void WE(XmlReader reader, FDY target)
-		{
-			if (OE(reader))
-			{
-				AE(reader);
-			}
-			do
-			{
-				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
-				{
-					string text;
-					switch (reader.LocalName)
-					{
-						case "Number":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.D = text;
-							}
-							break;
-						case "Type":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.C = text;
-							}
-							break;
-					}
-				}
-				if (YE)
-				{
-					AE(reader);
-				}
-			}
-			while (RE(reader));
-		}
-	}
-
-	/// <summary>
 	/// Reads PDY (Value): the elements and attributes NBC writes.
 	/// </summary>
 	internal class PDYReader : BE<PDY>
@@ -1086,173 +1026,4 @@ namespace Rebex.Exchange
 		}
 	}
 
-	/// <summary>
-	/// Reads JCY (Value): the elements and attributes CFC writes.
-	/// </summary>
-	internal class JCYReader : BE<JCY>
-	{
-		public JCYReader(string name) : base(name)
-		{
-		}
-
-		public static JCYReader UE(string name)
-		{
-			JCYReader instance = ZE.R<JCYReader>(name);
-			if (instance == null)
-			{
-				instance = new JCYReader(name);
-				ZE.Q(instance);
-			}
-			return instance;
-		}
-
-		public override void WE(XmlReader reader, JCY target)
-		{
-			if (OE(reader))
-			{
-				AE(reader);
-			}
-			do
-			{
-				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
-				{
-					string text;
-					switch (reader.LocalName)
-					{
-						case "Street":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.D = text;
-							}
-							break;
-						case "City":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.C = text;
-							}
-							break;
-						case "State":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.O = text;
-							}
-							break;
-						case "Country":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.A = text;
-							}
-							break;
-						case "PostalCode":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.T = text;
-							}
-							break;
-						case "PostOfficeBox":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.J = text;
-							}
-							break;
-						case "Type":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.R = text;
-							}
-							break;
-						case "Latitude":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.Q = text;
-								target.U = true;
-							}
-							break;
-						case "Longitude":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.L = text;
-								target.N = true;
-							}
-							break;
-						case "Accuracy":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.V = text;
-								target.Z = true;
-							}
-							break;
-						case "Altitude":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.I = text;
-								target.B = true;
-							}
-							break;
-						case "AltitudeAccuracy":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.M = text;
-								target.DC = true;
-							}
-							break;
-						case "FormattedAddress":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.WC = text;
-							}
-							break;
-						case "LocationUri":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.YC = text;
-							}
-							break;
-						case "LocationSource":
-							if (!reader.IsEmptyElement)
-							{
-								reader.Read();
-								text = reader.Value;
-								target.OC = text;
-								target.AC = true;
-							}
-							break;
-					}
-				}
-				if (YE)
-				{
-					AE(reader);
-				}
-			}
-			while (RE(reader));
-		}
-	}
 }

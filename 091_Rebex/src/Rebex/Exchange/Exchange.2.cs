@@ -612,9 +612,9 @@ namespace Rebex.Exchange
 						TE(reader, "ClientExtension");
 						break;
 					case "ActionId":
-						// EZC.D maps the text to the action value. ReadContentAsString takes the
+						// SetClientExtensionActionIdTypeParser.Parse maps the text to the action value. ReadContentAsString takes the
 						// element's content as the raw string.
-						target.C = EZC.D(reader.ReadContentAsString());
+						target.C = SetClientExtensionActionIdTypeParser.Parse(reader.ReadContentAsString());
 						break;
 					case "ExtensionId":
 						target.O = reader.ReadContentAsString();
@@ -818,9 +818,9 @@ namespace Rebex.Exchange
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							// SZC.D maps the text to the base shape value. Only the first text
+							// PreviewItemBaseShapeTypeParser.Parse maps the text to the base shape value. Only the first text
 							// node is passed to it.
-							target.D = SZC.D(reader.Value);
+							target.D = PreviewItemBaseShapeTypeParser.Parse(reader.Value);
 						}
 						break;
 					case "AdditionalProperties":
@@ -1134,8 +1134,8 @@ namespace Rebex.Exchange
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							// VZC.D maps the text to the reminder action type.
-							target.D = VZC.D(reader.Value);
+							// ReminderActionTypeParser.Parse maps the text to the reminder action type.
+							target.D = ReminderActionTypeParser.Parse(reader.Value);
 						}
 						break;
 					case "ItemId":
@@ -1333,9 +1333,9 @@ namespace Rebex.Exchange
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							// LZC.D maps the text to the requested view. T marks that a view was
+							// FreeBusyViewTypeParser.Parse maps the text to the requested view. T marks that a view was
 							// given.
-							target.A = LZC.D(reader.Value);
+							target.A = FreeBusyViewTypeParser.Parse(reader.Value);
 							target.T = true;
 						}
 						break;
@@ -1459,9 +1459,9 @@ namespace Rebex.Exchange
 						if (!reader.IsEmptyElement)
 						{
 							reader.Read();
-							// ZZC.D maps the text to the attendee type. No presence flag is set,
+							// MeetingAttendeeTypeParser.Parse maps the text to the attendee type. No presence flag is set,
 							// so a missing element leaves C at its default.
-							target.C = ZZC.D(reader.Value);
+							target.C = MeetingAttendeeTypeParser.Parse(reader.Value);
 						}
 						break;
 					case "ExcludeConflicts":

@@ -990,9 +990,9 @@ namespace Rebex.Exchange
         private MFC itemSerializer;
         private JDW meetingCancellationSerializer;
         private DXC messageSerializer;
-        private VXC calendarItemSerializer;
+        private CalendarItemXmlWriter calendarItemSerializer;
         private DDW contactSerializer;
-        private PCW distributionListSerializer;
+        private DistributionListXmlWriter distributionListSerializer;
         private TDW meetingMessageSerializer;
         private QDW meetingRequestSerializer;
         private RDW meetingResponseSerializer;
@@ -1053,7 +1053,7 @@ namespace Rebex.Exchange
                 }
                 if (value.C.GetType() == typeof(FWY))
                 {
-                    calendarItemSerializer=VXC.YE( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    calendarItemSerializer=CalendarItemXmlWriter.GetObjectXmlWriter( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
                     calendarItemSerializer.WE(writer, (FWY)value.C);
                 }
                 if (value.C.GetType() == typeof(TOY))
@@ -1063,7 +1063,7 @@ namespace Rebex.Exchange
                 }
                 if (value.C.GetType() == typeof(DTY))
                 {
-                    distributionListSerializer=PCW.YE( "DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    distributionListSerializer=DistributionListXmlWriter.GetWriter( "DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                     distributionListSerializer.WE(writer, (DTY)value.C);
                 }
                 if (value.C.GetType() == typeof(GOY))

@@ -177,7 +177,7 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// Reader for an MZY mailbox size entry. The e-mail text is stored as is, and SizeRequested is
-    /// passed to JHC.D.
+    /// passed to UserPhotoSizeTypeParser.Parse.
     /// </summary>
     internal class MailboxSizeReader : BE<MZY>
     {
@@ -205,11 +205,11 @@ namespace Rebex.Exchange
                             break;
                         case "SizeRequested":
                             // This guard is what keeps an empty <SizeRequested/> from reaching
-                            // JHC.D with the next sibling's value.
+                            // UserPhotoSizeTypeParser.Parse with the next sibling's value.
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.GC = JHC.D(reader.Value);
+                                obj.GC = UserPhotoSizeTypeParser.Parse(reader.Value);
                             }
                             break;
                         default:
@@ -918,7 +918,7 @@ namespace Rebex.Exchange
 
     /// <summary>
     /// Reader for an NHY disabled add-in entry: the ID text is kept as is, and the reason is passed
-    /// to RHC.D.
+    /// to DisableReasonTypeParser.Parse.
     /// </summary>
     internal class DisabledAppReader : BE<NHY>
     {
@@ -945,12 +945,12 @@ namespace Rebex.Exchange
                             }
                             break;
                         case "DisableReason":
-                            // An empty <DisableReason/> skips RHC.D entirely and leaves CW at its
+                            // An empty <DisableReason/> skips DisableReasonTypeParser.Parse entirely and leaves CW at its
                             // previous value.
                             if (!reader.IsEmptyElement)
                             {
                                 reader.Read();
-                                obj.CW = RHC.D(reader.Value);
+                                obj.CW = DisableReasonTypeParser.Parse(reader.Value);
                             }
                             break;
                         default:

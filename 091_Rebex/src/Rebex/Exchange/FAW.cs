@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes one folder permission: the shared permission fields, then the read setting and the
     /// permission level.
     /// </summary>
-    internal class FAW : SimpleSerializer<YKY>
+    internal class FAW : TPC<YKY>
     {
 
         private IAW J;
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
         }
         public static FAW YE(string ElementName, string XmlNamespace)
         {
-            FAW serializer = (FAW)SerializerPool.T<FAW>(XmlNamespace + "/" + ElementName);
+            FAW serializer = (FAW)VE.T<FAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new FAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -42,9 +42,9 @@ namespace Rebex.Exchange
             J.WE(xw, value);
 
             if (value.DC)
-                ValueWriter.Write(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.M, "ReadItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // The level is written without a guard, unlike the preceding optional fields.
-            ValueWriter.Write(xw, value.YC, "PermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.YC, "PermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
                 xw.WriteEndElement();

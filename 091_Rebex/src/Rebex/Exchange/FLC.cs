@@ -88,7 +88,7 @@ TE(reader,"ConversationShape");
 break;
 case "Traversal":
 string traversal=reader.ReadContentAsString();
-target.IR=IHC.D(traversal);
+target.IR=ConversationQueryTraversalTypeParser.Parse(traversal);
 // BR and XR play the same role for the traversal and view filter values parsed just above.
 target.BR=true;
 break;

@@ -8,8 +8,8 @@ namespace Rebex.Exchange
 	{
 		private HBC folderIdWriter;
 		private IBC distinguishedFolderIdWriter;
-		private ZLW deleteFieldWriter;
-		private VLW appendFieldWriter;
+		private FolderChangeDescriptionSerializer deleteFieldWriter;
+		private SetFolderFieldSerializer appendFieldWriter;
 		private HLW setFieldWriter;
 		public FLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -54,12 +54,12 @@ namespace Rebex.Exchange
 				{
 					if (update.GetType() == typeof(XVY))
 					{
-						deleteFieldWriter = ZLW.YE("DeleteFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						deleteFieldWriter = FolderChangeDescriptionSerializer.GetInstance("DeleteFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
 						deleteFieldWriter.WE(writer, (XVY)(object)update);
 					}
 					if (update.GetType() == typeof(FVY))
 					{
-						appendFieldWriter = VLW.YE("AppendToFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
+						appendFieldWriter = SetFolderFieldSerializer.GetInstance("AppendToFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
 						appendFieldWriter.WE(writer, (FVY)(object)update);
 					}
 					if (update.GetType() == typeof(MVY))

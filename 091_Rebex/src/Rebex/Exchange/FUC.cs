@@ -52,10 +52,10 @@ namespace Rebex.Exchange
 					else if (localName == "RequestedConfiguration")
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						// Each ConfigurationName text is converted by NHC.D and the results are
+						// Each ConfigurationName text is converted by ServiceConfigurationTypeParser.Parse and the results are
 						// kept in document order.
 						List<Rebex.Exchange.ServiceConfigurationType> list = new List<Rebex.Exchange.ServiceConfigurationType>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.GPY>.JE(xmlReader))
+						while (JE(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -63,10 +63,10 @@ namespace Rebex.Exchange
 								if (childName != null && childName == "ConfigurationName")
 								{
 									// Reads the child's first text node. Converting an empty
-									// ConfigurationName depends on how NHC.D treats that value.
+									// ConfigurationName depends on how ServiceConfigurationTypeParser.Parse treats that value.
 									xmlReader.Read();
 									string value = xmlReader.Value;
-									list.Add(Rebex.Exchange.NHC.D(value));
+									list.Add(ServiceConfigurationTypeParser.Parse(value));
 								}
 							}
 							base.AE(xmlReader);

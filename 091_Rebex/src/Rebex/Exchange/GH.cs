@@ -67,15 +67,15 @@ namespace Rebex.Exchange {
                         case "ProvidedTo":
                             // The enum values are mapped from their text by their own converters,
                             // and each again sets a matching presence flag.
-                            item.U = IEC.D(reader.ReadContentAsString());
+                            item.U = ClientExtensionProvidedToTypeParser.Parse(reader.ReadContentAsString());
                             item.L = true;
                             break;
                         case "Type":
-                            item.N = BEC.D(reader.ReadContentAsString());
+                            item.N = ClientExtensionTypeTypeParser.Parse(reader.ReadContentAsString());
                             item.V = true;
                             break;
                         case "Scope":
-                            item.Z = FEC.D(reader.ReadContentAsString());
+                            item.Z = ClientExtensionScopeTypeParser.Parse(reader.ReadContentAsString());
                             item.I = true;
                             break;
                         // These strings are stored as read, and no presence flag is kept for them.

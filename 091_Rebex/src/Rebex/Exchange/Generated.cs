@@ -383,7 +383,7 @@ namespace Rebex.Exchange {
     /// Writes the time zone context, which holds at most one TimeZoneDefinition child.
     /// </summary>
     internal class TimeZoneContextWriter : TPC<SFY> {
-        private EMC timeZoneDefinitionWriter;
+        private TimeZoneDefinitionSerializer timeZoneDefinitionWriter;
         
         public TimeZoneContextWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -405,7 +405,7 @@ namespace Rebex.Exchange {
             // Without a definition, the context element is written empty. It is still opened when
             // ElementName is non-null.
             if ((value.V != null)) {
-                timeZoneDefinitionWriter = EMC.YE("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
+                timeZoneDefinitionWriter = TimeZoneDefinitionSerializer.GetInstance("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
                 timeZoneDefinitionWriter.WE(writer, value.V);
             }
             if ((ElementName != null)) {

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder with the shared folder fields first, then sharing rights and a calendar
     /// permission set.
     /// </summary>
-    internal class HAW : SimpleSerializer<MQY>
+    internal class HAW : TPC<MQY>
     {
 
         ZAW J = null;
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
         }
         public static HAW YE(string ElementName, string XmlNamespace)
         {
-            HAW serializer = (HAW)SerializerPool.T<HAW>(XmlNamespace + "/" + ElementName);
+            HAW serializer = (HAW)VE.T<HAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new HAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
             J.WE(xw, value);
 
             if (value.DC)
-                ValueWriter.Write(xw, value.M, "SharingEffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.M, "SharingEffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.WC != null)
             {

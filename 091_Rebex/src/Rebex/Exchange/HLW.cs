@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class HLW : TPC<MVY>
 	{
-		private SLW baseWriter;
+		private FolderChangeDescriptionSerializer baseWriter;
 		private CTW folderWriter;
 		private WTW tasksFolderWriter;
 		private HAW calendarFolderWriter;
@@ -15,7 +15,7 @@ namespace Rebex.Exchange
 		private YTW searchFolderWriter;
 		public HLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = SLW.YE(null, xmlNamespace);
+			baseWriter = FolderChangeDescriptionSerializer.GetInstance(null, xmlNamespace);
 		}
 		public static HLW YE(string elementName, string xmlNamespace)
 		{

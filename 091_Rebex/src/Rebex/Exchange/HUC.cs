@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 						// Delete, set and create operations are collected into one list in
 						// document order, and each is cast to the common NSY type.
 						List<Rebex.Exchange.NSY> list = new List<Rebex.Exchange.NSY>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.RPY>.JE(xmlReader))
+						while (JE(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{

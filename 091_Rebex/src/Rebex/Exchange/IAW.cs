@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes the permission fields shared by calendar and folder permissions; each boolean is
     /// written only when its paired flag is set.
     /// </summary>
-    internal class IAW : Serializer
+    internal class IAW : APC
     {
 
         private MOW EJ = null;
@@ -24,11 +24,11 @@ namespace Rebex.Exchange
         }
         public static IAW YE(string ElementName, string XmlNamespace)
         {
-            IAW serializer = (IAW)SerializerPool.T<IAW>(XmlNamespace + "/" + ElementName);
+            IAW serializer = (IAW)VE.T<IAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new IAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -52,25 +52,25 @@ namespace Rebex.Exchange
             // Each flag decides whether its element appears, so a false value is only sent when
             // the flag says it was set.
             if (value.O)
-                ValueWriter.Write(xw, value.C, "CanCreateItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.C, "CanCreateItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.T)
-                ValueWriter.Write(xw, value.A, "CanCreateSubFolders", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.A, "CanCreateSubFolders", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.R)
-                ValueWriter.Write(xw, value.J, "IsFolderOwner", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.J, "IsFolderOwner", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.U)
-                ValueWriter.Write(xw, value.Q, "IsFolderVisible", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.Q, "IsFolderVisible", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.N)
-                ValueWriter.Write(xw, value.L, "IsFolderContact", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.L, "IsFolderContact", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.Z)
-                ValueWriter.Write(xw, value.V, "EditItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.V, "EditItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.B)
-                ValueWriter.Write(xw, value.I, "DeleteItems", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.I, "DeleteItems", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -7,11 +7,11 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class ILW : TPC<CZY>
 	{
-		private NLW baseWriter;
+		private ItemChangeDescriptionSerializer baseWriter;
 		private DXC messageWriter;
-		private VXC calendarItemWriter;
+		private CalendarItemXmlWriter calendarItemWriter;
 		private DDW contactWriter;
-		private PCW distributionListWriter;
+		private DistributionListXmlWriter distributionListWriter;
 		private MFC itemWriter;
 		private JDW meetingCancellationWriter;
 		private TDW meetingMessageWriter;
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
 		private GDW taskWriter;
 		public ILW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = NLW.YE(null, xmlNamespace);
+			baseWriter = ItemChangeDescriptionSerializer.GetInstance(null, xmlNamespace);
 		}
 		public static ILW YE(string elementName, string xmlNamespace)
 		{
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 				}
 				if (value.C.GetType() == typeof(FWY))
 				{
-					calendarItemWriter = VXC.YE("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+					calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
 					calendarItemWriter.WE(writer, (FWY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(TOY))
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 				}
 				if (value.C.GetType() == typeof(DTY))
 				{
-					distributionListWriter = PCW.YE("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+					distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
 					distributionListWriter.WE(writer, (DTY)(object)value.C);
 				}
 				// This is the plain item type, so it needs no cast, because C is already of that

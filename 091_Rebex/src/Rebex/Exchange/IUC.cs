@@ -58,8 +58,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text = reader.Value;
-							// The template text is converted to its enum by LHC.D.
-							request.BO = Rebex.Exchange.LHC.D(text);
+							// The template text is converted to its enum by MessageTrackingReportTemplateTypeParser.Parse.
+							request.BO = MessageTrackingReportTemplateTypeParser.Parse(text);
 						}
 						break;
 					case "RecipientFilter":
@@ -102,7 +102,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
 						List<Rebex.Exchange.VJY> list = new List<Rebex.Exchange.VJY>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.KPY>.JE(xmlReader))
+						while (JE(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{

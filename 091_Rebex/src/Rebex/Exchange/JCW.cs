@@ -13,17 +13,17 @@ namespace Rebex.Exchange
     {
         private QCW addressWriter;
 
-        private ECW meetingSuggestionWriter;
+        private MeetingSuggestionXmlWriter meetingSuggestionWriter;
 
-        private KCW taskSuggestionWriter;
+        private TaskSuggestionXmlWriter taskSuggestionWriter;
 
-        private VCW emailAddressWriter;
+        private EmailAddressEntityXmlWriter emailAddressWriter;
 
-        private LCW contactWriter;
+        private ContactEntityXmlWriter contactWriter;
 
-        private SCW urlWriter;
+        private UrlEntityXmlWriter urlWriter;
 
-        private GCW phoneWriter;
+        private PhoneEntityXmlWriter phoneWriter;
 
         /// <summary>
         /// No sub-writers are built here; each one is fetched from the cache inside its loop.
@@ -74,7 +74,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "MeetingSuggestions", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (IAY meetingSuggestion in value.property_MeetingSuggestions)
                 {
-                    meetingSuggestionWriter = ECW.YE("MeetingSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    meetingSuggestionWriter = MeetingSuggestionXmlWriter.GetWriter("MeetingSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
                     meetingSuggestionWriter.WE(writer, meetingSuggestion);
                 }
                 writer.WriteEndElement();
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "TaskSuggestions", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (SAY taskSuggestion in value.property_TaskSuggestions)
                 {
-                    taskSuggestionWriter = KCW.YE("TaskSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    taskSuggestionWriter = TaskSuggestionXmlWriter.GetWriter("TaskSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
                     taskSuggestionWriter.WE(writer, taskSuggestion);
                 }
                 writer.WriteEndElement();
@@ -95,7 +95,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "EmailAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (FAY emailAddressEntity in value.property_EmailAddresses)
                 {
-                    emailAddressWriter = VCW.YE("EmailAddressEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    emailAddressWriter = EmailAddressEntityXmlWriter.GetWriter("EmailAddressEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
                     emailAddressWriter.WE(writer, emailAddressEntity);
                 }
                 writer.WriteEndElement();
@@ -105,7 +105,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Contacts", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (HAY contact in value.property_Contacts)
                 {
-                    contactWriter = LCW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    contactWriter = ContactEntityXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
                     contactWriter.WE(writer, contact);
                 }
                 writer.WriteEndElement();
@@ -115,7 +115,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Urls", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (BAY urlEntity in value.property_Urls)
                 {
-                    urlWriter = SCW.YE("UrlEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    urlWriter = UrlEntityXmlWriter.GetWriter("UrlEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
                     urlWriter.WE(writer, urlEntity);
                 }
                 writer.WriteEndElement();
@@ -126,7 +126,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "PhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (ZAY phone in value.property_PhoneNumbers)
                 {
-                    phoneWriter = GCW.YE("Phone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    phoneWriter = PhoneEntityXmlWriter.GetWriter("Phone", "http://schemas.microsoft.com/exchange/services/2006/types");
                     phoneWriter.WE(writer, phone);
                 }
                 writer.WriteEndElement();

@@ -10,8 +10,8 @@ namespace Rebex.Exchange
     internal class JDW : TPC<LOY>
     {
         private TDW meetingMessageWriter;
-        private HXC recurrenceWriter;
-        private XMC locationWriter;
+        private RecurrenceSerializer recurrenceWriter;
+        private AnnotatedPostalAddressSerializer locationWriter;
 
         public JDW(string name, string ns) : base(name, ns)
         {
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, message.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (message.LT != null)
             {
-                recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recurrenceWriter = RecurrenceSerializer.GetInstance("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recurrenceWriter.WE(writer, message.LT);
             }
             ValueWriter.Write(writer, message.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
             // keep it in this position.
             if (message.YJ != null)
             {
-                locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                locationWriter = AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
                 locationWriter.WE(writer, message.YJ);
             }
             if (ElementName != null)

@@ -60,7 +60,7 @@ namespace Rebex.Exchange
 
 						case "MessageDisposition":
 						{
-							target.VQ = CPC.D(reader.ReadContentAsString());
+							target.VQ = MessageDispositionTypeParser.Parse(reader.ReadContentAsString());
 							// Each optional enum is paired with a flag (ZQ, FQ) set true once the
 							// value is read.
 							target.ZQ = true;
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
 
 						case "SendMeetingInvitations":
 						{
-							target.BQ = XHC.D(reader.ReadContentAsString());
+							target.BQ = CalendarItemCreateOrDeleteOperationTypeParser.Parse(reader.ReadContentAsString());
 							target.FQ = true;
 							break;
 						}

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes the operands of a multi-operand expression such as And or Or: each child expression
     /// becomes its own element, chosen by its exact type.
     /// </summary>
-    internal class JTW : Serializer
+    internal class JTW : APC
     {
 
         TTW J = null;
@@ -41,11 +41,11 @@ namespace Rebex.Exchange
         }
         public static JTW YE(string ElementName, string XmlNamespace)
         {
-            JTW serializer = (JTW)SerializerPool.T<JTW>(XmlNamespace + "/" + ElementName);
+            JTW serializer = (JTW)VE.T<JTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new JTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }

@@ -18,13 +18,13 @@ namespace Rebex.Exchange
 		private MLW contactsViewWriter;
 		private DNW calendarViewWriter;
 		private CNW seekToConditionPageItemViewWriter;
-		private ULW groupByWriter;
-		private KLW distinguishedGroupByWriter;
+		private GroupBySerializer groupByWriter;
+		private DistinguishedGroupBySerializer distinguishedGroupByWriter;
 		private ATW restrictionWriter;
-		private JLW fieldOrderWriter;
+		private FieldOrderSerializer fieldOrderWriter;
 		private IBC distinguishedFolderIdWriter;
 		private HBC folderIdWriter;
-		private TLW queryStringWriter;
+		private SearchOptionsSerializer queryStringWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="JZW"/> class.
@@ -104,11 +104,11 @@ namespace Rebex.Exchange
 			if (value.MR != null)
 			{
 				if (value.MR.GetType() == typeof(VVY)) {
-					this.groupByWriter = ULW.YE("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.groupByWriter = GroupBySerializer.GetInstance("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
 					this.groupByWriter.WE(writer, (VVY)(object)value.MR);
 				}
 				if (value.MR.GetType() == typeof(SVY)) {
-					this.distinguishedGroupByWriter = KLW.YE("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					this.distinguishedGroupByWriter = DistinguishedGroupBySerializer.GetInstance("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
 					this.distinguishedGroupByWriter.WE(writer, (SVY)(object)value.MR);
 				}
 			}
@@ -124,7 +124,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (LVY item in value.HW)
 				{
-					this.fieldOrderWriter = JLW.YE("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldOrderWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
@@ -149,7 +149,7 @@ namespace Rebex.Exchange
 			}
 			if (value.ZR != null)
 			{
-				this.queryStringWriter = TLW.YE("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.queryStringWriter = SearchOptionsSerializer.GetInstance("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.queryStringWriter.WE(writer, value.ZR);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();

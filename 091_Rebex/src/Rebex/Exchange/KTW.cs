@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a constant operand as a single Value element.
     /// </summary>
-    internal class KTW : SimpleSerializer<SKY>
+    internal class KTW : TPC<SKY>
     {
 
         public KTW(string ElementName, string XmlNamespace)
@@ -21,11 +21,11 @@ namespace Rebex.Exchange
         }
         public static KTW YE(string ElementName, string XmlNamespace)
         {
-            KTW serializer = (KTW)SerializerPool.T<KTW>(XmlNamespace + "/" + ElementName);
+            KTW serializer = (KTW)VE.T<KTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new KTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -34,9 +34,9 @@ namespace Rebex.Exchange
             if (ElementName != null)
                 xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 
-            // The value uses DateTimeEncoding.C, so date-time constants are encoded the same way
+            // The value uses XmlValueKind.Attribute, so date-time constants are encoded the same way
             // as the other filter values.
-            ValueWriter.Write(xw, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+            ValueWriter.Write(xw, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -10,31 +10,31 @@ namespace Rebex.Exchange
     /// </summary>
     internal class LDW : TPC<HOY>
     {
-        private FXC absoluteYearlyWriter;
+        private AbsoluteYearlyRecurrenceSerializer absoluteYearlyWriter;
 
-        private XXC relativeYearlyWriter;
+        private RelativeYearlyRecurrenceSerializer relativeYearlyWriter;
 
-        private YMC yearlyRegenerationWriter;
+        private FirstRegeneratingPatternSerializer yearlyRegenerationWriter;
 
-        private BXC absoluteMonthlyWriter;
+        private AbsoluteMonthlyRecurrenceSerializer absoluteMonthlyWriter;
 
-        private MXC dailyWriter;
+        private DailyRecurrenceSerializer dailyWriter;
 
-        private TMC dailyRegenerationWriter;
+        private FourthRegeneratingPatternSerializer dailyRegenerationWriter;
 
-        private OMC monthlyRegenerationWriter;
+        private SecondRegeneratingPatternSerializer monthlyRegenerationWriter;
 
-        private CMC relativeMonthlyWriter;
+        private RelativeMonthlyRecurrenceSerializer relativeMonthlyWriter;
 
-        private DMC weeklyWriter;
+        private WeeklyRecurrenceSerializer weeklyWriter;
 
-        private AMC weeklyRegenerationWriter;
+        private ThirdRegeneratingPatternSerializer weeklyRegenerationWriter;
 
-        private KMC noEndWriter;
+        private NoEndRecurrenceSerializer noEndWriter;
 
-        private RMC endDateWriter;
+        private EndDateRecurrenceSerializer endDateWriter;
 
-        private QMC numberedWriter;
+        private NumberedRecurrenceSerializer numberedWriter;
 
         /// <summary>
         /// No sub-writers are built here; each one is fetched from the cache when its branch runs.
@@ -71,54 +71,54 @@ namespace Rebex.Exchange
                 // value has a single runtime type.
                 if (value.property_Recurrence.GetType() == typeof(YYY))
                 {
-                    absoluteYearlyWriter = FXC.YE("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    absoluteYearlyWriter = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     // The cast through object compiles regardless of the property's declared type.
                     // It always succeeds here because the type was just checked.
                     absoluteYearlyWriter.WE(writer, (YYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(OYY))
                 {
-                    relativeYearlyWriter = XXC.YE("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    relativeYearlyWriter = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     relativeYearlyWriter.WE(writer, (OYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(QYY))
                 {
-                    yearlyRegenerationWriter = YMC.YE("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    yearlyRegenerationWriter = FirstRegeneratingPatternSerializer.GetInstance("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
                     yearlyRegenerationWriter.WE(writer, (QYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(WYY))
                 {
-                    absoluteMonthlyWriter = BXC.YE("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    absoluteMonthlyWriter = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     absoluteMonthlyWriter.WE(writer, (WYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(AYY))
                 {
-                    dailyWriter = MXC.YE("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyWriter = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     dailyWriter.WE(writer, (AYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(GYY))
                 {
-                    dailyRegenerationWriter = TMC.YE("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    dailyRegenerationWriter = FourthRegeneratingPatternSerializer.GetInstance("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
                     dailyRegenerationWriter.WE(writer, (GYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(KYY))
                 {
-                    monthlyRegenerationWriter = OMC.YE("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    monthlyRegenerationWriter = SecondRegeneratingPatternSerializer.GetInstance("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
                     monthlyRegenerationWriter.WE(writer, (KYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(JYY))
                 {
-                    relativeMonthlyWriter = CMC.YE("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    relativeMonthlyWriter = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     relativeMonthlyWriter.WE(writer, (JYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(TYY))
                 {
-                    weeklyWriter = DMC.YE("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyWriter = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     weeklyWriter.WE(writer, (TYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(UYY))
                 {
-                    weeklyRegenerationWriter = AMC.YE("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    weeklyRegenerationWriter = ThirdRegeneratingPatternSerializer.GetInstance("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
                     weeklyRegenerationWriter.WE(writer, (UYY)(object)value.property_Recurrence);
                 }
             }
@@ -129,17 +129,17 @@ namespace Rebex.Exchange
                 // The same exact-type rule applies: a type not listed writes no range element.
                 if (value.property_RecurrenceRange.GetType() == typeof(SYY))
                 {
-                    noEndWriter = KMC.YE("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    noEndWriter = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     noEndWriter.WE(writer, (SYY)(object)value.property_RecurrenceRange);
                 }
                 if (value.property_RecurrenceRange.GetType() == typeof(NYY))
                 {
-                    endDateWriter = RMC.YE("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    endDateWriter = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     endDateWriter.WE(writer, (NYY)(object)value.property_RecurrenceRange);
                 }
                 if (value.property_RecurrenceRange.GetType() == typeof(EYY))
                 {
-                    numberedWriter = QMC.YE("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    numberedWriter = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     numberedWriter.WE(writer, (EYY)(object)value.property_RecurrenceRange);
                 }
             }

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a folder with the shared folder fields, sharing rights and a folder permission set.
     /// </summary>
-    internal class MAW : SimpleSerializer<AKY>
+    internal class MAW : TPC<AKY>
     {
 
         ZAW J = null;
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
         }
         public static MAW YE(string ElementName, string XmlNamespace)
         {
-            MAW serializer = (MAW)SerializerPool.T<MAW>(XmlNamespace + "/" + ElementName);
+            MAW serializer = (MAW)VE.T<MAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new MAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
             // keep schema order.
             J.WE(xw, value);
             if (value.DC)
-                ValueWriter.Write(xw, value.M, "SharingEffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.M, "SharingEffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.WC != null)
             {

@@ -11,17 +11,17 @@ namespace Rebex.Exchange
 	internal class MFC: TPC<AWY>
 	{
 		
-		private UXC mimeContentSerializer;
+		private MimeContentXmlWriter mimeContentSerializer;
 		
 		private ZPC itemIdSerializer;
 		
 		private HBC folderIdSerializer;
 		
-		private GXC bodySerializer;
+		private BodyXmlWriter bodySerializer;
 		
-		private SXC itemAttachmentSerializer;
+		private ItemAttachmentXmlWriter itemAttachmentSerializer;
 		
-		private NXC fileAttachmentSerializer;
+		private FileAttachmentXmlWriter fileAttachmentSerializer;
 		
 		private NDW internetMessageHeaderSerializer;
 		
@@ -37,7 +37,7 @@ namespace Rebex.Exchange
 		
 		private VDW suppressReadReceiptSerializer;
 		
-		private AXC acceptItemSerializer;
+		private AcceptItemXmlWriter acceptItemSerializer;
 		
 		private ZDW addItemToMyCalendarSerializer;
 		
@@ -59,9 +59,9 @@ namespace Rebex.Exchange
 		
 		private JCW entityExtractionResultSerializer;
 		
-		private ZCW retentionTagSerializer;
+		private RetentionTagXmlWriter retentionTagSerializer;
 
-        private HCW rightsManagementLicenseDataSerializer;
+        private RightsManagementLicenseDataXmlWriter rightsManagementLicenseDataSerializer;
 		public MFC(string elementName, string xmlNamespace): 
 				base(elementName, xmlNamespace)
 		{
@@ -92,7 +92,7 @@ namespace Rebex.Exchange
 			// server may reject.
 			if (value.D != null)
 			{
-				mimeContentSerializer = UXC.YE("MimeContent", "http://schemas.microsoft.com/exchange/services/2006/types");
+				mimeContentSerializer = MimeContentXmlWriter.GetObjectXmlWriter("MimeContent", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				mimeContentSerializer.WE(writer, value.D);
 			}
@@ -124,7 +124,7 @@ namespace Rebex.Exchange
 			
 			if (value.Q != null)
 			{
-				bodySerializer = GXC.YE("Body", "http://schemas.microsoft.com/exchange/services/2006/types");
+				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("Body", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				bodySerializer.WE(writer, value.Q);
 			}
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
 					// Exact-type matching means an attachment subclass matches neither branch.
 					if (attachment.GetType() == typeof(BWY))
 					{
-						itemAttachmentSerializer = SXC.YE("ItemAttachment", 
+						itemAttachmentSerializer = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						itemAttachmentSerializer.WE(writer, (BWY)attachment);
@@ -148,7 +148,7 @@ namespace Rebex.Exchange
 					
 					if (attachment.GetType() == typeof(PWY))
 					{
-						fileAttachmentSerializer = NXC.YE("FileAttachment", 
+						fileAttachmentSerializer = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						fileAttachmentSerializer.WE(writer, (PWY)attachment);
@@ -288,7 +288,7 @@ namespace Rebex.Exchange
 					
 					if (responseObject.GetType() == typeof(UWY))
 					{
-						acceptItemSerializer = AXC.YE("AcceptItem", 
+						acceptItemSerializer = AcceptItemXmlWriter.GetObjectXmlWriter("AcceptItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						acceptItemSerializer.WE(writer, (UWY)responseObject);
@@ -426,7 +426,7 @@ namespace Rebex.Exchange
 			// in element name.
 			if (value.NW != null)
 			{
-				bodySerializer = GXC.YE("UniqueBody", 
+				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("UniqueBody", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				bodySerializer.WE(writer, value.NW);
@@ -447,7 +447,7 @@ namespace Rebex.Exchange
 			
 			if (value.ZW != null)
 			{
-				bodySerializer = GXC.YE("NormalizedBody", 
+				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("NormalizedBody", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				bodySerializer.WE(writer, value.ZW);
@@ -464,7 +464,7 @@ namespace Rebex.Exchange
 			// PolicyTag and ArchiveTag share one retention tag serializer type.
 			if (value.PW != null)
 			{
-				retentionTagSerializer = ZCW.YE("PolicyTag", 
+				retentionTagSerializer = RetentionTagXmlWriter.GetWriter("PolicyTag", 
                         "http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				retentionTagSerializer.WE(writer, value.PW);
@@ -472,7 +472,7 @@ namespace Rebex.Exchange
 			
 			if (value.IW != null)
 			{
-				retentionTagSerializer = ZCW.YE("ArchiveTag", 
+				retentionTagSerializer = RetentionTagXmlWriter.GetWriter("ArchiveTag", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				retentionTagSerializer.WE(writer, value.IW);
@@ -487,7 +487,7 @@ namespace Rebex.Exchange
 			
 			if (value.MW != null)
 			{
-				rightsManagementLicenseDataSerializer = HCW.YE("RightsManagementLicenseData", 
+				rightsManagementLicenseDataSerializer = RightsManagementLicenseDataXmlWriter.GetWriter("RightsManagementLicenseData", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				rightsManagementLicenseDataSerializer.WE(writer, value.MW);
@@ -527,7 +527,7 @@ namespace Rebex.Exchange
 			
 			if (value.UY != null)
 			{
-				bodySerializer = GXC.YE("TextBody", 
+				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("TextBody", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
 				bodySerializer.WE(writer, value.UY);

@@ -79,9 +79,9 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							// EHC.D maps the text to the reminder type, and FA records that a type
+							// GetRemindersTypeReminderTypeParser.Parse maps the text to the reminder type, and FA records that a type
 							// was given.
-							request.BA = Rebex.Exchange.EHC.D(value);
+							request.BA = GetRemindersTypeReminderTypeParser.Parse(value);
 							request.FA = true;
 						}
 					}

@@ -13,8 +13,8 @@ namespace Rebex.Exchange
 		/// </summary>
 		private TNW baseWriter;
 		private ZPC itemIdWriter;
-		private NXC fileAttachmentWriter;
-		private SXC itemAttachmentWriter;
+		private FileAttachmentXmlWriter fileAttachmentWriter;
+		private ItemAttachmentXmlWriter itemAttachmentWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="MVW"/> class.
@@ -70,11 +70,11 @@ namespace Rebex.Exchange
 				foreach (HWY item in value.JR)
 				{
 					if (item.GetType() == typeof(PWY)) {
-						this.fileAttachmentWriter = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.fileAttachmentWriter.WE(writer, (PWY)(object)item);
 					}
 					if (item.GetType() == typeof(BWY)) {
-						this.itemAttachmentWriter = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.itemAttachmentWriter.WE(writer, (BWY)(object)item);
 					}
 				}

@@ -5,18 +5,18 @@ using System.Xml;
 namespace Rebex.Exchange
 {
     /// <summary>
-    /// Adds no fields; it writes the value through OXC as a KWY.
+    /// Adds no fields; it writes the value through MeetingRegistrationResponseObjectXmlWriter as a KWY.
     /// </summary>
     internal class OCW : TPC<KAY>
     {
-        private OXC baseWriter;
+        private MeetingRegistrationResponseObjectXmlWriter baseWriter;
 
         /// <summary>
-        /// The unnamed OXC writes its content inline.
+        /// The unnamed MeetingRegistrationResponseObjectXmlWriter writes its content inline.
         /// </summary>
         public OCW(string name, string ns) : base(name, ns)
         {
-            baseWriter = OXC.YE(null, ns);
+            baseWriter = MeetingRegistrationResponseObjectXmlWriter.GetObjectXmlWriter(null, ns);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Rebex.Exchange
             {
                 writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
             }
-            // The cast to KWY selects the overload that OXC accepts.
+            // The cast to KWY selects the overload that MeetingRegistrationResponseObjectXmlWriter accepts.
             baseWriter.WE(writer, (KWY)value);
             if (ElementName != null)
             {

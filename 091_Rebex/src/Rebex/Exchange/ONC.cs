@@ -69,7 +69,7 @@ target.TQ=XZC.D(deleteType);
 break;
 case "SendMeetingCancellations":
 string cancellations=reader.ReadContentAsString();
-target.JQ=XHC.D(cancellations);
+target.JQ=CalendarItemCreateOrDeleteOperationTypeParser.Parse(cancellations);
 target.RQ=true;
 break;
 case "AffectedTaskOccurrences":

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes search parameters: the traversal mode, the restriction and the base folders to
     /// search.
     /// </summary>
-    internal class OTW : SimpleSerializer<KKY>
+    internal class OTW : TPC<KKY>
     {
 
         private ATW UR = null;
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
         }
         public static OTW YE(string ElementName, string XmlNamespace)
         {
-            OTW serializer = (OTW)SerializerPool.T<OTW>(XmlNamespace + "/" + ElementName);
+            OTW serializer = (OTW)VE.T<OTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new OTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -40,10 +40,10 @@ namespace Rebex.Exchange
             if (ElementName != null)
                 xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 
-            // The traversal is written with DateTimeEncoding.C, unlike the D used by the folder
+            // The traversal is written with XmlValueKind.Attribute, unlike the D used by the folder
             // writers.
             if (value.A)
-                ValueWriter.Write(xw, value.O, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+                ValueWriter.Write(xw, value.O, "Traversal", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (value.D != null)
             {

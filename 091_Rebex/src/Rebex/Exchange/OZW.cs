@@ -12,13 +12,13 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private TNW baseWriter;
-		private YLW personaShapeWriter;
+		private ANW personaShapeWriter;
 		private YNW indexedPageItemViewWriter;
 		/// <summary>
 		/// Serves both Restriction and AggregationRestriction under different element names.
 		/// </summary>
 		private ATW restrictionWriter;
-		private JLW fieldOrderWriter;
+		private FieldOrderSerializer fieldOrderWriter;
 		private TYW targetFolderIdWriter;
 	
 		/// <summary>
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 			// parent folder, then query string. Each null part is left out.
 			if (value.LR != null)
 			{
-				this.personaShapeWriter = YLW.YE("PersonaShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.personaShapeWriter = ANW.YE("PersonaShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.personaShapeWriter.WE(writer, value.LR);
 			}
 			if (value.NR != null)
@@ -92,7 +92,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (LVY item in value.HW)
 				{
-					this.fieldOrderWriter = JLW.YE("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldOrderWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();

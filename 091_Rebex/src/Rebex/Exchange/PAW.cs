@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a calendar permission set: a list of calendar permissions followed by unknown
     /// entries.
     /// </summary>
-    internal class PAW : SimpleSerializer<DKY>
+    internal class PAW : TPC<DKY>
     {
 
         private BAW JR;
@@ -24,11 +24,11 @@ namespace Rebex.Exchange
         }
         public static PAW YE(string ElementName, string XmlNamespace)
         {
-            PAW serializer = (PAW)SerializerPool.T<PAW>(XmlNamespace + "/" + ElementName);
+            PAW serializer = (PAW)VE.T<PAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new PAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
             {
                 xw.WriteStartElement("t", "UnknownEntries", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string s in value.C)
-                    ValueWriter.Write(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                    ValueWriter.Write(xw, s, "UnknownEntry", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
                 xw.WriteEndElement();
             }

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
     {
         private HDW baseWriter;
 
-        private GXC bodyContentWriter;
+        private BodyXmlWriter bodyContentWriter;
 
         /// <summary>
         /// The unnamed HDW writes its content inline.
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
             // A null body writes no element. The writer is looked up from the cache on each call.
             if (value.QU != null)
             {
-                bodyContentWriter = GXC.YE("NewBodyContent", "http://schemas.microsoft.com/exchange/services/2006/types");
+                bodyContentWriter = BodyXmlWriter.GetObjectXmlWriter("NewBodyContent", "http://schemas.microsoft.com/exchange/services/2006/types");
                 bodyContentWriter.WE(writer, value.QU);
             }
             if (ElementName != null)

@@ -106,7 +106,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string text2 = reader.Value;
-							target.CJ = HHC.D(text2);
+							target.CJ = SyncFolderItemsScopeTypeParser.Parse(text2);
 							// WJ records that SyncScope was present, apart from its parsed value.
 							target.WJ = true;
 						}

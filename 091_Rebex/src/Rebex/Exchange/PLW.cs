@@ -6,10 +6,10 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class PLW : TPC<DZY>
 	{
-		private NLW baseWriter;
+		private ItemChangeDescriptionSerializer baseWriter;
 		public PLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseWriter = NLW.YE(null, xmlNamespace);
+			baseWriter = ItemChangeDescriptionSerializer.GetInstance(null, xmlNamespace);
 		}
 		public static PLW YE(string elementName, string xmlNamespace)
 		{

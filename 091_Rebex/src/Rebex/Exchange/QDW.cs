@@ -11,15 +11,15 @@ namespace Rebex.Exchange
     internal class QDW : TPC<EOY>
     {
         private TDW meetingMessageWriter;
-        private TXC organizerWriter;
-        private ZXC attendeeWriter;
+        private SingleRecipientXmlWriter organizerWriter;
+        private AttendeeXmlWriter attendeeWriter;
         private XFC meetingsWriter;
-        private HXC recurrenceWriter;
-        private UMC occurrenceWriter;
-        private GMC deletedOccurrenceWriter;
-        private LMC meetingTimeZoneWriter;
-        private EMC timeZoneWriter;
-        private XMC locationWriter;
+        private RecurrenceSerializer recurrenceWriter;
+        private OccurrenceInfoSerializer occurrenceWriter;
+        private DeletedOccurrenceSerializer deletedOccurrenceWriter;
+        private TimeZoneSerializer meetingTimeZoneWriter;
+        private TimeZoneDefinitionSerializer timeZoneWriter;
+        private AnnotatedPostalAddressSerializer locationWriter;
         private KDW changeHighlightsWriter;
 
         public QDW(string name, string ns) : base(name, ns)
@@ -110,11 +110,11 @@ namespace Rebex.Exchange
             }
             if (request.IA != null)
             {
-                organizerWriter = TXC.YE("Organizer", "http://schemas.microsoft.com/exchange/services/2006/types");
+                organizerWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("Organizer", "http://schemas.microsoft.com/exchange/services/2006/types");
                 organizerWriter.WE(writer, request.IA);
             }
             // RequiredAttendees, OptionalAttendees and Resources all write their items as
-            // "Attendee" elements through ZXC. Only the wrapper name tells the three lists apart.
+            // "Attendee" elements through AttendeeXmlWriter. Only the wrapper name tells the three lists apart.
             if (request.BA != null)
             {
                 writer.WriteStartElement("t", "RequiredAttendees", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -122,7 +122,7 @@ namespace Rebex.Exchange
                 // wrapper.
                 foreach (XWY attendee in request.BA)
                 {
-                    attendeeWriter = ZXC.YE("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
                     attendeeWriter.WE(writer, attendee);
                 }
                 writer.WriteEndElement();
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "OptionalAttendees", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (XWY attendee in request.FA)
                 {
-                    attendeeWriter = ZXC.YE("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
                     attendeeWriter.WE(writer, attendee);
                 }
                 writer.WriteEndElement();
@@ -142,7 +142,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "Resources", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (XWY resource in request.XA)
                 {
-                    attendeeWriter = ZXC.YE("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
                     attendeeWriter.WE(writer, resource);
                 }
                 writer.WriteEndElement();
@@ -186,20 +186,20 @@ namespace Rebex.Exchange
             }
             if (request.LT != null)
             {
-                recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recurrenceWriter = RecurrenceSerializer.GetInstance("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recurrenceWriter.WE(writer, request.LT);
             }
             // FirstOccurrence, LastOccurrence and each ModifiedOccurrences item all go through
-            // UMC, and differ only in element name. The order First, Last, Modified, Deleted
+            // OccurrenceInfoSerializer, and differ only in element name. The order First, Last, Modified, Deleted
             // follows the schema.
             if (request.NT != null)
             {
-                occurrenceWriter = UMC.YE("FirstOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                occurrenceWriter = OccurrenceInfoSerializer.GetInstance("FirstOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 occurrenceWriter.WE(writer, request.NT);
             }
             if (request.ET != null)
             {
-                occurrenceWriter = UMC.YE("LastOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                occurrenceWriter = OccurrenceInfoSerializer.GetInstance("LastOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 occurrenceWriter.WE(writer, request.ET);
             }
             if (request.ST != null)
@@ -207,7 +207,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "ModifiedOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (VYY occurrence in request.ST)
                 {
-                    occurrenceWriter = UMC.YE("Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    occurrenceWriter = OccurrenceInfoSerializer.GetInstance("Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     occurrenceWriter.WE(writer, occurrence);
                 }
                 writer.WriteEndElement();
@@ -215,30 +215,30 @@ namespace Rebex.Exchange
             if (request.VT != null)
             {
                 writer.WriteStartElement("t", "DeletedOccurrences", "http://schemas.microsoft.com/exchange/services/2006/types");
-                // Deleted occurrences use GMC, not UMC, so they have a different layout from
+                // Deleted occurrences use DeletedOccurrenceSerializer, not OccurrenceInfoSerializer, so they have a different layout from
                 // modified occurrences.
                 foreach (ZYY deletedOccurrence in request.VT)
                 {
-                    deletedOccurrenceWriter = GMC.YE("DeletedOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    deletedOccurrenceWriter = DeletedOccurrenceSerializer.GetInstance("DeletedOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     deletedOccurrenceWriter.WE(writer, deletedOccurrence);
                 }
                 writer.WriteEndElement();
             }
             // MeetingTimeZone comes before StartTimeZone and EndTimeZone. The start and end zones
-            // share one EMC field and differ only in element name.
+            // share one TimeZoneDefinitionSerializer field and differ only in element name.
             if (request.ZT != null)
             {
-                meetingTimeZoneWriter = LMC.YE("MeetingTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                meetingTimeZoneWriter = TimeZoneSerializer.GetInstance("MeetingTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
                 meetingTimeZoneWriter.WE(writer, request.ZT);
             }
             if (request.HT != null)
             {
-                timeZoneWriter = EMC.YE("StartTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                timeZoneWriter = TimeZoneDefinitionSerializer.GetInstance("StartTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
                 timeZoneWriter.WE(writer, request.HT);
             }
             if (request.PT != null)
             {
-                timeZoneWriter = EMC.YE("EndTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+                timeZoneWriter = TimeZoneDefinitionSerializer.GetInstance("EndTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
                 timeZoneWriter.WE(writer, request.PT);
             }
             if (request.BT)
@@ -259,7 +259,7 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, request.WJ, "NetShowUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (request.YJ != null)
             {
-                locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                locationWriter = AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
                 locationWriter.WE(writer, request.YJ);
             }
             // ChangeHighlights goes after EnhancedLocation and before the wall-clock times, as the

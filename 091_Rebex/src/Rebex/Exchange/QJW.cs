@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 		/// Gets or sets TimeZoneDefinition node.
 		/// </summary>
 		/// <value>The node.</value>
-		private EMC timeZoneDefinitionNode;
+		private TimeZoneDefinitionSerializer timeZoneDefinitionNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="QJW"/> class.
@@ -64,7 +64,7 @@ namespace Rebex.Exchange
 					// so the output can hold fewer definitions than the array.
 					if ((definition.GetType() == typeof(IYY)))
 					{
-						this.timeZoneDefinitionNode = EMC.YE("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.timeZoneDefinitionNode = TimeZoneDefinitionSerializer.GetInstance("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 						this.timeZoneDefinitionNode.WE(writer, definition);
 					}
 				}

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a Contains expression: the containment options, then the field reference, then the
     /// constant.
     /// </summary>
-    internal class QTW : SimpleSerializer<EKY>
+    internal class QTW : TPC<EKY>
     {
 
         TTW J = null;
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
         }
         public static QTW YE(string ElementName, string XmlNamespace)
         {
-            QTW serializer = (QTW)SerializerPool.T<QTW>(XmlNamespace + "/" + ElementName);
+            QTW serializer = (QTW)VE.T<QTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new QTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -45,12 +45,12 @@ namespace Rebex.Exchange
 
             J.WE(xw, value);
 
-            // Containment options use DateTimeEncoding.C and appear only when their flags are set.
+            // Containment options use XmlValueKind.Attribute and appear only when their flags are set.
             if (value.T)
-                ValueWriter.Write(xw, value.A, "ContainmentMode", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+                ValueWriter.Write(xw, value.A, "ContainmentMode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (value.R)
-                ValueWriter.Write(xw, value.J, "ContainmentComparison", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.C);
+                ValueWriter.Write(xw, value.J, "ContainmentComparison", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             // Only the three exact field-reference types are written; other types produce no field
             // element.

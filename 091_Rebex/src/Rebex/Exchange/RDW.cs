@@ -10,8 +10,8 @@ namespace Rebex.Exchange
     internal class RDW : TPC<NOY>
     {
         private TDW meetingMessageWriter;
-        private HXC recurrenceWriter;
-        private XMC locationWriter;
+        private RecurrenceSerializer recurrenceWriter;
+        private AnnotatedPostalAddressSerializer locationWriter;
 
         public RDW(string name, string ns) : base(name, ns)
         {
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
             ValueWriter.Write(writer, response.JA, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (response.LT != null)
             {
-                recurrenceWriter = HXC.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recurrenceWriter = RecurrenceSerializer.GetInstance("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recurrenceWriter.WE(writer, response.LT);
             }
             ValueWriter.Write(writer, response.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -67,7 +67,7 @@ namespace Rebex.Exchange
             }
             if (response.YJ != null)
             {
-                locationWriter = XMC.YE("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
+                locationWriter = AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
                 locationWriter.WE(writer, response.YJ);
             }
             if (ElementName != null)

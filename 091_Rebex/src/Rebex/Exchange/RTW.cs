@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes an And expression by wrapping the shared operand list written by JTW.
     /// </summary>
-    internal class RTW : SimpleSerializer<NKY>
+    internal class RTW : TPC<NKY>
     {
 
         JTW J = null;
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
         }
         public static RTW YE(string ElementName, string XmlNamespace)
         {
-            RTW serializer = (RTW)SerializerPool.T<RTW>(XmlNamespace + "/" + ElementName);
+            RTW serializer = (RTW)VE.T<RTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new RTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }

@@ -464,33 +464,9 @@ namespace Rebex.Exchange
 	/// Base for writers that emit one XML element per response object. ElementName may be null, in
 	/// which case derived writers emit only their content with no enclosing element.
 	/// </summary>
-	internal abstract class ElementSerializer
+	internal abstract class ElementSerializer : APC
 	{
-		private string elementName;
-		private string xmlNamespace;
 		private XmlValueWriter valueWriter;
-		public string ElementName
-		{
-			get
-			{
-				return this.elementName;
-			}
-			private set
-			{
-				this.elementName = value;
-			}
-		}
-		public string XmlNamespace
-		{
-			get
-			{
-				return this.xmlNamespace;
-			}
-			private set
-			{
-				this.xmlNamespace = value;
-			}
-		}
 		protected XmlValueWriter ValueWriter
 		{
 			get
@@ -505,13 +481,15 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Each serializer owns its own value writer, which keeps no state between calls.
 		/// </summary>
-		public ElementSerializer(string elementName, string xmlNamespace)
+		public ElementSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			this.ValueWriter = new XmlValueWriter();
-			this.ElementName = elementName;
-			this.XmlNamespace = xmlNamespace;
 		}
 		public abstract void Write(System.Xml.XmlWriter writer, object instance);
+		public override void WE(System.Xml.XmlWriter writer, object value)
+		{
+			this.Write(writer, value);
+		}
 	}
 	internal abstract class ElementSerializer<TValue> : ElementSerializer
 	{
@@ -608,7 +586,7 @@ namespace Rebex.Exchange
 		public void WriteValue(System.Xml.XmlWriter writer, System.Enum value, string name, string xmlNamespace, XmlValueKind kind)
 		{
 			this.WriteStart(writer, name, xmlNamespace, kind);
-			LXW.D(writer, value);
+			Rebex.Exchange.ValueWriter.WriteContent(writer, value);
 			this.WriteEnd(writer, kind);
 		}
 		/// <summary>

@@ -117,9 +117,9 @@ namespace Rebex.Exchange
 
 						case "Traversal":
 						{
-							// Traversal is parsed from text by YPC.D, which is given whatever
+							// Traversal is parsed from text by FolderQueryTraversalTypeParser.Parse, which is given whatever
 							// string the element holds.
-							target.IR = YPC.D(reader.ReadContentAsString());
+							target.IR = FolderQueryTraversalTypeParser.Parse(reader.ReadContentAsString());
 							break;
 						}
 

@@ -1008,7 +1008,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.QY = UHC.D(value);
+							target.QY = HoldActionTypeParser.Parse(value);
 						}
 						break;
 					case "HoldId":

@@ -78,13 +78,13 @@ namespace Rebex.Exchange
 
 						case "ConflictResolution":
 						{
-							target.SQ = DPC.D(reader.ReadContentAsString());
+							target.SQ = ConflictResolutionTypeParser.Parse(reader.ReadContentAsString());
 							break;
 						}
 
 						case "MessageDisposition":
 						{
-							target.VQ = CPC.D(reader.ReadContentAsString());
+							target.VQ = MessageDispositionTypeParser.Parse(reader.ReadContentAsString());
 							// ZQ marks VQ as read from the message. ConflictResolution has no such
 							// flag, so SQ alone holds its value.
 							target.ZQ = true;
@@ -93,7 +93,7 @@ namespace Rebex.Exchange
 
 						case "SendMeetingInvitationsOrCancellations":
 						{
-							target.HQ = WPC.D(reader.ReadContentAsString());
+							target.HQ = CalendarItemUpdateOperationTypeParser.Parse(reader.ReadContentAsString());
 							target.PQ = true;
 							break;
 						}

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes only the element for a search expression. The base expression carries no fields, so
     /// the output is an empty element, or nothing when ElementName is null.
     /// </summary>
-    internal class TTW : Serializer
+    internal class TTW : APC
     {
 
         public TTW(string ElementName, string XmlNamespace)
@@ -22,11 +22,11 @@ namespace Rebex.Exchange
         }
         public static TTW YE(string ElementName, string XmlNamespace)
         {
-            TTW serializer = (TTW)SerializerPool.T<TTW>(XmlNamespace + "/" + ElementName);
+            TTW serializer = (TTW)VE.T<TTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new TTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }

@@ -14,10 +14,10 @@ namespace Rebex.Exchange
 		private TNW baseWriter;
 		private YNW indexedPageItemViewWriter;
 		private CNW seekToConditionPageItemViewWriter;
-		private JLW fieldOrderWriter;
+		private FieldOrderSerializer fieldOrderWriter;
 		private TYW targetFolderIdWriter;
-		private TLW queryStringWriter;
-		private ALW conversationShapeWriter;
+		private SearchOptionsSerializer queryStringWriter;
+		private ANW conversationShapeWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="TZW"/> class.
@@ -83,7 +83,7 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "SortOrder", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (LVY item in value.HW)
 				{
-					this.fieldOrderWriter = JLW.YE("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.fieldOrderWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
@@ -99,13 +99,13 @@ namespace Rebex.Exchange
 			ValueWriter.Write(writer, (System.Enum)value.IW, "MailboxScope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.ZR != null)
 			{
-				this.queryStringWriter = TLW.YE("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.queryStringWriter = SearchOptionsSerializer.GetInstance("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.queryStringWriter.WE(writer, value.ZR);
 			}
 			// ConversationShape comes last, after the query string, to follow schema order.
 			if (value.PR != null)
 			{
-				this.conversationShapeWriter = ALW.YE("ConversationShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.conversationShapeWriter = ANW.YE("ConversationShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.conversationShapeWriter.WE(writer, value.PR);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();

@@ -431,7 +431,7 @@ namespace Rebex.Exchange
 	{
 		private AbsoluteYearlyRecurrenceReader absoluteYearlyReader;
 		private RelativeYearlyRecurrenceReader relativeYearlyReader;
-		private IP yearlyRegenerationReader;
+		private IntervalPatternReader yearlyRegenerationReader;
 		private AbsoluteMonthlyRecurrenceReader absoluteMonthlyReader;
 		private DailyRecurrenceReader dailyRecurrenceReader;
 		private XP dailyRegenerationReader;
@@ -501,7 +501,7 @@ namespace Rebex.Exchange
 						// element AB.ELEMENT.YearlyRegeneration
 						//
 						case "YearlyRegeneration":
-							yearlyRegenerationReader = IP.UE("YearlyRegeneration");
+							yearlyRegenerationReader = IntervalPatternReader.UE("YearlyRegeneration");
 							target.D = yearlyRegenerationReader.WE(reader.ReadSubtree());
 							TE(reader, "YearlyRegeneration");
 							break;

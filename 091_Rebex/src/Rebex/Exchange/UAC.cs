@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								view.D = LZC.D(reader.Value);
+								view.D = FreeBusyViewTypeParser.Parse(reader.Value);
 							}
 						}
 						else if (localName == "MergedFreeBusy")

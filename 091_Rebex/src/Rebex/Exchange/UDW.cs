@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     {
         private MFC baseWriter;
 
-        private TXC recipientWriter;
+        private SingleRecipientXmlWriter recipientWriter;
 
         /// <summary>
         /// The base writer has a null name, so its fields are written into this element instead of
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
             // cache on each use and is not built in the constructor.
             if (value.XY != null)
             {
-                recipientWriter = TXC.YE("From", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recipientWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("From", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recipientWriter.WE(writer, value.XY);
             }
             ValueWriter.Write(writer, value.property_InternetMessageId, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
             // Sender follows References; moving it changes the element order.
             if (value.NY != null)
             {
-                recipientWriter = TXC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
+                recipientWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
                 recipientWriter.WE(writer, value.NY);
             }
             if (ElementName != null)

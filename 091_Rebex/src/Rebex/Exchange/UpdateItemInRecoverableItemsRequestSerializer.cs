@@ -12,15 +12,15 @@ namespace Rebex.Exchange
 
         private ZPC itemIdSerializer;
 
-        private ELW appendToItemFieldSerializer;
+        private ItemChangeDescriptionSerializer appendToItemFieldSerializer;
 
         private PLW deleteItemFieldSerializer;
 
         private ILW setItemFieldSerializer;
 
-        private SXC itemAttachmentSerializer;
+        private ItemAttachmentXmlWriter itemAttachmentSerializer;
 
-        private NXC fileAttachmentSerializer;
+        private FileAttachmentXmlWriter fileAttachmentSerializer;
 
         public UpdateItemInRecoverableItemsRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
                 {
                     if (update.GetType() == typeof(IVY))
                     {
-                        this.appendToItemFieldSerializer = ELW.YE("AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.appendToItemFieldSerializer = ItemChangeDescriptionSerializer.GetInstance("AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.appendToItemFieldSerializer.WE(writer, (IVY)update);
                     }
                     if (update.GetType() == typeof(DZY))
@@ -90,12 +90,12 @@ namespace Rebex.Exchange
                 {
                     if (attachment.GetType() == typeof(BWY))
                     {
-                        this.itemAttachmentSerializer = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemAttachmentSerializer = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemAttachmentSerializer.WE(writer, (BWY)attachment);
                     }
                     if (attachment.GetType() == typeof(PWY))
                     {
-                        this.fileAttachmentSerializer = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.fileAttachmentSerializer = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.fileAttachmentSerializer.WE(writer, (PWY)attachment);
                     }
                 }

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
 
         private TYW folderIdSerializer;
 
-        private GLW itemChangeSerializer;
+        private ItemChangeSerializer itemChangeSerializer;
 
         public UpdateItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
                 // empty list writes an empty ItemChanges element.
                 foreach (ZVY change in request.EQ)
                 {
-                    this.itemChangeSerializer = GLW.YE("ItemChange", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemChangeSerializer = ItemChangeSerializer.GetInstance("ItemChange", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.itemChangeSerializer.WE(writer, change);
                 }
                 writer.WriteEndElement();

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private TNW baseWriter;
-		private PJW phoneCallIdWriter;
+		private PhoneCallIdSerializer phoneCallIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="VVW"/> class.
@@ -58,7 +58,7 @@ namespace Rebex.Exchange
 			// content.
 			if (value.VJ != null)
 			{
-				this.phoneCallIdWriter = PJW.YE("PhoneCallId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.phoneCallIdWriter = PhoneCallIdSerializer.GetInstance("PhoneCallId", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.phoneCallIdWriter.WE(writer, value.VJ);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder that adds no fields of its own beyond the CTW folder fields, wrapped in this
     /// element.
     /// </summary>
-    internal class WTW : SimpleSerializer<RKY>
+    internal class WTW : TPC<RKY>
     {
 
         CTW J = null;
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
         }
         public static WTW YE(string ElementName, string XmlNamespace)
         {
-            WTW serializer = (WTW)SerializerPool.T<WTW>(XmlNamespace + "/" + ElementName);
+            WTW serializer = (WTW)VE.T<WTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new WTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }

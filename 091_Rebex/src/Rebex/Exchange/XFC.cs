@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 		
 		private TDW meetingMessageSerializer;
 		
-		private VXC calendarItemSerializer;
+		private CalendarItemXmlWriter calendarItemSerializer;
 		
 		private SDW acceptSharingInvitationSerializer;
 		
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 		
 		private MDW declineItemSerializer;
 		
-		private PCW distributionListSerializer;
+		private DistributionListXmlWriter distributionListSerializer;
 		
 		private BDW forwardItemSerializer;
 		
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 		
 		private JDW meetingCancellationSerializer;
 		
-		private AXC acceptItemSerializer;
+		private AcceptItemXmlWriter acceptItemSerializer;
 		public XFC(string elementName, string xmlNamespace): 
 				base(elementName, xmlNamespace)
 		{
@@ -97,7 +97,7 @@ namespace Rebex.Exchange
 					// matches each item.
 					if (item.GetType() == typeof(FWY))
 					{
-						calendarItemSerializer = VXC.YE("CalendarItem", 
+						calendarItemSerializer = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						calendarItemSerializer.WE(writer, (FWY)item);
@@ -225,7 +225,7 @@ namespace Rebex.Exchange
 					
 					if (item.GetType() == typeof(DTY))
 					{
-						distributionListSerializer = PCW.YE("DistributionList", 
+						distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						distributionListSerializer.WE(writer, (DTY)item);
@@ -260,7 +260,7 @@ namespace Rebex.Exchange
 					// output.
 					if (item.GetType() == typeof(UWY))
 					{
-						acceptItemSerializer = AXC.YE("AcceptItem", 
+						acceptItemSerializer = AcceptItemXmlWriter.GetObjectXmlWriter("AcceptItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						acceptItemSerializer.WE(writer, (UWY)item);

@@ -61,9 +61,9 @@ namespace Rebex.Exchange
 					else if (name == "Order")
 					{
 						string order = reader.ReadContentAsString();
-						// The order text is turned into a value by DHC.D, so unknown text follows
+						// The order text is turned into a value by SortDirectionTypeParser.Parse, so unknown text follows
 						// that method's rules.
-						target.C = DHC.D(order);
+						target.C = SortDirectionTypeParser.Parse(order);
 					}
 				}
 				if (YE)

@@ -46,7 +46,7 @@ namespace Rebex.Exchange
 						// Each ReminderItemAction child is parsed through its own subtree, and the
 						// results are kept in document order.
 						List<Rebex.Exchange.HSY> list = new List<Rebex.Exchange.HSY>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.LPY>.JE(xmlReader))
+						while (JE(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{

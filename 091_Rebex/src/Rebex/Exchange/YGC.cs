@@ -61,8 +61,8 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							// The state text is converted to its enum by SHC.D.
-							request.CT = Rebex.Exchange.SHC.D(value);
+							// The state text is converted to its enum by TeamMailboxLifecycleStateTypeParser.Parse.
+							request.CT = TeamMailboxLifecycleStateTypeParser.Parse(value);
 						}
 					}
 					else

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a search folder: the CTW folder fields followed by its search parameters.
     /// </summary>
-    internal class YTW : SimpleSerializer<QKY>
+    internal class YTW : TPC<QKY>
     {
 
         CTW J = null;
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
         }
         public static YTW YE(string ElementName, string XmlNamespace)
         {
-            YTW serializer = (YTW)SerializerPool.T<YTW>(XmlNamespace + "/" + ElementName);
+            YTW serializer = (YTW)VE.T<YTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new YTW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }

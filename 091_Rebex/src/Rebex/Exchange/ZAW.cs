@@ -14,14 +14,14 @@ namespace Rebex.Exchange
     /// sequence the service's types schema expects, so reordering the blocks changes the request
     /// shape.
     /// </summary>
-    internal class ZAW : Serializer
+    internal class ZAW : APC
     {
 
         HBC LC = null;
         ABC JC = null;
         XAW AR = null;
         ACW OY = null;
-        ZCW JY = null;
+        RetentionTagXmlWriter JY = null;
 
         /// <summary>
         /// ElementName may be null, in which case only the child elements are written, with no
@@ -37,11 +37,11 @@ namespace Rebex.Exchange
         /// </summary>
         public static ZAW YE(string ElementName, string XmlNamespace)
         {
-            ZAW serializer = (ZAW)SerializerPool.T<ZAW>(XmlNamespace + "/" + ElementName);
+            ZAW serializer = (ZAW)VE.T<ZAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ZAW(ElementName, XmlNamespace);
-                SerializerPool.J(serializer);
+                VE.J(serializer);
             }
             return serializer;
         }
@@ -63,17 +63,17 @@ namespace Rebex.Exchange
                 LC.WE(xw, value.C);
             }
 
-            ValueWriter.Write(xw, value.O, "FolderClass", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.O, "FolderClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
-            ValueWriter.Write(xw, value.A, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+            ValueWriter.Write(xw, value.A, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             // The flag guards the count, so a count of zero is still written when the flag is set
             // and nothing is written when it is clear.
             if (value.J)
-                ValueWriter.Write(xw, value.T, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.T, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.Q)
-                ValueWriter.Write(xw, value.R, "ChildFolderCount", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.R, "ChildFolderCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.U != null)
             {
@@ -104,17 +104,17 @@ namespace Rebex.Exchange
             // The flag gates the element, not the value, so a default value is written whenever
             // the flag is set.
             if (value.Z)
-                ValueWriter.Write(xw, value.V, "DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", DateTimeEncoding.D);
+                ValueWriter.Write(xw, value.V, "DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
             if (value.I != null)
             {
-                JY = ZCW.YE("PolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
+                JY = RetentionTagXmlWriter.GetWriter("PolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
                 JY.WE(xw, value.I);
             }
 
             if (value.B != null)
             {
-                JY = ZCW.YE("ArchiveTag", "http://schemas.microsoft.com/exchange/services/2006/types");
+                JY = RetentionTagXmlWriter.GetWriter("ArchiveTag", "http://schemas.microsoft.com/exchange/services/2006/types");
                 JY.WE(xw, value.B);
             }
 

@@ -9,14 +9,14 @@ namespace Rebex.Exchange
     /// </summary>
     internal class ZDW : TPC<XOY>
     {
-        private WXC baseWriter;
+        private ResponseObjectXmlWriter baseWriter;
 
         /// <summary>
         /// The unnamed base writer emits its content inline.
         /// </summary>
         public ZDW(string name, string ns) : base(name, ns)
         {
-            baseWriter = WXC.YE(null, ns);
+            baseWriter = ResponseObjectXmlWriter.GetObjectXmlWriter(null, ns);
         }
 
         /// <summary>

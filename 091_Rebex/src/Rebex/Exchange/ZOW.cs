@@ -843,9 +843,9 @@ namespace Rebex.Exchange
         
         private RDW meetingResponseSerializer;
         
-        private VXC calendarItemSerializer;
+        private CalendarItemXmlWriter calendarItemSerializer;
         
-        private PCW distributionListSerializer;
+        private DistributionListXmlWriter distributionListSerializer;
         
         private DXC messageSerializer;
         
@@ -898,11 +898,11 @@ namespace Rebex.Exchange
                     this.meetingResponseSerializer.WE(writer, ((NOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(FWY))) {
-                    this.calendarItemSerializer = VXC.YE("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.calendarItemSerializer = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.calendarItemSerializer.WE(writer, ((FWY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(DTY))) {
-                    this.distributionListSerializer = PCW.YE("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                     this.distributionListSerializer.WE(writer, ((DTY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(TWY))) {

@@ -80,7 +80,7 @@ namespace Rebex.Exchange
 						// moved by other code until the subtree reader is done with it.
 						XmlReader subtree = reader.ReadSubtree();
 						List<Rebex.Exchange.WJY> mailboxes = new List<Rebex.Exchange.WJY>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						while (JE(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -103,7 +103,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<string> keywords = new List<string>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						while (JE(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -134,7 +134,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<string> senders = new List<string>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						while (JE(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -155,7 +155,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<string> recipients = new List<string>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						while (JE(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -199,7 +199,7 @@ namespace Rebex.Exchange
 					{
 						XmlReader subtree = reader.ReadSubtree();
 						List<SearchItemKindType> messageTypes = new List<SearchItemKindType>();
-						while (Rebex.Exchange.BE<Rebex.Exchange.JPY>.JE(subtree))
+						while (JE(subtree))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -208,8 +208,8 @@ namespace Rebex.Exchange
 								{
 									subtree.Read();
 									string text = subtree.Value;
-									// Each SearchItemKind string is mapped to the enum by GHC.D.
-									messageTypes.Add(Rebex.Exchange.GHC.D(text));
+									// Each SearchItemKind string is mapped to the enum by SearchItemKindTypeParser.Parse.
+									messageTypes.Add(SearchItemKindTypeParser.Parse(text));
 								}
 							}
 							base.AE(subtree);

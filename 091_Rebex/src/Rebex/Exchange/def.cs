@@ -288,7 +288,7 @@ namespace Rebex.Exchange {
 		private TNW Note;
 			private UWW SearchQuery;
 			private JGW PreviewItemResponseShape;
-			private JLW SortBy;
+			private FieldOrderSerializer SortBy;
 		public MEW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
@@ -322,7 +322,7 @@ namespace Rebex.Exchange {
 				this.PreviewItemResponseShape.WE(s, o.DO);
 				}
 			if (o.CO != null) {
-				this.SortBy = JLW.YE("SortBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.SortBy = FieldOrderSerializer.GetInstance("SortBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.SortBy.WE(s, o.CO);
 				}
 			ValueWriter.Write(s, o.GY, "Language", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

@@ -9,10 +9,10 @@ namespace Rebex.Exchange
     internal class URW : TPC<VGY>
     {
         DXC messageWriter;
-        PCW distributionListWriter;
+        DistributionListXmlWriter distributionListWriter;
         QDW meetingRequestWriter;
         TDW meetingMessageWriter;
-        VXC calendarItemWriter;
+        CalendarItemXmlWriter calendarItemWriter;
         JDW meetingCancellationWriter;
         UDW postItemWriter;
         GDW taskWriter;
@@ -76,7 +76,7 @@ namespace Rebex.Exchange
                     }
                     if ((obj.D[i].GetType() == typeof(DTY)))
                     {
-                        this.distributionListWriter = PCW.YE("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.distributionListWriter.WE(writer, ((DTY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(EOY)))
@@ -91,7 +91,7 @@ namespace Rebex.Exchange
                     }
                     if ((obj.D[i].GetType() == typeof(FWY)))
                     {
-                        this.calendarItemWriter = VXC.YE("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.calendarItemWriter.WE(writer, ((FWY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(LOY)))
@@ -856,8 +856,8 @@ namespace Rebex.Exchange
     internal class PRW : TPC<DLY>
     {
         GPC baseWriter;
-        NXC fileAttachmentWriter;
-        SXC itemAttachmentWriter;
+        FileAttachmentXmlWriter fileAttachmentWriter;
+        ItemAttachmentXmlWriter itemAttachmentWriter;
         public PRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = GPC.YE(null, elementNamespace);
@@ -891,12 +891,12 @@ namespace Rebex.Exchange
                 {
                     if ((obj.MO[i].GetType() == typeof(PWY)))
                     {
-                        this.fileAttachmentWriter = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.fileAttachmentWriter.WE(writer, ((PWY)(obj.MO[i])));
                     }
                     if ((obj.MO[i].GetType() == typeof(BWY)))
                     {
-                        this.itemAttachmentWriter = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemAttachmentWriter.WE(writer, ((BWY)(obj.MO[i])));
                     }
                 }
@@ -959,8 +959,8 @@ namespace Rebex.Exchange
     internal class BRW : TPC<WLY>
     {
         IRW baseWriter;
-        SXC itemAttachmentWriter;
-        NXC fileAttachmentWriter;
+        ItemAttachmentXmlWriter itemAttachmentWriter;
+        FileAttachmentXmlWriter fileAttachmentWriter;
         FRW conflictResultsWriter;
         public BRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
@@ -997,12 +997,12 @@ namespace Rebex.Exchange
                 {
                     if ((obj.MO[i].GetType() == typeof(BWY)))
                     {
-                        this.itemAttachmentWriter = SXC.YE("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.itemAttachmentWriter.WE(writer, ((BWY)(obj.MO[i])));
                     }
                     if ((obj.MO[i].GetType() == typeof(PWY)))
                     {
-                        this.fileAttachmentWriter = NXC.YE("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
                         this.fileAttachmentWriter.WE(writer, ((PWY)(obj.MO[i])));
                     }
                 }
@@ -1105,7 +1105,7 @@ namespace Rebex.Exchange
     internal class MRW : TPC<ALY>
     {
         GPC baseWriter;
-        DQW rootFolderWriter;
+        FindItemParentSerializer rootFolderWriter;
         public MRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             this.baseWriter = GPC.YE(null, elementNamespace);
@@ -1134,7 +1134,7 @@ namespace Rebex.Exchange
             this.baseWriter.WE(writer, obj);
             if ((obj.RO != null))
             {
-                this.rootFolderWriter = DQW.YE("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.rootFolderWriter = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.rootFolderWriter.WE(writer, obj.RO);
             }
             if ((ElementName != null))

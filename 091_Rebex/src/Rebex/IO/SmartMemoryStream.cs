@@ -415,6 +415,13 @@ namespace Rebex.IO
 		/// </summary>
 		void RemoveAllChunks() { _chunks.Clear(); }
 
+		protected override void UA()
+		{
+			RemoveAllChunks();
+			_length = 0;
+			ResetPosition();
+		}
+
 		/// <summary>
 		/// Instructs stream to create chunks of given count.
 		/// </summary>

@@ -23,7 +23,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginConnect(this Imap instance, string serverName, AsyncCallback callback, object state)
         {
-            return instance.BeginConnectInternal(serverName, callback, state);
+            return instance.BeginConnect(serverName, callback, state);
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginConnect(this Imap instance, string serverName, int serverPort, AsyncCallback callback, object state)
         {
-            return instance.BeginConnectInternal(serverName, serverPort, callback, state);
+            return instance.BeginConnect(serverName, serverPort, callback, state);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Rebex.Legacy
         {
             // The TLS parameters and the ImapSecurity value are passed through unchanged, so their
             // meaning is whatever the Internal overload gives them.
-            return instance.BeginConnectInternal(serverName, serverPort, parameters, security, callback, state);
+            return instance.BeginConnect(serverName, serverPort, parameters, security, callback, state);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginConnect(this Imap instance, string serverName, SslMode security, AsyncCallback callback, object state)
         {
-            return instance.BeginConnectInternal(serverName, security, callback, state);
+            return instance.BeginConnect(serverName, security, callback, state);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginConnect(this Imap instance, string serverName, int serverPort, SslMode security, AsyncCallback callback, object state)
         {
-            return instance.BeginConnectInternal(serverName, serverPort, security, callback, state);
+            return instance.BeginConnect(serverName, serverPort, security, callback, state);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static string EndConnect(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndConnectInternal(asyncResult);
+            return instance.EndConnect(asyncResult);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginDisconnect(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginDisconnectInternal(callback, state);
+            return instance.BeginDisconnect(callback, state);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static string EndDisconnect(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndDisconnectInternal(asyncResult);
+            return instance.EndDisconnect(asyncResult);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Rebex.Legacy
         [Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.", false)]
         public static IAsyncResult BeginSecure(this Imap instance, TlsParameters parameters, AsyncCallback callback, object state)
         {
-            return instance.BeginSecureInternal(parameters, callback, state);
+            return instance.BeginSecure(parameters, callback, state);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginSecure(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginSecureInternal(callback, state);
+            return instance.BeginSecure(callback, state);
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace Rebex.Legacy
         [Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.", false)]
         public static void EndSecure(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndSecureInternal(asyncResult);
+            instance.EndSecure(asyncResult);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginLogin(this Imap instance, ImapAuthentication method, AsyncCallback callback, object state)
         {
-            return instance.BeginLoginInternal(method, callback, state);
+            return instance.BeginLogin(method, callback, state);
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginLogin(this Imap instance, GssApiProvider provider, AsyncCallback callback, object state)
         {
-            return instance.BeginLoginInternal(provider, callback, state);
+            return instance.BeginLogin(provider, callback, state);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginLogin(this Imap instance, string userName, string password, ImapAuthentication method, AsyncCallback callback, object state)
         {
-            return instance.BeginLoginInternal(userName, password, method, callback, state);
+            return instance.BeginLogin(userName, password, method, callback, state);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginLogin(this Imap instance, string token, ImapAuthentication method, AsyncCallback callback, object state)
         {
-            return instance.BeginLoginInternal(token, method, callback, state);
+            return instance.BeginLogin(token, method, callback, state);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginLogin(this Imap instance, string userName, string password, AsyncCallback callback, object state)
         {
-            return instance.BeginLoginInternal(userName, password, callback, state);
+            return instance.BeginLogin(userName, password, callback, state);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static void EndLogin(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndLoginInternal(asyncResult);
+            instance.EndLogin(asyncResult);
         }
 
         /// <summary>
@@ -179,12 +179,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginCheckForUpdates(this Imap instance, int duration, AsyncCallback callback, object state)
         {
-            return instance.BeginCheckForUpdatesInternal(duration, callback, state);
+            return instance.BeginCheckForUpdates(duration, callback, state);
         }
 
         public static IAsyncResult BeginCheckForUpdates(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginCheckForUpdatesInternal(callback, state);
+            return instance.BeginCheckForUpdates(callback, state);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static bool EndCheckForUpdates(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndCheckForUpdatesInternal(asyncResult);
+            return instance.EndCheckForUpdates(asyncResult);
         }
 
         /// <summary>
@@ -200,12 +200,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginFolderExists(this Imap instance, string folder, AsyncCallback callback, object state)
         {
-            return instance.BeginFolderExistsInternal(folder, callback, state);
+            return instance.BeginFolderExists(folder, callback, state);
         }
 
         public static bool EndFolderExists(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndFolderExistsInternal(asyncResult);
+            return instance.EndFolderExists(asyncResult);
         }
 
         /// <summary>
@@ -214,12 +214,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetFolderList(this Imap instance, string folder, ImapFolderListMode mode, bool recursive, AsyncCallback callback, object state)
         {
-            return instance.BeginGetFolderListInternal(folder, mode, recursive, callback, state);
+            return instance.BeginGetFolderList(folder, mode, recursive, callback, state);
         }
 
         public static ImapFolderCollection EndGetFolderList(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetFolderListInternal(asyncResult);
+            return instance.EndGetFolderList(asyncResult);
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginUnselectFolder(this Imap instance, bool purgeDeleted, AsyncCallback callback, object state)
         {
-            return instance.BeginUnselectFolderInternal(purgeDeleted, callback, state);
+            return instance.BeginUnselectFolder(purgeDeleted, callback, state);
         }
 
         /// <summary>
@@ -235,12 +235,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginUnselectFolder(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginUnselectFolderInternal(callback, state);
+            return instance.BeginUnselectFolder(callback, state);
         }
 
         public static void EndUnselectFolder(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndUnselectFolderInternal(asyncResult);
+            instance.EndUnselectFolder(asyncResult);
         }
 
         /// <summary>
@@ -248,32 +248,32 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginSelectFolder(this Imap instance, string folder, bool readOnly, AsyncCallback callback, object state)
         {
-            return instance.BeginSelectFolderInternal(folder, readOnly, callback, state);
+            return instance.BeginSelectFolder(folder, readOnly, callback, state);
         }
 
         public static void EndSelectFolder(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndSelectFolderInternal(asyncResult);
+            instance.EndSelectFolder(asyncResult);
         }
 
         public static IAsyncResult BeginCreateFolder(this Imap instance, string folder, AsyncCallback callback, object state)
         {
-            return instance.BeginCreateFolderInternal(folder, callback, state);
+            return instance.BeginCreateFolder(folder, callback, state);
         }
 
         public static void EndCreateFolder(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndCreateFolderInternal(asyncResult);
+            instance.EndCreateFolder(asyncResult);
         }
 
         public static IAsyncResult BeginDeleteFolder(this Imap instance, string folder, AsyncCallback callback, object state)
         {
-            return instance.BeginDeleteFolderInternal(folder, callback, state);
+            return instance.BeginDeleteFolder(folder, callback, state);
         }
 
         public static void EndDeleteFolder(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndDeleteFolderInternal(asyncResult);
+            instance.EndDeleteFolder(asyncResult);
         }
 
         /// <summary>
@@ -281,32 +281,32 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginRenameFolder(this Imap instance, string folder, string newFolderName, AsyncCallback callback, object state)
         {
-            return instance.BeginRenameFolderInternal(folder, newFolderName, callback, state);
+            return instance.BeginRenameFolder(folder, newFolderName, callback, state);
         }
 
         public static void EndRenameFolder(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndRenameFolderInternal(asyncResult);
+            instance.EndRenameFolder(asyncResult);
         }
 
         public static IAsyncResult BeginSubscribe(this Imap instance, string folder, AsyncCallback callback, object state)
         {
-            return instance.BeginSubscribeInternal(folder, callback, state);
+            return instance.BeginSubscribe(folder, callback, state);
         }
 
         public static void EndSubscribe(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndSubscribeInternal(asyncResult);
+            instance.EndSubscribe(asyncResult);
         }
 
         public static IAsyncResult BeginUnsubscribe(this Imap instance, string folder, AsyncCallback callback, object state)
         {
-            return instance.BeginUnsubscribeInternal(folder, callback, state);
+            return instance.BeginUnsubscribe(folder, callback, state);
         }
 
         public static void EndUnsubscribe(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndUnsubscribeInternal(asyncResult);
+            instance.EndUnsubscribe(asyncResult);
         }
 
         /// <summary>
@@ -314,22 +314,22 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetFolderInfo(this Imap instance, string folder, AsyncCallback callback, object state)
         {
-            return instance.BeginGetFolderInfoInternal(folder, callback, state);
+            return instance.BeginGetFolderInfo(folder, callback, state);
         }
 
         public static ImapFolder EndGetFolderInfo(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetFolderInfoInternal(asyncResult);
+            return instance.EndGetFolderInfo(asyncResult);
         }
 
         public static IAsyncResult BeginRequestCheckpoint(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginRequestCheckpointInternal(callback, state);
+            return instance.BeginRequestCheckpoint(callback, state);
         }
 
         public static void EndRequestCheckpoint(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndRequestCheckpointInternal(asyncResult);
+            instance.EndRequestCheckpoint(asyncResult);
         }
 
         /// <summary>
@@ -337,17 +337,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginPurge(this Imap instance, ImapMessageSet messageSet, AsyncCallback callback, object state)
         {
-            return instance.BeginPurgeInternal(messageSet, callback, state);
+            return instance.BeginPurge(messageSet, callback, state);
         }
 
         public static IAsyncResult BeginPurge(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginPurgeInternal(callback, state);
+            return instance.BeginPurge(callback, state);
         }
 
         public static void EndPurge(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndPurgeInternal(asyncResult);
+            instance.EndPurge(asyncResult);
         }
 
         /// <summary>
@@ -356,17 +356,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginSearch(this Imap instance, ImapMessageSet messageSet, ImapListFields fields, ImapSearchParameter[] parameters, AsyncCallback callback, object state)
         {
-            return instance.BeginSearchInternal(messageSet, fields, parameters, callback, state);
+            return instance.BeginSearch(messageSet, fields, parameters, callback, state);
         }
 
         public static IAsyncResult BeginSearch(this Imap instance, ImapListFields fields, ImapSearchParameter[] parameters, AsyncCallback callback, object state)
         {
-            return instance.BeginSearchInternal(fields, parameters, callback, state);
+            return instance.BeginSearch(fields, parameters, callback, state);
         }
 
         public static ImapMessageCollection EndSearch(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndSearchInternal(asyncResult);
+            return instance.EndSearch(asyncResult);
         }
 
         /// <summary>
@@ -375,12 +375,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginSetMessageFlags(this Imap instance, ImapMessageSet messageSet, ImapFlagAction action, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginSetMessageFlagsInternal(messageSet, action, flags, keywords, callback, state);
+            return instance.BeginSetMessageFlags(messageSet, action, flags, keywords, callback, state);
         }
 
         public static IAsyncResult BeginSetMessageFlags(this Imap instance, ImapMessageSet messageSet, ImapFlagAction action, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginSetMessageFlagsInternal(messageSet, action, flags, callback, state);
+            return instance.BeginSetMessageFlags(messageSet, action, flags, callback, state);
         }
 
         /// <summary>
@@ -389,27 +389,27 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginSetMessageFlags(this Imap instance, int sequenceNumber, ImapFlagAction action, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginSetMessageFlagsInternal(sequenceNumber, action, flags, callback, state);
+            return instance.BeginSetMessageFlags(sequenceNumber, action, flags, callback, state);
         }
 
         public static IAsyncResult BeginSetMessageFlags(this Imap instance, string uniqueId, ImapFlagAction action, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginSetMessageFlagsInternal(uniqueId, action, flags, callback, state);
+            return instance.BeginSetMessageFlags(uniqueId, action, flags, callback, state);
         }
 
         public static IAsyncResult BeginSetMessageFlags(this Imap instance, int sequenceNumber, ImapFlagAction action, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginSetMessageFlagsInternal(sequenceNumber, action, flags, keywords, callback, state);
+            return instance.BeginSetMessageFlags(sequenceNumber, action, flags, keywords, callback, state);
         }
 
         public static IAsyncResult BeginSetMessageFlags(this Imap instance, string uniqueId, ImapFlagAction action, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginSetMessageFlagsInternal(uniqueId, action, flags, keywords, callback, state);
+            return instance.BeginSetMessageFlags(uniqueId, action, flags, keywords, callback, state);
         }
 
         public static void EndSetMessageFlags(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndSetMessageFlagsInternal(asyncResult);
+            instance.EndSetMessageFlags(asyncResult);
         }
 
         /// <summary>
@@ -418,22 +418,22 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginCopyMessage(this Imap instance, ImapMessageSet messageSet, string destinationFolder, AsyncCallback callback, object state)
         {
-            return instance.BeginCopyMessageInternal(messageSet, destinationFolder, callback, state);
+            return instance.BeginCopyMessage(messageSet, destinationFolder, callback, state);
         }
 
         public static IAsyncResult BeginCopyMessage(this Imap instance, int sequenceNumber, string destinationFolder, AsyncCallback callback, object state)
         {
-            return instance.BeginCopyMessageInternal(sequenceNumber, destinationFolder, callback, state);
+            return instance.BeginCopyMessage(sequenceNumber, destinationFolder, callback, state);
         }
 
         public static IAsyncResult BeginCopyMessage(this Imap instance, string uniqueId, string destinationFolder, AsyncCallback callback, object state)
         {
-            return instance.BeginCopyMessageInternal(uniqueId, destinationFolder, callback, state);
+            return instance.BeginCopyMessage(uniqueId, destinationFolder, callback, state);
         }
 
         public static ImapCopyResult EndCopyMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndCopyMessageInternal(asyncResult);
+            return instance.EndCopyMessage(asyncResult);
         }
 
         /// <summary>
@@ -442,12 +442,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, MimeMessage message, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, message, flags, keywords, callback, state);
+            return instance.BeginStoreMessage(folder, message, flags, keywords, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, MailMessage message, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, message, flags, keywords, callback, state);
+            return instance.BeginStoreMessage(folder, message, flags, keywords, callback, state);
         }
 
         /// <summary>
@@ -456,7 +456,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, string from, string to, string subject, string body, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, from, to, subject, body, flags, keywords, callback, state);
+            return instance.BeginStoreMessage(folder, from, to, subject, body, flags, keywords, callback, state);
         }
 
         /// <summary>
@@ -465,37 +465,37 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, Stream input, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, input, flags, keywords, callback, state);
+            return instance.BeginStoreMessage(folder, input, flags, keywords, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, string path, ImapMessageFlags flags, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, path, flags, keywords, callback, state);
+            return instance.BeginStoreMessage(folder, path, flags, keywords, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, MimeMessage message, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, message, flags, callback, state);
+            return instance.BeginStoreMessage(folder, message, flags, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, MailMessage message, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, message, flags, callback, state);
+            return instance.BeginStoreMessage(folder, message, flags, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, string from, string to, string subject, string body, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, from, to, subject, body, flags, callback, state);
+            return instance.BeginStoreMessage(folder, from, to, subject, body, flags, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, Stream input, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, input, flags, callback, state);
+            return instance.BeginStoreMessage(folder, input, flags, callback, state);
         }
 
         public static IAsyncResult BeginStoreMessage(this Imap instance, string folder, string path, ImapMessageFlags flags, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreMessageInternal(folder, path, flags, callback, state);
+            return instance.BeginStoreMessage(folder, path, flags, callback, state);
         }
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static string EndStoreMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndStoreMessageInternal(asyncResult);
+            return instance.EndStoreMessage(asyncResult);
         }
 
         /// <summary>
@@ -511,17 +511,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginStoreRawMessage(this Imap instance, string folder, Stream input, ImapMessageFlags flags, MailDateTime internalDate, string[] keywords, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreRawMessageInternal(folder, input, flags, internalDate, keywords, callback, state);
+            return instance.BeginStoreRawMessage(folder, input, flags, internalDate, keywords, callback, state);
         }
 
         public static IAsyncResult BeginStoreRawMessage(this Imap instance, string folder, Stream input, ImapMessageFlags flags, MailDateTime internalDate, AsyncCallback callback, object state)
         {
-            return instance.BeginStoreRawMessageInternal(folder, input, flags, internalDate, callback, state);
+            return instance.BeginStoreRawMessage(folder, input, flags, internalDate, callback, state);
         }
 
         public static string EndStoreRawMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndStoreRawMessageInternal(asyncResult);
+            return instance.EndStoreRawMessage(asyncResult);
         }
 
         /// <summary>
@@ -530,22 +530,22 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginSendCommand(this Imap instance, string command, object[] parameters, AsyncCallback callback, object state)
         {
-            return instance.BeginSendCommandInternal(command, parameters, callback, state);
+            return instance.BeginSendCommand(command, parameters, callback, state);
         }
 
         public static void EndSendCommand(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndSendCommandInternal(asyncResult);
+            instance.EndSendCommand(asyncResult);
         }
 
         public static IAsyncResult BeginReadResponse(this Imap instance, AsyncCallback callback, object state)
         {
-            return instance.BeginReadResponseInternal(callback, state);
+            return instance.BeginReadResponse(callback, state);
         }
 
         public static ImapResponse EndReadResponse(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndReadResponseInternal(asyncResult);
+            return instance.EndReadResponse(asyncResult);
         }
 
         /// <summary>
@@ -553,42 +553,42 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginDeleteMessage(this Imap instance, ImapMessageSet messageSet, AsyncCallback callback, object state)
         {
-            return instance.BeginDeleteMessageInternal(messageSet, callback, state);
+            return instance.BeginDeleteMessage(messageSet, callback, state);
         }
 
         public static IAsyncResult BeginDeleteMessage(this Imap instance, int sequenceNumber, AsyncCallback callback, object state)
         {
-            return instance.BeginDeleteMessageInternal(sequenceNumber, callback, state);
+            return instance.BeginDeleteMessage(sequenceNumber, callback, state);
         }
 
         public static IAsyncResult BeginDeleteMessage(this Imap instance, string uniqueId, AsyncCallback callback, object state)
         {
-            return instance.BeginDeleteMessageInternal(uniqueId, callback, state);
+            return instance.BeginDeleteMessage(uniqueId, callback, state);
         }
 
         public static void EndDeleteMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndDeleteMessageInternal(asyncResult);
+            instance.EndDeleteMessage(asyncResult);
         }
 
         public static IAsyncResult BeginUndeleteMessage(this Imap instance, ImapMessageSet messageSet, AsyncCallback callback, object state)
         {
-            return instance.BeginUndeleteMessageInternal(messageSet, callback, state);
+            return instance.BeginUndeleteMessage(messageSet, callback, state);
         }
 
         public static IAsyncResult BeginUndeleteMessage(this Imap instance, int sequenceNumber, AsyncCallback callback, object state)
         {
-            return instance.BeginUndeleteMessageInternal(sequenceNumber, callback, state);
+            return instance.BeginUndeleteMessage(sequenceNumber, callback, state);
         }
 
         public static IAsyncResult BeginUndeleteMessage(this Imap instance, string uniqueId, AsyncCallback callback, object state)
         {
-            return instance.BeginUndeleteMessageInternal(uniqueId, callback, state);
+            return instance.BeginUndeleteMessage(uniqueId, callback, state);
         }
 
         public static void EndUndeleteMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            instance.EndUndeleteMessageInternal(asyncResult);
+            instance.EndUndeleteMessage(asyncResult);
         }
 
         /// <summary>
@@ -597,12 +597,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessage(this Imap instance, int sequenceNumber, Stream output, long remoteOffset, int length, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(sequenceNumber, output, remoteOffset, length, callback, state);
+            return instance.BeginGetMessage(sequenceNumber, output, remoteOffset, length, callback, state);
         }
 
         public static IAsyncResult BeginGetMessage(this Imap instance, string uniqueId, Stream output, long remoteOffset, int length, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(uniqueId, output, remoteOffset, length, callback, state);
+            return instance.BeginGetMessage(uniqueId, output, remoteOffset, length, callback, state);
         }
 
         /// <summary>
@@ -611,12 +611,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessage(this Imap instance, int sequenceNumber, Stream output, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(sequenceNumber, output, callback, state);
+            return instance.BeginGetMessage(sequenceNumber, output, callback, state);
         }
 
         public static IAsyncResult BeginGetMessage(this Imap instance, string uniqueId, Stream output, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(uniqueId, output, callback, state);
+            return instance.BeginGetMessage(uniqueId, output, callback, state);
         }
 
         /// <summary>
@@ -624,22 +624,22 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessage(this Imap instance, int sequenceNumber, string fileName, long remoteOffset, int length, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(sequenceNumber, fileName, remoteOffset, length, callback, state);
+            return instance.BeginGetMessage(sequenceNumber, fileName, remoteOffset, length, callback, state);
         }
 
         public static IAsyncResult BeginGetMessage(this Imap instance, string uniqueId, string fileName, long remoteOffset, int length, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(uniqueId, fileName, remoteOffset, length, callback, state);
+            return instance.BeginGetMessage(uniqueId, fileName, remoteOffset, length, callback, state);
         }
 
         public static IAsyncResult BeginGetMessage(this Imap instance, int sequenceNumber, string fileName, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(sequenceNumber, fileName, callback, state);
+            return instance.BeginGetMessage(sequenceNumber, fileName, callback, state);
         }
 
         public static IAsyncResult BeginGetMessage(this Imap instance, string uniqueId, string fileName, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInternal(uniqueId, fileName, callback, state);
+            return instance.BeginGetMessage(uniqueId, fileName, callback, state);
         }
 
         /// <summary>
@@ -648,7 +648,7 @@ namespace Rebex.Legacy
         /// </summary>
         public static long EndGetMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMessageInternal(asyncResult);
+            return instance.EndGetMessage(asyncResult);
         }
 
         /// <summary>
@@ -656,17 +656,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMimeMessage(this Imap instance, int sequenceNumber, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMimeMessageInternal(sequenceNumber, callback, state);
+            return instance.BeginGetMimeMessage(sequenceNumber, callback, state);
         }
 
         public static IAsyncResult BeginGetMimeMessage(this Imap instance, string uniqueId, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMimeMessageInternal(uniqueId, callback, state);
+            return instance.BeginGetMimeMessage(uniqueId, callback, state);
         }
 
         public static MimeMessage EndGetMimeMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMimeMessageInternal(asyncResult);
+            return instance.EndGetMimeMessage(asyncResult);
         }
 
         /// <summary>
@@ -674,17 +674,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMailMessage(this Imap instance, int sequenceNumber, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMailMessageInternal(sequenceNumber, callback, state);
+            return instance.BeginGetMailMessage(sequenceNumber, callback, state);
         }
 
         public static IAsyncResult BeginGetMailMessage(this Imap instance, string uniqueId, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMailMessageInternal(uniqueId, callback, state);
+            return instance.BeginGetMailMessage(uniqueId, callback, state);
         }
 
         public static MailMessage EndGetMailMessage(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMailMessageInternal(asyncResult);
+            return instance.EndGetMailMessage(asyncResult);
         }
 
         /// <summary>
@@ -693,17 +693,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessageHeaders(this Imap instance, int sequenceNumber, Stream output, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageHeadersInternal(sequenceNumber, output, callback, state);
+            return instance.BeginGetMessageHeaders(sequenceNumber, output, callback, state);
         }
 
         public static IAsyncResult BeginGetMessageHeaders(this Imap instance, string uniqueId, Stream output, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageHeadersInternal(uniqueId, output, callback, state);
+            return instance.BeginGetMessageHeaders(uniqueId, output, callback, state);
         }
 
         public static long EndGetMessageHeaders(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMessageHeadersInternal(asyncResult);
+            return instance.EndGetMessageHeaders(asyncResult);
         }
 
         /// <summary>
@@ -711,12 +711,12 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessagePart(this Imap instance, int sequenceNumber, string partId, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessagePartInternal(sequenceNumber, partId, callback, state);
+            return instance.BeginGetMessagePart(sequenceNumber, partId, callback, state);
         }
 
         public static IAsyncResult BeginGetMessagePart(this Imap instance, string uniqueId, string partId, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessagePartInternal(uniqueId, partId, callback, state);
+            return instance.BeginGetMessagePart(uniqueId, partId, callback, state);
         }
 
         /// <summary>
@@ -725,17 +725,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessagePart(this Imap instance, int sequenceNumber, string partId, Stream output, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessagePartInternal(sequenceNumber, partId, output, callback, state);
+            return instance.BeginGetMessagePart(sequenceNumber, partId, output, callback, state);
         }
 
         public static IAsyncResult BeginGetMessagePart(this Imap instance, string uniqueId, string partId, Stream output, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessagePartInternal(uniqueId, partId, output, callback, state);
+            return instance.BeginGetMessagePart(uniqueId, partId, output, callback, state);
         }
 
         public static byte[] EndGetMessagePart(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMessagePartInternal(asyncResult);
+            return instance.EndGetMessagePart(asyncResult);
         }
 
         /// <summary>
@@ -743,17 +743,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessageList(this Imap instance, ImapMessageSet messageSet, ImapListFields fields, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageListInternal(messageSet, fields, callback, state);
+            return instance.BeginGetMessageList(messageSet, fields, callback, state);
         }
 
         public static IAsyncResult BeginGetMessageList(this Imap instance, ImapListFields fields, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageListInternal(fields, callback, state);
+            return instance.BeginGetMessageList(fields, callback, state);
         }
 
         public static ImapMessageCollection EndGetMessageList(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMessageListInternal(asyncResult);
+            return instance.EndGetMessageList(asyncResult);
         }
 
         /// <summary>
@@ -761,17 +761,17 @@ namespace Rebex.Legacy
         /// </summary>
         public static IAsyncResult BeginGetMessageInfo(this Imap instance, int sequenceNumber, ImapListFields fields, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInfoInternal(sequenceNumber, fields, callback, state);
+            return instance.BeginGetMessageInfo(sequenceNumber, fields, callback, state);
         }
 
         public static IAsyncResult BeginGetMessageInfo(this Imap instance, string uniqueId, ImapListFields fields, AsyncCallback callback, object state)
         {
-            return instance.BeginGetMessageInfoInternal(uniqueId, fields, callback, state);
+            return instance.BeginGetMessageInfo(uniqueId, fields, callback, state);
         }
 
         public static ImapMessageInfo EndGetMessageInfo(this Imap instance, IAsyncResult asyncResult)
         {
-            return instance.EndGetMessageInfoInternal(asyncResult);
+            return instance.EndGetMessageInfo(asyncResult);
         }
     }
 }

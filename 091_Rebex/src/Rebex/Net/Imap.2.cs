@@ -5,7 +5,6 @@ using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using Rebex.Diagnostics;
 using Rebex.IO;
 using Rebex.Mime;
 using Rebex.Mime.Headers;
@@ -26,28 +25,28 @@ namespace Rebex.Net
 		private static void TWC(ImapMessageInfo message, ImapMessagePart part, ImapResponse response, Encoding encoding)
 		{
 			string body = string.Concat("BODY[", part.Section, "]");
-			foreach (ImapResponseLine responseLine in response.D())
+			foreach (ImapResponseLine responseLine in response.GetResponseLines())
 			{
 				int i;
-				AJO arrayFromResponse = AWC(responseLine, response, encoding, out i);
+				ImapResponses arrayFromResponse = ParseSingleRecordFetchResponse(responseLine, response, encoding, out i);
 				if (arrayFromResponse == null)
 				{
 					continue;
 				}
-				for (int j = 0; j < arrayFromResponse.O - 1; j += 2)
+				for (int j = 0; j < arrayFromResponse.Count - 1; j += 2)
 				{
-					string text = arrayFromResponse.T(j);
+					string text = arrayFromResponse.ParseString(j);
 					if (text == null)
 					{
 						continue;
 					}
 					if (string.Compare(text, body, ignoreCase: true, CultureInfo.InvariantCulture) == 0)
 					{
-						object value = arrayFromResponse.A(j + 1);
-						Stream stream = part.C(value);
+						object value = arrayFromResponse.GetValue(j + 1);
+						Stream stream = part.GetDecodedPartStream(value);
 						if (stream != null)
 						{
-							message.C("BODY." + part.Subtype.ToUpper(CultureInfo.InvariantCulture), stream, false);
+							message.SetValue("BODY." + part.Subtype.ToUpper(CultureInfo.InvariantCulture), stream, false);
 						}
 					}
 				}
@@ -63,20 +62,20 @@ namespace Rebex.Net
 		/// <param name="offset">Offset of a partial body fetch, or a negative value.</param>
 		private static void JWC(ImapMessageCollection messages, ImapResponse response, int attributes, uint validityId, Encoding encoding, long offset)
 		{
-			foreach (ImapResponseLine responseLine in response.D())
+			foreach (ImapResponseLine responseLine in response.GetResponseLines())
 			{
 				int i;
-				AJO arrayFromResponse = AWC(responseLine, response, encoding, out i);
+				ImapResponses arrayFromResponse = ParseSingleRecordFetchResponse(responseLine, response, encoding, out i);
 				if (arrayFromResponse == null)
 				{
 					continue;
 				}
 				// The message entry is registered by sequence number before any attribute is
 				// stored, so a response carrying no wanted items still creates it.
-				messages.U(i, null, null, attributes);
-				for (int j = 0; j < arrayFromResponse.O - 1; j += 2)
+				messages.SetUidMapEntryValue(i, null, null, attributes);
+				for (int j = 0; j < arrayFromResponse.Count - 1; j += 2)
 				{
-					string text = arrayFromResponse.T(j);
+					string text = arrayFromResponse.ParseString(j);
 					if (text == null)
 					{
 						continue;
@@ -95,7 +94,7 @@ namespace Rebex.Net
 							}
 						}
 					}
-					object value = arrayFromResponse.A(j + 1);
+					object value = arrayFromResponse.GetValue(j + 1);
 					bool store;
 					// Each attribute is kept only when the requested bit mask contains all of its
 					// bits; items the caller did not ask for are read but dropped.
@@ -104,14 +103,14 @@ namespace Rebex.Net
 					case "UID":
 						// A UID of zero is treated as unparseable, because the parse fallback is
 						// also zero.
-						uint value2 = JJO.U(AJO.J(value, EncodingTools.ASCII), 0u);
+						uint value2 = ImapUtil.ParseUInt(ImapResponses.Convert(value, EncodingTools.ASCII), 0u);
 						if (value2 == 0)
 						{
 							throw new ImapException("Unable to parse server response.", ImapExceptionStatus.ParsingError);
 						}
 						// The UID is stored combined with the folder's validity id, so it stays
 						// tied to the folder state it came from.
-						value = ImapMessageSet.U(validityId, value2);
+						value = ImapMessageSet.BuildUniqueId(validityId, value2);
 						store = true;
 						break;
 					case "RFC822.SIZE":
@@ -126,9 +125,9 @@ namespace Rebex.Net
 					case "BODY[HEADER]":
 					case "BODY.PEEK[HEADER]":
 					case "RFC822.HEADER":
-						// Header data is also accepted when the whole request equals ZO, not only
+						// Header data is also accepted when the whole request equals FetchHeaders, not only
 						// when all mask bits are present.
-						store = (attributes & 0x31F) == 799 || attributes == ZO;
+						store = (attributes & 0x31F) == 799 || attributes == FetchHeaders;
 						break;
 					case "ENVELOPE":
 						store = (attributes & 0x11F) == 287;
@@ -139,9 +138,9 @@ namespace Rebex.Net
 					case "BODY[]":
 					case "BODY.PEEK[]":
 					case "RFC822":
-						// A whole-body item is stored only when the request equals VO exactly; any
+						// A whole-body item is stored only when the request equals FetchMessage exactly; any
 						// extra or missing bit drops it.
-						store = attributes == VO;
+						store = attributes == FetchMessage;
 						break;
 					default:
 						store = false;
@@ -149,7 +148,7 @@ namespace Rebex.Net
 					}
 					if (store)
 					{
-						messages.U(i, text, value, attributes);
+						messages.SetUidMapEntryValue(i, text, value, attributes);
 					}
 				}
 			}
@@ -166,14 +165,14 @@ namespace Rebex.Net
 			// The section string is parsed once; its transfer encoding decides the decoding
 			// stream, so the caller's output receives decoded bytes rather than the raw encoded
 			// literal.
-			ImapMessagePart imapMessagePart = ImapMessagePart.D(section);
+			ImapMessagePart imapMessagePart = ImapMessagePart.Parse(section);
 			// Note that the output stream closed at the end is this decoding wrapper.
 			output = imapMessagePart.ContentTransferEncoding.CreateDecodingStream(output);
-			CG();
+			BeginCall();
 			try
 			{
-				CU();
-				if (DA == null)
+				CheckAuthenticationAndConnection();
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
@@ -202,10 +201,10 @@ namespace Rebex.Net
 					}
 					// The set is rendered against the current validity id on every round, so each
 					// block uses the folder state at that moment.
-					uint validityId = (uint)DA.ValidityId;
-					StringBuilder argument = set.J(validityId);
-					string text = ((set.R == XTO.O) ? "UID FETCH" : "FETCH");
-					ImapResponse imapResponse = WG(text, argument, stringBuilder);
+					uint validityId = (uint)currentFolder.ValidityId;
+					StringBuilder argument = set.ToString(validityId);
+					string text = ((set.Mode == ImapMessageSetMode.UniqueId) ? "UID FETCH" : "FETCH");
+					ImapResponse imapResponse = WriteInternal(text, argument, stringBuilder);
 					// The server echoes the item without ".PEEK" and with only the origin offset,
 					// so this is the key searched for in the reply.
 					string text2 = "BODY[" + imapMessagePart.Section + "]";
@@ -219,17 +218,17 @@ namespace Rebex.Net
 					// bracket.
 					bool flag = text3.IndexOf("[HEADER.FIELDS") >= 0;
 					bool fetchNext = false;
-					foreach (ImapResponseLine responseLine in imapResponse.D())
+					foreach (ImapResponseLine responseLine in imapResponse.GetResponseLines())
 					{
 						int i;
-						AJO arrayFromResponse = AWC(responseLine, imapResponse, RC, out i);
+						ImapResponses arrayFromResponse = ParseSingleRecordFetchResponse(responseLine, imapResponse, encoding, out i);
 						if (arrayFromResponse == null)
 						{
 							continue;
 						}
-						for (int j = 0; j < arrayFromResponse.O - 1; j += 2)
+						for (int j = 0; j < arrayFromResponse.Count - 1; j += 2)
 						{
-							string text4 = arrayFromResponse.T(j);
+							string text4 = arrayFromResponse.ParseString(j);
 							if (text4 == null)
 							{
 								continue;
@@ -240,9 +239,9 @@ namespace Rebex.Net
 								{
 									j++;
 									text2 = null;
-									while (j < arrayFromResponse.O - 1)
+									while (j < arrayFromResponse.Count - 1)
 									{
-										text4 = arrayFromResponse.T(j);
+										text4 = arrayFromResponse.ParseString(j);
 										if (text4 == "]")
 										{
 											text2 = text4;
@@ -262,7 +261,7 @@ namespace Rebex.Net
 							{
 								continue;
 							}
-							object obj = arrayFromResponse.A(j + 1);
+							object obj = arrayFromResponse.GetValue(j + 1);
 							byte[] array = obj as byte[];
 							if (array == null)
 							{
@@ -304,17 +303,17 @@ namespace Rebex.Net
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				JH();
+				EndCall();
 			}
 		}
 
 		/// <summary>Template method for Append operation.</summary>
-		private string NU(string folder, Stream input, ImapMessageFlags flags, MailDateTime date, string[] keywords)
+		private string AppendMessage(string folder, Stream input, ImapMessageFlags flags, MailDateTime date, string[] keywords)
 		{
 			if (folder == null)
 			{
@@ -328,38 +327,38 @@ namespace Rebex.Net
 			{
 				throw new ArgumentNullException("input");
 			}
-			JJO.V(keywords);
-			string arg = JJO.J(date);
-			StringBuilder message = JJO.M(flags, keywords);
-			ImapResponse imapResponse = WG("APPEND", JJO.A(folder), message, arg, input);
+			ImapUtil.VerifyKeywords(keywords);
+			string arg = ImapUtil.CookMailDateTime(date);
+			StringBuilder message = ImapUtil.CookFlags(flags, keywords);
+			ImapResponse imapResponse = WriteInternal("APPEND", ImapTools.QuoteString(folder), message, arg, input);
 			// Without the APPENDUID capability bit the server returns no id, so null is returned
 			// and the message is still appended.
-			if (((long)LW & (long)PC & 1L) == 0L)
+			if (((long)extensions & (long)enabledExtensions & 1L) == 0L)
 			{
 				return null;
 			}
-			ImapResponseLine imapResponseLine = imapResponse.A("OK", "APPENDUID");
+			ImapResponseLine imapResponseLine = imapResponse.GetLine("OK", "APPENDUID");
 			if (imapResponseLine == null || imapResponseLine.Parameters == null)
 			{
 				throw new ImapException(string.Format(CultureInfo.InvariantCulture, "Missing expected '{0}' response.", "APPENDUID"), ImapExceptionStatus.ServerProtocolViolation);
 			}
-			AJO arrayFromResponse = AJO.R(imapResponseLine.Parameters, imapResponse, RC);
-			if (arrayFromResponse.O < 2)
+			ImapResponses arrayFromResponse = ImapResponses.Parse(imapResponseLine.Parameters, imapResponse, encoding);
+			if (arrayFromResponse.Count < 2)
 			{
 				throw new ImapException("Unable to parse server response.", ImapExceptionStatus.ParsingError);
 			}
 			// Both the validity id and the UID must parse; uint.MaxValue is the failure marker.
-			uint num = JJO.U(arrayFromResponse.T(0), uint.MaxValue);
-			uint num2 = JJO.U(arrayFromResponse.T(1), uint.MaxValue);
+			uint num = ImapUtil.ParseUInt(arrayFromResponse.ParseString(0), uint.MaxValue);
+			uint num2 = ImapUtil.ParseUInt(arrayFromResponse.ParseString(1), uint.MaxValue);
 			if (num == uint.MaxValue || num2 == uint.MaxValue)
 			{
 				throw new ImapException("Unable to parse server response.", ImapExceptionStatus.ParsingError);
 			}
-			return ImapMessageSet.U(num, num2);
+			return ImapMessageSet.BuildUniqueId(num, num2);
 		}
 
 		/// <summary>Template method for Append operation.</summary>
-		private string NU(string folder, MimeMessage message, ImapMessageFlags flags, string[] keywords)
+		private string AppendMessage(string folder, MimeMessage message, ImapMessageFlags flags, string[] keywords)
 		{
 			if (message == null)
 			{
@@ -375,11 +374,12 @@ namespace Rebex.Net
 			{
 				message.MessageId = new MessageId();
 			}
-			HK hK = new HK();
+			MemoryStream hK = new MemoryStream();
 			// The message is serialized in full before the APPEND, which needs the literal length
 			// up front.
 			message.Save(hK);
-			return NU(folder, hK, flags, message.Date, keywords);
+			hK.Position = 0;
+			return AppendMessage(folder, hK, flags, message.Date, keywords);
 		}
 
 		private void Authenticate(string userName, string password, ImapAuthentication method, GssApiProvider provider)
@@ -401,30 +401,30 @@ namespace Rebex.Net
 			base.UserName = userName;
 			// Servers may report capabilities either as an untagged CAPABILITY line or inside the
 			// tagged OK; the capability set is refreshed because it can change after login.
-			ImapResponseLine imapResponseLine = imapResponse2.A("CAPABILITY", null);
+			ImapResponseLine imapResponseLine = imapResponse2.GetLine("CAPABILITY", null);
 			if (imapResponseLine == null)
 			{
-				imapResponseLine = imapResponse2.A("OK", "CAPABILITY");
+				imapResponseLine = imapResponse2.GetLine("OK", "CAPABILITY");
 			}
 			if (imapResponseLine != null)
 			{
-				DWC(imapResponseLine.Parameters);
+				ProcessCapabilityList(imapResponseLine.Parameters);
 			}
 			// The session counts as authenticated only after the chosen method returned without
 			// throwing.
-			A = true;
+			loginDone = true;
 			// Compression is requested only when both the local and the server capability bits
 			// allow it. A refusal does not end the session; the stream switches to deflate only on
-			// a zero result code.
-			if (((long)LW & (long)PC & 0x10L) != 0)
+			// an OK result.
+			if (((long)extensions & (long)enabledExtensions & 0x10L) != 0)
 			{
 				string reference = "COMPRESS";
-				ImapResponse imapResponse = XH(reference, WJO.D, PH(reference, "DEFLATE"), defaultOk: false);
-				SCC(reference, imapResponse, terminateIfNotOk: false);
-				if (imapResponse.Code == 0)
+				ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, WriteCommand(reference, "DEFLATE"), bDoNotSetState: false);
+				EmitNotifications(reference, imapResponse, throwOnError: false);
+				if (imapResponse.Code == ImapResponseCode.Ok)
 				{
-					UN(LogLevel.Info, "Info", "Starting deflate compression.");
-					IO.LC();
+					LogInternal(LogLevel.Info, "Info", "Starting deflate compression.");
+					writer.SetupCompression();
 				}
 			}
 		}
@@ -433,8 +433,8 @@ namespace Rebex.Net
 		{
 			string reference = "LOGIN";
 			// The logged copy of the command masks the password with one asterisk per character.
-			ImapResponse imapResponse = XH(reference, WJO.D, ZCC(reference, "LOGIN " + userName + " " + "".PadRight(password.Length, '*'), userName, password), defaultOk: false);
-			SCC(reference, imapResponse);
+			ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, SendCommand(reference, "LOGIN " + userName + " " + "".PadRight(password.Length, '*'), userName, password), bDoNotSetState: false);
+			EmitNotifications(reference, imapResponse);
 			return imapResponse;
 		}
 
@@ -443,29 +443,29 @@ namespace Rebex.Net
 			string reference = "AUTHENTICATE";
 			if (userName == null)
 			{
-				return WG(reference, "EXTERNAL", "");
+				return WriteInternal(reference, "EXTERNAL", "");
 			}
-			return WG(reference, "EXTERNAL", userName);
+			return WriteInternal(reference, "EXTERNAL", userName);
 		}
 
 		private ImapResponse AuthenticateOAuth(string token)
 		{
 			string reference = "AUTHENTICATE";
 			object obj = token;
-			// In DJO.J mode the token is passed as a StringBuilder instead of a string, which
+			// In OutlookCom mode the token is passed as a StringBuilder instead of a string, which
 			// changes how the argument is sent.
-			if (BW == DJO.J)
+			if (serverKind == ImapServerKind.OutlookCom)
 			{
 				obj = new StringBuilder(token);
 			}
-			ImapResponse imapResponse = XH(reference, WJO.A, PH(reference, "XOAUTH2", obj), false);
-			SCC(reference, imapResponse);
+			ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.Generated, WriteCommand(reference, "XOAUTH2", obj), false);
+			EmitNotifications(reference, imapResponse);
 			// A non-OK result carries an error description; when it parses, its detail is attached
 			// under the "OAuth" key of the exception data.
-			if (imapResponse.Kind != 0)
+			if (imapResponse.Kind != ImapResponseKind.PostCommand)
 			{
 				string resultJson;
-				string text = DNO.T(imapResponse.Description, out resultJson);
+				string text = ParseOAuthError(imapResponse.Description, out resultJson);
 				if (text == null)
 				{
 					throw new ImapException(resultJson, ImapExceptionStatus.OperationFailure);
@@ -480,17 +480,17 @@ namespace Rebex.Net
 		private ImapResponse AuthenticatePlain(string userName, string password)
 		{
 			string reference = "AUTHENTICATE";
-			string arguments = PH(reference, "PLAIN");
-			ImapResponse imapResponse = XH(reference, WJO.C, arguments, false);
-			SCC(reference, imapResponse);
+			string arguments = WriteCommand(reference, "PLAIN");
+			ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, false);
+			EmitNotifications(reference, imapResponse);
 			// PLAIN sends authzid, authcid and password separated by NUL. A user name already
 			// containing NUL is taken as preformatted.
 			if (!userName.Contains("\0"))
 			{
 				bool flag = false;
-				if (BW == DJO.O)
+				if (serverKind == ImapServerKind.Exchange)
 				{
-					// In DJO.O mode a name whose first '/' or '@' lies before the last '/' is
+					// In Exchange mode a name whose first '/' or '@' lies before the last '/' is
 					// split there: "user@host/box" becomes "box\0user@host".
 					int num = userName.IndexOfAny(new char[2] { '/', '@' });
 					int num2 = userName.LastIndexOf('/');
@@ -510,9 +510,9 @@ namespace Rebex.Net
 			string text = Convert.ToBase64String(bytes, 0, bytes.Length);
 			// The second argument is a masked copy of the same length, shown in place of the
 			// credentials.
-			ICC(text, "".PadRight(text.Length, '*'));
-			imapResponse = XH(reference, WJO.D, arguments, false);
-			SCC(reference, imapResponse);
+			SendLine(text, "".PadRight(text.Length, '*'));
+			imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, arguments, false);
+			EmitNotifications(reference, imapResponse);
 			return imapResponse;
 		}
 
@@ -521,23 +521,23 @@ namespace Rebex.Net
 			try
 			{
 				string reference = "AUTHENTICATE";
-				string arguments = PH(reference, "DIGEST-MD5");
-				ImapResponse imapResponse = XH(reference, WJO.C, arguments, false);
-				SCC(reference, imapResponse);
-				HQ hQ = new HQ(imapResponse.Description, "imap");
+				string arguments = WriteCommand(reference, "DIGEST-MD5");
+				ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, false);
+				EmitNotifications(reference, imapResponse);
+				DigestMD5Authentication hQ = new DigestMD5Authentication(imapResponse.Description, "imap");
 				// The server challenge is parsed first; the second challenge must verify the
 				// server's rspauth before the empty final reply is sent.
-				string request = hQ.L(userName, password);
-				ICC(request);
-				imapResponse = XH(reference, WJO.C, arguments, false);
-				SCC(reference, imapResponse);
-				if (!hQ.M(imapResponse.Description))
+				string request = hQ.GetResponse(userName, password);
+				SendLine(request);
+				imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, false);
+				EmitNotifications(reference, imapResponse);
+				if (!hQ.VerifyServerResponse(imapResponse.Description))
 				{
 					throw new ImapException("Bad DIGEST-MD5 response was received from the server.", ImapExceptionStatus.OperationFailure);
 				}
-				ICC("");
-				imapResponse = XH(reference, WJO.D, arguments, false);
-				SCC(reference, imapResponse);
+				SendLine("");
+				imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, arguments, false);
+				EmitNotifications(reference, imapResponse);
 				return imapResponse;
 			}
 			catch (System.Security.Cryptography.CryptographicException ex)
@@ -554,42 +554,42 @@ namespace Rebex.Net
 				throw new ImapException("CramMD5 not supported in FIPS-compliant mode.", ImapExceptionStatus.OperationFailure);
 			}
 			string reference = "AUTHENTICATE";
-			string arguments = PH(reference, "CRAM-MD5");
-			ImapResponse imapResponse = XH(reference, WJO.C, arguments, false);
-			SCC(reference, imapResponse);
+			string arguments = WriteCommand(reference, "CRAM-MD5");
+			ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, false);
+			EmitNotifications(reference, imapResponse);
 			byte[] array = Convert.FromBase64String(imapResponse.Description);
-			string s = RC.GetString(array, 0, array.Length);
-			ZQ zQ = new ZQ(RC.GetBytes(password));
-			byte[] bytes = zQ.C(RC.GetBytes(s));
+			string s = encoding.GetString(array, 0, array.Length);
+			HMACMD5Managed zQ = new HMACMD5Managed(encoding.GetBytes(password));
+			byte[] bytes = zQ.ComputeHash(encoding.GetBytes(s));
 			// The digest goes out as lowercase hex with no separators, then "user hexdigest" is
 			// base64 encoded.
 			string text = BitConverter.ToString(bytes).Replace("-", "").ToLower(CultureInfo.InvariantCulture);
-			byte[] bytes2 = RC.GetBytes(userName + " " + text);
+			byte[] bytes2 = encoding.GetBytes(userName + " " + text);
 			string text2 = Convert.ToBase64String(bytes2, 0, bytes2.Length);
-			ICC(text2);
-			imapResponse = XH(reference, WJO.D, arguments, false);
-			SCC(reference, imapResponse);
+			SendLine(text2);
+			imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, arguments, false);
+			EmitNotifications(reference, imapResponse);
 			return imapResponse;
 		}
 
 		private ImapResponse AuthenticateLogin(string userName, string password)
 		{
 			string reference = "AUTHENTICATE";
-			string arguments = PH(reference, "LOGIN");
-			ImapResponse imapResponse = XH(reference, WJO.C, arguments, false);
-			SCC(reference, imapResponse);
+			string arguments = WriteCommand(reference, "LOGIN");
+			ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, false);
+			EmitNotifications(reference, imapResponse);
 			// LOGIN sends the user name and the password as two separate base64 replies, each
 			// after its own server prompt.
-			byte[] bytes = RC.GetBytes(userName);
+			byte[] bytes = encoding.GetBytes(userName);
 			userName = Convert.ToBase64String(bytes, 0, bytes.Length);
-			ICC(userName);
-			imapResponse = XH(reference, WJO.C, arguments, false);
-			SCC(reference, imapResponse);
-			byte[] bytes2 = RC.GetBytes(password);
+			SendLine(userName);
+			imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, false);
+			EmitNotifications(reference, imapResponse);
+			byte[] bytes2 = encoding.GetBytes(password);
 			password = Convert.ToBase64String(bytes2, 0, bytes2.Length);
-			ICC(password, "".PadRight(password.Length, '*'));
-			imapResponse = XH(reference, WJO.D, arguments, false);
-			SCC(reference, imapResponse);
+			SendLine(password, "".PadRight(password.Length, '*'));
+			imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, arguments, false);
+			EmitNotifications(reference, imapResponse);
 			return imapResponse;
 		}
 
@@ -600,7 +600,7 @@ namespace Rebex.Net
 			{
 				throw new ImapException("SSPI authentication is not supported on non-Windows systems.", ImapExceptionStatus.OperationFailure);
 			}
-			UN(LogLevel.Info, "Info", "Attempting {0} authentication.", new object[1] { authentication.ToString().ToUpper(CultureInfo.InvariantCulture) });
+			LogInternal(LogLevel.Info, "Info", "Attempting {0} authentication.", new object[1] { authentication.ToString().ToUpper(CultureInfo.InvariantCulture) });
 			SspiAuthentication sspiAuthentication = null;
 			try
 			{
@@ -625,7 +625,7 @@ namespace Rebex.Net
 					// server name; NTLM needs none.
 					if (text2 == null && text != "NTLM")
 					{
-						text2 = ((BW == DJO.O) ? "smtp/" : "imap/") + ServerName;
+						text2 = ((serverKind == ImapServerKind.Exchange) ? "smtp/" : "imap/") + ServerName;
 					}
 					sspiAuthentication = new SspiAuthentication(text, SspiDataRepresentation.Network, text2, SspiRequirements.Connection | SspiRequirements.Integrity, userName, password, text3);
 					method = "GSSAPI";
@@ -645,18 +645,18 @@ namespace Rebex.Net
 					if (method != null)
 					{
 						command = "AUTHENTICATE";
-						arguments = PH(command, method);
-						imapResponse = XH(command, WJO.C, arguments, false);
-						SCC(command, imapResponse);
+						arguments = WriteCommand(command, method);
+						imapResponse = ReceiveResponse(command, ImapResponseKind.Continuation, arguments, false);
+						EmitNotifications(command, imapResponse);
 						method = null;
 					}
 					if (nextMessage != null)
 					{
-						ICC(Convert.ToBase64String(nextMessage, 0, nextMessage.Length));
+						SendLine(Convert.ToBase64String(nextMessage, 0, nextMessage.Length));
 					}
 					else
 					{
-						ICC("");
+						SendLine("");
 					}
 					// When the context completes, the reply to the last token is read after the
 					// loop.
@@ -664,23 +664,23 @@ namespace Rebex.Net
 					{
 						break;
 					}
-					imapResponse = XH(command, WJO.C, arguments, false);
-					SCC(command, imapResponse);
+					imapResponse = ReceiveResponse(command, ImapResponseKind.Continuation, arguments, false);
+					EmitNotifications(command, imapResponse);
 					clientMessage = Convert.FromBase64String(imapResponse.Description);
 				}
-				ImapResponse imapResponse2 = XH(command, WJO.A, arguments, false);
-				SCC(command, imapResponse2);
+				ImapResponse imapResponse2 = ReceiveResponse(command, ImapResponseKind.Generated, arguments, false);
+				EmitNotifications(command, imapResponse2);
 				// A further server challenge after the context is complete is unwrapped and
 				// answered with a wrapped four-byte reply before the final response.
-				if (imapResponse2.Kind != 0)
+				if (imapResponse2.Kind != ImapResponseKind.PostCommand)
 				{
 					int sourcePadding;
 					byte[] array = sspiAuthentication.Unwrap(Convert.FromBase64String(imapResponse2.Description), out sourcePadding);
 					bool continueNeeded2;
 					byte[] nextMessage = sspiAuthentication.Wrap(new byte[4] { 1, 0, 0, 0 }, -2147483647, out continueNeeded2);
-					ICC(Convert.ToBase64String(nextMessage, 0, nextMessage.Length));
-					imapResponse2 = XH(command, WJO.D, arguments, false);
-					SCC(command, imapResponse2);
+					SendLine(Convert.ToBase64String(nextMessage, 0, nextMessage.Length));
+					imapResponse2 = ReceiveResponse(command, ImapResponseKind.PostCommand, arguments, false);
+					EmitNotifications(command, imapResponse2);
 				}
 				return imapResponse2;
 			}
@@ -698,7 +698,7 @@ namespace Rebex.Net
 		/// <param name="message">Description of the error.</param>
 		/// <param name="innerException">Exception that caused the error.</param>
 		/// <returns>New instance of <see cref="ImapException"/>.</returns>
-		private ImapException AB(string message, Exception innerException)
+		private ImapException CreateFileException(string message, Exception innerException)
 		{
 			return new ImapException(message, innerException, ImapExceptionStatus.OperationFailure);
 		}
@@ -721,17 +721,17 @@ namespace Rebex.Net
 			// Auto without credentials tries only methods needing none, in the order GSSAPI, NTLM,
 			// External.
 			case ImapAuthentication.Auto:
-				if (Array.IndexOf(FO, ImapAuthentication.GssApi, 0, FO.Length) >= 0)
+				if (Array.IndexOf(supportedAuthentication, ImapAuthentication.GssApi, 0, supportedAuthentication.Length) >= 0)
 				{
 					method = ImapAuthentication.GssApi;
 					break;
 				}
-				if (Array.IndexOf(FO, ImapAuthentication.Ntlm, 0, FO.Length) >= 0)
+				if (Array.IndexOf(supportedAuthentication, ImapAuthentication.Ntlm, 0, supportedAuthentication.Length) >= 0)
 				{
 					method = ImapAuthentication.Ntlm;
 					break;
 				}
-				if (Array.IndexOf(FO, ImapAuthentication.External, 0, FO.Length) >= 0)
+				if (Array.IndexOf(supportedAuthentication, ImapAuthentication.External, 0, supportedAuthentication.Length) >= 0)
 				{
 					method = ImapAuthentication.External;
 					break;
@@ -745,17 +745,17 @@ namespace Rebex.Net
 				// All other methods need a user name and password and are rejected here.
 				throw new ImapException($"You have to specify username and password for '{method}' authentication method.", ImapExceptionStatus.OperationFailure);
 			}
-			CG();
+			BeginCall();
 			try
 			{
-				DU();
-				if (A)
+				CheckConnection();
+				if (loginDone)
 				{
 					throw new InvalidOperationException("Already authenticated.");
 				}
 				// The method must be in the server's advertised list; nothing is sent to the
 				// server otherwise.
-				if (Array.IndexOf(FO, method, 0, FO.Length) < 0)
+				if (Array.IndexOf(supportedAuthentication, method, 0, supportedAuthentication.Length) < 0)
 				{
 					throw new ImapException(string.Format(CultureInfo.InvariantCulture, "Authentication method '{0}' is not supported by the server. Consider using 'Auto' or use another method from the list returned by GetSupportedAuthenticationMethods.", method), ImapExceptionStatus.OperationFailure);
 				}
@@ -763,12 +763,12 @@ namespace Rebex.Net
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				JH();
+				EndCall();
 			}
 		}
 
@@ -783,15 +783,15 @@ namespace Rebex.Net
 
 		private void LoginCore(GssApiProvider provider)
 		{
-			CG();
+			BeginCall();
 			try
 			{
-				DU();
-				if (A)
+				CheckConnection();
+				if (loginDone)
 				{
 					throw new InvalidOperationException("Already authenticated.");
 				}
-				if (Array.IndexOf(FO, ImapAuthentication.GssApi, 0, FO.Length) < 0)
+				if (Array.IndexOf(supportedAuthentication, ImapAuthentication.GssApi, 0, supportedAuthentication.Length) < 0)
 				{
 					throw new ImapException(string.Format(CultureInfo.InvariantCulture, "Authentication method '{0}' is not supported by the server. Consider using 'Auto' or use another method from the list returned by GetSupportedAuthenticationMethods.", ImapAuthentication.GssApi), ImapExceptionStatus.OperationFailure);
 				}
@@ -799,12 +799,12 @@ namespace Rebex.Net
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				JH();
+				EndCall();
 			}
 		}
 
@@ -838,11 +838,11 @@ namespace Rebex.Net
 
 		private void LoginCore(string userName, string password, ImapAuthentication method)
 		{
-			CG();
+			BeginCall();
 			try
 			{
-				DU();
-				if (A)
+				CheckConnection();
+				if (loginDone)
 				{
 					throw new InvalidOperationException("Already authenticated.");
 				}
@@ -858,8 +858,8 @@ namespace Rebex.Net
 						list.Add(ImapAuthentication.CramMD5);
 						list.Add(ImapAuthentication.DigestMD5);
 					}
-					// Plain is left out in DJO.A mode.
-					if (BW != DJO.A)
+					// Plain is left out in QQMail mode.
+					if (serverKind != ImapServerKind.QQMail)
 					{
 						list.Add(ImapAuthentication.Plain);
 					}
@@ -870,8 +870,8 @@ namespace Rebex.Net
 						list.Add(ImapAuthentication.CramMD5);
 						list.Add(ImapAuthentication.DigestMD5);
 					}
-					// Integrated methods are added only when LQ.SC accepts the user name.
-					if (LQ.SC(userName))
+					// Integrated methods (SSPI) are added only where SSPI exists (Windows).
+					if (!LQ.KC)
 					{
 						list.Add(ImapAuthentication.GssApi);
 						list.Add(ImapAuthentication.Ntlm);
@@ -880,7 +880,7 @@ namespace Rebex.Net
 					// there is thrown, not retried with the next one.
 					foreach (ImapAuthentication item in list)
 					{
-						if (Array.IndexOf(FO, item, 0, FO.Length) >= 0)
+						if (Array.IndexOf(supportedAuthentication, item, 0, supportedAuthentication.Length) >= 0)
 						{
 							Authenticate(userName, password, item, null);
 							return;
@@ -888,7 +888,7 @@ namespace Rebex.Net
 					}
 					throw new ImapException("None of the supported authentication methods is accepted by the server. Try using TLS/SSL connection.", ImapExceptionStatus.OperationFailure);
 				}
-				if (Array.IndexOf(FO, method, 0, FO.Length) < 0)
+				if (Array.IndexOf(supportedAuthentication, method, 0, supportedAuthentication.Length) < 0)
 				{
 					throw new ImapException(string.Format(CultureInfo.InvariantCulture, "Authentication method '{0}' is not supported by the server. Consider using 'Auto' or use another method from the list returned by GetSupportedAuthenticationMethods.", method), ImapExceptionStatus.OperationFailure);
 				}
@@ -896,12 +896,12 @@ namespace Rebex.Net
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				JH();
+				EndCall();
 			}
 		}
 
@@ -944,15 +944,15 @@ namespace Rebex.Net
 
 		private bool CheckForUpdatesCore(int duration)
 		{
-			CG();
+			BeginCall();
 			try
 			{
-				CU();
+				CheckAuthenticationAndConnection();
 				// Durations under 10 ms get a single NOOP instead of a wait.
 				if (duration < 10)
 				{
-					WG("NOOP");
-					return WA.Count > 0;
+					WriteInternal("NOOP");
+					return notifications.Count > 0;
 				}
 				bool result = false;
 				// The deadline is a TickCount value; checks below compare the current tick against
@@ -960,19 +960,19 @@ namespace Rebex.Net
 				int num = Environment.TickCount + duration;
 				// Without IDLE support the folder is polled with NOOP, sleeping at most 5000 ms
 				// between polls.
-				if (((long)LW & (long)PC & 4L) == 0L)
+				if (((long)extensions & (long)enabledExtensions & 4L) == 0L)
 				{
 					int num2;
 					do
 					{
-						WG("NOOP");
-						result |= WA.Count > 0;
-						NCC();
-						// RW is read under HC so an abort from another thread is seen; the loop
+						WriteInternal("NOOP");
+						result |= notifications.Count > 0;
+						EmitNotifications();
+						// aborting is read under callLock so an abort from another thread is seen; the loop
 						// then stops early.
-						lock (HC)
+						lock (callLock)
 						{
-							if (RW)
+							if (aborting)
 							{
 								break;
 							}
@@ -984,75 +984,75 @@ namespace Rebex.Net
 					while (num2 < num);
 					// A final NOOP catches changes that arrived during the last sleep, unless the
 					// wait was aborted.
-					if (!RW)
+					if (!aborting)
 					{
-						WG("NOOP");
-						result |= WA.Count > 0;
-						NCC();
+						WriteInternal("NOOP");
+						result |= notifications.Count > 0;
+						EmitNotifications();
 					}
 					return result;
 				}
 				// Pending updates are collected before IDLE starts so they are not lost or counted
 				// twice.
-				WG("NOOP");
-				if (WA.Count > 0)
+				WriteInternal("NOOP");
+				if (notifications.Count > 0)
 				{
-					NCC();
+					EmitNotifications();
 				}
 				string reference = "IDLE";
-				string arguments = PH(reference);
-				ImapResponse imapResponse = XH(reference, WJO.C, arguments, true);
-				SCC(reference, imapResponse);
-				result |= WA.Count > 0;
-				NCC();
+				string arguments = WriteCommand(reference);
+				ImapResponse imapResponse = ReceiveResponse(reference, ImapResponseKind.Continuation, arguments, true);
+				EmitNotifications(reference, imapResponse);
+				result |= notifications.Count > 0;
+				EmitNotifications();
 				while (Environment.TickCount < num)
 				{
-					lock (HC)
+					lock (callLock)
 					{
-						if (RW)
+						if (aborting)
 						{
 							// BO marks that IDLE is being ended by an abort; it is cleared in
 							// finally.
-							BO = true;
+							idleDone = true;
 							break;
 						}
 					}
-					imapResponse = XH(reference, WJO.O, arguments, true);
+					imapResponse = ReceiveResponse(reference, ImapResponseKind.Unsolicited, arguments, true);
 					if (imapResponse != null)
 					{
-						SCC(reference, imapResponse);
-						result |= WA.Count > 0;
-						NCC();
+						EmitNotifications(reference, imapResponse);
+						result |= notifications.Count > 0;
+						EmitNotifications();
 					}
 					// The short sleep keeps the non-blocking read loop from spinning at full CPU.
 					Thread.Sleep(1);
-					NH();
+					MakeTimeStamp();
 				}
 				// IDLE must be ended with DONE and its tagged reply read before any other command
 				// can be sent.
-				ICC("DONE");
-				imapResponse = XH(reference, WJO.D, arguments, false);
-				SCC(reference, imapResponse);
-				result |= WA.Count > 0;
-				NCC();
+				SendLine("DONE");
+				imapResponse = ReceiveResponse(reference, ImapResponseKind.PostCommand, arguments, false);
+				EmitNotifications(reference, imapResponse);
+				result |= notifications.Count > 0;
+				EmitNotifications();
 				return result;
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				BO = false;
-				JH();
+				idleDone = false;
+				EndCall();
 			}
 		}
 
 		[EQ]
 		public bool FolderExists(string folder)
 		{
-			if (folder != null && folder.IndexOfAny(HO) >= 0)
+			if (folder != null && folder.IndexOfAny(ListMailbox_WildCards) >= 0)
 			{
 				throw new ArgumentException("The specified folder name contains special wildcard characters.", "folder");
 			}
@@ -1061,17 +1061,17 @@ namespace Rebex.Net
 
 		private bool FolderExistsCore(string folder)
 		{
-			CG();
+			BeginCall();
 			try
 			{
-				CU();
+				CheckAuthenticationAndConnection();
 				// A null, empty or root-separator name refers to the root and is reported as
 				// existing without a server request.
 				if (folder == null || folder == "" || folder == "\\" || folder == "/")
 				{
 					return true;
 				}
-				if (CWC(folder, false) == null)
+				if (GetFolder(folder, false) == null)
 				{
 					return false;
 				}
@@ -1079,12 +1079,12 @@ namespace Rebex.Net
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				JH();
+				EndCall();
 			}
 		}
 
@@ -1096,7 +1096,7 @@ namespace Rebex.Net
 		[EQ]
 		public ImapFolderCollection GetFolderList(string folder, ImapFolderListMode mode, bool recursive)
 		{
-			return GL(folder, mode, recursive);
+			return _GetFolderList(folder, mode, recursive);
 		}
 	}
 }

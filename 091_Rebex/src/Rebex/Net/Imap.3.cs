@@ -5,18 +5,18 @@ using System.Threading.Tasks;
 
 namespace Rebex.Net
 {
-	public partial class Imap : NetworkSession, RVO, IDisposable
+	public partial class Imap : NetworkSession, ISslNetworkSession, IDisposable
 	{
 		public ImapMessageCollection Search(params ImapSearchParameter[] parameters)
 		{
-			return Search(ImapMessageSet.A, ImapListFields.Envelope, parameters);
+			return Search(ImapMessageSet.All, ImapListFields.Envelope, parameters);
 		}
 		
 		private byte[] FetchMessageData(int sequenceNumber, int fetchMode, long offset, int length)
 		{
-			ImapMessageSet set = ImapMessageSet.I(sequenceNumber);
+			ImapMessageSet set = ImapMessageSet.FromSequenceNumber(sequenceNumber);
 			
-			ImapMessageCollection messages = FWC(set, fetchMode, false, offset, length);
+			ImapMessageCollection messages = _GetMessageList(set, fetchMode, false, offset, length);
 			
 			ImapMessageInfo info = messages.Find(sequenceNumber);
 			if (info == null) {
@@ -24,7 +24,7 @@ namespace Rebex.Net
 			}
 			
 			byte[] data;
-			if (fetchMode == ZO) {
+			if (fetchMode == FetchHeaders) {
 				data = info.RawHeaders;
 			} else {
 				data = info.RawMessage;
@@ -37,9 +37,9 @@ namespace Rebex.Net
 		
 		private byte[] FetchMessageData(string uniqueId, int fetchMode, long offset, int length)
 		{
-			ImapMessageSet set = ImapMessageSet.I(uniqueId);
+			ImapMessageSet set = ImapMessageSet.FromUniqueId(uniqueId);
 			
-			ImapMessageCollection messages = FWC(set, fetchMode, false, offset, length);
+			ImapMessageCollection messages = _GetMessageList(set, fetchMode, false, offset, length);
 			
 			ImapMessageInfo info = messages.Find(uniqueId);
 			if (info == null) {
@@ -47,7 +47,7 @@ namespace Rebex.Net
 			}
 			
 			byte[] data;
-			if (fetchMode == ZO) {
+			if (fetchMode == FetchHeaders) {
 				data = info.RawHeaders;
 			} else {
 				data = info.RawMessage;
@@ -79,7 +79,7 @@ namespace Rebex.Net
 		
 		private long DownloadMessage(int sequenceNumber, System.IO.Stream output, long offset, int length)
 		{
-			byte[] data = FetchMessageData(sequenceNumber, VO, offset, length);
+			byte[] data = FetchMessageData(sequenceNumber, FetchMessage, offset, length);
 			output.Write(data, 0, data.Length);
 			
 			return data.Length;
@@ -105,7 +105,7 @@ namespace Rebex.Net
 		
 		private long DownloadMessage(string uniqueId, System.IO.Stream output, long offset, int length)
 		{
-			byte[] data = FetchMessageData(uniqueId, VO, offset, length);
+			byte[] data = FetchMessageData(uniqueId, FetchMessage, offset, length);
 			output.Write(data, 0, data.Length);
 			
 			return data.Length;
@@ -154,14 +154,14 @@ namespace Rebex.Net
 				throw new ArgumentOutOfRangeException("remoteOffset", remoteOffset, "Argument is out of range of valid values.");
 			}
 			
-			ImapMessageSet.Z(sequenceNumber);
+			ImapMessageSet.CheckSequenceNumber(sequenceNumber);
 			
 			return DownloadMessage(sequenceNumber, fileName, remoteOffset, length);
 		}
 		
 		private long DownloadMessage(int sequenceNumber, string fileName, long offset, int length)
 		{
-			System.IO.Stream stream = YK.N(fileName, new YK.WK(AB));
+			System.IO.Stream stream = FileHelper.CreateFile(fileName, CreateFileException);
 			try
 			{
 				return DownloadMessage(sequenceNumber, stream, offset, length);
@@ -190,14 +190,14 @@ namespace Rebex.Net
 				throw new ArgumentOutOfRangeException("remoteOffset", remoteOffset, "Argument is out of range of valid values.");
 			}
 			
-			ImapMessageSet.Z(uniqueId);
+			ImapMessageSet.CheckUniqueId(uniqueId);
 			
 			return DownloadMessage(uniqueId, fileName, remoteOffset, length);
 		}
 		
 		private long DownloadMessage(string uniqueId, string fileName, long offset, int length)
 		{
-			using (System.IO.Stream stream = YK.N(fileName, new YK.WK(AB)))
+			using (System.IO.Stream stream = FileHelper.CreateFile(fileName, CreateFileException))
 			{
 				return DownloadMessage(uniqueId, stream, offset, length);
 			}
@@ -214,14 +214,14 @@ namespace Rebex.Net
 			if (fileName.Length == 0) {
 				throw new ArgumentException("Path cannot be empty.", "fileName");
 			}
-			ImapMessageSet.Z(sequenceNumber);
+			ImapMessageSet.CheckSequenceNumber(sequenceNumber);
 			
 			return DownloadMessage(sequenceNumber, fileName);
 		}
 		
 		private long DownloadMessage(int sequenceNumber, string fileName)
 		{
-			System.IO.Stream stream = YK.N(fileName, new YK.WK(AB));
+			System.IO.Stream stream = FileHelper.CreateFile(fileName, CreateFileException);
 			try
 			{
 				return GetMessage(sequenceNumber, stream);
@@ -247,14 +247,14 @@ namespace Rebex.Net
 				throw new ArgumentException("Path cannot be empty.", "fileName");
 			}
 			
-			ImapMessageSet.Z(uniqueId);
+			ImapMessageSet.CheckUniqueId(uniqueId);
 			
 			return DownloadMessage(uniqueId, fileName);
 		}
 		
 		private long DownloadMessage(string uniqueId, string fileName)
 		{
-			System.IO.Stream stream = YK.N(fileName, new YK.WK(AB));
+			System.IO.Stream stream = FileHelper.CreateFile(fileName, CreateFileException);
 			try
 			{
 				return DownloadMessage(uniqueId, stream, -1, -1);
@@ -275,7 +275,7 @@ namespace Rebex.Net
 		
 		private Rebex.Mime.MimeMessage DownloadMimeMessage(int sequenceNumber)
 		{
-			byte[] data = FetchMessageData(sequenceNumber, VO, -1, -1);
+			byte[] data = FetchMessageData(sequenceNumber, FetchMessage, -1, -1);
 			System.IO.MemoryStream input = new System.IO.MemoryStream(data);
 			
 			Rebex.Mime.MimeMessage message = new Rebex.Mime.MimeMessage();
@@ -297,7 +297,7 @@ namespace Rebex.Net
 		
 		private Rebex.Mime.MimeMessage DownloadMimeMessage(string uniqueId)
 		{
-			byte[] data = FetchMessageData(uniqueId, VO, -1, -1);
+			byte[] data = FetchMessageData(uniqueId, FetchMessage, -1, -1);
 			
 			System.IO.MemoryStream input = new System.IO.MemoryStream(data);
 			
@@ -354,7 +354,7 @@ namespace Rebex.Net
 		
 		private long DownloadMessageHeaders(int sequenceNumber, System.IO.Stream output)
 		{
-			byte[] data = FetchMessageData(sequenceNumber, ZO, -1, -1);
+			byte[] data = FetchMessageData(sequenceNumber, FetchHeaders, -1, -1);
 			output.Write(data, 0, data.Length);
 			
 			return data.Length;
@@ -377,7 +377,7 @@ namespace Rebex.Net
 		
 		private long DownloadMessageHeaders(string uniqueId, System.IO.Stream output)
 		{
-			byte[] data = FetchMessageData(uniqueId, ZO, -1, -1);
+			byte[] data = FetchMessageData(uniqueId, FetchHeaders, -1, -1);
 			output.Write(data, 0, data.Length);
 			
 			return data.Length;
@@ -385,27 +385,27 @@ namespace Rebex.Net
 		[EQ]
 		public byte[] GetMessagePart(int sequenceNumber, string partId)
 		{
-			ImapMessageSet set = ImapMessageSet.I(sequenceNumber);
+			ImapMessageSet set = ImapMessageSet.FromSequenceNumber(sequenceNumber);
 			return DownloadMessagePart(set, partId, null, false);
 		}
 		[EQ]
 		public byte[] GetMessagePart(string uniqueId, string partId)
 		{
-			ImapMessageSet set = ImapMessageSet.I(uniqueId);
+			ImapMessageSet set = ImapMessageSet.FromUniqueId(uniqueId);
 			
 			return DownloadMessagePart(set, partId, null, false);
 		}
 		[EQ(IgnoreReturnType = true)]
 		public void GetMessagePart(int sequenceNumber, string partId, System.IO.Stream output)
 		{
-			ImapMessageSet set = ImapMessageSet.I(sequenceNumber);
+			ImapMessageSet set = ImapMessageSet.FromSequenceNumber(sequenceNumber);
 			
 			DownloadMessagePart(set, partId, output, true);
 		}
 		[EQ(IgnoreReturnType = true)]
 		public void GetMessagePart(string uniqueId, string partId, System.IO.Stream output)
 		{
-			ImapMessageSet set = ImapMessageSet.I(uniqueId);
+			ImapMessageSet set = ImapMessageSet.FromUniqueId(uniqueId);
 			
 			DownloadMessagePart(set, partId, output, true);
 		}
@@ -506,18 +506,18 @@ namespace Rebex.Net
 			if (fields == 0) {
 				throw new ArgumentException("No fields specified.", "fields");
 			}
-			return ListMessages(ImapMessageSet.A, fields);
+			return ListMessages(ImapMessageSet.All, fields);
 		}
 		public ImapMessageCollection GetMessageList()
 		{
-			return ListMessages(ImapMessageSet.A, ImapListFields.Envelope);
+			return ListMessages(ImapMessageSet.All, ImapListFields.Envelope);
 		}
 		
 		private ImapMessageCollection ListMessages(ImapMessageSet set, ImapListFields fields)
 		{
-			ImapMessageCollection messages = FWC(set, (int)fields, true, 0L, -1);
+			ImapMessageCollection messages = _GetMessageList(set, (int)fields, true, 0L, -1);
 			
-			messages.N(fields);
+			messages.CleanFlags(fields);
 			return messages;
 		}
 		[EQ]
@@ -528,13 +528,13 @@ namespace Rebex.Net
 		
 		private ImapMessageInfo FetchMessageInfo(int sequenceNumber, ImapListFields fields)
 		{
-			ImapMessageCollection messages = FWC(ImapMessageSet.I(sequenceNumber), (int)fields, false, 0L, -1);
+			ImapMessageCollection messages = _GetMessageList(ImapMessageSet.FromSequenceNumber(sequenceNumber), (int)fields, false, 0L, -1);
 			
 			ImapMessageInfo info = messages.Find(sequenceNumber);
 			if (info == null) {
 				throw new ImapException("Message not found.", ImapExceptionStatus.OperationFailure);
 			}
-			info.D(fields);
+			info.CleanupInvalidFields(fields);
 			
 			return info;
 		}
@@ -546,14 +546,14 @@ namespace Rebex.Net
 		
 		private ImapMessageInfo FetchMessageInfo(string uniqueId, ImapListFields fields)
 		{
-			ImapMessageCollection messages = FWC(ImapMessageSet.I(uniqueId), (int)fields, false, 0L, -1);
+			ImapMessageCollection messages = _GetMessageList(ImapMessageSet.FromUniqueId(uniqueId), (int)fields, false, 0L, -1);
 			
 			ImapMessageInfo info = messages.Find(uniqueId);
 			if (info == null) {
 				throw new ImapException("Message not found.", ImapExceptionStatus.OperationFailure);
 			}
 			
-			info.D(fields);
+			info.CleanupInvalidFields(fields);
 			
 			return info;
 		}
@@ -565,98 +565,98 @@ namespace Rebex.Net
 		[EQ(OldStyleOnly = true)]
 		public void SetMessageFlags(int sequenceNumber, ImapFlagAction action, ImapMessageFlags flags)
 		{
-			SetMessageFlags(ImapMessageSet.I(sequenceNumber), action, flags, null);
+			SetMessageFlags(ImapMessageSet.FromSequenceNumber(sequenceNumber), action, flags, null);
 		}
 		[EQ(OldStyleOnly = true)]
 		public void SetMessageFlags(string uniqueId, ImapFlagAction action, ImapMessageFlags flags)
 		{
-			SetMessageFlags(ImapMessageSet.I(uniqueId), action, flags, null);
+			SetMessageFlags(ImapMessageSet.FromUniqueId(uniqueId), action, flags, null);
 		}
 		[EQ]
 		public void SetMessageFlags(int sequenceNumber, ImapFlagAction action, ImapMessageFlags flags, params string[] keywords)
 		{
-			SetMessageFlags(ImapMessageSet.I(sequenceNumber), action, flags, keywords);
+			SetMessageFlags(ImapMessageSet.FromSequenceNumber(sequenceNumber), action, flags, keywords);
 		}
 		[EQ]
 		public void SetMessageFlags(string uniqueId, ImapFlagAction action, ImapMessageFlags flags, params string[] keywords)
 		{
-			SetMessageFlags(ImapMessageSet.I(uniqueId), action, flags, keywords);
+			SetMessageFlags(ImapMessageSet.FromUniqueId(uniqueId), action, flags, keywords);
 		}
 		[EQ]
 		public void DeleteMessage(int sequenceNumber)
 		{
-			XWC(ImapMessageSet.I(sequenceNumber), ImapFlagAction.Add, ImapMessageFlags.Deleted, null);
+			_SetMessageFlags(ImapMessageSet.FromSequenceNumber(sequenceNumber), ImapFlagAction.Add, ImapMessageFlags.Deleted, null);
 		}
 		[EQ]
 		public void DeleteMessage(string uniqueId)
 		{
-			XWC(ImapMessageSet.I(uniqueId), ImapFlagAction.Add, ImapMessageFlags.Deleted, null);
+			_SetMessageFlags(ImapMessageSet.FromUniqueId(uniqueId), ImapFlagAction.Add, ImapMessageFlags.Deleted, null);
 		}
 		[EQ]
 		public void UndeleteMessage(int sequenceNumber)
 		{
-			XWC(ImapMessageSet.I(sequenceNumber), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null);
+			_SetMessageFlags(ImapMessageSet.FromSequenceNumber(sequenceNumber), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null);
 		}
 		[EQ]
 		public void UndeleteMessage(string uniqueId)
 		{
-			XWC(ImapMessageSet.I(uniqueId), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null);
+			_SetMessageFlags(ImapMessageSet.FromUniqueId(uniqueId), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null);
 		}
 		[EQ]
 		public ImapCopyResult CopyMessage(int sequenceNumber, string destinationFolder)
 		{
-			return CopyMessage(ImapMessageSet.I(sequenceNumber), destinationFolder);
+			return CopyMessage(ImapMessageSet.FromSequenceNumber(sequenceNumber), destinationFolder);
 		}
 		[EQ]
 		public ImapCopyResult CopyMessage(string uniqueId, string destinationFolder)
 		{
-			return CopyMessage(ImapMessageSet.I(uniqueId), destinationFolder);
+			return CopyMessage(ImapMessageSet.FromUniqueId(uniqueId), destinationFolder);
 		}
 		public ImapFolder CurrentFolder {
 			get {
-				lock (HC) {
-					this.DU();
-					return DA;
+				lock (callLock) {
+					this.CheckConnection();
+					return currentFolder;
 				}
 			}
 		}
 		public Proxy Proxy {
 			get {
-				lock (HC) {
-					if (Z == null) {
+				lock (callLock) {
+					if (socketFactory == null) {
 						
-						Z = new Proxy();
+						socketFactory = new Proxy();
 					}
 					
-					return Z as Proxy;
+					return socketFactory as Proxy;
 				}
 			}
 			set {
 				if (value == null) {
 					throw new ArgumentNullException("value");
 				}
-				lock (HC) {
-					Z = value;
+				lock (callLock) {
+					socketFactory = value;
 				}
 			}
 		}
 		public void SetSocketFactory(ISocketFactory factory)
 		{
-			CG();
+			BeginCall();
 			
-			Z = factory;
-			JH();
+			socketFactory = factory;
+			EndCall();
 		}
 		public System.Text.Encoding Encoding {
 			get {
-				return RC;
+				return encoding;
 			}
 			set {
 				if (value == null) {
 					throw new ArgumentNullException("value");
 				}
-				lock (HC) {
-					RC = value;
+				lock (callLock) {
+					encoding = value;
 				}
 			}
 		}
@@ -665,80 +665,80 @@ namespace Rebex.Net
 		[Obsolete("Options property is obsolete. Please use Settings property instead.", false)]
 		public ImapOptions Options {
 			get {
-				return T.MW();
+				return settings.GetOptions();
 			}
 			set {
-				if (T.ZW > 1) {
+				if (settings._version > 1) {
 					throw new InvalidOperationException("Invalid call of old API. Use the Settings properties instead.");
 				}
-				lock (HC) {
-					T.DY(value);
+				lock (callLock) {
+					settings.SetOptions(value);
 				}
 			}
 		}
 		public ImapSettings Settings {
 			get {
-				return T;
+				return settings;
 			}
 			set {
 				if (value == null) {
 					throw new ArgumentNullException("value", "Value cannot be null.");
 				}
-				lock (HC) {
-					T = value;
-					T.ZW++;
+				lock (callLock) {
+					settings = value;
+					settings._version++;
 				}
 			}
 		}
-		SslSettings RVO.UK {
+		SslSettings ISslNetworkSession.Settings {
 			get {
 				return Settings;
 			}
 		}
 		public ImapExtensions SupportedExtensions {
 			get {
-				lock (HC) {
-					this.DU();
-					return LW;
+				lock (callLock) {
+					this.CheckConnection();
+					return extensions;
 				}
 			}
 		}
 		public ImapExtensions EnabledExtensions {
 			get {
-				return PC;
+				return enabledExtensions;
 			}
 			set {
-				lock (HC) {
-					PC = value;
+				lock (callLock) {
+					enabledExtensions = value;
 				}
 			}
 		}
 		public ImapAuthentication[] GetSupportedAuthenticationMethods()
 		{
-			lock (HC) {
-				this.DU();
-				return XO;
+			lock (callLock) {
+				this.CheckConnection();
+				return infoSupportedAuthentication;
 			}
 		}
 		public bool IsSecured {
 			get {
-				lock (HC) {
-					this.DU();
-					return WY;
+				lock (callLock) {
+					this.CheckConnection();
+					return secured;
 				}
 			}
 		}
 		public TlsSocket TlsSocket {
 			get {
-				lock (HC) {
-					this.DU();
-					return this.IO.YC;
+				lock (callLock) {
+					this.CheckConnection();
+					return this.writer.TlsSocket;
 				}
 			}
 		}
 		public int Timeout {
 			get {
-				return I;
+				return timeout;
 			}
 			set {
 				if (value < -1) {
@@ -749,21 +749,21 @@ namespace Rebex.Net
 				} else if (value < 1000) {
 					value = 1000;
 				}
-				lock (HC) {
-					I = value;
+				lock (callLock) {
+					timeout = value;
 				}
 			}
 		}
 		public int AbortTimeout {
 			get {
-				return ZC;
+				return abortTimeout;
 			}
 			set {
 				if (value < 1000) {
 					value = 1000;
 				}
-				lock (HC) {
-					ZC = value;
+				lock (callLock) {
+					abortTimeout = value;
 				}
 			}
 		}
@@ -771,227 +771,227 @@ namespace Rebex.Net
 		[Browsable(false)]
 		public ImapState State {
 			get {
-				return OW;
+				return state;
 			}
 		}
 		public System.Net.EndPoint LocalEndPoint {
 			get {
-				lock (HC) {
-					this.DU();
-					return this.IO.DC;
+				lock (callLock) {
+					this.CheckConnection();
+					return this.writer.LocalEndPoint;
 				}
 			}
 		}
 		public System.Net.EndPoint RemoteEndPoint {
 			get {
-				lock (HC) {
-					this.DU();
-					return this.IO.WC;
+				lock (callLock) {
+					this.CheckConnection();
+					return this.writer.RemoteEndPoint;
 				}
 			}
 		}
 		public override bool IsConnected {
 			get {
-				return KW;
+				return connected;
 			}
 		}
 		public override bool IsAuthenticated {
 			get {
-				return A;
+				return loginDone;
 			}
 		}
 		public bool ClearTextLoginDisabled {
 			get {
-				return MO;
+				return clearTextLoginDisabled;
 			}
 		}
 		public bool IsBusy {
 			get {
-				return TW;
+				return pending;
 			}
 		}
 		public static System.Version Version
 		{
 			get
 			{
-				return LQ.I(typeof(Imap));
+				return ComponentInfo.GetVersion(typeof(Imap));
 			}
 		}
 		
-		private static object GN(object target, System.Enum method, object[] args)
+		private static object ExecuteCall(object target, System.Enum method, object[] args)
 		{
 			Imap imap = (Imap)target;
 			
-			PTO operation = (PTO)method;
+			AsyncMethod operation = (AsyncMethod)method;
 			
 			switch (operation) {
-				case PTO.D:
-					return imap.VCC((string)args[0], (object[])args[1]);
-				case PTO.C:
-					return imap.LG((string)args[0], (int)args[1], (TlsParameters)args[2], (SslMode)args[3]);
-				case PTO.O:
-					return imap.NG();
-				case PTO.A:
-					imap.PP((TlsParameters)args[0]);
+				case AsyncMethod.D:
+					return imap.Write((string)args[0], (object[])args[1]);
+				case AsyncMethod.C:
+					return imap.ConnectCore((string)args[0], (int)args[1], (TlsParameters)args[2], (SslMode)args[3]);
+				case AsyncMethod.O:
+					return imap.DisconnectInternal();
+				case AsyncMethod.A:
+					imap.SecureInternal((TlsParameters)args[0]);
 					return null;
-				case PTO.T:
-					imap.EG((ImapAuthentication)args[0]);
+				case AsyncMethod.T:
+					imap.LoginCore((ImapAuthentication)args[0]);
 					return null;
-				case PTO.J:
-					imap.EG((GssApiProvider)args[0]);
+				case AsyncMethod.J:
+					imap.LoginCore((GssApiProvider)args[0]);
 					return null;
-				case PTO.R:
-					imap.EG((string)args[0], (string)args[1], (ImapAuthentication)args[2]);
+				case AsyncMethod.R:
+					imap.LoginCore((string)args[0], (string)args[1], (ImapAuthentication)args[2]);
 					return null;
-				case PTO.Q:
-					return imap.ZWC((int)args[0]);
-				case PTO.U:
-					return imap.AL((string)args[0]);
-				case PTO.L:
-					return imap.GL((string)args[0], (ImapFolderListMode)args[1], (bool)args[2]);
-				case PTO.N:
-					imap.HWC((bool)args[0]);
+				case AsyncMethod.Q:
+					return imap.CheckForUpdatesCore((int)args[0]);
+				case AsyncMethod.U:
+					return imap.FolderExistsCore((string)args[0]);
+				case AsyncMethod.L:
+					return imap._GetFolderList((string)args[0], (ImapFolderListMode)args[1], (bool)args[2]);
+				case AsyncMethod.N:
+					imap._UnselectFolder((bool)args[0]);
 					return null;
-				case PTO.V:
-					imap.PWC((string)args[0], (bool)args[1]);
+				case AsyncMethod.V:
+					imap._SelectFolder((string)args[0], (bool)args[1]);
 					return null;
-				case PTO.Z:
-					return imap.RL((string)args[0]);
-				case PTO.I:
-					imap.IWC();
+				case AsyncMethod.Z:
+					return imap._GetFolderInfo((string)args[0]);
+				case AsyncMethod.I:
+					imap._RequestCheckpoint();
 					return null;
-				case PTO.B:
-					imap.BWC((ImapMessageSet)args[0]);
+				case AsyncMethod.B:
+					imap._Purge((ImapMessageSet)args[0]);
 					return null;
-				case PTO.M:
-					return imap.OL((ImapMessageSet)args[0], (ImapListFields)args[1], (ImapSearchParameter[])args[2]);
-				case PTO.DC:
-					imap.XWC((ImapMessageSet)args[0], (ImapFlagAction)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
+				case AsyncMethod.M:
+					return imap._Search((ImapMessageSet)args[0], (ImapListFields)args[1], (ImapSearchParameter[])args[2]);
+				case AsyncMethod.DC:
+					imap._SetMessageFlags((ImapMessageSet)args[0], (ImapFlagAction)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
 					return null;
-				case PTO.WC:
-					return imap.MWC((ImapMessageSet)args[0], (string)args[1]);
-				case PTO.YC:
-					return imap.EL((string)args[0], (Rebex.Mime.MimeMessage)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
-				case PTO.OC:
-					return imap.EL((string)args[0], (Rebex.Mail.MailMessage)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
-				case PTO.AC:
-					return imap.EL((string)args[0], (string)args[1], (string)args[2], (string)args[3], (string)args[4], (ImapMessageFlags)args[5], (string[])args[6]);
-				case PTO.TC:
-					return imap.EL((string)args[0], (System.IO.Stream)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
-				case PTO.JC:
-					return imap.DYC((string)args[0], (System.IO.Stream)args[1], (ImapMessageFlags)args[2], (Rebex.Mime.Headers.MailDateTime)args[3], (string[])args[4]);
-				case PTO.RC:
-					return imap.EL((string)args[0], (string)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
-				case PTO.QC:
-					imap.CF((string)args[0], (object[])args[1]);
+				case AsyncMethod.WC:
+					return imap._CopyMessage((ImapMessageSet)args[0], (string)args[1]);
+				case AsyncMethod.YC:
+					return imap._StoreMessage((string)args[0], (Rebex.Mime.MimeMessage)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
+				case AsyncMethod.OC:
+					return imap._StoreMessage((string)args[0], (Rebex.Mail.MailMessage)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
+				case AsyncMethod.AC:
+					return imap._StoreMessage((string)args[0], (string)args[1], (string)args[2], (string)args[3], (string)args[4], (ImapMessageFlags)args[5], (string[])args[6]);
+				case AsyncMethod.TC:
+					return imap._StoreMessage((string)args[0], (System.IO.Stream)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
+				case AsyncMethod.JC:
+					return imap._StoreRawMessage((string)args[0], (System.IO.Stream)args[1], (ImapMessageFlags)args[2], (Rebex.Mime.Headers.MailDateTime)args[3], (string[])args[4]);
+				case AsyncMethod.RC:
+					return imap._StoreMessage((string)args[0], (string)args[1], (ImapMessageFlags)args[2], (string[])args[3]);
+				case AsyncMethod.QC:
+					imap._SendUserCommand((string)args[0], (object[])args[1]);
 					return null;
-				case PTO.KC:
-					return imap.WF();
-				case PTO.UC:
+				case AsyncMethod.KC:
+					return imap._ReadResponse();
+				case AsyncMethod.UC:
 					return imap.DownloadMessage((int)args[0], (System.IO.Stream)args[1], (long)args[2], (int)args[3]);
-				case PTO.GC:
+				case AsyncMethod.GC:
 					return imap.DownloadMessage((string)args[0], (System.IO.Stream)args[1], (long)args[2], (int)args[3]);
-				case PTO.LC:
+				case AsyncMethod.LC:
 					return imap.DownloadMessage((int)args[0], (string)args[1], (long)args[2], (int)args[3]);
-				case PTO.NC:
+				case AsyncMethod.NC:
 					return imap.DownloadMessage((string)args[0], (string)args[1], (long)args[2], (int)args[3]);
-				case PTO.EC:
+				case AsyncMethod.EC:
 					return imap.DownloadMessage((int)args[0], (string)args[1]);
-				case PTO.SC:
+				case AsyncMethod.SC:
 					return imap.DownloadMessage((string)args[0], (string)args[1]);
-				case PTO.VC:
+				case AsyncMethod.VC:
 					return imap.DownloadMimeMessage((int)args[0]);
-				case PTO.ZC:
+				case AsyncMethod.ZC:
 					return imap.DownloadMimeMessage((string)args[0]);
-				case PTO.HC:
+				case AsyncMethod.HC:
 					return imap.DownloadMailMessage((int)args[0]);
-				case PTO.PC:
+				case AsyncMethod.PC:
 					return imap.DownloadMailMessage((string)args[0]);
-				case PTO.IC:
+				case AsyncMethod.IC:
 					return imap.DownloadMessageHeaders((int)args[0], (System.IO.Stream)args[1]);
-				case PTO.BC:
+				case AsyncMethod.BC:
 					return imap.DownloadMessageHeaders((string)args[0], (System.IO.Stream)args[1]);
-				case PTO.FC:
+				case AsyncMethod.FC:
 					return imap.DownloadMessagePart((ImapMessageSet)args[0], (string)args[1], (System.IO.Stream)args[2], (bool)args[3]);
-				case PTO.XC:
+				case AsyncMethod.XC:
 					return imap.ListMessages((ImapMessageSet)args[0], (ImapListFields)args[1]);
-				case PTO.MC:
+				case AsyncMethod.MC:
 					return imap.FetchMessageInfo((int)args[0], (ImapListFields)args[1]);
-				case PTO.DW:
+				case AsyncMethod.DW:
 					return imap.FetchMessageInfo((string)args[0], (ImapListFields)args[1]);
 				default:
 					throw new InvalidOperationException("Invalid asynchronous method.");
 			}
 		}
 		
-		private static Task<TResult> LN<TResult, TSource>(Imap imap, PTO method, ITO<TResult, TSource> converter, object state, params object[] args)
+		private static Task<TResult> LN<TResult, TSource>(Imap imap, AsyncMethod method, ResultConverter<TResult, TSource> converter, object state, params object[] args)
 		{
-			BTO<TResult, TSource> operation = new BTO<TResult, TSource>();
-			operation.O = imap;
-			operation.A = method;
-			operation.T = converter;
-			operation.D = new TaskCompletionSource<TResult>(state);
+			AsyncOperationCompletion<TResult, TSource> operation = new AsyncOperationCompletion<TResult, TSource>();
+			operation.Session = imap;
+			operation.Operation = method;
+			operation.Converter = converter;
+			operation.TaskSource = new TaskCompletionSource<TResult>(state);
 			
-			operation.C = KG(operation.O, operation.A);
-			System.AsyncCallback callback = new System.AsyncCallback(operation.J);
+			operation.ObserveException = ShouldObserveException(operation.Session, operation.Operation);
+			System.AsyncCallback callback = new System.AsyncCallback(operation.OnCompleted);
 			
-			JG(true, operation.O, operation.A, callback, state, args);
+			BeginOperation(true, operation.Session, operation.Operation, callback, state, args);
 			
-			return operation.D.Task;
+			return operation.TaskSource.Task;
 		}
 		
-		private static Task<TResult> LN<TResult>(Imap imap, PTO method, object state, params object[] args)
+		private static Task<TResult> LN<TResult>(Imap imap, AsyncMethod method, object state, params object[] args)
 		{
 			return LN<TResult, TResult>(imap, method, null, state, args);
 		}
 		
-		internal System.IAsyncResult NN(string serverName, System.AsyncCallback callback, object state)
+		internal System.IAsyncResult BeginConnect(string serverName, System.AsyncCallback callback, object state)
 		{
-			return XF(serverName, DefaultPort, null, SslMode.None, callback, state);
+			return BeginConnect(serverName, DefaultPort, null, SslMode.None, callback, state);
 		}
 		public Task<string> ConnectAsync(string serverName, object state = null)
 		{
-			return MF(serverName, DefaultPort, null, SslMode.None, state);
+			return ConnectAsync(serverName, DefaultPort, null, SslMode.None, state);
 		}
 		
-		internal System.IAsyncResult NN(string serverName, int serverPort, System.AsyncCallback callback, object state)
+		internal System.IAsyncResult BeginConnect(string serverName, int serverPort, System.AsyncCallback callback, object state)
 		{
-			return XF(serverName, serverPort, null, SslMode.None, callback, state);
+			return BeginConnect(serverName, serverPort, null, SslMode.None, callback, state);
 		}
 		public Task<string> ConnectAsync(string serverName, int serverPort, object state = null)
 		{
-			return MF(serverName, serverPort, null, SslMode.None, state);
+			return ConnectAsync(serverName, serverPort, null, SslMode.None, state);
 		}
 		
 		[Browsable(false)]
 		[Obsolete("This overload of the Connect method is deprecated. Please use another variant and specify parameters using Settings object instead.", false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		internal System.IAsyncResult NN(string serverName, int serverPort, TlsParameters parameters, ImapSecurity security, System.AsyncCallback callback, object state)
+		internal System.IAsyncResult BeginConnect(string serverName, int serverPort, TlsParameters parameters, ImapSecurity security, System.AsyncCallback callback, object state)
 		{
-			return XF(serverName, serverPort, parameters, (SslMode)security, callback, state);
+			return BeginConnect(serverName, serverPort, parameters, (SslMode)security, callback, state);
 		}
 		
-		internal System.IAsyncResult NN(string serverName, SslMode security, System.AsyncCallback callback, object state)
+		internal System.IAsyncResult BeginConnect(string serverName, SslMode security, System.AsyncCallback callback, object state)
 		{
-			return XF(serverName, 0, null, security, callback, state);
+			return BeginConnect(serverName, 0, null, security, callback, state);
 		}
 		public Task<string> ConnectAsync(string serverName, SslMode security, object state = null)
 		{
-			return MF(serverName, 0, null, security, state);
+			return ConnectAsync(serverName, 0, null, security, state);
 		}
 		
-		internal System.IAsyncResult NN(string serverName, int serverPort, SslMode security, System.AsyncCallback callback, object state)
+		internal System.IAsyncResult BeginConnect(string serverName, int serverPort, SslMode security, System.AsyncCallback callback, object state)
 		{
-			return XF(serverName, serverPort, null, security, callback, state);
+			return BeginConnect(serverName, serverPort, null, security, callback, state);
 		}
 		public Task<string> ConnectAsync(string serverName, int serverPort, SslMode security, object state = null)
 		{
-			return MF(serverName, serverPort, null, security, state);
+			return ConnectAsync(serverName, serverPort, null, security, state);
 		}
 		
-		internal string EN(System.IAsyncResult asyncResult)
+		internal string EndConnect(System.IAsyncResult asyncResult)
 		{
-			return DX(asyncResult, "Connect");
+			return EndConnect(asyncResult, "Connect");
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Rebex.Net
     /// <summary>
     /// Implements the IMAP client.
     /// </summary>
-    public partial class Imap : NetworkSession, RVO, IDisposable
+    public partial class Imap : NetworkSession, ISslNetworkSession, IDisposable
     {
         #region Async.Task overloads (generated)
 
@@ -25,7 +25,7 @@ namespace Rebex.Net
         {
             // This overload has no keywords parameter, so it passes null for keywords. Only the
             // flags are changed.
-            return this.ZYC(ImapMessageSet.I(uniqueId), action, flags, null, callback, state);
+            return this.BeginSetMessageFlags(ImapMessageSet.FromUniqueId(uniqueId), action, flags, null, callback, state);
         }
 
         /// <include file='AsyncDoc.xml' path='doc/async_method/*[not(self::param,self::returns)]|doc/async_method/param[@name="sequenceNumber" or @name="action" or @name="flags" or @name="keywords"]' />
@@ -33,7 +33,7 @@ namespace Rebex.Net
         {
             // The set is built from a single sequence number. The keywords array is forwarded
             // unchanged, and null is allowed.
-            return this.ZYC(ImapMessageSet.I(sequenceNumber), action, flags, keywords, callback, state);
+            return this.BeginSetMessageFlags(ImapMessageSet.FromSequenceNumber(sequenceNumber), action, flags, keywords, callback, state);
         }
 
         // SetMessageFlagsAsync(int sequenceNumber, ImapFlagAction action, ImapMessageFlags flags, string[] keywords, object state = null)
@@ -45,7 +45,7 @@ namespace Rebex.Net
         {
             // This forwards to the ImapMessageSet overload, so any argument checks on the set
             // apply there.
-            return this.SetMessageFlagsAsync(ImapMessageSet.I(sequenceNumber), action, flags, keywords, state);
+            return this.SetMessageFlagsAsync(ImapMessageSet.FromSequenceNumber(sequenceNumber), action, flags, keywords, state);
         }
         #endregion
 
@@ -54,7 +54,7 @@ namespace Rebex.Net
         {
             // This is the same as the keyword-less uniqueId overload, except that the keywords
             // array is forwarded.
-            return this.ZYC(ImapMessageSet.I(uniqueId), action, flags, keywords, callback, state);
+            return this.BeginSetMessageFlags(ImapMessageSet.FromUniqueId(uniqueId), action, flags, keywords, callback, state);
         }
 
         /// <include file='AsyncDoc.xml' path='doc/async_task_method/*[not(self::param|self::returns)]|doc/async_task_method/param[@name="uniqueId" or @name="action" or @name="flags" or @name="keywords" or @name="state"]' />
@@ -64,17 +64,17 @@ namespace Rebex.Net
         {
             // This wraps the unique id in a message set and forwards, so the set-based overload
             // does all the checking.
-            return this.SetMessageFlagsAsync(ImapMessageSet.I(uniqueId), action, flags, keywords, state);
+            return this.SetMessageFlagsAsync(ImapMessageSet.FromUniqueId(uniqueId), action, flags, keywords, state);
         }
 
         /// <include file='AsyncDoc.xml' path='doc/async_task_method/*[not(self::param,self::returns)]|doc/async_task_method/param[@name="ar"]' />
         /// <seealso cref="SetMessageFlags" />
         internal void EndSetMessageFlags(IAsyncResult result)
         {
-            // PTO.DC is also the value passed by the delete and undelete calls. Those calls send
+            // AsyncMethod.DC is also the value passed by the delete and undelete calls. Those calls send
             // the Deleted flag through the same operation, so all three End methods list the same
             // value.
-            QG(result, this, "SetMessageFlags", new Enum[] { PTO.DC });
+            EndOperationChecked(result, this, "SetMessageFlags", new Enum[] { AsyncMethod.DC });
         }
 
         /// <include file='AsyncDoc.xml' path='doc/async_method/*[not(self::param,self::returns)]|doc/async_method/param[@name="messageSet" or @name="destinationFolder"]' />
@@ -97,7 +97,7 @@ namespace Rebex.Net
             // The arguments are passed as an object array in the order set, then folder. Any
             // change here must match the order the operation reads them in, which is the same
             // order used in CopyMessageAsync.
-            return JG(false, this, PTO.WC, callback, state, new object[] { messageSet, destinationFolder });
+            return BeginOperation(false, this, AsyncMethod.WC, callback, state, new object[] { messageSet, destinationFolder });
         }
 
         #region CopyMessage
@@ -121,8 +121,8 @@ namespace Rebex.Net
                 throw new ArgumentException("String cannot have zero length.", "destinationFolder");
 
             // The Task result type is ImapCopyResult, which EndCopyMessage also casts to for the
-            // same PTO.WC operation.
-            return LN<ImapCopyResult>(this, PTO.WC, state, new object[] { messageSet, destinationFolder });
+            // same AsyncMethod.WC operation.
+            return LN<ImapCopyResult>(this, AsyncMethod.WC, state, new object[] { messageSet, destinationFolder });
         }
         #endregion
 
@@ -131,7 +131,7 @@ namespace Rebex.Net
         {
             // The sequence-number form relies on BeginCopyMessage(ImapMessageSet, ...) for the
             // folder checks.
-            return this.BeginCopyMessage(ImapMessageSet.I(sequenceNumber), destinationFolder, callback, state);
+            return this.BeginCopyMessage(ImapMessageSet.FromSequenceNumber(sequenceNumber), destinationFolder, callback, state);
         }
 
         #region CopyMessage
@@ -144,7 +144,7 @@ namespace Rebex.Net
         public System.Threading.Tasks.Task<ImapCopyResult> CopyMessageAsync(int sequenceNumber, string destinationFolder, object state = null)
         {
             // The folder is validated in the set-based overload this call forwards to.
-            return this.CopyMessageAsync(ImapMessageSet.I(sequenceNumber), destinationFolder, state);
+            return this.CopyMessageAsync(ImapMessageSet.FromSequenceNumber(sequenceNumber), destinationFolder, state);
         }
         #endregion
 
@@ -153,7 +153,7 @@ namespace Rebex.Net
         {
             // The unique-id form forwards as well, so its folder checks come from the set-based
             // overload.
-            return this.BeginCopyMessage(ImapMessageSet.I(uniqueId), destinationFolder, callback, state);
+            return this.BeginCopyMessage(ImapMessageSet.FromUniqueId(uniqueId), destinationFolder, callback, state);
         }
 
         #region CopyMessage
@@ -165,7 +165,7 @@ namespace Rebex.Net
         /// <seealso cref="CopyMessage" />
         public System.Threading.Tasks.Task<ImapCopyResult> CopyMessageAsync(string uniqueId, string destinationFolder, object state = null)
         {
-            return this.CopyMessageAsync(ImapMessageSet.I(uniqueId), destinationFolder, state);
+            return this.CopyMessageAsync(ImapMessageSet.FromUniqueId(uniqueId), destinationFolder, state);
         }
         #endregion
 
@@ -177,7 +177,7 @@ namespace Rebex.Net
         {
             // The cast assumes the operation produced an ImapCopyResult or null. Any other result
             // type would throw InvalidCastException here.
-            return (ImapCopyResult)QG(result, this, "CopyMessage", new Enum[] { PTO.WC });
+            return (ImapCopyResult)EndOperationChecked(result, this, "CopyMessage", new Enum[] { AsyncMethod.WC });
         }
         #endregion
 
@@ -199,7 +199,7 @@ namespace Rebex.Net
 
             // The array order (folder, message, flags, keywords) is shared with StoreMessageAsync
             // for operation 18 and must match it.
-            return JG(false, this, (PTO)18, callback, state, new object[] { folder, message, flags, keywords });
+            return BeginOperation(false, this, (AsyncMethod)18, callback, state, new object[] { folder, message, flags, keywords });
         }
 
         // StoreMessageAsync(string folder, MimeMessage message, ImapMessageFlags flags, string[] keywords, object state = null)
@@ -220,7 +220,7 @@ namespace Rebex.Net
             if (message == null)
                 throw new ArgumentNullException("message");
 
-            return LN<string>(this, (PTO)18, state, new object[] { folder, message, flags, keywords });
+            return LN<string>(this, (AsyncMethod)18, state, new object[] { folder, message, flags, keywords });
         }
         #endregion
 
@@ -242,7 +242,7 @@ namespace Rebex.Net
 
             // The argument layout is the same as for operation 18. Only the message type and the
             // operation value differ.
-            return JG(false, this, (PTO)19, callback, state, new object[] { folder, message, flags, keywords });
+            return BeginOperation(false, this, (AsyncMethod)19, callback, state, new object[] { folder, message, flags, keywords });
         }
 
         // StoreMessageAsync(string folder, Rebex.Mail.MailMessage message, ImapMessageFlags flags, string[] keywords, object state = null)
@@ -262,7 +262,7 @@ namespace Rebex.Net
             if (message == null)
                 throw new ArgumentNullException("message");
 
-            return LN<string>(this, (PTO)19, state, new object[] { folder, message, flags, keywords });
+            return LN<string>(this, (AsyncMethod)19, state, new object[] { folder, message, flags, keywords });
         }
         #endregion
 
@@ -281,7 +281,7 @@ namespace Rebex.Net
 
             // The seven arguments are in positional order. Reordering from, to, subject or body
             // would silently swap header values, because all four are strings.
-            return JG(false, this, (PTO)20, callback, state, new object[] { folder, from, to, subject, body, flags, keywords });
+            return BeginOperation(false, this, (AsyncMethod)20, callback, state, new object[] { folder, from, to, subject, body, flags, keywords });
         }
 
         // StoreMessageAsync(string folder, string from, string to, string subject, string body, ImapMessageFlags flags, string[] keywords, object state = null)
@@ -301,7 +301,7 @@ namespace Rebex.Net
 
             // The array must keep the same order as in the Begin form, because the four string
             // fields cannot be told apart by type.
-            return LN<string>(this, (PTO)20, state, new object[] { folder, from, to, subject, body, flags, keywords });
+            return LN<string>(this, (AsyncMethod)20, state, new object[] { folder, from, to, subject, body, flags, keywords });
         }
         #endregion
 
@@ -322,7 +322,7 @@ namespace Rebex.Net
                 throw new ArgumentNullException("input");
 
             // Operation 21 takes folder, input, flags and keywords, in that order.
-            return JG(false, this, (PTO)21, callback, state, new object[] { folder, input, flags, keywords });
+            return BeginOperation(false, this, (AsyncMethod)21, callback, state, new object[] { folder, input, flags, keywords });
         }
 
         // StoreMessageAsync(string folder, Stream input, ImapMessageFlags flags, string[] keywords, object state = null)
@@ -342,7 +342,7 @@ namespace Rebex.Net
             if (input == null)
                 throw new ArgumentNullException("input");
 
-            return LN<string>(this, (PTO)21, state, new object[] { folder, input, flags, keywords });
+            return LN<string>(this, (AsyncMethod)21, state, new object[] { folder, input, flags, keywords });
         }
         #endregion
 
@@ -364,7 +364,7 @@ namespace Rebex.Net
                 throw new ArgumentNullException("path");
 
             // Operation 23 takes the file path in the second slot.
-            return JG(false, this, (PTO)23, callback, state, new object[] { folder, path, flags, keywords });
+            return BeginOperation(false, this, (AsyncMethod)23, callback, state, new object[] { folder, path, flags, keywords });
         }
 
         // StoreMessageAsync(string folder, string path, ImapMessageFlags flags, string[] keywords, object state = null)
@@ -384,7 +384,7 @@ namespace Rebex.Net
             if (path == null)
                 throw new ArgumentNullException("path");
 
-            return LN<string>(this, (PTO)23, state, new object[] { folder, path, flags, keywords });
+            return LN<string>(this, (AsyncMethod)23, state, new object[] { folder, path, flags, keywords });
         }
         #endregion
 
@@ -457,7 +457,7 @@ namespace Rebex.Net
             // This list has five values, and the five BeginStoreMessage overloads pass five
             // distinct operation values (18, 19, 20, 21 and 23). A store overload added with a new
             // value must be kept consistent with this list.
-            return (string)QG(result, this, "StoreMessage", new Enum[] { PTO.YC, PTO.OC, PTO.AC, PTO.TC, PTO.RC });
+            return (string)EndOperationChecked(result, this, "StoreMessage", new Enum[] { AsyncMethod.YC, AsyncMethod.OC, AsyncMethod.AC, AsyncMethod.TC, AsyncMethod.RC });
         }
         #endregion
 
@@ -489,7 +489,7 @@ namespace Rebex.Net
             if (inputLength > int.MaxValue)
                 throw new InvalidOperationException("Stream is too long.");
 
-            return JG(false, this, PTO.JC, callback, state, new object[] { folder, input, flags, internalDate, keywords });
+            return BeginOperation(false, this, AsyncMethod.JC, callback, state, new object[] { folder, input, flags, internalDate, keywords });
         }
 
         // StoreRawMessageAsync(string folder, Stream input, ImapMessageFlags flags, MailDateTime internalDate, string[] keywords, object state = null)
@@ -525,7 +525,7 @@ namespace Rebex.Net
 
             // The argument order is folder, input, flags, internalDate, keywords. The date sits
             // before the keywords here, unlike in the other store operations.
-            return LN<string>(this, PTO.JC, state, new object[] { folder, input, flags, internalDate, keywords });
+            return LN<string>(this, AsyncMethod.JC, state, new object[] { folder, input, flags, internalDate, keywords });
         }
         #endregion
 
@@ -545,9 +545,9 @@ namespace Rebex.Net
         /// <seealso cref="StoreRawMessage" />
         internal string EndStoreRawMessage(IAsyncResult result)
         {
-            // Only PTO.JC is listed, and that is the single value both BeginStoreRawMessage
+            // Only AsyncMethod.JC is listed, and that is the single value both BeginStoreRawMessage
             // overloads pass.
-            return (string)QG(result, this, "StoreRawMessage", new Enum[] { PTO.JC });
+            return (string)EndOperationChecked(result, this, "StoreRawMessage", new Enum[] { AsyncMethod.JC });
         }
         #endregion
 
@@ -572,7 +572,7 @@ namespace Rebex.Net
 
             // The command and its parameters are packed as two elements. The parameters array
             // itself is not copied here.
-            return JG(false, this, PTO.QC, callback, state, new object[] { command, parameters });
+            return BeginOperation(false, this, AsyncMethod.QC, callback, state, new object[] { command, parameters });
         }
 
         // SendCommandAsync(string command, object[] parameters, object state = null)
@@ -594,7 +594,7 @@ namespace Rebex.Net
 
             // LN<object> is used because the command produces no value. The returned Task carries
             // no result.
-            return LN<object>(this, PTO.QC, state, new object[] { command, parameters });
+            return LN<object>(this, AsyncMethod.QC, state, new object[] { command, parameters });
         }
         #endregion
 
@@ -605,7 +605,7 @@ namespace Rebex.Net
         internal void EndSendCommand(IAsyncResult result)
         {
             // This returns nothing, because the send produces no value for the caller.
-            QG(result, this, "SendCommand", new Enum[] { PTO.QC });
+            EndOperationChecked(result, this, "SendCommand", new Enum[] { AsyncMethod.QC });
         }
         #endregion
 
@@ -615,7 +615,7 @@ namespace Rebex.Net
         internal IAsyncResult BeginReadResponse(AsyncCallback callback, object state)
         {
             // There are no arguments, so an empty array is passed rather than null.
-            return JG(false, this, PTO.KC, callback, state, new object[0]);
+            return BeginOperation(false, this, AsyncMethod.KC, callback, state, new object[0]);
         }
 
         // ReadResponseAsync(object state = null)
@@ -626,7 +626,7 @@ namespace Rebex.Net
         public System.Threading.Tasks.Task<ImapResponse> ReadResponseAsync(object state = null)
         {
             // The Task result is ImapResponse, the same type EndReadResponse casts to.
-            return LN<ImapResponse>(this, PTO.KC, state, new object[0]);
+            return LN<ImapResponse>(this, AsyncMethod.KC, state, new object[0]);
         }
         #endregion
 
@@ -637,7 +637,7 @@ namespace Rebex.Net
         internal ImapResponse EndReadResponse(IAsyncResult result)
         {
             // The cast assumes operation KC yields an ImapResponse or null.
-            return (ImapResponse)QG(result, this, "ReadResponse", new Enum[] { PTO.KC });
+            return (ImapResponse)EndOperationChecked(result, this, "ReadResponse", new Enum[] { AsyncMethod.KC });
         }
         #endregion
 
@@ -652,9 +652,9 @@ namespace Rebex.Net
                 throw new ArgumentNullException("messageSet");
 
             // A delete is encoded as a flag change: add ImapMessageFlags.Deleted with no keywords.
-            // The argument order must match what SetMessageFlags passes for PTO.DC: set, action,
+            // The argument order must match what SetMessageFlags passes for AsyncMethod.DC: set, action,
             // flags, keywords.
-            return JG(false, this, PTO.DC, callback, state, new object[] { messageSet, ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
+            return BeginOperation(false, this, AsyncMethod.DC, callback, state, new object[] { messageSet, ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
         }
 
         // DeleteMessageAsync(ImapMessageSet messageSet, object state = null)
@@ -670,7 +670,7 @@ namespace Rebex.Net
 
             // This has the same four arguments as BeginDeleteMessage. Keep both the order and the
             // trailing null keywords in step with it.
-            return LN<object>(this, PTO.DC, state, new object[] { messageSet, ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
+            return LN<object>(this, AsyncMethod.DC, state, new object[] { messageSet, ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
         }
         #endregion
 
@@ -680,8 +680,8 @@ namespace Rebex.Net
         internal IAsyncResult BeginDeleteMessage(int sequenceNumber, AsyncCallback callback, object state)
         {
             // No null check is needed here because the set is built from the int. Any range rule
-            // on sequenceNumber is left to ImapMessageSet.I.
-            return JG(false, this, PTO.DC, callback, state, new object[] { ImapMessageSet.I(sequenceNumber), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
+            // on sequenceNumber is left to ImapMessageSet.FromSequenceNumber or FromUniqueId.
+            return BeginOperation(false, this, AsyncMethod.DC, callback, state, new object[] { ImapMessageSet.FromSequenceNumber(sequenceNumber), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
         }
 
         // DeleteMessageAsync(int sequenceNumber, object state = null)
@@ -691,7 +691,7 @@ namespace Rebex.Net
         /// <seealso cref="DeleteMessage" />
         public System.Threading.Tasks.Task DeleteMessageAsync(int sequenceNumber, object state = null)
         {
-            return LN<object>(this, PTO.DC, state, new object[] { ImapMessageSet.I(sequenceNumber), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
+            return LN<object>(this, AsyncMethod.DC, state, new object[] { ImapMessageSet.FromSequenceNumber(sequenceNumber), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
         }
         #endregion
 
@@ -700,7 +700,7 @@ namespace Rebex.Net
         /// <include file='AsyncDoc.xml' path='doc/async_method/*[not(self::param,self::returns)]|doc/async_method/param[@name="uniqueId"]' />
         internal IAsyncResult BeginDeleteMessage(string uniqueId, AsyncCallback callback, object state)
         {
-            return JG(false, this, PTO.DC, callback, state, new object[] { ImapMessageSet.I(uniqueId), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
+            return BeginOperation(false, this, AsyncMethod.DC, callback, state, new object[] { ImapMessageSet.FromUniqueId(uniqueId), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
         }
 
         // DeleteMessageAsync(string uniqueId, object state = null)
@@ -710,7 +710,7 @@ namespace Rebex.Net
         /// <seealso cref="DeleteMessage" />
         public System.Threading.Tasks.Task DeleteMessageAsync(string uniqueId, object state = null)
         {
-            return LN<object>(this, PTO.DC, state, new object[] { ImapMessageSet.I(uniqueId), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
+            return LN<object>(this, AsyncMethod.DC, state, new object[] { ImapMessageSet.FromUniqueId(uniqueId), ImapFlagAction.Add, ImapMessageFlags.Deleted, null });
         }
         #endregion
 
@@ -720,9 +720,9 @@ namespace Rebex.Net
         /// <seealso cref="DeleteMessage" />
         internal void EndDeleteMessage(IAsyncResult result)
         {
-            // This uses PTO.DC, the same value as EndSetMessageFlags, because deleting is sent as
+            // This uses AsyncMethod.DC, the same value as EndSetMessageFlags, because deleting is sent as
             // adding the Deleted flag.
-            QG(result, this, "DeleteMessage", new Enum[] { PTO.DC });
+            EndOperationChecked(result, this, "DeleteMessage", new Enum[] { AsyncMethod.DC });
         }
         #endregion
 
@@ -737,7 +737,7 @@ namespace Rebex.Net
 
             // An undelete is the mirror of a delete: ImapFlagAction.Remove instead of Add, with
             // the same Deleted flag and null keywords.
-            return JG(false, this, PTO.DC, callback, state, new object[] { messageSet, ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
+            return BeginOperation(false, this, AsyncMethod.DC, callback, state, new object[] { messageSet, ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
         }
 
         // UndeleteMessageAsync(ImapMessageSet messageSet, object state = null)
@@ -753,7 +753,7 @@ namespace Rebex.Net
 
             // This has the same arguments as BeginUndeleteMessage. Only the action differs from
             // the delete path.
-            return LN<object>(this, PTO.DC, state, new object[] { messageSet, ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
+            return LN<object>(this, AsyncMethod.DC, state, new object[] { messageSet, ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
         }
         #endregion
 
@@ -763,7 +763,7 @@ namespace Rebex.Net
         internal IAsyncResult BeginUndeleteMessage(int sequenceNumber, AsyncCallback callback, object state)
         {
             // The set is built from the sequence number, so no separate null check applies.
-            return JG(false, this, PTO.DC, callback, state, new object[] { ImapMessageSet.I(sequenceNumber), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
+            return BeginOperation(false, this, AsyncMethod.DC, callback, state, new object[] { ImapMessageSet.FromSequenceNumber(sequenceNumber), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
         }
 
         // UndeleteMessageAsync(int sequenceNumber, object state = null)
@@ -773,7 +773,7 @@ namespace Rebex.Net
         /// <seealso cref="UndeleteMessage" />
         public System.Threading.Tasks.Task UndeleteMessageAsync(int sequenceNumber, object state = null)
         {
-            return LN<object>(this, PTO.DC, state, new object[] { ImapMessageSet.I(sequenceNumber), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
+            return LN<object>(this, AsyncMethod.DC, state, new object[] { ImapMessageSet.FromSequenceNumber(sequenceNumber), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
         }
         #endregion
 
@@ -783,8 +783,8 @@ namespace Rebex.Net
         internal IAsyncResult BeginUndeleteMessage(string uniqueId, AsyncCallback callback, object state)
         {
             // As with the delete overload, uniqueId is not checked here before it is handed to
-            // ImapMessageSet.I.
-            return JG(false, this, PTO.DC, callback, state, new object[] { ImapMessageSet.I(uniqueId), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
+            // ImapMessageSet.FromSequenceNumber or FromUniqueId.
+            return BeginOperation(false, this, AsyncMethod.DC, callback, state, new object[] { ImapMessageSet.FromUniqueId(uniqueId), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
         }
 
         // UndeleteMessageAsync(string uniqueId, object state = null)
@@ -794,7 +794,7 @@ namespace Rebex.Net
         /// <seealso cref="UndeleteMessage" />
         public System.Threading.Tasks.Task UndeleteMessageAsync(string uniqueId, object state = null)
         {
-            return LN<object>(this, PTO.DC, state, new object[] { ImapMessageSet.I(uniqueId), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
+            return LN<object>(this, AsyncMethod.DC, state, new object[] { ImapMessageSet.FromUniqueId(uniqueId), ImapFlagAction.Remove, ImapMessageFlags.Deleted, null });
         }
         #endregion
 
@@ -804,8 +804,8 @@ namespace Rebex.Net
         /// <seealso cref="UndeleteMessage" />
         internal void EndUndeleteMessage(IAsyncResult result)
         {
-            // This uses PTO.DC as well: undeleting is sent as removing the Deleted flag.
-            QG(result, this, "UndeleteMessage", new Enum[] { PTO.DC });
+            // This uses AsyncMethod.DC as well: undeleting is sent as removing the Deleted flag.
+            EndOperationChecked(result, this, "UndeleteMessage", new Enum[] { AsyncMethod.DC });
         }
         #endregion
 
@@ -830,7 +830,7 @@ namespace Rebex.Net
 
             // Operation 26 is the sequence-number form writing to a stream. The order is number,
             // output, offset, length.
-            return JG(false, this, (PTO)26, callback, state, new object[] { sequenceNumber, output, remoteOffset, length });
+            return BeginOperation(false, this, (AsyncMethod)26, callback, state, new object[] { sequenceNumber, output, remoteOffset, length });
         }
 
         // GetMessageAsync(int sequenceNumber, Stream output, long remoteOffset, int length, object state = null)
@@ -851,7 +851,7 @@ namespace Rebex.Net
                 throw UK.CY("remoteOffset", remoteOffset, "Argument is out of range of valid values.");
 
             // The result is a long, the same type as remoteOffset.
-            return LN<long>(this, (PTO)26, state, new object[] { sequenceNumber, output, remoteOffset, length });
+            return LN<long>(this, (AsyncMethod)26, state, new object[] { sequenceNumber, output, remoteOffset, length });
         }
         #endregion
 
@@ -872,7 +872,7 @@ namespace Rebex.Net
                 throw UK.CY("remoteOffset", remoteOffset, "Argument is out of range of valid values.");
 
             // Operation 27 is the unique-id counterpart of 26, with the same argument layout.
-            return JG(false, this, (PTO)27, callback, state, new object[] { uniqueId, output, remoteOffset, length });
+            return BeginOperation(false, this, (AsyncMethod)27, callback, state, new object[] { uniqueId, output, remoteOffset, length });
         }
 
         // GetMessageAsync(string uniqueId, Stream output, long remoteOffset, int length, object state = null)
@@ -892,7 +892,7 @@ namespace Rebex.Net
             if (remoteOffset < 0)
                 throw UK.CY("remoteOffset", remoteOffset, "Argument is out of range of valid values.");
 
-            return LN<long>(this, (PTO)27, state, new object[] { uniqueId, output, remoteOffset, length });
+            return LN<long>(this, (AsyncMethod)27, state, new object[] { uniqueId, output, remoteOffset, length });
         }
         #endregion
 
@@ -911,7 +911,7 @@ namespace Rebex.Net
             // -1L and -1 fill the offset and length slots for the whole-message form. A caller
             // cannot pass -1 as the offset through the other overloads, because they refuse
             // negative offsets.
-            return JG(false, this, (PTO)26, callback, state, new object[] { sequenceNumber, output, -1L, -1 });
+            return BeginOperation(false, this, (AsyncMethod)26, callback, state, new object[] { sequenceNumber, output, -1L, -1 });
         }
 
         // GetMessageAsync(int sequenceNumber, Stream output, object state = null)
@@ -928,7 +928,7 @@ namespace Rebex.Net
                 throw new IOException("Stream is not writable.");
 
             // These are the same -1 values as in the Begin form. Keep them identical.
-            return LN<long>(this, (PTO)26, state, new object[] { sequenceNumber, output, -1L, -1 });
+            return LN<long>(this, (AsyncMethod)26, state, new object[] { sequenceNumber, output, -1L, -1 });
         }
         #endregion
 
@@ -945,7 +945,7 @@ namespace Rebex.Net
                 throw new IOException("Stream is not writable.");
 
             // Operation 27 gets -1L and -1 for offset and length, as in the sequence-number form.
-            return JG(false, this, (PTO)27, callback, state, new object[] { uniqueId, output, -1L, -1 });
+            return BeginOperation(false, this, (AsyncMethod)27, callback, state, new object[] { uniqueId, output, -1L, -1 });
         }
 
         // GetMessageAsync(string uniqueId, Stream output, object state = null)
@@ -962,7 +962,7 @@ namespace Rebex.Net
                 throw new IOException("Stream is not writable.");
 
             // These are the same values as in the Begin form.
-            return LN<long>(this, (PTO)27, state, new object[] { uniqueId, output, -1L, -1 });
+            return LN<long>(this, (AsyncMethod)27, state, new object[] { uniqueId, output, -1L, -1 });
         }
         #endregion
 
@@ -984,10 +984,10 @@ namespace Rebex.Net
 
             // ImapMessageSet.Z is given the sequence number before queuing, so anything it throws
             // reaches the caller directly.
-            ImapMessageSet.Z(sequenceNumber);
+            ImapMessageSet.CheckSequenceNumber(sequenceNumber);
 
             // Operation 28 takes a file name in the slot where 26 takes a stream.
-            return JG(false, this, (PTO)28, callback, state, new object[] { sequenceNumber, fileName, remoteOffset, length });
+            return BeginOperation(false, this, (AsyncMethod)28, callback, state, new object[] { sequenceNumber, fileName, remoteOffset, length });
         }
 
         // GetMessageAsync(int sequenceNumber, string fileName, long remoteOffset, int length, object state = null)
@@ -1010,9 +1010,9 @@ namespace Rebex.Net
 
             // This runs after the argument checks, so a null fileName is reported before any
             // problem with the sequence number.
-            ImapMessageSet.Z(sequenceNumber);
+            ImapMessageSet.CheckSequenceNumber(sequenceNumber);
 
-            return LN<long>(this, (PTO)28, state, new object[] { sequenceNumber, fileName, remoteOffset, length });
+            return LN<long>(this, (AsyncMethod)28, state, new object[] { sequenceNumber, fileName, remoteOffset, length });
         }
         #endregion
 
@@ -1032,10 +1032,10 @@ namespace Rebex.Net
 
             // ImapMessageSet.Z is given the unique id before queuing, in the same way as the
             // sequence-number file form.
-            ImapMessageSet.Z(uniqueId);
+            ImapMessageSet.CheckUniqueId(uniqueId);
 
             // Operation 29 is the unique-id counterpart of 28.
-            return JG(false, this, (PTO)29, callback, state, new object[] { uniqueId, fileName, remoteOffset, length });
+            return BeginOperation(false, this, (AsyncMethod)29, callback, state, new object[] { uniqueId, fileName, remoteOffset, length });
         }
 
         // GetMessageAsync(string uniqueId, string fileName, long remoteOffset, int length, object state = null)
@@ -1055,9 +1055,9 @@ namespace Rebex.Net
                 throw UK.CY("remoteOffset", remoteOffset, "Argument is out of range of valid values.");
 
             // This matches the Begin form and comes after the file and offset checks.
-            ImapMessageSet.Z(uniqueId);
+            ImapMessageSet.CheckUniqueId(uniqueId);
 
-            return LN<long>(this, (PTO)29, state, new object[] { uniqueId, fileName, remoteOffset, length });
+            return LN<long>(this, (AsyncMethod)29, state, new object[] { uniqueId, fileName, remoteOffset, length });
         }
         #endregion
 

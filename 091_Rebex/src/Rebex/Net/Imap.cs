@@ -11,24 +11,24 @@ using System.Text.RegularExpressions;
 
 namespace Rebex.Net
 {
-	public partial class Imap : NetworkSession, RVO, IDisposable
+	public partial class Imap : NetworkSession, ISslNetworkSession, IDisposable
 	{
 		private string SendCommand(string item, string logData, params object[] args
 		)
 		{
-			switch (OW)
+			switch (state)
 			{
 				case ImapState.Ready:
 					break;
 				case ImapState.Disposed:
-					throw new ObjectDisposedException(Imap.D);
+					throw new ObjectDisposedException(Imap.FormatDebugId);
 				default:
 					throw new InvalidOperationException("Cannot send command to the server because the response for previous one was not received.");
 			}
-			ImapResponse oldResponse = ReceiveResponse(null, WJO.O, null, false);
+			ImapResponse oldResponse = ReceiveResponse(null, ImapResponseKind.Unsolicited, null, false);
 			if (oldResponse != null)
 			{
-				SCC((string)null, oldResponse);
+				EmitNotifications((string)null, oldResponse);
 			}
 			StringBuilder oStringBuilder = new StringBuilder();
 			string tag = CreateCommandTag();
@@ -49,16 +49,16 @@ namespace Rebex.Net
 					isLiteral = false;
 				}
 				object oArg = args[i];
-				CJO oListItem = oArg as CJO;
+				ImapParenthesis oListItem = oArg as ImapParenthesis;
 				if (oListItem != null)
 				{
-					if (oListItem == CJO.C)
+					if (oListItem == ImapParenthesis.OpenParenthesis)
 					{
 						oStringBuilder.Append('(');
 						isLiteral = true;
 						continue;
 					}
-					if (oListItem == CJO.O)
+					if (oListItem == ImapParenthesis.CloseParenthesis)
 					{
 						oStringBuilder.Remove(oStringBuilder.Length - 1, 1);
 						oStringBuilder.Append(')');
@@ -73,15 +73,15 @@ namespace Rebex.Net
 					bDynamicLength = false;
 					if (sArg.Length > 1024)
 					{
-						StreamParameter = new MemoryStream(RC.GetBytes(sArg), false);
+						StreamParameter = new MemoryStream(encoding.GetBytes(sArg), false);
 						sArg = null;
 					}
 					else
 					{
-						string sFormattedArg = JJO.N(sArg);
+						string sFormattedArg = ImapUtil.CookAtom(sArg);
 						if (sFormattedArg == null)
 						{
-							StreamParameter = new MemoryStream(RC.GetBytes(sArg), false);
+							StreamParameter = new MemoryStream(encoding.GetBytes(sArg), false);
 							sArg = null;
 						}
 						else
@@ -124,14 +124,14 @@ namespace Rebex.Net
 				int lSize = (int)lStreamSize;
 				oStringBuilder.Append('{');
 				oStringBuilder.Append(lSize);
-				if ((LW & PC & ImapExtensions.LiteralPlus) == 0)
+				if ((extensions & enabledExtensions & ImapExtensions.LiteralPlus) == 0)
 				{
 					oStringBuilder.Append("}");
 					SendLine(oStringBuilder.ToString());
 					oStringBuilder.Length = 0;
-					oldResponse = ReceiveResponse(item, WJO.C, tag, false);
-					SCC(item, oldResponse);
-					QH(ImapState.Sending);
+					oldResponse = ReceiveResponse(item, ImapResponseKind.Continuation, tag, false);
+					EmitNotifications(item, oldResponse);
+					SetState(ImapState.Sending);
 				}
 				else
 				{
@@ -149,7 +149,7 @@ namespace Rebex.Net
 		{
 			if (bAllowNotifyProgress)
 			{
-				RH(ImapTransferState.Uploading, lSize);
+				SetTransferState(ImapTransferState.Uploading, lSize);
 			}
 			try
 			{
@@ -157,7 +157,7 @@ namespace Rebex.Net
 				byte[] buffer = new byte[4096];
 				while (lSent < lSize)
 				{
-					NH();
+					MakeTimeStamp();
 					int iRead = oSource.Read(buffer, 0, Math.Min(4096, lSize -
 						lSent));
 					if (iRead == 0)
@@ -165,11 +165,11 @@ namespace Rebex.Net
 						throw new InvalidOperationException(
 							"Not enough data in a stream.");
 					}
-					IO.NC(buffer, 0, iRead);
+					writer.Send(buffer, 0, iRead);
 					lSent += iRead;
 					if (bAllowNotifyProgress)
 					{
-						GCC(lSent, iRead, lSize);
+						EmitTransferProgress(lSent, iRead, lSize);
 					}
 				}
 			}
@@ -177,31 +177,31 @@ namespace Rebex.Net
 			{
 				if (bAllowNotifyProgress)
 				{
-					RH(ImapTransferState.None, 0);
+					SetTransferState(ImapTransferState.None, 0);
 				}
 			}
-			OH(lSize);
+			EmitCommandSent(lSize);
 		}
-		private ImapResponse ReceiveResponse(string sSender, WJO oKind,
+		private ImapResponse ReceiveResponse(string sSender, ImapResponseKind oKind,
 													 string sTag,
 													 bool bDoNotSetState)
 		{
-		  if (oKind == WJO.O)
+		  if (oKind == ImapResponseKind.Unsolicited)
 		  {
-		    if (!IO.QC(1))
+		    if (!writer.Poll(1))
 		    {
 		      return null;
 		    }
-		    QH(ImapState.Reading);
+		    SetState(ImapState.Reading);
 		  }
 		  else
 		  {
-		    switch (OW)
+		    switch (state)
 		    {
 		      case ImapState.Reading:
 		        break;
 		      case ImapState.Disposed:
-		        throw new ObjectDisposedException(Imap.D);
+		        throw new ObjectDisposedException(Imap.FormatDebugId);
 		      default:
 		        throw new InvalidOperationException(
 		          "Cannot read response from the server because the no command was sent previously.");
@@ -214,11 +214,11 @@ namespace Rebex.Net
 		    string sLine = ReceiveLine(sSender, oLiterals);
 		    if (sTag != null && sLine.StartsWith(sTag))
 		    {
-		      if (oKind == WJO.A)
+		      if (oKind == ImapResponseKind.Generated)
 		      {
-		        oKind = WJO.D;
+		        oKind = ImapResponseKind.PostCommand;
 		      }
-		      QH(ImapState.Ready);
+		      SetState(ImapState.Ready);
 		      if (sLine.Length > sTag.Length
 		          && sLine[sTag.Length] == ' ')
 		      {
@@ -234,13 +234,13 @@ namespace Rebex.Net
 		    }
 		    if (sLine.StartsWith("+ ") || sLine == "+")
 		    {
-		      if (oKind == WJO.A)
+		      if (oKind == ImapResponseKind.Generated)
 		      {
-		        oKind = WJO.C;
+		        oKind = ImapResponseKind.Continuation;
 		      }
 		      if (!bDoNotSetState)
 		      {
-		        QH(ImapState.Sending);
+		        SetState(ImapState.Sending);
 		      }
 		      return new ImapResponse(oLines, sLine, oKind, oLiterals);
 		    }
@@ -253,9 +253,9 @@ namespace Rebex.Net
 		          ImapExceptionStatus.ServerProtocolViolation);
 		      }
 		      oLines.Add(sLine);
-		      if (oKind == WJO.O)
+		      if (oKind == ImapResponseKind.Unsolicited)
 		      {
-		        if (!IO.QC(1))
+		        if (!writer.Poll(1))
 		        {
 		          break;
 		        }
@@ -339,7 +339,7 @@ namespace Rebex.Net
 					int lReceived = 0;
 					if (notifyTransferProgress)
 					{
-						RH(ImapTransferState.Downloading,
+						SetTransferState(ImapTransferState.Downloading,
 							lLiteralSize);
 					}
 					try
@@ -347,18 +347,18 @@ namespace Rebex.Net
 						literalData = new byte[Math.Min(lLiteralSize, 65536)];
 						while (lReceived < lLiteralSize)
 						{
-							NH();
+							MakeTimeStamp();
 							if (lReceived == literalData.Length)
 							{
 								Array.Resize(ref literalData,
 									(int)Math.Min((long)literalData.Length * 2, lLiteralSize));
 							}
-							int iRead = IO.GC(literalData, lReceived,
+							int iRead = writer.Receive(literalData, lReceived,
 								Math.Min(65536, literalData.Length - lReceived));
 							lReceived += iRead;
 							if (notifyTransferProgress)
 							{
-								GCC(lReceived, iRead,
+								EmitTransferProgress(lReceived, iRead,
 									lLiteralSize);
 							}
 						}
@@ -367,13 +367,13 @@ namespace Rebex.Net
 					{
 						if (ex.Status == ImapExceptionStatus.ConnectionClosed)
 						{
-							UH();
+							ResetInternal();
 						}
 						throw;
 					}
 					catch (SocketException ex)
 					{
-						UH();
+						ResetInternal();
 						throw new ImapException(ex.Message, ex,
 							ImapExceptionStatus.SocketError);
 					}
@@ -381,10 +381,10 @@ namespace Rebex.Net
 					{
 						if (notifyTransferProgress)
 						{
-							RH(ImapTransferState.None, 0);
+							SetTransferState(ImapTransferState.None, 0);
 						}
 					}
-					AH(lLiteralSize);
+					EmitResponseRead(lLiteralSize);
 				}
 				else
 				{
@@ -412,34 +412,34 @@ namespace Rebex.Net
 		{
 			try
 			{
-				QH(ImapState.Sending);
-				NH();
-				byte[] bPacket = RC.GetBytes(data + "\r\n");
-				IO.NC(bPacket, 0, bPacket.Length);
+				SetState(ImapState.Sending);
+				MakeTimeStamp();
+				byte[] bPacket = encoding.GetBytes(data + "\r\n");
+				writer.Send(bPacket, 0, bPacket.Length);
 				if (logData != null)
 				{
 					if (logData.Length > 0)
 					{
-						OH(logData);
+						EmitCommandSent(logData);
 					}
 				}
 				else
 				{
-					OH(data);
+					EmitCommandSent(data);
 				}
-				QH(ImapState.Reading);
+				SetState(ImapState.Reading);
 			}
 			catch (ImapException ex)
 			{
 				if (ex.Status == ImapExceptionStatus.ConnectionClosed)
 				{
-					UH();
+					ResetInternal();
 				}
 				throw;
 			}
 			catch (SocketException ex)
 			{
-				UH();
+				ResetInternal();
 				throw new ImapException(ex.Message, ex, ImapExceptionStatus
 					.SocketError);
 			}
@@ -448,24 +448,24 @@ namespace Rebex.Net
 		{
 			try
 			{
-				QH(ImapState.Reading);
-				NH();
+				SetState(ImapState.Reading);
+				MakeTimeStamp();
 				int unused;
-				string oPacket = IO.UC(out unused);
-				AH(oPacket);
+				string oPacket = writer.ReceiveLine(out unused);
+				EmitResponseRead(oPacket);
 				return oPacket;
 			}
 			catch (ImapException ex)
 			{
 				if (ex.Status == ImapExceptionStatus.ConnectionClosed)
 				{
-					UH();
+					ResetInternal();
 				}
 				throw;
 			}
 			catch (SocketException ex)
 			{
-				UH();
+				ResetInternal();
 				throw new ImapException(ex.Message, ex, ImapExceptionStatus
 					.SocketError);
 			}
@@ -473,7 +473,7 @@ namespace Rebex.Net
 		private string CreateCommandTag()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "{0}{1:X5}", "R",
-				YA++);
+				currentTag++);
 		}
 		[EQ]
 		public string Connect(string serverName)
@@ -545,29 +545,29 @@ namespace Rebex.Net
 		private string ConnectCore(string serverName, int serverPort, TlsParameters
 			parameters, SslMode security)
 		{
-			CG();
+			BeginCall();
 			try
 			{
 				try
 				{
-					QH(ImapState.Connecting);
-					NH();
-					UN(
+					SetState(ImapState.Connecting);
+					MakeTimeStamp();
+					LogInternal(
 						LogLevel.Info,
 						"Info",
 						"Connecting to {0}:{1} using {2} {3}.",
-						new object[] { serverName, serverPort, Imap.D, LQ.I(GetType()) });
-					if (Z != null)
+						new object[] { serverName, serverPort, Imap.FormatDebugId, ComponentInfo.GetVersion(GetType()) });
+					if (socketFactory != null)
 					{
-						UN(
+						LogInternal(
 							LogLevel.Info,
 							"Info",
 							"Using proxy {0}.",
-							new object[] { Z });
+							new object[] { socketFactory });
 					}
 					ServerName = serverName;
 					ServerPort = serverPort;
-					IList<string> serverAddresses = GetActualAddresses(Z, serverName, serverPort);
+					IList<string> serverAddresses = GetActualAddresses(socketFactory, serverName, serverPort);
 					var currentServerAddressIndex = 0;
 					bool connected = false;
 					do
@@ -577,7 +577,7 @@ namespace Rebex.Net
 						{
 							if (currentServerAddressIndex == 0)
 							{
-								UN(
+								LogInternal(
 									LogLevel.Info,
 									"Info",
 									"Connecting to {0}.",
@@ -585,31 +585,31 @@ namespace Rebex.Net
 							}
 							else
 							{
-								UN(
+								LogInternal(
 									LogLevel.Info,
 									"Info",
 									"Reconnecting to {0}.",
 									new object[] { serverAddress });
 							}
 						}
-						IO = new YJO(this, Z, serverAddress, serverPort);
+						writer = new ImapConnection(this, socketFactory, serverAddress, serverPort);
 						currentServerAddressIndex++;
 						var isLast = currentServerAddressIndex == serverAddresses.Count;
 						if (security == SslMode.Implicit)
 						{
 							if (!DoImplicitTls(parameters, isLast))
 							{
-								UN(LogLevel.Info, "Info", "Connection closed by the server.", new object[0]);
+								LogInternal(LogLevel.Info, "Info", "Connection closed by the server.", new object[0]);
 								continue;
 							}
 						}
-						while (this.IO.QC(1000000) == false)
+						while (this.writer.Poll(1000000) == false)
 						{
-							EH();
+							CheckTimeout();
 						}
 						try
 						{
-							IO.KC();
+							writer.ReceiveLineToBuffer();
 							connected = true;
 						}
 						catch (ImapException ex)
@@ -618,29 +618,29 @@ namespace Rebex.Net
 							//keep trying if there are more addresses and the server just shut down the connection
 						}
 					} while (!connected);
-					ImapResponse hello = ReceiveResponse(null, WJO.O, null, false);
-					SCC((string)null, hello);
-					if (hello.A("BYE") != null)
+					ImapResponse hello = ReceiveResponse(null, ImapResponseKind.Unsolicited, null, false);
+					EmitNotifications((string)null, hello);
+					if (hello.GetLine("BYE") != null)
 					{
-						this.IO.OC();
-						this.IO = null;
+						this.writer.Close();
+						this.writer = null;
 						throw new ImapException("The server has closed the connection.",
 							ImapExceptionStatus.ConnectionClosed);
 					}
-					ImapResponseLine greeting = hello.A("OK");
+					ImapResponseLine greeting = hello.GetLine("OK");
 					if (greeting == null)
 					{
-						this.IO.OC();
-						this.IO = null;
+						this.writer.Close();
+						this.writer = null;
 						throw new ImapException("Unexpected IMAP response.",
 							ImapExceptionStatus.ServerProtocolViolation);
 					}
-					if (hello.A("PREAUTH") != null)
+					if (hello.GetLine("PREAUTH") != null)
 					{
-						this.A = true;
+						this.loginDone = true;
 					}
-					QH(ImapState.Ready);
-					ImapResponseLine oResponseLine = hello.A("OK", "CAPABILITY");
+					SetState(ImapState.Ready);
+					ImapResponseLine oResponseLine = hello.GetLine("OK", "CAPABILITY");
 					if (oResponseLine != null)
 					{
 						ProcessCapabilityList(oResponseLine.Parameters);
@@ -649,51 +649,46 @@ namespace Rebex.Net
 					{
 						ProcessCapabilityList(null);
 					}
-					KW = true;
+					this.connected = true;
 					if (security == SslMode.Explicit)
 					{
 						StartTls(parameters);
 					}
-					TA = greeting.Description;
-					if (string.IsNullOrEmpty(TA))
+					serverGreeting = greeting.Description;
+					if (string.IsNullOrEmpty(serverGreeting))
 					{
-						TA = greeting.Parameters;
+						serverGreeting = greeting.Parameters;
 					}
-					if (TA.IndexOf("Microsoft Exchange") >= 0)
+					if (serverGreeting.IndexOf("Microsoft Exchange") >= 0)
 					{
-						BW = DJO.O;
+						serverKind = ImapServerKind.Exchange;
 					}
-					else if (TA.StartsWith("Gimap "))
+					else if (serverGreeting.StartsWith("Gimap "))
 					{
-						BW = DJO.C;
+						serverKind = ImapServerKind.Gmail;
 					}
-					else if (TA.IndexOf("QQMail") >= 0)
+					else if (serverGreeting.IndexOf("QQMail") >= 0)
 					{
-						BW = DJO.A;
+						serverKind = ImapServerKind.QQMail;
 					}
-					else if (TA.IndexOf("David.fx") >= 0)
+					else if (serverGreeting.IndexOf("David.fx") >= 0)
 					{
-						BW = DJO.T;
+						serverKind = ImapServerKind.DavidFx;
 					}
-					else if (TA.IndexOf("Outlook.com") >= 0)
+					else if (serverGreeting.IndexOf("Outlook.com") >= 0)
 					{
-						BW = DJO.J;
+						serverKind = ImapServerKind.OutlookCom;
 					}
 					else
 					{
-						BW = DJO.D;
+						serverKind = ImapServerKind.Other;
 					}
-					JH();
+					EndCall();
 					return string.IsNullOrEmpty(greeting.Description) ? greeting.Parameters : greeting.Description;
-				}
-				catch (SocketException ex)
-				{
-					UH();
-					throw new ImapException(ex.Message, ex, ImapExceptionStatus.SocketError);
 				}
 				catch (ProxySocketException ex)
 				{
-					UH();
+					ResetInternal();
 					ImapExceptionStatus eStatus;
 					switch (ex.Status)
 					{
@@ -715,26 +710,31 @@ namespace Rebex.Net
 					}
 					throw new ImapException(ex.Message, ex, eStatus);
 				}
+				catch (SocketException ex)
+				{
+					ResetInternal();
+					throw new ImapException(ex.Message, ex, ImapExceptionStatus.SocketError);
+				}
 				catch
 				{
-					UH();
+					ResetInternal();
 					throw;
 				}
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 		}
 		private static string[] GetActualAddresses(ISocketFactory socketFactory, string hostname, int port)
 		{
-			ProxySocket proxySocket = socketFactory as ProxySocket;
+			Proxy proxy = socketFactory as Proxy;
 			bool enableFallBack = 
 				socketFactory == null ||
-				(proxySocket != null && (
-					proxySocket.ProxyType == ProxyType.None ||
-					proxySocket.ProxyType == ProxyType.Socks4));
+				(proxy != null && (
+					proxy.ProxyType == ProxyType.None ||
+					proxy.ProxyType == ProxyType.Socks4));
 			bool hostnameIsExchangeOnline = 
 				hostname.IndexOf("office365.", StringComparison.OrdinalIgnoreCase) >= 0 ||
 				hostname.EndsWith("outlook.com", StringComparison.OrdinalIgnoreCase);
@@ -745,7 +745,7 @@ namespace Rebex.Net
 				return new[] { hostname };
 			}
 
-			IList<IPAddress> addresses = CNO.T(hostname, port);
+			IList<IPAddress> addresses = NetworkHelper.ResolveHostAddresses(hostname, port);
 			var result = new string[addresses.Count];
 			for (int i = 0; i < result.Length; i++)
 			{
@@ -757,11 +757,11 @@ namespace Rebex.Net
 		private bool DoImplicitTls(TlsParameters parameters,
 			bool lastConnectionAttempt)
 		{
-			this.IO.AC(YY, OY);
+			this.writer.SubscribeDebug(tlsDebugLevel, tlsDebugEvent);
 			parameters = ConfigureSecurity(parameters);
 			try
 			{
-				this.IO.JC(parameters);
+				this.writer.StartTls(parameters);
 			}
 			catch (TlsException ex)
 			{
@@ -788,7 +788,7 @@ namespace Rebex.Net
 				}
 				throw new TlsException(ex.Message, ex);
 			}
-			WY = true;
+			secured = true;
 			return true;
 		}
 		[EQ]
@@ -798,21 +798,21 @@ namespace Rebex.Net
 		}
 		private string DisconnectInternal()
 		{
-			CG();
+			BeginCall();
 			try
 			{
-				if (OW == ImapState.Disconnected)
+				if (state == ImapState.Disconnected)
 				{
-					JH();
+					EndCall();
 					return "";
 				}
 				try
 				{
-					if (OW == ImapState.Ready)
+					if (state == ImapState.Ready)
 					{
-						ImapResponse oResponse = WG("LOGOUT", new object[0]);
-						NCC();
-						DA = null;
+						ImapResponse oResponse = WriteInternal("LOGOUT", new object[0]);
+						EmitNotifications();
+						currentFolder = null;
 						return oResponse.Description;
 					}
 				}
@@ -824,13 +824,13 @@ namespace Rebex.Net
 				}
 				finally
 				{
-					UH();
+					ResetInternal();
 				}
 				return "";
 			}
 			catch (Exception ex)
 			{
-				SH(ex);
+				CheckException(ex);
 				throw;
 			}
 		}
@@ -843,7 +843,7 @@ namespace Rebex.Net
 			Regex re = new Regex(
 				pattern,
 				RegexOptions.IgnoreCase | RegexOptions.Multiline);
-			Match match = re.Match(UW);
+			Match match = re.Match(capabilities);
 			if (!match.Success)
 			{
 				return null;
@@ -865,8 +865,8 @@ namespace Rebex.Net
 			ImapResponse resp;
 			if (capabilities == null)
 			{
-				resp = WG("CAPABILITY", new object[0]);
-				ImapResponseLine line = resp.A("CAPABILITY", null);
+				resp = WriteInternal("CAPABILITY", new object[0]);
+				ImapResponseLine line = resp.GetLine("CAPABILITY", null);
 				if (line == null || line.Parameters == null)
 				{
 					throw new ImapException(string.Format(
@@ -877,7 +877,7 @@ namespace Rebex.Net
 				}
 				capabilities = line.Parameters;
 			}
-			UW = capabilities;
+			this.capabilities = capabilities;
 			ImapExtensions extensions = 0;
 			if (GetCapabilityValue("UIDPLUS") != null)
 			{
@@ -902,12 +902,12 @@ namespace Rebex.Net
 			ArrayList authTypes = new ArrayList();
 			if (GetCapabilityValue("LOGINDISABLED") != null)
 			{
-				MO = true;
+				clearTextLoginDisabled = true;
 			}
 			else
 			{
 				authTypes.Add(ImapAuthentication.ClearText);
-				MO = false;
+				clearTextLoginDisabled = false;
 			}
 			string auths = GetCapabilityValue("AUTH");
 			if (auths != null)
@@ -957,13 +957,13 @@ namespace Rebex.Net
 					extensions |= ImapExtensions.Compression;
 				}
 			}
-			LW = extensions;
-			FO = (ImapAuthentication[])authTypes.ToArray(
+			this.extensions = extensions;
+			supportedAuthentication = (ImapAuthentication[])authTypes.ToArray(
 				typeof(ImapAuthentication));
-			XO = (ImapAuthentication[])FO.Clone();
+			infoSupportedAuthentication = (ImapAuthentication[])supportedAuthentication.Clone();
 			if (GetCapabilityValue("PREAUTH") != null)
 			{
-				this.A = true;
+				this.loginDone = true;
 			}
 		}
 		[Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.", false)]
@@ -976,20 +976,20 @@ namespace Rebex.Net
 		}
 		private void SecureInternal(TlsParameters parameters)
 		{
-			this.CG();
+			this.BeginCall();
 			try
 			{
-				this.DU();
+				this.CheckConnection();
 				this.StartTls(parameters);
 			}
 			catch (Exception ex)
 			{
-				this.SH(ex);
+				this.CheckException(ex);
 				throw;
 			}
 			finally
 			{
-				this.JH();
+				this.EndCall();
 			}
 		}
 		[EQ]
@@ -1001,48 +1001,48 @@ namespace Rebex.Net
 		{
 			if (parameters == null)
 			{
-				parameters = this.T.PW();
+				parameters = this.settings.GetParameters();
 			}
 			else
 			{
 				parameters = parameters.Clone();
 			}
-			CNO.C<ImapException>(parameters, ImapExceptionStatus.OperationFailure);
+			NetworkHelper.CheckTlsParameters<ImapException>(parameters, ImapExceptionStatus.OperationFailure);
 			if (parameters.CommonName == null || parameters.CommonName.Length == 0)
 			{
 				parameters.CommonName = this.ServerName;
 			}
-			parameters.CertificateVerifier = new KVO(this, parameters.CertificateVerifier);
+			parameters.CertificateVerifier = new CertificateVerifierWrapper(this, parameters.CertificateVerifier);
 			return parameters;
 		}
 		private void StartTls(TlsParameters parameters)
 		{
 			parameters = this.ConfigureSecurity(parameters);
-			ImapResponse response = this.WG("STARTTLS", new object[0]);
-			this.IO.JC(parameters);
+			ImapResponse response = this.WriteInternal("STARTTLS", new object[0]);
+			this.writer.StartTls(parameters);
 			this.ProcessCapabilityList(null);
-			this.WY = true;
+			this.secured = true;
 		}
 		private ImapFolder GetFolder(string folderName, bool isUnchecked)
 		{
 			const string command = "LIST";
-			ImapResponse response = WG(isUnchecked, command, new object[] { "", JJO.A(folderName) });
-			ImapResponseLine oResp = response.A(command, null);
+			ImapResponse response = WriteInternal(isUnchecked, command, new object[] { "", ImapTools.QuoteString(folderName) });
+			ImapResponseLine oResp = response.GetLine(command, null);
 			if (oResp == null || oResp.Parameters == null)
 			{
 				return null;
 			}
-			AJO oTokens = AJO.R(oResp.Parameters, response, RC);
-			ImapFolder folder = ImapFolder.M(oTokens, command);
+			ImapResponses oTokens = ImapResponses.Parse(oResp.Parameters, response, encoding);
+			ImapFolder folder = ImapFolder.Parse(oTokens, command);
 			return folder;
 		}
 		private ImapResponse GetParts(ImapMessageSet set, int parts, uint
 			partStart, bool allowMissing, string properties)
 		{
 			StringBuilder sectors;
-			if (parts == ZO)
+			if (parts == FetchHeaders)
 			{
-				if (set.R == XTO.O)
+				if (set.Mode == ImapMessageSetMode.UniqueId)
 				{
 					sectors = new StringBuilder("(UID BODY.PEEK[HEADER])");
 				}
@@ -1051,11 +1051,11 @@ namespace Rebex.Net
 					sectors = new StringBuilder("(BODY.PEEK[HEADER])");
 				}
 			}
-			else if (parts == VO)
+			else if (parts == FetchMessage)
 			{
 				StringBuilder setBuilder = new StringBuilder();
 				setBuilder.Append('(');
-				if (set.R == XTO.O)
+				if (set.Mode == ImapMessageSetMode.UniqueId)
 				{
 					setBuilder.Append("UID ");
 				}
@@ -1078,7 +1078,7 @@ namespace Rebex.Net
 			{
 				StringBuilder setBuilder = new StringBuilder();
 				setBuilder.Append('(');
-				if ((parts & 2) == 2 || set.R == XTO.O)
+				if ((parts & 2) == 2 || set.Mode == ImapMessageSetMode.UniqueId)
 				{
 					setBuilder.Append("UID ");
 				}
@@ -1113,9 +1113,9 @@ namespace Rebex.Net
 				setBuilder[setBuilder.Length - 1] = ')';
 				sectors = setBuilder;
 			}
-			StringBuilder sequenceBuilder = set.J(partStart);
+			StringBuilder sequenceBuilder = set.ToString(partStart);
 			string commandVerb;
-			if (set.R == XTO.O)
+			if (set.Mode == ImapMessageSetMode.UniqueId)
 			{
 				commandVerb = "UID FETCH";
 			}
@@ -1123,8 +1123,8 @@ namespace Rebex.Net
 			{
 				commandVerb = "FETCH";
 			}
-			string tag = PH(commandVerb, new object[] { sequenceBuilder, sectors });
-			ImapResponse response = ReceiveResponse(commandVerb, WJO.D, tag, false);
+			string tag = WriteCommand(commandVerb, new object[] { sequenceBuilder, sectors });
+			ImapResponse response = ReceiveResponse(commandVerb, ImapResponseKind.PostCommand, tag, false);
 			bool validate = true;
 			if (allowMissing)
 			{
@@ -1137,7 +1137,7 @@ namespace Rebex.Net
 					}
 				}
 			}
-			SCC(commandVerb, response, validate);
+			EmitNotifications(commandVerb, response, validate);
 			return response;
 		}
 		private void GetMessages(ImapMessageCollection messages, ImapMessageSet
@@ -1145,14 +1145,14 @@ namespace Rebex.Net
 			properties, long maxDownloadSize)
 		{
 			ImapResponse response = GetParts(set, parts, partStart, allowMissingData, properties);
-			JWC(messages, response, parts, partStart, RC, maxDownloadSize);
-			set = messages.Q(parts);
+			JWC(messages, response, parts, partStart, encoding, maxDownloadSize);
+			set = messages.GetUnknownIds(parts);
 			if (set != null)
 			{
 				response = GetParts(set, parts, partStart, allowMissingData, properties);
-				JWC(messages, response, parts, partStart, RC, maxDownloadSize);
+				JWC(messages, response, parts, partStart, encoding, maxDownloadSize);
 			}
-			set = messages.Q(parts);
+			set = messages.GetUnknownIds(parts);
 			if ((set != null) && !allowMissingData)
 			{
 				throw new ImapException("One or more messages missing.",
@@ -1205,7 +1205,7 @@ namespace Rebex.Net
 					builder.Append(part.Section);
 					builder.Append("])");
 					ImapResponse response;
-					response = WG(false, "FETCH", new object[] { sequenceNumber, builder });
+					response = WriteInternal(false, "FETCH", new object[] { sequenceNumber, builder });
 					switch (response.Code)
 					{
 						case ImapResponseCode.No:
@@ -1225,7 +1225,7 @@ namespace Rebex.Net
 					if (dataRemoved)
 						break;
 
-					TWC(message, part, response, RC);					
+					TWC(message, part, response, encoding);					
 				}
 				// the server has removed the data
 				if (dataRemoved)
@@ -1236,7 +1236,7 @@ namespace Rebex.Net
 				i++;
 			}
 		}
-		private static AJO ParseSingleRecordFetchResponse(ImapResponseLine
+		private static ImapResponses ParseSingleRecordFetchResponse(ImapResponseLine
 			response, ImapResponse containingResponse, Encoding enc, out int
 			sequenceNumber)
 		{
@@ -1245,19 +1245,19 @@ namespace Rebex.Net
 				sequenceNumber = 0;
 				return null;
 			}
-			AJO tokens = AJO.R(response.Parameters, containingResponse, enc);
-			if (tokens.O != 2)
+			ImapResponses tokens = ImapResponses.Parse(response.Parameters, containingResponse, enc);
+			if (tokens.Count != 2)
 			{
 				throw new ImapException("Unable to parse server response.",
 					ImapExceptionStatus.ParsingError);
 			}
-			sequenceNumber = JJO.Q(tokens.T(0), -1);
+			sequenceNumber = ImapUtil.ParseInt(tokens.ParseString(0), -1);
 			if (sequenceNumber < 1)
 			{
 				throw new ImapException("Unable to parse server response.",
 					ImapExceptionStatus.ParsingError);
 			}
-			tokens = tokens.A(1) as AJO;
+			tokens = tokens.GetValue(1) as ImapResponses;
 			if (tokens == null)
 			{
 				throw new ImapException("Unable to parse server response.",

@@ -17,8 +17,8 @@ namespace Rebex.Net
 		private TlsSocket secureSocket;
 		private TlsDebugEventHandler debugHandler;
 		private TlsDebugEventHandler debugHandler_;
-		private Rebex.IO.Compression.Deflater compressor;
-		private Rebex.IO.Compression.Inflater decompressor;
+		private Rebex.IO.Compression.R compressor;
+		private Rebex.IO.Compression.U decompressor;
 		private byte[] decompressBuffer;
 		private byte[] compressionBuffer;
 		private byte[] receiveBuffer = new byte[InitialBufferSize];
@@ -26,27 +26,28 @@ namespace Rebex.Net
 
 		public ImapConnection(Imap client, ISocketFactory factory, string hostName, int port)
 		{
-			factory = TraceLogger.InjectSocketFactoryLogger(factory, client.LogWriter);
+			factory = LoggingSocketFactory.Create(factory, client.LogWriter);
 
 			this.client = client;
 
 			ISocket socket = factory.CreateSocket();
-
-			if (client.Settings.UseLargeBuffers)
-			{
-				ProxySocket proxySocket = socket as ProxySocket;
-				if (proxySocket != null)
-				{
-					proxySocket.SendBufferSize = 256 * 1024;
-					proxySocket.ReceiveBufferSize = 4 * 1024 * 1024;
-				}
-			}
 
 			IAsyncResult asyncResult = socket.BeginConnect(hostName, port, null, null);
 			try
 			{
 				WaitMethod(asyncResult);
 				socket.EndConnect(asyncResult);
+
+				// the buffer sizes apply to the system socket, which exists once connected
+				if (client.Settings.UseLargeBuffers)
+				{
+					ProxySocket proxySocket = socket as ProxySocket;
+					if (proxySocket != null && proxySocket.Socket != null)
+					{
+						proxySocket.Socket.SendBufferSize = 256 * 1024;
+						proxySocket.Socket.ReceiveBufferSize = 4 * 1024 * 1024;
+					}
+				}
 
 				this.remotedEndPoint = socket.RemoteEndPoint;
 				this.socket = socket;
@@ -57,7 +58,7 @@ namespace Rebex.Net
 				throw;
 			}
 
-			this.client.Log(LogLevel.Debug, "Info", "Connection succeeded.");
+			this.client.LogInternal(LogLevel.Debug, "Info", "Connection succeeded.");
 		}
 
 		/// <summary>
@@ -163,7 +164,7 @@ namespace Rebex.Net
 		/// </summary>
 		public void StartTls(TlsParameters parameters)
 		{
-			client.Log(LogLevel.Debug, "Info", "Upgrading connection to TLS/SSL.");
+			client.LogInternal(LogLevel.Debug, "Info", "Upgrading connection to TLS/SSL.");
 			this.secureSocket = new TlsSocket(socket);
 			SubscribeDebug(debugLevel, debugHandler);
 
@@ -172,7 +173,7 @@ namespace Rebex.Net
 
 			ILogWriter writer = client.LogWriter;
 			if (writer != null)
-				secureSocket.LogWriter = new CommandParsingLogWriter(writer, client.GetType(), client.ServiceName, null);
+				secureSocket.LogWriter = new NestedLogWriter(writer, client.GetType(), client.InstanceId, null);
 
 			try
 			{
@@ -184,14 +185,14 @@ namespace Rebex.Net
 				secureSocket = null;
 				throw;
 			}
-			client.Log(LogLevel.Debug, "Info", "Connection upgraded to TLS/SSL.");
+			client.LogInternal(LogLevel.Debug, "Info", "Connection upgraded to TLS/SSL.");
 		}
 
 		private void WaitMethod(IAsyncResult asyncResult)
 		{
 			while (!asyncResult.IsCompleted)
 			{
-				client.CheckEvents();
+				client.CheckTimeout();
 				Thread.Sleep(1);
 			}
 		}
@@ -257,8 +258,8 @@ namespace Rebex.Net
 
 		public void SetupCompression()
 		{
-			compressor = new Rebex.IO.Compression.Deflater();
-			decompressor = new Rebex.IO.Compression.Inflater();
+			compressor = new Rebex.IO.Compression.R();
+			decompressor = new Rebex.IO.Compression.U();
 			decompressBuffer = new byte[48 * 1024];
 			compressionBuffer = new byte[4 * 1024];
 		}
@@ -268,7 +269,7 @@ namespace Rebex.Net
 			int received;
 			while (true)
 			{
-				if (this.decompressor == null || this.decompressor.State != Rebex.IO.Compression.OperationState.BufferAvailable)
+				if (this.decompressor == null || this.decompressor.NO != Rebex.IO.Compression.V.C)
 				{
 					// wait for new data
 					while (true)
@@ -276,7 +277,7 @@ namespace Rebex.Net
 						bool readable = Poll(1000000);
 						if (readable)
 							break;
-						client.CheckEvents();
+						client.CheckTimeout();
 					}
 				}
 				if (this.decompressor == null)
@@ -290,11 +291,11 @@ namespace Rebex.Net
 						received = this.socket.Receive(buf, offset, count, SocketFlags.None);
 					}
 					if (received > 0)
-						client.Log(LogLevel.Verbose, "Info", "Received data: ", buf, offset, received);
+						client.LogInternal(LogLevel.Verbose, "Info", "Received data: ", buf, offset, received);
 					break;
 				}
 
-				if (this.decompressor.State == Rebex.IO.Compression.OperationState.NeedInput)
+				if (this.decompressor.NO == Rebex.IO.Compression.V.D)
 				{
 					// fill decompression buffer
 					while (true)
@@ -310,34 +311,33 @@ namespace Rebex.Net
 						if (received == 0) // connection closed
 							break;
 
-						decompressor.SetInput(decompressBuffer, 0, received, Rebex.IO.Compression.FlushMethod.None);
-						if (this.decompressor.State != Rebex.IO.Compression.OperationState.NeedInput)
+						decompressor.EO(decompressBuffer, 0, received, Rebex.IO.Compression.N.D);
+						if (this.decompressor.NO != Rebex.IO.Compression.V.D)
 							break;
 
-						client.CheckEvents();
+						client.CheckTimeout();
 					}
 				}
 
-				Rebex.IO.Compression.OperationState state = decompressor.State;
-				if (state == Rebex.IO.Compression.OperationState.BufferAvailable)
+				Rebex.IO.Compression.V state = decompressor.NO;
+				if (state == Rebex.IO.Compression.V.C)
 				{
-					received = decompressor.GetOutput(buf, offset, count);
+					received = decompressor.SO(buf, offset, count);
 					break;
 				}
-				if (state == Rebex.IO.Compression.OperationState.NeedInput)
+				if (state == Rebex.IO.Compression.V.D)
 				{
 					// no more input available
 					received = 0;
 					break;
 				}
 
-				decompressor.Reset();
 				decompressor = null;
 			}
 
 			if (received == 0)
 			{
-				client.Log(LogLevel.Debug, "Info", "Connection closed by the server.");
+				client.LogInternal(LogLevel.Debug, "Info", "Connection closed by the server.");
 				throw new ImapException("The server has closed the connection.", ImapExceptionStatus.ConnectionClosed);
 			}
 			return received;
@@ -351,10 +351,10 @@ namespace Rebex.Net
 				return;
 			}
 
-			compressor.SetInput(buf, offset, count, Rebex.IO.Compression.FlushMethod.Sync);
-			while (compressor.State == Rebex.IO.Compression.OperationState.BufferAvailable)
+			compressor.EO(buf, offset, count, Rebex.IO.Compression.N.C);
+			while (compressor.NO == Rebex.IO.Compression.V.C)
 			{
-				int received = compressor.GetOutput(compressionBuffer, 0, compressionBuffer.Length);
+				int received = compressor.SO(compressionBuffer, 0, compressionBuffer.Length);
 				SendInternal(compressionBuffer, 0, received);
 			}
 		}
@@ -372,7 +372,7 @@ namespace Rebex.Net
 				{
 					sent = this.socket.Send(buf, offset, count, SocketFlags.None);
 				}
-				client.Log(LogLevel.Verbose, "Info", "Sent data: ", buf, offset, sent);
+				client.LogInternal(LogLevel.Verbose, "Info", "Sent data: ", buf, offset, sent);
 				offset += sent;
 				count -= sent;
 			}

@@ -41,6 +41,15 @@ namespace Rebex.Net
         }
 
         /// <summary>
+        /// A NO or BAD completion of a command: the server's text, code and response.
+        /// </summary>
+        internal ImapException(ImapResponse response)
+            : this(response.Description, null, ImapExceptionStatus.ProtocolError)
+        {
+            UpdateServerInfo(response);
+        }
+
+        /// <summary>
         /// Copies an existing exception so it can be rethrown with the original kept as the inner
         /// exception.
         /// </summary>

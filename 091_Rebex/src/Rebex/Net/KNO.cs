@@ -4,7 +4,7 @@ using System.Net.Sockets;
 
 namespace Rebex.Net
 {
-	internal class KNO : ONO
+	internal class KNO : ProxySocketImpl
 	{
         private Socket listenSocket;
 
@@ -12,9 +12,9 @@ namespace Rebex.Net
 		{
 		}
 
-        public override IAsyncResult ZC(string hostName, int port, AsyncCallback callback, object state)
+        public override IAsyncResult BeginConnect(string hostName, int port, AsyncCallback callback, object state)
 		{
-            YNO result = this.AW("Connect", callback, state);
+            ProxyAsyncResult result = this.BeginOperation("Connect", callback, state);
 			// Synchronous failures go into the result instead of being thrown.
 			try
 			{
@@ -37,39 +37,39 @@ namespace Rebex.Net
 					}
 					catch (Exception asyncResultEx2)
 					{
-						result.M(KNO.WrapException(asyncResultEx2));
-						result.Z();
+						result.SetError(KNO.WrapException(asyncResultEx2));
+						result.Complete();
 					}
 				});
 			}
 			catch (Exception ex_62)
 			{
-				result.M(KNO.WrapException(ex_62));
-				result.Z();
+				result.SetError(KNO.WrapException(ex_62));
+				result.Complete();
 			}
 			return result;
 		}
 
-        public override IAsyncResult ZC(IPEndPoint endPoint, AsyncCallback callback, object state)
+        public override IAsyncResult BeginConnect(IPEndPoint endPoint, AsyncCallback callback, object state)
 		{
-            YNO result = this.AW("Connect", callback, state);
+            ProxyAsyncResult result = this.BeginOperation("Connect", callback, state);
 			try
 			{
                 this.BeginConnectCore(result, endPoint);
 			}
 			catch (Exception asyncResultEx)
 			{
-				result.M(KNO.WrapException(asyncResultEx));
-				result.Z();
+				result.SetError(KNO.WrapException(asyncResultEx));
+				result.Complete();
 			}
 			return result;
 		}
 
-        private void BeginConnectCore(YNO result, IPEndPoint endPoint)
+        private void BeginConnectCore(ProxyAsyncResult result, IPEndPoint endPoint)
 		{
-			this.YW(this.WW(endPoint.AddressFamily), true);
+			this.SetSocket(this.CreateSocket(endPoint.AddressFamily), true);
 			// Held in a local so the callback ends the connect on the socket it started on.
-			Socket socket = this.XC;
+			Socket socket = this.Socket;
 			socket.BeginConnect(endPoint, delegate(IAsyncResult ar)
 			{
 				try
@@ -77,7 +77,7 @@ namespace Rebex.Net
 					try
 					{
 						socket.EndConnect(ar);
-						result.B(null);
+						result.SetResult(null);
 					}
 					catch (SocketException ex)
 					{
@@ -90,23 +90,23 @@ namespace Rebex.Net
 				}
 				catch (Exception ex3)
 				{
-					result.M(KNO.WrapException(ex3));
+					result.SetError(KNO.WrapException(ex3));
 				}
 				finally
 				{
-					result.Z();
+					result.Complete();
 				}
 			}, null);
 		}
 
-		private IPEndPoint StartListening(ONO controlConnection)
+		private IPEndPoint StartListening(ProxySocketImpl controlConnection)
 		{
 			try
 			{
-				IPEndPoint iPEndPoint = (IPEndPoint)controlConnection.XC.LocalEndPoint;
-				this.listenSocket = this.WW(iPEndPoint.AddressFamily);
+				IPEndPoint iPEndPoint = (IPEndPoint)controlConnection.Socket.LocalEndPoint;
+				this.listenSocket = this.CreateSocket(iPEndPoint.AddressFamily);
 				// The listener follows the control connection's address family and local address.
-				Q.R(this.listenSocket, iPEndPoint.Address);
+				this.localPortRange.R(this.listenSocket, iPEndPoint.Address);
 				this.listenSocket.Listen(0);
 				// Read after Listen, so the caller gets the endpoint actually listened on.
 				return (IPEndPoint)this.listenSocket.LocalEndPoint;
@@ -117,31 +117,31 @@ namespace Rebex.Net
 			}
 		}
 
-        public override IAsyncResult HC(ONO controlConnection, AsyncCallback callback, object state)
+        public override IAsyncResult BeginListen(ProxySocketImpl controlConnection, AsyncCallback callback, object state)
 		{
-            YNO result = this.AW("Listen", callback, state);
+            ProxyAsyncResult result = this.BeginOperation("Listen", callback, state);
 			try
 			{
 				IPEndPoint localEndPoint = StartListening(controlConnection);
-                result.B(localEndPoint);
+                result.SetResult(localEndPoint);
 			}
 			catch (Exception asyncResultEx)
 			{
-				result.M(KNO.WrapException(asyncResultEx));
+				result.SetError(KNO.WrapException(asyncResultEx));
 			}
 			finally
 			{
-				result.Z();
+				result.Complete();
 			}
 			return result;
 		}
 
-        public override IAsyncResult PC(AsyncCallback callback, object state)
+        public override IAsyncResult BeginAccept(AsyncCallback callback, object state)
 		{
-            YNO asyncResult = this.AW("Accept", callback, state);
+            ProxyAsyncResult asyncResult = this.BeginOperation("Accept", callback, state);
 			try
 			{
-				// Needs a prior successful HC call, which sets listenSocket.
+				// Needs a prior successful BeginListen call, which sets listenSocket.
 				this.listenSocket.BeginAccept(delegate(IAsyncResult ar)
 				{
 					try
@@ -149,7 +149,7 @@ namespace Rebex.Net
 						try
 						{
 							Socket socket = this.listenSocket.EndAccept(ar);
-							this.YW(socket, false);
+							this.SetSocket(socket, false);
 							// Only one incoming connection is taken: the listener is closed once
 							// the accepted socket has been handed over.
 							this.listenSocket.Close();
@@ -158,15 +158,15 @@ namespace Rebex.Net
 						{
 							throw new ProxySocketException(ex);
 						}
-						asyncResult.B(null);
+						asyncResult.SetResult(null);
 					}
 					catch (Exception asyncResultEx2)
 					{
-						asyncResult.M(KNO.WrapException(asyncResultEx2));
+						asyncResult.SetError(KNO.WrapException(asyncResultEx2));
 					}
 					finally
 					{
-						asyncResult.Z();
+						asyncResult.Complete();
 					}
 				}, null);
 			}
@@ -179,10 +179,10 @@ namespace Rebex.Net
 			return asyncResult;
 		}
 
-        public override void IC()
+        public override void Close()
 		{
-			base.IC();
-			// Null until HC has run.
+			base.Close();
+			// Null until BeginListen has run.
 			if (this.listenSocket != null)
 			{
 				this.listenSocket.Close();

@@ -18,7 +18,7 @@ namespace Rebex.Net
 			// bytes.
 			if (length < 5)
 			{
-				throw new TlsException(XVO.DecodeError, "Invalid Finished verify data.");
+				throw new TlsException(AlertDescription.DecodeError, "Invalid Finished verify data.");
 			}
 			verifyData = new byte[length - 4];
 			Array.Copy(buffer, offset + 4, verifyData, 0, length - 4);

@@ -102,12 +102,12 @@ namespace Rebex.Net
 	}
 
 	/// <summary>
-	/// Socket factory with the proxy settings. Connections of type None go straight to the server;
-	/// the proxy protocols have no connector in this build and fail with ProxySocketException.
+	/// Socket factory with the proxy settings. Connections of type None go straight to the server,
+	/// the others through the SOCKS or HTTP proxy (Net/ProxySocket.cs, ProxyConnectors.cs).
 	/// </summary>
 	public class Proxy : ISocketFactory
 	{
-		public Proxy() { Encoding = EncodingTools.Default; }
+		public Proxy() { Encoding = EncodingTools.Default; LocalPortRange = PortRange.Any; }
 
 		public Proxy(ProxyType proxyType, string host) : this()
 		{
@@ -123,14 +123,14 @@ namespace Rebex.Net
 		public string Domain { get; set; }
 		public Encoding Encoding { get; set; }
 		public ILogWriter LogWriter { get; set; }
+		public PortRange LocalPortRange { get; set; }
+		public ProxyAuthentication AuthenticationMethod { get; set; }
 
 		public Proxy Clone() { return (Proxy)MemberwiseClone(); }
 
 		public ISocket CreateSocket()
 		{
-			if (ProxyType != ProxyType.None)
-				throw new ProxySocketException(string.Format("Proxy type {0} is not available.", ProxyType), ProxySocketExceptionStatus.UnclassifiableError);
-			return new ProxySocket();
+			return ProxyType == ProxyType.None ? new ProxySocket() : new ProxySocket(this);
 		}
 
 		public override string ToString()
@@ -140,14 +140,17 @@ namespace Rebex.Net
 	}
 
 	/// <summary>
-	/// A TCP socket connected directly to the server.
+	/// A TCP socket connected directly to the server, or through the proxy it was made with.
 	/// </summary>
 	public class ProxySocket : ISocket
 	{
 		private Socket _socket;
 		private int _timeout = -1;
+		private readonly Proxy _proxy;
 
 		public ProxySocket() { }
+
+		public ProxySocket(Proxy proxy) { _proxy = proxy; }
 
 		private ProxySocket(Socket socket) { _socket = socket; }
 
@@ -206,8 +209,25 @@ namespace Rebex.Net
 			Timeout = _timeout;
 		}
 
+		/// <summary>
+		/// Connects through the proxy; the connector's socket then carries the data.
+		/// </summary>
+		private void ConnectThroughProxy(string serverName, int serverPort)
+		{
+			ProxySocketImpl connector = ProxySocketImpl.Create(_proxy, _timeout < 0 ? 0 : _timeout, false);
+			connector.EndConnect(connector.BeginConnect(serverName, serverPort, null, null));
+			_socket = connector.Socket;
+			Timeout = _timeout;
+		}
+
 		public void Connect(EndPoint remoteEP)
 		{
+			IPEndPoint ipEndPoint = remoteEP as IPEndPoint;
+			if (_proxy != null && ipEndPoint != null)
+			{
+				ConnectThroughProxy(ipEndPoint.Address.ToString(), ipEndPoint.Port);
+				return;
+			}
 			Open(remoteEP.AddressFamily);
 			try
 			{
@@ -221,6 +241,11 @@ namespace Rebex.Net
 
 		public void Connect(string serverName, int serverPort)
 		{
+			if (_proxy != null)
+			{
+				ConnectThroughProxy(serverName, serverPort);
+				return;
+			}
 			IPAddress[] addresses;
 			try
 			{

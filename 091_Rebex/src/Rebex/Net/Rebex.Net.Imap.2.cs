@@ -33,7 +33,7 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
 				// An empty name, null, or a bare "\" or "/" means the root. "*" lists the whole
 				// tree and "%" lists a single level.
@@ -46,9 +46,9 @@ namespace Rebex.Net
 					// A name without any HO characters (presumably wildcards) is resolved to the
 					// server's folder first. This takes its exact name and hierarchy delimiter, so
 					// the pattern becomes, for example, "Inbox" + "/" + "%" = "Inbox/%".
-					if (folder.IndexOfAny(HO) < 0)
+					if (folder.IndexOfAny(ListMailbox_WildCards) < 0)
 					{
-						ImapFolder f = _FindFolder(folder, true);
+						ImapFolder f = GetFolder(folder, true);
 
 						if (f == null)
 						{
@@ -90,16 +90,16 @@ namespace Rebex.Net
 						cmd = "LSUB";
 						break;
 					default:
-						// XLIST is used only when the extension is both known locally (LW) and
-						// advertised by the server (PC). LSUB always wins in Subscribed mode.
-						if ((LW & PC & ImapExtensions.XLIST) != 0)
+						// XLIST is used only when the extension is both known locally (extensions) and
+						// advertised by the server (enabledExtensions). LSUB always wins in Subscribed mode.
+						if ((extensions & enabledExtensions & ImapExtensions.XLIST) != 0)
 							cmd = "XLIST";
 						else
 							cmd = "LIST";
 						break;
 				}
 
-				ImapResponse resp = _ExecuteCommand(cmd, "", Rebex.Net.ImapTools.QuoteString(folder));
+				ImapResponse resp = WriteInternal(cmd, "", Rebex.Net.ImapTools.QuoteString(folder));
 
 				ImapFolderCollection result = new ImapFolderCollection();
 
@@ -109,12 +109,12 @@ namespace Rebex.Net
 					// untagged responses from XLIST are named XLIST, not LIST.
 					if (line.Code != cmd) continue;
 
-					ImapTokenCollection tokens = ImapTokenCollection.ParseParameters(
+					ImapResponses tokens = ImapResponses.Parse(
 						line.Parameters,
 						resp,
-						RC
+						encoding
 						);
-					ImapFolder f = ImapFolder.FromTokenCollection(tokens, cmd);
+					ImapFolder f = ImapFolder.Parse(tokens, cmd);
 
 					result.Add(f);
 				}
@@ -123,7 +123,7 @@ namespace Rebex.Net
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -153,11 +153,11 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
 				// Unselecting with nothing selected is an error, even when purgeDeleted is false
 				// and no command would be sent.
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
@@ -166,14 +166,14 @@ namespace Rebex.Net
 				{
 					// CLOSE both expunges and deselects on the server. Without purging, only the
 					// local selection state is dropped and the server keeps the folder selected.
-					_ExecuteCommand("CLOSE");
+					WriteInternal("CLOSE");
 				}
 
-				DA = null;
+				currentFolder = null;
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -215,9 +215,9 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
-				string quotedFolderName = Rebex.Net.ImapTools.QuoteString(folder);
+				StringBuilder quotedFolderName = Rebex.Net.ImapTools.QuoteString(folder);
 
 				StringBuilder queue = null;
 
@@ -226,11 +226,11 @@ namespace Rebex.Net
 
 				// STATUS is issued before SELECT/EXAMINE because STATUS on the selected folder is
 				// discouraged. This is how the unseen count is obtained without searching.
-				if (!T.DisableStatusOnSelectFolder)
+				if (!settings.DisableStatusOnSelectFolder)
 				{
 					queue = new StringBuilder("(UNSEEN)");
-					statusResponse = _ExecuteCommand("STATUS", quotedFolderName, queue);
-					statusLine = statusResponse.GetResponseLine("STATUS", null);
+					statusResponse = WriteInternal("STATUS", quotedFolderName, queue);
+					statusLine = statusResponse.GetLine("STATUS", null);
 				}
 				else
 				{
@@ -241,24 +241,24 @@ namespace Rebex.Net
 				// The previous selection is cleared before the command, so a failed SELECT leaves
 				// no folder selected locally, matching the server, which deselects on a failed
 				// SELECT.
-				DA = null;
+				currentFolder = null;
 
 				string cmd = readOnly ? "EXAMINE" : "SELECT";
 
 				string cmdText = BuildCommand(cmd, quotedFolderName);
 				ImapResponse response = _SendCommand(cmd, ImapSendOption.Normal, cmdText, false);
 
-				// A non-OK response leaves DA null. The response still goes to OnCommandCompleted,
+				// A non-OK response leaves currentFolder null. The response still goes to EmitNotifications,
 				// which is expected to raise the failure.
 				if (response.Code == ImapResponseCode.Ok)
 				{
 					// check for trailing special code for read-only mode
 
-					readOnly |= (response.GetResponseLine("OK", "READ-ONLY") != null);
+					readOnly |= (response.GetLine("OK", "READ-ONLY") != null);
 
 					// create object
 
-					DA = new ImapFolder(folder, readOnly, true);
+					currentFolder = new ImapFolder(folder, readOnly, true);
 
 					// parse FolderInfo
 
@@ -266,22 +266,22 @@ namespace Rebex.Net
 					{
 						if (statusLine.Parameters != null)
 						{
-							ImapTokenCollection tokens = ImapTokenCollection.ParseParameters(
+							ImapResponses tokens = ImapResponses.Parse(
 								statusLine.Parameters,
 								statusResponse,
-								RC
+								encoding
 								);
 
-							DA.FillFolderInfo(tokens);
+							currentFolder.UpdateNotSeenCount(tokens);
 						}
 					}
 				}
 
-				OnCommandCompleted(cmd, response);
+				EmitNotifications(cmd, response);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -308,7 +308,7 @@ namespace Rebex.Net
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			ImapResponse response = _ExecuteCommandLocked("CREATE", Rebex.Net.ImapTools.QuoteString(folder));
+			ImapResponse response = Write("CREATE", Rebex.Net.ImapTools.QuoteString(folder));
 		}
 
 		/// <summary>
@@ -329,7 +329,7 @@ namespace Rebex.Net
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			ImapResponse response = _ExecuteCommandLocked("DELETE", Rebex.Net.ImapTools.QuoteString(folder));
+			ImapResponse response = Write("DELETE", Rebex.Net.ImapTools.QuoteString(folder));
 		}
 
 		/// <summary>
@@ -360,7 +360,7 @@ namespace Rebex.Net
 				throw new ArgumentException("String cannot have zero length.", "newFolderName");
 			}
 
-			ImapResponse response = _ExecuteCommandLocked("RENAME",
+			ImapResponse response = Write("RENAME",
 				Rebex.Net.ImapTools.QuoteString(folder),
 				Rebex.Net.ImapTools.QuoteString(newFolderName)
 				);
@@ -384,7 +384,7 @@ namespace Rebex.Net
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			ImapResponse response = _ExecuteCommandLocked("SUBSCRIBE", Rebex.Net.ImapTools.QuoteString(folder));
+			ImapResponse response = Write("SUBSCRIBE", Rebex.Net.ImapTools.QuoteString(folder));
 		}
 
 		/// <summary>
@@ -405,7 +405,7 @@ namespace Rebex.Net
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			ImapResponse response = _ExecuteCommandLocked("UNSUBSCRIBE", Rebex.Net.ImapTools.QuoteString(folder));
+			ImapResponse response = Write("UNSUBSCRIBE", Rebex.Net.ImapTools.QuoteString(folder));
 		}
 
 		/// <summary>
@@ -436,8 +436,8 @@ namespace Rebex.Net
 			// This requests every counter that ImapFolder.FromStatusTokenCollection can fill. It
 			// does not require the folder to be selected.
 			StringBuilder queue = new StringBuilder("(MESSAGES RECENT UNSEEN UIDNEXT UIDVALIDITY)");
-			ImapResponse response = _ExecuteCommandLocked("STATUS", Rebex.Net.ImapTools.QuoteString(folder), queue);
-			ImapResponseLine line = response.GetResponseLine("STATUS", null);
+			ImapResponse response = Write("STATUS", Rebex.Net.ImapTools.QuoteString(folder), queue);
+			ImapResponseLine line = response.GetLine("STATUS", null);
 
 			// A tagged OK without an untagged STATUS line is treated as a protocol violation
 			// rather than as empty info.
@@ -451,8 +451,8 @@ namespace Rebex.Net
 					ImapExceptionStatus.ServerProtocolViolation);
 			}
 
-			ImapTokenCollection tokens = ImapTokenCollection.ParseParameters(line.Parameters, response, RC);
-			ImapFolder folderInfo = ImapFolder.FromStatusTokenCollection(folder, tokens);
+			ImapResponses tokens = ImapResponses.Parse(line.Parameters, response, encoding);
+			ImapFolder folderInfo = ImapFolder.ParseStatus(folder, tokens);
 
 			return folderInfo;
 		}
@@ -476,18 +476,18 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
 
-				_ExecuteCommand("CHECK");
+				WriteInternal("CHECK");
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -513,7 +513,7 @@ namespace Rebex.Net
 					{
 						throw new ArgumentException("Purge method only accepts message sets based on unique IDs.", "messageSet");
 					}
-					if ((LW & PC & ImapExtensions.UidPlus) == 0)
+					if ((extensions & enabledExtensions & ImapExtensions.UidPlus) == 0)
 					{
 						throw new InvalidOperationException("Purge method can only accept message sets on servers that support the UIDPLUS extension.");
 					}
@@ -528,9 +528,9 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
@@ -539,16 +539,16 @@ namespace Rebex.Net
 				// ImapMessageSet.All.
 				if (messageSet == null || messageSet.IsAll)
 				{
-					_ExecuteCommand("EXPUNGE");
+					WriteInternal("EXPUNGE");
 				}
 				else
 				{
-					_ExecuteCommand("UID", "EXPUNGE", messageSet);
+					WriteInternal("UID", "EXPUNGE", messageSet);
 				}
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -575,7 +575,7 @@ namespace Rebex.Net
 			}
 			// An empty set returns without touching the connection and does not require a selected
 			// folder.
-			if (messageSet.Count == 0)
+			if (messageSet.RangesCount == 0)
 			{
 				return new ImapMessageCollection();
 			}
@@ -583,19 +583,19 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
 
 				// A zero count may be stale, so NOOP lets the server push fresh EXISTS updates
 				// before giving up with an empty result.
-				if (DA.TotalMessageCount == 0)
+				if (currentFolder.TotalMessageCount == 0)
 				{
-					_ExecuteCommand("NOOP");
-					if (DA.TotalMessageCount == 0)
+					WriteInternal("NOOP");
+					if (currentFolder.TotalMessageCount == 0)
 					{
 						return new ImapMessageCollection();
 					}
@@ -603,7 +603,7 @@ namespace Rebex.Net
 
 				// The validity ID is cast to 32 bits because the UIDVALIDITY value sent on the
 				// wire is unsigned 32-bit.
-				uint validityId = (uint)DA.ValidityId;
+				uint validityId = (uint)currentFolder.ValidityId;
 
 				string partial;
 				// Any non-negative length, or a positive offset alone, requests a partial body. A
@@ -628,13 +628,13 @@ namespace Rebex.Net
 				}
 
 				ImapMessageCollection result = new ImapMessageCollection();
-				_FetchMessages(result, messageSet, fields, validityId, peek, partial, partialOffset);
-				_CompleteMessages(result, fields);
+				GetMessages(result, messageSet, fields, validityId, peek, partial, partialOffset);
+				GetParts(result, fields);
 				return result;
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -680,30 +680,30 @@ namespace Rebex.Net
 		{
 			// When UniqueId is requested, SEARCH runs as UID SEARCH, so the returned numbers are
 			// UIDs rather than sequence numbers.
-			ImapSetType setType;
+			ImapMessageSetMode setType;
 			if ((fields & ImapListFields.UniqueId) == ImapListFields.UniqueId)
-				setType = ImapSetType.UniqueId;
+				setType = ImapMessageSetMode.UniqueId;
 			else
-				setType = ImapSetType.SequenceNumber;
+				setType = ImapMessageSetMode.SequenceNumber;
 
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
 				// An empty set is checked before the selection, so it returns empty even when no
 				// folder is selected.
-				if (messageSet.Count == 0)
+				if (messageSet.RangesCount == 0)
 				{
 					return new ImapMessageCollection();
 				}
 
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
 
-				uint validityId = (uint)DA.ValidityId;
+				uint validityId = (uint)currentFolder.ValidityId;
 
 				// isAscii is cleared by any parameter that needs a wider encoding. Null parameters
 				// are skipped, and an all-null array gives an empty result without sending
@@ -715,7 +715,7 @@ namespace Rebex.Net
 					if (parameters[i] != null)
 					{
 						isEmpty = false;
-						if (!parameters[i].CanEncode(RC, ref isAscii))
+						if (!parameters[i].CheckAscii(encoding, ref isAscii))
 						{
 							throw new ArgumentException("The specified criteria contains characters that cannot be encoded using the current encoding.", "parameters");
 						}
@@ -728,40 +728,36 @@ namespace Rebex.Net
 				}
 
 				ArrayList args = new ArrayList();
-				// CHARSET is sent only for non-ASCII criteria, and it is named with RC's
+				// CHARSET is sent only for non-ASCII criteria, and it is named with the encoding's
 				// upper-case web name.
 				if (!isAscii)
 				{
 					args.Add("CHARSET");
-					args.Add(RC.WebName.ToUpper(System.Globalization.CultureInfo.InvariantCulture));
+					args.Add(encoding.WebName.ToUpper(System.Globalization.CultureInfo.InvariantCulture));
 				}
 
 				if (!messageSet.IsAll)
 				{
-					if (messageSet.SetType == ImapSetType.UniqueId)
+					if (messageSet.IsUniqueIdSet)
 					{
 						args.Add("UID");
 					}
-					args.Add(messageSet.ToStringBuilder(validityId));
+					args.Add(messageSet.ToString(validityId));
 				}
-
-				// The Exchange-specific argument form applies only in Auto mode and only when the
-				// server greeting (TA) identifies Microsoft Exchange.
-				bool exchangeWorkaround = BW == ImapPrivateUseMode.Auto && TA.IndexOf("The Microsoft Exchange") >= 0;
 
 				for (int i = 0; i < parameters.Length; i++)
 				{
 					if (parameters[i] != null)
 					{
-						parameters[i].AppendTo(args, exchangeWorkaround);
+						parameters[i].Serialize(args, isAscii);
 					}
 				}
 
 				ImapResponse response;
-				if (setType == ImapSetType.UniqueId)
-					response = _ExecuteCommand("UID SEARCH", args.ToArray());
+				if (setType == ImapMessageSetMode.UniqueId)
+					response = WriteInternal("UID SEARCH", args.ToArray());
 				else
-					response = _ExecuteCommand("SEARCH", args.ToArray());
+					response = WriteInternal("SEARCH", args.ToArray());
 
 				ImapMessageCollection result = new ImapMessageCollection();
 				ArrayList sets = new ArrayList();
@@ -775,7 +771,7 @@ namespace Rebex.Net
 					{
 						if (item.Length == 0) continue;
 
-						uint number = ImapTools.ParseUInt32(ImapTokenCollection.DecodeAtom(item, EncodingTools.ASCII), 0);
+						uint number = ImapTools.ParseUInt32(ImapResponses.Convert(item, EncodingTools.ASCII), 0);
 						// Zero is never a valid sequence number or UID, so a zero from ParseUInt32
 						// means the item did not parse.
 						if (number == 0)
@@ -799,26 +795,26 @@ namespace Rebex.Net
 								continue;
 							case ImapListFields.UniqueId:
 								ImapMessageInfo info = new ImapMessageInfo(0, fields);
-								info.SetField("UID", ImapMessageSet.BuildUniqueId(validityId, number), true);
+								info.SetValue("UID", ImapMessageSet.BuildUniqueId(validityId, number), true);
 								result.Add(info);
 								continue;
 						}
 
-						set.Add(number);
+						set.AddId(number);
 						// Hits are fetched in batches of at most 65 numbers, which keeps each
 						// FETCH command line bounded.
-						if (set.Count > 64)
+						if (set.RangesCount > 64)
 						{
-							set.Optimize();
+							set.Recalculate();
 							sets.Add(set);
 							set = new ImapMessageSet(setType, validityId);
 						}
 					}
 				}
 
-				if (set.Count > 0)
+				if (set.RangesCount > 0)
 				{
-					set.Optimize();
+					set.Recalculate();
 					sets.Add(set);
 				}
 
@@ -826,21 +822,21 @@ namespace Rebex.Net
 				{
 					case ImapListFields.SequenceNumber:
 					case ImapListFields.UniqueId:
-						result.ApplyFields(fields);
+						result.CleanFlags(fields);
 						return result;
 					default:
 						foreach (ImapMessageSet partSet in sets)
 						{
-							_FetchMessages(result, partSet, (int)fields, validityId, true, null, -1);
+							GetMessages(result, partSet, (int)fields, validityId, true, null, -1);
 						}
-						_CompleteMessages(result, (int)fields);
-						result.ApplyFields(fields);
+						GetParts(result, (int)fields);
+						result.CleanFlags(fields);
 						return result;
 				}
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -886,7 +882,7 @@ namespace Rebex.Net
 			string[] keywords
 			)
 		{
-			if (messageSet.Count == 0)
+			if (messageSet.RangesCount == 0)
 			{
 				return;
 			}
@@ -894,9 +890,9 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
@@ -917,21 +913,21 @@ namespace Rebex.Net
 				}
 
 				StringBuilder flagList = ImapTools.BuildFlagList(flags, keywords);
-				uint validityId = (uint)DA.ValidityId;
-				StringBuilder set = messageSet.ToStringBuilder(validityId);
+				uint validityId = (uint)currentFolder.ValidityId;
+				StringBuilder set = messageSet.ToString(validityId);
 
-				if (messageSet.SetType == ImapSetType.UniqueId)
+				if (messageSet.IsUniqueIdSet)
 				{
-					_ExecuteCommand("UID STORE", set, item, flagList);
+					WriteInternal("UID STORE", set, item, flagList);
 				}
 				else
 				{
-					_ExecuteCommand("STORE", set, item, flagList);
+					WriteInternal("STORE", set, item, flagList);
 				}
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -973,7 +969,7 @@ namespace Rebex.Net
 			string destinationFolder
 			)
 		{
-			if (messageSet.Count == 0)
+			if (messageSet.RangesCount == 0)
 			{
 				return null;
 			}
@@ -981,40 +977,40 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 
-				if (DA == null)
+				if (currentFolder == null)
 				{
 					throw new InvalidOperationException("No folder is selected.");
 				}
 
-				uint validityId = (uint)DA.ValidityId;
-				StringBuilder set = messageSet.ToStringBuilder(validityId);
+				uint validityId = (uint)currentFolder.ValidityId;
+				StringBuilder set = messageSet.ToString(validityId);
 
 				ImapResponse response;
-				if (messageSet.SetType == ImapSetType.UniqueId)
+				if (messageSet.IsUniqueIdSet)
 				{
-					response = _ExecuteCommand("UID COPY", set, ImapTools.QuoteString(destinationFolder));
+					response = WriteInternal("UID COPY", set, ImapTools.QuoteString(destinationFolder));
 				}
 				else
 				{
-					response = _ExecuteCommand("COPY", set, ImapTools.QuoteString(destinationFolder));
+					response = WriteInternal("COPY", set, ImapTools.QuoteString(destinationFolder));
 				}
 
 				// Without UIDPLUS the server sends no COPYUID, so null means the mapping is
 				// unknown, not that the copy failed.
-				if ((LW & PC & ImapExtensions.UidPlus) == 0)
+				if ((extensions & enabledExtensions & ImapExtensions.UidPlus) == 0)
 				{
 					return null;
 				}
 
-				ImapResponseLine line = response.GetResponseLine("OK", "COPYUID");
+				ImapResponseLine line = response.GetLine("OK", "COPYUID");
 				if (line == null || line.Parameters == null)
 				{
 					return null;
 				}
 
-				ImapTokenCollection tokens = ImapTokenCollection.ParseParameters(line.Parameters, response, RC);
+				ImapResponses tokens = ImapResponses.Parse(line.Parameters, response, encoding);
 				// The check only requires two tokens, yet the next lines read index 2, the target
 				// set, as well.
 				if (tokens.Count < 2)
@@ -1022,9 +1018,9 @@ namespace Rebex.Net
 					throw new ImapException("Unable to parse server response.", ImapExceptionStatus.ParsingError);
 				}
 
-				uint targetValidityId = ImapTools.ParseUInt32(tokens.GetString(0), 0);
-				string sourceSet = tokens.GetString(1);
-				string targetSet = tokens.GetString(2);
+				uint targetValidityId = ImapTools.ParseUInt32(tokens.ParseString(0), 0);
+				string sourceSet = tokens.ParseString(1);
+				string targetSet = tokens.ParseString(2);
 				uint[] sourceIds = ImapTools.ParseUidSet(sourceSet);
 				uint[] targetIds = ImapTools.ParseUidSet(targetSet);
 
@@ -1032,7 +1028,7 @@ namespace Rebex.Net
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1068,14 +1064,14 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 				// A clone is appended so that any changes made while preparing the upload do not
 				// alter the caller's message.
-				return _AppendMessage(folder, (MimeMessage)message.Clone(), flags, keywords);
+				return AppendMessage(folder, (MimeMessage)message.Clone(), flags, keywords);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1111,12 +1107,12 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
-				return _AppendMessage(folder, message.ToMimeMessage(), flags, keywords);
+				CheckAuthenticationAndConnection();
+				return AppendMessage(folder, message.ToMimeMessage(), flags, keywords);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1171,12 +1167,12 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
-				return _AppendMessage(folder, message, flags, keywords);
+				CheckAuthenticationAndConnection();
+				return AppendMessage(folder, message, flags, keywords);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1212,17 +1208,17 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 				MimeMessage message = new MimeMessage();
 				// The MIME tree is not parsed, so the loaded message is uploaded as raw data
 				// without restructuring. The same applies when loading from a file.
 				message.Options = MimeOptions.DoNotParseMimeTree;
 				message.Load(input);
-				return _AppendMessage(folder, message, flags, keywords);
+				return AppendMessage(folder, message, flags, keywords);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1270,12 +1266,12 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
-				return _AppendMessage(folder, input, flags, internalDate, keywords);
+				CheckAuthenticationAndConnection();
+				return AppendMessage(folder, input, flags, internalDate, keywords);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1311,15 +1307,15 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureAuthenticated();
+				CheckAuthenticationAndConnection();
 				MimeMessage message = new MimeMessage();
 				message.Options = MimeOptions.DoNotParseMimeTree;
 				message.Load(path);
-				return _AppendMessage(folder, message, flags, keywords);
+				return AppendMessage(folder, message, flags, keywords);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1357,7 +1353,7 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureConnected();
+				CheckConnection();
 
 				// For UID commands the first string parameter is the real command (for example
 				// "UID" + "FETCH"), so it is merged into the command name. That name later tells
@@ -1401,12 +1397,12 @@ namespace Rebex.Net
 
 				// Nothing is sent yet. The built command and its upper-case name are held until
 				// ReadResponse sends it and collects the reply.
-				OA = BuildCommand(command, args);
-				AA = command.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
+				userCommandText = BuildCommand(command, args);
+				userCommand = command.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1429,22 +1425,22 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureConnected();
-				ImapResponse response = _SendCommand(AA, ImapSendOption.Normal, OA, false);
-				OnCommandCompleted(AA, response, false);
+				CheckConnection();
+				ImapResponse response = _SendCommand(userCommand, ImapSendOption.Normal, userCommandText, false);
+				EmitNotifications(userCommand, response, false);
 				return response;
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
 			{
 				// The pending command is cleared even on failure, so a second ReadResponse does
 				// not resend it.
-				AA = null;
-				OA = null;
+				userCommand = null;
+				userCommandText = null;
 				EndCall();
 			}
 		}
@@ -1459,9 +1455,9 @@ namespace Rebex.Net
 			BeginCall();
 			try
 			{
-				EnsureConnected();
+				CheckConnection();
 
-				ISocket socket = IO.Socket;
+				ISocket socket = writer.Socket;
 				ProxySocket proxySocket = socket as ProxySocket;
 				if (proxySocket != null)
 				{
@@ -1487,7 +1483,7 @@ namespace Rebex.Net
 						{
 							// Only a real socket failure resets the connection. The would-block
 							// code counts as alive.
-							ResetConnection();
+							ResetInternal();
 							return socketException;
 						}
 					}
@@ -1513,7 +1509,7 @@ namespace Rebex.Net
 			}
 			catch (Exception exception)
 			{
-				HandleException(exception);
+				CheckException(exception);
 				throw;
 			}
 			finally
@@ -1553,14 +1549,14 @@ namespace Rebex.Net
 		/// </summary>
 		public ImapConnectionState GetConnectionState()
 		{
-			if (OW == ImapState.Disposed)
+			if (state == ImapState.Disposed)
 			{
-				throw new ObjectDisposedException(Imap.D);
+				throw new ObjectDisposedException(Imap.FormatDebugId);
 			}
 
 			// When not connected, this returns immediately with error code 0 and never touches the
 			// socket.
-			if (!KW)
+			if (!connected)
 			{
 				return new ImapConnectionState(false, 0);
 			}
@@ -1568,7 +1564,7 @@ namespace Rebex.Net
 			SocketException error = _CheckConnection();
 			if (error == null)
 			{
-				return ImapConnectionState.Connected;
+				return ImapConnectionState.Default;
 			}
 
 			return new ImapConnectionState(false, error.NativeErrorCode);
@@ -1579,7 +1575,7 @@ namespace Rebex.Net
 		/// </summary>
 		public override string ToString()
 		{
-			return string.Format("{0}({1})", Imap.D, InstanceId);
+			return string.Format("{0}({1})", Imap.FormatDebugId, InstanceId);
 		}
 
 		/// <summary>
@@ -1641,7 +1637,7 @@ namespace Rebex.Net
 		{
 			// This uses a sequence-based All set, so it works without UIDPLUS and affects every
 			// message in the selected folder.
-			_SetMessageFlags(ImapMessageSet.AllBySequence, ImapFlagAction.Remove, ImapMessageFlags.Deleted, null);
+			_SetMessageFlags(ImapMessageSet.All, ImapFlagAction.Remove, ImapMessageFlags.Deleted, null);
 		}
 
 		/// <summary>
@@ -1756,7 +1752,7 @@ namespace Rebex.Net
 			params ImapSearchParameter[] parameters
 		)
 		{
-			return Search(ImapMessageSet.AllBySequence, fields, parameters);
+			return Search(ImapMessageSet.All, fields, parameters);
 		}
 
 		#endregion

@@ -37,9 +37,9 @@ namespace Rebex.Net {
 			}
 
 			// The argument array order (host, port, TLS parameters, mode) is positional and must
-			// match what the runner reads for code C. The same holds for every array passed to JG
+			// match what the runner reads for code C. The same holds for every array passed to BeginOperation
 			// and LN below.
-			return JG(false, this, PTO.C, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.C, userCallback, userState, new object[] {
 				serverName, serverPort, tlsParameters, sslMode
 			});
 		}
@@ -71,7 +71,7 @@ namespace Rebex.Net {
 				throw UK.CY("serverPort", serverPort, "Port is out of range of valid values.");
 			}
 
-			return LN<string>(this, PTO.C, state, new object[] {
+			return LN<string>(this, AsyncMethod.C, state, new object[] {
 				serverName, serverPort, tlsParameters, sslMode
 			});
 		}
@@ -79,69 +79,69 @@ namespace Rebex.Net {
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Browsable(false)]
 		private string EndConnect(IAsyncResult asyncResult, string methodName) {
-			return (string)QG(asyncResult, this, methodName, new Enum[] { PTO.C });
+			return (string)EndOperationChecked(asyncResult, this, methodName, new Enum[] { AsyncMethod.C });
 		}
 
 		internal IAsyncResult BeginDisconnect(AsyncCallback userCallback, object userState) {
-			return JG(false, this, PTO.O, userCallback, userState, new object[0]);
+			return BeginOperation(false, this, AsyncMethod.O, userCallback, userState, new object[0]);
 		}
 		public Task<string> DisconnectAsync(object state = null) {
-			return LN<string>(this, PTO.O, state, new object[0]);
+			return LN<string>(this, AsyncMethod.O, state, new object[0]);
 		}
 
 		internal string EndDisconnect(IAsyncResult asyncResult) {
-			return (string)QG(asyncResult, this, "Disconnect", new Enum[] { PTO.O });
+			return (string)EndOperationChecked(asyncResult, this, "Disconnect", new Enum[] { AsyncMethod.O });
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Browsable(false)]
 		[Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.", false)]
 		internal IAsyncResult BeginSecure(TlsParameters tlsParams, AsyncCallback userCallback, object userState) {
-			return JG(false, this, PTO.A, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.A, userCallback, userState, new object[] {
 				tlsParams
 			});
 		}
 		internal IAsyncResult BeginSecure(AsyncCallback userCallback, object userState) {
 			// This is a one-element array holding null: the TLS parameter slot is still present
 			// but empty, as opposed to the deprecated overload, which passes tlsParams.
-			return JG(false, this, PTO.A, userCallback, userState, new object[1]);
+			return BeginOperation(false, this, AsyncMethod.A, userCallback, userState, new object[1]);
 		}
 
 		public Task SecureAsync(
 			object state = null
 		) {
-			return LN<object>(this, PTO.A, state, new object[1]);
+			return LN<object>(this, AsyncMethod.A, state, new object[1]);
 		}
 
 		[Obsolete("This overload of the Secure method is deprecated. Please use another variant and specify parameters using Settings object instead.", false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Browsable(false)]
 		internal void EndSecure(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "Secure", new Enum[] { PTO.A });
+			EndOperationChecked(asyncResult, this, "Secure", new Enum[] { AsyncMethod.A });
 		}
 
 		internal IAsyncResult BeginLogin(ImapAuthentication method, AsyncCallback userCallback, object userState) {
-			return JG(false, this, PTO.T, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.T, userCallback, userState, new object[] {
 				method
 			});
 		}
 		public Task LoginAsync(
 			ImapAuthentication method, object state = null
 		) {
-			return LN<object>(this, PTO.T, state, new object[] {
+			return LN<object>(this, AsyncMethod.T, state, new object[] {
 				method
 			});
 		}
 
 		internal IAsyncResult BeginLogin(GssApiProvider provider, AsyncCallback userCallback, object userState) {
-			return JG(false, this, PTO.J, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.J, userCallback, userState, new object[] {
 				provider
 			});
 		}
 		public Task LoginAsync(
 			GssApiProvider provider, object state = null
 		) {
-			return LN<object>(this, PTO.J, state, new object[] {
+			return LN<object>(this, AsyncMethod.J, state, new object[] {
 				provider
 			});
 		}
@@ -164,7 +164,7 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "password");
 
 
-			return JG(false, this, PTO.R, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.R, userCallback, userState, new object[] {
 				userName, password, method
 			});
 		}
@@ -184,7 +184,7 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "password");
 
 
-			return LN<object>(this, PTO.R, state, new object[] {
+			return LN<object>(this, AsyncMethod.R, state, new object[] {
 				userName, password, method
 			});
 		}
@@ -210,7 +210,7 @@ namespace Rebex.Net {
 			// The token travels in the password slot with a null user name, so this shares
 			// operation code R with the user/password login. EndLogin accepts T, J and R, and so
 			// ends any of the Login overloads.
-			return JG(false, this, PTO.R, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.R, userCallback, userState, new object[] {
 				null, token, method
 			});
 		}
@@ -230,7 +230,7 @@ namespace Rebex.Net {
 				);
 
 
-			return LN<object>(this, PTO.R, state, new object[] {
+			return LN<object>(this, AsyncMethod.R, state, new object[] {
 				null, token, method
 			});
 		}
@@ -248,10 +248,10 @@ namespace Rebex.Net {
 		}
 
 		internal void EndLogin(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "Login", new Enum[] {
-				PTO.T, 
-				PTO.J, 
-				PTO.R
+			EndOperationChecked(asyncResult, this, "Login", new Enum[] {
+				AsyncMethod.T, 
+				AsyncMethod.J, 
+				AsyncMethod.R
 			});
 		}
 
@@ -261,7 +261,7 @@ namespace Rebex.Net {
 			if (duration < 1) {
 				throw UK.CY("duration", duration, "Argument is out of range of valid values.");
 			}
-			return JG(false, this, PTO.Q, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.Q, userCallback, userState, new object[] {
 				duration
 			});
 		}
@@ -269,7 +269,7 @@ namespace Rebex.Net {
 			if (duration < 1) {
 				throw UK.CY("duration", duration, "Argument is out of range of valid values.");
 			}
-			return LN<bool>(this, PTO.Q, state, new object[] {
+			return LN<bool>(this, AsyncMethod.Q, state, new object[] {
 				duration
 			});
 		}
@@ -288,55 +288,55 @@ namespace Rebex.Net {
 		/// The result is cast to bool, so the runner must complete code Q with a boxed bool.
 		/// </summary>
 		internal bool EndCheckForUpdates(IAsyncResult asyncResult) {
-			return (bool)QG(asyncResult, this, "CheckForUpdates", new Enum[] { PTO.Q });
+			return (bool)EndOperationChecked(asyncResult, this, "CheckForUpdates", new Enum[] { AsyncMethod.Q });
 		}
 
 		internal IAsyncResult BeginFolderExists(string folder, AsyncCallback userCallback, object userState) {
 			// A null folder is allowed through unchecked. A non-null name containing any character
 			// in HO is rejected, since wildcards would change the meaning of the lookup.
 			if (folder != null) {
-				if (folder.IndexOfAny(HO) >= 0) {
+				if (folder.IndexOfAny(ListMailbox_WildCards) >= 0) {
 					throw new ArgumentException("The specified folder name contains special wildcard characters.", "folder");
 				}
 			}
 
-			return JG(false, this, PTO.U, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.U, userCallback, userState, new object[] {
 				folder
 			});
 		}
 		public Task<bool> FolderExistsAsync(string folder, object state = null) {
 			if (folder != null) {
-				if (folder.IndexOfAny(HO) >= 0) {
+				if (folder.IndexOfAny(ListMailbox_WildCards) >= 0) {
 					throw new ArgumentException("The specified folder name contains special wildcard characters.", "folder");
 				}
 			}
 
-			return LN<bool>(this, PTO.U, state, new object[] {
+			return LN<bool>(this, AsyncMethod.U, state, new object[] {
 				folder
 			});
 		}
 
 		internal bool EndFolderExists(IAsyncResult asyncResult) {
-			return (bool)QG(asyncResult, this, "FolderExists", new Enum[] { PTO.U });
+			return (bool)EndOperationChecked(asyncResult, this, "FolderExists", new Enum[] { AsyncMethod.U });
 		}
 
 		internal IAsyncResult BeginGetFolderList(
 			string folder, ImapFolderListMode mode, bool recursive, AsyncCallback userCallback, object userState
 		) {
-			return JG(false, this, PTO.L, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.L, userCallback, userState, new object[] {
 				folder, mode, recursive
 			});
 		}
 		public Task<ImapFolderCollection> GetFolderListAsync(
 			string folder, ImapFolderListMode mode, bool recursive, object state = null
 		) {
-			return LN<ImapFolderCollection>(this, PTO.L, state, new object[] {
+			return LN<ImapFolderCollection>(this, AsyncMethod.L, state, new object[] {
 				folder, mode, recursive
 			});
 		}
 
 		internal ImapFolderCollection EndGetFolderList(IAsyncResult asyncResult) {
-			return (ImapFolderCollection)QG(asyncResult, this, "GetFolderList", new Enum[] { PTO.L });
+			return (ImapFolderCollection)EndOperationChecked(asyncResult, this, "GetFolderList", new Enum[] { AsyncMethod.L });
 		}
 
 		/// <summary>
@@ -344,12 +344,12 @@ namespace Rebex.Net {
 		/// unless asked.
 		/// </summary>
 		internal IAsyncResult BeginUnselectFolder(bool purgeDeleted, AsyncCallback userCallback, object userState) {
-			return JG(false, this, PTO.N, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.N, userCallback, userState, new object[] {
 				purgeDeleted
 			});
 		}
 		public Task UnselectFolderAsync(bool purgeDeleted, object state = null) {
-			return LN<object>(this, PTO.N, state, new object[] {
+			return LN<object>(this, AsyncMethod.N, state, new object[] {
 				purgeDeleted
 			});
 		}
@@ -365,7 +365,7 @@ namespace Rebex.Net {
 		}
 
 		internal void EndUnselectFolder(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "UnselectFolder", new Enum[] { PTO.N });
+			EndOperationChecked(asyncResult, this, "UnselectFolder", new Enum[] { AsyncMethod.N });
 		}
 		internal IAsyncResult BeginSelectFolder(
 			string folder, bool readOnly, AsyncCallback userCallback, object userState
@@ -375,7 +375,7 @@ namespace Rebex.Net {
 			if (folder == null)
 				throw new ArgumentNullException("folder");
 
-			return JG(false, this, PTO.V, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.V, userCallback, userState, new object[] {
 				folder, readOnly
 			});
 		}
@@ -383,13 +383,13 @@ namespace Rebex.Net {
 			if (folder == null)
 				throw new ArgumentNullException("folder");
 
-			return LN<object>(this, PTO.V, state, new object[] {
+			return LN<object>(this, AsyncMethod.V, state, new object[] {
 				folder, readOnly
 			});
 		}
 
 		internal void EndSelectFolder(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "SelectFolder", new Enum[] { PTO.V });
+			EndOperationChecked(asyncResult, this, "SelectFolder", new Enum[] { AsyncMethod.V });
 		}
 
 		internal IAsyncResult BeginCreateFolder(string folder, AsyncCallback userCallback, object userState) {
@@ -404,8 +404,8 @@ namespace Rebex.Net {
 			// Create, Delete, Rename, Subscribe and Unsubscribe all share code D. The IMAP command
 			// word and the encoded folder names in the inner array choose the action, so each End
 			// method here lists D alone.
-			return JG(false, this, PTO.D, userCallback, userState, new object[] {
-				"CREATE", new object[] { JJO.A(folder) }
+			return BeginOperation(false, this, AsyncMethod.D, userCallback, userState, new object[] {
+				"CREATE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 		public Task CreateFolderAsync(string folder, object state = null) {
@@ -417,13 +417,13 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return LN<object>(this, PTO.D, state, new object[] {
-				"CREATE", new object[] { JJO.A(folder) }
+			return LN<object>(this, AsyncMethod.D, state, new object[] {
+				"CREATE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 
 		internal void EndCreateFolder(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "CreateFolder", new Enum[] { PTO.D });
+			EndOperationChecked(asyncResult, this, "CreateFolder", new Enum[] { AsyncMethod.D });
 		}
 
 		internal IAsyncResult BeginDeleteFolder(string folder, AsyncCallback userCallback, object userState) {
@@ -435,8 +435,8 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return JG(false, this, PTO.D, userCallback, userState, new object[] {
-				"DELETE", new object[] { JJO.A(folder) }
+			return BeginOperation(false, this, AsyncMethod.D, userCallback, userState, new object[] {
+				"DELETE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 		public Task DeleteFolderAsync(string folder, object state = null) {
@@ -448,13 +448,13 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return LN<object>(this, PTO.D, state, new object[] {
-				"DELETE", new object[] { JJO.A(folder) }
+			return LN<object>(this, AsyncMethod.D, state, new object[] {
+				"DELETE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 
 		internal void EndDeleteFolder(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "DeleteFolder", new Enum[] { PTO.D });
+			EndOperationChecked(asyncResult, this, "DeleteFolder", new Enum[] { AsyncMethod.D });
 		}
 
 		internal IAsyncResult BeginRenameFolder(
@@ -479,9 +479,9 @@ namespace Rebex.Net {
 
 			// For RENAME, the source name comes first and the new name second, matching the IMAP
 			// RENAME argument order. Swapping them would rename in the wrong direction.
-			return JG(false, this, PTO.D, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.D, userCallback, userState, new object[] {
 				"RENAME", 
-				new object[] { JJO.A(folder), JJO.A(newFolderName) }
+				new object[] { ImapTools.QuoteString(folder), ImapTools.QuoteString(newFolderName) }
 			});
 		}
 		public Task RenameFolderAsync(string folder, string newFolderName, object state = null) {
@@ -502,14 +502,14 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "newFolderName");
 			}
 
-			return LN<object>(this, PTO.D, state, new object[] {
+			return LN<object>(this, AsyncMethod.D, state, new object[] {
 				"RENAME", 
-				new object[] { JJO.A(folder), JJO.A(newFolderName) }
+				new object[] { ImapTools.QuoteString(folder), ImapTools.QuoteString(newFolderName) }
 			});
 		}
 
 		internal void EndRenameFolder(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "RenameFolder", new Enum[] { PTO.D });
+			EndOperationChecked(asyncResult, this, "RenameFolder", new Enum[] { AsyncMethod.D });
 		}
 		internal IAsyncResult BeginSubscribe(string folder, AsyncCallback userCallback, object userState) {
 			if (folder == null) {
@@ -520,8 +520,8 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return JG(false, this, PTO.D, userCallback, userState, new object[] {
-				"SUBSCRIBE", new object[] { JJO.A(folder) }
+			return BeginOperation(false, this, AsyncMethod.D, userCallback, userState, new object[] {
+				"SUBSCRIBE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 		public Task SubscribeAsync(string folder, object state = null) {
@@ -533,13 +533,13 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return LN<object>(this, PTO.D, state, new object[] {
-				"SUBSCRIBE", new object[] { JJO.A(folder) }
+			return LN<object>(this, AsyncMethod.D, state, new object[] {
+				"SUBSCRIBE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 
 		internal void EndSubscribe(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "Subscribe", new Enum[] { PTO.D });
+			EndOperationChecked(asyncResult, this, "Subscribe", new Enum[] { AsyncMethod.D });
 		}
 		internal IAsyncResult BeginUnsubscribe(string folder, AsyncCallback userCallback, object userState) {
 			if (folder == null) {
@@ -550,8 +550,8 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return JG(false, this, PTO.D, userCallback, userState, new object[] {
-				"UNSUBSCRIBE", new object[] { JJO.A(folder) }
+			return BeginOperation(false, this, AsyncMethod.D, userCallback, userState, new object[] {
+				"UNSUBSCRIBE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 		public Task UnsubscribeAsync(string folder, object state = null) {
@@ -563,13 +563,13 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return LN<object>(this, PTO.D, state, new object[] {
-				"UNSUBSCRIBE", new object[] { JJO.A(folder) }
+			return LN<object>(this, AsyncMethod.D, state, new object[] {
+				"UNSUBSCRIBE", new object[] { ImapTools.QuoteString(folder) }
 			});
 		}
 
 		internal void EndUnsubscribe(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "Unsubscribe", new Enum[] { PTO.D });
+			EndOperationChecked(asyncResult, this, "Unsubscribe", new Enum[] { AsyncMethod.D });
 		}
 
 		/// <summary>
@@ -584,7 +584,7 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return JG(false, this, PTO.Z, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.Z, userCallback, userState, new object[] {
 				folder
 			});
 		}
@@ -596,65 +596,65 @@ namespace Rebex.Net {
 				throw new ArgumentException("String cannot have zero length.", "folder");
 			}
 
-			return LN<ImapFolder>(this, PTO.Z, state, new object[] {
+			return LN<ImapFolder>(this, AsyncMethod.Z, state, new object[] {
 				folder
 			});
 		}
 
 		internal ImapFolder EndGetFolderInfo(IAsyncResult asyncResult) {
-			return (ImapFolder)QG(asyncResult, this, "GetFolderInfo", new Enum[] { PTO.Z });
+			return (ImapFolder)EndOperationChecked(asyncResult, this, "GetFolderInfo", new Enum[] { AsyncMethod.Z });
 		}
 		internal IAsyncResult BeginRequestCheckpoint(
 			AsyncCallback userCallback, object userState
 		) {
-			return JG(false, this, PTO.I, userCallback, userState, new object[0]);
+			return BeginOperation(false, this, AsyncMethod.I, userCallback, userState, new object[0]);
 		}
 		public Task RequestCheckpointAsync(
 			object state = null
 		) {
-			return LN<object>(this, PTO.I, state, new object[0]);
+			return LN<object>(this, AsyncMethod.I, state, new object[0]);
 		}
 
 		internal void EndRequestCheckpoint(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "RequestCheckpoint", new Enum[] { PTO.I });
+			EndOperationChecked(asyncResult, this, "RequestCheckpoint", new Enum[] { AsyncMethod.I });
 		}
 		internal IAsyncResult BeginPurge(ImapMessageSet messageSet, AsyncCallback userCallback, object userState) {
 			if (messageSet != null) {
 				// A null set passes all checks and reaches the runner as null, while
-				// ImapMessageSet.All from the parameterless overload goes through the T test.
-				if (!messageSet.T) {
+				// ImapMessageSet.All from the parameterless overload goes through the IsAll test.
+				if (!messageSet.IsAll) {
 					if (!messageSet.IsUniqueIdSet) {
 						throw new ArgumentException("Purge method only accepts message sets based on unique IDs.", "messageSet");
 					}
 
-					// UIDPLUS is required only when a real subset is given; when T is set the
+					// UIDPLUS is required only when a real subset is given; when IsAll is set the
 					// purge covers the whole folder and needs no extension, so both checks are
-					// skipped. The capability bit must be present in both LW and PC, since they
+					// skipped. The capability bit must be present in both extensions and enabledExtensions, since they
 					// are ANDed together with 1.
-					if (((long)LW & (long)PC & 1L) == 0L) {
+					if (((long)extensions & (long)enabledExtensions & 1L) == 0L) {
 						throw new InvalidOperationException("Purge method can only accept message sets on servers that support the UIDPLUS extension.");
 					}
 				}
 			}
 
-			return JG(false, this, PTO.B, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.B, userCallback, userState, new object[] {
 				messageSet
 			});
 		}
 		public Task PurgeAsync(ImapMessageSet messageSet, object state = null) {
 			if (messageSet != null) {
-				if (!messageSet.T) {
+				if (!messageSet.IsAll) {
 					if (!messageSet.IsUniqueIdSet) {
 						throw new ArgumentException("Purge method only accepts message sets based on unique IDs.", "messageSet");
 					}
 
-					if (((long)LW & (long)PC & 1L) == 0L) {
+					if (((long)extensions & (long)enabledExtensions & 1L) == 0L) {
 						throw new InvalidOperationException("Purge method can only accept message sets on servers that support the UIDPLUS extension.");
 					}
 				}
 			}
 
-			return LN<object>(this, PTO.B, state, new object[] {
+			return LN<object>(this, AsyncMethod.B, state, new object[] {
 				messageSet
 			});
 		}
@@ -670,7 +670,7 @@ namespace Rebex.Net {
 		}
 
 		internal void EndPurge(IAsyncResult asyncResult) {
-			QG(asyncResult, this, "Purge", new Enum[] { PTO.B });
+			EndOperationChecked(asyncResult, this, "Purge", new Enum[] { AsyncMethod.B });
 		}
 
 		internal IAsyncResult BeginSearch(
@@ -691,7 +691,7 @@ namespace Rebex.Net {
 			}
 
 			// start asynchronous operation
-			return JG(false, this, PTO.M, userCallback, userState, new object[] {
+			return BeginOperation(false, this, AsyncMethod.M, userCallback, userState, new object[] {
 				messageSet, fields, parameters
 			});
 		}
@@ -709,7 +709,7 @@ namespace Rebex.Net {
 			}
 
 			// start asynchronous operation
-			return LN<ImapMessageCollection>(this, PTO.M, state, new object[] {
+			return LN<ImapMessageCollection>(this, AsyncMethod.M, state, new object[] {
 				messageSet, fields, parameters
 			});
 		}
@@ -718,15 +718,15 @@ namespace Rebex.Net {
 		/// Without a message set, the search runs over ImapMessageSet.A.
 		/// </summary>
 		internal IAsyncResult BeginSearch(ImapListFields fields, ImapSearchParameter[] parameters, AsyncCallback userCallback, object userState) {
-			return this.BeginSearch(ImapMessageSet.A, fields, parameters, userCallback, userState);
+			return this.BeginSearch(ImapMessageSet.All, fields, parameters, userCallback, userState);
 		}
 
 		public Task<ImapMessageCollection> SearchAsync(ImapListFields fields, ImapSearchParameter[] parameters, object state = null) {
-			return this.SearchAsync(ImapMessageSet.A, fields, parameters, state);
+			return this.SearchAsync(ImapMessageSet.All, fields, parameters, state);
 		}
 
 		internal ImapMessageCollection EndSearch(IAsyncResult asyncResult) {
-			return (ImapMessageCollection)QG(asyncResult, this, "Search", new Enum[] { PTO.M });
+			return (ImapMessageCollection)EndOperationChecked(asyncResult, this, "Search", new Enum[] { AsyncMethod.M });
 		}
 		internal IAsyncResult BeginSetMessageFlags(ImapMessageSet messageSet, ImapFlagAction action, ImapMessageFlags flags, string[] keywords, AsyncCallback userCallback, object userState) {
 			if (messageSet == null) {
@@ -743,11 +743,11 @@ namespace Rebex.Net {
 			}
 			// The keywords are validated before the operation starts, so invalid keywords fail
 			// synchronously rather than inside the async run.
-			JJO.V(keywords);
+			ImapUtil.VerifyKeywords(keywords);
 
 			// Code 16 is given as a number and must match what the runner expects for flag
 			// changes.
-			return JG(false, this, (PTO)16, userCallback, userState, new object[] {
+			return BeginOperation(false, this, (AsyncMethod)16, userCallback, userState, new object[] {
 				messageSet, action, flags, keywords
 			});
 		}
@@ -762,9 +762,9 @@ namespace Rebex.Net {
 					"flags"
 				);
 			}
-			JJO.V(keywords);
+			ImapUtil.VerifyKeywords(keywords);
 
-			return LN<object>(this, (PTO)16, state, new object[] {
+			return LN<object>(this, (AsyncMethod)16, state, new object[] {
 				messageSet, action, flags, keywords
 			});
 		}
@@ -777,11 +777,11 @@ namespace Rebex.Net {
 		}
 
 		/// <summary>
-		/// A single id becomes a one-message set built by ImapMessageSet.I.
+		/// A single id becomes a one-message set built by ImapMessageSet.FromSequenceNumber or FromUniqueId.
 		/// </summary>
 		internal IAsyncResult BeginSetMessageFlags(int messageUniqueId, ImapFlagAction action, ImapMessageFlags flags, AsyncCallback userCallback, object userState) {
 			return this.BeginSetMessageFlags(
-				ImapMessageSet.I(messageUniqueId), action, flags, null, userCallback, userState
+				ImapMessageSet.FromSequenceNumber(messageUniqueId), action, flags, null, userCallback, userState
 			);
 		}
 	}

@@ -13,7 +13,7 @@ namespace Rebex.Net
     /// Implements an IMAP4 and IMAP4rev1 client.
     /// </summary>
     [ComVisible(false)]
-    public partial class Imap : NetworkSession, ISupportsValidatingCertificate, IDisposable
+    public partial class Imap : NetworkSession, ISslNetworkSession, IDisposable
     {
         /// <summary>
         /// Default IMAP port.
@@ -36,11 +36,11 @@ namespace Rebex.Net
         private Encoding encoding;
         private ImapSettings settings;
         private ISocketFactory socketFactory;
-        private ImapChannel writer;
+        private ImapConnection writer;
         private ImapState state;
         private ImapTransferState transferState;
-        private Call call;
-        private Rebex.Threading.AsyncDispatcher dispatcher;
+        private IAsyncResultNoResult call;
+        private Rebex.Threading.ActionDispatcher dispatcher;
         private bool pending;
         private bool aborting;
         private int startTime;
@@ -169,24 +169,24 @@ namespace Rebex.Net
         /// unless settings ask for the current thread. Certificate validation uses this path
         /// because its result is needed right away.
         /// </summary>
-        private void OnSyncEvent<D>(Rebex.Threading.DispatchCallback<D> handler, D e)
+        private void OnSyncEvent<D>(Rebex.Threading.EventHandler<D> handler, D e)
         {
             if (dispatcher == null || Settings.RaiseEventsFromCurrentThread)
                 handler(e);
             else
-                dispatcher.Dispatch(handler, e);
+                dispatcher.Invoke(handler, e);
         }
 
         /// <summary>
         /// Same routing as OnSyncEvent, but the event is queued and does not block the protocol
         /// thread.
         /// </summary>
-        private void OnAsyncEvent<D>(Rebex.Threading.DispatchCallback<D> handler, D e)
+        private void OnAsyncEvent<D>(Rebex.Threading.EventHandler<D> handler, D e)
         {
             if (dispatcher == null || Settings.RaiseEventsFromCurrentThread)
                 handler(e);
             else
-                dispatcher.Queue(handler, e);
+                dispatcher.BeginInvoke(handler, e);
         }
 
         /// <summary>
@@ -257,10 +257,10 @@ namespace Rebex.Net
         private void EmitResponseRead(int rawData)
         {
             if (this.LogWriter != null)
-                LogInternal(LogLevel.Info, "Response", ImapHelper.FormatRawData(rawData));
+                LogInternal(LogLevel.Info, "Response", ImapUtil.CookSkippedBytes(rawData));
 
             if (ResponseRead != null)
-                OnAsyncEvent(OnResponseRead, new ImapResponseReadEventArgs(ImapHelper.FormatRawData(rawData)));
+                OnAsyncEvent(OnResponseRead, new ImapResponseReadEventArgs(ImapUtil.CookSkippedBytes(rawData)));
         }
 
         private void EmitCommandSent(string rawText)
@@ -275,10 +275,10 @@ namespace Rebex.Net
         private void EmitCommandSent(int rawData)
         {
             if (this.LogWriter != null)
-                LogInternal(LogLevel.Info, "Command", ImapHelper.FormatRawData(rawData));
+                LogInternal(LogLevel.Info, "Command", ImapUtil.CookSkippedBytes(rawData));
 
             if (CommandSent != null)
-                OnAsyncEvent(OnCommandSent, new ImapCommandSentEventArgs(ImapHelper.FormatRawData(rawData)));
+                OnAsyncEvent(OnCommandSent, new ImapCommandSentEventArgs(ImapUtil.CookSkippedBytes(rawData)));
         }
 
         private void EmitStateChanged(ImapState oldState, ImapState newState)
@@ -316,7 +316,7 @@ namespace Rebex.Net
         /// <summary>
         /// Gets a value indicating whether an event handler is attached to the <see cref="ValidatingCertificate" /> event.
         /// </summary>
-        bool ISupportsValidatingCertificate.HasAttached
+        bool ISslNetworkSession.HasValidationHandler
         {
             get { return this.ValidatingCertificate != null; }
         }
@@ -331,9 +331,9 @@ namespace Rebex.Net
         /// <summary>
         /// Raises the <see cref="ValidatingCertificate" /> event.
         /// </summary>
-        void ISupportsValidatingCertificate.OnValidatingCertificate(SslCertificateValidationEventArgs e)
+        void ISslNetworkSession.FireValidatingCertificate(SslCertificateValidationEventArgs e)
         {
-            if (((ISupportsValidatingCertificate)this).HasAttached)
+            if (((ISslNetworkSession)this).HasValidationHandler)
                 OnSyncEvent(FireValidatingCertificate, e);
         }
 
@@ -382,7 +382,7 @@ namespace Rebex.Net
                 {
                     tlsDebugLevel = value;
                     if (writer != null)
-                        writer.SetTlsDebugLevel(value, tlsDebugEvent);
+                        writer.SubscribeDebug(value, tlsDebugEvent);
                 }
             }
         }
@@ -400,7 +400,7 @@ namespace Rebex.Net
                 {
                     tlsDebugEvent += value;
                     if (writer != null)
-                        writer.SetTlsDebugLevel(tlsDebugLevel, tlsDebugEvent);
+                        writer.SubscribeDebug(tlsDebugLevel, tlsDebugEvent);
                 }
             }
             remove
@@ -409,7 +409,7 @@ namespace Rebex.Net
                 {
                     tlsDebugEvent -= value;
                     if (writer != null)
-                        writer.SetTlsDebugLevel(tlsDebugLevel, tlsDebugEvent);
+                        writer.SubscribeDebug(tlsDebugLevel, tlsDebugEvent);
                 }
             }
         }
@@ -439,7 +439,7 @@ namespace Rebex.Net
             {
                 if (this.call != null)
                 {
-                    if (this.call.ThreadId != Thread.CurrentThread.ManagedThreadId)
+                    if (this.call.CallerThreadId != Thread.CurrentThread.ManagedThreadId)
                     {
                         this.LogInternal(LogLevel.Error, "Info", "Another operation is pending.");
                         throw new ImapException("Another operation is pending.", ImapExceptionStatus.Pending);
@@ -598,9 +598,9 @@ namespace Rebex.Net
 
         private void ResetInternal()
         {
-            ImapChannel oldWriter = this.writer;
+            ImapConnection oldWriter = this.writer;
             if (oldWriter != null)
-                oldWriter.Stop();
+                oldWriter.Close();
 
             connected = false;
             SetTransferState(ImapTransferState.None, 0);
@@ -744,8 +744,8 @@ namespace Rebex.Net
             if (imap != null)
                 return imap.BeginOperation(flag, method, callback, userState, arguments);
 
-            Call newCall = new Call(flag, new Call.Worker(ExecuteCall), null, method, null, callback, userState, arguments);
-            newCall.Start();
+            IAsyncResultNoResult newCall = new IAsyncResultNoResult(flag, ExecuteCall, null, method, null, callback, userState, arguments);
+            newCall.Execute();
             return newCall;
         }
 
@@ -761,11 +761,11 @@ namespace Rebex.Net
 
                 // Pending, call and a fresh dispatcher are set together under the lock before the
                 // worker starts. The worker's own BeginCall then takes the early-return path.
-                Call newCall = new Call(flag, new Call.Worker(ExecuteCall), this, method, null, callback, userState, arguments);
+                IAsyncResultNoResult newCall = new IAsyncResultNoResult(flag, ExecuteCall, this, method, null, callback, userState, arguments);
                 pending = true;
                 call = newCall;
-                dispatcher = new Rebex.Threading.AsyncDispatcher();
-                newCall.Start();
+                dispatcher = new Rebex.Threading.ActionDispatcher();
+                newCall.Execute();
                 return newCall;
             }
         }
@@ -776,7 +776,7 @@ namespace Rebex.Net
         /// </summary>
         private static object EndOperation(IAsyncResult asyncResult, Imap imap, string methodName, out Exception error, params Enum[] methods)
         {
-            Call finishedCall = Call.End(asyncResult, imap, methodName, methods);
+            IAsyncResultNoResult finishedCall = IAsyncResultNoResult.Unwrap(asyncResult, imap, methodName, methods);
 
             if (imap != null)
             {
@@ -791,8 +791,8 @@ namespace Rebex.Net
                 }
             }
 
-            error = finishedCall.Error;
-            return finishedCall.Result;
+            error = finishedCall.AsyncException;
+            return finishedCall.AsyncResult;
         }
 
         private static object EndOperationChecked(IAsyncResult asyncResult, Imap imap, string methodName, params Enum[] methods)
@@ -908,26 +908,21 @@ namespace Rebex.Net
                         // resync per-folder state
                         if (currentFolder != null)
                         {
-                            if (!this.settings.EnableKeywordCheck)
-                            {
-                                line.SetMode(commandMode);
-                            }
-
                             string paramsFlags = line.Parameters;
-                            ImapParse parseFlags = ImapParse.Parse(paramsFlags, response, encoding);
+                            ImapResponses parseFlags = ImapResponses.Parse(paramsFlags, response, encoding);
                             // Only a single parenthesized list is used. Any other shape leaves the
                             // folder flags as they are, without raising an error.
                             if (parseFlags.Count != 1)
                                 break;
 
-                            ImapParse parseFlagsList = parseFlags.GetItem(0) as ImapParse;
+                            ImapResponses parseFlagsList = parseFlags.GetValue(0) as ImapResponses;
                             if (parseFlagsList == null)
                                 break;
 
                             // The Recent flag is masked out, so it is never stored as an
                             // applicable or permanent flag.
-                            ImapMessageFlags flags = ImapHelper.ToFlags(parseFlagsList) & ~ImapMessageFlags.Recent;
-                            currentFolder.UpdateConditionFlags(code, flags);
+                            ImapMessageFlags flags = ImapUtil.GetFlags(parseFlagsList) & ~ImapMessageFlags.Recent;
+                            currentFolder.UpdateFlags(code, flags);
                         }
                         break;
                     case "EXISTS":
@@ -982,10 +977,6 @@ namespace Rebex.Net
             switch (response.Code)
             {
                 case ImapResponseCode.Ok:
-                    // An OK result is accepted only on a greeting. A post-command response still
-                    // coded Ok means the tagged completion never arrived.
-                    if (response.Kind != ImapResponseKind.Greeting)
-                        throw new ImapException("Server response ended prematurely.", ImapExceptionStatus.ServerProtocolViolation);
                     return;
                 case ImapResponseCode.ContinuationRequest:
                     if (response.Kind != ImapResponseKind.Continuation)
@@ -999,6 +990,10 @@ namespace Rebex.Net
                         throw new ImapException(response);
                     return;
                 case ImapResponseCode.Unsolicited:
+                    // A post-command response without a status line means the tagged completion
+                    // never arrived.
+                    if (response.Kind == ImapResponseKind.PostCommand)
+                        throw new ImapException("Server response ended prematurely.", ImapExceptionStatus.ServerProtocolViolation);
                     return;
             }
 
@@ -1011,7 +1006,7 @@ namespace Rebex.Net
             if (currentFolder != null)
             {
                 string paramsComment = line.Parameters;
-                currentFolder.AddFolderComment(code, paramsComment, command);
+                currentFolder.UpdateStatus(code, paramsComment, command);
             }
         }
 
@@ -1023,7 +1018,7 @@ namespace Rebex.Net
         /// Each synchronous command runs between BeginCall and EndCall. A login is required first.
         /// Failures are logged and rethrown after the disposal check.
         /// </summary>
-        private ImapResponse Write(string command, object[] arguments)
+        private ImapResponse Write(string command, params object[] arguments)
         {
             this.BeginCall();
             try
@@ -1050,7 +1045,7 @@ namespace Rebex.Net
             string tag = this.WriteCommand(command, arguments);
             // Untagged lines from the whole response are turned into notifications only after the
             // tagged completion has been read.
-            ImapResponse response = this.ReadResponse(command, ImapResponseKind.PostCommand, tag, false);
+            ImapResponse response = this.ReceiveResponse(command, ImapResponseKind.PostCommand, tag, false);
             this.EmitNotifications(command, response);
             return response;
         }
@@ -1058,14 +1053,14 @@ namespace Rebex.Net
         private ImapResponse WriteInternal(bool throwOnError, string command, params object[] arguments)
         {
             string tag = this.WriteCommand(command, arguments);
-            ImapResponse response = this.ReadResponse(command, ImapResponseKind.PostCommand, tag, false);
+            ImapResponse response = this.ReceiveResponse(command, ImapResponseKind.PostCommand, tag, false);
             this.EmitNotifications(command, response, throwOnError);
             return response;
         }
 
         private string WriteCommand(string command, params object[] arguments)
         {
-            return WriteCommandInternal(command, null, arguments);
+            return SendCommand(command, null, arguments);
         }
         #endregion
     }

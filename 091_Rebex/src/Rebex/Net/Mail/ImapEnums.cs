@@ -34,14 +34,14 @@ namespace Rebex.Net
 	{
 		SequenceNumber = 0x1,
 		UniqueId = 0x2,
-		/// <summary>Sequence number, unique id, size, flags and received date.</summary>
-		Fast = 0x7,
+		/// <summary>Sequence number, unique id, size (0x4), flags (0x8) and received date (0x10).</summary>
+		Fast = 0x1F,
 		/// <summary>The ENVELOPE structure (addresses, subject, date, ids).</summary>
-		Envelope = 0x17,
-		/// <summary>The envelope and the common headers.</summary>
-		EnvelopeHeaders = 0x37,
-		/// <summary>The first part of the text body.</summary>
-		BodyPreview = 0x47,
+		Envelope = 0x11F,
+		/// <summary>The envelope and the whole header.</summary>
+		EnvelopeHeaders = 0x31F,
+		/// <summary>The envelope, the body structure and the text parts.</summary>
+		BodyPreview = 0x51F,
 	}
 
 	[ComVisible(false)]
@@ -69,7 +69,6 @@ namespace Rebex.Net
 	{
 		Auto,
 		ClearText,
-		Login = ClearText,
 		Plain,
 		CramMD5,
 		DigestMD5,
@@ -77,6 +76,8 @@ namespace Rebex.Net
 		Ntlm,
 		External,
 		OAuth20,
+		/// <summary>SASL LOGIN (AUTHENTICATE LOGIN); ClearText is the LOGIN command.</summary>
+		Login,
 	}
 
 	[ComVisible(false)]
@@ -193,20 +194,20 @@ namespace Rebex.Net
 	public enum ImapExtensions
 	{
 		None = 0,
-		/// <summary>STARTTLS.</summary>
-		ExplicitSecurity = 0x1,
 		/// <summary>UIDPLUS (RFC 4315).</summary>
-		UniqueIdPlus = 0x2,
+		UniqueIdPlus = 0x1,
 		UidPlus = UniqueIdPlus,
+		/// <summary>LITERAL+ (RFC 7888).</summary>
+		LiteralPlus = 0x2,
 		/// <summary>IDLE (RFC 2177).</summary>
 		Idle = 0x4,
-		/// <summary>LITERAL+ (RFC 7888).</summary>
-		LiteralPlus = 0x8,
-		/// <summary>XLIST (special-use folders, before RFC 6154).</summary>
-		Xlist = 0x10,
-		XLIST = Xlist,
+		/// <summary>STARTTLS.</summary>
+		ExplicitSecurity = 0x8,
 		/// <summary>COMPRESS=DEFLATE (RFC 4978).</summary>
-		Compression = 0x20,
+		Compression = 0x10,
+		/// <summary>XLIST (special-use folders, before RFC 6154).</summary>
+		Xlist = 0x20,
+		XLIST = Xlist,
 	}
 
 	[ComVisible(false)]

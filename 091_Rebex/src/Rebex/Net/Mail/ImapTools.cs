@@ -13,9 +13,9 @@ namespace Rebex.Net
 	{
 		/// <summary>
 		/// A mailbox name as an IMAP quoted string; characters beyond ASCII are written in modified
-		/// UTF-7 (RFC 3501, 5.1.3).
+		/// UTF-7 (RFC 3501, 5.1.3). A StringBuilder, so that the command writer sends it as it is.
 		/// </summary>
-		public static string QuoteString(string mailbox)
+		public static StringBuilder QuoteString(string mailbox)
 		{
 			if (mailbox == null) throw new ArgumentNullException(nameof(mailbox));
 			string encoded = ImapProtocol.EncodeMailboxName(mailbox);
@@ -27,7 +27,7 @@ namespace Rebex.Net
 				sb.Append(c);
 			}
 			sb.Append('"');
-			return sb.ToString();
+			return sb;
 		}
 
 		/// <summary>A 32-bit unsigned number, or the default when the text is not one.</summary>

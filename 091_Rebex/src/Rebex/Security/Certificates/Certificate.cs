@@ -18,6 +18,11 @@ namespace Rebex.Security.Certificates
 			_certificate = X509CertificateLoader.LoadCertificate(data);
 		}
 
+		public DistinguishedName GetSubject()
+		{
+			return new DistinguishedName(_certificate.SubjectName.RawData);
+		}
+
 		public byte[] GetRawCertData()
 		{
 			return _certificate.RawData;

@@ -8,7 +8,7 @@ namespace Rebex.Security.Certificates
 	/// </summary>
 	internal class HT : WW
 	{
-		private KR _fullName;
+		private AttributeTypeCollection _fullName;
 
 		private EO _nameRelativeToCRLIssuer;
 
@@ -26,7 +26,7 @@ namespace Rebex.Security.Certificates
 				{
 					return null;
 				}
-				string[] array = _fullName.XZ(QR.O);
+				string[] array = _fullName.ToStringArray(AttributeType.Uri);
 				if (array.Length == 0)
 				{
 					return null;
@@ -38,8 +38,8 @@ namespace Rebex.Security.Certificates
 				// The two names form a CHOICE, so the relative name is cleared and encoding writes
 				// only the full name.
 				_nameRelativeToCRLIssuer = null;
-				_fullName = new KR();
-				_fullName.ZL(value, QR.O);
+				_fullName = new AttributeTypeCollection();
+				_fullName.Add(value, AttributeType.Uri);
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace Rebex.Security.Certificates
 				{
 					return null;
 				}
-				DistinguishedName[] array = _fullName.MZ();
+				DistinguishedName[] array = _fullName.ToNameArray();
 				if (array.Length == 0)
 				{
 					return null;
@@ -68,7 +68,7 @@ namespace Rebex.Security.Certificates
 			switch (context)
 			{
 				case 65536:
-					_internalEntry = (_fullName = new KR());
+					_internalEntry = (_fullName = new AttributeTypeCollection());
 					type = Asn1Type.Sequence;
 					break;
 				case 65537:
@@ -106,10 +106,10 @@ namespace Rebex.Security.Certificates
 			// [1].
 			if (_fullName != null)
 			{
-				encoder.V(0, _fullName);
+				encoder.WriteTagged(0, false, PO.M(_fullName));
 				return;
 			}
-			encoder.V(1, _nameRelativeToCRLIssuer);
+			encoder.WriteTagged(1, false, PO.M(_nameRelativeToCRLIssuer));
 		}
 	}
 }

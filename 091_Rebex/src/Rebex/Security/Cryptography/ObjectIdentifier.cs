@@ -27,6 +27,14 @@ namespace Rebex.Security.Cryptography
 			get { return _value; }
 		}
 
+		/// <summary>
+		/// The identifier of a DER-encoded OBJECT IDENTIFIER (tag, length and contents).
+		/// </summary>
+		internal static ObjectIdentifier Parse(byte[] encoded)
+		{
+			return Pkcs.YR.XU(encoded).XV;
+		}
+
 		public static explicit operator ObjectIdentifier(string value)
 		{
 			return new ObjectIdentifier(value);

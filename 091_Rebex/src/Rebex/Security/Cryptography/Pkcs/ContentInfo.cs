@@ -61,7 +61,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.content = content;
 		}
 
-		internal ContentInfo(ChunkList list)
+		internal ContentInfo(SmartMemoryStream list)
 		{
 			// This OID is the PKCS#7 "data" content type, used as the default.
 			objectIdentifier = new ObjectIdentifier("1.2.840.113549.1.7.1");
@@ -120,12 +120,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 			content.CopyTo(output);
 		}
 
-		internal ChunkSequence GetChunks()
+		internal C GetChunks()
 		{
 			// Each accessor that hands out the underlying content clears the cache, because the
 			// caller may change or consume the content and the cached copy would go stale.
 			data = null;
-			return content.GetChunkList();
+			return content.AsByteSource();
 		}
 
 		internal ChunkedOctetStringNode GetChunkedOctetStringNode()
@@ -137,13 +137,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal void Capture(Action<byte[], int> update)
 		{
 			data = null;
-			content.Capture(update);
+			content.ForEachChunk(update);
 		}
 
 		internal Stream GetStream()
 		{
 			data = null;
-			return content.GetChunkStream();
+			return content.OpenReadStream();
 		}
 	}
 }

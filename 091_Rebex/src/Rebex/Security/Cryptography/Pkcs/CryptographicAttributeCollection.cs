@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Rebex.Security.Cryptography.Pkcs
 {
     /// <summary>
-    /// A collection of <see cref="CryptographicAttributeNode"/>s.
+    /// A collection of <see cref="AttributeNode"/>s.
     /// </summary>
     [ComVisible(false)]
     public class CryptographicAttributeCollection : CryptographicCollection, WW
@@ -14,31 +14,31 @@ namespace Rebex.Security.Cryptography.Pkcs
         {}
 
         /// <summary>
-        /// Each call creates a new CryptographicAttributeNode, passes it to ZL and returns that
+        /// Each call creates a new AttributeNode, passes it to ZL and returns that
         /// instance, ignoring type, tag and index.
         /// </summary>
         WW WW.GK(Asn1Type type, bool explicitTag, int index)
         {
-            WW node = new CryptographicAttributeNode();
+            WW node = new AttributeNode();
             ZL(node);
             return node;
         }
 
         /// <summary>
-        /// Gets or sets the <see cref="CryptographicAttributeNode"/> at the specified index.
+        /// Gets or sets the <see cref="AttributeNode"/> at the specified index.
         /// </summary>
-        /// <value>The <see cref="CryptographicAttributeNode"/>.</value>
-        public new CryptographicAttributeNode this[int index]
+        /// <value>The <see cref="AttributeNode"/>.</value>
+        public new AttributeNode this[int index]
         {
-            get { return (CryptographicAttributeNode)base[index]; }
+            get { return (AttributeNode)base[index]; }
             set { base[index] = value; }
         }
 
         /// <summary>
-        /// Gets the <see cref="CryptographicAttributeNode"/> with the specified object identifier.
+        /// Gets the <see cref="AttributeNode"/> with the specified object identifier.
         /// </summary>
-        /// <value>The <see cref="CryptographicAttributeNode"/>.</value>
-        public CryptographicAttributeNode this[string oid]
+        /// <value>The <see cref="AttributeNode"/>.</value>
+        public AttributeNode this[string oid]
         {
             get
             {
@@ -46,17 +46,17 @@ namespace Rebex.Security.Cryptography.Pkcs
                 // several attributes share an OID the first one wins, and null is returned when
                 // none match.
                 if (oid == null) throw new System.ArgumentNullException("oid");
-                foreach (CryptographicAttributeNode node in this)
-                if (node.Oid.Value == oid) return node;
+                foreach (AttributeNode node in this)
+                if (node.ObjectIdentifier.Value == oid) return node;
                 return null;
             }
         }
 
         /// <summary>
-        /// Adds a <see cref="CryptographicAttributeNode"/>.
+        /// Adds a <see cref="AttributeNode"/>.
         /// </summary>
-        /// <param name="attribute">The <see cref="CryptographicAttributeNode"/>.</param>
-        public new void Add(CryptographicAttributeNode attribute)
+        /// <param name="attribute">The <see cref="AttributeNode"/>.</param>
+        public new void Add(AttributeNode attribute)
         {
             // A null attribute is rejected here before it reaches ZL.
             if (attribute == null) throw new System.ArgumentNullException("attribute");
@@ -64,10 +64,10 @@ namespace Rebex.Security.Cryptography.Pkcs
         }
 
         /// <summary>
-        /// Remove the <see cref="CryptographicAttributeNode"/> from the collection.
+        /// Remove the <see cref="AttributeNode"/> from the collection.
         /// </summary>
-        /// <param name="attribute">The <see cref="CryptographicAttributeNode"/>.</param>
-        public new void Remove(CryptographicAttributeNode attribute)
+        /// <param name="attribute">The <see cref="AttributeNode"/>.</param>
+        public new void Remove(AttributeNode attribute)
         {
             if (attribute == null) throw new System.ArgumentNullException("attribute");
             base.HL(attribute);
@@ -82,7 +82,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             if (oid == null) throw new System.ArgumentNullException("oid");
 
             for (int i = 0; i < Count; i++)
-            if (this[i].Oid.Value == oid)
+            if (this[i].ObjectIdentifier.Value == oid)
             {
                 PL(i);
                 // Stepping i back means the same position is tested again after PL, so the loop
@@ -96,7 +96,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// </summary>
         /// <param name="array">The destination array.</param>
         /// <param name="index">The zero-based index in the destination array at which copying begins.</param>
-        public new void CopyTo(CryptographicAttributeNode[] array, int index)
+        public new void CopyTo(AttributeNode[] array, int index)
         {
             base.CopyTo(array, index);
         }

@@ -44,6 +44,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 			_items.RemoveAt(index);
 		}
 
+		internal void IL()
+		{
+			_items.Clear();
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return _items.GetEnumerator();
+		}
+
 		public void CopyTo(Array array, int index)
 		{
 			_items.CopyTo(array, index);

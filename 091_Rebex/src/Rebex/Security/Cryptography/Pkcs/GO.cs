@@ -17,6 +17,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 			_type = type;
 		}
 
+		internal int ContextIndex
+		{
+			get { return _tag; }
+		}
+
+		internal WW Substructure
+		{
+			get { return _node; }
+		}
+
 		void WW.UK(Asn1Type type, bool isConstructed, int length)
 		{
 			_node.UK(_type, isConstructed, length);

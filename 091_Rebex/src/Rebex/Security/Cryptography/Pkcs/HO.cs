@@ -40,7 +40,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		public static void HT(WW node, byte[] data, int offset, int count)
 		{
 			int position = offset;
-			Decode(node, data, ref position, offset + count);
+			Decode(node, data, ref position, offset + count, 0);
 		}
 
 		public static void HT(WW node, byte[] data)
@@ -48,13 +48,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 			HT(node, data, 0, data.Length);
 		}
 
-		private static void Decode(WW node, byte[] data, ref int position, int end)
+		private static void Decode(WW node, byte[] data, ref int position, int end, int id)
 		{
 			EO raw = node as EO;
 			if (raw != null)
 			{
 				int start = position;
-				Decode(null, data, ref position, end);
+				Decode(null, data, ref position, end, id);
 				raw.Load(data, start, position - start);
 				return;
 			}
@@ -63,7 +63,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			int tag;
 			int length = ReadHeader(data, ref position, end, out type, out constructed, out tag);
 			if (node != null)
-				node.UK(type, constructed, length);
+				node.UK(type, constructed, id);
 			int contentsEnd = length < 0 ? end : position + length;
 			if (!constructed)
 			{
@@ -97,9 +97,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 					bool childConstructed;
 					int childTag;
 					ReadHeader(data, ref childPosition, contentsEnd, out childType, out childConstructed, out childTag);
-					int id = childType == Asn1Type.Tagged ? 0x10000 + childTag : index++;
-					WW child = node == null ? null : node.GK(childType, childConstructed, id);
-					Decode(child, data, ref position, contentsEnd);
+					int childId = childType == Asn1Type.Tagged ? 0x10000 + childTag : index++;
+					WW child = node == null ? null : node.GK(childType, childConstructed, childId);
+					Decode(child, data, ref position, contentsEnd, childId);
 				}
 				if (length >= 0 && position != contentsEnd)
 					throw new CryptographicException("Invalid length of ASN.1 value.");

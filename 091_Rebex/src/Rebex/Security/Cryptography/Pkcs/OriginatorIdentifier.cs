@@ -13,7 +13,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// S/MIME capability collection. Collection item is of type SecureMimeCapability.
     /// </summary>
     [ComVisible(false)]
-    public class	SecureMimeCapabilityCollection : CryptographicCollection, IAsn1Capable
+    public class	SecureMimeCapabilityCollection : CryptographicCollection, WW
     {
         internal SecureMimeCapabilityCollection() : base ( Asn1Type.Sequence )
         {
@@ -24,12 +24,12 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// collection; the type and index are ignored, so decoding into a non-empty collection adds
         /// to the existing items.
         /// </summary>
-        IAsn1Capable IAsn1Capable.GetChildByIndex ( Asn1Type type , bool constructed , int cindex )
+        WW WW.GK ( Asn1Type type , bool constructed , int cindex )
         {
-            IAsn1Capable
+            WW
             retVal = new SecureMimeCapability( );
 
-            base.Add ( retVal );
+            ZL( retVal );
             return retVal;
         }
         /// <summary>
@@ -84,7 +84,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             if ( capability == null )
                 throw new ArgumentNullException ( "capability" );
 
-            base.Add ( capability );
+            ZL( capability );
         }
         /// <summary>
         /// Removes the specified capability from the collection.
@@ -95,7 +95,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             if ( capability == null )
                 throw new ArgumentNullException ( "capability" );
 
-            base.Remove ( capability );
+            HL( capability );
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// Collection of attributes.
     /// </summary>
-    internal class	AttributeTypeCollection : CryptographicCollection, IAsn1Capable
+    internal class	AttributeTypeCollection : CryptographicCollection, WW
     {
         /// <summary>
         /// Matches the context index given to distinguished-name entries on decoding (0x10004 -
@@ -123,9 +123,9 @@ namespace Rebex.Security.Cryptography.Pkcs
         internal AttributeTypeCollection ( ) : base ( Asn1Type.Sequence )
         {
         }
-        IAsn1Capable IAsn1Capable.GetChildByIndex ( Asn1Type type , bool constructed, int cindex )
+        WW WW.GK ( Asn1Type type , bool constructed, int cindex )
         {
-            IAsn1Capable
+            WW
             retVal;
 
             // Decoded indices carry 0x10000 above the context tag; subtracting it gives the index
@@ -138,15 +138,15 @@ namespace Rebex.Security.Cryptography.Pkcs
                 case 0x10001:
                 case 0x10002:
                 case 0x10006:
-                    retVal = new EncapsulatingStructure ( new PlainOctetString ( ), cindex - 0x10000, Asn1Type.IA5String );
+                    retVal = new GO ( new StringIO ( ), cindex - 0x10000, Asn1Type.IA5String );
                     break;
                 case 0x10004:
-                    retVal = new EncapsulatingStructure ( new DistinguishedNameStructure ( ), cindex - 0x10000, Asn1Type.Sequence );
+                    retVal = new GO ( new TrDistinguishedName ( ), cindex - 0x10000, Asn1Type.Sequence );
                     break;
                 default:
                     return null;
             }
-            base.Add ( retVal );
+            ZL( retVal );
             return retVal;
         }
 
@@ -159,13 +159,13 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             // The entry's context index is the numeric value of attributeType, which is what
             // ToStringArray filters on, so values added here are found there.
-            base.Add ( new EncapsulatingStructure ( new PlainOctetString ( Asn1Type.IA5String , EncodingTools.ASCII.GetBytes ( value ) ) , ( int ) attributeType , Asn1Type.IA5String ) );
+            ZL( new GO ( new StringIO ( Asn1Type.IA5String , EncodingTools.ASCII.GetBytes ( value ) ) , ( int ) attributeType , Asn1Type.IA5String ) );
         }
 
         /// <summary>
         /// Returns the matching values in collection order, or an empty array when none match;
-        /// every item must be an EncapsulatingStructure, and matching ones must hold a
-        /// PlainOctetString.
+        /// every item must be a GO, and matching ones must hold a
+        /// StringIO.
         /// </summary>
         internal string [ ] ToStringArray ( AttributeType type )
         {
@@ -174,11 +174,11 @@ namespace Rebex.Security.Cryptography.Pkcs
             ArrayList
             retVal = new ArrayList();
 
-            foreach ( EncapsulatingStructure es in this )
+            foreach ( GO es in this )
             {
                 if ( es.ContextIndex == cindex )
                 {
-                    retVal.Add ( ( ( PlainOctetString ) es.Substructure ).Value );
+                    retVal.Add ( ( ( StringIO ) es.Substructure ).Value );
                 }
             }
 
@@ -193,11 +193,11 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             List<X509.DistinguishedName> names = new List<X509.DistinguishedName>();
 
-            foreach ( EncapsulatingStructure es in this )
+            foreach ( GO es in this )
             {
                 if ( es.ContextIndex == c_cindex_contentType )
                 {
-                    names.Add ( ( ( DistinguishedNameStructure ) es.Substructure ).Value );
+                    names.Add ( ( ( TrDistinguishedName ) es.Substructure ).DistinguishedName );
                 }
             }
 
@@ -208,7 +208,7 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// Wrapper class for issuer and serial number fields.
     /// </summary>
-    internal class	UniqueIdentifier : IAsn1Capable
+    internal class	UniqueIdentifier : WW
     {
         /// <summary>
         /// Used for decoding; both fields stay null until GetChildByIndex fills them, and
@@ -221,13 +221,13 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <summary>
         /// Issuer identifier.
         /// </summary>
-        private DistinguishedNameStructure
+        private TrDistinguishedName
         mIssuerName;
 
         /// <summary>
         /// Certificate serial number.
         /// </summary>
-        private BigIntegerStructure
+        private INTEGER
         mSerialNumber;
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             get
             {
-                return mIssuerName.Value;
+                return mIssuerName.DistinguishedName;
             }
         }
 
@@ -250,7 +250,7 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             get
             {
-                return mSerialNumber.Value;
+                return mSerialNumber.R;
             }
         }
 
@@ -264,25 +264,25 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             // Wraps the issuer and serial without validating them; a null argument only surfaces
             // when the structure is used.
-            this.mIssuerName = new DistinguishedNameStructure ( issuer );
-            this.mSerialNumber = new BigIntegerStructure ( serial );
+            this.mIssuerName = new TrDistinguishedName ( issuer );
+            this.mSerialNumber = new INTEGER ( serial );
         }
 
-        void IAsn1Capable.ReadTypeInformation ( Asn1Type type , bool constructed , int cindex )
+        void WW.UK ( Asn1Type type , bool constructed , int cindex )
         {
-            Asn1Tools.ValidateReadingType ( Asn1Type.Sequence , type , constructed );
+            HO.IT ( Asn1Type.Sequence , type , constructed );
         }
-        IAsn1Capable IAsn1Capable.GetChildByIndex ( Asn1Type type , bool constructed , int cindex )
+        WW WW.GK ( Asn1Type type , bool constructed , int cindex )
         {
             // Child 0 is the issuer and child 1 the serial number, the same order DataDump writes;
             // changing either side breaks round-tripping.
             switch ( cindex )
             {
                 case 0:
-                    this.mIssuerName = new DistinguishedNameStructure();
+                    this.mIssuerName = new TrDistinguishedName();
                     return this.mIssuerName;
                 case 1:
-                    this.mSerialNumber = new BigIntegerStructure();
+                    this.mSerialNumber = new INTEGER();
                     return this.mSerialNumber;
             }
             return null;
@@ -290,11 +290,11 @@ namespace Rebex.Security.Cryptography.Pkcs
         /// <summary>
         /// The raw encoded bytes are not kept; only the decoded fields are.
         /// </summary>
-        void IAsn1Capable.SetSlice ( byte [] buffer , int offset , int count )
+        void WW.LK ( byte [] buffer , int offset , int count )
         {
             // not used here...
         }
-        void IAsn1Capable.CheckDefaults ( )
+        void WW.NK ( )
         {
             if ( this.mIssuerName == null )
             {
@@ -306,16 +306,16 @@ namespace Rebex.Security.Cryptography.Pkcs
             }
         }
 
-        void IAsn1Capable.DataDump ( Asn1Writer sendTo )
+        void WW.EK(PO sendTo)
         {
-            sendTo.Write ( Asn1Type.Sequence , new IAsn1Capable[] { this.mIssuerName , this.mSerialNumber } );
+            sendTo.L(Asn1Type.Sequence, new WW[] { this.mIssuerName , this.mSerialNumber } );
         }
     }
 
-    internal class OriginatorPublicKey : IAsn1Capable
+    internal class OriginatorPublicKey : WW
     {
         AlgorithmIdentifier mAlgorithmId;
-        OctetStringStructure mOctetStringStructure;
+        OCTET_STRING mOctetStringStructure;
 
         public OriginatorPublicKey( )
         {
@@ -332,18 +332,18 @@ namespace Rebex.Security.Cryptography.Pkcs
         {
             get
             {
-                return this.mOctetStringStructure.Value;
+                return this.mOctetStringStructure.R;
             }
         }
 
-        void IAsn1Capable.ReadTypeInformation(Asn1Type type, bool constructed, int cindex)
+        void WW.UK(Asn1Type type, bool constructed, int cindex)
         {
-            Asn1Tools.ValidateReadingType(Asn1Type.Sequence, type, constructed);
+            HO.IT(Asn1Type.Sequence, type, constructed);
         }
         /// <summary>
         /// Child 0 is the algorithm and child 1 the key, matching the order written by DataDump.
         /// </summary>
-        IAsn1Capable IAsn1Capable.GetChildByIndex(Asn1Type type, bool constructed, int cindex)
+        WW WW.GK(Asn1Type type, bool constructed, int cindex)
         {
             switch (cindex)
             {
@@ -351,20 +351,20 @@ namespace Rebex.Security.Cryptography.Pkcs
                     this.mAlgorithmId = new AlgorithmIdentifier();
                     return this.mAlgorithmId;
                 case 1:
-                    this.mOctetStringStructure = new OctetStringStructure();
+                    this.mOctetStringStructure = new OCTET_STRING();
                     return this.mOctetStringStructure;
                 default:
                     return null;
             }
         }
-        void IAsn1Capable.SetSlice(byte[] buffer, int offset, int count)
+        void WW.LK(byte[] buffer, int offset, int count)
         {
             // not used here...
         }
         /// <summary>
         /// Both parts are required; decoding fails when either child never appeared.
         /// </summary>
-        void IAsn1Capable.CheckDefaults()
+        void WW.NK()
         {
             if (this.mAlgorithmId == null)
                 throw new CryptographicException("Originator identifier does not contain an algorithm.");
@@ -372,9 +372,9 @@ namespace Rebex.Security.Cryptography.Pkcs
                 throw new CryptographicException("Originator identifier does not contain a public key.");
         }
 
-        void IAsn1Capable.DataDump(Asn1Writer sendTo)
+        void WW.EK(PO sendTo)
         {
-            sendTo.Write(Asn1Type.Sequence, new IAsn1Capable[2] 
+            sendTo.L(Asn1Type.Sequence, new WW[2] 
             {
                 this.mAlgorithmId,
                 this.mOctetStringStructure
@@ -389,9 +389,9 @@ namespace Rebex.Security.Cryptography.Pkcs
     {
         private UniqueIdentifier
         mID;
-        private SubjectKeyIdentifierStructure
+        private OCTET_STRING
         mKeyIdentifier;
-        private IAsn1Capable
+        private WW
         mSubstructure;
 
         /// <summary>
@@ -403,19 +403,19 @@ namespace Rebex.Security.Cryptography.Pkcs
             // Encoded as context tag 0 holding a sequence.
             this.mID = id;
             this.mSubstructure =
-                new EncapsulatingStructure ( this.mID , 0 , Asn1Type.Sequence );
+                new GO ( this.mID , 0 , Asn1Type.Sequence );
         }
 
         /// <summary>
         /// Inicializes a new instance of the <see cref="IssuerAndSerialNumber"/> class.
         /// </summary>
         /// <param name="keyIdentifier">Subject key identifier.</param>
-        internal IssuerAndSerialNumber ( SubjectKeyIdentifierStructure keyIdentifier )
+        internal IssuerAndSerialNumber ( OCTET_STRING keyIdentifier )
         {
             // Encoded as context tag 2 holding an octet string.
             this.mKeyIdentifier = keyIdentifier;
             this.mSubstructure =
-                new EncapsulatingStructure ( this.mKeyIdentifier , 2 , Asn1Type.OctetString );
+                new GO ( this.mKeyIdentifier , 2 , Asn1Type.OctetString );
         }
 
         /// <summary>
@@ -434,15 +434,15 @@ namespace Rebex.Security.Cryptography.Pkcs
                 case 0x10000:
                     this.mID = new UniqueIdentifier();
                     this.mSubstructure =
-                    new EncapsulatingStructure (this.mID, 0, Asn1Type.Sequence);
+                    new GO (this.mID, 0, Asn1Type.Sequence);
                     break;
                 case 0x10002:
-                    this.mKeyIdentifier = new SubjectKeyIdentifierStructure();
+                    this.mKeyIdentifier = new OCTET_STRING();
                     this.mSubstructure =
-                    new EncapsulatingStructure (this.mKeyIdentifier, 2, Asn1Type.OctetString);
+                    new GO (this.mKeyIdentifier, 2, Asn1Type.OctetString);
                     break;
                 default:
-                    this.mSubstructure = EmptyStructure.Instance;
+                    this.mSubstructure = WrapperNull.Null;
                     break;
             }
         }
@@ -458,7 +458,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                 return new SubjectIdentifier(mKeyIdentifier);
             return null;
         }
-        internal IAsn1Capable GetStructure()
+        internal WW GetStructure()
         {
             return this.mSubstructure;
         }
@@ -467,18 +467,18 @@ namespace Rebex.Security.Cryptography.Pkcs
     /// <summary>
     /// Subject identifier.
     /// </summary>
-    internal class	SubjectIdentifierStructure : IAsn1Capable
+    internal class	SubjectIdentifierStructure : WW
     {
         UniqueIdentifier
         m_issuerAndSerialNumber;
 
-        SubjectKeyIdentifierStructure
+        OCTET_STRING
         mSubjectKeyIdentifier;
 
         OriginatorPublicKey
         mOriginatorPublicKey;
 
-        IAsn1Capable
+        WW
         mSubstructure;
 
         internal SubjectIdentifierStructure ( ) : base ( )
@@ -501,9 +501,9 @@ namespace Rebex.Security.Cryptography.Pkcs
             return null;
         }
 
-        void IAsn1Capable.ReadTypeInformation ( Asn1Type type , bool constructed , int cindex )
+        void WW.UK ( Asn1Type type , bool constructed , int cindex )
         {
-            Asn1Tools.ValidateReadingType ( Asn1Type.Tagged , type , constructed );
+            HO.IT ( Asn1Type.Tagged , type , constructed );
             // The decoder's index picks the alternative: 0 is issuer and serial directly, 0x10000
             // a key identifier under tag 0, 0x10001 an originator public key under tag 1, anything
             // else an empty structure.
@@ -513,46 +513,46 @@ namespace Rebex.Security.Cryptography.Pkcs
                     this.mSubstructure = m_issuerAndSerialNumber = new UniqueIdentifier ( );
                     break;
                 case 0x10000:
-                    this.mSubjectKeyIdentifier = new SubjectKeyIdentifierStructure( );
-                    this.mSubstructure = new EncapsulatingStructure ( this.mSubjectKeyIdentifier , 0 , Asn1Type.OctetString );
+                    this.mSubjectKeyIdentifier = new OCTET_STRING( );
+                    this.mSubstructure = new GO ( this.mSubjectKeyIdentifier , 0 , Asn1Type.OctetString );
                     break;
                 case 0x10001:
                     this.mOriginatorPublicKey = new OriginatorPublicKey();
-                    this.mSubstructure = new EncapsulatingStructure(this.mOriginatorPublicKey, 1, Asn1Type.Sequence);
+                    this.mSubstructure = new GO(this.mOriginatorPublicKey, 1, Asn1Type.Sequence);
                     break;
                 default:
-                    this.mSubstructure = EmptyStructure.Instance;
+                    this.mSubstructure = WrapperNull.Null;
                     break;
             }
             // The chosen substructure must see the same type information, because every later call
             // is forwarded to it.
-            this.mSubstructure.ReadTypeInformation (type , constructed , cindex);
+            this.mSubstructure.UK(type , constructed , cindex);
         }
-        IAsn1Capable IAsn1Capable.GetChildByIndex ( Asn1Type type , bool constructed , int cindex )
+        WW WW.GK ( Asn1Type type , bool constructed , int cindex )
         {
             if ( this.mSubstructure != null )
-                return this.mSubstructure.GetChildByIndex ( type , constructed , cindex );
+                return this.mSubstructure.GK( type , constructed , cindex );
             return null;
         }
 
-        void IAsn1Capable.SetSlice ( byte [ ] buffer , int offset , int count )
+        void WW.LK ( byte [ ] buffer , int offset , int count )
         {
             if ( this.mSubstructure != null )
-                this.mSubstructure.SetSlice ( buffer , offset , count );
+                this.mSubstructure.LK( buffer , offset , count );
         }
 
-        void IAsn1Capable.CheckDefaults ( )
+        void WW.NK ( )
         {
             if ( this.mSubstructure != null )
-                this.mSubstructure.CheckDefaults ( );
+                this.mSubstructure.NK( );
         }
 
         /// <summary>
         /// Requires a substructure to have been chosen by ReadTypeInformation first.
         /// </summary>
-        void IAsn1Capable.DataDump ( Asn1Writer writer )
+        void WW.EK(PO writer)
         {
-            this.mSubstructure.DataDump ( writer );
+            this.mSubstructure.EK( writer );
         }
     }
 }

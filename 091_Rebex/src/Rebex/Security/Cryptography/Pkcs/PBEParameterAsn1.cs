@@ -8,11 +8,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <remarks>
 	/// This class contains all information about <b>PBEParameter</b>.
 	/// </remarks>
-	internal class PBEParameterAsn1 : Asn1Value
+	internal class PBEParameterAsn1 : WW
 	{
         private bool parsing = false;
-		private readonly OctetStringAsn1 salt = new OctetStringAsn1 ();
-		private readonly IntegerAsn1 iterations = new IntegerAsn1 ();
+		private readonly OCTET_STRING salt = new OCTET_STRING ();
+		private readonly INTEGER iterations = new INTEGER ();
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="PBEParameterAsn1"/> class.
@@ -28,8 +28,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 		public PBEParameterAsn1 (byte[] pbeSalt, int iterations) {
 			// Readonly fields may be reassigned in a constructor, which replaces the empty
 			// instances made by the field initialisers.
-			salt = new OctetStringAsn1 (pbeSalt);
-			this.iterations = new IntegerAsn1 (iterations);
+			salt = new OCTET_STRING (pbeSalt);
+			this.iterations = new INTEGER (iterations);
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <returns>A copy of the salt.</returns>
 		public byte[] GetPBESalt() {
 			// A copy is returned so callers cannot change the stored salt.
-			return (byte[])salt.Octets.Clone();
+			return (byte[])salt.R.Clone();
 		}
 
 		/// <summary>
@@ -46,12 +46,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		public int Iterations {
 			get {
-				return iterations.GetInt32();
+				return iterations.GetValueInt32();
 			}
 		}
 
 
-		#region Asn1Value members
+		#region WW members
 
 		/*
 		 * This is the ASN1 representation of a PBEParameter structure:
@@ -61,18 +61,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 		 *		iterationCount   INTEGER }
 		 */
 
-		void Asn1Value.HandleOpenTag(Asn1Type tag, bool constructed, int index) {
-			Asn1Helper.CheckSequenceTag(Asn1Type.Sequence, tag, constructed);
+		void WW.UK(Asn1Type tag, bool constructed, int index) {
+			HO.IT(Asn1Type.Sequence, tag, constructed);
 		}
 
-		Asn1Value Asn1Value.HandleDataTag(Asn1Type tag, bool constructed, int index) {
+		WW WW.GK(Asn1Type tag, bool constructed, int index) {
 			switch(index) {
 				case 0:
 					return salt;
 
 				case 1:
                     // The flag is set only once the second element, the iteration count, is
-                    // reached. A sequence holding only a salt fails CheckAfterDecoding.
+                    // reached. A sequence holding only a salt fails NK.
                     parsing = true;
 					return iterations;
 
@@ -81,17 +81,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void Asn1Value.HandleData(byte[] data, int start, int length) {
+		void WW.LK(byte[] data, int start, int length) {
 		}
 
-		void Asn1Value.CheckAfterDecoding() {
+		void WW.NK() {
 			if(!parsing)
 				throw new System.Security.Cryptography.CryptographicException("Invalid PBEParameter.");
 		}
 
-		void Asn1Value.EncodeData(DerEncoder encoder) {
+		void WW.EK(PO encoder) {
 			// Salt comes first and the iteration count second, matching PBEParameter.
-			encoder.EncodeSequence(new Asn1Value[] { salt, iterations });
+			encoder.U(new WW[] { salt, iterations });
 		}
 
 		#endregion

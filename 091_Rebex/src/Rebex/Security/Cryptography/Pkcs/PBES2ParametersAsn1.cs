@@ -16,7 +16,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <b>PBES2Parameters</b>.
 	/// </para>
 	/// </remarks>
-	internal class PBES2ParametersAsn1 : Asn1Value {
+	internal class PBES2ParametersAsn1 : WW {
 		private AlgorithmIdentifier keyDerivationAlg, keyEncryptionAlg;
 
 
@@ -54,7 +54,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		#region Asn1Value members
+		#region WW members
 
 		/*
 		 * This is the ASN1 representation of a PBES2Parameters structure:
@@ -64,15 +64,15 @@ namespace Rebex.Security.Cryptography.Pkcs
 		 *		encryptionScheme   AlgorithmIdentifier }
 		 */
 
-		void Asn1Value.HandleOpenTag ( Asn1Type tag, bool constructed, int index ) {
-			Asn1Helper.CheckSequenceTag ( Asn1Type.Sequence, tag, constructed );
+		void WW.UK ( Asn1Type tag, bool constructed, int index ) {
+			HO.IT ( Asn1Type.Sequence, tag, constructed );
 		}
 
 		/// <summary>
 		/// Element 0 is the key derivation function and element 1 is the encryption scheme. Each
 		/// gets a fresh identifier for the decoder to fill, which replaces any earlier value.
 		/// </summary>
-		Asn1Value Asn1Value.HandleDataTag ( Asn1Type tag, bool constructed, int index ) {
+		WW WW.GK ( Asn1Type tag, bool constructed, int index ) {
 			switch ( index ) {
 				case 0:
 					keyDerivationAlg = new AlgorithmIdentifier ();
@@ -91,19 +91,19 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// The SEQUENCE has no primitive content of its own. All data arrives through the child
 		/// identifiers.
 		/// </summary>
-		void Asn1Value.HandleData ( byte[] data, int start, int length ) {
+		void WW.LK ( byte[] data, int start, int length ) {
 		}
 
-		void Asn1Value.CheckAfterDecoding () {
+		void WW.NK () {
 			if ( keyDerivationAlg == null )
 				throw new System.Security.Cryptography.CryptographicException ( "Key derivation algorithm not found in PBES2Parameters." );
 			if ( keyEncryptionAlg == null )
 				throw new System.Security.Cryptography.CryptographicException ( "Key encryption algorithm not found in PBES2Parameters." );
 		}
 
-		void Asn1Value.EncodeData ( DerEncoder encoder ) {
+		void WW.EK ( PO encoder ) {
 			// The order is fixed by the structure: key derivation first, then encryption scheme.
-			encoder.EncodeSequence ( new Asn1Value[] { keyDerivationAlg, keyEncryptionAlg } );
+			encoder.U ( new WW[] { keyDerivationAlg, keyEncryptionAlg } );
 		}
 
 		#endregion

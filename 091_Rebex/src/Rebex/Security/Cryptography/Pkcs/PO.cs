@@ -42,6 +42,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <summary>
+		/// Writes a primitive value whose contents are held in a chunked stream.
+		/// </summary>
+		public void B(Asn1Type type, Rebex.IO.SmartMemoryStream contents)
+		{
+			WriteValue((byte)type, contents.ToArray());
+		}
+
+		/// <summary>
 		/// Writes a SEQUENCE of the nodes; null ones (absent optional elements) are left out.
 		/// </summary>
 		public void U(WW[] items)

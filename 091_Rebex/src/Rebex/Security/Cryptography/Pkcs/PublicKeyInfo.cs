@@ -19,6 +19,24 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 		}
 
+		public PublicKeyInfo(RSAParameters parameters)
+		{
+			using (RSA rsa = RSA.Create())
+			{
+				rsa.ImportParameters(parameters);
+				HO.HT(this, rsa.ExportSubjectPublicKeyInfo());
+			}
+		}
+
+		public PublicKeyInfo(DSAParameters parameters)
+		{
+			using (DSA dsa = DSA.Create())
+			{
+				dsa.ImportParameters(parameters);
+				HO.HT(this, dsa.ExportSubjectPublicKeyInfo());
+			}
+		}
+
 		/// <summary>
 		/// The DER encoding of the SubjectPublicKeyInfo.
 		/// </summary>

@@ -7,16 +7,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	internal class Rc2Parameters : WW
 	{
-		readonly BO _reader;
-		readonly WA _parameters;
+		readonly INTEGER _reader;
+		readonly OCTET_STRING _parameters;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="Rc2Parameters"/> class.
         /// </summary>
         public Rc2Parameters()
 		{
-			_reader = new BO();
-            _parameters = new WA();
+			_reader = new INTEGER();
+            _parameters = new OCTET_STRING();
 		}
 
         /// <summary>
@@ -48,8 +48,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 
             // keyLength now holds the mapped value, not the bit count.
-            _reader = new BO(keyLength);
-			_parameters = new WA(parameters, true);
+            _reader = new INTEGER(keyLength);
+			_parameters = new OCTET_STRING(parameters, true);
 		}
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             {
                 // The reverse of the constructor's map: 58 reads back as 128 bits. Any other
                 // stored value throws rather than yielding a length.
-                switch (_reader.FU())
+                switch (_reader.GetValueInt32())
                 {
                     case 58: return 128;
                     case 120: return 64;
@@ -120,14 +120,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 
         void WW.EK(PO dER)
         {
-            dER.J();
-
             // Key length first, then parameters, matching the GK indices.
             dER.U(new WW[] {
                 _reader,
                 _parameters });
-
-            dER.R();
         }
     }
 }

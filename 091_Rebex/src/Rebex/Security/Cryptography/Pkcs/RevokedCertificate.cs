@@ -19,16 +19,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="reason"> Reason for a certificate revocation.</param>
 		public RevokedCertificate(byte[] serialNumber, DateTime revocationDate, RevocationReason reason)
 		{
-			// The reason is stored as a non-critical extension under ReasonCodeOid, built by TA
+			// The reason is stored as a non-critical extension under ReasonCodeOid, built by OCTET_STRING
 			// from the single reason byte.
-			this.serial = new BO(serialNumber);
+			this.serial = new INTEGER(serialNumber);
 			this.revokedAt = new XO(revocationDate);
 			CertificateExtensionCollection m = this.extensions;
 			ObjectIdentifier objectIdentifier = new ObjectIdentifier("2.5.29.21");
-			byte[] bytes = new TA(new byte[]
+			byte[] bytes = new OCTET_STRING(new byte[]
 			{
 				(byte)reason
-			}).BU();
+			}).GetEncoded();
 			m.Add(new CertificateExtension(objectIdentifier, false, bytes));
 		}
 
@@ -36,7 +36,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="serialNumber">The serial number of the revoked certificate.</param>
 		/// <param name="revocationDate">The revocation date for the certificate.</param>
 		/// <param name="reason"> Reason for a certificate revocation.</param>
-		public RevokedCertificate(int serialNumber, DateTime revocationDate, RevocationReason reason) : this(new BO(serialNumber).R, revocationDate, reason)
+		public RevokedCertificate(int serialNumber, DateTime revocationDate, RevocationReason reason) : this(new INTEGER(serialNumber).R, revocationDate, reason)
 		{
 		}
 
@@ -140,7 +140,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			int num = index;
 			if (num == 0)
 			{
-				this.serial = new BO();
+				this.serial = new INTEGER();
 				return this.serial;
 			}
 			if (num == 1)
@@ -209,7 +209,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		private const string ReasonCodeOid = "2.5.29.21";
 
-		private BO serial;
+		private INTEGER serial;
 
 		private XO revokedAt;
 

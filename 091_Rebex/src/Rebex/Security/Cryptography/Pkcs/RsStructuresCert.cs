@@ -35,17 +35,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		public DistinguishedName DistinguishedName
 		{
-			get { return this.name; }
-		}
-
-		/// <summary>
-		/// Normalize data after decoding
-		/// </summary>
-		public override void EndSequence()
-		{
-			base.EndSequence();
-			// After decoding, the name is rebuilt from the raw encoded bytes of this node.
-			this.name = new DistinguishedName(Data);
+			get
+			{
+				// After decoding, the name is rebuilt from the raw encoded bytes of this node.
+				if (this.name == null && R != null)
+					this.name = new DistinguishedName(R);
+				return this.name;
+			}
 		}
 	}
 
@@ -54,18 +50,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Sequence of attribute sets.
 	/// </summary>
-	class AttributeSetSequence : CryptographicCollection, DerNode
+	class AttributeSetSequence : CryptographicCollection, WW
 	{
 		internal AttributeSetSequence() : base(Asn1Type.Sequence)
 		{
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			// Every child is taken as an attribute set regardless of tag, and kept in decode
 			// order.
-			DerNode node = new AttributeSet();
-			this.AddItem(node);
+			WW node = new AttributeSet();
+			this.ZL(node);
 			return node;
 		}
 
@@ -83,17 +79,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Used for decoding ASN.1 attribute set
 	/// </summary>
-	class AttributeSet : CryptographicCollection, DerNode
+	class AttributeSet : CryptographicCollection, WW
 	{
 		internal AttributeSet() : base(Asn1Type.Set)
 		{
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			// Every child is taken as an attribute regardless of tag.
-			DerNode node = new AttributeNode();
-			this.AddItem(node);
+			WW node = new AttributeNode();
+			this.ZL(node);
 			return node;
 		}
 
@@ -108,7 +104,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 	}
 
-	class AttributeNode : DerNode
+	[System.Runtime.InteropServices.ComVisible(false)]
+	public class AttributeNode : WW
 	{
 		private readonly YR objectIdentifier;
 		/// <summary>
@@ -116,16 +113,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		private readonly EO values;
 
-		public AttributeNode()
+		internal AttributeNode()
 		{
 			this.objectIdentifier = new YR();
 			this.values = new EO();
 		}
 
-		public AttributeNode(ObjectIdentifier oid, DerNode item)
+		internal AttributeNode(ObjectIdentifier oid, WW item)
 		{
 			this.objectIdentifier = new YR(oid);
-			this.values = new EO(AsnWriter.Encode(item));
+			this.values = new EO(PO.M(item));
 		}
 
 		public ObjectIdentifier ObjectIdentifier
@@ -135,15 +132,15 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		public byte[] Value
 		{
-			get { return this.values.Data; }
+			get { return this.values.R; }
 		}
 
-		void DerNode.BeginSequence(Asn1Type nodeType, bool constructed, int context)
+		void WW.UK(Asn1Type nodeType, bool constructed, int context)
 		{
-			Decoder.ExpectSequence(Asn1Type.Sequence, nodeType, constructed);
+			HO.IT(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
@@ -155,17 +152,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return null;
 		}
 
-		void DerNode.Value(byte[] data, int offset, int length)
+		void WW.LK(byte[] data, int offset, int length)
 		{
 		}
 
-		void DerNode.EndSequence()
+		void WW.NK()
 		{
 		}
 
-		void DerNode.EncodeTo(AsnWriter writer)
+		void WW.EK(PO writer)
 		{
-			writer.WriteItems(this.objectIdentifier, this.values);
+			writer.U(new WW[] { this.objectIdentifier, this.values });
 		}
 	}
 	#endregion

@@ -5,28 +5,28 @@ using Rebex.Security.Certificates;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {
-	class SerialKeyNode : DerNode
+	class SerialKeyNode : WW
 	{
-		private readonly BO version;
-		private readonly WA serialNumber;
+		private readonly INTEGER version;
+		private readonly OCTET_STRING serialNumber;
 		private YR algorithmOID;
-		private OctetString publicKey;
+		private OCTET_STRING publicKey;
 
 		public SerialKeyNode()
 		{
-			this.version = new BO();
-			this.serialNumber = new WA();
+			this.version = new INTEGER();
+			this.serialNumber = new OCTET_STRING();
 		}
 
 		public SerialKeyNode(byte[] serial, byte[] key, ObjectIdentifier mdAlgorithmOID)
-			: this(new WA(serial), new OctetString(key, 0), mdAlgorithmOID)
+			: this(new OCTET_STRING(serial), new OCTET_STRING(key), mdAlgorithmOID)
 		{
 		}
 
-		public SerialKeyNode(WA serialNumber, OctetString publicKey, ObjectIdentifier mdAlgorithmOid)
+		public SerialKeyNode(OCTET_STRING serialNumber, OCTET_STRING publicKey, ObjectIdentifier mdAlgorithmOid)
 		{
 			// Nodes built for encoding always carry version 1.
-			this.version = new BO(1);
+			this.version = new INTEGER(1);
 			this.serialNumber = serialNumber;
 			if (mdAlgorithmOid != null)
 			{
@@ -38,7 +38,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		public WA SerialNumber
+		public OCTET_STRING SerialNumber
 		{
 			get { return serialNumber; }
 		}
@@ -48,17 +48,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			get { return algorithmOID; }
 		}
 
-		public OctetString PublicKey
+		public OCTET_STRING PublicKey
 		{
 			get { return publicKey; }
 		}
 
-		void DerNode.BeginSequence(Asn1Type nodeType, bool constructed, int context)
+		void WW.UK(Asn1Type nodeType, bool constructed, int context)
 		{
-			Decoder.ExpectSequence(Asn1Type.Sequence, nodeType, constructed);
+			HO.IT(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
@@ -70,26 +70,26 @@ namespace Rebex.Security.Cryptography.Pkcs
 				// properties stay null otherwise.
 				case 65536:
 					this.algorithmOID = new YR();
-					return new CollNode(this.algorithmOID, 0);
+					return new LO(this.algorithmOID, 0);
 				case 65537:
-					this.publicKey = new OctetString();
-					return new CollNode(this.publicKey, 1);
+					this.publicKey = new OCTET_STRING();
+					return new LO(this.publicKey, 1);
 				default:
 					return null;
 			}
 		}
 
-		void DerNode.Value(byte[] data, int offset, int length)
+		void WW.LK(byte[] data, int offset, int length)
 		{
 		}
 
-		void DerNode.EndSequence()
+		void WW.NK()
 		{
 		}
 
-		public void EncodeTo(AsnWriter writer)
+		void WW.EK(PO writer)
 		{
-			List<DerNode> nodes = new List<DerNode>();
+			List<WW> nodes = new List<WW>();
 
 			nodes.Add(this.version);
 			nodes.Add(this.serialNumber);
@@ -98,13 +98,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// expects.
 			if (this.algorithmOID != null)
 			{
-				nodes.Add(new CollNode(this.algorithmOID, 0));
+				nodes.Add(new LO(this.algorithmOID, 0));
 			}
 			if (this.publicKey != null)
 			{
-				nodes.Add(new CollNode(this.publicKey, 1));
+				nodes.Add(new LO(this.publicKey, 1));
 			}
-			writer.WriteItems(nodes.ToArray());
+			writer.U(nodes.ToArray());
 		}
 	}
 }

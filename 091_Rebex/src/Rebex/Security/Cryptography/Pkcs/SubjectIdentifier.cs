@@ -16,6 +16,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		private readonly byte[] _subjectKeyIdentifier;
 		private DistinguishedName _issuer;
 		private byte[] _serialNumber;
+		private readonly OriginatorPublicKey _originatorKey;
 
 		internal SubjectIdentifier(SubjectIdentifierType type)
 		{
@@ -28,6 +29,19 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new ArgumentNullException("subjectKeyIdentifier");
 			_type = SubjectIdentifierType.SubjectKeyIdentifier;
 			_subjectKeyIdentifier = subjectKeyIdentifier.R;
+		}
+
+		internal SubjectIdentifier(UniqueIdentifier issuerAndSerialNumber)
+		{
+			_type = SubjectIdentifierType.IssuerAndSerialNumber;
+			_issuer = issuerAndSerialNumber.Issuer;
+			_serialNumber = issuerAndSerialNumber.SerialNumber;
+		}
+
+		internal SubjectIdentifier(OriginatorPublicKey originatorKey)
+		{
+			_type = SubjectIdentifierType.PublicKey;
+			_originatorKey = originatorKey;
 		}
 
 		public SubjectIdentifierType Type

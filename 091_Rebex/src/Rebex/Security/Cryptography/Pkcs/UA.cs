@@ -20,9 +20,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal UA(Rebex.Security.Certificates.Certificate issuerCertificate, AlgorithmIdentifier algorithm, DateTime thisUpdate, DateTime nextUpdate)
 		{
 			// A non-null version is always written by EK.
-			this.version = new BO(1);
+			this.version = new INTEGER(1);
 			this.signatureAlgorithm = algorithm;
-			this.issuer = new RJ(issuerCertificate.GetSubject());
+			this.issuer = new TrDistinguishedName(issuerCertificate.GetSubject());
 			this.thisUpdate = new XO(thisUpdate);
 			this.nextUpdate = new XO(nextUpdate);
 		}
@@ -39,7 +39,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			get
 			{
-				return this.issuer.R;
+				return this.issuer.DistinguishedName;
 			}
 		}
 
@@ -108,14 +108,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 				// algorithm then arrives at index 1 with offset 1.
 				if (this.indexOffset == 0 && type == Asn1Type.Integer)
 				{
-					this.version = new BO();
+					this.version = new INTEGER();
 					this.indexOffset = 1;
 					return this.version;
 				}
 				this.signatureAlgorithm = new AlgorithmIdentifier();
 				return this.signatureAlgorithm;
 			case 1:
-				this.issuer = new RJ();
+				this.issuer = new TrDistinguishedName();
 				return this.issuer;
 			case 2:
 				this.thisUpdate = new XO();
@@ -196,11 +196,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			writer.L(Asn1Type.Sequence, arrayList);
 		}
 
-		private BO version;
+		private INTEGER version;
 
 		private AlgorithmIdentifier signatureAlgorithm;
 
-		private RJ issuer;
+		private TrDistinguishedName issuer;
 
 		private XO thisUpdate;
 

@@ -9,9 +9,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 	{
 		/// <summary>
 		/// The header: universal type (Asn1Type.Tagged for other classes), constructed flag and
-		/// contents length (-1 when indefinite).
+		/// the element's index as GK got it (0 for the outermost value).
 		/// </summary>
-		void UK(Asn1Type type, bool isConstructed, int length);
+		void UK(Asn1Type type, bool isConstructed, int index);
 
 		/// <summary>
 		/// The node that takes the next element, or null to skip it. index counts the universal

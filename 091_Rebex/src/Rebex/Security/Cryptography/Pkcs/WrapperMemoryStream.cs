@@ -1,6 +1,5 @@
 using System;
 using System.Security.Cryptography;
-using Rebex.Security.Cryptography.Asn1;
 using System.IO;
 
 namespace Rebex.Security.Cryptography.Pkcs
@@ -8,11 +7,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// Collects a node's content bytes in memory, and orders instances by those bytes.
 	/// </summary>
-	internal class WrapperMemoryStream : WrapperStream, IWrapperNodeFormatter, IComparable<WrapperMemoryStream>
+	internal class WrapperMemoryStream : WW, IComparable<WrapperMemoryStream>
 	{
 		private byte[] m_data;
 		private System.IO.MemoryStream m_formattingStream;
-		private WrapperStream m_formattingBaseStream;
+		private WW m_formattingBaseStream;
 
 
 		public WrapperMemoryStream(byte[] data)
@@ -29,7 +28,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		public WrapperMemoryStream Clone()
 		{
 			// Only the stored bytes are copied. An open node's buffer is not, so the clone holds
-			// what the last CloseNode saved.
+			// what the last NK saved.
 			WrapperMemoryStream z = new WrapperMemoryStream();
 
 			if (m_data != null)
@@ -38,16 +37,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return z;
 		}
 
-		#region IWrapperNodeFormatter implementation
+		#region WW implementation
 
-		public void OpenNode(Asn1Type type, bool constructed, int length)
+		public void UK(Asn1Type type, bool constructed, int length)
 		{
-			// Each OpenNode starts an empty buffer, dropping any content not yet saved by
-			// CloseNode. WriteData needs OpenNode first.
+			// Each UK starts an empty buffer, dropping any content not yet saved by
+			// NK. LK needs UK first.
 			m_formattingStream = new MemoryStream();
 		}
 
-		public IWrapperNodeFormatter GetChildFormatter(Asn1Type type, bool constructed, int length)
+		public WW GK(Asn1Type type, bool constructed, int length)
 		{
 			// All descendants share one NestedStream, which writes only their content bytes into
 			// this buffer. Their own type and length are not kept.
@@ -57,14 +56,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return m_formattingBaseStream;
 		}
 
-		public void WriteData(byte[] buffer, int offset, int length)
+		public void LK(byte[] buffer, int offset, int length)
 		{
 			m_formattingStream.Write(buffer, offset, length);
 		}
 
-		public virtual void CloseNode()
+		public virtual void NK()
 		{
-			// Saves the buffered bytes and ends formatting. A later OpenNode creates a new
+			// Saves the buffered bytes and ends formatting. A later UK creates a new
 			// NestedStream.
 			m_data = m_formattingStream.ToArray();
 			m_formattingStream = null;
@@ -84,9 +83,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void IWrapperNodeFormatter.Encode(WrapperEncoder encoder)
+		void WW.EK(PO encoder)
 		{
-			encoder.Append(m_data);
+			encoder.WriteEncoded(m_data);
 		}
 
 		int IComparable<WrapperMemoryStream>.CompareTo(WrapperMemoryStream other)
@@ -122,7 +121,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		#endregion
 
-		private class NestedStream : WrapperStream, IWrapperNodeFormatter
+		private class NestedStream : WW
 		{
 			private readonly WrapperMemoryStream m_owner;
 
@@ -131,25 +130,25 @@ namespace Rebex.Security.Cryptography.Pkcs
 				m_owner = owner;
 			}
 
-			public void OpenNode(Asn1Type type, bool constructed, int length)
+			public void UK(Asn1Type type, bool constructed, int length)
 			{
 			}
 
-			public IWrapperNodeFormatter GetChildFormatter(Asn1Type type, bool constructed, int length)
+			public WW GK(Asn1Type type, bool constructed, int length)
 			{
 				return this;
 			}
 
-			public void WriteData(byte[] buffer, int offset, int length)
+			public void LK(byte[] buffer, int offset, int length)
 			{
-				m_owner.WriteData(buffer, offset, length);
+				m_owner.LK(buffer, offset, length);
 			}
 
-			public void CloseNode()
+			public void NK()
 			{
 			}
 
-			void IWrapperNodeFormatter.Encode(WrapperEncoder encoder)
+			void WW.EK(PO encoder)
 			{
 			}
 		}

@@ -1,11 +1,9 @@
-using Rebex.Security.Cryptography.Asn1;
-
 namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>
 	/// No-op implementation of the <see cref="IWrapperNodeFormatter"/> interface.
 	/// </summary>
-	internal sealed class WrapperNull : IWrapperNodeFormatter
+	internal sealed class WrapperNull : WW
 	{
 		/// <summary>
 		/// The constructor is private, so the shared Null instance is the only one.
@@ -25,7 +23,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="type">Type of the node.</param>
 		/// <param name="constructed">Determines whether the current node is constructed.</param>
 		/// <param name="length">ASN.1 length.</param>
-		public void OpenNode(Asn1Type type, bool constructed, int length)
+		public void UK(Asn1Type type, bool constructed, int length)
 		{
 		}
 
@@ -35,7 +33,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="type">Type of the node.</param>
 		/// <param name="constructed">Determines whether the current node is constructed.</param>
 		/// <param name="length">ASN.1 length.</param>
-		public IWrapperNodeFormatter GetChildFormatter(Asn1Type type, bool constructed, int length)
+		public WW GK(Asn1Type type, bool constructed, int length)
 		{
 			// Returning itself means every nested node, however deep, is discarded by this same
 			// instance.
@@ -48,14 +46,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <param name="buffer">Buffer holding the data.</param>
 		/// <param name="offset">Offset into the buffer where the logical portion begins.</param>
 		/// <param name="length">Number of bytes to be written from buffer at the specified offset.</param>
-		public void WriteData(byte[] buffer, int offset, int length)
+		public void LK(byte[] buffer, int offset, int length)
 		{
 		}
 
 		/// <summary>
 		/// Processes closing the ASN.1 node.
 		/// </summary>
-		public void CloseNode()
+		public void NK()
 		{
 		}
 
@@ -63,7 +61,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// Appends nothing, so a node handled by this formatter leaves no bytes in the encoder's
 		/// output.
 		/// </summary>
-		void IWrapperNodeFormatter.Encode(WrapperEncoder encoder)
+		void WW.EK(PO encoder)
 		{
 		}
 	}
