@@ -13,7 +13,6 @@ namespace Rebex.Net
 	/// <summary>
 	/// Allows to manage EWS mail and other resources.
 	/// </summary>
-	[ComVisible(false)]
 	public partial class Ews : NetworkSession, RVO, System.IDisposable
 	{
 		#region Single item operations
@@ -670,7 +669,7 @@ namespace Rebex.Net
 			MailMessage email = new MailMessage();
 			email.To = toAddress;
 			email.Subject = subject;
-			if (body.Format == EwsMessageBodyFormat.Text)
+			if (body.Format == EwsBodyFormat.Text)
 			{
 				email.BodyText = body.Content;
 			}
@@ -692,7 +691,7 @@ namespace Rebex.Net
 			email.From = fromAddress;
 			email.To = toAddress;
 			email.Subject = subject;
-			if (body.Format == EwsMessageBodyFormat.Text)
+			if (body.Format == EwsBodyFormat.Text)
 			{
 				email.BodyText = body.Content;
 			}

@@ -19,20 +19,20 @@ namespace Rebex.Net
 		/// <summary>
 		/// The change key of the attachment ID is never copied, so Id carries only the identifier.
 		/// </summary>
-		internal EwsAttachmentInfo(Attachment attachment)
+		internal EwsAttachmentInfo(HWY attachment)
 		{
-			this.Id = new EwsAttachmentId(attachment.AttachmentId.Id);
-			this.Name = attachment.Name;
-			this.ContentType = attachment.ContentType;
+			this.Id = new EwsAttachmentId(attachment.D.D);
+			this.Name = attachment.C;
+			this.ContentType = attachment.O;
 			// -1 marks a size the server did not report, so it differs from a real zero-byte
 			// attachment.
-			this.Size = attachment.SizeSpecified ? (long)attachment.Size : -1L;
+			this.Size = attachment.R ? (long)attachment.J : -1L;
 			// An unreported inline flag is read as not inline.
-			this.IsInline = attachment.IsInlineSpecified && attachment.IsInline;
+			this.IsInline = attachment.N && attachment.L;
 			// Left null when the server sent no time, so callers can tell "unknown" apart from a
 			// real value.
-			if (attachment.LastModifiedTimeSpecified)
-				this.LastModifiedTime = attachment.LastModifiedTime;
+			if (attachment.U)
+				this.LastModifiedTime = attachment.Q;
 		}
 
 		/// <summary>

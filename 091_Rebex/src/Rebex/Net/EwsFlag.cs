@@ -13,12 +13,12 @@ namespace Rebex.Net
 		/// <summary>
 		/// Describes the MAPI property used to read or write the follow-up flag status.
 		/// </summary>
-		internal static MapiProperty GetMapiProperty()
+		internal static LDY GetMapiProperty()
 		{
-			return new MapiProperty()
+			return new LDY()
 			{
-				PropertyTag = PropTag,
-				PropertyType = PropType
+				A = PropTag,
+				Q = PropType
 			};
 		}
 

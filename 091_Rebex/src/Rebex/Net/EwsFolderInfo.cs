@@ -19,21 +19,21 @@ namespace Rebex.Net
 		/// <summary>
 		/// Id and ParentId stay null when the server omitted them.
 		/// </summary>
-		internal EwsFolderInfo(string relativePath, Folder folder)
+		internal EwsFolderInfo(string relativePath, XQY folder)
 		{
 			this.RelativePath = relativePath;
 
-			if (folder.Id != null)
-				this._id = new EwsFolderId(folder.Id.Value, folder.Id.ChangeKey);
+			if (folder.D != null)
+				this._id = new EwsFolderId(folder.D.D, folder.D.C);
 
-			if (folder.ParentFolderId != null)
-				this._parentId = new EwsFolderId(folder.ParentFolderId.Value, folder.ParentFolderId.ChangeKey);
+			if (folder.C != null)
+				this._parentId = new EwsFolderId(folder.C.D, folder.C.C);
 
-			this.ExchangeClass = folder.FolderClass;
-			this.Name = folder.DisplayName;
+			this.ExchangeClass = folder.O;
+			this.Name = folder.A;
 			// Counts the server did not report read as 0, so zero can mean unknown.
-			this.ChildFolderCount = folder.ChildFolderCountSpecified ? folder.ChildFolderCount : 0;
-			this.ItemsTotal = folder.TotalCountSpecified ? folder.TotalCount : 0;
+			this.ChildFolderCount = folder.Q ? folder.R : 0;
+			this.ItemsTotal = folder.J ? folder.T : 0;
 		}
 
 		/// <summary>

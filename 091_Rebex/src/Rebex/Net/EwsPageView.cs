@@ -16,7 +16,7 @@ namespace Rebex.Net
 		int count;
 
 
-		abstract internal BasePagingType CreateEwsPagingType();
+		abstract internal OZY CreateEwsPagingType();
 
 
 		// internal constructor prevents other implementations
@@ -98,13 +98,13 @@ namespace Rebex.Net
 			throw new ArgumentException("Unexpected page view.", "pageView");
 		}
 
-		internal BasePagingType ToEws()
+		internal OZY ToEws()
 		{
 			var ewsPaging = CreateEwsPagingType();
-			ewsPaging.MaxEntriesReturned = this.count;
+			ewsPaging.D = this.count;
 			// Without the Specified flag the serializer leaves out MaxEntriesReturned, and the
 			// count would be lost.
-			ewsPaging.MaxEntriesReturnedSpecified = true;
+			ewsPaging.C = true;
 			return ewsPaging;
 		}
 	}
@@ -133,11 +133,11 @@ namespace Rebex.Net
 		}
 
 
-		internal override BasePagingType CreateEwsPagingType()
+		internal override OZY CreateEwsPagingType()
 		{
-			var indexedPaging = new IndexedPageViewType();
-			indexedPaging.BasePoint = this.basePoint;
-			indexedPaging.Offset = this.offset;
+			var indexedPaging = new QZY();
+			indexedPaging.Q = this.basePoint;
+			indexedPaging.N = this.offset;
 			return indexedPaging;
 		}
 	}
@@ -164,11 +164,11 @@ namespace Rebex.Net
 		}
 
 
-		internal override BasePagingType CreateEwsPagingType()
+		internal override OZY CreateEwsPagingType()
 		{
-			var fractionalPaging = new FractionalPageViewType();
-			fractionalPaging.Numerator = this.numerator;
-			fractionalPaging.Denominator = this.denominator;
+			var fractionalPaging = new RZY();
+			fractionalPaging.U = this.numerator;
+			fractionalPaging.L = this.denominator;
 			return fractionalPaging;
 		}
 	}

@@ -13,10 +13,10 @@ namespace Rebex.Net
 		/// Reads response.Mailbox without a null check, so a resolution that carries no mailbox
 		/// throws here.
 		/// </summary>
-		internal EwsResolvedName(Rebex.Exchange.ResolutionType response)
+		internal EwsResolvedName(Rebex.Exchange.KGY response)
 		{
-			this.Name = response.Mailbox.Name;
-			this.EmailAddress = response.Mailbox.EmailAddress;
+			this.Name = response.D.D;
+			this.EmailAddress = response.D.C;
 		}
 
 

@@ -701,6 +701,7 @@ namespace Rebex.Net
 		}
 
 		private TResult ZU<TNative, TResult>(EwsItemId itemId, JE fieldSet, ky<TResult> fallback, kx<TNative, TResult> convert)
+			where TNative : Rebex.Exchange.AWY where TResult : EwsItemInfo
 		{
 			// A null field set skips the server request and returns the fallback result for the
 			// ID.
