@@ -116,6 +116,11 @@ namespace Rebex
 		public static bool KC { get { return !RuntimeInformation.IsOSPlatform(OSPlatform.Windows); } }
 
 		/// <summary>
+		/// Line separator of log and error texts.
+		/// </summary>
+		public static string DC { get { return Environment.NewLine; } }
+
+		/// <summary>
 		/// Checks a buffer argument: not null, and offset and count within it.
 		/// </summary>
 		public static void Z(byte[] buffer, int offset, int count)

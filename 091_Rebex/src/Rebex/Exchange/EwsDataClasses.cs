@@ -465,7 +465,7 @@ namespace Rebex.Exchange
 		public DictionaryURIType U;
 	}
 
-	internal class EFY
+	internal class EFY : SXW
 	{
 		public bool A;
 		public bool J;
@@ -924,7 +924,7 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class HFY
+	internal class HFY : SXW
 	{
 		public string[] B;
 		public string[] I;
@@ -1286,7 +1286,7 @@ namespace Rebex.Exchange
 
 	internal class KIY : IDY
 	{
-		public object FT;
+		public GJY FT;
 		public string XT;
 		public UZY YJ;
 	}
@@ -1406,7 +1406,7 @@ namespace Rebex.Exchange
 	{
 		public string A;
 		public bool C;
-		public MapiPropertyTypeType D;
+		public DistinguishedPropertySetType D;
 		public int J;
 		public string O;
 		public MapiPropertyTypeType Q;
@@ -1824,7 +1824,7 @@ namespace Rebex.Exchange
 		public string D;
 	}
 
-	internal class PFY
+	internal class PFY : SXW
 	{
 		public string[] M;
 	}
@@ -1952,7 +1952,7 @@ namespace Rebex.Exchange
 		public object CJ;
 		public int DJ;
 		public WZY EW;
-		public object FT;
+		public GJY FT;
 		public MXW[] MT;
 		public bool WJ;
 		public string XT;
@@ -2129,7 +2129,7 @@ namespace Rebex.Exchange
 		public UnindexedFieldURIType U;
 	}
 
-	internal class SFY
+	internal class SFY : SXW
 	{
 		public object V;
 	}
@@ -2141,9 +2141,9 @@ namespace Rebex.Exchange
 
 	internal class SIY : GZY
 	{
-		public object GJ;
+		public bool GJ;
 		public string[] KJ;
-		public object UJ;
+		public bool UJ;
 	}
 
 	internal class SMW
@@ -2202,9 +2202,11 @@ namespace Rebex.Exchange
 		public DateTime T;
 	}
 
+	/// <summary>
+	/// Base of the SOAP headers; IE picks each header's writer by its runtime type.
+	/// </summary>
 	internal class SXW
 	{
-		public object GetType;
 	}
 
 	internal class SYY : LYY
@@ -2500,7 +2502,7 @@ namespace Rebex.Exchange
 		public string[] D;
 	}
 
-	internal class VFY
+	internal class VFY : SXW
 	{
 		public NFY Z;
 	}
@@ -2566,7 +2568,7 @@ namespace Rebex.Exchange
 		public string D;
 	}
 
-	internal class VXW
+	internal class VXW : SXW
 	{
 		public string C;
 	}
@@ -2591,7 +2593,7 @@ namespace Rebex.Exchange
 
 	internal class WBY : GZY
 	{
-		public object YR;
+		public WVY[] YR;
 	}
 
 	internal class WCY
@@ -2793,7 +2795,7 @@ namespace Rebex.Exchange
 	internal class YBY : GZY
 	{
 		public YMW[] AR;
-		public object OR;
+		public YVY OR;
 	}
 
 	internal class YCY
@@ -2981,7 +2983,7 @@ namespace Rebex.Exchange
 		public YCY[] ZY;
 	}
 
-	internal class ZFY
+	internal class ZFY : SXW
 	{
 		public ExchangeVersionType N;
 	}

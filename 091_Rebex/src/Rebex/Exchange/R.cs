@@ -101,7 +101,7 @@ namespace Rebex.Exchange
 	internal class HNC : BE<RFY>
 	{
 		FQC unknownElementParser;
-		VH itemParser;
+		UploadItemReader itemParser;
 		public HNC(String elementName)
 			: base(elementName)
 		{
@@ -145,7 +145,7 @@ namespace Rebex.Exchange
 									{
 										case "Item":
 										{
-											this.itemParser = VH.UE("Item");
+											this.itemParser = UploadItemReader.UE("Item");
 											items.Add(this.itemParser.WE(subtreeReader.ReadSubtree()));
 											TE(reader, "Item");
 											break;

@@ -20,7 +20,7 @@ namespace Rebex.Exchange
 			}
 			return instance;
 		}
-		public void WE(XmlWriter writer, GZY value)
+		public void WE(XmlWriter writer, IDY value)
 		{
 			// With a null element name, as used by the derived writers, this writes nothing.
 			if (ElementName != null)

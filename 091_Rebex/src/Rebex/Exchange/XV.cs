@@ -66,7 +66,7 @@ namespace Rebex.Exchange
 							case 0:
 							{
 								string value = reader.ReadContentAsString();
-								target.D = GEC.D(value);
+								target.D = EnumText.Parse<DistinguishedPropertySetType>(value);
 								target.C = true;
 								handled = true;
 								break;

@@ -9,8 +9,6 @@ using System.Security.Cryptography;
 using System.Management;
 using Microsoft.Win32;
 using System.Resources;
-using System.DirectoryServices;
-using System.Windows.Forms;
 
 namespace Rebex.Exchange {
 	/// <summary>
@@ -286,7 +284,7 @@ namespace Rebex.Exchange {
 	/// </summary>
 	internal class MEW : TPC<APY> {
 		private TNW Note;
-			private UWW SearchQuery;
+			private MailboxQuerySerializer SearchQuery;
 			private JGW PreviewItemResponseShape;
 			private FieldOrderSerializer SortBy;
 		public MEW(string name, string ns) : base(name, ns) {
@@ -310,7 +308,7 @@ namespace Rebex.Exchange {
 				foreach (VTY value in o.XY) {
 					// Each query is written as a MailboxQuery element in the types namespace,
 					// inside the SearchQueries wrapper in the messages namespace.
-					this.SearchQuery = UWW.YE("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.SearchQuery = MailboxQuerySerializer.GetInstance("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.SearchQuery.WE(s, value);
 						}
 				s.WriteEndElement();

@@ -322,6 +322,7 @@ namespace Rebex.Legacy
 
         #region SearchItems
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         /// <summary>
         /// condition is an array passed by reference. The caller should not change it until the
         /// paired End call has returned. pageView, when present, comes before condition, mirroring
@@ -331,22 +332,30 @@ namespace Rebex.Legacy
         {
             return instance.BeginSearchItems(folderId, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static IAsyncResult BeginSearchItems(this Ews instance, EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearchItems(folderId, pageView, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static IAsyncResult BeginSearchItems(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearchItems(folderId, fields, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static IAsyncResult BeginSearchItems(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearchItems(folderId, fields, pageView, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         /// <summary>
         /// SearchItems completes with EwsItemCollection, while Search below completes with
         /// EwsMessageCollection. Pair each Begin with its own End.
@@ -355,11 +364,13 @@ namespace Rebex.Legacy
         {
             return instance.EndSearchItems(asyncResult);
         }
+#endif
 
         #endregion
 
         #region Search
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         /// <summary>
         /// The parameter shapes match BeginSearchItems, but this is a different Ews operation with
         /// a different result type.
@@ -368,26 +379,35 @@ namespace Rebex.Legacy
         {
             return instance.BeginSearch(folderId, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static IAsyncResult BeginSearch(this Ews instance, EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearch(folderId, pageView, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static IAsyncResult BeginSearch(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearch(folderId, fields, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static IAsyncResult BeginSearch(this Ews instance, EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
         {
             return instance.BeginSearch(folderId, fields, pageView, condition, callback, state);
         }
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS // EwsSearchParameter stays out (ews.7.cs)
         public static EwsMessageCollection EndSearch(this Ews instance, IAsyncResult asyncResult)
         {
             return instance.EndSearch(asyncResult);
         }
+#endif
 
         #endregion
 
@@ -917,11 +937,14 @@ namespace Rebex.Legacy
         #endregion
         #region Item manipulation
 
+#if EWS_ITEM_METADATA // EwsItemMetadata exists nowhere
         public static IAsyncResult BeginUpdateItem(this Ews instance, EwsItemId itemId, EwsItemMetadata metadata, AsyncCallback callback, object state)
         {
             return instance.BeginUpdateItem(itemId, metadata, callback, state);
         }
+#endif
 
+#if EWS_ITEM_METADATA // EwsItemMetadata exists nowhere
         /// <summary>
         /// The returned id is the one to use after the update.
         /// </summary>
@@ -929,6 +952,7 @@ namespace Rebex.Legacy
         {
             return instance.EndUpdateItem(asyncResult);
         }
+#endif
         #endregion
     }
 }

@@ -17,7 +17,7 @@ namespace Rebex.Net
 	/// Represents the <b>Exchange Web Service</b> (<b>EWS</b>) client. Provides synchronous
 	/// and asynchronous methods for access, configuration, logging and so on.
 	/// </summary>
-	public partial class Ews : NetworkSession, RVO, IDisposable
+	public partial class Ews : NetworkSession, ISslNetworkSession, IDisposable
 	{
 		/// <summary>
 		/// Deletes item identified by specified <paramref name="itemId"/>.
@@ -38,9 +38,10 @@ namespace Rebex.Net
 
 			CU();
 
-			DeleteItemCore(itemId, deleteMode);
+			WG("DeleteItem", () => DeleteItemCore(itemId, deleteMode));
 		}
 
+#if EWS2_CORE_REPEATS // repeats Ews.5.cs, whose copy is built (real requests on NXW); this one calls TP, TR, TT, RunResponse* and readable response types that exist nowhere
 		/// <summary>
 		/// Core methods hold only the server exchange inside WG and skip argument checks; the
 		/// public wrapper and the async dispatcher both call them, so validation belongs in the
@@ -60,6 +61,7 @@ namespace Rebex.Net
 
 				}, kw.D);
 		}
+#endif
 
 		/// <summary>
 		/// Copies item with specified <paramref name="itemId"/> into folder with specified
@@ -84,9 +86,10 @@ namespace Rebex.Net
 
 			CU();
 
-			return CopyItemCore(itemId, folderId);
+			return WG("CopyItem", () => CopyItemCore(itemId, folderId));
 		}
 
+#if EWS2_CORE_REPEATS // repeats Ews.5.cs, whose copy is built (real requests on NXW); this one calls TP, TR, TT, RunResponse* and readable response types that exist nowhere
 		private EwsItemId CopyItemCore(EwsItemId itemId, EwsFolderId folderId)
 		{
 			return WG(
@@ -100,6 +103,7 @@ namespace Rebex.Net
 
 				}, kw.D);
 		}
+#endif
 
 		/// <summary>
 		/// Moves item with specified <paramref name="itemId"/> into folder with
@@ -124,9 +128,10 @@ namespace Rebex.Net
 
 			CU();
 
-			return MoveItemCore(itemId, folderId);
+			return WG("MoveItem", () => MoveItemCore(itemId, folderId));
 		}
 
+#if EWS2_CORE_REPEATS // repeats Ews.5.cs, whose copy is built (real requests on NXW); this one calls TP, TR, TT, RunResponse* and readable response types that exist nowhere
 		private EwsItemId MoveItemCore(EwsItemId itemId, EwsFolderId folderId)
 		{
 			return WG(
@@ -139,6 +144,7 @@ namespace Rebex.Net
 
 				}, kw.D);
 		}
+#endif
 
 		/// <summary>
 		/// Exports specified item.
@@ -166,9 +172,10 @@ namespace Rebex.Net
 			if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
 				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ExportItem' action.", EwsExceptionStatus.OperationFailure);
 
-			return ExportItemCore(itemId);
+			return WG("ExportItem", () => ExportItemCore(itemId));
 		}
 
+#if EWS2_CORE_REPEATS // repeats Ews.5.cs, whose copy is built (real requests on NXW); this one calls TP, TR, TT, RunResponse* and readable response types that exist nowhere
 		/// <summary>
 		/// Takes the MIME content of the first exported item from the response. First throws if no
 		/// export message or item comes back.
@@ -189,6 +196,7 @@ namespace Rebex.Net
 
 				}, kw.D);
 		}
+#endif
 
 		/// <summary>
 		/// Imports item.
@@ -232,6 +240,7 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsItemId ImportItemCore(EwsFolderId folderId, byte[] itemData)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"ImportItem",
 				() =>
@@ -281,6 +290,11 @@ namespace Rebex.Net
 					return EwsEntityConverter.Convert(itemIdType);
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("ImportItem", () => CreateItemFromBinaryCore(folderId, itemData), kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -309,9 +323,10 @@ namespace Rebex.Net
 
 			CU();
 
-			return CopyFolderCore(folderId, targetFolderId);
+			return WG("CopyFolder", () => CopyFolderCore(folderId, targetFolderId));
 		}
 
+#if EWS2_CORE_REPEATS // repeats Ews.5.cs, whose copy is built (real requests on NXW); this one calls TP, TR, TT, RunResponse* and readable response types that exist nowhere
 		private EwsFolderId CopyFolderCore(EwsFolderId folderId, EwsFolderId targetFolderId)
 		{
 			return WG(
@@ -327,6 +342,7 @@ namespace Rebex.Net
 					return newFolderId;
 				}, kw.D);
 		}
+#endif
 
 		/// <summary>
 		/// Creates a new folder with specified <paramref name="folderName"/>
@@ -363,6 +379,7 @@ namespace Rebex.Net
 
 		private EwsFolderId CreateFolderCore(EwsFolderId parentId, String folderName)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"CreateFolder",
 				() =>
@@ -372,6 +389,11 @@ namespace Rebex.Net
 					return ((FolderInfoResponseMessageType)response.ResponseMessages.Items[0]).Folders[0] as EwsFolderId;
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("CreateFolder", new mq { D = this, C = parentId, O = folderName }.A, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -396,6 +418,7 @@ namespace Rebex.Net
 
 		private void DeleteFolderCore(EwsFolderId folderId)
 		{
+#if EWS_READABLE_IMPL
 			WG(
 				"DeleteFolder",
 				() =>
@@ -405,6 +428,11 @@ namespace Rebex.Net
 					return RunResponseReturnBoolean(response, "DeleteFolder");
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			WG("DeleteFolder", new mr { D = this, C = folderId }.O, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -436,6 +464,7 @@ namespace Rebex.Net
 
 		private void DeleteFolderContentCore(EwsFolderId folderId, EwsDeleteScope deleteSubfolders)
 		{
+#if EWS_READABLE_IMPL
 			WG(
 				"DeleteFolderContent",
 				() =>
@@ -445,6 +474,11 @@ namespace Rebex.Net
 					return RunResponseReturnBoolean(response, "DeleteFolderContent");
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			WG("DeleteFolderContent", new ms { D = this, C = folderId, O = deleteSubfolders }.A, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -477,6 +511,7 @@ namespace Rebex.Net
 
 		private EwsFolderId MoveFolderCore(EwsFolderId folderId, EwsFolderId targetFolderId)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"MoveFolder",
 				() =>
@@ -488,6 +523,11 @@ namespace Rebex.Net
 					return newFolderId;
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("MoveFolder", new mt { D = this, C = folderId, O = targetFolderId }.A, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -628,6 +668,7 @@ namespace Rebex.Net
 
 		private EwsAttachmentId AddAttachmentCore(EwsItemId itemId, String name, byte[] content, String contentType)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"AddAttachment",
 				() =>
@@ -637,6 +678,11 @@ namespace Rebex.Net
 					return u(response);
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("AddAttachment", new mu { D = this, C = itemId, O = name, A = content, T = contentType }.J, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -673,6 +719,7 @@ namespace Rebex.Net
 
 		private EwsAttachmentId AddAttachmentCore(EwsItemId itemId, MimeMessage message)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"AddAttachment",
 				() =>
@@ -682,6 +729,11 @@ namespace Rebex.Net
 					return x(response);
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("AddAttachment", new mv { D = this, C = itemId, O = message }.A, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -757,6 +809,7 @@ namespace Rebex.Net
 
 		private EwsAttachmentId AddMimeAttachmentCore(EwsItemId itemId, String name, byte[] mimeContent)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"AddAttachment",
 				() =>
@@ -766,6 +819,11 @@ namespace Rebex.Net
 					return y(response);
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("AddAttachment", new mw { D = this, C = itemId, O = name, A = mimeContent }.T, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -791,6 +849,7 @@ namespace Rebex.Net
 
 		private Attachment GetAttachmentCore(EwsAttachmentId attachmentId)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"GetAttachment",
 				() =>
@@ -832,6 +891,11 @@ namespace Rebex.Net
 						return returnAttachment;
 					}
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("GetAttachment", new mx { D = this, C = attachmentId }.O, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -856,6 +920,7 @@ namespace Rebex.Net
 
 		private void DeleteAttachmentCore(EwsAttachmentId attachmentId)
 		{
+#if EWS_READABLE_IMPL
 			WG(
 				"DeleteAttachment",
 				() =>
@@ -865,6 +930,11 @@ namespace Rebex.Net
 					return RunResponseReturnBoolean(response, "DeleteAttachment");
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			WG("DeleteAttachment", new my { D = this, C = attachmentId }.O, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -896,6 +966,7 @@ namespace Rebex.Net
 
 		private IList<EwsResolvedName> ResolveNamesCore(String name)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"ResolveNames",
 				() =>
@@ -909,6 +980,11 @@ namespace Rebex.Net
 					return resolveNamesResponseMessageType.ResolutionSet.Select(e => new EwsResolvedName(e)).ToList();
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("ResolveNames", new mz { D = this, C = name }.O, kw.D);
+#endif
 		}
 
 		/// <summary>
@@ -942,6 +1018,7 @@ namespace Rebex.Net
 
 		private EwsFolderId RenameFolderCore(EwsFolderId folderId, String newName)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"RenameFolder",
 				() =>
@@ -951,8 +1028,14 @@ namespace Rebex.Net
 					return ((FolderInfoResponseMessageType)response.ResponseMessages.Items[0]).Folders[0] as EwsFolderId;
 
 				}, kw.D);
+#else
+			// The readable body above (request names that exist nowhere) stays out; the operation's closure in
+			// Ews.6.cs does the request, inside WG.
+			return WG("RenameFolder", new na { D = this, C = folderId, O = newName }.A, kw.D);
+#endif
 		}
 
+#if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
 		/// <summary>
 		/// Updates item identified by <paramref name="itemId"/> with specified
 		/// <paramref name="metadata"/>.
@@ -978,7 +1061,9 @@ namespace Rebex.Net
 
 			return UpdateItemCore(itemId, metadata);
 		}
+#endif
 
+#if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
 		private EwsItemId UpdateItemCore(EwsItemId itemId, EwsItemMetadata metadata)
 		{
 			return WG(
@@ -994,10 +1079,11 @@ namespace Rebex.Net
 
 				}, kw.D);
 		}
+#endif
 
-		#region RVO Members
+		#region ISslNetworkSession Members
 
-		bool RVO.QK
+		bool ISslNetworkSession.HasValidationHandler
 		{
 			// Certificate validation is delegated only while a handler is attached to M.
 			get { return M != null; }
@@ -1012,14 +1098,14 @@ namespace Rebex.Net
 				handler(this, eventArgs);
 		}
 
-		void RVO.KK(SslCertificateValidationEventArgs eventArgs)
+		void ISslNetworkSession.FireValidatingCertificate(SslCertificateValidationEventArgs eventArgs)
 		{
-			var validator = ((RVO)this);
-			if (validator.QK)
+			var validator = ((ISslNetworkSession)this);
+			if (validator.HasValidationHandler)
 				UG(OnServerCertificateValidate, eventArgs);
 		}
 
-		SslSettings RVO.UK
+		SslSettings ISslNetworkSession.Settings
 		{
 			get { return T; }
 		}
@@ -1197,15 +1283,19 @@ namespace Rebex.Net
 						return ews.WL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2]);
 					}
 
+#if EWS_SEARCH_EXPRESSIONS
 				case kz.YC:
 					{
 						return ews.YL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2], (EwsSearchParameter[])args[3]);
 					}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 				case kz.OC:
 					{
 						return ews.OL((EwsFolderId)args[0], (EwsItemFields)args[1], (EwsPageView)args[2], (EwsSearchParameter[])args[3]);
 					}
+#endif
 
 				case kz.AC:
 					{
@@ -1298,23 +1388,23 @@ namespace Rebex.Net
 						// The Core methods run here without their public argument checks and
 						// version guards, so any async entry point that queues these kinds must
 						// perform those checks before queuing.
-						ews.DeleteItemCore((EwsItemId)args[0], (EwsDeleteMode)args[1]);
+						ews.WG("DeleteItem", () => ews.DeleteItemCore((EwsItemId)args[0], (EwsDeleteMode)args[1]));
 						break;
 					}
 
 				case kz.BC:
 					{
-						return ews.CopyItemCore((EwsItemId)args[0], (EwsFolderId)args[1]);
+						return ews.WG("CopyItem", () => ews.CopyItemCore((EwsItemId)args[0], (EwsFolderId)args[1]));
 					}
 
 				case kz.FC:
 					{
-						return ews.MoveItemCore((EwsItemId)args[0], (EwsFolderId)args[1]);
+						return ews.WG("MoveItem", () => ews.MoveItemCore((EwsItemId)args[0], (EwsFolderId)args[1]));
 					}
 
 				case kz.XC:
 					{
-						return ews.ExportItemCore((EwsItemId)args[0]);
+						return ews.WG("ExportItem", () => ews.ExportItemCore((EwsItemId)args[0]));
 					}
 
 				case kz.MC:
@@ -1324,7 +1414,7 @@ namespace Rebex.Net
 
 				case kz.DW:
 					{
-						return ews.CopyFolderCore((EwsFolderId)args[0], (EwsFolderId)args[1]);
+						return ews.WG("CopyFolder", () => ews.CopyFolderCore((EwsFolderId)args[0], (EwsFolderId)args[1]));
 					}
 
 				case kz.CW:
@@ -1385,10 +1475,12 @@ namespace Rebex.Net
 						return ews.RenameFolderCore((EwsFolderId)args[0], (String)args[1]);
 					}
 
+#if EWS_ITEM_METADATA
 				case kz.GW:
 					{
 						return ews.UpdateItemCore((EwsItemId)args[0], (EwsItemMetadata)args[1]);
 					}
+#endif
 
 				// Reaching this means a kz value was queued without a matching case; every new
 				// async operation needs a case here.
@@ -1410,6 +1502,7 @@ namespace Rebex.Net
 	/// </summary>
 	private static Task<TResult> LN<TResult, TIntermediate>(Ews session, kz method, la<TResult, TIntermediate> converter, Object state, params Object[] args)
 	{
+#if EWS_READABLE_IMPL
 	    var taskCompletionSource = new TaskCompletionSource<TResult>(state);
 	    var lockToken = KG(session, method);
 
@@ -1469,6 +1562,14 @@ namespace Rebex.Net
         JG(taskBased, session, method, callback, state, args);
 
 	    return taskCompletionSource.Task;
+#else
+	    // The readable completion path above (EwsAsyncResult, FN, LogMethodCompletion, UnlockMethod) exists nowhere;
+	    // the completion closure nc (Ews.6.cs) ends the operation through RG and completes the task.
+	    var taskCompletionSource = new TaskCompletionSource<TResult>(state);
+	    var completion = new nc<TResult, TIntermediate> { D = taskCompletionSource, O = session, A = method, T = converter };
+	    JG(true, session, method, completion.J, state, args);
+	    return taskCompletionSource.Task;
+#endif
     }
 
     /// <summary>

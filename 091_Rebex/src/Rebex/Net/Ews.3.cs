@@ -8,6 +8,8 @@ using Mail = Rebex.Mail;
 
 namespace Rebex.Net
 {
+	// The readable async layer of this piece (AssertOpenAndNotBusy, BeginProcessCommand, ProcessInvokeNonBlockingAsync,
+	// EndOperation, Action.*) is pointed at the session core of Rebex.Net.Ews.cs (CU, JG, LN, QG, kz).
 	public partial class Ews
 	{
 		#region ProcessCommand
@@ -25,11 +27,11 @@ namespace Rebex.Net
 			if (string.IsNullOrEmpty(name)) throw new ArgumentException("Folder name cannot be null or empty.", "name");
 			// Argument checks come first, so bad arguments are reported even when the session is
 			// closed or busy.
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The search is always shallow, so only direct children of parentId are matched
 			// against name.
-			return BeginProcessCommand(false, this, Action.FindFolder, callback, state,
+			return JG(false, this, kz.JC, callback, state,
 				new object[] { parentId, EwsTraversalScope.Shallow, name });
 		}
 
@@ -45,11 +47,11 @@ namespace Rebex.Net
 		{
 			if (parentId == null) throw new ArgumentNullException("parentId");
 			if (string.IsNullOrEmpty(name)) throw new ArgumentException("Folder name cannot be null or empty.", "name");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Scope is fixed to Shallow here too, so the Task and Begin variants search the same
 			// way.
-			return ProcessInvokeNonBlockingAsync<EwsFolderInfo>(this, Action.FindFolder, state,
+			return LN<EwsFolderInfo>(this, kz.JC, state,
 				new object[] { parentId, EwsTraversalScope.Shallow, name });
 		}
 
@@ -62,7 +64,7 @@ namespace Rebex.Net
 		{
 			// The result is cast from object. It is valid only when AR came from BeginFindFolder,
 			// and EndOperation checks the action before the cast happens.
-			return (EwsFolderInfo)EndOperation(AR, this, "FindFolder", new Enum[] { Action.FindFolder });
+			return (EwsFolderInfo)QG(AR, this, "FindFolder", new Enum[] { kz.JC });
 		}
 
 		/// <summary>
@@ -72,11 +74,11 @@ namespace Rebex.Net
 		internal IAsyncResult BeginGetFolderInfo(EwsFolderId folderId, AsyncCallback callback, object state)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// AllProperties is fixed here, so every folder info obtained through this path is
 			// fully populated.
-			return BeginProcessCommand(false, this, Action.GetFolderInfo, callback, state,
+			return JG(false, this, kz.RC, callback, state,
 				new object[] { folderId, DefaultShapeNamesType.AllProperties });
 		}
 
@@ -88,10 +90,10 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task<EwsFolderInfo> GetFolderInfoAsync(EwsFolderId folderId, object state = null)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Same fixed AllProperties shape as the Begin variant.
-			return ProcessInvokeNonBlockingAsync<EwsFolderInfo>(this, Action.GetFolderInfo, state,
+			return LN<EwsFolderInfo>(this, kz.RC, state,
 				new object[] { folderId, DefaultShapeNamesType.AllProperties });
 		}
 
@@ -102,7 +104,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetFolderInfo"/>.</exception>
 		internal EwsFolderInfo EndGetFolderInfo(IAsyncResult AR)
 		{
-			return (EwsFolderInfo)EndOperation(AR, this, "GetFolderInfo", new Enum[] { Action.GetFolderInfo });
+			return (EwsFolderInfo)QG(AR, this, "GetFolderInfo", new Enum[] { kz.RC });
 		}
 
 		/// <summary>
@@ -114,9 +116,9 @@ namespace Rebex.Net
 		{
 			// The checkpoint is not validated and is passed on as given, including null or empty.
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return BeginProcessCommand(false, this, Action.GetUpdatedFolders, callback, state, 
+			return JG(false, this, kz.QC, callback, state, 
 				new object[] { folderId, checkpoint });
 		}
 
@@ -131,10 +133,10 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task<EwsUpdatedFoldersInfo> GetUpdatedFoldersAsync(EwsFolderId folderId, string checkpoint, object state = null)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The checkpoint is forwarded unchecked, the same as in the Begin variant.
-			return ProcessInvokeNonBlockingAsync<EwsUpdatedFoldersInfo>(this, Action.GetUpdatedFolders, state, 
+			return LN<EwsUpdatedFoldersInfo>(this, kz.QC, state, 
 				new object[] { folderId, checkpoint });
 		}
 
@@ -145,7 +147,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetUpdatedFolders"/>.</exception>
 		internal EwsUpdatedFoldersInfo EndGetUpdatedFolders(IAsyncResult AR)
 		{
-			return (EwsUpdatedFoldersInfo)EndOperation(AR, this, "GetUpdatedFolders", new Enum[] { Action.GetUpdatedFolders });
+			return (EwsUpdatedFoldersInfo)QG(AR, this, "GetUpdatedFolders", new Enum[] { kz.QC });
 		}
 
 		/// <summary>
@@ -199,10 +201,10 @@ namespace Rebex.Net
 		internal IAsyncResult BeginGetFolderList(EwsFolderId folderId, EwsTraversalScope traversingMode, AsyncCallback callback, object state)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// traversingMode is not range-checked. Any EwsTraversalScope value is passed through.
-			return BeginProcessCommand(false, this, Action.GetFolderList, callback, state,
+			return JG(false, this, kz.KC, callback, state,
 				new object[] { folderId, traversingMode });
 		}
 		/// <summary>
@@ -216,9 +218,9 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task<IList<EwsFolderInfo>> GetFolderListAsync(EwsFolderId folderId, EwsTraversalScope traversingMode, object state = null)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<IList<EwsFolderInfo>>(this, Action.GetFolderList, state,
+			return LN<IList<EwsFolderInfo>>(this, kz.KC, state,
 				new object[] { folderId, traversingMode });
 		}
 
@@ -229,7 +231,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetFolderList"/>.</exception>
 		internal IList<EwsFolderInfo> EndGetFolderList(IAsyncResult AR)
 		{
-			return (IList<EwsFolderInfo>)EndOperation(AR, this, "GetFolderList", new Enum[] { Action.GetFolderList });
+			return (IList<EwsFolderInfo>)QG(AR, this, "GetFolderList", new Enum[] { kz.KC });
 		}
 
 		/// <summary>
@@ -263,11 +265,11 @@ namespace Rebex.Net
 		internal IAsyncResult BeginGetFolderId(EwsFolderId folderId, AsyncCallback callback, object state)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The command resolves the given identifier, for example a well-known folder, to the
 			// identifier returned by the server.
-			return BeginProcessCommand(false, this, Action.GetFolderId, callback, state,
+			return JG(false, this, kz.UC, callback, state,
 				new object[] { folderId });
 		}
 
@@ -281,9 +283,9 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task<EwsFolderId> GetFolderIdAsync(EwsFolderId folderId, object state = null)
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<EwsFolderId>(this, Action.GetFolderId, state,
+			return LN<EwsFolderId>(this, kz.UC, state,
 				new object[] { folderId });
 		}
 
@@ -294,7 +296,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginGetFolderId"/>.</exception>
 		internal EwsFolderId EndGetFolderId(IAsyncResult AR)
 		{
-			return (EwsFolderId)EndOperation(AR, this, "GetFolderId", new Enum[] { Action.GetFolderId });
+			return (EwsFolderId)QG(AR, this, "GetFolderId", new Enum[] { kz.UC });
 		}
 
 		/// <summary>
@@ -306,9 +308,9 @@ namespace Rebex.Net
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
 			if (info == null) throw new ArgumentNullException("info");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return BeginProcessCommand(false, this, Action.StoreItem, callback, state,
+			return JG(false, this, kz.GC, callback, state,
 				new object[] { folderId, info });
 		}
 
@@ -325,10 +327,10 @@ namespace Rebex.Net
 			if (folderId == null) throw new ArgumentNullException("folderId");
 			// The check is on item, but the exception names "info".
 			if (item == null) throw new ArgumentNullException("info");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The Task completes with the identifier the server assigns to the new item.
-			return ProcessInvokeNonBlockingAsync<EwsItemId>(this, Action.StoreItem, state,
+			return LN<EwsItemId>(this, kz.GC, state,
 				new object[] { folderId, item });
 		}
 
@@ -339,7 +341,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginStoreItem"/>.</exception>
 		internal EwsItemId EndStoreItem(IAsyncResult AR)
 		{
-			return (EwsItemId)EndOperation(AR, this, "StoreItem", new Enum[] { Action.StoreItem });
+			return (EwsItemId)QG(AR, this, "StoreItem", new Enum[] { kz.GC });
 		}
 
 		/// <summary>
@@ -351,11 +353,11 @@ namespace Rebex.Net
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
 			if (message == null) throw new ArgumentNullException("message");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// MailMessage and MimeMessage go to different actions, so each message type keeps its
 			// own processing path.
-			return BeginProcessCommand(false, this, Action.StoreMailMessage, callback, state,
+			return JG(false, this, kz.LC, callback, state,
 				new object[] { folderId, message });
 		}
 
@@ -369,9 +371,9 @@ namespace Rebex.Net
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
 			if (message == null) throw new ArgumentNullException("message");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<EwsItemId>(this, Action.StoreMailMessage, state,
+			return LN<EwsItemId>(this, kz.LC, state,
 				new object[] { folderId, message });
 		}
 
@@ -384,10 +386,10 @@ namespace Rebex.Net
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
 			if (message == null) throw new ArgumentNullException("message");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// This is the MIME counterpart, dispatched as StoreMimeMessage.
-			return BeginProcessCommand(false, this, Action.StoreMimeMessage, callback, state,
+			return JG(false, this, kz.NC, callback, state,
 				new object[] { folderId, message });
 		}
 
@@ -401,9 +403,9 @@ namespace Rebex.Net
 		{
 			if (folderId == null) throw new ArgumentNullException("folderId");
 			if (message == null) throw new ArgumentNullException("message");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<EwsItemId>(this, Action.StoreMimeMessage, state,
+			return LN<EwsItemId>(this, kz.NC, state,
 				new object[] { folderId, message });
 		}
 
@@ -416,7 +418,7 @@ namespace Rebex.Net
 		{
 			// Both store actions are accepted, because the MailMessage and MimeMessage overloads
 			// of BeginStoreMessage share this End method.
-			return (EwsItemId)EndOperation(AR, this, "StoreMessage", new Enum[] { Action.StoreMailMessage, Action.StoreMimeMessage });
+			return (EwsItemId)QG(AR, this, "StoreMessage", new Enum[] { kz.LC, kz.NC });
 		}
 
 		/// <summary>
@@ -448,7 +450,7 @@ namespace Rebex.Net
 
 			// Unlike the other Begin methods here, this one queues the command without a prior
 			// open-and-not-busy check.
-			return BeginProcessCommand(false, this, Action.ProvisionHeaders, callback, state, new object[] { headers });
+			return JG(false, this, kz.EC, callback, state, new object[] { headers });
 		}
 
 		/// <summary>
@@ -476,7 +478,7 @@ namespace Rebex.Net
 
 			// The result type is object because provisioning yields no value. The Task only
 			// signals completion or failure.
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.ProvisionHeaders, state, new object[] { headers });
+			return LN<object>(this, kz.EC, state, new object[] { headers });
 		}
 
 		/// <summary>
@@ -487,7 +489,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginProvisionHeaders"/>.</exception>
 		internal void EndProvisionHeaders(IAsyncResult AR)
 		{
-			EndOperation(AR, this, "ProvisionHeaders", new Enum[] { Action.ProvisionHeaders });
+			QG(AR, this, "ProvisionHeaders", new Enum[] { kz.EC });
 		}
 
 		/// <summary>
@@ -520,10 +522,10 @@ namespace Rebex.Net
 		{
 			// Only the message is validated. saveFolderId may be null and is forwarded as given.
 			if (message == null) throw new ArgumentNullException("message", "Message to send cannot be null.");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Dispatched as SendMailMessage, which keeps it separate from the MIME path.
-			return BeginProcessCommand(false, this, Action.SendMailMessage, callback, state,
+			return JG(false, this, kz.SC, callback, state,
 				new object[] { message, saveFolderId });
 		}
 
@@ -536,9 +538,9 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task SendMessageAsync(Mail.MailMessage message, EwsFolderId saveFolderId, object state = null)
 		{
 			if (message == null) throw new ArgumentNullException("message", "Message to send cannot be null.");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.SendMailMessage, state,
+			return LN<object>(this, kz.SC, state,
 				new object[] { message, saveFolderId });
 		}
 
@@ -569,10 +571,10 @@ namespace Rebex.Net
 		internal IAsyncResult BeginSendMessage(MimeMessage message, EwsFolderId saveFolderId, AsyncCallback callback, object state)
 		{
 			if (message == null) throw new ArgumentNullException("message", "Message to send cannot be null.");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Dispatched as SendMimeMessage, the MIME counterpart of SendMailMessage.
-			return BeginProcessCommand(false, this, Action.SendMimeMessage, callback, state,
+			return JG(false, this, kz.VC, callback, state,
 				new object[] { message, saveFolderId });
 		}
 
@@ -584,9 +586,9 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task SendMessageAsync(MimeMessage message, EwsFolderId saveFolderId, object state = null)
 		{
 			if (message == null) throw new ArgumentNullException("message", "Message to send cannot be null.");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.SendMimeMessage, state,
+			return LN<object>(this, kz.VC, state,
 				new object[] { message, saveFolderId });
 		}
 
@@ -678,7 +680,7 @@ namespace Rebex.Net
 			if (to == null) throw new ArgumentNullException("to");
 			if (to.Length == 0) throw new ArgumentException("String cannot have zero length.", "to");
 
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Null subject and body are normalized to empty values after the argument and state
 			// checks, so the command always receives non-null values for both. A null body becomes
@@ -688,7 +690,7 @@ namespace Rebex.Net
 
 			// The save folder is passed through unchecked and may be null. Only the overloads
 			// without a folder argument default it to SentItems.
-			return BeginProcessCommand(false, this, Action.SendNewMessage, callback, state,
+			return JG(false, this, kz.ZC, callback, state,
 				new object[] { to, subject, body, folderId });
 		}
 
@@ -704,14 +706,14 @@ namespace Rebex.Net
 			if (to == null) throw new ArgumentNullException("to");
 			if (to.Length == 0) throw new ArgumentException("String cannot have zero length.", "to");
 
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Mirrors the Begin variant: null subject and body become empty values before the Task
 			// is created.
 			if (subject == null) subject = "";
 			if (body == null) body = (EwsMessageBody)"";
 
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.SendNewMessage, state,
+			return LN<object>(this, kz.ZC, state,
 				new object[] { to, subject, body, folderId });
 		}
 
@@ -811,14 +813,14 @@ namespace Rebex.Net
 			if (to == null) throw new ArgumentNullException("to");
 			if (from.Length == 0) throw new ArgumentException("String cannot have zero length.", "from");
 			if (to.Length == 0) throw new ArgumentException("String cannot have zero length.", "to");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			if (subject == null) subject = "";
 			if (body == null) body = (EwsMessageBody)"";
 
 			// The action is SendNewMessageFrom rather than SendNewMessage, and the from address is
 			// passed as the first element of the argument array.
-			return BeginProcessCommand(false, this, Action.SendNewMessageFrom, callback, state,
+			return JG(false, this, kz.HC, callback, state,
 				new object[] { from, to, subject, body, folderId });
 		}
 
@@ -836,14 +838,14 @@ namespace Rebex.Net
 			if (to == null) throw new ArgumentNullException("to");
 			if (from.Length == 0) throw new ArgumentException("String cannot have zero length.", "from");
 			if (to.Length == 0) throw new ArgumentException("String cannot have zero length.", "to");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			if (subject == null) subject = "";
 			// Same normalization as the Begin variant: subject and body always reach the command
 			// non-null.
 			if (body == null) body = (EwsMessageBody)"";
 
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.SendNewMessageFrom, state,
+			return LN<object>(this, kz.HC, state,
 				new object[] { from, to, subject, body, folderId });
 		}
 
@@ -876,9 +878,9 @@ namespace Rebex.Net
 			// Only the item identifier is required. The folder for the sent copy is forwarded
 			// unchecked.
 			if (itemId == null) throw new ArgumentNullException("itemId", "Id of a message to send cannot be null.");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return BeginProcessCommand(false, this, Action.SendExistingMessage, callback, state,
+			return JG(false, this, kz.PC, callback, state,
 				new object[] { itemId, folderId });
 		}
 
@@ -890,9 +892,9 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task SendMessageAsync(EwsItemId itemId, EwsFolderId saveFolderId, object state = null)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId", "Id of a message to send cannot be null.");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.SendExistingMessage, state,
+			return LN<object>(this, kz.PC, state,
 				new object[] { itemId, saveFolderId });
 		}
 
@@ -906,7 +908,7 @@ namespace Rebex.Net
 			// One End method serves every send overload. Any of these five actions is accepted, so
 			// an IAsyncResult from any BeginSendMessage variant may be passed in. If a new send
 			// action is added, it must also be listed here.
-			EndOperation(AR, this, "SendMessage", new Enum[] { Action.SendMailMessage, Action.SendMimeMessage, Action.SendNewMessage, Action.SendNewMessageFrom, Action.SendExistingMessage });
+			QG(AR, this, "SendMessage", new Enum[] { kz.SC, kz.VC, kz.ZC, kz.HC, kz.PC });
 		}
 
 		/// <summary>
@@ -919,11 +921,11 @@ namespace Rebex.Net
 		internal IAsyncResult BeginDeleteItem(EwsItemId itemId, AsyncCallback callback, object state)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// DeleteMode is read when the command is queued, so a later change to the property
 			// does not affect an operation already started.
-			return BeginProcessCommand(false, this, Action.DeleteItem, callback, state,
+			return JG(false, this, kz.IC, callback, state,
 				new object[] { itemId, DeleteMode });
 		}
 
@@ -937,10 +939,10 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task DeleteItemAsync(EwsItemId itemId, object state = null)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// DeleteMode is captured at call time, the same as in the Begin variant.
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.DeleteItem, state,
+			return LN<object>(this, kz.IC, state,
 				new object[] { itemId, DeleteMode });
 		}
 
@@ -953,9 +955,9 @@ namespace Rebex.Net
 			object state)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return BeginProcessCommand(false, this, Action.DeleteItem, callback, state,
+			return JG(false, this, kz.IC, callback, state,
 				new object[] { itemId, deleteMode });
 		}
 
@@ -968,9 +970,9 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task DeleteItemAsync(EwsItemId itemId, EwsDeleteMode deleteMode, object state = null)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<object>(this, Action.DeleteItem, state,
+			return LN<object>(this, kz.IC, state,
 				new object[] { itemId, deleteMode });
 		}
 
@@ -981,7 +983,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by one of the <c>BeginDeleteItem</c> overloads.</exception>
 		internal void EndDeleteItem(IAsyncResult AR)
 		{
-			EndOperation(AR, this, "DeleteItem", new Enum[] { Action.DeleteItem });
+			QG(AR, this, "DeleteItem", new Enum[] { kz.IC });
 		}
 
 
@@ -995,11 +997,11 @@ namespace Rebex.Net
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Copy and move both return an EwsItemId, since the item in the target folder gets its
 			// own identifier.
-			return BeginProcessCommand(false, this, Action.CopyItem, callback, state,
+			return JG(false, this, kz.BC, callback, state,
 				new object[] { itemId, folderId });
 		}
 
@@ -1015,9 +1017,9 @@ namespace Rebex.Net
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
-			return ProcessInvokeNonBlockingAsync<EwsItemId>(this, Action.CopyItem, state,
+			return LN<EwsItemId>(this, kz.BC, state,
 				new object[] { itemId, folderId });
 		}
 
@@ -1028,7 +1030,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginCopyItem"/>.</exception>
 		internal EwsItemId EndCopyItem(IAsyncResult AR)
 		{
-			return (EwsItemId)EndOperation(AR, this, "CopyItem", new Enum[] { Action.CopyItem });
+			return (EwsItemId)QG(AR, this, "CopyItem", new Enum[] { kz.BC });
 		}
 
 		/// <summary>
@@ -1041,11 +1043,11 @@ namespace Rebex.Net
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The result is the identifier of the moved item, which callers should use in place of
 			// the old one.
-			return BeginProcessCommand(false, this, Action.MoveItem, callback, state,
+			return JG(false, this, kz.FC, callback, state,
 				new object[] { itemId, folderId });
 		}
 
@@ -1059,10 +1061,10 @@ namespace Rebex.Net
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
 			if (folderId == null) throw new ArgumentNullException("folderId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The Task result replaces itemId, the same as in the Begin variant.
-			return ProcessInvokeNonBlockingAsync<EwsItemId>(this, Action.MoveItem, state,
+			return LN<EwsItemId>(this, kz.FC, state,
 				new object[] { itemId, folderId });
 		}
 
@@ -1073,7 +1075,7 @@ namespace Rebex.Net
 		/// <exception cref="ArgumentException">Result does not represent operation started by <see cref="BeginMoveItem"/>.</exception>
 		internal EwsItemId EndMoveItem(IAsyncResult AR)
 		{
-			return (EwsItemId)EndOperation(AR, this, "MoveItem", new Enum[] { Action.MoveItem });
+			return (EwsItemId)QG(AR, this, "MoveItem", new Enum[] { kz.FC });
 		}
 
 		/// <summary>
@@ -1083,7 +1085,7 @@ namespace Rebex.Net
 		internal IAsyncResult BeginExportItem(EwsItemId itemId, AsyncCallback callback, object state)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// The enum values are compared as integers, so this check relies on ExchangeVersion
 			// values being declared in ascending release order. The version check runs after the
@@ -1093,7 +1095,7 @@ namespace Rebex.Net
 				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ExportItem' action.", EwsExceptionStatus.OperationFailure);
 
 			// Queued only after the version gate has passed.
-			return BeginProcessCommand(false, this, Action.ExportItem, callback, state, new object[] { itemId });
+			return JG(false, this, kz.XC, callback, state, new object[] { itemId });
 		}
 
 
@@ -1110,7 +1112,7 @@ namespace Rebex.Net
 		public System.Threading.Tasks.Task<byte[]> ExportItemAsync(EwsItemId itemId, object state = null)
 		{
 			if (itemId == null) throw new ArgumentNullException("itemId");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Same gate as the Begin variant. The EwsException is thrown synchronously from this
 			// call rather than being placed in the returned Task, so callers awaiting the Task
@@ -1118,7 +1120,7 @@ namespace Rebex.Net
 			if ((int)U.ExchangeVersion < (int)ExchangeVersion.Exchange2010_SP1)
 				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ExportItem' action.", EwsExceptionStatus.OperationFailure);
 
-			return ProcessInvokeNonBlockingAsync<byte[]>(this, Action.ExportItem, state, new object[] { itemId });
+			return LN<byte[]>(this, kz.XC, state, new object[] { itemId });
 		}
 
 		/// <summary>
@@ -1130,7 +1132,7 @@ namespace Rebex.Net
 		{
 			// The exported data is returned as a raw byte array. Callers can feed it to ImportItem
 			// unchanged.
-			return (byte[])EndOperation(AR, this, "ExportItem", new Enum[] { Action.ExportItem });
+			return (byte[])QG(AR, this, "ExportItem", new Enum[] { kz.XC });
 		}
 
 		/// <summary>
@@ -1145,14 +1147,14 @@ namespace Rebex.Net
 			// An empty array is rejected separately from null, because there is nothing to send to
 			// the server for an import.
 			if (itemData.Length == 0) throw new ArgumentException("Missing data to import.", "itemData");
-			this.AssertOpenAndNotBusy();
+			this.CU();
 
 			// Import shares the export version gate. Both sides of an export/import round trip
 			// need Exchange2010_SP1 or later in the enum's ordering.
 			if ((int)U.ExchangeVersion < (int)ExchangeVersion.Exchange2010_SP1)
 				throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ImportItem' action.", EwsExceptionStatus.OperationFailure);
 
-			return BeginProcessCommand(false, this, Action.ImportItem, callback, state,
+			return JG(false, this, kz.MC, callback, state,
 				new object[] { folderId, itemData });
 		}
 

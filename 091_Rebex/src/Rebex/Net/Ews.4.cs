@@ -17,7 +17,7 @@ namespace Rebex.Net
     /// <summary>
     /// Implements the Exchange Web Services (EWS) protocol over the HTTP/HTTPS protocol.
     /// </summary>
-    public partial class Ews : NetworkSession, RVO, IDisposable
+    public partial class Ews : NetworkSession, ISslNetworkSession, IDisposable
     {
         /// <summary>
         /// Begins importing an item into the folder.
@@ -41,7 +41,7 @@ namespace Rebex.Net
             CU();
             // The version check runs after CU, so the server version is read from the session;
             // older servers fail here with EwsException before any request is sent.
-            if (U.ExchangeVersion < ExchangeVersion.VersionNumber.Exchange2010_SP1)
+            if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
             {
                 throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'ImportItem' action.", EwsExceptionStatus.OperationFailure);
             }
@@ -186,7 +186,7 @@ namespace Rebex.Net
             CU();
             // Same version limit as ImportItem; Begin and Task forms must keep identical checks,
             // since both start the same operation kind.
-            if (U.ExchangeVersion < ExchangeVersion.VersionNumber.Exchange2010_SP1)
+            if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
             {
                 throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'DeleteFolderContent' action.", EwsExceptionStatus.OperationFailure);
             }
@@ -205,7 +205,7 @@ namespace Rebex.Net
                 throw new ArgumentNullException("folderId");
             }
             CU();
-            if (U.ExchangeVersion < ExchangeVersion.VersionNumber.Exchange2010_SP1)
+            if (U.ExchangeVersion < ExchangeVersion.Exchange2010_SP1)
             {
                 throw new EwsException("Exchange servers older than 2010 SP1 (14.1.218.15) do not support 'DeleteFolderContent' action.", EwsExceptionStatus.OperationFailure);
             }
@@ -748,6 +748,7 @@ namespace Rebex.Net
             return (EwsFolderId)QG(iar, this, "RenameFolder", new Enum[] { kz.UW });
         }
 
+#if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
         internal IAsyncResult BeginUpdateItem(EwsItemId itemId, EwsItemMetadata metadata, AsyncCallback callback, object state)
         {
             // check the parameters
@@ -763,7 +764,9 @@ namespace Rebex.Net
             CU();
             return JG(false, this, kz.GW, callback, state, new object[] { itemId, metadata });
         }
+#endif
 
+#if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
         /// <overloads>
         /// <summary>
         /// Begins the execution of updating an item on the Exchange Server.
@@ -789,11 +792,14 @@ namespace Rebex.Net
             CU();
             return LN<EwsItemId>(this, kz.GW, state, new object[] { itemId, metadata });
         }
+#endif
 
+#if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
         internal EwsItemId EndUpdateItem(IAsyncResult iar)
         {
             return (EwsItemId)QG(iar, this, "UpdateItem", new Enum[] { kz.GW });
         }
+#endif
 
         /// <summary>
         /// Always reports success; any failure inside TG propagates as an exception instead.
@@ -854,19 +860,19 @@ namespace Rebex.Net
 
             public bool Connect()
             {
-                Owner.Settings.IW = CultureInfo.CurrentCulture;
+                Owner.Settings.CultureOrInvariant = CultureInfo.CurrentCulture;
                 // ServerName is appended after the scheme, so it may carry its own host and port;
                 // only the host part and the resolved port reach the HTTP object below.
                 Uri uri = new Uri(Scheme + "://" + ServerName);
                 int port = Port <= 0 ? uri.Port : Port;
 
-                BGO http = new BGO(uri.Host, port, Security != SslMode.None, CNO.D(Owner.Z, Owner.LogWriter));
+                BGO http = new BGO(uri.Host, port, Security != SslMode.None, SocketFactoryHelper.WithLogWriter(Owner.Z, Owner.LogWriter));
                 http.MC = Owner.I;
                 http.Parameters = Owner.WU(ServerName);
                 http.LC = QK.OC(Owner.LogWriter, Owner.GetType(), Owner.InstanceId, true);
 
                 Owner.UN(LogLevel.Info, "Connecting to {0}://{1}:{2} using {3} {4}.",
-                    new object[] { Scheme, ServerName, uri.Port, Ews.D, LQ.I(Owner.GetType()) });
+                    new object[] { Scheme, ServerName, uri.Port, Ews.D, ComponentInfo.GetVersion(Owner.GetType()) });
 
                 http.TW();
                 Uri wsdl = new Uri(uri, "/EWS/Services.wsdl");
@@ -953,7 +959,7 @@ namespace Rebex.Net
                 // the first call that carries it and acts as the login check.
                 Owner.O.AccessToken = AccessToken;
                 Owner.UN(LogLevel.Info, "Authenticating to Exchange server using OAuth 2.0.", new object[0]);
-                Owner.LL(EwsFolderId.Root);
+                Owner.GetFolderIdCore(EwsFolderId.Root);
                 Owner.SG();
                 return true;
             }
@@ -981,7 +987,7 @@ namespace Rebex.Net
                 // for a 401 challenge on every call.
                 Owner.C.PreAuthenticate = true;
                 Owner.UN(LogLevel.Info, "Authenticating to Exchange server as '" + UserName + "'.", new object[0]);
-                Owner.LL(EwsFolderId.Root);
+                Owner.GetFolderIdCore(EwsFolderId.Root);
                 // If the request succeeded without any challenge, the server accepted the session
                 // without credentials; this is only logged, not treated as an error.
                 if (!Owner.C.FC)

@@ -13,7 +13,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// Allows to manage EWS mail and other resources.
 	/// </summary>
-	public partial class Ews : NetworkSession, RVO, System.IDisposable
+	public partial class Ews : NetworkSession, ISslNetworkSession, System.IDisposable
 	{
 		#region Single item operations
 
@@ -104,7 +104,7 @@ namespace Rebex.Net
 			{
 				result.IsLastResult = response.OY;
 			}
-			IG(response.TY, result);
+			UnpackItemChanges(response.TY, result);
 			return result;
 		}
 
@@ -115,9 +115,9 @@ namespace Rebex.Net
 		{
 			// FileMode.Create overwrites an existing file; FileShare.Read lets other readers open
 			// it while it is written.
-			using (Stream output = YK.V(fileName, FileMode.Create, FileAccess.Write, FileShare.Read))
+			using (Stream output = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Read))
 			{
-				BG(itemId, output, format);
+				ExportItemToStreamCore(itemId, output, format);
 			}
 			return true;
 		}
@@ -130,7 +130,7 @@ namespace Rebex.Net
 			switch (format)
 			{
 				case EwsItemFormat.Mime:
-					MimeMessage mimeMessage = GetMimeMessage(itemId);
+					MimeMessage mimeMessage = GetMimeMessageCore(itemId);
 					mimeMessage.Save(output);
 					break;
 
@@ -150,7 +150,7 @@ namespace Rebex.Net
 
 				case EwsItemFormat.Native:
 				{
-					byte[] binaryItem = ExportItem(itemId);
+					byte[] binaryItem = ExportItemCore(itemId);
 					output.Write(binaryItem, 0, binaryItem.Length);
 					break;
 				}
@@ -170,7 +170,7 @@ namespace Rebex.Net
 		/// </summary>
 		private bool ExportMimeMessageCore(EwsItemId itemId, string fileName)
 		{
-			BG(itemId, fileName, EwsItemFormat.Mime);
+			ExportItemToFileCore(itemId, fileName, EwsItemFormat.Mime);
 			return true;
 		}
 
@@ -179,7 +179,7 @@ namespace Rebex.Net
 		/// </summary>
 		private bool ExportMimeMessageCore(EwsItemId itemId, Stream output)
 		{
-			BG(itemId, output, EwsItemFormat.Mime);
+			ExportItemToStreamCore(itemId, output, EwsItemFormat.Mime);
 			return true;
 		}
 
@@ -219,7 +219,7 @@ namespace Rebex.Net
 			// initialize item collection
 			VGY fiResult = response.D as VGY;
 			EwsItemCollection items = new EwsItemCollection();
-			CL(items.PageResult, response);
+			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
 				foreach (AWY item in fiResult.D)
@@ -250,7 +250,7 @@ namespace Rebex.Net
 			// initialize message collection
 			VGY fiResult = response.D as VGY;
 			EwsMessageCollection items = new EwsMessageCollection();
-			CL(items.PageResult, response);
+			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
 				foreach (AWY item in fiResult.D)
@@ -276,6 +276,7 @@ namespace Rebex.Net
 			return items;
 		}
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Gets page of items from the specified folder which match the specified criteria.
 		/// </summary>
@@ -306,7 +307,7 @@ namespace Rebex.Net
 			VGY fiResult = response.D as VGY;
 
 			EwsItemCollection items = new EwsItemCollection();
-			CL(items.PageResult, response);
+			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
 				foreach (AWY item in fiResult.D)
@@ -325,7 +326,9 @@ namespace Rebex.Net
 
 			return items;
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Gets page of messages from the specified folder which match the specified criteria.
 		/// </summary>
@@ -355,7 +358,7 @@ namespace Rebex.Net
 			VGY fiResult = response.D as VGY;
 
 			EwsMessageCollection items = new EwsMessageCollection();
-			CL(items.PageResult, response);
+			CopyPageViewInfo(items.PageResult, response);
 			if (fiResult.D != null)
 			{
 				foreach (AWY item in fiResult.D)
@@ -374,6 +377,7 @@ namespace Rebex.Net
 
 			return items;
 		}
+#endif
 
 		#endregion
 
@@ -384,7 +388,7 @@ namespace Rebex.Net
 		/// </summary>
 		private bool FolderExistsCore(EwsFolderId folderId, string sortExpression)
 		{
-			return JL(folderId, EwsTraversalScope.Shallow, sortExpression, DefaultShapeNamesType.IdOnly) != null;
+			return FindFolderImpl(folderId, EwsTraversalScope.Shallow, sortExpression, DefaultShapeNamesType.IdOnly) != null;
 		}
 
 		/// <summary>
@@ -425,7 +429,7 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsFolderInfo GetFolderInfoCore(EwsFolderId folderId, EwsTraversalScope scope, string sortExpression)
 		{
-			return JL(folderId, scope, sortExpression, DefaultShapeNamesType.AllProperties);
+			return FindFolderImpl(folderId, scope, sortExpression, DefaultShapeNamesType.AllProperties);
 		}
 
 		/// <summary>
@@ -433,7 +437,7 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsFolderInfo GetFolderInfoCore(EwsFolderId folderId, DefaultShapeNamesType shape)
 		{
-			return QL(folderId, shape);
+			return QueryFolderInfo(folderId, shape);
 		}
 
 		/// <summary>
@@ -460,7 +464,7 @@ namespace Rebex.Net
 			{
 				result.IsLastResult = response.JY;
 			}
-			UL(response.TY, result);
+			UnpackFolderChange(response.TY, result);
 			return result;
 		}
 		#endregion
@@ -532,7 +536,7 @@ namespace Rebex.Net
 		/// </summary>
 		private EwsFolderId GetFolderIdCore(EwsFolderId folderId)
 		{
-			EwsFolderInfo folderInfo = QL(folderId, DefaultShapeNamesType.IdOnly);
+			EwsFolderInfo folderInfo = QueryFolderInfo(folderId, DefaultShapeNamesType.IdOnly);
 			return folderInfo.Id;
 		}
 
@@ -621,7 +625,7 @@ namespace Rebex.Net
 			// delete it after saving
 			AWY item = MU<AWY>(response.DA);
 			EwsItemId newItemId = new EwsItemId(item.C.D, item.C.C);
-			ZL(newItemId, EwsDeleteMode.Permanent);
+			DeleteItemCore(newItemId, EwsDeleteMode.Permanent);
 
 			return true;
 		}
@@ -678,7 +682,7 @@ namespace Rebex.Net
 				email.BodyHtml = body.Content;
 			}
 
-			VL(email, parentFolderId);
+			SendMailMessageCore(email, parentFolderId);
 			return true;
 		}
 
@@ -700,7 +704,7 @@ namespace Rebex.Net
 				email.BodyHtml = body.Content;
 			}
 
-			VL(email, parentFolderId);
+			SendMailMessageCore(email, parentFolderId);
 			return true;
 		}
 
@@ -757,7 +761,7 @@ namespace Rebex.Net
 			request.YW = new XXW[] { id };
 			// These two request flags are only set for Exchange 2010 SP1 or later; older servers
 			// get the request without them.
-			if (U.ExchangeVersion >= EwsVersion.Exchange2010SP1)
+			if (U.ExchangeVersion >= ExchangeVersion.Exchange2010_SP1)
 			{
 				request.OQ = true;
 				request.AQ = true;
@@ -780,7 +784,7 @@ namespace Rebex.Net
 			request.YW = new XXW[] { id };
 			// Same version rule as in copying: the flags are set only for Exchange 2010 SP1 or
 			// later.
-			if (U.ExchangeVersion >= EwsVersion.Exchange2010SP1)
+			if (U.ExchangeVersion >= ExchangeVersion.Exchange2010_SP1)
 			{
 				request.OQ = true;
 				request.AQ = true;
@@ -822,7 +826,7 @@ namespace Rebex.Net
 			// check if the folder id is special folder.. otherwise we cannot set it to ParentFolderId
 			if (folderId.IsSpecial)
 			{
-				folderId = LL(folderId);
+				folderId = GetFolderIdCore(folderId);
 			}
 
 			MDY id = new MDY();

@@ -8,7 +8,7 @@ namespace Rebex.Net
 	using Rebex.Mail;
 	using Rebex.Mime;
 
-	public partial class Ews : NetworkSession, RVO, IDisposable
+	public partial class Ews : NetworkSession, ISslNetworkSession, IDisposable
 	{
 		private delegate O ky<O>(EwsItemId itemId);
 		private delegate A la<out A, T>(T source);
@@ -205,7 +205,7 @@ namespace Rebex.Net
 				// the attachment name.
 				MemoryStream ms = new MemoryStream();
 				this.O.Save(ms);
-				return this.D.ON(this.C, this.O.Subject, ms.ToArray());
+				return this.D.AddMimeAttachmentCore(this.C, this.O.Subject, ms.ToArray());
 			}
 		}
 
@@ -270,7 +270,7 @@ namespace Rebex.Net
 				if (attachment is PWY)
 				{
 					PWY fileAttachment = (PWY) attachment;
-					attach = new Attachment(fileAttachment.I, fileAttachment.C);
+					attach = new Attachment(new MemoryStream(fileAttachment.I), fileAttachment.C);
 				}
 				else
 				{
@@ -375,6 +375,7 @@ namespace Rebex.Net
 			}
 		}
 
+#if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
 		private sealed class nb
 		{
 			public Ews D;
@@ -411,6 +412,7 @@ namespace Rebex.Net
 				return new EwsItemId(response.DA.D[0].C.D, response.DA.D[0].C.C);
 			}
 		}
+#endif
 
 		private sealed class nc<T0, R>
 		{

@@ -16,8 +16,13 @@ namespace Rebex.Net
 	/// you may use it for your own (testing) risk.
 	/// </para>
 	/// </summary>
-	public partial class Ews : NetworkSession, RVO
+	// The *Impl methods below (readable names: O.FindItem, _helper, RunInTransaction) repeat the *Core methods of
+	// Ews.5.cs, which are built: they stay out under EWS_READABLE_IMPL and the public methods call the *Core ones
+	// inside WG. Built from the readable part: UnpackItemChanges, UnpackFolderChange, CopyPageViewInfo, QueryFolderInfo
+	// and FindFolderImpl (4 arguments), the helpers Ews.5.cs calls as IG, UL, CL, QL and JL. SearchItems/Search stay out under EWS_SEARCH_EXPRESSIONS (EwsSearchParameter, ews.7.cs).
+	public partial class Ews : NetworkSession, ISslNetworkSession
 	{
+#if EWS_READABLE_IMPL
 		private EwsItemInfo GetItemInfoImpl(EwsItemId id)
 		{
 			return RunInTransaction("GetItemInfo",
@@ -28,6 +33,7 @@ namespace Rebex.Net
 					return _helper.EwsItemInfo(info.C[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves item information for specified item, using given detail set.
@@ -42,10 +48,11 @@ namespace Rebex.Net
 
 			// Every public entry point checks arguments before CheckComputational, so bad
 			// arguments throw before the session state is checked.
-			CheckComputational();
-			return GetItemInfoImpl(itemId, fields);
+			CU();
+			return WG("GetItemInfo", () => GetItemInfoCore(itemId, fields));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check arguments
 		private EwsItemInfo GetItemInfoImpl(EwsItemId id, EwsItemFields fields)
 		{
@@ -56,6 +63,7 @@ namespace Rebex.Net
 					return _helper.EwsItemInfo(info.C[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves message information for specified message.
@@ -67,10 +75,11 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId", "Id cannot be null."); }
 
-			CheckComputational();
-			return GetMessageInfoImpl(itemId);
+			CU();
+			return WG("GetMessageInfo", () => GetMessageInfoCore(itemId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsMessageInfo GetMessageInfoImpl(EwsItemId id)
 		{
@@ -83,6 +92,7 @@ namespace Rebex.Net
 					return new EwsMessageInfo((Exchange.TWY)info.C[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves message information for specified message, using given detail set.
@@ -95,10 +105,11 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId", "Id cannot be null."); }
 
-			CheckComputational();
-			return GetMessageInfoImpl(itemId, fields);
+			CU();
+			return WG("GetMessageInfo", () => GetMessageInfoCore(itemId, fields));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check arguments
 		private EwsMessageInfo GetMessageInfoImpl(EwsItemId id, EwsItemFields fields)
 		{
@@ -110,6 +121,7 @@ namespace Rebex.Net
 					return new EwsMessageInfo((Exchange.TWY)info.C[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves a collection of updated items and item IDs of deleted items. This method implements exchange synchronization.
@@ -128,10 +140,11 @@ namespace Rebex.Net
 			// maxChangesCount has to be at least 1, and zero or negative values are rejected here.
 			if (maxChangesCount <= 0) { throw new ArgumentOutOfRangeException("maxChangesCount", "MaxChangesCount have to be greater than zero."); }
 
-			CheckComputational();
-			return GetUpdatedItemsImpl(folderId, fields, maxChangesCount, checkpoint);
+			CU();
+			return WG("GetUpdatedItems", () => GetItemsUpdatedCore(folderId, fields, maxChangesCount, checkpoint));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsUpdatedItemsInfo GetUpdatedItemsImpl(EwsFolderId id, EwsItemFields fields, int maxChanges, string checkpoint)
 		{
@@ -163,6 +176,7 @@ namespace Rebex.Net
 					return info;
 				});
 		}
+#endif
 
 		private void UnpackItemChanges(Exchange.VQY changes, EwsUpdatedItemsInfo info)
 		{
@@ -231,10 +245,11 @@ namespace Rebex.Net
 			if (filePath == null) { throw new ArgumentNullException("filePath", "Path cannot be null."); }
 			if (filePath.Length == 0) { throw new ArgumentException("Path cannot be empty.", "filePath"); }
 
-			CheckComputational();
-			GetItemImpl(itemId, filePath, format);
+			CU();
+			WG("GetItem", () => ExportItemToFileCore(itemId, filePath, format));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void GetItemImpl(EwsItemId id, string path, EwsItemFormat format)
 		{
@@ -303,6 +318,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves the body of an item as a stream.
@@ -316,10 +332,11 @@ namespace Rebex.Net
 			if (itemId == null) { throw new ArgumentNullException("itemId", "Id cannot be null."); }
 			if (output == null) { throw new ArgumentNullException("output", "Stream cannot be null."); }
 			if (!output.CanWrite) { throw new ArgumentException("Stream is not writable.", "output"); }
-			CheckComputational();
-			GetItemImpl(itemId, output, format);
+			CU();
+			WG("GetItem", () => ExportItemToStreamCore(itemId, output, format));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void GetItemImpl(EwsItemId id, Stream output, EwsItemFormat format)
 		{
@@ -365,6 +382,7 @@ namespace Rebex.Net
 
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves the MIME message as a file.
@@ -378,10 +396,11 @@ namespace Rebex.Net
 			if (filePath == null) { throw new ArgumentNullException("filePath", "Path cannot be null."); }
 			if (filePath.Length == 0) { throw new ArgumentException("Path cannot be empty.", "filePath"); }
 
-			CheckComputational();
-			GetMessageImpl(itemId, filePath);
+			CU();
+			WG("GetMessage", () => ExportMimeMessageCore(itemId, filePath));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void GetMessageImpl(EwsItemId id, string path)
 		{
@@ -440,6 +459,7 @@ namespace Rebex.Net
 				return true;
 			});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves the MIME message as a stream.
@@ -453,10 +473,11 @@ namespace Rebex.Net
 			if (output == null) { throw new ArgumentNullException("output", "Stream cannot be null."); }
 			if (!output.CanWrite) { throw new ArgumentException("Stream is not writable.", "output"); }
 
-			CheckComputational();
-			GetMessageImpl(itemId, output);
+			CU();
+			WG("GetMessage", () => ExportMimeMessageCore(itemId, output));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void GetMessageImpl(EwsItemId id, Stream output)
 		{
@@ -494,6 +515,7 @@ namespace Rebex.Net
 				return true;
 			});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves the MIME message as an instance of <see cref="Rebex.Mail.MailMessage"/>.
@@ -505,10 +527,11 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId"); }
 
-			CheckComputational();
-			return GetMailMessageImpl(itemId);
+			CU();
+			return WG("GetMailMessage", () => GetMailMessageCore(itemId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private MailMessage GetMailMessageImpl(EwsItemId id)
 		{
@@ -546,6 +569,7 @@ namespace Rebex.Net
 					}
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves the MIME message as an instance of <see cref="Rebex.Mime.MimeMessage"/>.
@@ -557,10 +581,11 @@ namespace Rebex.Net
 		{
 			if (itemId == null) { throw new ArgumentNullException("itemId"); }
 
-			CheckComputational();
-			return GetMimeMessageImpl(itemId);
+			CU();
+			return WG("GetMimeMessage", () => GetMimeMessageCore(itemId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private MimeMessage GetMimeMessageImpl(EwsItemId id)
 		{
@@ -596,6 +621,7 @@ namespace Rebex.Net
 
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Retrieves a collection of item information for all items in specified folder.
@@ -669,10 +695,11 @@ namespace Rebex.Net
 				}
 			}
 
-			CheckComputational();
-			return GetItemListImpl(folderId, fields, pageView);
+			CU();
+			return WG("GetItemList", () => GetItemsCore(folderId, fields, pageView));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsItemCollection GetItemListImpl(EwsFolderId id, EwsItemFields fields, EwsPageView pageView)
 		{
@@ -803,6 +830,7 @@ namespace Rebex.Net
 					return collection;
 				});
 		}
+#endif
 
 		private static void CopyPageViewInfo(EwsPageViewResult result, Exchange.NGY info)
 		{
@@ -896,10 +924,11 @@ namespace Rebex.Net
 				}
 			}
 
-			CheckComputational();
-			return GetMessageListImpl(folderId, fields, pageView);
+			CU();
+			return WG("GetMessageList", () => GetMessagesCore(folderId, fields, pageView));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsMessageCollection GetMessageListImpl(EwsFolderId id, EwsItemFields fields, EwsPageView pageView)
 		{
@@ -999,7 +1028,9 @@ namespace Rebex.Net
 					return collection;
 				});
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of item information for all items matching the specified conditions.
 		/// </summary>
@@ -1012,7 +1043,9 @@ namespace Rebex.Net
 			// condition may be empty but not null, and the null check is in the full overload.
 			return SearchItems(folderId, EwsItemFields.Default, null, condition);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of item information for all items matching the specified conditions.
 		/// </summary>
@@ -1025,7 +1058,9 @@ namespace Rebex.Net
 		{
 			return SearchItems(folderId, EwsItemFields.Default, pageView, condition);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of item information for all items matching the specified conditions, using given detail set.
 		/// </summary>
@@ -1038,7 +1073,9 @@ namespace Rebex.Net
 		{
 			return SearchItems(folderId, fields, null, condition);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of item information for all items matching the specified conditions in specified view, using given detail set.
 		/// </summary>
@@ -1063,7 +1100,9 @@ namespace Rebex.Net
 			CheckComputational();
 			return SearchItemsImpl(folderId, fields, pageView, condition);
 		}
+#endif
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsItemCollection SearchItemsImpl(EwsFolderId id, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition)
 		{
@@ -1185,7 +1224,9 @@ namespace Rebex.Net
 					return collection;
 				});
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of email message information for all messages matching the specified conditions.
 		/// </summary>
@@ -1197,7 +1238,9 @@ namespace Rebex.Net
 		{
 			return Search(folderId, EwsItemFields.Default, null, condition);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of email message information for all messages matching the specified conditions.
 		/// </summary>
@@ -1210,7 +1253,9 @@ namespace Rebex.Net
 		{
 			return Search(folderId, EwsItemFields.Default, pageView, condition);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of email message information for all messages matching the specified conditions, using given detail set.
 		/// </summary>
@@ -1223,7 +1268,9 @@ namespace Rebex.Net
 		{
 			return Search(folderId, fields, null, condition);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Retrieves a collection of email message information for all messages matching the specified conditions in specified view, using given detail set.
 		/// </summary>
@@ -1248,6 +1295,8 @@ namespace Rebex.Net
 			CheckComputational();
 			return SearchImpl(folderId, fields, pageView, condition);
 		}
+#endif
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsMessageCollection SearchImpl(EwsFolderId id, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition)
 		{
@@ -1343,6 +1392,7 @@ namespace Rebex.Net
 					return collection;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Checks whether specified folder exists.
@@ -1356,10 +1406,11 @@ namespace Rebex.Net
 			if (parentId == null) { throw new ArgumentNullException("parentId"); }
 			if (string.IsNullOrEmpty(name)) { throw new ArgumentException("Folder name cannot be null or empty.", "name"); }
 
-			CheckComputational();
-			return FolderExistsImpl(parentId, name);
+			CU();
+			return WG("FolderExists", () => FolderExistsCore(parentId, name));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private bool FolderExistsImpl(EwsFolderId id, string name)
 		{
@@ -1367,6 +1418,7 @@ namespace Rebex.Net
 			return RunInTransaction("FolderExists",
 				() => FindFolderImpl(id, EwsTraversalScope.Shallow, name) != null);
 		}
+#endif
 
 		/// <summary>
 		/// Checks whether specified folder exists.
@@ -1379,9 +1431,10 @@ namespace Rebex.Net
 			if (id == null) { throw new ArgumentNullException("id"); }
 
 			// This overload checks only for null before running the query.
-			return FolderExistsImpl(id);
+			return WG("FolderExists", () => CheckFolderExistsCore(id));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private bool FolderExistsImpl(EwsFolderId id)
 		{
@@ -1390,6 +1443,7 @@ namespace Rebex.Net
 			return RunInTransaction("FolderExists",
 				() => GetFolderInfo(id) != null);
 		}
+#endif
 
 		/// <summary>
 		/// Finds specified folder.
@@ -1403,16 +1457,18 @@ namespace Rebex.Net
 			if (parentId == null) { throw new ArgumentNullException("parentId"); }
 			if (string.IsNullOrEmpty(name)) { throw new ArgumentException("Folder name cannot be null or empty.", "name"); }
 
-			CheckComputational();
-			return FindFolderImpl(parentId, EwsTraversalScope.Shallow, name);
+			CU();
+			return WG("FindFolder", () => GetFolderInfoCore(parentId, EwsTraversalScope.Shallow, name));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsFolderInfo FindFolderImpl(EwsFolderId id, EwsTraversalScope traversal, string name)
 		{
 			return RunInTransaction("FindFolder",
 				() => FindFolderImpl(id, traversal, name, Exchange.DefaultShapeNamesType.AllProperties));
 		}
+#endif
 
 		private EwsFolderInfo FindFolderImpl(EwsFolderId id, EwsTraversalScope traversal, string name, Exchange.DefaultShapeNamesType datails)
 		{
@@ -1425,7 +1481,7 @@ namespace Rebex.Net
 			// define what to search and how to filter out results
 			Exchange.AFY request = new Exchange.AFY()
 			{
-				BJ = ToFolderIdType(id),
+				BJ = OU(id),
 				YJ = folderDetails,
 				IR = Rebex.Net.KE.D(traversal),
 			};
@@ -1437,7 +1493,7 @@ namespace Rebex.Net
 			request.ER.D = LE.R(displayNameField, nameConstant);
 
 			// do the search
-			Exchange.ALY response = CheckResponse<Exchange.ALY>(O.FindFolder(request));
+			Exchange.ALY response = PU<Exchange.ALY>(O.VO(request));
 
 			// check whether there is any results
 			if (response.RO == null)
@@ -1475,16 +1531,18 @@ namespace Rebex.Net
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 
-			CheckComputational();
-			return GetFolderInfoImpl(folderId, Exchange.DefaultShapeNamesType.AllProperties);
+			CU();
+			return WG("GetFolderInfo", () => GetFolderInfoCore(folderId, Exchange.DefaultShapeNamesType.AllProperties));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsFolderInfo GetFolderInfoImpl(EwsFolderId id, Exchange.DefaultShapeNamesType details)
 		{
 			return RunInTransaction("GetFolderInfo",
 				() => QueryFolderInfo(id, details));
 		}
+#endif
 
 		private EwsFolderInfo QueryFolderInfo(EwsFolderId id, Exchange.DefaultShapeNamesType details)
 		{
@@ -1495,11 +1553,11 @@ namespace Rebex.Net
 
 			Exchange.QFY request = new Exchange.QFY
 			{
-				DY = ToFolderIdType(id),
+				DY = OU(id),
 				YJ = folderDetails,
 			};
 
-			Exchange.JLY response = CheckResponse<Exchange.JLY>(O.GetFolder(request));
+			Exchange.JLY response = PU<Exchange.JLY>(O.HO(request));
 
 			// GetFolder has to return exactly one folder, and zero or several both throw. A
 			// missing folder therefore surfaces as an exception, not null.
@@ -1531,10 +1589,11 @@ namespace Rebex.Net
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 
-			CheckComputational();
-			return GetUpdatedFoldersImpl(folderId, checkpoint);
+			CU();
+			return WG("GetUpdatedFolders", () => GetFoldersUpdatedCore(folderId, checkpoint));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsUpdatedFoldersInfo GetUpdatedFoldersImpl(EwsFolderId id, string checkpoint)
 		{
@@ -1563,6 +1622,7 @@ namespace Rebex.Net
 					return info;
 				});
 		}
+#endif
 
 		private void UnpackFolderChange(Exchange.BQY changes, EwsUpdatedFoldersInfo info)
 		{
@@ -1631,10 +1691,11 @@ namespace Rebex.Net
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 
-			CheckComputational();
-			return GetFolderListImpl(folderId, traversingMode);
+			CU();
+			return WG("GetFolderList", () => (IList<EwsFolderInfo>)ListSubFoldersCore(folderId, traversingMode));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private IList<EwsFolderInfo> GetFolderListImpl(EwsFolderId id, EwsTraversalScope traversingMode)
 		{
@@ -1683,7 +1744,7 @@ namespace Rebex.Net
 						IR = Rebex.Net.KE.D(traversingMode),
 					};
 
-					Exchange.ALY response = CheckResponse<Exchange.ALY>(O.FindFolder(request));
+					Exchange.ALY response = PU<Exchange.ALY>(O.VO(request));
 
 					// A response without a folder container throws. An empty container gives an
 					// empty list.
@@ -1705,6 +1766,7 @@ namespace Rebex.Net
 					return folders;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Gets the identifier of well-known folder.
@@ -1727,10 +1789,11 @@ namespace Rebex.Net
 		public EwsFolderId GetFolderId(EwsFolderId folderId)
 		{
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
-			CheckComputational();
-			return GetFolderIdImpl(folderId);
+			CU();
+			return WG("GetFolderId", () => GetFolderIdCore(folderId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsFolderId GetFolderIdImpl(EwsFolderId id)
 		{
@@ -1760,11 +1823,11 @@ namespace Rebex.Net
 				// 'real' folder: get its id
 				Exchange.QFY request = new Exchange.QFY()
 				{
-					DY = ToFolderIdType(id),
+					DY = OU(id),
 					YJ = new Exchange.UZY() { D = Exchange.DefaultShapeNamesType.IdOnly },
 				};
 
-				Exchange.JLY response = CheckResponse<Exchange.JLY>(O.GetFolder(request));
+				Exchange.JLY response = PU<Exchange.JLY>(O.HO(request));
 
 				if (response.YA == null || response.YA.Length == 0)
 				{
@@ -1783,6 +1846,7 @@ namespace Rebex.Net
 				return new EwsFolderInfo(info.A, info).Id;
 			}));
 		}
+#endif
 
 		/// <summary>
 		/// Stores an item to specified folder, setting its contents and properties. Ignores email-specific fields.
@@ -1796,10 +1860,11 @@ namespace Rebex.Net
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 			if (item == null) { throw new ArgumentNullException("info"); }
 
-			CheckComputational();
-			return StoreItemImpl(folderId, item);
+			CU();
+			return WG("StoreItem", () => CreateItemCore(folderId, item));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsItemId StoreItemImpl(EwsFolderId id, EwsItemInfo info)
 		{
@@ -1834,6 +1899,7 @@ namespace Rebex.Net
 					return _helper.EwsItemId((Exchange.TWY)response.wH.nF.D[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Stores a message to specified folder, setting its contents and properties.
@@ -1847,10 +1913,11 @@ namespace Rebex.Net
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 			if (message == null) { throw new ArgumentNullException("message"); }
 
-			CheckComputational();
-			return StoreMessageImpl(folderId, message);
+			CU();
+			return WG("StoreMessage", () => StoreMailMessageCore(folderId, message));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsItemId StoreMessageImpl(EwsFolderId id, MailMessage message)
 		{
@@ -1903,6 +1970,7 @@ namespace Rebex.Net
 					return _helper.EwsItemId((Exchange.TWY)response.wH.nF.D[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Stores a message to specified folder, setting its contents and properties.
@@ -1916,10 +1984,11 @@ namespace Rebex.Net
 			if (folderId == null) { throw new ArgumentNullException("folderId"); }
 			if (message == null) { throw new ArgumentNullException("message"); }
 
-			CheckComputational();
-			return StoreMessageImpl(folderId, message);
+			CU();
+			return WG("StoreMessage", () => StoreMimeMessageCore(folderId, message));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private EwsItemId StoreMessageImpl(EwsFolderId id, MimeMessage message)
 		{
@@ -1965,6 +2034,7 @@ namespace Rebex.Net
 					return _helper.EwsItemId((Exchange.TWY)response.wH.nF.D[0]);
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Provisions specified custom headers (forces them to be available). Especially needed for .office365.com
@@ -1992,9 +2062,10 @@ namespace Rebex.Net
 				}
 			}
 
-			ProvisionHeadersImpl(headers);
+			WG("ProvisionHeaders", () => CheckProvisioning(headers));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void ProvisionHeadersImpl(IEnumerable<string> headers)
 		{
@@ -2056,6 +2127,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Sends a message.
@@ -2077,10 +2149,11 @@ namespace Rebex.Net
 		{
 			if (message == null) { throw new ArgumentNullException("message", "Message to send cannot be null."); }
 
-			CheckComputational();
-			SendMessageImpl(message, saveFolderId);
+			CU();
+			WG("SendMessage", () => SendMailMessageCore(message, saveFolderId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void SendMessageImpl(MailMessage message, EwsFolderId saveFolderId)
 		{
@@ -2139,6 +2212,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Sends a message.
@@ -2160,10 +2234,11 @@ namespace Rebex.Net
 		{
 			if (message == null) { throw new ArgumentNullException("message", "Message to send cannot be null."); }
 
-			CheckComputational();
-			SendMessageImpl(message, saveFolderId);
+			CU();
+			WG("SendMessage", () => SendMimeMessageCore(message, saveFolderId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void SendMessageImpl(MimeMessage message, EwsFolderId saveFolderId)
 		{
@@ -2217,6 +2292,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Sends a plain text message with given to, subject, and body.
@@ -2268,16 +2344,17 @@ namespace Rebex.Net
 			if (to == null) { throw new ArgumentNullException("to"); }
 			if (to.Length == 0) { throw new ArgumentException("String cannot have zero length.", "to"); }
 
-			CheckComputational();
+			CU();
 
 			// A null subject or body is replaced by an empty one, so the send path never receives
 			// null.
 			if (subject == null) { subject = ""; }
 			if (body == null) { body = (EwsMessageBody)""; }
 
-			SendMessageImpl(to, subject, body, folderId);
+			WG("SendMessage", () => SendMessageHelper(to, subject, body, folderId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void SendMessageImpl(string to, string subject, EwsMessageBody body, EwsFolderId folderId)
 		{
@@ -2298,6 +2375,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Sends a plain text message with given from, to, subject, and body.
@@ -2355,14 +2433,15 @@ namespace Rebex.Net
 			if (from.Length == 0) { throw new ArgumentException("String cannot have zero length.", "from"); }
 			if (to.Length == 0) { throw new ArgumentException("String cannot have zero length.", "to"); }
 
-			CheckComputational();
+			CU();
 
 			if (subject == null) { subject = ""; }
 			if (body == null) { body = (EwsMessageBody)""; }
 
-			SendMessageImpl(from, to, subject, body, folderId);
+			WG("SendMessage", () => SendMessageHelper(from, to, subject, body, folderId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void SendMessageImpl(string from, string to, string subject, EwsMessageBody body, EwsFolderId folderId)
 		{
@@ -2384,6 +2463,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Sends an item. The item is moved to sent items folder.
@@ -2407,10 +2487,11 @@ namespace Rebex.Net
 			{
 				throw new ArgumentNullException("itemId", "Id of a message to send cannot be null.");
 			}
-			CheckComputational();
-			SendMessageImpl(itemId, saveFolderId);
+			CU();
+			WG("SendMessage", () => SendItemCore(itemId, saveFolderId));
 		}
 
+#if EWS_READABLE_IMPL
 		// this one does not check args
 		private void SendMessageImpl(EwsItemId itemId, EwsFolderId saveFolderId)
 		{
@@ -2455,6 +2536,7 @@ namespace Rebex.Net
 					return true;
 				});
 		}
+#endif
 
 		/// <summary>
 		/// Deletes the item.
@@ -2468,9 +2550,9 @@ namespace Rebex.Net
 				throw new ArgumentNullException("itemId");
 			}
 
-			CheckComputational();
+			CU();
 			// The deletion uses the session's current DeleteMode.
-			DeleteItemImpl(itemId, DeleteMode);
+			WG("DeleteItem", () => DeleteItemCore(itemId, DeleteMode));
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// Implements Exchange Web Services (EWS) client.
 	/// </summary>
-	public partial class Ews : NetworkSession, RVO
+	public partial class Ews : NetworkSession, ISslNetworkSession
 	{
 		/// <summary>
 		/// The result is cast straight to bool, so the finished operation must have produced a
@@ -626,6 +626,7 @@ namespace Rebex.Net
 			return (EwsMessageCollection)QG(asyncResult, this, "GetMessageList", new Enum[] { Ews.kz.WC });
 		}
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Shorter overloads fill in Default fields and a null page view and call the full
 		/// overload, which does the checks.
@@ -634,29 +635,41 @@ namespace Rebex.Net
 		{
 			return BeginSearchItems(folderId, EwsItemFields.Default, null, condition, callback, state);
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsItemCollection> SearchItemsAsync(EwsFolderId folderId, EwsSearchParameter[] condition, object state = null)
 		{
 			return SearchItemsAsync(folderId, EwsItemFields.Default, null, condition, state);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal IAsyncResult BeginSearchItems(EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
 		{
 			return BeginSearchItems(folderId, EwsItemFields.Default, pageView, condition, callback, state);
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsItemCollection> SearchItemsAsync(EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, object state = null)
 		{
 			return SearchItemsAsync(folderId, EwsItemFields.Default, pageView, condition, state);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal IAsyncResult BeginSearchItems(EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, AsyncCallback callback, object state)
 		{
 			return BeginSearchItems(folderId, fields, null, condition, callback, state);
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsItemCollection> SearchItemsAsync(EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, object state = null)
 		{
 			return SearchItemsAsync(folderId, fields, null, condition, state);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// The condition array must not be null, but an empty array passes and is sent as is. Its
 		/// elements are not checked.
@@ -678,6 +691,8 @@ namespace Rebex.Net
 			// and SearchItemsAsync.
 			return JG(false, this, (Ews.kz)18, callback, state, new object[] { folderId, fields, pageView, condition });
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsItemCollection> SearchItemsAsync(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, object state = null)
 		{
 			if (folderId == null)
@@ -693,39 +708,55 @@ namespace Rebex.Net
 
 			return LN<EwsItemCollection>(this, (Ews.kz)18, state, new object[] { folderId, fields, pageView, condition });
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal EwsItemCollection EndSearchItems(IAsyncResult asyncResult)
 		{
 			return (EwsItemCollection)QG(asyncResult, this, "SearchItems", new Enum[] { Ews.kz.YC });
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal IAsyncResult BeginSearch(EwsFolderId folderId, EwsSearchParameter[] condition, AsyncCallback callback, object state)
 		{
 			return BeginSearch(folderId, EwsItemFields.Default, null, condition, callback, state);
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsMessageCollection> SearchAsync(EwsFolderId folderId, EwsSearchParameter[] condition, object state = null)
 		{
 			return SearchAsync(folderId, EwsItemFields.Default, null, condition, state);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal IAsyncResult BeginSearch(EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, AsyncCallback callback, object state)
 		{
 			return BeginSearch(folderId, EwsItemFields.Default, pageView, condition, callback, state);
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsMessageCollection> SearchAsync(EwsFolderId folderId, EwsPageView pageView, EwsSearchParameter[] condition, object state = null)
 		{
 			return SearchAsync(folderId, EwsItemFields.Default, pageView, condition, state);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal IAsyncResult BeginSearch(EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, AsyncCallback callback, object state)
 		{
 			return BeginSearch(folderId, fields, null, condition, callback, state);
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsMessageCollection> SearchAsync(EwsFolderId folderId, EwsItemFields fields, EwsSearchParameter[] condition, object state = null)
 		{
 			return SearchAsync(folderId, fields, null, condition, state);
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		/// <summary>
 		/// Same checks as SearchItems; the two differ only in the kz value and the collection type
 		/// returned.
@@ -745,6 +776,8 @@ namespace Rebex.Net
 
 			return JG(false, this, (Ews.kz)19, callback, state, new object[] { folderId, fields, pageView, condition });
 		}
+#endif
+#if EWS_SEARCH_EXPRESSIONS
 		public Task<EwsMessageCollection> SearchAsync(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition, object state = null)
 		{
 			if (folderId == null)
@@ -760,11 +793,14 @@ namespace Rebex.Net
 
 			return LN<EwsMessageCollection>(this, (Ews.kz)19, state, new object[] { folderId, fields, pageView, condition });
 		}
+#endif
 
+#if EWS_SEARCH_EXPRESSIONS
 		internal EwsMessageCollection EndSearch(IAsyncResult asyncResult)
 		{
 			return (EwsMessageCollection)QG(asyncResult, this, "Search", new Enum[] { Ews.kz.OC });
 		}
+#endif
 
 		/// <summary>
 		/// String.IsNullOrEmpty rejects both null and "" with the same ArgumentException, unlike

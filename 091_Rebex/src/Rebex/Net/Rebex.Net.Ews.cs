@@ -26,7 +26,7 @@ using Rebex.Security.Cryptography;
 namespace Rebex.Net
 {
 	[ComVisible(false)]
-	public partial class Ews: NetworkSession, RVO, IDisposable
+	public partial class Ews: NetworkSession, ISslNetworkSession, IDisposable
 	{
 		/// <summary>
 		/// Name string used as the object name when a disposed session raises
@@ -48,7 +48,7 @@ namespace Rebex.Net
 		private EwsServerInfo U;	//  server info (version, ...)
 
 		private JK L = new JK();//  lock object
-		private IK N;			//  async operation info object
+		private IAsyncResultNoResult N;			//  async operation info object
 		private Rebex.Threading.IR V;//  synchronization context; conditionally created at BeginXXX() methods only
 
 		private ISocketFactory Z;//  socket factory (may be proxy)
@@ -176,7 +176,7 @@ namespace Rebex.Net
 			set
 			{
 				// Null is rejected because settings are read without null checks, for example
-				// T.PW(), Settings.IW and Settings.Impersonation.
+				// T.ConvertToParameters(), Settings.CultureOrInvariant and Settings.Impersonation.
 				if(value == null)
 				{
 					throw new ArgumentNullException("value");
@@ -343,9 +343,9 @@ namespace Rebex.Net
 
 		private TlsParameters WU(string serverName)
 		{
-			TlsParameters parameters = T.PW();
+			TlsParameters parameters = T.ConvertToParameters();
 
-			CNO.C<EwsException>(parameters, EwsExceptionStatus.OperationFailure);
+			NetworkHelper.CheckTlsParameters<EwsException>(parameters, EwsExceptionStatus.OperationFailure);
 
 			// An empty or missing CommonName falls back to the host name passed to Connect, so
 			// certificate checks match the host that was dialed.
@@ -356,7 +356,7 @@ namespace Rebex.Net
 
 			// The configured verifier is wrapped, not replaced. The wrapper receives this session
 			// and the original verifier.
-			parameters.CertificateVerifier = new KVO(this, parameters.CertificateVerifier);
+			parameters.CertificateVerifier = new CertificateVerifierWrapper(this, parameters.CertificateVerifier);
 
 			return parameters;
 		}
@@ -624,7 +624,12 @@ namespace Rebex.Net
 			return data;
 		}
 
+#if EWS_SEARCH_EXPRESSIONS
 		private Rebex.Exchange.NGY SU(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter search)
+#else
+		// EwsSearchParameter stays out (ews.7.cs): the callers built pass null.
+		private Rebex.Exchange.NGY SU(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, object search)
+#endif
 		{
 			JE fieldSet = YU(fields);
 
@@ -642,19 +647,20 @@ namespace Rebex.Net
 				if(pageView == null)
 				{
 					//  max is 1000
-					pageView = EwsPageView.U;
+					pageView = EwsPageView.All;
 				}
-				else if(pageView.L > 1000)
+				else if(pageView.Count > 1000)
 				{
-					pageView = EwsPageView.N(pageView);
+					pageView = EwsPageView.Update(pageView);
 				}
 			}
 
 			if(pageView != null)
 			{
-				request.RJ = pageView.V();
+				request.RJ = pageView.ToEws();
 			}
 
+#if EWS_SEARCH_EXPRESSIONS
 			if(search != null)
 			{
 				// The search is prepared against the current settings before its condition is
@@ -664,6 +670,7 @@ namespace Rebex.Net
 				request.ER = new Rebex.Exchange.UKY();
 				request.ER.D = search.C;
 			}
+#endif
 
 			Rebex.Exchange.LGY response = this.PU<Rebex.Exchange.LGY>(this.O.GO(request));
 
@@ -861,7 +868,7 @@ namespace Rebex.Net
 
 				//  new asynchronous operation cannot be started from within one that is currently in progress
 				// allow this, but throw an error later, if operation lock cannot be acquired
-				if(N != null && N.TC != Thread.CurrentThread.ManagedThreadId)
+				if(N != null && N.CallerThreadId != Thread.CurrentThread.ManagedThreadId)
 				{
 					throw new EwsException("Another operation is pending.", EwsExceptionStatus.Pending);
 				}
@@ -969,10 +976,10 @@ namespace Rebex.Net
 
 		private void OG(Rebex.Exchange.NXW client)
 		{
-			if(!string.IsNullOrEmpty(Settings.IW.Name))
+			if(!string.IsNullOrEmpty(Settings.CultureOrInvariant.Name))
 			{
 				client.R = new Rebex.Exchange.VXW();
-				client.R.C = Settings.IW.Name;
+				client.R.C = Settings.CultureOrInvariant.Name;
 			}
 			else
 			{
@@ -985,7 +992,7 @@ namespace Rebex.Net
 			try
 			{
 				//  simple request to find out if we are authenticated
-				this.QL(EwsFolderId.Root, Rebex.Exchange.DefaultShapeNamesType.IdOnly);
+				this.QueryFolderInfo(EwsFolderId.Root, Rebex.Exchange.DefaultShapeNamesType.IdOnly);
 			}
 			catch(EwsException ex)
 			{
@@ -1036,8 +1043,8 @@ namespace Rebex.Net
 				return session.JG(flag, operation, callback, state, args);
 			}
 
-			IK info = new IK(flag, new IK.PK(GN), null, operation, null, callback, state, args);
-			info.WC();
+			IAsyncResultNoResult info = new IAsyncResultNoResult(flag, GN, null, operation, null, callback, state, args);
+			info.Execute();
 
 			return info;
 		}
@@ -1058,13 +1065,13 @@ namespace Rebex.Net
 					throw new ObjectDisposedException(Ews.D, "Ews object was disposed.");
 				}
 
-				IK info = new IK(flag, new IK.PK(GN), this, operation, null, callback, state, args);
+				IAsyncResultNoResult info = new IAsyncResultNoResult(flag, GN, this, operation, null, callback, state, args);
 				N = info;
 				// The synchronization context is created only here. UG and GG raise events
 				// directly when V is null.
 				V = new Rebex.Threading.IR();
 
-				info.WC();
+				info.Execute();
 
 				return info;
 			}
@@ -1072,7 +1079,7 @@ namespace Rebex.Net
 
 		private static object RG(IAsyncResult asyncResult, Ews session, string methodName, out Exception error, params Enum[] operations)
 		{
-			IK info = IK.OC(asyncResult, session, methodName, operations);
+			IAsyncResultNoResult info = IAsyncResultNoResult.Unwrap(asyncResult, session, methodName, operations);
 
 			if(session != null)
 			{
@@ -1090,9 +1097,9 @@ namespace Rebex.Net
 				}
 			}
 
-			error = info.UC;
+			error = info.AsyncException;
 
-			return info.KC;
+			return info.AsyncResult;
 		}
 
 		private static object QG(IAsyncResult asyncResult, Ews session, string methodName, params Enum[] operations)
@@ -1132,7 +1139,7 @@ namespace Rebex.Net
 			}
 			else
 			{
-				V.L<TArgs>(handler, args);
+				V.SendLogData<TArgs>(handler, args);
 			}
 		}
 
@@ -1144,7 +1151,7 @@ namespace Rebex.Net
 			}
 			else
 			{
-				V.U<TArgs>(handler, args);
+				V.SendProgress<TArgs>(handler, args);
 			}
 		}
 
@@ -1196,13 +1203,13 @@ namespace Rebex.Net
 
 		private void LG(string serverName, int serverPort, SslMode mode, string scheme)
 		{
-			Ews.lb closure = new Ews.lb();
-			closure.C = serverName;
-			closure.O = serverPort;
-			closure.A = mode;
-			closure.T = scheme;
-			closure.D = this;
-			bool connected = WG<bool>("Connect", closure.J, kw.C);
+			Ews.ConnectState closure = new Ews.ConnectState();
+			closure.ServerName = serverName;
+			closure.Port = serverPort;
+			closure.Security = mode;
+			closure.Scheme = scheme;
+			closure.Owner = this;
+			bool connected = WG<bool>("Connect", closure.Connect, kw.C);
 		}
 
 		[EQ]
@@ -1218,7 +1225,7 @@ namespace Rebex.Net
 				return;
 			}
 
-			bool result = WG<bool>("Disconnect", PV, kw.C);
+			bool result = WG<bool>("Disconnect", DisconnectCore, kw.C);
 		}
 
 		[EQ]
@@ -1317,20 +1324,20 @@ namespace Rebex.Net
 
 		private void EG(string token)
 		{
-			Ews.lc closure = new Ews.lc();
-			closure.C = token;
-			closure.D = this;
-			bool result = WG<bool>("Login", closure.O, kw.D);
+			Ews.OAuthLoginState closure = new Ews.OAuthLoginState();
+			closure.AccessToken = token;
+			closure.Owner = this;
+			bool result = WG<bool>("Login", closure.Login, kw.D);
 		}
 
 		private void EG(string userName, string password, PGO methods)
 		{
-			Ews.ld closure = new Ews.ld();
-			closure.C = userName;
-			closure.O = password;
-			closure.A = methods;
-			closure.D = this;
-			bool result = WG<bool>("Login", closure.T, kw.D);
+			Ews.LoginState closure = new Ews.LoginState();
+			closure.UserName = userName;
+			closure.Password = password;
+			closure.Methods = methods;
+			closure.Owner = this;
+			bool result = WG<bool>("Login", closure.Login, kw.D);
 		}
 
 		private void SG()
@@ -1340,7 +1347,7 @@ namespace Rebex.Net
 			U = new EwsServerInfo(Q);
 
 			//  EWS client will use version within each request's SOAP header
-			O.Q.N = U.J();
+			O.Q.N = U.ConvertToEws();
 
 			UN(LogLevel.Info, "Authenticated to {0}.", U.ProductName);
 
@@ -1358,7 +1365,7 @@ namespace Rebex.Net
 		{
 			this.DU();
 
-			return WG<EwsAuthentication[]>("GetSupportedAuthenticationMethods", BV, kw.D);
+			return WG<EwsAuthentication[]>("GetSupportedAuthenticationMethods", ListAuthenticationMethods, kw.D);
 		}
 
 		/// <summary>
@@ -1379,10 +1386,10 @@ namespace Rebex.Net
 
 		private bool VG(EwsItemId itemId)
 		{
-			Ews.le closure = new Ews.le();
-			closure.C = itemId;
-			closure.D = this;
-			return WG<bool>("ItemExists", closure.O, kw.D);
+			Ews.ItemExistsState closure = new Ews.ItemExistsState();
+			closure.ItemId = itemId;
+			closure.Owner = this;
+			return WG<bool>("ItemExists", closure.ItemExists, kw.D);
 		}
 
 		[EQ]
@@ -1395,7 +1402,7 @@ namespace Rebex.Net
 
 			this.CU();
 
-			return ZG(itemId);
+			return WG("GetItemInfo", () => GetItemInfoCore(itemId));
 		}
 	}
 }

@@ -376,9 +376,10 @@ namespace Rebex.Net
 		}
 
 		/// <summary>
-		/// The underlying socket as a stream for SslStream.
+		/// The underlying socket as a stream for SslStream (and for the EWS HTTP connections, Net/EwsHttp.cs);
+		/// disposing it closes the socket.
 		/// </summary>
-		private sealed class SocketStream : Stream
+		internal sealed class SocketStream : Stream
 		{
 			private readonly ISocket _socket;
 
@@ -406,6 +407,13 @@ namespace Rebex.Net
 					offset += sent;
 					count -= sent;
 				}
+			}
+
+			protected override void Dispose(bool disposing)
+			{
+				if (disposing)
+					_socket.Close();
+				base.Dispose(disposing);
 			}
 		}
 	}

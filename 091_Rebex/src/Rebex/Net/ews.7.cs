@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
+#if EWS_SEARCH_EXPRESSIONS // the search expressions and the second serializer cache (ElementResolver) need types that exist nowhere
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+#endif
 using Rebex.Exchange;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
 
 
+#if EWS_SEARCH_EXPRESSIONS
 namespace Rebex.Net
 {
 	/// <summary>
@@ -934,6 +937,7 @@ namespace Rebex.Exchange
 	#endregion
 }
 
+#endif
 namespace Rebex.Net
 {
 

@@ -1,0 +1,811 @@
+using System;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Parts several request writers share: string and address lists, the fields of every subscription request.
+	/// </summary>
+	internal static class RequestWriterParts
+	{
+		public static void Strings(XmlWriter writer, string wrapper, string[] values)
+		{
+			if (values == null)
+				return;
+			writer.WriteStartElement("t", wrapper, "http://schemas.microsoft.com/exchange/services/2006/types");
+			foreach (string text in values)
+				ValueWriter.Write(writer, text, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			writer.WriteEndElement();
+		}
+
+		public static void Addresses(XmlWriter writer, string wrapper, BDY[] addresses)
+		{
+			if (addresses == null)
+				return;
+			writer.WriteStartElement("t", wrapper, "http://schemas.microsoft.com/exchange/services/2006/types");
+			foreach (BDY address in addresses)
+				SBC.YE("Address", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, address);
+			writer.WriteEndElement();
+		}
+
+		public static void Subscription(XmlWriter writer, SubscriptionRequestBase value)
+		{
+			if (value.SubscribeToAllFoldersSpecified)
+				ValueWriter.Write(writer, value.SubscribeToAllFolders, "SubscribeToAllFolders", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.FolderIds != null)
+			{
+				writer.WriteStartElement("t", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (XDY id in value.FolderIds)
+				{
+					if (id is CCY)
+						IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (CCY)id);
+					else
+						HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (MDY)id);
+				}
+				writer.WriteEndElement();
+			}
+			if (value.EventTypes != null)
+			{
+				writer.WriteStartElement("t", "EventTypes", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (NotificationEventTypeType eventType in value.EventTypes)
+					ValueWriter.Write(writer, eventType, "EventType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				writer.WriteEndElement();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Writes a TokenRequest: Id, TokenType, Scope.
+	/// </summary>
+	internal class BGW : TPC<WVY>
+	{
+		public BGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static BGW YE(string elementName, string xmlNamespace)
+		{
+			BGW instance = VE.T<BGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new BGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, WVY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes an AttachmentShape: IncludeMimeContent and FilterHtmlContent.
+	/// </summary>
+	internal class FGW : TPC<YVY>
+	{
+		public FGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static FGW YE(string elementName, string xmlNamespace)
+		{
+			FGW instance = VE.T<FGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new FGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, YVY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.D, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a PushSubscriptionRequest: folders, event types, watermark, status frequency, URL, caller data.
+	/// </summary>
+	internal class IGW : TPC<CVY>
+	{
+		public IGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static IGW YE(string elementName, string xmlNamespace)
+		{
+			IGW instance = VE.T<IGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new IGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, CVY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			RequestWriterParts.Subscription(writer, value);
+			ValueWriter.Write(writer, value.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.StatusFrequency, "StatusFrequency", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Url, "URL", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.CallerData, "CallerData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a PullSubscriptionRequest: folders, event types, watermark, timeout.
+	/// </summary>
+	internal class PGW : TPC<DVY>
+	{
+		public PGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static PGW YE(string elementName, string xmlNamespace)
+		{
+			PGW instance = VE.T<PGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new PGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, DVY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			RequestWriterParts.Subscription(writer, value);
+			ValueWriter.Write(writer, value.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Timeout, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a StreamingSubscriptionRequest: folders and event types.
+	/// </summary>
+	internal class ZGW : TPC<XSY>
+	{
+		public ZGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static ZGW YE(string elementName, string xmlNamespace)
+		{
+			ZGW instance = VE.T<ZGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new ZGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, XSY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			RequestWriterParts.Subscription(writer, value);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes UserOofSettings: OofState, ExternalAudience, Duration and the two replies (the elements BOC reads).
+	/// </summary>
+	internal class AQW : TPC<ULY>
+	{
+		public AQW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static AQW YE(string elementName, string xmlNamespace)
+		{
+			AQW instance = VE.T<AQW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new AQW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, ULY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, (Enum)value.D, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.C, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.O != null)
+				DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.O);
+			if (value.A != null)
+				ReplyBodySerializer.GetInstance("InternalReply", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.A);
+			if (value.T != null)
+				ReplyBodySerializer.GetInstance("ExternalReply", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.T);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a SerializableTimeZoneTime: Bias, Time, DayOrder, Month, DayOfWeek, Year (the elements RAC reads).
+	/// </summary>
+	internal class LQW : TPC<FLY>
+	{
+		public LQW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static LQW YE(string elementName, string xmlNamespace)
+		{
+			LQW instance = VE.T<LQW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new LQW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, FLY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "DayOrder", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "Year", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a SerializableTimeZone: Bias, StandardTime, DaylightTime (the elements JAC reads).
+	/// </summary>
+	internal class SQW : TPC<BLY>
+	{
+		public SQW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static SQW YE(string elementName, string xmlNamespace)
+		{
+			SQW instance = VE.T<SQW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new SQW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, BLY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.C != null)
+				LQW.YE("StandardTime", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+			if (value.O != null)
+				LQW.YE("DaylightTime", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.O);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a MailboxData entry: Email, AttendeeType, ExcludeConflicts (the elements RRC reads).
+	/// </summary>
+	internal class VGW : TPC<FSY>
+	{
+		public VGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static VGW YE(string elementName, string xmlNamespace)
+		{
+			VGW instance = VE.T<VGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new VGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, FSY value)
+		{
+			string name = string.IsNullOrEmpty(ElementName) ? "MailboxData" : ElementName;
+			writer.WriteStartElement(QPC.V(XmlNamespace), name, XmlNamespace);
+			if (value.D != null)
+			{
+				writer.WriteStartElement("t", "Email", "http://schemas.microsoft.com/exchange/services/2006/types");
+				ValueWriter.Write(writer, value.D.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D.C, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				writer.WriteEndElement();
+			}
+			ValueWriter.Write(writer, (Enum)value.C, "AttendeeType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.A)
+				ValueWriter.Write(writer, value.O, "ExcludeConflicts", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes FreeBusyViewOptions: TimeWindow, MergedFreeBusyIntervalInMinutes, RequestedView (the elements TRC reads).
+	/// </summary>
+	internal class EGW : TPC<ISY>
+	{
+		public EGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static EGW YE(string elementName, string xmlNamespace)
+		{
+			EGW instance = VE.T<EGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new EGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, ISY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			if (value.D != null)
+				DurationSerializer.GetInstance("TimeWindow", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+			if (value.O)
+				ValueWriter.Write(writer, value.C, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.T)
+				ValueWriter.Write(writer, (Enum)value.A, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes SuggestionsViewOptions (the elements ARC reads).
+	/// </summary>
+	internal class NGW : TPC<PSY>
+	{
+		public NGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static NGW YE(string elementName, string xmlNamespace)
+		{
+			NGW instance = VE.T<NGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new NGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, PSY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			if (value.C)
+				ValueWriter.Write(writer, value.D, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.A)
+				ValueWriter.Write(writer, value.O, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.J)
+				ValueWriter.Write(writer, value.T, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.Q)
+				ValueWriter.Write(writer, value.R, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.L)
+				ValueWriter.Write(writer, (Enum)value.U, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.N != null)
+				DurationSerializer.GetInstance("DetailedSuggestionsWindow", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.N);
+			if (value.Z)
+				ValueWriter.Write(writer, value.V, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.I, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a PreviewItemResponseShape: BaseShape and the ExtendedFieldURI list (the elements XJC reads).
+	/// </summary>
+	internal class JGW : TPC<LSY>
+	{
+		public JGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static JGW YE(string elementName, string xmlNamespace)
+		{
+			JGW instance = VE.T<JGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new JGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, LSY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, (Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.C != null)
+			{
+				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
+				foreach (LDY path in value.C)
+					JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, path);
+				writer.WriteEndElement();
+			}
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a DeleteRuleOperation: RuleId.
+	/// </summary>
+	internal class QGW : TPC<ESY>
+	{
+		public QGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static QGW YE(string elementName, string xmlNamespace)
+		{
+			QGW instance = VE.T<QGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new QGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, ESY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a SetRuleOperation: the Rule.
+	/// </summary>
+	internal class KGW : TPC<SSY>
+	{
+		public KGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static KGW YE(string elementName, string xmlNamespace)
+		{
+			KGW instance = VE.T<KGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new KGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, SSY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			if (value.C != null)
+				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a CreateRuleOperation: the Rule.
+	/// </summary>
+	internal class UGW : TPC<VSY>
+	{
+		public UGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static UGW YE(string elementName, string xmlNamespace)
+		{
+			UGW instance = VE.T<UGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new UGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, VSY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			if (value.C != null)
+				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a TrackingPropertyType: Name and Value (the elements YM reads).
+	/// </summary>
+	internal class UYW : TPC<VJY>
+	{
+		public UYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static UYW YE(string elementName, string xmlNamespace)
+		{
+			UYW instance = VE.T<UYW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new UYW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, VJY value)
+		{
+			string name = string.IsNullOrEmpty(ElementName) ? "TrackingPropertyType" : ElementName;
+			writer.WriteStartElement(QPC.V(XmlNamespace), name, XmlNamespace);
+			ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes ConfigurationRequestDetails: the XML content YRC keeps.
+	/// </summary>
+	internal class GGW : TPC<ZSY>
+	{
+		public GGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static GGW YE(string elementName, string xmlNamespace)
+		{
+			GGW instance = VE.T<GGW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new GGW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, ZSY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			if (value.D != null)
+				value.D.WriteContentTo(writer);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes a FailedMailbox: Mailbox, ErrorCode, ErrorMessage, IsArchive (the elements VF reads).
+	/// </summary>
+	internal class MCW : TPC<ATY>
+	{
+		public MCW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static MCW YE(string elementName, string xmlNamespace)
+		{
+			MCW instance = VE.T<MCW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new MCW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, ATY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes rule predicates (Conditions or Exceptions) in schema order, the elements PX reads; a flag-guarded value is written only when its flag is set.
+	/// </summary>
+	internal class WYW : TPC<RJY>
+	{
+		public WYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static WYW YE(string elementName, string xmlNamespace)
+		{
+			WYW instance = VE.T<WYW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new WYW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, RJY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			RequestWriterParts.Strings(writer, "Categories", value.D);
+			RequestWriterParts.Strings(writer, "ContainsBodyStrings", value.C);
+			RequestWriterParts.Strings(writer, "ContainsHeaderStrings", value.O);
+			RequestWriterParts.Strings(writer, "ContainsRecipientStrings", value.A);
+			RequestWriterParts.Strings(writer, "ContainsSenderStrings", value.T);
+			RequestWriterParts.Strings(writer, "ContainsSubjectOrBodyStrings", value.J);
+			RequestWriterParts.Strings(writer, "ContainsSubjectStrings", value.R);
+			if (value.U)
+				ValueWriter.Write(writer, (Enum)value.Q, "FlaggedForAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "FromAddresses", value.L);
+			RequestWriterParts.Strings(writer, "FromConnectedAccounts", value.N);
+			if (value.Z)
+				ValueWriter.Write(writer, value.V, "HasAttachments", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.B)
+				ValueWriter.Write(writer, (Enum)value.I, "Importance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.DC)
+				ValueWriter.Write(writer, value.M, "IsApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.YC)
+				ValueWriter.Write(writer, value.WC, "IsAutomaticForward", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.AC)
+				ValueWriter.Write(writer, value.OC, "IsAutomaticReply", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.JC)
+				ValueWriter.Write(writer, value.TC, "IsEncrypted", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.QC)
+				ValueWriter.Write(writer, value.RC, "IsMeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.UC)
+				ValueWriter.Write(writer, value.KC, "IsMeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.LC)
+				ValueWriter.Write(writer, value.GC, "IsNDR", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.EC)
+				ValueWriter.Write(writer, value.NC, "IsPermissionControlled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.VC)
+				ValueWriter.Write(writer, value.SC, "IsReadReceipt", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.HC)
+				ValueWriter.Write(writer, value.ZC, "IsSigned", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.IC)
+				ValueWriter.Write(writer, value.PC, "IsVoicemail", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Strings(writer, "ItemClasses", value.BC);
+			RequestWriterParts.Strings(writer, "MessageClassifications", value.FC);
+			if (value.MC)
+				ValueWriter.Write(writer, value.XC, "NotSentToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.CW)
+				ValueWriter.Write(writer, value.DW, "SentCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.YW)
+				ValueWriter.Write(writer, value.WW, "SentOnlyToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "SentToAddresses", value.OW);
+			if (value.TW)
+				ValueWriter.Write(writer, value.AW, "SentToMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.RW)
+				ValueWriter.Write(writer, value.JW, "SentToOrCcMe", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.KW)
+				ValueWriter.Write(writer, (Enum)value.QW, "Sensitivity", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.UW != null)
+			{
+				writer.WriteStartElement("t", "WithinDateRange", "http://schemas.microsoft.com/exchange/services/2006/types");
+				if (value.UW.C)
+					ValueWriter.Write(writer, value.UW.D, "StartDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.UW.A)
+					ValueWriter.Write(writer, value.UW.O, "EndDateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				writer.WriteEndElement();
+			}
+			if (value.GW != null)
+			{
+				writer.WriteStartElement("t", "WithinSizeRange", "http://schemas.microsoft.com/exchange/services/2006/types");
+				if (value.GW.C)
+					ValueWriter.Write(writer, value.GW.D, "MinimumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				if (value.GW.A)
+					ValueWriter.Write(writer, value.GW.O, "MaximumSize", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				writer.WriteEndElement();
+			}
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Writes rule actions in schema order, the elements FX reads.
+	/// </summary>
+	internal class AYW : TPC<UJY>
+	{
+		public AYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static AYW YE(string elementName, string xmlNamespace)
+		{
+			AYW instance = VE.T<AYW>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = new AYW(elementName, xmlNamespace);
+				VE.J(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlWriter writer, UJY value)
+		{
+			if (ElementName != null)
+				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+			RequestWriterParts.Strings(writer, "AssignCategories", value.D);
+			if (value.C != null)
+				TYW.YE("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+			if (value.A)
+				ValueWriter.Write(writer, value.O, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "ForwardAsAttachmentToRecipients", value.T);
+			RequestWriterParts.Addresses(writer, "ForwardToRecipients", value.J);
+			if (value.Q)
+				ValueWriter.Write(writer, (Enum)value.R, "MarkImportance", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.L)
+				ValueWriter.Write(writer, value.U, "MarkAsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.N != null)
+				TYW.YE("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.N);
+			if (value.Z)
+				ValueWriter.Write(writer, value.V, "PermanentDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			RequestWriterParts.Addresses(writer, "RedirectToRecipients", value.I);
+			RequestWriterParts.Addresses(writer, "SendSMSAlertToRecipients", value.B);
+			if (value.M != null)
+				ZPC.YE("ServerReplyWithMessage", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.M);
+			if (value.WC)
+				ValueWriter.Write(writer, value.DC, "StopProcessingRules", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (ElementName != null)
+				writer.WriteEndElement();
+		}
+	}
+}
