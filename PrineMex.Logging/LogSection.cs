@@ -174,6 +174,7 @@ namespace PrineMex.Logging
         RecognitionRiskInsight,
         Resulting,
         RiskInsights,
+        S3ServiceAgent,
         SA,
         SAKinesis,
         SCCM,

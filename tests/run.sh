@@ -4,6 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 eval "$(tests/ssh/start-sshd.sh)"
 eval "$(tests/mail/start-dovecot.sh)"
-trap 'kill "$(cat "$ENTERPRISE_SSHD_PIDFILE")" "$(cat "$ENTERPRISE_MAIL_PIDFILE")" 2>/dev/null || true' EXIT
+eval "$(tests/snmp/start-snmpd.sh)"
+trap 'kill "$(cat "$ENTERPRISE_SSHD_PIDFILE")" "$(cat "$ENTERPRISE_MAIL_PIDFILE")" "$(cat "$ENTERPRISE_SNMPD_PIDFILE")" 2>/dev/null || true' EXIT
 dotnet build Enterprise.slnx
 dotnet test Enterprise.slnx --no-build

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain;
 using PrineMex.Domain.Lec;
+using PrineMex.Domain.v2;
 using PrineMex.IDL.Base;
 using PrineMex.Utilities.Data;
 

@@ -8,6 +8,6 @@ namespace PrineMex.IBL
     /// </summary>
     public interface IPepperRotator
     {
-        void RotatePepper(IDbConnection conn, IDB db, string serviceVersion);
+        void RotatePepper(IDbConnection conn, IDatabase db, string serviceVersion);
     }
 }

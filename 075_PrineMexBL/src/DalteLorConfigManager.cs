@@ -43,14 +43,14 @@ public class DalteLorConfigManager : IDalteLorConfigManager
 
     public DalteLorConfig CreateConfig(Guid? agentKey, Guid groupId, string dalteLorVersion)
     {
-        using var repoFactory = new PrineMex.DL.DatabaseContext(DatabaseContext.DalteLorConfig, "DalteLorConfigManager", "CreateConfig");
+        using var repoFactory = new PrineMex.DL.DatabaseContext();
 
         var config = new EchoConfig();
         FillGeneralConfig(config, repoFactory);
 
         SetConfigDataForGroup(groupId, config, repoFactory);
 
-        if (FeatureToggles.FeatureTogglesProvider.IsDalteLorGroupUpdateEnabled)
+        if (Ralvorix.FeatureToggles.FeatureTogglesProvider.IsDalteLorGroupUpdateEnabled)
         {
             dalteLorVersion = SetDalteLorVersionForGroup(groupId, repoFactory, dalteLorVersion);
         }

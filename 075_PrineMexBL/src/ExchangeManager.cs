@@ -682,7 +682,7 @@ namespace PrineMex.BL
         /// Scan Exchange Server..
         /// </summary>
         /// <param name="myScanningAsset"></param>
-        public void ScanAsset(ScanningAsset myScanningAsset, ICredentialManager credentialManager, IDatabase db)
+        public void ScanAsset(ScanningAsset myScanningAsset, ICredentialManager credentialManager, IDB db)
         {
             if (myScanningAsset == null)
             {

@@ -1,4 +1,3 @@
-using Ralvorix.Discovery.Model.Proto.Hub;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.Scanning;
 using PrineMex.BL.DatabaseCache;
@@ -14,21 +13,19 @@ using PrineMex.Domain.ExtendedDisplay;
 using PrineMex.Domain.PerformanceCounters;
 using PrineMex.Domain.Scanning;
 using PrineMex.Domain.ScanningTargets;
+using PrineMex.IBL;
 using PrineMex.IBL.DatabaseCache;
+using PrineMex.IBL.Privacy;
 using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Collections;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.Data;
-using PrineMex.Utilities.Diagnostic;
 using PrineMex.Utilities.Encryption;
 using PrineMex.Utilities.IpScanning;
 using PrineMex.Utilities.License;
 using PrineMex.Utilities.Logging;
 using PrineMex.Utilities.Sql;
-using PrineMex.Utilities.Text;
-using PrineMex.Utilities.Unopinionated;
-using Ralvorix.VCenterScanning.Domain;
 using Microsoft.Data.SqlClient;
 using System;
 using System.Collections;
@@ -62,7 +59,7 @@ public interface IScanConfig : IDataTranslator
     /// </summary>
     object LockLocalIpAddresses { get; }
 
-    List<Ipv4AndMask> LocalIpAddresses { get; }
+    List<IPv4AndMask> LocalIpAddresses { get; }
 
     string InterfaceName { get; set; }
 
@@ -429,9 +426,9 @@ public interface IScanConfig : IDataTranslator
 
     void CacheExtendedDisplays();
 
-    PrivacyManager PrivacyManager { get; set; }
+    IPrivacyManager PrivacyManager { get; set; }
 
-    MetricsCloudCommunicator MetricsCloudCommunicator { get; set; }
+    IMetricsCloudCommunicator MetricsCloudCommunicator { get; set; }
 
     bool IsCurrentServerTheCloudSyncServer();
 

@@ -30,7 +30,7 @@ public sealed class LogonManager : ILogonManager
     }
 
     [SupportedOSPlatform("windows")]
-    public void GetLastLogon(IScanningAsset myScanningAsset, IDbConnection sqlCon, IDatabase db)
+    public void GetLastLogon(IScanningAsset myScanningAsset, IDbConnection sqlCon, IDB db)
     {
         var logonUsers = new List<string>();
         // The order of the calls below decides which user is found first, and logonUsers[0] is the
@@ -269,7 +269,7 @@ public sealed class LogonManager : ILogonManager
         }
     }
 
-    public void InsertLogonUser(IScanningAsset myScanningAsset, string domainUserName, IDbConnection sqlCon, IDatabase db)
+    public void InsertLogonUser(IScanningAsset myScanningAsset, string domainUserName, IDbConnection sqlCon, IDB db)
     {
         var splitDomainUserName = domainUserName.Split('\\');
         //Insert the domain user and user name in the database
@@ -304,7 +304,7 @@ public sealed class LogonManager : ILogonManager
     }
 
     public void InsertLogonUserWithDomainAndUsername(IScanningAsset myScanningAsset, string domain, string username,
-        IDbConnection sqlCon, IDatabase db)
+        IDbConnection sqlCon, IDB db)
     {
         using (var dbCommand = db.NewDbCommand())
         {
@@ -328,7 +328,7 @@ public sealed class LogonManager : ILogonManager
     }
 
     public void InsertLogonUserWithLogonTime(int assetId, string ipAddress, string domain, string username, System.DateTime logonTime,
-        IDbConnection sqlCon, IDatabase db)
+        IDbConnection sqlCon, IDB db)
     {
         // An empty username writes nothing.
         if (string.IsNullOrEmpty(username)) return;
@@ -355,7 +355,7 @@ public sealed class LogonManager : ILogonManager
     }
 
     public void UpdateTblComputerUser(IScanningAsset myScanningAsset, string domainUsername, IDbConnection sqlCon,
-        IDatabase db)
+        IDB db)
     {
         var dbCommand = db.NewDbCommand();
         // Unlike InsertLogonUser, this has no single-part case. A name with no backslash makes

@@ -39,7 +39,7 @@ public class WebTabManager(
             context);
 
         // Per user, add a page and corresponding tab + controls
-        List<Int32> users = userRepository.GetAll(context).Select(x => x.Userid).ToList();
+        List<Int32> users = userRepository.GetAll(context).Select(x => x.PageId).ToList();
         // Each user gets a separate page, and every control is saved one at a time, so a failure
         // partway leaves earlier users' pages in place.
         foreach (Int32 userId in users)

@@ -25,7 +25,7 @@ namespace PrineMex
             log.Info("Logging initialized");
 
             //Initializes log writer
-            PrineMex.Logging.Logger.Initialize();
+            global::PrineMex.Logging.Logger.Initialize();
             
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrineMex.Domain;
 using PrineMex.Domain.ChromeOs;
-using PrineMex.Domain.GoogleAd;
 using PrineMex.Utilities.HttpClient;
 
 namespace PrineMex.ISA

@@ -1,5 +1,4 @@
 using PrineMex.Domain.Office365;
-using PrineMex.Domain.MsCloudModule;
 using System;
 using PrineMex.Utilities.BaseClasses;
 

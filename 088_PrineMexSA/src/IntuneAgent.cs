@@ -575,7 +575,7 @@ public class IntuneAgent : IIntuneAgent
                 // Devices are matched by IntuneId, not by reference, because the lists from the
                 // lookups hold separate objects. Devices with a null IntuneId are never matched.
                 toReturn.Where(x => x.IntuneId is not null && dictionary[detectedApp.Id].Any(device => device.IntuneId == x.IntuneId)).ForEach(
-                    device => device.Applications.Add(application));
+                    device => device.IntuneApplications.Add(application));
             }
         }
         Logger.LogSection(LogSection.SA, LogLevel.Trace, $"Leaving {nameof(this.AddApplicationsToDevices)}");

@@ -1,4 +1,4 @@
-using PrineMex.Domain.Lec;
+using PrineMex.Domain.DBProducer;
 using System.Collections.Generic;
 using Ralvorix.EF.Toolkit;
 using PrineMex.IDL.Base;

@@ -1,3 +1,4 @@
+using PrineMex.Domain.Lec;
 using PrineMex.Domain.Lec.Enums;
 using PrineMex.Utilities.Caching;
 

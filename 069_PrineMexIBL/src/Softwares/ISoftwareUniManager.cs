@@ -1,6 +1,5 @@
 using PrineMex.Domain;
 using Ralvorix.EF.Toolkit;
-using GetSoftwareUniParameters = PrineMex.Domain.Softwares.GetSoftwareUniParameters;
 
 namespace PrineMex.IBL.Softwares
 {

@@ -308,6 +308,25 @@ namespace PrineMex.DL.Mappings
                .IsRequired();
             builder.Property(p => p.SetLastSeenForIndirectScans)
                 .IsRequired(false);
+            // Columns as the server-configuration view names them (sysASSCH + column); the Clean*Unis
+            // flags are stored as ShouldClean*Unis.
+            builder.Property(p => p.NonActiveAssetRadarComp).IsRequired();
+            builder.Property(p => p.NonActiveAssetRadarCompDays).IsRequired();
+            builder.Property(p => p.NonActiveAssetRadarCompUnknownOnly).IsRequired();
+            builder.Property(p => p.NonActiveAssetRadarCompUnknownOnlyDays).IsRequired();
+            builder.Property(p => p.DelAssetRadarCompUnknownOnlyDays).IsRequired();
+            builder.Property(p => p.CleanAssetServiceUnis).HasColumnName("ShouldCleanAssetServiceUnis").IsRequired();
+            builder.Property(p => p.CleanBootConfigurationUnis).HasColumnName("ShouldCleanBootConfigurationUnis").IsRequired();
+            builder.Property(p => p.CleanExtendedDisplayUnis).HasColumnName("ShouldCleanExtendedDisplayUnis").IsRequired();
+            builder.Property(p => p.CleanFeatureUnis).HasColumnName("ShouldCleanFeatureUnis").IsRequired();
+            builder.Property(p => p.CleanGroupUnis).HasColumnName("ShouldCleanGroupUnis").IsRequired();
+            builder.Property(p => p.CleanQuickFixEngineeringUnis).HasColumnName("ShouldCleanQuickFixEngineeringUnis").IsRequired();
+            builder.Property(p => p.CleanShareUnis).HasColumnName("ShouldCleanShareUnis").IsRequired();
+            builder.Property(p => p.CleanSoftwareUnis).HasColumnName("ShouldCleanSoftwareUnis").IsRequired();
+            builder.Property(p => p.CleanAutorunUnis).HasColumnName("ShouldCleanAutorunUnis").IsRequired();
+            builder.Property(p => p.CleanDriverUnis).HasColumnName("ShouldCleanDriverUnis").IsRequired();
+            builder.Property(p => p.SkipCrossDomainADRelations).IsRequired();
+            builder.Property(p => p.SkipUnknownDomainADRelations).IsRequired();
             // The feature switch is read once, when the model is built; EF Core caches that model,
             // so flipping the switch later has no effect until the context type builds a new
             // model.

@@ -13,13 +13,13 @@ namespace PrineMex.DL.Mappings
     /// Maps the inventoried operating-system record onto dbo.tblOperatingSystem; every column
     /// except the key, AssetId and Lastchanged is optional, so a partial scan can still be stored.
     /// </summary>
-    public class OperatingsystemMap : IEntityTypeConfiguration<Domain.Operatingsystem>
+    public class OperatingsystemMap : IEntityTypeConfiguration<Domain.OperatingSystem>
     {
         public OperatingsystemMap()
         {
         }
 
-        public void Configure(EntityTypeBuilder<Domain.Operatingsystem> builder)
+        public void Configure(EntityTypeBuilder<Domain.OperatingSystem> builder)
         {
             builder.ToTable("tblOperatingSystem", "dbo");
             builder.HasKey(p => p.Osid);

@@ -12,7 +12,7 @@ namespace PrineMex.DL.Repositories
         public AssetComment GetComment(int commentId, IDbContext context)
         {
             // Returns null when no comment has this id.
-            return GetDbSet(context).FirstOrDefault(x => x.CommentId == commentId);
+            return GetDbSet(context).FirstOrDefault(x => x.Id == commentId);
         }
 
         /// <summary>

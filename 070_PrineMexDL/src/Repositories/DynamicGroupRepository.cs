@@ -84,7 +84,7 @@ namespace PrineMex.DL.Repositories
         {
             // This overload owns its connection: it opens the connection, runs the query and
             // closes it. Use the other overload to share a connection that is already open.
-            using (var connection = DB.Instance.NewDbConnection(DB.ConnectionNames.DataAccess, "Querybuilder", "DynamicGroupRepository.cs"))
+            using (var connection = DB.Instance.NewDbConnection())
             {
                 DB.Instance.OpenConn(connection);
                 var resultDataTable = Querybuilder(assetGroupId, scanServer, connection, assetId, thisScanServer, windowsAssetsOnly);

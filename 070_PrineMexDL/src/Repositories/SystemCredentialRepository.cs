@@ -45,12 +45,12 @@ namespace PrineMex.DL.Repositories
         public bool DoesCurrentCredentialNameExistInDb(SystemCredential credential, IDbContext context)
         {
             return GetAll(context).Where(p => p.Credtype != credential.Credtype)
-                                  .Any(p => p.Credname.ToLower() == credential.Credname.ToLower());
+                                  .Any(p => p.Name.ToLower() == credential.Name.ToLower());
         }
 
         public IList<string> GetExistingCredentialNames(IDbContext context)
         {
-            return GetAll(context).Select(p => p.Credname).ToList();
+            return GetAll(context).Select(p => p.Name).ToList();
         }
 
         public void UpdateGlobalCredential(IDbContext context, PrineMex.Utilities.Credentials.CredentialType credentialType, string username, string password, int? keyHash, string intuneAppId = null, string azureAppId = null)

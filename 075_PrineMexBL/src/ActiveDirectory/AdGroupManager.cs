@@ -4,7 +4,6 @@ using System.Linq;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.EF.Toolkit.Queryable;
 using PrineMex.Domain.ActiveDirectory;
-using PrineMex.Domain.Extension;
 using PrineMex.IBL.ActiveDirectory;
 using PrineMex.IDL.ActiveDirectory;
 

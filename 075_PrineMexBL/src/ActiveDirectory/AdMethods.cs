@@ -1,4 +1,5 @@
 using PrineMex.Domain;
+using Ralvorix.Scanning;
 using PrineMex.Domain.Enums;
 using PrineMex.Logging;
 using PrineMex.Utilities;

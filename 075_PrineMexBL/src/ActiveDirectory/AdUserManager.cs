@@ -1,6 +1,5 @@
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain.ActiveDirectory;
-using PrineMex.Domain.Extension;
 using PrineMex.IBL.ActiveDirectory;
 using PrineMex.IDL.ActiveDirectory;
 using System;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.DirectoryServices.Protocols;
 using System.Net;
 using PrineMex.Domain;
+using Ralvorix.Scanning;
 using PrineMex.IBL.ActiveDirectory;
 using PrineMex.Logging;
 using PrineMex.Utilities.BaseClasses;

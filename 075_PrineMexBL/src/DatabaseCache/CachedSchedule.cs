@@ -45,6 +45,14 @@ public abstract class CachedSchedule {
 		_scanNow = scanNow;
 	}
 
+	/// <summary>
+	/// A schedule counted from calculateDateTime; a disabled one has no scan on any day.
+	/// </summary>
+	protected CachedSchedule(DataRow row, DateTime? calculateDateTime, bool enabled, bool scanNow = false) : this(row, calculateDateTime, scanNow) {
+		if (!enabled)
+			Array.Clear(_schedule);
+	}
+
 	protected abstract string EnabledColumnNamePrefix { get; }
 	protected abstract string EnabledColumnNameSuffix { get; }
 

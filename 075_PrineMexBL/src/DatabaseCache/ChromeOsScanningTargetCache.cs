@@ -6,7 +6,7 @@ using System.Linq;
 namespace PrineMex.BL.DatabaseCache;
 
 using Domain.ScanningTargets;
-using EF.Toolkit;
+using Ralvorix.EF.Toolkit;
 using IDL.ScanningTargets;
 
 /// <summary>

@@ -6,7 +6,7 @@ using PrineMex.Domain.Configuration;
 using PrineMex.IDL.Configuration;
 namespace PrineMex.BL.DatabaseCache;
 
-using EF.Toolkit;
+using Ralvorix.EF.Toolkit;
 
 /// <summary>
 /// Caches every server's cleanup configuration, and separately keeps the one for this server.

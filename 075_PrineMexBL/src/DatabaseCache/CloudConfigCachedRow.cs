@@ -1,4 +1,5 @@
 using System;
+using PrineMex.Domain.Lec;
 using PrineMex.Domain.Lec.Enums;
 using PrineMex.IBL.DatabaseCache;
 using PrineMex.Utilities.Caching;

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 
+using PrineMex.BL.Helpdesk;
 using PrineMex.Domain.Helpdesk;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Caching;

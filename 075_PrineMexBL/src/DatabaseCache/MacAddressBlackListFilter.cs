@@ -1,7 +1,9 @@
 using PrineMex.IBL.DatabaseCache;
 using PrineMex.Logging;
 using PrineMex.Utilities.Filters;
+using PrineMex.Utilities.Logging;
 using System.Linq;
+using Lookups = Ralvorix.Lookups;
 
 
 namespace PrineMex.BL.DatabaseCache
@@ -22,7 +24,7 @@ namespace PrineMex.BL.DatabaseCache
 			_macBlackListLogic = new Lookups.MacBlackList.MacAddressBlackListFilter(Microsoft.Extensions.Logging.Abstractions.NullLogger<Lookups.MacBlackList.MacAddressBlackListFilter>.Instance);
 			// Custom patterns are read once at construction; later changes to the blacklist cache
 			// are not picked up by this instance.
-			_macBlackListLogic.AddCustomPatterns(macBlacklist.GetData().Select(item => item.MacPattern));
+			_macBlackListLogic.AddCustomPatterns(macBlacklist.GetData().Select(item => item.Regex));
 		}
 
 		public bool IsMatch(System.Collections.Generic.List<string> macAddresses)

@@ -31,16 +31,5 @@ namespace PrineMex.BL.DatabaseCache
 		{
 			return new Credential(data, this._scanConfig.CredentialEncryptionManager, this._scanConfig.TsysConfig.Config.RenameWorkgroupCredential);
 		}
-
-		public override bool Update(IDbConnection conn, DateTime? lastUpdate)
-		{
-			// Skips the reload when the caller's timestamp equals the last one seen, so
-			// credentials are not decrypted again for an unchanged table.
-			if (this._lastUpdate == lastUpdate)
-			{
-				return false;
-			}
-			return base.Update(conn, lastUpdate);
-		}
 	}
 }

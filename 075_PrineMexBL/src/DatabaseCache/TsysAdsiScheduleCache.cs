@@ -41,17 +41,17 @@ public class TsysAdsiScheduleCachedRow : CachedSchedule, ICachedData<int>
 	public TsysAdsiScheduleCachedRow(DataRow row)
 		: base(
 				row,
-				FixDbNullNullableDateTime(row["LastScanned"]),
-				FixDbNull<bool>(row["ScanNow"]))
+				Utils.FixDbNullNullableDateTime(row["LastScanned"]),
+				Utils.FixDbNull<bool>(row["ScanNow"]))
 	{
-		Id = FixDbNullInt(row["AdsiID"]);
-		ScanType = FixDbNullInt(row["ScanTypeID"]);
+		Id = Utils.FixDbNullInt(row["AdsiID"]);
+		ScanType = Utils.FixDbNullInt(row["ScanTypeID"]);
 		// AdsiPath goes through FixAdsiPath, so the cached ScanTarget holds the normalised form
 		// rather than the raw database text.
-		ScanTarget = StringHelpers.FixAdsiPath(FixDbNull<string>(row["AdsiPath"]));
+		ScanTarget = StringHelpers.FixAdsiPath(Utils.FixDbNull<string>(row["AdsiPath"]));
 		// NetbiosDomain is filled from the Username column.
-		NetbiosDomain = FixDbNull<string>(row["Username"]);
-		CloudId = FixDbNull<string>(row["CloudID"]);
+		NetbiosDomain = Utils.FixDbNull<string>(row["Username"]);
+		CloudId = Utils.FixDbNull<string>(row["CloudID"]);
 	}
 
 	public int Id { get; private set; }

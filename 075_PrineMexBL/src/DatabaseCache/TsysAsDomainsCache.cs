@@ -44,16 +44,16 @@ public class TsysAsDomainsCache : CaseInsensitiveSimpleDataCache<TsysAsDomainsCa
 			DB.Instance.NewDBParameter("@server", scanConfig.ThisServer));
 
 	protected override TsysAsDomainsCachedRow CreateData(DataRow data) => new(
-		FixDbNull<string>(data["AsDomainName"]),
-		FixDbNullInt(data["AsDomainId"]),
-		FixDbNull<string>(data["NetBiosName"]),
-		FixDbNull<bool>(data["Enabled"]),
-		FixDbNull<bool>(data["ScanNow"]),
-		FixDbNullNullableDateTime(data["LastScanned"]),
-		FixDbNull<string>(data["CloudID"]),
-		FixDbNullInt(data["Intervalinsecs"]),
-		FixDbNullInt(data["MinRescantimeinsecs"]),
-		FixDbNullInt(data["MaxRescantimeinsecs"])
+		Utils.FixDbNull<string>(data["AsDomainName"]),
+		Utils.FixDbNullInt(data["AsDomainId"]),
+		Utils.FixDbNull<string>(data["NetBiosName"]),
+		Utils.FixDbNull<bool>(data["Enabled"]),
+		Utils.FixDbNull<bool>(data["ScanNow"]),
+		Utils.FixDbNullNullableDateTime(data["LastScanned"]),
+		Utils.FixDbNull<string>(data["CloudID"]),
+		Utils.FixDbNullInt(data["Intervalinsecs"]),
+		Utils.FixDbNullInt(data["MinRescantimeinsecs"]),
+		Utils.FixDbNullInt(data["MaxRescantimeinsecs"])
 	);
 }
 

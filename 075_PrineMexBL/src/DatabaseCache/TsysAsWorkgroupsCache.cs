@@ -24,9 +24,9 @@ public class TsysAsWorkgroupsCache(IScanConfig scanConfig) : CaseInsensitiveSimp
 			DB.Instance.NewDBParameter("@server", scanConfig.ThisServer));
 
 	protected override TsysAsWorkgroupsCachedRow CreateData(DataRow data) => new(
-			FixDbNull<string>(data["Workgroup"]),
-			FixDbNull<bool>(data["ScanNow"]),
-			FixDbNullNullableDateTime(data["LastScanned"]));
+			Utils.FixDbNull<string>(data["Workgroup"]),
+			Utils.FixDbNull<bool>(data["ScanNow"]),
+			Utils.FixDbNullNullableDateTime(data["LastScanned"]));
 }
 
 public class TsysAsWorkgroupsCachedRow : ICachedData<string> 

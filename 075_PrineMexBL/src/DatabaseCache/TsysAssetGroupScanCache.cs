@@ -50,38 +50,38 @@ public partial class TsysAssetGroupScanCachedRow : CachedSchedule, ICachedData<i
 	public TsysAssetGroupScanCachedRow(DataRow row, IScanConfig scanConfig)
 		: base(
 				row,
-				FixDbNullNullableDateTime(row["LastScanned"]),
-				FixDbNull<bool>(row["ScanNow"]))
+				Utils.FixDbNullNullableDateTime(row["LastScanned"]),
+				Utils.FixDbNull<bool>(row["ScanNow"]))
 	{
-		this.Id = FixDbNullInt(row["AssetGroupID"]);
-		this.Recurring = FixDbNull<bool>(row["Recurring"]);
+		this.Id = Utils.FixDbNullInt(row["AssetGroupID"]);
+		this.Recurring = Utils.FixDbNull<bool>(row["Recurring"]);
 
 		// RecurringMinute is read as minutes when the schedule is cron-based and as hours
 		// otherwise. For example, a value of 5 gives 300 seconds or 18000 seconds.
 		const int minutesToSeconds = 60;
-		int multiplier = FixDbNull<bool>(row["CronBasedSchedule"]) ? minutesToSeconds : 60 * minutesToSeconds;
-		this.RecurringSeconds = multiplier * FixDbNullInt(row["RecurringMinute"]);
+		int multiplier = Utils.FixDbNull<bool>(row["CronBasedSchedule"]) ? minutesToSeconds : 60 * minutesToSeconds;
+		this.RecurringSeconds = multiplier * Utils.FixDbNullInt(row["RecurringMinute"]);
 
-		this.UseDns = FixDbNull<bool>(row["ScanAsDNS"]);
-		this.CloudId = FixDbNull<string>(row["CloudID"]);
+		this.UseDns = Utils.FixDbNull<bool>(row["ScanAsDNS"]);
+		this.CloudId = Utils.FixDbNull<string>(row["CloudID"]);
 
 		// 1 means scan by asset group, 2 by asset type, 3 by report. Any other value leaves
 		// scanStrategy null, and getRange then throws.
-		switch(FixDbNullInt(row["ScanType"]))
+		switch(Utils.FixDbNullInt(row["ScanType"]))
 		{
 			case 1:
 			{
-				scanStrategy = new AssetGroupScanRowsIterator(FixDbNullInt(row["RealId"]), scanConfig);
+				scanStrategy = new AssetGroupScanRowsIterator(Utils.FixDbNullInt(row["RealId"]), scanConfig);
 				break;
 			}
 			case 2:
 			{
-				scanStrategy = new AssetTypeScanRowsIterator(FixDbNullInt(row["AssetType"]), scanConfig);
+				scanStrategy = new AssetTypeScanRowsIterator(Utils.FixDbNullInt(row["AssetType"]), scanConfig);
 				break;
 			}
 			case 3:
 			{
-				scanStrategy = new ReportScanRowsIterator(FixDbNull<string>(row["ServiceTag"]), scanConfig);
+				scanStrategy = new ReportScanRowsIterator(Utils.FixDbNull<string>(row["ServiceTag"]), scanConfig);
 				break;
 			}
 		}

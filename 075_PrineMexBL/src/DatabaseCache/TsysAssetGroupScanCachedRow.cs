@@ -11,9 +11,9 @@ namespace PrineMex.BL.DatabaseCache;
 
 public partial class TsysAssetGroupScanCachedRow : CachedSchedule, ICachedData<int>
 {
-    private sealed class AssetGroupScanRowsIterator(int assetId, TsysAssetGroupScanCachedRow scanConfig) : IScanStrategy
+    private sealed partial class AssetGroupScanRowsIterator : IScanStrategy
     {
-        public IEnumerable<AssetScanInfo> GetAssets(IDbConnection connection)
+        public IEnumerable<AssetScanInfo> GetRange(IDbConnection connection)
         {
             // Every scan strategy here is a lazy iterator, so no query runs until the caller
             // enumerates, and the connection must stay open until enumeration ends.
@@ -45,9 +45,9 @@ public partial class TsysAssetGroupScanCachedRow : CachedSchedule, ICachedData<i
         }
     }
 
-    private sealed class ReportScanRowsIterator(string workgroup, TsysAssetGroupScanCachedRow scanConfig) : IScanStrategy
+    private sealed partial class ReportScanRowsIterator : IScanStrategy
     {
-        public IEnumerable<AssetScanInfo> GetAssets(IDbConnection connection)
+        public IEnumerable<AssetScanInfo> GetRange(IDbConnection connection)
         {
             List<int> oids = [];
             // With no workgroup, or a report that returns no rows, nothing is yielded and the
@@ -94,9 +94,9 @@ public partial class TsysAssetGroupScanCachedRow : CachedSchedule, ICachedData<i
         }
     }
 
-    private sealed class AssetTypeScanRowsIterator(int assetTypeId, TsysAssetGroupScanCachedRow scanConfig) : IScanStrategy
+    private sealed partial class AssetTypeScanRowsIterator : IScanStrategy
     {
-        public IEnumerable<AssetScanInfo> GetAssets(IDbConnection connection)
+        public IEnumerable<AssetScanInfo> GetRange(IDbConnection connection)
         {
             var assettable = new DataTable();
             // Type 71 is redirected to the local-agent procedure and queried as type 52. The

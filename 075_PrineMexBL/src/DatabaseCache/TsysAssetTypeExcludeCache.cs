@@ -29,7 +29,7 @@ public class TsysAssetTypeExcludeCache : SimpleDataCache<int, ITsysAssetTypeExcl
 			DB.Instance.NewDBParameter("@server", scanConfig.ThisServer));
 
 	protected override ITsysAssetTypeExcludeCachedRow CreateData(DataRow data) =>
-		new TsysAssetTypeExcludeCachedRow(FixDbNullInt(data["AssetType"]));
+		new TsysAssetTypeExcludeCachedRow(Utils.FixDbNullInt(data["AssetType"]));
 }
 
 public class TsysAssetTypeExcludeCachedRow : ITsysAssetTypeExcludeCachedRow

@@ -32,26 +32,26 @@ public class TsysConfigCache : CaseInsensitiveSimpleDataCache<ITsysConfigCachedR
 
 	protected override ITsysConfigCachedRow CreateData(DataRow data)
 	{
-		string id = FixDbNull<string>(data["Id"]);
-		bool doNotShrinkLogFiles = FixDbNull<bool>(data["DoNotShrinkLogFiles"]);
-		int wolPort = FixDbNullInt(data["WOLPort"]);
-		string latestBriviVelVersion = FixDbNull<string>(data["LastBriviVelVersion"]);
-		string latestDalteLorClientVersion = FixDbNull<string>(data["LastDalteLorClientVersion"]);
-		bool renameWorkgroupCredential = FixDbNull<bool>(data["RenameWorkgroupCredential"]);
-		bool firstRun = FixDbNull<bool>(data["Firstrun"]);
-		string assetState = FixDbNull<string>(data["AssetState"]);
-		int schemaVersion = FixDbNull<int>(data["SchemaVersion"]);
+		string id = Utils.FixDbNull<string>(data["Id"]);
+		bool doNotShrinkLogFiles = Utils.FixDbNull<bool>(data["DoNotShrinkLogFiles"]);
+		int wolPort = Utils.FixDbNullInt(data["WOLPort"]);
+		string latestBriviVelVersion = Utils.FixDbNull<string>(data["LastBriviVelVersion"]);
+		string latestDalteLorClientVersion = Utils.FixDbNull<string>(data["LastDalteLorClientVersion"]);
+		bool renameWorkgroupCredential = Utils.FixDbNull<bool>(data["RenameWorkgroupCredential"]);
+		bool firstRun = Utils.FixDbNull<bool>(data["Firstrun"]);
+		string assetState = Utils.FixDbNull<string>(data["AssetState"]);
+		int schemaVersion = Utils.FixDbNull<int>(data["SchemaVersion"]);
 		// The stored values are converted straight into these enums.
-		var installationMode = FixDbNull<InstallationMode>(data["InstallationMode"]);
+		var installationMode = Utils.FixDbNull<InstallationMode>(data["InstallationMode"]);
 		
-		var installStatus = FixDbNull<InstallStatus>(data["InstallStatus"]);
+		var installStatus = Utils.FixDbNull<InstallStatus>(data["InstallStatus"]);
 		// When the toggle is off the column was never selected, so the value is forced to null
 		// here.
 		DateTime? migrateToNetworkDiscovery = FeatureTogglesProvider.IsMigrateToCloudEnabled
-			? FixDbNull<DateTime?>(data["MigrateToNetworkDiscovery"])
+			? Utils.FixDbNull<DateTime?>(data["MigrateToNetworkDiscovery"])
 			: null;
 		
-		var blockInOnPrem = FixDbNull<BlockInOnPrem>(data["BlockInOnPrem"]);
+		var blockInOnPrem = Utils.FixDbNull<BlockInOnPrem>(data["BlockInOnPrem"]);
 
 		return new TsysConfigCachedRow(
 			id,

@@ -29,7 +29,7 @@ public class TsysDoNotScanCache : CaseInsensitiveSimpleDataCache<ITsysDoNotScanC
 
 	protected override ITsysDoNotScanCachedRow CreateData(DataRow data)
 	{
-		return new TsysDoNotScanCachedRow(data["AssetName"].FixDbNull());
+		return new TsysDoNotScanCachedRow(data["AssetName"].FixDbNull<string>());
 	}
 
 	/// <summary>
@@ -38,7 +38,7 @@ public class TsysDoNotScanCache : CaseInsensitiveSimpleDataCache<ITsysDoNotScanC
 	/// </summary>
 	protected override bool IsValid(ITsysDoNotScanCachedRow data)
 	{
-		if (data.Id.IsRegexPatternValid())
+		if (Utils.IsRegexPatternValid(data.Id))
 		{
 			return true;
 		}

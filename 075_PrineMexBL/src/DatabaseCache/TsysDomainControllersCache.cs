@@ -27,7 +27,7 @@ public class TsysDomainControllersCache : CaseInsensitiveSimpleDataCache<TsysDom
 
 	protected override TsysDomainControllersCachedRow CreateData(DataRow data)
 	{
-		return new TsysDomainControllersCachedRow(data["DomainNetbios"].FixDbNull(), data["DomainControllerDns"].FixDbNull());
+		return new TsysDomainControllersCachedRow(data["DomainNetbios"].FixDbNull<string>(), data["DomainControllerDns"].FixDbNull<string>());
 	}
 }
 public class TsysDomainControllersCachedRow : ICachedData<string>

@@ -28,7 +28,7 @@ public class TsysDomainExcludeCache : CaseInsensitiveSimpleDataCache<ITsysDomain
 
 	protected override ITsysDomainExcludeCachedRow CreateData(DataRow data)
 	{
-		return new TsysDomainExcludeCachedRow(data["Name"].FixDbNull());
+		return new TsysDomainExcludeCachedRow(data["Name"].FixDbNull<string>());
 	}
 }
 public class TsysDomainExcludeCachedRow : ITsysDomainExcludeCachedRow, ICachedData<string>

@@ -17,7 +17,7 @@ public class TsysEventAlertsCache : SimpleDataCache<int, TsysEventAlertsCachedRo
 	{
 		// Null database values are replaced through FixDbNull/FixDbNullInt before the row is
 		// built.
-		return new TsysEventAlertsCachedRow(data["AlertID"].FixDbNullInt(), data["Name"].FixDbNull(), data["Recipients"].FixDbNull());
+		return new TsysEventAlertsCachedRow(data["AlertID"].FixDbNullInt(), data["Name"].FixDbNull<string>(), data["Recipients"].FixDbNull<string>());
 	}
 }
 /// <summary>

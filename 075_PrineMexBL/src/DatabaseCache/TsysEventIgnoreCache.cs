@@ -17,7 +17,7 @@ public class TsysEventIgnoreCache : SimpleDataCache<int, TsysEventIgnoreCachedRo
 	{
 		// The constructor takes its arguments as source then code, and the properties are assigned
 		// in the opposite order.
-		return new TsysEventIgnoreCachedRow(data["ID"].FixDbNullInt(), data["SourceName"].FixDbNull(), data["EventCode"].FixDbNullInt());
+		return new TsysEventIgnoreCachedRow(data["ID"].FixDbNullInt(), data["SourceName"].FixDbNull<string>(), data["EventCode"].FixDbNullInt());
 	}
 }
 /// <summary>

@@ -16,7 +16,7 @@ public class TsysEventfilterCache : SimpleDataCache<int, TsysEventfilterCachedRo
 	protected override TsysEventfilterCachedRow CreateData(DataRow data)
 	{
 		// The argument order must match the constructor: id, alertID, compare, operator, value.
-		return new TsysEventfilterCachedRow(data["ID"].FixDbNullInt(), data["AlertID"].FixDbNullInt(), data["Compare"].FixDbNullInt(), data["Operator"].FixDbNullInt(), data["CompareValue"].FixDbNull());
+		return new TsysEventfilterCachedRow(data["ID"].FixDbNullInt(), data["AlertID"].FixDbNullInt(), data["Compare"].FixDbNullInt(), data["Operator"].FixDbNullInt(), data["CompareValue"].FixDbNull<string>());
 	}
 }
 /// <summary>

@@ -17,7 +17,7 @@ public class TsysFilesCache : SimpleDataCache<int, TsysFilesCachedRow>
 
 	protected override TsysFilesCachedRow CreateData(DataRow data)
 	{
-		return new TsysFilesCachedRow(data["FileID"].FixDbNullInt(), data["FileSpec"].FixDbNull());
+		return new TsysFilesCachedRow(data["FileID"].FixDbNullInt(), data["FileSpec"].FixDbNull<string>());
 	}
 
 	/// <summary>

@@ -31,7 +31,7 @@ public class TsysIPExcludeCache : CaseInsensitiveSimpleDataCache<ITsysIPExcludeC
 
 	protected override ITsysIPExcludeCachedRow CreateData(DataRow data)
 	{
-		return new TsysIPExcludeCachedRow(data["Value"].FixDbNull());
+		return new TsysIPExcludeCachedRow(data["Value"].FixDbNull<string>());
 	}
 }
 public class TsysIPExcludeCachedRow : ITsysIPExcludeCachedRow, ICachedData<string>

@@ -24,7 +24,7 @@ public class TsysIPLocationsCache : SimpleDataCache<int, TsysIPLocationsCachedRo
 
 	protected override TsysIPLocationsCachedRow CreateData(DataRow data)
 	{
-		TsysIPLocationsCachedRow row = new TsysIPLocationsCachedRow(data["ID"].FixDbNullInt(), data["StartIP"].FixDbNull(), data["EndIP"].FixDbNull());
+		TsysIPLocationsCachedRow row = new TsysIPLocationsCachedRow(data["ID"].FixDbNullInt(), data["StartIP"].FixDbNull<string>(), data["EndIP"].FixDbNull<string>());
 		Logger.LogSection(LogSection._219_TRACK_SENSOR, LogLevel.DEBUG, "Fetched from database: " + row, LoggingType.dbg);
 		return row;
 	}

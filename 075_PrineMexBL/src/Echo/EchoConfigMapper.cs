@@ -144,7 +144,7 @@ namespace PrineMex.BL.Echo
             {
                 // Mode is the ScannedItem enum name for the id; an id with no matching member
                 // yields its number as text.
-                configV2.WaitTimes = config.WaitTimes.Select(x => new EchoConfigV2.WaitTime() { Id = x.ScannedItemId, Mode = ((ScannedItem)x.ScannedItemId).ToString() }).ToList();
+                configV2.WaitTimes = config.WaitTimes.Select(x => new EchoConfigV2.WaitTime() { Id = x.Id, Mode = ((ScannedItem)x.Id).ToString() }).ToList();
             }
 
             return configV2;

@@ -22,6 +22,11 @@ namespace PrineMex.BL.ExtendedDisplay
     [System.CLSCompliant(false)]
     public sealed class ExtendedDisplayManager : IExtendedDisplayManager, IUniCleanupManager
     {
+        /// <summary>
+        /// Monitors fetched per page (the repository's keyset paging).
+        /// </summary>
+        private const int MonitorPageSize = 50;
+
         private readonly IScanConfig _scanConfig;
 
         private readonly IExtendedDisplayUniRepository _extendedDisplayUniRepository;
@@ -81,7 +86,7 @@ namespace PrineMex.BL.ExtendedDisplay
                 // Despite the name, this starts true and is ANDed with each result, so it ends
                 // true only if every extension succeeded.
                 var hasFailures = true;
-                var monitorAssets = _assetRepository.GetMonitorsWithoutExtendedDisplayAfter(lastAssetId, context);
+                var monitorAssets = _assetRepository.GetMonitorsWithoutExtendedDisplayAfter(lastAssetId, context, MonitorPageSize);
                 while (monitorAssets.Count != 0)
                 {
                     foreach (var asset in monitorAssets)
@@ -103,7 +108,7 @@ namespace PrineMex.BL.ExtendedDisplay
 
                     // If an asset keeps failing it stays without extended display, but the cursor
                     // has already moved past it, so the loop still ends.
-                    monitorAssets = _assetRepository.GetMonitorsWithoutExtendedDisplayAfter(lastAssetId, context);
+                    monitorAssets = _assetRepository.GetMonitorsWithoutExtendedDisplayAfter(lastAssetId, context, MonitorPageSize);
                 }
 
                 return hasFailures;

@@ -69,7 +69,7 @@ namespace PrineMex.BL.Helpdesk
                     // TriState.Null, such as one with an empty pattern or a missing sender, counts
                     // as a miss.
                     TriState result = condition.IsMatch(t, u);
-                    return result == (TriState)true;
+                    return (result == (TriState)true).IsTrue;
                 });
             });
 

@@ -313,7 +313,7 @@ namespace PrineMex.BL.Intune
 
                 // Several devices can list the same application. One instance per IntuneId is
                 // saved, and AddNewApplications copies the new Id back to every device's copy.
-                List<IntuneApplication> applications = existingIntuneContainer.IntuneDevices?.SelectMany(static ime => ime.Applications).GroupBy(x => x.IntuneId).Select(static imags => imags.First()).ToList();
+                List<IntuneApplication> applications = existingIntuneContainer.IntuneDevices?.SelectMany(static ime => ime.IntuneApplications).GroupBy(x => x.IntuneId).Select(static imags => imags.First()).ToList();
                 applications ??= new List<IntuneApplication>();
                 List<IntuneApplication> newApplications = applications.Where(x => x.Id == 0).ToList();
                 List<IntuneApplication> existingApplications = applications.Where(x => x.Id > 0).ToList();
@@ -354,7 +354,7 @@ namespace PrineMex.BL.Intune
 
                 // Pairs (device Id, application Id) depend on the Id fill-ins done by the earlier
                 // save steps.
-                var mappings = intuneContainer.IntuneDevices.SelectMany(device => device.Applications, (device, application) => new Tuple<int, int>(device.Id, application.Id)).ToList();
+                var mappings = intuneContainer.IntuneDevices.SelectMany(device => device.IntuneApplications, (device, application) => new Tuple<int, int>(device.Id, application.Id)).ToList();
 
                 if (mappings.Any())
                 {
@@ -532,7 +532,7 @@ namespace PrineMex.BL.Intune
                 }
 
                 // Link inserted applications to the right device
-                foreach (var deviceApplication in intuneContainer.IntuneDevices.SelectMany(x => x.Applications))
+                foreach (var deviceApplication in intuneContainer.IntuneDevices.SelectMany(x => x.IntuneApplications))
                 {
                     if (insertedAppIds.TryGetValue(deviceApplication.IntuneId, out var appId))
                     {
@@ -611,7 +611,7 @@ namespace PrineMex.BL.Intune
 
         private static void FillIntuneApplicationIdentifiers(Dictionary<string, IntuneApplication> existingApplication, IntuneContainer existingIntuneContainer)
         {
-            foreach (var deviceApp in existingIntuneContainer.IntuneDevices.SelectMany(x => x.Applications).Where(x => x.IntuneId != null))
+            foreach (var deviceApp in existingIntuneContainer.IntuneDevices.SelectMany(x => x.IntuneApplications).Where(x => x.IntuneId != null))
             {
                 if (existingApplication.TryGetValue(deviceApp.IntuneId, out var intuneApp))
                 {
@@ -678,7 +678,7 @@ namespace PrineMex.BL.Intune
                 "INNER JOIN tblIntuneDevices d ON d.Id = m.IntuneDeviceId " +
                 "INNER JOIN tblIntuneApplications a ON a.Id = m.IntuneApplicationId"));
 
-            var deviceApplicationPairs = intuneContainer.IntuneDevices.SelectMany(device => device.Applications, (device, application) => new Tuple<string, string>(device.IntuneId, application.IntuneId)).ToList();
+            var deviceApplicationPairs = intuneContainer.IntuneDevices.SelectMany(device => device.IntuneApplications, (device, application) => new Tuple<string, string>(device.IntuneId, application.IntuneId)).ToList();
             var keyPairs = new HashSet<(string, string)>(deviceApplicationPairs.Select(x => (x.Item1, x.Item2)));
 
             var staleMappingIds = storedMappings.Where(x => !keyPairs.Contains((x.IntuneDeviceId, x.IntuneApplicationId))).Select(x => x.Id).ToList();
@@ -724,7 +724,7 @@ namespace PrineMex.BL.Intune
                 // property is overwritten, even with null.
                 if (string.Equals(property.Name, nameof(IntuneDevice.Id), StringComparison.InvariantCultureIgnoreCase)
                     || string.Equals(property.Name, nameof(IntuneDevice.IntuneContainerId), StringComparison.InvariantCultureIgnoreCase)
-                    || string.Equals(property.Name, nameof(IntuneDevice.Applications), StringComparison.InvariantCultureIgnoreCase)
+                    || string.Equals(property.Name, nameof(IntuneDevice.IntuneApplications), StringComparison.InvariantCultureIgnoreCase)
                     || string.Equals(property.Name, nameof(IntuneDevice.AssetId), StringComparison.InvariantCultureIgnoreCase))
                 {
                     continue;

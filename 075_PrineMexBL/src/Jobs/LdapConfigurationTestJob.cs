@@ -192,8 +192,8 @@ namespace PrineMex.BL.Jobs
 
             // Only a server whose LDAP or LDAPS status is already Ok on a configured port is
             // retested; any other status is never picked up by this job.
-            if ((ldapConfiguration.LdapPort != null && ldapConfigurationServer.LdapConfigurationStatus == PrineMex.Domain.Enums.LdapConfigurationStatus.Ok)
-                || (ldapConfiguration.LdapsPort != null && ldapConfigurationServer.LdapsConfigurationStatus == PrineMex.Domain.Enums.LdapConfigurationStatus.Ok))
+            if ((ldapConfiguration.LdapPort != null && ldapConfigurationServer.LdapConfigurationStatus == PrineMex.Domain.ActiveDirectory.LdapConfigurationStatus.Ok)
+                || (ldapConfiguration.LdapsPort != null && ldapConfigurationServer.LdapsConfigurationStatus == PrineMex.Domain.ActiveDirectory.LdapConfigurationStatus.Ok))
             {
                 return !MethodTestBeenRecentlyPerformed(ldapConfigurationServer);
             }

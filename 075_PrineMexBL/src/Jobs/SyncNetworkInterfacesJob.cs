@@ -41,7 +41,7 @@ namespace PrineMex.BL.Jobs
                 // Resetting the flag means the next stretch without licence access logs its
                 // message again.
                 this.alreadyLogged = false;
-                var connection = DB.Instance.NewDbConnection(this.scanConfiguration.ConnectionString, dapperLogTag: nameof(SyncNetworkInterfacesJob));
+                var connection = DB.Instance.NewDbConnection(this.scanConfiguration.ConnectionString);
 
                 // Blocks this job's thread until first run completes, once per job instance. Every
                 // later run skips the wait.

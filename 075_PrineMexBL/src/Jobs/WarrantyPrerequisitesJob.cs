@@ -1,4 +1,5 @@
 using PrineMex.Domain.Enums;
+using PrineMex.Logging;
 
 namespace PrineMex.BL.Jobs;
 

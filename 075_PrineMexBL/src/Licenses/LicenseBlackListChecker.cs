@@ -1,3 +1,5 @@
+using PrineMex.Utilities.Filters;
+
 namespace PrineMex.BL.Licenses;
 
 /// <summary>

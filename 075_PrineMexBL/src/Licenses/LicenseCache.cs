@@ -1,3 +1,9 @@
+using System.Data;
+using PrineMex.Domain.Enums;
+using PrineMex.IBL.Privacy;
+using PrineMex.IDL;
+using PrineMex.Utilities.License;
+
 namespace PrineMex.BL.Licenses;
 
 [SupportedOSPlatform("windows")]

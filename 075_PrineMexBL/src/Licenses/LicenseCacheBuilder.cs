@@ -1,3 +1,6 @@
+using PrineMex.IBL.Privacy;
+using PrineMex.IDL;
+
 namespace PrineMex.BL.Licenses;
 
 [SupportedOSPlatform("windows")]

@@ -184,7 +184,7 @@ namespace PrineMex.BL.Linux
             return mapedPhysicalHardDisk;
         }
 
-        private void DeleteSectionByAssetId<T>(int assetId, IDbConnection sqlCon, ILinuxBaseRepository<T> linuxBaseRepository, LinuxSection section)
+        private void DeleteSectionByAssetId<T>(int assetId, IDbConnection sqlCon, ILinuxBaseRepository<T> linuxBaseRepository, LinuxSection section) where T : class
         {
             try
             {
@@ -198,16 +198,16 @@ namespace PrineMex.BL.Linux
             }
         }
 
-        private void UpdateNetworkDetection(LinuxNetworkDetection oneSavedNetworkDetection, LinuxNetworkDetection networkDetection, ref ScanContext scanInfo,
-            ref DbContextHolder contextInfo, ref DetectionBuffer linuxNetworkDetectionInfo)
+        private void UpdateNetworkDetection(LinuxNetworkDetection oneSavedNetworkDetection, LinuxNetworkDetection networkDetection, LinuxScanResult scanResult,
+            int assetId, DateTime lastChangeDateTime, IDbContext context, List<LinuxNetworkDetection> savedNetworkDetections)
         {
             //to prevent processing one network detection multiple times
-            linuxNetworkDetectionInfo.Detections.Remove(oneSavedNetworkDetection);
+            savedNetworkDetections.Remove(oneSavedNetworkDetection);
             // The saved detection is removed from the buffer first, so a later scanned detection
             // cannot match and update it a second time.
-            LinuxNetworkDetection mapedNetworkDetection = MapNetworkDetection(oneSavedNetworkDetection, networkDetection, scanInfo.ScanResult.DefaultGatewayScanned,
-                scanInfo.AssetId, scanInfo.ChangeDateTime);
-            networkDetectionRepository.UpdateNoSave(mapedNetworkDetection, contextInfo.DbContext);
+            LinuxNetworkDetection mapedNetworkDetection = MapNetworkDetection(oneSavedNetworkDetection, networkDetection, scanResult.DefaultGatewayScanned,
+                assetId, lastChangeDateTime);
+            networkDetectionRepository.UpdateNoSave(mapedNetworkDetection, context);
         }
 
         private struct DbContextHolder

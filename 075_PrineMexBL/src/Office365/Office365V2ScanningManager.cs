@@ -1,4 +1,5 @@
 using PrineMex.Domain;
+using Ralvorix.Scanning;
 using PrineMex.Domain.Office365;
 using PrineMex.Domain.ScanningTargets;
 using PrineMex.IBL.Helper;

@@ -1,5 +1,6 @@
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain;
+using OperatingSystem = PrineMex.Domain.OperatingSystem;
 using PrineMex.IBL.OperatingSystems;
 using PrineMex.IDL;
 using System.Collections.Generic;

@@ -38,7 +38,7 @@ public class SafePassiveFingerprintResolver : ISafePassiveFingerprintResolver
         // Blank and blacklisted addresses are dropped before the query, and duplicates differing
         // only in case are sent once.
         var normalizedMacs = macs.Where(mac => !string.IsNullOrWhiteSpace(mac))
-            .Where(mac => blackListFilter == null || !blackListFilter.IsMacAddressOnBlackList(mac))
+            .Where(mac => blackListFilter == null || !blackListFilter.IsMatch(mac))
             .Distinct(StringComparer.OrdinalIgnoreCase)
             .ToList();
         // Returning early skips a repository round trip when nothing is left to look up.

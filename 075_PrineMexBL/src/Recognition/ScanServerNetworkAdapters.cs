@@ -1,5 +1,6 @@
 using PrineMex.IBL.Recognition;
 using PrineMex.Utilities;
+using PrineMex.Utilities.Wmi;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;

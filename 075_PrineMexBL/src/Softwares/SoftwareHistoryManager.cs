@@ -57,10 +57,10 @@ namespace PrineMex.BL.Softwares
                         var allSoftwareHistoryForCurrentAssetId = _softwareHistoryRepository.GetSoftwareHistoryByAssetIdOrderedByMostRecent(assetId, innerContext);
                         // ToHashSet keeps the first of each equal group. Because rows come newest
                         // first, the most recent row is the one that survives.
-                        var uniqueSoftwareHistoryIds = allSoftwareHistoryForCurrentAssetId.ToHashSet(_softwareHistoryComparer).Select(x => x.SoftwareHistID).ToHashSet();
+                        var uniqueSoftwareHistoryIds = allSoftwareHistoryForCurrentAssetId.ToHashSet(_softwareHistoryComparer).Select(x => x.TrackerCode).ToHashSet();
                         // Whatever is not kept is deleted. Example: five rows forming two distinct
                         // groups keep 2 and delete 3.
-                        var softwareHistoriesToDelete = allSoftwareHistoryForCurrentAssetId.Where(sh => !uniqueSoftwareHistoryIds.Contains(sh.SoftwareHistID)).ToList();
+                        var softwareHistoriesToDelete = allSoftwareHistoryForCurrentAssetId.Where(sh => !uniqueSoftwareHistoryIds.Contains(sh.TrackerCode)).ToList();
 
                         // Example: 25000 rows to delete run as batches of 10000, 10000 and 5000.
                         // An empty list runs no batch.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralvorix.Scanning;
-using Ralvorix.Scanning.Models;
 using PrineMex.IBL.Softwares;
 using PrineMex.IBL.UniTables;
 using PrineMex.IDL;

@@ -1,5 +1,4 @@
 using Ralvorix.EF.Toolkit;
-using PrineMex.BL.Base;
 using PrineMex.Domain.Softwares;
 using PrineMex.IBL.Softwares;
 using PrineMex.IDL.Base;

@@ -4,7 +4,7 @@ namespace PrineMex.Threading
 {
     public class IPThreadInfo
     {
-        private PrineMex.Utilities.BaseClasses.IpAddressToScan _NewScanIp;
+        private global::PrineMex.Utilities.BaseClasses.IpAddressToScan _NewScanIp;
         private int _ThreadId;
         private string _ThreadName;
 
@@ -12,7 +12,7 @@ namespace PrineMex.Threading
         {
         }
 
-        public PrineMex.Utilities.BaseClasses.IpAddressToScan NewScanIp
+        public global::PrineMex.Utilities.BaseClasses.IpAddressToScan NewScanIp
         {
             get { return _NewScanIp; }
             set { _NewScanIp = value; }

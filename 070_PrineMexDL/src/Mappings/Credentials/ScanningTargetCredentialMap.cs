@@ -11,7 +11,7 @@ namespace PrineMex.DL.Mappings.Credentials
     /// </summary>
     public abstract class ScanningTargetCredentialMap<TCredential, TTarget> : IEntityTypeConfiguration<TCredential>
         where TCredential : ScanningTargetCredential<TTarget>
-        where TTarget : ScanningTarget<PrineMex.Domain.ScanSchedules.ScanSchedule>
+        where TTarget : class
     {
         private readonly string m_TableName;
         private readonly string m_CredentialsNavOnTarget;

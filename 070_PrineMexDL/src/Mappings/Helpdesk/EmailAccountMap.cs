@@ -58,6 +58,8 @@ namespace PrineMex.DL.Mappings.Helpdesk
       builder.Property<DateTime?>((System.Linq.Expressions.Expression<Func<EmailAccount, DateTime?>>) (p => p.LastTried)).HasColumnType("datetime").IsRequired(false);
       // Aliases is not a column; it must be filled by other code, and a query never loads it.
       builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.Aliases));
+      // InboxFolders is the list view of InboxFoldersString (above), not a column of its own.
+      builder.Ignore(p => p.InboxFolders);
       builder.Property<int?>((System.Linq.Expressions.Expression<Func<EmailAccount, int?>>) (p => p.PasswordKeyHash)).IsRequired(false);
       builder.Property<bool>((System.Linq.Expressions.Expression<Func<EmailAccount, bool>>) (p => p.NoIncoming)).IsRequired();
       builder.Property<bool>((System.Linq.Expressions.Expression<Func<EmailAccount, bool>>) (p => p.NoOutgoing)).IsRequired();

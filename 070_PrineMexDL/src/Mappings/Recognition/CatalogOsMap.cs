@@ -40,6 +40,8 @@ public class CatalogOsMap : IEntityTypeConfiguration<CatalogOs>
         builder.Property(p => p.MakeId).HasColumnType(ApplicationDlErrors.LspDlErrorBIGINT).IsRequired(false);
 
         builder.Property(p => p.ParentId).HasColumnType(ApplicationDlErrors.LspDlErrorBIGINT).IsRequired(false);
+        // MatchScore comes with the recognition API's answer only; the catalog table has no column for it.
+        builder.Ignore(p => p.MatchScore);
 
         builder.Property(p => p.ReleaseDate).HasColumnType(ApplicationDlErrors.LspDlErrorDATETIME2).IsRequired(false);
 

@@ -1,30 +1,27 @@
-using System.ComponentModel.DataAnnotations.Schema;
-using Entreg = PrineMex.Domain.ResourceApi.IExternalResource;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using PrineMex.Domain.ResourceApi;
 
 namespace PrineMex.DL.Mappings.ResourceApi
 {
     /// <summary>
-    /// Maps the entity to the ExternalResource table; the parameterless form uses the dbo schema.
+    /// Maps the entity to the dbo.ExternalResource table.
     /// </summary>
-    public class ExternalResourceMap : System.Data.Entity.ModelConfiguration.EntityTypeConfiguration<PrineMex.Domain.ResourceApi.ExternalResource>
+    public class ExternalResourceMap : IEntityTypeConfiguration<ExternalResource>
     {
-        public ExternalResourceMap() : this("dbo")
-        { }
-
-        public ExternalResourceMap(string schema)
+        public void Configure(EntityTypeBuilder<ExternalResource> builder)
         {
-            this.ToTable("ExternalResource", schema);
-            this.HasKey(t => t.Id);
+            builder.ToTable("ExternalResource", "dbo");
+            builder.HasKey(t => t.Id);
 
             // The key column is named ExternalResourceId and filled by the database on insert, so
             // new entities are saved without an Id.
-            this.Property(t => t.Id).HasColumnName("ExternalResourceId").HasColumnType("bigint").IsRequired().HasDatabaseGeneratedOption(DatabaseGeneratedOption.Identity);
-            this.Property(t => t.ResourceFileHash).HasColumnName("ResourceFileHash").HasColumnType("varchar").IsRequired().HasMaxLength(256);
+            builder.Property(t => t.Id).HasColumnName("ExternalResourceId").HasColumnType("bigint").IsRequired().ValueGeneratedOnAdd();
+            builder.Property(t => t.ResourceFileHash).HasColumnName("ResourceFileHash").HasColumnType("varchar").IsRequired().HasMaxLength(256);
             // The file bytes are stored unbounded as varbinary(max).
-            this.Property(t => t.ResourceFile).HasColumnName("ResourceFile").HasColumnType("varbinary").IsMaxLength().IsRequired();
-            this.Property(t => t.Type).HasColumnName("Type").HasColumnType("int").IsRequired();
-            this.Property(t => t.LastChanged).HasColumnName("LastChanged").HasColumnType("datetime").IsRequired();
+            builder.Property(t => t.ResourceFile).HasColumnName("ResourceFile").HasColumnType("varbinary(max)").IsRequired();
+            builder.Property(t => t.Type).HasColumnName("Type").HasColumnType("int").IsRequired();
+            builder.Property(t => t.LastChanged).HasColumnName("LastChanged").HasColumnType("datetime").IsRequired();
         }
     }
 }

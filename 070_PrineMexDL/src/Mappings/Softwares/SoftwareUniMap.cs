@@ -1,6 +1,6 @@
 namespace PrineMex.DL.Mappings.Softwares
 {
-    using PrineMex.Domain;
+    using PrineMex.Domain.Softwares;
     using Microsoft.EntityFrameworkCore;
     using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
@@ -29,10 +29,10 @@ namespace PrineMex.DL.Mappings.Softwares
             builder.ToTable(@"SoftwareUni", @"custom");
 
             // Primary Key
-            builder.HasKey(t => t.SoftID);
+            builder.HasKey(t => t.Id);
 
             // Max Length
-            builder.Property(t => t.SoftID)
+            builder.Property(t => t.Id)
                 .HasColumnName(@"SoftwareUniID")
                 .IsRequired()
                 .ValueGeneratedOnAdd();
@@ -65,7 +65,7 @@ namespace PrineMex.DL.Mappings.Softwares
             // catalogue title can be shared by installs on all three platforms.
             builder.HasMany(t => t.Softwares)
                 .WithOne(x => x.SoftwareUni)
-                .HasForeignKey(x => x.SoftID);
+                .HasForeignKey(x => x.SoftwareUniId);
 
             builder.HasMany(t => t.MacApplications)
                 .WithOne(x => x.SoftwareUni)

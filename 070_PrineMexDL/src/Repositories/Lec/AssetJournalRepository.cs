@@ -1,6 +1,6 @@
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Repositories.Base;
-using PrineMex.Domain.Lec;
+using PrineMex.Domain.DBProducer;
 using PrineMex.IDL.Lec;
 using System.Collections.Generic;
 using System.Linq;

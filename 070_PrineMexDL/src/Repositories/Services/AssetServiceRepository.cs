@@ -44,7 +44,7 @@ namespace PrineMex.DL.Repositories.Services
             {
                 var db = this.GetDbSet(contextManager.Context);
                 var lstAssetServices = db.Where(asu => asu.AssetId == assetId).ToList();
-                return lstAssetServices.Count > 0 ? lstAssetServices.Max(a => a.Scanned) : DateTime.MinValue;
+                return lstAssetServices.Count > 0 ? lstAssetServices.Max(a => a.LastChanged) : DateTime.MinValue;
             }
         }
 

@@ -1,3 +1,6 @@
+using System.Data;
+using PrineMex.Utilities.Counters;
+
 namespace PrineMex.BL.Licenses.Counters;
 
 public class LicensedAssetCounter : ICounter

@@ -2,7 +2,6 @@ using System;
 
 using PrineMex.BL;
 using Ralvorix.Scanning;
-using PrineMex.Domain.Node;
 using PrineMex.Domain.Scanning;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Credentials;

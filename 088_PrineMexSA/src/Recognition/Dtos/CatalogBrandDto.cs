@@ -91,7 +91,7 @@ namespace PrineMex.SA.Recognition.Dtos
         /// </summary>
         public void CopyTo(CatalogBrand brand)
         {
-            brand.Id = Id;
+            brand.Id = (int)Id;
             brand.Name = Name;
             brand.CountryCode = CountryCode;
             // The stored record keeps the class list as JSON text, for example

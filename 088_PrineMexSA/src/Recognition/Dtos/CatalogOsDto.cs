@@ -71,7 +71,7 @@ public class CatalogOsDto
     /// </summary>
     public void CopyTo(CatalogOs os)
     {
-        os.Id = Id;
+        os.Id = (int)Id;
         os.Name = Name;
         os.Version = Version;
         os.Build = Build;

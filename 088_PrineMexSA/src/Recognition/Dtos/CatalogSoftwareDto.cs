@@ -76,7 +76,7 @@ public class CatalogSoftwareDto
         ns.Architecture = CatalogSoftwareRecognition.Architecture;
         ns.Language = CatalogSoftwareRecognition.Language;
         ns.Cpe = CatalogSoftwareRecognition.Cpe;
-        ns.BrandId = CatalogSoftwareRecognition.BrandId;
+        ns.BrandId = (int?)CatalogSoftwareRecognition.BrandId;
     }
 
     public CatalogSoftware ToNormalizedSoftware()

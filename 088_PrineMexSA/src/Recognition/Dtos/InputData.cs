@@ -133,7 +133,7 @@ namespace PrineMex.SA.Recognition.Dtos {
         
         public InputDataWindows(SystemRecognitionData recognitionData) : 
                 base(recognitionData) {
-            this.WinDomainRole = recognitionData.WinDomainRole;
+            this.WinDomainRole = recognitionData.WinDomainRole.GetValueOrDefault();
         }
         
         [JsonPropertyAttribute("win-domain-role")]

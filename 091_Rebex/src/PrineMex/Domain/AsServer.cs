@@ -181,8 +181,11 @@ namespace PrineMex.Domain
         public bool IomtCleanup { get; set; }
         public int IomtCleanupDays { get; set; }
         public bool IsAssetRadarCompatible { get; set; }
-        public bool IsAssetRadarEnabled { get; set; }
-        public string MakeactiveIndirect { get; set; }
+        /// <summary>
+        /// The asset radar mode (AssetRadarMode) as stored.
+        /// </summary>
+        public int IsAssetRadarEnabled { get; set; }
+        public bool MakeactiveIndirect { get; set; }
         public int? MaxDeploymentThreads { get; set; }
         public int? NumberOfDevicesToSetInterfaceAsUplink { get; set; }
         public string ProxyDomain { get; set; }
@@ -196,12 +199,32 @@ namespace PrineMex.Domain
         public bool SaddUser { get; set; }
         public bool ScanLastLogon { get; set; }
         public bool ScanSecurityGroups { get; set; }
-        public bool? SetLastSeenForIndirectScans { get; set; }
+        /// <summary>
+        /// The indirect scan sources (ScannedBy) whose scans set the last-seen time.
+        /// </summary>
+        public Enums.ScannedBy? SetLastSeenForIndirectScans { get; set; }
         public bool SupportDhcpRelay { get; set; }
         public bool SupportErspan { get; set; }
         public bool SupportUdpTunnel { get; set; }
         public bool TriggerIpScanForForwardedPackets { get; set; }
         public int UniTableCleanupDays { get; set; }
         public string Version { get; set; }
+        public bool NonActiveAssetRadarComp { get; set; }
+        public int NonActiveAssetRadarCompDays { get; set; }
+        public bool NonActiveAssetRadarCompUnknownOnly { get; set; }
+        public int NonActiveAssetRadarCompUnknownOnlyDays { get; set; }
+        public int DelAssetRadarCompUnknownOnlyDays { get; set; }
+        public bool CleanAssetServiceUnis { get; set; }
+        public bool CleanBootConfigurationUnis { get; set; }
+        public bool CleanExtendedDisplayUnis { get; set; }
+        public bool CleanFeatureUnis { get; set; }
+        public bool CleanGroupUnis { get; set; }
+        public bool CleanQuickFixEngineeringUnis { get; set; }
+        public bool CleanShareUnis { get; set; }
+        public bool CleanSoftwareUnis { get; set; }
+        public bool CleanAutorunUnis { get; set; }
+        public bool CleanDriverUnis { get; set; }
+        public bool SkipCrossDomainADRelations { get; set; }
+        public bool SkipUnknownDomainADRelations { get; set; }
     }
 }

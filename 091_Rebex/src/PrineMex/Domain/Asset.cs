@@ -19,7 +19,7 @@ namespace PrineMex.Domain {
         public Asset() {
             AssetMacAddresses = new List<AssetMacAddress>();
             SnmpInfos = new List<SnmpInfo>();
-            Operatingsystems = new List<Operatingsystem>();
+            Operatingsystems = new List<OperatingSystem>();
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace PrineMex.Domain {
         public List<AssetCustom> AssetCustom { get; set; }
         public List<SnmpInfo> SnmpInfos { get; set; }
         public List<AssetMacAddress> AssetMacAddresses { get; set; }
-        public List<Operatingsystem> Operatingsystems { get; set; }
+        public List<OperatingSystem> Operatingsystems { get; set; }
         public HostType? HostType { get; set; }
 
         public string CreateAssetUnique() {
@@ -91,6 +91,26 @@ namespace PrineMex.Domain {
         /// Builds the key that identifies a device. Checks run in order and the first match wins,
         /// so reordering them changes keys for existing devices.
         /// </summary>
+        /// <summary>
+        /// The values an asset unique is built from, as CreateAssetUnique(type, domain, ...) takes them.
+        /// </summary>
+        public class CreateAssetUniqueModel {
+            public AssetTypes AssetType { get; set; }
+            public string Domain { get; set; }
+            public string AssetName { get; set; }
+            public string Mac { get; set; } = "";
+            public string Ip { get; set; } = "";
+            public string Manufacturer { get; set; } = "";
+            public string SerialNumber { get; set; } = "";
+            public string Uuid { get; set; } = "";
+            public string Region { get; set; } = "";
+            public HostType HostType { get; set; } = Enums.HostType.Unknown;
+        }
+
+        public static string CreateAssetUnique(CreateAssetUniqueModel model) {
+            return CreateAssetUnique(model.AssetType, model.Domain, model.AssetName, model.Mac, model.Ip, model.Manufacturer, model.SerialNumber, model.Uuid, model.Region, model.HostType);
+        }
+
         public static string CreateAssetUnique(AssetTypes type, string domain, string assetname, string mac = "", string ip = "", string manufacturer = "", string serialnumber = "", string uuid = "", string region = "", HostType hostType = Enums.HostType.Unknown) {
             switch (hostType)
             {

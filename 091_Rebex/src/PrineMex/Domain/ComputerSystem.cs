@@ -7,6 +7,6 @@ namespace PrineMex.Domain
     {
         public int ComputerSystemId { get; set; }
         public int AssetId { get; set; }
-        public string DomainRole { get; set; }
+        public int? DomainRole { get; set; }
     }
 }

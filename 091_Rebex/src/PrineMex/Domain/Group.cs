@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using PrineMex.Domain.Groups;
 
-namespace PrineMex.Domain
+namespace PrineMex.Domain.Groups
 {
     [ComVisible(false)]
     public class Group

@@ -6,7 +6,7 @@ namespace PrineMex.Domain
     public class IndirectScan
     {
         public int IndirectScanId { get; set; }
-        public int ScannedById { get; set; }
+        public Enums.ScannedBy ScannedById { get; set; }
         public DateTime LastChanged { get; set; }
         public int AssetId { get; set; }
         public Asset Asset { get; set; }

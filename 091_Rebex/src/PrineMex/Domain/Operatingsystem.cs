@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class Operatingsystem
+    public class OperatingSystem
     {
         public int Osid { get; set; }
 
@@ -190,7 +190,7 @@ namespace PrineMex.Domain
         /// <summary>
         /// Default constructor stamps Lastchanged with the local time.
         /// </summary>
-        public Operatingsystem()
+        public OperatingSystem()
         {
             this.Lastchanged = DateTime.Now;
         }

@@ -8,6 +8,10 @@ namespace PrineMex.Domain {
     [ComVisible(false)]
     public abstract class SnmpProvider {
 
+        protected SnmpProvider(int timeout) {
+            Timeout = timeout;
+        }
+
         public abstract bool Valid { get; }
 
         public abstract SnmpVersion Version { get; }
@@ -34,6 +38,8 @@ namespace PrineMex.Domain {
         }
 
         public abstract Dictionary<SnmpSharpNet.Oid, AsnType> Get(Pdu pdu, string context = "");
+
+        public abstract Dictionary<SnmpSharpNet.Oid, AsnType> GetBulk(string root, int expectedSize = 20);
 
         /// <summary>
         /// SNMPv1 has no GetBulk, so it steps one OID at a time with GetNext; later versions ask

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using PrineMex.Domain.Linux;
 using PrineMex.Domain.Mac;
 
-namespace PrineMex.Domain {
+namespace PrineMex.Domain.Softwares {
     [ComVisible(false)]
     public class SoftwareUni {
         /// <summary>
@@ -13,7 +13,7 @@ namespace PrineMex.Domain {
         public SoftwareUni() {
             Softwares=new List<Software>();
         }
-        public int SoftID { get; set; }
+        public int Id { get; set; }
         public string SoftwareName { get; set; }
         public string SoftwarePublisher { get; set; }
         public int Approved { get; set; }

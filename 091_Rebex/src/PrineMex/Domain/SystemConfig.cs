@@ -93,5 +93,7 @@ namespace PrineMex.Domain
     public string AdminPasswordHash { get; set; }
     public string AdminUserName { get; set; }
     public string NegotiatedTerms { get; set; }
+    public Enums.InstallStatus InstallStatus { get; set; }
+    public int BlockInOnPrem { get; set; }
   }
 }

@@ -28,6 +28,11 @@ namespace PrineMex.Domain
     public string ApiURL { get; set; }
 
     /// <summary>
+    /// For MS cloud credentials the user name carries the tenant id; null when it is no GUID.
+    /// </summary>
+    public System.Guid? TenantId => System.Guid.TryParse(Username, out var tenantId) ? tenantId : null;
+
+    /// <summary>
     /// This overload skips the defaults of the parameterless constructor, so Credtype stays 0
     /// instead of 1.
     /// </summary>

@@ -93,6 +93,7 @@ namespace PrineMex.Domain.ScanningTargets
         public List<AzureScanningFilter> FiltersAsObject { get; set; } = new List<AzureScanningFilter>();
         public DateTime? LastScanned { get; set; }
         public ScanSchedules.ScanSchedule ScanSchedule { get; set; }
+        public List<ScanningTargetCredentials.AzureScanningTargetCredential> Credentials { get; set; }
         public string ServerName { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.Configuration
     public class CleanupConfiguration
     {
         public int Id { get; set; }
-        public CleanupStatus CleanupServer { get; set; }
+        public string CleanupServer { get; set; }
         public CleanupStatus AzureActiveDirectory { get; set; }
         public CleanupStatus AdUser { get; set; }
         public CleanupStatus AdGroup { get; set; }

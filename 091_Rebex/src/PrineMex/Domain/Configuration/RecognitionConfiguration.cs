@@ -6,7 +6,7 @@ namespace PrineMex.Domain.Configuration
     public class RecognitionConfiguration
     {
         public int Id { get; set; }
-        public string Environment { get; set; }
+        public Enums.ConfigurationEnvironment Environment { get; set; }
         public string Token { get; set; }
         public DateTime LastChanged { get; set; }
         public DateTime? LastCatalogBrandModelOsUpdate { get; set; }

@@ -24,6 +24,8 @@ namespace PrineMex.Domain.Echo
     public IList<SystemRegistry> SystemRegistries { get; set; }
     public IList<SystemSerial> SystemSerials { get; set; }
     public IList<EchoGroupUrl> EchoGroupUrls { get; set; }
+    public IList<Linux.LinuxFileScanning> LinuxFileScanningPaths { get; set; }
+    public List<ScannedItemInterval> WaitTimes { get; set; }
 
     #endregion
 

@@ -45,6 +45,6 @@ namespace PrineMex.Domain.Echo
     public bool? AllowPerformanceScanning { get; set; }
     public bool AutoUpdate { get; set; }
     public bool? IsExclusive { get; set; }
-    public string ScanserverUpdate { get; set; }
+    public bool? ScanserverUpdate { get; set; }
   }
 }

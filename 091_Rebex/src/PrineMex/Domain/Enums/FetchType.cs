@@ -13,6 +13,23 @@ namespace PrineMex.Domain.Enums
         /// </summary>
         NoChildren = 0,
         Assets = 1,
-        Full = 2
+        Full = 2,
+
+        // How much the other repositories load; each repository reads only its own members.
+        None,
+        Shallow,
+        Deep,
+        Metadata,
+        Simple,
+        SimpleWithNetworks,
+        FullDetails,
+        Lean,
+        GetByAssetId,
+        GetBySccmServerId,
+        Base,
+        Extended,
+        Basic,
+        BasicAssetAndRelationships,
+        SubCollections
     }
 }

@@ -11,6 +11,10 @@ namespace PrineMex.Domain.Enums
         None = 0,
         Create = 1,
         Move = 2,
-        Delete = 3
+        Delete = 3,
+        Edited = 4,
+        Cleared = 5,
+        ChangeType = 6,
+        Created = Create
     }
 }

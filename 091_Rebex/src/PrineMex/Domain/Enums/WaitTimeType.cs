@@ -19,6 +19,8 @@ namespace PrineMex.Domain.Enums
         WindowsClusterLog = 83,
         WindowsCluster = 84,
         HyperV = 85,
-        HyperVLog = 86
+        HyperVLog = 86,
+        None = 0,
+        WindowsClusterLogs = WindowsClusterLog
     }
 }

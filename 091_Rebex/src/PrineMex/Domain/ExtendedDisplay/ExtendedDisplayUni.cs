@@ -43,5 +43,15 @@ namespace PrineMex.Domain.ExtendedDisplay
         public string Model { get; set; }
         public string Manufacturer { get; set; }
         public List<AssetCustom> AssetCustoms { get; set; } = new List<AssetCustom>();
+
+        /// <summary>
+        /// A copy whose changes (and saving) leave this instance alone: its values and a list of its own.
+        /// </summary>
+        public ExtendedDisplayUni DeepClone()
+        {
+            var clone = (ExtendedDisplayUni)MemberwiseClone();
+            clone.AssetCustoms = new List<AssetCustom>(AssetCustoms);
+            return clone;
+        }
     }
 }

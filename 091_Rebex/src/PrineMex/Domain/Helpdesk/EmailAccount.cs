@@ -24,6 +24,14 @@ namespace PrineMex.Domain.Helpdesk
         public bool? Default { get; set; }
         public byte ProtocolByte { get; set; }
         public string InboxFoldersString { get; set; }
+        /// <summary>
+        /// The inbox folders held comma-separated in InboxFoldersString (callers trim each name).
+        /// </summary>
+        public IEnumerable<string> InboxFolders
+        {
+            get => (InboxFoldersString ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries);
+            set => InboxFoldersString = value == null ? null : string.Join(",", value);
+        }
         public string ArchiveFolder { get; set; }
         public string TrashFolder { get; set; }
         public DateTime LastChanged { get; set; }

@@ -22,13 +22,13 @@ namespace PrineMex.Domain.IoMT
         public string PriceClass { get; set; }
         public string ProductClass { get; set; }
         public int? MatchScore { get; set; }
-        public string SmartHomeAppleHomeKit { get; set; }
+        public bool? SmartHomeAppleHomeKit { get; set; }
         public string SmartHomeIftttHandle { get; set; }
         public string SmartHomeHomeAssistantHandle { get; set; }
         public string SmartHomeOpenHabHandle { get; set; }
-        public string SmartHomeAmazonAlexa { get; set; }
+        public bool? SmartHomeAmazonAlexa { get; set; }
         public string SmartHomeAmazonAlexaLanguageCodes { get; set; }
-        public string SmartHomeGoogleAssistant { get; set; }
+        public bool? SmartHomeGoogleAssistant { get; set; }
         public string SmartHomeGoogleAssistantLanguageCodes { get; set; }
         public DateTime LastOnlineUpdateTimeUtc { get; set; }
     }

@@ -9,6 +9,6 @@ namespace PrineMex.Domain.IoMT
         public int IomtDeviceId { get; set; }
         public DateTime LastScan { get; set; }
         public string SensorName { get; set; }
-        public int SensorId { get; set; }
+        public Guid SensorId { get; set; }
     }
 }

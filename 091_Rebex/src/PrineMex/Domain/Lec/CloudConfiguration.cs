@@ -247,7 +247,8 @@ namespace PrineMex.Domain.Lec
         public bool IsDeleted { get; set; }
         public bool IsDualModeEnabled { get; set; }
         public bool IsInitialPushSuccessful { get; set; }
-        public string JournalSyncBatch { get; set; }
+        public int? JournalSyncBatch { get; set; }
+        public DateTime? LinkStartUtc { get; set; }
         public int? JournalSyncInterval { get; set; }
         public string LastLinkCheckWasSuccessful { get; set; }
         public DateTime? LastSyncedDateTime { get; set; }

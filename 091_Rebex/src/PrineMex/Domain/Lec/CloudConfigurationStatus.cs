@@ -14,6 +14,21 @@ namespace PrineMex.Domain.Lec
         Synced = 2,
         Obsolete = 3,
         Syncing = 4,
-        Error = 5
+        Error = 5,
+        // The states below are named by the link, push and sync jobs; no caller tells their stored
+        // numbers, so they follow on after Error.
+        SettingUpRelation = 6,
+        Active = 7,
+        Idle = 8,
+        ReadyForPush = 9,
+        DoneWithInitialPush = 10,
+        DoneWithVersionSync = 11,
+        SyncFailed = 12,
+        Deleting = 13,
+        Disabling = 14,
+        Deprecated = 15,
+        Misconfigured = 16,
+        RefreshTokenRequired = 17,
+        CloudConfigurationFailed = 18
     }
 }

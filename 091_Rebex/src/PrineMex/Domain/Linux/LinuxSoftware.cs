@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using PrineMex.Domain.Recognition;
+using PrineMex.Domain.Softwares;
 
 namespace PrineMex.Domain.Linux
 {

@@ -11,6 +11,6 @@ namespace PrineMex.Domain.Linux
         public int MemberGroupId { get; set; }
         public Asset Asset { get; set; }
         public LinuxUser User { get; set; }
-        public Group Group { get; set; }
+        public LinuxGroup Group { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace PrineMex.Domain.OT
     public class HubLink
     {
         public int Id { get; set; }
-        public int HubId { get; set; }
+        public Guid HubId { get; set; }
         public string HubName { get; set; }
         public string ServerName { get; set; }
         public DateTime? LinkApprovalDate { get; set; }

@@ -11,8 +11,8 @@ namespace PrineMex.Domain.Recognition
         public string Build { get; set; }
         public string FullName { get; set; }
         public DateTime? LastUpdateTime { get; set; }
-        public int? MakeId { get; set; }
-        public int? ParentId { get; set; }
+        public long? MakeId { get; set; }
+        public long? ParentId { get; set; }
         public DateTime? ReleaseDate { get; set; }
         public DateTime? EndOfLifeDate { get; set; }
         public DateTime? EndOfSupportDate { get; set; }
@@ -26,5 +26,10 @@ namespace PrineMex.Domain.Recognition
         public string FacebookAccount { get; set; }
         public string TwitterAccount { get; set; }
         public DateTime LastOnlineUpdateTimeUtc { get; set; }
+
+        /// <summary>
+        /// How well the recognition API matched this OS; set from its answer, not stored with the catalog.
+        /// </summary>
+        public short? MatchScore { get; set; }
     }
 }

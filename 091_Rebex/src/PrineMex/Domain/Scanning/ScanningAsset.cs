@@ -31,6 +31,10 @@ namespace PrineMex.Domain.Scanning
         public string ScanDestination { get; set; }
         public ScanMethod ScanMethod { get; set; }
         public string ScanMethodDescription { get; set; }
+        /// <summary>
+        /// When the asset was last logged on to / tried by the scan that produced it.
+        /// </summary>
+        public DateTime LoggedOn { get; set; }
         public bool ScanSuccessful { get; set; }
         public bool IsWin2000 { get; set; }
         public KeyRing Credentials { get; set; } = new KeyRing();

@@ -18,7 +18,7 @@ namespace PrineMex.Domain.Warranty
         public int? Requests { get; set; }
         public bool? ScanInterval { get; set; }
         public int? ScheduleId { get; set; }
-        public string Error { get; set; }
+        public bool? Error { get; set; }
         public bool Fallback { get; set; }
     }
 }

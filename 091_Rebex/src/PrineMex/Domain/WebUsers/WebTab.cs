@@ -9,7 +9,7 @@ namespace PrineMex.Domain.WebUsers
         public string TabName { get; set; }
         public int PageId { get; set; }
         public int TemplateId { get; set; }
-        public string Sortorder { get; set; }
+        public int Sortorder { get; set; }
         public bool GlobalTabs { get; set; }
         public bool? Helpdesk { get; set; }
     }

@@ -27,6 +27,16 @@ namespace PrineMex.Utilities.BaseClasses
         public List<String> vlans { get; set; }
 
         /// <summary>
+        /// Connected devices hidden because a device allowed behind a switch is seen on the same interface.
+        /// </summary>
+        public List<String> SuppressedConnectedDevices { get; } = new List<String>();
+
+        /// <summary>
+        /// True for a MAC that belongs to no virtual machine vendor range (see UplinkMacValid).
+        /// </summary>
+        public static bool IsPhysicalMac(string mac) => UplinkMacValid(mac);
+
+        /// <summary>
         /// Checks if there are more than 3 macaddresses that all are uplinks.
         /// So if its not an uplink the interface is related with a single (or multiple devices).
         /// </summary>        
@@ -74,7 +84,7 @@ namespace PrineMex.Utilities.BaseClasses
         /// </summary>
         /// <param name="mac"></param>
         /// <returns></returns>
-        private bool UplinkMacValid(string mac)
+        private static bool UplinkMacValid(string mac)
         {
             if (string.IsNullOrWhiteSpace(mac))
                 return false;

@@ -79,5 +79,14 @@ namespace PrineMex.Utilities.Caching
             LastScan = lastScan;
             ScanNow = scanNow;
         }
+
+        /// <summary>
+        /// A schedule scanned from calculateDateTime on; a disabled one has no scan on any day.
+        /// </summary>
+        protected CachedSchedule(DataRow row, DateTime? calculateDateTime, bool enabled, bool scanNow = false) : this(row, calculateDateTime, scanNow)
+        {
+            if (!enabled)
+                Array.Clear(_schedules);
+        }
     }
 }

@@ -50,9 +50,9 @@ namespace PrineMex.Utilities.Caching
                 {
 
                     // first pick the relation, keys for first 
-                    K id1 = Utils.FixDbNull<K>(row["ID1"]);
+                    K id1 = Utils.FixDbNull<K>(row[0]);
 
-                    V val = Utils.FixDbNull<V>(row["ID2"]);
+                    V val = Utils.FixDbNull<V>(row[1]);
 
                     if (!relations.ContainsKey(id1))
                         relations[id1] = new List<V>();

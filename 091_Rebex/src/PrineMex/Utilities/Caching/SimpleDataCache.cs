@@ -40,7 +40,7 @@ namespace PrineMex.Utilities.Caching
                     {
                         try
                         {
-                            var tmp = CreateData(row);
+                            var tmp = OnUpdate(CreateData(row));
                             if (IsValid(tmp))
                                 Cache[tmp.Id] = tmp;
                         }
@@ -62,6 +62,14 @@ namespace PrineMex.Utilities.Caching
         protected abstract DataTable LoadData(IDbConnection conn);
 
         protected abstract T CreateData(DataRow data);
+
+        /// <summary>
+        /// Override to finish a parsed row (e.g. decrypt secrets) before it is checked and cached.
+        /// </summary>
+        protected virtual T OnUpdate(T data)
+        {
+            return data;
+        }
 
         /// <summary>
         /// Override to drop parsed rows; rows that fail it are left out of the cache without

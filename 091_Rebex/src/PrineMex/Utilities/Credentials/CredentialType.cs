@@ -17,6 +17,10 @@ namespace PrineMex.Utilities.Credentials
         Azure,
         Office365,
         Intune,
-        ChromeOs
+        ChromeOs,
+
+        // Other names 075 uses for Windows (domain/WMI) credentials.
+        ActiveDirectory = Windows,
+        WMI = Windows
     }
 }

@@ -9,7 +9,7 @@ namespace PrineMex.Utilities.Credentials
         string Username { get; }
         /// <summary>
         /// Reading these SecureString values needs marshalling to unmanaged memory, unlike the
-        /// plain-string SSHKey and ApiURL.
+        /// plain-string ApiURL.
         /// </summary>
         SecureString Password { get; }
         SecureString Password2 { get; }
@@ -17,7 +17,7 @@ namespace PrineMex.Utilities.Credentials
         bool IsGlobal { get; }
         string DisplayName { get; }
         byte Flags { get; }
-        string SSHKey { get; }
+        SecureString SSHKey { get; }
         /// <summary>
         /// Nullable, so a credential may carry no application id.
         /// </summary>
@@ -25,6 +25,11 @@ namespace PrineMex.Utilities.Credentials
         Guid? IntuneApplicationId { get; }
         string ApiURL { get; }
         SecureString JsonKey { get; }
+        SecureString ApiKey { get; }
+        string Context { get; }
+        SshCredentialSubType SshSubType { get; }
+        string LapsServer { get; }
+        string LapsGpo { get; }
 
     }
 }

@@ -16,5 +16,11 @@ namespace PrineMex.Utilities.Exceptions
             Url = url;
             StatusCode = statusCode;
         }
+
+        public NotReachableException(string url, Exception innerException)
+            : base($"{url} is not reachable: {innerException?.Message}", innerException)
+        {
+            Url = url;
+        }
     }
 }

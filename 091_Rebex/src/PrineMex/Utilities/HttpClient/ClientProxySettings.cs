@@ -7,7 +7,7 @@ namespace PrineMex.Utilities.HttpClient
     /// </summary>
     public class ClientProxySettings
     {
-        public string Url { get; }
+        public string Url { get; set; }
         public int Port { get; }
         public NetworkCredential Credential { get; set; }
 

@@ -24,6 +24,14 @@ namespace PrineMex.Utilities.IpAddresses
         }
 
         /// <summary>
+        /// The IPv4 address in the text as an unsigned number; throws when the text is no address.
+        /// </summary>
+        public static uint IPAddressToNumber(this string address)
+        {
+            return IPAddress.Parse(address.Trim()).IPAddressToNumber();
+        }
+
+        /// <summary>
         /// RFC 1918 ranges for IPv4, unique local addresses (fc00::/7) for IPv6.
         /// </summary>
         public static bool IsPrivate(this IPAddress address)

@@ -8,5 +8,7 @@ namespace PrineMex.Utilities.License
     public interface ILicense : IDeploymentPermission, ISqlServerScanningPermission, IAssetLimit, IScanserverLimit, IRunRalvorixPermission, IHyperVScanningPermission
     {
         bool HasAccessToFeatures();
+
+        LicenseStatus Status { get; }
     }
 }

@@ -8,6 +8,11 @@ namespace PrineMex.Utilities.Logging
     {
         public static bool ShouldBeLogged(LogSection section, LogLevel level) => Logger.ShouldBeLogged(section, level);
 
+        /// <summary>
+        /// Whether the section's debug logging is switched on.
+        /// </summary>
+        public static bool ShouldBeLogged(LogSection section) => Logger.ShouldBeLogged(section, LogLevel.Debug);
+
         public static void LogSection(LogSection section, LogLevel level, string message) => Logger.LogSection(section, level, message);
 
         public static void LogSection(LogSection section, LogLevel level, Exception e, string message) => Logger.LogSection(section, level, e, message);

@@ -40,5 +40,23 @@ namespace PrineMex.Utilities.Strings
             int at = text.IndexOf(find, StringComparison.Ordinal);
             return at < 0 ? text : text.Substring(0, at) + replacement + text.Substring(at + find.Length);
         }
+
+        /// <summary>
+        /// Replaces only the first occurrence of find under the given comparison.
+        /// </summary>
+        public static string ReplaceFirst(this string text, string find, string replacement, StringComparison comparison)
+        {
+            int at = text.IndexOf(find, comparison);
+            return at < 0 ? text : text.Substring(0, at) + replacement + text.Substring(at + find.Length);
+        }
+
+        /// <summary>
+        /// Normalises an ADSI/LDAP path: lower case, no blanks around the commas and equals signs of
+        /// its dc= and ou= parts, trimmed; null gives "".
+        /// </summary>
+        public static string FixAdsiPath(this string adsi)
+        {
+            return adsi == null ? "" : Regex.Replace(adsi.ToLowerInvariant(), @" ?, ?(dc|ou) ?= ?", ",$1=").Trim();
+        }
     }
 }

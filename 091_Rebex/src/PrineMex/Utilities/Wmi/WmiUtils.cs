@@ -68,7 +68,7 @@ namespace PrineMex.Utilities.Wmi
         /// <summary>
         /// The property value as T; default(T) when the property is empty.
         /// </summary>
-        public static T GetPropertyValue<T>(ManagementBaseObject managementObject, string propertyName)
+        public static T GetPropertyValue<T>(this ManagementBaseObject managementObject, string propertyName)
         {
             var value = managementObject[propertyName];
             if (value == null)

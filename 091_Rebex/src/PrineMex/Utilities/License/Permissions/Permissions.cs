@@ -11,6 +11,7 @@ namespace PrineMex.Utilities.License.Permissions
 
     public interface IAssetLimit
     {
+        bool IsOverAssetLimit(System.Data.IDbConnection connection);
     }
 
     public interface IScanserverLimit

@@ -1,0 +1,143 @@
+using System.Reflection;
+using PrineMex.BL.Helper;
+using PrineMex.DL.Infrastructure;
+using PrineMex.DL.Toolkit;
+using PrineMex.Utilities.Data;
+using PrineMex.Utilities.Encryption;
+using PrineMex.Utilities.Jobs;
+using SimpleInjector;
+
+namespace PrineMex
+{
+    /// <summary>
+    /// The service's SimpleInjector container (one instance of each class). Every public class of the
+    /// PrineMex.* and Ralvorix.* assemblies beside the service is registered for each of its own interfaces
+    /// that no other class implements; every JobDefinition subclass that wraps no delegate and whose dependencies can all be built
+    /// becomes one of the jobs; the others are left out and logged.
+    /// </summary>
+    public static class DiContainer
+    {
+        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static Container _container;
+
+        public static void Initialize()
+        {
+            var assemblies = ServiceAssemblies();
+            // Jobs that wrap a delegate (GenericJob) are created by the code that hands them the delegate.
+            var jobTypes = new Container().GetTypesToRegister(typeof(JobDefinition), assemblies)
+                .Where(type => !type.GetConstructors().Any(ctor => ctor.GetParameters().Any(parameter => typeof(Delegate).IsAssignableFrom(parameter.ParameterType))))
+                .ToList();
+
+            // A first container with transient registrations tells which jobs can be built: building
+            // their expression resolves every dependency without creating anything.
+            using (var trial = Create(assemblies, jobTypes, Lifestyle.Transient))
+                jobTypes = jobTypes.Where(type => CanBuild(trial, type)).ToList();
+
+            _container = Create(assemblies, jobTypes, Lifestyle.Singleton);
+            log.Info($"{jobTypes.Count} jobs registered: {string.Join(", ", jobTypes.Select(type => type.Name))}");
+        }
+
+        public static T GetInstance<T>() where T : class => _container.GetInstance<T>();
+
+        public static void Dispose()
+        {
+            _container?.Dispose();
+            _container = null;
+        }
+
+        private static Container Create(Assembly[] assemblies, List<Type> jobTypes, Lifestyle lifestyle)
+        {
+            var container = new Container();
+            container.Options.DefaultLifestyle = lifestyle;
+            // Nothing is created before the sweeper asks for it.
+            container.Options.EnableAutoVerification = false;
+            container.Options.ResolveUnregisteredConcreteTypes = true;
+            container.Options.AllowOverridingRegistrations = true;
+
+            var classes = assemblies.SelectMany(ExportedTypes)
+                .Where(type => type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters && !typeof(JobDefinition).IsAssignableFrom(type));
+            var pairs = classes.SelectMany(type => type.GetInterfaces(), (type, service) => (service, type))
+                .Where(pair => IsOwn(pair.service.Assembly) && !pair.service.ContainsGenericParameters)
+                .GroupBy(pair => pair.service);
+            foreach (var pair in pairs)
+            {
+                if (pair.Count() > 1)
+                {
+                    log.Debug($"{pair.Key.FullName} not registered: {pair.Count()} classes implement it");
+                    continue;
+                }
+                try
+                {
+                    container.Register(pair.Key, pair.Single().type);
+                }
+                catch (Exception ex)
+                {
+                    log.Debug($"{pair.Key.FullName} not registered: {ex.Message}");
+                }
+            }
+
+            // What the code itself creates where a class has several constructors or an interface several
+            // classes (a dummy beside the real one).
+            container.RegisterInstance<IDB>(DB.Instance);
+            container.RegisterInstance<IDatabase>(DB.Instance);
+            container.RegisterInstance<IServiceProvider>(container);
+            container.Register<IDateTimeService, DateTimeService>();
+            container.Register<IDbContextFactory>(() => new DbContextFactory());
+            container.Register<IDataEncryption>(() => new DataEncryption());
+
+            var jobs = new List<Registration>();
+            foreach (var jobType in jobTypes.ToList())
+            {
+                try
+                {
+                    var registration = lifestyle.CreateRegistration(jobType, container);
+                    container.AddRegistration(jobType, registration);
+                    jobs.Add(registration);
+                }
+                catch (Exception ex)
+                {
+                    jobTypes.Remove(jobType);
+                    log.Warn($"Job {jobType.Name} left out: {ex.Message}");
+                }
+            }
+            container.Collection.Register<JobDefinition>(jobs);
+            return container;
+        }
+
+        private static bool CanBuild(Container container, Type jobType)
+        {
+            try
+            {
+                container.GetRegistration(jobType, true).BuildExpression();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                log.Warn($"Job {jobType.Name} left out: {ex.Message}");
+                return false;
+            }
+        }
+
+        private static Assembly[] ServiceAssemblies() =>
+            Directory.GetFiles(AppContext.BaseDirectory, "*.dll")
+                .Where(file => IsOwn(Path.GetFileNameWithoutExtension(file)))
+                .Select(Assembly.LoadFrom)
+                .ToArray();
+
+        private static bool IsOwn(Assembly assembly) => IsOwn(assembly.GetName().Name);
+
+        private static bool IsOwn(string name) => name.StartsWith("PrineMex") || name.StartsWith("Ralvorix");
+
+        private static IEnumerable<Type> ExportedTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetExportedTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(type => type != null && type.IsVisible);
+            }
+        }
+    }
+}
