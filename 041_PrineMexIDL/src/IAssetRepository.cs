@@ -445,14 +445,6 @@ namespace PrineMex.IDL
         List<Asset> GetMonitorsWithoutExtendedDisplayAfter(int lastAssetId, IDbContext context, int take);
 
         /// <summary>
-        /// Upserts the cloud status
-        /// </summary>
-        /// <param name="dbConnection">The database connection.</param>
-        /// <param name="assetId">The assetId</param>
-        /// <param name="cloudStatus">The cloud status</param>
-        void UpsertCloudStatus(IDbConnection dbConnection, int assetId, CloudStatus cloudStatus);
-
-        /// <summary>
         /// Checks whether or not a firstseen has already been set 
         /// </summary>
         /// <param name="context">The context</param>
@@ -483,5 +475,20 @@ namespace PrineMex.IDL
         /// <param name="context">The Database context</param>
         /// <returns>An IEnumerable of IP addresses of the assets.</returns>
         IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(IPAddress ipStart, IPAddress ipEnd, IDbContext context);
+    }
+
+    /// <summary>
+    /// The asset cloud-status write that only the cloud link's asset handler (071 AssetMessageHandler) calls. It stands apart
+    /// from IAssetRepository because where the status is stored is told nowhere, so AssetRepository can't implement it.
+    /// </summary>
+    public interface IAssetCloudStatusRepository
+    {
+        /// <summary>
+        /// Upserts the cloud status
+        /// </summary>
+        /// <param name="dbConnection">The database connection.</param>
+        /// <param name="assetId">The assetId</param>
+        /// <param name="cloudStatus">The cloud status</param>
+        void UpsertCloudStatus(IDbConnection dbConnection, int assetId, CloudStatus cloudStatus);
     }
 }

@@ -46,7 +46,7 @@ public class LogHelper
                 return LogAction.Edited;
             case 22052:
                 //Scan completed
-                return LogAction.Created;
+                return LogAction.Create;
             case 20413:
                 //Scan cleared
                 return LogAction.Cleared;
@@ -58,7 +58,7 @@ public class LogHelper
                 return LogAction.ChangeType;
         }
 
-        // Any code not listed, including 0 and negative values, falls back to Created.
-        return LogAction.Created;
+        // Any code not listed, including 0 and negative values, falls back to Create.
+        return LogAction.Create;
     }
 }

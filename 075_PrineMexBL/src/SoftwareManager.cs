@@ -95,7 +95,7 @@ namespace PrineMex.BL
                     return _softwareRepository.RemoveBy((Software s) => s.AssetId == asset.Id && softIds.Contains(s.SoftwareUniId), context);
                 case AssetTypes.Linux:
                     return _linuxSoftwareRepository.RemoveBy((LinuxSoftware s) => s.AssetId == asset.Id && softIds.Contains(s.SoftwareUniId), context);
-                case AssetTypes.Mac:
+                case AssetTypes.Macintosh:
                     return _macApplicationRepository.RemoveBy((MacApplication s) => s.AssetId == asset.Id && softIds.Contains(s.SoftwareUniId), context);
             }
             // Any other asset type is logged and removes nothing, returning 0 rather than
@@ -119,7 +119,7 @@ namespace PrineMex.BL
                 case AssetTypes.Linux:
                     return (from s in _linuxSoftwareRepository.GetByAssetId(asset.Id, context)
                             select s.SoftwareUniId).ToList();
-                case AssetTypes.Mac:
+                case AssetTypes.Macintosh:
                     return (from s in _macApplicationRepository.GetByAssetId(asset.Id, context)
                             select s.SoftwareUniId).ToList();
             }

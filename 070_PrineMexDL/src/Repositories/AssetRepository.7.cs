@@ -31,7 +31,7 @@ namespace PrineMex.DL.Repositories
         public bool DoAnyDalteLorWindowsAssetsExist(IDbContext context)
         {
             // OS is windows if (asset.Assettype == -1)
-            return this.GetDbSet(context).Any(a => a.Assettype == -1 && (!string.IsNullOrEmpty(a.DalteLorVersion) || !string.IsNullOrEmpty(a.DalteLorVersionDirect) || !string.IsNullOrEmpty(a.DalteLorVersionThroughRelay)));
+            return this.GetDbSet(context).Any(a => (int)a.Assettype == -1 && (!string.IsNullOrEmpty(a.DalteLorVersion) || !string.IsNullOrEmpty(a.DalteLorVersionDirect) || !string.IsNullOrEmpty(a.DalteLorVersionThroughRelay)));
 
         }
 

@@ -237,7 +237,7 @@ namespace PrineMex.BL.ActiveDirectory
                 var errors = new List<string>();
                 var errorCodes = new List<string>();
 
-                var credentials = credentialManager.GetAllCredentialsForDomain(netbiosName).Get(CredentialType.ActiveDirectory);
+                var credentials = credentialManager.GetAllCredentialsForDomain(netbiosName).Get(CredentialType.Windows);
 
                 var credentialsAsList = credentials.ToList();
 

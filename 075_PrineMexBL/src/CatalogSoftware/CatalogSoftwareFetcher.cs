@@ -67,7 +67,7 @@ namespace PrineMex.BL.CatalogSoftware
 
         public Task NormalizeMacOsSoftwareMarkedForRescan(List<string> macAssetIds, RecognitionConfiguration recognitionConfiguration)
         {
-            return NormalizeSoftwareMarkedForRescanAsync(recognitionConfiguration, macAssetIds.Select(int.Parse).ToList(), GetRawMacOsSoftwareDataToNormalizeAsync, SaveCatalogSoftwareIdForMacOsSoftware, AssetTypes.Mac);
+            return NormalizeSoftwareMarkedForRescanAsync(recognitionConfiguration, macAssetIds.Select(int.Parse).ToList(), GetRawMacOsSoftwareDataToNormalizeAsync, SaveCatalogSoftwareIdForMacOsSoftware, AssetTypes.Macintosh);
         }
 
         public async Task AddAndUpdateWindowsCatalogSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
@@ -124,14 +124,14 @@ namespace PrineMex.BL.CatalogSoftware
             return NormalizeNewSoftwareAsync(recognitionConfiguration,
                 () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<MacApplication>(),
                 (softwareIds, configuration) => GetMacOsSoftwareDataToNormalizeAsync(softwareIds, configuration, false),
-                SaveCatalogSoftwareIdForMacOsSoftware, AssetTypes.Mac);
+                SaveCatalogSoftwareIdForMacOsSoftware, AssetTypes.Macintosh);
         }
 
         private Task RecognizeRecentUpdatedMacOsSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return RecognizeRecentUpdatedSoftwareAsync<CatalogSoftware>(recognitionConfiguration, 72,
                 (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<MacApplication>(daysToCheck),
-                (softwareIds, configuration) => GetMacOsSoftwareDataToNormalizeAsync(softwareIds, configuration, true), AssetTypes.Mac);
+                (softwareIds, configuration) => GetMacOsSoftwareDataToNormalizeAsync(softwareIds, configuration, true), AssetTypes.Macintosh);
         }
 
         private async Task NormalizeSoftwareMarkedForRescanAsync(RecognitionConfiguration recognitionConfiguration,
@@ -457,7 +457,7 @@ namespace PrineMex.BL.CatalogSoftware
         {
             var allMacOsSoftwareLookup = catalogSoftwareRepository.GetRawMacOsSoftwareDataToNormalize(db, null, false, previousNormalizedMacOsSoftwareIds);
 
-            return recognitionApiCommunicator.GetCatalogSoftware(allMacOsSoftwareLookup, recognitionConfiguration, AssetTypes.Mac);
+            return recognitionApiCommunicator.GetCatalogSoftware(allMacOsSoftwareLookup, recognitionConfiguration, AssetTypes.Macintosh);
         }
 
         private void SaveCatalogSoftwareIdForMacOsSoftware(IList<CatalogSoftware> macOsSoftware)
@@ -488,7 +488,7 @@ namespace PrineMex.BL.CatalogSoftware
             var macOsSoftwareLookup = catalogSoftwareRepository.GetRawMacOsSoftwareDataToNormalize(db, softwareIds, forceSendSoftwareData, null);
             catalogSoftwareRepository.UpdateTimestamps<MacApplication>(db, softwareIds);
 
-            return recognitionApiCommunicator.GetCatalogSoftware(macOsSoftwareLookup, recognitionConfiguration, AssetTypes.Mac);
+            return recognitionApiCommunicator.GetCatalogSoftware(macOsSoftwareLookup, recognitionConfiguration, AssetTypes.Macintosh);
         }
     }
 }

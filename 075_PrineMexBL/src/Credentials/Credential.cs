@@ -74,7 +74,7 @@ namespace PrineMex.BL.Credentials
 			this.Id = id;
 
 			// Rename for workgroup Credential
-			if (type == CredentialType.WMI && renameWorkgroupCredential && !string.IsNullOrEmpty(username) && username.ToLowerInvariant().StartsWith("workgroup"))
+			if (type == CredentialType.Windows && renameWorkgroupCredential && !string.IsNullOrEmpty(username) && username.ToLowerInvariant().StartsWith("workgroup"))
 			{
 				// The slice drops the first ten characters, i.e. "workgroup" plus one separator
 				// character, so "workgroup\admin" becomes "WMIGroupadmin". The rename applies only

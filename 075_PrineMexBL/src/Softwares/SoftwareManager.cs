@@ -76,11 +76,11 @@ namespace PrineMex.BL.Softwares
         {
             switch (asset.Assettype)
             {
-                case AssetTypes.WindowsServer:
+                case AssetTypes.Windows:
                     return _softwareRepository.RemoveBy(s => s.AssetId == asset.Id && softIds.Contains(s.SoftwareUniId), context);
-                case AssetTypes.LinuxServer:
+                case AssetTypes.Linux:
                     return _linuxSoftwareRepository.RemoveBy(s => s.AssetId == asset.Id && softIds.Contains(s.SoftwareUniId), context);
-                case AssetTypes.Mac:
+                case AssetTypes.Macintosh:
                     return _macApplicationRepository.RemoveBy(s => s.AssetId == asset.Id && softIds.Contains(s.SoftwareUniId), context);
             }
             // Any other asset type removes nothing and returns 0.
@@ -96,11 +96,11 @@ namespace PrineMex.BL.Softwares
         {
             switch (asset.Assettype)
             {
-                case AssetTypes.WindowsServer:
+                case AssetTypes.Windows:
                     return _softwareRepository.GetSoftwareAndUnisByAssetId(asset.Id, context).Select(s => s.SoftwareUniId).ToList();
-                case AssetTypes.LinuxServer:
+                case AssetTypes.Linux:
                     return _linuxSoftwareRepository.GetByAssetId(asset.Id, context).Select(s => s.SoftwareUniId).ToList();
-                case AssetTypes.Mac:
+                case AssetTypes.Macintosh:
                     return _macApplicationRepository.GetByAssetIdWithSoftwareUnis(asset.Id, context).Select(s => s.SoftwareUniId).ToList();
             }
             // Other asset types get an empty list rather than null.

@@ -237,7 +237,7 @@ public class WindowsClusterLogManager : IWindowsClusterLogManager
             
             ///Check for last scan record for the HyperV guest
             var lastWindowsClusterLogScanRecord =
-                _lastScanRepository.GetLastScanByAssetIdAndCode(hyperVGuest.GuestAssetId.Value, WaitTimeType.WindowsClusterLogs,
+                _lastScanRepository.GetLastScanByAssetIdAndCode(hyperVGuest.GuestAssetId.Value, WaitTimeType.WindowsClusterLog,
                     context);
 
             ///Deleting the existing last scan record for the HyperV guest
@@ -247,7 +247,7 @@ public class WindowsClusterLogManager : IWindowsClusterLogManager
             var lastScanRecord = new LastScan
             {
                 AssetID = hyperVGuest.GuestAssetId.Value,
-                CFGcode = (int)WaitTimeType.WindowsClusterLogs,
+                CFGcode = (int)WaitTimeType.WindowsClusterLog,
                 Lasttime = databaseDateTimeBeforeScanning,
                 Scantime = scanTimeInSeconds
             };

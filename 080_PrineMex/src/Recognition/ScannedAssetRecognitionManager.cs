@@ -312,7 +312,7 @@ namespace PrineMex.Recognition
                 return OsFamily.Linux;
             }
 
-            if (asset.Assettype == AssetTypes.Mac)
+            if (asset.Assettype == AssetTypes.Macintosh)
             {
                 return OsFamily.Mac;
             }
@@ -592,12 +592,12 @@ namespace PrineMex.Recognition
                 return OsFamily.Linux;
             }
 
-            if (scannedAsset?.AssetType == AssetTypes.Mac)
+            if (scannedAsset?.AssetType == AssetTypes.Macintosh)
             {
                 return OsFamily.Mac;
             }
 
-            if (asset != null && asset.Assettype == AssetTypes.Mac)
+            if (asset != null && asset.Assettype == AssetTypes.Macintosh)
             {
                 return OsFamily.Mac;
             }

@@ -52,6 +52,10 @@ namespace PrineMex.Domain {
         public DateTime? Firstseen { get; set; }
         public DateTime? Lastseen { get; set; }
         public DateTime? Lasttried { get; set; }
+        /// <summary>
+        /// When performance counters were last scanned; its column is told nowhere, so it is not mapped.
+        /// </summary>
+        public DateTime? PerformanceLastScanDate { get; set; }
         public DateTime? Lasttriggered { get; set; }
         public DateTime? LastScheduled { get; set; }
         public DateTime? LastActiveScan { get; set; }

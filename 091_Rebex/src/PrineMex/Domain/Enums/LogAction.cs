@@ -14,7 +14,6 @@ namespace PrineMex.Domain.Enums
         Delete = 3,
         Edited = 4,
         Cleared = 5,
-        ChangeType = 6,
-        Created = Create
+        ChangeType = 6
     }
 }

@@ -20,7 +20,6 @@ namespace PrineMex.Domain.Enums
         WindowsCluster = 84,
         HyperV = 85,
         HyperVLog = 86,
-        None = 0,
-        WindowsClusterLogs = WindowsClusterLog
+        None = 0
     }
 }

@@ -62,12 +62,7 @@ namespace PrineMex.Utilities.BaseClasses
         iPad = 204,
         iPod,
         iPhone,
-        Monitor = 208,
-
-        // Other names 075 Softwares/SoftwareManager.cs uses for the same types.
-        WindowsServer = Windows,
-        LinuxServer = Linux,
-        Mac = Macintosh
+        Monitor = 208
         
 
 

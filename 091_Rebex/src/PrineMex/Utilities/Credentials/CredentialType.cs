@@ -17,10 +17,6 @@ namespace PrineMex.Utilities.Credentials
         Azure,
         Office365,
         Intune,
-        ChromeOs,
-
-        // Other names 075 uses for Windows (domain/WMI) credentials.
-        ActiveDirectory = Windows,
-        WMI = Windows
+        ChromeOs
     }
 }
