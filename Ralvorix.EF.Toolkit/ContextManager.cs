@@ -1,4 +1,5 @@
 using System.Data;
+using Microsoft.EntityFrameworkCore;
 using System.Runtime.CompilerServices;
 
 namespace Ralvorix.EF.Toolkit
@@ -7,7 +8,7 @@ namespace Ralvorix.EF.Toolkit
     /// Gives a method the caller's context, or a new one when the caller passed none; only a context
     /// it created itself is disposed with it, so nested repository calls can share one context.
     /// </summary>
-    public class ContextManager : IDisposable
+    public class ContextManager : IContextManager
     {
         public ContextManager(
             IDbContextFactory contextFactory,
@@ -26,6 +27,29 @@ namespace Ralvorix.EF.Toolkit
                 ? contextFactory.Create(sourceLineNumber, memberName, sourceFilePath)
                 : contextFactory.Create(dbConnection, sourceLineNumber, memberName, sourceFilePath));
         }
+
+        /// <summary>
+        /// As above, with an EF Core command timeout (seconds) for the commands run through this manager; a
+        /// caller's context gets its previous timeout back on Dispose. <paramref name="source"/>, when given,
+        /// names the caller to the factory in place of the calling member.
+        /// </summary>
+        public ContextManager(
+            IDbContextFactory contextFactory,
+            IDbContext context,
+            int commandTimeout,
+            string source = null,
+            [CallerLineNumber] int sourceLineNumber = 0,
+            [CallerMemberName] string memberName = "",
+            [CallerFilePath] string sourceFilePath = "")
+            : this(contextFactory, context, null, sourceLineNumber, source ?? memberName, sourceFilePath)
+        {
+            previousCommandTimeout = Context.Database.GetCommandTimeout();
+            Context.SetCommandTimeout(commandTimeout);
+            commandTimeoutSet = true;
+        }
+
+        private readonly int? previousCommandTimeout;
+        private readonly bool commandTimeoutSet;
 
         public IDbContext Context { get; }
 
@@ -64,6 +88,8 @@ namespace Ralvorix.EF.Toolkit
         {
             if (IsContextOwner)
                 Context?.Dispose();
+            else if (commandTimeoutSet)
+                Context.Database.SetCommandTimeout(previousCommandTimeout);
         }
     }
 }

@@ -21,7 +21,7 @@ public class EchoAssetRepository : RepositoryBase<EchoAsset>, IEchoAssetReposito
 
     public bool IsAssetEnabled(Guid echoAssetId, IDbContext? context)
     {
-        return Any(x => x.Id == echoAssetId && x.Status == EchoAssetStatus.Unassigned, context);
+        return Any(x => x.Id == echoAssetId && x.Status == EchoAssetStatus.Enabled, context);
     }
 
     public EchoAsset? FindByAssetId(int assetId, IDbContext? context)
@@ -51,7 +51,7 @@ public class EchoAssetRepository : RepositoryBase<EchoAsset>, IEchoAssetReposito
 
     public List<EchoAsset> GetUpdatedAssets(Guid relayKey, DateTime lastSynced, IDbContext? context)
     {
-        return GetCompanyAssets(relayKey, context).Where(x => x.UpdatedOn > lastSynced).ToList();
+        return GetCompanyAssets(relayKey, context).Where(x => x.LastChanged > lastSynced).ToList();
     }
 
     public void RemoveById(Guid echoAssetId, IDbContext? context)

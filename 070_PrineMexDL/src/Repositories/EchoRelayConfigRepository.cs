@@ -94,8 +94,8 @@ namespace PrineMex.DL.Repositories
             this.ExecuteUpdate(
                 echoRelayConfig => echoRelayConfig.Id == relayConfigId,
                 e => e
-                    .SetProperty(x => x.Ciphertext, _ => ciphertext)
-                    .SetProperty(x => x.CiphertextHash, _ => keyHash),
+                    .SetProperty(x => x.RelaySecret, _ => ciphertext)
+                    .SetProperty(x => x.RelaySecretKeyHash, _ => keyHash),
                 context);
         }
         #endregion

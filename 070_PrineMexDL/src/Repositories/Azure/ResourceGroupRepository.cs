@@ -87,7 +87,7 @@ namespace PrineMex.DL.Repositories.Azure
 
         public ICollection<ResourceGroup> FindByAzureIds(ICollection<string> ids, FetchType fetchType, IDbContext context)
         {
-            if (ids.None())
+            if (ids.IsNullOrEmpty())
             {
                 return new List<ResourceGroup>(0);
             }

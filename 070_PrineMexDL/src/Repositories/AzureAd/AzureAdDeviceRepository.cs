@@ -34,9 +34,9 @@ namespace PrineMex.DL.Repositories.AzureAd
                     .ThenInclude(a => a.AssetCustom)
                 .Include(p => p.Asset)
                     .ThenInclude(a => a.Operatingsystems).Where(p => p.AzureAdObject.AzureAdContainerId == containerId).ToList();
-            // ToDictionary throws if two devices in the container share an EntraId, so each cloud
+            // ToDictionary throws if two devices in the container share an AzureId, so each cloud
             // id must map to one device.
-            return allDevices.ToDictionary(p => p.AzureAdObject.EntraId, p => p.Asset);
+            return allDevices.ToDictionary(p => p.AzureId, p => p.Asset);
         }
     }
 }

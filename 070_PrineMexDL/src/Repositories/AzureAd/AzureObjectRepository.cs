@@ -1,5 +1,4 @@
 using Ralvorix.EF.Toolkit;
-using PrineMex.Contracts.Enums;
 using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.AzureAd;
 using PrineMex.IDL;
@@ -36,7 +35,7 @@ namespace PrineMex.DL.Repositories.AzureAd
                 // device row matches the id, this returns null.
                 return this.GetDbSet(contextManager.Context).Include(a => a.AzureAdDevice)
                         .AsSingleQuery()
-                        .Where(a => a.AzureAdObjectType == AzureAdObjectTypeEnum.Device)
+                        .Where(a => a.AzureAdObjectType == AzureAdObjectType.Device)
                         .FirstOrDefault(a => a.AzureAdDevice.AssetId == id);
             }
         }
@@ -55,7 +54,7 @@ namespace PrineMex.DL.Repositories.AzureAd
             // AzureAdDevice is not included here, so the trailing null-conditional guards against
             // a navigation that is not populated on the materialised object.
             return dbSet
-                  .Where(a => a.AzureAdObjectType == AzureAdObjectTypeEnum.Device)
+                  .Where(a => a.AzureAdObjectType == AzureAdObjectType.Device)
                   .FirstOrDefault(a => a.AzureAdDevice.DeviceId == deviceId)?
                   .AzureAdDevice?.AssetId;
         }

@@ -27,7 +27,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
                 // Names that differ only in case map to one key, so two such records make
                 // ToDictionary throw on the duplicate; a null result from GetAll yields null, not
                 // an empty map.
-                var systemDriverUnis = GetAll(contextManager.Context)?.ToDictionary(sdu => sdu.Name, sdu => sdu.ID, StringComparer.InvariantCultureIgnoreCase);
+                var systemDriverUnis = GetAll(contextManager.Context)?.ToDictionary(sdu => sdu.Name, sdu => sdu.Id, StringComparer.InvariantCultureIgnoreCase);
                 return systemDriverUnis;
             }
         }

@@ -20,12 +20,12 @@ namespace PrineMex.DL.Repositories.Recognition {
             return this.ManageContext(context, c => {
                 // Union removes duplicates, and null or non-positive ids are dropped before they
                 // reach it.
-                var allRelevantBrandIds = c.Set<CatalogBrand>().Select(s => s.Id).Union(c.Set<DeviceRecognition>()
+                var allRelevantBrandIds = c.Set<CatalogBrand>().Select(s => (long)s.Id).Union(c.Set<DeviceRecognition>()
                     .Where(s => s.BrandId != null && s.BrandId > 0).Select(s => s.BrandId.Value).Union(
                         c.Set<AssetRecognition>().Where(s => s.BrandId != null && s.BrandId > 0)
                             .Select(s => s.BrandId.Value)));
                 // Catalog ids that were unioned in are filtered back out here.
-                return allRelevantBrandIds.Where(i => !c.Set<CatalogBrand>().Select(s => s.Id).Contains(i)).ToList();
+                return allRelevantBrandIds.Where(i => !c.Set<CatalogBrand>().Select(s => (long)s.Id).Contains(i)).ToList();
             });
         }
 
@@ -35,7 +35,7 @@ namespace PrineMex.DL.Repositories.Recognition {
         public List<long> GetOldBrandIds(DateTime referenceDateTime, IDbContext context) {
             return this.ManageContext(context,
                 c => c.Set<CatalogBrand>().AsNoTracking().Where(s => s.LastOnlineUpdateTimeUtc < referenceDateTime)
-                    .Select(s => s.Id).ToList());
+                    .Select(s => (long)s.Id).ToList());
         }
     }
 }

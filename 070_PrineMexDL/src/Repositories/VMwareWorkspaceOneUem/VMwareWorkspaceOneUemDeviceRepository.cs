@@ -60,10 +60,7 @@ public class VMwareWorkspaceOneUemDeviceRepository : RepositoryBase<VMwareWorksp
             .GroupBy(x => x.Uuid)
             .ToDictionary(
                 x => x.Key,
-                x => new DeviceAppSnapshot()
-                {
-                    NoOfAppsInInventory = x.Select(x => x.VMwareWorkspaceOneUemApplications.Select(x => x.AppId).Distinct().Count()).FirstOrDefault()
-                });
+                x => new DeviceAppSnapshot(x.First().LastSeen, x.First().VMwareWorkspaceOneUemApplications));
         
         return deviceAppSnapshot;
     }

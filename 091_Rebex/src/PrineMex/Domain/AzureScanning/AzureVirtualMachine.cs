@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AzureScanning
 {
     [ComVisible(false)]
-    public class AzureVirtualMachine
+    public class AzureVirtualMachine : IHasResourceGroup
     {
         public int Id { get; set; }
         public int AssetId { get; set; }
