@@ -6,31 +6,31 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a CreateAttachmentRequest with the parent item and the attachments to add.
 	/// </summary>
-	internal class CreateAttachmentRequestReader : Reader<CreateAttachmentRequest> {
-		FaultMessageReader fallbackReader;
-		ItemIdReader itemIdReader;
-		FileAttachmentReader fileAttachmentReader;
-		ItemAttachmentReader itemAttachmentReader;
+	internal class CreateAttachmentRequestReader : BE<ABY> {
+		FQC fallbackReader;
+		JS itemIdReader;
+		TP fileAttachmentReader;
+		RP itemAttachmentReader;
 		
 		public CreateAttachmentRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static CreateAttachmentRequestReader GetInstance(string elementName) {
-			CreateAttachmentRequestReader instance = ReaderCache.Get<CreateAttachmentRequestReader>(elementName);
+		public static CreateAttachmentRequestReader UE(string elementName) {
+			CreateAttachmentRequestReader instance = ZE.R<CreateAttachmentRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new CreateAttachmentRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, CreateAttachmentRequest request)
+		public override void WE(XmlReader reader, ABY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -41,54 +41,54 @@ namespace Rebex.Exchange {
 						case "ParentItemId":
 							// The ItemId reader is cached under "ParentItemId", so it is a
 							// separate instance from the one keyed "ItemId".
-							this.itemIdReader = ItemIdReader.GetInstance("ParentItemId");
-							request.ParentItemId = this.itemIdReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "ParentItemId");
+							this.itemIdReader = JS.UE("ParentItemId");
+							request.TR = this.itemIdReader.WE(reader.ReadSubtree());
+							TE(reader, "ParentItemId");
 							break;
 						case "Attachments":
 						{
 							XmlReader subtree = reader.ReadSubtree();
 							// File and item attachments share one list as AttachmentType and keep
 							// their document order.
-							List<AttachmentType> attachments = new List<AttachmentType>();
-							while (ReadNextNode(subtree))
+							List<HWY> attachments = new List<HWY>();
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "FileAttachment":
-											this.fileAttachmentReader = FileAttachmentReader.GetInstance("FileAttachment");
+											this.fileAttachmentReader = TP.UE("FileAttachment");
 											// Each attachment kind has its own reader. The result
 											// is cast to the common base type.
-											attachments.Add((AttachmentType)this.fileAttachmentReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "FileAttachment");
+											attachments.Add((HWY)this.fileAttachmentReader.WE(subtree.ReadSubtree()));
+											TE(reader, "FileAttachment");
 											break;
 										case "ItemAttachment":
-											this.itemAttachmentReader = ItemAttachmentReader.GetInstance("ItemAttachment");
-											attachments.Add((AttachmentType)this.itemAttachmentReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "ItemAttachment");
+											this.itemAttachmentReader = RP.UE("ItemAttachment");
+											attachments.Add((HWY)this.itemAttachmentReader.WE(subtree.ReadSubtree()));
+											TE(reader, "ItemAttachment");
 											break;
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// An empty Attachments element yields an empty array.
-							request.Attachments = attachments.ToArray();
+							request.JR = attachments.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

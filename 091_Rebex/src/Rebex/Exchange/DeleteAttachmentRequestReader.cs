@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a DeleteAttachmentRequest with the ids of the attachments to remove.
 	/// </summary>
-	internal class DeleteAttachmentRequestReader : Reader<DeleteAttachmentRequest> {
-		FaultMessageReader fallbackReader;
-		AttachmentIdReader attachmentIdReader;
+	internal class DeleteAttachmentRequestReader : BE<OBY> {
+		FQC fallbackReader;
+		US attachmentIdReader;
 		
 		public DeleteAttachmentRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static DeleteAttachmentRequestReader GetInstance(string elementName) {
-			DeleteAttachmentRequestReader instance = ReaderCache.Get<DeleteAttachmentRequestReader>(elementName);
+		public static DeleteAttachmentRequestReader UE(string elementName) {
+			DeleteAttachmentRequestReader instance = ZE.R<DeleteAttachmentRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new DeleteAttachmentRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, DeleteAttachmentRequest request)
+		public override void WE(XmlReader reader, OBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -41,41 +41,41 @@ namespace Rebex.Exchange {
 							// Ids are read from a subtree limited to AttachmentIds, so the scan
 							// ends at its closing tag.
 							XmlReader subtree = reader.ReadSubtree();
-							List<AttachmentId> attachmentIds = new List<AttachmentId>();
-							while (ReadNextNode(subtree))
+							List<YMW> attachmentIds = new List<YMW>();
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "AttachmentId":
-											this.attachmentIdReader = AttachmentIdReader.GetInstance("AttachmentId");
+											this.attachmentIdReader = US.UE("AttachmentId");
 											// Each AttachmentId child gets its own nested subtree
 											// and is added in document order.
-											attachmentIds.Add(this.attachmentIdReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "AttachmentId");
+											attachmentIds.Add(this.attachmentIdReader.WE(subtree.ReadSubtree()));
+											TE(reader, "AttachmentId");
 											break;
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// With no AttachmentId children the request gets an empty array, not
 							// null.
-							request.AttachmentIds = attachmentIds.ToArray();
+							request.AR = attachmentIds.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

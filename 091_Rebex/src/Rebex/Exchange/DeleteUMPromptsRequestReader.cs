@@ -7,28 +7,28 @@ namespace Rebex.Exchange {
 	/// Fills a DeleteUMPromptsRequest with the configuration object and the list of prompt names to
 	/// delete.
 	/// </summary>
-	internal class DeleteUMPromptsRequestReader : Reader<DeleteUMPromptsRequest> {
-		FaultMessageReader fallbackReader;
+	internal class DeleteUMPromptsRequestReader : BE<IIY> {
+		FQC fallbackReader;
 		
 		public DeleteUMPromptsRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static DeleteUMPromptsRequestReader GetInstance(string elementName) {
-			DeleteUMPromptsRequestReader instance = ReaderCache.Get<DeleteUMPromptsRequestReader>(elementName);
+		public static DeleteUMPromptsRequestReader UE(string elementName) {
+			DeleteUMPromptsRequestReader instance = ZE.R<DeleteUMPromptsRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new DeleteUMPromptsRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, DeleteUMPromptsRequest request)
+		public override void WE(XmlReader reader, IIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -45,7 +45,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.ConfigurationObject = configurationObject;
+							request.LJ = configurationObject;
 							break;
 						}
 						case "PromptNames":
@@ -54,7 +54,7 @@ namespace Rebex.Exchange {
 							// subtree limited to that element.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> promptNames = new List<string>();
-							while (ReadNextNode(subtree))
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -70,23 +70,23 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// Without String children the list becomes an empty array.
-							request.PromptNames = promptNames.ToArray();
+							request.SJ = promptNames.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

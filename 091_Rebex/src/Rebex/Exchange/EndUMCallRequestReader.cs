@@ -5,29 +5,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills an EndUMCallRequest. Only PhoneCallId is read directly.
 	/// </summary>
-	internal class EndUMCallRequestReader : Reader<EndUMCallRequest> {
-		FaultMessageReader fallbackReader;
-		PhoneCallIdReader phoneCallIdReader;
+	internal class EndUMCallRequestReader : BE<BIY> {
+		FQC fallbackReader;
+		UYC phoneCallIdReader;
 		
 		public EndUMCallRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static EndUMCallRequestReader GetInstance(string elementName) {
-			EndUMCallRequestReader instance = ReaderCache.Get<EndUMCallRequestReader>(elementName);
+		public static EndUMCallRequestReader UE(string elementName) {
+			EndUMCallRequestReader instance = ZE.R<EndUMCallRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new EndUMCallRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, EndUMCallRequest request)
+		public override void WE(XmlReader reader, BIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -36,23 +36,23 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "PhoneCallId":
-							this.phoneCallIdReader = PhoneCallIdReader.GetInstance("PhoneCallId");
+							this.phoneCallIdReader = UYC.UE("PhoneCallId");
 							// The phone call id subtree is parsed by its own reader, then the
 							// outer reader skips to its closing tag so the next sibling is read.
-							request.PhoneCallId = this.phoneCallIdReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "PhoneCallId");
+							request.VJ = this.phoneCallIdReader.WE(reader.ReadSubtree());
+							TE(reader, "PhoneCallId");
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

@@ -6,30 +6,30 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetAttachmentRequest with the response shape and the attachment ids.
 	/// </summary>
-	internal class GetAttachmentRequestReader : Reader<GetAttachmentRequest> {
-		FaultMessageReader fallbackReader;
+	internal class GetAttachmentRequestReader : BE<YBY> {
+		FQC fallbackReader;
 		AttachmentShapeReader attachmentShapeReader;
-		AttachmentIdReader attachmentIdReader;
+		US attachmentIdReader;
 		
 		public GetAttachmentRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetAttachmentRequestReader GetInstance(string elementName) {
-			GetAttachmentRequestReader instance = ReaderCache.Get<GetAttachmentRequestReader>(elementName);
+		public static GetAttachmentRequestReader UE(string elementName) {
+			GetAttachmentRequestReader instance = ZE.R<GetAttachmentRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetAttachmentRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetAttachmentRequest request)
+		public override void WE(XmlReader reader, YBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -38,51 +38,51 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "AttachmentShape":
-							this.attachmentShapeReader = AttachmentShapeReader.GetInstance("AttachmentShape");
+							this.attachmentShapeReader = AttachmentShapeReader.UE("AttachmentShape");
 							// The shape subtree is parsed by its reader, then the outer reader
 							// moves past AttachmentShape so the next sibling is seen.
-							request.AttachmentShape = this.attachmentShapeReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "AttachmentShape");
+							request.OR = this.attachmentShapeReader.WE(reader.ReadSubtree());
+							TE(reader, "AttachmentShape");
 							break;
 						case "AttachmentIds":
 						{
 							// Ids are gathered from a subtree reader bounded by AttachmentIds, in
 							// document order.
 							XmlReader subtree = reader.ReadSubtree();
-							List<AttachmentId> attachmentIds = new List<AttachmentId>();
-							while (ReadNextNode(subtree))
+							List<YMW> attachmentIds = new List<YMW>();
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "AttachmentId":
-											this.attachmentIdReader = AttachmentIdReader.GetInstance("AttachmentId");
+											this.attachmentIdReader = US.UE("AttachmentId");
 											// Each AttachmentId is parsed from its own nested
 											// subtree by the shared id reader.
-											attachmentIds.Add(this.attachmentIdReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "AttachmentId");
+											attachmentIds.Add(this.attachmentIdReader.WE(subtree.ReadSubtree()));
+											TE(reader, "AttachmentId");
 											break;
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// Empty AttachmentIds gives an empty array.
-							request.AttachmentIds = attachmentIds.ToArray();
+							request.AR = attachmentIds.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetClientAccessTokenRequest with the list of token requests.
 	/// </summary>
-	internal class GetClientAccessTokenRequestReader : Reader<GetClientAccessTokenRequest> {
-		FaultMessageReader fallbackReader;
+	internal class GetClientAccessTokenRequestReader : BE<WBY> {
+		FQC fallbackReader;
 		TokenRequestReader tokenRequestReader;
 		
 		public GetClientAccessTokenRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetClientAccessTokenRequestReader GetInstance(string elementName) {
-			GetClientAccessTokenRequestReader instance = ReaderCache.Get<GetClientAccessTokenRequestReader>(elementName);
+		public static GetClientAccessTokenRequestReader UE(string elementName) {
+			GetClientAccessTokenRequestReader instance = ZE.R<GetClientAccessTokenRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetClientAccessTokenRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetClientAccessTokenRequest request)
+		public override void WE(XmlReader reader, WBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -41,41 +41,41 @@ namespace Rebex.Exchange {
 							// Token requests are collected from a subtree reader bounded by
 							// TokenRequests, in document order.
 							XmlReader subtree = reader.ReadSubtree();
-							List<TokenRequest> tokenRequests = new List<TokenRequest>();
-							while (ReadNextNode(subtree))
+							List<WVY> tokenRequests = new List<WVY>();
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "TokenRequest":
-											this.tokenRequestReader = TokenRequestReader.GetInstance("TokenRequest");
+											this.tokenRequestReader = TokenRequestReader.UE("TokenRequest");
 											// Each TokenRequest child is parsed by the cached
 											// TokenRequestReader from its own nested subtree.
-											tokenRequests.Add(this.tokenRequestReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "TokenRequest");
+											tokenRequests.Add(this.tokenRequestReader.WE(subtree.ReadSubtree()));
+											TE(reader, "TokenRequest");
 											break;
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// With no TokenRequest children this stores an empty array rather than
 							// null.
-							request.TokenRequests = tokenRequests.ToArray();
+							request.YR = tokenRequests.ToArray();
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

@@ -7,28 +7,28 @@ namespace Rebex.Exchange {
 	/// Fills a GetConfigurationResponseMessage with the property names and the identity. The
 	/// parameter is named request, but it holds this message.
 	/// </summary>
-	internal class GetConfigurationResponseMessageReader : Reader<GetConfigurationResponseMessage> {
-		FaultMessageReader fallbackReader;
+	internal class GetConfigurationResponseMessageReader : BE<TBY> {
+		FQC fallbackReader;
 		
 		public GetConfigurationResponseMessageReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetConfigurationResponseMessageReader GetInstance(string elementName) {
-			GetConfigurationResponseMessageReader instance = ReaderCache.Get<GetConfigurationResponseMessageReader>(elementName);
+		public static GetConfigurationResponseMessageReader UE(string elementName) {
+			GetConfigurationResponseMessageReader instance = ZE.R<GetConfigurationResponseMessageReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetConfigurationResponseMessageReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetConfigurationResponseMessage request)
+		public override void WE(XmlReader reader, TBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -42,7 +42,7 @@ namespace Rebex.Exchange {
 							// Properties.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> properties = new List<string>();
-							while (ReadNextNode(subtree))
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -58,10 +58,10 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// With no String children this stores an empty array.
-							request.Properties = properties.ToArray();
+							request.YA = properties.ToArray();
 							break;
 						}
 						case "Identity":
@@ -73,20 +73,20 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string identity = reader.Value;
-							request.Identity = identity;
+							request.RR = identity;
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

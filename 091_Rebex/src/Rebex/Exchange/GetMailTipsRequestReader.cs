@@ -5,29 +5,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetMailTipsRequest with the sender, the recipients and the requested tip types.
 	/// </summary>
-	internal class GetMailTipsRequestReader : Reader<GetMailTipsRequest> {
-		FaultMessageReader fallbackReader;
-		EmailAddressReader emailAddressReader;
+	internal class GetMailTipsRequestReader : BE<MIY> {
+		FQC fallbackReader;
+		JZ emailAddressReader;
 		
 		public GetMailTipsRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetMailTipsRequestReader GetInstance(string elementName) {
-			GetMailTipsRequestReader instance = ReaderCache.Get<GetMailTipsRequestReader>(elementName);
+		public static GetMailTipsRequestReader UE(string elementName) {
+			GetMailTipsRequestReader instance = ZE.R<GetMailTipsRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetMailTipsRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetMailTipsRequest request)
+		public override void WE(XmlReader reader, MIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -36,37 +36,37 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "SendingAs":
-							this.emailAddressReader = EmailAddressReader.GetInstance("SendingAs");
+							this.emailAddressReader = JZ.UE("SendingAs");
 							// The same cached email address reader serves both SendingAs and each
 							// recipient Mailbox.
-							request.SendingAs = this.emailAddressReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "SendingAs");
+							request.PJ = this.emailAddressReader.WE(reader.ReadSubtree());
+							TE(reader, "SendingAs");
 							break;
 						case "Recipients":
 						{
 							// Recipients are collected from a subtree reader bounded by the
 							// Recipients element, in document order.
 							XmlReader subtree = reader.ReadSubtree();
-							System.Collections.Generic.List<EmailAddress> recipients = new System.Collections.Generic.List<EmailAddress>();
-							while (ReadNextNode(subtree))
+							System.Collections.Generic.List<BDY> recipients = new System.Collections.Generic.List<BDY>();
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "Mailbox":
-											this.emailAddressReader = EmailAddressReader.GetInstance("Mailbox");
+											this.emailAddressReader = JZ.UE("Mailbox");
 											// Each Mailbox is parsed from its own nested subtree.
-											recipients.Add(this.emailAddressReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "Mailbox");
+											recipients.Add(this.emailAddressReader.WE(subtree.ReadSubtree()));
+											TE(reader, "Mailbox");
 											break;
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// Empty Recipients gives an empty array.
-							request.Recipients = recipients.ToArray();
+							request.AO = recipients.ToArray();
 							break;
 						}
 						case "MailTipsRequested":
@@ -78,19 +78,19 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string mailTipsRequested = reader.Value;
-							request.MailTipsRequested = MailTipTypesConverter.Parse(mailTipsRequested);
+							request.IJ = JZC.D(mailTipsRequested);
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

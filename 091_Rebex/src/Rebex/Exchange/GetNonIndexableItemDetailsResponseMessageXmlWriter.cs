@@ -6,37 +6,37 @@ namespace Rebex.Exchange
 	/// Writes a non-indexable item details response as the common response content plus an optional
 	/// NonIndexableItemDetailsResult.
 	/// </summary>
-	internal class GetNonIndexableItemDetailsResponseMessageXmlWriter : XmlObjectWriter<GetNonIndexableItemDetailsResponseMessage>
+	internal class GetNonIndexableItemDetailsResponseMessageXmlWriter : TPC<WTY>
 	{
-		private ResponseMessageXmlWriter baseWriter;
+		private GPC baseWriter;
 		private NonIndexableItemDetailsResultXmlWriter detailsResultWriter;
 		public GetNonIndexableItemDetailsResponseMessageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		// The response base writer gets a null element name so it adds children only.
-		baseWriter=ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
+		baseWriter=GPC.YE(null, xmlNamespace);
 		}
-		public static GetNonIndexableItemDetailsResponseMessageXmlWriter GetWriter(string elementName, string xmlNamespace)
+		public static GetNonIndexableItemDetailsResponseMessageXmlWriter YE(string elementName, string xmlNamespace)
 		{
-		GetNonIndexableItemDetailsResponseMessageXmlWriter instance=XmlWriterCache.Find<GetNonIndexableItemDetailsResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
+		GetNonIndexableItemDetailsResponseMessageXmlWriter instance=VE.T<GetNonIndexableItemDetailsResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new GetNonIndexableItemDetailsResponseMessageXmlWriter(elementName, xmlNamespace);
-			XmlWriterCache.Add(instance);
+			VE.J(instance);
 			}
 		return instance;
 		}
-		public override void Write(XmlWriter writer, GetNonIndexableItemDetailsResponseMessage value)
+		public override void WE(XmlWriter writer, WTY value)
 		{
 		if(ElementName!=null) {
-		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// Common response fields precede the result element.
-		baseWriter.Write(writer, value);
+		baseWriter.WE(writer, value);
 		// A null result writes nothing for it.
-		if(value.NonIndexableItemDetailsResult!=null) {
+		if(value.PC!=null) {
 		// The result element is in the messages namespace, unlike the types-namespace children it
 		// contains.
-		detailsResultWriter=NonIndexableItemDetailsResultXmlWriter.GetWriter("NonIndexableItemDetailsResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-		detailsResultWriter.Write(writer, value.NonIndexableItemDetailsResult);
+		detailsResultWriter=NonIndexableItemDetailsResultXmlWriter.YE("NonIndexableItemDetailsResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+		detailsResultWriter.WE(writer, value.PC);
 		}
 		if(ElementName!=null) {
 		writer.WriteEndElement();

@@ -6,39 +6,39 @@ namespace Rebex.Exchange
 	/// Writes a non-indexable item statistics response as the common response content plus an
 	/// optional statistics list.
 	/// </summary>
-	internal class GetNonIndexableItemStatisticsResponseMessageXmlWriter : XmlObjectWriter<GetNonIndexableItemStatisticsResponseMessage>
+	internal class GetNonIndexableItemStatisticsResponseMessageXmlWriter : TPC<TTY>
 	{
-		private ResponseMessageXmlWriter baseWriter;
+		private GPC baseWriter;
 		private NonIndexableItemStatisticXmlWriter statisticWriter;
 		public GetNonIndexableItemStatisticsResponseMessageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		// The response base writer is fetched with a null element name so it emits only children.
-		baseWriter=ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
+		baseWriter=GPC.YE(null, xmlNamespace);
 		}
-		public static GetNonIndexableItemStatisticsResponseMessageXmlWriter GetWriter(string elementName, string xmlNamespace)
+		public static GetNonIndexableItemStatisticsResponseMessageXmlWriter YE(string elementName, string xmlNamespace)
 		{
-		GetNonIndexableItemStatisticsResponseMessageXmlWriter instance=XmlWriterCache.Find<GetNonIndexableItemStatisticsResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
+		GetNonIndexableItemStatisticsResponseMessageXmlWriter instance=VE.T<GetNonIndexableItemStatisticsResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new GetNonIndexableItemStatisticsResponseMessageXmlWriter(elementName, xmlNamespace);
-			XmlWriterCache.Add(instance);
+			VE.J(instance);
 			}
 		return instance;
 		}
-		public override void Write(XmlWriter writer, GetNonIndexableItemStatisticsResponseMessage value)
+		public override void WE(XmlWriter writer, TTY value)
 		{
 		if(ElementName!=null) {
-		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// Common response fields precede the statistics list.
-		baseWriter.Write(writer, value);
-		if(value.NonIndexableItemStatistics!=null) {
+		baseWriter.WE(writer, value);
+		if(value.IC!=null) {
 		// The list wrapper is in the messages namespace with prefix m, while each entry inside is
 		// in the types namespace.
 		writer.WriteStartElement("m", "NonIndexableItemStatistics", "http://schemas.microsoft.com/exchange/services/2006/messages");
 		// A null list omits the wrapper; an empty list writes an empty wrapper.
-		foreach(NonIndexableItemStatistic statistic in value.NonIndexableItemStatistics) {
-		statisticWriter=NonIndexableItemStatisticXmlWriter.GetWriter("NonIndexableItemStatistic", "http://schemas.microsoft.com/exchange/services/2006/types");
-		statisticWriter.Write(writer, statistic);
+		foreach(JTY statistic in value.IC) {
+		statisticWriter=NonIndexableItemStatisticXmlWriter.YE("NonIndexableItemStatistic", "http://schemas.microsoft.com/exchange/services/2006/types");
+		statisticWriter.WE(writer, statistic);
 		}
 		writer.WriteEndElement();
 		}

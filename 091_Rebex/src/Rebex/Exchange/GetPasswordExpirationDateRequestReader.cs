@@ -5,28 +5,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetPasswordExpirationDateRequest with the mailbox SMTP address.
 	/// </summary>
-	internal class GetPasswordExpirationDateRequestReader : Reader<GetPasswordExpirationDateRequest> {
-		FaultMessageReader fallbackReader;
+	internal class GetPasswordExpirationDateRequestReader : BE<DBY> {
+		FQC fallbackReader;
 		
 		public GetPasswordExpirationDateRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetPasswordExpirationDateRequestReader GetInstance(string elementName) {
-			GetPasswordExpirationDateRequestReader instance = ReaderCache.Get<GetPasswordExpirationDateRequestReader>(elementName);
+		public static GetPasswordExpirationDateRequestReader UE(string elementName) {
+			GetPasswordExpirationDateRequestReader instance = ZE.R<GetPasswordExpirationDateRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetPasswordExpirationDateRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetPasswordExpirationDateRequest request)
+		public override void WE(XmlReader reader, DBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -43,20 +43,20 @@ namespace Rebex.Exchange {
 								// address.
 								reader.Read();
 								string mailboxSmtpAddress = reader.Value;
-								request.MailboxSmtpAddress = mailboxSmtpAddress;
+								request.VO = mailboxSmtpAddress;
 							}
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

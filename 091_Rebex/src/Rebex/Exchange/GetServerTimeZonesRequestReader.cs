@@ -6,28 +6,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetServerTimeZonesRequest with the requested time zone ids and the full-data flag.
 	/// </summary>
-	internal class GetServerTimeZonesRequestReader : Reader<GetServerTimeZonesRequest> {
-		FaultMessageReader fallbackReader;
+	internal class GetServerTimeZonesRequestReader : BE<SIY> {
+		FQC fallbackReader;
 		
 		public GetServerTimeZonesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetServerTimeZonesRequestReader GetInstance(string elementName) {
-			GetServerTimeZonesRequestReader instance = ReaderCache.Get<GetServerTimeZonesRequestReader>(elementName);
+		public static GetServerTimeZonesRequestReader UE(string elementName) {
+			GetServerTimeZonesRequestReader instance = ZE.R<GetServerTimeZonesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetServerTimeZonesRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetServerTimeZonesRequest request)
+		public override void WE(XmlReader reader, SIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange {
 							// end of Ids.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> ids = new List<string>();
-							while (ReadNextNode(subtree))
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -56,29 +56,29 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// With no Id children this stores an empty array.
-							request.Ids = ids.ToArray();
+							request.KJ = ids.ToArray();
 							break;
 						}
 						case "ReturnFullTimeZoneData":
-							request.ReturnFullTimeZoneData = reader.ReadContentAsBoolean();
+							request.UJ = reader.ReadContentAsBoolean();
 							// The Specified flag marks the value as present; without it, false
 							// could not be told apart from an omitted element.
-							request.ReturnFullTimeZoneDataSpecified = true;
+							request.GJ = true;
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

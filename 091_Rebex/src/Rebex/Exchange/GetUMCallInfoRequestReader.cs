@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// Fills a GetUMCallInfoRequest. It has the same shape as the end-call reader: one PhoneCallId
 	/// child.
 	/// </summary>
-	internal class GetUMCallInfoRequestReader : Reader<GetUMCallInfoRequest> {
-		FaultMessageReader fallbackReader;
-		PhoneCallIdReader phoneCallIdReader;
+	internal class GetUMCallInfoRequestReader : BE<FIY> {
+		FQC fallbackReader;
+		UYC phoneCallIdReader;
 		
 		public GetUMCallInfoRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetUMCallInfoRequestReader GetInstance(string elementName) {
-			GetUMCallInfoRequestReader instance = ReaderCache.Get<GetUMCallInfoRequestReader>(elementName);
+		public static GetUMCallInfoRequestReader UE(string elementName) {
+			GetUMCallInfoRequestReader instance = ZE.R<GetUMCallInfoRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetUMCallInfoRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetUMCallInfoRequest request)
+		public override void WE(XmlReader reader, FIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -37,23 +37,23 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "PhoneCallId":
-							this.phoneCallIdReader = PhoneCallIdReader.GetInstance("PhoneCallId");
+							this.phoneCallIdReader = UYC.UE("PhoneCallId");
 							// The subtree is parsed separately, and SkipToEndElement keeps the
 							// outer reader aligned on the following sibling.
-							request.PhoneCallId = this.phoneCallIdReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "PhoneCallId");
+							request.VJ = this.phoneCallIdReader.WE(reader.ReadSubtree());
+							TE(reader, "PhoneCallId");
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

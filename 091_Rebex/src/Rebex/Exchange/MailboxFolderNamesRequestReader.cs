@@ -6,29 +6,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a MailboxFolderNamesRequest with folder names and the mailbox address.
 	/// </summary>
-	internal class MailboxFolderNamesRequestReader : Reader<MailboxFolderNamesRequest> {
-		FaultMessageReader fallbackReader;
-		EmailAddressReader emailAddressReader;
+	internal class MailboxFolderNamesRequestReader : BE<EIY> {
+		FQC fallbackReader;
+		JZ emailAddressReader;
 		
 		public MailboxFolderNamesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static MailboxFolderNamesRequestReader GetInstance(string elementName) {
-			MailboxFolderNamesRequestReader instance = ReaderCache.Get<MailboxFolderNamesRequestReader>(elementName);
+		public static MailboxFolderNamesRequestReader UE(string elementName) {
+			MailboxFolderNamesRequestReader instance = ZE.R<MailboxFolderNamesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new MailboxFolderNamesRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, MailboxFolderNamesRequest request)
+		public override void WE(XmlReader reader, EIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -42,7 +42,7 @@ namespace Rebex.Exchange {
 							// stops at the end of FolderNames.
 							XmlReader subtree = reader.ReadSubtree();
 							List<string> folderNames = new List<string>();
-							while (ReadNextNode(subtree))
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -58,30 +58,30 @@ namespace Rebex.Exchange {
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// An empty FolderNames element still yields an empty array, not null.
-							request.FolderNames = folderNames.ToArray();
+							request.QJ = folderNames.ToArray();
 							break;
 						}
 						case "Mailbox":
-							this.emailAddressReader = EmailAddressReader.GetInstance("Mailbox");
+							this.emailAddressReader = JZ.UE("Mailbox");
 							// The Mailbox subtree is parsed by the shared email address reader,
 							// then the outer reader is skipped past the closing tag.
-							request.Mailbox = this.emailAddressReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "Mailbox");
+							request.UT = this.emailAddressReader.WE(reader.ReadSubtree());
+							TE(reader, "Mailbox");
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

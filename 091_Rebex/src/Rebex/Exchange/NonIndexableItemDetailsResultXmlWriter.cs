@@ -5,45 +5,45 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a NonIndexableItemDetailsResult as optional Items and FailedMailboxes lists.
 	/// </summary>
-	internal class NonIndexableItemDetailsResultXmlWriter : XmlObjectWriter<NonIndexableItemDetailsResult>
+	internal class NonIndexableItemDetailsResultXmlWriter : TPC<YTY>
 	{
 		private NonIndexableItemDetailXmlWriter itemDetailWriter;
 		private FailedMailboxXmlWriter failedMailboxWriter;
 		public NonIndexableItemDetailsResultXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
-		public static NonIndexableItemDetailsResultXmlWriter GetWriter(string elementName, string xmlNamespace)
+		public static NonIndexableItemDetailsResultXmlWriter YE(string elementName, string xmlNamespace)
 		{
-		NonIndexableItemDetailsResultXmlWriter instance=XmlWriterCache.Find<NonIndexableItemDetailsResultXmlWriter>(xmlNamespace+"/"+elementName);
+		NonIndexableItemDetailsResultXmlWriter instance=VE.T<NonIndexableItemDetailsResultXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new NonIndexableItemDetailsResultXmlWriter(elementName, xmlNamespace);
-			XmlWriterCache.Add(instance);
+			VE.J(instance);
 			}
 		return instance;
 		}
-		public override void Write(XmlWriter writer, NonIndexableItemDetailsResult value)
+		public override void WE(XmlWriter writer, YTY value)
 		{
 		// With a null element name only the two lists are written.
 		if(ElementName!=null) {
-		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// A null list omits its wrapper element; an empty list writes an empty wrapper.
-		if(value.Items!=null) {
+		if(value.D!=null) {
 		writer.WriteStartElement("t", "Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-		foreach(NonIndexableItemDetail item in value.Items) {
+		foreach(OTY item in value.D) {
 		// Each item becomes a NonIndexableItemDetail element in the types namespace.
-		itemDetailWriter=NonIndexableItemDetailXmlWriter.GetWriter("NonIndexableItemDetail", "http://schemas.microsoft.com/exchange/services/2006/types");
-		itemDetailWriter.Write(writer, item);
+		itemDetailWriter=NonIndexableItemDetailXmlWriter.YE("NonIndexableItemDetail", "http://schemas.microsoft.com/exchange/services/2006/types");
+		itemDetailWriter.WE(writer, item);
 		}
 		writer.WriteEndElement();
 		}
 		// FailedMailboxes always follows Items when both are present.
-		if(value.FailedMailboxes!=null) {
+		if(value.C!=null) {
 		writer.WriteStartElement("t", "FailedMailboxes", "http://schemas.microsoft.com/exchange/services/2006/types");
-		foreach(FailedMailbox mailbox in value.FailedMailboxes) {
+		foreach(ATY mailbox in value.C) {
 		// Each failed mailbox becomes a FailedMailbox element in the types namespace.
-		failedMailboxWriter=FailedMailboxXmlWriter.GetWriter("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-		failedMailboxWriter.Write(writer, mailbox);
+		failedMailboxWriter=FailedMailboxXmlWriter.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+		failedMailboxWriter.WE(writer, mailbox);
 		}
 		writer.WriteEndElement();
 		}

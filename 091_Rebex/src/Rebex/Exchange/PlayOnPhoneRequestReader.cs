@@ -5,29 +5,29 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a PlayOnPhoneRequest with the item to play and the number to dial.
 	/// </summary>
-	internal class PlayOnPhoneRequestReader : Reader<PlayOnPhoneRequest> {
-		FaultMessageReader fallbackReader;
-		ItemIdReader itemIdReader;
+	internal class PlayOnPhoneRequestReader : BE<XIY> {
+		FQC fallbackReader;
+		JS itemIdReader;
 		
 		public PlayOnPhoneRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static PlayOnPhoneRequestReader GetInstance(string elementName) {
-			PlayOnPhoneRequestReader instance = ReaderCache.Get<PlayOnPhoneRequestReader>(elementName);
+		public static PlayOnPhoneRequestReader UE(string elementName) {
+			PlayOnPhoneRequestReader instance = ZE.R<PlayOnPhoneRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new PlayOnPhoneRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, PlayOnPhoneRequest request)
+		public override void WE(XmlReader reader, XIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -36,11 +36,11 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "ItemId":
-							this.itemIdReader = ItemIdReader.GetInstance("ItemId");
+							this.itemIdReader = JS.UE("ItemId");
 							// The item id subtree is parsed, then the outer reader moves past
 							// ItemId.
-							request.ItemId = this.itemIdReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "ItemId");
+							request.ZJ = this.itemIdReader.WE(reader.ReadSubtree());
+							TE(reader, "ItemId");
 							break;
 						case "DialString":
 						{
@@ -52,20 +52,20 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string dialString = reader.Value;
-							request.DialString = dialString;
+							request.HJ = dialString;
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

@@ -677,7 +677,7 @@ namespace Rebex.Exchange
   {
     private TNW baseWriter;
     private SBC mailboxWriter;
-    private AQW oofSettingsWriter;
+    private XmlWriter_OofSettings oofSettingsWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="DVW" /> class.
@@ -720,7 +720,7 @@ namespace Rebex.Exchange
       if (request.HT != null)
         if (request.HT.GetType() == typeof(ULY))
         {
-          oofSettingsWriter = AQW.YE("UserOofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
+          oofSettingsWriter = XmlWriter_OofSettings.YE("UserOofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
           oofSettingsWriter.WE(writer, request.HT);
         }
       if (ElementName != null)
@@ -784,7 +784,7 @@ namespace Rebex.Exchange
   internal class WVW : TPC<RIY>
   {
     private TNW baseWriter;
-    private SQW timeZoneWriter;
+    private XmlWriter_SerializableTimeZone timeZoneWriter;
     private VGW mailboxDataWriter;
     private EGW freeBusyOptionsWriter;
     private NGW suggestionsOptionsWriter;
@@ -822,7 +822,7 @@ namespace Rebex.Exchange
       if (request.RC != null)
         if (request.RC.GetType() == typeof(BLY))
         {
-          timeZoneWriter = SQW.YE("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+          timeZoneWriter = XmlWriter_SerializableTimeZone.YE("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
           timeZoneWriter.WE(writer, request.RC);
         }
       if (request.PT != null)

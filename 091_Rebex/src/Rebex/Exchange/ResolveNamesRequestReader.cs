@@ -7,30 +7,30 @@ namespace Rebex.Exchange {
 	/// Fills a ResolveNamesRequest with parent folders, the entry to resolve, the search scope and
 	/// the contact shape.
 	/// </summary>
-	internal class ResolveNamesRequestReader : Reader<ResolveNamesRequest> {
-		FaultMessageReader fallbackReader;
-		DistinguishedFolderIdReader distinguishedFolderIdReader;
-		FolderIdReader folderIdReader;
+	internal class ResolveNamesRequestReader : BE<CBY> {
+		FQC fallbackReader;
+		GZ distinguishedFolderIdReader;
+		KZ folderIdReader;
 		
 		public ResolveNamesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static ResolveNamesRequestReader GetInstance(string elementName) {
-			ResolveNamesRequestReader instance = ReaderCache.Get<ResolveNamesRequestReader>(elementName);
+		public static ResolveNamesRequestReader UE(string elementName) {
+			ResolveNamesRequestReader instance = ZE.R<ResolveNamesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new ResolveNamesRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, ResolveNamesRequest request)
+		public override void WE(XmlReader reader, CBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -43,31 +43,31 @@ namespace Rebex.Exchange {
 							// Parent folders may mix DistinguishedFolderId and FolderId children.
 							// Both are cast to the shared FolderIdType and kept in document order.
 							XmlReader subtree = reader.ReadSubtree();
-							List<FolderIdType> parentFolderIds = new List<FolderIdType>();
-							while (ReadNextNode(subtree))
+							List<XDY> parentFolderIds = new List<XDY>();
+							while (JE(subtree))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
 									switch (subtree.LocalName)
 									{
 										case "DistinguishedFolderId":
-											this.distinguishedFolderIdReader = DistinguishedFolderIdReader.GetInstance("DistinguishedFolderId");
+											this.distinguishedFolderIdReader = GZ.UE("DistinguishedFolderId");
 											// Each id is parsed from its own nested subtree.
-											parentFolderIds.Add((FolderIdType)this.distinguishedFolderIdReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "DistinguishedFolderId");
+											parentFolderIds.Add((XDY)this.distinguishedFolderIdReader.WE(subtree.ReadSubtree()));
+											TE(reader, "DistinguishedFolderId");
 											break;
 										case "FolderId":
-											this.folderIdReader = FolderIdReader.GetInstance("FolderId");
-											parentFolderIds.Add((FolderIdType)this.folderIdReader.Read(subtree.ReadSubtree()));
-											SkipToEndElement(reader, "FolderId");
+											this.folderIdReader = KZ.UE("FolderId");
+											parentFolderIds.Add((XDY)this.folderIdReader.WE(subtree.ReadSubtree()));
+											TE(reader, "FolderId");
 											break;
 									}
 								}
 								
-								Advance(subtree);
+								AE(subtree);
 							}
 							// With no recognised children the folder list is an empty array.
-							request.ParentFolderIds = parentFolderIds.ToArray();
+							request.BJ = parentFolderIds.ToArray();
 							break;
 						}
 						case "UnresolvedEntry":
@@ -79,37 +79,37 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string unresolvedEntry = reader.Value;
-							request.UnresolvedEntry = unresolvedEntry;
+							request.FJ = unresolvedEntry;
 							break;
 						}
 						case "ReturnFullContactData":
 							// The element content is parsed as xs:boolean ("true", "false", "1",
 							// "0"). Other text throws.
-							request.ReturnFullContactData = reader.ReadContentAsBoolean();
+							request.XJ = reader.ReadContentAsBoolean();
 							break;
 						case "SearchScope":
 							// The scope text is mapped by SearchScopeTypeConverter.
 							string searchScope = reader.ReadContentAsString();
-							request.SearchScope = SearchScopeTypeConverter.Parse(searchScope);
+							request.MJ = ResolveNamesSearchScopeTypeParser.Parse(searchScope);
 							break;
 						case "ContactDataShape":
 							string contactDataShape = reader.ReadContentAsString();
-							request.ContactDataShape = DefaultShapeNamesTypeConverter.Parse(contactDataShape);
+							request.DR = DefaultShapeNamesTypeParser.Parse(contactDataShape);
 							// The Specified flag marks the shape as present, so an omitted element
 							// can be told apart from the enum default.
-							request.ContactDataShapeSpecified = true;
+							request.WR = true;
 							break;
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

@@ -6,36 +6,36 @@ namespace Rebex.Exchange
 	/// Writes a set-hold response as the common response content plus an optional
 	/// MailboxHoldResult.
 	/// </summary>
-	internal class SetHoldOnMailboxesResponseMessageXmlWriter : XmlObjectWriter<SetHoldOnMailboxesResponseMessage>
+	internal class SetHoldOnMailboxesResponseMessageXmlWriter : TPC<RTY>
 	{
-		private ResponseMessageXmlWriter baseWriter;
+		private GPC baseWriter;
 		private MailboxHoldResultXmlWriter holdResultWriter;
 		public SetHoldOnMailboxesResponseMessageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		// The base writer gets a null element name so it does not open a second element.
-		baseWriter=ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
+		baseWriter=GPC.YE(null, xmlNamespace);
 		}
-		public static SetHoldOnMailboxesResponseMessageXmlWriter GetWriter(string elementName, string xmlNamespace)
+		public static SetHoldOnMailboxesResponseMessageXmlWriter YE(string elementName, string xmlNamespace)
 		{
-		SetHoldOnMailboxesResponseMessageXmlWriter instance=XmlWriterCache.Find<SetHoldOnMailboxesResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
+		SetHoldOnMailboxesResponseMessageXmlWriter instance=VE.T<SetHoldOnMailboxesResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new SetHoldOnMailboxesResponseMessageXmlWriter(elementName, xmlNamespace);
-			XmlWriterCache.Add(instance);
+			VE.J(instance);
 			}
 		return instance;
 		}
-		public override void Write(XmlWriter writer, SetHoldOnMailboxesResponseMessage value)
+		public override void WE(XmlWriter writer, RTY value)
 		{
 		if(ElementName!=null) {
-		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// Response fields precede the hold result.
-		baseWriter.Write(writer, value);
+		baseWriter.WE(writer, value);
 		// A null MailboxHoldResult writes nothing for it.
-		if(value.MailboxHoldResult!=null) {
+		if(value.BC!=null) {
 		// The result element is in the messages namespace.
-		holdResultWriter=MailboxHoldResultXmlWriter.GetWriter("MailboxHoldResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-		holdResultWriter.Write(writer, value.MailboxHoldResult);
+		holdResultWriter=MailboxHoldResultXmlWriter.YE("MailboxHoldResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+		holdResultWriter.WE(writer, value.BC);
 		}
 		if(ElementName!=null) {
 		writer.WriteEndElement();

@@ -6,38 +6,38 @@ namespace Rebex.Exchange {
 	/// Fills a SubscribeRequest from XML. Push, pull and streaming children all write
 	/// SubscriptionRequest, so when several appear, the last one read wins.
 	/// </summary>
-	internal class SubscribeRequestReader : Reader<SubscribeRequest> {
-		FaultMessageReader fallbackReader;
+	internal class SubscribeRequestReader : BE<NIY> {
+		FQC fallbackReader;
 		PushSubscriptionRequestReader pushReader;
 		PullSubscriptionRequestReader pullReader;
 		StreamingSubscriptionRequestReader streamingReader;
 		
 		public SubscribeRequestReader(string elementName) : base(elementName) {
 			// The fallback reader is fetched once per instance, with a null element name.
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
 		/// <summary>
 		/// Returns the cached reader for this element name, or creates one and caches it on first
 		/// use.
 		/// </summary>
-		public static SubscribeRequestReader GetInstance(string elementName) {
-			SubscribeRequestReader instance = ReaderCache.Get<SubscribeRequestReader>(elementName);
+		public static SubscribeRequestReader UE(string elementName) {
+			SubscribeRequestReader instance = ZE.R<SubscribeRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new SubscribeRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, SubscribeRequest request)
+		public override void WE(XmlReader reader, NIY request)
 		{
 			// When positioned on the element's own start, step inside so the loop begins at its
 			// first child.
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -46,36 +46,36 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "PushSubscriptionRequest":
-							this.pushReader = PushSubscriptionRequestReader.GetInstance("PushSubscriptionRequest");
+							this.pushReader = PushSubscriptionRequestReader.UE("PushSubscriptionRequest");
 							// The child reader gets its own subtree. SkipToEndElement then moves
 							// the outer reader past the closing tag so the loop resumes at the
 							// next sibling.
-							request.SubscriptionRequest = this.pushReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "PushSubscriptionRequest");
+							request.RJ = this.pushReader.WE(reader.ReadSubtree());
+							TE(reader, "PushSubscriptionRequest");
 							break;
 						case "PullSubscriptionRequest":
-							this.pullReader = PullSubscriptionRequestReader.GetInstance("PullSubscriptionRequest");
-							request.SubscriptionRequest = this.pullReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "PullSubscriptionRequest");
+							this.pullReader = PullSubscriptionRequestReader.UE("PullSubscriptionRequest");
+							request.RJ = this.pullReader.WE(reader.ReadSubtree());
+							TE(reader, "PullSubscriptionRequest");
 							break;
 						case "StreamingSubscriptionRequest":
-							this.streamingReader = StreamingSubscriptionRequestReader.GetInstance("StreamingSubscriptionRequest");
-							request.SubscriptionRequest = this.streamingReader.Read(reader.ReadSubtree());
-							SkipToEndElement(reader, "StreamingSubscriptionRequest");
+							this.streamingReader = StreamingSubscriptionRequestReader.UE("StreamingSubscriptionRequest");
+							request.RJ = this.streamingReader.WE(reader.ReadSubtree());
+							TE(reader, "StreamingSubscriptionRequest");
 							break;
 						default:
 							// Any name not listed is handed to the shared fallback on the same
 							// reader.
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

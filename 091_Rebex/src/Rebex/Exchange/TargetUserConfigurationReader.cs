@@ -6,28 +6,28 @@ namespace Rebex.Exchange {
 	/// Fills a TargetUserConfiguration. Only the external directory object id is read here; other
 	/// elements go to the fallback.
 	/// </summary>
-	internal class TargetUserConfigurationReader : Reader<TargetUserConfiguration> {
-		FaultMessageReader fallbackReader;
+	internal class TargetUserConfigurationReader : BE<JBY> {
+		FQC fallbackReader;
 		
 		public TargetUserConfigurationReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static TargetUserConfigurationReader GetInstance(string elementName) {
-			TargetUserConfigurationReader instance = ReaderCache.Get<TargetUserConfigurationReader>(elementName);
+		public static TargetUserConfigurationReader UE(string elementName) {
+			TargetUserConfigurationReader instance = ZE.R<TargetUserConfigurationReader>(elementName);
 			if (instance == null)
 			{
 				instance = new TargetUserConfigurationReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, TargetUserConfiguration request)
+		public override void WE(XmlReader reader, JBY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -45,20 +45,20 @@ namespace Rebex.Exchange {
 							// Moves from the start tag onto the text whose Value becomes the id.
 							reader.Read();
 							string externalDirectoryObjectId = reader.Value;
-							request.ExternalDirectoryObjectId = externalDirectoryObjectId;
+							request.QR = externalDirectoryObjectId;
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

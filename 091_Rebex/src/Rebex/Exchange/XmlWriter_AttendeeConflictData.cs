@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for AttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_AttendeeConflictData : XmlWriterBase
+	internal class XmlWriter_AttendeeConflictData : APC
 	{
 		/// <summary>
 		/// This writer derives from XmlWriterBase rather than XmlWriter&lt;T&gt;, so WriteObject
@@ -20,17 +20,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_AttendeeConflictData GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_AttendeeConflictData YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_AttendeeConflictData instance = serializers.Get<XmlWriter_AttendeeConflictData>(cacheKey);
+			XmlWriter_AttendeeConflictData instance = VE.T<XmlWriter_AttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_AttendeeConflictData(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -43,11 +43,11 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.AttendeeConflictData value)
+		public void WE(System.Xml.XmlWriter writer, GLY value)
 		{
 			// Only the element wrapper is written, and no fields of the value are emitted here.
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// When the element name is null, nothing at all is written.
 			if (this.ElementName != null)
 				writer.WriteEndElement();

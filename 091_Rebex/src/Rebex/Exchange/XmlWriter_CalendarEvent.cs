@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CalendarEvent documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CalendarEvent : XmlWriter<Rebex.Exchange.CalendarEvent>
+	internal class XmlWriter_CalendarEvent : TPC<MLY>
 	{
 		/// <summary>
 		/// This field is overwritten on each call with the cached details writer.
@@ -21,17 +21,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_CalendarEvent GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_CalendarEvent YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_CalendarEvent instance = serializers.Get<XmlWriter_CalendarEvent>(cacheKey);
+			XmlWriter_CalendarEvent instance = VE.T<XmlWriter_CalendarEvent>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_CalendarEvent(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -44,22 +44,22 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.CalendarEvent value)
+		public override void WE(System.Xml.XmlWriter writer, MLY value)
 		{
 			// The times and BusyType are written unconditionally, while Details appears only when
 			// it is present.
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			ValueWriter.Write(writer, value.StartTime, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.EndTime, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.BusyType, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			ValueWriter.Write(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Without details the event carries only its time span and busy status.
-			if (value.Details != null)
+			if (value.A != null)
 			{
 				// The details element always uses the types namespace, whatever namespace this
 				// writer was created with.
-				detailsWriter = XmlWriter_CalendarEventDetails.GetInstance("CalendarEventDetails", "http://schemas.microsoft.com/exchange/services/2006/types");
-				detailsWriter.WriteObject(writer, value.Details);
+				detailsWriter = XmlWriter_CalendarEventDetails.YE("CalendarEventDetails", "http://schemas.microsoft.com/exchange/services/2006/types");
+				detailsWriter.WE(writer, value.A);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

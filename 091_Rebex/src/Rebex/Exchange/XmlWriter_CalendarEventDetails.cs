@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CalendarEventDetails documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CalendarEventDetails : XmlWriter<Rebex.Exchange.CalendarEventDetails>
+	internal class XmlWriter_CalendarEventDetails : TPC<XLY>
 	{
 		/// <summary>
 		/// This writer keeps no fields, so one cached instance can be shared freely.
@@ -19,17 +19,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_CalendarEventDetails GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_CalendarEventDetails YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_CalendarEventDetails instance = serializers.Get<XmlWriter_CalendarEventDetails>(cacheKey);
+			XmlWriter_CalendarEventDetails instance = VE.T<XmlWriter_CalendarEventDetails>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_CalendarEventDetails(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -42,24 +42,24 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.CalendarEventDetails value)
+		public override void WE(System.Xml.XmlWriter writer, XLY value)
 		{
 			// A null element name writes only the child values, for a caller that has already
 			// opened the element.
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The children are written in a fixed order, and reordering them changes the element
 			// sequence that consumers may rely on.
-			ValueWriter.Write(writer, value.ID, "ID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Subject, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Location, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "ID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// The boolean flags are always written, with no check for whether each one was
 			// specified, so false is emitted explicitly.
-			ValueWriter.Write(writer, value.IsMeeting, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IsRecurring, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IsException, "IsException", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IsReminderSet, "IsReminderSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IsPrivate, "IsPrivate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "IsMeeting", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "IsRecurring", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "IsException", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.R, "IsReminderSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.Q, "IsPrivate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

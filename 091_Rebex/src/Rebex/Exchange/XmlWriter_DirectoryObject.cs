@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for DirectoryObject documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_DirectoryObject : XmlWriter<Rebex.Exchange.DirectoryObject>
+	internal class XmlWriter_DirectoryObject : TPC<YNY>
 	{
 		/// <summary>
 		/// This writer keeps no state, so one cached instance can be shared.
@@ -19,17 +19,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_DirectoryObject GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_DirectoryObject YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_DirectoryObject instance = serializers.Get<XmlWriter_DirectoryObject>(cacheKey);
+			XmlWriter_DirectoryObject instance = VE.T<XmlWriter_DirectoryObject>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_DirectoryObject(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -42,14 +42,14 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.DirectoryObject value)
+		public override void WE(System.Xml.XmlWriter writer, YNY value)
 		{
 			// A null element name writes only the child value.
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The identifier is written without a null check, so how a null value is handled
 			// depends on ValueWriter.
-			ValueWriter.Write(writer, value.ExternalDirectoryObjectId, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,32 +9,32 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for ExportItems response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_ExportItemsResponseMessage : XmlWriter<ExportItemsResponseMessage>
+	internal class XmlWriter_ExportItemsResponseMessage : TPC<RLY>
 	{
 		/// <summary>
 		/// itemIdWriter is overwritten from the cache whenever an ItemId is present.
 		/// </summary>
-		private XmlWriter_ResponseMessage responseMessageWriter;
-		private XmlWriter_ItemId itemIdWriter;
+		private GPC responseMessageWriter;
+		private ZPC itemIdWriter;
 		public XmlWriter_ExportItemsResponseMessage(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// The base response writer takes a null element name so that its content merges into
 			// this element.
-			responseMessageWriter = XmlWriter_ResponseMessage.GetInstance(null, xmlNamespace);
+			responseMessageWriter = GPC.YE(null, xmlNamespace);
 		}
 
-		public static XmlWriter_ExportItemsResponseMessage GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_ExportItemsResponseMessage YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_ExportItemsResponseMessage instance = serializers.Get<XmlWriter_ExportItemsResponseMessage>(cacheKey);
+			XmlWriter_ExportItemsResponseMessage instance = VE.T<XmlWriter_ExportItemsResponseMessage>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_ExportItemsResponseMessage(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -47,19 +47,19 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.ExportItemsResponseMessage value)
+		public override void WE(System.Xml.XmlWriter writer, RLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The order is response fields, then ItemId, then Data.
-			responseMessageWriter.WriteObject(writer, value);
-			if (value.ItemId != null)
+			responseMessageWriter.WE(writer, value);
+			if (value.OA != null)
 			{
-				itemIdWriter = XmlWriter_ItemId.GetInstance("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemIdWriter.WriteObject(writer, value.ItemId);
+				itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemIdWriter.WE(writer, value.OA);
 			}
 			// Data is written even when ItemId is null, with no check for whether it is present.
-			ValueWriter.Write(writer, value.Data, "Data", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.AA, "Data", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,17 +9,17 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FindFolder response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FindFolderResponse_Folders : XmlWriter<RootFolder>
+	internal class XmlWriter_FindFolderResponse_Folders : TPC<TLY>
 	{
 		/// <summary>
 		/// Each nested writer is fetched from the shared cache per folder, so these fields only
 		/// hold the last instance used.
 		/// </summary>
-		private XmlWriter_FindFolderResponse_TasksFolder tasksFolderWriter;
-		private XmlWriter_FindFolderResponse_CalendarFolder calendarFolderWriter;
-		private XmlWriter_FindFolderResponse_ContactsFolder contactsFolderWriter;
-		private XmlWriter_FindFolderResponse_Folder folderWriter;
-		private XmlWriter_FindFolderResponse_SearchFolder searchFolderWriter;
+		private WTW tasksFolderWriter;
+		private HAW calendarFolderWriter;
+		private MAW contactsFolderWriter;
+		private CTW folderWriter;
+		private YTW searchFolderWriter;
 
 		public XmlWriter_FindFolderResponse_Folders(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -30,17 +30,17 @@ namespace Rebex.Exchange
 		/// Repeated calls with the same element name and namespace return one shared instance, so
 		/// the writer must keep no per-call state that could leak between serializations.
 		/// </summary>
-		public static XmlWriter_FindFolderResponse_Folders GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_FindFolderResponse_Folders YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FindFolderResponse_Folders instance = serializers.Get<XmlWriter_FindFolderResponse_Folders>(cacheKey);
+			XmlWriter_FindFolderResponse_Folders instance = VE.T<XmlWriter_FindFolderResponse_Folders>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FindFolderResponse_Folders(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -53,61 +53,61 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.RootFolder value)
+		public override void WE(System.Xml.XmlWriter writer, TLY value)
 		{
 			// A null element name lets a caller emit only the contents inside an element it has
 			// already opened.
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The paging attributes must come before any child element, because an XmlWriter can
 			// only add attributes while the start tag is still open.
-			if (value.IsRootFolderIndexedPagingOffsetSpecified)
-				ValueWriter.Write(writer, value.RootFolderIndexedPagingOffset, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.IsRootFolderNumeratorOffsetSpecified)
-				ValueWriter.Write(writer, value.RootFolderNumeratorOffset, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.IsRootFolderAbsoluteDenominatorSpecified)
-				ValueWriter.Write(writer, value.RootFolderAbsoluteDenominator, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.IsRootFolderIncludesLastItemInRangeSpecified)
-				ValueWriter.Write(writer, value.RootFolderIncludesLastItemInRange, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			if (value.IsRootFolderTotalItemsInViewSpecified)
-				ValueWriter.Write(writer, value.RootFolderTotalItemsInView, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.O)
+				ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.T)
+				ValueWriter.Write(writer, value.A, "NumeratorOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.R)
+				ValueWriter.Write(writer, value.J, "AbsoluteDenominator", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.U)
+				ValueWriter.Write(writer, value.Q, "IncludesLastItemInRange", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			if (value.N)
+				ValueWriter.Write(writer, value.L, "TotalItemsInView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// A null collection omits the Folders element entirely, while an empty collection
 			// still writes an empty Folders element.
-			if (value.Folders != null)
+			if (value.D != null)
 			{
 				writer.WriteStartElement("t", "Folders", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (Rebex.Exchange.BaseFolder baseValue in value.Folders)
+				foreach (XQY baseValue in value.D)
 				{
 					// Matching is by exact runtime type, so a subclass of any of these folder
 					// types matches no branch and is silently skipped.
-					if (baseValue.GetType() == typeof(Rebex.Exchange.CalendarFolder))
+					if (baseValue.GetType() == typeof(MQY))
 					{
-						calendarFolderWriter = XmlWriter_FindFolderResponse_CalendarFolder.GetInstance("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						calendarFolderWriter.WriteObject(writer, (Rebex.Exchange.CalendarFolder)baseValue);
+						calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						calendarFolderWriter.WE(writer, (MQY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.ContactsFolder))
+					if (baseValue.GetType() == typeof(AKY))
 					{
-						contactsFolderWriter = XmlWriter_FindFolderResponse_ContactsFolder.GetInstance("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						contactsFolderWriter.WriteObject(writer, (Rebex.Exchange.ContactsFolder)baseValue);
+						contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						contactsFolderWriter.WE(writer, (AKY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.Folder))
+					if (baseValue.GetType() == typeof(JKY))
 					{
-						folderWriter = XmlWriter_FindFolderResponse_Folder.GetInstance("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						folderWriter.WriteObject(writer, (Rebex.Exchange.Folder)baseValue);
+						folderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						folderWriter.WE(writer, (JKY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.SearchFolder))
+					if (baseValue.GetType() == typeof(QKY))
 					{
-						searchFolderWriter = XmlWriter_FindFolderResponse_SearchFolder.GetInstance("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						searchFolderWriter.WriteObject(writer, (Rebex.Exchange.SearchFolder)baseValue);
+						searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						searchFolderWriter.WE(writer, (QKY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.TasksFolder))
+					if (baseValue.GetType() == typeof(RKY))
 					{
-						tasksFolderWriter = XmlWriter_FindFolderResponse_TasksFolder.GetInstance("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tasksFolderWriter.WriteObject(writer, (Rebex.Exchange.TasksFolder)baseValue);
+						tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
+						tasksFolderWriter.WE(writer, (RKY)baseValue);
 						continue;
 					}
 				}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyAttendeeConflictData : XmlWriter<Rebex.Exchange.FreeBusyAttendeeConflictData>
+	internal class XmlWriter_FreeBusyAttendeeConflictData : TPC<NLY>
 	{
 		/// <summary>
 		/// This writer is created once in the constructor.
@@ -20,20 +20,20 @@ namespace Rebex.Exchange
 			: base(elementName, xmlNamespace)
 		{
 			// A null element name makes the base content merge inline.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.GetInstance(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
 		}
 
-		public static XmlWriter_FreeBusyAttendeeConflictData GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_FreeBusyAttendeeConflictData YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyAttendeeConflictData instance = serializers.Get<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
+			XmlWriter_FreeBusyAttendeeConflictData instance = VE.T<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FreeBusyAttendeeConflictData(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -46,14 +46,14 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.FreeBusyAttendeeConflictData value)
+		public override void WE(System.Xml.XmlWriter writer, NLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base part comes first and writes nothing, so BusyType is the only child.
-			conflictDataWriter.WriteObject(writer, value);
+			conflictDataWriter.WE(writer, value);
 			// BusyType is always written, with no check for whether it was specified.
-			ValueWriter.Write(writer, value.BusyType, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,29 +9,29 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyResponse documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyResponse : XmlWriter<Rebex.Exchange.FreeBusyResponse>
+	internal class XmlWriter_FreeBusyResponse : TPC<CNY>
 	{
 		/// <summary>
 		/// These fields are filled lazily from the cache and hold no per-call data.
 		/// </summary>
-		private XmlWriter_ResponseMessage messageWriter;
+		private GPC messageWriter;
 		private XmlWriter_FreeBusyView viewWriter;
 
 		public XmlWriter_FreeBusyResponse(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static XmlWriter_FreeBusyResponse GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_FreeBusyResponse YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyResponse instance = serializers.Get<XmlWriter_FreeBusyResponse>(cacheKey);
+			XmlWriter_FreeBusyResponse instance = VE.T<XmlWriter_FreeBusyResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FreeBusyResponse(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -44,22 +44,22 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.FreeBusyResponse value)
+		public override void WE(System.Xml.XmlWriter writer, CNY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// ResponseMessage is written before FreeBusyView, and a child that is null is skipped.
-			if (value.ResponseMessage != null)
+			if (value.D != null)
 			{
 				// Here the response message is written as its own named element, unlike the
 				// null-name merge used in the response message writers.
-				messageWriter = XmlWriter_ResponseMessage.GetInstance("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				messageWriter.WriteObject(writer, value.ResponseMessage);
+				messageWriter = GPC.YE("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				messageWriter.WE(writer, value.D);
 			}
-			if (value.FreeBusyView != null)
+			if (value.C != null)
 			{
-				viewWriter = XmlWriter_FreeBusyView.GetInstance("FreeBusyView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				viewWriter.WriteObject(writer, value.FreeBusyView);
+				viewWriter = XmlWriter_FreeBusyView.YE("FreeBusyView", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				viewWriter.WE(writer, value.C);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyView documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyView : XmlWriter<Rebex.Exchange.FreeBusyView>
+	internal class XmlWriter_FreeBusyView : TPC<DNY>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache each time they are used.
@@ -23,17 +23,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_FreeBusyView GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_FreeBusyView YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyView instance = serializers.Get<XmlWriter_FreeBusyView>(cacheKey);
+			XmlWriter_FreeBusyView instance = VE.T<XmlWriter_FreeBusyView>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FreeBusyView(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -46,31 +46,31 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.FreeBusyView value)
+		public override void WE(System.Xml.XmlWriter writer, DNY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The property names differ from the element names: ViewType is written as
 			// FreeBusyViewType, and MergedFreeBusyStatus as MergedFreeBusy.
-			ValueWriter.Write(writer, value.ViewType, "FreeBusyViewType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.MergedFreeBusyStatus, "MergedFreeBusy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "FreeBusyViewType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "MergedFreeBusy", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// A null list omits CalendarEventArray, while an empty list writes an empty array.
-			if (value.CalendarEvents != null)
+			if (value.O != null)
 			{
 				writer.WriteStartElement("t", "CalendarEventArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (Rebex.Exchange.CalendarEvent item in value.CalendarEvents)
+				foreach (MLY item in value.O)
 				{
 					// An empty name is not null, so each event still opens an element of its own.
-					calendarEventWriter = XmlWriter_CalendarEvent.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarEventWriter.WriteObject(writer, item);
+					calendarEventWriter = XmlWriter_CalendarEvent.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					calendarEventWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
 			}
 			// WorkingHours is written last, and only when it is present.
-			if (value.WorkingHours != null)
+			if (value.A != null)
 			{
-				workingHoursWriter = XmlWriter_WorkingHours.GetInstance("WorkingHours", "http://schemas.microsoft.com/exchange/services/2006/types");
-				workingHoursWriter.WriteObject(writer, value.WorkingHours);
+				workingHoursWriter = XmlWriter_WorkingHours.YE("WorkingHours", "http://schemas.microsoft.com/exchange/services/2006/types");
+				workingHoursWriter.WE(writer, value.A);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

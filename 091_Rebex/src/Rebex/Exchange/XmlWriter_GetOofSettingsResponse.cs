@@ -9,12 +9,12 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for GetOofSettings response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_GetOofSettingsResponse : XmlWriter<Rebex.Exchange.GetOofSettingsResponse>
+	internal class XmlWriter_GetOofSettingsResponse : TPC<KLY>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache on use.
 		/// </summary>
-		private XmlWriter_ResponseMessage responseMessageWriter;
+		private GPC responseMessageWriter;
 		private XmlWriter_OofSettings oofSettingsWriter;
 
 		public XmlWriter_GetOofSettingsResponse(string elementName, string xmlNamespace)
@@ -22,17 +22,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_GetOofSettingsResponse GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_GetOofSettingsResponse YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_GetOofSettingsResponse instance = serializers.Get<XmlWriter_GetOofSettingsResponse>(cacheKey);
+			XmlWriter_GetOofSettingsResponse instance = VE.T<XmlWriter_GetOofSettingsResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_GetOofSettingsResponse(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -45,31 +45,31 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.GetOofSettingsResponse value)
+		public override void WE(System.Xml.XmlWriter writer, KLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The children are written in this order: ResponseMessage, OofSettings, then
 			// AllowExternalOof.
-			if (value.ResponseMessage != null)
+			if (value.D != null)
 			{
-				responseMessageWriter = XmlWriter_ResponseMessage.GetInstance("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				responseMessageWriter.WriteObject(writer, value.ResponseMessage);
+				responseMessageWriter = GPC.YE("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				responseMessageWriter.WE(writer, value.D);
 			}
-			if (value.OofSettings != null)
+			if (value.C != null)
 			{
 				// Only an exact MailboxOofSettings is written, and other types are skipped
 				// silently.
-				if (value.OofSettings.GetType() == typeof(Rebex.Exchange.MailboxOofSettings))
+				if (value.C.GetType() == typeof(ULY))
 				{
-					oofSettingsWriter = XmlWriter_OofSettings.GetInstance("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
-					oofSettingsWriter.WriteObject(writer, value.OofSettings);
+					oofSettingsWriter = XmlWriter_OofSettings.YE("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
+					oofSettingsWriter.WE(writer, value.C);
 				}
 			}
 			// AllowExternalOof is written only when it was marked as specified, and it goes in the
 			// messages namespace.
-			if (value.AllowExternalOofSpecified)
-				ValueWriter.Write(writer, value.AllowExternalOof, "AllowExternalOof", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
+			if (value.A)
+				ValueWriter.Write(writer, value.O, "AllowExternalOof", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for GetUserAvailability response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_GetUserAvailabilityResponse : XmlWriter<Rebex.Exchange.GetUserAvailabilityResponse>
+	internal class XmlWriter_GetUserAvailabilityResponse : TPC<WNY>
 	{
 		/// <summary>
 		/// Both fields are reassigned from the cache on each use and keep no other state.
@@ -22,17 +22,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_GetUserAvailabilityResponse GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_GetUserAvailabilityResponse YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_GetUserAvailabilityResponse instance = serializers.Get<XmlWriter_GetUserAvailabilityResponse>(cacheKey);
+			XmlWriter_GetUserAvailabilityResponse instance = VE.T<XmlWriter_GetUserAvailabilityResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_GetUserAvailabilityResponse(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -45,29 +45,29 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.GetUserAvailabilityResponse value)
+		public override void WE(System.Xml.XmlWriter writer, WNY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// A null collection omits FreeBusyResponseArray entirely, while an empty one writes an
 			// empty array.
-			if (value.FreeBusyResponses != null)
+			if (value.D != null)
 			{
 				writer.WriteStartElement("m", "FreeBusyResponseArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (Rebex.Exchange.FreeBusyResponse item in value.FreeBusyResponses)
+				foreach (CNY item in value.D)
 				{
 					// The lookup runs on every iteration but returns the same cached instance each
 					// time.
-					freeBusyResponseWriter = XmlWriter_FreeBusyResponse.GetInstance("FreeBusyResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					freeBusyResponseWriter.WriteObject(writer, item);
+					freeBusyResponseWriter = XmlWriter_FreeBusyResponse.YE("FreeBusyResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
+					freeBusyResponseWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
 			}
 			// SuggestionsResponse follows the free/busy array, so the child order is fixed.
-			if (value.SuggestionsResponse != null)
+			if (value.C != null)
 			{
-				suggestionsResponseWriter = XmlWriter_SuggestionsResponse.GetInstance("SuggestionsResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				suggestionsResponseWriter.WriteObject(writer, value.SuggestionsResponse);
+				suggestionsResponseWriter = XmlWriter_SuggestionsResponse.YE("SuggestionsResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				suggestionsResponseWriter.WE(writer, value.C);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

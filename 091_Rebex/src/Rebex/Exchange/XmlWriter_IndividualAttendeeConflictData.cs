@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for IndividualAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_IndividualAttendeeConflictData : XmlWriter<Rebex.Exchange.IndividualAttendeeConflictData>
+	internal class XmlWriter_IndividualAttendeeConflictData : TPC<LLY>
 	{
 		/// <summary>
 		/// This writer is created once in the constructor and reused.
@@ -20,20 +20,20 @@ namespace Rebex.Exchange
 			: base(elementName, xmlNamespace)
 		{
 			// A null name makes the base output merge into this element.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.GetInstance(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
 		}
 
-		public static XmlWriter_IndividualAttendeeConflictData GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_IndividualAttendeeConflictData YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_IndividualAttendeeConflictData instance = serializers.Get<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
+			XmlWriter_IndividualAttendeeConflictData instance = VE.T<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_IndividualAttendeeConflictData(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -46,19 +46,19 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.IndividualAttendeeConflictData value)
+		public override void WE(System.Xml.XmlWriter writer, LLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Base data comes first, then the four counts in a fixed order.
-			conflictDataWriter.WriteObject(writer, value);
+			conflictDataWriter.WE(writer, value);
 			// The property names do not match the element names: NumberOfConflicts becomes
 			// NumberOfMembers, and the three below map to NumberOfMembersAvailable,
 			// NumberOfMembersWithConflict and NumberOfMembersWithNoData.
-			ValueWriter.Write(writer, value.NumberOfConflicts, "NumberOfMembers", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NumberOfConflictsWithKnowledge, "NumberOfMembersAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NumberOfConflictsWithSolution, "NumberOfMembersWithConflict", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.NumberOfConflictsWithoutKnowledge, "NumberOfMembersWithNoData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "NumberOfMembers", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "NumberOfMembersAvailable", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "NumberOfMembersWithConflict", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.A, "NumberOfMembersWithNoData", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,34 +9,34 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for OofSettings documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_OofSettings : XmlWriter<Rebex.Exchange.MailboxOofSettings>
+	internal class XmlWriter_OofSettings : TPC<ULY>
 	{
 		/// <summary>
 		/// durationWriter is fetched from the cache on each call.
 		/// </summary>
-		private XmlWriter_Duration durationWriter;
+		private DurationSerializer durationWriter;
 
 		/// <summary>
 		/// One field serves both replies, each fetched under its own element name.
 		/// </summary>
-		private XmlWriter_ReplyBody replyWriter;
+		private ReplyBodySerializer replyWriter;
 
 		public XmlWriter_OofSettings(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public static XmlWriter_OofSettings GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_OofSettings YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_OofSettings instance = serializers.Get<XmlWriter_OofSettings>(cacheKey);
+			XmlWriter_OofSettings instance = VE.T<XmlWriter_OofSettings>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_OofSettings(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -49,31 +49,31 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.MailboxOofSettings value)
+		public override void WE(System.Xml.XmlWriter writer, ULY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// OofState and ExternalAudience are always written, and the child elements after them
 			// are optional.
-			ValueWriter.Write(writer, value.State, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.ExternalAudience, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.Duration != null)
+			ValueWriter.Write(writer, (Enum)value.D, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (Enum)value.C, "ExternalAudience", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.O != null)
 			{
-				durationWriter = XmlWriter_Duration.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
-				durationWriter.WriteObject(writer, value.Duration);
+				durationWriter = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
+				durationWriter.WE(writer, value.O);
 			}
-			if (value.InternalReply != null)
+			if (value.A != null)
 			{
 				// The element name selects a separate cached instance for InternalReply and for
 				// ExternalReply.
-				replyWriter = XmlWriter_ReplyBody.GetInstance("InternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
-				replyWriter.WriteObject(writer, value.InternalReply);
+				replyWriter = ReplyBodySerializer.GetInstance("InternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
+				replyWriter.WE(writer, value.A);
 			}
 			// A missing reply is omitted rather than written as an empty element.
-			if (value.ExternalReply != null)
+			if (value.T != null)
 			{
-				replyWriter = XmlWriter_ReplyBody.GetInstance("ExternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
-				replyWriter.WriteObject(writer, value.ExternalReply);
+				replyWriter = ReplyBodySerializer.GetInstance("ExternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
+				replyWriter.WE(writer, value.T);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -10,7 +10,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SerializableTimeZone documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SerializableTimeZone : XmlWriter<SerializableTimeZone>
+	internal class XmlWriter_SerializableTimeZone : TPC<BLY>
 	{
 		/// <summary>
 		/// One field serves both the standard and daylight writers, each fetched under its own
@@ -23,17 +23,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SerializableTimeZone GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_SerializableTimeZone YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SerializableTimeZone instance = serializers.Get<XmlWriter_SerializableTimeZone>(cacheKey);
+			XmlWriter_SerializableTimeZone instance = VE.T<XmlWriter_SerializableTimeZone>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SerializableTimeZone(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -46,24 +46,24 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.SerializableTimeZone value)
+		public override void WE(System.Xml.XmlWriter writer, BLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Bias is always written, before the optional transition elements.
-			ValueWriter.Write(writer, value.Bias, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.StandardTime != null)
+			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.C != null)
 			{
 				// The element name selects a distinct cached instance, giving StandardTime here
 				// and DaylightTime below.
-				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.GetInstance("StandardTime", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeZoneTimeWriter.WriteObject(writer, value.StandardTime);
+				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.YE("StandardTime", "http://schemas.microsoft.com/exchange/services/2006/types");
+				timeZoneTimeWriter.WE(writer, value.C);
 			}
 			// With no daylight part, only Bias and StandardTime are written.
-			if (value.DaylightTime != null)
+			if (value.O != null)
 			{
-				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.GetInstance("DaylightTime", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeZoneTimeWriter.WriteObject(writer, value.DaylightTime);
+				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.YE("DaylightTime", "http://schemas.microsoft.com/exchange/services/2006/types");
+				timeZoneTimeWriter.WE(writer, value.O);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SerializableTimeZoneTime documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SerializableTimeZoneTime : XmlWriter<SerializableTimeZoneTime>
+	internal class XmlWriter_SerializableTimeZoneTime : TPC<FLY>
 	{
 		/// <summary>
 		/// This writer keeps no fields.
@@ -19,17 +19,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SerializableTimeZoneTime GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_SerializableTimeZoneTime YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SerializableTimeZoneTime instance = serializers.Get<XmlWriter_SerializableTimeZoneTime>(cacheKey);
+			XmlWriter_SerializableTimeZoneTime instance = VE.T<XmlWriter_SerializableTimeZoneTime>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SerializableTimeZoneTime(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -42,20 +42,20 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.SerializableTimeZoneTime value)
+		public override void WE(System.Xml.XmlWriter writer, FLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// All six values are written unconditionally and in this order.
-			ValueWriter.Write(writer, value.Bias, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Time, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// DayOrder and Month are cast to int so that they are written as numbers rather than
 			// as enum names.
-			ValueWriter.Write(writer, (int)value.DayOrder, "DayOrder", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, (int)value.Month, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (int)value.O, "DayOrder", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, (int)value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// DayOfWeek is passed without a cast, so ValueWriter decides how it is formatted.
-			ValueWriter.Write(writer, value.DayOfWeek, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Year, "Year", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.T, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.J, "Year", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SuggestionDay documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_Suggestions : XmlWriter<Rebex.Exchange.Suggestion>
+	internal class XmlWriter_Suggestions : TPC<ZLY>
 	{
 		/// <summary>
 		/// This field is reassigned from the cache inside the loop.
@@ -21,17 +21,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_Suggestions GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_Suggestions YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_Suggestions instance = serializers.Get<XmlWriter_Suggestions>(cacheKey);
+			XmlWriter_Suggestions instance = VE.T<XmlWriter_Suggestions>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_Suggestions(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -44,24 +44,24 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.Suggestion value)
+		public override void WE(System.Xml.XmlWriter writer, ZLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Date and DayQuality are always written, before the suggestion array.
-			ValueWriter.Write(writer, value.Date, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.Quality, "DayQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			if (value.Suggestions != null)
+			ValueWriter.Write(writer, value.D, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "DayQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			if (value.O != null)
 			{
 				// A null Suggestions list omits SuggestionArray, while an empty one writes an
 				// empty array.
 				writer.WriteStartElement("t", "SuggestionArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (Rebex.Exchange.SuggestionMeetingTimeInfo item in value.Suggestions)
+				foreach (VLY item in value.O)
 				{
 					// An empty name still makes the writer open an element, because only a null
 					// name suppresses it.
-					suggestionsViewWriter = XmlWriter_SuggestionsView.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					suggestionsViewWriter.WriteObject(writer, item);
+					suggestionsViewWriter = XmlWriter_SuggestionsView.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					suggestionsViewWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
 			}

@@ -9,12 +9,12 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SuggestionsResponse documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SuggestionsResponse : XmlWriter<Rebex.Exchange.SuggestionsResponse>
+	internal class XmlWriter_SuggestionsResponse : TPC<HLY>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache and only keep the last instance.
 		/// </summary>
-		private XmlWriter_ResponseMessage messageWriter;
+		private GPC messageWriter;
 		private XmlWriter_Suggestions suggestionsWriter;
 
 		public XmlWriter_SuggestionsResponse(string elementName, string xmlNamespace)
@@ -22,17 +22,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SuggestionsResponse GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_SuggestionsResponse YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SuggestionsResponse instance = serializers.Get<XmlWriter_SuggestionsResponse>(cacheKey);
+			XmlWriter_SuggestionsResponse instance = VE.T<XmlWriter_SuggestionsResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SuggestionsResponse(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -45,25 +45,25 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.SuggestionsResponse value)
+		public override void WE(System.Xml.XmlWriter writer, HLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			if (value.ResponseMessage != null)
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			if (value.D != null)
 			{
-				messageWriter = XmlWriter_ResponseMessage.GetInstance("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				messageWriter.WriteObject(writer, value.ResponseMessage);
+				messageWriter = GPC.YE("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				messageWriter.WE(writer, value.D);
 			}
 			// A null list omits the array element, while an empty list yields an empty array.
-			if (value.SuggestionDayResults != null)
+			if (value.C != null)
 			{
 				writer.WriteStartElement("m", "SuggestionDayResultArray", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (Rebex.Exchange.Suggestion item in value.SuggestionDayResults)
+				foreach (ZLY item in value.C)
 				{
 					// An empty element name is not null, so the Suggestions writer still opens an
 					// element, named with an empty string, for each day.
-					suggestionsWriter = XmlWriter_Suggestions.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					suggestionsWriter.WriteObject(writer, item);
+					suggestionsWriter = XmlWriter_Suggestions.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					suggestionsWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
 			}

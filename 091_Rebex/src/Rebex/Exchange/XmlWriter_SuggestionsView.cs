@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for Suggestion documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SuggestionsView : XmlWriter<Rebex.Exchange.SuggestionMeetingTimeInfo>
+	internal class XmlWriter_SuggestionsView : TPC<VLY>
 	{
 		/// <summary>
 		/// Each of these is reassigned from the cache when its type is seen.
@@ -24,17 +24,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_SuggestionsView GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_SuggestionsView YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SuggestionsView instance = serializers.Get<XmlWriter_SuggestionsView>(cacheKey);
+			XmlWriter_SuggestionsView instance = VE.T<XmlWriter_SuggestionsView>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SuggestionsView(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -47,47 +47,47 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.SuggestionMeetingTimeInfo value)
+		public override void WE(System.Xml.XmlWriter writer, VLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The three scalar values are always written, ahead of the conflict array.
-			ValueWriter.Write(writer, value.MeetingTime, "MeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.IsWorkTime, "IsWorkTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.SuggestionQuality, "SuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "MeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "IsWorkTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "SuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// A null list omits AttendeeConflictDataArray, while an empty list writes an empty
 			// array.
-			if (value.AttendeesConflictData != null)
+			if (value.A != null)
 			{
 				writer.WriteStartElement("t", "AttendeeConflictDataArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (Rebex.Exchange.AttendeeConflictData baseValue in value.AttendeesConflictData)
+				foreach (GLY baseValue in value.A)
 				{
 					// Entries are matched by exact type, so subclasses and plain
 					// AttendeeConflictData match no branch and are skipped without output.
-					if (baseValue.GetType() == typeof(Rebex.Exchange.IndividualAttendeeConflictData))
+					if (baseValue.GetType() == typeof(LLY))
 					{
 						// An empty name is not null, so each entry is written inside an element
 						// with an empty name.
-						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						individualDataWriter.WriteObject(writer, (Rebex.Exchange.IndividualAttendeeConflictData)baseValue);
+						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						individualDataWriter.WE(writer, (LLY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.TooBigAttendeeConflictData))
+					if (baseValue.GetType() == typeof(ELY))
 					{
-						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tooBigDataWriter.WriteObject(writer, (Rebex.Exchange.TooBigAttendeeConflictData)baseValue);
+						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						tooBigDataWriter.WE(writer, (ELY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.UnknownAttendeeConflictData))
+					if (baseValue.GetType() == typeof(SLY))
 					{
-						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						unknownDataWriter.WriteObject(writer, (Rebex.Exchange.UnknownAttendeeConflictData)baseValue);
+						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						unknownDataWriter.WE(writer, (SLY)baseValue);
 						continue;
 					}
-					if (baseValue.GetType() == typeof(Rebex.Exchange.FreeBusyAttendeeConflictData))
+					if (baseValue.GetType() == typeof(NLY))
 					{
-						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						freeBusyDataWriter.WriteObject(writer, (Rebex.Exchange.FreeBusyAttendeeConflictData)baseValue);
+						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+						freeBusyDataWriter.WE(writer, (NLY)baseValue);
 						continue;
 					}
 				}

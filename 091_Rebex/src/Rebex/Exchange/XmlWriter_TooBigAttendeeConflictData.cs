@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for TooBigAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_TooBigAttendeeConflictData : XmlWriter<Rebex.Exchange.TooBigAttendeeConflictData>
+	internal class XmlWriter_TooBigAttendeeConflictData : TPC<ELY>
 	{
 		/// <summary>
 		/// This writer is built once in the constructor, because it is always needed.
@@ -20,20 +20,20 @@ namespace Rebex.Exchange
 			: base(elementName, xmlNamespace)
 		{
 			// A null element name merges the base conflict-data output into this element.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.GetInstance(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
 		}
 
-		public static XmlWriter_TooBigAttendeeConflictData GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_TooBigAttendeeConflictData YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_TooBigAttendeeConflictData instance = serializers.Get<XmlWriter_TooBigAttendeeConflictData>(cacheKey);
+			XmlWriter_TooBigAttendeeConflictData instance = VE.T<XmlWriter_TooBigAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_TooBigAttendeeConflictData(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -46,13 +46,13 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.TooBigAttendeeConflictData value)
+		public override void WE(System.Xml.XmlWriter writer, ELY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base writer writes nothing when given a null name, so the output is only this
 			// element, with no children.
-			conflictDataWriter.WriteObject(writer, value);
+			conflictDataWriter.WE(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

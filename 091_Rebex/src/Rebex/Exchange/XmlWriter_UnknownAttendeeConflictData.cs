@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for UnknownAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_UnknownAttendeeConflictData : XmlWriter<Rebex.Exchange.UnknownAttendeeConflictData>
+	internal class XmlWriter_UnknownAttendeeConflictData : TPC<SLY>
 	{
 		/// <summary>
 		/// This writer is created once, in the constructor.
@@ -21,20 +21,20 @@ namespace Rebex.Exchange
 		{
 			// The base writer is cached with a null element name, so its output is inline and has
 			// no element of its own.
-			conflictDataWriter = XmlWriter_AttendeeConflictData.GetInstance(null, xmlNamespace);
+			conflictDataWriter = XmlWriter_AttendeeConflictData.YE(null, xmlNamespace);
 		}
 
-		public static XmlWriter_UnknownAttendeeConflictData GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_UnknownAttendeeConflictData YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_UnknownAttendeeConflictData instance = serializers.Get<XmlWriter_UnknownAttendeeConflictData>(cacheKey);
+			XmlWriter_UnknownAttendeeConflictData instance = VE.T<XmlWriter_UnknownAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_UnknownAttendeeConflictData(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -47,12 +47,12 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.UnknownAttendeeConflictData value)
+		public override void WE(System.Xml.XmlWriter writer, SLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base part emits nothing, which leaves this element empty.
-			conflictDataWriter.WriteObject(writer, value);
+			conflictDataWriter.WE(writer, value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -9,33 +9,33 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for UploadItems response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_UploadItemsResponseMessage : XmlWriter<UploadItemsResponseMessage>
+	internal class XmlWriter_UploadItemsResponseMessage : TPC<QLY>
 	{
 		/// <summary>
 		/// itemIdWriter is re-fetched on each call and holds the last instance used.
 		/// </summary>
-		private XmlWriter_ResponseMessage responseMessageWriter;
-		private XmlWriter_ItemId itemIdWriter;
+		private GPC responseMessageWriter;
+		private ZPC itemIdWriter;
 
 		public XmlWriter_UploadItemsResponseMessage(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// With a null element name, the shared response fields are written directly inside
 			// this element.
-			responseMessageWriter = XmlWriter_ResponseMessage.GetInstance(null, xmlNamespace);
+			responseMessageWriter = GPC.YE(null, xmlNamespace);
 		}
 
-		public static XmlWriter_UploadItemsResponseMessage GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_UploadItemsResponseMessage YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_UploadItemsResponseMessage instance = serializers.Get<XmlWriter_UploadItemsResponseMessage>(cacheKey);
+			XmlWriter_UploadItemsResponseMessage instance = VE.T<XmlWriter_UploadItemsResponseMessage>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_UploadItemsResponseMessage(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -48,17 +48,17 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.UploadItemsResponseMessage value)
+		public override void WE(System.Xml.XmlWriter writer, QLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base response fields come before ItemId.
-			responseMessageWriter.WriteObject(writer, value);
+			responseMessageWriter.WE(writer, value);
 			// A null ItemId is omitted rather than written as an empty element.
-			if (value.ItemId != null)
+			if (value.OA != null)
 			{
-				itemIdWriter = XmlWriter_ItemId.GetInstance("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemIdWriter.WriteObject(writer, value.ItemId);
+				itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemIdWriter.WE(writer, value.OA);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for WorkingHours documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_WorkingHours : XmlWriter<Rebex.Exchange.WorkingHours>
+	internal class XmlWriter_WorkingHours : TPC<ILY>
 	{
 		/// <summary>
 		/// These writers are fetched from the cache on demand.
@@ -22,17 +22,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_WorkingHours GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_WorkingHours YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_WorkingHours instance = serializers.Get<XmlWriter_WorkingHours>(cacheKey);
+			XmlWriter_WorkingHours instance = VE.T<XmlWriter_WorkingHours>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_WorkingHours(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -45,25 +45,25 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.WorkingHours value)
+		public override void WE(System.Xml.XmlWriter writer, ILY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// TimeZone comes before the working periods, and a null time zone is left out.
-			if (value.TimeZone != null)
+			if (value.D != null)
 			{
-				serializableTimeZoneWriter = XmlWriter_SerializableTimeZone.GetInstance("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-				serializableTimeZoneWriter.WriteObject(writer, value.TimeZone);
+				serializableTimeZoneWriter = XmlWriter_SerializableTimeZone.YE("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
+				serializableTimeZoneWriter.WE(writer, value.D);
 			}
 			// A null list drops WorkingPeriodArray, while an empty list writes an empty array.
-			if (value.WorkingPeriods != null)
+			if (value.C != null)
 			{
 				writer.WriteStartElement("t", "WorkingPeriodArray", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (Rebex.Exchange.WorkingPeriod item in value.WorkingPeriods)
+				foreach (PLY item in value.C)
 				{
 					// An empty name is distinct from null, so each period still opens an element.
-					workingPeriodWriter = XmlWriter_WorkingPeriod.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					workingPeriodWriter.WriteObject(writer, item);
+					workingPeriodWriter = XmlWriter_WorkingPeriod.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
+					workingPeriodWriter.WE(writer, item);
 				}
 				writer.WriteEndElement();
 			}

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for WorkingPeriod documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_WorkingPeriod : XmlWriter<Rebex.Exchange.WorkingPeriod>
+	internal class XmlWriter_WorkingPeriod : TPC<PLY>
 	{
 		/// <summary>
 		/// This writer keeps no state, so one cached instance can be shared.
@@ -19,17 +19,17 @@ namespace Rebex.Exchange
 		{
 		}
 
-		public static XmlWriter_WorkingPeriod GetInstance(string elementName, string xmlNamespace)
+		public static XmlWriter_WorkingPeriod YE(string elementName, string xmlNamespace)
 		{
 			// one instance for each elementName/xmlNamespace combination is cached
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_WorkingPeriod instance = serializers.Get<XmlWriter_WorkingPeriod>(cacheKey);
+			XmlWriter_WorkingPeriod instance = VE.T<XmlWriter_WorkingPeriod>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_WorkingPeriod(elementName, xmlNamespace);
-				serializers.Add(instance);
+				VE.J(instance);
 			}
 			return instance;
 		}
@@ -42,16 +42,16 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WriteObject(System.Xml.XmlWriter writer, Rebex.Exchange.WorkingPeriod value)
+		public override void WE(System.Xml.XmlWriter writer, PLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(XmlTools.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// All three values are written unconditionally and in this order.
-			ValueWriter.Write(writer, value.DayOfWeek, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Start and end times are counted in minutes, for example 480 to 1020 for a period
 			// from 08:00 to 17:00.
-			ValueWriter.Write(writer, value.StartTimeInMinutes, "StartTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.EndTimeInMinutes, "EndTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "StartTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "EndTimeInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.Security.Cryptography;
 
 namespace Rebex.Security.Cryptography
@@ -12,10 +13,54 @@ namespace Rebex.Security.Cryptography
 		public static RandomNumberGenerator CreateRandomNumberGenerator() { return RandomNumberGenerator.Create(); }
 
 		public static byte[] GenerateRandomBytes(int count) { return RandomNumberGenerator.GetBytes(count); }
+
+		/// <summary>
+		/// Checks a key and IV given to CreateEncryptor/CreateDecryptor and leaves copies of them, so
+		/// later changes by the caller don't reach the transform. ECB takes no IV.
+		/// </summary>
+		public static void ValidateKeyAndIV(ref byte[] key, ref byte[] iv, int keySize, int blockSize, CipherMode mode, KeySizes[] legalKeySizes)
+		{
+			if (key == null)
+				throw new ArgumentNullException("rgbKey");
+			bool legal = false;
+			foreach (KeySizes sizes in legalKeySizes)
+			{
+				int bits = key.Length * 8;
+				if (bits >= sizes.MinSize && bits <= sizes.MaxSize && (sizes.SkipSize == 0 ? bits == sizes.MinSize : (bits - sizes.MinSize) % sizes.SkipSize == 0))
+					legal = true;
+			}
+			if (!legal)
+				throw new CryptographicException("Specified key is not a valid size for this algorithm.");
+			key = (byte[])key.Clone();
+
+			if (mode == CipherMode.ECB)
+			{
+				iv = null;
+				return;
+			}
+			if (iv == null)
+				throw new ArgumentNullException("rgbIV");
+			if (iv.Length * 8 != blockSize)
+				throw new CryptographicException("Specified initialization vector (IV) does not match the block size for this algorithm.");
+			iv = (byte[])iv.Clone();
+		}
 	}
 
-	internal static class SymmetricKeyAlgorithm
+	/// <summary>
+	/// A symmetric cipher in CBC mode with its IV, as an algorithm identifier names it.
+	/// </summary>
+	internal sealed class SymmetricKeyAlgorithm
 	{
+		public SymmetricKeyAlgorithm(SymmetricKeyAlgorithmId algorithm, byte[] iv)
+		{
+			Algorithm = algorithm;
+			IV = iv;
+		}
+
+		public SymmetricKeyAlgorithmId Algorithm { get; }
+
+		public byte[] IV { get; }
+
 		/// <summary>
 		/// True for the algorithms the managed .NET library provides.
 		/// </summary>

@@ -32,6 +32,34 @@ namespace Rebex.Security.Cryptography.Pkcs
 			get { return _algorithm.XV; }
 		}
 
+		/// <summary>
+		/// The content-encryption cipher this identifier names (RFC 3370 2.1, RFC 3565): the CBC
+		/// modes of DES, TripleDES and AES, with the IV from the OCTET STRING parameters.
+		/// </summary>
+		internal SymmetricKeyAlgorithm GetEncryptionAlgorithm()
+		{
+			SymmetricKeyAlgorithmId id;
+			switch (Oid.Value)
+			{
+				case "1.3.14.3.2.7":
+					id = SymmetricKeyAlgorithmId.DES;
+					break;
+				case "1.2.840.113549.3.7":
+					id = SymmetricKeyAlgorithmId.TripleDES;
+					break;
+				case "2.16.840.1.101.3.4.1.2":
+				case "2.16.840.1.101.3.4.1.22":
+				case "2.16.840.1.101.3.4.1.42":
+					id = SymmetricKeyAlgorithmId.AES;
+					break;
+				default:
+					throw new CryptographicException("Unsupported encryption algorithm.");
+			}
+			if (_parameters == null)
+				throw new CryptographicException("Encryption algorithm identifier does not contain an IV.");
+			return new SymmetricKeyAlgorithm(id, OCTET_STRING.Decode(_parameters.R).R);
+		}
+
 		void WW.UK(Asn1Type type, bool isConstructed, int length)
 		{
 			HO.IT(Asn1Type.Sequence, type, isConstructed);

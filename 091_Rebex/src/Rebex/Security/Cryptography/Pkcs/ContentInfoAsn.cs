@@ -9,7 +9,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Represents the content info defined by the
 	/// RSA Cryptographic Message Standard (CMS / PKCS#7).
 	/// </summary>
-	class ContentInfoAsn : DerNode
+	class ContentInfoAsn : WW
 	{
 		private YR contentType;
 		private ChunkedOctetStringNode content;
@@ -88,12 +88,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return result;
 		}
 
-		void DerNode.BeginSequence(Asn1Type nodeType, bool constructed, int context)
+		void WW.UK(Asn1Type nodeType, bool constructed, int context)
 		{
-			Decoder.ExpectSequence(Asn1Type.Sequence, nodeType, constructed);
+			HO.IT(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
@@ -104,17 +104,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 				// content.
 				case 65536:
 					this.content = new ChunkedOctetStringNode();
-					return new CollNode(this.content, 0);
+					return new LO(this.content, 0);
 			}
 
 			return null;
 		}
 
-		void DerNode.Value(byte[] data, int offset, int length)
+		void WW.LK(byte[] data, int offset, int length)
 		{
 		}
 
-		void DerNode.EndSequence()
+		void WW.NK()
 		{
 			// The content is optional, but the type is required.
 			if (this.contentType == null)
@@ -122,21 +122,21 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new CryptographicException("Content info does not contain a type.");
 			}
 		}
-		void DerNode.EncodeTo(AsnWriter writer)
+		void WW.EK(PO writer)
 		{
 			if (this.content == null)
 			{
-				writer.WriteItems(this.contentType);
+				writer.U(new WW[] { this.contentType });
 				return;
 			}
-			writer.WriteItems(this.contentType, new CollNode(this.content, 0));
+			writer.U(new WW[] { this.contentType, new LO(this.content, 0) });
 		}
 	}
 
 	/// <summary>
 	/// Wrapper node for content
 	/// </summary>
-	class TieNode : DerNode
+	class TieNode : WW
 	{
 		readonly ChunkedOctetStringNode content;
 
@@ -145,30 +145,30 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.content = content;
 		}
 
-		void DerNode.BeginSequence(Asn1Type nodeType, bool constructed, int context)
+		void WW.UK(Asn1Type nodeType, bool constructed, int context)
 		{
 			// This node is only ever written, never decoded.
 			throw new System.NotSupportedException();
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			throw new System.NotSupportedException();
 		}
 
-		void DerNode.Value(byte[] data, int offset, int length)
+		void WW.LK(byte[] data, int offset, int length)
 		{
 			throw new System.NotSupportedException();
 		}
 
-		void DerNode.EndSequence()
+		void WW.NK()
 		{
 			throw new System.NotSupportedException();
 		}
 
-		void DerNode.EncodeTo(AsnWriter writer)
+		void WW.EK(PO writer)
 		{
-			writer.WriteItems(this.content);
+			writer.U(new WW[] { this.content });
 		}
 	}
 
@@ -178,7 +178,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// Represents the data of PKCS#7 EncryptedData structure
 	/// used for decoding and encoding to and from byte[].
 	/// </summary>
-	class EnvelopedDataStruct : DerNode
+	class EnvelopedDataStruct : WW
 	{
 		private YR contentType;
 		private AlgorithmIdentifier encryptionAlgorithm;
@@ -245,12 +245,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return this.encryptedContent;
 		}
 
-		void DerNode.BeginSequence(Asn1Type nodeType, bool constructed, int context)
+		void WW.UK(Asn1Type nodeType, bool constructed, int context)
 		{
-			Decoder.ExpectSequence(Asn1Type.Sequence, nodeType, constructed);
+			HO.IT(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			switch (context)
 			{
@@ -264,17 +264,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 					this.encryptedContent = new ChunkedOctetStringNode();
 					// The decoder expects the [0] content to be an OCTET STRING, yet encoding
 					// writes it wrapped as a constructed node.
-					return new TypedCollNode(this.encryptedContent, 0, Asn1Type.OctetString);
+					return new GO(this.encryptedContent, 0, Asn1Type.OctetString);
 			}
 
 			return null;
 		}
 
-		void DerNode.Value(byte[] data, int offset, int length)
+		void WW.LK(byte[] data, int offset, int length)
 		{
 		}
 
-		void DerNode.EndSequence()
+		void WW.NK()
 		{
 			if (this.contentType == null)
 			{
@@ -286,14 +286,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 				throw new CryptographicException("Content info does not contain an encryption algorithm.");
 			}
 		}
-		void DerNode.EncodeTo(AsnWriter writer)
+		void WW.EK(PO writer)
 		{
 			if (this.encryptedContent == null)
 			{
-				writer.WriteItems(this.contentType, this.encryptionAlgorithm);
+				writer.U(new WW[] { this.contentType, this.encryptionAlgorithm });
 				return;
 			}
-			writer.WriteItems(this.contentType, this.encryptionAlgorithm, new TypedCollNode(new TieNode(this.encryptedContent), 0, Asn1Type.Sequence));
+			writer.U(new WW[] { this.contentType, this.encryptionAlgorithm, new GO(new TieNode(this.encryptedContent), 0, Asn1Type.Sequence) });
 		}
 
 		internal SymmetricKeyAlgorithm GetEncryptionAlgorithm()

@@ -12,6 +12,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	{
 		private readonly Asn1Type _type;
 		private readonly ArrayList _items = new ArrayList();
+		private bool _locked;
 
 		internal CryptographicCollection(Asn1Type type)
 		{
@@ -26,27 +27,46 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal object this[int index]
 		{
 			get { return _items[index]; }
-			set { _items[index] = value; }
+			set { CheckWritable(); _items[index] = value; }
 		}
 
 		internal void ZL(WW node)
 		{
+			CheckWritable();
 			_items.Add(node);
 		}
 
 		internal void HL(WW node)
 		{
+			CheckWritable();
 			_items.Remove(node);
 		}
 
 		internal void PL(int index)
 		{
+			CheckWritable();
 			_items.RemoveAt(index);
 		}
 
 		internal void IL()
 		{
+			CheckWritable();
 			_items.Clear();
+		}
+
+		/// <summary>
+		/// Makes the collection read-only: a decoded, signed structure locks its parts once read,
+		/// so they keep reporting what was signed.
+		/// </summary>
+		internal void SL()
+		{
+			_locked = true;
+		}
+
+		private void CheckWritable()
+		{
+			if (_locked)
+				throw new InvalidOperationException("The collection is read-only.");
 		}
 
 		public IEnumerator GetEnumerator()

@@ -1,7 +1,7 @@
 using System.Security.Cryptography;
 using Rebex.Security.Certificates;
 
-using HMAC = Rebex.Security.Cryptography.HashAlgorithmType;
+using HMAC = Rebex.Security.Cryptography.HashingAlgorithmId;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {

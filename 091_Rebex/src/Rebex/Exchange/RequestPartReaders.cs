@@ -1,0 +1,321 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// Reads an AttachmentShape (YVY), the opposite of FGW: IncludeMimeContent and FilterHtmlContent.
+	/// </summary>
+	internal class AttachmentShapeReader : BE<YVY>
+	{
+		public AttachmentShapeReader(string name) : base(name)
+		{
+		}
+
+		public static AttachmentShapeReader UE(string name)
+		{
+			AttachmentShapeReader instance = ZE.R<AttachmentShapeReader>(name);
+			if (instance == null)
+			{
+				instance = new AttachmentShapeReader(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, YVY shape)
+		{
+			if (OE(reader))
+			{
+				AE(reader);
+			}
+			do
+			{
+				if ((reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) && !reader.IsEmptyElement)
+				{
+					switch (reader.LocalName)
+					{
+					case "IncludeMimeContent":
+						reader.Read();
+						shape.D = XmlConvert.ToBoolean(reader.Value);
+						break;
+					case "FilterHtmlContent":
+						reader.Read();
+						shape.C = XmlConvert.ToBoolean(reader.Value);
+						break;
+					}
+				}
+				if (YE)
+				{
+					AE(reader);
+				}
+			}
+			while (RE(reader));
+		}
+	}
+
+	/// <summary>
+	/// Reads a TokenRequest (WVY), the opposite of BGW: Id, TokenType and Scope.
+	/// </summary>
+	internal class TokenRequestReader : BE<WVY>
+	{
+		public TokenRequestReader(string name) : base(name)
+		{
+		}
+
+		public static TokenRequestReader UE(string name)
+		{
+			TokenRequestReader instance = ZE.R<TokenRequestReader>(name);
+			if (instance == null)
+			{
+				instance = new TokenRequestReader(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, WVY request)
+		{
+			if (OE(reader))
+			{
+				AE(reader);
+			}
+			do
+			{
+				if ((reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) && !reader.IsEmptyElement)
+				{
+					switch (reader.LocalName)
+					{
+					case "Id":
+						reader.Read();
+						request.Id = reader.Value;
+						break;
+					case "TokenType":
+						reader.Read();
+						request.TokenType = ClientAccessTokenTypeTypeParser.Parse(reader.Value);
+						break;
+					case "Scope":
+						reader.Read();
+						request.Scope = reader.Value;
+						break;
+					}
+				}
+				if (YE)
+				{
+					AE(reader);
+				}
+			}
+			while (RE(reader));
+		}
+	}
+
+	/// <summary>
+	/// Reads the part every subscription request has, the opposite of RequestWriterParts.Subscription:
+	/// the SubscribeToAllFolders attribute, FolderIds and EventTypes. True when the node was one of them.
+	/// </summary>
+	internal static class SubscriptionRequestReaderParts
+	{
+		public static bool Read(HE owner, XmlReader reader, SubscriptionRequestBase value)
+		{
+			switch (reader.LocalName)
+			{
+			case "SubscribeToAllFolders":
+				value.SubscribeToAllFolders = XmlConvert.ToBoolean(reader.ReadContentAsString());
+				value.SubscribeToAllFoldersSpecified = true;
+				return true;
+			case "FolderIds":
+			{
+				XmlReader subtree = reader.ReadSubtree();
+				List<XDY> folderIds = new List<XDY>();
+				while (owner.JE(subtree))
+				{
+					if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "DistinguishedFolderId")
+					{
+						folderIds.Add(GZ.UE("DistinguishedFolderId").WE(subtree.ReadSubtree()));
+						owner.TE(subtree, "DistinguishedFolderId");
+					}
+					else if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "FolderId")
+					{
+						folderIds.Add(KZ.UE("FolderId").WE(subtree.ReadSubtree()));
+						owner.TE(subtree, "FolderId");
+					}
+					subtree.Read();
+				}
+				value.FolderIds = folderIds.ToArray();
+				owner.TE(reader, "FolderIds");
+				return true;
+			}
+			case "EventTypes":
+			{
+				XmlReader subtree = reader.ReadSubtree();
+				List<NotificationEventTypeType> eventTypes = new List<NotificationEventTypeType>();
+				while (owner.JE(subtree))
+				{
+					if (subtree.NodeType == XmlNodeType.Element && subtree.LocalName == "EventType" && !subtree.IsEmptyElement)
+					{
+						subtree.Read();
+						eventTypes.Add(NotificationEventTypeTypeParser.Parse(subtree.Value));
+					}
+					subtree.Read();
+				}
+				value.EventTypes = eventTypes.ToArray();
+				owner.TE(reader, "EventTypes");
+				return true;
+			}
+			}
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// Reads a PushSubscriptionRequest (CVY), the opposite of IGW.
+	/// </summary>
+	internal class PushSubscriptionRequestReader : BE<CVY>
+	{
+		public PushSubscriptionRequestReader(string name) : base(name)
+		{
+		}
+
+		public static PushSubscriptionRequestReader UE(string name)
+		{
+			PushSubscriptionRequestReader instance = ZE.R<PushSubscriptionRequestReader>(name);
+			if (instance == null)
+			{
+				instance = new PushSubscriptionRequestReader(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, CVY request)
+		{
+			if (OE(reader))
+			{
+				AE(reader);
+			}
+			do
+			{
+				if ((reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) && !SubscriptionRequestReaderParts.Read(this, reader, request) && !reader.IsEmptyElement)
+				{
+					switch (reader.LocalName)
+					{
+					case "Watermark":
+						reader.Read();
+						request.Watermark = reader.Value;
+						break;
+					case "StatusFrequency":
+						reader.Read();
+						request.StatusFrequency = XmlConvert.ToInt32(reader.Value);
+						break;
+					case "URL":
+						reader.Read();
+						request.Url = reader.Value;
+						break;
+					case "CallerData":
+						reader.Read();
+						request.CallerData = reader.Value;
+						break;
+					}
+				}
+				if (YE)
+				{
+					AE(reader);
+				}
+			}
+			while (RE(reader));
+		}
+	}
+
+	/// <summary>
+	/// Reads a PullSubscriptionRequest (DVY), the opposite of PGW.
+	/// </summary>
+	internal class PullSubscriptionRequestReader : BE<DVY>
+	{
+		public PullSubscriptionRequestReader(string name) : base(name)
+		{
+		}
+
+		public static PullSubscriptionRequestReader UE(string name)
+		{
+			PullSubscriptionRequestReader instance = ZE.R<PullSubscriptionRequestReader>(name);
+			if (instance == null)
+			{
+				instance = new PullSubscriptionRequestReader(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, DVY request)
+		{
+			if (OE(reader))
+			{
+				AE(reader);
+			}
+			do
+			{
+				if ((reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) && !SubscriptionRequestReaderParts.Read(this, reader, request) && !reader.IsEmptyElement)
+				{
+					switch (reader.LocalName)
+					{
+					case "Watermark":
+						reader.Read();
+						request.Watermark = reader.Value;
+						break;
+					case "Timeout":
+						reader.Read();
+						request.Timeout = XmlConvert.ToInt32(reader.Value);
+						break;
+					}
+				}
+				if (YE)
+				{
+					AE(reader);
+				}
+			}
+			while (RE(reader));
+		}
+	}
+
+	/// <summary>
+	/// Reads a StreamingSubscriptionRequest (XSY), the opposite of ZGW: only the common part.
+	/// </summary>
+	internal class StreamingSubscriptionRequestReader : BE<XSY>
+	{
+		public StreamingSubscriptionRequestReader(string name) : base(name)
+		{
+		}
+
+		public static StreamingSubscriptionRequestReader UE(string name)
+		{
+			StreamingSubscriptionRequestReader instance = ZE.R<StreamingSubscriptionRequestReader>(name);
+			if (instance == null)
+			{
+				instance = new StreamingSubscriptionRequestReader(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, XSY request)
+		{
+			if (OE(reader))
+			{
+				AE(reader);
+			}
+			do
+			{
+				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
+				{
+					SubscriptionRequestReaderParts.Read(this, reader, request);
+				}
+				if (YE)
+				{
+					AE(reader);
+				}
+			}
+			while (RE(reader));
+		}
+	}
+}

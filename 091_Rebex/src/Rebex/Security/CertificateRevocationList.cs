@@ -1,0 +1,85 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using Rebex.Security.Cryptography.Pkcs;
+
+namespace Rebex.Security
+{
+	/// <summary>
+	/// A certificate revocation list (RFC 5280 5.1):
+	/// SEQUENCE { tbsCertList TBSCertList, signatureAlgorithm AlgorithmIdentifier, signatureValue BIT STRING }.
+	/// The list body is UA.
+	/// </summary>
+	[ComVisible(false)]
+	public class CertificateRevocationList : WW
+	{
+		private UA tbsCertList;
+
+		private AlgorithmIdentifier signatureAlgorithm;
+
+		private BIT_STRING signature;
+
+		internal CertificateRevocationList()
+		{
+		}
+
+		/// <summary>
+		/// Called once the enclosing set is read: locks the signed entries and extensions read-only.
+		/// </summary>
+		internal void SL()
+		{
+			this.tbsCertList.RN.SL();
+			this.tbsCertList.QN.SL();
+		}
+
+		void WW.UK(Asn1Type type, bool isConstructed, int index)
+		{
+			HO.IT(Asn1Type.Sequence, type, isConstructed);
+			this.tbsCertList = null;
+			this.signatureAlgorithm = null;
+			this.signature = null;
+		}
+
+		WW WW.GK(Asn1Type type, bool isConstructed, int index)
+		{
+			switch (index)
+			{
+				case 0:
+					this.tbsCertList = new UA();
+					return this.tbsCertList;
+				case 1:
+					this.signatureAlgorithm = new AlgorithmIdentifier();
+					return this.signatureAlgorithm;
+				case 2:
+					this.signature = new BIT_STRING();
+					return this.signature;
+			}
+			return null;
+		}
+
+		void WW.LK(byte[] buffer, int offset, int count)
+		{
+		}
+
+		void WW.NK()
+		{
+			if (this.tbsCertList == null)
+			{
+				throw new CryptographicException("List body not found in certificate revocation list.");
+			}
+			if (this.signatureAlgorithm == null)
+			{
+				throw new CryptographicException("Signature algorithm not found in certificate revocation list.");
+			}
+			if (this.signature == null)
+			{
+				throw new CryptographicException("Signature not found in certificate revocation list.");
+			}
+		}
+
+		void WW.EK(PO encoder)
+		{
+			encoder.U(new WW[] { this.tbsCertList, this.signatureAlgorithm, this.signature });
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Runtime.InteropServices;
+
+namespace Rebex.Security.Cryptography.Pkcs
+{
+	/// <summary>
+	/// A private key. FJ.HV tells its encodings apart by shape.
+	/// </summary>
+	[ComVisible(false)]
+	public class PrivateKeyInfo
+	{
+		/// <summary>
+		/// Encoding of a key, as told by its outer SEQUENCE.
+		/// </summary>
+		internal enum IJ
+		{
+			/// <summary>EncryptedPrivateKeyInfo (PKCS#8): { AlgorithmIdentifier, OCTET STRING }.</summary>
+			A,
+			/// <summary>A bare key of INTEGERs: PKCS#1 RSAPrivateKey or the DSA { version, p, q, g, y, x }.</summary>
+			C,
+			/// <summary>No private key: { AlgorithmIdentifier, BIT STRING } is a SubjectPublicKeyInfo; also the unrecognized case.</summary>
+			D,
+			/// <summary>PrivateKeyInfo (PKCS#8): { version, AlgorithmIdentifier, OCTET STRING, ... }.</summary>
+			O,
+		}
+	}
+}
