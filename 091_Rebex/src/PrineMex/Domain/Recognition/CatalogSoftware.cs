@@ -22,6 +22,6 @@ namespace PrineMex.Domain.Recognition
         public int? BrandId { get; set; }
         public int AssetType { get; set; }
         public DateTime LastOnlineUpdateTimeUtc { get; set; }
-        public List<int> SoftwareIds { get; set; }
+        public List<int> SoftwareIds { get; set; } = new List<int>();
     }
 }
