@@ -9,7 +9,7 @@ private ZQC seekViewReader;
 private XRC fieldOrderReader;
 private XX parentFolderReader;
 private FRC queryStringReader;
-private BRC conversationShapeReader;
+private BQC conversationShapeReader;
 public FLC(string name):base(name) {
 baseReader=FQC.UE(null);
 }
@@ -82,7 +82,7 @@ target.ZR=queryStringReader.WE(reader.ReadSubtree());
 TE(reader,"QueryString");
 break;
 case "ConversationShape":
-conversationShapeReader=BRC.UE("ConversationShape");
+conversationShapeReader=BQC.UE("ConversationShape");
 target.PR=conversationShapeReader.WE(reader.ReadSubtree());
 TE(reader,"ConversationShape");
 break;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Rebex.Exchange {
 internal class ILC:BE<KBY> {
 private FQC baseReader;
-private PRC personaShapeReader;
+private BQC personaShapeReader;
 private PQC indexedViewReader;
 private BCC restrictionReader;
 private XRC fieldOrderReader;
@@ -32,7 +32,7 @@ do {
 if(reader.NodeType==XmlNodeType.Element||reader.NodeType==XmlNodeType.Attribute) {
 switch(reader.LocalName) {
 case "PersonaShape":
-personaShapeReader=PRC.UE("PersonaShape");
+personaShapeReader=BQC.UE("PersonaShape");
 target.LR=personaShapeReader.WE(reader.ReadSubtree());
 TE(reader,"PersonaShape");
 break;

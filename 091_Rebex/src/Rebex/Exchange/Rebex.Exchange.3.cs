@@ -5,14 +5,14 @@ using System.Runtime.Versioning;
 
 namespace Rebex.Exchange {
     /// <summary>
-    /// Fills an ItemResponseShapeType from XML; only the known children are read and any other
+    /// Fills an WZY from XML; only the known children are read and any other
     /// element name is passed over with no error.
     /// </summary>
-    internal class ItemResponseShapeReader : XmlObjectReader<ItemResponseShapeType> {
-        private ExtendedFieldUriReader m_extendedFieldUriReader;
-        private FieldUriReader m_fieldUriReader;
-        private IndexedFieldUriReader m_indexedFieldUriReader;
-        public ItemResponseShapeReader(string _rootName)
+    internal class LQC : BE<WZY> {
+        private XV m_extendedCZ;
+        private CZ m_fieldUriReader;
+        private DZ m_indexedCZ;
+        public LQC(string _rootName)
             : base(_rootName) {
         }
 
@@ -20,20 +20,20 @@ namespace Rebex.Exchange {
         /// Readers are shared per root name through XmlReaderCache, so repeated lookups for the
         /// same name reuse one instance instead of building a new one each time.
         /// </summary>
-        public static ItemResponseShapeReader Get(string _rootName) {
-            ItemResponseShapeReader _xsr = (XmlReaderCache.Get<ItemResponseShapeReader>(_rootName));
+        public static LQC UE(string _rootName) {
+            LQC _xsr = (ZE.R<LQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new ItemResponseShapeReader(_rootName);
+                _xsr = new LQC(_rootName);
                 // The new instance is stored so the next Get with this root name finds it.
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, ItemResponseShapeType item) {
+        public override void WE(XmlReader reader, WZY item) {
             // When the reader is positioned on this object's start element it is moved one node
             // forward, so the loop below starts on the first child rather than on the root.
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+            if (OE(reader)) AE(reader);
             // The body runs at least once, so a reader already placed on the first child is
             // examined before any further advance.
             do {
@@ -49,7 +49,7 @@ namespace Rebex.Exchange {
                                 // content; the end tag is left for the loop to step past.
                                 reader.Read();
                                 var value = reader.Value;
-                                item.BaseShape = (DefaultShapeNamesConverter.Parse(value));
+                                item.D = (DefaultShapeNamesTypeParser.Parse(value));
                             }
                             break;
                         case "IncludeMimeContent":
@@ -59,50 +59,50 @@ namespace Rebex.Exchange {
                                 // Convert.ToBoolean accepts only "True" or "False" in any case and
                                 // throws FormatException on other text, including the XML form "1"
                                 // or "0".
-                                item.IncludeMimeContent = (System.Convert.ToBoolean(value));
+                                item.C = (System.Convert.ToBoolean(value));
                                 // The Specified flag marks that the value came from the XML, so a
                                 // false or zero read stays distinct from one that was never sent.
-                                item.IncludeMimeContentSpecified = true;
+                                item.O = true;
                             }
                             break;
                         case "BodyType":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.BodyType = (BodyTypeResponseConverter.Parse(value));
-                                item.BodyTypeSpecified = true;
+                                item.A = (BodyTypeResponseTypeParser.Parse(value));
+                                item.T = true;
                             }
                             break;
                         case "UniqueBodyType":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.UniqueBodyType = (BodyTypeResponseConverter.Parse(value));
-                                item.UniqueBodyTypeSpecified = true;
+                                item.J = (BodyTypeResponseTypeParser.Parse(value));
+                                item.R = true;
                             }
                             break;
                         case "NormalizedBodyType":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.NormalizedBodyType = (BodyTypeResponseConverter.Parse(value));
-                                item.NormalizedBodyTypeSpecified = true;
+                                item.Q = (BodyTypeResponseTypeParser.Parse(value));
+                                item.U = true;
                             }
                             break;
                         case "FilterHtmlContent":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.FilterHtmlContent = (System.Convert.ToBoolean(value));
-                                item.FilterHtmlContentSpecified = true;
+                                item.L = (System.Convert.ToBoolean(value));
+                                item.N = true;
                             }
                             break;
                         case "ConvertHtmlCodePageToUTF8":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.ConvertHtmlCodePageToUTF8 = (System.Convert.ToBoolean(value));
-                                item.ConvertHtmlCodePageToUTF8Specified = true;
+                                item.V = (System.Convert.ToBoolean(value));
+                                item.Z = true;
                             }
                             break;
                         case "InlineImageUrlTemplate":
@@ -110,23 +110,23 @@ namespace Rebex.Exchange {
                                 reader.Read();
                                 var value = reader.Value;
                                 // The template is kept as raw text with no parsing or check.
-                                item.InlineImageUrlTemplate = (value);
+                                item.I = (value);
                             }
                             break;
                         case "BlockExternalImages":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.BlockExternalImages = (System.Convert.ToBoolean(value));
-                                item.BlockExternalImagesSpecified = true;
+                                item.B = (System.Convert.ToBoolean(value));
+                                item.M = true;
                             }
                             break;
                         case "AddBlankTargetToLinks":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.AddBlankTargetToLinks = (System.Convert.ToBoolean(value));
-                                item.AddBlankTargetToLinksSpecified = true;
+                                item.DC = (System.Convert.ToBoolean(value));
+                                item.WC = true;
                             }
                             break;
                         case "MaximumBodySize":
@@ -135,8 +135,8 @@ namespace Rebex.Exchange {
                                 var value = reader.Value;
                                 // Convert.ToInt32 throws FormatException on non-numeric text and
                                 // OverflowException above 2147483647 or below -2147483648.
-                                item.MaximumBodySize = (System.Convert.ToInt32(value));
-                                item.MaximumBodySizeSpecified = true;
+                                item.YC = (System.Convert.ToInt32(value));
+                                item.OC = true;
                             }
                             break;
                         case "AdditionalProperties":
@@ -145,8 +145,8 @@ namespace Rebex.Exchange {
                                 // element, so a path reader cannot run past its closing tag into
                                 // sibling elements of the shape.
                                 var innerReader = reader.ReadSubtree();
-                                var items = new List<BasePathToElementType>();
-                                while (ReadNextPropertyPath(innerReader)) {
+                                var items = new List<GDY>();
+                                while (JE(innerReader)) {
                                     // Nested property paths are read through a subtree reader, so
                                     // each path element is consumed inside the
                                     // AdditionalProperties element, and the collected list becomes
@@ -154,123 +154,123 @@ namespace Rebex.Exchange {
                                     if (reader.NodeType == XmlNodeType.Element) {
                                         switch (innerReader.LocalName) {
                                             case "FieldURI":
-                                                m_fieldUriReader = FieldUriReader.Get("FieldURI");
+                                                m_fieldUriReader = CZ.UE("FieldURI");
                                                 // Each path reader gets its own subtree, and
                                                 // ReadPastEndElement then moves the outer reader
                                                 // beyond the FieldURI end tag so the next sibling is
                                                 // seen on the following pass.
-                                                items.Add(m_fieldUriReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "FieldURI");
+                                                items.Add(m_fieldUriReader.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "FieldURI");
                                                 break;
                                             case "IndexedFieldURI":
-                                                m_indexedFieldUriReader = IndexedFieldUriReader.Get("IndexedFieldURI");
-                                                items.Add(m_indexedFieldUriReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "IndexedFieldURI");
+                                                m_indexedCZ = DZ.UE("IndexedFieldURI");
+                                                items.Add(m_indexedCZ.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "IndexedFieldURI");
                                                 break;
                                             case "ExtendedFieldURI":
-                                                m_extendedFieldUriReader = ExtendedFieldUriReader.Get("ExtendedFieldURI");
-                                                items.Add(m_extendedFieldUriReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "ExtendedFieldURI");
+                                                m_extendedCZ = XV.UE("ExtendedFieldURI");
+                                                items.Add(m_extendedCZ.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "ExtendedFieldURI");
                                                 break;
                                         }
                                     }
                                     // Advancing the inner reader here moves on to the next
                                     // property path; child names outside the three known path
                                     // kinds are stepped over without being added.
-                                    ReadNext(innerReader);
+                                    AE(innerReader);
                                 }
                                 // An AdditionalProperties element with no recognised path children
                                 // still produces an empty array rather than leaving the property
                                 // null.
-                                item.AdditionalProperties = items.ToArray();
+                                item.AC = items.ToArray();
                             }
                             break;
                     }
                 }
                 // When the current node is an end element the reader is advanced past it, so the
                 // loop test does not see the same end tag twice.
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
-    /// Fills a FolderChangeType with the folder it targets and the list of updates applied to that
+    /// Fills a YZY with the folder it targets and the list of updates applied to that
     /// folder.
     /// </summary>
-    internal class FolderChangeReader : XmlObjectReader<FolderChangeType> {
-        private FolderIdReader m_folderIdReader;
-        private DistinguishedFolderIdReader m_distinguishedFolderIdReader;
-        private DeleteFolderFieldReader m_deleteFolderFieldReader;
-        private AppendToFolderFieldReader m_appendToFolderFieldReader;
-        private SetFolderFieldReader m_setFolderFieldReader;
-        public FolderChangeReader(string _rootName)
+    internal class NQC : BE<YZY> {
+        private KZ m_folderIdReader;
+        private GZ m_distinguishedKZ;
+        private QQC m_deleteFolderFieldReader;
+        private RQC m_appendToFolderFieldReader;
+        private KQC m_setFolderFieldReader;
+        public NQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static FolderChangeReader Get(string _rootName) {
-            FolderChangeReader _xsr = (XmlReaderCache.Get<FolderChangeReader>(_rootName));
+        public static NQC UE(string _rootName) {
+            NQC _xsr = (ZE.R<NQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new FolderChangeReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new NQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, FolderChangeType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, YZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "FolderId":
-                            m_folderIdReader = FolderIdReader.Get("FolderId");
+                            m_folderIdReader = KZ.UE("FolderId");
                             // FolderId and DistinguishedFolderId both write the same Folder
                             // property, so if both appear the one read last wins.
-                            item.Folder = (m_folderIdReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "FolderId");
+                            item.D = (m_folderIdReader.WE(reader.ReadSubtree()));
+                            TE(reader, "FolderId");
                             break;
                         case "DistinguishedFolderId":
-                            m_distinguishedFolderIdReader = DistinguishedFolderIdReader.Get("DistinguishedFolderId");
-                            item.Folder = (m_distinguishedFolderIdReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "DistinguishedFolderId");
+                            m_distinguishedKZ = GZ.UE("DistinguishedFolderId");
+                            item.D = (m_distinguishedKZ.WE(reader.ReadSubtree()));
+                            TE(reader, "DistinguishedFolderId");
                             break;
                         case "Updates":
                             {
                                 var innerReader = reader.ReadSubtree();
-                                var items = new List<FolderChangeDescriptionType>();
+                                var items = new List<BVY>();
                                 // Each update kind is read by its own reader, and the updates keep
                                 // the order they have in the XML.
-                                while (ReadNextPropertyPath(innerReader)) {
+                                while (JE(innerReader)) {
                                     if (reader.NodeType == XmlNodeType.Element) {
                                         switch (innerReader.LocalName) {
                                             case "DeleteFolderField":
-                                                m_deleteFolderFieldReader = DeleteFolderFieldReader.Get("DeleteFolderField");
-                                                items.Add(m_deleteFolderFieldReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "DeleteFolderField");
+                                                m_deleteFolderFieldReader = QQC.UE("DeleteFolderField");
+                                                items.Add(m_deleteFolderFieldReader.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "DeleteFolderField");
                                                 break;
                                             case "AppendToFolderField":
-                                                m_appendToFolderFieldReader = AppendToFolderFieldReader.Get("AppendToFolderField");
-                                                items.Add(m_appendToFolderFieldReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "AppendToFolderField");
+                                                m_appendToFolderFieldReader = RQC.UE("AppendToFolderField");
+                                                items.Add(m_appendToFolderFieldReader.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "AppendToFolderField");
                                                 break;
                                             case "SetFolderField":
-                                                m_setFolderFieldReader = SetFolderFieldReader.Get("SetFolderField");
-                                                items.Add(m_setFolderFieldReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "SetFolderField");
+                                                m_setFolderFieldReader = KQC.UE("SetFolderField");
+                                                items.Add(m_setFolderFieldReader.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "SetFolderField");
                                                 break;
                                         }
                                     }
-                                    ReadNext(innerReader);
+                                    AE(innerReader);
                                 }
                                 // An Updates element with no recognised children yields an empty
                                 // array.
-                                item.Updates = items.ToArray();
+                                item.C = items.ToArray();
                             }
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -278,37 +278,37 @@ namespace Rebex.Exchange {
     /// Reads only the paging field shared by all view types; it is called by the view readers for
     /// any child they do not know themselves.
     /// </summary>
-    internal class BasePagingReader : XmlObjectReader {
+    internal class BasePagingReader : HE {
         public BasePagingReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static BasePagingReader Get(string _rootName) {
-            BasePagingReader _xsr = (XmlReaderCache.Get<BasePagingReader>(_rootName));
+        public static BasePagingReader UE(string _rootName) {
+            BasePagingReader _xsr = (ZE.R<BasePagingReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new BasePagingReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public void ReadXml(XmlReader reader, BasePagingType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public void WE(XmlReader reader, OZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "MaxEntriesReturned":
                             // ReadContentAsInt parses the content as an XML integer and throws on
                             // text that is not one or that does not fit in an int.
-                            item.MaxEntriesReturned = (reader.ReadContentAsInt());
+                            item.D = (reader.ReadContentAsInt());
                             // The Specified flag lets a page size of zero be told apart from a
                             // size that was never given.
-                            item.MaxEntriesReturnedSpecified = true;
+                            item.C = true;
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -316,47 +316,47 @@ namespace Rebex.Exchange {
     /// Reads the name range of a contacts view and hands every other child to the shared paging
     /// reader.
     /// </summary>
-    internal class ContactsViewReader : XmlObjectReader<ContactsViewType> {
+    internal class SQC : BE<AZY> {
         /// <summary>
         /// The paging reader is fetched once with a null root name and shared across calls, since
         /// it is only handed nodes already inside this element.
         /// </summary>
-        private BasePagingReader m_basePagingReader = BasePagingReader.Get(null);
-        public ContactsViewReader(string _rootName)
+        private BasePagingReader m_basePagingReader = BasePagingReader.UE(null);
+        public SQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static ContactsViewReader Get(string _rootName) {
-            ContactsViewReader _xsr = (XmlReaderCache.Get<ContactsViewReader>(_rootName));
+        public static SQC UE(string _rootName) {
+            SQC _xsr = (ZE.R<SQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new ContactsViewReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new SQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, ContactsViewType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, AZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "InitialName":
                             // ReadContentAsString returns the text of the element and an empty
                             // string when it has none.
-                            item.InitialName = (reader.ReadContentAsString());
+                            item.O = (reader.ReadContentAsString());
                             break;
                         case "FinalName":
-                            item.FinalName = (reader.ReadContentAsString());
+                            item.A = (reader.ReadContentAsString());
                             break;
                         default:
                             // Names not handled here, such as MaxEntriesReturned, are read into
                             // the same item through its paging base part.
-                            m_basePagingReader.ReadXml(reader, item);
+                            m_basePagingReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -364,41 +364,41 @@ namespace Rebex.Exchange {
     /// Reads the date range of a calendar view and hands every other child to the shared paging
     /// reader.
     /// </summary>
-    internal class CalendarViewReader : XmlObjectReader<CalendarViewType> {
-        private BasePagingReader m_basePagingReader = BasePagingReader.Get(null);
-        public CalendarViewReader(string _rootName)
+    internal class VQC : BE<TZY> {
+        private BasePagingReader m_basePagingReader = BasePagingReader.UE(null);
+        public VQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static CalendarViewReader Get(string _rootName) {
-            CalendarViewReader _xsr = (XmlReaderCache.Get<CalendarViewReader>(_rootName));
+        public static VQC UE(string _rootName) {
+            VQC _xsr = (ZE.R<VQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new CalendarViewReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new VQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, CalendarViewType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, TZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "StartDate":
                             // ReadContentAsDateTime parses the text as an XML date and throws
                             // FormatException on text that is not one.
-                            item.StartDate = (reader.ReadContentAsDateTime());
+                            item.T = (reader.ReadContentAsDateTime());
                             break;
                         case "EndDate":
-                            item.EndDate = (reader.ReadContentAsDateTime());
+                            item.J = (reader.ReadContentAsDateTime());
                             break;
                         default:
-                            m_basePagingReader.ReadXml(reader, item);
+                            m_basePagingReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -406,50 +406,50 @@ namespace Rebex.Exchange {
     /// Reads a view that seeks to the first item matching a condition, then pages from the chosen
     /// base point.
     /// </summary>
-    internal class SeekToConditionPageViewReader : XmlObjectReader<SeekToConditionPageViewType> {
-        private BasePagingReader m_basePagingReader = BasePagingReader.Get(null);
-        private RestrictionReader m_restrictionReader;
-        public SeekToConditionPageViewReader(string _rootName)
+    internal class ZQC : BE<JZY> {
+        private BasePagingReader m_basePagingReader = BasePagingReader.UE(null);
+        private BCC m_restrictionReader;
+        public ZQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static SeekToConditionPageViewReader Get(string _rootName) {
-            SeekToConditionPageViewReader _xsr = (XmlReaderCache.Get<SeekToConditionPageViewReader>(_rootName));
+        public static ZQC UE(string _rootName) {
+            ZQC _xsr = (ZE.R<ZQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new SeekToConditionPageViewReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new ZQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, SeekToConditionPageViewType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, JZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "Condition":
-                            m_restrictionReader = RestrictionReader.Get("Condition");
+                            m_restrictionReader = BCC.UE("Condition");
                             // The condition subtree goes to the restriction reader, and
                             // ReadPastEndElement then steps the outer reader past the closing
                             // Condition tag.
-                            item.Condition = (m_restrictionReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "Condition");
+                            item.R = (m_restrictionReader.WE(reader.ReadSubtree()));
+                            TE(reader, "Condition");
                             break;
                         case "BasePoint":
                             {
                                 var value = reader.ReadContentAsString();
                                 // The base point text is mapped to its enum by the converter;
                                 // whether unknown text throws depends on the converter.
-                                item.BasePoint = (IndexBasePointConverter.Parse(value));
+                                item.Q = (IndexBasePointTypeParser.Parse(value));
                             }
                             break;
                         default:
-                            m_basePagingReader.ReadXml(reader, item);
+                            m_basePagingReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -457,41 +457,41 @@ namespace Rebex.Exchange {
     /// Reads a view whose start is given as the fraction Numerator over Denominator of the whole
     /// set, for example 1 over 4 starting a quarter of the way through.
     /// </summary>
-    internal class FractionalPageViewReader : XmlObjectReader<FractionalPageViewType> {
-        private BasePagingReader m_basePagingReader = BasePagingReader.Get(null);
-        public FractionalPageViewReader(string _rootName)
+    internal class HQC : BE<RZY> {
+        private BasePagingReader m_basePagingReader = BasePagingReader.UE(null);
+        public HQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static FractionalPageViewReader Get(string _rootName) {
-            FractionalPageViewReader _xsr = (XmlReaderCache.Get<FractionalPageViewReader>(_rootName));
+        public static HQC UE(string _rootName) {
+            HQC _xsr = (ZE.R<HQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new FractionalPageViewReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new HQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, FractionalPageViewType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, RZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "Numerator":
-                            item.Numerator = (reader.ReadContentAsInt());
+                            item.U = (reader.ReadContentAsInt());
                             break;
                         case "Denominator":
                             // The denominator is stored as read; a zero value is not rejected
                             // here.
-                            item.Denominator = (reader.ReadContentAsInt());
+                            item.L = (reader.ReadContentAsInt());
                             break;
                         default:
-                            m_basePagingReader.ReadXml(reader, item);
+                            m_basePagingReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -499,79 +499,79 @@ namespace Rebex.Exchange {
     /// Reads a view that starts a fixed number of items away from the chosen base point, for
     /// example Offset 10 from the start skips the first ten items.
     /// </summary>
-    internal class IndexedPageViewReader : XmlObjectReader<IndexedPageViewType> {
-        private BasePagingReader m_basePagingReader = BasePagingReader.Get(null);
-        public IndexedPageViewReader(string _rootName)
+    internal class PQC : BE<QZY> {
+        private BasePagingReader m_basePagingReader = BasePagingReader.UE(null);
+        public PQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static IndexedPageViewReader Get(string _rootName) {
-            IndexedPageViewReader _xsr = (XmlReaderCache.Get<IndexedPageViewReader>(_rootName));
+        public static PQC UE(string _rootName) {
+            PQC _xsr = (ZE.R<PQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new IndexedPageViewReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new PQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, IndexedPageViewType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, QZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "Offset":
-                            item.Offset = (reader.ReadContentAsInt());
+                            item.N = (reader.ReadContentAsInt());
                             break;
                         case "BasePoint":
                             {
                                 var value = reader.ReadContentAsString();
-                                item.BasePoint = (IndexBasePointConverter.Parse(value));
+                                item.Q = (IndexBasePointTypeParser.Parse(value));
                             }
                             break;
                         default:
-                            m_basePagingReader.ReadXml(reader, item);
+                            m_basePagingReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
-    /// Fills an UploadItemType with the target folder, the item to replace, the raw item bytes and
+    /// Fills an KZY with the target folder, the item to replace, the raw item bytes and
     /// the upload action.
     /// </summary>
-    internal class UploadItemReader : XmlObjectReader<UploadItemType> {
-        private FolderIdReader m_folderIdReader;
-        private ItemIdReader m_itemIdReader;
+    internal class UploadItemReader : BE<KZY> {
+        private KZ m_folderIdReader;
+        private JS m_itemIdReader;
         public UploadItemReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static UploadItemReader Get(string _rootName) {
-            UploadItemReader _xsr = (XmlReaderCache.Get<UploadItemReader>(_rootName));
+        public static UploadItemReader UE(string _rootName) {
+            UploadItemReader _xsr = (ZE.R<UploadItemReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new UploadItemReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, UploadItemType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, KZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "ParentFolderId":
-                            m_folderIdReader = FolderIdReader.Get("ParentFolderId");
-                            item.ParentFolderId = (m_folderIdReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "ParentFolderId");
+                            m_folderIdReader = KZ.UE("ParentFolderId");
+                            item.D = (m_folderIdReader.WE(reader.ReadSubtree()));
+                            TE(reader, "ParentFolderId");
                             break;
                         case "ItemId":
-                            m_itemIdReader = ItemIdReader.Get("ItemId");
-                            item.ItemId = (m_itemIdReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "ItemId");
+                            m_itemIdReader = JS.UE("ItemId");
+                            item.C = (m_itemIdReader.WE(reader.ReadSubtree()));
+                            TE(reader, "ItemId");
                             break;
                         case "Data":
                             if (!reader.IsEmptyElement) {
@@ -580,52 +580,52 @@ namespace Rebex.Exchange {
                                 // Convert.FromBase64String throws FormatException on text that is
                                 // not valid Base64; an empty Data element is skipped and leaves
                                 // Data unset.
-                                item.Data = (Convert.FromBase64String(value));
+                                item.O = (Convert.FromBase64String(value));
                             }
                             break;
                         case "CreateAction":
                             {
                                 var value = reader.ReadContentAsString();
                                 // The create action text is mapped to its enum by the converter.
-                                item.CreateAction = (CreateActionConverter.Parse(value));
+                                item.A = (CreateActionTypeParser.Parse(value));
                             }
                             break;
                         case "IsAssociated":
                             // ReadContentAsBoolean uses XML rules, so "true", "false", "1" and "0"
                             // are accepted, unlike Convert.ToBoolean used elsewhere.
-                            item.IsAssociated = (reader.ReadContentAsBoolean());
-                            item.IsAssociatedSpecified = true;
+                            item.T = (reader.ReadContentAsBoolean());
+                            item.J = true;
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
-    /// Fills a FolderResponseShapeType with a base shape and any extra property paths, in the same
+    /// Fills a UZY with a base shape and any extra property paths, in the same
     /// way as the item shape reader.
     /// </summary>
-    internal class FolderResponseShapeReader : XmlObjectReader<FolderResponseShapeType> {
-        private IndexedFieldUriReader m_indexedFieldUriReader;
-        private ExtendedFieldUriReader m_extendedFieldUriReader;
-        private FieldUriReader m_fieldUriReader;
-        public FolderResponseShapeReader(string _rootName)
+    internal class BQC : BE<UZY> {
+        private DZ m_indexedCZ;
+        private XV m_extendedCZ;
+        private CZ m_fieldUriReader;
+        public BQC(string _rootName)
             : base(_rootName) {
         }
 
-        public static FolderResponseShapeReader Get(string _rootName) {
-            FolderResponseShapeReader _xsr = (XmlReaderCache.Get<FolderResponseShapeReader>(_rootName));
+        public static BQC UE(string _rootName) {
+            BQC _xsr = (ZE.R<BQC>(_rootName));
             if (_xsr == null) {
-                _xsr = new FolderResponseShapeReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                _xsr = new BQC(_rootName);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, FolderResponseShapeType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, UZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
@@ -633,47 +633,51 @@ namespace Rebex.Exchange {
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.BaseShape = (DefaultShapeNamesConverter.Parse(value));
+                                item.D = (DefaultShapeNamesTypeParser.Parse(value));
                             }
                             break;
                         case "AdditionalProperties":
                             {
                                 var innerReader = reader.ReadSubtree();
-                                var items = new List<BasePathToElementType>();
+                                var items = new List<GDY>();
                                 // Each recognised property path is added in document order; other
                                 // child names are passed over.
-                                while (ReadNextPropertyPath(innerReader)) {
+                                while (JE(innerReader)) {
                                     if (reader.NodeType == XmlNodeType.Element) {
                                         switch (innerReader.LocalName) {
                                             case "IndexedFieldURI":
-                                                m_indexedFieldUriReader = IndexedFieldUriReader.Get("IndexedFieldURI");
-                                                items.Add(m_indexedFieldUriReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "IndexedFieldURI");
+                                                m_indexedCZ = DZ.UE("IndexedFieldURI");
+                                                items.Add(m_indexedCZ.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "IndexedFieldURI");
                                                 break;
                                             case "FieldURI":
-                                                m_fieldUriReader = FieldUriReader.Get("FieldURI");
-                                                items.Add(m_fieldUriReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "FieldURI");
+                                                m_fieldUriReader = CZ.UE("FieldURI");
+                                                items.Add(m_fieldUriReader.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "FieldURI");
                                                 break;
                                             case "ExtendedFieldURI":
-                                                m_extendedFieldUriReader = ExtendedFieldUriReader.Get("ExtendedFieldURI");
-                                                items.Add(m_extendedFieldUriReader.ReadXml(innerReader.ReadSubtree()));
-                                                ReadPastEndElement(reader, "ExtendedFieldURI");
+                                                m_extendedCZ = XV.UE("ExtendedFieldURI");
+                                                items.Add(m_extendedCZ.WE(innerReader.ReadSubtree()));
+                                                TE(reader, "ExtendedFieldURI");
                                                 break;
                                         }
                                     }
-                                    ReadNext(innerReader);
+                                    AE(innerReader);
                                 }
-                                item.AdditionalProperties = items.ToArray();
+                                item.C = items.ToArray();
                             }
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
+    // Not built (EWS_READERS_3_UNCONVERTED is never defined): these request readers still stand on the old reader base;
+    // their data classes (GetUMSubscriberCallAnsweringDataType, GetClientIntentType, InitUMMailboxType, ...) and the
+    // StateDefinition and PIN readers exist nowhere in the build, and nothing calls them.
+#if EWS_READERS_3_UNCONVERTED
     /// <summary>
     /// Holds the fields shared by all requests; none are read here, so calling it only steps the
     /// reader over the current node and its end tag.
@@ -1137,4 +1141,5 @@ namespace Rebex.Exchange {
             } while (ReadNextSafe(reader));
         }
     }
+#endif
 }

@@ -5,36 +5,36 @@ using System.Collections.Generic;
 
 namespace Rebex.Exchange
 {
-	/// <remarks>Deserializes NewSubscriptionRequestType.</remarks>
-	internal class NewSubscriptionRequestMode : XmlParser<NewSubscriptionRequestType> {
+	/// <remarks>Deserializes NewSubscriptionRequestType (the streaming subscription request, XSY).</remarks>
+	internal class StreamingSubscriptionRequestReader : BE<XSY> {
 
 		#region instance fields
 
-		private DistinguishedFolderId DistinguishedFolderId_;
-		private FolderId FolderId_;
+		private GZ DistinguishedFolderId_;
+		private KZ FolderId_;
 		#endregion
 
 		#region constructors
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="NewSubscriptionRequestMode"/> class.
+		/// Initializes a new instance of the <see cref="StreamingSubscriptionRequestReader"/> class.
 		/// </summary>
 		/// <param name="nsAlias">The namespace alias.</param>
-		public NewSubscriptionRequestMode(System.String nsAlias) : base(nsAlias)
+		public StreamingSubscriptionRequestReader(System.String nsAlias) : base(nsAlias)
 		{
 		}
 		#endregion
 
 		#region singleton
 
-		public static NewSubscriptionRequestMode Instance(System.String nsAlias)
+		public static StreamingSubscriptionRequestReader UE(System.String nsAlias)
 		{
-			NewSubscriptionRequestMode serializer = Registry.Get<NewSubscriptionRequestMode>(nsAlias);
+			StreamingSubscriptionRequestReader serializer = ZE.R<StreamingSubscriptionRequestReader>(nsAlias);
 
 			if (serializer == null)
 			{
-				serializer = new NewSubscriptionRequestMode(nsAlias);
-				Registry.Add(serializer);
+				serializer = new StreamingSubscriptionRequestReader(nsAlias);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -46,11 +46,11 @@ namespace Rebex.Exchange
 		/// Reads the child elements of a NewSubscriptionRequest into result. Unrecognized names are
 		/// skipped, and when an element repeats, the last occurrence overwrites the earlier value.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, NewSubscriptionRequestType result)
+		public override void WE(XmlReader reader, XSY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -68,9 +68,9 @@ namespace Rebex.Exchange
 							var children = reader.ReadSubtree();
 							// An empty FolderIds still yields an empty array rather than null. The
 							// field stays null only when the element is absent.
-							var items = new List<BaseFolderIdType>();
+							var items = new List<XDY>();
 
-							while (ProcessIteration(children))
+							while (JE(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -82,25 +82,25 @@ namespace Rebex.Exchange
 											// and the field only holds the most recent one.
 											// Entries keep document order, and duplicates are
 											// kept.
-											this.DistinguishedFolderId_ = DistinguishedFolderId.Instance("DistinguishedFolderId");
-											items.Add(this.DistinguishedFolderId_.Deserialize(children.ReadSubtree()));
+											this.DistinguishedFolderId_ = GZ.UE("DistinguishedFolderId");
+											items.Add(this.DistinguishedFolderId_.WE(children.ReadSubtree()));
 											// Runs after the child subtree is consumed, so the
 											// check sees the reader positioned at that child's
 											// end.
-											ValidateEndElement(reader, "DistinguishedFolderId");
+											TE(reader, "DistinguishedFolderId");
 											break;
 										}
 										case "FolderId":
 										{
-											this.FolderId_ = FolderId.Instance("FolderId");
-											items.Add(this.FolderId_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "FolderId");
+											this.FolderId_ = KZ.UE("FolderId");
+											items.Add(this.FolderId_.WE(children.ReadSubtree()));
+											TE(reader, "FolderId");
 											break;
 										}
 									}
 								}
 
-								ReadXmlElement(children);
+								AE(children);
 							}
 
 							result.FolderIds = items.ToArray();
@@ -111,7 +111,7 @@ namespace Rebex.Exchange
 							var children = reader.ReadSubtree();
 							var items = new List<NotificationEventTypeType>();
 
-							while (ProcessIteration(children))
+							while (JE(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -124,13 +124,13 @@ namespace Rebex.Exchange
 											children.Read();
 											var value = children.Value;
 
-											items.Add(NotificationEventTypeParser.ParseXml(value));
+											items.Add(NotificationEventTypeTypeParser.Parse(value));
 											break;
 										}
 									}
 								}
 
-								ReadXmlElement(children);
+								AE(children);
 							}
 
 							result.EventTypes = items.ToArray();
@@ -147,15 +147,19 @@ namespace Rebex.Exchange
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
+	// Not built (EWS_PARSERS_UNCONVERTED is never defined): SubscriptionRequestMode reads Watermark into the common
+	// subscription part, which SubscriptionRequestBase (RequestTypes.cs) does not hold, so Pull/Push stay on
+	// PullSubscriptionRequestReader/PushSubscriptionRequestReader in RequestPartReaders.cs.
+#if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes SubscriptionRequestType.</remarks>
 	internal class SubscriptionRequestMode : XmlParser {
 
@@ -530,31 +534,32 @@ namespace Rebex.Exchange
 
 	}
 
-	/// <remarks>Deserializes TokenRequestType.</remarks>
-	internal class TokenRequestMode : XmlParser<TokenRequestType>
+#endif
+	/// <remarks>Deserializes TokenRequestType (WVY).</remarks>
+	internal class TokenRequestReader : BE<WVY>
 	{
 
 		#region constructors
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="TokenRequestMode"/> class.
+		/// Initializes a new instance of the <see cref="TokenRequestReader"/> class.
 		/// </summary>
 		/// <param name="nsAlias">The namespace alias.</param>
-		public TokenRequestMode(System.String nsAlias) : base(nsAlias)
+		public TokenRequestReader(System.String nsAlias) : base(nsAlias)
 		{
 		}
 		#endregion
 
 		#region singleton
 
-		public static TokenRequestMode Instance(System.String nsAlias)
+		public static TokenRequestReader UE(System.String nsAlias)
 		{
-			TokenRequestMode serializer = Registry.Get<TokenRequestMode>(nsAlias);
+			TokenRequestReader serializer = ZE.R<TokenRequestReader>(nsAlias);
 
 			if (serializer == null)
 			{
-				serializer = new TokenRequestMode(nsAlias);
-				Registry.Add(serializer);
+				serializer = new TokenRequestReader(nsAlias);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -565,11 +570,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads Id, TokenType and Scope. An empty element leaves its property at its default.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, TokenRequestType result)
+		public override void WE(XmlReader reader, WVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -609,7 +614,7 @@ namespace Rebex.Exchange
 								// The text is mapped to the enumeration by the parser. An empty
 								// TokenType element never reaches this call, so the enum keeps its
 								// default value.
-								result.TokenType = ClientAccessTokenTypeParser.ParseXml(value);
+								result.TokenType = ClientAccessTokenTypeTypeParser.Parse(value);
 								break;
 							}
 						}
@@ -631,15 +636,18 @@ namespace Rebex.Exchange
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
+	// Not built: readers on the old XmlParser base over readable data classes (FolderType, AddressType, MemberType, ...)
+	// that stand in the build only under obfuscated names; nothing calls them. FolderShapeMode repeats BQC (Rebex.Exchange.3.cs).
+#if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes FolderType.</remarks>
 	internal class ContactMode : XmlParser<FolderType>
 	{
@@ -1946,4 +1954,5 @@ namespace Rebex.Exchange
 		}
 
 	}
+#endif
 }

@@ -56,61 +56,6 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Reads a TokenRequest (WVY), the opposite of BGW: Id, TokenType and Scope.
-	/// </summary>
-	internal class TokenRequestReader : BE<WVY>
-	{
-		public TokenRequestReader(string name) : base(name)
-		{
-		}
-
-		public static TokenRequestReader UE(string name)
-		{
-			TokenRequestReader instance = ZE.R<TokenRequestReader>(name);
-			if (instance == null)
-			{
-				instance = new TokenRequestReader(name);
-				ZE.Q(instance);
-			}
-			return instance;
-		}
-
-		public override void WE(XmlReader reader, WVY request)
-		{
-			if (OE(reader))
-			{
-				AE(reader);
-			}
-			do
-			{
-				if ((reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) && !reader.IsEmptyElement)
-				{
-					switch (reader.LocalName)
-					{
-					case "Id":
-						reader.Read();
-						request.Id = reader.Value;
-						break;
-					case "TokenType":
-						reader.Read();
-						request.TokenType = ClientAccessTokenTypeTypeParser.Parse(reader.Value);
-						break;
-					case "Scope":
-						reader.Read();
-						request.Scope = reader.Value;
-						break;
-					}
-				}
-				if (YE)
-				{
-					AE(reader);
-				}
-			}
-			while (RE(reader));
-		}
-	}
-
-	/// <summary>
 	/// Reads the part every subscription request has, the opposite of RequestWriterParts.Subscription:
 	/// the SubscribeToAllFolders attribute, FolderIds and EventTypes. True when the node was one of them.
 	/// </summary>
@@ -268,47 +213,6 @@ namespace Rebex.Exchange
 						request.Timeout = XmlConvert.ToInt32(reader.Value);
 						break;
 					}
-				}
-				if (YE)
-				{
-					AE(reader);
-				}
-			}
-			while (RE(reader));
-		}
-	}
-
-	/// <summary>
-	/// Reads a StreamingSubscriptionRequest (XSY), the opposite of ZGW: only the common part.
-	/// </summary>
-	internal class StreamingSubscriptionRequestReader : BE<XSY>
-	{
-		public StreamingSubscriptionRequestReader(string name) : base(name)
-		{
-		}
-
-		public static StreamingSubscriptionRequestReader UE(string name)
-		{
-			StreamingSubscriptionRequestReader instance = ZE.R<StreamingSubscriptionRequestReader>(name);
-			if (instance == null)
-			{
-				instance = new StreamingSubscriptionRequestReader(name);
-				ZE.Q(instance);
-			}
-			return instance;
-		}
-
-		public override void WE(XmlReader reader, XSY request)
-		{
-			if (OE(reader))
-			{
-				AE(reader);
-			}
-			do
-			{
-				if (reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute)
-				{
-					SubscriptionRequestReaderParts.Read(this, reader, request);
 				}
 				if (YE)
 				{

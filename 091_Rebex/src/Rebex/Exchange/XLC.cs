@@ -135,7 +135,7 @@ break;
 // Unlike the conversation search, there is no flag here recording that Traversal was present.
 case "Traversal":
 string traversal=reader.ReadContentAsString();
-target.IR=FHC.D(traversal);
+target.IR=ItemQueryTraversalTypeParser.Parse(traversal);
 break;
 default:
 baseReader.WE(reader,target);

@@ -4,7 +4,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>
 	/// Each index from 65536 up carries context tag n in its low part (65536 + n), matching the tag
-	/// given to LO and to Z in EK.
+	/// given to LO in GK and EK.
 	/// </summary>
 	internal class LA : WW
 	{
@@ -62,7 +62,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				{
 					return GA.None;
 				}
-				return (GA)this.onlySomeReasons.JG();
+				return (GA)this.onlySomeReasons.GetUInt16();
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				this.onlyContainsCACerts = new AA();
 				return new LO(this.onlyContainsCACerts, 2);
 			case 65539:
-				this.onlySomeReasons = new OA();
+				this.onlySomeReasons = new BIT_STRING();
 				return new LO(this.onlySomeReasons, 3);
 			case 65540:
 				this.indirectCrl = new AA();
@@ -112,30 +112,20 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		void WW.EK(PO writer)
 		{
-			if (this.distributionPoint != null)
+			writer.U(new WW[]
 			{
-				writer.Z(0, this.distributionPoint);
-			}
-			if (this.onlyContainsUserCerts != null)
-			{
-				writer.Z(1, this.onlyContainsUserCerts);
-			}
-			if (this.onlyContainsCACerts != null)
-			{
-				writer.Z(2, this.onlyContainsCACerts);
-			}
-			if (this.onlySomeReasons != null)
-			{
-				writer.Z(3, this.onlySomeReasons);
-			}
-			if (this.indirectCrl != null)
-			{
-				writer.Z(4, this.indirectCrl);
-			}
-			if (this.onlyContainsAttributeCerts != null)
-			{
-				writer.Z(5, this.onlyContainsAttributeCerts);
-			}
+				Tagged(0, this.distributionPoint),
+				Tagged(1, this.onlyContainsUserCerts),
+				Tagged(2, this.onlyContainsCACerts),
+				Tagged(3, this.onlySomeReasons),
+				Tagged(4, this.indirectCrl),
+				Tagged(5, this.onlyContainsAttributeCerts)
+			});
+		}
+
+		private static WW Tagged(int tag, WW node)
+		{
+			return node == null ? null : new LO(node, tag);
 		}
 
 		private HT distributionPoint;
@@ -144,7 +134,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		private AA onlyContainsCACerts;
 
-		private OA onlySomeReasons;
+		private BIT_STRING onlySomeReasons;
 
 		private AA indirectCrl;
 

@@ -10,8 +10,8 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	internal class OJ : WW
 	{
-		private BO version;
-		private RJ subject;
+		private INTEGER version;
+		private TrDistinguishedName subject;
 		private PublicKeyInfo publicKeyInfo;
 		private CryptographicAttributeCollection attributes = new CryptographicAttributeCollection();
 
@@ -21,7 +21,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		internal OJ()
 		{
-			version = new BO(1);
+			version = new INTEGER(1);
 		}
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <value>DN of subject.</value>
 		public DistinguishedName UE
 		{
-			get { return subject.R; }
+			get { return subject.DistinguishedName; }
 			set
 			{
                 if (value == null)
@@ -39,7 +39,7 @@ namespace Rebex.Security.Cryptography.Pkcs
                 } 
                 else
                 {
-    				subject = new RJ(value);
+    				subject = new TrDistinguishedName(value);
                 }
 			}
 		}
@@ -76,11 +76,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			switch (index)
 			{
 				case 0x00:
-                    version = new BO();
+                    version = new INTEGER();
                     return version;
 
 				case 0x01:
-					subject = new RJ();
+					subject = new TrDistinguishedName();
 					return subject;
 
 				case 0x02:
@@ -99,7 +99,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		/// <summary>
 		/// Version, subject and public key are required. A missing attribute set leaves the
-		/// collection empty. SL runs only after every required part is present.
+		/// collection empty. SL (attributes) runs only after every required part is present.
 		/// </summary>
 		void WW.NK()
 		{
@@ -115,7 +115,6 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				throw new CryptographicException("Public key info not found in public key and challenge.");
 			}
-			publicKeyInfo.SL();
 			attributes.SL();
 		}
 
