@@ -24,7 +24,7 @@ public partial class Scanning_Echo_EchoActions : System.Web.UI.Page
             LS.User.Current().CheckRoleRedirect(Permission.ViewOnlyScanning);
 
             // Controllers & services
-            var actions = new EchoActions(new EchoController(new EchoRepo()), new ScanServerController(new ScanServerRepo()));
+            var actions = new EchoActions(new DalteLorController(new DalteLorRepository()), new ScanServerController(new ScanServerRepository()));
 
             // Load content
             jso = actions.Load(HttpContext.Current, page.IsPostBack, ViewModel);

@@ -1,7 +1,6 @@
 using LS;
 using LS.Models;
 using System;
-using LS.Websites.Admin;
 
 public partial class Firstrun_AdminCredentials : System.Web.UI.Page
 {

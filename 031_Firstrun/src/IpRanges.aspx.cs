@@ -13,6 +13,6 @@ public partial class Firstrun_IpRanges : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        NetworkInterfaces = FirstRun.GetInterfaces();
+        NetworkInterfaces = FirstRun.GetInitialNetworkInterfaces();
     }
 }

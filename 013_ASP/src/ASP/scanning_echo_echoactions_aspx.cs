@@ -20,6 +20,8 @@ namespace ASP
         private static bool initialized;
         private static object stringResource;
         private static object fileDependencies;
+        // The popup forms of the markup.
+        protected HtmlForm frmselectgroupurls, frmdeleteasset, Form1, delgrpfrm, delgrpfrm2, Form2;
 
         public scanning_echo_echoactions_aspx()
         {

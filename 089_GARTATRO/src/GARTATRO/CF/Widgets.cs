@@ -22,7 +22,13 @@ namespace LS.CF
 			// Rows with IsDefault null count as custom widgets, like IsDefault=0.
 			widgets = DB.ExecuteDataset("SELECT * FROM tsysWebcontrols WHERE IsDefault=0 OR IsDefault IS Null");
 			standardWidgets = DB.ExecuteDataset("SELECT * FROM tsysWebcontrols WHERE IsDefault=1");
-			icons = new List<string>();
+			icons = Icons();
+		}
+
+		/// <summary>The icon file names in ~/WidgetsCustom/images.</summary>
+		internal static List<string> Icons()
+		{
+			List<string> icons = new List<string>();
 			DirectoryInfo directoryInfo = new DirectoryInfo(HttpContext.Current.Server.MapPath("~/WidgetsCustom/images"));
 			FileInfo[] files = directoryInfo.GetFiles();
 			foreach (FileInfo fileInfo in files)
@@ -34,6 +40,7 @@ namespace LS.CF
 					icons.Add(fileInfo.Name);
 				}
 			}
+			return icons;
 		}
 	}
 }

@@ -665,6 +665,26 @@ namespace LS.WS
             UpdateController.Update(UpdateItem.TsysConfig, UpdateItem.Credentials, UpdateItem.AsServers);
         }
 
+        public static List<InitialNetworkInterface> GetInitialNetworkInterfaces()
+        {
+            return GetInterfaces().Rows.Cast<DataRow>().Select(r => new InitialNetworkInterface
+            {
+                InterfaceId = r["InterfaceID"].ToString(),
+                Name = r["Name"].ToString(),
+                IpStart = r["IpStart"].ToString(),
+                IpEnd = r["IpEnd"].ToString()
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The first-run built-in credential page shows the scanning server's name, read as in
+        /// FirstrunCredentials.
+        /// </summary>
+        public static void GetFirstRunBuiltInCredentialNecessaryData(ref string serverName)
+        {
+            serverName = DB.ExecuteDataset("SELECT TOP 1 Servername FROM tsysASServers").Rows[0]["Servername"].ToString();
+        }
+
         public static DataTable GetInterfaces()
         {
             return DB.ExecuteDataset("SELECT * FROM tsysInitialNetworkInterfaces");

@@ -372,6 +372,9 @@ namespace LS.Enums
     DalteLor = EchoConfiguration,
     [System.ComponentModel.Description("Echo Configuration")]
     DalteLors = EchoConfiguration,
+    // The older Echo pages (013) check by this name what 108's newer copies check as DalteLors.
+    [System.ComponentModel.Description("Echo Configuration")]
+    ViewOnlyScanning = EchoConfiguration,
     // The configuration master's "Database tables" row.
     [System.ComponentModel.Description("View Database Tables")]
     Development = ViewDBTables,
