@@ -14,7 +14,7 @@ public partial class configuration_Widgets_Default : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        Library.User.CheckRoleRedirect(Permission.Configuration);
+        LS.User.Current().CheckRoleRedirect(Permission.Configuration);
 
         LS.CF.Widgets.Load(ref Icons, ref StandardWidgets, ref Widgets);
     }

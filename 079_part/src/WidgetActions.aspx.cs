@@ -12,7 +12,7 @@ using LS.Enums;
         {
             // Check the role first, so that users without Configuration permission are redirected
             // before any widget data is loaded.
-            Library.User.CheckRoleRedirect(Permission.Configuration);
+            LS.User.Current().CheckRoleRedirect(Permission.Configuration);
             // The markup loops over Icons, so the list must exist before the load fills it.
             Icons = new List<string>();
 
