@@ -11,6 +11,7 @@ using PrineMex.Utilities;
 using PrineMex.Utilities.MacAddresses;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Logging;
+using PrineMex.Utilities.Logging;
 
 namespace PrineMex.BL
 {

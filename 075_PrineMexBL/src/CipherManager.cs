@@ -41,9 +41,9 @@ public class CipherManager(IDateTimeService dateTimeService)
     internal static IEnumerable<string> QueryWeakCiphers(string hostName)
     {
         SecureCredentials? credentials = null;
-        var result = PsRunner.ConnectAndExecute(
+        var result = new PsRunner().Execute(
             string.IsNullOrEmpty(hostName) ? "localhost" : hostName,
-            credentials,
+            new List<SecureCredentials> { credentials },
             @"Get-TlsCipherSuite | Select-Object Name");
 
         // A null result from the runner counts as no suites rather than an error.

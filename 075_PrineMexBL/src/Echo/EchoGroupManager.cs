@@ -49,7 +49,7 @@ namespace PrineMex.BL.Echo
                 Name = "Default Group",
                 Default = true,
                 EchoGroupUrls = new List<EchoGroupUrl>() { newGroupUrl },
-                Status = EchoAssetGroupStatus.Idle,
+                Status = EchoAssetGroupStatus.Enabled,
                 AutoUpdate = true
             };
 

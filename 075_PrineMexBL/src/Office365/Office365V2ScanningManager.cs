@@ -52,7 +52,7 @@ namespace PrineMex.BL.Office365
             if (!credentialsGroupedByTenantId.Any())
             {
                 string error = "No credentials available. Selected target :" + target.Name;
-                scanResult.Errors.Add(new Error(ScanningErrorType.Unknown, error,
+                scanResult.Errors.Add(new Error(ScanningErrorType.ErGeneralError, error,
                     office365V2ScanningProperties.ServerName));
                 scanResult.ScanningTargetErrors.Add(error);
 
@@ -78,7 +78,7 @@ namespace PrineMex.BL.Office365
                     if (msGraphCredential == null)
                     {
                         var error = "No valid credentials available for tenant " + credentialsForTenant.First().Username;
-                        scanResult.Errors.Add(new Error(ScanningErrorType.Unknown, error, office365V2ScanningProperties.ServerName));
+                        scanResult.Errors.Add(new Error(ScanningErrorType.ErGeneralError, error, office365V2ScanningProperties.ServerName));
                         scanResult.ScanningTargetErrors.Add(error);
                         Logger.LogSection(LogSection.ScanMicrosoftCloudServices, LogLevel.Error, error);
                         continue;
@@ -108,7 +108,7 @@ namespace PrineMex.BL.Office365
                 catch (Exception e)
                 {
                     var error = e.GetInnermostExceptionMessage(string.Empty);
-                    scanResult.Errors.Add(new Error(ScanningErrorType.Unknown, error, office365V2ScanningProperties.ServerName));
+                    scanResult.Errors.Add(new Error(ScanningErrorType.ErGeneralError, error, office365V2ScanningProperties.ServerName));
                     scanResult.ScanningTargetErrors.Add(error);
                     Logger.LogSection(LogSection.ScanMicrosoftCloudServices, LogLevel.Error, error);
                 }
@@ -137,7 +137,7 @@ namespace PrineMex.BL.Office365
                 if (credentialIsValid == CredentialCheckResult.GenericError)
                 {
                     var error = "Errors occurred while checking validity of credentials, exiting credential check";
-                    scanResult?.Errors.Add(new Error(ScanningErrorType.Unknown, error,
+                    scanResult?.Errors.Add(new Error(ScanningErrorType.ErGeneralError, error,
                         office365V2ScanningProperties.ServerName));
                     scanResult?.ScanningTargetErrors.Add(error);
                     Logger.LogSection(LogSection.ScanMicrosoftCloudServices, LogLevel.Standard, error);

@@ -26,8 +26,8 @@ public class SnmpInterfaceManager : ISnmpInterfaceManager
 
     private static readonly HashSet<AssetTypes> UplinkCandidateAssetTypes =
         new HashSet<AssetTypes> {
-            AssetTypes.Accesspoint,
-            AssetTypes.Pc,
+            AssetTypes.WirelessAccessPoint,
+            AssetTypes.Windows,
             AssetTypes.Router };
     
     /// <summary>

@@ -20,13 +20,13 @@ public static class SnmpVrfHelper
             // ipVpnMplsL3VpnVrfName  OID: 1.3.6.1.2.1.10.166.11.1.2.2.1.1
             
             // Standard RFC-4382 Name
-            var vrfResults = provider.Walk("1.3.6.1.2.1.10.166.11.1.2.2.1.1", string.Empty, 20, int.MaxValue, null);
+            var vrfResults = provider.Walk("1.3.6.1.2.1.10.166.11.1.2.2.1.1", string.Empty, 20);
             
             // The second column is walked only when the name column returns nothing at all.
             if (vrfResults.Count == 0)
             {
                 // Fallback to RD if Name is missing
-                vrfResults = provider.Walk("1.3.6.1.2.1.10.166.11.1.2.2.1.2", string.Empty, 20, int.MaxValue, null);
+                vrfResults = provider.Walk("1.3.6.1.2.1.10.166.11.1.2.2.1.2", string.Empty, 20);
             }
 
             foreach (var vrf in vrfResults)

@@ -107,7 +107,7 @@ namespace PrineMex.BL.Softwares
             {
                 foreach (var chunk in softwareChunks)
                 {
-                    var ids = chunk as int[] ?? chunk.ToArray();
+                    var ids = chunk.ToArray();
                     softwareUniRepository.RemoveAndSaveMultiple(ids, dbContext);
 
                     foreach (var id in ids)
