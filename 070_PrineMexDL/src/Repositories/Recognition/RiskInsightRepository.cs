@@ -4,7 +4,6 @@ using PrineMex.DL.Repositories.Base;
 using PrineMex.Domain.Recognition;
 using PrineMex.IDL.Recognition;
 using System.Linq;
-using PrineMex.BL.Recognition;
 
 namespace PrineMex.DL.Repositories.Recognition;
 

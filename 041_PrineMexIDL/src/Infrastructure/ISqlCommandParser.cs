@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace PrineMex.IDL.Infrastructure
+{
+    public interface ISqlCommandParser
+    {
+        IEnumerable<char> ParseSqlCommand(string sqlCommand);
+    }
+}
