@@ -34,7 +34,7 @@ namespace PrineMex.BL
                 return cachedNtlogMessage;
             }
 
-            using var context = new ContextManager(dbContextFactory, databaseId: 34, schema: Constants.DatabaseSchema);
+            using var context = new ContextManager(dbContextFactory);
 
             var ntLogMessage = GetMessageByHash(transformedMessage, context.Context);
             if (ntLogMessage == null)

@@ -6,12 +6,7 @@ using LS;
 using LS.Controllers;
 using LS.Enums;
 using LS.Extensions;
-using LS.Hub;
 using LS.Models;
-using LS.Models.WMI;
-using LS.Models.WMI.NameSpace.Microsoft;
-using LS.Models.WMI.NameSpace.Microsoft.Compliance;
-using LS.Models.WMI.NameSpace.Root;
 using LS.WS;
 
 public partial class UserExchange : System.Web.UI.Page

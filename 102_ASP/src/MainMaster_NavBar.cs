@@ -41,7 +41,7 @@ public partial class MainMaster_NavBar
   {
     // The translation is encoded for HTML here, so callers must not HTML-encode the result a
     // second time.
-    return LS.User.Current().Lang == LS.Enums.Language.German
+    return LS.User.Current().Lang == LS.Enums.Language.Deu
       ? LS.Tr.Do(text, LS.Tr.TranslationEncoding.Html, new object[0])
       : LS.Strings.UCaseFirst(LS.Tr.Do(text, LS.Tr.TranslationEncoding.Html, new object[0]).ToLowerInvariant());
   }

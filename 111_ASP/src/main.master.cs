@@ -53,7 +53,7 @@ public class main : System.Web.UI.MasterPage
     /// </summary>
     /// <param name="sender">The source of the event.</param>
     /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
-    protected void Page_init(object sender, EventArgs e)
+    protected void Page_Init(object sender, EventArgs e)
     {
         HttpContext thisContext = HttpContext.Current;
 

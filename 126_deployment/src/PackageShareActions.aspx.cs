@@ -7,11 +7,7 @@ using System.Web.UI.WebControls;
 using System.Dynamic;
 using LS;
 using LS.Models;
-using LS.Models.Software;
-using LS.Helpers;
 using LS.CF;
-using LS.Logging;
-using LS.Enumerations;
 
 public partial class deployment_PackageShareActions : LS.NoViewStatePage
 {
@@ -25,7 +21,7 @@ public partial class deployment_PackageShareActions : LS.NoViewStatePage
     
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User CurrentUser = LS.User.Current();
+        LS.WebUser CurrentUser = LS.User.Current();
         // Runs before loading shares, so share credentials are only fetched for users holding
         // deployment read permission.
         CurrentUser.CheckRoleRedirect(LS.Enums.Permission.DeploymentRead);

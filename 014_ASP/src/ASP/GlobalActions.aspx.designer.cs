@@ -73,8 +73,8 @@ namespace ASP {
             @__w.Write("</th></tr></thead>\r\n            <tbody>\r\n                ");
             
             #line 14 "GlobalActions.aspx"
- lock(LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.HDShortcuts)) { 
-                    foreach(LS.Models.Helpdesk.HDShortcut shortcut in LS.Controllers.Helpdesk.HDShortcutController.GetClonedCachedShortcuts().Values)
+ lock(LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.HDShortcut)) { 
+                    foreach(LS.Models.HDShortcut shortcut in LS.Controllers.Helpdesk.HDShortcutController.GetClonedCachedShortcuts().Values)
                     {
                         if(shortcut.ShortcutID != 3 && shortcut.ShortcutID != 10 || LS.User.Current().IsAgent()) {
 

@@ -159,6 +159,7 @@ namespace ASP
        
         ");
             Server.Execute(LS.General.PathPrefix() + "MainMaster/WarningsFeaturesInfo.aspx");
+#if SCAN_SERVER_NOTIFICATIONS // needs the scan-server notifications (LS.ScanServerNotifications, LS.Enums.Notification categories, hdcache.ScanServerNotifications, CloudConfigurationErrorStatuses), which exist nowhere and can't be told
             if (LS.User.Current().IsInRole(LS.Enums.Permission.Server_Configuration))
             {
                 int totalIssues = hdcache.ScanServerNotifications.Count;
@@ -417,6 +418,7 @@ namespace ASP
                     __w.Write("\r\n                     </div>\r\n            </div>\r\n                ");
                 }
             }
+#endif
 
             if (LS.User.Current().IsAgent())
             {
@@ -2237,7 +2239,7 @@ namespace ASP
                       <td class=""stippel""><a href=""" + LS.General.PathPrefix() + @"Configuration"" data-cy=""configuration-yourralvorixlicense"">Your Ralvorix License</a></td>
                     </tr>
                     ");
-                    if (!(bool)Application[LS.Utility.AppSettings.HideCloudTab])
+                    if (!HideCloudTab)
                     {
                         __w.Write(@"
                         <tr>

@@ -10,6 +10,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using LS.Enums;
+using LS.Models;
 using LS.Models.Helpdesk;
 using Newtonsoft.Json;
 
@@ -297,6 +298,7 @@ namespace ASP {
                 }
             }
 
+#if HELPDESK_TAB_COUNTS // needs the ticket count per filter tab (JsHelpdeskCache.TabTicketCount), which nobody fills and can't be told
             if (currentUser.IsAgent()) {
                 foreach (KeyValuePair<string, int> tab in hdcache.TabTicketCount) {
                     string selector = "#filtertab" + tab.Key;
@@ -314,6 +316,7 @@ namespace ASP {
                     writer.Write("\r\n                    }\r\n                }\r\n                ");
                 }
             }
+#endif
             writer.Write("\r\n            }\r\n\r\n            ");
 
             if (bool.Parse(hdSettings.Rows[0]["shortcuts"].ToString())) {
@@ -349,6 +352,7 @@ namespace ASP {
                     case 1:
                         writer.Write("window.location = '" + prefix + "Default.aspx';");
                         break;
+#if HELPDESK_PREV_TABS // needs LS.WS.HelpdeskActions2.GetPrevTabs (the user's previous helpdesk tabs), which nobody holds and can't be told
                     case 2:
                         writer.Write("window.location = '" + prefix + "helpdesk/Tickets.aspx?fid=");
                         // GetPrevTabs must return at least one tab, and its first entry becomes
@@ -356,6 +360,7 @@ namespace ASP {
                         writer.Write(LS.WS.HelpdeskActions2.GetPrevTabs()[0]);
                         writer.Write("';");
                         break;
+#endif
                     case 3:
                         // When the role check fails, the if block stays empty and the key does
                         // nothing. Case 4 behaves the same way when the knowledgebase is off or

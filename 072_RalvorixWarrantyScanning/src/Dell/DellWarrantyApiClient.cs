@@ -90,11 +90,11 @@ namespace Ralvorix.WarrantyScanning.Dell
 
                         DellTokenResponse tokenResponse = JsonConvert.DeserializeObject<DellTokenResponse>(json);
 
-                        // A 200 response without a token is treated as fatal and hidden from the
-                        // user, unlike the non-fatal parse failures below.
+                        // A 200 response without a token is treated as fatal (not incomplete), unlike
+                        // the non-fatal parse failures below.
                         if (tokenResponse == null || string.IsNullOrEmpty(tokenResponse.access_token))
                         {
-                            throw new ScrapingException("Dell OAuth response did not contain an access_token.", isErrorMessageVisibleToUser: false, isFatal: true);
+                            throw new ScrapingException("Dell OAuth response did not contain an access_token.", null, incomplete: false);
                         }
 
                         callback("Dell access token retrieved.", null);
@@ -182,14 +182,14 @@ namespace Ralvorix.WarrantyScanning.Dell
             catch (Exception jex)
             {
                 callback("Failed to parse json from Dell.", jex);
-                throw new ScrapingException("Received an invalid JSON response from Dell.", isErrorMessageVisibleToUser: true, isFatal: false);
+                throw new ScrapingException("Received an invalid JSON response from Dell.", null, incomplete: true);
             }
 
             // A JSON "null" body deserialises to null without throwing, so it is rejected here
             // separately.
             if (records == null)
             {
-                throw new ScrapingException("Dell API returned an unexpected JSON response: the top-level value is not an array.", isErrorMessageVisibleToUser: true, isFatal: false);
+                throw new ScrapingException("Dell API returned an unexpected JSON response: the top-level value is not an array.", null, incomplete: true);
             }
 
             int skipped = 0;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Ralvorix.Scanning.Windows.HyperVScanning;
+using Ralvorix.Scanning.PowerShell;
 using PrineMex.Domain;
 using PrineMex.Domain.HyperV;
 using PrineMex.ISA.HyperV;
@@ -10,9 +10,9 @@ namespace PrineMex.SA.HyperV;
 
 public class HyperVLogClient : PowershellClient, IHyperVLogClient
 {
-    private readonly IHyperVManager _hyperVManager;
+    private readonly IPowerShellManager _hyperVManager;
 
-    public HyperVLogClient(IHyperVManager hyperVManager)
+    public HyperVLogClient(IPowerShellManager hyperVManager)
     {
         _hyperVManager = hyperVManager ?? throw new ArgumentNullException(nameof(hyperVManager));
     }
@@ -49,7 +49,9 @@ public class HyperVLogClient : PowershellClient, IHyperVLogClient
             // Only the first credential with both a username and a password is used: its logs are
             // appended and the method returns, so later credentials are never tried. The manager
             // reports its errors into result.ScanningTargetErrors.
-            result.Logs.AddRange(_hyperVManager.ScanHyperVLogs(target, lastHyperVLogScanDate, startCurrentHyperVLogsScan, credential, result.ScanningTargetErrors));
+            var scanningTargetErrors = result.ScanningTargetErrors;
+            result.Logs.AddRange(_hyperVManager.ScanHyperVLogs(target, true, lastHyperVLogScanDate, startCurrentHyperVLogsScan, credential, ref scanningTargetErrors));
+            result.ScanningTargetErrors = scanningTargetErrors;
             return result;
         }
 

@@ -1,4 +1,4 @@
-using Ralvorix.Scanning.Windows.HyperVScanning;
+using Ralvorix.Scanning.PowerShell;
 using PrineMex.Domain;
 using PrineMex.Domain.WindowsCluster;
 using PrineMex.ISA.WindowsCluster;
@@ -12,9 +12,9 @@ namespace PrineMex.SA.WindowsCluster;
 /// </summary>
 public class WindowsClusterLogClient : PowershellClient, IWindowsClusterLogClient
 {
-    private readonly IHyperVManager _hyperVManager;
+    private readonly IPowerShellManager _hyperVManager;
 
-    public WindowsClusterLogClient(IHyperVManager hyperVManager)
+    public WindowsClusterLogClient(IPowerShellManager hyperVManager)
     {
         _hyperVManager = hyperVManager ?? throw new ArgumentNullException(nameof(hyperVManager));
     }
@@ -46,7 +46,9 @@ public class WindowsClusterLogClient : PowershellClient, IWindowsClusterLogClien
             // The first complete credential ends the loop whether the scan succeeds or not; errors
             // reach the result through the shared error list rather than by trying the next
             // credential.
-            var logsResult = _hyperVManager.ScanWindowsClusterHyperVLog(target, lastWindowsClusterLogScanDate, startCurrentWindowsClusterLogsScan, workingCredential, result.ScanningTargetErrors);
+            var scanningTargetErrors = result.ScanningTargetErrors;
+            var logsResult = _hyperVManager.ScanWindowsClusterHyperVLog(target, true, lastWindowsClusterLogScanDate, startCurrentWindowsClusterLogsScan, workingCredential, ref scanningTargetErrors);
+            result.ScanningTargetErrors = scanningTargetErrors;
             result.Logs.AddRange(logsResult);
             return result;
         }

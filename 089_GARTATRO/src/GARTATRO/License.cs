@@ -312,6 +312,12 @@ namespace LS {
             get { return _validdays; }
         }
 
+        /// <summary>Days left of the 10 days after Validto before the key counts as expired.</summary>
+        public int GraceDaysLeft
+        {
+            get { return 10 - _validdays; }
+        }
+
         public string Orderedby
         {
             get { return _orderedby; }

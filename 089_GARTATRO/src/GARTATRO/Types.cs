@@ -22,7 +22,14 @@ namespace LS
 		ValidKey = 1,
 		ExpiredKey = 2,
 		Banned = 3,
-		Unauthorised = 4
+		Unauthorised = 4,
+		/// <summary>
+		/// States the main master has notices for (a trial key used before, a rejected key, an invalid
+		/// key); the key check here never sets them (a missing key stays InvalidKey).
+		/// </summary>
+		AlreadyUsed = 5,
+		Rejected = 6,
+		Invalid = 7
 	}
 
 	internal interface PasswordEncryption

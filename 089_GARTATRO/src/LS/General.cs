@@ -253,6 +253,12 @@ namespace LS
             return codec != null ? codec.MimeType : "application/octet-stream";
         }
 
+        /// <summary>The menu text of a database value (a domain name): empty for null or DBNull.</summary>
+        public static string MakeTextok(object value)
+        {
+            return value == null || value is DBNull ? string.Empty : value.ToString();
+        }
+
         /// <summary>The last moment of the given day.</summary>
         public static DateTime EndOfDay(DateTime date)
         {

@@ -339,6 +339,9 @@ namespace LS.Enums
 		DateAltered = 3,
 		[Description("Removed from event")]
 		RemovedFromEvent = 4,
+		/// <summary>RemovedFromEvent under the name the main master reads it by (its script checks 4).</summary>
+		[Description("Removed from event")]
+		EventUpdated = RemovedFromEvent,
 		[Description("Event deleted")]
 		Deleted = 5,
 		/// <summary>Deleted under the name the newer pages read it by.</summary>

@@ -4,6 +4,10 @@ namespace LS.Utility
 {
     public class Constants
     {
+        /// <summary>The cloud link's page under Configuration/ and its menu text.</summary>
+        public const string CloudPlatformPage = "LinkWithCloudSite";
+        public const string CloudPlatformMenuItem = "Link With Cloud Site";
+
         /// <summary>
         /// OIDs kept in a reserved list. Adding or removing one changes what the list's users treat
         /// as reserved.

@@ -398,7 +398,57 @@ namespace LS.Enums
     [System.ComponentModel.Description("Access Configuration")]
     ConfigurationMenu = EditConfiguration,
     [System.ComponentModel.Description("Access Configuration")]
-    Name_DatabaseInformation_Read = EditConfiguration
+    Name_DatabaseInformation_Read = EditConfiguration,
+    // The user pages' Exchange tab and the asset page's scan status.
+    [System.ComponentModel.Description("Access Asset Management")]
+    People = AccessAssetManagement,
+    // The main master's menus (by the item each guards: New Asset, Asset Radar, Create New Report,
+    // Edit Purchased Licenses, License Compliance, License Key Settings, Database Tables, ...).
+    [System.ComponentModel.Description("Access Configuration")]
+    Server_Configuration = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    Configure = EditConfiguration,
+    [System.ComponentModel.Description("Access Asset Management")]
+    Assets = AccessAssetManagement,
+    [System.ComponentModel.Description("Edit Asset Data")]
+    Assets_Edit = EditData,
+    [System.ComponentModel.Description("Access Scanning Targets")]
+    Asset_Radar_1 = AccessScanningTargets,
+    [System.ComponentModel.Description("Echo Configuration")]
+    DalteLorAssets_View = EchoConfiguration,
+    [System.ComponentModel.Description("Edit Reports")]
+    Reports_New = EditReports,
+    [System.ComponentModel.Description("Edit License Compliance")]
+    SoftwareLicense_Edit = EditLicenseCompliance,
+    [System.ComponentModel.Description("View License Compliance")]
+    SoftwareLicense_Calc = ViewLicenseCompliance,
+    [System.ComponentModel.Description("View License Keys")]
+    SoftwareLicense_Key = ViewLicenseKeys,
+    [System.ComponentModel.Description("Edit License Key Settings")]
+    Scanning_ProductKeyScanning = EditLicenseKeySettings,
+    [System.ComponentModel.Description("Access Scanning Credentials")]
+    Scanning_CredentialSettings = AccessScanningCredentials,
+    [System.ComponentModel.Description("Access Data Selection")]
+    Scanning_DataSelection = AccessDataSelection,
+    [System.ComponentModel.Description("Access Calendar")]
+    Calendar = AccessCalendar,
+    [System.ComponentModel.Description("Access Calendar")]
+    Calendar_View = AccessCalendar,
+    [System.ComponentModel.Description("Alter Calendar Events")]
+    Calendar_Adjust = AlterEvents,
+    [System.ComponentModel.Description("Access Deployment")]
+    Deployment_View = Deployment,
+    [System.ComponentModel.Description("View Database Tables")]
+    Database_Structure_View = ViewDBTables,
+    // The navigation bar's "Database tables" link.
+    [System.ComponentModel.Description("View Database Tables")]
+    DatabaseOptions = ViewDBTables,
+    // The deployment security options' package share dialogs.
+    [System.ComponentModel.Description("Access Deployment")]
+    DeploymentRead = Deployment,
+    // The asset page's BitLocker recovery keys: keys, shown like the licence keys.
+    [System.ComponentModel.Description("View License Keys")]
+    ViewBitLockerKeys = ViewLicenseKeys
   }
 
   /// <summary>
@@ -913,7 +963,9 @@ namespace LS.Enums
     [System.ComponentModel.Description("PerformanceCounterScanningTargets")]
     PerformanceScanningTargets,
     [System.ComponentModel.Description("CloudConfig")]
-    CloudConfig
+    CloudConfig,
+    [System.ComponentModel.Description("UpgradeNotification")]
+    UpgradeNotification
   }
 
   /// <summary>

@@ -36,6 +36,12 @@ namespace LS.WS.Exclude
 
         public Dictionary<int, EventNotification> EventInfos { get; } = new Dictionary<int, EventNotification>();
 
+        /// <summary>The due reminders and the event news together, as the main master lists them.</summary>
+        public List<EventNotification> EventReminders
+        {
+            get { lock (sync) return Reminders.Values.Concat(EventInfos.Values).ToList(); }
+        }
+
         public List<string[]> Mailservers { get; private set; } = new List<string[]>();
 
         public ConcurrentBag<string[]> ScanServers { get; set; } = new ConcurrentBag<string[]>();

@@ -24,6 +24,15 @@ namespace PrineMex.Utilities.Encryption
             return _encoder.EncodePassword(password);
         }
 
+        /// <summary>
+        /// Encodes and gives back the hash of the key used, to be stored beside the value for DecodePassword.
+        /// </summary>
+        public string EncodePassword(string password, out int? keyHash)
+        {
+            keyHash = KeyHash;
+            return EncodePassword(password);
+        }
+
         public string DecodePassword(string encoded, int? keyHash)
         {
             return _encoder.DecodePassword(encoded, keyHash);

@@ -9,6 +9,11 @@ namespace PrineMex.Utilities.Strings
     public static class StringHelpers
     {
         /// <summary>
+        /// Matches a text made of digits only (at least one), e.g. "20378" but not "20L7" or "".
+        /// </summary>
+        public static readonly Regex DigitsOnlyRegex = new Regex(@"^[0-9]+$", RegexOptions.Compiled);
+
+        /// <summary>
         /// Turns control characters (tabs, line breaks, NULs) into blanks, folds runs of blanks
         /// into one and trims, e.g. "Intel(R) Xeon(R) CPU\t  E5-2670\n" gives
         /// "Intel(R) Xeon(R) CPU E5-2670". Null stays null.

@@ -1,0 +1,134 @@
+// Stand-in for the Microsoft Graph v4 SDK models: the Graph REST API's enum types (v1.0) that managedDevice and
+// deviceActionResult carry. The API sends their camelCase member names as JSON strings.
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Microsoft.Graph
+{
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum ManagedDeviceOwnerType
+    {
+        Unknown,
+        Company,
+        Personal,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum ComplianceState
+    {
+        Unknown,
+        Compliant,
+        Noncompliant,
+        Conflict,
+        Error,
+        InGracePeriod,
+        ConfigManager,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum ManagementAgentType
+    {
+        Eas,
+        Mdm,
+        EasMdm,
+        IntuneClient,
+        EasIntuneClient,
+        ConfigurationManagerClient,
+        ConfigurationManagerClientMdm,
+        ConfigurationManagerClientMdmEas,
+        Unknown,
+        Jamf,
+        GoogleCloudDevicePolicyController,
+        Microsoft365ManagedMdm,
+        MsSense,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum DeviceEnrollmentType
+    {
+        Unknown,
+        UserEnrollment,
+        DeviceEnrollmentManager,
+        AppleBulkWithUser,
+        AppleBulkWithoutUser,
+        WindowsAzureADJoin,
+        WindowsBulkUserless,
+        WindowsAutoEnrollment,
+        WindowsBulkAzureDomainJoin,
+        WindowsCoManagement,
+        WindowsAzureADJoinUsingDeviceAuth,
+        AppleUserEnrollment,
+        AppleUserEnrollmentWithServiceAccount,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum DeviceRegistrationState
+    {
+        NotRegistered,
+        Registered,
+        Revoked,
+        KeyConflict,
+        ApprovalPending,
+        CertificateReset,
+        NotRegisteredPendingEnrollment,
+        Unknown,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum DeviceManagementExchangeAccessState
+    {
+        None,
+        Unknown,
+        Allowed,
+        Blocked,
+        Quarantined,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum DeviceManagementExchangeAccessStateReason
+    {
+        None,
+        Unknown,
+        ExchangeGlobalRule,
+        ExchangeIndividualRule,
+        ExchangeDeviceRule,
+        ExchangeUpgrade,
+        ExchangeMailboxPolicy,
+        Other,
+        Compliant,
+        NotCompliant,
+        NotEnrolled,
+        UnknownLocation,
+        MfaRequired,
+        AzureADBlockDueToAccessPolicy,
+        CompromisedPassword,
+        DeviceNotKnownWithManagedApp,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum ManagedDevicePartnerReportedHealthState
+    {
+        Unknown,
+        Activated,
+        Deactivated,
+        Secured,
+        LowSeverity,
+        MediumSeverity,
+        HighSeverity,
+        Unresponsive,
+        Compromised,
+        Misconfigured,
+    }
+
+    [JsonConverter(typeof(StringEnumConverter))]
+    public enum ActionState
+    {
+        None,
+        Pending,
+        Canceled,
+        Active,
+        Done,
+        Failed,
+        NotSupported,
+    }
+}
