@@ -12,7 +12,7 @@ public interface IAssetRadarDevicesContainer
 	void Clear();
 
 	CaptureDetails Get(string macAddress);
-	(bool CreateWasSuccessful, CaptureDetails Details) TryAddNew(CaptureDetails captureDetails);
+	(bool MustPersist, CaptureDetails CaptureDetails) TryAddNew(CaptureDetails captureDetails);
 	bool Remove(string macAddress);
 	bool IsAnyDirty();
 	IEnumerable<CaptureDetails> GetAllDirty();

@@ -1,7 +1,7 @@
 using Ralvorix.PassiveScanning.Tools;
 using System.Collections.Generic;
 
-internal static class RecordReader
+internal static partial class RecordReader
 {
     /// <summary>
     /// Yields each record's leading number, signed, as text; a payload shorter than its declared

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Helper methods for reading big-endian records from byte fields.
 /// </summary>
-internal static class RecordReader
+internal static partial class RecordReader
 {
     /// <summary>
     /// Walks the records of a byte field. Each record holds a leading value and a length-prefixed body.

@@ -1,11 +1,10 @@
 using Ralvorix.EF.Toolkit;
-using Ralvorix.Scanning.Windows.Wmi.Interfaces;
+using Ralvorix.Scanning.Wmi;
 using PrineMex.Domain.SQL_Server;
 using PrineMex.IBL;
 using PrineMex.IDL;
 using PrineMex.Utilities;
 using PrineMex.Utilities.ELinq;
-using PrineMex.Utilities.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,7 +95,7 @@ public class SqlServerManager : ISqlServerManager
         {
             sqlServer.LastChanged = lastChange;
 
-            sqlServer.Databases?.ForEach(db => { db.LastChange = lastChange; });
+            sqlServer.Databases?.ForEach(db => { db.Lastchanged = lastChange; });
 
             // Each instance is saved on the shared context. The private overload also sets its own
             // timestamp, overwriting the one set just above.
@@ -133,7 +132,7 @@ public class SqlServerManager : ISqlServerManager
 
         var lastChange = dateTimeService.GetDatabaseDateTime();
         toSave.LastChanged = lastChange;
-        toSave.Databases?.ForEach(db => { db.LastChange = lastChange; });
+        toSave.Databases?.ForEach(db => { db.Lastchanged = lastChange; });
 
         AddOrUpdateSqlServer(toSave, contextManager.Context);
 

@@ -9,7 +9,6 @@ using PrineMex.IBL.Configuration;
 using PrineMex.IBL.Privacy;
 using PrineMex.IDL.Base;
 using PrineMex.IDL.Configuration;
-using PrineMex.IDL.Data.ScanTasks;
 using PrineMex.ISA.CreateLicenseToken;
 using PrineMex.Logging;
 using PrineMex.Utilities;
@@ -54,7 +53,7 @@ namespace PrineMex.BL.Configuration
             {
                 // ContextManager is built around the caller's context; it is disposed when this
                 // method returns, after the token has been read or saved.
-                using var dbCm = new ContextManager(this.dbContextFactory, context, context: $"{nameof(LicenseTokenManager)}.{nameof(GetLicenseTokenAsync)}");
+                using var dbCm = new ContextManager(this.dbContextFactory, context);
                 return await GetLicenseToken(environment, logSection, tokenType, dbCm);
             }
             catch (Exception exception)

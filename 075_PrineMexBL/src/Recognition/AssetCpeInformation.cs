@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using PrineMex.Domain.Recognition;
 
 namespace PrineMex.BL.Recognition;
 

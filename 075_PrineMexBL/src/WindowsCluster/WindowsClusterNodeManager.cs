@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Management;
 using Ralvorix.EF.Toolkit;
-using Ralvorix.Scanning.Windows.Wmi.Interfaces;
+using Ralvorix.Scanning.Wmi;
 using PrineMex.Domain.WindowsCluster;
 using PrineMex.IBL;
 using PrineMex.IBL.WindowsCluster;
@@ -208,7 +208,7 @@ namespace PrineMex.BL.WindowsCluster
         
         public PrineMex.Domain.WindowsCluster.WindowsCluster? ScanWindowsCluster(ManagementScope scope, ConnectionOptions connectionOptions)
         {
-            return _WmiWindowsClusterNodeManager.ScanWindowsCluster(scope, connectionOptions, _DateTimeService);
+            return _WmiWindowsClusterNodeManager.GetWindowsCluster(scope, connectionOptions);
         }
 
         public List<WindowsClusterNode> GetAll(IDbContext context)

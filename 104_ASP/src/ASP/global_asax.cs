@@ -42,11 +42,19 @@ namespace ASP
                 Application["CredentialEncryption"] = new CredentialEncryption();
                 Application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblsetup");
                 Application["showrolechange"] = (bool)DB.ExecuteScalar("SELECT showrolechanges FROM tsysconfig");
+                // The count of default-language changes, which the main master passes to ralvorix.js.aspx (TranslationController raises it).
+                Application["LanguageUpdate"] = Utils.FixDbNull<int>(DB.ExecuteDataset("SELECT LanguageUpdate FROM TsysConfig").Rows[0][0]);
             }
             catch (Exception ex)
             {
                 ErrorLogging.LogToFile(ex, "Application_Start");
             }
+        }
+
+        protected void Session_Start(object sender, EventArgs e)
+        {
+            // The main master offers the deprecated-browser notice until GlobalActions marks it shown for the session.
+            Session["browserdeprecationshown"] = false;
         }
 
         protected void Application_Error(object sender, EventArgs e)

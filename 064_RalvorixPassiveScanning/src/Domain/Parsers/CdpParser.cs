@@ -31,8 +31,8 @@ namespace Ralvorix.PassiveScanning.Domain.Parsers
 							// Only IPv4 entries are kept. An announcement that carries only IPv6
 							// addresses ends up with an empty list rather than null.
 							cdpData.Addresses = (from a in addressesCdpTlv.Value
-												 where a.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
-												 select a.Address).ToList();
+												 where a.IpAddress?.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
+												 select a.IpAddress).ToList();
 							break;
 						case CdpPacket.PortIdCdpTlv portIdCdpTlv:
 							cdpData.PortId = portIdCdpTlv.Value;
@@ -54,8 +54,8 @@ namespace Ralvorix.PassiveScanning.Domain.Parsers
 							break;
 						case CdpPacket.ManagementAddressesCdpTlv managementAddressesCdpTlv:
 							cdpData.ManagementAddresses = (from a in managementAddressesCdpTlv.Value
-														   where a.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
-														   select a.Address).ToList();
+														   where a.IpAddress?.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork
+														   select a.IpAddress).ToList();
 							break;
 					}
 				}

@@ -24,8 +24,9 @@ namespace PrineMex.DL.Mappings.Configuration
             builder.HasKey(x => x.Id);
             // Ids come from the database on insert, so new tokens should leave Id unset.
             builder.Property(x => x.Id).HasColumnName("Id").IsRequired().ValueGeneratedOnAdd();
-            builder.Property(x => x.Environment).IsRequired();
-            builder.Property(x => x.TokenType).IsRequired();
+            // Stored by name: the numbers of these enums are told nowhere.
+            builder.Property(x => x.Environment).HasConversion<string>().IsRequired();
+            builder.Property(x => x.TokenType).HasConversion<string>().IsRequired();
             // The explicit column type sets the database column, while the 4000 limit stays in the
             // model's metadata.
             builder.Property(x => x.Token).HasColumnType("nvarchar(MAX)").IsRequired().HasMaxLength(4000);

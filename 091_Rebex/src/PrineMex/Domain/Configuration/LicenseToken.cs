@@ -6,8 +6,8 @@ namespace PrineMex.Domain.Configuration
     public class LicenseToken
     {
         public int Id { get; set; }
-        public string Environment { get; set; }
-        public string TokenType { get; set; }
+        public Enums.ConfigurationEnvironment Environment { get; set; }
+        public Enums.TokenType TokenType { get; set; }
         public string Token { get; set; }
         public DateTime LastChanged { get; set; }
         public string ErrorMessage { get; set; }

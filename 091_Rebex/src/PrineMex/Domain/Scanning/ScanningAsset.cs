@@ -36,6 +36,10 @@ namespace PrineMex.Domain.Scanning
         /// </summary>
         public DateTime LoggedOn { get; set; }
         public bool ScanSuccessful { get; set; }
+        /// <summary>
+        /// The asset is to be scanned on its IpAddress rather than on Domain\AssetName.
+        /// </summary>
+        public bool ScanOnIP { get; set; }
         public bool IsWin2000 { get; set; }
         public KeyRing Credentials { get; set; } = new KeyRing();
         public string FtpHeader { get; set; }

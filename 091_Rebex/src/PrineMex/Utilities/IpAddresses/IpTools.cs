@@ -39,6 +39,20 @@ namespace PrineMex.Utilities.IpAddresses
             return address != null && address.AddressFamily == AddressFamily.InterNetwork && InNetwork(address, 100, 64, 0, 0, 10);
         }
 
+        /// <summary>
+        /// An IPv4 address in its full dotted form (four parts, e.g. "10.0.0.5"); "10.1", host names and
+        /// null are not.
+        /// </summary>
+        public static bool IsIPv4Address(string ipAddress)
+        {
+            return ipAddress.ToIpAddress()?.AddressFamily == AddressFamily.InterNetwork && ipAddress.Trim().Split('.').Length == 4;
+        }
+
+        public static bool IsIPv6Address(string ipAddress)
+        {
+            return ipAddress.ToIpAddress()?.AddressFamily == AddressFamily.InterNetworkV6;
+        }
+
         public static bool IsPrivateIp(string ipAddress)
         {
             return ipAddress.ToIpAddress()?.IsPrivate() ?? false;
