@@ -63,13 +63,15 @@ for line in open(os.path.join(here, 'markup.txt')):
 
 # A master page whose markup is lost gets the precompiler's marker file: the page parser looks for the file
 # before it takes the master's class from bin/. Markup that names a master in another case (IIS ignores case)
-# gets the file and a bin/ entry under that name too.
+# gets the file and a bin/ entry under that name too, unless MONO_IOMAP makes Mono ignore case itself (it then
+# keys the entries by the lower-cased path, and a second entry for the same master stops every request).
 named = set(m for f in glob.glob(os.path.join(site, '**', '*.aspx'), recursive=True)
             for m in re.findall(r'MasterPageFile="(~/[^"]+)"', open(f, encoding='utf-8').read(), re.I))
 for cls, (kind, path) in list(compiled.items()):
     if kind != 3:
         continue
-    for i, name in enumerate([path] + sorted(n for n in named if n.lower() == path.lower() and n != path)):
+    variants = [] if os.environ.get('MONO_IOMAP') else sorted(n for n in named if n.lower() == path.lower() and n != path)
+    for i, name in enumerate([path] + variants):
         if i:
             preserve('%s_%d' % (cls.replace('ASP.', ''), i), kind, name, cls)
         dest = os.path.join(site, name[2:])

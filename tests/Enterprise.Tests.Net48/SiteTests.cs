@@ -87,6 +87,12 @@ namespace Enterprise.Tests
             string log = File.ReadAllText(Path.Combine(_siteDir, "App_Data", "web_errorlog.txt"));
             string entry = log.Substring(log.IndexOf("/Scanning/Itemwaittime/ItemwaitTimeActions.aspx :", StringComparison.Ordinal));
             Assert.Contains("System.Data.SqlClient.SqlConnection.Open", entry);
+
+            // A page on Config.master inside main.master: the main master signs the user in first.
+            var onMaster = Get("/configuration/Widgets/Default.aspx");
+            Assert.StartsWith("/500.aspx", onMaster.Headers["Location"]);
+            log = File.ReadAllText(Path.Combine(_siteDir, "App_Data", "web_errorlog.txt"));
+            Assert.Contains("at main.Page_Init", log.Substring(log.IndexOf("/configuration/Widgets/Default.aspx :", StringComparison.Ordinal)));
         }
     }
 }

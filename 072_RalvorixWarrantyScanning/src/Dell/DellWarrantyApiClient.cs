@@ -74,6 +74,7 @@ namespace Ralvorix.WarrantyScanning.Dell
 
                 using (IHttpClient httpClient = this.httpClientFactory
                     .CreateClient(LogSection._170_WarrantyScanningService, null)
+                    .SetBaseAddress(BaseUrl)
                     .AddHeader("grant_type", "client_credentials"))
                 {
                     using (HttpRequestMessage request = BuildTokenRequest(apiKey, apiSecret))
@@ -146,6 +147,7 @@ namespace Ralvorix.WarrantyScanning.Dell
 
                 using (IHttpClient httpClient = this.httpClientFactory
                     .CreateClient(LogSection._170_WarrantyScanningService, null)
+                    .SetBaseAddress(BaseUrl)
                     .SetAuthorization("Bearer", accessToken))
                 using (HttpResponseMessage response = await httpClient.GetAsync(requestUrl))
                 {

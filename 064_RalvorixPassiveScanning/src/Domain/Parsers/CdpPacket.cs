@@ -182,7 +182,7 @@ public sealed class CdpPacket
       {
         var address = new CdpAddress(bytes[addressStart..]);
         this.Value.Add(address);
-        addressStart += address.AddressLength + 5;
+        addressStart += 4 + address.ProtocolLength + address.AddressLength;
       }
     }
 
@@ -563,7 +563,7 @@ public sealed class CdpPacket
       {
         var address = new CdpAddress(bytes[addressStart..]);
         this.Value.Add(address);
-        addressStart += address.AddressLength + 5;
+        addressStart += 4 + address.ProtocolLength + address.AddressLength;
       }
     }
 
