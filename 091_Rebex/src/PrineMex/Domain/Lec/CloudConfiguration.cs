@@ -1,6 +1,7 @@
 using PrineMex.Utilities.Encryption;
 using PrineMex.Utilities.Logging;
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.InteropServices;
 using PrineMex.Domain.Lec.Enums;
 
@@ -250,7 +251,7 @@ namespace PrineMex.Domain.Lec
         public int? JournalSyncBatch { get; set; }
         public DateTime? LinkStartUtc { get; set; }
         public int? JournalSyncInterval { get; set; }
-        public string LastLinkCheckWasSuccessful { get; set; }
+        public bool LastLinkCheckWasSuccessful { get; set; }
         public DateTime? LastSyncedDateTime { get; set; }
         public int NumberOfChangesForNextSync { get; set; }
         public int NumberOfFailedAttempts { get; set; }
@@ -260,5 +261,15 @@ namespace PrineMex.Domain.Lec
         public string Region { get; set; }
         public bool RetryInitialPushNow { get; set; }
         public DateTime? StatusLastChanged { get; set; }
+
+        // Read only by the repository's plain SqlClient read of the table (GetPartialCloudConfiguration), which
+        // leaves them at their defaults where the table has no such column; the EF model maps none of them.
+        [NotMapped] public string ConfigId { get; set; }
+        [NotMapped] public string CompanyAccessKey { get; set; }
+        [NotMapped] public string ScanningServerMacAddress { get; set; }
+        [NotMapped] public bool DisableOldCloudService { get; set; }
+        [NotMapped] public string TdsConnectionString { get; set; }
+        [NotMapped] public string ExceedingNodeId { get; set; }
+        [NotMapped] public bool UseSplittedCloudPushJob { get; set; }
     }
 }
