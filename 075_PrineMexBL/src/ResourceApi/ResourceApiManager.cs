@@ -33,7 +33,7 @@ public class ResourceApiManager : IResourceApiManager
         _externalResourceRepository = externalResourceRepository ?? throw new ArgumentNullException(nameof(externalResourceRepository));
         _dateTimeService = dateTimeService ?? throw new ArgumentNullException(nameof(dateTimeService));
         _resourceManagerEnvironment = ResourceManagerSettings.ResourceManagerEnvironment;
-        if (_resourceManagerEnvironment == ConfigurationEnvironment.staging)
+        if (_resourceManagerEnvironment == ConfigurationEnvironment.Staging)
         {
             _fetchNewResourceUrl = $"{ResourceManagerSettings.StagingUrl}/api/ExternalResource/fetchNewResource";
         }
@@ -97,7 +97,7 @@ public class ResourceApiManager : IResourceApiManager
         {
             var headers = new WebHeaderCollection
             {
-                { "AccessToken", _resourceManagerEnvironment == ConfigurationEnvironment.staging ? ResourceManagerSettings.ResourceApiAccessTokenStaging : ResourceManagerSettings.ResourceApiAccessTokenProduction },
+                { "AccessToken", _resourceManagerEnvironment == ConfigurationEnvironment.Staging ? ResourceManagerSettings.ResourceApiAccessTokenStaging : ResourceManagerSettings.ResourceApiAccessTokenProduction },
                 { "argument_resourceType", ((int)resourceType).ToString() },
                 { "argument_filehash", fileHash },
             };

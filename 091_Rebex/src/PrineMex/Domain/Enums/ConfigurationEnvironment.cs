@@ -1,14 +1,10 @@
 namespace PrineMex.Domain.Enums
 {
-    /// <summary>
-    /// Names as the callers use them; names differing only in case share a value.
-    /// </summary>
     public enum ConfigurationEnvironment
     {
         Staging = 0,
         Live = 1,
         Production = 2,
-        staging = Staging,
         Normal = 3,
         Prod = 4,
         Testing = 5,
