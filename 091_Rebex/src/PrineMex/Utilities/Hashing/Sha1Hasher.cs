@@ -16,13 +16,7 @@ namespace PrineMex.Utilities.Hashing
         {
             try
             {
-                var hash = SHA1.HashData(Encoding.ASCII.GetBytes(text));
-                var hex = new StringBuilder(hash.Length * 2);
-                foreach (var b in hash)
-                {
-                    hex.Append(b.ToString("X2"));
-                }
-                return hex.ToString();
+                return Convert.ToHexString(SHA1.HashData(Encoding.ASCII.GetBytes(text)));
             }
             catch
             {
