@@ -60,7 +60,10 @@ public class configuration_Credentials_credentialsactions : LS.NoViewStatePage, 
         }
 
         // Load runs for every action, including postbacks, after any edit details are in place.
-        LS.CF.Credentialsactions.Load(sender, e);
+        // Load fills the add form's scan-server lists by reference; this copy renders no add form.
+        DataTable scanServers = null;
+        System.Collections.Generic.List<string> servers64Bit = null;
+        LS.CF.Credentialsactions.Load(sender, e, ref scanServers, ref servers64Bit);
     }
 
     #endregion

@@ -215,7 +215,7 @@ LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ReadAsset);
     // integer, int.Parse throws and the page fails instead of showing "No information found.". The
     // lookup returns null when no guest is recorded, and that null drives the empty message
     // further down.
-    VirtualMachine vmwareguest = VCenterGuestController.GetGuestByAssetId(int.Parse(Request["assetid"]));
+    VirtualMachine vmwareguest = new VCenterGuestController(new LS.DAL.VmwareRepository()).GetGuestByAssetId(int.Parse(Request["assetid"]));
             
             #line default
             #line hidden

@@ -89,7 +89,7 @@ namespace ASP {
             // int.Parse on the assetid query value throws when it is missing or not a whole
             // number, so the page needs a numeric assetid. GetHostByAssetId may return null, and
             // that leads to "No information found."
-            LS.Models.vCenter.Esxi host = LS.Controllers.vCenter.VCenterHostController.GetHostByAssetId(int.Parse(Request["assetid"]));
+            LS.Models.vCenter.Esxi host = new LS.Controllers.vCenter.VCenterHostController(new LS.DAL.VmwareRepository()).GetHostByAssetId(int.Parse(Request["assetid"]));
 
             LS.Models.vCenter.VmwareProductInfo productinfo = null;
 
@@ -123,7 +123,7 @@ namespace ASP {
             {
 
                 __w.Write("\n            <tr>\n                <td>\n                    ");
-                Server.Execute(LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + (int)LS.Enums.LSLicense.RequiredFeature.VMware);
+                Server.Execute(LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + (int)LS.Enums.Feature.VMware);
 
                 __w.Write("\n                </td>\n            </tr>\n        ");
 
@@ -216,7 +216,7 @@ namespace ASP {
                         {
                             // Product details are looked up by the host's VmwareId, not by the
                             // asset id from the query.
-                            productinfo = LS.Controllers.vCenter.VCenterHostController.GetProductInfoByHostId(host.VmwareId);
+                            productinfo = new LS.Controllers.vCenter.VCenterHostController(new LS.DAL.VmwareRepository()).GetProductInfoByHostId(host.VmwareId);
 
                             if (productinfo != null)
                             {

@@ -44,6 +44,7 @@ namespace ASP
 
         public hardware_aspx()
         {
+            AppRelativeVirtualPath = "~/hardware.aspx";
             if (stringResource == null)
             {
                 stringResource = ReadStringResource();

@@ -7,7 +7,6 @@ using System.Data;
 using LS.Controllers;
 using LS.CF;
 using LS.Enums;
-using LS.Helpers;
 
 public partial class Scanning_ScanningMethods_ScanningTargets : Page
 {

@@ -7,9 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using LS.ADO.Tables;
 using Newtonsoft.Json;
-using LS.FeatureToggling.FeatureToggles;
 
 
 public partial class ReportInsert : System.Web.UI.Page

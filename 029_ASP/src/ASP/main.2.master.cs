@@ -159,7 +159,7 @@ namespace ASP
        
         ");
             Server.Execute(LS.General.PathPrefix() + "MainMaster/WarningsFeaturesInfo.aspx");
-#if SCAN_SERVER_NOTIFICATIONS // needs the scan-server notifications (LS.ScanServerNotifications, LS.Enums.Notification categories, hdcache.ScanServerNotifications, CloudConfigurationErrorStatuses), which exist nowhere and can't be told
+#if SCAN_SERVER_NOTIFICATIONS // needs the scan-server notifications: what fills hdcache.ScanServerNotifications (MainMaster.Init keeps the scan servers as string[] rows), the notification model (Category, Criticality, Icon, Title, FullDescription, KbUrl, MenuUrl, Tracking), LS.ScanServerNotifications.SyncServerDown and the category headings are told nowhere; only LicensePlatform = 3, CloudPlatform = 4 and the error statuses 5, 8, 9 are (main.master.js)
             if (LS.User.Current().IsInRole(LS.Enums.Permission.Server_Configuration))
             {
                 int totalIssues = hdcache.ScanServerNotifications.Count;

@@ -138,7 +138,7 @@ namespace ASP {
             
        // Server.Execute writes the output of the feature error page into this response at this
        // point, before the disabled file picker.
-       Server.Execute(LS.General.PathPrefix()+"FeatureError.aspx?feature="+LS.Enums.Feature.CustomOIDsImporter); 
+       Server.Execute(LS.General.PathPrefix()+"FeatureError.aspx?feature="+(int)LS.Enums.Feature.CustomOIDsImporter); 
             
             @__w.Write("\r\n        </div>\r\n        <br class=\"clear\"/>\r\n        <table>\r\n         " +
                     "   <tr>\r\n                <td>\r\n                    <input type=\"file\" id=\"f" +

@@ -14,6 +14,11 @@ namespace ASP
 {
     public class scanning_report_aspx : global::reporttest, IHttpHandler
     {
+        public scanning_report_aspx()
+        {
+            AppRelativeVirtualPath = "~/Scanning/report.aspx";
+        }
+
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();

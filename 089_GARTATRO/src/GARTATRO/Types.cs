@@ -10,7 +10,9 @@ namespace LS
 		VmWare = 2,
 		Azure = 3,
 		AWS = 4,
-		Intune = 5
+		Intune = 5,
+		// The name the hover pop-up reads it by (the service's HostType.Aws).
+		Aws = AWS
 	}
 
 	public enum LicenseStatus

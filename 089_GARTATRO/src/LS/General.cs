@@ -299,6 +299,16 @@ namespace LS
             return Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(1) FROM tsysreports WHERE Reportquery = @p1", DB.NewDBParameter("@p1", name))) > 0;
         }
 
+        /// <summary>
+        /// Whether the report lists the assets of an asset group (its @assetgroupid): the static
+        /// group's web50getassetgroups or the dynamic group's dynamicGroup.
+        /// </summary>
+        public static bool IsGroup(string name)
+        {
+            return string.Equals(name, "web50getassetgroups", StringComparison.InvariantCultureIgnoreCase)
+                || string.Equals(name, "dynamicGroup", StringComparison.InvariantCultureIgnoreCase);
+        }
+
         /// <summary>"DC=a,DC=b" for the DNS domain "a.b".</summary>
         public static string ConvertDNSToADSI(string dnsName)
         {
@@ -331,6 +341,13 @@ namespace LS
             DataTable table = DB.ExecuteDataset("SELECT TOP 1 Actionpath FROM TsysConfig", true);
             string path = table.Rows.Count > 0 ? table.Rows[0]["Actionpath"].ToString() : "";
             return path.EndsWith("\\") ? path : path + "\\";
+        }
+
+        /// <summary>Whether the warranty scanners (Dell and HP) cover the manufacturer, so the asset's warranty can be refreshed.</summary>
+        public static bool ValidManufacturer(string manufacturer)
+        {
+            string name = (manufacturer ?? "").Trim().ToLowerInvariant();
+            return name.StartsWith("dell") || name.StartsWith("hp") || name.StartsWith("hewlett");
         }
 
         /// <summary>

@@ -21,14 +21,8 @@ namespace ASP {
     using System.Globalization;
     using System.Web.Script.Services;
     using LS;
-    using LS.Configuration;
-    using LS.Dialogs;
-    using LS.Diagnostics;
     using LS.Models.Assets.Hardware;
     using LS.Models.Citrix;
-    using LS.Security;
-    using LS.SNMP;
-    using LS.WMI;
     
     
     /// <summary>

@@ -506,7 +506,7 @@ public class softcomp_aspx : global::softcomp, System.Web.IHttpHandler {
                                         // response at this point, before the instance table
                                         // starts. Moving it would move that content.
                                         this.Server.Execute((((LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=") 
-                                                        + ((int)(LS.Enums.Features.ScanSqlServerClusterInfo)))));
+                                                        + ((int)(LS.Enums.Feature.ScanSqlServerClusterInfo)))));
                                     }
                                     __w.Write("\r\n\r\n                <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\" style=\"");
                                     __w.Write(System.Web.HttpUtility.HtmlEncode(sqlServerTableBorderCss));

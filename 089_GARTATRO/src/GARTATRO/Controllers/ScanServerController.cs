@@ -38,7 +38,7 @@ namespace LS.Controllers
         /// top = 0 is passed straight to the repository, which the other overload also uses to
         /// fetch every server.
         /// </summary>
-        internal List<ScanServer> GetScanServers(int top = 0)
+        public List<ScanServer> GetScanServers(int top = 0)
         {
             return _scanServerRepository.GetScanServers(top);
         }

@@ -2,6 +2,12 @@ namespace LS.Enums
 {
     public static class CredentialMappingTypeMethods
     {
+        // The Description text (the name when there is none), for pages that import only LS.Enums.
+        public static string GetDescription(this CredentialMappingType value)
+        {
+            return LS.Extensions.EnumExtension.GetDescription(value);
+        }
+
         public static string GetIcon(this CredentialMappingType value)
         {
             switch (value)

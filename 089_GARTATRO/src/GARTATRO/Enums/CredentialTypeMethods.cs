@@ -4,6 +4,12 @@ namespace LS.Enums
 {
     public static class CredentialTypeMethods
     {
+        // The Description text (the name when there is none), for pages that import only LS.Enums.
+        public static string GetDescription(this CredentialType value)
+        {
+            return LS.Extensions.EnumExtension.GetDescription(value);
+        }
+
         public static string GetIcon(this CredentialType value)
         {
             switch (value)

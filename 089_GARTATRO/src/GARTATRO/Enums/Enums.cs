@@ -72,7 +72,20 @@ namespace LS.Enums
 		iPad = 204,
 		iPod = 205,
 		iPhone = 206,
-		Monitor = 208
+		Monitor = 208,
+		// Same meaning as members above (aliases) or numbered from the service's AssetTypes.
+		EsxHost = Vmwareserver,
+		Vcenter = VCenter,
+		XenVirtualMachine = CitrixGuest,
+		SmartphoneAndroid = Android,
+		Smartphone_iOS = iPhone,
+		HyperVGuest = 92,
+		// Numbers told nowhere: next free numbers.
+		Hypervisor = 209,
+		Computer = 210,
+		BlackBox = 211,
+		XenCenter = 212,
+		HyperVHost = 213
 	}
 
 	public enum AzureFilterType
@@ -156,7 +169,9 @@ namespace LS.Enums
 		LicenseStatus = License,
 		SiteLicense = License,
 		LSLICENSE = License,
-		license = License
+		license = License,
+		// SQL Server (the scanning server's database) rather than SQL CE, under the name the performance target page reads it by.
+		ConnectedToScanningServer = IsSqlServer
 	}
 
 	/// <summary>
@@ -179,7 +194,10 @@ namespace LS.Enums
 		[Description("Azure")]
 		Azure = 7,
 		[Description("Intune")]
-		Intune = 8
+		Intune = 8,
+		// Numbers told by no file (the next free ones): the mappings page's AD and Computers kinds.
+		AD = 9,
+		Computers = 10
 	}
 
 	public enum CredentialStatus
@@ -222,7 +240,14 @@ namespace LS.Enums
 		[Description("Office 365")]
 		Office365 = 12,
 		[Description("Intune")]
-		Intune = 13
+		Intune = 13,
+		// Numbers told by no file (14 is ChromeOs in the service's enum; these take the next free ones):
+		// the kinds the credentials list leaves out of its filter, and the Any kinds of global credentials.
+		Unknown = 15,
+		VMWareHost = 16,
+		Regadmin = 17,
+		AnyToRead = 18,
+		AnyToWrite = 19
 	}
 
 	/// <summary>
@@ -427,7 +452,70 @@ namespace LS.Enums
 		[Description("IntuneCredentials")]
 		IntuneCredentials = 29,
 		[Description("ExchangeWidget")]
-		ExchangeWidget = 30
+		ExchangeWidget = 30,
+		// Asset page feature errors: numbers told nowhere, next free numbers.
+		ManageEnterpriseUnsupportedHosttype = 31,
+		ManageEnterpriseUnsupportedReprov = 32,
+		ManageEnterpriseUnsupportedManageVms = 33,
+		ManageFunctionDisabled = 34,
+		DellWarrentyUnsupportedManageVms = 35,
+		ActionDeviceNotRecognized = 36,
+		// The feature error page's names. Same meaning as a member above (same text and link on the
+		// page): an alias with that member's description.
+		[Description("CustomOID")]
+		CustomOid = CustomOID,
+		[Description("Exchange")]
+		ExchangeScanning = Exchange,
+		[Description("VirtualEnvironments")]
+		vCenterScanning = Vcenter,
+		[Description("VirtualEnvironments")]
+		VMWareVCenter = Vcenter,
+		[Description("VirtualEnvironments")]
+		CitrixScanning = Citrix,
+		[Description("VirtualEnvironments")]
+		XenServer = Citrix,
+		LimitNear = PercentReached95,
+		LicenseApproachingLimit = PercentReached95,
+		SVGato = PercentReached95Banner,
+		LicenseReachedLimit = PercentReached95Banner,
+		LimitExceeded = AssetsLimitExceeded,
+		LicenseExceededLimit = AssetsLimitExceeded,
+		NoAssets = AssetsLimitReached,
+		LicenseReachedLimitBlock = AssetsLimitReached,
+		[Description("Office-365-Scanning")]
+		office365 = Office365,
+		[Description("Performance-Counter-scanning")]
+		PerformanceScanning = PerformanceCounters,
+		[Description("SQL-Server-Cluster-Scanning")]
+		ServerRolecluster = SqlServerCluster,
+		// Numbers told nowhere: numbered after 41, the highest number a caller links with
+		// (feature=38, 39, 41, whose names no file tells).
+		Services = 42,
+		FeatureDisabledByAdmin = Services,
+		scanning = 43,
+		Default = scanning,
+		LimitOnScannings = 44,
+		ActiveDirectory = 45,
+		cloudscanning = 46,
+		exchange = 47,
+		CustomSoftware = 48,
+		CustomOidScanning = 49,
+		CustomOIDBool = CustomOidScanning,
+		DalteLorSmall = 50,
+		DalteLorProcesses = DalteLorSmall,
+		[Description("Office-365-Scanning")]
+		Office365Scanning = 51,
+		AwsScanning = 52,
+		AzureScanning = 53,
+		[Description("Intune-Scanning")]
+		IntuneScanning = 54,
+		Office365Small = 55,
+		IntuneSmall = 56,
+		assetpage = 57,
+		VirtualEnvironmentsAll = 58,
+		VirtualEnvironments = 59,
+		VirtualAssetsOnly = 60,
+		AssetDetailsDalteLorSoftware = 61
 	}
 
 	/// <summary>
@@ -485,7 +573,15 @@ namespace LS.Enums
 		[Description("Notes")]
 		Notes = 23,
 		[Description("Subject")]
-		Subject = 24
+		Subject = 24,
+		// Names of the older helpdesk pages: the ticket type was its category, the filter rows of the value
+		// (locked) fields and of the shown fields are the custom field and shown field rows.
+		Category = Type,
+		Date = DateCreated,
+		LockedUsername = CustomField,
+		InclFieldStr = ShownCustomField,
+		// Told nowhere: the next free number.
+		Attachments = 25
 	}
 
 	/// <summary>
@@ -588,7 +684,12 @@ namespace LS.Enums
 		Ticket = 3,
 		Event = 4,
 		Error = 99,
-		Info = 5
+		Info = 5,
+		// HoverAsset leaves an asset's type as the page starts it (0); the credential info hover is Info.
+		Undefined = Asset,
+		Credential = Info,
+		// Told nowhere: the next free number.
+		None = 6
 	}
 
 	/// <summary>
@@ -772,7 +873,10 @@ namespace LS.Enums
 	{
 		Changed = 1,
 		Added = 2,
-		Deleted = 3
+		Deleted = 3,
+		// The names the performance target page logs by.
+		Updated = Changed,
+		Removed = Deleted
 	}
 
 	/// <summary>
@@ -820,6 +924,17 @@ namespace LS.Enums
 		DiskTransfersPerSec = 512,
 		DiskWritesPerSec = 1024,
 		DiskReadsPerSec = 2048,
+		// The names the disk and network chart pages ask for these counters by.
+		LogicalDiskDiskWritesSec = DiskWritesPerSec,
+		LogicalDiskDiskReadsSec = DiskReadsPerSec,
+		NetworkInterfaceBytesSec = NetworkBytesTotalPerSec,
+		// Counters the chart pages ask for whose numbers are told nowhere: the next free bits (guesses),
+		// in no group and not in All.
+		LogicalDiskPercentFreeSpace = 4096,
+		LogicalDiskAvgDiskQueueLength = 8192,
+		FreeDiskSpaceMegabytes = 16384,
+		NetworkInterfacePacketsSec = 32768,
+		NetworkInterfaceRxTx = 65536,
 		/// <summary>
 		/// Same value as Processor, so Enum.ToString and Enum.GetName can return either name for 1.
 		/// </summary>

@@ -3,6 +3,14 @@ namespace LS.Enums
     public static class FeatureErrorTypeMethods
     {
         /// <summary>
+        /// The feature's description: the path of its page on the vendor's site.
+        /// </summary>
+        public static string GetDescription(FeatureErrorType value)
+        {
+            return LS.Extensions.EnumExtension.GetDescription(value);
+        }
+
+        /// <summary>
         /// Maps each feature error to an icon file name; both asset limit cases share the error
         /// icon, and any value not listed falls back to the warning icon.
         /// </summary>

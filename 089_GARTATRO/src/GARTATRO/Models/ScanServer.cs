@@ -10,6 +10,8 @@ namespace LS.Models
         public string ServerName { get; set; }
         public bool Is64bit { get; set; }
         public int? Computerscanned { get; set; }
+        /// <summary>Whether the server recognises the assets it finds (tsysASServers.EnableAssetRecognition).</summary>
+        public bool EnableAssetRecognition { get; set; }
     }
 
     /// <summary>

@@ -339,6 +339,8 @@ namespace LS.Enums
     ScanningCredentials = AccessScanningCredentials,
     [System.ComponentModel.Description("Access Scanning Credentials")]
     ScanServerSettings = AccessScanningCredentials,
+    [System.ComponentModel.Description("Access Scanning Credentials")]
+    Credentials = AccessScanningCredentials,
     [System.ComponentModel.Description("Access Data Selection")]
     ScanningDataSelection = AccessDataSelection,
     [System.ComponentModel.Description("Access Data Selection")]
@@ -448,7 +450,75 @@ namespace LS.Enums
     DeploymentRead = Deployment,
     // The asset page's BitLocker recovery keys: keys, shown like the licence keys.
     [System.ComponentModel.Description("View License Keys")]
-    ViewBitLockerKeys = ViewLicenseKeys
+    ViewBitLockerKeys = ViewLicenseKeys,
+    // The report pages (Scanning/report.aspx, Report/report.aspx) and the section masters' report options.
+    [System.ComponentModel.Description("Access Asset Management")]
+    ViewAssets = AccessAssetManagement,
+    [System.ComponentModel.Description("Edit Reports")]
+    Reports_Edit = EditReports,
+    [System.ComponentModel.Description("Access Deployment")]
+    DeploymentTasksAndPackages_Execute = Deployment,
+    // The deployment master and its current packages list.
+    [System.ComponentModel.Description("Access Deployment")]
+    ConfigureDeployment = Deployment,
+    [System.ComponentModel.Description("Rescan Computers")]
+    DataRemoteControl = Rescan,
+    [System.ComponentModel.Description("Wake On Lan")]
+    DataWakeOnLan = WakeOnLan,
+    // The software master's "License key settings" link and the scanning master's DalteLor menu.
+    [System.ComponentModel.Description("Edit License Key Settings")]
+    ProductKeys = EditLicenseKeySettings,
+    [System.ComponentModel.Description("Echo Configuration")]
+    CloudEchoServerManagement = EchoConfiguration,
+    // The "Basic actions" menu of AssetsImport.aspx: new asset, new location, import assets.
+    [System.ComponentModel.Description("Edit Asset Data")]
+    Asset_Modify = EditData,
+    // The deployment security options (package shares page): editing IP range locations and
+    // reading the share credentials.
+    [System.ComponentModel.Description("Access Configuration")]
+    SecuritySettingsControl = EditConfiguration,
+    [System.ComponentModel.Description("Access Scanning Credentials")]
+    ConfigCredentialsRead = AccessScanningCredentials,
+    // The asset master and the asset pages (asset, location): editing, actions, rescan, deployment, docs and comments.
+    [System.ComponentModel.Description("Edit Asset Data")]
+    Editing = EditData,
+    [System.ComponentModel.Description("Edit Asset Data")]
+    MODIFY_ASSET_PORT = EditData,
+    [System.ComponentModel.Description("Edit Asset Data")]
+    Write = EditData,
+    [System.ComponentModel.Description("Access Asset Management")]
+    Read = AccessAssetManagement,
+    [System.ComponentModel.Description("View And Use Basic Actions")]
+    ExecuteApp = BasicActions,
+    [System.ComponentModel.Description("View And Use Advanced Actions")]
+    RunScripts = AdvancedActions,
+    [System.ComponentModel.Description("Rescan Computers")]
+    ScanAssets = Rescan,
+    [System.ComponentModel.Description("Access Deployment")]
+    DirectDeploy = Deployment,
+    [System.ComponentModel.Description("Add Asset Docs")]
+    ManageDocumentation = AddDocs,
+    [System.ComponentModel.Description("Add Asset Comments")]
+    ManageComments = AddComments,
+    // The hardware page's "Edit scanned items" link to the item wait time page, which checks permission 4.
+    [System.ComponentModel.Description("Access Data Selection")]
+    ConfigureScanning = AccessDataSelection,
+    // The software page's License Keys tab (checked with LicenseKeys, as its data is).
+    [System.ComponentModel.Description("View License Keys")]
+    Software = ViewLicenseKeys,
+    // The VMware host and guest pages of an asset.
+    [System.ComponentModel.Description("Access Asset Management")]
+    AssetsView = AccessAssetManagement,
+    [System.ComponentModel.Description("Access Asset Management")]
+    ReadAsset = AccessAssetManagement,
+    // The Linux hardware page's viewer check.
+    [System.ComponentModel.Description("Access Asset Management")]
+    Viewer = AccessAssetManagement,
+    // The hover pop-up: linking helpdesk users and ticket senders to the user pages, and editing the ticket.
+    [System.ComponentModel.Description("Access Asset Management")]
+    ViewUsers = AccessAssetManagement,
+    [System.ComponentModel.Description("Edit ticket description/subject")]
+    EditTickets = EditTicketDescription
   }
 
   /// <summary>
@@ -607,7 +677,18 @@ namespace LS.Enums
     Azure = 14,
 
     [System.ComponentModel.Description("Intune")]
-    Intune = 15
+    Intune = 15,
+
+    // The scanning targets list's feature-gated kinds: numbers told by no file, the next free ones.
+    APPLE = 16,
+    PS3 = 17,
+    EPSON = 18,
+    HP = 19,
+    SONY = 20,
+    XEROX = 21,
+    RICOH = 22,
+    OKI = 23,
+    DELL = 24
   };
 
   /// <summary>
@@ -638,7 +719,12 @@ namespace LS.Enums
     Windows,
 
     [System.ComponentModel.Description("SQL Server and Windows Authentication")]
-    Mixed
+    Mixed,
+    // The software page's names.
+    [System.ComponentModel.Description("Windows Authentication")]
+    WindowsAuthentication = Windows,
+    [System.ComponentModel.Description("SQL Server and Windows Authentication")]
+    MixedMode = Mixed
   }
 
   /// <summary>
@@ -680,7 +766,17 @@ namespace LS.Enums
     Report = 2,
 
     [System.ComponentModel.Description("Asset Selection")]
-    AssetSelection = 3
+    AssetSelection = 3,
+
+    // The names the performance target page uses.
+    [System.ComponentModel.Description("Asset Group")]
+    AssetGroups = AssetGroup,
+
+    [System.ComponentModel.Description("Report")]
+    Query = Report,
+
+    [System.ComponentModel.Description("Asset Selection")]
+    Assets = AssetSelection
   }
 
   /// <summary>
@@ -984,11 +1080,15 @@ namespace LS.Enums
   }
 
   /// <summary>
-  /// Exchange is the only member, with the explicit value 82.
+  /// Exchange has the explicit value 82; the other members are the tsysWaittime names the item wait time page checks.
   /// </summary>
   public enum WaitTimeType
   {
-    Exchange = 82
+    Exchange = 82,
+    // Numbers told nowhere: next free after the service's WaitTimeType (82-86).
+    DIRSIZES = 87,
+    FILES = 88,
+    FILESEARCH = 89
   }
 
   /// <summary>

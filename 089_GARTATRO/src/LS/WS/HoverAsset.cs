@@ -158,7 +158,7 @@ namespace LS.WS
                                 children = HelpdeskActions.GetTicketAssets(Int32.Parse(page.Request["comp"].Substring(5)), false).Count;
                                 tasks = int.Parse(DB.ExecuteScalar("SELECT COUNT(scheduleid) FROM htblschedule WHERE ticketid = @ticketid",
                                     true, DB.NewDBParameter("@ticketid", page.Request["comp"].Substring(5))).ToString());
-                                var counters = Controllers.HelpdeskActions.GetTicketNotesCount(Int32.Parse(page.Request["comp"].Substring(5)), false);
+                                var counters = HelpdeskActions.GetTicketNotesCount(Int32.Parse(page.Request["comp"].Substring(5)), false);
                                 notes = counters.ContainsKey((int)LS.Enums.TicketNoteType.User) ? counters[(int)LS.Enums.TicketNoteType.User] : 0;
                                 agentnotes = User.Current().IsAgent() ? counters.ContainsKey((int)LS.Enums.TicketNoteType.Tech) ? counters[(int)LS.Enums.TicketNoteType.Tech] : 0 : 0;
 
@@ -225,7 +225,7 @@ namespace LS.WS
                         {
                             var agentid = User.Current().IsAgent() ? User.Current().AgentID.ToString() : "-5";
                             var startint = 2;
-                            var limit= LS.Controllers.HelpdeskActions.GetTeamLimitation(ref startint);
+                            var limit= LS.WS.HelpdeskActions.GetTeamLimitation(ref startint);
                             datasetParameters = (List<IDbDataParameter>)limit[1];
                             mainteamlimit= limit[0].ToString();
                             

@@ -16,5 +16,7 @@ namespace LS.Models.Powershell
         public string CategoryName { get; set; }
         public string CategoryIcon { get; set; }
         public List<PowershellResult> PowershellResults { get; set; }
+        /// <summary>The definition's own icon, else its category's.</summary>
+        public string GetIcon => string.IsNullOrEmpty(Icon) ? CategoryIcon : Icon;
     }
 }

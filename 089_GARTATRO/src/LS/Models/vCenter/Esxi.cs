@@ -7,6 +7,8 @@ namespace LS.Models.vCenter
     public class Esxi
     {
         public int Id { get; set; }
+        /// <summary>The host's key in tblVmwareInfo (VmwareID), which its product info and guests refer to.</summary>
+        public int VmwareId { get; set; }
         public int AssetId { get; set; }
         public string Hostname { get; set; }
         public string Version { get; set; }

@@ -1,0 +1,11 @@
+namespace LS
+{
+    /// <summary>
+    /// The licensed features the asset performance pages name when they run FeatureError.aspx?feature=N:
+    /// the numbers are those of FeatureErrorType.
+    /// </summary>
+    public enum Features
+    {
+        PerformanceChartingLastScan = (int)LS.Enums.FeatureErrorType.PerformanceCounters
+    }
+}

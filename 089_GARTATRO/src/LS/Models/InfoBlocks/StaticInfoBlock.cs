@@ -1,0 +1,19 @@
+namespace LS.Models.InfoBlocks
+{
+    /// <summary>
+    /// A fixed info block that InfoBlock.aspx shows by its id ("static=" in its address). The id
+    /// numbers are told nowhere: they are numbered from 1.
+    /// </summary>
+    public class StaticInfoBlock
+    {
+        /// <summary>The asset-recognition (CDR) banner of the Asset Radar log reports.</summary>
+        public static readonly StaticInfoBlock CdrIsDisabled = new StaticInfoBlock(1);
+
+        public int InfoBlockId { get; }
+
+        private StaticInfoBlock(int infoBlockId)
+        {
+            InfoBlockId = infoBlockId;
+        }
+    }
+}
