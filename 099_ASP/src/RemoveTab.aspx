@@ -2,4 +2,3 @@
 <%@ Import Namespace = "LS.WS" %>
 <%@ Import Namespace = "System.Web" %>
 <%@ Import Namespace = "System.Collections" %>
-<%@ Import Namespace = "LS.Controls" %>

@@ -79,6 +79,10 @@ namespace LS.Enums
 		XenVirtualMachine = CitrixGuest,
 		SmartphoneAndroid = Android,
 		Smartphone_iOS = iPhone,
+		// The DalteLor assets list's lower-case names.
+		windows = Windows,
+		linux = Linux,
+		macosx = Mac,
 		HyperVGuest = 92,
 		// Numbers told nowhere: next free numbers.
 		Hypervisor = 209,
@@ -890,7 +894,10 @@ namespace LS.Enums
 		[Description("Enabled")]
 		Enabled = 1,
 		[Description("Deleted")]
-		Deleted = 2
+		Deleted = 2,
+		// The DalteLor assets list's name.
+		[Description("Enabled")]
+		enabled = Enabled
 	}
 
 	public enum DalteLorGroupState

@@ -456,6 +456,9 @@ namespace LS.Enums
     ViewAssets = AccessAssetManagement,
     [System.ComponentModel.Description("Edit Reports")]
     Reports_Edit = EditReports,
+    // The system errors page's delete-report links.
+    [System.ComponentModel.Description("Edit Reports")]
+    ManageReportsTab = EditReports,
     [System.ComponentModel.Description("Access Deployment")]
     DeploymentTasksAndPackages_Execute = Deployment,
     // The deployment master and its current packages list.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace LS.Models.Exchange {
@@ -28,5 +29,20 @@ namespace LS.Models.Exchange {
 		public string Size { get; set; }
 
 		public List<string> Addresses { get; set; }
+
+		/// <summary>The addresses as one text, separated as the single-mailbox view lists them.</summary>
+		public string EmailAddresses { get { return Addresses == null ? null : string.Join(", ", Addresses); } }
+
+		public bool? IsMailboxEnabled { get; set; }
+
+		public string JournalRecipient { get; set; }
+
+		public bool? UMEnabled { get; set; }
+
+		public bool? OWAEnabled { get; set; }
+
+		public bool? ActiveSyncEnabled { get; set; }
+
+		public DateTime? WhenMailboxCreated { get; set; }
 	}
 }

@@ -15,6 +15,12 @@ namespace LS.Models.Exchange {
 
 		public string ServerRole { get; set; }
 
+		public string AdminDisplayVersion { get; set; }
+
+		public string ProductId { get; set; }
+
+		public string DataPath { get; set; }
+
 		public int? MailboxCount { get; set; }
 
 		public int? UserCount { get; set; }
@@ -25,7 +31,8 @@ namespace LS.Models.Exchange {
 
 		public int? CalCount { get; set; }
 
-		public DateTime? WhenCreatedUTC { get; set; }
+		// A server without the date holds DateTime.MinValue (the loader leaves DBNull cells at the default).
+		public DateTime WhenCreatedUTC { get; set; }
 
 		public DateTime? WhenChangedUTC { get; set; }
 
