@@ -17,6 +17,7 @@ public partial class Scanning_Scanning : System.Web.UI.MasterPage
     protected void Page_Load(object sender, EventArgs e)
     {
         string det = Request["det"];
-        IsAssetRadar = det == "web50AssetRadarLogForServer" || det == "web50AssetRadarLogForAllServers";
+        IsAssetRadar = string.Equals(det, "web50AssetRadarLogForServer", StringComparison.InvariantCultureIgnoreCase)
+            || string.Equals(det, "web50AssetRadarLogForAllServers", StringComparison.InvariantCultureIgnoreCase);
     }
 }
