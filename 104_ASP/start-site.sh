@@ -32,6 +32,19 @@ mapfile -t sources < <(dotnet msbuild "$proj" -nologo -getItem:Compile | python3
   'import json,sys; [print(i["FullPath"]) for i in json.load(sys.stdin)["Items"]["Compile"]]')
 python3 "$here/layout.py" "$dir" "$out" "$connection" "$user" "${sources[@]}"
 
+# IIS ignores the case of a page's path and the console's links rely on it (e.g. the performance menu's memory.aspx):
+# nginx maps each page's path in any case to the page.
+rewrites="$(python3 - "$dir" <<'PY'
+import os, re, sys
+site = sys.argv[1]
+paths = set(re.findall(r'<add verb="\*" path="([^"]+)"', open(os.path.join(site, 'web.config')).read()))
+for root, _, files in os.walk(site):
+    paths.update('/' + os.path.relpath(os.path.join(root, f), site) for f in files if f.lower().endswith(('.aspx', '.ashx')))
+for path in sorted(paths):
+    print('      rewrite "(?i)^%s$" %s break;' % (re.escape(path), path))
+PY
+)"
+
 mkdir -p "$run"
 cat > "$run/nginx.conf" <<EOF
 daemon off;
@@ -46,6 +59,7 @@ http {
     listen 127.0.0.1:$port;
     root $dir;
     location / {
+$rewrites
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
