@@ -89,10 +89,16 @@ namespace Enterprise.Tests
             Assert.Contains("System.Data.SqlClient.SqlConnection.Open", entry);
 
             // A page on Config.master inside main.master: the main master signs the user in first.
-            var onMaster = Get("/configuration/Widgets/Default.aspx");
-            Assert.StartsWith("/500.aspx", onMaster.Headers["Location"]);
+            using (var onMaster = Get("/configuration/Widgets/Default.aspx"))
+                Assert.StartsWith("/500.aspx", onMaster.Headers["Location"]);
             log = File.ReadAllText(Path.Combine(_siteDir, "App_Data", "web_errorlog.txt"));
             Assert.Contains("at main.Page_Init", log.Substring(log.IndexOf("/configuration/Widgets/Default.aspx :", StringComparison.Ordinal)));
+
+            // The asset page (asset.master inside main.master) asked for in another case than its file, as IIS allows.
+            using (var asset = Get("/ASSET.aspx?AssetID=1"))
+                Assert.StartsWith("/500.aspx", asset.Headers["Location"]);
+            log = File.ReadAllText(Path.Combine(_siteDir, "App_Data", "web_errorlog.txt"));
+            Assert.Contains("at main.Page_Init", log.Substring(log.IndexOf("/asset.aspx?AssetID=1 :", StringComparison.Ordinal)));
         }
     }
 }
