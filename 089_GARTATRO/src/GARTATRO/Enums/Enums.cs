@@ -94,8 +94,12 @@ namespace LS.Enums
 
 	public enum AzureFilterType
 	{
+		// The service's AzureFilterType: no filter.
+		None = 0,
 		Subscription = 1,
-		ResourceGroupName = 2
+		ResourceGroupName = 2,
+		// The IP range schedule dialog's name for ResourceGroupName.
+		ResourceGroup = ResourceGroupName
 	}
 
 	/// <summary>

@@ -521,7 +521,10 @@ namespace LS.Enums
     [System.ComponentModel.Description("Access Asset Management")]
     ViewUsers = AccessAssetManagement,
     [System.ComponentModel.Description("Edit ticket description/subject")]
-    EditTickets = EditTicketDescription
+    EditTickets = EditTicketDescription,
+    // The older generic edit check (hover pop-up, drivers page, IP range schedule options), like Editing and Write.
+    [System.ComponentModel.Description("Edit Asset Data")]
+    Edit = EditData
   }
 
   /// <summary>
