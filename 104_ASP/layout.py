@@ -18,6 +18,8 @@ os.makedirs(os.path.join(site, 'bin'))
 os.makedirs(os.path.join(site, 'App_Data'))
 for f in glob.glob(os.path.join(out, '*.dll')):
     shutil.copy(f, os.path.join(site, 'bin'))
+# The lost icons the code names, as blank placeholder files.
+shutil.copytree(os.path.join(here, 'images'), os.path.join(site, 'images'))
 
 # [ASP.]<class> -> "~/path" : the first virtual path literal written after the class declaration.
 pages = {}

@@ -2,7 +2,7 @@
 # Builds the site (Ralvorix.Website + LS), lays it out in $SITE_DIR and serves it with Debian's
 # fastcgi-mono-server4 behind nginx on http://127.0.0.1:$SITE_PORT/.   `start-site.sh stop` stops both.
 # Settings: SITE_PORT (8089; fastcgi uses SITE_PORT+1), SITE_DIR (site/ at the repository root),
-# SITE_CONNECTION (the "ralvorix" connection string: the console's SQL Server),
+# SITE_CONNECTION (the "ralvorix" connection string: the console's SQL Server, by default stubs/SqlServer/start.sh's),
 # SITE_USER (DOMAIN\name: the Windows account the IIS Windows authentication stand-in signs requests in as).
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -10,7 +10,7 @@ port="${SITE_PORT:-8089}"
 dir="${SITE_DIR:-$(dirname "$here")/site}"
 run="$dir/App_Data/host"   # nginx and fastcgi configuration, pid files and logs
 user="${SITE_USER:-RALVORIX\\admin}"
-connection="${SITE_CONNECTION:-Data Source=127.0.0.1,1433;Initial Catalog=ralvorixdb;Integrated Security=False;User ID=ralvorix;Password=ralvorix;Connect Timeout=5}"
+connection="${SITE_CONNECTION:-Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;Integrated Security=False;User ID=ralvorix;Password=ralvorix;Encrypt=False;Connect Timeout=5}"
 
 stop() {
   for p in "$run/nginx.pid" "$run/fastcgi.pid"; do
@@ -42,6 +42,12 @@ for root, _, files in os.walk(site):
     paths.update('/' + os.path.relpath(os.path.join(root, f), site) for f in files if f.lower().endswith(('.aspx', '.ashx')))
 for path in sorted(paths):
     print('      rewrite "(?i)^%s$" %s break;' % (re.escape(path), path))
+# A folder's Default.aspx answers for the folder, as IIS's default document does (e.g. / for the dashboard).
+for path in sorted(p for p in paths if os.path.basename(p).lower() == 'default.aspx'):
+    folder = os.path.dirname(path).rstrip('/')
+    if folder:
+        print('      rewrite "(?i)^%s$" %s/ permanent;' % (re.escape(folder), folder))
+    print('      rewrite "(?i)^%s/$" %s break;' % (re.escape(folder), path))
 PY
 )"
 
@@ -57,6 +63,7 @@ http {
   uwsgi_temp_path $run/uwsgi; scgi_temp_path $run/scgi;
   server {
     listen 127.0.0.1:$port;
+    absolute_redirect off;
     root $dir;
     location / {
 $rewrites

@@ -5,6 +5,7 @@ cd "$(dirname "$0")/.."
 eval "$(tests/ssh/start-sshd.sh)"
 eval "$(tests/mail/start-dovecot.sh)"
 eval "$(tests/snmp/start-snmpd.sh)"
-trap 'kill "$(cat "$ENTERPRISE_SSHD_PIDFILE")" "$(cat "$ENTERPRISE_MAIL_PIDFILE")" "$(cat "$ENTERPRISE_SNMPD_PIDFILE")" 2>/dev/null || true' EXIT
+eval "$(stubs/SqlServer/start.sh)"
+trap 'kill "$(cat "$ENTERPRISE_SSHD_PIDFILE")" "$(cat "$ENTERPRISE_MAIL_PIDFILE")" "$(cat "$ENTERPRISE_SNMPD_PIDFILE")" 2>/dev/null || true; stubs/SqlServer/start.sh stop >/dev/null 2>&1 || true' EXIT
 dotnet build Enterprise.slnx
 dotnet test Enterprise.slnx --no-build

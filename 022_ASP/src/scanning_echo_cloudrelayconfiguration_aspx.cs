@@ -11,7 +11,7 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     
     
-    public class scanning_echo_cloudrelayconfiguration_aspx : global::Scanning_Echo_RemoteServiceConfiguration, System.Web.IHttpHandler  {
+    public class scanning_echo_cloudrelayconfiguration_aspx : global::Scanning_Echo_RemoteServiceConfiguration, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler  {
         
         private static bool @__initialized;
         

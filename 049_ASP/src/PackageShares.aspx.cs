@@ -15,7 +15,7 @@ namespace ASP
     /// Page class for the package-share settings view; the base class supplies Settings,
     /// PackageShare, IprangeLocations and hasherror, which the render method reads.
     /// </summary>
-    public class deployment_packageshares_aspx : deployment_PackageShares, IHttpHandler
+    public class deployment_packageshares_aspx : deployment_PackageShares, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
         /// <summary>
         /// Shared across all instances so the dependency list is built once per application domain,

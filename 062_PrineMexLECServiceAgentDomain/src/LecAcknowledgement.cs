@@ -1,4 +1,3 @@
-using PrineMex.Domain.Lec.DTOs;
 using PrineMex.Domain.Lec.Enums;
 using System;
 using System.Collections.Generic;

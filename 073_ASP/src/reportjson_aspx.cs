@@ -15,7 +15,7 @@ namespace ASP {
     /// reportjson_aspx
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class reportjson_aspx : global::Reportjson, global::System.Web.IHttpHandler {
+    public class reportjson_aspx : global::Reportjson, System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
@@ -65,8 +65,11 @@ namespace ASP {
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.reportjson_aspx.@__fileDependencies);
             // Request validation is turned off for this page, so query and form input reach the
-            // page unchecked by ASP.NET.
-            this.ValidateRequestMode = System.Web.UI.ValidateRequestMode.Disabled;
+            // page unchecked by ASP.NET. Mono's System.Web has no ValidateRequestMode (the site's
+            // web.config turns validation off for every page there), so it is set where it exists.
+            var validateRequestMode = typeof(System.Web.UI.Control).GetProperty("ValidateRequestMode");
+            if (validateRequestMode != null)
+                validateRequestMode.SetValue(this, System.Enum.Parse(validateRequestMode.PropertyType, "Disabled"), null);
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -247,14 +247,26 @@ public class ScanConfig : IScanConfig
 
     public void SetLastScannedUptime(int assetId, DateTime lastEvent) => _lastScannedUptimes[assetId] = lastEvent;
 
-    /// <summary>
-    /// Only the times recorded by SetLastScannedUptime since the last InitLastScannedUptimes are known;
-    /// null means none was recorded for the asset.
-    /// </summary>
-    public DateTime? GetLastScannedUptime(int assetId, IDbConnection conn, IDatabase db) =>
-        _lastScannedUptimes.TryGetValue(assetId, out var cached) ? cached : null;
+    public DateTime? GetLastScannedUptime(int assetId, IDbConnection conn, IDatabase db)
+    {
+        if (_lastScannedUptimes.TryGetValue(assetId, out var cached))
+            return cached;
+        var value = db.ExecuteScalar(conn, "SELECT MAX(EventTime) FROM tblUptime WHERE AssetID = @AssetID", db.NewDBParameter("@AssetID", assetId));
+        if (value == null || value == DBNull.Value)
+            return null;
+        var lastEvent = Convert.ToDateTime(value);
+        _lastScannedUptimes[assetId] = lastEvent;
+        return lastEvent;
+    }
 
-    public void InitLastScannedUptimes(IDbConnection conn, IDatabase db) => _lastScannedUptimes.Clear();
+    public void InitLastScannedUptimes(IDbConnection conn, IDatabase db)
+    {
+        using var table = db.ExecuteDataset(conn, "SELECT AssetID, MAX(EventTime) AS LastEvent FROM tblUptime GROUP BY AssetID");
+        _lastScannedUptimes.Clear();
+        foreach (DataRow row in table.Rows)
+            if (row["LastEvent"] != DBNull.Value)
+                _lastScannedUptimes[Convert.ToInt32(row["AssetID"])] = Convert.ToDateTime(row["LastEvent"]);
+    }
 
     /// <summary>
     /// The server's settings as JSON in a zip archive (entry "config.json").

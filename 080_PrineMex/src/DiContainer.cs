@@ -2,6 +2,7 @@ using System.Reflection;
 using PrineMex.BL.Helper;
 using PrineMex.DL.Infrastructure;
 using PrineMex.DL.Toolkit;
+using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Encryption;
 using PrineMex.Utilities.Jobs;
@@ -84,6 +85,7 @@ namespace PrineMex
             container.Register<IDateTimeService, DateTimeService>();
             container.Register<IDbContextFactory>(() => new DbContextFactory());
             container.Register<IDataEncryption>(() => new DataEncryption());
+            container.Register<ICredentialEncryptionManager>(() => new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion));
 
             var jobs = new List<Registration>();
             foreach (var jobType in jobTypes.ToList())

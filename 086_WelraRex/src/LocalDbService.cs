@@ -306,7 +306,7 @@ namespace WelraRex
             _logger.Info("Entering Database Migration!");
             try
             {
-                using (var conn = new SqlConnection(MasterConnectionString()))
+                using (var conn = new SqlConnection(Utilities.AtInstance(MasterConnectionString())))
                 {
                     conn.Open();
                     using (var masterComm = new SqlCommand(string.Empty, conn))
@@ -591,7 +591,7 @@ namespace WelraRex
         {
             _logger.Info("Start testing DB Connection: " + Utilities.HidePassword(connectionString));
 
-            using (var conn = credential != null ? new SqlConnection(connectionString, credential) : new SqlConnection(connectionString))
+            using (var conn = credential != null ? new SqlConnection(Utilities.AtInstance(connectionString), credential) : new SqlConnection(Utilities.AtInstance(connectionString)))
             {
                 try
                 {

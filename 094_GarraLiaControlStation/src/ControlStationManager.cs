@@ -36,22 +36,22 @@ namespace GarraLia.ControlStation
         public event RaiseCSUpdatedEventHandler RaiseCSUpdated;
         public event RaiseCSSynchroConnectedEventHandler RaiseCSSynchroConnected;
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IHttpProtocolProvider HttpProtocolProvider { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IPreferencesManager PreferencesManager { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IServiceSaveSetManager ServiceSaveSetManager { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IServiceConfig ServerServiceConfig { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IJobScheduler JobScheduler { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IServicePlatformFactory PlatformFactory { get; set; }
 
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();

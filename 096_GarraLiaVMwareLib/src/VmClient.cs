@@ -13,12 +13,12 @@ using GarraLia.RemotingSharedLib.Service;
 using GarraLia.ServiceCommon.SystemIO;
 using GarraLia.ServiceCommon.VMWare;
 using GarraLia.VDDK;
-using Unity.Attributes;
+using Unity;
 using VMware.Vim;
 
 namespace GarraLia.VMwareLib
 {
-    internal class VmClient : IDisposable
+    internal partial class VmClient : IDisposable
     {
         private ConnectionParams _connectionParams;
         private VimClientImpl _client;

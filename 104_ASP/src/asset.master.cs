@@ -11,6 +11,7 @@ using LS.Controllers.Azure;
 using LS.Controllers.Intune;
 using LS.Controllers.Powershell;
 using LS.DAL;
+using LS.Enums;
 using LS.Models;
 using LS.Models.Citrix;
 using LS.Models.Powershell;
@@ -34,11 +35,12 @@ public partial class assetmaster : System.Web.UI.MasterPage
     public List<CitrixHost> DsHost = new List<CitrixHost>();
     public List<PowershellDefinition> PowershellDefinitions = new List<PowershellDefinition>();
     public List<OIDKey> OIDKeys = new List<OIDKey>();
-    /// <summary>The asset's tabs before the location tab; which pages they are is told nowhere, so it holds none.</summary>
+    /// <summary>The asset's tabs before the location tab: its summary, configuration, software and performance pages.</summary>
     public List<AssetMenuItem> MenuItems = new List<AssetMenuItem>();
-    /// <summary>The asset's custom page tab (Icon, Title): where it is configured is told nowhere, so there is none.</summary>
+    /// <summary>The asset's custom page tab (Icon, Title): no part holds CustomAssetPage.aspx or tells where it is
+    /// configured, so there is none.</summary>
     public dynamic CustomAssetPage;
-    /// <summary>The warning of an asset on the do-not-scan list: its text is told nowhere, so none is shown.</summary>
+    /// <summary>The warning of an asset on the do-not-scan list (TsysDonotscan); its text is lost.</summary>
     public string DoNotScanWarning;
     public LS.License license;
     /// <summary>The page's class name (asp.location_aspx, ...), which the menus compare.</summary>
@@ -93,6 +95,10 @@ public partial class assetmaster : System.Web.UI.MasterPage
         OIDKeys = new AssetController(new AssetRepository(), new VmwareRepository(), new DalteLorRepository(), new AssetMacAddressRepository(), new OidRepository(),
             new AzureController(new AzureRepository()), new IntuneController(new IntuneRepository()), new AwsController(new AwsRepository())).GetOidKeys(assetId);
 
+        MenuItems = AssetMenu(assetId, (AssetType)LS.Utils.FixDbNull<int>(asset["Assettype"]), asset["hostAssetIdFromCurrentGuest"] != DBNull.Value);
+        if (DB.ExecuteDataset("SELECT AssetName FROM TsysDonotscan WHERE AssetName = @assetname", true, DB.NewDBParameter("@assetname", asset["AssetName"].ToString())).Rows.Count > 0)
+            DoNotScanWarning = "[lost: do-not-scan warning]";
+
         ErrorCount = Count("SELECT COUNT(AssetID) FROM tblErrors WHERE AssetID = @assetid", assetId);
         CommentCount = Count("SELECT COUNT(CommentID) FROM tblAssetComments WHERE AssetID = @assetid", assetId);
         DocCount = Count("SELECT COUNT(AssetID) FROM tblAssetDocs WHERE AssetID = @assetid", assetId);
@@ -101,6 +107,38 @@ public partial class assetmaster : System.Web.UI.MasterPage
         unclosedtickets = Count(@"SELECT COUNT(htblticket.ticketid) FROM htblticketasset INNER JOIN htblticket ON htblticket.ticketid = htblticketasset.ticketid
             WHERE htblticketasset.assetid = @assetid AND htblticket.ticketstateid <> 1", assetId);
         createticket = !(bool)((DataTable)Application["hdsetup"]).Rows[0]["disablehelpdesk"];
+    }
+
+    /// <summary>
+    /// The summary tab; the configuration tab on the first page of the asset's configuration menu (HardwareConfigMenu.aspx,
+    /// with the flags it reads: win, lin, vm, xen, showAzure, showAws); the software tab (softcomp.aspx) and the
+    /// performance pages of a Windows asset. The current page's tab is marked as the other tabs are (seltext).
+    /// </summary>
+    private List<AssetMenuItem> AssetMenu(int assetId, AssetType type, bool vmwareGuest)
+    {
+        string prefix = General.PathPrefix();
+        bool windows = type == AssetType.Windows, linux = type == AssetType.Linux || type == AssetType.Unix || type == AssetType.XenServer;
+        string flags = "&amp;AssetID=" + assetId + "&amp;win=" + (windows ? "1" : "0") + "&amp;lin=" + (linux ? "1" : "0") + "&amp;vm=" + (vmwareGuest ? "1" : "0")
+            + "&amp;xen=" + (type == AssetType.XenServer ? "1" : "0") + "&amp;showAzure=" + (type == AssetType.AzureVM ? "1" : "0") + "&amp;showAws=" + (type == AssetType.AwsEc2Instance ? "1" : "0");
+        var items = new List<AssetMenuItem> { new AssetMenuItem(assetimage, "Summary", prefix + "asset.aspx?AssetID=" + assetId, Selected("asp.asset_aspx")) };
+        if (windows)
+            items.Add(new AssetMenuItem("os.png", "Windows", prefix + "hardware.aspx?maindet=windows&amp;cfgname=OS&amp;subdet=OS&amp;long=1&amp;Title=Windows : Operating system" + flags, Selected("asp.hardware_aspx")));
+        else if (linux)
+            items.Add(new AssetMenuItem("systemproduct.png", "System", prefix + "hardwarelinux.aspx?maindet=System&amp;subdet=System&amp;long=1" + flags, Selected("asp.hardwarelinux_aspx")));
+        else if (vmwareGuest)
+            items.Add(new AssetMenuItem("vmwareguest16.png", "Vmware Guest", prefix + "configvmwareguest.aspx?maindet=Vmwareguest&amp;subdet=Vmwareguest&amp;long=1" + flags, Selected("asp.configvmwareguest_aspx")));
+        if (windows)
+        {
+            items.Add(new AssetMenuItem("software.png", "Software", prefix + "softcomp.aspx?AssetID=" + assetId + "&amp;maindet=software&amp;cfgname=Software&amp;subdet=Pointing&amp;long=1&amp;Title=Software : Software", Selected("asp.softcomp_aspx")));
+            List<AssetMenuItem> performance = new PerformanceController(new PerformanceCounterRepository()).GetMenuItems(assetId);
+            items.Add(new AssetMenuItem(performance[0].Image, "Performance", performance[0].Link, Currentpage.StartsWith("asp.asset_performance_") ? "seltext" : "", performance));
+        }
+        return items;
+    }
+
+    private string Selected(string page)
+    {
+        return Currentpage == page ? "seltext" : "";
     }
 
     private static int Count(string sql, int assetId)

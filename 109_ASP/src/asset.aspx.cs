@@ -49,4 +49,16 @@ public class asset : LS.NoViewStatePage
 
 	public int Tel;
 	public System.Globalization.NumberStyles numberStyle;
+	public DataTable DsWhichHyperVHost = new DataTable();
+
+	/// <summary>Loads what the summary shows of the asset the master loaded (none for an asset that doesn't exist).</summary>
+	protected void Page_Load(object sender, System.EventArgs e)
+	{
+		License = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
+		featureGatingQuerystring = LS.WS.MainMaster.FeatureWarningQuerystring(License);
+		if (((global::assetmaster)Master).DsAsset.Rows.Count == 0)
+			return;
+		LS.WS.AssetPageActions.Load(sender, e, ref DsEvents, ref DsEvents1comp, ref DsGroups, out AssetDashboard, ref DsWhichVmwareHost, ref DsWhichHyperVHost,
+			ref DsSSHvolumes, ref DsMacPartition, ref DsHyperVGuest, ref DsWarranty, ref ((global::assetmaster)Master).DsAsset, ref DsUps, ref DsAntivirus, ref DsAntivirusSoftware);
+	}
 }

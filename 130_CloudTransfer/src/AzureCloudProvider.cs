@@ -26,7 +26,7 @@ public sealed class AzureCloudProvider : CloudClass
     public BlobClient BlobClient;
     private BlobContainer container;
     private BlobDirectory directory;
-    private CloudTransfer.TransferWindow owner;
+    private CloudTransfer.CloudStorageWindow owner;
     private string accountName;
     private string accountKey;
     /// <summary>
@@ -58,7 +58,7 @@ public sealed class AzureCloudProvider : CloudClass
     /// Interactive constructor. Status changes are pushed to the owner's transfer list through its
     /// dispatcher.
     /// </summary>
-    public AzureCloudProvider(CloudTransfer.TransferWindow a)
+    public AzureCloudProvider(CloudTransfer.CloudStorageWindow a)
     {
         this.accountName = string.Empty;
         this.accountKey = string.Empty;
@@ -890,7 +890,7 @@ public sealed class AzureCloudProvider : CloudClass
             FileStream stream = null;
             try
             {
-                stream = Alphaleonis.Win32.Filesystem.File.Open(el.localPath, Alphaleonis.Win32.Filesystem.FileMode.Open);
+                stream = Alphaleonis.Win32.Filesystem.File.Open(el.localPath, System.IO.FileMode.Open);
             }
             catch (Exception)
             {
@@ -1043,7 +1043,7 @@ public sealed class AzureCloudProvider : CloudClass
         FileStream stream = null;
         try
         {
-            stream = Alphaleonis.Win32.Filesystem.File.Open(el.localPath, Alphaleonis.Win32.Filesystem.FileMode.Open, Alphaleonis.Win32.Filesystem.FileAccess.Read);
+            stream = Alphaleonis.Win32.Filesystem.File.Open(el.localPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
         }
         catch (Exception)
         {

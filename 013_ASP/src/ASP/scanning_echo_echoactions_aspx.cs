@@ -15,7 +15,7 @@ namespace ASP
     /// Handler that answers AJAX popup requests for DalteLor groups. Each request selects a single
     /// fragment through the "action" query value, and the other forms are built but not rendered.
     /// </summary>
-    public class scanning_echo_echoactions_aspx : global::Scanning_Echo_EchoActions, IHttpHandler
+    public class scanning_echo_echoactions_aspx : global::Scanning_Echo_EchoActions, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
         private static bool initialized;
         private static object stringResource;

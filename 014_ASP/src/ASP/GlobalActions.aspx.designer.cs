@@ -8,7 +8,7 @@ namespace ASP {
     /// Auto-generated class.
     /// </remarks>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class globalactions_aspx : global::GlobalActions, global::System.Web.IHttpHandler {
+    public class globalactions_aspx : global::GlobalActions, System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

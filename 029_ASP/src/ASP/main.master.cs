@@ -13,6 +13,8 @@ using LS.Enums;
 using LS.Models;
 using LS.Models.Helpdesk;
 using Newtonsoft.Json;
+// LS.Enums.Notification holds the installation notices' headings; the helpdesk notification is this one.
+using Notification = LS.Models.Notification;
 
 namespace ASP {
     public partial class main_master : global::main {

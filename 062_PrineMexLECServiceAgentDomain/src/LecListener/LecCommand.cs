@@ -1,4 +1,3 @@
-using PrineMex.Domain.Acm.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

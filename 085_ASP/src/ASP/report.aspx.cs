@@ -12,7 +12,7 @@ using LS.Utility;
 
 namespace ASP
 {
-    public class scanning_report_aspx : global::reporttest, IHttpHandler
+    public class scanning_report_aspx : global::reporttest, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
         public scanning_report_aspx()
         {

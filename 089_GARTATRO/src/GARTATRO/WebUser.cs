@@ -563,11 +563,14 @@ namespace LS
             _roles.Clear(); // reset
             if (HttpContext.Current.User.Identity.IsAuthenticated)
             {
-                if (HttpContext.Current.Request.LogonUserIdentity != null)
+                // The signed-in Windows account: under Windows authentication the request's user is the logon user's
+                // identity (Request.LogonUserIdentity, which Mono's System.Web does not implement).
+                WindowsIdentity logonUserIdentity = HttpContext.Current.User.Identity as WindowsIdentity;
+                if (logonUserIdentity != null)
                 {
-                    if (HttpContext.Current.Request.LogonUserIdentity.Groups != null)
+                    if (logonUserIdentity.Groups != null)
                     {
-                        foreach (IdentityReference group in HttpContext.Current.Request.LogonUserIdentity.Groups)
+                        foreach (IdentityReference group in logonUserIdentity.Groups)
                         {
                             try
                             {

@@ -9,7 +9,8 @@ namespace LS
     public class LocalInstallationNotification
     {
         public int Id { get; set; }
-        public string Criticality { get; set; }
+        public Enums.Notification.Category Category { get; set; }
+        public Enums.Notification.Criticality Criticality { get; set; }
         public string Icon { get; set; }
         public string Title { get; set; }
         public string MenuUrl { get; set; }
@@ -17,5 +18,12 @@ namespace LS
         public string Description { get; set; }
         public bool IsDismissable { get; set; }
         public DateTime? EventDateToShow { get; set; }
+    }
+
+    /// <summary>The notices the console itself names.</summary>
+    public static class LocalInstallationNotifications
+    {
+        /// <summary>The licence notice whose links read "View license" and "Upgrade"; its title is lost.</summary>
+        public static readonly LocalInstallationNotification AssetLimitAlmostReached = new LocalInstallationNotification { Title = "[lost: asset limit almost reached]" };
     }
 }

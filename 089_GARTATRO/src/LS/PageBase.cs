@@ -27,12 +27,12 @@ namespace LS
 
             if (Request.HttpMethod != "POST")
             {
-                FindHandler("Load" + action)?.Invoke(this, null);
+                FindHandler("Load" + action, typeof(void))?.Invoke(this, null);
                 return;
             }
 
-            MethodInfo handler = FindHandler(action);
-            if (handler == null || handler.ReturnType != typeof(JsReturnObject))
+            MethodInfo handler = FindHandler(action, typeof(JsReturnObject));
+            if (handler == null)
             {
                 return;
             }
@@ -66,14 +66,17 @@ namespace LS
             Response.Write(_reply);
         }
 
-        /// <summary>The handlers are private to the code-behind, which the compiled markup's page class derives from.</summary>
-        private MethodInfo FindHandler(string name)
+        /// <summary>
+        /// The handlers are private to the code-behind, which the compiled markup's page class derives from, and take
+        /// nothing: a dialog's loader returns nothing, an action returns its JsReturnObject. No other method is called.
+        /// </summary>
+        private MethodInfo FindHandler(string name, Type returnType)
         {
             for (Type type = GetType(); type != typeof(PageBase); type = type.BaseType)
             {
-                MethodInfo handler = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase | BindingFlags.DeclaredOnly,
+                MethodInfo handler = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.IgnoreCase | BindingFlags.DeclaredOnly,
                     null, Type.EmptyTypes, null);
-                if (handler != null)
+                if (handler != null && handler.IsPrivate && !handler.IsSpecialName && handler.ReturnType == returnType)
                 {
                     return handler;
                 }

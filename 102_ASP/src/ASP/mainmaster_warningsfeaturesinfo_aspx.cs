@@ -12,7 +12,7 @@ namespace ASP {
     using LS.Extensions;
     
     
-    public class mainmaster_warningsfeaturesinfo_aspx : global::MainMaster_WarningsFeaturesInfo, System.Web.IHttpHandler {
+    public class mainmaster_warningsfeaturesinfo_aspx : global::MainMaster_WarningsFeaturesInfo, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         

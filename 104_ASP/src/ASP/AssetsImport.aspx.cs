@@ -19,7 +19,7 @@ namespace ASP
     using System.Web.UI.WebControls.WebParts;
     
     
-    public class assetsimport_aspx : global::AssetsImport, IHttpHandler
+    public class assetsimport_aspx : global::AssetsImport, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
         
         private static bool __initialized;

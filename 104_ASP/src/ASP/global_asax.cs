@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Web;
 using LS;
 using LS.Controllers;
@@ -26,6 +28,8 @@ namespace ASP
             Application["webversion"] = version;
             Application["banner"] = "";
             Application["showbanner"] = "";
+            // The queries of tsysDBObjects that DB.ExecuteObject has read, by lower-cased name (the requests add to it).
+            Application["DBObjects"] = Hashtable.Synchronized(new Hashtable());
             CacheController.SetCacheItem(CacheItem.ConnectionString, db.ConnectionString);
             CacheController.SetCacheItem(CacheItem.IsSqlServer, isSqlServer);
             CacheController.SetCacheItem(CacheItem.WebVersion, version);
@@ -44,6 +48,10 @@ namespace ASP
                 Application["showrolechange"] = (bool)DB.ExecuteScalar("SELECT showrolechanges FROM tsysconfig");
                 // The count of default-language changes, which the main master passes to ralvorix.js.aspx (TranslationController raises it).
                 Application["LanguageUpdate"] = Utils.FixDbNull<int>(DB.ExecuteDataset("SELECT LanguageUpdate FROM TsysConfig").Rows[0][0]);
+                // The cached tables that the pages read with GetFromCache and nothing fills on demand (the licence of the key
+                // in tsysconfig, the web roles the sign-in maps the user to, the helpdesk's lists, ...): every item FillCache
+                // knows; each that fails is logged and left empty.
+                CacheController.FillCache(((CacheItem[])Enum.GetValues(typeof(CacheItem))).ToList());
             }
             catch (Exception ex)
             {

@@ -9,7 +9,7 @@ namespace ASP {
     /// <remarks>
     /// Auto-generated class.
     /// </remarks>
-    public partial class asset_aspx : global::asset, System.Web.IHttpHandler {
+    public partial class asset_aspx : global::asset, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         #region Fields
         
         private static object __fileDependencies;

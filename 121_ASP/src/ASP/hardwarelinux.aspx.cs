@@ -28,7 +28,7 @@ namespace ASP {
     /// <summary>
     ///hardwarelinux 的类。
     ///</summary>
-    public class hardwarelinux_aspx : hardwarelinux, System.Web.IHttpHandler {
+    public class hardwarelinux_aspx : hardwarelinux, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

@@ -10,7 +10,7 @@ namespace ASP
     /// (pins, add, delete, save, upload), and the detail content emits the map image, the hidden
     /// change lists and the pins.
     /// </summary>
-    public class location_aspx : global::location, IHttpHandler
+    public class location_aspx : global::location, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
         public location_aspx()
         {

@@ -17,7 +17,7 @@ using System.Web.UI.HtmlControls;
 
 namespace ASP {
 
-public class softcomp_aspx : global::softcomp, System.Web.IHttpHandler {
+public class softcomp_aspx : global::softcomp, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
 
     private static bool __initialized;
 

@@ -14,7 +14,7 @@ namespace ASP {
     /// <remarks>
     /// Auto-generated class.
     /// </remarks>
-    public class report_report_aspx : global::reporttest, System.Web.IHttpHandler {
+    public class report_report_aspx : global::reporttest, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         

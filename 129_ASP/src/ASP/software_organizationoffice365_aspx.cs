@@ -15,7 +15,7 @@ namespace ASP
     /// Page handler for the tenant view; the base class holds Organization and the request logic,
     /// while this class only builds the control tree and writes the markup.
     /// </summary>
-    public class software_organizationoffice365_aspx : Software_OrganizationOffice365, System.Web.IHttpHandler
+    public class software_organizationoffice365_aspx : Software_OrganizationOffice365, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         /// <summary>
         /// Set once by the first constructor so the string resource and file dependency list are

@@ -30,7 +30,9 @@ namespace CloudTransfer
     {
         public enum BackupOperation
         {
-            newSet, commandLine, editSet, none
+            newSet, commandLine, editSet, none,
+            // The names the program's commands use.
+            Configure = newSet, Execute = commandLine, Restore = editSet
         }
 
         public enum BackupType

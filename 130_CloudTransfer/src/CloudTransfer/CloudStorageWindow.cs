@@ -544,7 +544,7 @@ namespace CloudTransfer
         string engineName = engine.ToLower();
         if (engineName == StringLookup.GetString(-588376938))
         {
-          CloudClass connection = new DefaultCloudService(this);
+          CloudClass connection = new AzureCloudProvider(this);
           cloudConnections.Add(connection);
           cloudConnection = connection;
         }

@@ -106,17 +106,17 @@ namespace CloudTransfer
                         return;
                     }
 
-                    MainWindow mainWindow = new MainWindow(arguments[1], false, arguments[2]);
+                    CloudStorageWindow mainWindow = new CloudStorageWindow(arguments[1], false, arguments[2]);
                     if (arguments[7] != String.Empty)
                     {
-                        mainWindow.amjl = arguments[6];
-                        mainWindow.amjo = arguments[5];
+                        mainWindow.username = arguments[6];
+                        mainWindow.cloudEngine = arguments[5];
                         if (arguments[7] != String.Empty)
                         {
-                            mainWindow.amjm = arguments[7];
+                            mainWindow.password = arguments[7];
                             if (arguments[8] != String.Empty)
                             {
-                                mainWindow.amjn = arguments[8];
+                                mainWindow.startContainer = arguments[8];
                             }
                         }
                     }
@@ -242,7 +242,7 @@ namespace CloudTransfer
             String cloudName = cloudType.ToUpper();
             if (cloudName == StringLookup.GetString(-588381989))
             {
-                ActiveCloud = new DefaultCloudService();
+                ActiveCloud = new AzureCloudProvider();
             }
             else if (cloudName != StringLookup.GetString(-588382041))
             {
@@ -290,7 +290,7 @@ namespace CloudTransfer
             String cloudName = cloudType.ToUpper();
             if (cloudName == StringLookup.GetString(-588381989))
             {
-                ActiveCloud = new DefaultCloudService();
+                ActiveCloud = new AzureCloudProvider();
             }
             else if (cloudName != StringLookup.GetString(-588382041))
             {

@@ -3,6 +3,7 @@ using PrineMex.Domain.ScanningTargets;
 using System.ComponentModel.DataAnnotations.Schema;
 using PrineMex.Domain.ScanSchedules;
 using PrineMex.Domain;
+using ScanSchedule = PrineMex.Domain.ScanSchedules.ScanSchedule;
 
 namespace PrineMex.LECServiceAgent.Domain.Dto.ScanningTargets
 {

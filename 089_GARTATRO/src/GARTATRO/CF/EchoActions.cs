@@ -78,10 +78,11 @@ namespace LS.CF
                 }
             }
 
-            var actionMethod = typeof(EchoActions)
-                .GetMethod(action, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            // Only the actions declared here, in their form (private, taking the context, answering a JsReturnObject).
+            var actionMethod = action == null ? null : typeof(EchoActions)
+                .GetMethod(action, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(HttpContext) }, null);
 
-            if (actionMethod != null)
+            if (actionMethod != null && actionMethod.IsPrivate && actionMethod.ReturnType == typeof(JsReturnObject))
             {
                 return (JsReturnObject)actionMethod.Invoke(this, new object[] { c });
             }

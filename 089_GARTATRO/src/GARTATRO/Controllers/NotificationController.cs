@@ -6,6 +6,8 @@ using System.Web;
 using LS.Enums;
 using LS.Models;
 
+// LS.Enums.Notification holds the installation notices' headings; the helpdesk notification is this one.
+using Notification = LS.Models.Notification;
 namespace LS.Controllers
 {
     internal class NotificationController

@@ -154,6 +154,43 @@ namespace LS.WS
         }
 
         /// <summary>
+        /// The assets placed on a location's map (relation type 14), with their position, icon, last user and the
+        /// other users related to each: the location page and the pins page (Asset/Location/LocationPins.aspx) show them.
+        /// </summary>
+        public static DataTable LocationPins(object locationAssetId)
+        {
+            DataTable childassets = DB.ExecuteDataset(
+                    @"SELECT TOP 500 tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon16 AS Icon, tblAssetRelations.posX, tblAssetRelations.posY, 
+                                                tblAssetRelations.RelationID, tblAssets.Username, tblAssets.Userdomain, CASE WHEN tblAdusers.Displayname IS NULL OR tblAdusers.Displayname = '' THEN tblAssets.Userdomain + '\\' + tblAssets.Username ELSE tblAdusers.Displayname END AS Displayname
+                                                FROM tblAssetRelations INNER JOIN
+                                                      tblAssets AS tblAssets_1 ON tblAssetRelations.ParentAssetID = tblAssets_1.AssetID INNER JOIN
+                                                      tblAssets ON tblAssetRelations.ChildAssetID = tblAssets.AssetID INNER JOIN
+                                                      tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType LEFT OUTER JOIN
+                                                      tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain
+                                                WHERE (tblAssetRelations.Type = 14) AND (tblAssets_1.AssetID = @assetid)"
+                    , true, DB.NewDBParameter("@assetid", locationAssetId));
+            // Each row gets its own table of related users, so there is one extra query per child
+            // asset.
+            childassets.Columns.Add("relations", typeof(DataTable));
+
+            foreach (DataRow row in childassets.Rows)
+            {
+                // Line breaks are stripped from the name, which presumably keeps it on one line in
+                // the rendered map.
+                row["AssetName"] = row["AssetName"].ToString().Replace("\n", "").Replace("\r", "");
+                // Lists the type-12 user relations, leaving out the user already shown as the
+                // asset's logged-on user. The comparison works on the domain and username joined
+                // without a separator.
+                row["relations"] = DB.ExecuteDataset(
+                        @"SELECT DISTINCT tblAssetUserRelations.Userdomain, tblAssetUserRelations.Username, CASE WHEN tblAdusers.Displayname IS NULL OR tblAdusers.Displayname = '' THEN tblAdusers.Userdomain + '\\' + tblAdusers.Username ELSE tblAdusers.Displayname END AS Displayname
+                                                        FROM tblAssetUserRelations INNER JOIN tblADusers ON tblAssetUserRelations.Userdomain = tblAdusers.Userdomain AND tblAssetUserRelations.Username = tblADusers.Username
+                                                        WHERE tblAssetUserRelations.AssetID = @p1 AND tblAssetUserRelations.Type = 12 AND tblAdusers.Userdomain + tblAdusers.Username <> @userdomname",
+                        true, DB.NewDBParameter("@p1", row["AssetID"]), DB.NewDBParameter("@userdomname", row["Userdomain"].ToString() + row["Username"].ToString()));
+            }
+            return childassets;
+        }
+
+        /// <summary>
         /// Fills the location map for the parent of the requested asset. relationoffset is returned
         /// as "x;y".
         /// </summary>
@@ -189,34 +226,7 @@ namespace LS.WS
             if (dsRelation.Rows.Count == 0)
                 HttpContext.Current.Response.Redirect(General.PathPrefix() + "asset.aspx?AssetID=" + context.Request["AssetID"]);
 
-            childassets = DB.ExecuteDataset(
-                    @"SELECT TOP 500 tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon16 AS Icon, tblAssetRelations.posX, tblAssetRelations.posY, 
-                                                tblAssetRelations.RelationID, tblAssets.Username, tblAssets.Userdomain, CASE WHEN tblAdusers.Displayname IS NULL OR tblAdusers.Displayname = '' THEN tblAssets.Userdomain + '\\' + tblAssets.Username ELSE tblAdusers.Displayname END AS Displayname
-                                                FROM tblAssetRelations INNER JOIN
-                                                      tblAssets AS tblAssets_1 ON tblAssetRelations.ParentAssetID = tblAssets_1.AssetID INNER JOIN
-                                                      tblAssets ON tblAssetRelations.ChildAssetID = tblAssets.AssetID INNER JOIN
-                                                      tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType LEFT OUTER JOIN
-                                                      tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain
-                                                WHERE (tblAssetRelations.Type = 14) AND (tblAssets_1.AssetID = @assetid)"
-                    , true, DB.NewDBParameter("@assetid", dsRelation.Rows[0]["ParentAssetID"]));
-            // Each row gets its own table of related users, so there is one extra query per child
-            // asset.
-            childassets.Columns.Add("relations", typeof(DataTable));
-
-            foreach (DataRow row in childassets.Rows)
-            {
-                // Line breaks are stripped from the name, which presumably keeps it on one line in
-                // the rendered map.
-                row["AssetName"] = row["AssetName"].ToString().Replace("\n", "").Replace("\r", "");
-                // Lists the type-12 user relations, leaving out the user already shown as the
-                // asset's logged-on user. The comparison works on the domain and username joined
-                // without a separator.
-                row["relations"] = DB.ExecuteDataset(
-                        @"SELECT DISTINCT tblAssetUserRelations.Userdomain, tblAssetUserRelations.Username, CASE WHEN tblAdusers.Displayname IS NULL OR tblAdusers.Displayname = '' THEN tblAdusers.Userdomain + '\\' + tblAdusers.Username ELSE tblAdusers.Displayname END AS Displayname
-                                                        FROM tblAssetUserRelations INNER JOIN tblADusers ON tblAssetUserRelations.Userdomain = tblAdusers.Userdomain AND tblAssetUserRelations.Username = tblADusers.Username
-                                                        WHERE tblAssetUserRelations.AssetID = @p1 AND tblAssetUserRelations.Type = 12 AND tblAdusers.Userdomain + tblAdusers.Username <> @userdomname",
-                        true, DB.NewDBParameter("@p1", row["AssetID"]), DB.NewDBParameter("@userdomname", row["Userdomain"].ToString() + row["Username"].ToString()));
-            }
+            childassets = LocationPins(dsRelation.Rows[0]["ParentAssetID"]);
 
             assetdata = DB.ExecuteDataset("SELECT tblAssets.AssetName, tblAssets.Description, LastSeen FROM tblAssets WHERE (tblAssets.AssetID = @id)",
                     true, DB.NewDBParameter("@id", dsRelation.Rows[0]["ParentAssetID"]));

@@ -55,7 +55,27 @@ namespace LS.WS
                 case "browserdeprecationshown":
                     SetBrowserDepreactionShown();
                     break;
+
+                case "closefeatureinfo":
+                    DismissInfo(WarningsFeaturesInfo.DismissedFeatures, context.Request["featureid"]);
+                    break;
+
+                case "closelocalinstallationnotificationinfo":
+                    DismissInfo(WarningsFeaturesInfo.DismissedNotifications, context.Request["localinstallationnotificationId"]);
+                    break;
             }
+        }
+
+        // The warnings menu's dismiss buttons (main.master.js) read the answer's Error.
+        private static void DismissInfo(string kind, string id)
+        {
+            JsReturnObject response = new JsReturnObject();
+            int number;
+            if (int.TryParse(id, out number))
+                WarningsFeaturesInfo.Dismiss(kind, number);
+            else
+                response.Error = true;
+            HttpContext.Current.Response.Write(response.GetJson());
         }
 
         private static void SetBrowserDepreactionShown()

@@ -268,17 +268,22 @@ namespace LS.WS
                 showLicenseWarning = true;
             }
 
-            var bytes = Encoding.UTF8.GetBytes("pid=" + license.OrderReference + "&email=" + license.Orderedby + "&licensetype=" + license.Edition + "&assetlimit=" + license.Assets + "&assetcount=" + User.Current().SessionObjects["assetcount"]);
-            featureWarningQuerystring = Convert.ToBase64String(bytes);
+            featureWarningQuerystring = FeatureWarningQuerystring(license);
 
             office365Organizations = Office365OrganizationController.GetAllOrganizations();
             exchangeServers = ExchangeServerController.GetAllServers();
         }
 
+        /// <summary>The licence data (order, e-mail, edition, asset limit and count) the vendor's links are given.</summary>
+        public static string FeatureWarningQuerystring(License license)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes("pid=" + license.OrderReference + "&email=" + license.Orderedby + "&licensetype=" + license.Edition + "&assetlimit=" + license.Assets + "&assetcount=" + User.Current().SessionObjects["assetcount"]));
+        }
+
         private static string nagbar(bool moreThan10)
         {
             License license = (License)CacheController.GetFromCache(CacheItem.License);
-            var bytes = Convert.ToBase64String(Encoding.UTF8.GetBytes("pid=" + license.OrderReference + "&email=" + license.Orderedby + "&licensetype=" + license.Edition + "&assetlimit=" + license.Assets + "&assetcount=" + User.Current().SessionObjects["assetcount"]));
+            var bytes = FeatureWarningQuerystring(license);
 
             System.Text.StringBuilder script = new System.Text.StringBuilder();
             script.Append(" $('body').append(\"<div id='DialogLoader2'><img src='" + General.PathPrefix() + "images/Error24.png' style='float:left; margin-right: 10px; margin-top: 13px;' /><div style='float:left; margin-top: 10px;' id='dialog2text'><strong>License Error</strong> | You've " + (moreThan10 ? "reached" : "exceeded") + " your asset limit.<br/>To continue scanning, please <a href='https://vendor.example/upgradelicense/limit" + (moreThan10 ? "reached" : "exceeded") + "?data=" + HttpUtility.HtmlEncode(bytes) + "' style='color: #ff0000;' target='_blank'><b>Upgrade Your License</b></a>.</div></div>\");" + Environment.NewLine);

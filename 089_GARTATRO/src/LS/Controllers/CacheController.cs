@@ -780,6 +780,9 @@ namespace LS.Controllers
         {
             try
             {
+                // Insert replaces an entry; Mono's cache fails to replace a non-removable one in place ("The LinkedList
+                // node does not belong to current LinkedList"), so the old entry goes first.
+                HttpRuntime.Cache.Remove(CacheItemMethods.GetDescription(type));
                 HttpRuntime.Cache.Insert(
                     CacheItemMethods.GetDescription(type),
                     value,

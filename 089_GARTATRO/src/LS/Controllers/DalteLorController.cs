@@ -224,8 +224,9 @@ namespace LS.Controllers
         {
             DalteLorRelayConfig relayConfig = _dalteLorRepository.GetDalteLorRelayConfig();
             // When the relay server is reported down, the returned config is overridden in memory
-            // to demand validation and block overrides; nothing is written back.
-            if (relayConfig.Enabled && General.ServiceDown(relayConfig.ServerName))
+            // to demand validation and block overrides; nothing is written back. With no relay
+            // configured there is none (the relay pages show their message instead).
+            if (relayConfig != null && relayConfig.Enabled && General.ServiceDown(relayConfig.ServerName))
             {
                 relayConfig.RelayErrorMessage = "Scanserver down.";
                 relayConfig.RequestValidation = true;

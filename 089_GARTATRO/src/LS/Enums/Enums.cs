@@ -396,6 +396,9 @@ namespace LS.Enums
     Admin_Options = EditConfiguration,
     [System.ComponentModel.Description("Access Configuration")]
     Administrator = EditConfiguration,
+    // The main master's warnings and features menu: the licence's disabled features, for administrators.
+    [System.ComponentModel.Description("Access Configuration")]
+    AdministratorInstallation = EditConfiguration,
     // The database server page under Configuration.
     [System.ComponentModel.Description("Access Configuration")]
     ConfigurationMenu = EditConfiguration,

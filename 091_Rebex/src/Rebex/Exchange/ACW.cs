@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes folder permission settings. The six permission values are always passed to
     /// ValueWriter.C, and only ViewPrivateItems depends on a Specified flag.
     /// </summary>
-    internal class ACW : TPC<UAY>
+    internal class ACW : XmlObjectWriter<UAY>
     {
         public ACW(string name, string ns) : base(name, ns)
         {
@@ -19,20 +19,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static ACW YE(string name, string ns)
         {
-            ACW instance = (ACW)VE.T<ACW>(ns + "/" + name);
+            ACW instance = (ACW)XmlWriterCache.Find<ACW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ACW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, UAY value)
+        public override void Write(XmlWriter writer, UAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The order from CreateAssociated to Read is fixed by these calls and defines the
             // element sequence.

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one ImAddresses entry with the same layout as a phone entry: a Key, then the value.
     /// </summary>
-    internal class ADW : TPC<UOY>
+    internal class ADW : XmlObjectWriter<UOY>
     {
         public ADW(string name, string ns) : base(name, ns)
         {
@@ -14,20 +14,20 @@ namespace Rebex.Exchange
 
         public static ADW YE(string name, string ns)
         {
-            var writer = VE.T<ADW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<ADW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new ADW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
 
-        public override void WE(XmlWriter writer, UOY entry)
+        public override void Write(XmlWriter writer, UOY entry)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Key has to come before the ValueWriter.D call.
             ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);

@@ -5,13 +5,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class AJW : TPC<UUY>
+	internal class AJW : XmlObjectWriter<UUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
 		/// </summary>
 		/// <value>The node.</value>
-		private GPC baseNode;
+		private ResponseMessageXmlWriter baseNode;
 		/// <summary>
 		/// Gets or sets Notifications node.
 		/// </summary>
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 				base(name, ns)
 		{
 			// The shared response content is written before the notification list.
-			this.baseNode = GPC.YE(null, ns);
+			this.baseNode = ResponseMessageXmlWriter.GetWriter(null, ns);
 		}
 		
 		/// <summary>
@@ -39,11 +39,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static AJW YE(String name, String ns)
 		{
-			AJW node = VE.T<AJW>(ns + "/" + name);
+			AJW node = XmlWriterCache.Find<AJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new AJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -53,13 +53,13 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, UUY element)
+		public override void Write(XmlWriter writer, UUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.WE(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((HXW)(element)));
 			// If KY is null, no Notifications element is written. An empty array writes an empty
 			// wrapper.
 			if ((element.KY != null))
@@ -74,7 +74,7 @@ namespace Rebex.Exchange
 					// Each notification is written in the types namespace, which differs from the
 					// messages namespace used by the single-notification replies.
 					this.notificationNode = DJW.YE("Notification", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.notificationNode.WE(writer, notification);
+					this.notificationNode.Write(writer, notification);
 				}
 				writer.WriteEndElement();
 			}

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a folder shape: BaseShape always, then any additional property paths.
 	/// </summary>
-	internal class ANW : TPC<UZY>
+	internal class ANW : XmlObjectWriter<UZY>
 	{
 		private QBC indexedFieldUriWriter;
 		private TBC pathWriter;
@@ -16,19 +16,19 @@ namespace Rebex.Exchange
 		}
 		public static ANW YE(string elementName, string xmlNamespace)
 		{
-			ANW instance = VE.T<ANW>(xmlNamespace + "/" + elementName);
+			ANW instance = XmlWriterCache.Find<ANW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ANW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, UZY value)
+		public override void Write(XmlWriter writer, UZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, (System.Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// A null list leaves out AdditionalProperties, but an empty list writes an empty
@@ -43,22 +43,22 @@ namespace Rebex.Exchange
 					if (path.GetType() == typeof(EDY))
 					{
 						indexedFieldUriWriter = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-						indexedFieldUriWriter.WE(writer, (EDY)(object)path);
+						indexedFieldUriWriter.Write(writer, (EDY)(object)path);
 					}
 					if (path.GetType() == typeof(GDY))
 					{
 						pathWriter = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						pathWriter.WE(writer, path);
 					}
-					if (path.GetType() == typeof(LDY))
+					if (path.GetType() == typeof(PathToExtendedField))
 					{
 						extendedFieldUriWriter = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-						extendedFieldUriWriter.WE(writer, (LDY)(object)path);
+						extendedFieldUriWriter.Write(writer, (PathToExtendedField)(object)path);
 					}
-					if (path.GetType() == typeof(SDY))
+					if (path.GetType() == typeof(PathToUnindexedField))
 					{
 						fieldUriWriter = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-						fieldUriWriter.WE(writer, (SDY)(object)path);
+						fieldUriWriter.Write(writer, (PathToUnindexedField)(object)path);
 					}
 				}
 				writer.WriteEndElement();

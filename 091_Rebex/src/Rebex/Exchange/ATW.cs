@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a restriction containing a single filter expression, choosing the element name from
     /// the expression's exact runtime type.
     /// </summary>
-    internal class ATW : TPC<UKY>
+    internal class ATW : XmlObjectWriter<UKY>
     {
 
         FTW GR = null;
@@ -36,90 +36,90 @@ namespace Rebex.Exchange
         }
         public static ATW YE(string ElementName, string XmlNamespace)
         {
-            ATW serializer = (ATW)VE.T<ATW>(XmlNamespace + "/" + ElementName);
+            ATW serializer = (ATW)XmlWriterCache.Find<ATW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ATW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, UKY value)
+        public override void Write(XmlWriter xw, UKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // A null expression writes an empty Restriction element.
             if (value.D != null)
             {
                 // Exact-type matching means a subclass of any listed type matches no branch and
                 // writes nothing. The types are distinct, so at most one branch applies.
-                if (value.D.GetType() == typeof(YUY))
+                if (value.D.GetType() == typeof(Or))
                 {
                     GR = FTW.YE("Or", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    GR.WE(xw, (YUY)value.D);
+                    GR.Write(xw, (Or)value.D);
                 }
                 if (value.D.GetType() == typeof(BKY))
                 {
                     LR = STW.YE("IsEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    LR.WE(xw, (BKY)value.D);
+                    LR.Write(xw, (BKY)value.D);
                 }
-                if (value.D.GetType() == typeof(VKY))
+                if (value.D.GetType() == typeof(ObjectNot))
                 {
                     NR = UTW.YE("Not", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    NR.WE(xw, (VKY)value.D);
+                    NR.Write(xw, (ObjectNot)value.D);
                 }
                 if (value.D.GetType() == typeof(CUY))
                 {
                     ER = ITW.YE("IsGreaterThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ER.WE(xw, (CUY)value.D);
+                    ER.Write(xw, (CUY)value.D);
                 }
                 // GKY is the base expression type; a plain GKY writes an empty SearchExpression
                 // element.
-                if (value.D.GetType() == typeof(GKY))
+                if (value.D.GetType() == typeof(SearchExpression))
                 {
                     SR = TTW.YE("SearchExpression", "http://schemas.microsoft.com/exchange/services/2006/types");
                     SR.WE(xw, value.D);
                 }
-                if (value.D.GetType() == typeof(DUY))
+                if (value.D.GetType() == typeof(IsGreaterThanOrEqualTo))
                 {
                     VR = PTW.YE("IsGreaterThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    VR.WE(xw, (DUY)value.D);
+                    VR.Write(xw, (IsGreaterThanOrEqualTo)value.D);
                 }
                 if (value.D.GetType() == typeof(WUY))
                 {
                     ZR = BTW.YE("IsNotEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ZR.WE(xw, (WUY)value.D);
+                    ZR.Write(xw, (WUY)value.D);
                 }
-                if (value.D.GetType() == typeof(NKY))
+                if (value.D.GetType() == typeof(And))
                 {
                     HR = RTW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    HR.WE(xw, (NKY)value.D);
+                    HR.Write(xw, (And)value.D);
                 }
-                if (value.D.GetType() == typeof(EKY))
+                if (value.D.GetType() == typeof(ContainsExpression))
                 {
                     PR = QTW.YE("Contains", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    PR.WE(xw, (EKY)value.D);
+                    PR.Write(xw, (ContainsExpression)value.D);
                 }
                 if (value.D.GetType() == typeof(ZKY))
                 {
                     IR = GTW.YE("Excludes", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    IR.WE(xw, (ZKY)value.D);
+                    IR.Write(xw, (ZKY)value.D);
                 }
-                if (value.D.GetType() == typeof(PKY))
+                if (value.D.GetType() == typeof(Exists))
                 {
                     BR = NTW.YE("Exists", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    BR.WE(xw, (PKY)value.D);
+                    BR.Write(xw, (Exists)value.D);
                 }
-                if (value.D.GetType() == typeof(MKY))
+                if (value.D.GetType() == typeof(IsLessThan))
                 {
                     FR = HTW.YE("IsLessThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    FR.WE(xw, (MKY)value.D);
+                    FR.Write(xw, (IsLessThan)value.D);
                 }
-                if (value.D.GetType() == typeof(XKY))
+                if (value.D.GetType() == typeof(IsLessThanOrEqualTo))
                 {
                     XR = ZTW.YE("IsLessThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    XR.WE(xw, (XKY)value.D);
+                    XR.Write(xw, (IsLessThanOrEqualTo)value.D);
                 }
             }
 

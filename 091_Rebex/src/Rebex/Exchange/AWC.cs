@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 		/// Reads an element whose field path may take any of three forms. All three forms store
 		/// into C, so only the last one read is kept.
 		/// </summary>
-		internal class AWC : BE<PKY>
+		internal class AWC : BE<Exists>
 		{
 			private FCC baseSerializer;
 			private XV extendedFieldUriSerializer;
@@ -30,7 +30,7 @@ namespace Rebex.Exchange
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, PKY target)
+			public override void WE(XmlReader reader, Exists target)
 			{
 				if (OE(reader))
 				{
@@ -44,19 +44,19 @@ namespace Rebex.Exchange
 						{
 							case "ExtendedFieldURI":
 								this.extendedFieldUriSerializer = XV.UE("ExtendedFieldURI");
-								target.C = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
+								target.LSD = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
 								TE(reader, "ExtendedFieldURI");
 								break;
 
 							case "FieldURI":
 								this.fieldUriSerializer = CZ.UE("FieldURI");
-								target.C = this.fieldUriSerializer.WE(reader.ReadSubtree());
+								target.LSD = this.fieldUriSerializer.WE(reader.ReadSubtree());
 								TE(reader, "FieldURI");
 								break;
 
 							case "IndexedFieldURI":
 								this.indexedFieldUriSerializer = DZ.UE("IndexedFieldURI");
-								target.C = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
+								target.LSD = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
 								TE(reader, "IndexedFieldURI");
 								break;
 

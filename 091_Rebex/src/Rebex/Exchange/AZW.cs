@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a list of conversation actions.
 	/// </summary>
-	internal class AZW : TPC<UBY>
+	internal class AZW : XmlObjectWriter<UBY>
 	{
 
 	
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<AZW>(singletonId);
+			var singleton = XmlWriterCache.Find<AZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new AZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -48,11 +48,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, UBY value)
+		public override void Write(System.Xml.XmlWriter writer, UBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// A null list leaves out ConversationActions, while an empty list writes an empty
 			// wrapper.
@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 				foreach (KVY item in value.HR)
 				{
 					this.conversationActionWriter = ConversationActionSerializer.GetInstance("ConversationAction", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.conversationActionWriter.WE(writer, item);
+					this.conversationActionWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

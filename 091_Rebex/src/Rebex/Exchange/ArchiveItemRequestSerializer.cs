@@ -7,13 +7,13 @@ namespace Rebex.Exchange
     /// item id list. Child elements appear in the order these steps run, so reordering the steps
     /// changes the XML that is sent.
     /// </summary>
-    internal class ArchiveItemRequestSerializer : TPC<EBY>
+    internal class ArchiveItemRequestSerializer : XmlObjectWriter<EBY>
     {
         private TNW requestSerializer;
 
         private TYW folderIdSerializer;
 
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
 
         private PPC occurrenceItemIdSerializer;
 
@@ -38,29 +38,29 @@ namespace Rebex.Exchange
         /// </summary>
         public static ArchiveItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            ArchiveItemRequestSerializer serializer = VE.T<ArchiveItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            ArchiveItemRequestSerializer serializer = XmlWriterCache.Find<ArchiveItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new ArchiveItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, EBY request)
+        public override void Write(XmlWriter writer, EBY request)
 		{
             // A null element name means the caller has already opened the enclosing element, so no
             // start or end tag is written here.
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // Left out when null; nothing is written in its place.
             if (request.WQ != null)
             {
                 this.folderIdSerializer = TYW.YE("ArchiveSourceFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.WE(writer, request.WQ);
+                this.folderIdSerializer.Write(writer, request.WQ);
             }
             if (request.YW != null)
             {
@@ -74,23 +74,23 @@ namespace Rebex.Exchange
                 {
                     if (itemId.GetType() == typeof(MXW))
                     {
-                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                        this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.Write(writer, (MXW)itemId);
                     }
                     if (itemId.GetType() == typeof(CMW))
                     {
                         this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
                         this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
                         this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                 }
                 writer.WriteEndElement();

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes one calendar permission: the shared permission fields, then the read setting and the
     /// calendar permission level.
     /// </summary>
-    internal class BAW : TPC<WKY>
+    internal class BAW : XmlObjectWriter<WKY>
     {
 
         private IAW J;
@@ -25,18 +25,18 @@ namespace Rebex.Exchange
         }
         public static BAW YE(string ElementName, string XmlNamespace)
         {
-            BAW serializer = (BAW)VE.T<BAW>(XmlNamespace + "/" + ElementName);
+            BAW serializer = (BAW)XmlWriterCache.Find<BAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new BAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, WKY value)
+        public override void Write(XmlWriter xw, WKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The shared fields must precede ReadItems and the level to keep schema order.
             J.WE(xw, value);

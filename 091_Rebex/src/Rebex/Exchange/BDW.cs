@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes everything through PDW, wrapped only if a name is set.
     /// </summary>
-    internal class BDW : TPC<WAY>
+    internal class BDW : XmlObjectWriter<WAY>
     {
         private PDW baseWriter;
 
@@ -24,22 +24,22 @@ namespace Rebex.Exchange
         /// </summary>
         public static BDW YE(string name, string ns)
         {
-            BDW instance = (BDW)VE.T<BDW>(ns + "/" + name);
+            BDW instance = (BDW)XmlWriterCache.Find<BDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new BDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, WAY value)
+        public override void Write(XmlWriter writer, WAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -6,10 +6,10 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a conversation: its id, sync state and the list of its nodes.
 	/// </summary>
-	internal class BFC: TPC<WWY>
+	internal class BFC: XmlObjectWriter<WWY>
 	{
 		
-		private ZPC conversationIdSerializer;
+		private ItemIdXmlWriter conversationIdSerializer;
 		
 		private FFC conversationNodeSerializer;
 		public BFC(string elementName, string xmlNamespace): 
@@ -19,32 +19,32 @@ namespace Rebex.Exchange
 
 		public static BFC YE (string elementName, string xmlNamespace)
 		{
-			BFC result = VE.T<BFC>(xmlNamespace + "/" + elementName);
+			BFC result = XmlWriterCache.Find<BFC>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
 				result = new BFC(elementName, xmlNamespace);
 
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, WWY value)
+		public override void Write(System.Xml.XmlWriter writer, WWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// Element order follows the schema: ConversationId, then SyncState, then
 			// ConversationNodes.
 			if (value.D != null)
 			{
-				conversationIdSerializer = ZPC.YE("ConversationId", 
+				conversationIdSerializer = ItemIdXmlWriter.GetWriter("ConversationId", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				conversationIdSerializer.WE(writer, value.D);
+				conversationIdSerializer.Write(writer, value.D);
 			}
 			
             ValueWriter.Write(writer, value.C, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 				{
 					conversationNodeSerializer = FFC.YE("ConversationNode", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					conversationNodeSerializer.WE(writer, node);
+					conversationNodeSerializer.Write(writer, node);
 				}
 				
 				writer.WriteEndElement ();

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Writes a shape: BaseShape is always written, and each optional element is written only when
 	/// its flag is set.
 	/// </summary>
-	internal class BLW : TPC<WZY>
+	internal class BLW : XmlObjectWriter<WZY>
 	{
 		private TBC pathWriter;
 		private JBC extendedFieldUriWriter;
@@ -17,19 +17,19 @@ namespace Rebex.Exchange
 		}
 		public static BLW YE(string elementName, string xmlNamespace)
 		{
-			BLW instance = VE.T<BLW>(xmlNamespace + "/" + elementName);
+			BLW instance = XmlWriterCache.Find<BLW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new BLW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, WZY value)
+		public override void Write(XmlWriter writer, WZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// BaseShape is written with no flag check, so it appears in every shape.
 			ValueWriter.Write(writer, (System.Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -87,20 +87,20 @@ namespace Rebex.Exchange
 						pathWriter = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						pathWriter.WE(writer, path);
 					}
-					if (path.GetType() == typeof(LDY))
+					if (path.GetType() == typeof(PathToExtendedField))
 					{
 						extendedFieldUriWriter = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-						extendedFieldUriWriter.WE(writer, (LDY)(object)path);
+						extendedFieldUriWriter.Write(writer, (PathToExtendedField)(object)path);
 					}
-					if (path.GetType() == typeof(SDY))
+					if (path.GetType() == typeof(PathToUnindexedField))
 					{
 						fieldUriWriter = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-						fieldUriWriter.WE(writer, (SDY)(object)path);
+						fieldUriWriter.Write(writer, (PathToUnindexedField)(object)path);
 					}
 					if (path.GetType() == typeof(EDY))
 					{
 						indexedFieldUriWriter = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-						indexedFieldUriWriter.WE(writer, (EDY)(object)path);
+						indexedFieldUriWriter.Write(writer, (EDY)(object)path);
 					}
 				}
 				writer.WriteEndElement();

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class BTW : TPC<WUY>
+	internal class BTW : XmlObjectWriter<WUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static BTW YE(String name, String ns)
 		{
-			BTW node = VE.T<BTW>(ns + "/" + name);
+			BTW node = XmlWriterCache.Find<BTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new BTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, WUY element)
+		public override void Write(XmlWriter writer, WUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// All the content comes from the shared comparison writer, so any change to it affects
 			// every comparison operator.

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a list of token requests.
 	/// </summary>
-	internal class BVW : TPC<WBY>
+	internal class BVW : XmlObjectWriter<WBY>
 	{
 
 	
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<BVW>(singletonId);
+			var singleton = XmlWriterCache.Find<BVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new BVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -48,11 +48,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, WBY value)
+		public override void Write(System.Xml.XmlWriter writer, WBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// A null list leaves out TokenRequests, while an empty list writes an empty wrapper;
 			// each entry is a TokenRequest in the types namespace.
@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 				foreach (WVY item in value.YR)
 				{
 					this.tokenRequestWriter = BGW.YE("TokenRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.tokenRequestWriter.WE(writer, item);
+					this.tokenRequestWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

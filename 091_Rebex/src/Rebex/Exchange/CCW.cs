@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the DCW fields and then an optional NewBodyContent element.
     /// </summary>
-    internal class CCW : TPC<JAY>
+    internal class CCW : XmlObjectWriter<JAY>
     {
         private DCW baseWriter;
 
@@ -26,28 +26,28 @@ namespace Rebex.Exchange
         /// </summary>
         public static CCW YE(string name, string ns)
         {
-            CCW instance = (CCW)VE.T<CCW>(ns + "/" + name);
+            CCW instance = (CCW)XmlWriterCache.Find<CCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new CCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, JAY value)
+        public override void Write(XmlWriter writer, JAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Base fields must precede NewBodyContent.
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             // A null body writes no element. The writer is fetched from the cache on each call.
             if (value.QU != null)
             {
                 bodyContentWriter = BodyXmlWriter.GetObjectXmlWriter("NewBodyContent", "http://schemas.microsoft.com/exchange/services/2006/types");
-                bodyContentWriter.WE(writer, value.QU);
+                bodyContentWriter.Write(writer, value.QU);
             }
             if (ElementName != null)
             {

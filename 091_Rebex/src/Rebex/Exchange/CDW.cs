@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes the parts of a complete name as optional child elements, in the order the server's
     /// schema expects.
     /// </summary>
-    internal class CDW : TPC<JOY>
+    internal class CDW : XmlObjectWriter<JOY>
     {
         public CDW(string name, string ns) : base(name, ns)
         {
@@ -15,11 +15,11 @@ namespace Rebex.Exchange
 
         public static CDW YE(string name, string ns)
         {
-            var writer = VE.T<CDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<CDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new CDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
         /// <summary>
         /// A field that is null or unset is left to ValueWriter.C. No check for it happens here.
         /// </summary>
-        public override void WE(XmlWriter writer, JOY completeName)
+        public override void Write(XmlWriter writer, JOY completeName)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Keep the order Title, FirstName, MiddleName, LastName, Suffix, Initials, FullName,
             // Nickname, YomiFirstName, YomiLastName. Reordering these breaks the schema sequence.

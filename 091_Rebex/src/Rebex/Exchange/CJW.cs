@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class CJW : TPC<JUY>
+	internal class CJW : XmlObjectWriter<JUY>
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CJW"/> class.
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static CJW YE(String name, String ns)
 		{
-			CJW node = VE.T<CJW>(ns + "/" + name);
+			CJW node = XmlWriterCache.Find<CJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new CJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -40,13 +40,13 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, JUY element)
+		public override void Write(XmlWriter writer, JUY element)
 		{
 			// If ElementName is null, the Watermark is written into the caller's element. The
 			// event writers rely on this through their nameless base.
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// Watermark is passed to the writer unconditionally.
 			ValueWriter.Write(writer, element.D, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// Writes indexed paging: the shared field comes first, then BasePoint, then the optional
 	/// Condition.
 	/// </summary>
-	internal class CNW : TPC<JZY>
+	internal class CNW : XmlObjectWriter<JZY>
 	{
 		private XLW baseWriter;
 		private ATW conditionWriter;
@@ -16,19 +16,19 @@ namespace Rebex.Exchange
 		}
 		public static CNW YE(string elementName, string xmlNamespace)
 		{
-			CNW instance = VE.T<CNW>(xmlNamespace + "/" + elementName);
+			CNW instance = XmlWriterCache.Find<CNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new CNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, JZY value)
+		public override void Write(XmlWriter writer, JZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// BasePoint is always written. Condition is written only when R is not null.

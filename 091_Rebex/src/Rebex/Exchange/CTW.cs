@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder with the base folder fields, its permission set and an optional unread
     /// count.
     /// </summary>
-    internal class CTW : TPC<JKY>
+    internal class CTW : XmlObjectWriter<JKY>
     {
 
         ZAW J = null;
@@ -27,18 +27,18 @@ namespace Rebex.Exchange
         }
         public static CTW YE(string ElementName, string XmlNamespace)
         {
-            CTW serializer = (CTW)VE.T<CTW>(XmlNamespace + "/" + ElementName);
+            CTW serializer = (CTW)XmlWriterCache.Find<CTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new CTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, JKY value)
+        public override void Write(XmlWriter xw, JKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The permission set is written before UnreadCount, following the base fields, to keep
             // schema order.
@@ -46,7 +46,7 @@ namespace Rebex.Exchange
             if (value.WC != null)
             {
                 RR = DTW.YE("PermissionSet", "http://schemas.microsoft.com/exchange/services/2006/types");
-                RR.WE(xw, value.WC);
+                RR.Write(xw, value.WC);
             }
 
             // An unread count of zero is written when the flag is set.

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads a constant. Only its Value text is kept.
 	/// </summary>
-	class CWC : BE<SKY>
+	class CWC : BE<ConstantValue>
 	{
 		#region XmlReader
 		public CWC(string ns) : base(ns)
@@ -25,7 +25,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public override void WE(XmlReader dr, SKY obj)
+		public override void WE(XmlReader dr, ConstantValue obj)
 		{
 			if (OE(dr)) AE(dr);
 			do
@@ -36,7 +36,7 @@ namespace Rebex.Exchange
 					{
 						case @"Value":
 						{
-							obj.D = dr.ReadContentAsString();
+							obj.Value = dr.ReadContentAsString();
 							break;
 						}
 					}

@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	internal class CZ : BE<SDY>
+	internal class CZ : BE<PathToUnindexedField>
 	{
 		private FV baseDeserializer;
 
@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, SDY target)
+		public override void WE(XmlReader reader, PathToUnindexedField target)
 		{
 			if (OE(reader))
 			{
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 					if ((localName = reader.LocalName) != null && localName == "FieldURI")
 					{
 						string value = reader.ReadContentAsString();
-						target.U = SEC.D(value);
+						target.FieldURI = SEC.D(value);
 					}
 					else
 					{

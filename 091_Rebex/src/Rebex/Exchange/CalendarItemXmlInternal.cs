@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	internal class ResponseObjectCoreXmlWriter:APC
 	{
 		private DXC _message;
-		private ZPC _referenceItemIdXmlWriter;
+		private ItemIdXmlWriter _referenceItemIdXmlWriter;
 
 		public ResponseObjectCoreXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		public new static ResponseObjectCoreXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ResponseObjectCoreXmlWriter output = VE.T<ResponseObjectCoreXmlWriter>(ns+"/"+localName);
+			ResponseObjectCoreXmlWriter output = XmlWriterCache.Find<ResponseObjectCoreXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ResponseObjectCoreXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
@@ -42,16 +42,16 @@ namespace Rebex.Exchange
 			// derived writer; in that case it writes no start or end tag, and its output merges
 			// into the caller's element.
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 				
-			_message.WE(writer,data);
+			_message.Write(writer,data);
 
 			// The reference id is written after the message elements, which keeps the inherited
 			// content first.
 			if (data.UO!=null)
 			{
-				_referenceItemIdXmlWriter=ZPC.YE("ReferenceItemId","http://schemas.microsoft.com/exchange/services/2006/types");
-				_referenceItemIdXmlWriter.WE(writer,data.UO);
+				_referenceItemIdXmlWriter=ItemIdXmlWriter.GetWriter("ReferenceItemId","http://schemas.microsoft.com/exchange/services/2006/types");
+				_referenceItemIdXmlWriter.Write(writer,data.UO);
 			}
 
 			if (ElementName!=null)
@@ -74,11 +74,11 @@ namespace Rebex.Exchange
 
 		public new static ResponseObjectXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ResponseObjectXmlWriter output = VE.T<ResponseObjectXmlWriter>(ns+"/"+localName);
+			ResponseObjectXmlWriter output = XmlWriterCache.Find<ResponseObjectXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ResponseObjectXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
@@ -86,7 +86,7 @@ namespace Rebex.Exchange
 		public void WE(XmlWriter writer, RWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			_responseObjectCore.WE(writer,data);
 			ValueWriter.Write(writer, data.GO, "ObjectName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Adds nothing of its own; it only passes the data through to the response-object writer.
 	/// </summary>
-	internal class WellKnownResponseObjectXmlWriter:TPC<QWY>
+	internal class WellKnownResponseObjectXmlWriter:XmlObjectWriter<QWY>
 	{
 		private ResponseObjectXmlWriter _responseObject;
 
@@ -111,19 +111,19 @@ namespace Rebex.Exchange
 
 		public new static WellKnownResponseObjectXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			WellKnownResponseObjectXmlWriter output = VE.T<WellKnownResponseObjectXmlWriter>(ns+"/"+localName);
+			WellKnownResponseObjectXmlWriter output = XmlWriterCache.Find<WellKnownResponseObjectXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new WellKnownResponseObjectXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, QWY data)
+		public override void Write(XmlWriter writer, QWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			_responseObject.WE(writer,data);
 
@@ -137,7 +137,7 @@ namespace Rebex.Exchange
 	/// Extends the well-known response with an optional proposed start and end time, each written
 	/// only when its Specified flag is set.
 	/// </summary>
-	internal class MeetingRegistrationResponseObjectXmlWriter:TPC<KWY>
+	internal class MeetingRegistrationResponseObjectXmlWriter:XmlObjectWriter<KWY>
 	{
 		private WellKnownResponseObjectXmlWriter _wellKnownResponseObject;
 
@@ -148,21 +148,21 @@ namespace Rebex.Exchange
 
 		public new static MeetingRegistrationResponseObjectXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			MeetingRegistrationResponseObjectXmlWriter output = VE.T<MeetingRegistrationResponseObjectXmlWriter>(ns+"/"+localName);
+			MeetingRegistrationResponseObjectXmlWriter output = XmlWriterCache.Find<MeetingRegistrationResponseObjectXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new MeetingRegistrationResponseObjectXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, KWY data)
+		public override void Write(XmlWriter writer, KWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_wellKnownResponseObject.WE(writer,data);
+			_wellKnownResponseObject.Write(writer,data);
 
 			if (data.NO)
 				ValueWriter.Write(writer, data.LO, "ProposedStart", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -180,7 +180,7 @@ namespace Rebex.Exchange
 	/// An accept item is written through three layers of nameless base writers, so the only tag it
 	/// opens is its own.
 	/// </summary>
-	internal class AcceptItemXmlWriter:TPC<UWY>
+	internal class AcceptItemXmlWriter:XmlObjectWriter<UWY>
 	{
 		private MeetingRegistrationResponseObjectXmlWriter _meetingRegistrationResponseObject;
 
@@ -191,21 +191,21 @@ namespace Rebex.Exchange
 
 		public new static AcceptItemXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			AcceptItemXmlWriter output = VE.T<AcceptItemXmlWriter>(ns+"/"+localName);
+			AcceptItemXmlWriter output = XmlWriterCache.Find<AcceptItemXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new AcceptItemXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, UWY data)
+		public override void Write(XmlWriter writer, UWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_meetingRegistrationResponseObject.WE(writer,data);
+			_meetingRegistrationResponseObject.Write(writer,data);
 
 			if (ElementName!=null)
 				writer.WriteEndElement();
@@ -213,9 +213,9 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class SingleRecipientXmlWriter:TPC<GWY>
+	internal class SingleRecipientXmlWriter:XmlObjectWriter<GWY>
 	{
-		private SBC _mailboxXmlWriter;
+		private EmailAddressXmlWriter _mailboxXmlWriter;
 
 		public SingleRecipientXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -223,19 +223,19 @@ namespace Rebex.Exchange
 
 		public new static SingleRecipientXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			SingleRecipientXmlWriter output = VE.T<SingleRecipientXmlWriter>(ns+"/"+localName);
+			SingleRecipientXmlWriter output = XmlWriterCache.Find<SingleRecipientXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new SingleRecipientXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, GWY data)
+		public override void Write(XmlWriter writer, GWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			// Only a mailbox whose runtime type is exactly EmailAddress is written; any subclass
 			// yields an empty recipient element with no Mailbox inside.
@@ -243,8 +243,8 @@ namespace Rebex.Exchange
 			{
 				if (data.D.GetType()==typeof(BDY))
 				{
-					_mailboxXmlWriter=SBC.YE("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
-					_mailboxXmlWriter.WE(writer,data.D);
+					_mailboxXmlWriter=EmailAddressXmlWriter.GetWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
+					_mailboxXmlWriter.Write(writer,data.D);
 				}
 			}
 
@@ -258,7 +258,7 @@ namespace Rebex.Exchange
 	/// Flags and times are written only when their Specified flags are set, while the decision
 	/// maker is always passed to ValueWriter.
 	/// </summary>
-	internal class ApprovalRequestDataXmlWriter:TPC<LWY>
+	internal class ApprovalRequestDataXmlWriter:XmlObjectWriter<LWY>
 	{
 		public ApprovalRequestDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -266,19 +266,19 @@ namespace Rebex.Exchange
 
 		public new static ApprovalRequestDataXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ApprovalRequestDataXmlWriter output = VE.T<ApprovalRequestDataXmlWriter>(ns+"/"+localName);
+			ApprovalRequestDataXmlWriter output = XmlWriterCache.Find<ApprovalRequestDataXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ApprovalRequestDataXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, LWY data)
+		public override void Write(XmlWriter writer, LWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			if (data.C)
 				ValueWriter.Write(writer, data.D, "IsUndecidedApprovalRequest", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -301,7 +301,7 @@ namespace Rebex.Exchange
 	/// Voting options go inside a UserOptions wrapper; a null list omits the wrapper, and an empty
 	/// list writes an empty one.
 	/// </summary>
-	internal class VotingInformationXmlWriter:TPC<NWY>
+	internal class VotingInformationXmlWriter:XmlObjectWriter<NWY>
 	{
 		private VotingOptionDataXmlWriter _userOptionsXmlWriter;
 
@@ -311,19 +311,19 @@ namespace Rebex.Exchange
 
 		public new static VotingInformationXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			VotingInformationXmlWriter output = VE.T<VotingInformationXmlWriter>(ns+"/"+localName);
+			VotingInformationXmlWriter output = XmlWriterCache.Find<VotingInformationXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new VotingInformationXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, NWY data)
+		public override void Write(XmlWriter writer, NWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			if (data.D!=null)
 			{
@@ -331,7 +331,7 @@ namespace Rebex.Exchange
 				foreach(EWY option in data.D)
 				{
 					_userOptionsXmlWriter=VotingOptionDataXmlWriter.GetObjectXmlWriter("VotingOptionData","http://schemas.microsoft.com/exchange/services/2006/types");
-					_userOptionsXmlWriter.WE(writer,option);
+					_userOptionsXmlWriter.Write(writer,option);
 				}
 				writer.WriteEndElement();
 			}
@@ -344,7 +344,7 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class VotingOptionDataXmlWriter:TPC<EWY>
+	internal class VotingOptionDataXmlWriter:XmlObjectWriter<EWY>
 	{
 		public VotingOptionDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -352,19 +352,19 @@ namespace Rebex.Exchange
 
 		public new static VotingOptionDataXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			VotingOptionDataXmlWriter output = VE.T<VotingOptionDataXmlWriter>(ns+"/"+localName);
+			VotingOptionDataXmlWriter output = XmlWriterCache.Find<VotingOptionDataXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new VotingOptionDataXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, EWY data)
+		public override void Write(XmlWriter writer, EWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			ValueWriter.Write(writer, data.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
@@ -381,7 +381,7 @@ namespace Rebex.Exchange
 	/// The reminder text and location are always passed to ValueWriter, while the start and end
 	/// times depend on their Specified flags.
 	/// </summary>
-	internal class ReminderMessageDataXmlWriter:TPC<SWY>
+	internal class ReminderMessageDataXmlWriter:XmlObjectWriter<SWY>
 	{
 		public ReminderMessageDataXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -389,19 +389,19 @@ namespace Rebex.Exchange
 
 		public new static ReminderMessageDataXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ReminderMessageDataXmlWriter output = VE.T<ReminderMessageDataXmlWriter>(ns+"/"+localName);
+			ReminderMessageDataXmlWriter output = XmlWriterCache.Find<ReminderMessageDataXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ReminderMessageDataXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, SWY data)
+		public override void Write(XmlWriter writer, SWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			ValueWriter.Write(writer, data.D, "ReminderText", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, data.C, "Location", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -422,7 +422,7 @@ namespace Rebex.Exchange
 	/// The CharacterSet attribute must be written before the text content, because an XmlWriter
 	/// cannot add an attribute once content has started.
 	/// </summary>
-	internal class MimeContentXmlWriter:TPC<VWY>
+	internal class MimeContentXmlWriter:XmlObjectWriter<VWY>
 	{
 		public MimeContentXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -430,19 +430,19 @@ namespace Rebex.Exchange
 
 		public new static MimeContentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			MimeContentXmlWriter output = VE.T<MimeContentXmlWriter>(ns+"/"+localName);
+			MimeContentXmlWriter output = XmlWriterCache.Find<MimeContentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new MimeContentXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, VWY data)
+		public override void Write(XmlWriter writer, VWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			ValueWriter.Write(writer, data.D, "CharacterSet", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// The value is written as the element's text rather than as a child element.
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
 	/// The BodyType and IsTruncated attributes must both come before the text content, for the same
 	/// XmlWriter reason.
 	/// </summary>
-	internal class BodyXmlWriter:TPC<ZWY>
+	internal class BodyXmlWriter:XmlObjectWriter<ZWY>
 	{
 		public BodyXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -466,19 +466,19 @@ namespace Rebex.Exchange
 
 		public new static BodyXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			BodyXmlWriter output = VE.T<BodyXmlWriter>(ns+"/"+localName);
+			BodyXmlWriter output = XmlWriterCache.Find<BodyXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new BodyXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, ZWY data)
+		public override void Write(XmlWriter writer, ZWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			ValueWriter.Write(writer, data.D, "BodyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
@@ -497,7 +497,7 @@ namespace Rebex.Exchange
 	/// Writes the attachment fields that every attachment kind shares. File, reference and item
 	/// attachments reuse this writer with a null name and then add their own elements after it.
 	/// </summary>
-	internal class AttachmentXmlWriter:TPC<HWY>
+	internal class AttachmentXmlWriter:XmlObjectWriter<HWY>
 	{
 		private FPC _attachmentIdXmlWriter;
 
@@ -507,25 +507,25 @@ namespace Rebex.Exchange
 
 		public new static AttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			AttachmentXmlWriter output = VE.T<AttachmentXmlWriter>(ns+"/"+localName);
+			AttachmentXmlWriter output = XmlWriterCache.Find<AttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new AttachmentXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, HWY data)
+		public override void Write(XmlWriter writer, HWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			// The id element is written first and only when it is present.
 			if (data.D!=null)
 			{
 				_attachmentIdXmlWriter=FPC.YE("AttachmentId","http://schemas.microsoft.com/exchange/services/2006/types");
-				_attachmentIdXmlWriter.WE(writer,data.D);
+				_attachmentIdXmlWriter.Write(writer,data.D);
 			}
 
 			ValueWriter.Write(writer, data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -551,7 +551,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// The shared attachment fields come first, followed by the contact-photo flag and the content.
 	/// </summary>
-	internal class FileAttachmentXmlWriter:TPC<PWY>
+	internal class FileAttachmentXmlWriter:XmlObjectWriter<PWY>
 	{
 		private AttachmentXmlWriter _attachment;
 
@@ -562,21 +562,21 @@ namespace Rebex.Exchange
 
 		public new static FileAttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			FileAttachmentXmlWriter output = VE.T<FileAttachmentXmlWriter>(ns+"/"+localName);
+			FileAttachmentXmlWriter output = XmlWriterCache.Find<FileAttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new FileAttachmentXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, PWY data)
+		public override void Write(XmlWriter writer, PWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_attachment.WE(writer,data);
+			_attachment.Write(writer,data);
 
 			if (data.Z)
 				ValueWriter.Write(writer, data.V, "IsContactPhoto", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -592,7 +592,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// The long path name follows the shared attachment fields.
 	/// </summary>
-	internal class ReferenceAttachmentXmlWriter:TPC<IWY>
+	internal class ReferenceAttachmentXmlWriter:XmlObjectWriter<IWY>
 	{
 		private AttachmentXmlWriter _attachment;
 
@@ -603,21 +603,21 @@ namespace Rebex.Exchange
 
 		public new static ReferenceAttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ReferenceAttachmentXmlWriter output = VE.T<ReferenceAttachmentXmlWriter>(ns+"/"+localName);
+			ReferenceAttachmentXmlWriter output = XmlWriterCache.Find<ReferenceAttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ReferenceAttachmentXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, IWY data)
+		public override void Write(XmlWriter writer, IWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_attachment.WE(writer,data);
+			_attachment.Write(writer,data);
 			ValueWriter.Write(writer, data.B, "AttachLongPathName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName!=null)
@@ -626,14 +626,14 @@ namespace Rebex.Exchange
 	}
 
 
-	internal class ItemAttachmentXmlWriter:TPC<BWY>
+	internal class ItemAttachmentXmlWriter:XmlObjectWriter<BWY>
 	{
 		private AttachmentXmlWriter _attachment;
 		private TDW _meetingMessageXmlWriter;
 		private JDW _meetingCancellationXmlWriter;
 		private CalendarItemXmlWriter _calendarItemXmlWriter;
 		private DDW _contactXmlWriter;
-		private MFC _itemXmlWriter;
+		private ItemXmlWriter _itemXmlWriter;
 		private RDW _meetingResponseXmlWriter;
 		private QDW _meetingRequestXmlWriter;
 		private DXC _messageXmlWriter;
@@ -647,11 +647,11 @@ namespace Rebex.Exchange
 
 		public new static ItemAttachmentXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			ItemAttachmentXmlWriter output = VE.T<ItemAttachmentXmlWriter>(ns+"/"+localName);
+			ItemAttachmentXmlWriter output = XmlWriterCache.Find<ItemAttachmentXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new ItemAttachmentXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
@@ -660,12 +660,12 @@ namespace Rebex.Exchange
 		/// Writes the shared attachment elements, then at most one nested item whose element name
 		/// depends on the item's runtime type.
 		/// </summary>
-		public override void WE(XmlWriter writer, BWY data)
+		public override void Write(XmlWriter writer, BWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
-			_attachment.WE(writer,data);
+			_attachment.Write(writer,data);
 
 			// Types are compared exactly, so a subclass of Message or Item that is not listed
 			// below matches no branch and its content is silently left out. The branches are
@@ -675,54 +675,54 @@ namespace Rebex.Exchange
 				if (data.M.GetType()==typeof(GOY))
 				{
 					_meetingMessageXmlWriter=TDW.YE("MeetingMessage","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingMessageXmlWriter.WE(writer,(GOY)data.M);
+					_meetingMessageXmlWriter.Write(writer,(GOY)data.M);
 				}
 				if (data.M.GetType()==typeof(LOY))
 				{
 					_meetingCancellationXmlWriter=JDW.YE("MeetingCancellation","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingCancellationXmlWriter.WE(writer,(LOY)data.M);
+					_meetingCancellationXmlWriter.Write(writer,(LOY)data.M);
 				}
 				if (data.M.GetType()==typeof(FWY))
 				{
 					_calendarItemXmlWriter=CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_calendarItemXmlWriter.WE(writer,(FWY)data.M);
+					_calendarItemXmlWriter.Write(writer,(FWY)data.M);
 				}
 				if (data.M.GetType()==typeof(TOY))
 				{
 					_contactXmlWriter=DDW.YE("Contact","http://schemas.microsoft.com/exchange/services/2006/types");
-					_contactXmlWriter.WE(writer,(TOY)data.M);
+					_contactXmlWriter.Write(writer,(TOY)data.M);
 				}
 				// The Item branch matches only objects whose runtime type is exactly Item, not the
 				// derived item types handled by the other branches.
 				if (data.M.GetType()==typeof(AWY))
 				{
-					_itemXmlWriter=MFC.YE("Item","http://schemas.microsoft.com/exchange/services/2006/types");
-					_itemXmlWriter.WE(writer,data.M);
+					_itemXmlWriter=ItemXmlWriter.GetWriter("Item","http://schemas.microsoft.com/exchange/services/2006/types");
+					_itemXmlWriter.Write(writer,data.M);
 				}
 				if (data.M.GetType()==typeof(NOY))
 				{
 					_meetingResponseXmlWriter=RDW.YE("MeetingResponse","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingResponseXmlWriter.WE(writer,(NOY)data.M);
+					_meetingResponseXmlWriter.Write(writer,(NOY)data.M);
 				}
 				if (data.M.GetType()==typeof(EOY))
 				{
 					_meetingRequestXmlWriter=QDW.YE("MeetingRequest","http://schemas.microsoft.com/exchange/services/2006/types");
-					_meetingRequestXmlWriter.WE(writer,(EOY)data.M);
+					_meetingRequestXmlWriter.Write(writer,(EOY)data.M);
 				}
 				if (data.M.GetType()==typeof(TWY))
 				{
 					_messageXmlWriter=DXC.YE("Message","http://schemas.microsoft.com/exchange/services/2006/types");
-					_messageXmlWriter.WE(writer,(TWY)data.M);
+					_messageXmlWriter.Write(writer,(TWY)data.M);
 				}
 				if (data.M.GetType()==typeof(VOY))
 				{
 					_postItemXmlWriter=UDW.YE("PostItem","http://schemas.microsoft.com/exchange/services/2006/types");
-					_postItemXmlWriter.WE(writer,(VOY)data.M);
+					_postItemXmlWriter.Write(writer,(VOY)data.M);
 				}
 				if (data.M.GetType()==typeof(ZOY))
 				{
 					_taskXmlWriter=GDW.YE("Task","http://schemas.microsoft.com/exchange/services/2006/types");
-					_taskXmlWriter.WE(writer,(ZOY)data.M);
+					_taskXmlWriter.Write(writer,(ZOY)data.M);
 				}
 			}
 
@@ -737,9 +737,9 @@ namespace Rebex.Exchange
 	/// is emitted in a fixed order, and a maintainer adding a field must slot it into that same
 	/// sequence rather than append it at the end.
 	/// </summary>
-	internal class CalendarItemXmlWriter:TPC<FWY>
+	internal class CalendarItemXmlWriter:XmlObjectWriter<FWY>
 	{
-		private MFC _item;
+		private ItemXmlWriter _item;
 		private SingleRecipientXmlWriter _organizerXmlWriter;
 		private AttendeeXmlWriter _attendeeXmlWriter;
 		private XFC _meetingsXmlWriter;
@@ -753,28 +753,28 @@ namespace Rebex.Exchange
 
 		public CalendarItemXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
-			_item=MFC.YE(null,ns);
+			_item=ItemXmlWriter.GetWriter(null,ns);
 		}
 
 		public new static CalendarItemXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			CalendarItemXmlWriter output = VE.T<CalendarItemXmlWriter>(ns+"/"+localName);
+			CalendarItemXmlWriter output = XmlWriterCache.Find<CalendarItemXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new CalendarItemXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, FWY data)
+		public override void Write(XmlWriter writer, FWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 				
 			// The inherited Item elements come first, inside the same element, because the shared
 			// writer was built with a null element name and so opens no wrapper of its own.
-			_item.WE(writer,data);
+			_item.Write(writer,data);
 
 			// Plain values such as UID are handed to ValueWriter without a null check here;
 			// whatever it does with a missing value decides whether the element appears at all.
@@ -833,7 +833,7 @@ namespace Rebex.Exchange
 			if (data.IA!=null)
 			{
 				_organizerXmlWriter=SingleRecipientXmlWriter.GetObjectXmlWriter("Organizer","http://schemas.microsoft.com/exchange/services/2006/types");
-				_organizerXmlWriter.WE(writer,data.IA);
+				_organizerXmlWriter.Write(writer,data.IA);
 			}
 
 			// A null list omits the wrapper entirely, while an empty but non-null list still
@@ -847,7 +847,7 @@ namespace Rebex.Exchange
 					// The lookup returns the same cached writer on every pass, so fetching it
 					// inside the loop costs a cache hit per attendee but changes no output.
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
-					_attendeeXmlWriter.WE(writer,attendee);
+					_attendeeXmlWriter.Write(writer,attendee);
 				}
 				writer.WriteEndElement();
 			}
@@ -859,7 +859,7 @@ namespace Rebex.Exchange
 				foreach(XWY attendee in data.FA)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
-					_attendeeXmlWriter.WE(writer,attendee);
+					_attendeeXmlWriter.Write(writer,attendee);
 				}
 				writer.WriteEndElement();
 			}
@@ -872,7 +872,7 @@ namespace Rebex.Exchange
 				foreach(XWY resource in data.XA)
 				{
 					_attendeeXmlWriter=AttendeeXmlWriter.GetObjectXmlWriter("Attendee","http://schemas.microsoft.com/exchange/services/2006/types");
-					_attendeeXmlWriter.WE(writer,resource);
+					_attendeeXmlWriter.Write(writer,resource);
 				}
 				writer.WriteEndElement();
 			}
@@ -888,13 +888,13 @@ namespace Rebex.Exchange
 			if (data.YT!=null)
 			{
 				_meetingsXmlWriter=XFC.YE("ConflictingMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingsXmlWriter.WE(writer,data.YT);
+				_meetingsXmlWriter.Write(writer,data.YT);
 			}
 
 			if (data.OT!=null)
 			{
 				_meetingsXmlWriter=XFC.YE("AdjacentMeetings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingsXmlWriter.WE(writer,data.OT);
+				_meetingsXmlWriter.Write(writer,data.OT);
 			}
 
 			ValueWriter.Write(writer, data.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -912,7 +912,7 @@ namespace Rebex.Exchange
 			if (data.LT!=null)
 			{
 				_recurrenceXmlWriter=RecurrenceSerializer.GetInstance("Recurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_recurrenceXmlWriter.WE(writer,data.LT);
+				_recurrenceXmlWriter.Write(writer,data.LT);
 			}
 
 			// First and last occurrences share one field and one writer type; only the key, and
@@ -920,13 +920,13 @@ namespace Rebex.Exchange
 			if (data.NT!=null)
 			{
 				_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("FirstOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_occurrenceXmlWriter.WE(writer,data.NT);
+				_occurrenceXmlWriter.Write(writer,data.NT);
 			}
 
 			if (data.ET!=null)
 			{
 				_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("LastOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-				_occurrenceXmlWriter.WE(writer,data.ET);
+				_occurrenceXmlWriter.Write(writer,data.ET);
 			}
 
 			// Each modified occurrence is written as an Occurrence element inside
@@ -937,7 +937,7 @@ namespace Rebex.Exchange
 				foreach(VYY occurrence in data.ST)
 				{
 					_occurrenceXmlWriter=OccurrenceInfoSerializer.GetInstance("Occurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-					_occurrenceXmlWriter.WE(writer,occurrence);
+					_occurrenceXmlWriter.Write(writer,occurrence);
 				}
 				writer.WriteEndElement();
 			}
@@ -948,7 +948,7 @@ namespace Rebex.Exchange
 				foreach(ZYY occurrence in data.VT)
 				{
 					_deletedOccurrenceXmlWriter=DeletedOccurrenceSerializer.GetInstance("DeletedOccurrence","http://schemas.microsoft.com/exchange/services/2006/types");
-					_deletedOccurrenceXmlWriter.WE(writer,occurrence);
+					_deletedOccurrenceXmlWriter.Write(writer,occurrence);
 				}
 				writer.WriteEndElement();
 			}
@@ -956,7 +956,7 @@ namespace Rebex.Exchange
 			if (data.ZT!=null)
 			{
 				_meetingTimeZoneXmlWriter=TimeZoneSerializer.GetInstance("MeetingTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_meetingTimeZoneXmlWriter.WE(writer,data.ZT);
+				_meetingTimeZoneXmlWriter.Write(writer,data.ZT);
 			}
 
 			// Start and end time zones use the same definition writer under different keys; either
@@ -964,13 +964,13 @@ namespace Rebex.Exchange
 			if (data.HT!=null)
 			{
 				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionSerializer.GetInstance("StartTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_timeZoneDefinitionXmlWriter.WE(writer,data.HT);
+				_timeZoneDefinitionXmlWriter.Write(writer,data.HT);
 			}
 
 			if (data.PT!=null)
 			{
 				_timeZoneDefinitionXmlWriter=TimeZoneDefinitionSerializer.GetInstance("EndTimeZone","http://schemas.microsoft.com/exchange/services/2006/types");
-				_timeZoneDefinitionXmlWriter.WE(writer,data.PT);
+				_timeZoneDefinitionXmlWriter.Write(writer,data.PT);
 			}
 
 			if (data.BT)
@@ -988,7 +988,7 @@ namespace Rebex.Exchange
 			if (data.YJ!=null)
 			{
 				_enhancedLocationXmlWriter=AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation","http://schemas.microsoft.com/exchange/services/2006/types");
-				_enhancedLocationXmlWriter.WE(writer,data.YJ);
+				_enhancedLocationXmlWriter.Write(writer,data.YJ);
 			}
 
 			if (data.AJ)
@@ -1008,7 +1008,7 @@ namespace Rebex.Exchange
 			if (data.LJ!=null)
 			{
 				_onlineMeetingSettingsXmlWriter=MMC.YE("OnlineMeetingSettings","http://schemas.microsoft.com/exchange/services/2006/types");
-				_onlineMeetingSettingsXmlWriter.WE(writer,data.LJ);
+				_onlineMeetingSettingsXmlWriter.Write(writer,data.LJ);
 			}
 
 			if (data.EJ)
@@ -1024,9 +1024,9 @@ namespace Rebex.Exchange
 	/// Writes one attendee. Unlike the single-recipient writer, it writes the mailbox whatever its
 	/// runtime type, as long as it is not null.
 	/// </summary>
-	internal class AttendeeXmlWriter:TPC<XWY>
+	internal class AttendeeXmlWriter:XmlObjectWriter<XWY>
 	{
-		private SBC _mailboxXmlWriter;
+		private EmailAddressXmlWriter _mailboxXmlWriter;
 
 		public AttendeeXmlWriter(string elementName, string ns):base(elementName,ns)
 		{
@@ -1034,24 +1034,24 @@ namespace Rebex.Exchange
 
 		public new static AttendeeXmlWriter GetObjectXmlWriter(string localName, string ns)
 		{
-			AttendeeXmlWriter output = VE.T<AttendeeXmlWriter>(ns+"/"+localName);
+			AttendeeXmlWriter output = XmlWriterCache.Find<AttendeeXmlWriter>(ns+"/"+localName);
 			if (output == null)
 			{
 				output = new AttendeeXmlWriter(localName,ns);
-				VE.J(output);
+				XmlWriterCache.Add(output);
 			}
 			return output;
 		}
 
-		public override void WE(XmlWriter writer, XWY data)
+		public override void Write(XmlWriter writer, XWY data)
 		{
 			if (ElementName!=null)
-				writer.WriteStartElement(QPC.V(XmlNamespace),ElementName,XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace),ElementName,XmlNamespace);
 
 			if (data.D!=null)
 			{
-				_mailboxXmlWriter=SBC.YE("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
-				_mailboxXmlWriter.WE(writer,data.D);
+				_mailboxXmlWriter=EmailAddressXmlWriter.GetWriter("Mailbox","http://schemas.microsoft.com/exchange/services/2006/types");
+				_mailboxXmlWriter.Write(writer,data.D);
 			}
 
 			// The response type, last response time and proposed times are each written only when

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes a copy-folder request by wrapping the shared move/copy folder body in this
     /// serializer's own element.
     /// </summary>
-    internal class CopyFolderRequestSerializer : TPC<WFY>
+    internal class CopyFolderRequestSerializer : XmlObjectWriter<WFY>
     {
         private MoveCopyFolderRequestSerializer moveCopySerializer;
 
@@ -20,11 +20,11 @@ namespace Rebex.Exchange
 
         public static CopyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CopyFolderRequestSerializer serializer = VE.T<CopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            CopyFolderRequestSerializer serializer = XmlWriterCache.Find<CopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new CopyFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -32,13 +32,13 @@ namespace Rebex.Exchange
         /// <summary>
         /// The cast needs the request to be a DFY; any other type throws InvalidCastException.
         /// </summary>
-        public override void WE(XmlWriter writer, WFY request)
+        public override void Write(XmlWriter writer, WFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.moveCopySerializer.WE(writer, (DFY)request);
+            this.moveCopySerializer.Write(writer, (DFY)request);
             if (base.ElementName != null)
             {
                 writer.WriteEndElement();

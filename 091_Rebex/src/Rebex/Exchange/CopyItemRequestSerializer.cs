@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes a copy-item request by wrapping the shared move/copy body in this serializer's own
     /// element.
     /// </summary>
-    internal class CopyItemRequestSerializer : TPC<ZBY>
+    internal class CopyItemRequestSerializer : XmlObjectWriter<ZBY>
     {
         private MoveCopyItemRequestSerializer moveCopySerializer;
 
@@ -20,11 +20,11 @@ namespace Rebex.Exchange
 
         public static CopyItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CopyItemRequestSerializer serializer = VE.T<CopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            CopyItemRequestSerializer serializer = XmlWriterCache.Find<CopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new CopyItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -32,13 +32,13 @@ namespace Rebex.Exchange
         /// <summary>
         /// The cast needs the request to be an SBY; any other type throws InvalidCastException.
         /// </summary>
-        public override void WE(XmlWriter writer, ZBY request)
+        public override void Write(XmlWriter writer, ZBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.moveCopySerializer.WE(writer, (SBY)request);
+            this.moveCopySerializer.Write(writer, (SBY)request);
             if (base.ElementName != null)
             {
                 writer.WriteEndElement();

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	/// Writes an empty element for this type: WE adds no child elements, so it serves only as the
 	/// shared base writer that other writers call for their inherited part.
 	/// </summary>
-	internal class EBC : TPC<IDY>
+	internal class EBC : XmlObjectWriter<IDY>
 	{
 		public EBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -25,22 +25,22 @@ namespace Rebex.Exchange
 		/// </summary>
 		public static EBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<EBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<EBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new EBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, IDY value)
+		public override void Write(XmlWriter writer, IDY value)
 		{
 			// A null element name means the caller already opened the enclosing element, so no
 			// wrapper is written; the start and end checks must stay matched or the XML nesting
 			// breaks.
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -52,12 +52,12 @@ namespace Rebex.Exchange
 	/// Writes a mailbox: the base part first, then Name, EmailAddress, RoutingType, MailboxType,
 	/// ItemId and OriginalDisplayName in that fixed order, which the schema sequence expects.
 	/// </summary>
-	internal class SBC : TPC<BDY>
+	internal class EmailAddressXmlWriter : XmlObjectWriter<BDY>
 	{
 		private EBC baseWriter;
-		private ZPC itemIdWriter;
+		private ItemIdXmlWriter itemIdWriter;
 
-		public SBC(string elementName, string xmlNamespace)
+		public EmailAddressXmlWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// The base writer is built with a null element name, so its output goes straight into
@@ -65,22 +65,22 @@ namespace Rebex.Exchange
 			this.baseWriter = EBC.YE(null, xmlNamespace);
 		}
 
-		public static SBC YE(string elementName, string xmlNamespace)
+		public static EmailAddressXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<SBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<EmailAddressXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new SBC(elementName, xmlNamespace);
-				VE.J(instance);
+				instance = new EmailAddressXmlWriter(elementName, xmlNamespace);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, BDY value)
+		public override void Write(XmlWriter writer, BDY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (IDY)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (IDY)value);
 			ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.O, "RoutingType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -93,8 +93,8 @@ namespace Rebex.Exchange
 			// each time.
 			if (value.J != null)
 			{
-				this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.itemIdWriter.WE(writer, value.J);
+				this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.itemIdWriter.Write(writer, value.J);
 			}
 			ValueWriter.Write(writer, value.R, "OriginalDisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
@@ -107,7 +107,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a phone number as Number followed by Type.
 	/// </summary>
-	internal class VBC : TPC<FDY>
+	internal class VBC : XmlObjectWriter<FDY>
 	{
 		public VBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -116,19 +116,19 @@ namespace Rebex.Exchange
 
 		public static VBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<VBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<VBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new VBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, FDY value)
+		public override void Write(XmlWriter writer, FDY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			ValueWriter.Write(writer, value.D, "Number", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (this.ElementName != null)
@@ -139,7 +139,7 @@ namespace Rebex.Exchange
 
 	#region ZBC
 	/// <summary>
-	/// Empty base writer used by the id writers below. It derives from APC rather than TPC, and its
+	/// Empty base writer used by the id writers below. It derives from APC rather than XmlObjectWriter, and its
 	/// WE is not an override, so callers reach it through a ZBC reference.
 	/// </summary>
 	internal class ZBC : APC
@@ -151,11 +151,11 @@ namespace Rebex.Exchange
 
 		public static ZBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<ZBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<ZBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ZBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -163,7 +163,7 @@ namespace Rebex.Exchange
 		public void WE(XmlWriter writer, XDY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -175,7 +175,7 @@ namespace Rebex.Exchange
 	/// Writes a folder id: Id and ChangeKey, passed with XmlValueKind.Attribute where most other fields here use
 	/// XmlValueKind.Element.
 	/// </summary>
-	internal class HBC : TPC<MDY>
+	internal class HBC : XmlObjectWriter<MDY>
 	{
 		private ZBC baseWriter;
 
@@ -187,19 +187,19 @@ namespace Rebex.Exchange
 
 		public static HBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<HBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<HBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new HBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, MDY value)
+		public override void Write(XmlWriter writer, MDY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -213,7 +213,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an id that carries only an Id value, with no ChangeKey.
 	/// </summary>
-	internal class PBC : TPC<DCY>
+	internal class PBC : XmlObjectWriter<DCY>
 	{
 		private ZBC baseWriter;
 
@@ -225,19 +225,19 @@ namespace Rebex.Exchange
 
 		public static PBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<PBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<PBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new PBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, DCY value)
+		public override void Write(XmlWriter writer, DCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (this.ElementName != null)
@@ -251,10 +251,10 @@ namespace Rebex.Exchange
 	/// Writes a distinguished folder id. Id comes from an enum, then ChangeKey, then an optional
 	/// Mailbox that is written only when O is not null.
 	/// </summary>
-	internal class IBC : TPC<CCY>
+	internal class IBC : XmlObjectWriter<CCY>
 	{
 		private ZBC baseWriter;
-		private SBC mailboxWriter;
+		private EmailAddressXmlWriter mailboxWriter;
 
 		public IBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -264,26 +264,26 @@ namespace Rebex.Exchange
 
 		public static IBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<IBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<IBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new IBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, CCY value)
+		public override void Write(XmlWriter writer, CCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			ValueWriter.Write(writer, (Enum)value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.C, "ChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (value.O != null)
 			{
-				this.mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.mailboxWriter.WE(writer, value.O);
+				this.mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.mailboxWriter.Write(writer, value.O);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -297,9 +297,9 @@ namespace Rebex.Exchange
 	/// their own flag (T, R, U), so a bool field is written only when its flag is set; that keeps
 	/// "false" separate from "not specified".
 	/// </summary>
-	internal class BBC : TPC<WCY>
+	internal class BBC : XmlObjectWriter<WCY>
 	{
-		private ZPC sourceIdWriter;
+		private ItemIdXmlWriter sourceIdWriter;
 		private HBC folderIdWriter;
 
 		public BBC(string elementName, string xmlNamespace)
@@ -309,11 +309,11 @@ namespace Rebex.Exchange
 
 		public static BBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<BBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<BBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new BBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -322,14 +322,14 @@ namespace Rebex.Exchange
 		/// Order matters: Id, SourceId, DisplayName, the three flags, then FolderId. Any change has
 		/// to follow the schema sequence.
 		/// </summary>
-		public override void WE(XmlWriter writer, WCY value)
+		public override void Write(XmlWriter writer, WCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
 			{
-				this.sourceIdWriter = ZPC.YE("SourceId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.sourceIdWriter = ItemIdXmlWriter.GetWriter("SourceId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.sourceIdWriter.WE(writer, value.C);
 			}
 			ValueWriter.Write(writer, value.O, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -355,7 +355,7 @@ namespace Rebex.Exchange
 	/// Writes a string value with its attribution list. When C is null the Attributions wrapper is
 	/// left out; when C is empty an empty Attributions element is still written.
 	/// </summary>
-	internal class FBC : TPC<YCY>
+	internal class FBC : XmlObjectWriter<YCY>
 	{
 		public FBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -364,24 +364,24 @@ namespace Rebex.Exchange
 
 		public static FBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<FBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<FBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new FBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, YCY value)
+		public override void Write(XmlWriter writer, YCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			ValueWriter.Write(writer, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
 			{
 				// The "t" prefix is hard-coded here, while the outer element takes its prefix from
-				// QPC.V, so the two can differ for the same namespace.
+				// XmlNamespacePrefixes.GetPrefix, so the two can differ for the same namespace.
 				writer.WriteStartElement("t", "Attributions", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (string attribution in value.C)
 					ValueWriter.Write(writer, attribution, "Attribution", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -397,7 +397,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Like FBC, but the value is a phone number written as a nested Value element by VBC.
 	/// </summary>
-	internal class XBC : TPC<OCY>
+	internal class XBC : XmlObjectWriter<OCY>
 	{
 		private VBC valueWriter;
 
@@ -408,19 +408,19 @@ namespace Rebex.Exchange
 
 		public static XBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<XBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<XBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new XBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, OCY value)
+		public override void Write(XmlWriter writer, OCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.D != null)
 			{
 				this.valueWriter = VBC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -444,9 +444,9 @@ namespace Rebex.Exchange
 	/// Attributed mailbox value: the Value child is written by the mailbox writer SBC and left out
 	/// when D is null.
 	/// </summary>
-	internal class MBC : TPC<ACY>
+	internal class MBC : XmlObjectWriter<ACY>
 	{
-		private SBC valueWriter;
+		private EmailAddressXmlWriter valueWriter;
 
 		public MBC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -455,22 +455,22 @@ namespace Rebex.Exchange
 
 		public static MBC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<MBC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<MBC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new MBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ACY value)
+		public override void Write(XmlWriter writer, ACY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.D != null)
 			{
-				this.valueWriter = SBC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.valueWriter = EmailAddressXmlWriter.GetWriter("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
 				this.valueWriter.WE(writer, value.D);
 			}
 			if (value.C != null)
@@ -490,7 +490,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Attributed postal address: the Value child is written by CFC.
 	/// </summary>
-	internal class DFC : TPC<TCY>
+	internal class DFC : XmlObjectWriter<TCY>
 	{
 		private CFC valueWriter;
 
@@ -501,19 +501,19 @@ namespace Rebex.Exchange
 
 		public static DFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<DFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<DFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new DFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, TCY value)
+		public override void Write(XmlWriter writer, TCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.D != null)
 			{
 				this.valueWriter = CFC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -539,7 +539,7 @@ namespace Rebex.Exchange
 	/// their flags U, N, Z, B, DC and AC are set, so a coordinate of 0 can still be sent on
 	/// purpose.
 	/// </summary>
-	internal class CFC : TPC<JCY>
+	internal class CFC : XmlObjectWriter<JCY>
 	{
 		public CFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -548,19 +548,19 @@ namespace Rebex.Exchange
 
 		public static CFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<CFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<CFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new CFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, JCY value)
+		public override void Write(XmlWriter writer, JCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			ValueWriter.Write(writer, value.D, "Street", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "City", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.O, "State", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -593,7 +593,7 @@ namespace Rebex.Exchange
 	/// Attributed multi-valued string. Values and Attributions each get their own wrapper, and each
 	/// wrapper is left out only when its list is null, not when the list is empty.
 	/// </summary>
-	internal class WFC : TPC<RCY>
+	internal class WFC : XmlObjectWriter<RCY>
 	{
 		public WFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -602,19 +602,19 @@ namespace Rebex.Exchange
 
 		public static WFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<WFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<WFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new WFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, RCY value)
+		public override void Write(XmlWriter writer, RCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.D != null)
 			{
 				writer.WriteStartElement("t", "Values", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -639,7 +639,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Attributed value whose Value child is written by ABC.
 	/// </summary>
-	internal class YFC : TPC<QCY>
+	internal class YFC : XmlObjectWriter<QCY>
 	{
 		private ABC valueWriter;
 
@@ -650,19 +650,19 @@ namespace Rebex.Exchange
 
 		public static YFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<YFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<YFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new YFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, QCY value)
+		public override void Write(XmlWriter writer, QCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.D != null)
 			{
 				this.valueWriter = ABC.YE("Value", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -686,40 +686,40 @@ namespace Rebex.Exchange
 	/// Response writers from here on first write the common response part through GPC, with a null
 	/// name so that part goes inline, and then add their own children in the messages namespace.
 	/// </summary>
-	internal class OFC : TPC<KCY>
+	internal class OFC : XmlObjectWriter<KCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private WBC itemListWriter;
 
 		public OFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static OFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<OFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<OFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new OFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, KCY value)
+		public override void Write(XmlWriter writer, KCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The cast picks the HXW overload of GPC.WE; the base part has to come before the
 			// response-specific children.
-			this.baseWriter.WE(writer, (HXW)value);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.JC != null)
 			{
 				// ImItemList is written only when JC is not null.
 				this.itemListWriter = WBC.YE("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.itemListWriter.WE(writer, value.JC);
+				this.itemListWriter.Write(writer, value.JC);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -731,37 +731,37 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the response base followed by an optional ImGroup.
 	/// </summary>
-	internal class AFC : TPC<UCY>
+	internal class AFC : XmlObjectWriter<UCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private YBC groupWriter;
 
 		public AFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static AFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<AFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<AFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new AFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, UCY value)
+		public override void Write(XmlWriter writer, UCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.RC != null)
 			{
 				this.groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.groupWriter.WE(writer, value.RC);
+				this.groupWriter.Write(writer, value.RC);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -773,37 +773,37 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Same layout as AFC, for a different response type.
 	/// </summary>
-	internal class TFC : TPC<GCY>
+	internal class TFC : XmlObjectWriter<GCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private YBC groupWriter;
 
 		public TFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static TFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<TFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<TFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new TFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, GCY value)
+		public override void Write(XmlWriter writer, GCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.RC != null)
 			{
 				this.groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.groupWriter.WE(writer, value.RC);
+				this.groupWriter.Write(writer, value.RC);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -815,32 +815,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Response with no content of its own beyond the base part.
 	/// </summary>
-	internal class JFC : TPC<LCY>
+	internal class JFC : XmlObjectWriter<LCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public JFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static JFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<JFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<JFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new JFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, LCY value)
+		public override void Write(XmlWriter writer, LCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -848,32 +848,32 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region RFC
-	internal class RFC : TPC<NCY>
+	internal class RFC : XmlObjectWriter<NCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public RFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static RFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<RFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<RFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new RFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, NCY value)
+		public override void Write(XmlWriter writer, NCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -884,37 +884,37 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the response base followed by an optional Persona, which is written by GBC.
 	/// </summary>
-	internal class QFC : TPC<ECY>
+	internal class QFC : XmlObjectWriter<ECY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private GBC personaWriter;
 
 		public QFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static QFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<QFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<QFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new QFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ECY value)
+		public override void Write(XmlWriter writer, ECY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.QC != null)
 			{
 				this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.personaWriter.WE(writer, value.QC);
+				this.personaWriter.Write(writer, value.QC);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -926,37 +926,37 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Same layout as QFC, for a different response type.
 	/// </summary>
-	internal class KFC : TPC<SCY>
+	internal class KFC : XmlObjectWriter<SCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private GBC personaWriter;
 
 		public KFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static KFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<KFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<KFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new KFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, SCY value)
+		public override void Write(XmlWriter writer, SCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.QC != null)
 			{
 				this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.personaWriter.WE(writer, value.QC);
+				this.personaWriter.Write(writer, value.QC);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -965,32 +965,32 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region UFC
-	internal class UFC : TPC<VCY>
+	internal class UFC : XmlObjectWriter<VCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public UFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static UFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<UFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<UFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new UFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, VCY value)
+		public override void Write(XmlWriter writer, VCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -998,32 +998,32 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region GFC
-	internal class GFC : TPC<ZCY>
+	internal class GFC : XmlObjectWriter<ZCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public GFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static GFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<GFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<GFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new GFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ZCY value)
+		public override void Write(XmlWriter writer, ZCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1031,32 +1031,32 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region LFC
-	internal class LFC : TPC<HCY>
+	internal class LFC : XmlObjectWriter<HCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public LFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static LFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<LFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<LFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new LFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, HCY value)
+		public override void Write(XmlWriter writer, HCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1068,37 +1068,37 @@ namespace Rebex.Exchange
 	/// Writes the response base followed by an optional MovedItemId, which is written by the item
 	/// id writer ZPC.
 	/// </summary>
-	internal class NFC : TPC<PCY>
+	internal class NFC : XmlObjectWriter<PCY>
 	{
-		private GPC baseWriter;
-		private ZPC movedItemIdWriter;
+		private ResponseMessageXmlWriter baseWriter;
+		private ItemIdXmlWriter movedItemIdWriter;
 
 		public NFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static NFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<NFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<NFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new NFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, PCY value)
+		public override void Write(XmlWriter writer, PCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.KC != null)
 			{
-				this.movedItemIdWriter = ZPC.YE("MovedItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.movedItemIdWriter.WE(writer, value.KC);
+				this.movedItemIdWriter = ItemIdXmlWriter.GetWriter("MovedItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.movedItemIdWriter.Write(writer, value.KC);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -1110,32 +1110,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the response base followed by AppMarketplaceUrl.
 	/// </summary>
-	internal class EFC : TPC<ICY>
+	internal class EFC : XmlObjectWriter<ICY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public EFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static EFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<EFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<EFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new EFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ICY value)
+		public override void Write(XmlWriter writer, ICY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			ValueWriter.Write(writer, value.UC, "AppMarketplaceUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
@@ -1148,32 +1148,32 @@ namespace Rebex.Exchange
 	/// Each manifest is a byte array passed straight to ValueWriter.C. A null GC leaves out the
 	/// Manifests wrapper, while an empty list still writes it.
 	/// </summary>
-	internal class SFC : TPC<BCY>
+	internal class SFC : XmlObjectWriter<BCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public SFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static SFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<SFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<SFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new SFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, BCY value)
+		public override void Write(XmlWriter writer, BCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.GC != null)
 			{
 				writer.WriteStartElement("m", "Manifests", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -1188,32 +1188,32 @@ namespace Rebex.Exchange
 	#endregion
 
 	#region VFC
-	internal class VFC : TPC<FCY>
+	internal class VFC : XmlObjectWriter<FCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public VFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static VFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<VFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<VFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new VFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, FCY value)
+		public override void Write(XmlWriter writer, FCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (this.ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -1224,32 +1224,32 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the response base followed by the four text fields, in schema order.
 	/// </summary>
-	internal class ZFC : TPC<XCY>
+	internal class ZFC : XmlObjectWriter<XCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 
 		public ZFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static ZFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<ZFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<ZFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ZFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, XCY value)
+		public override void Write(XmlWriter writer, XCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			ValueWriter.Write(writer, value.LC, "ImageBase64", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.NC, "EmailText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.EC, "PortalText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -1265,33 +1265,33 @@ namespace Rebex.Exchange
 	/// Writes the response base, then the ClientExtensions list, then RawMasterTableXml. The list
 	/// wrapper is in the messages namespace, while each ClientExtension is in the types namespace.
 	/// </summary>
-	internal class HFC : TPC<MCY>
+	internal class HFC : XmlObjectWriter<MCY>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private PFC extensionWriter;
 
 		public HFC(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
-			this.baseWriter = GPC.YE(null, xmlNamespace);
+			this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static HFC YE(string elementName, string xmlNamespace)
 		{
-			var instance = VE.T<HFC>(xmlNamespace + "/" + elementName);
+			var instance = XmlWriterCache.Find<HFC>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new HFC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, MCY value)
+		public override void Write(XmlWriter writer, MCY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
-			this.baseWriter.WE(writer, (HXW)value);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+			this.baseWriter.Write(writer, (HXW)value);
 			if (value.VC != null)
 			{
 				writer.WriteStartElement("m", "ClientExtensions", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -1300,7 +1300,7 @@ namespace Rebex.Exchange
 					// The lookup runs once for each item but returns the same cached writer each
 					// time, because the name and namespace never change.
 					this.extensionWriter = PFC.YE("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extensionWriter.WE(writer, extension);
+					this.extensionWriter.Write(writer, extension);
 				}
 				writer.WriteEndElement();
 			}

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes a request that creates a path of folders under a parent. Each folder in the list is
     /// written as a step of RelativeFolderPath, in list order.
     /// </summary>
-    internal class CreateFolderPathRequestSerializer : TPC<XBY>
+    internal class CreateFolderPathRequestSerializer : XmlObjectWriter<XBY>
     {
         private TNW requestSerializer;
 
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
 
         public static CreateFolderPathRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CreateFolderPathRequestSerializer serializer = VE.T<CreateFolderPathRequestSerializer>(xmlNamespace + "/" + elementName);
+            CreateFolderPathRequestSerializer serializer = XmlWriterCache.Find<CreateFolderPathRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new CreateFolderPathRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -42,18 +42,18 @@ namespace Rebex.Exchange
         /// <summary>
         /// The parent folder comes before the path in the output.
         /// </summary>
-        public override void WE(XmlWriter writer, XBY request)
+        public override void Write(XmlWriter writer, XBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // The parent folder is left out when null.
             if (request.VR != null)
             {
                 this.folderIdSerializer = TYW.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.WE(writer, request.VR);
+                this.folderIdSerializer.Write(writer, request.VR);
             }
             if (request.XQ != null)
             {
@@ -66,27 +66,27 @@ namespace Rebex.Exchange
                     if (folder.GetType() == typeof(MQY))
                     {
                         this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarFolderSerializer.WE(writer, (MQY)folder);
+                        this.calendarFolderSerializer.Write(writer, (MQY)folder);
                     }
                     if (folder.GetType() == typeof(JKY))
                     {
                         this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderSerializer.WE(writer, (JKY)folder);
+                        this.folderSerializer.Write(writer, (JKY)folder);
                     }
                     if (folder.GetType() == typeof(RKY))
                     {
                         this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.tasksFolderSerializer.WE(writer, (RKY)folder);
+                        this.tasksFolderSerializer.Write(writer, (RKY)folder);
                     }
                     if (folder.GetType() == typeof(AKY))
                     {
                         this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactsFolderSerializer.WE(writer, (AKY)folder);
+                        this.contactsFolderSerializer.Write(writer, (AKY)folder);
                     }
                     if (folder.GetType() == typeof(QKY))
                     {
                         this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.searchFolderSerializer.WE(writer, (QKY)folder);
+                        this.searchFolderSerializer.Write(writer, (QKY)folder);
                     }
                 }
                 // An empty list writes an empty RelativeFolderPath element.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a create-folders request: the parent folder, then the new folders in list order.
     /// </summary>
-    internal class CreateFolderRequestSerializer : TPC<TFY>
+    internal class CreateFolderRequestSerializer : XmlObjectWriter<TFY>
     {
         private TNW requestSerializer;
 
@@ -29,27 +29,27 @@ namespace Rebex.Exchange
 
         public static CreateFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CreateFolderRequestSerializer serializer = VE.T<CreateFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            CreateFolderRequestSerializer serializer = XmlWriterCache.Find<CreateFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new CreateFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, TFY request)
+        public override void Write(XmlWriter writer, TFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // The parent folder comes before Folders and is left out when null.
             if (request.VR != null)
             {
                 this.folderIdSerializer = TYW.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.WE(writer, request.VR);
+                this.folderIdSerializer.Write(writer, request.VR);
             }
             if (request.CK != null)
             {
@@ -62,27 +62,27 @@ namespace Rebex.Exchange
                     if (folder.GetType() == typeof(JKY))
                     {
                         this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderSerializer.WE(writer, (JKY)folder);
+                        this.folderSerializer.Write(writer, (JKY)folder);
                     }
                     if (folder.GetType() == typeof(AKY))
                     {
                         this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactsFolderSerializer.WE(writer, (AKY)folder);
+                        this.contactsFolderSerializer.Write(writer, (AKY)folder);
                     }
                     if (folder.GetType() == typeof(MQY))
                     {
                         this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarFolderSerializer.WE(writer, (MQY)folder);
+                        this.calendarFolderSerializer.Write(writer, (MQY)folder);
                     }
                     if (folder.GetType() == typeof(QKY))
                     {
                         this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.searchFolderSerializer.WE(writer, (QKY)folder);
+                        this.searchFolderSerializer.Write(writer, (QKY)folder);
                     }
                     if (folder.GetType() == typeof(RKY))
                     {
                         this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.tasksFolderSerializer.WE(writer, (RKY)folder);
+                        this.tasksFolderSerializer.Write(writer, (RKY)folder);
                     }
                 }
                 // An empty list writes an empty Folders element.

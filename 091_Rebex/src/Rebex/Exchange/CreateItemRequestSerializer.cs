@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a create-items request: the options, the folder to save into, then the items.
     /// </summary>
-    internal class CreateItemRequestSerializer : TPC<BBY>
+    internal class CreateItemRequestSerializer : XmlObjectWriter<BBY>
     {
         private TNW requestSerializer;
 
@@ -22,20 +22,20 @@ namespace Rebex.Exchange
 
         public static CreateItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            CreateItemRequestSerializer serializer = VE.T<CreateItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            CreateItemRequestSerializer serializer = XmlWriterCache.Find<CreateItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new CreateItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, BBY request)
+        public override void Write(XmlWriter writer, BBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // MessageDisposition and SendMeetingInvitations are each written only when their
@@ -51,14 +51,14 @@ namespace Rebex.Exchange
             if (request.DQ != null)
             {
                 this.folderIdSerializer = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.WE(writer, request.DQ);
+                this.folderIdSerializer.Write(writer, request.DQ);
             }
             // The Items element is produced by its own serializer, which writes the element
             // itself, so no start tag is opened here.
             if (request.IQ != null)
             {
                 this.itemsSerializer = XFC.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemsSerializer.WE(writer, request.IQ);
+                this.itemsSerializer.Write(writer, request.IQ);
             }
             if (base.ElementName != null)
             {

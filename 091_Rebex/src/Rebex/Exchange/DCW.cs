@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the base fields, wrapped only if a name is set.
     /// </summary>
-    internal class DCW : TPC<TAY>
+    internal class DCW : XmlObjectWriter<TAY>
     {
         private ResponseObjectXmlWriter baseWriter;
 
@@ -24,20 +24,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static DCW YE(string name, string ns)
         {
-            DCW instance = (DCW)VE.T<DCW>(ns + "/" + name);
+            DCW instance = (DCW)XmlWriterCache.Find<DCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new DCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, TAY value)
+        public override void Write(XmlWriter writer, TAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseWriter.WE(writer, value);
             if (ElementName != null)

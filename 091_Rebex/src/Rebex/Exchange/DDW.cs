@@ -8,31 +8,31 @@ namespace Rebex.Exchange
     /// Writes a contact. It first writes the shared item fields through itemWriter, then the
     /// contact-specific fields, following the order of the server's contact schema.
     /// </summary>
-    internal class DDW : TPC<TOY>
+    internal class DDW : XmlObjectWriter<TOY>
     {
-        private MFC itemWriter;
+        private ItemXmlWriter itemWriter;
         private CDW completeNameWriter;
         private WDW emailAddressWriter;
         private YDW physicalAddressWriter;
         private ODW phoneNumberWriter;
         private ADW imAddressWriter;
         private SingleRecipientXmlWriter managerMailboxWriter;
-        private SBC directReportWriter;
+        private EmailAddressXmlWriter directReportWriter;
 
         public DDW(string name, string ns) : base(name, ns)
         {
             // The item writer is created with a null name, so its fields are written inside this
             // contact's element rather than inside a nested element of their own.
-            itemWriter = MFC.YE(null, ns);
+            itemWriter = ItemXmlWriter.GetWriter(null, ns);
         }
 
         public static DDW YE(string name, string ns)
         {
-            var writer = VE.T<DDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<DDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new DDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -41,15 +41,15 @@ namespace Rebex.Exchange
         /// Value-type fields are guarded by a bool flag so that an unset value is not sent as its
         /// default. Reference fields and lists are skipped when they are null.
         /// </summary>
-        public override void WE(XmlWriter writer, TOY contact)
+        public override void Write(XmlWriter writer, TOY contact)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The base item fields have to come before every contact field. Moving this call would
             // break the schema sequence the server expects.
-            itemWriter.WE(writer, contact);
+            itemWriter.Write(writer, contact);
             ValueWriter.Write(writer, contact.SJ, "FileAs", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // ZJ decides whether FileAsMapping is sent at all. Without it, the enum's default
             // value would be written for every contact.
@@ -67,7 +67,7 @@ namespace Rebex.Exchange
                 // The writer is fetched again on every call and stored in a field. The field only
                 // holds the last writer used and carries no state between calls.
                 completeNameWriter = CDW.YE("CompleteName", "http://schemas.microsoft.com/exchange/services/2006/types");
-                completeNameWriter.WE(writer, contact.XJ);
+                completeNameWriter.Write(writer, contact.XJ);
             }
             ValueWriter.Write(writer, contact.MJ, "CompanyName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list leaves out the whole EmailAddresses element. An empty list still writes
@@ -81,7 +81,7 @@ namespace Rebex.Exchange
                 foreach (ROY emailAddress in contact.DR)
                 {
                     emailAddressWriter = WDW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    emailAddressWriter.WE(writer, emailAddress);
+                    emailAddressWriter.Write(writer, emailAddress);
                 }
                 writer.WriteEndElement();
             }
@@ -91,7 +91,7 @@ namespace Rebex.Exchange
                 foreach (QOY physicalAddress in contact.WR)
                 {
                     physicalAddressWriter = YDW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    physicalAddressWriter.WE(writer, physicalAddress);
+                    physicalAddressWriter.Write(writer, physicalAddress);
                 }
                 writer.WriteEndElement();
             }
@@ -101,7 +101,7 @@ namespace Rebex.Exchange
                 foreach (KOY phoneNumber in contact.YR)
                 {
                     phoneNumberWriter = ODW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    phoneNumberWriter.WE(writer, phoneNumber);
+                    phoneNumberWriter.Write(writer, phoneNumber);
                 }
                 writer.WriteEndElement();
             }
@@ -147,7 +147,7 @@ namespace Rebex.Exchange
                 foreach (UOY imAddress in contact.NR)
                 {
                     imAddressWriter = ADW.YE("Entry", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    imAddressWriter.WE(writer, imAddress);
+                    imAddressWriter.Write(writer, imAddress);
                 }
                 writer.WriteEndElement();
             }
@@ -209,8 +209,8 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("t", "DirectReports", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (BDY directReport in contact.GQ)
                 {
-                    directReportWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    directReportWriter.WE(writer, directReport);
+                    directReportWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    directReportWriter.Write(writer, directReport);
                 }
                 writer.WriteEndElement();
             }

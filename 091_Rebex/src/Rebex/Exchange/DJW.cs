@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class DJW : TPC<TUY>
+	internal class DJW : XmlObjectWriter<TUY>
 	{
 		/// <summary>
 		/// Gets or sets CopiedEvent and MovedEvent node.
@@ -47,11 +47,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static DJW YE(String name, String ns)
 		{
-			DJW node = VE.T<DJW>(ns + "/" + name);
+			DJW node = XmlWriterCache.Find<DJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new DJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -61,11 +61,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, TUY element)
+		public override void Write(XmlWriter writer, TUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// SubscriptionId and PreviousWatermark are always passed to the writer, whether or not
 			// their values are set.
@@ -102,7 +102,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.movedOrCopiedEventNode = YJW.YE("CopiedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.movedOrCopiedEventNode.WE(writer, ((QUY)(element.T[i])));
+							this.movedOrCopiedEventNode.Write(writer, ((QUY)(element.T[i])));
 							break;
 						// Created, deleted, free-busy-changed and new-mail events share one
 						// writer, and the tag name is chosen by the case.
@@ -112,7 +112,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = WJW.YE("CreatedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.WE(writer, ((RUY)(element.T[i])));
+							this.itemEventNode.Write(writer, ((RUY)(element.T[i])));
 							break;
 						case ItemsChoiceType.DeletedEvent:
 							if ((element.T[i] is RUY == false))
@@ -120,7 +120,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = WJW.YE("DeletedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.WE(writer, ((RUY)(element.T[i])));
+							this.itemEventNode.Write(writer, ((RUY)(element.T[i])));
 							break;
 						case ItemsChoiceType.FreeBusyChangedEvent:
 							if ((element.T[i] is RUY == false))
@@ -128,7 +128,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = WJW.YE("FreeBusyChangedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.WE(writer, ((RUY)(element.T[i])));
+							this.itemEventNode.Write(writer, ((RUY)(element.T[i])));
 							break;
 						case ItemsChoiceType.ModifiedEvent:
 							if ((element.T[i] is KUY == false))
@@ -136,7 +136,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.modifiedEventNode = OJW.YE("ModifiedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.modifiedEventNode.WE(writer, ((KUY)(element.T[i])));
+							this.modifiedEventNode.Write(writer, ((KUY)(element.T[i])));
 							break;
 						case ItemsChoiceType.MovedEvent:
 							if ((element.T[i] is QUY == false))
@@ -144,7 +144,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.movedOrCopiedEventNode = YJW.YE("MovedEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.movedOrCopiedEventNode.WE(writer, ((QUY)(element.T[i])));
+							this.movedOrCopiedEventNode.Write(writer, ((QUY)(element.T[i])));
 							break;
 						case ItemsChoiceType.NewMailEvent:
 							if ((element.T[i] is RUY == false))
@@ -152,7 +152,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.itemEventNode = WJW.YE("NewMailEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.itemEventNode.WE(writer, ((RUY)(element.T[i])));
+							this.itemEventNode.Write(writer, ((RUY)(element.T[i])));
 							break;
 						case ItemsChoiceType.StatusEvent:
 							// StatusEvent only rejects null. Any event type is accepted and
@@ -162,7 +162,7 @@ namespace Rebex.Exchange
 								throw new System.InvalidOperationException("Element name does not match its type.");
 							}
 							this.statusEventNode = CJW.YE("StatusEvent", "http://schemas.microsoft.com/exchange/services/2006/types");
-							this.statusEventNode.WE(writer, element.T[i]);
+							this.statusEventNode.Write(writer, element.T[i]);
 							break;
 					}
 				}

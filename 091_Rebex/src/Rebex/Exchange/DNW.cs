@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// Writes date-range paging: the shared MaxEntriesReturned field comes first, then StartDate
 	/// and EndDate.
 	/// </summary>
-	internal class DNW : TPC<TZY>
+	internal class DNW : XmlObjectWriter<TZY>
 	{
 		private XLW baseWriter;
 		public DNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -14,19 +14,19 @@ namespace Rebex.Exchange
 		}
 		public static DNW YE(string elementName, string xmlNamespace)
 		{
-			DNW instance = VE.T<DNW>(xmlNamespace + "/" + elementName);
+			DNW instance = XmlWriterCache.Find<DNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new DNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, TZY value)
+		public override void Write(XmlWriter writer, TZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The shared paging field must come before the dates, because the element order
 			// follows the call order.

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a folder permission set: a list of permissions followed by unknown entries.
     /// </summary>
-    internal class DTW : TPC<TKY>
+    internal class DTW : XmlObjectWriter<TKY>
     {
 
         FAW QR = null;
@@ -23,18 +23,18 @@ namespace Rebex.Exchange
         }
         public static DTW YE(string ElementName, string XmlNamespace)
         {
-            DTW serializer = (DTW)VE.T<DTW>(XmlNamespace + "/" + ElementName);
+            DTW serializer = (DTW)XmlWriterCache.Find<DTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new DTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, TKY value)
+        public override void Write(XmlWriter xw, TKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // A null list omits the Permissions wrapper, while an empty list writes an empty one.
             if (value.D != null)
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
                 foreach (YKY o in value.D)
                 {
                     QR = FAW.YE("Permission", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    QR.WE(xw, o);
+                    QR.Write(xw, o);
                 }
 
                 xw.WriteEndElement();

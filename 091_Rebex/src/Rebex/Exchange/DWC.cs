@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// Reads a Contains expression. Any of the three field URI forms goes into the same field, so
 	/// the last one read wins.
 	/// </summary>
-	class DWC : BE<EKY>
+	class DWC : BE<ContainsExpression>
 	{
 		private FCC baseReader;
 		private XV extendedFieldUriReader;
@@ -33,7 +33,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public override void WE(XmlReader dr, EKY obj)
+		public override void WE(XmlReader dr, ContainsExpression obj)
 		{
 			if (OE(dr)) AE(dr);
 			do
@@ -45,28 +45,28 @@ namespace Rebex.Exchange
 						case @"ExtendedFieldURI":
 						{
 							extendedFieldUriReader = XV.UE("ExtendedFieldURI");
-							obj.C = extendedFieldUriReader.WE(dr.ReadSubtree());
+							obj.Field = extendedFieldUriReader.WE(dr.ReadSubtree());
 							TE(dr, "ExtendedFieldURI");
 							break;
 						}
 						case @"IndexedFieldURI":
 						{
 							indexedFieldUriReader = DZ.UE("IndexedFieldURI");
-							obj.C = indexedFieldUriReader.WE(dr.ReadSubtree());
+							obj.Field = indexedFieldUriReader.WE(dr.ReadSubtree());
 							TE(dr, "IndexedFieldURI");
 							break;
 						}
 						case @"FieldURI":
 						{
 							fieldUriReader = CZ.UE("FieldURI");
-							obj.C = fieldUriReader.WE(dr.ReadSubtree());
+							obj.Field = fieldUriReader.WE(dr.ReadSubtree());
 							TE(dr, "FieldURI");
 							break;
 						}
 						case @"Constant":
 						{
 							constantReader = CWC.UE("Constant");
-							obj.O = constantReader.WE(dr.ReadSubtree());
+							obj.Constant = constantReader.WE(dr.ReadSubtree());
 							TE(dr, "Constant");
 							break;
 						}

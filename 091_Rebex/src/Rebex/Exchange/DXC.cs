@@ -7,14 +7,14 @@ namespace Rebex.Exchange
 	/// Writes a message: the generic item fields first, then sender, recipients and the other
 	/// message fields in schema order.
 	/// </summary>
-	internal class DXC: TPC<TWY>
+	internal class DXC: XmlObjectWriter<TWY>
 	{
 		
-		private MFC baseSerializer;
+		private ItemXmlWriter baseSerializer;
 		
 		private SingleRecipientXmlWriter singleRecipientSerializer;
 		
-		private SBC mailboxSerializer;
+		private EmailAddressXmlWriter mailboxSerializer;
 		
 		private ApprovalRequestDataXmlWriter approvalRequestDataSerializer;
 		
@@ -26,33 +26,33 @@ namespace Rebex.Exchange
 		{
 			// A null element name makes the item fields go directly inside the Message element,
 			// not in a nested Item.
-			baseSerializer = MFC.YE (null, xmlNamespace);
+			baseSerializer = ItemXmlWriter.GetWriter (null, xmlNamespace);
 		}
 
 		public static DXC YE (string elementName, string xmlNamespace)
 		{
-			DXC result = VE.T<DXC>(xmlNamespace + "/" + elementName);
+			DXC result = XmlWriterCache.Find<DXC>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
 				result = new DXC(elementName, xmlNamespace);
 
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, TWY value)
+		public override void Write(System.Xml.XmlWriter writer, TWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			
 			// The inherited item fields must come first, since the schema puts them before the
 			// message fields.
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 
 			
 			// Sender, From, ReceivedBy and ReceivedRepresenting all use the single-recipient
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 			{
 				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				singleRecipientSerializer.WE(writer, value.NY);
+				singleRecipientSerializer.Write(writer, value.NY);
 			}
 			
 			// To, Cc, Bcc and ReplyTo lists each get a wrapper with one Mailbox per entry. A null
@@ -73,10 +73,10 @@ namespace Rebex.Exchange
 				
 				foreach (BDY mailbox in value.EY )
 				{
-					mailboxSerializer = SBC.YE("Mailbox", 
+					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					mailboxSerializer.WE(writer, mailbox);
+					mailboxSerializer.Write(writer, mailbox);
 				}
 				
 				
@@ -90,10 +90,10 @@ namespace Rebex.Exchange
 				
 				foreach (BDY mailbox in value.SY )
 				{
-					mailboxSerializer = SBC.YE("Mailbox", 
+					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					mailboxSerializer.WE(writer, mailbox);
+					mailboxSerializer.Write(writer, mailbox);
 				}
 				
 				
@@ -107,10 +107,10 @@ namespace Rebex.Exchange
 				
 				foreach (BDY mailbox in value.VY)
 				{
-					mailboxSerializer = SBC.YE("Mailbox", 
+					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					mailboxSerializer.WE(writer, mailbox);
+					mailboxSerializer.Write(writer, mailbox);
 				}
 				
 				
@@ -136,7 +136,7 @@ namespace Rebex.Exchange
 			{
 				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("From", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				singleRecipientSerializer.WE(writer, value.XY);
+				singleRecipientSerializer.Write(writer, value.XY);
 			}
 			
 			
@@ -158,9 +158,9 @@ namespace Rebex.Exchange
 				
 				foreach (BDY mailbox in value.AO )
 				{
-					mailboxSerializer = SBC.YE("Mailbox", 
+					mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
-					mailboxSerializer.WE(writer, mailbox);
+					mailboxSerializer.Write(writer, mailbox);
 				}
 				
 				
@@ -173,7 +173,7 @@ namespace Rebex.Exchange
 				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("ReceivedBy", 
                         "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				singleRecipientSerializer.WE(writer, value.TO);
+				singleRecipientSerializer.Write(writer, value.TO);
 			}
 			
 			if (value.JO != null)
@@ -181,7 +181,7 @@ namespace Rebex.Exchange
 				singleRecipientSerializer = SingleRecipientXmlWriter.GetObjectXmlWriter("ReceivedRepresenting", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
                 
-				singleRecipientSerializer.WE(writer, value.JO);
+				singleRecipientSerializer.Write(writer, value.JO);
 			}
 			
 			// The optional complex parts come last, each written only when it is non-null.
@@ -190,7 +190,7 @@ namespace Rebex.Exchange
 				approvalRequestDataSerializer = ApprovalRequestDataXmlWriter.GetObjectXmlWriter("ApprovalRequestData", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				approvalRequestDataSerializer.WE(writer, value.RO);
+				approvalRequestDataSerializer.Write(writer, value.RO);
 			}
 			
 			if (value.QO != null)
@@ -198,7 +198,7 @@ namespace Rebex.Exchange
 				votingInformationSerializer = VotingInformationXmlWriter.GetObjectXmlWriter("VotingInformation", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				votingInformationSerializer.WE(writer, value.QO);
+				votingInformationSerializer.Write(writer, value.QO);
 			}
 			
 			if (value.KO != null)
@@ -206,7 +206,7 @@ namespace Rebex.Exchange
 				reminderMessageDataSerializer = ReminderMessageDataXmlWriter.GetObjectXmlWriter("ReminderMessageData", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				reminderMessageDataSerializer.WE(writer, value.KO);
+				reminderMessageDataSerializer.Write(writer, value.KO);
 			}
 			
 			if (ElementName != null)

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a delete-folders request: DeleteType, then the folders to delete.
     /// </summary>
-    internal class DeleteFolderRequestSerializer : TPC<OFY>
+    internal class DeleteFolderRequestSerializer : XmlObjectWriter<OFY>
     {
         private TNW requestSerializer;
 
@@ -22,20 +22,20 @@ namespace Rebex.Exchange
 
         public static DeleteFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            DeleteFolderRequestSerializer serializer = VE.T<DeleteFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            DeleteFolderRequestSerializer serializer = XmlWriterCache.Find<DeleteFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new DeleteFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, OFY request)
+        public override void Write(XmlWriter writer, OFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // DeleteType is always written, even when no folders are given.
@@ -50,12 +50,12 @@ namespace Rebex.Exchange
                     if (folderId.GetType() == typeof(CCY))
                     {
                         this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
                     }
                     if (folderId.GetType() == typeof(MDY))
                     {
                         this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                        this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
                 }
                 // An empty list still writes an empty FolderIds element.

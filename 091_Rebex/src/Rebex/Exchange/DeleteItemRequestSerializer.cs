@@ -6,13 +6,13 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a delete-items request: DeleteType, the optional flags, then the item ids.
     /// </summary>
-    internal class DeleteItemRequestSerializer : TPC<HBY>
+    internal class DeleteItemRequestSerializer : XmlObjectWriter<HBY>
     {
         private TNW requestSerializer;
 
         private PPC occurrenceItemIdSerializer;
 
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
 
         private HPC recurringMasterItemIdSerializer;
 
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
 
         public static DeleteItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            DeleteItemRequestSerializer serializer = VE.T<DeleteItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            DeleteItemRequestSerializer serializer = XmlWriterCache.Find<DeleteItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new DeleteItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -38,11 +38,11 @@ namespace Rebex.Exchange
         /// <summary>
         /// The order of the steps fixes the order of the elements in the output.
         /// </summary>
-        public override void WE(XmlWriter writer, HBY request)
+        public override void Write(XmlWriter writer, HBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // DeleteType is always written, with no flag guarding it, so the request must carry a
@@ -72,22 +72,22 @@ namespace Rebex.Exchange
                     if (itemId.GetType() == typeof(CMW))
                     {
                         this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(MXW))
                     {
-                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                        this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.Write(writer, (MXW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
                         this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
                         this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                 }
                 // Closes ItemIds before the outer element is closed.

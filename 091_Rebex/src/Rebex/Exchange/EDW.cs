@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields of its own; it writes only the base fields, wrapped when a name is set.
     /// </summary>
-    internal class EDW : TPC<IOY>
+    internal class EDW : XmlObjectWriter<IOY>
     {
         private ResponseObjectXmlWriter baseWriter;
 
@@ -24,20 +24,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static EDW YE(string name, string ns)
         {
-            EDW instance = (EDW)VE.T<EDW>(ns + "/" + name);
+            EDW instance = (EDW)XmlWriterCache.Find<EDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new EDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, IOY value)
+        public override void Write(XmlWriter writer, IOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseWriter.WE(writer, value);
             if (ElementName != null)

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a query with optional date bounds, paging, the user DN and a filter.
 	/// </summary>
-	internal class ENW : TPC<IZY>
+	internal class ENW : XmlObjectWriter<IZY>
 	{
 		private TNW baseWriter;
 		public ENW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -14,19 +14,19 @@ namespace Rebex.Exchange
 		}
 		public static ENW YE(string elementName, string xmlNamespace)
 		{
-			ENW instance = VE.T<ENW>(xmlNamespace + "/" + elementName);
+			ENW instance = XmlWriterCache.Find<ENW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ENW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, IZY value)
+		public override void Write(XmlWriter writer, IZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// Each flag guards its value, so a time or count is written only when its flag is

@@ -55,11 +55,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static ETW YE(String name, String ns)
 		{
-			ETW node = VE.T<ETW>(ns + "/" + name);
+			ETW node = XmlWriterCache.Find<ETW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new ETW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -73,35 +73,35 @@ namespace Rebex.Exchange
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			this.baseNode.WE(writer, element);
 			// The left-hand field is written before FieldURIOrConstant, and that order is fixed by
 			// the call sequence.
-			if ((element.C != null))
+			if ((element.LSD != null))
 			{
 				// Exact type checks apply, so an unlisted or derived type writes no field element.
-				if ((element.C.GetType() == typeof(SDY)))
+				if ((element.LSD.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.WE(writer, ((SDY)(element.C)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.LSD)));
 				}
-				if ((element.C.GetType() == typeof(EDY)))
+				if ((element.LSD.GetType() == typeof(EDY)))
 				{
 					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.WE(writer, ((EDY)(element.C)));
+					this.indexedFieldUriNode.Write(writer, ((EDY)(element.LSD)));
 				}
-				if ((element.C.GetType() == typeof(LDY)))
+				if ((element.LSD.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.WE(writer, ((LDY)(element.C)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.LSD)));
 				}
 			}
 			// The right-hand operand is optional and is skipped when U is null.
-			if ((element.U != null))
+			if ((element.RSD != null))
 			{
 				this.fieldUriOrConstantNode = VTW.YE("FieldURIOrConstant", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.fieldUriOrConstantNode.WE(writer, element.U);
+				this.fieldUriOrConstantNode.Write(writer, element.RSD);
 			}
 			if ((this.ElementName != null))
 			{

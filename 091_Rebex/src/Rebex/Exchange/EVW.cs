@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a configuration object name and a list of prompt names.
 	/// </summary>
-	internal class EVW : TPC<IIY>
+	internal class EVW : XmlObjectWriter<IIY>
 	{
 
 	
@@ -33,11 +33,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, for example "urn:a" and "Foo" give
 			// "urn:a/Foo"; one writer exists per pair.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<EVW>(singletonId);
+			var singleton = XmlWriterCache.Find<EVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new EVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -47,11 +47,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, IIY value)
+		public override void Write(System.Xml.XmlWriter writer, IIY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element; this check must match the one that closes it.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			// Base content goes first because the schema expects it before this type's own
 			// elements.
 			this.baseWriter.WE(writer, value);

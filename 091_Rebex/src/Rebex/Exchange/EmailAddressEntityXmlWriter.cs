@@ -6,32 +6,32 @@ namespace Rebex.Exchange
 	/// Writes an EmailAddressEntity as the extracted-entity children followed by a single
 	/// EmailAddress element.
 	/// </summary>
-	internal class EmailAddressEntityXmlWriter : TPC<FAY>
+	internal class EmailAddressEntityXmlWriter : XmlObjectWriter<EmailAddressEntity>
 	{
-		private RCW baseWriter;
+		private ExtractedEntityXmlWriter baseWriter;
 		public EmailAddressEntityXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		// The base writer is fetched with a null element name so it adds children only.
-		baseWriter=RCW.YE(null, xmlNamespace);
+		baseWriter=ExtractedEntityXmlWriter.GetWriter(null, xmlNamespace);
 		}
 		public static EmailAddressEntityXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-		EmailAddressEntityXmlWriter instance=VE.T<EmailAddressEntityXmlWriter>(xmlNamespace+"/"+elementName);
+		EmailAddressEntityXmlWriter instance=XmlWriterCache.Find<EmailAddressEntityXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new EmailAddressEntityXmlWriter(elementName, xmlNamespace);
-			VE.J(instance);
+			XmlWriterCache.Add(instance);
 			}
 		return instance;
 		}
-		public override void WE(XmlWriter writer, FAY value)
+		public override void Write(XmlWriter writer, EmailAddressEntity value)
 		{
 		// Start and end are both guarded by the same test, keeping the element balanced.
 		if(ElementName!=null) {
-		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// Base content goes first, ahead of EmailAddress.
-		baseWriter.WE(writer, value);
-		ValueWriter.Write(writer, value.RC, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+		baseWriter.Write(writer, value);
+		ValueWriter.Write(writer, value.EmailAddress, "EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 		if(ElementName!=null) {
 		writer.WriteEndElement();
 		}

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes an empty-folder request: DeleteType, DeleteSubFolders, then the folders to empty.
     /// </summary>
-    internal class EmptyFolderRequestSerializer : TPC<YFY>
+    internal class EmptyFolderRequestSerializer : XmlObjectWriter<YFY>
     {
         private TNW requestSerializer;
 
@@ -22,20 +22,20 @@ namespace Rebex.Exchange
 
         public static EmptyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            EmptyFolderRequestSerializer serializer = VE.T<EmptyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            EmptyFolderRequestSerializer serializer = XmlWriterCache.Find<EmptyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new EmptyFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, YFY request)
+        public override void Write(XmlWriter writer, YFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // Both options are always written, with no flags guarding them, so a false
@@ -52,12 +52,12 @@ namespace Rebex.Exchange
                     if (folderId.GetType() == typeof(MDY))
                     {
                         this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                        this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
                     if (folderId.GetType() == typeof(CCY))
                     {
                         this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
                     }
                 }
                 writer.WriteEndElement();

@@ -256,28 +256,28 @@ namespace Rebex.Exchange
 	/// Writes the response message part (ResponseMessageType) that CS reads: the ResponseClass
 	/// attribute, then MessageText, ResponseCode, DescriptiveLinkKey and MessageXml.
 	/// </summary>
-	internal class GPC : TPC<HXW>
+	internal class ResponseMessageXmlWriter : XmlObjectWriter<HXW>
 	{
-		public GPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public ResponseMessageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 
-		public static GPC YE(string elementName, string xmlNamespace)
+		public static ResponseMessageXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			GPC instance = VE.T<GPC>(xmlNamespace + "/" + elementName);
+			ResponseMessageXmlWriter instance = XmlWriterCache.Find<ResponseMessageXmlWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
-				instance = new GPC(elementName, xmlNamespace);
-				VE.J(instance);
+				instance = new ResponseMessageXmlWriter(elementName, xmlNamespace);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, HXW value)
+		public override void Write(XmlWriter writer, HXW value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.R, "ResponseClass", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.D, "MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -291,7 +291,7 @@ namespace Rebex.Exchange
 			}
 			if (value.J != null && value.J.D != null)
 			{
-				writer.WriteStartElement(QPC.V("http://schemas.microsoft.com/exchange/services/2006/messages"), "MessageXml", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix("http://schemas.microsoft.com/exchange/services/2006/messages"), "MessageXml", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (XmlElement element in value.J.D)
 				{
 					element.WriteTo(writer);

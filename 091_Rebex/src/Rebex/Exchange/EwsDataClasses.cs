@@ -109,7 +109,7 @@ namespace Rebex.Exchange
 		public LAY HW;
 		public string[] I;
 		public bool IC;
-		public XAY IW;
+		public RetentionTag IW;
 		public SensitivityChoicesType J;
 		public bool JC;
 		public DateTime JW;
@@ -123,7 +123,7 @@ namespace Rebex.Exchange
 		public bool LY;
 		public bool M;
 		public String MC;
-		public MAY MW;
+		public RightsManagementLicenseData MW;
 		public bool N;
 		public bool NC;
 		public ZWY NW;
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
 		public String OW;
 		public PredictedActionReasonType[] OY;
 		public bool PC;
-		public XAY PW;
+		public RetentionTag PW;
 		public ZWY Q;
 		public bool QC;
 		public bool QW;
@@ -177,9 +177,9 @@ namespace Rebex.Exchange
 		public object O;
 	}
 
-	internal class BAY : NAY
+	internal class UrlEntity : NAY
 	{
-		public string JC;
+		public string Url;
 	}
 
 	internal class BBY : IDY
@@ -605,9 +605,9 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class FAY : NAY
+	internal class EmailAddressEntity : NAY
 	{
-		public string RC;
+		public string EmailAddress;
 	}
 
 	internal class FBY : GZY
@@ -891,15 +891,15 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class HAY : NAY
+	internal class ContactEntity : NAY
 	{
-		public string I;
-		public PAY[] L;
-		public string[] N;
-		public string Q;
-		public string U;
-		public string[] V;
-		public string[] Z;
+		public string ContactString;
+		public PhoneNumber[] PhoneNumbers;
+		public string[] Urls;
+		public string PersonName;
+		public string BusinessName;
+		public string[] EmailAddresses;
+		public string[] Addresses;
 	}
 
 	internal class HBY : IDY
@@ -1017,16 +1017,16 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class IAY : NAY
+	internal class MeetingSuggestion : NAY
 	{
-		public DateTime AC;
-		public VAY[] B;
-		public string DC;
-		public string M;
-		public bool OC;
-		public bool TC;
-		public string WC;
-		public DateTime YC;
+		public DateTime EndTime;
+		public EmailUser[] Attendees;
+		public string Subject;
+		public string Location;
+		public bool StartTimeSpecified;
+		public bool EndTimeSpecified;
+		public string MeetingString;
+		public DateTime StartTime;
 	}
 
 	internal class IBY : GZY
@@ -1176,7 +1176,7 @@ namespace Rebex.Exchange
 
 	internal class JHY : IDY
 	{
-		public LDY[] HC;
+		public PathToExtendedField[] HC;
 	}
 
 	internal class JIY : IDY
@@ -1370,20 +1370,20 @@ namespace Rebex.Exchange
 
 	internal class LAY
 	{
-		public FAY[] A;
-		public IAY[] C;
+		public EmailAddressEntity[] A;
+		public MeetingSuggestion[] C;
 		public EAY[] D;
-		public BAY[] J;
-		public SAY[] O;
-		public ZAY[] R;
-		public HAY[] T;
+		public UrlEntity[] J;
+		public TaskSuggestion[] O;
+		public PhoneEntity[] R;
+		public ContactEntity[] T;
 		public EAY[] property_Addresses;
-		public HAY[] property_Contacts;
-		public FAY[] property_EmailAddresses;
-		public IAY[] property_MeetingSuggestions;
-		public ZAY[] property_PhoneNumbers;
-		public SAY[] property_TaskSuggestions;
-		public BAY[] property_Urls;
+		public ContactEntity[] property_Contacts;
+		public EmailAddressEntity[] property_EmailAddresses;
+		public MeetingSuggestion[] property_MeetingSuggestions;
+		public PhoneEntity[] property_PhoneNumbers;
+		public TaskSuggestion[] property_TaskSuggestions;
+		public UrlEntity[] property_Urls;
 	}
 
 	internal class LBY : IDY
@@ -1402,7 +1402,7 @@ namespace Rebex.Exchange
 	{
 	}
 
-	internal class LDY : GDY
+	internal class PathToExtendedField : GDY
 	{
 		public string A;
 		public bool C;
@@ -1455,7 +1455,7 @@ namespace Rebex.Exchange
 
 	internal class LSY
 	{
-		public LDY[] C;
+		public PathToExtendedField[] C;
 		public object D;
 	}
 
@@ -1486,35 +1486,35 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class MAY
+	internal class RightsManagementLicenseData
 	{
-		public string A;
-		public bool AC;
-		public bool B;
-		public bool C;
-		public int D;
-		public bool DC;
-		public bool I;
-		public bool J;
-		public bool JC;
-		public string KC;
-		public bool L;
-		public bool M;
-		public bool N;
-		public string O;
-		public bool OC;
-		public bool Q;
-		public bool QC;
-		public bool R;
-		public bool RC;
-		public string T;
-		public bool TC;
-		public bool U;
-		public string UC;
-		public bool V;
-		public bool WC;
-		public bool YC;
-		public bool Z;
+		public string TemplateName;
+		public bool ExportAllowedSpecified;
+		public bool ModifyRecipientsAllowedSpecified;
+		public bool RightsManagedMessageDecryptionStatusSpecified;
+		public int RightsManagedMessageDecryptionStatus;
+		public bool ExtractAllowedSpecified;
+		public bool ModifyRecipientsAllowed;
+		public bool EditAllowed;
+		public bool ProgrammaticAccessAllowedSpecified;
+		public string ContentOwner;
+		public bool ReplyAllAllowed;
+		public bool ExtractAllowed;
+		public bool ReplyAllAllowedSpecified;
+		public string RmsTemplateId;
+		public bool ExportAllowed;
+		public bool ReplyAllowed;
+		public bool IsOwnerSpecified;
+		public bool EditAllowedSpecified;
+		public bool IsOwner;
+		public string TemplateDescription;
+		public bool ProgrammaticAccessAllowed;
+		public bool ReplyAllowedSpecified;
+		public string ContentExpiryDate;
+		public bool ForwardAllowed;
+		public bool PrintAllowed;
+		public bool PrintAllowedSpecified;
+		public bool ForwardAllowedSpecified;
 	}
 
 	internal class MBY : GZY
@@ -1797,11 +1797,11 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class PAY
+	internal class PhoneNumber
 	{
-		public string C;
-		public string D;
-		public string O;
+		public string PhoneString;
+		public string OriginalPhoneString;
+		public string Type;
 	}
 
 	internal class PBY : IDY
@@ -2105,10 +2105,10 @@ namespace Rebex.Exchange
 		public object U;
 	}
 
-	internal class SAY : NAY
+	internal class TaskSuggestion : NAY
 	{
-		public VAY[] A;
-		public string O;
+		public EmailUser[] Assignees;
+		public string TaskString;
 	}
 
 	internal class SBY : GZY
@@ -2124,9 +2124,9 @@ namespace Rebex.Exchange
 		public ZDY QC;
 	}
 
-	internal class SDY : GDY
+	internal class PathToUnindexedField : GDY
 	{
-		public UnindexedFieldURIType U;
+		public UnindexedFieldURIType FieldURI;
 	}
 
 	internal class SFY : SXW
@@ -2247,7 +2247,7 @@ namespace Rebex.Exchange
 
 	internal class THY : IDY
 	{
-		public LDY[] HC;
+		public PathToExtendedField[] HC;
 		public XXW[] VC;
 		public XXW[] ZC;
 	}
@@ -2405,7 +2405,7 @@ namespace Rebex.Exchange
 	internal class UDY
 	{
 		public object C;
-		public LDY D;
+		public PathToExtendedField D;
 	}
 
 	internal class UFY
@@ -2483,10 +2483,10 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class VAY
+	internal class EmailUser
 	{
-		public string C;
-		public string D;
+		public string UserId;
+		public string Name;
 	}
 
 	internal class VBY : SBY
@@ -2697,10 +2697,10 @@ namespace Rebex.Exchange
 		public bool Z;
 	}
 
-	internal class XAY
+	internal class RetentionTag
 	{
-		public string C;
-		public bool D;
+		public string Value;
+		public bool IsExplicit;
 	}
 
 	internal class XBY : IDY
@@ -2865,11 +2865,11 @@ namespace Rebex.Exchange
 		public object D;
 	}
 
-	internal class ZAY : NAY
+	internal class PhoneEntity : NAY
 	{
-		public string J;
-		public string R;
-		public string T;
+		public string PhoneString;
+		public string Type;
+		public string OriginalPhoneString;
 	}
 
 	internal class ZBY : SBY

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes WJY (UserMailbox) with the attributes and elements NX reads, in its order.
 	/// </summary>
-	internal class BWW : TPC<WJY>
+	internal class BWW : XmlObjectWriter<WJY>
 	{
 		public BWW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -14,20 +14,20 @@ namespace Rebex.Exchange
 
 		public static BWW YE(string elementName, string xmlNamespace)
 		{
-			BWW instance = VE.T<BWW>(xmlNamespace + "/" + elementName);
+			BWW instance = XmlWriterCache.Find<BWW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new BWW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, WJY value)
+		public override void Write(XmlWriter writer, WJY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes HSY (ReminderItemAction) with the attributes and elements ORC reads, in its order.
 	/// </summary>
-	internal class LGW : TPC<HSY>
+	internal class LGW : XmlObjectWriter<HSY>
 	{
 		public LGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -49,25 +49,25 @@ namespace Rebex.Exchange
 
 		public static LGW YE(string elementName, string xmlNamespace)
 		{
-			LGW instance = VE.T<LGW>(xmlNamespace + "/" + elementName);
+			LGW instance = XmlWriterCache.Find<LGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new LGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, HSY value)
+		public override void Write(XmlWriter writer, HSY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
 			{
-				ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+				ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.C);
 			}
 			ValueWriter.Write(writer, value.O, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
@@ -80,7 +80,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes KSY (Action) with the attributes and elements IJC reads, in its order.
 	/// </summary>
-	internal class OGW : TPC<KSY>
+	internal class OGW : XmlObjectWriter<KSY>
 	{
 		public OGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -88,26 +88,26 @@ namespace Rebex.Exchange
 
 		public static OGW YE(string elementName, string xmlNamespace)
 		{
-			OGW instance = VE.T<OGW>(xmlNamespace + "/" + elementName);
+			OGW instance = XmlWriterCache.Find<OGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new OGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, KSY value)
+		public override void Write(XmlWriter writer, KSY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.C, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.O, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (value.D != null)
 			{
-				PFC.YE("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+				PFC.YE("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.D);
 			}
 			if (ElementName != null)
 			{
@@ -119,7 +119,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes GSY (Conversation) with the attributes and elements FJC reads, in its order.
 	/// </summary>
-	internal class TGW : TPC<GSY>
+	internal class TGW : XmlObjectWriter<GSY>
 	{
 		public TGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -127,24 +127,24 @@ namespace Rebex.Exchange
 
 		public static TGW YE(string elementName, string xmlNamespace)
 		{
-			TGW instance = VE.T<TGW>(xmlNamespace + "/" + elementName);
+			TGW instance = XmlWriterCache.Find<TGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new TGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, GSY value)
+		public override void Write(XmlWriter writer, GSY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			if (value.D != null)
 			{
-				ZPC.YE("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+				ItemIdXmlWriter.GetWriter("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.D);
 			}
 			ValueWriter.Write(writer, value.C, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
@@ -157,7 +157,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes GJY (ArchiveSourceFolderId, ContextFolderId, DestinationFolderId) with the attributes and elements XX reads, in its order.
 	/// </summary>
-	internal class TYW : TPC<GJY>
+	internal class TYW : XmlObjectWriter<GJY>
 	{
 		public TYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -165,33 +165,33 @@ namespace Rebex.Exchange
 
 		public static TYW YE(string elementName, string xmlNamespace)
 		{
-			TYW instance = VE.T<TYW>(xmlNamespace + "/" + elementName);
+			TYW instance = XmlWriterCache.Find<TYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new TYW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, GJY value)
+		public override void Write(XmlWriter writer, GJY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The folder id is a choice: the element is picked by the exact runtime type.
 			if (value.D != null && value.D.GetType() == typeof(CCY))
 			{
-				IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (CCY)value.D);
+				IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (CCY)value.D);
 			}
 			if (value.D != null && value.D.GetType() == typeof(DCY))
 			{
-				PBC.YE("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (DCY)value.D);
+				PBC.YE("AddressListId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (DCY)value.D);
 			}
 			if (value.D != null && value.D.GetType() == typeof(MDY))
 			{
-				HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (MDY)value.D);
+				HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (MDY)value.D);
 			}
 			if (ElementName != null)
 			{
@@ -203,7 +203,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes CYY ((base part)) with the attributes and elements IntervalRecurrencePatternReader reads, in its order.
 	/// </summary>
-	internal class CYYWriter : TPC<CYY>
+	internal class CYYWriter : XmlObjectWriter<CYY>
 	{
 		private DYYWriter baseWriter;
 
@@ -214,22 +214,22 @@ namespace Rebex.Exchange
 
 		public static CYYWriter YE(string elementName, string xmlNamespace)
 		{
-			CYYWriter instance = VE.T<CYYWriter>(xmlNamespace + "/" + elementName);
+			CYYWriter instance = XmlWriterCache.Find<CYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new CYYWriter(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, CYY value)
+		public override void Write(XmlWriter writer, CYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseWriter.WE(writer, value);
+			baseWriter.Write(writer, value);
 			ValueWriter.Write(writer, value.D, "Interval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 			{
@@ -241,7 +241,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes HVY ((base part)) with the attributes and elements OQC reads, in its order.
 	/// </summary>
-	internal class HVYWriter : TPC<HVY>
+	internal class HVYWriter : XmlObjectWriter<HVY>
 	{
 		public HVYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -249,20 +249,20 @@ namespace Rebex.Exchange
 
 		public static HVYWriter YE(string elementName, string xmlNamespace)
 		{
-			HVYWriter instance = VE.T<HVYWriter>(xmlNamespace + "/" + elementName);
+			HVYWriter instance = XmlWriterCache.Find<HVYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new HVYWriter(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, HVY value)
+		public override void Write(XmlWriter writer, HVY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			if (value.D != null)
 			{
@@ -286,7 +286,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes DYY ((base part)) with the attributes and elements RecurrencePatternBaseReader reads, in its order.
 	/// </summary>
-	internal class DYYWriter : TPC<DYY>
+	internal class DYYWriter : XmlObjectWriter<DYY>
 	{
 		public DYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -294,20 +294,20 @@ namespace Rebex.Exchange
 
 		public static DYYWriter YE(string elementName, string xmlNamespace)
 		{
-			DYYWriter instance = VE.T<DYYWriter>(xmlNamespace + "/" + elementName);
+			DYYWriter instance = XmlWriterCache.Find<DYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new DYYWriter(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, DYY value)
+		public override void Write(XmlWriter writer, DYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			if (ElementName != null)
 			{
@@ -319,7 +319,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes EVY ((base part)) with the attributes and elements DQC reads, in its order.
 	/// </summary>
-	internal class EVYWriter : TPC<EVY>
+	internal class EVYWriter : XmlObjectWriter<EVY>
 	{
 		public EVYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -327,20 +327,20 @@ namespace Rebex.Exchange
 
 		public static EVYWriter YE(string elementName, string xmlNamespace)
 		{
-			EVYWriter instance = VE.T<EVYWriter>(xmlNamespace + "/" + elementName);
+			EVYWriter instance = XmlWriterCache.Find<EVYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new EVYWriter(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, EVY value)
+		public override void Write(XmlWriter writer, EVY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (ElementName != null)
@@ -353,7 +353,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes LYY ((base part)) with the attributes and elements MP reads, in its order.
 	/// </summary>
-	internal class LYYWriter : TPC<LYY>
+	internal class LYYWriter : XmlObjectWriter<LYY>
 	{
 		public LYYWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -361,20 +361,20 @@ namespace Rebex.Exchange
 
 		public static LYYWriter YE(string elementName, string xmlNamespace)
 		{
-			LYYWriter instance = VE.T<LYYWriter>(xmlNamespace + "/" + elementName);
+			LYYWriter instance = XmlWriterCache.Find<LYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new LYYWriter(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, LYY value)
+		public override void Write(XmlWriter writer, LYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
@@ -387,7 +387,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes RYY ((base part)) with the attributes and elements IntervalPatternBaseReader reads, in its order.
 	/// </summary>
-	internal class RYYWriter : TPC<RYY>
+	internal class RYYWriter : XmlObjectWriter<RYY>
 	{
 		private CYYWriter baseWriter;
 
@@ -398,22 +398,22 @@ namespace Rebex.Exchange
 
 		public static RYYWriter YE(string elementName, string xmlNamespace)
 		{
-			RYYWriter instance = VE.T<RYYWriter>(xmlNamespace + "/" + elementName);
+			RYYWriter instance = XmlWriterCache.Find<RYYWriter>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new RYYWriter(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, RYY value)
+		public override void Write(XmlWriter writer, RYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseWriter.WE(writer, value);
+			baseWriter.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -425,7 +425,7 @@ namespace Rebex.Exchange
 	/// Writes USY (GetClientExtensionUserParametersType): the UserId and EnabledOnly attributes, then
 	/// the enabled and disabled extension id lists, as BJC reads them.
 	/// </summary>
-	internal class AGW : TPC<USY>
+	internal class AGW : XmlObjectWriter<USY>
 	{
 		public AGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -433,20 +433,20 @@ namespace Rebex.Exchange
 
 		public static AGW YE(string elementName, string xmlNamespace)
 		{
-			AGW instance = VE.T<AGW>(xmlNamespace + "/" + elementName);
+			AGW instance = XmlWriterCache.Find<AGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new AGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, USY value)
+		public override void Write(XmlWriter writer, USY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.O, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			if (value.T)
@@ -479,7 +479,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes LJY (UserConfigurationName): the Name attribute, then the folder id written by TYW.
 	/// </summary>
-	internal class JYW : TPC<LJY>
+	internal class JYW : XmlObjectWriter<LJY>
 	{
 		private TYW folderWriter;
 
@@ -490,23 +490,23 @@ namespace Rebex.Exchange
 
 		public static JYW YE(string elementName, string xmlNamespace)
 		{
-			JYW instance = VE.T<JYW>(xmlNamespace + "/" + elementName);
+			JYW instance = XmlWriterCache.Find<JYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new JYW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, LJY value)
+		public override void Write(XmlWriter writer, LJY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
-			folderWriter.WE(writer, value);
+			folderWriter.Write(writer, value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();
@@ -518,50 +518,50 @@ namespace Rebex.Exchange
 	/// Writes IJY (ServiceConfigurationResponseMessageType): the response message part, then the
 	/// configuration parts JM reads, each only when set.
 	/// </summary>
-	internal class EYW : TPC<IJY>
+	internal class EYW : XmlObjectWriter<IJY>
 	{
 		private const string MessagesNamespace = "http://schemas.microsoft.com/exchange/services/2006/messages";
 
-		private GPC responseWriter;
+		private ResponseMessageXmlWriter responseWriter;
 
 		public EYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			responseWriter = GPC.YE(null, xmlNamespace);
+			responseWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static EYW YE(string elementName, string xmlNamespace)
 		{
-			EYW instance = VE.T<EYW>(xmlNamespace + "/" + elementName);
+			EYW instance = XmlWriterCache.Find<EYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new EYW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, IJY value)
+		public override void Write(XmlWriter writer, IJY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			responseWriter.WE(writer, value);
+			responseWriter.Write(writer, value);
 			if (value.GW != null)
 			{
-				VYW.YE("MailTipsConfiguration", MessagesNamespace).WE(writer, value.GW);
+				VYW.YE("MailTipsConfiguration", MessagesNamespace).Write(writer, value.GW);
 			}
 			if (value.LW != null)
 			{
-				COW.YE("UnifiedMessagingConfiguration", MessagesNamespace).WE(writer, value.LW);
+				COW.YE("UnifiedMessagingConfiguration", MessagesNamespace).Write(writer, value.LW);
 			}
 			if (value.NW != null)
 			{
-				HYW.YE("ProtectionRulesConfiguration", MessagesNamespace).WE(writer, value.NW);
+				HYW.YE("ProtectionRulesConfiguration", MessagesNamespace).Write(writer, value.NW);
 			}
 			if (value.EW != null)
 			{
-				WOW.YE("PolicyNudgeRulesConfiguration", MessagesNamespace).WE(writer, value.EW);
+				WOW.YE("PolicyNudgeRulesConfiguration", MessagesNamespace).Write(writer, value.EW);
 			}
 			if (ElementName != null)
 			{

@@ -17,9 +17,9 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Namespace prefixes declared on the SOAP envelope (see IE.O): "m" for messages, "t" for types.
 	/// </summary>
-	internal static class QPC
+	internal static class XmlNamespacePrefixes
 	{
-		public static string V(string xmlNamespace)
+		public static string GetPrefix(string xmlNamespace)
 		{
 			switch (xmlNamespace)
 			{
@@ -68,13 +68,25 @@ namespace Rebex.Exchange
 				case decimal number:
 					return XmlConvert.ToString(number);
 				case Enum item:
-					// Flag combinations are xs:list values: names separated by single spaces.
-					return item.ToString().Replace(", ", " ");
+					return EnumText(item);
 				case IFormattable formattable:
 					return formattable.ToString(null, CultureInfo.InvariantCulture);
 				default:
 					return value.ToString();
 			}
+		}
+
+		/// <summary>
+		/// The schema name of an enumeration value as its writer in EnumValueWriter spells it (item:Subject for
+		/// UnindexedFieldURIType.itemSubject ...); for an enumeration it has no writer for, the member name, flag
+		/// combinations as xs:list values (names separated by single spaces).
+		/// </summary>
+		private static string EnumText(Enum value)
+		{
+			var text = new System.Text.StringBuilder();
+			using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+				EnumValueWriter.WriteEnum(writer, value);
+			return text.Length > 0 ? text.ToString() : value.ToString().Replace(", ", " ");
 		}
 
 		public static void Write(XmlWriter writer, object value, string name, string xmlNamespace, XmlValueKind kind)
@@ -86,7 +98,7 @@ namespace Rebex.Exchange
 				// EWS attributes (Id, ChangeKey, ...) are unqualified.
 				writer.WriteAttributeString(name, text);
 			else
-				writer.WriteElementString(QPC.V(xmlNamespace), name, xmlNamespace, text);
+				writer.WriteElementString(XmlNamespacePrefixes.GetPrefix(xmlNamespace), name, xmlNamespace, text);
 		}
 
 		/// <summary>
@@ -135,7 +147,8 @@ namespace Rebex.Exchange
 			Type bestType = null;
 			foreach (System.Reflection.MethodInfo method in GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
 			{
-				if (method.Name != "WE")
+				// XmlObjectWriter<T> subclasses write in Write(writer, T); writers on APC itself name theirs WE.
+				if (method.Name != "Write" && method.Name != "WE")
 					continue;
 				System.Reflection.ParameterInfo[] parameters = method.GetParameters();
 				if (parameters.Length != 2 || parameters[0].ParameterType != typeof(XmlWriter) || parameters[1].ParameterType == typeof(object))
@@ -153,29 +166,29 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal abstract class TPC<T> : APC
+	internal abstract class XmlObjectWriter<T> : APC
 	{
-		protected TPC(string elementName, string xmlNamespace)
+		protected XmlObjectWriter(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 		}
 
-		public abstract void WE(XmlWriter writer, T value);
+		public abstract void Write(XmlWriter writer, T value);
 
 		public override void WE(XmlWriter writer, object value)
 		{
-			WE(writer, (T)value);
+			Write(writer, (T)value);
 		}
 	}
 
 	/// <summary>
 	/// Cache of writers: one instance per writer class and "namespace/elementName".
 	/// </summary>
-	internal static class VE
+	internal static class XmlWriterCache
 	{
 		private static readonly Dictionary<(Type, string), APC> writers = new Dictionary<(Type, string), APC>();
 
-		public static T T<T>(string key) where T : APC
+		public static T Find<T>(string key) where T : APC
 		{
 			lock (writers)
 			{
@@ -185,7 +198,7 @@ namespace Rebex.Exchange
 			}
 		}
 
-		public static void J(APC writer)
+		public static void Add(APC writer)
 		{
 			lock (writers)
 			{

@@ -826,7 +826,7 @@ namespace Rebex.Exchange
 					case "AdditionalProperties":
 					{
 						XmlReader xmlReader = reader.ReadSubtree();
-						List<LDY> list = new List<LDY>();
+						List<PathToExtendedField> list = new List<PathToExtendedField>();
 						while (JE(xmlReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element && xmlReader.LocalName == "ExtendedFieldURI")

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes a group's fields as children in the types namespace. The element order follows the
     /// sequence of calls below, so reordering the calls changes the XML.
     /// </summary>
-    internal class ModernGroupSerializer : TPC<OVY>
+    internal class ModernGroupSerializer : XmlObjectWriter<OVY>
     {
         public ModernGroupSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -22,11 +22,11 @@ namespace Rebex.Exchange
             // The key joins the namespace and element name with a slash. A null element name still
             // yields a key distinct from any named one, so inline and named variants are cached
             // separately.
-            ModernGroupSerializer serializer = VE.T<ModernGroupSerializer>(xmlNamespace+"/"+elementName);
+            ModernGroupSerializer serializer = XmlWriterCache.Find<ModernGroupSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new ModernGroupSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
         /// whatever element the caller has open, which is how derived serializers inline base
         /// fields.
         /// </summary>
-        public override void WE( System.Xml.XmlWriter writer,  OVY value)
+        public override void Write( System.Xml.XmlWriter writer,  OVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "MailboxType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
     /// Writes the directory identifiers shared by users and groups. UserEntitySerializer and
     /// GroupEntitySerializer reuse this with no wrapper.
     /// </summary>
-    internal class DirectoryEntitySerializer : TPC<AVY>
+    internal class DirectoryEntitySerializer : XmlObjectWriter<AVY>
     {
         public DirectoryEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -76,19 +76,19 @@ namespace Rebex.Exchange
         }
         public static DirectoryEntitySerializer GetInstance(string elementName, string xmlNamespace)
         {
-            DirectoryEntitySerializer serializer = VE.T<DirectoryEntitySerializer>(xmlNamespace+"/"+elementName);
+            DirectoryEntitySerializer serializer = XmlWriterCache.Find<DirectoryEntitySerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new DirectoryEntitySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  AVY value)
+        public override void Write( System.Xml.XmlWriter writer,  AVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "LegacyDn", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -103,7 +103,7 @@ namespace Rebex.Exchange
     /// A user entry carries only the shared directory fields. It writes them inside its own element
     /// through the unnamed base serializer.
     /// </summary>
-    internal class UserEntitySerializer : TPC<TVY>
+    internal class UserEntitySerializer : XmlObjectWriter<TVY>
     {
         private DirectoryEntitySerializer baseSerializer;
         public UserEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -114,23 +114,23 @@ namespace Rebex.Exchange
         }
         public static UserEntitySerializer GetInstance(string elementName, string xmlNamespace)
         {
-            UserEntitySerializer serializer = VE.T<UserEntitySerializer>(xmlNamespace+"/"+elementName);
+            UserEntitySerializer serializer = XmlWriterCache.Find<UserEntitySerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new UserEntitySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  TVY value)
+        public override void Write( System.Xml.XmlWriter writer,  TVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast targets the shared base type, so only the directory fields are written.
             // Anything extra on the user type is not serialized here.
-            baseSerializer.WE(writer, (AVY)value);
+            baseSerializer.Write(writer, (AVY)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -142,7 +142,7 @@ namespace Rebex.Exchange
     /// A group entry carries only the shared directory fields, written inside its own element
     /// through the unnamed base serializer.
     /// </summary>
-    internal class GroupEntitySerializer : TPC<JVY>
+    internal class GroupEntitySerializer : XmlObjectWriter<JVY>
     {
         private DirectoryEntitySerializer baseSerializer;
         public GroupEntitySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -151,22 +151,22 @@ namespace Rebex.Exchange
         }
         public static GroupEntitySerializer GetInstance(string elementName, string xmlNamespace)
         {
-            GroupEntitySerializer serializer = VE.T<GroupEntitySerializer>(xmlNamespace+"/"+elementName);
+            GroupEntitySerializer serializer = XmlWriterCache.Find<GroupEntitySerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new GroupEntitySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  JVY value)
+        public override void Write( System.Xml.XmlWriter writer,  JVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast targets the shared base type, so only the directory fields are written.
-            baseSerializer.WE(writer, (AVY)value);
+            baseSerializer.Write(writer, (AVY)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();
@@ -178,7 +178,7 @@ namespace Rebex.Exchange
     /// Writes a membership record: an optional group, an optional user, then flagged value fields.
     /// Each value field appears only when its paired flag is set.
     /// </summary>
-    internal class GroupMembershipSerializer : TPC<RVY>
+    internal class GroupMembershipSerializer : XmlObjectWriter<RVY>
     {
         private GroupEntitySerializer groupSerializer;
         private UserEntitySerializer userSerializer;
@@ -188,31 +188,31 @@ namespace Rebex.Exchange
         }
         public static GroupMembershipSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            GroupMembershipSerializer serializer = VE.T<GroupMembershipSerializer>(xmlNamespace+"/"+elementName);
+            GroupMembershipSerializer serializer = XmlWriterCache.Find<GroupMembershipSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new GroupMembershipSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  RVY value)
+        public override void Write( System.Xml.XmlWriter writer,  RVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.D != null)
             {
                 // The serializer is looked up from the shared cache on every write rather than
                 // stored once. The field only holds the latest lookup.
                 groupSerializer=GroupEntitySerializer.GetInstance( "Group", "http://schemas.microsoft.com/exchange/services/2006/types");
-                groupSerializer.WE(writer, value.D);
+                groupSerializer.Write(writer, value.D);
             }
             if (value.C != null)
             {
                 userSerializer=UserEntitySerializer.GetInstance( "User", "http://schemas.microsoft.com/exchange/services/2006/types");
-                userSerializer.WE(writer, value.C);
+                userSerializer.Write(writer, value.C);
             }
             // IsMember, JoinDate and IsPin are value fields with a separate presence flag. A false
             // flag drops the element entirely, so an unset flag and a false value cannot be told
@@ -242,7 +242,7 @@ namespace Rebex.Exchange
     /// Writes the item response shape: a base shape, then an optional list of extra property paths.
     /// Each path is written under the element name that matches its concrete type.
     /// </summary>
-    internal class ItemResponseShapeSerializer : TPC<QVY>
+    internal class ItemResponseShapeSerializer : XmlObjectWriter<QVY>
     {
         private KBC fieldUriSerializer;
         private JBC extendedFieldUriSerializer;
@@ -254,19 +254,19 @@ namespace Rebex.Exchange
         }
         public static ItemResponseShapeSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            ItemResponseShapeSerializer serializer = VE.T<ItemResponseShapeSerializer>(xmlNamespace+"/"+elementName);
+            ItemResponseShapeSerializer serializer = XmlWriterCache.Find<ItemResponseShapeSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new ItemResponseShapeSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  QVY value)
+        public override void Write( System.Xml.XmlWriter writer,  QVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits AdditionalProperties. An empty, non-null list still writes an
@@ -280,15 +280,15 @@ namespace Rebex.Exchange
                     // Types are matched by exact runtime type, not assignability. At most one
                     // branch fires per path, and a path of any other type, including a subclass of
                     // these, writes nothing.
-                    if (path.GetType() == typeof(SDY))
+                    if (path.GetType() == typeof(PathToUnindexedField))
                     {
                         fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        fieldUriSerializer.WE(writer, (SDY)path);
+                        fieldUriSerializer.Write(writer, (PathToUnindexedField)path);
                     }
-                    if (path.GetType() == typeof(LDY))
+                    if (path.GetType() == typeof(PathToExtendedField))
                     {
                         extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        extendedFieldUriSerializer.WE(writer, (LDY)path);
+                        extendedFieldUriSerializer.Write(writer, (PathToExtendedField)path);
                     }
                     // The plain base path type is matched only when it is exactly that type, so
                     // the derived path types above never fall into this branch.
@@ -300,7 +300,7 @@ namespace Rebex.Exchange
                     if (path.GetType() == typeof(EDY))
                     {
                         indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        indexedFieldUriSerializer.WE(writer, (EDY)path);
+                        indexedFieldUriSerializer.Write(writer, (EDY)path);
                     }
                 }
                 writer.WriteEndElement();
@@ -316,9 +316,9 @@ namespace Rebex.Exchange
     /// Writes a conversation action. Reference-type parts are skipped when null, and value fields
     /// are skipped unless their presence flag is set.
     /// </summary>
-    internal class ConversationActionSerializer : TPC<KVY>
+    internal class ConversationActionSerializer : XmlObjectWriter<KVY>
     {
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
         private TYW folderIdSerializer;
         private TCW flagSerializer;
         public ConversationActionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -327,27 +327,27 @@ namespace Rebex.Exchange
         }
         public static ConversationActionSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            ConversationActionSerializer serializer = VE.T<ConversationActionSerializer>(xmlNamespace+"/"+elementName);
+            ConversationActionSerializer serializer = XmlWriterCache.Find<ConversationActionSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new ConversationActionSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  KVY value)
+        public override void Write( System.Xml.XmlWriter writer,  KVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Action", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.C != null)
             {
                 // The element is named ConversationId even though it goes through the item-id
                 // serializer.
-                itemIdSerializer=ZPC.YE( "ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdSerializer.WE(writer, value.C);
+                itemIdSerializer=ItemIdXmlWriter.GetWriter( "ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdSerializer.Write(writer, value.C);
             }
             if (value.O != null)
             {
@@ -405,7 +405,7 @@ namespace Rebex.Exchange
             if (value.YC != null)
             {
                 flagSerializer=TCW.YE( "Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
-                flagSerializer.WE(writer, value.YC);
+                flagSerializer.Write(writer, value.YC);
             }
             // SuppressReadReceipts is written last, after Flag. Keep this order if more fields are
             // added.
@@ -424,7 +424,7 @@ namespace Rebex.Exchange
     /// Same layout as the item response shape, for folders: a base shape and an optional
     /// AdditionalProperties list matched by exact path type.
     /// </summary>
-    internal class FolderResponseShapeSerializer : TPC<UVY>
+    internal class FolderResponseShapeSerializer : XmlObjectWriter<UVY>
     {
         private KBC fieldUriSerializer;
         private JBC extendedFieldUriSerializer;
@@ -436,19 +436,19 @@ namespace Rebex.Exchange
         }
         public static FolderResponseShapeSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            FolderResponseShapeSerializer serializer = VE.T<FolderResponseShapeSerializer>(xmlNamespace+"/"+elementName);
+            FolderResponseShapeSerializer serializer = XmlWriterCache.Find<FolderResponseShapeSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new FolderResponseShapeSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  UVY value)
+        public override void Write( System.Xml.XmlWriter writer,  UVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null list omits the wrapper, and an empty list writes an empty one.
@@ -459,20 +459,20 @@ namespace Rebex.Exchange
                 // order of the checks does not change the output.
                 foreach (GDY path in value.C)
                 {
-                    if (path.GetType() == typeof(SDY))
+                    if (path.GetType() == typeof(PathToUnindexedField))
                     {
                         fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        fieldUriSerializer.WE(writer, (SDY)path);
+                        fieldUriSerializer.Write(writer, (PathToUnindexedField)path);
                     }
-                    if (path.GetType() == typeof(LDY))
+                    if (path.GetType() == typeof(PathToExtendedField))
                     {
                         extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        extendedFieldUriSerializer.WE(writer, (LDY)path);
+                        extendedFieldUriSerializer.Write(writer, (PathToExtendedField)path);
                     }
                     if (path.GetType() == typeof(EDY))
                     {
                         indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        indexedFieldUriSerializer.WE(writer, (EDY)path);
+                        indexedFieldUriSerializer.Write(writer, (EDY)path);
                     }
                     if (path.GetType() == typeof(GDY))
                     {
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
     /// Writes search options in the messages namespace rather than the types namespace. These three
     /// fields use the other ValueWriter mode.
     /// </summary>
-    internal class SearchOptionsSerializer : TPC<GVY>
+    internal class SearchOptionsSerializer : XmlObjectWriter<GVY>
     {
         public SearchOptionsSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
         {
@@ -501,19 +501,19 @@ namespace Rebex.Exchange
         }
         public static SearchOptionsSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            SearchOptionsSerializer serializer = VE.T<SearchOptionsSerializer>(xmlNamespace+"/"+elementName);
+            SearchOptionsSerializer serializer = XmlWriterCache.Find<SearchOptionsSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new SearchOptionsSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  GVY value)
+        public override void Write( System.Xml.XmlWriter writer,  GVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Each boolean option is sent only when its presence flag is set. The server default
             // therefore applies when the flag is clear.
@@ -542,7 +542,7 @@ namespace Rebex.Exchange
     /// Writes one sort entry. Order is written before the field path, and it must stay ahead of any
     /// child element.
     /// </summary>
-    internal class FieldOrderSerializer : TPC<LVY>
+    internal class FieldOrderSerializer : XmlObjectWriter<LVY>
     {
         private JBC extendedFieldUriSerializer;
         private KBC fieldUriSerializer;
@@ -553,39 +553,39 @@ namespace Rebex.Exchange
         }
         public static FieldOrderSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            FieldOrderSerializer serializer = VE.T<FieldOrderSerializer>(xmlNamespace+"/"+elementName);
+            FieldOrderSerializer serializer = XmlWriterCache.Find<FieldOrderSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new FieldOrderSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  LVY value)
+        public override void Write( System.Xml.XmlWriter writer,  LVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.C, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // When no field path is set, only Order is written. A path of any type other than
             // these three exact types is also dropped.
             if (value.D != null)
             {
-                if (value.D.GetType() == typeof(LDY))
+                if (value.D.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.WE(writer, (LDY)value.D);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
-                if (value.D.GetType() == typeof(SDY))
+                if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.WE(writer, (SDY)value.D);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
                 if (value.D.GetType() == typeof(EDY))
                 {
                     indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.WE(writer, (EDY)value.D);
+                    indexedFieldUriSerializer.Write(writer, (EDY)value.D);
                 }
             }
             if (ElementName != null)
@@ -599,7 +599,7 @@ namespace Rebex.Exchange
     /// Writes an aggregate instruction: the Aggregate value first, then the field path it applies
     /// to.
     /// </summary>
-    internal class AggregateOnSerializer : TPC<NVY>
+    internal class AggregateOnSerializer : XmlObjectWriter<NVY>
     {
         private JBC extendedFieldUriSerializer;
         private QBC indexedFieldUriSerializer;
@@ -610,39 +610,39 @@ namespace Rebex.Exchange
         }
         public static AggregateOnSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            AggregateOnSerializer serializer = VE.T<AggregateOnSerializer>(xmlNamespace+"/"+elementName);
+            AggregateOnSerializer serializer = XmlWriterCache.Find<AggregateOnSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new AggregateOnSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  NVY value)
+        public override void Write( System.Xml.XmlWriter writer,  NVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.C, "Aggregate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             // A null path leaves only the Aggregate value. Matching is by exact type, so at most
             // one path element is written.
             if (value.D != null)
             {
-                if (value.D.GetType() == typeof(LDY))
+                if (value.D.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.WE(writer, (LDY)value.D);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
                 if (value.D.GetType() == typeof(EDY))
                 {
                     indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.WE(writer, (EDY)value.D);
+                    indexedFieldUriSerializer.Write(writer, (EDY)value.D);
                 }
-                if (value.D.GetType() == typeof(SDY))
+                if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.WE(writer, (SDY)value.D);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
             }
             if (ElementName != null)
@@ -664,11 +664,11 @@ namespace Rebex.Exchange
         }
         public static BaseGroupBySerializer GetInstance(string elementName, string xmlNamespace)
         {
-            BaseGroupBySerializer serializer = VE.T<BaseGroupBySerializer>(xmlNamespace+"/"+elementName);
+            BaseGroupBySerializer serializer = XmlWriterCache.Find<BaseGroupBySerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new BaseGroupBySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -680,7 +680,7 @@ namespace Rebex.Exchange
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Order", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (ElementName != null)
@@ -693,7 +693,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Grouping by a predefined group: the shared Order first, then StandardGroupBy.
     /// </summary>
-    internal class DistinguishedGroupBySerializer : TPC<SVY>
+    internal class DistinguishedGroupBySerializer : XmlObjectWriter<SVY>
     {
         private BaseGroupBySerializer baseSerializer;
         public DistinguishedGroupBySerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -704,19 +704,19 @@ namespace Rebex.Exchange
         }
         public static DistinguishedGroupBySerializer GetInstance(string elementName, string xmlNamespace)
         {
-            DistinguishedGroupBySerializer serializer = VE.T<DistinguishedGroupBySerializer>(xmlNamespace+"/"+elementName);
+            DistinguishedGroupBySerializer serializer = XmlWriterCache.Find<DistinguishedGroupBySerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new DistinguishedGroupBySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  SVY value)
+        public override void Write( System.Xml.XmlWriter writer,  SVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Order has to come before the child elements, so the base content is written first.
             baseSerializer.WriteContent(writer, value);
@@ -732,7 +732,7 @@ namespace Rebex.Exchange
     /// Grouping by a field: the shared Order, then an optional field path, then an optional
     /// AggregateOn.
     /// </summary>
-    internal class GroupBySerializer : TPC<VVY>
+    internal class GroupBySerializer : XmlObjectWriter<VVY>
     {
         private BaseGroupBySerializer baseSerializer;
         private KBC fieldUriSerializer;
@@ -745,19 +745,19 @@ namespace Rebex.Exchange
         }
         public static GroupBySerializer GetInstance(string elementName, string xmlNamespace)
         {
-            GroupBySerializer serializer = VE.T<GroupBySerializer>(xmlNamespace+"/"+elementName);
+            GroupBySerializer serializer = XmlWriterCache.Find<GroupBySerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new GroupBySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  VVY value)
+        public override void Write( System.Xml.XmlWriter writer,  VVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Writing Order before any child element keeps it valid if it is written as an
             // attribute, since an XmlWriter cannot add attributes after content.
@@ -766,20 +766,20 @@ namespace Rebex.Exchange
             // grouping without a field path.
             if (value.O != null)
             {
-                if (value.O.GetType() == typeof(SDY))
+                if (value.O.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.WE(writer, (SDY)value.O);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.O);
                 }
-                if (value.O.GetType() == typeof(LDY))
+                if (value.O.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.WE(writer, (LDY)value.O);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.O);
                 }
                 if (value.O.GetType() == typeof(EDY))
                 {
                     indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.WE(writer, (EDY)value.O);
+                    indexedFieldUriSerializer.Write(writer, (EDY)value.O);
                 }
             }
             // AggregateOn is written after the field path. Swapping these two blocks changes the
@@ -787,7 +787,7 @@ namespace Rebex.Exchange
             if (value.A != null)
             {
                 aggregateOnSerializer=AggregateOnSerializer.GetInstance( "AggregateOn", "http://schemas.microsoft.com/exchange/services/2006/types");
-                aggregateOnSerializer.WE(writer, value.A);
+                aggregateOnSerializer.Write(writer, value.A);
             }
             if (ElementName != null)
             {
@@ -800,9 +800,9 @@ namespace Rebex.Exchange
     /// Writes one item update: an identifier of exactly one kind, then an Updates list of set,
     /// append or delete operations.
     /// </summary>
-    internal class ItemChangeSerializer : TPC<ZVY>
+    internal class ItemChangeSerializer : XmlObjectWriter<ZVY>
     {
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
         private HPC recurringMasterItemIdSerializer;
         private PPC occurrenceItemIdSerializer;
         private ILW setItemFieldSerializer;
@@ -814,19 +814,19 @@ namespace Rebex.Exchange
         }
         public static ItemChangeSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            ItemChangeSerializer serializer = VE.T<ItemChangeSerializer>(xmlNamespace+"/"+elementName);
+            ItemChangeSerializer serializer = XmlWriterCache.Find<ItemChangeSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new ItemChangeSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  ZVY value)
+        public override void Write( System.Xml.XmlWriter writer,  ZVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The id element's name depends on the exact id type: plain item, recurring master or
             // occurrence. Any other type writes no id.
@@ -834,18 +834,18 @@ namespace Rebex.Exchange
             {
                 if (value.D.GetType() == typeof(MXW))
                 {
-                    itemIdSerializer=ZPC.YE( "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemIdSerializer.WE(writer, (MXW)value.D);
+                    itemIdSerializer=ItemIdXmlWriter.GetWriter( "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemIdSerializer.Write(writer, (MXW)value.D);
                 }
                 if (value.D.GetType() == typeof(DMW))
                 {
                     recurringMasterItemIdSerializer=HPC.YE( "RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    recurringMasterItemIdSerializer.WE(writer, (DMW)value.D);
+                    recurringMasterItemIdSerializer.Write(writer, (DMW)value.D);
                 }
                 if (value.D.GetType() == typeof(CMW))
                 {
                     occurrenceItemIdSerializer=PPC.YE( "OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    occurrenceItemIdSerializer.WE(writer, (CMW)value.D);
+                    occurrenceItemIdSerializer.Write(writer, (CMW)value.D);
                 }
             }
             // A null change list omits Updates. An empty list writes an empty Updates element.
@@ -862,19 +862,19 @@ namespace Rebex.Exchange
                     if (change.GetType() == typeof(CZY))
                     {
                         setItemFieldSerializer=ILW.YE( "SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        setItemFieldSerializer.WE(writer, (CZY)change);
+                        setItemFieldSerializer.Write(writer, (CZY)change);
                     }
                     if (change.GetType() == typeof(IVY))
                     {
                         // The append serializer is fetched through GetInstance, not YE, because it
                         // is defined in this file.
                         appendToItemFieldSerializer=AppendToItemFieldSerializer.GetInstance( "AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        appendToItemFieldSerializer.WE(writer, (IVY)change);
+                        appendToItemFieldSerializer.Write(writer, (IVY)change);
                     }
                     if (change.GetType() == typeof(DZY))
                     {
                         deleteItemFieldSerializer=PLW.YE( "DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        deleteItemFieldSerializer.WE(writer, (DZY)change);
+                        deleteItemFieldSerializer.Write(writer, (DZY)change);
                     }
                 }
                 writer.WriteEndElement();
@@ -901,11 +901,11 @@ namespace Rebex.Exchange
         }
         public static ChangeDescriptionCoreSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            ChangeDescriptionCoreSerializer serializer = VE.T<ChangeDescriptionCoreSerializer>(xmlNamespace+"/"+elementName);
+            ChangeDescriptionCoreSerializer serializer = XmlWriterCache.Find<ChangeDescriptionCoreSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new ChangeDescriptionCoreSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -913,7 +913,7 @@ namespace Rebex.Exchange
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // With a null path nothing is written here. Any path type other than these three exact
             // ones is also skipped.
@@ -922,17 +922,17 @@ namespace Rebex.Exchange
                 if (value.D.GetType() == typeof(EDY))
                 {
                     indexedFieldUriSerializer=QBC.YE( "IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    indexedFieldUriSerializer.WE(writer, (EDY)value.D);
+                    indexedFieldUriSerializer.Write(writer, (EDY)value.D);
                 }
-                if (value.D.GetType() == typeof(LDY))
+                if (value.D.GetType() == typeof(PathToExtendedField))
                 {
                     extendedFieldUriSerializer=JBC.YE( "ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedFieldUriSerializer.WE(writer, (LDY)value.D);
+                    extendedFieldUriSerializer.Write(writer, (PathToExtendedField)value.D);
                 }
-                if (value.D.GetType() == typeof(SDY))
+                if (value.D.GetType() == typeof(PathToUnindexedField))
                 {
                     fieldUriSerializer=KBC.YE( "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    fieldUriSerializer.WE(writer, (SDY)value.D);
+                    fieldUriSerializer.Write(writer, (PathToUnindexedField)value.D);
                 }
             }
             if (ElementName != null)
@@ -945,7 +945,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the common change part of an item update through the unnamed core serializer.
     /// </summary>
-    internal class ItemChangeDescriptionSerializer : TPC<PVY>
+    internal class ItemChangeDescriptionSerializer : XmlObjectWriter<PVY>
     {
         private ChangeDescriptionCoreSerializer baseSerializer;
         public ItemChangeDescriptionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -954,19 +954,19 @@ namespace Rebex.Exchange
         }
         public static ItemChangeDescriptionSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            ItemChangeDescriptionSerializer serializer = VE.T<ItemChangeDescriptionSerializer>(xmlNamespace+"/"+elementName);
+            ItemChangeDescriptionSerializer serializer = XmlWriterCache.Find<ItemChangeDescriptionSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new ItemChangeDescriptionSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  PVY value)
+        public override void Write( System.Xml.XmlWriter writer,  PVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Item change values are passed straight through. The core method accepts the shared
             // change type.
@@ -982,12 +982,12 @@ namespace Rebex.Exchange
     /// Appends to an item field: the field path first, then an item element carrying the value to
     /// append. The item element is named by the item's exact type.
     /// </summary>
-    internal class AppendToItemFieldSerializer : TPC<IVY>
+    internal class AppendToItemFieldSerializer : XmlObjectWriter<IVY>
     {
         private ItemChangeDescriptionSerializer baseSerializer;
         private GDW taskSerializer;
         private UDW postItemSerializer;
-        private MFC itemSerializer;
+        private ItemXmlWriter itemSerializer;
         private JDW meetingCancellationSerializer;
         private DXC messageSerializer;
         private CalendarItemXmlWriter calendarItemSerializer;
@@ -1004,22 +1004,22 @@ namespace Rebex.Exchange
         }
         public static AppendToItemFieldSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            AppendToItemFieldSerializer serializer = VE.T<AppendToItemFieldSerializer>(xmlNamespace+"/"+elementName);
+            AppendToItemFieldSerializer serializer = XmlWriterCache.Find<AppendToItemFieldSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new AppendToItemFieldSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  IVY value)
+        public override void Write( System.Xml.XmlWriter writer,  IVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The path must precede the item element, so the base content is written first.
-            baseSerializer.WE(writer, (PVY)value);
+            baseSerializer.Write(writer, (PVY)value);
             if (value.C != null)
             {
                 // One branch at most matches per value, because each compares the exact runtime
@@ -1027,59 +1027,59 @@ namespace Rebex.Exchange
                 if (value.C.GetType() == typeof(ZOY))
                 {
                     taskSerializer=GDW.YE( "Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    taskSerializer.WE(writer, (ZOY)value.C);
+                    taskSerializer.Write(writer, (ZOY)value.C);
                 }
                 if (value.C.GetType() == typeof(VOY))
                 {
                     postItemSerializer=UDW.YE( "PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    postItemSerializer.WE(writer, (VOY)value.C);
+                    postItemSerializer.Write(writer, (VOY)value.C);
                 }
                 // The generic item type is passed without a cast, since it already has the type
                 // the item serializer expects.
                 if (value.C.GetType() == typeof(AWY))
                 {
-                    itemSerializer=MFC.YE( "Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemSerializer=ItemXmlWriter.GetWriter( "Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                     itemSerializer.WE(writer, value.C);
                 }
                 if (value.C.GetType() == typeof(LOY))
                 {
                     meetingCancellationSerializer=JDW.YE( "MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingCancellationSerializer.WE(writer, (LOY)value.C);
+                    meetingCancellationSerializer.Write(writer, (LOY)value.C);
                 }
                 if (value.C.GetType() == typeof(TWY))
                 {
                     messageSerializer=DXC.YE( "Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    messageSerializer.WE(writer, (TWY)value.C);
+                    messageSerializer.Write(writer, (TWY)value.C);
                 }
                 if (value.C.GetType() == typeof(FWY))
                 {
                     calendarItemSerializer=CalendarItemXmlWriter.GetObjectXmlWriter( "CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    calendarItemSerializer.WE(writer, (FWY)value.C);
+                    calendarItemSerializer.Write(writer, (FWY)value.C);
                 }
                 if (value.C.GetType() == typeof(TOY))
                 {
                     contactSerializer=DDW.YE( "Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactSerializer.WE(writer, (TOY)value.C);
+                    contactSerializer.Write(writer, (TOY)value.C);
                 }
-                if (value.C.GetType() == typeof(DTY))
+                if (value.C.GetType() == typeof(DistributionList))
                 {
                     distributionListSerializer=DistributionListXmlWriter.GetWriter( "DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    distributionListSerializer.WE(writer, (DTY)value.C);
+                    distributionListSerializer.Write(writer, (DistributionList)value.C);
                 }
                 if (value.C.GetType() == typeof(GOY))
                 {
                     meetingMessageSerializer=TDW.YE( "MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingMessageSerializer.WE(writer, (GOY)value.C);
+                    meetingMessageSerializer.Write(writer, (GOY)value.C);
                 }
                 if (value.C.GetType() == typeof(EOY))
                 {
                     meetingRequestSerializer=QDW.YE( "MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingRequestSerializer.WE(writer, (EOY)value.C);
+                    meetingRequestSerializer.Write(writer, (EOY)value.C);
                 }
                 if (value.C.GetType() == typeof(NOY))
                 {
                     meetingResponseSerializer=RDW.YE( "MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingResponseSerializer.WE(writer, (NOY)value.C);
+                    meetingResponseSerializer.Write(writer, (NOY)value.C);
                 }
             }
             if (ElementName != null)
@@ -1093,7 +1093,7 @@ namespace Rebex.Exchange
     /// Writes the field path of a folder update through the shared core serializer, inline in the
     /// caller's element.
     /// </summary>
-    internal class FolderChangeDescriptionSerializer : TPC<BVY>
+    internal class FolderChangeDescriptionSerializer : XmlObjectWriter<BVY>
     {
         private ChangeDescriptionCoreSerializer baseSerializer;
         public FolderChangeDescriptionSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -1102,19 +1102,19 @@ namespace Rebex.Exchange
         }
         public static FolderChangeDescriptionSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            FolderChangeDescriptionSerializer serializer = VE.T<FolderChangeDescriptionSerializer>(xmlNamespace+"/"+elementName);
+            FolderChangeDescriptionSerializer serializer = XmlWriterCache.Find<FolderChangeDescriptionSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new FolderChangeDescriptionSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  BVY value)
+        public override void Write( System.Xml.XmlWriter writer,  BVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseSerializer.WriteContent(writer, value);
             if (ElementName != null)
@@ -1128,7 +1128,7 @@ namespace Rebex.Exchange
     /// Sets a folder field: the field path, then a folder element with the new value. That element
     /// is named by the folder's exact type.
     /// </summary>
-    internal class SetFolderFieldSerializer : TPC<FVY>
+    internal class SetFolderFieldSerializer : XmlObjectWriter<FVY>
     {
         private FolderChangeDescriptionSerializer baseSerializer;
         private WTW tasksFolderSerializer;
@@ -1144,48 +1144,48 @@ namespace Rebex.Exchange
         }
         public static SetFolderFieldSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            SetFolderFieldSerializer serializer = VE.T<SetFolderFieldSerializer>(xmlNamespace+"/"+elementName);
+            SetFolderFieldSerializer serializer = XmlWriterCache.Find<SetFolderFieldSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new SetFolderFieldSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  FVY value)
+        public override void Write( System.Xml.XmlWriter writer,  FVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseSerializer.WE(writer, (BVY)value);
+            baseSerializer.Write(writer, (BVY)value);
             // A null folder value or an unlisted folder type leaves only the path in the output.
             if (value.C != null)
             {
                 if (value.C.GetType() == typeof(RKY))
                 {
                     tasksFolderSerializer=WTW.YE( "TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    tasksFolderSerializer.WE(writer, (RKY)value.C);
+                    tasksFolderSerializer.Write(writer, (RKY)value.C);
                 }
                 if (value.C.GetType() == typeof(JKY))
                 {
                     folderSerializer=CTW.YE( "Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    folderSerializer.WE(writer, (JKY)value.C);
+                    folderSerializer.Write(writer, (JKY)value.C);
                 }
                 if (value.C.GetType() == typeof(QKY))
                 {
                     searchFolderSerializer=YTW.YE( "SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchFolderSerializer.WE(writer, (QKY)value.C);
+                    searchFolderSerializer.Write(writer, (QKY)value.C);
                 }
                 if (value.C.GetType() == typeof(MQY))
                 {
                     calendarFolderSerializer=HAW.YE( "CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    calendarFolderSerializer.WE(writer, (MQY)value.C);
+                    calendarFolderSerializer.Write(writer, (MQY)value.C);
                 }
                 if (value.C.GetType() == typeof(AKY))
                 {
                     contactsFolderSerializer=MAW.YE( "ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactsFolderSerializer.WE(writer, (AKY)value.C);
+                    contactsFolderSerializer.Write(writer, (AKY)value.C);
                 }
             }
             if (ElementName != null)
@@ -1198,7 +1198,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Deletes a folder field. Only the field path is written, inside this element.
     /// </summary>
-    internal class DeleteFolderFieldSerializer : TPC<XVY>
+    internal class DeleteFolderFieldSerializer : XmlObjectWriter<XVY>
     {
         private FolderChangeDescriptionSerializer baseSerializer;
         public DeleteFolderFieldSerializer(string elementName, string xmlNamespace):base(elementName, xmlNamespace)
@@ -1207,23 +1207,23 @@ namespace Rebex.Exchange
         }
         public static DeleteFolderFieldSerializer GetInstance(string elementName, string xmlNamespace)
         {
-            DeleteFolderFieldSerializer serializer = VE.T<DeleteFolderFieldSerializer>(xmlNamespace+"/"+elementName);
+            DeleteFolderFieldSerializer serializer = XmlWriterCache.Find<DeleteFolderFieldSerializer>(xmlNamespace+"/"+elementName);
             if (serializer == null)
             {
                 serializer = new DeleteFolderFieldSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE( System.Xml.XmlWriter writer,  XVY value)
+        public override void Write( System.Xml.XmlWriter writer,  XVY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast selects the folder change base. Nothing besides the path is written for a
             // delete.
-            baseSerializer.WE(writer, (BVY)value);
+            baseSerializer.Write(writer, (BVY)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

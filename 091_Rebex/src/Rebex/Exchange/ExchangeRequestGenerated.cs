@@ -559,7 +559,7 @@ namespace Rebex.Exchange
                             // Only children named ExtendedProperty are collected. Any other child
                             // is skipped without error.
                             var propertiesSubtree = reader.ReadSubtree();
-                            var properties = new List<LDY>();
+                            var properties = new List<PathToExtendedField>();
                             while (JE(propertiesSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
@@ -614,7 +614,7 @@ namespace Rebex.Exchange
                     {
                         case "ExtendedProperties":
                             var propertiesSubtree = reader.ReadSubtree();
-                            var properties = new List<LDY>();
+                            var properties = new List<PathToExtendedField>();
                             while (JE(propertiesSubtree))
                             {
                                 if (reader.NodeType == XmlNodeType.Element)

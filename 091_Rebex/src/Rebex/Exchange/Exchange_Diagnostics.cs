@@ -6,9 +6,9 @@ namespace Rebex.Exchange
 	/// Serializes an FXW value: an optional ItemId child, then Intent, ItemVersion and WouldRepair,
 	/// then PredictedAction only when the value's flag allows it.
 	/// </summary>
-	internal class SPC : TPC<FXW>
+	internal class SPC : XmlObjectWriter<FXW>
 	{
-		private ZPC itemIdSerializer;
+		private ItemIdXmlWriter itemIdSerializer;
 
 		public SPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -22,12 +22,12 @@ namespace Rebex.Exchange
 		/// </summary>
 		public static SPC YE(string elementName, string xmlNamespace)
 		{
-			SPC serializer = VE.T<SPC>(xmlNamespace + "/" + elementName);
+			SPC serializer = XmlWriterCache.Find<SPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new SPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, FXW value)
+		public override void Write(XmlWriter writer, FXW value)
 		{
 			// A null ElementName means this serializer writes only the children, with no wrapping
 			// element. Derived serializers rely on this when they embed it as their base. The
@@ -51,7 +51,7 @@ namespace Rebex.Exchange
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// A null D writes no ItemId element at all, not an empty one.
 			bool hasItemId = value.D != null;
@@ -59,8 +59,8 @@ namespace Rebex.Exchange
 			{
 				// The ItemId serializer is fetched from the registry on each call rather than in
 				// the constructor. The field keeps the last one fetched.
-				itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdSerializer.WE(writer, value.D);
+				itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdSerializer.Write(writer, value.D);
 			}
 			ValueWriter.Write(writer, value.C, "Intent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.O, "ItemVersion", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -96,12 +96,12 @@ namespace Rebex.Exchange
 		/// </summary>
 		public static VPC YE(string elementName, string xmlNamespace)
 		{
-			VPC serializer = VE.T<VPC>(xmlNamespace + "/" + elementName);
+			VPC serializer = XmlWriterCache.Find<VPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new VPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -123,7 +123,7 @@ namespace Rebex.Exchange
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -136,25 +136,25 @@ namespace Rebex.Exchange
 	/// Serializes an MXW item identifier as Id and ChangeKey. When used as a base with a null name,
 	/// it emits only those two children inside the caller's element.
 	/// </summary>
-	internal class ZPC : TPC<MXW>
+	internal class ItemIdXmlWriter : XmlObjectWriter<MXW>
 	{
 		private VPC baseSerializer;
 
-		public ZPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		public ItemIdXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			// The base is created content-only (null name), so its output merges into this element
 			// instead of nesting.
 			baseSerializer = VPC.YE(null, xmlNamespace);
 		}
 
-		public static ZPC YE(string elementName, string xmlNamespace)
+		public static ItemIdXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-			ZPC serializer = VE.T<ZPC>(xmlNamespace + "/" + elementName);
+			ItemIdXmlWriter serializer = XmlWriterCache.Find<ItemIdXmlWriter>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
-				serializer = new ZPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				serializer = new ItemIdXmlWriter(elementName, xmlNamespace);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -169,12 +169,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, MXW value)
+		public override void Write(XmlWriter writer, MXW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base content goes first, so inherited children come before Id and ChangeKey.
 			// Moving this call changes the child order in the output.
@@ -191,7 +191,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a DMW occurrence reference as OccurrenceId and ChangeKey, after the base content.
 	/// </summary>
-	internal class HPC : TPC<DMW>
+	internal class HPC : XmlObjectWriter<DMW>
 	{
 		private VPC baseSerializer;
 
@@ -202,12 +202,12 @@ namespace Rebex.Exchange
 
 		public static HPC YE(string elementName, string xmlNamespace)
 		{
-			HPC serializer = VE.T<HPC>(xmlNamespace + "/" + elementName);
+			HPC serializer = XmlWriterCache.Find<HPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new HPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -222,12 +222,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, DMW value)
+		public override void Write(XmlWriter writer, DMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base writes first; the child order follows the call order.
 			baseSerializer.WE(writer, value);
@@ -243,7 +243,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a CMW reference as RecurringMasterId, ChangeKey and InstanceIndex, in that order.
 	/// </summary>
-	internal class PPC : TPC<CMW>
+	internal class PPC : XmlObjectWriter<CMW>
 	{
 		private VPC baseSerializer;
 
@@ -254,12 +254,12 @@ namespace Rebex.Exchange
 
 		public static PPC YE(string elementName, string xmlNamespace)
 		{
-			PPC serializer = VE.T<PPC>(xmlNamespace + "/" + elementName);
+			PPC serializer = XmlWriterCache.Find<PPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new PPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -274,12 +274,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, CMW value)
+		public override void Write(XmlWriter writer, CMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base content precedes the derived children.
 			baseSerializer.WE(writer, value);
@@ -296,7 +296,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a WMW value as RootItemId and RootItemChangeKey after the base content.
 	/// </summary>
-	internal class IPC : TPC<WMW>
+	internal class IPC : XmlObjectWriter<WMW>
 	{
 		private VPC baseSerializer;
 
@@ -307,12 +307,12 @@ namespace Rebex.Exchange
 
 		public static IPC YE(string elementName, string xmlNamespace)
 		{
-			IPC serializer = VE.T<IPC>(xmlNamespace + "/" + elementName);
+			IPC serializer = XmlWriterCache.Find<IPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new IPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -327,12 +327,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, WMW value)
+		public override void Write(XmlWriter writer, WMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -347,7 +347,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a YMW value as a single Id child after the base content.
 	/// </summary>
-	internal class BPC : TPC<YMW>
+	internal class BPC : XmlObjectWriter<YMW>
 	{
 		private VPC baseSerializer;
 
@@ -358,12 +358,12 @@ namespace Rebex.Exchange
 
 		public static BPC YE(string elementName, string xmlNamespace)
 		{
-			BPC serializer = VE.T<BPC>(xmlNamespace + "/" + elementName);
+			BPC serializer = XmlWriterCache.Find<BPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new BPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -378,12 +378,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, YMW value)
+		public override void Write(XmlWriter writer, YMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -398,7 +398,7 @@ namespace Rebex.Exchange
 	/// Serializes an OMW value. The Id comes from the BPC base, then RootItemId and
 	/// RootItemChangeKey follow.
 	/// </summary>
-	internal class FPC : TPC<OMW>
+	internal class FPC : XmlObjectWriter<OMW>
 	{
 		private BPC baseSerializer;
 
@@ -410,12 +410,12 @@ namespace Rebex.Exchange
 
 		public static FPC YE(string elementName, string xmlNamespace)
 		{
-			FPC serializer = VE.T<FPC>(xmlNamespace + "/" + elementName);
+			FPC serializer = XmlWriterCache.Find<FPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new FPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -430,16 +430,16 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, OMW value)
+		public override void Write(XmlWriter writer, OMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The cast selects the BPC overload for YMW. The Id is therefore written before the
 			// root item fields.
-			baseSerializer.WE(writer, (YMW)value);
+			baseSerializer.Write(writer, (YMW)value);
 			ValueWriter.Write(writer, value.J, "RootItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			ValueWriter.Write(writer, value.R, "RootItemChangeKey", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
@@ -453,26 +453,26 @@ namespace Rebex.Exchange
 	/// Serializes an AMW value: the item id children through the ZPC base, then an optional Ranges
 	/// list.
 	/// </summary>
-	internal class XPC : TPC<AMW>
+	internal class XPC : XmlObjectWriter<AMW>
 	{
-		private ZPC baseSerializer;
+		private ItemIdXmlWriter baseSerializer;
 
 		private MPC rangeSerializer;
 
 		public XPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 			// The ZPC base is content-only, so Id and ChangeKey appear directly in this element.
-			baseSerializer = ZPC.YE(null, xmlNamespace);
+			baseSerializer = ItemIdXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static XPC YE(string elementName, string xmlNamespace)
 		{
-			XPC serializer = VE.T<XPC>(xmlNamespace + "/" + elementName);
+			XPC serializer = XmlWriterCache.Find<XPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new XPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -487,29 +487,29 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, AMW value)
+		public override void Write(XmlWriter writer, AMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The cast routes the value through ZPC's MXW overload. The id children come first.
-			baseSerializer.WE(writer, (MXW)value);
+			baseSerializer.Write(writer, (MXW)value);
 			// A null Q omits Ranges entirely. A non-null but empty Q still writes an empty Ranges
 			// element.
 			bool hasRanges = value.Q != null;
 			if (hasRanges)
 			{
 				// The wrapper uses the fixed prefix "t" in the types namespace, not the prefix
-				// from QPC.V used for the element itself.
+				// from XmlNamespacePrefixes.GetPrefix used for the element itself.
 				writer.WriteStartElement("t", "Ranges", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (TMW range in value.Q)
 				{
 					// Each entry becomes a Range element. The serializer is looked up once per
 					// item; the registry returns the same instance each time.
 					rangeSerializer = MPC.YE("Range", "http://schemas.microsoft.com/exchange/services/2006/types");
-					rangeSerializer.WE(writer, range);
+					rangeSerializer.Write(writer, range);
 				}
 				writer.WriteEndElement();
 			}
@@ -524,7 +524,7 @@ namespace Rebex.Exchange
 	/// Serializes a TMW range. Each of Start, End, Count and CompareOriginalStartTime is written
 	/// only when its own boolean flag is set, so any subset, including none, can appear.
 	/// </summary>
-	internal class MPC : TPC<TMW>
+	internal class MPC : XmlObjectWriter<TMW>
 	{
 		public MPC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -532,12 +532,12 @@ namespace Rebex.Exchange
 
 		public static MPC YE(string elementName, string xmlNamespace)
 		{
-			MPC serializer = VE.T<MPC>(xmlNamespace + "/" + elementName);
+			MPC serializer = XmlWriterCache.Find<MPC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new MPC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -552,12 +552,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, TMW value)
+		public override void Write(XmlWriter writer, TMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The flag C controls Start. The value D is not checked for null here.
 			bool hasStart = value.C;
@@ -591,25 +591,25 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a JMW value: the GPC base content, then an optional PinInfo.
 	/// </summary>
-	internal class DIC : TPC<JMW>
+	internal class DIC : XmlObjectWriter<JMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		private CIC pinInfoSerializer;
 
 		public DIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static DIC YE(string elementName, string xmlNamespace)
 		{
-			DIC serializer = VE.T<DIC>(xmlNamespace + "/" + elementName);
+			DIC serializer = XmlWriterCache.Find<DIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new DIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -624,22 +624,22 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, JMW value)
+		public override void Write(XmlWriter writer, JMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base content precedes PinInfo. The cast picks the HXW overload.
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
 				// The PinInfo wrapper is in the messages namespace, while its children are written
 				// in the types namespace by CIC.
 				pinInfoSerializer = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				pinInfoSerializer.WE(writer, value.B);
+				pinInfoSerializer.Write(writer, value.B);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -652,7 +652,7 @@ namespace Rebex.Exchange
 	/// Serializes an RMW value as PIN, IsValid, PinExpired, LockedOut and FirstTimeUser, in that
 	/// fixed order, with no null gating here.
 	/// </summary>
-	internal class CIC : TPC<RMW>
+	internal class CIC : XmlObjectWriter<RMW>
 	{
 		public CIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -660,12 +660,12 @@ namespace Rebex.Exchange
 
 		public static CIC YE(string elementName, string xmlNamespace)
 		{
-			CIC serializer = VE.T<CIC>(xmlNamespace + "/" + elementName);
+			CIC serializer = XmlWriterCache.Find<CIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new CIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -680,12 +680,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, RMW value)
+		public override void Write(XmlWriter writer, RMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "PIN", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "IsValid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -702,23 +702,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a QMW value with the base content only. It adds no children of its own.
 	/// </summary>
-	internal class WIC : TPC<QMW>
+	internal class WIC : XmlObjectWriter<QMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		public WIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static WIC YE(string elementName, string xmlNamespace)
 		{
-			WIC serializer = VE.T<WIC>(xmlNamespace + "/" + elementName);
+			WIC serializer = XmlWriterCache.Find<WIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new WIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -733,14 +733,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, QMW value)
+		public override void Write(XmlWriter writer, QMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -751,25 +751,25 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Same shape as DIC: the base content, then PinInfo when B is non-null.
 	/// </summary>
-	internal class YIC : TPC<KMW>
+	internal class YIC : XmlObjectWriter<KMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		private CIC pinInfoSerializer;
 
 		public YIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static YIC YE(string elementName, string xmlNamespace)
 		{
-			YIC serializer = VE.T<YIC>(xmlNamespace + "/" + elementName);
+			YIC serializer = XmlWriterCache.Find<YIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new YIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -784,19 +784,19 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, KMW value)
+		public override void Write(XmlWriter writer, KMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool hasPinInfo = value.B != null;
 			if (hasPinInfo)
 			{
 				pinInfoSerializer = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				pinInfoSerializer.WE(writer, value.B);
+				pinInfoSerializer.Write(writer, value.B);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -808,23 +808,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a UMW value with the base content only.
 	/// </summary>
-	internal class OIC : TPC<UMW>
+	internal class OIC : XmlObjectWriter<UMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		public OIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static OIC YE(string elementName, string xmlNamespace)
 		{
-			OIC serializer = VE.T<OIC>(xmlNamespace + "/" + elementName);
+			OIC serializer = XmlWriterCache.Find<OIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new OIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -839,14 +839,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, UMW value)
+		public override void Write(XmlWriter writer, UMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -857,23 +857,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a GMW value with the base content only.
 	/// </summary>
-	internal class AIC : TPC<GMW>
+	internal class AIC : XmlObjectWriter<GMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		public AIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static AIC YE(string elementName, string xmlNamespace)
 		{
-			AIC serializer = VE.T<AIC>(xmlNamespace + "/" + elementName);
+			AIC serializer = XmlWriterCache.Find<AIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new AIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -888,14 +888,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, GMW value)
+		public override void Write(XmlWriter writer, GMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -907,25 +907,25 @@ namespace Rebex.Exchange
 	/// Serializes an LMW value: the base content, then a UMReportRawCountersCollection holding one
 	/// UMReportRawCounters per entry of M.
 	/// </summary>
-	internal class TIC : TPC<LMW>
+	internal class TIC : XmlObjectWriter<LMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		private JIC countersSerializer;
 
 		public TIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static TIC YE(string elementName, string xmlNamespace)
 		{
-			TIC serializer = VE.T<TIC>(xmlNamespace + "/" + elementName);
+			TIC serializer = XmlWriterCache.Find<TIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new TIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -940,14 +940,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, LMW value)
+		public override void Write(XmlWriter writer, LMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			// A null M omits the collection element. An empty M writes an empty collection
 			// element.
 			bool hasCounters = value.M != null;
@@ -959,7 +959,7 @@ namespace Rebex.Exchange
 				foreach (NMW counters in value.M)
 				{
 					countersSerializer = JIC.YE("UMReportRawCounters", "http://schemas.microsoft.com/exchange/services/2006/types");
-					countersSerializer.WE(writer, counters);
+					countersSerializer.Write(writer, counters);
 				}
 				writer.WriteEndElement();
 			}
@@ -974,7 +974,7 @@ namespace Rebex.Exchange
 	/// Serializes an NMW counter set: nine call counts and Date in a fixed order, then optional
 	/// AudioMetricsAverages.
 	/// </summary>
-	internal class JIC : TPC<NMW>
+	internal class JIC : XmlObjectWriter<NMW>
 	{
 		private RIC averagesSerializer;
 
@@ -984,12 +984,12 @@ namespace Rebex.Exchange
 
 		public static JIC YE(string elementName, string xmlNamespace)
 		{
-			JIC serializer = VE.T<JIC>(xmlNamespace + "/" + elementName);
+			JIC serializer = XmlWriterCache.Find<JIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new JIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1004,12 +1004,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, NMW value)
+		public override void Write(XmlWriter writer, NMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "AutoAttendantCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "FailedCalls", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1026,7 +1026,7 @@ namespace Rebex.Exchange
 			if (hasAverages)
 			{
 				averagesSerializer = RIC.YE("AudioMetricsAverages", "http://schemas.microsoft.com/exchange/services/2006/types");
-				averagesSerializer.WE(writer, value.N);
+				averagesSerializer.Write(writer, value.N);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -1039,7 +1039,7 @@ namespace Rebex.Exchange
 	/// Serializes EMW averages. Each of the six metric children is optional and skipped when null.
 	/// TotalAudioQualityCallsSampled is always written last.
 	/// </summary>
-	internal class RIC : TPC<EMW>
+	internal class RIC : XmlObjectWriter<EMW>
 	{
 		private QIC metricSerializer;
 
@@ -1049,12 +1049,12 @@ namespace Rebex.Exchange
 
 		public static RIC YE(string elementName, string xmlNamespace)
 		{
-			RIC serializer = VE.T<RIC>(xmlNamespace + "/" + elementName);
+			RIC serializer = XmlWriterCache.Find<RIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new RIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1069,12 +1069,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, EMW value)
+		public override void Write(XmlWriter writer, EMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// One field is reused for all six metrics, each fetched under its own element name.
 			// After the call it holds whichever was fetched last.
@@ -1082,37 +1082,37 @@ namespace Rebex.Exchange
 			if (hasNmos)
 			{
 				metricSerializer = QIC.YE("NMOS", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.WE(writer, value.D);
+				metricSerializer.Write(writer, value.D);
 			}
 			bool hasNmosDegradation = value.C != null;
 			if (hasNmosDegradation)
 			{
 				metricSerializer = QIC.YE("NMOSDegradation", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.WE(writer, value.C);
+				metricSerializer.Write(writer, value.C);
 			}
 			bool hasJitter = value.O != null;
 			if (hasJitter)
 			{
 				metricSerializer = QIC.YE("Jitter", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.WE(writer, value.O);
+				metricSerializer.Write(writer, value.O);
 			}
 			bool hasPacketLoss = value.A != null;
 			if (hasPacketLoss)
 			{
 				metricSerializer = QIC.YE("PercentPacketLoss", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.WE(writer, value.A);
+				metricSerializer.Write(writer, value.A);
 			}
 			bool hasRoundTrip = value.T != null;
 			if (hasRoundTrip)
 			{
 				metricSerializer = QIC.YE("RoundTrip", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.WE(writer, value.T);
+				metricSerializer.Write(writer, value.T);
 			}
 			bool hasBurstLoss = value.J != null;
 			if (hasBurstLoss)
 			{
 				metricSerializer = QIC.YE("BurstLossDuration", "http://schemas.microsoft.com/exchange/services/2006/types");
-				metricSerializer.WE(writer, value.J);
+				metricSerializer.Write(writer, value.J);
 			}
 			// Written unconditionally, after every optional metric.
 			ValueWriter.Write(writer, value.R, "TotalAudioQualityCallsSampled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1126,7 +1126,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes an SMW metric as TotalValue followed by TotalCount.
 	/// </summary>
-	internal class QIC : TPC<SMW>
+	internal class QIC : XmlObjectWriter<SMW>
 	{
 		public QIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -1134,12 +1134,12 @@ namespace Rebex.Exchange
 
 		public static QIC YE(string elementName, string xmlNamespace)
 		{
-			QIC serializer = VE.T<QIC>(xmlNamespace + "/" + elementName);
+			QIC serializer = XmlWriterCache.Find<QIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new QIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1154,12 +1154,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, SMW value)
+		public override void Write(XmlWriter writer, SMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "TotalValue", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "TotalCount", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1174,25 +1174,25 @@ namespace Rebex.Exchange
 	/// Serializes a VMW value: the base content, then CallDataRecords with one CDRData per entry of
 	/// DC.
 	/// </summary>
-	internal class KIC : TPC<VMW>
+	internal class KIC : XmlObjectWriter<VMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		private UIC callDataSerializer;
 
 		public KIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static KIC YE(string elementName, string xmlNamespace)
 		{
-			KIC serializer = VE.T<KIC>(xmlNamespace + "/" + elementName);
+			KIC serializer = XmlWriterCache.Find<KIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new KIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1207,14 +1207,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, VMW value)
+		public override void Write(XmlWriter writer, VMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			// A null DC omits CallDataRecords. An empty DC writes an empty element.
 			bool hasRecords = value.DC != null;
 			if (hasRecords)
@@ -1225,7 +1225,7 @@ namespace Rebex.Exchange
 				foreach (ZMW record in value.DC)
 				{
 					callDataSerializer = UIC.YE("CDRData", "http://schemas.microsoft.com/exchange/services/2006/types");
-					callDataSerializer.WE(writer, record);
+					callDataSerializer.Write(writer, record);
 				}
 				writer.WriteEndElement();
 			}
@@ -1240,7 +1240,7 @@ namespace Rebex.Exchange
 	/// Serializes a ZMW call record: 23 fixed fields, then optional AudioQualityMetrics, then
 	/// CreationTime.
 	/// </summary>
-	internal class UIC : TPC<ZMW>
+	internal class UIC : XmlObjectWriter<ZMW>
 	{
 		private GIC audioQualitySerializer;
 
@@ -1250,12 +1250,12 @@ namespace Rebex.Exchange
 
 		public static UIC YE(string elementName, string xmlNamespace)
 		{
-			UIC serializer = VE.T<UIC>(xmlNamespace + "/" + elementName);
+			UIC serializer = XmlWriterCache.Find<UIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new UIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1270,12 +1270,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, ZMW value)
+		public override void Write(XmlWriter writer, ZMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "CallStartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "CallType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1306,7 +1306,7 @@ namespace Rebex.Exchange
 			if (hasAudioQuality)
 			{
 				audioQualitySerializer = GIC.YE("AudioQualityMetrics", "http://schemas.microsoft.com/exchange/services/2006/types");
-				audioQualitySerializer.WE(writer, value.RC);
+				audioQualitySerializer.Write(writer, value.RC);
 			}
 			// CreationTime is always written, and always after the optional metrics.
 			ValueWriter.Write(writer, value.QC, "CreationTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1321,7 +1321,7 @@ namespace Rebex.Exchange
 	/// Serializes HMW audio quality figures. The numeric fields are cast to double before writing,
 	/// so each goes through the double overload of ValueWriter.C whatever its declared type.
 	/// </summary>
-	internal class GIC : TPC<HMW>
+	internal class GIC : XmlObjectWriter<HMW>
 	{
 		public GIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -1329,12 +1329,12 @@ namespace Rebex.Exchange
 
 		public static GIC YE(string elementName, string xmlNamespace)
 		{
-			GIC serializer = VE.T<GIC>(xmlNamespace + "/" + elementName);
+			GIC serializer = XmlWriterCache.Find<GIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new GIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1349,12 +1349,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, HMW value)
+		public override void Write(XmlWriter writer, HMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The explicit cast picks the double overload. Removing it could select a different
 			// overload and change the output format.
@@ -1379,23 +1379,23 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a PMW value with the base content only.
 	/// </summary>
-	internal class LIC : TPC<PMW>
+	internal class LIC : XmlObjectWriter<PMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		public LIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static LIC YE(string elementName, string xmlNamespace)
 		{
-			LIC serializer = VE.T<LIC>(xmlNamespace + "/" + elementName);
+			LIC serializer = XmlWriterCache.Find<LIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new LIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1410,14 +1410,14 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, PMW value)
+		public override void Write(XmlWriter writer, PMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
 			{
@@ -1428,25 +1428,25 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes an IMW value: the base content, then RecognitionResult when WC is non-null.
 	/// </summary>
-	internal class NIC : TPC<IMW>
+	internal class NIC : XmlObjectWriter<IMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		private EIC recognitionResultSerializer;
 
 		public NIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static NIC YE(string elementName, string xmlNamespace)
 		{
-			NIC serializer = VE.T<NIC>(xmlNamespace + "/" + elementName);
+			NIC serializer = XmlWriterCache.Find<NIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new NIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1461,21 +1461,21 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, IMW value)
+		public override void Write(XmlWriter writer, IMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool hasResult = value.WC != null;
 			if (hasResult)
 			{
 				// The RecognitionResult wrapper is in the messages namespace. Its Result child is
 				// in the types namespace.
 				recognitionResultSerializer = EIC.YE("RecognitionResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				recognitionResultSerializer.WE(writer, value.WC);
+				recognitionResultSerializer.Write(writer, value.WC);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -1487,7 +1487,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes a BMW value as a single Result child.
 	/// </summary>
-	internal class EIC : TPC<BMW>
+	internal class EIC : XmlObjectWriter<BMW>
 	{
 		public EIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -1495,12 +1495,12 @@ namespace Rebex.Exchange
 
 		public static EIC YE(string elementName, string xmlNamespace)
 		{
-			EIC serializer = VE.T<EIC>(xmlNamespace + "/" + elementName);
+			EIC serializer = XmlWriterCache.Find<EIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new EIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1515,12 +1515,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, BMW value)
+		public override void Write(XmlWriter writer, BMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "Result", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;
@@ -1533,25 +1533,25 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes an FMW value: the base content, then RecognitionId when YC is non-null.
 	/// </summary>
-	internal class SIC : TPC<FMW>
+	internal class SIC : XmlObjectWriter<FMW>
 	{
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 
 		private VIC recognitionIdSerializer;
 
 		public SIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
-			baseSerializer = GPC.YE(null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static SIC YE(string elementName, string xmlNamespace)
 		{
-			SIC serializer = VE.T<SIC>(xmlNamespace + "/" + elementName);
+			SIC serializer = XmlWriterCache.Find<SIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new SIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1566,21 +1566,21 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, FMW value)
+		public override void Write(XmlWriter writer, FMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseSerializer.WE(writer, (HXW)value);
+			baseSerializer.Write(writer, (HXW)value);
 			bool hasRecognitionId = value.YC != null;
 			if (hasRecognitionId)
 			{
 				// The RecognitionId wrapper is in the messages namespace. Its RequestId child is
 				// in the types namespace.
 				recognitionIdSerializer = VIC.YE("RecognitionId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				recognitionIdSerializer.WE(writer, value.YC);
+				recognitionIdSerializer.Write(writer, value.YC);
 			}
 			bool writeEnd = ElementName != null;
 			if (writeEnd)
@@ -1592,7 +1592,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Serializes an XMW value as a single RequestId child.
 	/// </summary>
-	internal class VIC : TPC<XMW>
+	internal class VIC : XmlObjectWriter<XMW>
 	{
 		public VIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -1600,12 +1600,12 @@ namespace Rebex.Exchange
 
 		public static VIC YE(string elementName, string xmlNamespace)
 		{
-			VIC serializer = VE.T<VIC>(xmlNamespace + "/" + elementName);
+			VIC serializer = XmlWriterCache.Find<VIC>(xmlNamespace + "/" + elementName);
 			bool missing = serializer == null;
 			if (missing)
 			{
 				serializer = new VIC(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1620,12 +1620,12 @@ namespace Rebex.Exchange
 		//
 		//   value:
 		//     Value to serialize.
-		public override void WE(XmlWriter writer, XMW value)
+		public override void Write(XmlWriter writer, XMW value)
 		{
 			bool writeStart = ElementName != null;
 			if (writeStart)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, value.D, "RequestId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			bool writeEnd = ElementName != null;

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes one folder permission: the shared permission fields, then the read setting and the
     /// permission level.
     /// </summary>
-    internal class FAW : TPC<YKY>
+    internal class FAW : XmlObjectWriter<YKY>
     {
 
         private IAW J;
@@ -25,18 +25,18 @@ namespace Rebex.Exchange
         }
         public static FAW YE(string ElementName, string XmlNamespace)
         {
-            FAW serializer = (FAW)VE.T<FAW>(XmlNamespace + "/" + ElementName);
+            FAW serializer = (FAW)XmlWriterCache.Find<FAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new FAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, YKY value)
+        public override void Write(XmlWriter xw, YKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The shared fields must precede ReadItems and the level to keep schema order.
             J.WE(xw, value);

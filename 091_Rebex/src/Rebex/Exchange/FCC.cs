@@ -25,7 +25,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public void WE(XmlReader dr, GKY obj)
+		public void WE(XmlReader dr, SearchExpression obj)
 		{
 			if (OE(dr)) AE(dr);
 			do

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes everything through PDW, wrapped only if a name is set.
     /// </summary>
-    internal class FDW : TPC<YAY>
+    internal class FDW : XmlObjectWriter<YAY>
     {
         private PDW baseWriter;
 
@@ -24,22 +24,22 @@ namespace Rebex.Exchange
         /// </summary>
         public static FDW YE(string name, string ns)
         {
-            FDW instance = (FDW)VE.T<FDW>(ns + "/" + name);
+            FDW instance = (FDW)XmlWriterCache.Find<FDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new FDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, YAY value)
+        public override void Write(XmlWriter writer, YAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

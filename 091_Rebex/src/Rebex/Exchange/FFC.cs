@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes one conversation node: its message ids, then its items wrapped in Items.
 	/// </summary>
-	internal class FFC: TPC<YWY>
+	internal class FFC: XmlObjectWriter<YWY>
 	{
 
 		
@@ -18,23 +18,23 @@ namespace Rebex.Exchange
 
 		public static FFC YE (string elementName, string xmlNamespace)
 		{
-			FFC result = VE.T<FFC>(xmlNamespace + "/" + elementName);
+			FFC result = XmlWriterCache.Find<FFC>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
 				result = new FFC(elementName, xmlNamespace);
 
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, YWY value)
+		public override void Write(System.Xml.XmlWriter writer, YWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			
             ValueWriter.Write(writer, value.D, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
 			{
 				itemsSerializer = XFC.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				itemsSerializer.WE(writer, value.O);
+				itemsSerializer.Write(writer, value.O);
 			}
 			
 			if (ElementName != null)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a folder change: first the target folder id, then the ordered list of field updates.
 	/// </summary>
-	internal class FLW : TPC<YZY>
+	internal class FLW : XmlObjectWriter<YZY>
 	{
 		private HBC folderIdWriter;
 		private IBC distinguishedFolderIdWriter;
@@ -16,19 +16,19 @@ namespace Rebex.Exchange
 		}
 		public static FLW YE(string elementName, string xmlNamespace)
 		{
-			FLW instance = VE.T<FLW>(xmlNamespace + "/" + elementName);
+			FLW instance = XmlWriterCache.Find<FLW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new FLW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, YZY value)
+		public override void Write(XmlWriter writer, YZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// Exactly one of the two id forms is written, chosen by the exact runtime type of D.
 			if (value.D != null)
@@ -36,12 +36,12 @@ namespace Rebex.Exchange
 				if (value.D.GetType() == typeof(MDY))
 				{
 					folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderIdWriter.WE(writer, (MDY)(object)value.D);
+					folderIdWriter.Write(writer, (MDY)(object)value.D);
 				}
 				if (value.D.GetType() == typeof(CCY))
 				{
 					distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					distinguishedFolderIdWriter.WE(writer, (CCY)(object)value.D);
+					distinguishedFolderIdWriter.Write(writer, (CCY)(object)value.D);
 				}
 			}
 			// A null C leaves out Updates, while an empty list writes an empty Updates element.
@@ -55,17 +55,17 @@ namespace Rebex.Exchange
 					if (update.GetType() == typeof(XVY))
 					{
 						deleteFieldWriter = FolderChangeDescriptionSerializer.GetInstance("DeleteFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
-						deleteFieldWriter.WE(writer, (XVY)(object)update);
+						deleteFieldWriter.Write(writer, (XVY)(object)update);
 					}
 					if (update.GetType() == typeof(FVY))
 					{
 						appendFieldWriter = SetFolderFieldSerializer.GetInstance("AppendToFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
-						appendFieldWriter.WE(writer, (FVY)(object)update);
+						appendFieldWriter.Write(writer, (FVY)(object)update);
 					}
 					if (update.GetType() == typeof(MVY))
 					{
 						setFieldWriter = HLW.YE("SetFolderField", "http://schemas.microsoft.com/exchange/services/2006/types");
-						setFieldWriter.WE(writer, (MVY)(object)update);
+						setFieldWriter.Write(writer, (MVY)(object)update);
 					}
 				}
 				writer.WriteEndElement();

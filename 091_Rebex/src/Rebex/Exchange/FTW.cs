@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class FTW : TPC<YUY>
+	internal class FTW : XmlObjectWriter<Or>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static FTW YE(String name, String ns)
 		{
-			FTW node = VE.T<FTW>(ns + "/" + name);
+			FTW node = XmlWriterCache.Find<FTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new FTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, YUY element)
+		public override void Write(XmlWriter writer, Or element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// The element is passed through unchanged. Its operands are written by the base
 			// writer, not here.

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes a find-folders request: traversal, shape, paging view, restriction, then the parent
     /// folders to search.
     /// </summary>
-    internal class FindFolderRequestSerializer : TPC<AFY>
+    internal class FindFolderRequestSerializer : XmlObjectWriter<AFY>
     {
         private TNW requestSerializer;
 
@@ -31,11 +31,11 @@ namespace Rebex.Exchange
 
         public static FindFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            FindFolderRequestSerializer serializer = VE.T<FindFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            FindFolderRequestSerializer serializer = XmlWriterCache.Find<FindFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new FindFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -44,11 +44,11 @@ namespace Rebex.Exchange
         /// The elements come out in the order of the steps below, so changing that order changes
         /// the output.
         /// </summary>
-        public override void WE(XmlWriter writer, AFY request)
+        public override void Write(XmlWriter writer, AFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // Traversal is always written; everything after it depends on null checks.
@@ -56,7 +56,7 @@ namespace Rebex.Exchange
             if (request.YJ != null)
             {
                 this.folderShapeSerializer = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderShapeSerializer.WE(writer, request.YJ);
+                this.folderShapeSerializer.Write(writer, request.YJ);
             }
             // The paging view is written as a fractional view for an RZY or an indexed view for a
             // QZY. A view of any other type, including a subclass, writes nothing, as if no paging
@@ -66,19 +66,19 @@ namespace Rebex.Exchange
                 if (request.RJ.GetType() == typeof(RZY))
                 {
                     this.fractionalPageViewSerializer = WNW.YE("FractionalPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.fractionalPageViewSerializer.WE(writer, (RZY)request.RJ);
+                    this.fractionalPageViewSerializer.Write(writer, (RZY)request.RJ);
                 }
                 if (request.RJ.GetType() == typeof(QZY))
                 {
                     this.indexedPageViewSerializer = YNW.YE("IndexedPageFolderView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.indexedPageViewSerializer.WE(writer, (QZY)request.RJ);
+                    this.indexedPageViewSerializer.Write(writer, (QZY)request.RJ);
                 }
             }
             if (request.ER != null)
             {
                 // The restriction is left out when null.
                 this.restrictionSerializer = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.restrictionSerializer.WE(writer, request.ER);
+                this.restrictionSerializer.Write(writer, request.ER);
             }
             if (request.BJ != null)
             {
@@ -90,12 +90,12 @@ namespace Rebex.Exchange
                     if (folderId.GetType() == typeof(MDY))
                     {
                         this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                        this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
                     if (folderId.GetType() == typeof(CCY))
                     {
                         this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
                     }
                 }
                 writer.WriteEndElement();

@@ -8,11 +8,11 @@ namespace Rebex.Exchange
 	/// <remarks>
 	///   Represents XML serializer used to serialize instances of the <see cref="ZDY" /> type.
 	/// </remarks>
-	internal class GBC : TPC<ZDY>
+	internal class GBC : XmlObjectWriter<ZDY>
 	{
-		private ZPC personaIdSerializer;
+		private ItemIdXmlWriter personaIdSerializer;
 		private LBC bodyContentSerializer;
-		private SBC emailAddressSerializer;
+		private EmailAddressXmlWriter emailAddressSerializer;
 		private VBC phoneNumberSerializer;
 		private HBC folderIdSerializer;
 		private BBC attributionSerializer;
@@ -42,7 +42,7 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name with a slash, so each distinct pair
 			// gets its own shared instance; for example "PersonaId" in the types namespace is
 			// keyed as that namespace followed by "/PersonaId".
-			GBC singleton = VE.T<GBC>(xmlNamespace + "/" + elementName);
+			GBC singleton = XmlWriterCache.Find<GBC>(xmlNamespace + "/" + elementName);
 			// A null from the cache means no instance exists yet for this key, so one is built and
 			// registered before being returned.
 			if (singleton == null)
@@ -50,7 +50,7 @@ namespace Rebex.Exchange
 				singleton = new GBC(elementName, xmlNamespace);
 				// Nothing here locks between the lookup and the registration, so two threads
 				// asking for the same key at once may each build an instance.
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 
 			return singleton;
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">Writer to serialize to.</param>
 		/// <param name="value">The instance to serialize.</param>
-		public override void WE(XmlWriter writer, ZDY value)
+		public override void Write(XmlWriter writer, ZDY value)
 		{
 			// A null element name makes this writer emit only the child elements, letting a caller
 			// supply its own enclosing element.
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
 			{
 				// The prefix is derived from the namespace, so every persona element written with
 				// the same namespace gets the same prefix.
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 
 			// The persona id is written only when present; leaving it out omits the element
@@ -79,8 +79,8 @@ namespace Rebex.Exchange
 				// The child writer is fetched from the shared cache on every call and stored in a
 				// field, so the field holds whichever writer was used last and is not per-call
 				// state.
-				this.personaIdSerializer = ZPC.YE("PersonaId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.personaIdSerializer.WE(writer, value.D);
+				this.personaIdSerializer = ItemIdXmlWriter.GetWriter("PersonaId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.personaIdSerializer.Write(writer, value.D);
 			}
 
 			// The order of the writes below fixes the order of the child elements in the output,
@@ -105,7 +105,7 @@ namespace Rebex.Exchange
 				foreach (HDY bodyContentAttributedValue in value.J)
 				{
 					this.bodyContentSerializer = LBC.YE("BodyContentAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.bodyContentSerializer.WE(writer, bodyContentAttributedValue);
+					this.bodyContentSerializer.Write(writer, bodyContentAttributedValue);
 				}
 
 				writer.WriteEndElement();
@@ -140,8 +140,8 @@ namespace Rebex.Exchange
 			// reuses the same writer type under the element name "Address".
 			if (value.SC != null)
 			{
-				this.emailAddressSerializer = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.emailAddressSerializer.WE(writer, value.SC);
+				this.emailAddressSerializer = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+				this.emailAddressSerializer.Write(writer, value.SC);
 			}
 
 			if (value.VC != null)
@@ -151,8 +151,8 @@ namespace Rebex.Exchange
 				{
 					// Asking for "Address" returns a separate cached instance from the
 					// "EmailAddress" one, because the cache key includes the element name.
-					this.emailAddressSerializer = SBC.YE("Address", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.emailAddressSerializer.WE(writer, address);
+					this.emailAddressSerializer = EmailAddressXmlWriter.GetWriter("Address", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.emailAddressSerializer.Write(writer, address);
 				}
 
 				writer.WriteEndElement();
@@ -161,7 +161,7 @@ namespace Rebex.Exchange
 			if (value.ZC != null)
 			{
 				this.phoneNumberSerializer = VBC.YE("PhoneNumber", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.phoneNumberSerializer.WE(writer, value.ZC);
+				this.phoneNumberSerializer.Write(writer, value.ZC);
 			}
 
 			ValueWriter.Write(writer, value.HC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -183,7 +183,7 @@ namespace Rebex.Exchange
 				foreach (MDY folderId in value.XC)
 				{
 					this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.folderIdSerializer.WE(writer, folderId);
+					this.folderIdSerializer.Write(writer, folderId);
 				}
 
 				writer.WriteEndElement();
@@ -195,7 +195,7 @@ namespace Rebex.Exchange
 				foreach (WCY attribution in value.MC)
 				{
 					this.attributionSerializer = BBC.YE("Attribution", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.attributionSerializer.WE(writer, attribution);
+					this.attributionSerializer.Write(writer, attribution);
 				}
 
 				writer.WriteEndElement();
@@ -209,7 +209,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue in value.DW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue);
 				}
 
 				writer.WriteEndElement();
@@ -221,7 +221,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue2 in value.CW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue2);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue2);
 				}
 
 				writer.WriteEndElement();
@@ -233,7 +233,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue3 in value.WW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue3);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue3);
 				}
 
 				writer.WriteEndElement();
@@ -245,7 +245,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue4 in value.YW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue4);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue4);
 				}
 
 				writer.WriteEndElement();
@@ -257,7 +257,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue5 in value.OW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue5);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue5);
 				}
 
 				writer.WriteEndElement();
@@ -269,7 +269,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue6 in value.AW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue6);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue6);
 				}
 
 				writer.WriteEndElement();
@@ -281,7 +281,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue7 in value.TW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue7);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue7);
 				}
 
 				writer.WriteEndElement();
@@ -293,7 +293,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue8 in value.JW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue8);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue8);
 				}
 
 				writer.WriteEndElement();
@@ -305,7 +305,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue9 in value.RW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue9);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue9);
 				}
 
 				writer.WriteEndElement();
@@ -317,7 +317,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue10 in value.QW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue10);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue10);
 				}
 
 				writer.WriteEndElement();
@@ -329,7 +329,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue11 in value.KW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue11);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue11);
 				}
 
 				writer.WriteEndElement();
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue12 in value.UW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue12);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue12);
 				}
 
 				writer.WriteEndElement();
@@ -353,7 +353,7 @@ namespace Rebex.Exchange
 				foreach (YCY stringAttributedValue13 in value.GW)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, stringAttributedValue13);
+					this.stringAttributedValueSerializer.Write(writer, stringAttributedValue13);
 				}
 
 				writer.WriteEndElement();
@@ -368,7 +368,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue in value.LW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue);
 				}
 
 				writer.WriteEndElement();
@@ -380,7 +380,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue2 in value.NW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue2);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue2);
 				}
 
 				writer.WriteEndElement();
@@ -392,7 +392,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue3 in value.EW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue3);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue3);
 				}
 
 				writer.WriteEndElement();
@@ -404,7 +404,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue4 in value.SW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue4);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue4);
 				}
 
 				writer.WriteEndElement();
@@ -416,7 +416,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue5 in value.VW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue5);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue5);
 				}
 
 				writer.WriteEndElement();
@@ -428,7 +428,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue6 in value.ZW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue6);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue6);
 				}
 
 				writer.WriteEndElement();
@@ -440,7 +440,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue7 in value.HW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue7);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue7);
 				}
 
 				writer.WriteEndElement();
@@ -452,7 +452,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue8 in value.PW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue8);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue8);
 				}
 
 				writer.WriteEndElement();
@@ -464,7 +464,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue9 in value.IW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue9);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue9);
 				}
 
 				writer.WriteEndElement();
@@ -476,7 +476,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue10 in value.BW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue10);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue10);
 				}
 
 				writer.WriteEndElement();
@@ -488,7 +488,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue11 in value.FW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue11);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue11);
 				}
 
 				writer.WriteEndElement();
@@ -500,7 +500,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue12 in value.XW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue12);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue12);
 				}
 
 				writer.WriteEndElement();
@@ -512,7 +512,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue13 in value.MW)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue13);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue13);
 				}
 
 				writer.WriteEndElement();
@@ -524,7 +524,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue14 in value.DY)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue14);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue14);
 				}
 
 				writer.WriteEndElement();
@@ -536,7 +536,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue15 in value.CY)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue15);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue15);
 				}
 
 				writer.WriteEndElement();
@@ -548,7 +548,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue16 in value.WY)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue16);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue16);
 				}
 
 				writer.WriteEndElement();
@@ -560,7 +560,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue17 in value.YY)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue17);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue17);
 				}
 
 				writer.WriteEndElement();
@@ -572,7 +572,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue18 in value.OY)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue18);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue18);
 				}
 
 				writer.WriteEndElement();
@@ -584,7 +584,7 @@ namespace Rebex.Exchange
 				foreach (OCY phoneNumberAttributedValue19 in value.AY)
 				{
 					this.phoneNumberAttributedValueSerializer = XBC.YE("PhoneNumberAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.phoneNumberAttributedValueSerializer.WE(writer, phoneNumberAttributedValue19);
+					this.phoneNumberAttributedValueSerializer.Write(writer, phoneNumberAttributedValue19);
 				}
 
 				writer.WriteEndElement();
@@ -598,7 +598,7 @@ namespace Rebex.Exchange
 				foreach (ACY emailAddressAttributedValue in value.TY)
 				{
 					this.emailAddressAttributedValueSerializer = MBC.YE("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.emailAddressAttributedValueSerializer.WE(writer, emailAddressAttributedValue);
+					this.emailAddressAttributedValueSerializer.Write(writer, emailAddressAttributedValue);
 				}
 
 				writer.WriteEndElement();
@@ -610,7 +610,7 @@ namespace Rebex.Exchange
 				foreach (ACY emailAddressAttributedValue2 in value.JY)
 				{
 					this.emailAddressAttributedValueSerializer = MBC.YE("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.emailAddressAttributedValueSerializer.WE(writer, emailAddressAttributedValue2);
+					this.emailAddressAttributedValueSerializer.Write(writer, emailAddressAttributedValue2);
 				}
 
 				writer.WriteEndElement();
@@ -622,7 +622,7 @@ namespace Rebex.Exchange
 				foreach (ACY emailAddressAttributedValue3 in value.RY)
 				{
 					this.emailAddressAttributedValueSerializer = MBC.YE("EmailAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.emailAddressAttributedValueSerializer.WE(writer, emailAddressAttributedValue3);
+					this.emailAddressAttributedValueSerializer.Write(writer, emailAddressAttributedValue3);
 				}
 
 				writer.WriteEndElement();
@@ -634,7 +634,7 @@ namespace Rebex.Exchange
 				foreach (YCY businessHomePage in value.QY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, businessHomePage);
+					this.stringAttributedValueSerializer.Write(writer, businessHomePage);
 				}
 
 				writer.WriteEndElement();
@@ -646,7 +646,7 @@ namespace Rebex.Exchange
 				foreach (YCY personalHomePage in value.KY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, personalHomePage);
+					this.stringAttributedValueSerializer.Write(writer, personalHomePage);
 				}
 
 				writer.WriteEndElement();
@@ -658,7 +658,7 @@ namespace Rebex.Exchange
 				foreach (YCY officeLocation in value.UY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, officeLocation);
+					this.stringAttributedValueSerializer.Write(writer, officeLocation);
 				}
 
 				writer.WriteEndElement();
@@ -670,7 +670,7 @@ namespace Rebex.Exchange
 				foreach (YCY imAddress in value.GY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, imAddress);
+					this.stringAttributedValueSerializer.Write(writer, imAddress);
 				}
 
 				writer.WriteEndElement();
@@ -682,7 +682,7 @@ namespace Rebex.Exchange
 				foreach (YCY imAddress2 in value.LY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, imAddress2);
+					this.stringAttributedValueSerializer.Write(writer, imAddress2);
 				}
 
 				writer.WriteEndElement();
@@ -694,7 +694,7 @@ namespace Rebex.Exchange
 				foreach (YCY imAddress3 in value.NY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, imAddress3);
+					this.stringAttributedValueSerializer.Write(writer, imAddress3);
 				}
 
 				writer.WriteEndElement();
@@ -708,7 +708,7 @@ namespace Rebex.Exchange
 				foreach (TCY postalAddressAttributedValue in value.EY)
 				{
 					this.postalAddressAttributedValueSerializer = DFC.YE("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.postalAddressAttributedValueSerializer.WE(writer, postalAddressAttributedValue);
+					this.postalAddressAttributedValueSerializer.Write(writer, postalAddressAttributedValue);
 				}
 
 				writer.WriteEndElement();
@@ -720,7 +720,7 @@ namespace Rebex.Exchange
 				foreach (TCY postalAddressAttributedValue2 in value.SY)
 				{
 					this.postalAddressAttributedValueSerializer = DFC.YE("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.postalAddressAttributedValueSerializer.WE(writer, postalAddressAttributedValue2);
+					this.postalAddressAttributedValueSerializer.Write(writer, postalAddressAttributedValue2);
 				}
 
 				writer.WriteEndElement();
@@ -732,7 +732,7 @@ namespace Rebex.Exchange
 				foreach (TCY postalAddressAttributedValue3 in value.VY)
 				{
 					this.postalAddressAttributedValueSerializer = DFC.YE("PostalAddressAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.postalAddressAttributedValueSerializer.WE(writer, postalAddressAttributedValue3);
+					this.postalAddressAttributedValueSerializer.Write(writer, postalAddressAttributedValue3);
 				}
 
 				writer.WriteEndElement();
@@ -744,7 +744,7 @@ namespace Rebex.Exchange
 				foreach (YCY title in value.ZY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, title);
+					this.stringAttributedValueSerializer.Write(writer, title);
 				}
 
 				writer.WriteEndElement();
@@ -756,7 +756,7 @@ namespace Rebex.Exchange
 				foreach (YCY department in value.HY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, department);
+					this.stringAttributedValueSerializer.Write(writer, department);
 				}
 
 				writer.WriteEndElement();
@@ -768,7 +768,7 @@ namespace Rebex.Exchange
 				foreach (YCY companyName in value.PY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, companyName);
+					this.stringAttributedValueSerializer.Write(writer, companyName);
 				}
 
 				writer.WriteEndElement();
@@ -780,7 +780,7 @@ namespace Rebex.Exchange
 				foreach (YCY manager in value.IY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, manager);
+					this.stringAttributedValueSerializer.Write(writer, manager);
 				}
 
 				writer.WriteEndElement();
@@ -792,7 +792,7 @@ namespace Rebex.Exchange
 				foreach (YCY assistantName in value.BY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, assistantName);
+					this.stringAttributedValueSerializer.Write(writer, assistantName);
 				}
 
 				writer.WriteEndElement();
@@ -804,7 +804,7 @@ namespace Rebex.Exchange
 				foreach (YCY profession in value.FY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, profession);
+					this.stringAttributedValueSerializer.Write(writer, profession);
 				}
 
 				writer.WriteEndElement();
@@ -816,7 +816,7 @@ namespace Rebex.Exchange
 				foreach (YCY spouseName in value.XY)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, spouseName);
+					this.stringAttributedValueSerializer.Write(writer, spouseName);
 				}
 
 				writer.WriteEndElement();
@@ -830,7 +830,7 @@ namespace Rebex.Exchange
 				foreach (RCY stringArrayAttributedValue in value.MY)
 				{
 					this.stringArrayAttributedValueSerializer = WFC.YE("StringArrayAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringArrayAttributedValueSerializer.WE(writer, stringArrayAttributedValue);
+					this.stringArrayAttributedValueSerializer.Write(writer, stringArrayAttributedValue);
 				}
 
 				writer.WriteEndElement();
@@ -842,7 +842,7 @@ namespace Rebex.Exchange
 				foreach (YCY school in value.DO)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, school);
+					this.stringAttributedValueSerializer.Write(writer, school);
 				}
 
 				writer.WriteEndElement();
@@ -854,7 +854,7 @@ namespace Rebex.Exchange
 				foreach (YCY hobby in value.CO)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, hobby);
+					this.stringAttributedValueSerializer.Write(writer, hobby);
 				}
 
 				writer.WriteEndElement();
@@ -866,7 +866,7 @@ namespace Rebex.Exchange
 				foreach (YCY weddingAnniversary in value.WO)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, weddingAnniversary);
+					this.stringAttributedValueSerializer.Write(writer, weddingAnniversary);
 				}
 
 				writer.WriteEndElement();
@@ -878,7 +878,7 @@ namespace Rebex.Exchange
 				foreach (YCY birthday in value.YO)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, birthday);
+					this.stringAttributedValueSerializer.Write(writer, birthday);
 				}
 
 				writer.WriteEndElement();
@@ -890,7 +890,7 @@ namespace Rebex.Exchange
 				foreach (YCY location in value.OO)
 				{
 					this.stringAttributedValueSerializer = FBC.YE("StringAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.stringAttributedValueSerializer.WE(writer, location);
+					this.stringAttributedValueSerializer.Write(writer, location);
 				}
 
 				writer.WriteEndElement();
@@ -903,7 +903,7 @@ namespace Rebex.Exchange
 				foreach (QCY extendedPropertyAttributedValue in value.AO)
 				{
 					this.extendedPropertyAttributedValueSerializer = YFC.YE("ExtendedPropertyAttributedValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedPropertyAttributedValueSerializer.WE(writer, extendedPropertyAttributedValue);
+					this.extendedPropertyAttributedValueSerializer.Write(writer, extendedPropertyAttributedValue);
 				}
 
 				writer.WriteEndElement();

@@ -10,9 +10,9 @@ namespace Rebex.Exchange
     /// value type is guarded by its Specified flag, while reference fields are passed through
     /// unguarded.
     /// </summary>
-    internal class GDW : TPC<ZOY>
+    internal class GDW : XmlObjectWriter<ZOY>
     {
-        private MFC baseWriter;
+        private ItemXmlWriter baseWriter;
 
         private LDW recurrenceWriter;
 
@@ -21,7 +21,7 @@ namespace Rebex.Exchange
         /// </summary>
         public GDW(string name, string ns) : base(name, ns)
         {
-            baseWriter = MFC.YE(null, ns);
+            baseWriter = ItemXmlWriter.GetWriter(null, ns);
         }
 
         /// <summary>
@@ -29,23 +29,23 @@ namespace Rebex.Exchange
         /// </summary>
         public static GDW YE(string name, string ns)
         {
-            GDW instance = (GDW)VE.T<GDW>(ns + "/" + name);
+            GDW instance = (GDW)XmlWriterCache.Find<GDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new GDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, ZOY value)
+        public override void Write(XmlWriter writer, ZOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Base fields must precede ActualWork.
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (value.AK)
             {
                 ValueWriter.Write(writer, value.YK, "ActualWork", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -64,7 +64,7 @@ namespace Rebex.Exchange
             if (value.property_Companies != null)
             {
                 // The "t" prefix is fixed here, whereas the outer element takes its prefix from
-                // QPC.V.
+                // XmlNamespacePrefixes.GetPrefix.
                 writer.WriteStartElement("t", "Companies", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (string company in value.property_Companies)
                 {
@@ -123,7 +123,7 @@ namespace Rebex.Exchange
             if (value.LT != null)
             {
                 recurrenceWriter = LDW.YE("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recurrenceWriter.WE(writer, value.LT);
+                recurrenceWriter.Write(writer, value.LT);
             }
             if (value.YU)
             {

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that has a single KeepProperties field.
 	/// </summary>
-	internal class GNW : TPC<ZZY>
+	internal class GNW : XmlObjectWriter<ZZY>
 	{
 		private TNW baseWriter;
 		public GNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -13,19 +13,19 @@ namespace Rebex.Exchange
 		}
 		public static GNW YE(string elementName, string xmlNamespace)
 		{
-			GNW instance = VE.T<GNW>(xmlNamespace + "/" + elementName);
+			GNW instance = XmlWriterCache.Find<GNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new GNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, ZZY value)
+		public override void Write(XmlWriter writer, ZZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// KeepProperties is written with no flag, so any skipping is left to ValueWriter.

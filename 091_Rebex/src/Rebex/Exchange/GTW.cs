@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class GTW : TPC<ZKY>
+	internal class GTW : XmlObjectWriter<ZKY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -54,11 +54,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static GTW YE(String name, String ns)
 		{
-			GTW node = VE.T<GTW>(ns + "/" + name);
+			GTW node = XmlWriterCache.Find<GTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new GTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -68,11 +68,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, ZKY element)
+		public override void Write(XmlWriter writer, ZKY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// Base content comes first, then the field choice, then Bitmask, which matches the
 			// order of the calls below.
@@ -84,24 +84,24 @@ namespace Rebex.Exchange
 				if ((element.C.GetType() == typeof(EDY)))
 				{
 					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.WE(writer, ((EDY)(element.C)));
+					this.indexedFieldUriNode.Write(writer, ((EDY)(element.C)));
 				}
-				if ((element.C.GetType() == typeof(SDY)))
+				if ((element.C.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.WE(writer, ((SDY)(element.C)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.C)));
 				}
-				if ((element.C.GetType() == typeof(LDY)))
+				if ((element.C.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.WE(writer, ((LDY)(element.C)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.C)));
 				}
 			}
 			// Bitmask is optional and is skipped when Q is null.
 			if ((element.Q != null))
 			{
 				this.bitmaskNode = LTW.YE("Bitmask", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.bitmaskNode.WE(writer, element.Q);
+				this.bitmaskNode.Write(writer, element.Q);
 			}
 			if ((this.ElementName != null))
 			{

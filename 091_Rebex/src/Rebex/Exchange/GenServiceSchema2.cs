@@ -8,41 +8,41 @@ namespace Rebex.Exchange
 	/// Writes a contact. The base item fields come first and HasChanged and PictureData follow, so
 	/// the child order follows this sequence.
 	/// </summary>
-	internal class ZIC : TPC<MMW> {
-		private GPC itemWriter;
+	internal class ZIC : XmlObjectWriter<MMW> {
+		private ResponseMessageXmlWriter itemWriter;
 
 		/// <summary>
 		/// The base item writer has a null element name, so its fields go straight into this
 		/// element instead of into a nested wrapper.
 		/// </summary>
 		public ZIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static ZIC YE(string elementName, string xmlNamespace) {
 			// Writers are cached by namespace plus "/" plus element name, so each name and
 			// namespace pair gets one shared instance. A null element name gives a key ending in
 			// "/", which is separate from every named writer.
-			ZIC instance = VE.T<ZIC>(xmlNamespace + "/" + elementName);
+			ZIC instance = XmlWriterCache.Find<ZIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new ZIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, MMW value) {
+		public override void Write(System.Xml.XmlWriter writer, MMW value) {
 			// A null ElementName means the caller already has the enclosing element open. Only the
 			// fields are written, with no start or end tag.
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// The value is passed as its base item type so the shared item writer emits the common
 			// fields first. Adding fields before this call would change the element order.
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 			ValueWriter.Write(writer, value.OC, "HasChanged", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.AC, "PictureData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 
@@ -56,31 +56,31 @@ namespace Rebex.Exchange
 	/// Writes a group discovery item: the base item fields, then an optional RetentionPolicyTags
 	/// list.
 	/// </summary>
-	internal class HIC : TPC<DDY> {
-		private GPC itemWriter;
+	internal class HIC : XmlObjectWriter<DDY> {
+		private ResponseMessageXmlWriter itemWriter;
 		private PIC tagWriter;
 
 		public HIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static HIC YE(string elementName, string xmlNamespace) {
-			HIC instance = VE.T<HIC>(xmlNamespace + "/" + elementName);
+			HIC instance = XmlWriterCache.Find<HIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new HIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, DDY value) {
+		public override void Write(System.Xml.XmlWriter writer, DDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			// A null tag collection leaves out RetentionPolicyTags completely. An empty collection
 			// still writes an empty RetentionPolicyTags element.
@@ -93,7 +93,7 @@ namespace Rebex.Exchange
 					// The writer is fetched again on each pass, but the name and namespace never
 					// change, so the cache returns the same instance every time.
 					tagWriter = PIC.YE("RetentionPolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
-					tagWriter.WE(writer, tag);
+					tagWriter.Write(writer, tag);
 				}
 
 				writer.WriteEndElement();
@@ -108,24 +108,24 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes one retention policy tag as a flat sequence of child elements in the order below.
 	/// </summary>
-	internal class PIC : TPC<CDY> {
+	internal class PIC : XmlObjectWriter<CDY> {
 		public PIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
 		public static PIC YE(string elementName, string xmlNamespace) {
-			PIC instance = VE.T<PIC>(xmlNamespace + "/" + elementName);
+			PIC instance = XmlWriterCache.Find<PIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new PIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, CDY value) {
+		public override void Write(System.Xml.XmlWriter writer, CDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -150,30 +150,30 @@ namespace Rebex.Exchange
 	/// This and the next few writers add nothing beyond the base item fields inside their own
 	/// element.
 	/// </summary>
-	internal class IIC : TPC<WDY> {
-		private GPC itemWriter;
+	internal class IIC : XmlObjectWriter<WDY> {
+		private ResponseMessageXmlWriter itemWriter;
 
 		public IIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static IIC YE(string elementName, string xmlNamespace) {
-			IIC instance = VE.T<IIC>(xmlNamespace + "/" + elementName);
+			IIC instance = XmlWriterCache.Find<IIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new IIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, WDY value) {
+		public override void Write(System.Xml.XmlWriter writer, WDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -181,30 +181,30 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class BIC : TPC<YDY> {
-		private GPC itemWriter;
+	internal class BIC : XmlObjectWriter<YDY> {
+		private ResponseMessageXmlWriter itemWriter;
 
 		public BIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static BIC YE(string elementName, string xmlNamespace) {
-			BIC instance = VE.T<BIC>(xmlNamespace + "/" + elementName);
+			BIC instance = XmlWriterCache.Find<BIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new BIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, YDY value) {
+		public override void Write(System.Xml.XmlWriter writer, YDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -212,30 +212,30 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class FIC : TPC<ODY> {
-		private GPC itemWriter;
+	internal class FIC : XmlObjectWriter<ODY> {
+		private ResponseMessageXmlWriter itemWriter;
 
 		public FIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static FIC YE(string elementName, string xmlNamespace) {
-			FIC instance = VE.T<FIC>(xmlNamespace + "/" + elementName);
+			FIC instance = XmlWriterCache.Find<FIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new FIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, ODY value) {
+		public override void Write(System.Xml.XmlWriter writer, ODY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -243,30 +243,30 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class XIC : TPC<ADY> {
-		private GPC itemWriter;
+	internal class XIC : XmlObjectWriter<ADY> {
+		private ResponseMessageXmlWriter itemWriter;
 
 		public XIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static XIC YE(string elementName, string xmlNamespace) {
-			XIC instance = VE.T<XIC>(xmlNamespace + "/" + elementName);
+			XIC instance = XmlWriterCache.Find<XIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new XIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, ADY value) {
+		public override void Write(System.Xml.XmlWriter writer, ADY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -274,30 +274,30 @@ namespace Rebex.Exchange
 		}
 	}
 
-	internal class MIC : TPC<TDY> {
-		private GPC itemWriter;
+	internal class MIC : XmlObjectWriter<TDY> {
+		private ResponseMessageXmlWriter itemWriter;
 
 		public MIC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static MIC YE(string elementName, string xmlNamespace) {
-			MIC instance = VE.T<MIC>(xmlNamespace + "/" + elementName);
+			MIC instance = XmlWriterCache.Find<MIC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new MIC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, TDY value) {
+		public override void Write(System.Xml.XmlWriter writer, TDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -309,36 +309,36 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging group or list item: the base item fields, then an optional
 	/// ImItemList.
 	/// </summary>
-	internal class DBC : TPC<JDY> {
-		private GPC itemWriter;
+	internal class DBC : XmlObjectWriter<JDY> {
+		private ResponseMessageXmlWriter itemWriter;
 		private WBC itemListWriter;
 
 		public DBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-			itemWriter = GPC.YE(null, xmlNamespace);
+			itemWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static DBC YE(string elementName, string xmlNamespace) {
-			DBC instance = VE.T<DBC>(xmlNamespace + "/" + elementName);
+			DBC instance = XmlWriterCache.Find<DBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new DBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, JDY value) {
+		public override void Write(System.Xml.XmlWriter writer, JDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			itemWriter.WE(writer, (HXW)value);
+			itemWriter.Write(writer, (HXW)value);
 
 			// When JC is null, ImItemList is left out and only the base item fields are written.
 			if (value.JC != null) {
 				itemListWriter = WBC.YE("ImItemList", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemListWriter.WE(writer, value.JC);
+				itemListWriter.Write(writer, value.JC);
 			}
 
 			if (ElementName != null) {
@@ -351,7 +351,7 @@ namespace Rebex.Exchange
 	/// Writes Groups and then Personas. Each wrapper appears only when its collection is not null,
 	/// and an empty collection gives an empty wrapper.
 	/// </summary>
-	internal class WBC : TPC<RDY> {
+	internal class WBC : XmlObjectWriter<RDY> {
 		private YBC groupWriter;
 		private GBC personaWriter;
 
@@ -359,29 +359,29 @@ namespace Rebex.Exchange
 		}
 
 		public static WBC YE(string elementName, string xmlNamespace) {
-			WBC instance = VE.T<WBC>(xmlNamespace + "/" + elementName);
+			WBC instance = XmlWriterCache.Find<WBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new WBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, RDY value) {
+		public override void Write(System.Xml.XmlWriter writer, RDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.D != null) {
 				// The wrapper is written with the fixed "t" prefix instead of the prefix from
-				// QPC.V.
+				// XmlNamespacePrefixes.GetPrefix.
 				writer.WriteStartElement("t", "Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
 
 				foreach (QDY group in value.D) {
 					groupWriter = YBC.YE("ImGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
-					groupWriter.WE(writer, group);
+					groupWriter.Write(writer, group);
 				}
 
 				writer.WriteEndElement();
@@ -392,7 +392,7 @@ namespace Rebex.Exchange
 
 				foreach (ZDY persona in value.C) {
 					personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
-					personaWriter.WE(writer, persona);
+					personaWriter.Write(writer, persona);
 				}
 
 				writer.WriteEndElement();
@@ -408,27 +408,27 @@ namespace Rebex.Exchange
 	/// Writes an ImGroup: DisplayName, GroupType, ExchangeStoreId, MemberCorrelationKey,
 	/// ExtendedProperties and then SmtpAddress, in that order.
 	/// </summary>
-	internal class YBC : TPC<QDY> {
-		private ZPC itemIdWriter;
+	internal class YBC : XmlObjectWriter<QDY> {
+		private ItemIdXmlWriter itemIdWriter;
 		private OBC extendedPropertiesWriter;
 
 		public YBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
 		public static YBC YE(string elementName, string xmlNamespace) {
-			YBC instance = VE.T<YBC>(xmlNamespace + "/" + elementName);
+			YBC instance = XmlWriterCache.Find<YBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new YBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, QDY value) {
+		public override void Write(System.Xml.XmlWriter writer, QDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -437,8 +437,8 @@ namespace Rebex.Exchange
 			if (value.O != null) {
 				// The same item id writer field serves both ExchangeStoreId here and each ItemId
 				// below. The element name comes from whichever instance was fetched last.
-				itemIdWriter = ZPC.YE("ExchangeStoreId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdWriter.WE(writer, value.O);
+				itemIdWriter = ItemIdXmlWriter.GetWriter("ExchangeStoreId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdWriter.Write(writer, value.O);
 			}
 
 			if (value.A != null) {
@@ -447,8 +447,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("t", "MemberCorrelationKey", "http://schemas.microsoft.com/exchange/services/2006/types");
 
 				foreach (MXW itemId in value.A) {
-					itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					itemIdWriter.WE(writer, itemId);
+					itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					itemIdWriter.Write(writer, itemId);
 				}
 
 				writer.WriteEndElement();
@@ -456,7 +456,7 @@ namespace Rebex.Exchange
 
 			if (value.T != null) {
 				extendedPropertiesWriter = OBC.YE("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				extendedPropertiesWriter.WE(writer, value.T);
+				extendedPropertiesWriter.Write(writer, value.T);
 			}
 
 			ValueWriter.Write(writer, value.J, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -470,26 +470,26 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an ExtendedProperties element with one ExtendedProperty child per entry.
 	/// </summary>
-	internal class OBC : TPC<KDY> {
+	internal class OBC : XmlObjectWriter<KDY> {
 		private ABC extendedPropertyWriter;
 
 		public OBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
 		public static OBC YE(string elementName, string xmlNamespace) {
-			OBC instance = VE.T<OBC>(xmlNamespace + "/" + elementName);
+			OBC instance = XmlWriterCache.Find<OBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new OBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, KDY value) {
+		public override void Write(System.Xml.XmlWriter writer, KDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.D != null) {
@@ -498,7 +498,7 @@ namespace Rebex.Exchange
 					// are skipped silently rather than written.
 					if (property.GetType() == typeof(UDY)) {
 						extendedPropertyWriter = ABC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
-						extendedPropertyWriter.WE(writer, property);
+						extendedPropertyWriter.Write(writer, property);
 					}
 				}
 			}
@@ -513,7 +513,7 @@ namespace Rebex.Exchange
 	/// Writes one extended property: an optional ExtendedFieldURI, then its value as either a
 	/// Values list or a single Value.
 	/// </summary>
-	internal class ABC : TPC<UDY> {
+	internal class ABC : XmlObjectWriter<UDY> {
 		private JBC fieldUriWriter;
 		private UBC valuesWriter;
 
@@ -521,24 +521,24 @@ namespace Rebex.Exchange
 		}
 
 		public static ABC YE(string elementName, string xmlNamespace) {
-			ABC instance = VE.T<ABC>(xmlNamespace + "/" + elementName);
+			ABC instance = XmlWriterCache.Find<ABC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new ABC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, UDY value) {
+		public override void Write(System.Xml.XmlWriter writer, UDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.D != null) {
 				fieldUriWriter = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-				fieldUriWriter.WE(writer, value.D);
+				fieldUriWriter.Write(writer, value.D);
 			}
 
 			// The value may be a VDY list or a plain string. Any other runtime type, including a
@@ -546,7 +546,7 @@ namespace Rebex.Exchange
 			if (value.C != null) {
 				if (value.C.GetType() == typeof(VDY)) {
 					valuesWriter = UBC.YE("Values", "http://schemas.microsoft.com/exchange/services/2006/types");
-					valuesWriter.WE(writer, (VDY)value.C);
+					valuesWriter.Write(writer, (VDY)value.C);
 				}
 
 				// A string value is written as a single Value element instead of a Values list.
@@ -569,11 +569,11 @@ namespace Rebex.Exchange
 		}
 
 		public static TBC YE(string elementName, string xmlNamespace) {
-			TBC instance = VE.T<TBC>(xmlNamespace + "/" + elementName);
+			TBC instance = XmlWriterCache.Find<TBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new TBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
@@ -585,7 +585,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		public void WE(System.Xml.XmlWriter writer, GDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (ElementName != null) {
@@ -598,7 +598,7 @@ namespace Rebex.Exchange
 	/// Writes an extended field path. The flags C and R decide whether DistinguishedPropertySetId
 	/// and PropertyId are written at all.
 	/// </summary>
-	internal class JBC : TPC<LDY> {
+	internal class JBC : XmlObjectWriter<PathToExtendedField> {
 		private TBC pathWriter;
 
 		public JBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -606,19 +606,19 @@ namespace Rebex.Exchange
 		}
 
 		public static JBC YE(string elementName, string xmlNamespace) {
-			JBC instance = VE.T<JBC>(xmlNamespace + "/" + elementName);
+			JBC instance = XmlWriterCache.Find<JBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new JBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, LDY value) {
+		public override void Write(System.Xml.XmlWriter writer, PathToExtendedField value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// The path writer is built with a null element name, so this call adds nothing to the
@@ -651,7 +651,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a plain field path: the FieldURI enum value only.
 	/// </summary>
-	internal class RBC : TPC<NDY> {
+	internal class RBC : XmlObjectWriter<NDY> {
 		private TBC pathWriter;
 
 		public RBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -659,19 +659,19 @@ namespace Rebex.Exchange
 		}
 
 		public static RBC YE(string elementName, string xmlNamespace) {
-			RBC instance = VE.T<RBC>(xmlNamespace + "/" + elementName);
+			RBC instance = XmlWriterCache.Find<RBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new RBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, NDY value) {
+		public override void Write(System.Xml.XmlWriter writer, NDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			pathWriter.WE(writer, value);
@@ -686,7 +686,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an indexed field path: FieldURI followed by FieldIndex.
 	/// </summary>
-	internal class QBC : TPC<EDY> {
+	internal class QBC : XmlObjectWriter<EDY> {
 		private TBC pathWriter;
 
 		public QBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -694,19 +694,19 @@ namespace Rebex.Exchange
 		}
 
 		public static QBC YE(string elementName, string xmlNamespace) {
-			QBC instance = VE.T<QBC>(xmlNamespace + "/" + elementName);
+			QBC instance = XmlWriterCache.Find<QBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new QBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, EDY value) {
+		public override void Write(System.Xml.XmlWriter writer, EDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			pathWriter.WE(writer, value);
@@ -722,7 +722,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a field path with the same shape as RBC but for the SDY type.
 	/// </summary>
-	internal class KBC : TPC<SDY> {
+	internal class KBC : XmlObjectWriter<PathToUnindexedField> {
 		private TBC pathWriter;
 
 		public KBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
@@ -730,23 +730,23 @@ namespace Rebex.Exchange
 		}
 
 		public static KBC YE(string elementName, string xmlNamespace) {
-			KBC instance = VE.T<KBC>(xmlNamespace + "/" + elementName);
+			KBC instance = XmlWriterCache.Find<KBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new KBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, SDY value) {
+		public override void Write(System.Xml.XmlWriter writer, PathToUnindexedField value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			pathWriter.WE(writer, value);
-			ValueWriter.Write(writer, (System.Enum)value.U, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, (System.Enum)value.FieldURI, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
 			if (ElementName != null) {
 				writer.WriteEndElement();
@@ -758,24 +758,24 @@ namespace Rebex.Exchange
 	/// Writes a Values element with one Value child per string. A null list gives an empty Values
 	/// element.
 	/// </summary>
-	internal class UBC : TPC<VDY> {
+	internal class UBC : XmlObjectWriter<VDY> {
 		public UBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
 		}
 
 		public static UBC YE(string elementName, string xmlNamespace) {
-			UBC instance = VE.T<UBC>(xmlNamespace + "/" + elementName);
+			UBC instance = XmlWriterCache.Find<UBC>(xmlNamespace + "/" + elementName);
 
 			if (instance == null) {
 				instance = new UBC(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 
 			return instance;
 		}
 
-		public override void WE(System.Xml.XmlWriter writer, VDY value) {
+		public override void Write(System.Xml.XmlWriter writer, VDY value) {
 			if (ElementName != null) {
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.D != null) {

@@ -6,9 +6,9 @@ namespace Rebex.Exchange {
     /// "m:ItemIds" list. When ElementName is null, no wrapping element is opened, and everything
     /// goes into whatever element the caller has open.
     /// </summary>
-    internal class ItemIdsRequestWriter : TPC<JFY> {
+    internal class ItemIdsRequestWriter : XmlObjectWriter<JFY> {
         private TNW baseRequestWriter;
-        private ZPC itemIdWriter;
+        private ItemIdXmlWriter itemIdWriter;
         
         public ItemIdsRequestWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
@@ -25,17 +25,17 @@ namespace Rebex.Exchange {
         /// requests.
         /// </summary>
         public static ItemIdsRequestWriter GetInstance(string elementName, string xmlNamespace) {
-            ItemIdsRequestWriter instance = VE.T<ItemIdsRequestWriter>((xmlNamespace + ("/" + elementName)));
+            ItemIdsRequestWriter instance = XmlWriterCache.Find<ItemIdsRequestWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new ItemIdsRequestWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, JFY value) {
+        public override void Write(System.Xml.XmlWriter writer, JFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The base content must come before the ItemIds list. Moving this call after the list
             // changes the element order in the request.
@@ -47,8 +47,8 @@ namespace Rebex.Exchange {
                 foreach (MXW itemId in value.YW) {
                     // The writer is looked up again on every pass. Each item comes out as a
                     // "t:ItemId" element inside the list.
-                    itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemIdWriter.WE(writer, itemId);
+                    itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemIdWriter.Write(writer, itemId);
                 }
                 writer.WriteEndElement();
             }
@@ -62,7 +62,7 @@ namespace Rebex.Exchange {
     /// Same layout as the item-id request, but the list is "m:Items" and each entry is a "t:Item"
     /// element.
     /// </summary>
-    internal class ItemsRequestWriter : TPC<RFY> {
+    internal class ItemsRequestWriter : XmlObjectWriter<RFY> {
         private TNW baseRequestWriter;
         private ONW itemWriter;
         
@@ -72,17 +72,17 @@ namespace Rebex.Exchange {
         }
         
         public static ItemsRequestWriter GetInstance(string elementName, string xmlNamespace) {
-            ItemsRequestWriter instance = VE.T<ItemsRequestWriter>((xmlNamespace + ("/" + elementName)));
+            ItemsRequestWriter instance = XmlWriterCache.Find<ItemsRequestWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new ItemsRequestWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, RFY value) {
+        public override void Write(System.Xml.XmlWriter writer, RFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The shared request content is written before Items, for the same ordering reason as
             // the item-id request.
@@ -92,7 +92,7 @@ namespace Rebex.Exchange {
                 writer.WriteStartElement("m", "Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (KZY item in value.IQ) {
                     itemWriter = ONW.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemWriter.WE(writer, item);
+                    itemWriter.Write(writer, item);
                 }
                 writer.WriteEndElement();
             }
@@ -106,7 +106,7 @@ namespace Rebex.Exchange {
     /// Writes the shared request content, then an optional "m:FolderShape", then an optional
     /// "m:FolderIds" list, in that fixed order.
     /// </summary>
-    internal class FolderRequestWriter : TPC<QFY> {
+    internal class FolderRequestWriter : XmlObjectWriter<QFY> {
         private TNW baseRequestWriter;
         private ANW folderShapeWriter;
         private IBC distinguishedFolderIdWriter;
@@ -118,23 +118,23 @@ namespace Rebex.Exchange {
         }
         
         public static FolderRequestWriter GetInstance(string elementName, string xmlNamespace) {
-            FolderRequestWriter instance = VE.T<FolderRequestWriter>((xmlNamespace + ("/" + elementName)));
+            FolderRequestWriter instance = XmlWriterCache.Find<FolderRequestWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new FolderRequestWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, QFY value) {
+        public override void Write(System.Xml.XmlWriter writer, QFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseRequestWriter.WE(writer, value);
             // FolderShape is written only when set, and it always comes before FolderIds.
             if ((value.YJ != null)) {
                 folderShapeWriter = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                folderShapeWriter.WE(writer, value.YJ);
+                folderShapeWriter.Write(writer, value.YJ);
             }
             // A null list writes no FolderIds element. An empty list writes an empty one.
             if ((value.DY != null)) {
@@ -145,11 +145,11 @@ namespace Rebex.Exchange {
                     // two checks cannot both match, so each id writes at most one element.
                     if ((folderId.GetType() == typeof(CCY))) {
                         distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        distinguishedFolderIdWriter.WE(writer, ((CCY)(folderId)));
+                        distinguishedFolderIdWriter.Write(writer, ((CCY)(folderId)));
                     }
                     if ((folderId.GetType() == typeof(MDY))) {
                         folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        folderIdWriter.WE(writer, ((MDY)(folderId)));
+                        folderIdWriter.Write(writer, ((MDY)(folderId)));
                     }
                 }
                 writer.WriteEndElement();
@@ -164,24 +164,24 @@ namespace Rebex.Exchange {
     /// Writes a single text value. When ElementName is null, the bare text goes into the caller's
     /// open element.
     /// </summary>
-    internal class SmtpAddressWriter : TPC<KFY> {
+    internal class SmtpAddressWriter : XmlObjectWriter<KFY> {
         
         public SmtpAddressWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static SmtpAddressWriter GetInstance(string elementName, string xmlNamespace) {
-            SmtpAddressWriter instance = VE.T<SmtpAddressWriter>((xmlNamespace + ("/" + elementName)));
+            SmtpAddressWriter instance = XmlWriterCache.Find<SmtpAddressWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new SmtpAddressWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, KFY value) {
+        public override void Write(System.Xml.XmlWriter writer, KFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
@@ -193,24 +193,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Same shape as SmtpAddressWriter; the value type differs only by holding a primary address.
     /// </summary>
-    internal class PrimarySmtpAddressWriter : TPC<UFY> {
+    internal class PrimarySmtpAddressWriter : XmlObjectWriter<UFY> {
         
         public PrimarySmtpAddressWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static PrimarySmtpAddressWriter GetInstance(string elementName, string xmlNamespace) {
-            PrimarySmtpAddressWriter instance = VE.T<PrimarySmtpAddressWriter>((xmlNamespace + ("/" + elementName)));
+            PrimarySmtpAddressWriter instance = XmlWriterCache.Find<PrimarySmtpAddressWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new PrimarySmtpAddressWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, UFY value) {
+        public override void Write(System.Xml.XmlWriter writer, UFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
@@ -222,24 +222,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Same shape as SmtpAddressWriter; the value is written as text.
     /// </summary>
-    internal class SidWriter : TPC<GFY> {
+    internal class SidWriter : XmlObjectWriter<GFY> {
         
         public SidWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static SidWriter GetInstance(string elementName, string xmlNamespace) {
-            SidWriter instance = VE.T<SidWriter>((xmlNamespace + ("/" + elementName)));
+            SidWriter instance = XmlWriterCache.Find<SidWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new SidWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, GFY value) {
+        public override void Write(System.Xml.XmlWriter writer, GFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
@@ -251,24 +251,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Same shape as SmtpAddressWriter; the value is written as text.
     /// </summary>
-    internal class PrincipalNameWriter : TPC<LFY> {
+    internal class PrincipalNameWriter : XmlObjectWriter<LFY> {
         
         public PrincipalNameWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static PrincipalNameWriter GetInstance(string elementName, string xmlNamespace) {
-            PrincipalNameWriter instance = VE.T<PrincipalNameWriter>((xmlNamespace + ("/" + elementName)));
+            PrincipalNameWriter instance = XmlWriterCache.Find<PrincipalNameWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new PrincipalNameWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, LFY value) {
+        public override void Write(System.Xml.XmlWriter writer, LFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.WriteContent(writer, value.D);
             if ((ElementName != null)) {
@@ -281,7 +281,7 @@ namespace Rebex.Exchange {
     /// Writes one of four identity forms chosen by the runtime type of value.D: PrincipalName, SID,
     /// PrimarySmtpAddress or SmtpAddress.
     /// </summary>
-    internal class ConnectingSidWriter : TPC<NFY> {
+    internal class ConnectingSidWriter : XmlObjectWriter<NFY> {
         private PrincipalNameWriter principalNameWriter;
         private SidWriter sidWriter;
         private PrimarySmtpAddressWriter primarySmtpAddressWriter;
@@ -292,17 +292,17 @@ namespace Rebex.Exchange {
         }
         
         public static ConnectingSidWriter GetInstance(string elementName, string xmlNamespace) {
-            ConnectingSidWriter instance = VE.T<ConnectingSidWriter>((xmlNamespace + ("/" + elementName)));
+            ConnectingSidWriter instance = XmlWriterCache.Find<ConnectingSidWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new ConnectingSidWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, NFY value) {
+        public override void Write(System.Xml.XmlWriter writer, NFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null D leaves the element empty. So does a D whose exact type is none of the four
             // listed, including subclasses of them.
@@ -311,19 +311,19 @@ namespace Rebex.Exchange {
                 // value.
                 if ((value.D.GetType() == typeof(LFY))) {
                     principalNameWriter = PrincipalNameWriter.GetInstance("PrincipalName", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    principalNameWriter.WE(writer, ((LFY)(value.D)));
+                    principalNameWriter.Write(writer, ((LFY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(GFY))) {
                     sidWriter = SidWriter.GetInstance("SID", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    sidWriter.WE(writer, ((GFY)(value.D)));
+                    sidWriter.Write(writer, ((GFY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(UFY))) {
                     primarySmtpAddressWriter = PrimarySmtpAddressWriter.GetInstance("PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    primarySmtpAddressWriter.WE(writer, ((UFY)(value.D)));
+                    primarySmtpAddressWriter.Write(writer, ((UFY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(KFY))) {
                     smtpAddressWriter = SmtpAddressWriter.GetInstance("SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    smtpAddressWriter.WE(writer, ((KFY)(value.D)));
+                    smtpAddressWriter.Write(writer, ((KFY)(value.D)));
                 }
             }
             if ((ElementName != null)) {
@@ -336,24 +336,24 @@ namespace Rebex.Exchange {
     /// Writes server version parts. Each of the four numeric parts is guarded by its own flag,
     /// while Version is written every time.
     /// </summary>
-    internal class ServerVersionInfoWriter : TPC<EFY> {
+    internal class ServerVersionInfoWriter : XmlObjectWriter<EFY> {
         
         public ServerVersionInfoWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static ServerVersionInfoWriter GetInstance(string elementName, string xmlNamespace) {
-            ServerVersionInfoWriter instance = VE.T<ServerVersionInfoWriter>((xmlNamespace + ("/" + elementName)));
+            ServerVersionInfoWriter instance = XmlWriterCache.Find<ServerVersionInfoWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new ServerVersionInfoWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, EFY value) {
+        public override void Write(System.Xml.XmlWriter writer, EFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The flags A, J, Q and L decide whether MajorVersion, MinorVersion, MajorBuildNumber
             // and MinorBuildNumber appear. A part whose flag is false is left out entirely, even
@@ -382,7 +382,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes the time zone context, which holds at most one TimeZoneDefinition child.
     /// </summary>
-    internal class TimeZoneContextWriter : TPC<SFY> {
+    internal class TimeZoneContextWriter : XmlObjectWriter<SFY> {
         private TimeZoneDefinitionSerializer timeZoneDefinitionWriter;
         
         public TimeZoneContextWriter(string elementName, string xmlNamespace) : 
@@ -390,17 +390,17 @@ namespace Rebex.Exchange {
         }
         
         public static TimeZoneContextWriter GetInstance(string elementName, string xmlNamespace) {
-            TimeZoneContextWriter instance = VE.T<TimeZoneContextWriter>((xmlNamespace + ("/" + elementName)));
+            TimeZoneContextWriter instance = XmlWriterCache.Find<TimeZoneContextWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new TimeZoneContextWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, SFY value) {
+        public override void Write(System.Xml.XmlWriter writer, SFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Without a definition, the context element is written empty. It is still opened when
             // ElementName is non-null.
@@ -417,7 +417,7 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes the impersonation header, which holds at most one ConnectingSID child.
     /// </summary>
-    internal class ImpersonationWriter : TPC<VFY> {
+    internal class ImpersonationWriter : XmlObjectWriter<VFY> {
         private ConnectingSidWriter connectingSidWriter;
         
         public ImpersonationWriter(string elementName, string xmlNamespace) : 
@@ -425,22 +425,22 @@ namespace Rebex.Exchange {
         }
         
         public static ImpersonationWriter GetInstance(string elementName, string xmlNamespace) {
-            ImpersonationWriter instance = VE.T<ImpersonationWriter>((xmlNamespace + ("/" + elementName)));
+            ImpersonationWriter instance = XmlWriterCache.Find<ImpersonationWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new ImpersonationWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, VFY value) {
+        public override void Write(System.Xml.XmlWriter writer, VFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null identity leaves the impersonation element empty. It is not omitted.
             if ((value.Z != null)) {
                 connectingSidWriter = ConnectingSidWriter.GetInstance("ConnectingSID", "http://schemas.microsoft.com/exchange/services/2006/types");
-                connectingSidWriter.WE(writer, value.Z);
+                connectingSidWriter.Write(writer, value.Z);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -451,24 +451,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes only the Version child, which is always present regardless of its value.
     /// </summary>
-    internal class RequestServerVersionWriter : TPC<ZFY> {
+    internal class RequestServerVersionWriter : XmlObjectWriter<ZFY> {
         
         public RequestServerVersionWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static RequestServerVersionWriter GetInstance(string elementName, string xmlNamespace) {
-            RequestServerVersionWriter instance = VE.T<RequestServerVersionWriter>((xmlNamespace + ("/" + elementName)));
+            RequestServerVersionWriter instance = XmlWriterCache.Find<RequestServerVersionWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new RequestServerVersionWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, ZFY value) {
+        public override void Write(System.Xml.XmlWriter writer, ZFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.N, "Version", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
@@ -481,24 +481,24 @@ namespace Rebex.Exchange {
     /// Writes the user role list and the application role list, in that order. Both lists use the
     /// element name "Role" for their entries, so the parent element is what tells them apart.
     /// </summary>
-    internal class ManagementRoleWriter : TPC<HFY> {
+    internal class ManagementRoleWriter : XmlObjectWriter<HFY> {
         
         public ManagementRoleWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static ManagementRoleWriter GetInstance(string elementName, string xmlNamespace) {
-            ManagementRoleWriter instance = VE.T<ManagementRoleWriter>((xmlNamespace + ("/" + elementName)));
+            ManagementRoleWriter instance = XmlWriterCache.Find<ManagementRoleWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new ManagementRoleWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, HFY value) {
+        public override void Write(System.Xml.XmlWriter writer, HFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null user role list writes no UserRoles element. An empty list writes an empty
             // "t:UserRoles" element.
@@ -529,24 +529,24 @@ namespace Rebex.Exchange {
     /// extra list wrapper. With a null ElementName, the strings go straight into the caller's
     /// element.
     /// </summary>
-    internal class StringArrayWriter : TPC<PFY> {
+    internal class StringArrayWriter : XmlObjectWriter<PFY> {
         
         public StringArrayWriter(string elementName, string xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static StringArrayWriter GetInstance(string elementName, string xmlNamespace) {
-            StringArrayWriter instance = VE.T<StringArrayWriter>((xmlNamespace + ("/" + elementName)));
+            StringArrayWriter instance = XmlWriterCache.Find<StringArrayWriter>((xmlNamespace + ("/" + elementName)));
             if ((instance == null)) {
                 instance = new StringArrayWriter(elementName, xmlNamespace);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, PFY value) {
+        public override void Write(System.Xml.XmlWriter writer, PFY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null list writes no String elements. With a non-null ElementName, the surrounding
             // element is still written, and it is left empty.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a get-items request: the item shape, then the item ids to fetch.
     /// </summary>
-    internal class GetItemRequestSerializer : TPC<FBY>
+    internal class GetItemRequestSerializer : XmlObjectWriter<FBY>
     {
         private TNW requestSerializer;
 
@@ -17,7 +17,7 @@ namespace Rebex.Exchange
 
         private XPC recurringMasterItemIdRangesSerializer;
 
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
 
         public GetItemRequestSerializer(string elementName, string xmlNamespace)
 		: base(elementName, xmlNamespace)
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
 
         public static GetItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            GetItemRequestSerializer serializer = VE.T<GetItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            GetItemRequestSerializer serializer = XmlWriterCache.Find<GetItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new GetItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -39,18 +39,18 @@ namespace Rebex.Exchange
         /// <summary>
         /// The shape comes before the ids in the output.
         /// </summary>
-        public override void WE(XmlWriter writer, FBY request)
+        public override void Write(XmlWriter writer, FBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // The shape is left out when null.
             if (request.EW != null)
             {
                 this.itemShapeSerializer = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemShapeSerializer.WE(writer, request.EW);
+                this.itemShapeSerializer.Write(writer, request.EW);
             }
             if (request.YW != null)
             {
@@ -62,22 +62,22 @@ namespace Rebex.Exchange
                     if (itemId.GetType() == typeof(CMW))
                     {
                         this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
                         this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
                         this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                     if (itemId.GetType() == typeof(MXW))
                     {
-                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                        this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.Write(writer, (MXW)itemId);
                     }
                 }
                 // An empty list still produces an empty ItemIds element.

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder with the shared folder fields first, then sharing rights and a calendar
     /// permission set.
     /// </summary>
-    internal class HAW : TPC<MQY>
+    internal class HAW : XmlObjectWriter<MQY>
     {
 
         ZAW J = null;
@@ -30,18 +30,18 @@ namespace Rebex.Exchange
         }
         public static HAW YE(string ElementName, string XmlNamespace)
         {
-            HAW serializer = (HAW)VE.T<HAW>(XmlNamespace + "/" + ElementName);
+            HAW serializer = (HAW)XmlWriterCache.Find<HAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new HAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, MQY value)
+        public override void Write(XmlWriter xw, MQY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The base folder fields must come before the extra fields to keep the schema's
             // element order.
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
             if (value.WC != null)
             {
                 TR = PAW.YE("PermissionSet", "http://schemas.microsoft.com/exchange/services/2006/types");
-                TR.WE(xw, value.WC);
+                TR.Write(xw, value.WC);
             }
 
             if (ElementName != null)

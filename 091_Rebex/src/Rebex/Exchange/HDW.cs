@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the base fields, wrapped only if a name is set.
     /// </summary>
-    internal class HDW : TPC<MOY>
+    internal class HDW : XmlObjectWriter<MOY>
     {
         private ResponseObjectXmlWriter baseWriter;
 
@@ -24,20 +24,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static HDW YE(string name, string ns)
         {
-            HDW instance = (HDW)VE.T<HDW>(ns + "/" + name);
+            HDW instance = (HDW)XmlWriterCache.Find<HDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new HDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, MOY value)
+        public override void Write(XmlWriter writer, MOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseWriter.WE(writer, value);
             if (ElementName != null)

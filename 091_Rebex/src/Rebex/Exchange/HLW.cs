@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// Writes a folder set-field update: the base update fields come first, then the one folder
 	/// whose exact runtime type matches.
 	/// </summary>
-	internal class HLW : TPC<MVY>
+	internal class HLW : XmlObjectWriter<MVY>
 	{
 		private FolderChangeDescriptionSerializer baseWriter;
 		private CTW folderWriter;
@@ -21,23 +21,23 @@ namespace Rebex.Exchange
 		{
 			// The cache key is namespace plus "/" plus element name, so a null element name gets
 			// its own cached entry.
-			HLW instance = VE.T<HLW>(xmlNamespace + "/" + elementName);
+			HLW instance = XmlWriterCache.Find<HLW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new HLW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, MVY value)
+		public override void Write(XmlWriter writer, MVY value)
 		{
 			// A null element name writes no wrapper element, and the fields are added straight
 			// into the caller's open element.
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseWriter.WE(writer, (BVY)value);
+			baseWriter.Write(writer, (BVY)value);
 			if (value.C != null)
 			{
 				// The type checks use exact GetType equality, so a subclass of a listed folder
@@ -45,27 +45,27 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(JKY))
 				{
 					folderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					folderWriter.WE(writer, (JKY)(object)value.C);
+					folderWriter.Write(writer, (JKY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(RKY))
 				{
 					tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					tasksFolderWriter.WE(writer, (RKY)(object)value.C);
+					tasksFolderWriter.Write(writer, (RKY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(MQY))
 				{
 					calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarFolderWriter.WE(writer, (MQY)(object)value.C);
+					calendarFolderWriter.Write(writer, (MQY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(AKY))
 				{
 					contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactsFolderWriter.WE(writer, (AKY)(object)value.C);
+					contactsFolderWriter.Write(writer, (AKY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(QKY))
 				{
 					searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					searchFolderWriter.WE(writer, (QKY)(object)value.C);
+					searchFolderWriter.Write(writer, (QKY)(object)value.C);
 				}
 			}
 			if (ElementName != null)

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class HTW : TPC<MKY>
+	internal class HTW : XmlObjectWriter<IsLessThan>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static HTW YE(String name, String ns)
 		{
-			HTW node = VE.T<HTW>(ns + "/" + name);
+			HTW node = XmlWriterCache.Find<HTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new HTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, MKY element)
+		public override void Write(XmlWriter writer, IsLessThan element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// All the content comes from the shared comparison writer, so any change to it affects
 			// every comparison operator.

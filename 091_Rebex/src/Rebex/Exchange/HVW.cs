@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the sending mailbox, the recipients and the requested mail tips.
 	/// </summary>
-	internal class HVW : TPC<MIY>
+	internal class HVW : XmlObjectWriter<MIY>
 	{
 
 	
@@ -16,7 +16,7 @@ namespace Rebex.Exchange
 		/// Reused for both SendingAs and each recipient, under different element names and
 		/// namespaces.
 		/// </summary>
-		private SBC mailboxWriter;
+		private EmailAddressXmlWriter mailboxWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="HVW"/> class.
@@ -38,11 +38,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<HVW>(singletonId);
+			var singleton = XmlWriterCache.Find<HVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new HVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -52,18 +52,18 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, MIY value)
+		public override void Write(System.Xml.XmlWriter writer, MIY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			if (value.PJ != null)
 			{
 				// SendingAs is in the messages namespace, whereas each recipient Mailbox below is
 				// in the types namespace.
-				this.mailboxWriter = SBC.YE("SendingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.mailboxWriter.WE(writer, value.PJ);
+				this.mailboxWriter = EmailAddressXmlWriter.GetWriter("SendingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.mailboxWriter.Write(writer, value.PJ);
 			}
 			if (value.AO != null)
 			{
@@ -71,8 +71,8 @@ namespace Rebex.Exchange
 				writer.WriteStartElement("m", "Recipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (BDY item in value.AO)
 				{
-					this.mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.mailboxWriter.WE(writer, item);
+					this.mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.mailboxWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

@@ -24,11 +24,11 @@ namespace Rebex.Exchange
         }
         public static IAW YE(string ElementName, string XmlNamespace)
         {
-            IAW serializer = (IAW)VE.T<IAW>(XmlNamespace + "/" + ElementName);
+            IAW serializer = (IAW)XmlWriterCache.Find<IAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new IAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -39,14 +39,14 @@ namespace Rebex.Exchange
         public void WE(XmlWriter xw, CKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The user reference is written first because the shared fields open with the user
             // identity.
             if (value.D != null)
             {
                 EJ = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                EJ.WE(xw, value.D);
+                EJ.Write(xw, value.D);
             }
 
             // Each flag decides whether its element appears, so a false value is only sent when

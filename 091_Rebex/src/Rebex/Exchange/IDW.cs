@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes everything through PDW, wrapped only if a name is set.
     /// </summary>
-    internal class IDW : TPC<CAY>
+    internal class IDW : XmlObjectWriter<CAY>
     {
         private PDW baseWriter;
 
@@ -24,22 +24,22 @@ namespace Rebex.Exchange
         /// </summary>
         public static IDW YE(string name, string ns)
         {
-            IDW instance = (IDW)VE.T<IDW>(ns + "/" + name);
+            IDW instance = (IDW)XmlWriterCache.Find<IDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new IDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, CAY value)
+        public override void Write(XmlWriter writer, CAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -142,9 +142,9 @@ namespace Rebex.Exchange {
 			IE.serializers.Add(typeof(EOY), (APC)QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types"));
 			IE.serializers.Add(typeof(CAY), (APC)IDW.YE("CancelCalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types"));
 			IE.serializers.Add(typeof(AAY), (APC)MDW.YE("DeclineItem", "http://schemas.microsoft.com/exchange/services/2006/types"));
-			IE.serializers.Add(typeof(DTY), (APC)DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types"));
+			IE.serializers.Add(typeof(DistributionList), (APC)DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types"));
 			IE.serializers.Add(typeof(WAY), (APC)BDW.YE("ForwardItem", "http://schemas.microsoft.com/exchange/services/2006/types"));
-			IE.serializers.Add(typeof(AWY), (APC)MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types"));
+			IE.serializers.Add(typeof(AWY), (APC)ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types"));
 			IE.serializers.Add(typeof(LOY), (APC)JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types"));
 			IE.serializers.Add(typeof(UWY), (APC)AcceptItemXmlWriter.GetObjectXmlWriter("AcceptItem", "http://schemas.microsoft.com/exchange/services/2006/types"));
 		}

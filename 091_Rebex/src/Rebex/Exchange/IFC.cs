@@ -7,10 +7,10 @@ namespace Rebex.Exchange
 	/// Writes a conversation response: the base fields, then an optional Conversation element in
 	/// the messages namespace.
 	/// </summary>
-	internal class IFC: TPC<CWY>
+	internal class IFC: XmlObjectWriter<CWY>
 	{
 
-		private GPC baseSerializer;
+		private ResponseMessageXmlWriter baseSerializer;
 		
 		private BFC conversationSerializer;
 		public IFC(string elementName, string xmlNamespace): 
@@ -18,33 +18,33 @@ namespace Rebex.Exchange
 		{
 			// The base serializer has a null element name, so its fields land directly inside this
 			// element.
-			baseSerializer = GPC.YE (null, xmlNamespace);
+			baseSerializer = ResponseMessageXmlWriter.GetWriter (null, xmlNamespace);
 		}
 
 		public static IFC YE (string elementName, string xmlNamespace)
 		{
-			IFC result = VE.T<IFC>(xmlNamespace + "/" + elementName);
+			IFC result = XmlWriterCache.Find<IFC>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
 				result = new IFC(elementName, xmlNamespace);
 
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, CWY value)
+		public override void Write(System.Xml.XmlWriter writer, CWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			
 			// The base fields must come before Conversation so the element order matches the
 			// schema sequence.
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 
 			
 			if (value.HC != null)
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
 				// the last instance fetched.
 				conversationSerializer = BFC.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				
-				conversationSerializer.WE(writer, value.HC);
+				conversationSerializer.Write(writer, value.HC);
 			}
 			
 			if (ElementName != null)

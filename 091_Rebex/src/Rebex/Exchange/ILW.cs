@@ -5,14 +5,14 @@ namespace Rebex.Exchange
 	/// Writes an item set-field update: the base update fields come first, then the single item
 	/// element that matches.
 	/// </summary>
-	internal class ILW : TPC<CZY>
+	internal class ILW : XmlObjectWriter<CZY>
 	{
 		private ItemChangeDescriptionSerializer baseWriter;
 		private DXC messageWriter;
 		private CalendarItemXmlWriter calendarItemWriter;
 		private DDW contactWriter;
 		private DistributionListXmlWriter distributionListWriter;
-		private MFC itemWriter;
+		private ItemXmlWriter itemWriter;
 		private JDW meetingCancellationWriter;
 		private TDW meetingMessageWriter;
 		private QDW meetingRequestWriter;
@@ -25,23 +25,23 @@ namespace Rebex.Exchange
 		}
 		public static ILW YE(string elementName, string xmlNamespace)
 		{
-			ILW instance = VE.T<ILW>(xmlNamespace + "/" + elementName);
+			ILW instance = XmlWriterCache.Find<ILW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ILW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, CZY value)
+		public override void Write(XmlWriter writer, CZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// Base fields must come before the item element, because the child order in the XML
 			// follows the call order.
-			baseWriter.WE(writer, (PVY)value);
+			baseWriter.Write(writer, (PVY)value);
 			if (value.C != null)
 			{
 				// Only an exact type match writes the item, so a derived type that is not listed
@@ -49,59 +49,59 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(TWY))
 				{
 					messageWriter = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-					messageWriter.WE(writer, (TWY)(object)value.C);
+					messageWriter.Write(writer, (TWY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(FWY))
 				{
 					calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarItemWriter.WE(writer, (FWY)(object)value.C);
+					calendarItemWriter.Write(writer, (FWY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(TOY))
 				{
 					contactWriter = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-					contactWriter.WE(writer, (TOY)(object)value.C);
+					contactWriter.Write(writer, (TOY)(object)value.C);
 				}
-				if (value.C.GetType() == typeof(DTY))
+				if (value.C.GetType() == typeof(DistributionList))
 				{
 					distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-					distributionListWriter.WE(writer, (DTY)(object)value.C);
+					distributionListWriter.Write(writer, (DistributionList)(object)value.C);
 				}
 				// This is the plain item type, so it needs no cast, because C is already of that
 				// type.
 				if (value.C.GetType() == typeof(AWY))
 				{
-					itemWriter = MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+					itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
 					itemWriter.WE(writer, value.C);
 				}
 				if (value.C.GetType() == typeof(LOY))
 				{
 					meetingCancellationWriter = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingCancellationWriter.WE(writer, (LOY)(object)value.C);
+					meetingCancellationWriter.Write(writer, (LOY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(GOY))
 				{
 					meetingMessageWriter = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingMessageWriter.WE(writer, (GOY)(object)value.C);
+					meetingMessageWriter.Write(writer, (GOY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(EOY))
 				{
 					meetingRequestWriter = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingRequestWriter.WE(writer, (EOY)(object)value.C);
+					meetingRequestWriter.Write(writer, (EOY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(NOY))
 				{
 					meetingResponseWriter = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-					meetingResponseWriter.WE(writer, (NOY)(object)value.C);
+					meetingResponseWriter.Write(writer, (NOY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(VOY))
 				{
 					postItemWriter = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-					postItemWriter.WE(writer, (VOY)(object)value.C);
+					postItemWriter.Write(writer, (VOY)(object)value.C);
 				}
 				if (value.C.GetType() == typeof(ZOY))
 				{
 					taskWriter = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-					taskWriter.WE(writer, (ZOY)(object)value.C);
+					taskWriter.Write(writer, (ZOY)(object)value.C);
 				}
 			}
 			if (ElementName != null)

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class ITW : TPC<CUY>
+	internal class ITW : XmlObjectWriter<CUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static ITW YE(String name, String ns)
 		{
-			ITW node = VE.T<ITW>(ns + "/" + name);
+			ITW node = XmlWriterCache.Find<ITW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new ITW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, CUY element)
+		public override void Write(XmlWriter writer, CUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// All the content comes from the shared comparison writer, so any change to it affects
 			// every comparison operator.

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes contact data options, parent folders and an unresolved entry.
 	/// </summary>
-	internal class IVW : TPC<CBY>
+	internal class IVW : XmlObjectWriter<CBY>
 	{
 
 	
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<IVW>(singletonId);
+			var singleton = XmlWriterCache.Find<IVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new IVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, CBY value)
+		public override void Write(System.Xml.XmlWriter writer, CBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// These three options use mode C, and the trailing UnresolvedEntry uses mode D.
 			ValueWriter.Write(writer, value.XJ, "ReturnFullContactData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
@@ -71,11 +71,11 @@ namespace Rebex.Exchange
 				{
 					if (item.GetType() == typeof(CCY)) {
 						this.distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.distinguishedFolderIdWriter.WE(writer, (CCY)(object)item);
+						this.distinguishedFolderIdWriter.Write(writer, (CCY)(object)item);
 					}
 					if (item.GetType() == typeof(MDY)) {
 						this.folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.folderIdWriter.WE(writer, (MDY)(object)item);
+						this.folderIdWriter.Write(writer, (MDY)(object)item);
 					}
 				}
 				writer.WriteEndElement();

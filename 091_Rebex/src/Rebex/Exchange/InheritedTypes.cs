@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 							break;
 						case "MeetingSuggestions":
 							System.Xml.XmlReader meetingsReader = reader.ReadSubtree();
-							System.Collections.Generic.List<IAY> meetingSuggestions = new System.Collections.Generic.List<IAY>();
+							System.Collections.Generic.List<MeetingSuggestion> meetingSuggestions = new System.Collections.Generic.List<MeetingSuggestion>();
 							while (JE(meetingsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (meetingsReader.LocalName) {
@@ -94,7 +94,7 @@ namespace Rebex.Exchange
 							break;
 						case "TaskSuggestions":
 							System.Xml.XmlReader tasksReader = reader.ReadSubtree();
-							System.Collections.Generic.List<SAY> taskSuggestions = new System.Collections.Generic.List<SAY>();
+							System.Collections.Generic.List<TaskSuggestion> taskSuggestions = new System.Collections.Generic.List<TaskSuggestion>();
 							while (JE(tasksReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (tasksReader.LocalName) {
@@ -111,7 +111,7 @@ namespace Rebex.Exchange
 							break;
 						case "EmailAddresses":
 							System.Xml.XmlReader emailsReader = reader.ReadSubtree();
-							System.Collections.Generic.List<FAY> emailAddresses = new System.Collections.Generic.List<FAY>();
+							System.Collections.Generic.List<EmailAddressEntity> emailAddresses = new System.Collections.Generic.List<EmailAddressEntity>();
 							while (JE(emailsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (emailsReader.LocalName) {
@@ -128,7 +128,7 @@ namespace Rebex.Exchange
 							break;
 						case "Contacts":
 							System.Xml.XmlReader contactsReader = reader.ReadSubtree();
-							System.Collections.Generic.List<HAY> contacts = new System.Collections.Generic.List<HAY>();
+							System.Collections.Generic.List<ContactEntity> contacts = new System.Collections.Generic.List<ContactEntity>();
 							while (JE(contactsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (contactsReader.LocalName) {
@@ -145,7 +145,7 @@ namespace Rebex.Exchange
 							break;
 						case "Urls":
 							System.Xml.XmlReader urlsReader = reader.ReadSubtree();
-							System.Collections.Generic.List<BAY> urls = new System.Collections.Generic.List<BAY>();
+							System.Collections.Generic.List<UrlEntity> urls = new System.Collections.Generic.List<UrlEntity>();
 							while (JE(urlsReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (urlsReader.LocalName) {
@@ -162,7 +162,7 @@ namespace Rebex.Exchange
 							break;
 						case "PhoneNumbers":
 							System.Xml.XmlReader phonesReader = reader.ReadSubtree();
-							System.Collections.Generic.List<ZAY> phones = new System.Collections.Generic.List<ZAY>();
+							System.Collections.Generic.List<PhoneEntity> phones = new System.Collections.Generic.List<PhoneEntity>();
 							while (JE(phonesReader)) {
 								if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
 									switch (phonesReader.LocalName) {
@@ -303,7 +303,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class WF : BE<SAY> {
+    internal class WF : BE<TaskSuggestion> {
         DF entityParser;
         YF emailUserParser;
         
@@ -321,7 +321,7 @@ namespace Rebex.Exchange
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, SAY target) {
+        public override void WE(System.Xml.XmlReader reader, TaskSuggestion target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -335,7 +335,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string taskString = reader.Value;
-                            target.O = taskString;
+                            target.TaskString = taskString;
 
                             break;
                         case "Assignees":
@@ -343,7 +343,7 @@ namespace Rebex.Exchange
                             // are stepped over, and the result replaces any earlier assignee
                             // array.
                             System.Xml.XmlReader assigneesReader = reader.ReadSubtree();
-                            System.Collections.Generic.List<VAY> assignees = new System.Collections.Generic.List<VAY>();
+                            System.Collections.Generic.List<EmailUser> assignees = new System.Collections.Generic.List<EmailUser>();
                             while (JE(assigneesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (assigneesReader.LocalName) {
@@ -356,7 +356,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(assigneesReader);
                             }
-                            target.A = assignees.ToArray();
+                            target.Assignees = assignees.ToArray();
                             break;
                         default:
                             // Unrecognised elements, including Position, are passed to the shared
@@ -373,7 +373,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class YF : BE<VAY> {
+    internal class YF : BE<EmailUser> {
         public YF(string name) : 
                 base(name) {
         }
@@ -387,7 +387,7 @@ namespace Rebex.Exchange
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, VAY target) {
+        public override void WE(System.Xml.XmlReader reader, EmailUser target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -401,7 +401,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string userName = reader.Value;
-                            target.D = userName;
+                            target.Name = userName;
 
                             break;
                         // An empty UserId leaves target.C as it was rather than setting it to an
@@ -410,7 +410,7 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 string userId = reader.Value;
-                                target.C = userId;
+                                target.UserId = userId;
                             }
                             break;
                     }
@@ -423,7 +423,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class OF : BE<ZAY> {
+    internal class OF : BE<PhoneEntity> {
         DF entityParser;
         
         public OF(string name) : 
@@ -444,7 +444,7 @@ namespace Rebex.Exchange
         /// Phone entities keep the original text and the normalised phone string in separate
         /// fields; each is only set when its element has content.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, ZAY target) {
+        public override void WE(System.Xml.XmlReader reader, PhoneEntity target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string originalPhone = reader.Value;
-                            target.T = originalPhone;
+                            target.OriginalPhoneString = originalPhone;
 
                             break;
                         case "PhoneString":
@@ -467,7 +467,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string phone = reader.Value;
-                            target.J = phone;
+                            target.PhoneString = phone;
 
                             break;
                         case "Type":
@@ -476,7 +476,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string phoneType = reader.Value;
-                            target.R = phoneType;
+                            target.Type = phoneType;
 
                             break;
                         default:
@@ -492,7 +492,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class AF : BE<HAY> {
+    internal class AF : BE<ContactEntity> {
         DF entityParser;
         TF phoneParser;
         
@@ -514,7 +514,7 @@ namespace Rebex.Exchange
         /// Parses an extracted contact. Plain-string collections (Urls, EmailAddresses, Addresses)
         /// read each child's text directly instead of using an item parser.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, HAY target) {
+        public override void WE(System.Xml.XmlReader reader, ContactEntity target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -528,7 +528,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string personName = reader.Value;
-                            target.Q = personName;
+                            target.PersonName = personName;
 
                             break;
                         case "BusinessName":
@@ -537,12 +537,12 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string businessName = reader.Value;
-                            target.U = businessName;
+                            target.BusinessName = businessName;
 
                             break;
                         case "PhoneNumbers":
                             System.Xml.XmlReader phonesReader = reader.ReadSubtree();
-                            System.Collections.Generic.List<PAY> phones = new System.Collections.Generic.List<PAY>();
+                            System.Collections.Generic.List<PhoneNumber> phones = new System.Collections.Generic.List<PhoneNumber>();
                             while (JE(phonesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (phonesReader.LocalName) {
@@ -555,7 +555,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(phonesReader);
                             }
-                            target.L = phones.ToArray();
+                            target.PhoneNumbers = phones.ToArray();
                             break;
                         case "Urls":
                             System.Xml.XmlReader urlsReader = reader.ReadSubtree();
@@ -575,7 +575,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(urlsReader);
                             }
-                            target.N = urls.ToArray();
+                            target.Urls = urls.ToArray();
                             break;
                         case "EmailAddresses":
                             System.Xml.XmlReader emailsReader = reader.ReadSubtree();
@@ -592,7 +592,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(emailsReader);
                             }
-                            target.V = emails.ToArray();
+                            target.EmailAddresses = emails.ToArray();
                             break;
                         case "Addresses":
                             System.Xml.XmlReader addressesReader = reader.ReadSubtree();
@@ -609,7 +609,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(addressesReader);
                             }
-                            target.Z = addresses.ToArray();
+                            target.Addresses = addresses.ToArray();
                             break;
                         case "ContactString":
                             if (reader.IsEmptyElement) {
@@ -617,7 +617,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string contactString = reader.Value;
-                            target.I = contactString;
+                            target.ContactString = contactString;
 
                             break;
                         default:
@@ -633,7 +633,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class TF : BE<PAY> {
+    internal class TF : BE<PhoneNumber> {
         public TF(string name) : 
                 base(name) {
         }
@@ -651,7 +651,7 @@ namespace Rebex.Exchange
         /// Phone entries inside a contact; unlike the top-level phone parser there is no fallback
         /// to the shared entity parser, so Position children are ignored here.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, PAY target) {
+        public override void WE(System.Xml.XmlReader reader, PhoneNumber target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -665,7 +665,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string originalPhone = reader.Value;
-                            target.D = originalPhone;
+                            target.OriginalPhoneString = originalPhone;
 
                             break;
                         case "PhoneString":
@@ -674,14 +674,14 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string phone = reader.Value;
-                            target.C = phone;
+                            target.PhoneString = phone;
 
                             break;
                         case "Type":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 string phoneType = reader.Value;
-                                target.O = phoneType;
+                                target.Type = phoneType;
                             }
                             break;
                     }
@@ -694,7 +694,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class JF : BE<IAY> {
+    internal class JF : BE<MeetingSuggestion> {
         DF entityParser;
         YF emailUserParser;
         
@@ -712,7 +712,7 @@ namespace Rebex.Exchange
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, IAY target) {
+        public override void WE(System.Xml.XmlReader reader, MeetingSuggestion target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -722,7 +722,7 @@ namespace Rebex.Exchange
                     switch (reader.LocalName) {
                         case "Attendees":
                             System.Xml.XmlReader attendeesReader = reader.ReadSubtree();
-                            System.Collections.Generic.List<VAY> attendees = new System.Collections.Generic.List<VAY>();
+                            System.Collections.Generic.List<EmailUser> attendees = new System.Collections.Generic.List<EmailUser>();
                             while (JE(attendeesReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (attendeesReader.LocalName) {
@@ -735,7 +735,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(attendeesReader);
                             }
-                            target.B = attendees.ToArray();
+                            target.Attendees = attendees.ToArray();
                             break;
                         case "Location":
                             if (reader.IsEmptyElement) {
@@ -743,7 +743,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string location = reader.Value;
-                            target.M = location;
+                            target.Location = location;
 
                             break;
                         case "Subject":
@@ -752,7 +752,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string subject = reader.Value;
-                            target.DC = subject;
+                            target.Subject = subject;
 
                             break;
                         case "MeetingString":
@@ -761,7 +761,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string meetingString = reader.Value;
-                            target.WC = meetingString;
+                            target.MeetingString = meetingString;
 
                             break;
                         // Convert.ToDateTime parses with the current culture and throws
@@ -772,10 +772,10 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string startTime = reader.Value;
-                            target.YC = System.Convert.ToDateTime(startTime);
+                            target.StartTime = System.Convert.ToDateTime(startTime);
                             // Marks the start time as present so an absent StartTime can be told
                             // apart from the default DateTime value.
-                            target.OC = true;
+                            target.StartTimeSpecified = true;
 
                             break;
                         case "EndTime":
@@ -784,9 +784,9 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string endTime = reader.Value;
-                            target.AC = System.Convert.ToDateTime(endTime);
+                            target.EndTime = System.Convert.ToDateTime(endTime);
                             // Same presence flag, for the end time.
-                            target.TC = true;
+                            target.EndTimeSpecified = true;
 
                             break;
                         default:
@@ -802,7 +802,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class RF : BE<BAY> {
+    internal class RF : BE<UrlEntity> {
         DF entityParser;
         
         public RF(string name) : 
@@ -819,7 +819,7 @@ namespace Rebex.Exchange
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, BAY target) {
+        public override void WE(System.Xml.XmlReader reader, UrlEntity target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -833,7 +833,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string url = reader.Value;
-                            target.JC = url;
+                            target.Url = url;
 
                             break;
                         default:
@@ -849,7 +849,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class QF : BE<FAY> {
+    internal class QF : BE<EmailAddressEntity> {
         DF entityParser;
         
         public QF(string name) : 
@@ -866,7 +866,7 @@ namespace Rebex.Exchange
             return instance;
         }
         
-        public override void WE(System.Xml.XmlReader reader, FAY target) {
+        public override void WE(System.Xml.XmlReader reader, EmailAddressEntity target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -880,7 +880,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string emailAddress = reader.Value;
-                            target.RC = emailAddress;
+                            target.EmailAddress = emailAddress;
 
                             break;
                         default:
@@ -896,7 +896,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class KF : BE<XAY> {
+    internal class KF : BE<RetentionTag> {
         public KF(string name) : 
                 base(name) {
         }
@@ -914,7 +914,7 @@ namespace Rebex.Exchange
         /// Reads an element whose boolean IsExplicit comes from an attribute while its text content
         /// becomes target.C.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, XAY target) {
+        public override void WE(System.Xml.XmlReader reader, RetentionTag target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -925,14 +925,14 @@ namespace Rebex.Exchange
                         case "IsExplicit":
                             // ReadContentAsBoolean accepts only XML Schema booleans ("true",
                             // "false", "1", "0") and throws on anything else.
-                            target.D = reader.ReadContentAsBoolean();
+                            target.IsExplicit = reader.ReadContentAsBoolean();
                             break;
                     }
                 }
                 // Text nodes are caught outside the element switch so the element's own content is
                 // stored even though it has no child name.
                 if ((reader.NodeType == System.Xml.XmlNodeType.Text)) {
-                    target.C = reader.Value;
+                    target.Value = reader.Value;
                 }
                 if (YE) {
                     AE(reader);
@@ -942,7 +942,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class UF : BE<MAY> {
+    internal class UF : BE<RightsManagementLicenseData> {
         public UF(string name) : 
                 base(name) {
         }
@@ -961,7 +961,7 @@ namespace Rebex.Exchange
         /// flag set to true once the value is read, so callers can tell "not sent" from false or
         /// zero.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, MAY target) {
+        public override void WE(System.Xml.XmlReader reader, RightsManagementLicenseData target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -977,8 +977,8 @@ namespace Rebex.Exchange
                             string decryptionStatus = reader.Value;
                             // Convert.ToInt32 throws on non-numeric text or values beyond the
                             // Int32 range, ending the parse.
-                            target.D = System.Convert.ToInt32(decryptionStatus);
-                            target.C = true;
+                            target.RightsManagedMessageDecryptionStatus = System.Convert.ToInt32(decryptionStatus);
+                            target.RightsManagedMessageDecryptionStatusSpecified = true;
 
                             break;
                         case "RmsTemplateId":
@@ -987,7 +987,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string templateId = reader.Value;
-                            target.O = templateId;
+                            target.RmsTemplateId = templateId;
 
                             break;
                         case "TemplateName":
@@ -996,7 +996,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string templateName = reader.Value;
-                            target.A = templateName;
+                            target.TemplateName = templateName;
 
                             break;
                         case "TemplateDescription":
@@ -1005,7 +1005,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string templateDescription = reader.Value;
-                            target.T = templateDescription;
+                            target.TemplateDescription = templateDescription;
 
                             break;
                         case "EditAllowed":
@@ -1016,8 +1016,8 @@ namespace Rebex.Exchange
                             string editAllowed = reader.Value;
                             // Convert.ToBoolean accepts only "True" or "False" ignoring case, so
                             // XML "1" or "0" would throw here.
-                            target.J = System.Convert.ToBoolean(editAllowed);
-                            target.R = true;
+                            target.EditAllowed = System.Convert.ToBoolean(editAllowed);
+                            target.EditAllowedSpecified = true;
 
                             break;
                         case "ReplyAllowed":
@@ -1026,8 +1026,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string replyAllowed = reader.Value;
-                            target.Q = System.Convert.ToBoolean(replyAllowed);
-                            target.U = true;
+                            target.ReplyAllowed = System.Convert.ToBoolean(replyAllowed);
+                            target.ReplyAllowedSpecified = true;
 
                             break;
                         case "ReplyAllAllowed":
@@ -1036,8 +1036,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string replyAllAllowed = reader.Value;
-                            target.L = System.Convert.ToBoolean(replyAllAllowed);
-                            target.N = true;
+                            target.ReplyAllAllowed = System.Convert.ToBoolean(replyAllAllowed);
+                            target.ReplyAllAllowedSpecified = true;
 
                             break;
                         case "ForwardAllowed":
@@ -1046,8 +1046,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string forwardAllowed = reader.Value;
-                            target.V = System.Convert.ToBoolean(forwardAllowed);
-                            target.Z = true;
+                            target.ForwardAllowed = System.Convert.ToBoolean(forwardAllowed);
+                            target.ForwardAllowedSpecified = true;
 
                             break;
                         case "ModifyRecipientsAllowed":
@@ -1056,8 +1056,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string modifyRecipientsAllowed = reader.Value;
-                            target.I = System.Convert.ToBoolean(modifyRecipientsAllowed);
-                            target.B = true;
+                            target.ModifyRecipientsAllowed = System.Convert.ToBoolean(modifyRecipientsAllowed);
+                            target.ModifyRecipientsAllowedSpecified = true;
 
                             break;
                         case "ExtractAllowed":
@@ -1066,8 +1066,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string extractAllowed = reader.Value;
-                            target.M = System.Convert.ToBoolean(extractAllowed);
-                            target.DC = true;
+                            target.ExtractAllowed = System.Convert.ToBoolean(extractAllowed);
+                            target.ExtractAllowedSpecified = true;
 
                             break;
                         case "PrintAllowed":
@@ -1076,8 +1076,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string printAllowed = reader.Value;
-                            target.WC = System.Convert.ToBoolean(printAllowed);
-                            target.YC = true;
+                            target.PrintAllowed = System.Convert.ToBoolean(printAllowed);
+                            target.PrintAllowedSpecified = true;
 
                             break;
                         case "ExportAllowed":
@@ -1086,8 +1086,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string exportAllowed = reader.Value;
-                            target.OC = System.Convert.ToBoolean(exportAllowed);
-                            target.AC = true;
+                            target.ExportAllowed = System.Convert.ToBoolean(exportAllowed);
+                            target.ExportAllowedSpecified = true;
 
                             break;
                         case "ProgrammaticAccessAllowed":
@@ -1096,8 +1096,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string programmaticAccessAllowed = reader.Value;
-                            target.TC = System.Convert.ToBoolean(programmaticAccessAllowed);
-                            target.JC = true;
+                            target.ProgrammaticAccessAllowed = System.Convert.ToBoolean(programmaticAccessAllowed);
+                            target.ProgrammaticAccessAllowedSpecified = true;
 
                             break;
                         case "IsOwner":
@@ -1106,8 +1106,8 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string isOwner = reader.Value;
-                            target.RC = System.Convert.ToBoolean(isOwner);
-                            target.QC = true;
+                            target.IsOwner = System.Convert.ToBoolean(isOwner);
+                            target.IsOwnerSpecified = true;
 
                             break;
                         case "ContentOwner":
@@ -1116,7 +1116,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string contentOwner = reader.Value;
-                            target.KC = contentOwner;
+                            target.ContentOwner = contentOwner;
 
                             break;
                         // The expiry date is stored as raw text, with no date parsing and no
@@ -1125,7 +1125,7 @@ namespace Rebex.Exchange
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 string contentExpiryDate = reader.Value;
-                                target.UC = contentExpiryDate;
+                                target.ContentExpiryDate = contentExpiryDate;
                             }
                             break;
                     }
@@ -1138,7 +1138,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class GF : BE<DTY> {
+    internal class GF : BE<DistributionList> {
         VH itemParser;
         LF memberParser;
         
@@ -1160,7 +1160,7 @@ namespace Rebex.Exchange
         /// Parses a distribution list. Its own fields are handled here; every other element goes to
         /// the shared item parser, so general item properties land on the same target.
         /// </summary>
-        public override void WE(System.Xml.XmlReader reader, DTY target) {
+        public override void WE(System.Xml.XmlReader reader, DistributionList target) {
             if (OE(reader)) {
                 AE(reader);
             }
@@ -1174,7 +1174,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string displayName = reader.Value;
-                            target.HJ = displayName;
+                            target.DisplayName = displayName;
 
                             break;
                         case "FileAs":
@@ -1183,7 +1183,7 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string fileAs = reader.Value;
-                            target.SJ = fileAs;
+                            target.FileAs = fileAs;
 
                             break;
                         case "ContactSource":
@@ -1192,17 +1192,17 @@ namespace Rebex.Exchange
                             }
                             reader.Read();
                             string contactSource = reader.Value;
-                            target.KR = ESC.D(contactSource);
+                            target.ContactSource = ESC.D(contactSource);
                             // Presence flag for the contact source, set only after ESC.D has
                             // converted the text.
-                            target.UR = true;
+                            target.ContactSourceSpecified = true;
 
                             break;
                         case "Members":
                             // Members are read through a subtree reader; an empty Members element
                             // yields an empty array, replacing any earlier member list.
                             System.Xml.XmlReader membersReader = reader.ReadSubtree();
-                            System.Collections.Generic.List<CTY> members = new System.Collections.Generic.List<CTY>();
+                            System.Collections.Generic.List<DistributionListMember> members = new System.Collections.Generic.List<DistributionListMember>();
                             while (JE(membersReader)) {
                                 if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                                     switch (membersReader.LocalName) {
@@ -1217,7 +1217,7 @@ namespace Rebex.Exchange
                                 }
                                 AE(membersReader);
                             }
-                            target.KU = members.ToArray();
+                            target.Members = members.ToArray();
                             break;
                         default:
                             // Falls back to the item parser on the same reader, so it must leave

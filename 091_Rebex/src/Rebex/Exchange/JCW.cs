@@ -9,7 +9,7 @@ namespace Rebex.Exchange
     /// Writes extracted entities as seven optional lists in a fixed order. Each list goes inside
     /// its own wrapper element.
     /// </summary>
-    internal class JCW : TPC<LAY>
+    internal class JCW : XmlObjectWriter<LAY>
     {
         private QCW addressWriter;
 
@@ -37,34 +37,34 @@ namespace Rebex.Exchange
         /// </summary>
         public static JCW YE(string name, string ns)
         {
-            JCW instance = (JCW)VE.T<JCW>(ns + "/" + name);
+            JCW instance = (JCW)XmlWriterCache.Find<JCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new JCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, LAY value)
+        public override void Write(XmlWriter writer, LAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null list writes nothing, and an empty list writes an empty wrapper. Entries keep
             // their enumeration order.
             if (value.property_Addresses != null)
             {
                 // The wrapper uses the fixed "t" prefix, whereas the outer element takes its
-                // prefix from QPC.V.
+                // prefix from XmlNamespacePrefixes.GetPrefix.
                 writer.WriteStartElement("t", "Addresses", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (EAY entityAddress in value.property_Addresses)
                 {
                     // The lookup repeats on every item, but the same name and namespace always
                     // return the same cached writer.
                     addressWriter = QCW.YE("AddressEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    addressWriter.WE(writer, entityAddress);
+                    addressWriter.Write(writer, entityAddress);
                 }
                 writer.WriteEndElement();
             }
@@ -72,20 +72,20 @@ namespace Rebex.Exchange
             if (value.property_MeetingSuggestions != null)
             {
                 writer.WriteStartElement("t", "MeetingSuggestions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (IAY meetingSuggestion in value.property_MeetingSuggestions)
+                foreach (MeetingSuggestion meetingSuggestion in value.property_MeetingSuggestions)
                 {
                     meetingSuggestionWriter = MeetingSuggestionXmlWriter.GetWriter("MeetingSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    meetingSuggestionWriter.WE(writer, meetingSuggestion);
+                    meetingSuggestionWriter.Write(writer, meetingSuggestion);
                 }
                 writer.WriteEndElement();
             }
             if (value.property_TaskSuggestions != null)
             {
                 writer.WriteStartElement("t", "TaskSuggestions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (SAY taskSuggestion in value.property_TaskSuggestions)
+                foreach (TaskSuggestion taskSuggestion in value.property_TaskSuggestions)
                 {
                     taskSuggestionWriter = TaskSuggestionXmlWriter.GetWriter("TaskSuggestion", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    taskSuggestionWriter.WE(writer, taskSuggestion);
+                    taskSuggestionWriter.Write(writer, taskSuggestion);
                 }
                 writer.WriteEndElement();
             }
@@ -93,30 +93,30 @@ namespace Rebex.Exchange
             if (value.property_EmailAddresses != null)
             {
                 writer.WriteStartElement("t", "EmailAddresses", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (FAY emailAddressEntity in value.property_EmailAddresses)
+                foreach (EmailAddressEntity emailAddressEntity in value.property_EmailAddresses)
                 {
                     emailAddressWriter = EmailAddressEntityXmlWriter.GetWriter("EmailAddressEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    emailAddressWriter.WE(writer, emailAddressEntity);
+                    emailAddressWriter.Write(writer, emailAddressEntity);
                 }
                 writer.WriteEndElement();
             }
             if (value.property_Contacts != null)
             {
                 writer.WriteStartElement("t", "Contacts", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (HAY contact in value.property_Contacts)
+                foreach (ContactEntity contact in value.property_Contacts)
                 {
                     contactWriter = ContactEntityXmlWriter.GetWriter("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    contactWriter.WE(writer, contact);
+                    contactWriter.Write(writer, contact);
                 }
                 writer.WriteEndElement();
             }
             if (value.property_Urls != null)
             {
                 writer.WriteStartElement("t", "Urls", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (BAY urlEntity in value.property_Urls)
+                foreach (UrlEntity urlEntity in value.property_Urls)
                 {
                     urlWriter = UrlEntityXmlWriter.GetWriter("UrlEntity", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    urlWriter.WE(writer, urlEntity);
+                    urlWriter.Write(writer, urlEntity);
                 }
                 writer.WriteEndElement();
             }
@@ -124,10 +124,10 @@ namespace Rebex.Exchange
             if (value.property_PhoneNumbers != null)
             {
                 writer.WriteStartElement("t", "PhoneNumbers", "http://schemas.microsoft.com/exchange/services/2006/types");
-                foreach (ZAY phone in value.property_PhoneNumbers)
+                foreach (PhoneEntity phone in value.property_PhoneNumbers)
                 {
                     phoneWriter = PhoneEntityXmlWriter.GetWriter("Phone", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    phoneWriter.WE(writer, phone);
+                    phoneWriter.Write(writer, phone);
                 }
                 writer.WriteEndElement();
             }

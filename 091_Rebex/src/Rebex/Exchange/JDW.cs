@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes a meeting message that carries time, location and recurrence fields on top of the
     /// shared meeting-message fields.
     /// </summary>
-    internal class JDW : TPC<LOY>
+    internal class JDW : XmlObjectWriter<LOY>
     {
         private TDW meetingMessageWriter;
         private RecurrenceSerializer recurrenceWriter;
@@ -22,22 +22,22 @@ namespace Rebex.Exchange
 
         public static JDW YE(string name, string ns)
         {
-            var writer = VE.T<JDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<JDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new JDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
 
-        public override void WE(XmlWriter writer, LOY message)
+        public override void Write(XmlWriter writer, LOY message)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            meetingMessageWriter.WE(writer, message);
+            meetingMessageWriter.Write(writer, message);
             // Start and End are written only when FO and MO are set. An unset time would otherwise
             // be sent as the default date.
             if (message.FO)

@@ -5,13 +5,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class JJW : TPC<LUY>
+	internal class JJW : XmlObjectWriter<LUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
 		/// </summary>
 		/// <value>The node.</value>
-		private GPC baseNode;
+		private ResponseMessageXmlWriter baseNode;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="JJW"/> class.
@@ -22,7 +22,7 @@ namespace Rebex.Exchange
 				base(name, ns)
 		{
 			// The shared response content comes first, and SubscriptionId and Watermark follow it.
-			this.baseNode = GPC.YE(null, ns);
+			this.baseNode = ResponseMessageXmlWriter.GetWriter(null, ns);
 		}
 		
 		/// <summary>
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static JJW YE(String name, String ns)
 		{
-			JJW node = VE.T<JJW>(ns + "/" + name);
+			JJW node = XmlWriterCache.Find<JJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new JJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -48,13 +48,13 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, LUY element)
+		public override void Write(XmlWriter writer, LUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.WE(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((HXW)(element)));
 			// Both values are written in the messages namespace, unlike the Watermark inside
 			// events, which uses the types namespace.
 			ValueWriter.Write(writer, element.NY, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that has only a Timeout in the messages namespace.
 	/// </summary>
-	internal class JNW : TPC<LZY>
+	internal class JNW : XmlObjectWriter<LZY>
 	{
 		private TNW baseWriter;
 		public JNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -13,19 +13,19 @@ namespace Rebex.Exchange
 		}
 		public static JNW YE(string elementName, string xmlNamespace)
 		{
-			JNW instance = VE.T<JNW>(xmlNamespace + "/" + elementName);
+			JNW instance = XmlWriterCache.Find<JNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new JNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, LZY value)
+		public override void Write(XmlWriter writer, LZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// The base writes no fields, so Timeout is the first child element.

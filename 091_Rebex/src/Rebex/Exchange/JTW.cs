@@ -41,103 +41,103 @@ namespace Rebex.Exchange
         }
         public static JTW YE(string ElementName, string XmlNamespace)
         {
-            JTW serializer = (JTW)VE.T<JTW>(XmlNamespace + "/" + ElementName);
+            JTW serializer = (JTW)XmlWriterCache.Find<JTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new JTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public void WE(XmlWriter xw, LKY value)
+        public void WE(XmlWriter xw, MultipleOperandExpression value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             J.WE(xw, value);
 
             // A null or empty operand list yields an element with no children. Operands are
             // written in list order, and types that match no branch are dropped.
-            if (value.D != null)
+            if (value.Items != null)
             {
-                foreach (GKY o in value.D)
+                foreach (SearchExpression o in value.Items)
                 {
                     if (o.GetType() == typeof(ZKY))
                     {
                         IR = GTW.YE("Excludes", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        IR.WE(xw, (ZKY)o);
+                        IR.Write(xw, (ZKY)o);
                     }
 
                     if (o.GetType() == typeof(WUY))
                     {
                         ZR = BTW.YE("IsNotEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        ZR.WE(xw, (WUY)o);
+                        ZR.Write(xw, (WUY)o);
                     }
 
-                    if (o.GetType() == typeof(XKY))
+                    if (o.GetType() == typeof(IsLessThanOrEqualTo))
                     {
                         XR = ZTW.YE("IsLessThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        XR.WE(xw, (XKY)o);
+                        XR.Write(xw, (IsLessThanOrEqualTo)o);
                     }
 
                     if (o.GetType() == typeof(BKY))
                     {
                         LR = STW.YE("IsEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        LR.WE(xw, (BKY)o);
+                        LR.Write(xw, (BKY)o);
                     }
 
                     if (o.GetType() == typeof(CUY))
                     {
                         ER = ITW.YE("IsGreaterThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        ER.WE(xw, (CUY)o);
+                        ER.Write(xw, (CUY)o);
                     }
 
-                    if (o.GetType() == typeof(VKY))
+                    if (o.GetType() == typeof(ObjectNot))
                     {
                         NR = UTW.YE("Not", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        NR.WE(xw, (VKY)o);
+                        NR.Write(xw, (ObjectNot)o);
                     }
 
-                    if (o.GetType() == typeof(YUY))
+                    if (o.GetType() == typeof(Or))
                     {
                         GR = FTW.YE("Or", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        GR.WE(xw, (YUY)o);
+                        GR.Write(xw, (Or)o);
                     }
 
-                    if (o.GetType() == typeof(GKY))
+                    if (o.GetType() == typeof(SearchExpression))
                     {
                         SR = TTW.YE("SearchExpression", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        SR.WE(xw, (GKY)o);
+                        SR.WE(xw, (SearchExpression)o);
                     }
 
-                    if (o.GetType() == typeof(DUY))
+                    if (o.GetType() == typeof(IsGreaterThanOrEqualTo))
                     {
                         VR = PTW.YE("IsGreaterThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        VR.WE(xw, (DUY)o);
+                        VR.Write(xw, (IsGreaterThanOrEqualTo)o);
                     }
 
-                    if (o.GetType() == typeof(MKY))
+                    if (o.GetType() == typeof(IsLessThan))
                     {
                         FR = HTW.YE("IsLessThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        FR.WE(xw, (MKY)o);
+                        FR.Write(xw, (IsLessThan)o);
                     }
 
-                    if (o.GetType() == typeof(NKY))
+                    if (o.GetType() == typeof(And))
                     {
                         HR = RTW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        HR.WE(xw, (NKY)o);
+                        HR.Write(xw, (And)o);
                     }
 
-                    if (o.GetType() == typeof(EKY))
+                    if (o.GetType() == typeof(ContainsExpression))
                     {
                         PR = QTW.YE("Contains", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        PR.WE(xw, (EKY)o);
+                        PR.Write(xw, (ContainsExpression)o);
                     }
 
-                    if (o.GetType() == typeof(PKY))
+                    if (o.GetType() == typeof(Exists))
                     {
                         BR = NTW.YE("Exists", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        BR.WE(xw, (PKY)o);
+                        BR.Write(xw, (Exists)o);
                     }
                 }
             }

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an item query with traversal, item shape, view, grouping, restriction, sort order, parent folders and query string.
 	/// </summary>
-	internal class JZW : TPC<LBY>
+	internal class JZW : XmlObjectWriter<LBY>
 	{
 
 	
@@ -46,11 +46,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<JZW>(singletonId);
+			var singleton = XmlWriterCache.Find<JZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new JZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -60,11 +60,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, LBY value)
+		public override void Write(System.Xml.XmlWriter writer, LBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// Unlike in TZW, Traversal has no flag here and is always written, even when it holds
 			// the default value.
@@ -72,7 +72,7 @@ namespace Rebex.Exchange
 			if (value.EW != null)
 			{
 				this.itemShapeWriter = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.itemShapeWriter.WE(writer, value.EW);
+				this.itemShapeWriter.Write(writer, value.EW);
 			}
 			// The view is chosen by exact runtime type among five kinds; any other type, a
 			// subclass included, writes no view element. At most one of them matches.
@@ -80,23 +80,23 @@ namespace Rebex.Exchange
 			{
 				if (value.RJ.GetType() == typeof(RZY)) {
 					this.fractionalPageItemViewWriter = WNW.YE("FractionalPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.fractionalPageItemViewWriter.WE(writer, (RZY)(object)value.RJ);
+					this.fractionalPageItemViewWriter.Write(writer, (RZY)(object)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(QZY)) {
 					this.indexedPageItemViewWriter = YNW.YE("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.WE(writer, (QZY)(object)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (QZY)(object)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(AZY)) {
 					this.contactsViewWriter = MLW.YE("ContactsView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.contactsViewWriter.WE(writer, (AZY)(object)value.RJ);
+					this.contactsViewWriter.Write(writer, (AZY)(object)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(TZY)) {
 					this.calendarViewWriter = DNW.YE("CalendarView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.calendarViewWriter.WE(writer, (TZY)(object)value.RJ);
+					this.calendarViewWriter.Write(writer, (TZY)(object)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(JZY)) {
 					this.seekToConditionPageItemViewWriter = CNW.YE("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.WE(writer, (JZY)(object)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)(object)value.RJ);
 				}
 			}
 			// Grouping is written as either GroupBy or DistinguishedGroupBy, by exact type; any
@@ -105,17 +105,17 @@ namespace Rebex.Exchange
 			{
 				if (value.MR.GetType() == typeof(VVY)) {
 					this.groupByWriter = GroupBySerializer.GetInstance("GroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.groupByWriter.WE(writer, (VVY)(object)value.MR);
+					this.groupByWriter.Write(writer, (VVY)(object)value.MR);
 				}
 				if (value.MR.GetType() == typeof(SVY)) {
 					this.distinguishedGroupByWriter = DistinguishedGroupBySerializer.GetInstance("DistinguishedGroupBy", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.distinguishedGroupByWriter.WE(writer, (SVY)(object)value.MR);
+					this.distinguishedGroupByWriter.Write(writer, (SVY)(object)value.MR);
 				}
 			}
 			if (value.ER != null)
 			{
 				this.restrictionWriter = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.restrictionWriter.WE(writer, value.ER);
+				this.restrictionWriter.Write(writer, value.ER);
 			}
 			// Sort keys are written in list order, so the position in the list sets their
 			// priority.
@@ -125,7 +125,7 @@ namespace Rebex.Exchange
 				foreach (LVY item in value.HW)
 				{
 					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldOrderWriter.WE(writer, item);
+					this.fieldOrderWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
@@ -138,11 +138,11 @@ namespace Rebex.Exchange
 				{
 					if (item.GetType() == typeof(CCY)) {
 						this.distinguishedFolderIdWriter = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.distinguishedFolderIdWriter.WE(writer, (CCY)(object)item);
+						this.distinguishedFolderIdWriter.Write(writer, (CCY)(object)item);
 					}
 					if (item.GetType() == typeof(MDY)) {
 						this.folderIdWriter = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.folderIdWriter.WE(writer, (MDY)(object)item);
+						this.folderIdWriter.Write(writer, (MDY)(object)item);
 					}
 				}
 				writer.WriteEndElement();
@@ -150,7 +150,7 @@ namespace Rebex.Exchange
 			if (value.ZR != null)
 			{
 				this.queryStringWriter = SearchOptionsSerializer.GetInstance("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.queryStringWriter.WE(writer, value.ZR);
+				this.queryStringWriter.Write(writer, value.ZR);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();
 		}

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// Writes a recurrence as its pattern element followed by its range element, both in the types
 	/// namespace, wrapped in the outer element when one is named.
 	/// </summary>
-	internal class RecurrenceSerializer : TPC<MWY>
+	internal class RecurrenceSerializer : XmlObjectWriter<MWY>
 	{
 		private RelativeMonthlyRecurrenceSerializer relativeMonthlySerializer;
 
@@ -36,13 +36,13 @@ namespace Rebex.Exchange
 			// Instances are cached by namespace plus "/" plus element name, so two requests for
 			// the same pair share one serializer; a null element name gives a key ending in "/",
 			// which the base-part serializers rely on to get their own shared instance.
-			RecurrenceSerializer serializer = VE.T<RecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			RecurrenceSerializer serializer = XmlWriterCache.Find<RecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			// On a cache miss the new instance is built and registered; two threads missing at
-			// once may each build one, and whichever VE.J keeps is what later calls see.
+			// once may each build one, and whichever XmlWriterCache.Add keeps is what later calls see.
 			if (serializer == null)
 			{
 				serializer = new RecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -51,11 +51,11 @@ namespace Rebex.Exchange
 		/// The pattern must be written before the range; the two blocks below keep that order, and
 		/// a null pattern or null range simply omits that child.
 		/// </summary>
-		public override void WE(XmlWriter writer, MWY value)
+		public override void Write(XmlWriter writer, MWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 
@@ -70,32 +70,32 @@ namespace Rebex.Exchange
 					// field; the field only holds the last one used, so the cached instance is the
 					// real owner.
 					relativeMonthlySerializer = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeMonthlySerializer.WE(writer, (JYY)value.D);
+					relativeMonthlySerializer.Write(writer, (JYY)value.D);
 				}
 				if (value.D.GetType() == typeof(WYY))
 				{
 					absoluteMonthlySerializer = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					absoluteMonthlySerializer.WE(writer, (WYY)value.D);
+					absoluteMonthlySerializer.Write(writer, (WYY)value.D);
 				}
 				if (value.D.GetType() == typeof(TYY))
 				{
 					weeklySerializer = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					weeklySerializer.WE(writer, (TYY)value.D);
+					weeklySerializer.Write(writer, (TYY)value.D);
 				}
 				if (value.D.GetType() == typeof(YYY))
 				{
 					absoluteYearlySerializer = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					absoluteYearlySerializer.WE(writer, (YYY)value.D);
+					absoluteYearlySerializer.Write(writer, (YYY)value.D);
 				}
 				if (value.D.GetType() == typeof(AYY))
 				{
 					dailySerializer = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					dailySerializer.WE(writer, (AYY)value.D);
+					dailySerializer.Write(writer, (AYY)value.D);
 				}
 				if (value.D.GetType() == typeof(OYY))
 				{
 					relativeYearlySerializer = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeYearlySerializer.WE(writer, (OYY)value.D);
+					relativeYearlySerializer.Write(writer, (OYY)value.D);
 				}
 			}
 
@@ -106,17 +106,17 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(EYY))
 				{
 					numberedSerializer = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					numberedSerializer.WE(writer, (EYY)value.C);
+					numberedSerializer.Write(writer, (EYY)value.C);
 				}
 				if (value.C.GetType() == typeof(NYY))
 				{
 					endDateSerializer = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					endDateSerializer.WE(writer, (NYY)value.C);
+					endDateSerializer.Write(writer, (NYY)value.C);
 				}
 				if (value.C.GetType() == typeof(SYY))
 				{
 					noEndSerializer = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					noEndSerializer.WE(writer, (SYY)value.C);
+					noEndSerializer.Write(writer, (SYY)value.C);
 				}
 			}
 			if (ElementName != null)
@@ -137,11 +137,11 @@ namespace Rebex.Exchange
 
 		public static RecurrencePatternBaseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RecurrencePatternBaseSerializer serializer = VE.T<RecurrencePatternBaseSerializer>(xmlNamespace + "/" + elementName);
+			RecurrencePatternBaseSerializer serializer = XmlWriterCache.Find<RecurrencePatternBaseSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RecurrencePatternBaseSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -154,7 +154,7 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (ElementName != null)
@@ -181,11 +181,11 @@ namespace Rebex.Exchange
 
 		public static IntervalRecurrencePatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			IntervalRecurrencePatternSerializer serializer = VE.T<IntervalRecurrencePatternSerializer>(xmlNamespace + "/" + elementName);
+			IntervalRecurrencePatternSerializer serializer = XmlWriterCache.Find<IntervalRecurrencePatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new IntervalRecurrencePatternSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -194,7 +194,7 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// The base part comes first so its content precedes Interval, matching the element
@@ -211,7 +211,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Absolute monthly pattern: the interval fields, then DayOfMonth.
 	/// </summary>
-	internal class AbsoluteMonthlyRecurrenceSerializer : TPC<WYY>
+	internal class AbsoluteMonthlyRecurrenceSerializer : XmlObjectWriter<WYY>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -225,20 +225,20 @@ namespace Rebex.Exchange
 
 		public static AbsoluteMonthlyRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AbsoluteMonthlyRecurrenceSerializer serializer = VE.T<AbsoluteMonthlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			AbsoluteMonthlyRecurrenceSerializer serializer = XmlWriterCache.Find<AbsoluteMonthlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new AbsoluteMonthlyRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, WYY value)
+		public override void Write(XmlWriter writer, WYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -256,7 +256,7 @@ namespace Rebex.Exchange
 	/// Absolute yearly pattern: DayOfMonth then Month, with no Interval, so it uses the plain
 	/// pattern base rather than the interval one.
 	/// </summary>
-	internal class AbsoluteYearlyRecurrenceSerializer : TPC<YYY>
+	internal class AbsoluteYearlyRecurrenceSerializer : XmlObjectWriter<YYY>
 	{
 		private RecurrencePatternBaseSerializer baseSerializer;
 
@@ -268,20 +268,20 @@ namespace Rebex.Exchange
 
 		public static AbsoluteYearlyRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AbsoluteYearlyRecurrenceSerializer serializer = VE.T<AbsoluteYearlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			AbsoluteYearlyRecurrenceSerializer serializer = XmlWriterCache.Find<AbsoluteYearlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new AbsoluteYearlyRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, YYY value)
+		public override void Write(XmlWriter writer, YYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -299,7 +299,7 @@ namespace Rebex.Exchange
 	/// Relative yearly pattern: DaysOfWeek, DayOfWeekIndex, then Month, with no Interval. It is
 	/// also used for the recurrence inside a time change.
 	/// </summary>
-	internal class RelativeYearlyRecurrenceSerializer : TPC<OYY>
+	internal class RelativeYearlyRecurrenceSerializer : XmlObjectWriter<OYY>
 	{
 		private RecurrencePatternBaseSerializer baseSerializer;
 
@@ -311,20 +311,20 @@ namespace Rebex.Exchange
 
 		public static RelativeYearlyRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RelativeYearlyRecurrenceSerializer serializer = VE.T<RelativeYearlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			RelativeYearlyRecurrenceSerializer serializer = XmlWriterCache.Find<RelativeYearlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RelativeYearlyRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, OYY value)
+		public override void Write(XmlWriter writer, OYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Daily pattern: only the interval fields.
 	/// </summary>
-	internal class DailyRecurrenceSerializer : TPC<AYY>
+	internal class DailyRecurrenceSerializer : XmlObjectWriter<AYY>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -353,20 +353,20 @@ namespace Rebex.Exchange
 
 		public static DailyRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			DailyRecurrenceSerializer serializer = VE.T<DailyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			DailyRecurrenceSerializer serializer = XmlWriterCache.Find<DailyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new DailyRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, AYY value)
+		public override void Write(XmlWriter writer, AYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -380,7 +380,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Weekly pattern: Interval, then DaysOfWeek, then FirstDayOfWeek, in that order.
 	/// </summary>
-	internal class WeeklyRecurrenceSerializer : TPC<TYY>
+	internal class WeeklyRecurrenceSerializer : XmlObjectWriter<TYY>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -392,20 +392,20 @@ namespace Rebex.Exchange
 
 		public static WeeklyRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			WeeklyRecurrenceSerializer serializer = VE.T<WeeklyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			WeeklyRecurrenceSerializer serializer = XmlWriterCache.Find<WeeklyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new WeeklyRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, TYY value)
+		public override void Write(XmlWriter writer, TYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -422,7 +422,7 @@ namespace Rebex.Exchange
 	/// Relative monthly pattern: Interval, DaysOfWeek, DayOfWeekIndex. Unlike the weekly writer,
 	/// both values are cast to Enum here.
 	/// </summary>
-	internal class RelativeMonthlyRecurrenceSerializer : TPC<JYY>
+	internal class RelativeMonthlyRecurrenceSerializer : XmlObjectWriter<JYY>
 	{
 		private IntervalRecurrencePatternSerializer baseSerializer;
 
@@ -434,20 +434,20 @@ namespace Rebex.Exchange
 
 		public static RelativeMonthlyRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RelativeMonthlyRecurrenceSerializer serializer = VE.T<RelativeMonthlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			RelativeMonthlyRecurrenceSerializer serializer = XmlWriterCache.Find<RelativeMonthlyRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RelativeMonthlyRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, JYY value)
+		public override void Write(XmlWriter writer, JYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -475,11 +475,11 @@ namespace Rebex.Exchange
 
 		public static RegeneratingPatternBaseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RegeneratingPatternBaseSerializer serializer = VE.T<RegeneratingPatternBaseSerializer>(xmlNamespace + "/" + elementName);
+			RegeneratingPatternBaseSerializer serializer = XmlWriterCache.Find<RegeneratingPatternBaseSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RegeneratingPatternBaseSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -488,7 +488,7 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -503,7 +503,7 @@ namespace Rebex.Exchange
 	/// This and the next three writers differ only in the value type and element name they are
 	/// registered under; each writes just the interval fields.
 	/// </summary>
-	internal class FirstRegeneratingPatternSerializer : TPC<QYY>
+	internal class FirstRegeneratingPatternSerializer : XmlObjectWriter<QYY>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
@@ -515,20 +515,20 @@ namespace Rebex.Exchange
 
 		public static FirstRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			FirstRegeneratingPatternSerializer serializer = VE.T<FirstRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			FirstRegeneratingPatternSerializer serializer = XmlWriterCache.Find<FirstRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new FirstRegeneratingPatternSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, QYY value)
+		public override void Write(XmlWriter writer, QYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -539,7 +539,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class SecondRegeneratingPatternSerializer : TPC<KYY>
+	internal class SecondRegeneratingPatternSerializer : XmlObjectWriter<KYY>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
@@ -551,20 +551,20 @@ namespace Rebex.Exchange
 
 		public static SecondRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			SecondRegeneratingPatternSerializer serializer = VE.T<SecondRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			SecondRegeneratingPatternSerializer serializer = XmlWriterCache.Find<SecondRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new SecondRegeneratingPatternSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, KYY value)
+		public override void Write(XmlWriter writer, KYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -575,7 +575,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class ThirdRegeneratingPatternSerializer : TPC<UYY>
+	internal class ThirdRegeneratingPatternSerializer : XmlObjectWriter<UYY>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
@@ -587,20 +587,20 @@ namespace Rebex.Exchange
 
 		public static ThirdRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			ThirdRegeneratingPatternSerializer serializer = VE.T<ThirdRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			ThirdRegeneratingPatternSerializer serializer = XmlWriterCache.Find<ThirdRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new ThirdRegeneratingPatternSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, UYY value)
+		public override void Write(XmlWriter writer, UYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -611,7 +611,7 @@ namespace Rebex.Exchange
 			}
 		}
 	}
-	internal class FourthRegeneratingPatternSerializer : TPC<GYY>
+	internal class FourthRegeneratingPatternSerializer : XmlObjectWriter<GYY>
 	{
 		private RegeneratingPatternBaseSerializer baseSerializer;
 
@@ -623,20 +623,20 @@ namespace Rebex.Exchange
 
 		public static FourthRegeneratingPatternSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			FourthRegeneratingPatternSerializer serializer = VE.T<FourthRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
+			FourthRegeneratingPatternSerializer serializer = XmlWriterCache.Find<FourthRegeneratingPatternSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new FourthRegeneratingPatternSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, GYY value)
+		public override void Write(XmlWriter writer, GYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -658,11 +658,11 @@ namespace Rebex.Exchange
 
 		public static RecurrenceRangeBaseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RecurrenceRangeBaseSerializer serializer = VE.T<RecurrenceRangeBaseSerializer>(xmlNamespace + "/" + elementName);
+			RecurrenceRangeBaseSerializer serializer = XmlWriterCache.Find<RecurrenceRangeBaseSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RecurrenceRangeBaseSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -671,7 +671,7 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.D, "StartDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -685,7 +685,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// End-date range: StartDate, then EndDate.
 	/// </summary>
-	internal class EndDateRecurrenceSerializer : TPC<NYY>
+	internal class EndDateRecurrenceSerializer : XmlObjectWriter<NYY>
 	{
 		private RecurrenceRangeBaseSerializer baseSerializer;
 
@@ -697,20 +697,20 @@ namespace Rebex.Exchange
 
 		public static EndDateRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			EndDateRecurrenceSerializer serializer = VE.T<EndDateRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			EndDateRecurrenceSerializer serializer = XmlWriterCache.Find<EndDateRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new EndDateRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, NYY value)
+		public override void Write(XmlWriter writer, NYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			this.baseSerializer.Write(writer, value);
@@ -725,7 +725,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Numbered range: StartDate, then NumberOfOccurrences.
 	/// </summary>
-	internal class NumberedRecurrenceSerializer : TPC<EYY>
+	internal class NumberedRecurrenceSerializer : XmlObjectWriter<EYY>
 	{
 		private RecurrenceRangeBaseSerializer baseSerializer;
 
@@ -737,20 +737,20 @@ namespace Rebex.Exchange
 
 		public static NumberedRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			NumberedRecurrenceSerializer serializer = VE.T<NumberedRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			NumberedRecurrenceSerializer serializer = XmlWriterCache.Find<NumberedRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new NumberedRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, EYY value)
+		public override void Write(XmlWriter writer, EYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -765,7 +765,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Open-ended range: only StartDate.
 	/// </summary>
-	internal class NoEndRecurrenceSerializer : TPC<SYY>
+	internal class NoEndRecurrenceSerializer : XmlObjectWriter<SYY>
 	{
 		private RecurrenceRangeBaseSerializer baseSerializer;
 
@@ -777,20 +777,20 @@ namespace Rebex.Exchange
 
 		public static NoEndRecurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			NoEndRecurrenceSerializer serializer = VE.T<NoEndRecurrenceSerializer>(xmlNamespace + "/" + elementName);
+			NoEndRecurrenceSerializer serializer = XmlWriterCache.Find<NoEndRecurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new NoEndRecurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, SYY value)
+		public override void Write(XmlWriter writer, SYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			baseSerializer.Write(writer, value);
@@ -805,9 +805,9 @@ namespace Rebex.Exchange
 	/// Writes one occurrence: an optional ItemId followed by Start, End and OriginalStart in that
 	/// order.
 	/// </summary>
-	internal class OccurrenceInfoSerializer : TPC<VYY>
+	internal class OccurrenceInfoSerializer : XmlObjectWriter<VYY>
 	{
-		private ZPC itemIdSerializer;
+		private ItemIdXmlWriter itemIdSerializer;
 
 		public OccurrenceInfoSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -815,27 +815,27 @@ namespace Rebex.Exchange
 
 		public static OccurrenceInfoSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			OccurrenceInfoSerializer serializer = VE.T<OccurrenceInfoSerializer>(xmlNamespace + "/" + elementName);
+			OccurrenceInfoSerializer serializer = XmlWriterCache.Find<OccurrenceInfoSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new OccurrenceInfoSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, VYY value)
+		public override void Write(XmlWriter writer, VYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// A null item id leaves out ItemId entirely; the three times are written either way.
 			if (value.D != null)
 			{
-				itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdSerializer.WE(writer, value.D);
+				itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdSerializer.Write(writer, value.D);
 			}
 
 			ValueWriter.Write(writer, value.C, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -851,7 +851,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// A deleted occurrence is written with only its Start.
 	/// </summary>
-	internal class DeletedOccurrenceSerializer : TPC<ZYY>
+	internal class DeletedOccurrenceSerializer : XmlObjectWriter<ZYY>
 	{
 		public DeletedOccurrenceSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -859,20 +859,20 @@ namespace Rebex.Exchange
 
 		public static DeletedOccurrenceSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			DeletedOccurrenceSerializer serializer = VE.T<DeletedOccurrenceSerializer>(xmlNamespace + "/" + elementName);
+			DeletedOccurrenceSerializer serializer = XmlWriterCache.Find<DeletedOccurrenceSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new DeletedOccurrenceSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, ZYY value)
+		public override void Write(XmlWriter writer, ZYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.D, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -887,7 +887,7 @@ namespace Rebex.Exchange
 	/// Legacy time zone form: TimeZoneName, BaseOffset, then optional Standard and Daylight
 	/// changes.
 	/// </summary>
-	internal class TimeZoneSerializer : TPC<HYY>
+	internal class TimeZoneSerializer : XmlObjectWriter<HYY>
 	{
 		private TimeChangeSerializer timeChangeSerializer;
 
@@ -897,20 +897,20 @@ namespace Rebex.Exchange
 
 		public static TimeZoneSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TimeZoneSerializer serializer = VE.T<TimeZoneSerializer>(xmlNamespace + "/" + elementName);
+			TimeZoneSerializer serializer = XmlWriterCache.Find<TimeZoneSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TimeZoneSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, HYY value)
+		public override void Write(XmlWriter writer, HYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// The name goes through XmlValueKind.Attribute while BaseOffset uses XmlValueKind.Element; that argument is the only
@@ -923,13 +923,13 @@ namespace Rebex.Exchange
 			if (value.C != null)
 			{
 				timeChangeSerializer = TimeChangeSerializer.GetInstance("Standard", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeChangeSerializer.WE(writer, value.C);
+				timeChangeSerializer.Write(writer, value.C);
 			}
 
 			if (value.O != null)
 			{
 				timeChangeSerializer = TimeChangeSerializer.GetInstance("Daylight", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeChangeSerializer.WE(writer, value.O);
+				timeChangeSerializer.Write(writer, value.O);
 			}
 
 			if (ElementName != null)
@@ -942,7 +942,7 @@ namespace Rebex.Exchange
 	/// A single time change: TimeZoneName, Offset, an optional absolute date or relative yearly
 	/// recurrence, then Time.
 	/// </summary>
-	internal class TimeChangeSerializer : TPC<PYY>
+	internal class TimeChangeSerializer : XmlObjectWriter<PYY>
 	{
 		private RelativeYearlyRecurrenceSerializer relativeYearlySerializer;
 
@@ -952,20 +952,20 @@ namespace Rebex.Exchange
 
 		public static TimeChangeSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TimeChangeSerializer serializer = VE.T<TimeChangeSerializer>(xmlNamespace + "/" + elementName);
+			TimeChangeSerializer serializer = XmlWriterCache.Find<TimeChangeSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TimeChangeSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, PYY value)
+		public override void Write(XmlWriter writer, PYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.A, "TimeZoneName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -982,7 +982,7 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(OYY))
 				{
 					relativeYearlySerializer = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-					relativeYearlySerializer.WE(writer, (OYY)value.C);
+					relativeYearlySerializer.Write(writer, (OYY)value.C);
 				}
 			}
 
@@ -1000,7 +1000,7 @@ namespace Rebex.Exchange
 	/// Full time zone definition: Id and Name, then Periods, TransitionsGroups and Transitions, in
 	/// that order.
 	/// </summary>
-	internal class TimeZoneDefinitionSerializer : TPC<IYY>
+	internal class TimeZoneDefinitionSerializer : XmlObjectWriter<IYY>
 	{
 		private PeriodSerializer periodSerializer;
 		private TransitionsGroupSerializer transitionsGroupSerializer;
@@ -1011,20 +1011,20 @@ namespace Rebex.Exchange
 
 		public static TimeZoneDefinitionSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TimeZoneDefinitionSerializer serializer = VE.T<TimeZoneDefinitionSerializer>(xmlNamespace + "/" + elementName);
+			TimeZoneDefinitionSerializer serializer = XmlWriterCache.Find<TimeZoneDefinitionSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TimeZoneDefinitionSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, IYY value)
+		public override void Write(XmlWriter writer, IYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -1032,13 +1032,13 @@ namespace Rebex.Exchange
 
 			if (value.D != null)
 			{
-				// The wrapper uses the literal prefix "t" rather than QPC.V; it is written
+				// The wrapper uses the literal prefix "t" rather than XmlNamespacePrefixes.GetPrefix; it is written
 				// whenever the list is non-null, so an empty list gives an empty Periods element.
 				writer.WriteStartElement("t", "Periods", "http://schemas.microsoft.com/exchange/services/2006/types");
 				foreach (BYY current in value.D)
 				{
 					periodSerializer = PeriodSerializer.GetInstance("Period", "http://schemas.microsoft.com/exchange/services/2006/types");
-					periodSerializer.WE(writer, current);
+					periodSerializer.Write(writer, current);
 				}
 				writer.WriteEndElement();
 			}
@@ -1050,7 +1050,7 @@ namespace Rebex.Exchange
 				foreach (FYY current2 in value.C)
 				{
 					transitionsGroupSerializer = TransitionsGroupSerializer.GetInstance("TransitionsGroup", "http://schemas.microsoft.com/exchange/services/2006/types");
-					transitionsGroupSerializer.WE(writer, current2);
+					transitionsGroupSerializer.Write(writer, current2);
 				}
 				writer.WriteEndElement();
 			}
@@ -1059,7 +1059,7 @@ namespace Rebex.Exchange
 			if (value.O != null)
 			{
 				transitionsGroupSerializer = TransitionsGroupSerializer.GetInstance("Transitions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				transitionsGroupSerializer.WE(writer, value.O);
+				transitionsGroupSerializer.Write(writer, value.O);
 			}
 			if (ElementName != null)
 			{
@@ -1070,7 +1070,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// One period: Bias, Name and Id, all written through XmlValueKind.Attribute.
 	/// </summary>
-	internal class PeriodSerializer : TPC<BYY>
+	internal class PeriodSerializer : XmlObjectWriter<BYY>
 	{
 		public PeriodSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -1078,20 +1078,20 @@ namespace Rebex.Exchange
 
 		public static PeriodSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			PeriodSerializer serializer = VE.T<PeriodSerializer>(xmlNamespace + "/" + elementName);
+			PeriodSerializer serializer = XmlWriterCache.Find<PeriodSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new PeriodSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, BYY value)
+		public override void Write(XmlWriter writer, BYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -1107,7 +1107,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// A group of transitions, each written under the element for its exact runtime type.
 	/// </summary>
-	internal class TransitionsGroupSerializer : TPC<FYY>
+	internal class TransitionsGroupSerializer : XmlObjectWriter<FYY>
 	{
 		private RecurringDayTransitionSerializer recurringDaySerializer;
 		private RecurringDateTransitionSerializer recurringDateSerializer;
@@ -1120,20 +1120,20 @@ namespace Rebex.Exchange
 
 		public static TransitionsGroupSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TransitionsGroupSerializer serializer = VE.T<TransitionsGroupSerializer>(xmlNamespace + "/" + elementName);
+			TransitionsGroupSerializer serializer = XmlWriterCache.Find<TransitionsGroupSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TransitionsGroupSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, FYY value)
+		public override void Write(XmlWriter writer, FYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// The group Id comes before the transitions.
@@ -1148,22 +1148,22 @@ namespace Rebex.Exchange
 					if (current.GetType() == typeof(WOY))
 					{
 						recurringDaySerializer = RecurringDayTransitionSerializer.GetInstance("RecurringDayTransition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringDaySerializer.WE(writer, (WOY)current);
+						recurringDaySerializer.Write(writer, (WOY)current);
 					}
 					if (current.GetType() == typeof(YOY))
 					{
 						recurringDateSerializer = RecurringDateTransitionSerializer.GetInstance("RecurringDateTransition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringDateSerializer.WE(writer, (YOY)current);
+						recurringDateSerializer.Write(writer, (YOY)current);
 					}
 					if (current.GetType() == typeof(MYY))
 					{
 						absoluteDateSerializer = AbsoluteDateTransitionSerializer.GetInstance("AbsoluteDateTransition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						absoluteDateSerializer.WE(writer, (MYY)current);
+						absoluteDateSerializer.Write(writer, (MYY)current);
 					}
 					if (current.GetType() == typeof(XYY))
 					{
 						transitionSerializer = TransitionSerializer.GetInstance("Transition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						transitionSerializer.WE(writer, current);
+						transitionSerializer.Write(writer, current);
 					}
 				}
 			}
@@ -1177,7 +1177,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Base transition: an optional To target and nothing else.
 	/// </summary>
-	internal class TransitionSerializer : TPC<XYY>
+	internal class TransitionSerializer : XmlObjectWriter<XYY>
 	{
 		private TransitionTargetSerializer targetSerializer;
 
@@ -1187,26 +1187,26 @@ namespace Rebex.Exchange
 
 		public static TransitionSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TransitionSerializer serializer = VE.T<TransitionSerializer>(xmlNamespace + "/" + elementName);
+			TransitionSerializer serializer = XmlWriterCache.Find<TransitionSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TransitionSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, XYY value)
+		public override void Write(XmlWriter writer, XYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			if (value.D != null)
 			{
 				targetSerializer = TransitionTargetSerializer.GetInstance("To", "http://schemas.microsoft.com/exchange/services/2006/types");
-				targetSerializer.WE(writer, value.D);
+				targetSerializer.Write(writer, value.D);
 			}
 
 			if (ElementName != null)
@@ -1218,7 +1218,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Absolute-date transition: the base To, then DateTime.
 	/// </summary>
-	internal class AbsoluteDateTransitionSerializer : TPC<MYY>
+	internal class AbsoluteDateTransitionSerializer : XmlObjectWriter<MYY>
 	{
 		private TransitionSerializer baseSerializer;
 
@@ -1232,23 +1232,23 @@ namespace Rebex.Exchange
 
 		public static AbsoluteDateTransitionSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AbsoluteDateTransitionSerializer serializer = VE.T<AbsoluteDateTransitionSerializer>(xmlNamespace + "/" + elementName);
+			AbsoluteDateTransitionSerializer serializer = XmlWriterCache.Find<AbsoluteDateTransitionSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new AbsoluteDateTransitionSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, MYY value)
+		public override void Write(XmlWriter writer, MYY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
-			baseSerializer.WE(writer, value);
+			baseSerializer.Write(writer, value);
 			ValueWriter.Write(writer, value.C, "DateTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
 			if (ElementName != null)
@@ -1260,7 +1260,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Transition target: a Kind value, with the target value then written by ValueWriter.D.
 	/// </summary>
-	internal class TransitionTargetSerializer : TPC<DOY>
+	internal class TransitionTargetSerializer : XmlObjectWriter<DOY>
 	{
 		public TransitionTargetSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
@@ -1268,20 +1268,20 @@ namespace Rebex.Exchange
 
 		public static TransitionTargetSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TransitionTargetSerializer serializer = VE.T<TransitionTargetSerializer>(xmlNamespace + "/" + elementName);
+			TransitionTargetSerializer serializer = XmlWriterCache.Find<TransitionTargetSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TransitionTargetSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, DOY value)
+		public override void Write(XmlWriter writer, DOY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, (Enum)value.D, "Kind", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -1308,11 +1308,11 @@ namespace Rebex.Exchange
 
 		public static RecurringTransitionBaseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RecurringTransitionBaseSerializer serializer = VE.T<RecurringTransitionBaseSerializer>(xmlNamespace + "/" + elementName);
+			RecurringTransitionBaseSerializer serializer = XmlWriterCache.Find<RecurringTransitionBaseSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RecurringTransitionBaseSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -1321,12 +1321,12 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			// To must come before TimeOffset and Month; the day and date subtypes append their own
 			// fields after this.
-			this.baseSerializer.WE(writer, value);
+			this.baseSerializer.Write(writer, value);
 			ValueWriter.Write(writer, value.O, "TimeOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.A, "Month", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
@@ -1339,7 +1339,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Recurring-day transition: the shared part, then DayOfWeek and Occurrence.
 	/// </summary>
-	internal class RecurringDayTransitionSerializer : TPC<WOY>
+	internal class RecurringDayTransitionSerializer : XmlObjectWriter<WOY>
 	{
 		private RecurringTransitionBaseSerializer baseSerializer;
 
@@ -1351,20 +1351,20 @@ namespace Rebex.Exchange
 
 		public static RecurringDayTransitionSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RecurringDayTransitionSerializer serializer = VE.T<RecurringDayTransitionSerializer>(xmlNamespace + "/" + elementName);
+			RecurringDayTransitionSerializer serializer = XmlWriterCache.Find<RecurringDayTransitionSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RecurringDayTransitionSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, WOY value)
+		public override void Write(XmlWriter writer, WOY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			this.baseSerializer.Write(writer, value);
@@ -1380,7 +1380,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Recurring-date transition: the shared part, then Day.
 	/// </summary>
-	internal class RecurringDateTransitionSerializer : TPC<YOY>
+	internal class RecurringDateTransitionSerializer : XmlObjectWriter<YOY>
 	{
 		private RecurringTransitionBaseSerializer baseSerializer;
 
@@ -1392,20 +1392,20 @@ namespace Rebex.Exchange
 
 		public static RecurringDateTransitionSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RecurringDateTransitionSerializer serializer = VE.T<RecurringDateTransitionSerializer>(xmlNamespace + "/" + elementName);
+			RecurringDateTransitionSerializer serializer = XmlWriterCache.Find<RecurringDateTransitionSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new RecurringDateTransitionSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, YOY value)
+		public override void Write(XmlWriter writer, YOY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			this.baseSerializer.Write(writer, value);
@@ -1421,7 +1421,7 @@ namespace Rebex.Exchange
 	/// Annotated address: DisplayName and Annotation, then the PostalAddress element when one is
 	/// set.
 	/// </summary>
-	internal class AnnotatedPostalAddressSerializer : TPC<OOY>
+	internal class AnnotatedPostalAddressSerializer : XmlObjectWriter<OOY>
 	{
 		private CFC postalAddressSerializer;
 
@@ -1431,20 +1431,20 @@ namespace Rebex.Exchange
 
 		public static AnnotatedPostalAddressSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AnnotatedPostalAddressSerializer serializer = VE.T<AnnotatedPostalAddressSerializer>(xmlNamespace + "/" + elementName);
+			AnnotatedPostalAddressSerializer serializer = XmlWriterCache.Find<AnnotatedPostalAddressSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new AnnotatedPostalAddressSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 
-		public override void WE(XmlWriter writer, OOY value)
+		public override void Write(XmlWriter writer, OOY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 
 			ValueWriter.Write(writer, value.D, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1454,7 +1454,7 @@ namespace Rebex.Exchange
 			if (value.O != null)
 			{
 				postalAddressSerializer = CFC.YE("PostalAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-				postalAddressSerializer.WE(writer, value.O);
+				postalAddressSerializer.Write(writer, value.O);
 			}
 
 			if (ElementName != null)

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes a calendar change record: each changed-flag and its matching value are optional, and
     /// Location is the only field written without a Specified check.
     /// </summary>
-    internal class KDW : TPC<SOY>
+    internal class KDW : XmlObjectWriter<SOY>
     {
         public KDW(string name, string ns) : base(name, ns)
         {
@@ -20,11 +20,11 @@ namespace Rebex.Exchange
         /// </summary>
         public static KDW YE(string name, string ns)
         {
-            KDW instance = (KDW)VE.T<KDW>(ns + "/" + name);
+            KDW instance = (KDW)XmlWriterCache.Find<KDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new KDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
         /// inside whatever element the caller has open. Derived writers rely on this to emit base
         /// fields inline.
         /// </summary>
-        public override void WE(XmlWriter writer, SOY value)
+        public override void Write(XmlWriter writer, SOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A Specified flag of false leaves the element out entirely, so an unset bool is not
             // sent as false.

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a constant operand as a single Value element.
     /// </summary>
-    internal class KTW : TPC<SKY>
+    internal class KTW : XmlObjectWriter<ConstantValue>
     {
 
         public KTW(string ElementName, string XmlNamespace)
@@ -21,22 +21,22 @@ namespace Rebex.Exchange
         }
         public static KTW YE(string ElementName, string XmlNamespace)
         {
-            KTW serializer = (KTW)VE.T<KTW>(XmlNamespace + "/" + ElementName);
+            KTW serializer = (KTW)XmlWriterCache.Find<KTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new KTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, SKY value)
+        public override void Write(XmlWriter xw, ConstantValue value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The value uses XmlValueKind.Attribute, so date-time constants are encoded the same way
             // as the other filter values.
-            ValueWriter.Write(xw, value.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+            ValueWriter.Write(xw, value.Value, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// <remarks>
 	///   Represents XML serializer used to serialize instances of the <see cref="HDY" /> type.
 	/// </remarks>
-	internal class LBC : TPC<HDY>
+	internal class LBC : XmlObjectWriter<HDY>
 	{
 		private NBC valueSerializer;
 
@@ -28,11 +28,11 @@ namespace Rebex.Exchange
 		/// <returns>New or existing singleton instance.</returns>
 		public static LBC YE(string elementName, string xmlNamespace)
 		{
-			LBC singleton = VE.T<LBC>(xmlNamespace + "/" + elementName);
+			LBC singleton = XmlWriterCache.Find<LBC>(xmlNamespace + "/" + elementName);
 			if (singleton == null)
 			{
 				singleton = new LBC(elementName, xmlNamespace);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 
 			return singleton;
@@ -43,13 +43,13 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">Writer to serialize to.</param>
 		/// <param name="value">The instance to serialize.</param>
-		public override void WE(XmlWriter writer, HDY value)
+		public override void Write(XmlWriter writer, HDY value)
 		{
 			// With a null element name only the inner value and attributions are written, for
 			// callers that supply their own wrapper.
 			if (this.ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 
 			// When the body value is null the "Value" child is skipped and only the attributions,

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes a recurrence as one pattern element followed by one range element. Each branch is
     /// chosen by an exact runtime type match.
     /// </summary>
-    internal class LDW : TPC<HOY>
+    internal class LDW : XmlObjectWriter<HOY>
     {
         private AbsoluteYearlyRecurrenceSerializer absoluteYearlyWriter;
 
@@ -48,20 +48,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static LDW YE(string name, string ns)
         {
-            LDW instance = (LDW)VE.T<LDW>(ns + "/" + name);
+            LDW instance = (LDW)XmlWriterCache.Find<LDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new LDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, HOY value)
+        public override void Write(XmlWriter writer, HOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null pattern writes no pattern element, and the range can still be written.
             if (value.property_Recurrence != null)
@@ -74,52 +74,52 @@ namespace Rebex.Exchange
                     absoluteYearlyWriter = AbsoluteYearlyRecurrenceSerializer.GetInstance("AbsoluteYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
                     // The cast through object compiles regardless of the property's declared type.
                     // It always succeeds here because the type was just checked.
-                    absoluteYearlyWriter.WE(writer, (YYY)(object)value.property_Recurrence);
+                    absoluteYearlyWriter.Write(writer, (YYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(OYY))
                 {
                     relativeYearlyWriter = RelativeYearlyRecurrenceSerializer.GetInstance("RelativeYearlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    relativeYearlyWriter.WE(writer, (OYY)(object)value.property_Recurrence);
+                    relativeYearlyWriter.Write(writer, (OYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(QYY))
                 {
                     yearlyRegenerationWriter = FirstRegeneratingPatternSerializer.GetInstance("YearlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    yearlyRegenerationWriter.WE(writer, (QYY)(object)value.property_Recurrence);
+                    yearlyRegenerationWriter.Write(writer, (QYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(WYY))
                 {
                     absoluteMonthlyWriter = AbsoluteMonthlyRecurrenceSerializer.GetInstance("AbsoluteMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    absoluteMonthlyWriter.WE(writer, (WYY)(object)value.property_Recurrence);
+                    absoluteMonthlyWriter.Write(writer, (WYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(AYY))
                 {
                     dailyWriter = DailyRecurrenceSerializer.GetInstance("DailyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dailyWriter.WE(writer, (AYY)(object)value.property_Recurrence);
+                    dailyWriter.Write(writer, (AYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(GYY))
                 {
                     dailyRegenerationWriter = FourthRegeneratingPatternSerializer.GetInstance("DailyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dailyRegenerationWriter.WE(writer, (GYY)(object)value.property_Recurrence);
+                    dailyRegenerationWriter.Write(writer, (GYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(KYY))
                 {
                     monthlyRegenerationWriter = SecondRegeneratingPatternSerializer.GetInstance("MonthlyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    monthlyRegenerationWriter.WE(writer, (KYY)(object)value.property_Recurrence);
+                    monthlyRegenerationWriter.Write(writer, (KYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(JYY))
                 {
                     relativeMonthlyWriter = RelativeMonthlyRecurrenceSerializer.GetInstance("RelativeMonthlyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    relativeMonthlyWriter.WE(writer, (JYY)(object)value.property_Recurrence);
+                    relativeMonthlyWriter.Write(writer, (JYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(TYY))
                 {
                     weeklyWriter = WeeklyRecurrenceSerializer.GetInstance("WeeklyRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    weeklyWriter.WE(writer, (TYY)(object)value.property_Recurrence);
+                    weeklyWriter.Write(writer, (TYY)(object)value.property_Recurrence);
                 }
                 if (value.property_Recurrence.GetType() == typeof(UYY))
                 {
                     weeklyRegenerationWriter = ThirdRegeneratingPatternSerializer.GetInstance("WeeklyRegeneration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    weeklyRegenerationWriter.WE(writer, (UYY)(object)value.property_Recurrence);
+                    weeklyRegenerationWriter.Write(writer, (UYY)(object)value.property_Recurrence);
                 }
             }
             // The range is written after the pattern, and this order matches the element sequence.
@@ -130,17 +130,17 @@ namespace Rebex.Exchange
                 if (value.property_RecurrenceRange.GetType() == typeof(SYY))
                 {
                     noEndWriter = NoEndRecurrenceSerializer.GetInstance("NoEndRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    noEndWriter.WE(writer, (SYY)(object)value.property_RecurrenceRange);
+                    noEndWriter.Write(writer, (SYY)(object)value.property_RecurrenceRange);
                 }
                 if (value.property_RecurrenceRange.GetType() == typeof(NYY))
                 {
                     endDateWriter = EndDateRecurrenceSerializer.GetInstance("EndDateRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    endDateWriter.WE(writer, (NYY)(object)value.property_RecurrenceRange);
+                    endDateWriter.Write(writer, (NYY)(object)value.property_RecurrenceRange);
                 }
                 if (value.property_RecurrenceRange.GetType() == typeof(EYY))
                 {
                     numberedWriter = NumberedRecurrenceSerializer.GetInstance("NumberedRecurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    numberedWriter.WE(writer, (EYY)(object)value.property_RecurrenceRange);
+                    numberedWriter.Write(writer, (EYY)(object)value.property_RecurrenceRange);
                 }
             }
             // Closes only what was opened above.

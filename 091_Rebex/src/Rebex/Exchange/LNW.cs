@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that has no fields of its own, so a named instance writes an empty element.
 	/// </summary>
-	internal class LNW : TPC<HZY>
+	internal class LNW : XmlObjectWriter<HZY>
 	{
 		private TNW baseWriter;
 		public LNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -13,19 +13,19 @@ namespace Rebex.Exchange
 		}
 		public static LNW YE(string elementName, string xmlNamespace)
 		{
-			LNW instance = VE.T<LNW>(xmlNamespace + "/" + elementName);
+			LNW instance = XmlWriterCache.Find<LNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new LNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, HZY value)
+		public override void Write(XmlWriter writer, HZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base writer writes nothing, so the element stays empty.
 			baseWriter.WE(writer, value);

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class LTW : TPC<HKY>
+	internal class LTW : XmlObjectWriter<HKY>
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="LTW"/> class.
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static LTW YE(String name, String ns)
 		{
-			LTW node = VE.T<LTW>(ns + "/" + name);
+			LTW node = XmlWriterCache.Find<LTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new LTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -40,12 +40,12 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, HKY element)
+		public override void Write(XmlWriter writer, HKY element)
 		{
 			// With a null ElementName, only the Value child is written, with no wrapper.
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// Value is always passed to the writer, whether or not D is set. What happens when D
 			// is null depends on ValueWriter.C.

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a folder with the shared folder fields, sharing rights and a folder permission set.
     /// </summary>
-    internal class MAW : TPC<AKY>
+    internal class MAW : XmlObjectWriter<AKY>
     {
 
         ZAW J = null;
@@ -26,18 +26,18 @@ namespace Rebex.Exchange
         }
         public static MAW YE(string ElementName, string XmlNamespace)
         {
-            MAW serializer = (MAW)VE.T<MAW>(XmlNamespace + "/" + ElementName);
+            MAW serializer = (MAW)XmlWriterCache.Find<MAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new MAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, AKY value)
+        public override void Write(XmlWriter xw, AKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The base folder fields come first, then the sharing rights, then permissions, to
             // keep schema order.
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
             if (value.WC != null)
             {
                 RR = DTW.YE("PermissionSet", "http://schemas.microsoft.com/exchange/services/2006/types");
-                RR.WE(xw, value.WC);
+                RR.Write(xw, value.WC);
             }
 
             if (ElementName != null)

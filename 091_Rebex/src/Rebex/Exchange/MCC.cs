@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads And. All operands go through the multi-operand reader, which fills obj.D.
 	/// </summary>
-	class MCC : BE<NKY>
+	class MCC : BE<And>
 	{
 		private XCC baseReader;
 
@@ -28,7 +28,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public override void WE(XmlReader dr, NKY obj)
+		public override void WE(XmlReader dr, And obj)
 		{
 			if (OE(dr)) AE(dr);
 			do

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the value through MeetingRegistrationResponseObjectXmlWriter as a KWY.
     /// </summary>
-    internal class MDW : TPC<AAY>
+    internal class MDW : XmlObjectWriter<AAY>
     {
         private MeetingRegistrationResponseObjectXmlWriter baseWriter;
 
@@ -24,23 +24,23 @@ namespace Rebex.Exchange
         /// </summary>
         public static MDW YE(string name, string ns)
         {
-            MDW instance = (MDW)VE.T<MDW>(ns + "/" + name);
+            MDW instance = (MDW)XmlWriterCache.Find<MDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new MDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, AAY value)
+        public override void Write(XmlWriter writer, AAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The explicit cast to KWY selects the overload that MeetingRegistrationResponseObjectXmlWriter accepts.
-            baseWriter.WE(writer, (KWY)value);
+            baseWriter.Write(writer, (KWY)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -8,12 +8,12 @@ namespace Rebex.Exchange
 	/// Writes every property of a generic item in schema order. Derived serializers such as DXC
 	/// reuse it with a null element name and then add their own fields.
 	/// </summary>
-	internal class MFC: TPC<AWY>
+	internal class ItemXmlWriter: XmlObjectWriter<AWY>
 	{
 		
 		private MimeContentXmlWriter mimeContentSerializer;
 		
-		private ZPC itemIdSerializer;
+		private ItemIdXmlWriter itemIdSerializer;
 		
 		private HBC folderIdSerializer;
 		
@@ -62,30 +62,30 @@ namespace Rebex.Exchange
 		private RetentionTagXmlWriter retentionTagSerializer;
 
         private RightsManagementLicenseDataXmlWriter rightsManagementLicenseDataSerializer;
-		public MFC(string elementName, string xmlNamespace): 
+		public ItemXmlWriter(string elementName, string xmlNamespace): 
 				base(elementName, xmlNamespace)
 		{
 		}
 
-		public static MFC YE (string elementName, string xmlNamespace)
+		public static ItemXmlWriter GetWriter (string elementName, string xmlNamespace)
 		{
-			MFC result = VE.T<MFC>(xmlNamespace + "/" + elementName);
+			ItemXmlWriter result = XmlWriterCache.Find<ItemXmlWriter>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
-				result = new MFC(elementName, xmlNamespace);
+				result = new ItemXmlWriter(elementName, xmlNamespace);
 
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, AWY value)
+		public override void Write(System.Xml.XmlWriter writer, AWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			
 			// This order is the schema sequence for items. Reordering these blocks gives XML the
@@ -94,21 +94,21 @@ namespace Rebex.Exchange
 			{
 				mimeContentSerializer = MimeContentXmlWriter.GetObjectXmlWriter("MimeContent", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				mimeContentSerializer.WE(writer, value.D);
+				mimeContentSerializer.Write(writer, value.D);
 			}
 			
 			if (value.C != null)
 			{
-				itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				itemIdSerializer.WE(writer, value.C);
+				itemIdSerializer.Write(writer, value.C);
 			}
 			
 			if (value.O != null)
 			{
 				folderIdSerializer = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				folderIdSerializer.WE(writer, value.O);
+				folderIdSerializer.Write(writer, value.O);
 			}
 			
 			ValueWriter.Write(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -126,7 +126,7 @@ namespace Rebex.Exchange
 			{
 				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("Body", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				bodySerializer.WE(writer, value.Q);
+				bodySerializer.Write(writer, value.Q);
 			}
 			
 			// Only item and file attachments are written. Any other attachment type is skipped,
@@ -143,7 +143,7 @@ namespace Rebex.Exchange
 						itemAttachmentSerializer = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						itemAttachmentSerializer.WE(writer, (BWY)attachment);
+						itemAttachmentSerializer.Write(writer, (BWY)attachment);
 					}
 					
 					if (attachment.GetType() == typeof(PWY))
@@ -151,7 +151,7 @@ namespace Rebex.Exchange
 						fileAttachmentSerializer = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						fileAttachmentSerializer.WE(writer, (PWY)attachment);
+						fileAttachmentSerializer.Write(writer, (PWY)attachment);
 					}
 					
 				}
@@ -216,7 +216,7 @@ namespace Rebex.Exchange
 					internetMessageHeaderSerializer = NDW.YE("InternetMessageHeader", 
 							"http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					internetMessageHeaderSerializer.WE(writer, header);
+					internetMessageHeaderSerializer.Write(writer, header);
 				}
 				
 				
@@ -243,7 +243,7 @@ namespace Rebex.Exchange
 						removeItemSerializer = YCW.YE("RemoveItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						removeItemSerializer.WE(writer, (QAY)responseObject);
+						removeItemSerializer.Write(writer, (QAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(CAY))
@@ -251,7 +251,7 @@ namespace Rebex.Exchange
 						cancelCalendarItemSerializer = IDW.YE("CancelCalendarItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						cancelCalendarItemSerializer.WE(writer, (CAY)responseObject);
+						cancelCalendarItemSerializer.Write(writer, (CAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(KAY))
@@ -259,7 +259,7 @@ namespace Rebex.Exchange
 						tentativelyAcceptItemSerializer = OCW.YE("TentativelyAcceptItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						tentativelyAcceptItemSerializer.WE(writer, (KAY)responseObject);
+						tentativelyAcceptItemSerializer.Write(writer, (KAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(WAY))
@@ -267,7 +267,7 @@ namespace Rebex.Exchange
 						forwardItemSerializer = BDW.YE("ForwardItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						forwardItemSerializer.WE(writer, (WAY)responseObject);
+						forwardItemSerializer.Write(writer, (WAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(BOY))
@@ -275,7 +275,7 @@ namespace Rebex.Exchange
 						acceptSharingInvitationSerializer = SDW.YE("AcceptSharingInvitation", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						acceptSharingInvitationSerializer.WE(writer, (BOY)responseObject);
+						acceptSharingInvitationSerializer.Write(writer, (BOY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(FOY))
@@ -283,7 +283,7 @@ namespace Rebex.Exchange
 						suppressReadReceiptSerializer = VDW.YE("SuppressReadReceipt", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						suppressReadReceiptSerializer.WE(writer, (FOY)responseObject);
+						suppressReadReceiptSerializer.Write(writer, (FOY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(UWY))
@@ -291,7 +291,7 @@ namespace Rebex.Exchange
 						acceptItemSerializer = AcceptItemXmlWriter.GetObjectXmlWriter("AcceptItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						acceptItemSerializer.WE(writer, (UWY)responseObject);
+						acceptItemSerializer.Write(writer, (UWY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(XOY))
@@ -299,7 +299,7 @@ namespace Rebex.Exchange
 						addItemToMyCalendarSerializer = ZDW.YE("AddItemToMyCalendar", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						addItemToMyCalendarSerializer.WE(writer, (XOY)responseObject);
+						addItemToMyCalendarSerializer.Write(writer, (XOY)responseObject);
 					}
 
 
@@ -308,7 +308,7 @@ namespace Rebex.Exchange
 						replyAllToItemSerializer = FDW.YE("ReplyAllToItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						replyAllToItemSerializer.WE(writer, (YAY)responseObject);
+						replyAllToItemSerializer.Write(writer, (YAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(JAY))
@@ -316,7 +316,7 @@ namespace Rebex.Exchange
 						postReplyItemSerializer = CCW.YE("PostReplyItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						postReplyItemSerializer.WE(writer, (JAY)responseObject);
+						postReplyItemSerializer.Write(writer, (JAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(AAY))
@@ -324,7 +324,7 @@ namespace Rebex.Exchange
 						declineItemSerializer = MDW.YE("DeclineItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						declineItemSerializer.WE(writer, (AAY)responseObject);
+						declineItemSerializer.Write(writer, (AAY)responseObject);
 					}
 
 					
@@ -333,7 +333,7 @@ namespace Rebex.Exchange
 						replyToItemSerializer = XDW.YE("ReplyToItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						replyToItemSerializer.WE(writer, (OAY)responseObject);
+						replyToItemSerializer.Write(writer, (OAY)responseObject);
 					}
 					
 					if (responseObject.GetType() == typeof(RAY))
@@ -341,7 +341,7 @@ namespace Rebex.Exchange
 						proposeNewTimeSerializer = WCW.YE("ProposeNewTime", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						proposeNewTimeSerializer.WE(writer, (RAY)responseObject);
+						proposeNewTimeSerializer.Write(writer, (RAY)responseObject);
 					}
 					
 				}
@@ -381,7 +381,7 @@ namespace Rebex.Exchange
 						extendedPropertySerializer = ABC.YE("ExtendedProperty",
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						extendedPropertySerializer.WE(writer, property);
+						extendedPropertySerializer.Write(writer, property);
 					}
 				}
 
@@ -395,7 +395,7 @@ namespace Rebex.Exchange
 				effectiveRightsSerializer = ACW.YE("EffectiveRights", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				effectiveRightsSerializer.WE(writer, value.AW);
+				effectiveRightsSerializer.Write(writer, value.AW);
 			}
 			
 		
@@ -416,10 +416,10 @@ namespace Rebex.Exchange
 			// The field keeps whichever instance was fetched last.
 			if (value.LW != null)
 			{
-				itemIdSerializer = ZPC.YE("ConversationId", 
+				itemIdSerializer = ItemIdXmlWriter.GetWriter("ConversationId", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				itemIdSerializer.WE(writer, value.LW);
+				itemIdSerializer.Write(writer, value.LW);
 			}
 			
 			// UniqueBody, NormalizedBody and TextBody all use the body serializer and differ only
@@ -429,14 +429,14 @@ namespace Rebex.Exchange
 				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("UniqueBody", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				bodySerializer.WE(writer, value.NW);
+				bodySerializer.Write(writer, value.NW);
 			}
 			
 			if (value.EW != null)
 			{
 				flagSerializer = TCW.YE("Flag", "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				flagSerializer.WE(writer, value.EW);
+				flagSerializer.Write(writer, value.EW);
 			}
 			
 			ValueWriter.Write(writer, value.SW, "StoreEntryId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -450,7 +450,7 @@ namespace Rebex.Exchange
 				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("NormalizedBody", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				bodySerializer.WE(writer, value.ZW);
+				bodySerializer.Write(writer, value.ZW);
 			}
 			
 			if (value.HW != null)
@@ -458,7 +458,7 @@ namespace Rebex.Exchange
 				entityExtractionResultSerializer = JCW.YE("EntityExtractionResult", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				entityExtractionResultSerializer.WE(writer, value.HW);
+				entityExtractionResultSerializer.Write(writer, value.HW);
 			}
 			
 			// PolicyTag and ArchiveTag share one retention tag serializer type.
@@ -467,7 +467,7 @@ namespace Rebex.Exchange
 				retentionTagSerializer = RetentionTagXmlWriter.GetWriter("PolicyTag", 
                         "http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				retentionTagSerializer.WE(writer, value.PW);
+				retentionTagSerializer.Write(writer, value.PW);
 			}
 			
 			if (value.IW != null)
@@ -475,7 +475,7 @@ namespace Rebex.Exchange
 				retentionTagSerializer = RetentionTagXmlWriter.GetWriter("ArchiveTag", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				retentionTagSerializer.WE(writer, value.IW);
+				retentionTagSerializer.Write(writer, value.IW);
 			}
 			
 			
@@ -490,7 +490,7 @@ namespace Rebex.Exchange
 				rightsManagementLicenseDataSerializer = RightsManagementLicenseDataXmlWriter.GetWriter("RightsManagementLicenseData", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				rightsManagementLicenseDataSerializer.WE(writer, value.MW);
+				rightsManagementLicenseDataSerializer.Write(writer, value.MW);
 			}
 			
 			
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
 				bodySerializer = BodyXmlWriter.GetObjectXmlWriter("TextBody", 
 						"http://schemas.microsoft.com/exchange/services/2006/types");
 				
-				bodySerializer.WE(writer, value.UY);
+				bodySerializer.Write(writer, value.UY);
 			}
 			
 			if (value.LY)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes paging by initial and final name, after the shared MaxEntriesReturned field.
 	/// </summary>
-	internal class MLW : TPC<AZY>
+	internal class MLW : XmlObjectWriter<AZY>
 	{
 		private XLW baseWriter;
 		public MLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -13,19 +13,19 @@ namespace Rebex.Exchange
 		}
 		public static MLW YE(string elementName, string xmlNamespace)
 		{
-			MLW instance = VE.T<MLW>(xmlNamespace + "/" + elementName);
+			MLW instance = XmlWriterCache.Find<MLW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new MLW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, AZY value)
+		public override void Write(XmlWriter writer, AZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base writer has no element name, so its field goes inside this element and ahead
 			// of the two names.

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes the online-meeting settings of an AOY as three optional child elements in the
     /// Exchange types namespace.
     /// </summary>
-    internal class MMC : TPC<AOY>
+    internal class MMC : XmlObjectWriter<AOY>
     {
         public MMC(string name, string ns) : base(name, ns)
         {
@@ -15,16 +15,16 @@ namespace Rebex.Exchange
 
         /// <summary>
         /// Looks up a writer under the key ns + "/" + name. If none is found, it builds one and
-        /// registers it through VE.J, so later calls with the same name and namespace go through
+        /// registers it through XmlWriterCache.Add, so later calls with the same name and namespace go through
         /// the same lookup.
         /// </summary>
         public static MMC YE(string name, string ns)
         {
-            var writer = VE.T<MMC>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<MMC>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new MMC(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -33,11 +33,11 @@ namespace Rebex.Exchange
         /// When ElementName is null, no wrapper element is written and the three fields go straight
         /// into whatever element the caller has open.
         /// </summary>
-        public override void WE(XmlWriter writer, AOY settings)
+        public override void Write(XmlWriter writer, AOY settings)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // These three calls must stay in this order, LobbyBypass, AccessLevel, then
             // Presenters, because the server schema reads child elements as a fixed sequence.

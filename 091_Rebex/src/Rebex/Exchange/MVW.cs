@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a parent item identifier and a list of attachments.
 	/// </summary>
-	internal class MVW : TPC<ABY>
+	internal class MVW : XmlObjectWriter<ABY>
 	{
 
 	
@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private TNW baseWriter;
-		private ZPC itemIdWriter;
+		private ItemIdXmlWriter itemIdWriter;
 		private FileAttachmentXmlWriter fileAttachmentWriter;
 		private ItemAttachmentXmlWriter itemAttachmentWriter;
 	
@@ -36,11 +36,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<MVW>(singletonId);
+			var singleton = XmlWriterCache.Find<MVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new MVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -50,17 +50,17 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, ABY value)
+		public override void Write(System.Xml.XmlWriter writer, ABY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			if (value.TR != null)
 			{
 				// The item identifier writer is reused here under the element name ParentItemId.
-				this.itemIdWriter = ZPC.YE("ParentItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.itemIdWriter.WE(writer, value.TR);
+				this.itemIdWriter = ItemIdXmlWriter.GetWriter("ParentItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemIdWriter.Write(writer, value.TR);
 			}
 			if (value.JR != null)
 			{
@@ -71,11 +71,11 @@ namespace Rebex.Exchange
 				{
 					if (item.GetType() == typeof(PWY)) {
 						this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.fileAttachmentWriter.WE(writer, (PWY)(object)item);
+						this.fileAttachmentWriter.Write(writer, (PWY)(object)item);
 					}
 					if (item.GetType() == typeof(BWY)) {
 						this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.itemAttachmentWriter.WE(writer, (BWY)(object)item);
+						this.itemAttachmentWriter.Write(writer, (BWY)(object)item);
 					}
 				}
 				writer.WriteEndElement();

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes the body that moving and copying folders share: the destination folder, then the
     /// folders being moved or copied.
     /// </summary>
-    internal class MoveCopyFolderRequestSerializer : TPC<DFY>
+    internal class MoveCopyFolderRequestSerializer : XmlObjectWriter<DFY>
     {
         private TNW requestSerializer;
 
@@ -28,27 +28,27 @@ namespace Rebex.Exchange
 
         public static MoveCopyFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            MoveCopyFolderRequestSerializer serializer = VE.T<MoveCopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            MoveCopyFolderRequestSerializer serializer = XmlWriterCache.Find<MoveCopyFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new MoveCopyFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, DFY request)
+        public override void Write(XmlWriter writer, DFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // The destination is written before FolderIds and is left out when null.
             if (request.YQ != null)
             {
                 this.targetFolderIdSerializer = TYW.YE("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.targetFolderIdSerializer.WE(writer, request.YQ);
+                this.targetFolderIdSerializer.Write(writer, request.YQ);
             }
             if (request.DY != null)
             {
@@ -61,12 +61,12 @@ namespace Rebex.Exchange
                     if (folderId.GetType() == typeof(MDY))
                     {
                         this.folderIdSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.folderIdSerializer.WE(writer, (MDY)folderId);
+                        this.folderIdSerializer.Write(writer, (MDY)folderId);
                     }
                     if (folderId.GetType() == typeof(CCY))
                     {
                         this.distinguishedFolderIdSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distinguishedFolderIdSerializer.WE(writer, (CCY)folderId);
+                        this.distinguishedFolderIdSerializer.Write(writer, (CCY)folderId);
                     }
                 }
                 writer.WriteEndElement();

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes the body that moving and copying items share: the common request part, the
     /// destination folder, the item ids and, optionally, ReturnNewItemIds.
     /// </summary>
-    internal class MoveCopyItemRequestSerializer : TPC<SBY>
+    internal class MoveCopyItemRequestSerializer : XmlObjectWriter<SBY>
     {
         private TNW requestSerializer;
 
@@ -16,7 +16,7 @@ namespace Rebex.Exchange
 
         private HPC recurringMasterItemIdSerializer;
 
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
 
         private XPC recurringMasterItemIdRangesSerializer;
 
@@ -36,28 +36,28 @@ namespace Rebex.Exchange
         /// </summary>
         public static MoveCopyItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            MoveCopyItemRequestSerializer serializer = VE.T<MoveCopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            MoveCopyItemRequestSerializer serializer = XmlWriterCache.Find<MoveCopyItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new MoveCopyItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, SBY request)
+        public override void Write(XmlWriter writer, SBY request)
 		{
             // When the element name is null, the caller owns the enclosing element.
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // The destination folder is written before ItemIds and is left out when null.
             if (request.YQ != null)
             {
                 this.folderIdSerializer = TYW.YE("ToFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.WE(writer, request.YQ);
+                this.folderIdSerializer.Write(writer, request.YQ);
             }
             if (request.YW != null)
             {
@@ -69,22 +69,22 @@ namespace Rebex.Exchange
                     if (itemId.GetType() == typeof(CMW))
                     {
                         this.occurrenceItemIdSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdSerializer.WE(writer, (CMW)itemId);
+                        this.occurrenceItemIdSerializer.Write(writer, (CMW)itemId);
                     }
                     if (itemId.GetType() == typeof(DMW))
                     {
                         this.recurringMasterItemIdSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdSerializer.WE(writer, (DMW)itemId);
+                        this.recurringMasterItemIdSerializer.Write(writer, (DMW)itemId);
                     }
                     if (itemId.GetType() == typeof(MXW))
                     {
-                        this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdSerializer.WE(writer, (MXW)itemId);
+                        this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdSerializer.Write(writer, (MXW)itemId);
                     }
                     if (itemId.GetType() == typeof(AMW))
                     {
                         this.recurringMasterItemIdRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesSerializer.WE(writer, (AMW)itemId);
+                        this.recurringMasterItemIdRangesSerializer.Write(writer, (AMW)itemId);
                     }
                 }
                 writer.WriteEndElement();

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes a move-folder request by wrapping the shared move/copy folder body in this
     /// serializer's own element.
     /// </summary>
-    internal class MoveFolderRequestSerializer : TPC<CFY>
+    internal class MoveFolderRequestSerializer : XmlObjectWriter<CFY>
     {
         private MoveCopyFolderRequestSerializer moveCopySerializer;
 
@@ -20,11 +20,11 @@ namespace Rebex.Exchange
 
         public static MoveFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            MoveFolderRequestSerializer serializer = VE.T<MoveFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            MoveFolderRequestSerializer serializer = XmlWriterCache.Find<MoveFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new MoveFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -32,13 +32,13 @@ namespace Rebex.Exchange
         /// <summary>
         /// The cast needs the request to be a DFY; any other type throws InvalidCastException.
         /// </summary>
-        public override void WE(XmlWriter writer, CFY request)
+        public override void Write(XmlWriter writer, CFY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            this.moveCopySerializer.WE(writer, (DFY)request);
+            this.moveCopySerializer.Write(writer, (DFY)request);
             if (base.ElementName != null)
             {
                 writer.WriteEndElement();

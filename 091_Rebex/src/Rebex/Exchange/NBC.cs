@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// <remarks>
 	///   Represents XML serializer used to serialize instances of the <see cref="PDY" /> type.
 	/// </remarks>
-	internal class NBC : TPC<PDY>
+	internal class NBC : XmlObjectWriter<PDY>
 	{
 		public NBC(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -26,11 +26,11 @@ namespace Rebex.Exchange
 		/// <returns>New or existing singleton instance.</returns>
 		public static NBC YE(string elementName, string xmlNamespace)
 		{
-			NBC singleton = VE.T<NBC>(xmlNamespace + "/" + elementName);
+			NBC singleton = XmlWriterCache.Find<NBC>(xmlNamespace + "/" + elementName);
 			if (singleton == null)
 			{
 				singleton = new NBC(elementName, xmlNamespace);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 
 			return singleton;
@@ -41,11 +41,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">Writer to serialize to.</param>
 		/// <param name="value">The instance to serialize.</param>
-		public override void WE(XmlWriter writer, PDY value)
+		public override void Write(XmlWriter writer, PDY value)
 		{
 			if (this.ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 
 			// The text is written before the body type, and this order fixes the order of the two

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes a message header: the name goes into HeaderName and the value goes into the element
     /// content.
     /// </summary>
-    internal class NDW : TPC<POY>
+    internal class NDW : XmlObjectWriter<POY>
     {
         public NDW(string name, string ns) : base(name, ns)
         {
@@ -19,20 +19,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static NDW YE(string name, string ns)
         {
-            NDW instance = (NDW)VE.T<NDW>(ns + "/" + name);
+            NDW instance = (NDW)XmlWriterCache.Find<NDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new NDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, POY value)
+        public override void Write(XmlWriter writer, POY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // This call passes XmlValueKind.Attribute instead of the XmlValueKind.Element used elsewhere, so HeaderName is written
             // in a different mode from the other fields.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request with two guids and a grouping setting.
 	/// </summary>
-	internal class NNW : TPC<PZY>
+	internal class NNW : XmlObjectWriter<PZY>
 	{
 		private TNW baseWriter;
 		public NNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -14,19 +14,19 @@ namespace Rebex.Exchange
 		}
 		public static NNW YE(string elementName, string xmlNamespace)
 		{
-			NNW instance = VE.T<NNW>(xmlNamespace + "/" + elementName);
+			NNW instance = XmlWriterCache.Find<NNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new NNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, PZY value)
+		public override void Write(XmlWriter writer, PZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// The element name is spelled "DailPlanGuid" here and must stay as written to match

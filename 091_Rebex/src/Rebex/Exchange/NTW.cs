@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class NTW : TPC<PKY>
+	internal class NTW : XmlObjectWriter<Exists>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static NTW YE(String name, String ns)
 		{
-			NTW node = VE.T<NTW>(ns + "/" + name);
+			NTW node = XmlWriterCache.Find<NTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new NTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -63,32 +63,32 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, PKY element)
+		public override void Write(XmlWriter writer, Exists element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			this.baseNode.WE(writer, element);
 			// Exists carries at most one field reference, and none is written when C is null.
-			if ((element.C != null))
+			if ((element.LSD != null))
 			{
 				// The types are compared exactly, so subclasses of these field types write
 				// nothing.
-				if ((element.C.GetType() == typeof(LDY)))
+				if ((element.LSD.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.WE(writer, ((LDY)(element.C)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.LSD)));
 				}
-				if ((element.C.GetType() == typeof(SDY)))
+				if ((element.LSD.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.WE(writer, ((SDY)(element.C)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.LSD)));
 				}
-				if ((element.C.GetType() == typeof(EDY)))
+				if ((element.LSD.GetType() == typeof(EDY)))
 				{
 					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.WE(writer, ((EDY)(element.C)));
+					this.indexedFieldUriNode.Write(writer, ((EDY)(element.LSD)));
 				}
 			}
 			if ((this.ElementName != null))

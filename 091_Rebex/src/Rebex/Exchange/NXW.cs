@@ -188,9 +188,9 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetDiscoverySearchConfiguration.
         /// </summary>
-        public GTY VC(OPY request)
+        public GetDiscoverySearchConfigurationResponseMessage VC(OPY request)
         {
-            return this.Invoke<GTY>("GetDiscoverySearchConfiguration", request);
+            return this.Invoke<GetDiscoverySearchConfigurationResponseMessage>("GetDiscoverySearchConfiguration", request);
         }
 
         /// <summary>
@@ -332,9 +332,9 @@ namespace Rebex.Exchange
         /// <summary>
         /// SetHoldOnMailboxes.
         /// </summary>
-        public RTY QW(WPY request)
+        public SetHoldOnMailboxesResponseMessage QW(WPY request)
         {
-            return this.Invoke<RTY>("SetHoldOnMailboxes", request);
+            return this.Invoke<SetHoldOnMailboxesResponseMessage>("SetHoldOnMailboxes", request);
         }
 
         /// <summary>
@@ -508,9 +508,9 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetNonIndexableItemStatistics.
         /// </summary>
-        public TTY AY(CPY request)
+        public GetNonIndexableItemStatisticsResponseMessage AY(CPY request)
         {
-            return this.Invoke<TTY>("GetNonIndexableItemStatistics", request);
+            return this.Invoke<GetNonIndexableItemStatisticsResponseMessage>("GetNonIndexableItemStatistics", request);
         }
 
         /// <summary>
@@ -692,9 +692,9 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetHoldOnMailboxes.
         /// </summary>
-        public UTY WO(YPY request)
+        public GetHoldOnMailboxesResponseMessage WO(YPY request)
         {
-            return this.Invoke<UTY>("GetHoldOnMailboxes", request);
+            return this.Invoke<GetHoldOnMailboxesResponseMessage>("GetHoldOnMailboxes", request);
         }
 
         /// <summary>
@@ -748,9 +748,9 @@ namespace Rebex.Exchange
         /// <summary>
         /// GetNonIndexableItemDetails.
         /// </summary>
-        public WTY QO(DPY request)
+        public GetNonIndexableItemDetailsResponseMessage QO(DPY request)
         {
-            return this.Invoke<WTY>("GetNonIndexableItemDetails", request);
+            return this.Invoke<GetNonIndexableItemDetailsResponseMessage>("GetNonIndexableItemDetails", request);
         }
 
         /// <summary>

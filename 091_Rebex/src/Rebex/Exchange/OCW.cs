@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the value through MeetingRegistrationResponseObjectXmlWriter as a KWY.
     /// </summary>
-    internal class OCW : TPC<KAY>
+    internal class OCW : XmlObjectWriter<KAY>
     {
         private MeetingRegistrationResponseObjectXmlWriter baseWriter;
 
@@ -24,23 +24,23 @@ namespace Rebex.Exchange
         /// </summary>
         public static OCW YE(string name, string ns)
         {
-            OCW instance = (OCW)VE.T<OCW>(ns + "/" + name);
+            OCW instance = (OCW)XmlWriterCache.Find<OCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new OCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, KAY value)
+        public override void Write(XmlWriter writer, KAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast to KWY selects the overload that MeetingRegistrationResponseObjectXmlWriter accepts.
-            baseWriter.WE(writer, (KWY)value);
+            baseWriter.Write(writer, (KWY)value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes one PhoneNumbers entry: a Key written with XmlValueKind.Attribute, then the number itself written
     /// through ValueWriter.D.
     /// </summary>
-    internal class ODW : TPC<KOY>
+    internal class ODW : XmlObjectWriter<KOY>
     {
         public ODW(string name, string ns) : base(name, ns)
         {
@@ -15,20 +15,20 @@ namespace Rebex.Exchange
 
         public static ODW YE(string name, string ns)
         {
-            var writer = VE.T<ODW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<ODW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new ODW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
 
-        public override void WE(XmlWriter writer, KOY entry)
+        public override void Write(XmlWriter writer, KOY entry)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Key has to come before the ValueWriter.D call, the same as in the other entry
             // writers.

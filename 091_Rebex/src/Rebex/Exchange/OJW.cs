@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class OJW : TPC<KUY>
+	internal class OJW : XmlObjectWriter<KUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static OJW YE(String name, String ns)
 		{
-			OJW node = VE.T<OJW>(ns + "/" + name);
+			OJW node = XmlWriterCache.Find<OJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new OJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -48,13 +48,13 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, KUY element)
+		public override void Write(XmlWriter writer, KUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.WE(writer, ((RUY)(element)));
+			this.baseNode.Write(writer, ((RUY)(element)));
 			// Q is the flag that controls UnreadCount. If Q is false, R is not written at all.
 			if (element.Q)
 			{

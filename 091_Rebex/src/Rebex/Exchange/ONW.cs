@@ -6,28 +6,28 @@ namespace Rebex.Exchange
 	/// Writes a create-action request: CreateAction, an optional IsAssociated, the parent folder
 	/// id, the item id, then Data.
 	/// </summary>
-	internal class ONW : TPC<KZY>
+	internal class ONW : XmlObjectWriter<KZY>
 	{
 		private HBC parentFolderIdWriter;
-		private ZPC itemIdWriter;
+		private ItemIdXmlWriter itemIdWriter;
 		public ONW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		}
 		public static ONW YE(string elementName, string xmlNamespace)
 		{
-			ONW instance = VE.T<ONW>(xmlNamespace + "/" + elementName);
+			ONW instance = XmlWriterCache.Find<ONW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ONW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, KZY value)
+		public override void Write(XmlWriter writer, KZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			ValueWriter.Write(writer, (System.Enum)value.A, "CreateAction", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 			// IsAssociated is written only when flag J is set, so false is sent only when asked
@@ -41,12 +41,12 @@ namespace Rebex.Exchange
 			if (value.D != null)
 			{
 				parentFolderIdWriter = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				parentFolderIdWriter.WE(writer, value.D);
+				parentFolderIdWriter.Write(writer, value.D);
 			}
 			if (value.C != null)
 			{
-				itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				itemIdWriter.WE(writer, value.C);
+				itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				itemIdWriter.Write(writer, value.C);
 			}
 			// Data is written last and with no flag, so any skipping is left to ValueWriter.
 			ValueWriter.Write(writer, value.O, "Data", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

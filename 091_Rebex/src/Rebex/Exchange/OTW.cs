@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes search parameters: the traversal mode, the restriction and the base folders to
     /// search.
     /// </summary>
-    internal class OTW : TPC<KKY>
+    internal class OTW : XmlObjectWriter<KKY>
     {
 
         private ATW UR = null;
@@ -27,18 +27,18 @@ namespace Rebex.Exchange
         }
         public static OTW YE(string ElementName, string XmlNamespace)
         {
-            OTW serializer = (OTW)VE.T<OTW>(XmlNamespace + "/" + ElementName);
+            OTW serializer = (OTW)XmlWriterCache.Find<OTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new OTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, KKY value)
+        public override void Write(XmlWriter xw, KKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The traversal is written with XmlValueKind.Attribute, unlike the D used by the folder
             // writers.
@@ -48,7 +48,7 @@ namespace Rebex.Exchange
             if (value.D != null)
             {
                 UR = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/types");
-                UR.WE(xw, value.D);
+                UR.Write(xw, value.D);
             }
 
             if (value.C != null)
@@ -61,13 +61,13 @@ namespace Rebex.Exchange
                     if (o.GetType() == typeof(CCY))
                     {
                         UT = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        UT.WE(xw, (CCY)o);
+                        UT.Write(xw, (CCY)o);
                     }
 
                     if (o.GetType() == typeof(MDY))
                     {
                         LC = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        LC.WE(xw, (MDY)o);
+                        LC.Write(xw, (MDY)o);
                     }
                 }
 

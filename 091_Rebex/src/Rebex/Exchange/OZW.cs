@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a persona query with shape, paging, restrictions, sort order, parent folder and query string.
 	/// </summary>
-	internal class OZW : TPC<KBY>
+	internal class OZW : XmlObjectWriter<KBY>
 	{
 
 	
@@ -41,11 +41,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<OZW>(singletonId);
+			var singleton = XmlWriterCache.Find<OZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new OZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -55,11 +55,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, KBY value)
+		public override void Write(System.Xml.XmlWriter writer, KBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// The order is fixed by the schema: shape, paging, both restrictions, sort order,
 			// parent folder, then query string. Each null part is left out.
@@ -71,19 +71,19 @@ namespace Rebex.Exchange
 			if (value.NR != null)
 			{
 				this.indexedPageItemViewWriter = YNW.YE("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.indexedPageItemViewWriter.WE(writer, value.NR);
+				this.indexedPageItemViewWriter.Write(writer, value.NR);
 			}
 			if (value.ER != null)
 			{
 				this.restrictionWriter = ATW.YE("Restriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.restrictionWriter.WE(writer, value.ER);
+				this.restrictionWriter.Write(writer, value.ER);
 			}
 			if (value.SR != null)
 			{
 				// Uses the same restriction writer as above, under the element name
 				// AggregationRestriction.
 				this.restrictionWriter = ATW.YE("AggregationRestriction", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.restrictionWriter.WE(writer, value.SR);
+				this.restrictionWriter.Write(writer, value.SR);
 			}
 			if (value.HW != null)
 			{
@@ -93,14 +93,14 @@ namespace Rebex.Exchange
 				foreach (LVY item in value.HW)
 				{
 					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldOrderWriter.WE(writer, item);
+					this.fieldOrderWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
 			if (value.VR != null)
 			{
 				this.targetFolderIdWriter = TYW.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.targetFolderIdWriter.WE(writer, value.VR);
+				this.targetFolderIdWriter.Write(writer, value.VR);
 			}
 			// Here the query string is written as a plain value, whereas TZW and JZW write it with
 			// a nested writer.

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a calendar permission set: a list of calendar permissions followed by unknown
     /// entries.
     /// </summary>
-    internal class PAW : TPC<DKY>
+    internal class PAW : XmlObjectWriter<DKY>
     {
 
         private BAW JR;
@@ -24,18 +24,18 @@ namespace Rebex.Exchange
         }
         public static PAW YE(string ElementName, string XmlNamespace)
         {
-            PAW serializer = (PAW)VE.T<PAW>(XmlNamespace + "/" + ElementName);
+            PAW serializer = (PAW)XmlWriterCache.Find<PAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new PAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, DKY value)
+        public override void Write(XmlWriter xw, DKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // A null list omits the wrapper, while an empty list still writes an empty
             // CalendarPermissions element.
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
                     // The lookup is repeated per item but always resolves to the same pooled
                     // instance.
                     JR = BAW.YE("CalendarPermission", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    JR.WE(xw, o);
+                    JR.Write(xw, o);
                 }
 
                 xw.WriteEndElement();

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the base fields and then an optional NewBodyContent element.
     /// </summary>
-    internal class PDW : TPC<DAY>
+    internal class PDW : XmlObjectWriter<DAY>
     {
         private HDW baseWriter;
 
@@ -26,28 +26,28 @@ namespace Rebex.Exchange
         /// </summary>
         public static PDW YE(string name, string ns)
         {
-            PDW instance = (PDW)VE.T<PDW>(ns + "/" + name);
+            PDW instance = (PDW)XmlWriterCache.Find<PDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new PDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, DAY value)
+        public override void Write(XmlWriter writer, DAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Base fields must precede NewBodyContent.
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             // A null body writes no element. The writer is looked up from the cache on each call.
             if (value.QU != null)
             {
                 bodyContentWriter = BodyXmlWriter.GetObjectXmlWriter("NewBodyContent", "http://schemas.microsoft.com/exchange/services/2006/types");
-                bodyContentWriter.WE(writer, value.QU);
+                bodyContentWriter.Write(writer, value.QU);
             }
             if (ElementName != null)
             {

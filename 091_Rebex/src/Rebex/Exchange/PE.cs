@@ -43,11 +43,11 @@ namespace Rebex.Exchange {
 			serializers.Add(typeof(JGY), (HE)ZYC.UE("GetPasswordExpirationDateResponse"));
 			serializers.Add(typeof(MTY), (HE)UX.UE("GetSearchableMailboxesResponse"));
 			serializers.Add(typeof(UNY), (HE)BAC.UE("SearchMailboxesResponse"));
-			serializers.Add(typeof(GTY), (HE)XF.UE("GetDiscoverySearchConfigurationResponse"));
-			serializers.Add(typeof(UTY), (HE)FF.UE("GetHoldOnMailboxesResponse"));
-			serializers.Add(typeof(RTY), (HE)PF.UE("SetHoldOnMailboxesResponse"));
-			serializers.Add(typeof(TTY), (HE)ZF.UE("GetNonIndexableItemStatisticsResponse"));
-			serializers.Add(typeof(WTY), (HE)NF.UE("GetNonIndexableItemDetailsResponse"));
+			serializers.Add(typeof(GetDiscoverySearchConfigurationResponseMessage), (HE)XF.UE("GetDiscoverySearchConfigurationResponse"));
+			serializers.Add(typeof(GetHoldOnMailboxesResponseMessage), (HE)FF.UE("GetHoldOnMailboxesResponse"));
+			serializers.Add(typeof(SetHoldOnMailboxesResponseMessage), (HE)PF.UE("SetHoldOnMailboxesResponse"));
+			serializers.Add(typeof(GetNonIndexableItemStatisticsResponseMessage), (HE)ZF.UE("GetNonIndexableItemStatisticsResponse"));
+			serializers.Add(typeof(GetNonIndexableItemDetailsResponseMessage), (HE)NF.UE("GetNonIndexableItemDetailsResponse"));
 			serializers.Add(typeof(KNY), (HE)IAC.UE("MarkAllItemsAsReadResponse"));
 			serializers.Add(typeof(JNY), (HE)ZAC.UE("MarkAsJunkResponse"));
 			serializers.Add(typeof(BCY), (HE)JH.UE("GetAppManifestsResponse"));

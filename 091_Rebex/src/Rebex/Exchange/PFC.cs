@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// Writes an add-in details object as child elements in the types namespace, skipping optional
 	/// values whose paired flag is false.
 	/// </summary>
-	internal class PFC: TPC<DWY>
+	internal class PFC: XmlObjectWriter<DWY>
 	{
 		
 		public PFC(string elementName, string xmlNamespace): 
@@ -20,26 +20,26 @@ namespace Rebex.Exchange
 		{
 			// Serializers are cached by namespace plus "/" plus element name, so each pair is
 			// built once and reused for every call.
-			PFC result = VE.T<PFC>(xmlNamespace + "/" + elementName);
+			PFC result = XmlWriterCache.Find<PFC>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
 				result = new PFC(elementName, xmlNamespace);
 
 				// The new instance is registered so the next lookup with the same key returns it.
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, DWY value)
+		public override void Write(System.Xml.XmlWriter writer, DWY value)
 		{
 			// A null element name writes the fields without an enclosing element, so another
 			// serializer can reuse them inside its own element.
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			
 			// Each flag marks whether the value beside it was set. A false flag omits the element

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the update by handing all fields to the base writer, and adds nothing of its own.
 	/// </summary>
-	internal class PLW : TPC<DZY>
+	internal class PLW : XmlObjectWriter<DZY>
 	{
 		private ItemChangeDescriptionSerializer baseWriter;
 		public PLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -13,23 +13,23 @@ namespace Rebex.Exchange
 		}
 		public static PLW YE(string elementName, string xmlNamespace)
 		{
-			PLW instance = VE.T<PLW>(xmlNamespace + "/" + elementName);
+			PLW instance = XmlWriterCache.Find<PLW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new PLW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, DZY value)
+		public override void Write(XmlWriter writer, DZY value)
 		{
 			// With a null element name, only the base writer's fields are written into the current
 			// element.
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
-			baseWriter.WE(writer, (PVY)value);
+			baseWriter.Write(writer, (PVY)value);
 			if (ElementName != null)
 			{
 				writer.WriteEndElement();

@@ -7,16 +7,16 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the position fields through RCW and then the Address value.
     /// </summary>
-    internal class QCW : TPC<EAY>
+    internal class QCW : XmlObjectWriter<EAY>
     {
-        private RCW baseWriter;
+        private ExtractedEntityXmlWriter baseWriter;
 
         /// <summary>
         /// The unnamed RCW writes the Position elements inline.
         /// </summary>
         public QCW(string name, string ns) : base(name, ns)
         {
-            baseWriter = RCW.YE(null, ns);
+            baseWriter = ExtractedEntityXmlWriter.GetWriter(null, ns);
         }
 
         /// <summary>
@@ -24,23 +24,23 @@ namespace Rebex.Exchange
         /// </summary>
         public static QCW YE(string name, string ns)
         {
-            QCW instance = (QCW)VE.T<QCW>(ns + "/" + name);
+            QCW instance = (QCW)XmlWriterCache.Find<QCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new QCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, EAY value)
+        public override void Write(XmlWriter writer, EAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The Position elements must precede Address.
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             ValueWriter.Write(writer, value.property_Address, "Address", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (ElementName != null)
             {

@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes a meeting request: the shared meeting-message fields, followed by the full set of
     /// calendar-item fields, in schema order.
     /// </summary>
-    internal class QDW : TPC<EOY>
+    internal class QDW : XmlObjectWriter<EOY>
     {
         private TDW meetingMessageWriter;
         private SingleRecipientXmlWriter organizerWriter;
@@ -29,11 +29,11 @@ namespace Rebex.Exchange
 
         public static QDW YE(string name, string ns)
         {
-            var writer = VE.T<QDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<QDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new QDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -42,15 +42,15 @@ namespace Rebex.Exchange
         /// The same shape holds throughout. Value types are written only when their bool flag is
         /// set. Objects and lists are written only when they are not null.
         /// </summary>
-        public override void WE(XmlWriter writer, EOY request)
+        public override void Write(XmlWriter writer, EOY request)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The shared meeting-message fields have to lead. Every calendar field below follows
             // them in the schema sequence.
-            meetingMessageWriter.WE(writer, request);
+            meetingMessageWriter.Write(writer, request);
             if (request.XQ)
             {
                 ValueWriter.Write(writer, request.FQ, "MeetingRequestType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -111,7 +111,7 @@ namespace Rebex.Exchange
             if (request.IA != null)
             {
                 organizerWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("Organizer", "http://schemas.microsoft.com/exchange/services/2006/types");
-                organizerWriter.WE(writer, request.IA);
+                organizerWriter.Write(writer, request.IA);
             }
             // RequiredAttendees, OptionalAttendees and Resources all write their items as
             // "Attendee" elements through AttendeeXmlWriter. Only the wrapper name tells the three lists apart.
@@ -123,7 +123,7 @@ namespace Rebex.Exchange
                 foreach (XWY attendee in request.BA)
                 {
                     attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    attendeeWriter.WE(writer, attendee);
+                    attendeeWriter.Write(writer, attendee);
                 }
                 writer.WriteEndElement();
             }
@@ -133,7 +133,7 @@ namespace Rebex.Exchange
                 foreach (XWY attendee in request.FA)
                 {
                     attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    attendeeWriter.WE(writer, attendee);
+                    attendeeWriter.Write(writer, attendee);
                 }
                 writer.WriteEndElement();
             }
@@ -143,7 +143,7 @@ namespace Rebex.Exchange
                 foreach (XWY resource in request.XA)
                 {
                     attendeeWriter = AttendeeXmlWriter.GetObjectXmlWriter("Attendee", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    attendeeWriter.WE(writer, resource);
+                    attendeeWriter.Write(writer, resource);
                 }
                 writer.WriteEndElement();
             }
@@ -162,12 +162,12 @@ namespace Rebex.Exchange
             if (request.YT != null)
             {
                 meetingsWriter = XFC.YE("ConflictingMeetings", "http://schemas.microsoft.com/exchange/services/2006/types");
-                meetingsWriter.WE(writer, request.YT);
+                meetingsWriter.Write(writer, request.YT);
             }
             if (request.OT != null)
             {
                 meetingsWriter = XFC.YE("AdjacentMeetings", "http://schemas.microsoft.com/exchange/services/2006/types");
-                meetingsWriter.WE(writer, request.OT);
+                meetingsWriter.Write(writer, request.OT);
             }
             // Duration and TimeZone have no flags and depend on ValueWriter.C for unset values.
             ValueWriter.Write(writer, request.AT, "Duration", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -187,7 +187,7 @@ namespace Rebex.Exchange
             if (request.LT != null)
             {
                 recurrenceWriter = RecurrenceSerializer.GetInstance("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recurrenceWriter.WE(writer, request.LT);
+                recurrenceWriter.Write(writer, request.LT);
             }
             // FirstOccurrence, LastOccurrence and each ModifiedOccurrences item all go through
             // OccurrenceInfoSerializer, and differ only in element name. The order First, Last, Modified, Deleted
@@ -195,12 +195,12 @@ namespace Rebex.Exchange
             if (request.NT != null)
             {
                 occurrenceWriter = OccurrenceInfoSerializer.GetInstance("FirstOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                occurrenceWriter.WE(writer, request.NT);
+                occurrenceWriter.Write(writer, request.NT);
             }
             if (request.ET != null)
             {
                 occurrenceWriter = OccurrenceInfoSerializer.GetInstance("LastOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                occurrenceWriter.WE(writer, request.ET);
+                occurrenceWriter.Write(writer, request.ET);
             }
             if (request.ST != null)
             {
@@ -208,7 +208,7 @@ namespace Rebex.Exchange
                 foreach (VYY occurrence in request.ST)
                 {
                     occurrenceWriter = OccurrenceInfoSerializer.GetInstance("Occurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    occurrenceWriter.WE(writer, occurrence);
+                    occurrenceWriter.Write(writer, occurrence);
                 }
                 writer.WriteEndElement();
             }
@@ -220,7 +220,7 @@ namespace Rebex.Exchange
                 foreach (ZYY deletedOccurrence in request.VT)
                 {
                     deletedOccurrenceWriter = DeletedOccurrenceSerializer.GetInstance("DeletedOccurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    deletedOccurrenceWriter.WE(writer, deletedOccurrence);
+                    deletedOccurrenceWriter.Write(writer, deletedOccurrence);
                 }
                 writer.WriteEndElement();
             }
@@ -229,17 +229,17 @@ namespace Rebex.Exchange
             if (request.ZT != null)
             {
                 meetingTimeZoneWriter = TimeZoneSerializer.GetInstance("MeetingTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-                meetingTimeZoneWriter.WE(writer, request.ZT);
+                meetingTimeZoneWriter.Write(writer, request.ZT);
             }
             if (request.HT != null)
             {
                 timeZoneWriter = TimeZoneDefinitionSerializer.GetInstance("StartTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-                timeZoneWriter.WE(writer, request.HT);
+                timeZoneWriter.Write(writer, request.HT);
             }
             if (request.PT != null)
             {
                 timeZoneWriter = TimeZoneDefinitionSerializer.GetInstance("EndTimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-                timeZoneWriter.WE(writer, request.PT);
+                timeZoneWriter.Write(writer, request.PT);
             }
             if (request.BT)
             {
@@ -260,14 +260,14 @@ namespace Rebex.Exchange
             if (request.YJ != null)
             {
                 locationWriter = AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                locationWriter.WE(writer, request.YJ);
+                locationWriter.Write(writer, request.YJ);
             }
             // ChangeHighlights goes after EnhancedLocation and before the wall-clock times, as the
             // schema sequence requires.
             if (request.DK != null)
             {
                 changeHighlightsWriter = KDW.YE("ChangeHighlights", "http://schemas.microsoft.com/exchange/services/2006/types");
-                changeHighlightsWriter.WE(writer, request.DK);
+                changeHighlightsWriter.Write(writer, request.DK);
             }
             // StartWallClock and EndWallClock each have their own flag, AJ and JJ, and can be sent
             // independently. The time zone IDs after them have no flag.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class QJW : TPC<EUY>
+	internal class QJW : XmlObjectWriter<EUY>
 	{
 		/// <summary>
 		/// Gets or sets TimeZoneDefinition node.
@@ -32,11 +32,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static QJW YE(String name, String ns)
 		{
-			QJW node = VE.T<QJW>(ns + "/" + name);
+			QJW node = XmlWriterCache.Find<QJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new QJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -46,11 +46,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, EUY element)
+		public override void Write(XmlWriter writer, EUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// If D is null, the wrapper stays empty. An empty array gives the same result.
 			if ((element.D != null))
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 					if ((definition.GetType() == typeof(IYY)))
 					{
 						this.timeZoneDefinitionNode = TimeZoneDefinitionSerializer.GetInstance("TimeZoneDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.timeZoneDefinitionNode.WE(writer, definition);
+						this.timeZoneDefinitionNode.Write(writer, definition);
 					}
 				}
 			}

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a Contains expression: the containment options, then the field reference, then the
     /// constant.
     /// </summary>
-    internal class QTW : TPC<EKY>
+    internal class QTW : XmlObjectWriter<ContainsExpression>
     {
 
         TTW J = null;
@@ -30,18 +30,18 @@ namespace Rebex.Exchange
         }
         public static QTW YE(string ElementName, string XmlNamespace)
         {
-            QTW serializer = (QTW)VE.T<QTW>(XmlNamespace + "/" + ElementName);
+            QTW serializer = (QTW)XmlWriterCache.Find<QTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new QTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, EKY value)
+        public override void Write(XmlWriter xw, ContainsExpression value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             J.WE(xw, value);
 
@@ -54,31 +54,31 @@ namespace Rebex.Exchange
 
             // Only the three exact field-reference types are written; other types produce no field
             // element.
-            if (value.C != null)
+            if (value.Field != null)
             {
-                if (value.C.GetType() == typeof(LDY))
+                if (value.Field.GetType() == typeof(PathToExtendedField))
                 {
                     RC = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    RC.WE(xw, (LDY)value.C);
+                    RC.Write(xw, (PathToExtendedField)value.Field);
                 }
-                if (value.C.GetType() == typeof(EDY))
+                if (value.Field.GetType() == typeof(EDY))
                 {
                     MR = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    MR.WE(xw, (EDY)value.C);
+                    MR.Write(xw, (EDY)value.Field);
                 }
-                if (value.C.GetType() == typeof(SDY))
+                if (value.Field.GetType() == typeof(PathToUnindexedField))
                 {
                     DQ = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    DQ.WE(xw, (SDY)value.C);
+                    DQ.Write(xw, (PathToUnindexedField)value.Field);
                 }
             }
 
             // The constant is written after the field reference, following the schema's element
             // order.
-            if (value.O != null)
+            if (value.Constant != null)
             {
                 CQ = KTW.YE("Constant", "http://schemas.microsoft.com/exchange/services/2006/types");
-                CQ.WE(xw, value.O);
+                CQ.Write(xw, value.Constant);
             }
 
             if (ElementName != null)

@@ -7,31 +7,31 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes each entry of Name as a Position element, in enumeration order.
     /// </summary>
-    internal class RCW : TPC<NAY>
+    internal class ExtractedEntityXmlWriter : XmlObjectWriter<NAY>
     {
-        public RCW(string name, string ns) : base(name, ns)
+        public ExtractedEntityXmlWriter(string name, string ns) : base(name, ns)
         {
         }
 
         /// <summary>
         /// Cached per ns + "/" + name.
         /// </summary>
-        public static RCW YE(string name, string ns)
+        public static ExtractedEntityXmlWriter GetWriter(string name, string ns)
         {
-            RCW instance = (RCW)VE.T<RCW>(ns + "/" + name);
+            ExtractedEntityXmlWriter instance = (ExtractedEntityXmlWriter)XmlWriterCache.Find<ExtractedEntityXmlWriter>(ns + "/" + name);
             if (instance == null)
             {
-                instance = new RCW(name, ns);
-                VE.J(instance);
+                instance = new ExtractedEntityXmlWriter(name, ns);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, NAY value)
+        public override void Write(XmlWriter writer, NAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null list writes no Position elements, and neither does an empty one.
             if (value.property_Name != null)

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes a meeting response. It has the same layout as JDW, plus ProposedStart and ProposedEnd
     /// for a counter-proposal.
     /// </summary>
-    internal class RDW : TPC<NOY>
+    internal class RDW : XmlObjectWriter<NOY>
     {
         private TDW meetingMessageWriter;
         private RecurrenceSerializer recurrenceWriter;
@@ -20,11 +20,11 @@ namespace Rebex.Exchange
 
         public static RDW YE(string name, string ns)
         {
-            var writer = VE.T<RDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<RDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new RDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -33,13 +33,13 @@ namespace Rebex.Exchange
         /// Field order mirrors JDW up to CalendarItemType. The proposed times go between
         /// CalendarItemType and EnhancedLocation.
         /// </summary>
-        public override void WE(XmlWriter writer, NOY response)
+        public override void Write(XmlWriter writer, NOY response)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            meetingMessageWriter.WE(writer, response);
+            meetingMessageWriter.Write(writer, response);
             if (response.FO)
             {
                 ValueWriter.Write(writer, response.BO, "Start", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -52,7 +52,7 @@ namespace Rebex.Exchange
             if (response.LT != null)
             {
                 recurrenceWriter = RecurrenceSerializer.GetInstance("Recurrence", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recurrenceWriter.WE(writer, response.LT);
+                recurrenceWriter.Write(writer, response.LT);
             }
             ValueWriter.Write(writer, response.BQ, "CalendarItemType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // ProposedStart and ProposedEnd are each written only when their flag (NO, SO) is set.
@@ -68,7 +68,7 @@ namespace Rebex.Exchange
             if (response.YJ != null)
             {
                 locationWriter = AnnotatedPostalAddressSerializer.GetInstance("EnhancedLocation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                locationWriter.WE(writer, response.YJ);
+                locationWriter.Write(writer, response.YJ);
             }
             if (ElementName != null)
             {

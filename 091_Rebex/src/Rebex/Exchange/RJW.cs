@@ -5,13 +5,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class RJW : TPC<NUY>
+	internal class RJW : XmlObjectWriter<NUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
 		/// </summary>
 		/// <value>The node.</value>
-		private GPC baseNode;
+		private ResponseMessageXmlWriter baseNode;
 		/// <summary>
 		/// Gets or sets TimeZoneDefinitions node.
 		/// </summary>
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 				base(name, ns)
 		{
 			// The shared response content is written before the time zone definitions.
-			this.baseNode = GPC.YE(null, ns);
+			this.baseNode = ResponseMessageXmlWriter.GetWriter(null, ns);
 		}
 		
 		/// <summary>
@@ -39,11 +39,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static RJW YE(String name, String ns)
 		{
-			RJW node = VE.T<RJW>(ns + "/" + name);
+			RJW node = XmlWriterCache.Find<RJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new RJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -53,18 +53,18 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, NUY element)
+		public override void Write(XmlWriter writer, NUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.WE(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((HXW)(element)));
 			// If SY is null, no TimeZoneDefinitions element is written.
 			if ((element.SY != null))
 			{
 				this.timeZoneDefinitionsNode = QJW.YE("TimeZoneDefinitions", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.timeZoneDefinitionsNode.WE(writer, element.SY);
+				this.timeZoneDefinitionsNode.Write(writer, element.SY);
 			}
 			if ((this.ElementName != null))
 			{

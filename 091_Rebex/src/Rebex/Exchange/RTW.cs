@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes an And expression by wrapping the shared operand list written by JTW.
     /// </summary>
-    internal class RTW : TPC<NKY>
+    internal class RTW : XmlObjectWriter<And>
     {
 
         JTW J = null;
@@ -25,18 +25,18 @@ namespace Rebex.Exchange
         }
         public static RTW YE(string ElementName, string XmlNamespace)
         {
-            RTW serializer = (RTW)VE.T<RTW>(XmlNamespace + "/" + ElementName);
+            RTW serializer = (RTW)XmlWriterCache.Find<RTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new RTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, NKY value)
+        public override void Write(XmlWriter xw, And value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             J.WE(xw, value);
 

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a save-to-folder flag, a list of item identifiers and the saved item folder.
 	/// </summary>
-	internal class RZW : TPC<NBY>
+	internal class RZW : XmlObjectWriter<NBY>
 	{
 
 	
@@ -14,7 +14,7 @@ namespace Rebex.Exchange
 		private TNW baseWriter;
 		private HPC recurringMasterItemIdWriter;
 		private XPC recurringMasterItemIdRangesWriter;
-		private ZPC itemIdWriter;
+		private ItemIdXmlWriter itemIdWriter;
 		private PPC occurrenceItemIdWriter;
 		private TYW targetFolderIdWriter;
 	
@@ -38,11 +38,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<RZW>(singletonId);
+			var singleton = XmlWriterCache.Find<RZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new RZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -52,11 +52,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, NBY value)
+		public override void Write(System.Xml.XmlWriter writer, NBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// SaveItemToFolder uses mode C and comes before the identifiers.
 			ValueWriter.Write(writer, value.CQ, "SaveItemToFolder", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
@@ -69,19 +69,19 @@ namespace Rebex.Exchange
 				{
 					if (item.GetType() == typeof(DMW)) {
 						this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterItemIdWriter.WE(writer, (DMW)(object)item);
+						this.recurringMasterItemIdWriter.Write(writer, (DMW)(object)item);
 					}
 					if (item.GetType() == typeof(AMW)) {
 						this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterItemIdRangesWriter.WE(writer, (AMW)(object)item);
+						this.recurringMasterItemIdRangesWriter.Write(writer, (AMW)(object)item);
 					}
 					if (item.GetType() == typeof(MXW)) {
-						this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.itemIdWriter.WE(writer, (MXW)(object)item);
+						this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						this.itemIdWriter.Write(writer, (MXW)(object)item);
 					}
 					if (item.GetType() == typeof(CMW)) {
 						this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.occurrenceItemIdWriter.WE(writer, (CMW)(object)item);
+						this.occurrenceItemIdWriter.Write(writer, (CMW)(object)item);
 					}
 				}
 				writer.WriteEndElement();
@@ -91,7 +91,7 @@ namespace Rebex.Exchange
 				// The folder writer is reused under the element name SavedItemFolderId, which
 				// comes after ItemIds.
 				this.targetFolderIdWriter = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.targetFolderIdWriter.WE(writer, value.DQ);
+				this.targetFolderIdWriter.Write(writer, value.DQ);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();
 		}

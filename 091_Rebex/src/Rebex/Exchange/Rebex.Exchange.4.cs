@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writer for an element whose content is always empty. With a null name it writes nothing at
     /// all, so the writers that nest it emit no extra markup for it.
     /// </summary>
-    internal class SYW : TPC<BJY>
+    internal class SYW : XmlObjectWriter<BJY>
     {
         public SYW(string name, string ns) : base(name, ns) { }
 
@@ -18,23 +18,23 @@ namespace Rebex.Exchange
         /// </summary>
         public static SYW YE(string name, string ns)
         {
-            SYW element = VE.T<SYW>(ns + "/" + name);
+            SYW element = XmlWriterCache.Find<SYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new SYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, BJY data)
+        public override void Write(XmlWriter xml, BJY data)
         {
             // A null ElementName means this writer adds no wrapper of its own. Its output goes
             // straight into the parent element, which is how the shared extension-data and
             // item-ids parts are written.
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (ElementName != null)
@@ -49,7 +49,7 @@ namespace Rebex.Exchange
     /// and that order is the order the schema sequence expects. Reordering the calls changes the
     /// XML.
     /// </summary>
-    internal class VYW : TPC<FJY>
+    internal class VYW : XmlObjectWriter<FJY>
     {
         private SYW extensionDataField;
 
@@ -65,24 +65,24 @@ namespace Rebex.Exchange
 
         public static VYW YE(string name, string ns)
         {
-            VYW element = VE.T<VYW>(ns + "/" + name);
+            VYW element = XmlWriterCache.Find<VYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new VYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, FJY data)
+        public override void Write(XmlWriter xml, FJY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             // The extension data must come first, before any named child element.
-            extensionDataField.WE(xml, data);
+            extensionDataField.Write(xml, data);
 
             ValueWriter.Write(xml, data.D, "MailTipsEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
@@ -99,14 +99,14 @@ namespace Rebex.Exchange
             if (data.J != null)
             {
                 // The wrapper uses the fixed "t" prefix, while the element's own start tag takes
-                // its prefix from QPC.V.
+                // its prefix from XmlNamespacePrefixes.GetPrefix.
                 xml.WriteStartElement("t", "InternalDomains", "http://schemas.microsoft.com/exchange/services/2006/types");
                 foreach (XJY item in data.J)
                 {
                     // The lookup returns the cached writer after the first call, so repeating it
                     // on every item creates no new writer.
                     internalDomainsField = ZYW.YE("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    internalDomainsField.WE(xml, item);
+                    internalDomainsField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -126,26 +126,26 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one domain entry: its Name, then IncludeSubdomains.
     /// </summary>
-    internal class ZYW : TPC<XJY>
+    internal class ZYW : XmlObjectWriter<XJY>
     {
         public ZYW(string name, string ns) : base(name, ns) { }
 
         public static ZYW YE(string name, string ns)
         {
-            ZYW element = VE.T<ZYW>(ns + "/" + name);
+            ZYW element = XmlWriterCache.Find<ZYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new ZYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, XJY data)
+        public override void Write(XmlWriter xml, XJY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             ValueWriter.Write(xml, data.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -168,7 +168,7 @@ namespace Rebex.Exchange
     /// Writes policy-tip style configuration: extension data, RefreshInterval, the Rules list and
     /// InternalDomains, in that order.
     /// </summary>
-    internal class HYW : TPC<MJY>
+    internal class HYW : XmlObjectWriter<MJY>
     {
         private SYW extensionDataField;
 
@@ -183,23 +183,23 @@ namespace Rebex.Exchange
 
         public static HYW YE(string name, string ns)
         {
-            HYW element = VE.T<HYW>(ns + "/" + name);
+            HYW element = XmlWriterCache.Find<HYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new HYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, MJY data)
+        public override void Write(XmlWriter xml, MJY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            extensionDataField.WE(xml, data);
+            extensionDataField.Write(xml, data);
 
             ValueWriter.Write(xml, data.L, "RefreshInterval", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 
@@ -211,7 +211,7 @@ namespace Rebex.Exchange
                 foreach (DRY item in data.U)
                 {
                     rulesField = PYW.YE("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    rulesField.WE(xml, item);
+                    rulesField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -223,7 +223,7 @@ namespace Rebex.Exchange
                 foreach (XJY item in data.J)
                 {
                     internalDomainsField = ZYW.YE("Domain", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    internalDomainsField.WE(xml, item);
+                    internalDomainsField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -240,7 +240,7 @@ namespace Rebex.Exchange
     /// Writes one rule. Name, UserOverridable and Priority are always passed to the value writer.
     /// Condition and Action appear only when they are not null.
     /// </summary>
-    internal class PYW : TPC<DRY>
+    internal class PYW : XmlObjectWriter<DRY>
     {
         private IYW conditionField;
 
@@ -250,20 +250,20 @@ namespace Rebex.Exchange
 
         public static PYW YE(string name, string ns)
         {
-            PYW element = VE.T<PYW>(ns + "/" + name);
+            PYW element = XmlWriterCache.Find<PYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new PYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, DRY data)
+        public override void Write(XmlWriter xml, DRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             ValueWriter.Write(xml, data.O, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -275,13 +275,13 @@ namespace Rebex.Exchange
             if (data.D != null)
             {
                 conditionField = IYW.YE("Condition", "http://schemas.microsoft.com/exchange/services/2006/types");
-                conditionField.WE(xml, data.D);
+                conditionField.Write(xml, data.D);
             }
 
             if (data.C != null)
             {
                 actionField = MYW.YE("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
-                actionField.WE(xml, data.C);
+                actionField.Write(xml, data.C);
             }
 
             if (ElementName != null)
@@ -295,7 +295,7 @@ namespace Rebex.Exchange
     /// Writes a condition holding a single choice. data.C names which element to emit, and data.D
     /// must hold the matching .NET type.
     /// </summary>
-    internal class IYW : TPC<CRY>
+    internal class IYW : XmlObjectWriter<CRY>
     {
         private XYW sendersDepartmentsField;
 
@@ -307,20 +307,20 @@ namespace Rebex.Exchange
 
         public static IYW YE(string name, string ns)
         {
-            IYW element = VE.T<IYW>(ns + "/" + name);
+            IYW element = XmlWriterCache.Find<IYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new IYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, CRY data)
+        public override void Write(XmlWriter xml, CRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             // A null value writes an empty Condition element with no child.
@@ -339,7 +339,7 @@ namespace Rebex.Exchange
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
                         andField = BYW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        andField.WE(xml, (WRY)data.D);
+                        andField.Write(xml, (WRY)data.D);
                         break;
                     case ItemChoiceType.AllInternal:
                         // AllInternal and True carry their content as a string, written as a
@@ -356,7 +356,7 @@ namespace Rebex.Exchange
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
                         recipientIsField = FYW.YE("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        recipientIsField.WE(xml, (YRY)data.D);
+                        recipientIsField.Write(xml, (YRY)data.D);
                         break;
                     case ItemChoiceType.SenderDepartments:
                         if (!(data.D is ORY))
@@ -364,7 +364,7 @@ namespace Rebex.Exchange
                             throw new InvalidOperationException("Element name does not match its type.");
                         }
                         sendersDepartmentsField = XYW.YE("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        sendersDepartmentsField.WE(xml, (ORY)data.D);
+                        sendersDepartmentsField.Write(xml, (ORY)data.D);
                         break;
                     case ItemChoiceType.True:
                         if (!(data.D is string))
@@ -389,7 +389,7 @@ namespace Rebex.Exchange
     /// Writes an And group. data.D holds the values and data.C holds the element choice for each
     /// one, as parallel arrays matched by index.
     /// </summary>
-    internal class BYW : TPC<WRY>
+    internal class BYW : XmlObjectWriter<WRY>
     {
         private BYW andField;
 
@@ -401,20 +401,20 @@ namespace Rebex.Exchange
 
         public static BYW YE(string name, string ns)
         {
-            BYW element = VE.T<BYW>(ns + "/" + name);
+            BYW element = XmlWriterCache.Find<BYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new BYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, WRY data)
+        public override void Write(XmlWriter xml, WRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (data.D != null)
@@ -439,7 +439,7 @@ namespace Rebex.Exchange
                             // A nested And resolves to the same cached BYW, so the writer calls
                             // itself recursively and depth follows the data.
                             andField = BYW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            andField.WE(xml, (WRY)data.D[index]);
+                            andField.Write(xml, (WRY)data.D[index]);
                             continue;
                         case ItemsChoiceType3.AllInternal:
                             if (!(data.D[index] is string))
@@ -454,7 +454,7 @@ namespace Rebex.Exchange
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
                             recipientIsField = FYW.YE("RecipientIs", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            recipientIsField.WE(xml, (YRY)data.D[index]);
+                            recipientIsField.Write(xml, (YRY)data.D[index]);
                             continue;
                         case ItemsChoiceType3.SenderDepartments:
                             if (!(data.D[index] is ORY))
@@ -462,7 +462,7 @@ namespace Rebex.Exchange
                                 throw new InvalidOperationException("Element name does not match its type.");
                             }
                             sendersDepartmentsField = XYW.YE("SenderDepartments", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            sendersDepartmentsField.WE(xml, (ORY)data.D[index]);
+                            sendersDepartmentsField.Write(xml, (ORY)data.D[index]);
                             continue;
                         case ItemsChoiceType3.True:
                             if (!(data.D[index] is string))
@@ -488,26 +488,26 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes RecipientIs as one Value element per string, in list order.
     /// </summary>
-    internal class FYW : TPC<YRY>
+    internal class FYW : XmlObjectWriter<YRY>
     {
         public FYW(string name, string ns) : base(name, ns) { }
 
         public static FYW YE(string name, string ns)
         {
-            FYW element = VE.T<FYW>(ns + "/" + name);
+            FYW element = XmlWriterCache.Find<FYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new FYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, YRY data)
+        public override void Write(XmlWriter xml, YRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             // A null list writes an empty element. Only items whose exact runtime type is string
@@ -533,26 +533,26 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes SenderDepartments with the same Value-per-string layout as RecipientIs.
     /// </summary>
-    internal class XYW : TPC<ORY>
+    internal class XYW : XmlObjectWriter<ORY>
     {
         public XYW(string name, string ns) : base(name, ns) { }
 
         public static XYW YE(string name, string ns)
         {
-            XYW element = VE.T<XYW>(ns + "/" + name);
+            XYW element = XmlWriterCache.Find<XYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new XYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, ORY data)
+        public override void Write(XmlWriter xml, ORY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (data.D != null)
@@ -576,7 +576,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a rule action: its Name from the enum, then one Argument per entry.
     /// </summary>
-    internal class MYW : TPC<ARY>
+    internal class MYW : XmlObjectWriter<ARY>
     {
         private DOW argumentField;
 
@@ -584,20 +584,20 @@ namespace Rebex.Exchange
 
         public static MYW YE(string name, string ns)
         {
-            MYW element = VE.T<MYW>(ns + "/" + name);
+            MYW element = XmlWriterCache.Find<MYW>(ns + "/" + name);
             if (element == null)
             {
                 element = new MYW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, ARY data)
+        public override void Write(XmlWriter xml, ARY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             ValueWriter.Write(xml, (Enum)data.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -611,7 +611,7 @@ namespace Rebex.Exchange
                     if (item.GetType() == typeof(TRY))
                     {
                         argumentField = DOW.YE("Argument", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        argumentField.WE(xml, item);
+                        argumentField.Write(xml, item);
                     }
                 }
             }
@@ -626,26 +626,26 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one action argument as a single Value element.
     /// </summary>
-    internal class DOW : TPC<TRY>
+    internal class DOW : XmlObjectWriter<TRY>
     {
         public DOW(string name, string ns) : base(name, ns) { }
 
         public static DOW YE(string name, string ns)
         {
-            DOW element = VE.T<DOW>(ns + "/" + name);
+            DOW element = XmlWriterCache.Find<DOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new DOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, TRY data)
+        public override void Write(XmlWriter xml, TRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             ValueWriter.Write(xml, data.D, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -661,7 +661,7 @@ namespace Rebex.Exchange
     /// Writes unified-messaging settings: extension data, then UmEnabled, PlayOnPhoneDialString and
     /// PlayOnPhoneEnabled, in that order.
     /// </summary>
-    internal class COW : TPC<JRY>
+    internal class COW : XmlObjectWriter<JRY>
     {
         private SYW extensionDataField;
 
@@ -672,23 +672,23 @@ namespace Rebex.Exchange
 
         public static COW YE(string name, string ns)
         {
-            COW element = VE.T<COW>(ns + "/" + name);
+            COW element = XmlWriterCache.Find<COW>(ns + "/" + name);
             if (element == null)
             {
                 element = new COW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, JRY data)
+        public override void Write(XmlWriter xml, JRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            extensionDataField.WE(xml, data);
+            extensionDataField.Write(xml, data);
 
             ValueWriter.Write(xml, data.N, "UmEnabled", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 
@@ -707,26 +707,26 @@ namespace Rebex.Exchange
     /// Writes an element with no content for RRY. Only the start and end tags are emitted when a
     /// name is set.
     /// </summary>
-    internal class WOW : TPC<RRY>
+    internal class WOW : XmlObjectWriter<RRY>
     {
         public WOW(string name, string ns) : base(name, ns) { }
 
         public static WOW YE(string name, string ns)
         {
-            WOW element = VE.T<WOW>(ns + "/" + name);
+            WOW element = XmlWriterCache.Find<WOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new WOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, RRY data)
+        public override void Write(XmlWriter xml, RRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (ElementName != null)
@@ -739,9 +739,9 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response holding the shared item-ids part followed by a ResponseMessages list.
     /// </summary>
-    internal class YOW : TPC<QRY>
+    internal class YOW : XmlObjectWriter<QRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         private EYW responseMessagesField;
 
@@ -749,28 +749,28 @@ namespace Rebex.Exchange
         {
             // The item-ids part is created without a name, so its content lands directly in this
             // element ahead of the list.
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static YOW YE(string name, string ns)
         {
-            YOW element = VE.T<YOW>(ns + "/" + name);
+            YOW element = XmlWriterCache.Find<YOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new YOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, QRY data)
+        public override void Write(XmlWriter xml, QRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.SW != null)
             {
@@ -780,7 +780,7 @@ namespace Rebex.Exchange
                 foreach (IJY item in data.SW)
                 {
                     responseMessagesField = EYW.YE("" , "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    responseMessagesField.WE(xml, item);
+                    responseMessagesField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -797,44 +797,44 @@ namespace Rebex.Exchange
     /// Writes a response with the shared item-ids part and then UpdatedItemIds. The wrapper is in
     /// the messages namespace, and each ItemId is in the types namespace.
     /// </summary>
-    internal class OOW : TPC<KRY>
+    internal class OOW : XmlObjectWriter<KRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
-        private ZPC itemIdField;
+        private ItemIdXmlWriter itemIdField;
 
         public OOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static OOW YE(string name, string ns)
         {
-            OOW element = VE.T<OOW>(ns + "/" + name);
+            OOW element = XmlWriterCache.Find<OOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new OOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, KRY data)
+        public override void Write(XmlWriter xml, KRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.VW != null)
             {
                 xml.WriteStartElement("m", "UpdatedItemIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (MXW item in data.VW)
                 {
-                    itemIdField = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    itemIdField.WE(xml, item);
+                    itemIdField = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    itemIdField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -851,36 +851,36 @@ namespace Rebex.Exchange
     /// Writes a reminders response: the item-ids part, then a Reminders wrapper of Reminder
     /// elements.
     /// </summary>
-    internal class AOW : TPC<URY>
+    internal class AOW : XmlObjectWriter<URY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         private TOW remindersField;
 
         public AOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static AOW YE(string name, string ns)
         {
-            AOW element = VE.T<AOW>(ns + "/" + name);
+            AOW element = XmlWriterCache.Find<AOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new AOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, URY data)
+        public override void Write(XmlWriter xml, URY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.ZW != null)
             {
@@ -888,7 +888,7 @@ namespace Rebex.Exchange
                 foreach (GRY item in data.ZW)
                 {
                     remindersField = TOW.YE("Reminder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    remindersField.WE(xml, item);
+                    remindersField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -905,28 +905,28 @@ namespace Rebex.Exchange
     /// Writes one reminder. Subject, Location, ReminderTime, StartDate and EndDate come first, then
     /// the item ids, ReminderGroup and UID, in that order.
     /// </summary>
-    internal class TOW : TPC<GRY>
+    internal class TOW : XmlObjectWriter<GRY>
     {
-        private ZPC itemIdField;
+        private ItemIdXmlWriter itemIdField;
 
         public TOW(string name, string ns) : base(name, ns) { }
 
         public static TOW YE(string name, string ns)
         {
-            TOW element = VE.T<TOW>(ns + "/" + name);
+            TOW element = XmlWriterCache.Find<TOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new TOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, GRY data)
+        public override void Write(XmlWriter xml, GRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             ValueWriter.Write(xml, data.D, "Subject", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -943,14 +943,14 @@ namespace Rebex.Exchange
             // writer cached for its own element name.
             if (data.J != null)
             {
-                itemIdField = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdField.WE(xml, data.J);
+                itemIdField = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdField.Write(xml, data.J);
             }
 
             if (data.R != null)
             {
-                itemIdField = ZPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdField.WE(xml, data.R);
+                itemIdField = ItemIdXmlWriter.GetWriter("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdField.Write(xml, data.R);
             }
 
             // ReminderGroup is written only when data.U is set, so an unset flag omits it instead
@@ -972,36 +972,36 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a rooms response: the item-ids part, then a Rooms wrapper with one Room per entry.
     /// </summary>
-    internal class JOW : TPC<LRY>
+    internal class JOW : XmlObjectWriter<LRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         private QOW roomsField;
 
         public JOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static JOW YE(string name, string ns)
         {
-            JOW element = VE.T<JOW>(ns + "/" + name);
+            JOW element = XmlWriterCache.Find<JOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new JOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, LRY data)
+        public override void Write(XmlWriter xml, LRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.HW != null)
             {
@@ -1009,7 +1009,7 @@ namespace Rebex.Exchange
                 foreach (ERY item in data.HW)
                 {
                     roomsField = QOW.YE("Room", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    roomsField.WE(xml, item);
+                    roomsField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -1025,34 +1025,34 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a room id. The Id child appears only when data.D is not null.
     /// </summary>
-    internal class ROW : TPC<NRY>
+    internal class ROW : XmlObjectWriter<NRY>
     {
-        private SBC idField;
+        private EmailAddressXmlWriter idField;
 
         public ROW(string name, string ns) : base(name, ns) { }
 
         public static ROW YE(string name, string ns)
         {
-            ROW element = VE.T<ROW>(ns + "/" + name);
+            ROW element = XmlWriterCache.Find<ROW>(ns + "/" + name);
             if (element == null)
             {
                 element = new ROW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, NRY data)
+        public override void Write(XmlWriter xml, NRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (data.D != null)
             {
-                idField = SBC.YE("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
-                idField.WE(xml, data.D);
+                idField = EmailAddressXmlWriter.GetWriter("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
+                idField.Write(xml, data.D);
             }
 
             if (ElementName != null)
@@ -1065,7 +1065,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one Room element. Its id part is unnamed, so the Id child sits directly inside Room.
     /// </summary>
-    internal class QOW : TPC<ERY>
+    internal class QOW : XmlObjectWriter<ERY>
     {
         private ROW roomIdField;
 
@@ -1076,23 +1076,23 @@ namespace Rebex.Exchange
 
         public static QOW YE(string name, string ns)
         {
-            QOW element = VE.T<QOW>(ns + "/" + name);
+            QOW element = XmlWriterCache.Find<QOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new QOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, ERY data)
+        public override void Write(XmlWriter xml, ERY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            roomIdField.WE(xml, data);
+            roomIdField.Write(xml, data);
 
             if (ElementName != null)
             {
@@ -1105,44 +1105,44 @@ namespace Rebex.Exchange
     /// Writes a room-lists response. Each list entry is written as an Address element in the types
     /// namespace.
     /// </summary>
-    internal class KOW : TPC<SRY>
+    internal class KOW : XmlObjectWriter<SRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
-        private SBC roomListsField;
+        private EmailAddressXmlWriter roomListsField;
 
         public KOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static KOW YE(string name, string ns)
         {
-            KOW element = VE.T<KOW>(ns + "/" + name);
+            KOW element = XmlWriterCache.Find<KOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new KOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, SRY data)
+        public override void Write(XmlWriter xml, SRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.PW != null)
             {
                 xml.WriteStartElement("m", "RoomLists", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (BDY item in data.PW)
                 {
-                    roomListsField = SBC.YE("Address", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    roomListsField.WE(xml, item);
+                    roomListsField = EmailAddressXmlWriter.GetWriter("Address", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    roomListsField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -1158,34 +1158,34 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries only the shared item-ids part inside its own element.
     /// </summary>
-    internal class UOW : TPC<VRY>
+    internal class UOW : XmlObjectWriter<VRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         public UOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static UOW YE(string name, string ns)
         {
-            UOW element = VE.T<UOW>(ns + "/" + name);
+            UOW element = XmlWriterCache.Find<UOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new UOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, VRY data)
+        public override void Write(XmlWriter xml, VRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (ElementName != null)
             {
@@ -1197,34 +1197,34 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries only the shared item-ids part inside its own element.
     /// </summary>
-    internal class GOW : TPC<ZRY>
+    internal class GOW : XmlObjectWriter<ZRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         public GOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static GOW YE(string name, string ns)
         {
-            GOW element = VE.T<GOW>(ns + "/" + name);
+            GOW element = XmlWriterCache.Find<GOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new GOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, ZRY data)
+        public override void Write(XmlWriter xml, ZRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (ElementName != null)
             {
@@ -1237,41 +1237,41 @@ namespace Rebex.Exchange
     /// Writes a user-configuration response: the item-ids part, then UserConfiguration when
     /// present.
     /// </summary>
-    internal class LOW : TPC<HRY>
+    internal class LOW : XmlObjectWriter<HRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         private NOW userConfigurationField;
 
         public LOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static LOW YE(string name, string ns)
         {
-            LOW element = VE.T<LOW>(ns + "/" + name);
+            LOW element = XmlWriterCache.Find<LOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new LOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, HRY data)
+        public override void Write(XmlWriter xml, HRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.IW != null)
             {
                 userConfigurationField = NOW.YE("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                userConfigurationField.WE(xml, data.IW);
+                userConfigurationField.Write(xml, data.IW);
             }
 
             if (ElementName != null)
@@ -1285,11 +1285,11 @@ namespace Rebex.Exchange
     /// Writes a user configuration in this order: UserConfigurationName, ItemId, Dictionary,
     /// XmlData, BinaryData.
     /// </summary>
-    internal class NOW : TPC<PRY>
+    internal class NOW : XmlObjectWriter<PRY>
     {
         private JYW userConfigurationNameField;
 
-        private ZPC itemIdField;
+        private ItemIdXmlWriter itemIdField;
 
         private EOW dictionaryField;
 
@@ -1297,32 +1297,32 @@ namespace Rebex.Exchange
 
         public static NOW YE(string name, string ns)
         {
-            NOW element = VE.T<NOW>(ns + "/" + name);
+            NOW element = XmlWriterCache.Find<NOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new NOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, PRY data)
+        public override void Write(XmlWriter xml, PRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (data.D != null)
             {
                 userConfigurationNameField = JYW.YE("UserConfigurationName", "http://schemas.microsoft.com/exchange/services/2006/types");
-                userConfigurationNameField.WE(xml, data.D);
+                userConfigurationNameField.Write(xml, data.D);
             }
 
             if (data.C != null)
             {
-                itemIdField = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdField.WE(xml, data.C);
+                itemIdField = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdField.Write(xml, data.C);
             }
 
             // A null dictionary omits the element, and an empty one writes an empty Dictionary
@@ -1333,7 +1333,7 @@ namespace Rebex.Exchange
                 foreach (IRY item in data.O)
                 {
                     dictionaryField = EOW.YE("DictionaryEntry", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dictionaryField.WE(xml, item);
+                    dictionaryField.Write(xml, item);
                 }
 
                 xml.WriteEndElement();
@@ -1353,7 +1353,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one dictionary entry: DictionaryKey, then DictionaryValue.
     /// </summary>
-    internal class EOW : TPC<IRY>
+    internal class EOW : XmlObjectWriter<IRY>
     {
         private SOW dictionaryKeyField;
 
@@ -1361,26 +1361,26 @@ namespace Rebex.Exchange
 
         public static EOW YE(string name, string ns)
         {
-            EOW element = VE.T<EOW>(ns + "/" + name);
+            EOW element = XmlWriterCache.Find<EOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new EOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, IRY data)
+        public override void Write(XmlWriter xml, IRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             if (data.D != null)
             {
                 dictionaryKeyField = SOW.YE("DictionaryKey", "http://schemas.microsoft.com/exchange/services/2006/types");
-                dictionaryKeyField.WE(xml, data.D);
+                dictionaryKeyField.Write(xml, data.D);
             }
 
             if (data.C != null)
@@ -1392,7 +1392,7 @@ namespace Rebex.Exchange
                     // The key field is reused here, and the lookup by the different name returns
                     // the DictionaryValue writer.
                     dictionaryKeyField = SOW.YE("DictionaryValue", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    dictionaryKeyField.WE(xml, data.C);
+                    dictionaryKeyField.Write(xml, data.C);
                 }
             }
 
@@ -1406,26 +1406,26 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a dictionary key or value: its Type enum, then one Value element per string.
     /// </summary>
-    internal class SOW : TPC<BRY>
+    internal class SOW : XmlObjectWriter<BRY>
     {
         public SOW(string name, string ns) : base(name, ns) { }
 
         public static SOW YE(string name, string ns)
         {
-            SOW element = VE.T<SOW>(ns + "/" + name);
+            SOW element = XmlWriterCache.Find<SOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new SOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, BRY data)
+        public override void Write(XmlWriter xml, BRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
             ValueWriter.Write(xml, (Enum)data.D, "Type", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1452,41 +1452,41 @@ namespace Rebex.Exchange
     /// Writes a sharing response: the item-ids part, then SharingFolderId in the messages namespace
     /// when it is not null.
     /// </summary>
-    internal class VOW : TPC<FRY>
+    internal class VOW : XmlObjectWriter<FRY>
     {
-        private GPC itemIdsField;
+        private ResponseMessageXmlWriter itemIdsField;
 
         private HBC sharingFolderIdField;
 
         public VOW(string name, string ns) : base(name, ns)
         {
-            itemIdsField = GPC.YE(null, ns);
+            itemIdsField = ResponseMessageXmlWriter.GetWriter(null, ns);
         }
 
         public static VOW YE(string name, string ns)
         {
-            VOW element = VE.T<VOW>(ns + "/" + name);
+            VOW element = XmlWriterCache.Find<VOW>(ns + "/" + name);
             if (element == null)
             {
                 element = new VOW(name, ns);
-                VE.J(element);
+                XmlWriterCache.Add(element);
             }
             return element;
         }
 
-        public override void WE(XmlWriter xml, FRY data)
+        public override void Write(XmlWriter xml, FRY data)
         {
             if (ElementName != null)
             {
-                xml.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xml.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
 
-            itemIdsField.WE(xml, data);
+            itemIdsField.Write(xml, data);
 
             if (data.BW != null)
             {
                 sharingFolderIdField = HBC.YE("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                sharingFolderIdField.WE(xml, data.BW);
+                sharingFolderIdField.Write(xml, data.BW);
             }
 
             if (ElementName != null)

@@ -6,170 +6,170 @@ namespace Rebex.Exchange
     /// Contact-style record. Its member list is an array of CTY, which is null until assigned, so
     /// readers must handle null as well as empty.
     /// </summary>
-    internal class DTY : AWY
+    internal class DistributionList : AWY
     {
-        public string HJ;
+        public string DisplayName;
 
-        public string SJ;
+        public string FileAs;
 
         /// <summary>
         /// Enum fields default to the enum's zero value, so an unset field still holds a
         /// valid-looking value.
         /// </summary>
-        public ContactSourceType KR;
+        public ContactSourceType ContactSource;
 
-        public bool UR;
+        public bool ContactSourceSpecified;
 
-        public CTY[] KU;
+        public DistributionListMember[] Members;
     }
 
     /// <summary>
     /// One member entry of DTY. D is a single BDY, not an array.
     /// </summary>
-    internal class CTY
+    internal class DistributionListMember
     {
-        public BDY D;
+        public BDY Mailbox;
 
-        public MemberStatusType C;
+        public MemberStatusType Status;
 
-        public bool O;
+        public bool StatusSpecified;
 
-        public string A;
+        public string Key;
     }
 
     /// <summary>
     /// Response wrapper that carries a single YTY payload. It inherits everything else from HXW.
     /// </summary>
-    internal class WTY : HXW
+    internal class GetNonIndexableItemDetailsResponseMessage : HXW
     {
-        public YTY PC;
+        public NonIndexableItemDetailsResult NonIndexableItemDetailsResult;
     }
 
     /// <summary>
     /// The two arrays are separate fields and may differ in length; nothing here ties an OTY to an
     /// ATY by index.
     /// </summary>
-    internal class YTY
+    internal class NonIndexableItemDetailsResult
     {
-        public OTY[] D;
+        public NonIndexableItemDetail[] Items;
 
-        public ATY[] C;
+        public FailedMailbox[] FailedMailboxes;
     }
 
     /// <summary>
     /// Index entry with an error code (C). The DateTime Q defaults to DateTime.MinValue when never
     /// set, so MinValue cannot be told apart from an absent value.
     /// </summary>
-    internal class OTY
+    internal class NonIndexableItemDetail
     {
-        public MXW D;
+        public MXW ItemId;
 
-        public ItemIndexErrorType C;
+        public ItemIndexErrorType ErrorCode;
 
-        public string O;
+        public string ErrorDescription;
 
-        public bool A;
+        public bool IsPartiallyIndexed;
 
-        public bool T;
+        public bool IsPermanentFailure;
 
-        public string J;
+        public string SortValue;
 
-        public int R;
+        public int AttemptCount;
 
-        public System.DateTime Q;
+        public System.DateTime LastAttemptTime;
 
-        public bool U;
+        public bool LastAttemptTimeSpecified;
 
-        public string L;
+        public string AdditionalInfo;
     }
 
-    internal class ATY
+    internal class FailedMailbox
     {
-        public string D;
+        public string Mailbox;
 
-        public int C;
+        public int ErrorCode;
 
-        public string O;
+        public string ErrorMessage;
 
-        public bool A;
+        public bool IsArchive;
     }
 
     /// <summary>
     /// List response whose entries are JTY records.
     /// </summary>
-    internal class TTY : HXW
+    internal class GetNonIndexableItemStatisticsResponseMessage : HXW
     {
-        public JTY[] IC;
+        public NonIndexableItemStatistic[] NonIndexableItemStatistics;
     }
 
-    internal class JTY
+    internal class NonIndexableItemStatistic
     {
-        public string D;
+        public string Mailbox;
 
         /// <summary>
         /// C is a long, so values beyond the int range are carried without truncation.
         /// </summary>
-        public long C;
+        public long ItemCount;
 
-        public string O;
+        public string ErrorMessage;
     }
 
     /// <summary>
     /// RTY and UTY have the same shape: both carry one QTY in BC. They differ only by type, so code
     /// that switches on the runtime type must handle both.
     /// </summary>
-    internal class RTY : HXW
+    internal class SetHoldOnMailboxesResponseMessage : HXW
     {
-        public QTY BC;
+        public MailboxHoldResult MailboxHoldResult;
     }
 
-    internal class QTY
+    internal class MailboxHoldResult
     {
-        public string D;
+        public string HoldId;
 
-        public string C;
+        public string Query;
 
-        public KTY[] O;
+        public MailboxHoldStatus[] MailboxHoldStatuses;
     }
 
     /// <summary>
     /// Hold entry. C is a HoldStatusType and starts at that enum's zero value.
     /// </summary>
-    internal class KTY
+    internal class MailboxHoldStatus
     {
-        public string D;
+        public string Mailbox;
 
-        public HoldStatusType C;
+        public HoldStatusType Status;
 
-        public string O;
+        public string AdditionalInfo;
     }
 
-    internal class UTY : HXW
+    internal class GetHoldOnMailboxesResponseMessage : HXW
     {
-        public QTY BC;
+        public MailboxHoldResult MailboxHoldResult;
     }
 
-    internal class GTY : HXW
+    internal class GetDiscoverySearchConfigurationResponseMessage : HXW
     {
-        public LTY[] FC;
+        public DiscoverySearchConfiguration[] DiscoverySearchConfigurations;
     }
 
-    internal class LTY
+    internal class DiscoverySearchConfiguration
     {
-        public string D;
+        public string SearchId;
 
-        public string C;
+        public string SearchQuery;
 
-        public NTY[] O;
+        public SearchableMailbox[] SearchableMailboxes;
 
-        public string A;
+        public string InPlaceHoldIdentity;
 
-        public string T;
+        public string ManagedByOrganization;
 
-        public string J;
+        public string Language;
     }
 
-    internal class NTY
+    internal class SearchableMailbox
     {
         public string D;
 
@@ -213,7 +213,7 @@ namespace Rebex.Exchange
 
         public ITY[] Q;
 
-        public ATY[] U;
+        public FailedMailbox[] U;
 
         public FTY[] L;
 
@@ -354,9 +354,9 @@ namespace Rebex.Exchange
     /// </summary>
     internal class MTY : HXW
     {
-        public NTY[] MC;
+        public SearchableMailbox[] MC;
 
-        public ATY[] DW;
+        public FailedMailbox[] DW;
     }
 
     internal class DJY : HXW
@@ -1255,9 +1255,9 @@ namespace Rebex.Exchange
 
         public bool Z;
 
-        public XAY I;
+        public RetentionTag I;
 
-        public XAY B;
+        public RetentionTag B;
     }
 
     internal class MQY : XQY
@@ -1417,14 +1417,14 @@ namespace Rebex.Exchange
 
     internal class UKY
     {
-        public GKY D;
+        public SearchExpression D;
     }
 
     /// <summary>
     /// Abstract restriction node. LKY holds child nodes and VKY holds one child, so a tree can nest
     /// to any depth; code walking it must recurse and handle null children.
     /// </summary>
-    internal abstract class GKY
+    internal abstract class SearchExpression
     {
     }
 
@@ -1432,20 +1432,20 @@ namespace Rebex.Exchange
     /// Abstract node with a child array. NKY and YUY both derive from it without adding fields, so
     /// the type alone tells them apart.
     /// </summary>
-    internal abstract class LKY : GKY
+    internal abstract class MultipleOperandExpression : SearchExpression
     {
-        public GKY[] D;
+        public SearchExpression[] Items;
     }
 
-    internal class NKY : LKY
+    internal class And : MultipleOperandExpression
     {
     }
 
-    internal class EKY : GKY
+    internal class ContainsExpression : SearchExpression
     {
-        public GDY C;
+        public GDY Field;
 
-        public SKY O;
+        public ConstantValue Constant;
 
         public ContainmentModeType A;
 
@@ -1456,17 +1456,17 @@ namespace Rebex.Exchange
         public bool R;
     }
 
-    internal class SKY
+    internal class ConstantValue
     {
-        public string D;
+        public string Value;
     }
 
-    internal class VKY : GKY
+    internal class ObjectNot : SearchExpression
     {
-        public GKY C;
+        public SearchExpression Inner;
     }
 
-    internal class ZKY : GKY
+    internal class ZKY : SearchExpression
     {
         public GDY C;
 
@@ -1478,20 +1478,20 @@ namespace Rebex.Exchange
         public string D;
     }
 
-    internal class PKY : GKY
+    internal class Exists : SearchExpression
     {
-        public GDY C;
+        public GDY LSD;
     }
 
     /// <summary>
     /// Abstract comparison node with a GDY and an FKY operand. Its five empty subclasses differ
     /// only by type.
     /// </summary>
-    internal abstract class IKY : GKY
+    internal abstract class IKY : SearchExpression
     {
-        public GDY C;
+        public GDY LSD;
 
-        public FKY U;
+        public FieldURIOrConstant RSD;
     }
 
     internal class BKY : IKY
@@ -1501,20 +1501,27 @@ namespace Rebex.Exchange
     /// <summary>
     /// D is an untyped object.
     /// </summary>
-    internal class FKY
+    internal class FieldURIOrConstant
     {
         public object D;
+
+        /// <summary>The constant this operand holds (null when it holds a field path).</summary>
+        public ConstantValue Constant
+        {
+            get { return D as ConstantValue; }
+            set { D = value; }
+        }
     }
 
-    internal class XKY : IKY
+    internal class IsLessThanOrEqualTo : IKY
     {
     }
 
-    internal class MKY : IKY
+    internal class IsLessThan : IKY
     {
     }
 
-    internal class DUY : IKY
+    internal class IsGreaterThanOrEqualTo : IKY
     {
     }
 
@@ -1526,7 +1533,7 @@ namespace Rebex.Exchange
     {
     }
 
-    internal class YUY : LKY
+    internal class Or : MultipleOperandExpression
     {
     }
 

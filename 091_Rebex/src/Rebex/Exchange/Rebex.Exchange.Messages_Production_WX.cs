@@ -213,7 +213,7 @@ namespace Rebex.Exchange
                         // Uses the same VF reader and the same FailedMailbox element name as UX,
                         // so both share one registry entry.
                         XmlReader failedReader = l.ReadSubtree();
-                        List< ATY> failedMailboxes = new List< ATY>();
+                        List< FailedMailbox> failedMailboxes = new List< FailedMailbox>();
                         while (JE(failedReader))
                         {
                             string failedName;
@@ -1171,7 +1171,7 @@ namespace Rebex.Exchange
                 // Each SearchableMailbox child becomes one DX-read entry, in document order.
                 case "SearchableMailboxes": 
                         XmlReader searchableReader = l.ReadSubtree();
-                        List< NTY> searchableMailboxes = new List< NTY>();
+                        List< SearchableMailbox> searchableMailboxes = new List< SearchableMailbox>();
                         while (JE(searchableReader))
                         {
                             string searchableName;
@@ -1198,7 +1198,7 @@ namespace Rebex.Exchange
                 // t.DW.
                 case "FailedMailboxes": 
                         XmlReader failedReader = l.ReadSubtree();
-                        List< ATY> failedMailboxes = new List< ATY>();
+                        List< FailedMailbox> failedMailboxes = new List< FailedMailbox>();
                         while (JE(failedReader))
                         {
                             string failedName;

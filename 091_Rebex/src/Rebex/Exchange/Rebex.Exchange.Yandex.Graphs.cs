@@ -699,16 +699,16 @@ namespace Rebex.Exchange
 	{
 		/// <summary>
 		/// The lookup key is the namespace, a slash and the element name. When the lookup returns
-		/// null, a new serializer is created and handed to VE.J. The same pattern repeats in each
+		/// null, a new serializer is created and handed to XmlWriterCache.Add. The same pattern repeats in each
 		/// GetInstance below.
 		/// </summary>
 		public static TextElementSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			TextElementSerializer serializer = VE.T<TextElementSerializer>(xmlNamespace + "/" + elementName);
+			TextElementSerializer serializer = XmlWriterCache.Find<TextElementSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new TextElementSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -735,11 +735,11 @@ namespace Rebex.Exchange
 		private ResponseMessageSerializer responseMessageSerializer;
 		public static ResponseMessageContainerSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			ResponseMessageContainerSerializer serializer = VE.T<ResponseMessageContainerSerializer>(xmlNamespace + "/" + elementName);
+			ResponseMessageContainerSerializer serializer = XmlWriterCache.Find<ResponseMessageContainerSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new ResponseMessageContainerSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -769,11 +769,11 @@ namespace Rebex.Exchange
 		private MessageXmlSerializer messageXmlSerializer;
 		public static ResponseMessageSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			ResponseMessageSerializer serializer = VE.T<ResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+			ResponseMessageSerializer serializer = XmlWriterCache.Find<ResponseMessageSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new ResponseMessageSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -818,11 +818,11 @@ namespace Rebex.Exchange
 	{
 		public static MessageXmlSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			MessageXmlSerializer serializer = VE.T<MessageXmlSerializer>(xmlNamespace + "/" + elementName);
+			MessageXmlSerializer serializer = XmlWriterCache.Find<MessageXmlSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new MessageXmlSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -848,11 +848,11 @@ namespace Rebex.Exchange
 		private ResponseMessageSerializer baseSerializer;
 		public static UnifiedMessagingResponseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			UnifiedMessagingResponseSerializer serializer = VE.T<UnifiedMessagingResponseSerializer>(xmlNamespace + "/" + elementName);
+			UnifiedMessagingResponseSerializer serializer = XmlWriterCache.Find<UnifiedMessagingResponseSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new UnifiedMessagingResponseSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -891,11 +891,11 @@ namespace Rebex.Exchange
 		private SPC clientIntentSerializer;
 		public static ClientIntentResponseSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			ClientIntentResponseSerializer serializer = VE.T<ClientIntentResponseSerializer>(xmlNamespace + "/" + elementName);
+			ClientIntentResponseSerializer serializer = XmlWriterCache.Find<ClientIntentResponseSerializer>(xmlNamespace + "/" + elementName);
 			if (serializer == null)
 			{
 				serializer = new ClientIntentResponseSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -917,7 +917,7 @@ namespace Rebex.Exchange
 			if (instance.I != null)
 			{
 				this.clientIntentSerializer = SPC.YE("ClientIntent", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.clientIntentSerializer.WE(writer, instance.I);
+				this.clientIntentSerializer.Write(writer, instance.I);
 			}
 			if (this.ElementName != null)
 			{

@@ -112,7 +112,7 @@ namespace Rebex.Exchange
 	internal class PreviewItemResponseShape
 	{
 		public PreviewItemBaseShapeType BaseShape;
-		public LDY[] AdditionalProperties;
+		public PathToExtendedField[] AdditionalProperties;
 		public PreviewItemResponseShape()
 		{
 		}
@@ -846,14 +846,14 @@ namespace Rebex.Exchange
 	{
 		public XXW[] ContactIds;
 		public XXW[] GroupIds;
-		public LDY[] ExtendedProperties;
+		public PathToExtendedField[] ExtendedProperties;
 		public GetImItemsRequest()
 		{
 		}
 	}
 	internal class GetImItemListRequest : ExchangeRequest
 	{
-		public LDY[] ExtendedProperties;
+		public PathToExtendedField[] ExtendedProperties;
 		public GetImItemListRequest()
 		{
 		}

@@ -8,35 +8,35 @@ namespace Rebex.Exchange
     /// namespace, always in the order Guid, PrimarySmtpAddress, IsExternalMailbox,
     /// ExternalEmailAddress, DisplayName, IsMembershipGroup, ReferenceId.
     /// </summary>
-    internal class SearchableMailboxSerializer : TPC<NTY>
+    internal class SearchableMailboxXmlWriter : XmlObjectWriter<SearchableMailbox>
     {
-        public SearchableMailboxSerializer(string name, string xmlNamespace) : 
+        public SearchableMailboxXmlWriter(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
         {
         }
         
-        public static SearchableMailboxSerializer GetInstance(string name, string serializerNamespace)
+        public static SearchableMailboxXmlWriter GetWriter(string name, string serializerNamespace)
         {
-            SearchableMailboxSerializer ret;
-            ret = VE.T<SearchableMailboxSerializer>((serializerNamespace + ("/" + name)));
+            SearchableMailboxXmlWriter ret;
+            ret = XmlWriterCache.Find<SearchableMailboxXmlWriter>((serializerNamespace + ("/" + name)));
             // A null lookup result is the only case in which a new instance is built. That
-            // instance is handed to VE.J before it is returned.
+            // instance is handed to XmlWriterCache.Add before it is returned.
             if ((ret == null))
             {
-                ret = new SearchableMailboxSerializer(name, serializerNamespace);
-                VE.J(ret);
+                ret = new SearchableMailboxXmlWriter(name, serializerNamespace);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, NTY value)
+        public override void Write(System.Xml.XmlWriter writer, SearchableMailbox value)
         {
             // A null ElementName means no wrapper element is opened, so the fields go straight
             // into whatever element the caller has open. The closing check below must use the same
             // condition, or start and end elements would be unbalanced.
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Guid", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -58,9 +58,9 @@ namespace Rebex.Exchange
     /// Writes a search-mailboxes response: the fields handled by the null-named base serializer
     /// first, then the optional SearchMailboxesResult element in the messages namespace.
     /// </summary>
-    internal class SearchMailboxesResponseSerializer : TPC<ETY>
+    internal class SearchMailboxesResponseSerializer : XmlObjectWriter<ETY>
     {
-        private GPC baseSerializer;
+        private ResponseMessageXmlWriter baseSerializer;
         
         private SearchMailboxesResultSerializer resultSerializer;
         
@@ -69,36 +69,36 @@ namespace Rebex.Exchange
         {
             // The base serializer is created with a null name, so its output is written inline
             // inside this element rather than in a wrapper of its own.
-            baseSerializer = GPC.YE(null, xmlNamespace);
+            baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static SearchMailboxesResponseSerializer GetInstance(string name, string serializerNamespace)
         {
             SearchMailboxesResponseSerializer ret;
-            ret = VE.T<SearchMailboxesResponseSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<SearchMailboxesResponseSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new SearchMailboxesResponseSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, ETY value)
+        public override void Write(System.Xml.XmlWriter writer, ETY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             // The base fields are written before the result element, so they come first in the
             // output. Moving this call changes the element order in the document.
-            baseSerializer.WE(writer, value);
+            baseSerializer.Write(writer, value);
             // When the result is null, the SearchMailboxesResult element is left out entirely
             // rather than written empty.
             if ((value.XC != null))
             {
                 resultSerializer = SearchMailboxesResultSerializer.GetInstance("SearchMailboxesResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                resultSerializer.WE(writer, value.XC);
+                resultSerializer.Write(writer, value.XC);
             }
             if ((base.ElementName != null))
             {
@@ -112,7 +112,7 @@ namespace Rebex.Exchange
     /// null array omits its container completely, while an empty array still writes an empty
     /// container.
     /// </summary>
-    internal class SearchMailboxesResultSerializer : TPC<STY>
+    internal class SearchMailboxesResultSerializer : XmlObjectWriter<STY>
     {
         private MailboxQuerySerializer mailboxQuerySerializer;
         
@@ -134,20 +134,20 @@ namespace Rebex.Exchange
         public static SearchMailboxesResultSerializer GetInstance(string name, string serializerNamespace)
         {
             SearchMailboxesResultSerializer ret;
-            ret = VE.T<SearchMailboxesResultSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<SearchMailboxesResultSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new SearchMailboxesResultSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, STY value)
+        public override void Write(System.Xml.XmlWriter writer, STY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             // The query list is written first, before the scalar result fields. Element order here
             // is the order in the output.
@@ -160,7 +160,7 @@ namespace Rebex.Exchange
                     // loop, each pass gets the same cached instance, and the field simply keeps
                     // the last one used.
                     mailboxQuerySerializer = MailboxQuerySerializer.GetInstance("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    mailboxQuerySerializer.WE(writer, value.D[i]);
+                    mailboxQuerySerializer.Write(writer, value.D[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -178,7 +178,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.R.Length); i++)
                 {
                     keywordStatSerializer = KeywordStatSerializer.GetInstance("KeywordStat", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    keywordStatSerializer.WE(writer, value.R[i]);
+                    keywordStatSerializer.Write(writer, value.R[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -188,7 +188,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.Q.Length); i++)
                 {
                     previewItemSerializer = SearchPreviewItemSerializer.GetInstance("SearchPreviewItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    previewItemSerializer.WE(writer, value.Q[i]);
+                    previewItemSerializer.Write(writer, value.Q[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -200,7 +200,7 @@ namespace Rebex.Exchange
                     // Each failed mailbox is written under the element name "FailedMailbox" in the
                     // types namespace, inside a "t:FailedMailboxes" container.
                     failedMailboxSerializer = MCW.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    failedMailboxSerializer.WE(writer, value.U[i]);
+                    failedMailboxSerializer.Write(writer, value.U[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -210,7 +210,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.L.Length); i++)
                 {
                     refinerSerializer = RefinerSerializer.GetInstance("Refiner", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    refinerSerializer.WE(writer, value.L[i]);
+                    refinerSerializer.Write(writer, value.L[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -220,7 +220,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.N.Length); i++)
                 {
                     mailboxStatSerializer = MailboxStatSerializer.GetInstance("MailboxStat", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    mailboxStatSerializer.WE(writer, value.N[i]);
+                    mailboxStatSerializer.Write(writer, value.N[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -235,7 +235,7 @@ namespace Rebex.Exchange
     /// Writes one mailbox query: the Query text, then an optional MailboxSearchScopes list. That
     /// list is omitted when null and written empty when the array has no entries.
     /// </summary>
-    internal class MailboxQuerySerializer : TPC<VTY>
+    internal class MailboxQuerySerializer : XmlObjectWriter<VTY>
     {
         private MailboxSearchScopeSerializer searchScopeSerializer;
         
@@ -247,20 +247,20 @@ namespace Rebex.Exchange
         public static MailboxQuerySerializer GetInstance(string name, string serializerNamespace)
         {
             MailboxQuerySerializer ret;
-            ret = VE.T<MailboxQuerySerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<MailboxQuerySerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new MailboxQuerySerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, VTY value)
+        public override void Write(System.Xml.XmlWriter writer, VTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Query", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((value.C != null))
@@ -269,7 +269,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.C.Length); i++)
                 {
                     searchScopeSerializer = MailboxSearchScopeSerializer.GetInstance("MailboxSearchScope", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchScopeSerializer.WE(writer, value.C[i]);
+                    searchScopeSerializer.Write(writer, value.C[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -284,7 +284,7 @@ namespace Rebex.Exchange
     /// Writes one search scope: Mailbox, then SearchScope, then an optional ExtendedAttributes list
     /// in that same null-versus-empty manner.
     /// </summary>
-    internal class MailboxSearchScopeSerializer : TPC<ZTY>
+    internal class MailboxSearchScopeSerializer : XmlObjectWriter<ZTY>
     {
         private ExtendedAttributeSerializer extendedAttributeSerializer;
         
@@ -296,20 +296,20 @@ namespace Rebex.Exchange
         public static MailboxSearchScopeSerializer GetInstance(string name, string serializerNamespace)
         {
             MailboxSearchScopeSerializer ret;
-            ret = VE.T<MailboxSearchScopeSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<MailboxSearchScopeSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new MailboxSearchScopeSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, ZTY value)
+        public override void Write(System.Xml.XmlWriter writer, ZTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "SearchScope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -319,7 +319,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.O.Length); i++)
                 {
                     extendedAttributeSerializer = ExtendedAttributeSerializer.GetInstance("ExtendedAttribute", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    extendedAttributeSerializer.WE(writer, value.O[i]);
+                    extendedAttributeSerializer.Write(writer, value.O[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -333,7 +333,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a Name/Value pair with no conditional parts.
     /// </summary>
-    internal class ExtendedAttributeSerializer : TPC<HTY>
+    internal class ExtendedAttributeSerializer : XmlObjectWriter<HTY>
     {
         public ExtendedAttributeSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -343,20 +343,20 @@ namespace Rebex.Exchange
         public static ExtendedAttributeSerializer GetInstance(string name, string serializerNamespace)
         {
             ExtendedAttributeSerializer ret;
-            ret = VE.T<ExtendedAttributeSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<ExtendedAttributeSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new ExtendedAttributeSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, HTY value)
+        public override void Write(System.Xml.XmlWriter writer, HTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -372,7 +372,7 @@ namespace Rebex.Exchange
     /// "KeywordStatisticsSearchResult" element, which is a separate cache key and so gets a
     /// separate instance.
     /// </summary>
-    internal class KeywordStatSerializer : TPC<PTY>
+    internal class KeywordStatSerializer : XmlObjectWriter<PTY>
     {
         public KeywordStatSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -382,20 +382,20 @@ namespace Rebex.Exchange
         public static KeywordStatSerializer GetInstance(string name, string serializerNamespace)
         {
             KeywordStatSerializer ret;
-            ret = VE.T<KeywordStatSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<KeywordStatSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new KeywordStatSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, PTY value)
+        public override void Write(System.Xml.XmlWriter writer, PTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Keyword", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "ItemHits", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -412,9 +412,9 @@ namespace Rebex.Exchange
     /// value-typed members are gated by a separate boolean, and when that boolean is false the
     /// element is omitted entirely, whatever the value holds.
     /// </summary>
-    internal class SearchPreviewItemSerializer : TPC<ITY>
+    internal class SearchPreviewItemSerializer : XmlObjectWriter<ITY>
     {
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
         
         private PreviewItemMailboxSerializer mailboxSerializer;
         
@@ -428,38 +428,38 @@ namespace Rebex.Exchange
         public static SearchPreviewItemSerializer GetInstance(string name, string serializerNamespace)
         {
             SearchPreviewItemSerializer ret;
-            ret = VE.T<SearchPreviewItemSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<SearchPreviewItemSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new SearchPreviewItemSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, ITY value)
+        public override void Write(System.Xml.XmlWriter writer, ITY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             if ((value.D != null))
             {
                 // One field is shared for both identifier elements. It is re-fetched under "Id"
                 // here and under "ParentId" below, so each write uses the instance for its own
                 // element name.
-                itemIdSerializer = ZPC.YE("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdSerializer.WE(writer, value.D);
+                itemIdSerializer = ItemIdXmlWriter.GetWriter("Id", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdSerializer.Write(writer, value.D);
             }
             if ((value.C != null))
             {
                 mailboxSerializer = PreviewItemMailboxSerializer.GetInstance("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                mailboxSerializer.WE(writer, value.C);
+                mailboxSerializer.Write(writer, value.C);
             }
             if ((value.O != null))
             {
-                itemIdSerializer = ZPC.YE("ParentId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                itemIdSerializer.WE(writer, value.O);
+                itemIdSerializer = ItemIdXmlWriter.GetWriter("ParentId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                itemIdSerializer.Write(writer, value.O);
             }
             ValueWriter.Write(writer, value.A, "ItemClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.T, "UniqueHash", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -533,7 +533,7 @@ namespace Rebex.Exchange
             if ((value.GC != null))
             {
                 extendedPropertiesSerializer = OBC.YE("ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-                extendedPropertiesSerializer.WE(writer, value.GC);
+                extendedPropertiesSerializer.Write(writer, value.GC);
             }
             if ((base.ElementName != null))
             {
@@ -545,7 +545,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the mailbox of a preview item as MailboxId and PrimarySmtpAddress.
     /// </summary>
-    internal class PreviewItemMailboxSerializer : TPC<BTY>
+    internal class PreviewItemMailboxSerializer : XmlObjectWriter<BTY>
     {
         public PreviewItemMailboxSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -555,20 +555,20 @@ namespace Rebex.Exchange
         public static PreviewItemMailboxSerializer GetInstance(string name, string serializerNamespace)
         {
             PreviewItemMailboxSerializer ret;
-            ret = VE.T<PreviewItemMailboxSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<PreviewItemMailboxSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new PreviewItemMailboxSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, BTY value)
+        public override void Write(System.Xml.XmlWriter writer, BTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -582,7 +582,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one refiner entry as Name, Value, Count and Token.
     /// </summary>
-    internal class RefinerSerializer : TPC<FTY>
+    internal class RefinerSerializer : XmlObjectWriter<FTY>
     {
         public RefinerSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -592,20 +592,20 @@ namespace Rebex.Exchange
         public static RefinerSerializer GetInstance(string name, string serializerNamespace)
         {
             RefinerSerializer ret;
-            ret = VE.T<RefinerSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<RefinerSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new RefinerSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, FTY value)
+        public override void Write(System.Xml.XmlWriter writer, FTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -621,7 +621,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes per-mailbox statistics as MailboxId, DisplayName, ItemCount and Size.
     /// </summary>
-    internal class MailboxStatSerializer : TPC<XTY>
+    internal class MailboxStatSerializer : XmlObjectWriter<XTY>
     {
         public MailboxStatSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -631,20 +631,20 @@ namespace Rebex.Exchange
         public static MailboxStatSerializer GetInstance(string name, string serializerNamespace)
         {
             MailboxStatSerializer ret;
-            ret = VE.T<MailboxStatSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<MailboxStatSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new MailboxStatSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, XTY value)
+        public override void Write(System.Xml.XmlWriter writer, XTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "MailboxId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -662,39 +662,39 @@ namespace Rebex.Exchange
     /// elements use the "m" prefix and the messages namespace, while their children are written
     /// under the types namespace.
     /// </summary>
-    internal class GetSearchableMailboxesResponseSerializer : TPC<MTY>
+    internal class GetSearchableMailboxesResponseSerializer : XmlObjectWriter<MTY>
     {
-        private GPC baseSerializer;
+        private ResponseMessageXmlWriter baseSerializer;
         
-        private SearchableMailboxSerializer searchableMailboxSerializer;
+        private SearchableMailboxXmlWriter searchableMailboxSerializer;
         
         private MCW failedMailboxSerializer;
         
         public GetSearchableMailboxesResponseSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
         {
-            baseSerializer = GPC.YE(null, xmlNamespace);
+            baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static GetSearchableMailboxesResponseSerializer GetInstance(string name, string serializerNamespace)
         {
             GetSearchableMailboxesResponseSerializer ret;
-            ret = VE.T<GetSearchableMailboxesResponseSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<GetSearchableMailboxesResponseSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new GetSearchableMailboxesResponseSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, MTY value)
+        public override void Write(System.Xml.XmlWriter writer, MTY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            baseSerializer.WE(writer, value);
+            baseSerializer.Write(writer, value);
             // A null mailbox list omits SearchableMailboxes. An empty list writes the container
             // with no children.
             if ((value.MC != null))
@@ -702,8 +702,8 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "SearchableMailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < value.MC.Length); i++)
                 {
-                    searchableMailboxSerializer = SearchableMailboxSerializer.GetInstance("SearchableMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    searchableMailboxSerializer.WE(writer, value.MC[i]);
+                    searchableMailboxSerializer = SearchableMailboxXmlWriter.GetWriter("SearchableMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    searchableMailboxSerializer.Write(writer, value.MC[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -715,7 +715,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.DW.Length); i++)
                 {
                     failedMailboxSerializer = MCW.YE("FailedMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    failedMailboxSerializer.WE(writer, value.DW[i]);
+                    failedMailboxSerializer.Write(writer, value.DW[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -730,41 +730,41 @@ namespace Rebex.Exchange
     /// Writes a mailbox statistics search response: the base fields, then an optional
     /// MailboxStatisticsSearchResult element in the messages namespace.
     /// </summary>
-    internal class MailboxStatisticsSearchResponseSerializer : TPC<DJY>
+    internal class MailboxStatisticsSearchResponseSerializer : XmlObjectWriter<DJY>
     {
-        private GPC baseSerializer;
+        private ResponseMessageXmlWriter baseSerializer;
         
         private MailboxStatisticsSearchResultSerializer searchResultSerializer;
         
         public MailboxStatisticsSearchResponseSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
         {
-            baseSerializer = GPC.YE(null, xmlNamespace);
+            baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static MailboxStatisticsSearchResponseSerializer GetInstance(string name, string serializerNamespace)
         {
             MailboxStatisticsSearchResponseSerializer ret;
-            ret = VE.T<MailboxStatisticsSearchResponseSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<MailboxStatisticsSearchResponseSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new MailboxStatisticsSearchResponseSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, DJY value)
+        public override void Write(System.Xml.XmlWriter writer, DJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            baseSerializer.WE(writer, value);
+            baseSerializer.Write(writer, value);
             if ((value.CW != null))
             {
                 searchResultSerializer = MailboxStatisticsSearchResultSerializer.GetInstance("MailboxStatisticsSearchResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                searchResultSerializer.WE(writer, value.CW);
+                searchResultSerializer.Write(writer, value.CW);
             }
             if ((base.ElementName != null))
             {
@@ -777,7 +777,7 @@ namespace Rebex.Exchange
     /// Writes a statistics result: an optional UserMailbox, then optional keyword statistics. Each
     /// is omitted when null.
     /// </summary>
-    internal class MailboxStatisticsSearchResultSerializer : TPC<CJY>
+    internal class MailboxStatisticsSearchResultSerializer : XmlObjectWriter<CJY>
     {
         private UserMailboxSerializer userMailboxSerializer;
         
@@ -791,32 +791,32 @@ namespace Rebex.Exchange
         public static MailboxStatisticsSearchResultSerializer GetInstance(string name, string serializerNamespace)
         {
             MailboxStatisticsSearchResultSerializer ret;
-            ret = VE.T<MailboxStatisticsSearchResultSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<MailboxStatisticsSearchResultSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new MailboxStatisticsSearchResultSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, CJY value)
+        public override void Write(System.Xml.XmlWriter writer, CJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             if ((value.D != null))
             {
                 userMailboxSerializer = UserMailboxSerializer.GetInstance("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                userMailboxSerializer.WE(writer, value.D);
+                userMailboxSerializer.Write(writer, value.D);
             }
             if ((value.C != null))
             {
                 // The keyword statistics writer is fetched under "KeywordStatisticsSearchResult"
                 // rather than "KeywordStat", so the element is emitted with that name.
                 keywordStatSerializer = KeywordStatSerializer.GetInstance("KeywordStatisticsSearchResult", "http://schemas.microsoft.com/exchange/services/2006/types");
-                keywordStatSerializer.WE(writer, value.C);
+                keywordStatSerializer.Write(writer, value.C);
             }
             if ((base.ElementName != null))
             {
@@ -829,7 +829,7 @@ namespace Rebex.Exchange
     /// Writes Id and IsArchive. Unlike the other writers in this file, both are passed XmlValueKind.Attribute
     /// instead of XmlValueKind.Element.
     /// </summary>
-    internal class UserMailboxSerializer : TPC<WJY>
+    internal class UserMailboxSerializer : XmlObjectWriter<WJY>
     {
         public UserMailboxSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -839,20 +839,20 @@ namespace Rebex.Exchange
         public static UserMailboxSerializer GetInstance(string name, string serializerNamespace)
         {
             UserMailboxSerializer ret;
-            ret = VE.T<UserMailboxSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<UserMailboxSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new UserMailboxSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, WJY value)
+        public override void Write(System.Xml.XmlWriter writer, WJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             ValueWriter.Write(writer, value.C, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -867,44 +867,44 @@ namespace Rebex.Exchange
     /// Writes an update-inbox-rules response: the base fields, then an optional
     /// "m:RuleOperationErrors" list with "t:RuleOperationError" children.
     /// </summary>
-    internal class UpdateInboxRulesResponseSerializer : TPC<YJY>
+    internal class UpdateInboxRulesResponseSerializer : XmlObjectWriter<YJY>
     {
-        private GPC baseSerializer;
+        private ResponseMessageXmlWriter baseSerializer;
         
         private RuleOperationErrorSerializer ruleOperationErrorSerializer;
         
         public UpdateInboxRulesResponseSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
         {
-            baseSerializer = GPC.YE(null, xmlNamespace);
+            baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static UpdateInboxRulesResponseSerializer GetInstance(string name, string serializerNamespace)
         {
             UpdateInboxRulesResponseSerializer ret;
-            ret = VE.T<UpdateInboxRulesResponseSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<UpdateInboxRulesResponseSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new UpdateInboxRulesResponseSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, YJY value)
+        public override void Write(System.Xml.XmlWriter writer, YJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            baseSerializer.WE(writer, value);
+            baseSerializer.Write(writer, value);
             if ((value.WW != null))
             {
                 writer.WriteStartElement("m", "RuleOperationErrors", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < value.WW.Length); i++)
                 {
                     ruleOperationErrorSerializer = RuleOperationErrorSerializer.GetInstance("RuleOperationError", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ruleOperationErrorSerializer.WE(writer, value.WW[i]);
+                    ruleOperationErrorSerializer.Write(writer, value.WW[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -919,7 +919,7 @@ namespace Rebex.Exchange
     /// Writes one rule operation error: OperationIndex, then an optional ValidationErrors list
     /// whose entries are written as "Error" elements.
     /// </summary>
-    internal class RuleOperationErrorSerializer : TPC<OJY>
+    internal class RuleOperationErrorSerializer : XmlObjectWriter<OJY>
     {
         private RuleValidationErrorSerializer errorSerializer;
         
@@ -931,20 +931,20 @@ namespace Rebex.Exchange
         public static RuleOperationErrorSerializer GetInstance(string name, string serializerNamespace)
         {
             RuleOperationErrorSerializer ret;
-            ret = VE.T<RuleOperationErrorSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<RuleOperationErrorSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new RuleOperationErrorSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, OJY value)
+        public override void Write(System.Xml.XmlWriter writer, OJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "OperationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((value.C != null))
@@ -953,7 +953,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.C.Length); i++)
                 {
                     errorSerializer = RuleValidationErrorSerializer.GetInstance("Error", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    errorSerializer.WE(writer, value.C[i]);
+                    errorSerializer.Write(writer, value.C[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -967,7 +967,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one validation error as FieldURI, ErrorCode, ErrorMessage and FieldValue.
     /// </summary>
-    internal class RuleValidationErrorSerializer : TPC<AJY>
+    internal class RuleValidationErrorSerializer : XmlObjectWriter<AJY>
     {
         public RuleValidationErrorSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
@@ -977,20 +977,20 @@ namespace Rebex.Exchange
         public static RuleValidationErrorSerializer GetInstance(string name, string serializerNamespace)
         {
             RuleValidationErrorSerializer ret;
-            ret = VE.T<RuleValidationErrorSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<RuleValidationErrorSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new RuleValidationErrorSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, AJY value)
+        public override void Write(System.Xml.XmlWriter writer, AJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1007,37 +1007,37 @@ namespace Rebex.Exchange
     /// Writes a get-inbox-rules response: the base fields, an optional OutlookRuleBlobExists, then
     /// an optional "m:InboxRules" list.
     /// </summary>
-    internal class GetInboxRulesResponseSerializer : TPC<TJY>
+    internal class GetInboxRulesResponseSerializer : XmlObjectWriter<TJY>
     {
-        private GPC baseSerializer;
+        private ResponseMessageXmlWriter baseSerializer;
         
         private RuleSerializer ruleSerializer;
         
         public GetInboxRulesResponseSerializer(string name, string xmlNamespace) : 
                 base(name, xmlNamespace)
         {
-            baseSerializer = GPC.YE(null, xmlNamespace);
+            baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static GetInboxRulesResponseSerializer GetInstance(string name, string serializerNamespace)
         {
             GetInboxRulesResponseSerializer ret;
-            ret = VE.T<GetInboxRulesResponseSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<GetInboxRulesResponseSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new GetInboxRulesResponseSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, TJY value)
+        public override void Write(System.Xml.XmlWriter writer, TJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
-            baseSerializer.WE(writer, value);
+            baseSerializer.Write(writer, value);
             // OutlookRuleBlobExists is written only when this flag is true, and it is placed in
             // the messages namespace rather than the types namespace.
             if (value.OW)
@@ -1050,7 +1050,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < value.AW.Length); i++)
                 {
                     ruleSerializer = RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    ruleSerializer.WE(writer, value.AW[i]);
+                    ruleSerializer.Write(writer, value.AW[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -1066,7 +1066,7 @@ namespace Rebex.Exchange
     /// writing. IsNotSupported and IsInError depend on their own flags. Conditions, Exceptions and
     /// Actions are written only when non-null.
     /// </summary>
-    internal class RuleSerializer : TPC<JJY>
+    internal class RuleSerializer : XmlObjectWriter<JJY>
     {
         private WYW predicatesSerializer;
         
@@ -1080,20 +1080,20 @@ namespace Rebex.Exchange
         public static RuleSerializer GetInstance(string name, string serializerNamespace)
         {
             RuleSerializer ret;
-            ret = VE.T<RuleSerializer>((serializerNamespace + ("/" + name)));
+            ret = XmlWriterCache.Find<RuleSerializer>((serializerNamespace + ("/" + name)));
             if ((ret == null))
             {
                 ret = new RuleSerializer(name, serializerNamespace);
-                VE.J(ret);
+                XmlWriterCache.Add(ret);
             }
             return ret;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, JJY value)
+        public override void Write(System.Xml.XmlWriter writer, JJY value)
         {
             if ((base.ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -1113,17 +1113,17 @@ namespace Rebex.Exchange
                 // element name. This keeps the two elements distinct even though they hold the
                 // same kind of value.
                 predicatesSerializer = WYW.YE("Conditions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                predicatesSerializer.WE(writer, value.U);
+                predicatesSerializer.Write(writer, value.U);
             }
             if ((value.L != null))
             {
                 predicatesSerializer = WYW.YE("Exceptions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                predicatesSerializer.WE(writer, value.L);
+                predicatesSerializer.Write(writer, value.L);
             }
             if ((value.N != null))
             {
                 actionsSerializer = AYW.YE("Actions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                actionsSerializer.WE(writer, value.N);
+                actionsSerializer.Write(writer, value.N);
             }
             if ((base.ElementName != null))
             {

@@ -5,10 +5,10 @@ namespace Rebex.Exchange
 {
   /// <summary>
   /// Class NSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.PPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PPY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.PPY}" />
-  internal class NSW : TPC<PPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PPY}" />
+  internal class NSW : XmlObjectWriter<PPY>
   {
     private TNW baseWriter;
     private JYW configurationNameWriter;
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
     {
       // The key joins namespace and element name with "/". A null element name gives a key that
       // ends in "/", so the nameless base writers are cached apart from the named ones.
-      NSW instance = VE.T<NSW>(xmlNamespace + "/" + elementName);
+      NSW instance = XmlWriterCache.Find<NSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new NSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -49,13 +49,13 @@ namespace Rebex.Exchange
     /// then the properties value. Changing this order changes the order of the child elements in
     /// the request body.
     /// </summary>
-    public override void WE(XmlWriter writer, PPY request)
+    public override void Write(XmlWriter writer, PPY request)
     {
       // A null element name means the caller owns the enclosing element, so only the children are
       // written. The matching end element below uses the same test, which keeps start and end
       // paired.
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.YT != null)
       {
@@ -73,10 +73,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class ESW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.IPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.IPY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.IPY}" />
-  internal class ESW : TPC<IPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.IPY}" />
+  internal class ESW : XmlObjectWriter<IPY>
   {
     private TNW baseWriter;
     private JYW configurationNameWriter;
@@ -92,11 +92,11 @@ namespace Rebex.Exchange
 
     public static ESW YE(string elementName, string xmlNamespace)
     {
-      ESW instance = VE.T<ESW>(xmlNamespace + "/" + elementName);
+      ESW instance = XmlWriterCache.Find<ESW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new ESW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -105,10 +105,10 @@ namespace Rebex.Exchange
     /// Same layout as NSW but without the properties value: base fields, then the configuration
     /// name only when it is set.
     /// </summary>
-    public override void WE(XmlWriter writer, IPY request)
+    public override void Write(XmlWriter writer, IPY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.YT != null)
       {
@@ -121,10 +121,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class SSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.BPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.BPY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.BPY}" />
-  internal class SSW : TPC<BPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.BPY}" />
+  internal class SSW : XmlObjectWriter<BPY>
   {
     private TNW baseWriter;
     private NOW configurationWriter;
@@ -140,11 +140,11 @@ namespace Rebex.Exchange
 
     public static SSW YE(string elementName, string xmlNamespace)
     {
-      SSW instance = VE.T<SSW>(xmlNamespace + "/" + elementName);
+      SSW instance = XmlWriterCache.Find<SSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new SSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -153,15 +153,15 @@ namespace Rebex.Exchange
     /// Writes the base fields and then, if present, the full UserConfiguration element built by its
     /// own writer.
     /// </summary>
-    public override void WE(XmlWriter writer, BPY request)
+    public override void Write(XmlWriter writer, BPY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.WT != null)
       {
         configurationWriter = NOW.YE("UserConfiguration", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        configurationWriter.WE(writer, request.WT);
+        configurationWriter.Write(writer, request.WT);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -169,10 +169,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class VSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.FPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.FPY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.FPY}" />
-  internal class VSW : TPC<FPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.FPY}" />
+  internal class VSW : XmlObjectWriter<FPY>
   {
     private TNW baseWriter;
 
@@ -187,11 +187,11 @@ namespace Rebex.Exchange
 
     public static VSW YE(string elementName, string xmlNamespace)
     {
-      VSW instance = VE.T<VSW>(xmlNamespace + "/" + elementName);
+      VSW instance = XmlWriterCache.Find<VSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new VSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -200,10 +200,10 @@ namespace Rebex.Exchange
     /// SmtpAddress and SharedFolderId are always passed to ValueWriter.C. DataType is written only
     /// when the TT flag is set, so a default enum value is not sent unless it was asked for.
     /// </summary>
-    public override void WE(XmlWriter writer, FPY request)
+    public override void Write(XmlWriter writer, FPY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (request.TT)
@@ -215,10 +215,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class ZSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.XPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.XPY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.XPY}" />
-  internal class ZSW : TPC<XPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.XPY}" />
+  internal class ZSW : XmlObjectWriter<XPY>
   {
     private TNW baseWriter;
     private HBC folderIdWriter;
@@ -234,11 +234,11 @@ namespace Rebex.Exchange
 
     public static ZSW YE(string elementName, string xmlNamespace)
     {
-      ZSW instance = VE.T<ZSW>(xmlNamespace + "/" + elementName);
+      ZSW instance = XmlWriterCache.Find<ZSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new ZSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -246,15 +246,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the base fields and, if present, the folder id under the name SharingFolderId.
     /// </summary>
-    public override void WE(XmlWriter writer, XPY request)
+    public override void Write(XmlWriter writer, XPY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.RT != null)
       {
         folderIdWriter = HBC.YE("SharingFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        folderIdWriter.WE(writer, request.RT);
+        folderIdWriter.Write(writer, request.RT);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -262,10 +262,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class HSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.MPY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.MPY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.MPY}" />
-  internal class HSW : TPC<MPY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.MPY}" />
+  internal class HSW : XmlObjectWriter<MPY>
   {
     private TNW baseWriter;
     private HBC folderIdWriter;
@@ -281,11 +281,11 @@ namespace Rebex.Exchange
 
     public static HSW YE(string elementName, string xmlNamespace)
     {
-      HSW instance = VE.T<HSW>(xmlNamespace + "/" + elementName);
+      HSW instance = XmlWriterCache.Find<HSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new HSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -293,15 +293,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Order of children: base fields, folder id, sender address, then the recipient list.
     /// </summary>
-    public override void WE(XmlWriter writer, MPY request)
+    public override void Write(XmlWriter writer, MPY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.QT != null)
       {
         folderIdWriter = HBC.YE("IdOfFolderToShare", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        folderIdWriter.WE(writer, request.QT);
+        folderIdWriter.Write(writer, request.QT);
       }
       ValueWriter.Write(writer, request.KT, "SenderSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       // A null list writes no Recipients element at all. An empty list writes an empty Recipients
@@ -327,11 +327,11 @@ namespace Rebex.Exchange
   internal class PSW : APC
   {
     /// <summary>
-    /// PSW derives from APC rather than TPC, and its WE is a plain method, not an override. Writers
+    /// PSW derives from APC rather than XmlObjectWriter, and its WE is a plain method, not an override. Writers
     /// built on it call it directly as their base writer.
     /// </summary>
     private TNW baseWriter;
-    private SBC mailboxWriter;
+    private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="PSW" /> class.
@@ -344,11 +344,11 @@ namespace Rebex.Exchange
 
     public static PSW YE(string elementName, string xmlNamespace)
     {
-      PSW instance = VE.T<PSW>(xmlNamespace + "/" + elementName);
+      PSW instance = XmlWriterCache.Find<PSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new PSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -360,12 +360,12 @@ namespace Rebex.Exchange
     public void WE(XmlWriter writer, DIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.UT != null)
       {
-        mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        mailboxWriter.WE(writer, request.UT);
+        mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        mailboxWriter.Write(writer, request.UT);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -373,10 +373,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class ISW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.CIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.CIY}" />
-  internal class ISW : TPC<CIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.CIY}" />
+  internal class ISW : XmlObjectWriter<CIY>
   {
     private PSW baseWriter;
     private XOW delegateUserWriter;
@@ -394,11 +394,11 @@ namespace Rebex.Exchange
 
     public static ISW YE(string elementName, string xmlNamespace)
     {
-      ISW instance = VE.T<ISW>(xmlNamespace + "/" + elementName);
+      ISW instance = XmlWriterCache.Find<ISW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new ISW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -406,10 +406,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// Order of children: base fields and mailbox, then DelegateUsers, then DeliverMeetingRequests.
     /// </summary>
-    public override void WE(XmlWriter writer, CIY request)
+    public override void Write(XmlWriter writer, CIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       // A null delegate list writes no DelegateUsers wrapper. An empty list writes an empty
       // wrapper.
@@ -421,7 +421,7 @@ namespace Rebex.Exchange
           // The writer is fetched again on each pass. Because of the cache it is the same instance
           // every time.
           delegateUserWriter = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
-          delegateUserWriter.WE(writer, delegateUser);
+          delegateUserWriter.Write(writer, delegateUser);
         }
         writer.WriteEndElement();
       }
@@ -435,10 +435,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class BSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.WIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.WIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.WIY}" />
-  internal class BSW : TPC<WIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.WIY}" />
+  internal class BSW : XmlObjectWriter<WIY>
   {
     private PSW baseWriter;
     private MOW userIdWriter;
@@ -454,11 +454,11 @@ namespace Rebex.Exchange
 
     public static BSW YE(string elementName, string xmlNamespace)
     {
-      BSW instance = VE.T<BSW>(xmlNamespace + "/" + elementName);
+      BSW instance = XmlWriterCache.Find<BSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new BSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -466,10 +466,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the mailbox from the base writer, then an optional UserIds list.
     /// </summary>
-    public override void WE(XmlWriter writer, WIY request)
+    public override void Write(XmlWriter writer, WIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.ET != null)
       {
@@ -477,7 +477,7 @@ namespace Rebex.Exchange
         foreach (AQY userId in request.ET)
         {
           userIdWriter = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
-          userIdWriter.WE(writer, userId);
+          userIdWriter.Write(writer, userId);
         }
         writer.WriteEndElement();
       }
@@ -487,10 +487,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class FSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.YIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.YIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.YIY}" />
-  internal class FSW : TPC<YIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.YIY}" />
+  internal class FSW : XmlObjectWriter<YIY>
   {
     private PSW baseWriter;
     private XOW delegateUserWriter;
@@ -506,11 +506,11 @@ namespace Rebex.Exchange
 
     public static FSW YE(string elementName, string xmlNamespace)
     {
-      FSW instance = VE.T<FSW>(xmlNamespace + "/" + elementName);
+      FSW instance = XmlWriterCache.Find<FSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new FSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -519,10 +519,10 @@ namespace Rebex.Exchange
     /// Same layout as ISW: base fields and mailbox, delegate list, then the flagged
     /// DeliverMeetingRequests value.
     /// </summary>
-    public override void WE(XmlWriter writer, YIY request)
+    public override void Write(XmlWriter writer, YIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.GT != null)
       {
@@ -530,7 +530,7 @@ namespace Rebex.Exchange
         foreach (OQY delegateUser in request.GT)
         {
           delegateUserWriter = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/types");
-          delegateUserWriter.WE(writer, delegateUser);
+          delegateUserWriter.Write(writer, delegateUser);
         }
         writer.WriteEndElement();
       }
@@ -542,10 +542,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class XSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.OIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.OIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.OIY}" />
-  internal class XSW : TPC<OIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.OIY}" />
+  internal class XSW : XmlObjectWriter<OIY>
   {
     private PSW baseWriter;
     private MOW userIdWriter;
@@ -561,11 +561,11 @@ namespace Rebex.Exchange
 
     public static XSW YE(string elementName, string xmlNamespace)
     {
-      XSW instance = VE.T<XSW>(xmlNamespace + "/" + elementName);
+      XSW instance = XmlWriterCache.Find<XSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new XSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -574,10 +574,10 @@ namespace Rebex.Exchange
     /// IncludePermissions is written before the UserIds list and is passed to ValueWriter.C on
     /// every call. Its last argument is XmlValueKind.Attribute, where most values here use XmlValueKind.Element.
     /// </summary>
-    public override void WE(XmlWriter writer, OIY request)
+    public override void Write(XmlWriter writer, OIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.ST, "IncludePermissions", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       if (request.ET != null)
@@ -586,7 +586,7 @@ namespace Rebex.Exchange
         foreach (AQY userId in request.ET)
         {
           userIdWriter = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
-          userIdWriter.WE(writer, userId);
+          userIdWriter.Write(writer, userId);
         }
         writer.WriteEndElement();
       }
@@ -596,10 +596,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class MSW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.AIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.AIY}" />
-  internal class MSW : TPC<AIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.AIY}" />
+  internal class MSW : XmlObjectWriter<AIY>
   {
     private TNW baseWriter;
     private QAW alternateIdWriter;
@@ -617,11 +617,11 @@ namespace Rebex.Exchange
 
     public static MSW YE(string elementName, string xmlNamespace)
     {
-      MSW instance = VE.T<MSW>(xmlNamespace + "/" + elementName);
+      MSW instance = XmlWriterCache.Find<MSW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new MSW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -629,10 +629,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// DestinationFormat comes before SourceIds and is always passed to ValueWriter.C.
     /// </summary>
-    public override void WE(XmlWriter writer, AIY request)
+    public override void Write(XmlWriter writer, AIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, (Enum)request.ZT, "DestinationFormat", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Attribute);
       if (request.VT != null)
@@ -646,19 +646,19 @@ namespace Rebex.Exchange
           if (sourceId.GetType() == typeof(EQY))
           {
             alternateIdWriter = QAW.YE("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/types");
-            alternateIdWriter.WE(writer, (EQY)sourceId);
+            alternateIdWriter.Write(writer, (EQY)sourceId);
           }
           // The three tests are separate ifs, not else-ifs. Each item still matches at most one of
           // them, because its runtime type is a single type.
           if (sourceId.GetType() == typeof(LQY))
           {
             alternatePublicFolderIdWriter = JAW.YE("AlternatePublicFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-            alternatePublicFolderIdWriter.WE(writer, (LQY)sourceId);
+            alternatePublicFolderIdWriter.Write(writer, (LQY)sourceId);
           }
           if (sourceId.GetType() == typeof(NQY))
           {
             alternatePublicFolderItemIdWriter = RAW.YE("AlternatePublicFolderItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-            alternatePublicFolderItemIdWriter.WE(writer, (NQY)sourceId);
+            alternatePublicFolderItemIdWriter.Write(writer, (NQY)sourceId);
           }
         }
         // Closes SourceIds. An empty or all-skipped list still leaves an empty wrapper.
@@ -670,13 +670,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class DVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.TIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.TIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.TIY}" />
-  internal class DVW : TPC<TIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.TIY}" />
+  internal class DVW : XmlObjectWriter<TIY>
   {
     private TNW baseWriter;
-    private SBC mailboxWriter;
+    private EmailAddressXmlWriter mailboxWriter;
     private XmlWriter_OofSettings oofSettingsWriter;
 
     /// <summary>
@@ -690,11 +690,11 @@ namespace Rebex.Exchange
 
     public static DVW YE(string elementName, string xmlNamespace)
     {
-      DVW instance = VE.T<DVW>(xmlNamespace + "/" + elementName);
+      DVW instance = XmlWriterCache.Find<DVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new DVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -702,17 +702,17 @@ namespace Rebex.Exchange
     /// <summary>
     /// Mailbox is written before UserOofSettings.
     /// </summary>
-    public override void WE(XmlWriter writer, TIY request)
+    public override void Write(XmlWriter writer, TIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       // The mailbox is written only when its runtime type is exactly BSY. Any other type,
       // including a subclass, is dropped without an error.
       if (request.UT != null)
         if (request.UT.GetType() == typeof(BSY))
         {
-          mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+          mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxWriter.WE(writer, request.UT);
         }
       // The settings are written only when their runtime type is exactly ULY. Other types are
@@ -729,13 +729,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class CVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.JIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.JIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.JIY}" />
-  internal class CVW : TPC<JIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.JIY}" />
+  internal class CVW : XmlObjectWriter<JIY>
   {
     private TNW baseWriter;
-    private SBC mailboxWriter;
+    private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="CVW" /> class.
@@ -748,11 +748,11 @@ namespace Rebex.Exchange
 
     public static CVW YE(string elementName, string xmlNamespace)
     {
-      CVW instance = VE.T<CVW>(xmlNamespace + "/" + elementName);
+      CVW instance = XmlWriterCache.Find<CVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new CVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -761,15 +761,15 @@ namespace Rebex.Exchange
     /// Writes the base fields and the mailbox, the latter only when its runtime type is exactly
     /// BSY.
     /// </summary>
-    public override void WE(XmlWriter writer, JIY request)
+    public override void Write(XmlWriter writer, JIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.UT != null)
         if (request.UT.GetType() == typeof(BSY))
         {
-          mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+          mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
           mailboxWriter.WE(writer, request.UT);
         }
       if (ElementName != null)
@@ -778,10 +778,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class WVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.RIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.RIY}" />
-  internal class WVW : TPC<RIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.RIY}" />
+  internal class WVW : XmlObjectWriter<RIY>
   {
     private TNW baseWriter;
     private XmlWriter_SerializableTimeZone timeZoneWriter;
@@ -800,11 +800,11 @@ namespace Rebex.Exchange
 
     public static WVW YE(string elementName, string xmlNamespace)
     {
-      WVW instance = VE.T<WVW>(xmlNamespace + "/" + elementName);
+      WVW instance = XmlWriterCache.Find<WVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new WVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -814,10 +814,10 @@ namespace Rebex.Exchange
     /// Each optional part is written only when its runtime type matches exactly. Values of other
     /// types are dropped without an error.
     /// </summary>
-    public override void WE(XmlWriter writer, RIY request)
+    public override void Write(XmlWriter writer, RIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.RC != null)
         if (request.RC.GetType() == typeof(BLY))
@@ -833,7 +833,7 @@ namespace Rebex.Exchange
           // Each entry gets an empty element name, not null. The null tests in this file would
           // treat an empty name as a real name.
           mailboxDataWriter = VGW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-          mailboxDataWriter.WE(writer, mailboxData);
+          mailboxDataWriter.Write(writer, mailboxData);
         }
         writer.WriteEndElement();
       }
@@ -857,15 +857,15 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class YVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.QIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.QIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.QIY}" />
-  internal class YVW : TPC<QIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.QIY}" />
+  internal class YVW : XmlObjectWriter<QIY>
   {
     private TNW baseWriter;
     private BLW itemShapeWriter;
     private TYW syncFolderIdWriter;
-    private ZPC itemIdWriter;
+    private ItemIdXmlWriter itemIdWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="YVW" /> class.
@@ -878,11 +878,11 @@ namespace Rebex.Exchange
 
     public static YVW YE(string elementName, string xmlNamespace)
     {
-      YVW instance = VE.T<YVW>(xmlNamespace + "/" + elementName);
+      YVW instance = XmlWriterCache.Find<YVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new YVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -891,20 +891,20 @@ namespace Rebex.Exchange
     /// Order of children: ItemShape, SyncFolderId, SyncState, Ignore, MaxChangesReturned,
     /// SyncScope.
     /// </summary>
-    public override void WE(XmlWriter writer, QIY request)
+    public override void Write(XmlWriter writer, QIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.EW != null)
       {
         itemShapeWriter = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        itemShapeWriter.WE(writer, request.EW);
+        itemShapeWriter.Write(writer, request.EW);
       }
       if (request.FT != null)
       {
         syncFolderIdWriter = TYW.YE("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        syncFolderIdWriter.WE(writer, request.FT);
+        syncFolderIdWriter.Write(writer, request.FT);
       }
       // SyncState is passed to ValueWriter.C on every call, even when it is null. The same holds
       // for MaxChangesReturned below.
@@ -915,8 +915,8 @@ namespace Rebex.Exchange
         writer.WriteStartElement("m", "Ignore", "http://schemas.microsoft.com/exchange/services/2006/messages");
         foreach (MXW itemId in request.MT)
         {
-          itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-          itemIdWriter.WE(writer, itemId);
+          itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+          itemIdWriter.Write(writer, itemId);
         }
         writer.WriteEndElement();
       }
@@ -930,10 +930,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class OVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.KIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.KIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.KIY}" />
-  internal class OVW : TPC<KIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.KIY}" />
+  internal class OVW : XmlObjectWriter<KIY>
   {
     private TNW baseWriter;
     private ANW folderShapeWriter;
@@ -950,11 +950,11 @@ namespace Rebex.Exchange
 
     public static OVW YE(string elementName, string xmlNamespace)
     {
-      OVW instance = VE.T<OVW>(xmlNamespace + "/" + elementName);
+      OVW instance = XmlWriterCache.Find<OVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new OVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -963,20 +963,20 @@ namespace Rebex.Exchange
     /// Order of children: FolderShape, SyncFolderId, SyncState. This is the folder counterpart of
     /// YVW, without the ignore list or the scope.
     /// </summary>
-    public override void WE(XmlWriter writer, KIY request)
+    public override void Write(XmlWriter writer, KIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.YJ != null)
       {
         folderShapeWriter = ANW.YE("FolderShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        folderShapeWriter.WE(writer, request.YJ);
+        folderShapeWriter.Write(writer, request.YJ);
       }
       if (request.FT != null)
       {
         syncFolderIdWriter = TYW.YE("SyncFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        syncFolderIdWriter.WE(writer, request.FT);
+        syncFolderIdWriter.Write(writer, request.FT);
       }
       ValueWriter.Write(writer, request.XT, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
@@ -985,10 +985,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class AVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.UIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.UIY}" />
-  internal class AVW : TPC<UIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.UIY}" />
+  internal class AVW : XmlObjectWriter<UIY>
   {
     private TNW baseWriter;
 
@@ -1003,11 +1003,11 @@ namespace Rebex.Exchange
 
     public static AVW YE(string elementName, string xmlNamespace)
     {
-      AVW instance = VE.T<AVW>(xmlNamespace + "/" + elementName);
+      AVW instance = XmlWriterCache.Find<AVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new AVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1016,10 +1016,10 @@ namespace Rebex.Exchange
     /// The SubscriptionIds list is written before ConnectionTimeout. Each id is a types-namespace
     /// element inside the messages-namespace wrapper.
     /// </summary>
-    public override void WE(XmlWriter writer, UIY request)
+    public override void Write(XmlWriter writer, UIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       // A null id list writes no SubscriptionIds wrapper. An empty list writes an empty wrapper.
       if (request.OJ != null)
@@ -1036,10 +1036,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class TVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.GIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.GIY}" />
-  internal class TVW : TPC<GIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.GIY}" />
+  internal class TVW : XmlObjectWriter<GIY>
   {
     private TNW baseWriter;
 
@@ -1054,11 +1054,11 @@ namespace Rebex.Exchange
 
     public static TVW YE(string elementName, string xmlNamespace)
     {
-      TVW instance = VE.T<TVW>(xmlNamespace + "/" + elementName);
+      TVW instance = XmlWriterCache.Find<TVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new TVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1066,10 +1066,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// SubscriptionId is written before Watermark; both are always passed to ValueWriter.C.
     /// </summary>
-    public override void WE(XmlWriter writer, GIY request)
+    public override void Write(XmlWriter writer, GIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       ValueWriter.Write(writer, request.JJ, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -1079,10 +1079,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class JVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.LIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.LIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.LIY}" />
-  internal class JVW : TPC<LIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.LIY}" />
+  internal class JVW : XmlObjectWriter<LIY>
   {
     private TNW baseWriter;
 
@@ -1097,11 +1097,11 @@ namespace Rebex.Exchange
 
     public static JVW YE(string elementName, string xmlNamespace)
     {
-      JVW instance = VE.T<JVW>(xmlNamespace + "/" + elementName);
+      JVW instance = XmlWriterCache.Find<JVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new JVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1109,10 +1109,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes only the base fields and SubscriptionId.
     /// </summary>
-    public override void WE(XmlWriter writer, LIY request)
+    public override void Write(XmlWriter writer, LIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.TJ, "SubscriptionId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       if (ElementName != null)
@@ -1121,10 +1121,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class RVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.NIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.NIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.NIY}" />
-  internal class RVW : TPC<NIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.NIY}" />
+  internal class RVW : XmlObjectWriter<NIY>
   {
     private TNW baseWriter;
     private IGW pushSubscriptionWriter;
@@ -1142,11 +1142,11 @@ namespace Rebex.Exchange
 
     public static RVW YE(string elementName, string xmlNamespace)
     {
-      RVW instance = VE.T<RVW>(xmlNamespace + "/" + elementName);
+      RVW instance = XmlWriterCache.Find<RVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new RVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1155,10 +1155,10 @@ namespace Rebex.Exchange
     /// At most one subscription element is written, chosen by the exact runtime type of RJ. Any
     /// other type, or a subclass, writes no subscription element and still closes the request.
     /// </summary>
-    public override void WE(XmlWriter writer, NIY request)
+    public override void Write(XmlWriter writer, NIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.RJ != null)
       {
@@ -1166,17 +1166,17 @@ namespace Rebex.Exchange
         if (request.RJ.GetType() == typeof(CVY))
         {
           pushSubscriptionWriter = IGW.YE("PushSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          pushSubscriptionWriter.WE(writer, (CVY)request.RJ);
+          pushSubscriptionWriter.Write(writer, (CVY)request.RJ);
         }
         if (request.RJ.GetType() == typeof(DVY))
         {
           pullSubscriptionWriter = PGW.YE("PullSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          pullSubscriptionWriter.WE(writer, (DVY)request.RJ);
+          pullSubscriptionWriter.Write(writer, (DVY)request.RJ);
         }
         if (request.RJ.GetType() == typeof(XSY))
         {
           streamingSubscriptionWriter = ZGW.YE("StreamingSubscriptionRequest", "http://schemas.microsoft.com/exchange/services/2006/messages");
-          streamingSubscriptionWriter.WE(writer, (XSY)request.RJ);
+          streamingSubscriptionWriter.Write(writer, (XSY)request.RJ);
         }
       }
       if (ElementName != null)
@@ -1185,13 +1185,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class QVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.EIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.EIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.EIY}" />
-  internal class QVW : TPC<EIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.EIY}" />
+  internal class QVW : XmlObjectWriter<EIY>
   {
     private TNW baseWriter;
-    private SBC mailboxWriter;
+    private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="QVW" /> class.
@@ -1204,11 +1204,11 @@ namespace Rebex.Exchange
 
     public static QVW YE(string elementName, string xmlNamespace)
     {
-      QVW instance = VE.T<QVW>(xmlNamespace + "/" + elementName);
+      QVW instance = XmlWriterCache.Find<QVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new QVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1217,10 +1217,10 @@ namespace Rebex.Exchange
     /// FolderNames is written before Mailbox. A null name list writes no wrapper, and an empty list
     /// writes an empty one.
     /// </summary>
-    public override void WE(XmlWriter writer, EIY request)
+    public override void Write(XmlWriter writer, EIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.QJ != null)
       {
@@ -1231,8 +1231,8 @@ namespace Rebex.Exchange
       }
       if (request.UT != null)
       {
-        mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        mailboxWriter.WE(writer, request.UT);
+        mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        mailboxWriter.Write(writer, request.UT);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -1240,10 +1240,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class KVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.SIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.SIY}" />
-  internal class KVW : TPC<SIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.SIY}" />
+  internal class KVW : XmlObjectWriter<SIY>
   {
     private TNW baseWriter;
 
@@ -1258,11 +1258,11 @@ namespace Rebex.Exchange
 
     public static KVW YE(string elementName, string xmlNamespace)
     {
-      KVW instance = VE.T<KVW>(xmlNamespace + "/" + elementName);
+      KVW instance = XmlWriterCache.Find<KVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new KVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1270,10 +1270,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the ReturnFullTimeZoneData flag, then the Ids list.
     /// </summary>
-    public override void WE(XmlWriter writer, SIY request)
+    public override void Write(XmlWriter writer, SIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       // ReturnFullTimeZoneData is written only when the GJ flag is set.
       if (request.GJ)
@@ -1292,13 +1292,13 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class UVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.VIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.VIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.VIY}" />
-  internal class UVW : TPC<VIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.VIY}" />
+  internal class UVW : XmlObjectWriter<VIY>
   {
     private TNW baseWriter;
-    private SBC mailboxWriter;
+    private EmailAddressXmlWriter mailboxWriter;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="UVW" /> class.
@@ -1311,11 +1311,11 @@ namespace Rebex.Exchange
 
     public static UVW YE(string elementName, string xmlNamespace)
     {
-      UVW instance = VE.T<UVW>(xmlNamespace + "/" + elementName);
+      UVW instance = XmlWriterCache.Find<UVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new UVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1323,15 +1323,15 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the base fields and, if present, the Mailbox element in the messages namespace.
     /// </summary>
-    public override void WE(XmlWriter writer, VIY request)
+    public override void Write(XmlWriter writer, VIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       if (request.UT != null)
       {
-        mailboxWriter = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
-        mailboxWriter.WE(writer, request.UT);
+        mailboxWriter = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
+        mailboxWriter.Write(writer, request.UT);
       }
       if (ElementName != null)
         writer.WriteEndElement();
@@ -1339,10 +1339,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class GVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.ZIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ZIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.ZIY}" />
-  internal class GVW : TPC<ZIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.ZIY}" />
+  internal class GVW : XmlObjectWriter<ZIY>
   {
     private TNW baseWriter;
 
@@ -1357,11 +1357,11 @@ namespace Rebex.Exchange
 
     public static GVW YE(string elementName, string xmlNamespace)
     {
-      GVW instance = VE.T<GVW>(xmlNamespace + "/" + elementName);
+      GVW instance = XmlWriterCache.Find<GVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new GVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1369,10 +1369,10 @@ namespace Rebex.Exchange
     /// <summary>
     /// ConfigurationObject is written before PromptName; both are always passed to ValueWriter.C.
     /// </summary>
-    public override void WE(XmlWriter writer, ZIY request)
+    public override void Write(XmlWriter writer, ZIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       ValueWriter.Write(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -1382,10 +1382,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class LVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.HIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.HIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.HIY}" />
-  internal class LVW : TPC<HIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.HIY}" />
+  internal class LVW : XmlObjectWriter<HIY>
   {
     private TNW baseWriter;
 
@@ -1400,11 +1400,11 @@ namespace Rebex.Exchange
 
     public static LVW YE(string elementName, string xmlNamespace)
     {
-      LVW instance = VE.T<LVW>(xmlNamespace + "/" + elementName);
+      LVW instance = XmlWriterCache.Find<LVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new LVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1413,10 +1413,10 @@ namespace Rebex.Exchange
     /// ConfigurationObject is written before HoursElapsedSinceLastModified; both are always passed
     /// to ValueWriter.C.
     /// </summary>
-    public override void WE(XmlWriter writer, HIY request)
+    public override void Write(XmlWriter writer, HIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       ValueWriter.Write(writer, request.EJ, "HoursElapsedSinceLastModified", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -1426,10 +1426,10 @@ namespace Rebex.Exchange
   }
   /// <summary>
   /// Class NVW.
-  /// Implements the <see cref="Rebex.Exchange.TPC{Rebex.Exchange.PIY}" />
+  /// Implements the <see cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PIY}" />
   /// </summary>
-  /// <seealso cref="Rebex.Exchange.TPC{Rebex.Exchange.PIY}" />
-  internal class NVW : TPC<PIY>
+  /// <seealso cref="Rebex.Exchange.XmlObjectWriter{Rebex.Exchange.PIY}" />
+  internal class NVW : XmlObjectWriter<PIY>
   {
     private TNW baseWriter;
 
@@ -1444,11 +1444,11 @@ namespace Rebex.Exchange
 
     public static NVW YE(string elementName, string xmlNamespace)
     {
-      NVW instance = VE.T<NVW>(xmlNamespace + "/" + elementName);
+      NVW instance = XmlWriterCache.Find<NVW>(xmlNamespace + "/" + elementName);
       if (instance == null)
       {
         instance = new NVW(elementName, xmlNamespace);
-        VE.J(instance);
+        XmlWriterCache.Add(instance);
       }
       return instance;
     }
@@ -1457,10 +1457,10 @@ namespace Rebex.Exchange
     /// Order of children: ConfigurationObject, PromptName, then AudioData. All three are always
     /// passed to ValueWriter.C.
     /// </summary>
-    public override void WE(XmlWriter writer, PIY request)
+    public override void Write(XmlWriter writer, PIY request)
     {
       if (ElementName != null)
-        writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+        writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
       baseWriter.WE(writer, request);
       ValueWriter.Write(writer, request.LJ, "ConfigurationObject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
       ValueWriter.Write(writer, request.NJ, "PromptName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

@@ -24,7 +24,7 @@ namespace Rebex.Exchange
 				return;
 			writer.WriteStartElement("t", wrapper, "http://schemas.microsoft.com/exchange/services/2006/types");
 			foreach (BDY address in addresses)
-				SBC.YE("Address", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, address);
+				EmailAddressXmlWriter.GetWriter("Address", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, address);
 			writer.WriteEndElement();
 		}
 
@@ -38,9 +38,9 @@ namespace Rebex.Exchange
 				foreach (XDY id in value.FolderIds)
 				{
 					if (id is CCY)
-						IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (CCY)id);
+						IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (CCY)id);
 					else
-						HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, (MDY)id);
+						HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, (MDY)id);
 				}
 				writer.WriteEndElement();
 			}
@@ -57,7 +57,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a TokenRequest: Id, TokenType, Scope.
 	/// </summary>
-	internal class BGW : TPC<WVY>
+	internal class BGW : XmlObjectWriter<WVY>
 	{
 		public BGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -65,19 +65,19 @@ namespace Rebex.Exchange
 
 		public static BGW YE(string elementName, string xmlNamespace)
 		{
-			BGW instance = VE.T<BGW>(xmlNamespace + "/" + elementName);
+			BGW instance = XmlWriterCache.Find<BGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new BGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, WVY value)
+		public override void Write(XmlWriter writer, WVY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			ValueWriter.Write(writer, value.Id, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, (Enum)value.TokenType, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.Scope, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -89,7 +89,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an AttachmentShape: IncludeMimeContent and FilterHtmlContent.
 	/// </summary>
-	internal class FGW : TPC<YVY>
+	internal class FGW : XmlObjectWriter<YVY>
 	{
 		public FGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -97,19 +97,19 @@ namespace Rebex.Exchange
 
 		public static FGW YE(string elementName, string xmlNamespace)
 		{
-			FGW instance = VE.T<FGW>(xmlNamespace + "/" + elementName);
+			FGW instance = XmlWriterCache.Find<FGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new FGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, YVY value)
+		public override void Write(XmlWriter writer, YVY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			ValueWriter.Write(writer, value.D, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
@@ -120,7 +120,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a PushSubscriptionRequest: folders, event types, watermark, status frequency, URL, caller data.
 	/// </summary>
-	internal class IGW : TPC<CVY>
+	internal class IGW : XmlObjectWriter<CVY>
 	{
 		public IGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -128,19 +128,19 @@ namespace Rebex.Exchange
 
 		public static IGW YE(string elementName, string xmlNamespace)
 		{
-			IGW instance = VE.T<IGW>(xmlNamespace + "/" + elementName);
+			IGW instance = XmlWriterCache.Find<IGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new IGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, CVY value)
+		public override void Write(XmlWriter writer, CVY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			RequestWriterParts.Subscription(writer, value);
 			ValueWriter.Write(writer, value.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.StatusFrequency, "StatusFrequency", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -154,7 +154,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a PullSubscriptionRequest: folders, event types, watermark, timeout.
 	/// </summary>
-	internal class PGW : TPC<DVY>
+	internal class PGW : XmlObjectWriter<DVY>
 	{
 		public PGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -162,19 +162,19 @@ namespace Rebex.Exchange
 
 		public static PGW YE(string elementName, string xmlNamespace)
 		{
-			PGW instance = VE.T<PGW>(xmlNamespace + "/" + elementName);
+			PGW instance = XmlWriterCache.Find<PGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new PGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, DVY value)
+		public override void Write(XmlWriter writer, DVY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			RequestWriterParts.Subscription(writer, value);
 			ValueWriter.Write(writer, value.Watermark, "Watermark", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.Timeout, "Timeout", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -186,7 +186,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a StreamingSubscriptionRequest: folders and event types.
 	/// </summary>
-	internal class ZGW : TPC<XSY>
+	internal class ZGW : XmlObjectWriter<XSY>
 	{
 		public ZGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -194,19 +194,19 @@ namespace Rebex.Exchange
 
 		public static ZGW YE(string elementName, string xmlNamespace)
 		{
-			ZGW instance = VE.T<ZGW>(xmlNamespace + "/" + elementName);
+			ZGW instance = XmlWriterCache.Find<ZGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new ZGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, XSY value)
+		public override void Write(XmlWriter writer, XSY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			RequestWriterParts.Subscription(writer, value);
 			if (ElementName != null)
 				writer.WriteEndElement();
@@ -216,7 +216,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a MailboxData entry: Email, AttendeeType, ExcludeConflicts (the elements RRC reads).
 	/// </summary>
-	internal class VGW : TPC<FSY>
+	internal class VGW : XmlObjectWriter<FSY>
 	{
 		public VGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -224,19 +224,19 @@ namespace Rebex.Exchange
 
 		public static VGW YE(string elementName, string xmlNamespace)
 		{
-			VGW instance = VE.T<VGW>(xmlNamespace + "/" + elementName);
+			VGW instance = XmlWriterCache.Find<VGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new VGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, FSY value)
+		public override void Write(XmlWriter writer, FSY value)
 		{
 			string name = string.IsNullOrEmpty(ElementName) ? "MailboxData" : ElementName;
-			writer.WriteStartElement(QPC.V(XmlNamespace), name, XmlNamespace);
+			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), name, XmlNamespace);
 			if (value.D != null)
 			{
 				writer.WriteStartElement("t", "Email", "http://schemas.microsoft.com/exchange/services/2006/types");
@@ -255,7 +255,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes FreeBusyViewOptions: TimeWindow, MergedFreeBusyIntervalInMinutes, RequestedView (the elements TRC reads).
 	/// </summary>
-	internal class EGW : TPC<ISY>
+	internal class EGW : XmlObjectWriter<ISY>
 	{
 		public EGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -263,21 +263,21 @@ namespace Rebex.Exchange
 
 		public static EGW YE(string elementName, string xmlNamespace)
 		{
-			EGW instance = VE.T<EGW>(xmlNamespace + "/" + elementName);
+			EGW instance = XmlWriterCache.Find<EGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new EGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ISY value)
+		public override void Write(XmlWriter writer, ISY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			if (value.D != null)
-				DurationSerializer.GetInstance("TimeWindow", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.D);
+				DurationSerializer.GetInstance("TimeWindow", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.D);
 			if (value.O)
 				ValueWriter.Write(writer, value.C, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.T)
@@ -290,7 +290,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes SuggestionsViewOptions (the elements ARC reads).
 	/// </summary>
-	internal class NGW : TPC<PSY>
+	internal class NGW : XmlObjectWriter<PSY>
 	{
 		public NGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -298,19 +298,19 @@ namespace Rebex.Exchange
 
 		public static NGW YE(string elementName, string xmlNamespace)
 		{
-			NGW instance = VE.T<NGW>(xmlNamespace + "/" + elementName);
+			NGW instance = XmlWriterCache.Find<NGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new NGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, PSY value)
+		public override void Write(XmlWriter writer, PSY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			if (value.C)
 				ValueWriter.Write(writer, value.D, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.A)
@@ -322,7 +322,7 @@ namespace Rebex.Exchange
 			if (value.L)
 				ValueWriter.Write(writer, (Enum)value.U, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.N != null)
-				DurationSerializer.GetInstance("DetailedSuggestionsWindow", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.N);
+				DurationSerializer.GetInstance("DetailedSuggestionsWindow", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.N);
 			if (value.Z)
 				ValueWriter.Write(writer, value.V, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.I, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -334,7 +334,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a PreviewItemResponseShape: BaseShape and the ExtendedFieldURI list (the elements XJC reads).
 	/// </summary>
-	internal class JGW : TPC<LSY>
+	internal class JGW : XmlObjectWriter<LSY>
 	{
 		public JGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -342,25 +342,25 @@ namespace Rebex.Exchange
 
 		public static JGW YE(string elementName, string xmlNamespace)
 		{
-			JGW instance = VE.T<JGW>(xmlNamespace + "/" + elementName);
+			JGW instance = XmlWriterCache.Find<JGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new JGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, LSY value)
+		public override void Write(XmlWriter writer, LSY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			ValueWriter.Write(writer, (Enum)value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
 			{
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach (LDY path in value.C)
-					JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, path);
+				foreach (PathToExtendedField path in value.C)
+					JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, path);
 				writer.WriteEndElement();
 			}
 			if (ElementName != null)
@@ -371,7 +371,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a DeleteRuleOperation: RuleId.
 	/// </summary>
-	internal class QGW : TPC<ESY>
+	internal class QGW : XmlObjectWriter<ESY>
 	{
 		public QGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -379,19 +379,19 @@ namespace Rebex.Exchange
 
 		public static QGW YE(string elementName, string xmlNamespace)
 		{
-			QGW instance = VE.T<QGW>(xmlNamespace + "/" + elementName);
+			QGW instance = XmlWriterCache.Find<QGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new QGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ESY value)
+		public override void Write(XmlWriter writer, ESY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 				writer.WriteEndElement();
@@ -401,7 +401,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a SetRuleOperation: the Rule.
 	/// </summary>
-	internal class KGW : TPC<SSY>
+	internal class KGW : XmlObjectWriter<SSY>
 	{
 		public KGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -409,21 +409,21 @@ namespace Rebex.Exchange
 
 		public static KGW YE(string elementName, string xmlNamespace)
 		{
-			KGW instance = VE.T<KGW>(xmlNamespace + "/" + elementName);
+			KGW instance = XmlWriterCache.Find<KGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new KGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, SSY value)
+		public override void Write(XmlWriter writer, SSY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			if (value.C != null)
-				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.C);
 			if (ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -432,7 +432,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a CreateRuleOperation: the Rule.
 	/// </summary>
-	internal class UGW : TPC<VSY>
+	internal class UGW : XmlObjectWriter<VSY>
 	{
 		public UGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -440,21 +440,21 @@ namespace Rebex.Exchange
 
 		public static UGW YE(string elementName, string xmlNamespace)
 		{
-			UGW instance = VE.T<UGW>(xmlNamespace + "/" + elementName);
+			UGW instance = XmlWriterCache.Find<UGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new UGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, VSY value)
+		public override void Write(XmlWriter writer, VSY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			if (value.C != null)
-				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+				RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.C);
 			if (ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -463,7 +463,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a TrackingPropertyType: Name and Value (the elements YM reads).
 	/// </summary>
-	internal class UYW : TPC<VJY>
+	internal class UYW : XmlObjectWriter<VJY>
 	{
 		public UYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -471,19 +471,19 @@ namespace Rebex.Exchange
 
 		public static UYW YE(string elementName, string xmlNamespace)
 		{
-			UYW instance = VE.T<UYW>(xmlNamespace + "/" + elementName);
+			UYW instance = XmlWriterCache.Find<UYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new UYW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, VJY value)
+		public override void Write(XmlWriter writer, VJY value)
 		{
 			string name = string.IsNullOrEmpty(ElementName) ? "TrackingPropertyType" : ElementName;
-			writer.WriteStartElement(QPC.V(XmlNamespace), name, XmlNamespace);
+			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), name, XmlNamespace);
 			ValueWriter.Write(writer, value.D, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			writer.WriteEndElement();
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes ConfigurationRequestDetails: the XML content YRC keeps.
 	/// </summary>
-	internal class GGW : TPC<ZSY>
+	internal class GGW : XmlObjectWriter<ZSY>
 	{
 		public GGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -501,19 +501,19 @@ namespace Rebex.Exchange
 
 		public static GGW YE(string elementName, string xmlNamespace)
 		{
-			GGW instance = VE.T<GGW>(xmlNamespace + "/" + elementName);
+			GGW instance = XmlWriterCache.Find<GGW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new GGW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ZSY value)
+		public override void Write(XmlWriter writer, ZSY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			if (value.D != null)
 				value.D.WriteContentTo(writer);
 			if (ElementName != null)
@@ -524,7 +524,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a FailedMailbox: Mailbox, ErrorCode, ErrorMessage, IsArchive (the elements VF reads).
 	/// </summary>
-	internal class MCW : TPC<ATY>
+	internal class MCW : XmlObjectWriter<FailedMailbox>
 	{
 		public MCW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -532,23 +532,23 @@ namespace Rebex.Exchange
 
 		public static MCW YE(string elementName, string xmlNamespace)
 		{
-			MCW instance = VE.T<MCW>(xmlNamespace + "/" + elementName);
+			MCW instance = XmlWriterCache.Find<MCW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new MCW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, ATY value)
+		public override void Write(XmlWriter writer, FailedMailbox value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
-			ValueWriter.Write(writer, value.D, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.C, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.O, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
-			ValueWriter.Write(writer, value.A, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+			ValueWriter.Write(writer, value.Mailbox, "Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ErrorCode, "ErrorCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.ErrorMessage, "ErrorMessage", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.IsArchive, "IsArchive", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)
 				writer.WriteEndElement();
 		}
@@ -557,7 +557,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes rule predicates (Conditions or Exceptions) in schema order, the elements PX reads; a flag-guarded value is written only when its flag is set.
 	/// </summary>
-	internal class WYW : TPC<RJY>
+	internal class WYW : XmlObjectWriter<RJY>
 	{
 		public WYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -565,19 +565,19 @@ namespace Rebex.Exchange
 
 		public static WYW YE(string elementName, string xmlNamespace)
 		{
-			WYW instance = VE.T<WYW>(xmlNamespace + "/" + elementName);
+			WYW instance = XmlWriterCache.Find<WYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new WYW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, RJY value)
+		public override void Write(XmlWriter writer, RJY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			RequestWriterParts.Strings(writer, "Categories", value.D);
 			RequestWriterParts.Strings(writer, "ContainsBodyStrings", value.C);
 			RequestWriterParts.Strings(writer, "ContainsHeaderStrings", value.O);
@@ -656,7 +656,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes rule actions in schema order, the elements FX reads.
 	/// </summary>
-	internal class AYW : TPC<UJY>
+	internal class AYW : XmlObjectWriter<UJY>
 	{
 		public AYW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
@@ -664,22 +664,22 @@ namespace Rebex.Exchange
 
 		public static AYW YE(string elementName, string xmlNamespace)
 		{
-			AYW instance = VE.T<AYW>(xmlNamespace + "/" + elementName);
+			AYW instance = XmlWriterCache.Find<AYW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new AYW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
 
-		public override void WE(XmlWriter writer, UJY value)
+		public override void Write(XmlWriter writer, UJY value)
 		{
 			if (ElementName != null)
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			RequestWriterParts.Strings(writer, "AssignCategories", value.D);
 			if (value.C != null)
-				TYW.YE("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.C);
+				TYW.YE("CopyToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.C);
 			if (value.A)
 				ValueWriter.Write(writer, value.O, "Delete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			RequestWriterParts.Addresses(writer, "ForwardAsAttachmentToRecipients", value.T);
@@ -689,13 +689,13 @@ namespace Rebex.Exchange
 			if (value.L)
 				ValueWriter.Write(writer, value.U, "MarkAsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.N != null)
-				TYW.YE("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.N);
+				TYW.YE("MoveToFolder", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.N);
 			if (value.Z)
 				ValueWriter.Write(writer, value.V, "PermanentDelete", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			RequestWriterParts.Addresses(writer, "RedirectToRecipients", value.I);
 			RequestWriterParts.Addresses(writer, "SendSMSAlertToRecipients", value.B);
 			if (value.M != null)
-				ZPC.YE("ServerReplyWithMessage", "http://schemas.microsoft.com/exchange/services/2006/types").WE(writer, value.M);
+				ItemIdXmlWriter.GetWriter("ServerReplyWithMessage", "http://schemas.microsoft.com/exchange/services/2006/types").Write(writer, value.M);
 			if (value.WC)
 				ValueWriter.Write(writer, value.DC, "StopProcessingRules", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (ElementName != null)

@@ -10,7 +10,7 @@ namespace Rebex.Exchange
 	/// Culture, TimeZone, UserObjectGuid and TenantGuid, in that order. ValueWriter.C decides for
 	/// each field whether it is written at all.
 	/// </summary>
-	internal class LocaleSettingsRequestSerializer : TPC<XZY>
+	internal class LocaleSettingsRequestSerializer : XmlObjectWriter<XZY>
 	{
 		
 		private TNW baseSerializer;
@@ -28,13 +28,13 @@ namespace Rebex.Exchange
 			// example, namespace "ns" and element "Foo" give "ns/Foo". The same pair always
 			// returns the same instance, so instance fields are shared by every caller of that
 			// pair.
-			LocaleSettingsRequestSerializer serializer = VE.T<LocaleSettingsRequestSerializer>(xmlNamespace + '/' + elementName);
+			LocaleSettingsRequestSerializer serializer = XmlWriterCache.Find<LocaleSettingsRequestSerializer>(xmlNamespace + '/' + elementName);
 			// On a cache miss a new serializer is built and registered. Later calls with the same
 			// key get that registered instance.
 			if (serializer == null)
 			{
 				serializer = new LocaleSettingsRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
@@ -44,13 +44,13 @@ namespace Rebex.Exchange
 		/// whatever element the caller has open, which lets this type be embedded as a base of
 		/// another serializer.
 		/// </summary>
-		public override void WE(XmlWriter writer, XZY value)
+		public override void Write(XmlWriter writer, XZY value)
 		{
 			if (ElementName != null)
 			{
 				// The prefix is derived from the namespace, so every request element in one
 				// namespace uses the same prefix.
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// The base fields must be written before this type's own fields. Moving this call
 			// changes the child order that goes out on the wire.
@@ -71,7 +71,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a user photo request: the base fields, then Email, then SizeRequested.
 	/// </summary>
-	internal class GetUserPhotoRequestSerializer : TPC<MZY>
+	internal class GetUserPhotoRequestSerializer : XmlObjectWriter<MZY>
 	{
 		
 		private TNW baseSerializer;
@@ -83,20 +83,20 @@ namespace Rebex.Exchange
 		
 		public static GetUserPhotoRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			GetUserPhotoRequestSerializer serializer = VE.T<GetUserPhotoRequestSerializer>(xmlNamespace + '/' + elementName);
+			GetUserPhotoRequestSerializer serializer = XmlWriterCache.Find<GetUserPhotoRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new GetUserPhotoRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, MZY value)
+		public override void Write(XmlWriter writer, MZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.UC, "Email", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -111,7 +111,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields. This request type adds no elements of its own.
 	/// </summary>
-	internal class EmptyRequestSerializer1 : TPC<DHY>
+	internal class EmptyRequestSerializer1 : XmlObjectWriter<DHY>
 	{
 		
 		private TNW baseSerializer;
@@ -123,20 +123,20 @@ namespace Rebex.Exchange
 		
 		public static EmptyRequestSerializer1 GetInstance(string elementName, string xmlNamespace)
 		{
-			EmptyRequestSerializer1 serializer = VE.T<EmptyRequestSerializer1>(xmlNamespace + '/' + elementName);
+			EmptyRequestSerializer1 serializer = XmlWriterCache.Find<EmptyRequestSerializer1>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new EmptyRequestSerializer1(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, DHY value)
+		public override void Write(XmlWriter writer, DHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (ElementName != null)
@@ -149,7 +149,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the base fields plus the single ImListMigrationCompleted value.
 	/// </summary>
-	internal class SetImListMigrationCompletedRequestSerializer : TPC<CHY>
+	internal class SetImListMigrationCompletedRequestSerializer : XmlObjectWriter<CHY>
 	{
 		
 		private TNW baseSerializer;
@@ -161,20 +161,20 @@ namespace Rebex.Exchange
 		
 		public static SetImListMigrationCompletedRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			SetImListMigrationCompletedRequestSerializer serializer = VE.T<SetImListMigrationCompletedRequestSerializer>(xmlNamespace + '/' + elementName);
+			SetImListMigrationCompletedRequestSerializer serializer = XmlWriterCache.Find<SetImListMigrationCompletedRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new SetImListMigrationCompletedRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, CHY value)
+		public override void Write(XmlWriter writer, CHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.LC, "ImListMigrationCompleted", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -189,7 +189,7 @@ namespace Rebex.Exchange
 	/// Writes a request that renames an instant-messaging group: GroupId first, then
 	/// NewDisplayName.
 	/// </summary>
-	internal class SetImGroupRequestSerializer : TPC<WHY>
+	internal class SetImGroupRequestSerializer : XmlObjectWriter<WHY>
 	{
 		
 		private TNW baseSerializer;
@@ -198,7 +198,7 @@ namespace Rebex.Exchange
 		/// The field is reassigned on every write, so it only holds the id serializer used by the
 		/// most recent call.
 		/// </summary>
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public SetImGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -207,20 +207,20 @@ namespace Rebex.Exchange
 		
 		public static SetImGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			SetImGroupRequestSerializer serializer = VE.T<SetImGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			SetImGroupRequestSerializer serializer = XmlWriterCache.Find<SetImGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new SetImGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, WHY value)
+		public override void Write(XmlWriter writer, WHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// When NC is null, no GroupId element is written at all. No placeholder is sent.
@@ -228,8 +228,8 @@ namespace Rebex.Exchange
 			{
 				// The id is written under the messages namespace with the element name GroupId.
 				// Item ids inside lists use the types namespace instead.
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			ValueWriter.Write(writer, value.EC, "NewDisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)
@@ -242,12 +242,12 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that removes an instant-messaging group, identified by GroupId only.
 	/// </summary>
-	internal class RemoveImGroupRequestSerializer : TPC<YHY>
+	internal class RemoveImGroupRequestSerializer : XmlObjectWriter<YHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public RemoveImGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -256,26 +256,26 @@ namespace Rebex.Exchange
 		
 		public static RemoveImGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RemoveImGroupRequestSerializer serializer = VE.T<RemoveImGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			RemoveImGroupRequestSerializer serializer = XmlWriterCache.Find<RemoveImGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new RemoveImGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, YHY value)
+		public override void Write(XmlWriter writer, YHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (value.NC != null)
 			{
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			if (ElementName != null)
 			{
@@ -288,12 +288,12 @@ namespace Rebex.Exchange
 	/// Writes a request that removes a distribution group from the instant-messaging list,
 	/// identified by GroupId only.
 	/// </summary>
-	internal class RemoveDistributionGroupFromImListRequestSerializer : TPC<OHY>
+	internal class RemoveDistributionGroupFromImListRequestSerializer : XmlObjectWriter<OHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public RemoveDistributionGroupFromImListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -302,26 +302,26 @@ namespace Rebex.Exchange
 		
 		public static RemoveDistributionGroupFromImListRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RemoveDistributionGroupFromImListRequestSerializer serializer = VE.T<RemoveDistributionGroupFromImListRequestSerializer>(xmlNamespace + '/' + elementName);
+			RemoveDistributionGroupFromImListRequestSerializer serializer = XmlWriterCache.Find<RemoveDistributionGroupFromImListRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new RemoveDistributionGroupFromImListRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, OHY value)
+		public override void Write(XmlWriter writer, OHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (value.NC != null)
 			{
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			if (ElementName != null)
 			{
@@ -334,12 +334,12 @@ namespace Rebex.Exchange
 	/// Writes a request that removes a contact from the instant-messaging list, identified by
 	/// ContactId only.
 	/// </summary>
-	internal class RemoveContactFromImListRequestSerializer : TPC<AHY>
+	internal class RemoveContactFromImListRequestSerializer : XmlObjectWriter<AHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public RemoveContactFromImListRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -348,27 +348,27 @@ namespace Rebex.Exchange
 		
 		public static RemoveContactFromImListRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RemoveContactFromImListRequestSerializer serializer = VE.T<RemoveContactFromImListRequestSerializer>(xmlNamespace + '/' + elementName);
+			RemoveContactFromImListRequestSerializer serializer = XmlWriterCache.Find<RemoveContactFromImListRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new RemoveContactFromImListRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, AHY value)
+		public override void Write(XmlWriter writer, AHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// When SC is null, the request body carries only the base fields.
 			if (value.SC != null)
 			{
-				idSerializer = ZPC.YE("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.SC);
+				idSerializer = ItemIdXmlWriter.GetWriter("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.SC);
 			}
 			if (ElementName != null)
 			{
@@ -381,7 +381,7 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging item query: ContactIds, then GroupIds, then ExtendedProperties,
 	/// each only when its collection is non-null.
 	/// </summary>
-	internal class GetImItemsRequestSerializer : TPC<THY>
+	internal class GetImItemsRequestSerializer : XmlObjectWriter<THY>
 	{
 		
 		private TNW baseSerializer;
@@ -391,7 +391,7 @@ namespace Rebex.Exchange
 		
 		private XPC recurringRangesSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		
 		private PPC occurrenceSerializer;
 		
@@ -404,20 +404,20 @@ namespace Rebex.Exchange
 		
 		public static GetImItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			GetImItemsRequestSerializer serializer = VE.T<GetImItemsRequestSerializer>(xmlNamespace + '/' + elementName);
+			GetImItemsRequestSerializer serializer = XmlWriterCache.Find<GetImItemsRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new GetImItemsRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, THY value)
+		public override void Write(XmlWriter writer, THY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// A null collection omits the ContactIds wrapper entirely. An empty collection still
@@ -425,7 +425,7 @@ namespace Rebex.Exchange
 			if (value.VC != null)
 			{
 				// The wrapper prefix is fixed as "m", while the outer element's prefix comes from
-				// QPC.V. Each child id is written in the types namespace.
+				// XmlNamespacePrefixes.GetPrefix. Each child id is written in the types namespace.
 				writer.WriteStartElement("m", "ContactIds", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (XXW itemId in value.VC)
 				{
@@ -437,22 +437,22 @@ namespace Rebex.Exchange
 						// A serializer is looked up for each item. Each branch's element name
 						// decides how that id kind appears in the output.
 						this.recurringMasterSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterSerializer.WE(writer, (DMW)itemId);
+						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
 					}
 					if (itemId.GetType() == typeof(AMW))
 					{
 						recurringRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringRangesSerializer.WE(writer, (AMW)itemId);
+						recurringRangesSerializer.Write(writer, (AMW)itemId);
 					}
 					if (itemId.GetType() == typeof(MXW))
 					{
-						idSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						idSerializer.WE(writer, (MXW)itemId);
+						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						idSerializer.Write(writer, (MXW)itemId);
 					}
 					if (itemId.GetType() == typeof(CMW))
 					{
 						occurrenceSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						occurrenceSerializer.WE(writer, (CMW)itemId);
+						occurrenceSerializer.Write(writer, (CMW)itemId);
 					}
 				}
 				writer.WriteEndElement();
@@ -467,22 +467,22 @@ namespace Rebex.Exchange
 					if (itemId.GetType() == typeof(AMW))
 					{
 						recurringRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringRangesSerializer.WE(writer, (AMW)itemId);
+						recurringRangesSerializer.Write(writer, (AMW)itemId);
 					}
 					if (itemId.GetType() == typeof(CMW))
 					{
 						occurrenceSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						occurrenceSerializer.WE(writer, (CMW)itemId);
+						occurrenceSerializer.Write(writer, (CMW)itemId);
 					}
 					if (itemId.GetType() == typeof(DMW))
 					{
 						this.recurringMasterSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterSerializer.WE(writer, (DMW)itemId);
+						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
 					}
 					if (itemId.GetType() == typeof(MXW))
 					{
-						idSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						idSerializer.WE(writer, (MXW)itemId);
+						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						idSerializer.Write(writer, (MXW)itemId);
 					}
 				}
 				writer.WriteEndElement();
@@ -492,10 +492,10 @@ namespace Rebex.Exchange
 			if (value.HC != null)
 			{
 				writer.WriteStartElement("m", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (LDY property in value.HC)
+				foreach (PathToExtendedField property in value.HC)
 				{
 					extendedPropertySerializer = JBC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
-					extendedPropertySerializer.WE(writer, property);
+					extendedPropertySerializer.Write(writer, property);
 				}
 				writer.WriteEndElement();
 			}
@@ -510,7 +510,7 @@ namespace Rebex.Exchange
 	/// Writes an instant-messaging item list request: the base fields plus optional
 	/// ExtendedProperties.
 	/// </summary>
-	internal class GetImItemListRequestSerializer : TPC<JHY>
+	internal class GetImItemListRequestSerializer : XmlObjectWriter<JHY>
 	{
 		
 		private TNW baseSerializer;
@@ -524,20 +524,20 @@ namespace Rebex.Exchange
 		
 		public static GetImItemListRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			GetImItemListRequestSerializer serializer = VE.T<GetImItemListRequestSerializer>(xmlNamespace + '/' + elementName);
+			GetImItemListRequestSerializer serializer = XmlWriterCache.Find<GetImItemListRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new GetImItemListRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, JHY value)
+		public override void Write(XmlWriter writer, JHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// A null HC omits ExtendedProperties entirely. An empty list writes the wrapper with
@@ -545,10 +545,10 @@ namespace Rebex.Exchange
 			if (value.HC != null)
 			{
 				writer.WriteStartElement("m", "ExtendedProperties", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				foreach (LDY property in value.HC)
+				foreach (PathToExtendedField property in value.HC)
 				{
 					extendedPropertySerializer = JBC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
-					extendedPropertySerializer.WE(writer, property);
+					extendedPropertySerializer.Write(writer, property);
 				}
 				writer.WriteEndElement();
 			}
@@ -563,7 +563,7 @@ namespace Rebex.Exchange
 	/// Writes a request that adds a distribution group to the instant-messaging list: SmtpAddress,
 	/// then DisplayName.
 	/// </summary>
-	internal class AddDistributionGroupToImListRequestSerializer : TPC<RHY>
+	internal class AddDistributionGroupToImListRequestSerializer : XmlObjectWriter<RHY>
 	{
 		
 		private TNW baseSerializer;
@@ -575,20 +575,20 @@ namespace Rebex.Exchange
 		
 		public static AddDistributionGroupToImListRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AddDistributionGroupToImListRequestSerializer serializer = VE.T<AddDistributionGroupToImListRequestSerializer>(xmlNamespace + '/' + elementName);
+			AddDistributionGroupToImListRequestSerializer serializer = XmlWriterCache.Find<AddDistributionGroupToImListRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new AddDistributionGroupToImListRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, RHY value)
+		public override void Write(XmlWriter writer, RHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.PC, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -603,7 +603,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that adds an instant-messaging group, carrying only its DisplayName.
 	/// </summary>
-	internal class AddImGroupRequestSerializer : TPC<QHY>
+	internal class AddImGroupRequestSerializer : XmlObjectWriter<QHY>
 	{
 		
 		private TNW baseSerializer;
@@ -615,20 +615,20 @@ namespace Rebex.Exchange
 		
 		public static AddImGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AddImGroupRequestSerializer serializer = VE.T<AddImGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			AddImGroupRequestSerializer serializer = XmlWriterCache.Find<AddImGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new AddImGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, QHY value)
+		public override void Write(XmlWriter writer, QHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -643,12 +643,12 @@ namespace Rebex.Exchange
 	/// Writes a request that adds an existing contact to a group. ContactId precedes GroupId, and
 	/// either one is skipped when null.
 	/// </summary>
-	internal class AddImContactToGroupRequestSerializer : TPC<KHY>
+	internal class AddImContactToGroupRequestSerializer : XmlObjectWriter<KHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public AddImContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -657,33 +657,33 @@ namespace Rebex.Exchange
 		
 		public static AddImContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AddImContactToGroupRequestSerializer serializer = VE.T<AddImContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			AddImContactToGroupRequestSerializer serializer = XmlWriterCache.Find<AddImContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new AddImContactToGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, KHY value)
+		public override void Write(XmlWriter writer, KHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// The ContactId and GroupId blocks reuse the same idSerializer field, so each block
 			// must fetch its own serializer before writing.
 			if (value.SC != null)
 			{
-				idSerializer = ZPC.YE("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.SC);
+				idSerializer = ItemIdXmlWriter.GetWriter("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.SC);
 			}
 			if (value.NC != null)
 			{
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			if (ElementName != null)
 			{
@@ -696,12 +696,12 @@ namespace Rebex.Exchange
 	/// Writes a request that removes a contact from a group: ContactId, then GroupId, each
 	/// optional.
 	/// </summary>
-	internal class RemoveImContactFromGroupRequestSerializer : TPC<UHY>
+	internal class RemoveImContactFromGroupRequestSerializer : XmlObjectWriter<UHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public RemoveImContactFromGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -710,31 +710,31 @@ namespace Rebex.Exchange
 		
 		public static RemoveImContactFromGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			RemoveImContactFromGroupRequestSerializer serializer = VE.T<RemoveImContactFromGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			RemoveImContactFromGroupRequestSerializer serializer = XmlWriterCache.Find<RemoveImContactFromGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new RemoveImContactFromGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, UHY value)
+		public override void Write(XmlWriter writer, UHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (value.SC != null)
 			{
-				idSerializer = ZPC.YE("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.SC);
+				idSerializer = ItemIdXmlWriter.GetWriter("ContactId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.SC);
 			}
 			if (value.NC != null)
 			{
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			if (ElementName != null)
 			{
@@ -747,12 +747,12 @@ namespace Rebex.Exchange
 	/// Writes a request that adds a new telephone-URI contact to a group. TelUriAddress,
 	/// ImContactSipUriAddress and ImTelephoneNumber come before the optional GroupId.
 	/// </summary>
-	internal class AddNewTelUriContactToGroupRequestSerializer : TPC<GHY>
+	internal class AddNewTelUriContactToGroupRequestSerializer : XmlObjectWriter<GHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public AddNewTelUriContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -761,20 +761,20 @@ namespace Rebex.Exchange
 		
 		public static AddNewTelUriContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AddNewTelUriContactToGroupRequestSerializer serializer = VE.T<AddNewTelUriContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			AddNewTelUriContactToGroupRequestSerializer serializer = XmlWriterCache.Find<AddNewTelUriContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new AddNewTelUriContactToGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, GHY value)
+		public override void Write(XmlWriter writer, GHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.BC, "TelUriAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -782,8 +782,8 @@ namespace Rebex.Exchange
 			ValueWriter.Write(writer, value.XC, "ImTelephoneNumber", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.NC != null)
 			{
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			if (ElementName != null)
 			{
@@ -796,12 +796,12 @@ namespace Rebex.Exchange
 	/// Writes a request that adds a new instant-messaging contact to a group: ImAddress,
 	/// DisplayName, then the optional GroupId.
 	/// </summary>
-	internal class AddNewImContactToGroupRequestSerializer : TPC<LHY>
+	internal class AddNewImContactToGroupRequestSerializer : XmlObjectWriter<LHY>
 	{
 		
 		private TNW baseSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		public AddNewImContactToGroupRequestSerializer(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
@@ -810,28 +810,28 @@ namespace Rebex.Exchange
 		
 		public static AddNewImContactToGroupRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			AddNewImContactToGroupRequestSerializer serializer = VE.T<AddNewImContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
+			AddNewImContactToGroupRequestSerializer serializer = XmlWriterCache.Find<AddNewImContactToGroupRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new AddNewImContactToGroupRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, LHY value)
+		public override void Write(XmlWriter writer, LHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.MC, "ImAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.IC, "DisplayName", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (value.NC != null)
 			{
-				idSerializer = ZPC.YE("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				idSerializer.WE(writer, value.NC);
+				idSerializer = ItemIdXmlWriter.GetWriter("GroupId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				idSerializer.Write(writer, value.NC);
 			}
 			if (ElementName != null)
 			{
@@ -843,7 +843,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that disables an add-in: its ID, then DisableReason.
 	/// </summary>
-	internal class DisableAppRequestSerializer : TPC<NHY>
+	internal class DisableAppRequestSerializer : XmlObjectWriter<NHY>
 	{
 		
 		private TNW baseSerializer;
@@ -855,20 +855,20 @@ namespace Rebex.Exchange
 		
 		public static DisableAppRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			DisableAppRequestSerializer serializer = VE.T<DisableAppRequestSerializer>(xmlNamespace + '/' + elementName);
+			DisableAppRequestSerializer serializer = XmlWriterCache.Find<DisableAppRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new DisableAppRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, NHY value)
+		public override void Write(XmlWriter writer, NHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -883,7 +883,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that uninstalls an add-in, identified by ID.
 	/// </summary>
-	internal class UninstallAppRequestSerializer : TPC<EHY>
+	internal class UninstallAppRequestSerializer : XmlObjectWriter<EHY>
 	{
 		
 		private TNW baseSerializer;
@@ -895,20 +895,20 @@ namespace Rebex.Exchange
 		
 		public static UninstallAppRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			UninstallAppRequestSerializer serializer = VE.T<UninstallAppRequestSerializer>(xmlNamespace + '/' + elementName);
+			UninstallAppRequestSerializer serializer = XmlWriterCache.Find<UninstallAppRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new UninstallAppRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, EHY value)
+		public override void Write(XmlWriter writer, EHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.DW, "ID", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -922,7 +922,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that installs an add-in from the Manifest value.
 	/// </summary>
-	internal class InstallAppRequestSerializer : TPC<SHY>
+	internal class InstallAppRequestSerializer : XmlObjectWriter<SHY>
 	{
 		
 		private TNW baseSerializer;
@@ -934,20 +934,20 @@ namespace Rebex.Exchange
 		
 		public static InstallAppRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			InstallAppRequestSerializer serializer = VE.T<InstallAppRequestSerializer>(xmlNamespace + '/' + elementName);
+			InstallAppRequestSerializer serializer = XmlWriterCache.Find<InstallAppRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new InstallAppRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, SHY value)
+		public override void Write(XmlWriter writer, SHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			ValueWriter.Write(writer, value.WW, "Manifest", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -961,7 +961,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that marks items as junk: IsJunk, MoveItem, then the ItemIds list.
 	/// </summary>
-	internal class MarkAsJunkRequestSerializer : TPC<VHY>
+	internal class MarkAsJunkRequestSerializer : XmlObjectWriter<VHY>
 	{
 		
 		private TNW baseSerializer;
@@ -972,7 +972,7 @@ namespace Rebex.Exchange
 		
 		private HPC recurringMasterSerializer;
 		
-		private ZPC idSerializer;
+		private ItemIdXmlWriter idSerializer;
 		
 		private PPC occurrenceSerializer;
 		public MarkAsJunkRequestSerializer(string elementName, string xmlNamespace)
@@ -983,20 +983,20 @@ namespace Rebex.Exchange
 		
 		public static MarkAsJunkRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			MarkAsJunkRequestSerializer serializer = VE.T<MarkAsJunkRequestSerializer>(xmlNamespace + '/' + elementName);
+			MarkAsJunkRequestSerializer serializer = XmlWriterCache.Find<MarkAsJunkRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new MarkAsJunkRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, VHY value)
+		public override void Write(XmlWriter writer, VHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// IsJunk and MoveItem are passed XmlValueKind.Attribute, whereas the other value fields in this file
@@ -1015,22 +1015,22 @@ namespace Rebex.Exchange
 					if (itemId.GetType() == typeof(AMW))
 					{
 						recurringRangesSerializer = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-						recurringRangesSerializer.WE(writer, (AMW)itemId);
+						recurringRangesSerializer.Write(writer, (AMW)itemId);
 					}
 					if (itemId.GetType() == typeof(DMW))
 					{
 						this.recurringMasterSerializer = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.recurringMasterSerializer.WE(writer, (DMW)itemId);
+						this.recurringMasterSerializer.Write(writer, (DMW)itemId);
 					}
 					if (itemId.GetType() == typeof(MXW))
 					{
-						idSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						idSerializer.WE(writer, (MXW)itemId);
+						idSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						idSerializer.Write(writer, (MXW)itemId);
 					}
 					if (itemId.GetType() == typeof(CMW))
 					{
 						occurrenceSerializer = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						occurrenceSerializer.WE(writer, (CMW)itemId);
+						occurrenceSerializer.Write(writer, (CMW)itemId);
 					}
 				}
 				writer.WriteEndElement();
@@ -1045,7 +1045,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields.
 	/// </summary>
-	internal class EmptyRequestSerializer2 : TPC<ZHY>
+	internal class EmptyRequestSerializer2 : XmlObjectWriter<ZHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1057,20 +1057,20 @@ namespace Rebex.Exchange
 		
 		public static EmptyRequestSerializer2 GetInstance(string elementName, string xmlNamespace)
 		{
-			EmptyRequestSerializer2 serializer = VE.T<EmptyRequestSerializer2>(xmlNamespace + '/' + elementName);
+			EmptyRequestSerializer2 serializer = XmlWriterCache.Find<EmptyRequestSerializer2>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new EmptyRequestSerializer2(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, ZHY value)
+		public override void Write(XmlWriter writer, ZHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (ElementName != null)
@@ -1083,7 +1083,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields.
 	/// </summary>
-	internal class EmptyRequestSerializer3 : TPC<HHY>
+	internal class EmptyRequestSerializer3 : XmlObjectWriter<HHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1095,20 +1095,20 @@ namespace Rebex.Exchange
 		
 		public static EmptyRequestSerializer3 GetInstance(string elementName, string xmlNamespace)
 		{
-			EmptyRequestSerializer3 serializer = VE.T<EmptyRequestSerializer3>(xmlNamespace + '/' + elementName);
+			EmptyRequestSerializer3 serializer = XmlWriterCache.Find<EmptyRequestSerializer3>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new EmptyRequestSerializer3(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, HHY value)
+		public override void Write(XmlWriter writer, HHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (ElementName != null)
@@ -1122,7 +1122,7 @@ namespace Rebex.Exchange
 	/// Writes encryption configuration: ImageBase64, EmailText, PortalText and DisclaimerText, in
 	/// that order.
 	/// </summary>
-	internal class SetEncryptionConfigurationRequestSerializer : TPC<PHY>
+	internal class SetEncryptionConfigurationRequestSerializer : XmlObjectWriter<PHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1134,20 +1134,20 @@ namespace Rebex.Exchange
 		
 		public static SetEncryptionConfigurationRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			SetEncryptionConfigurationRequestSerializer serializer = VE.T<SetEncryptionConfigurationRequestSerializer>(xmlNamespace + '/' + elementName);
+			SetEncryptionConfigurationRequestSerializer serializer = XmlWriterCache.Find<SetEncryptionConfigurationRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new SetEncryptionConfigurationRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, PHY value)
+		public override void Write(XmlWriter writer, PHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// The image is passed through as a value that is already encoded. No encoding takes
@@ -1167,7 +1167,7 @@ namespace Rebex.Exchange
 	/// Writes the Actions list. Each entry is written as an Action element in the types namespace,
 	/// in list order.
 	/// </summary>
-	internal class ActionListRequestSerializer : TPC<IHY>
+	internal class ActionListRequestSerializer : XmlObjectWriter<IHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1182,20 +1182,20 @@ namespace Rebex.Exchange
 		
 		public static ActionListRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			ActionListRequestSerializer serializer = VE.T<ActionListRequestSerializer>(xmlNamespace + '/' + elementName);
+			ActionListRequestSerializer serializer = XmlWriterCache.Find<ActionListRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new ActionListRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, IHY value)
+		public override void Write(XmlWriter writer, IHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// A null KW omits Actions. An empty list writes an empty Actions element.
@@ -1205,7 +1205,7 @@ namespace Rebex.Exchange
 				foreach (KSY action in value.KW)
 				{
 					actionSerializer = OGW.YE("Action", "http://schemas.microsoft.com/exchange/services/2006/types");
-					actionSerializer.WE(writer, action);
+					actionSerializer.Write(writer, action);
 				}
 				writer.WriteEndElement();
 			}
@@ -1219,7 +1219,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes only the base request fields.
 	/// </summary>
-	internal class EmptyRequestSerializer4 : TPC<BHY>
+	internal class EmptyRequestSerializer4 : XmlObjectWriter<BHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1231,20 +1231,20 @@ namespace Rebex.Exchange
 		
 		public static EmptyRequestSerializer4 GetInstance(string elementName, string xmlNamespace)
 		{
-			EmptyRequestSerializer4 serializer = VE.T<EmptyRequestSerializer4>(xmlNamespace + '/' + elementName);
+			EmptyRequestSerializer4 serializer = XmlWriterCache.Find<EmptyRequestSerializer4>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new EmptyRequestSerializer4(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, BHY value)
+		public override void Write(XmlWriter writer, BHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (ElementName != null)
@@ -1257,7 +1257,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a client extension request: RequestedExtensionIds, UserParameters, then IsDebug.
 	/// </summary>
-	internal class GetClientExtensionRequestSerializer : TPC<FHY>
+	internal class GetClientExtensionRequestSerializer : XmlObjectWriter<FHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1272,20 +1272,20 @@ namespace Rebex.Exchange
 		
 		public static GetClientExtensionRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			GetClientExtensionRequestSerializer serializer = VE.T<GetClientExtensionRequestSerializer>(xmlNamespace + '/' + elementName);
+			GetClientExtensionRequestSerializer serializer = XmlWriterCache.Find<GetClientExtensionRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new GetClientExtensionRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, FHY value)
+		public override void Write(XmlWriter writer, FHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			if (value.UW != null)
@@ -1321,7 +1321,7 @@ namespace Rebex.Exchange
 	/// Writes a conversation items query: ItemShape, FoldersToIgnore, MaxItemsToReturn, SortOrder,
 	/// MailboxScope, then Conversations. The order is fixed by the statement order below.
 	/// </summary>
-	internal class GetConversationItemsRequestSerializer : TPC<XHY>
+	internal class GetConversationItemsRequestSerializer : XmlObjectWriter<XHY>
 	{
 		
 		private TNW baseSerializer;
@@ -1342,27 +1342,27 @@ namespace Rebex.Exchange
 		
 		public static GetConversationItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-			GetConversationItemsRequestSerializer serializer = VE.T<GetConversationItemsRequestSerializer>(xmlNamespace + '/' + elementName);
+			GetConversationItemsRequestSerializer serializer = XmlWriterCache.Find<GetConversationItemsRequestSerializer>(xmlNamespace + '/' + elementName);
 			if (serializer == null)
 			{
 				serializer = new GetConversationItemsRequestSerializer(elementName, xmlNamespace);
-				VE.J(serializer);
+				XmlWriterCache.Add(serializer);
 			}
 			return serializer;
 		}
 		
-		public override void WE(XmlWriter writer, XHY value)
+		public override void Write(XmlWriter writer, XHY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseSerializer.WE(writer, value);
 			// A null EW omits ItemShape, leaving the server to choose the shape.
 			if (value.EW != null)
 			{
 				itemShapeSerializer = BLW.YE("ItemShape", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemShapeSerializer.WE(writer, value.EW);
+				itemShapeSerializer.Write(writer, value.EW);
 			}
 			if (value.SW != null)
 			{
@@ -1374,12 +1374,12 @@ namespace Rebex.Exchange
 					if (folderId.GetType() == typeof(CCY))
 					{
 						distinguishedFolderSerializer = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						distinguishedFolderSerializer.WE(writer, (CCY)folderId);
+						distinguishedFolderSerializer.Write(writer, (CCY)folderId);
 					}
 					if (folderId.GetType() == typeof(MDY))
 					{
 						folderSerializer = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						folderSerializer.WE(writer, (MDY)folderId);
+						folderSerializer.Write(writer, (MDY)folderId);
 					}
 				}
 				writer.WriteEndElement();
@@ -1406,7 +1406,7 @@ namespace Rebex.Exchange
 				foreach (GSY conversation in value.FW)
 				{
 					conversationSerializer = TGW.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
-					conversationSerializer.WE(writer, conversation);
+					conversationSerializer.Write(writer, conversation);
 				}
 				writer.WriteEndElement();
 			}

@@ -51,19 +51,19 @@ namespace Rebex.Exchange
 							// replaces the first.
 							case "FieldURI":
 								this.fieldUriSerializer = CZ.UE("FieldURI");
-								target.C = this.fieldUriSerializer.WE(reader.ReadSubtree());
+								target.LSD = this.fieldUriSerializer.WE(reader.ReadSubtree());
 								TE(reader, "FieldURI");
 								break;
 
 							case "IndexedFieldURI":
 								this.indexedFieldUriSerializer = DZ.UE("IndexedFieldURI");
-								target.C = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
+								target.LSD = this.indexedFieldUriSerializer.WE(reader.ReadSubtree());
 								TE(reader, "IndexedFieldURI");
 								break;
 
 							case "ExtendedFieldURI":
 								this.extendedFieldUriSerializer = XV.UE("ExtendedFieldURI");
-								target.C = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
+								target.LSD = this.extendedFieldUriSerializer.WE(reader.ReadSubtree());
 								TE(reader, "ExtendedFieldURI");
 								break;
 
@@ -71,7 +71,7 @@ namespace Rebex.Exchange
 							// stored in U and never touches C.
 							case "FieldURIOrConstant":
 								this.fieldUriOrConstantSerializer = RWC.UE("FieldURIOrConstant");
-								target.U = this.fieldUriOrConstantSerializer.WE(reader.ReadSubtree());
+								target.RSD = this.fieldUriOrConstantSerializer.WE(reader.ReadSubtree());
 								TE(reader, "FieldURIOrConstant");
 								break;
 
@@ -136,7 +136,7 @@ namespace Rebex.Exchange
 		/// Reads the right-hand side of a comparison. Every form, including Constant, writes D, so
 		/// only the last one read survives.
 		/// </summary>
-		internal class RWC : BE<FKY>
+		internal class RWC : BE<FieldURIOrConstant>
 		{
 			private FV pathSerializer;
 			private XV extendedFieldUriSerializer;
@@ -163,7 +163,7 @@ namespace Rebex.Exchange
 			/// Unlike the readers above, there is no default branch here. Unknown names are skipped
 			/// silently and leave D unchanged.
 			/// </summary>
-			public override void WE(XmlReader reader, FKY target)
+			public override void WE(XmlReader reader, FieldURIOrConstant target)
 			{
 				if (OE(reader))
 				{
@@ -212,7 +212,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class QWC : BE<XKY>
+		internal class QWC : BE<IsLessThanOrEqualTo>
 		{
 			private TWC baseSerializer;
 
@@ -232,7 +232,7 @@ namespace Rebex.Exchange
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, XKY target)
+			public override void WE(XmlReader reader, IsLessThanOrEqualTo target)
 			{
 				if (OE(reader))
 				{
@@ -254,7 +254,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class KWC : BE<MKY>
+		internal class KWC : BE<IsLessThan>
 		{
 			private TWC baseSerializer;
 
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, MKY target)
+			public override void WE(XmlReader reader, IsLessThan target)
 			{
 				if (OE(reader))
 				{
@@ -296,7 +296,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Same wrapper pattern as above; every element goes to the shared comparison reader.
 		/// </summary>
-		internal class UWC : BE<DUY>
+		internal class UWC : BE<IsGreaterThanOrEqualTo>
 		{
 			private TWC baseSerializer;
 
@@ -316,7 +316,7 @@ namespace Rebex.Exchange
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, DUY target)
+			public override void WE(XmlReader reader, IsGreaterThanOrEqualTo target)
 			{
 				if (OE(reader))
 				{
@@ -423,7 +423,7 @@ namespace Rebex.Exchange
 		/// Wrapper that sends every element to a different base reader rather than the comparison
 		/// reader.
 		/// </summary>
-		internal class NWC : BE<YUY>
+		internal class NWC : BE<Or>
 		{
 			private XCC baseSerializer;
 
@@ -443,7 +443,7 @@ namespace Rebex.Exchange
 				return instance;
 			}
 
-			public override void WE(XmlReader reader, YUY target)
+			public override void WE(XmlReader reader, Or target)
 			{
 				if (OE(reader))
 				{

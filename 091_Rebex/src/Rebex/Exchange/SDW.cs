@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it delegates to EDW and wraps the output when a name is set.
     /// </summary>
-    internal class SDW : TPC<BOY>
+    internal class SDW : XmlObjectWriter<BOY>
     {
         private EDW baseWriter;
 
@@ -24,22 +24,22 @@ namespace Rebex.Exchange
         /// </summary>
         public static SDW YE(string name, string ns)
         {
-            SDW instance = (SDW)VE.T<SDW>(ns + "/" + name);
+            SDW instance = (SDW)XmlWriterCache.Find<SDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new SDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, BOY value)
+        public override void Write(XmlWriter writer, BOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

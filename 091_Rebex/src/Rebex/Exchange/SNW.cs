@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request that carries optional CDRData.
 	/// </summary>
-	internal class SNW : TPC<BZY>
+	internal class SNW : XmlObjectWriter<BZY>
 	{
 		private TNW baseWriter;
 		private UIC cdrDataWriter;
@@ -14,26 +14,26 @@ namespace Rebex.Exchange
 		}
 		public static SNW YE(string elementName, string xmlNamespace)
 		{
-			SNW instance = VE.T<SNW>(xmlNamespace + "/" + elementName);
+			SNW instance = XmlWriterCache.Find<SNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new SNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, BZY value)
+		public override void Write(XmlWriter writer, BZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// A null OC writes no CDRData, so the element can end up empty.
 			if (value.OC != null)
 			{
 				cdrDataWriter = UIC.YE("CDRData", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				cdrDataWriter.WE(writer, value.OC);
+				cdrDataWriter.Write(writer, value.OC);
 			}
 			if (ElementName != null)
 			{

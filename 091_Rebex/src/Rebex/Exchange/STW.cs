@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class STW : TPC<BKY>
+	internal class STW : XmlObjectWriter<BKY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static STW YE(String name, String ns)
 		{
-			STW node = VE.T<STW>(ns + "/" + name);
+			STW node = XmlWriterCache.Find<STW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new STW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, BKY element)
+		public override void Write(XmlWriter writer, BKY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// Only the base writer's output appears inside this element, so IsEqualTo differs from
 			// the other comparisons only by its tag name.

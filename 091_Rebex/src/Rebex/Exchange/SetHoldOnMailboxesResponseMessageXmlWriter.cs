@@ -6,36 +6,36 @@ namespace Rebex.Exchange
 	/// Writes a set-hold response as the common response content plus an optional
 	/// MailboxHoldResult.
 	/// </summary>
-	internal class SetHoldOnMailboxesResponseMessageXmlWriter : TPC<RTY>
+	internal class SetHoldOnMailboxesResponseMessageXmlWriter : XmlObjectWriter<SetHoldOnMailboxesResponseMessage>
 	{
-		private GPC baseWriter;
+		private ResponseMessageXmlWriter baseWriter;
 		private MailboxHoldResultXmlWriter holdResultWriter;
 		public SetHoldOnMailboxesResponseMessageXmlWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
 		{
 		// The base writer gets a null element name so it does not open a second element.
-		baseWriter=GPC.YE(null, xmlNamespace);
+		baseWriter=ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
-		public static SetHoldOnMailboxesResponseMessageXmlWriter YE(string elementName, string xmlNamespace)
+		public static SetHoldOnMailboxesResponseMessageXmlWriter GetWriter(string elementName, string xmlNamespace)
 		{
-		SetHoldOnMailboxesResponseMessageXmlWriter instance=VE.T<SetHoldOnMailboxesResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
+		SetHoldOnMailboxesResponseMessageXmlWriter instance=XmlWriterCache.Find<SetHoldOnMailboxesResponseMessageXmlWriter>(xmlNamespace+"/"+elementName);
 		if(instance==null){
 			instance=new SetHoldOnMailboxesResponseMessageXmlWriter(elementName, xmlNamespace);
-			VE.J(instance);
+			XmlWriterCache.Add(instance);
 			}
 		return instance;
 		}
-		public override void WE(XmlWriter writer, RTY value)
+		public override void Write(XmlWriter writer, SetHoldOnMailboxesResponseMessage value)
 		{
 		if(ElementName!=null) {
-		writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+		writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 		}
 		// Response fields precede the hold result.
-		baseWriter.WE(writer, value);
+		baseWriter.Write(writer, value);
 		// A null MailboxHoldResult writes nothing for it.
-		if(value.BC!=null) {
+		if(value.MailboxHoldResult!=null) {
 		// The result element is in the messages namespace.
-		holdResultWriter=MailboxHoldResultXmlWriter.YE("MailboxHoldResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
-		holdResultWriter.WE(writer, value.BC);
+		holdResultWriter=MailboxHoldResultXmlWriter.GetWriter("MailboxHoldResult", "http://schemas.microsoft.com/exchange/services/2006/messages");
+		holdResultWriter.Write(writer, value.MailboxHoldResult);
 		}
 		if(ElementName!=null) {
 		writer.WriteEndElement();

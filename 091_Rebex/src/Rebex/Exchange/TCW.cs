@@ -8,7 +8,7 @@ namespace Rebex.Exchange
     /// Writes a follow-up flag. FlagStatus is always passed, while each date is written only when
     /// its matching Set flag is true.
     /// </summary>
-    internal class TCW : TPC<GAY>
+    internal class TCW : XmlObjectWriter<GAY>
     {
         public TCW(string name, string ns) : base(name, ns)
         {
@@ -19,20 +19,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static TCW YE(string name, string ns)
         {
-            TCW instance = (TCW)VE.T<TCW>(ns + "/" + name);
+            TCW instance = (TCW)XmlWriterCache.Find<TCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new TCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, GAY value)
+        public override void Write(XmlWriter writer, GAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // FlagStatus comes first and has no guard.
             ValueWriter.Write(writer, value.D, "FlagStatus", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

@@ -7,10 +7,10 @@ namespace Rebex.Exchange
     /// Writes the fields shared by meeting messages. The request, message and response writers all
     /// reuse it with a null name, so these fields land inside their elements.
     /// </summary>
-    internal class TDW : TPC<GOY>
+    internal class TDW : XmlObjectWriter<GOY>
     {
         private DXC messageWriter;
-        private ZPC calendarItemIdWriter;
+        private ItemIdXmlWriter calendarItemIdWriter;
 
         public TDW(string name, string ns) : base(name, ns)
         {
@@ -21,11 +21,11 @@ namespace Rebex.Exchange
 
         public static TDW YE(string name, string ns)
         {
-            var writer = VE.T<TDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<TDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new TDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -34,19 +34,19 @@ namespace Rebex.Exchange
         /// Every value-type field below is guarded by its own bool flag. Unset fields are left out
         /// instead of being sent as defaults.
         /// </summary>
-        public override void WE(XmlWriter writer, GOY meetingMessage)
+        public override void Write(XmlWriter writer, GOY meetingMessage)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The message fields must come before the meeting fields, because the schema extends
             // the message type.
-            messageWriter.WE(writer, meetingMessage);
+            messageWriter.Write(writer, meetingMessage);
             if (meetingMessage.LQ != null)
             {
-                calendarItemIdWriter = ZPC.YE("AssociatedCalendarItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                calendarItemIdWriter.WE(writer, meetingMessage.LQ);
+                calendarItemIdWriter = ItemIdXmlWriter.GetWriter("AssociatedCalendarItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                calendarItemIdWriter.Write(writer, meetingMessage.LQ);
             }
             if (meetingMessage.EQ)
             {

@@ -5,13 +5,13 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class TJW : TPC<GUY>
+	internal class TJW : XmlObjectWriter<GUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
 		/// </summary>
 		/// <value>The node.</value>
-		private GPC baseNode;
+		private ResponseMessageXmlWriter baseNode;
 		/// <summary>
 		/// Gets or sets Notification node.
 		/// </summary>
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 				base(name, ns)
 		{
 			// The shared response content is written before the single notification.
-			this.baseNode = GPC.YE(null, ns);
+			this.baseNode = ResponseMessageXmlWriter.GetWriter(null, ns);
 		}
 		
 		/// <summary>
@@ -39,11 +39,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static TJW YE(String name, String ns)
 		{
-			TJW node = VE.T<TJW>(ns + "/" + name);
+			TJW node = XmlWriterCache.Find<TJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new TJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -53,19 +53,19 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, GUY element)
+		public override void Write(XmlWriter writer, GUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.WE(writer, ((HXW)(element)));
+			this.baseNode.Write(writer, ((HXW)(element)));
 			// The notification is written in the messages namespace, and it is skipped when QY is
 			// null.
 			if ((element.QY != null))
 			{
 				this.notificationNode = DJW.YE("Notification", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.notificationNode.WE(writer, element.QY);
+				this.notificationNode.Write(writer, element.QY);
 			}
 			if ((this.ElementName != null))
 			{

@@ -12,11 +12,11 @@ namespace Rebex.Exchange
 		}
 		public static TNW YE(string elementName, string xmlNamespace)
 		{
-			TNW instance = VE.T<TNW>(xmlNamespace + "/" + elementName);
+			TNW instance = XmlWriterCache.Find<TNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new TNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -25,7 +25,7 @@ namespace Rebex.Exchange
 			// With a null element name, as used by the derived writers, this writes nothing.
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			if (ElementName != null)
 			{

@@ -22,18 +22,18 @@ namespace Rebex.Exchange
         }
         public static TTW YE(string ElementName, string XmlNamespace)
         {
-            TTW serializer = (TTW)VE.T<TTW>(XmlNamespace + "/" + ElementName);
+            TTW serializer = (TTW)XmlWriterCache.Find<TTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new TTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public void WE(XmlWriter xw, GKY value)
+        public void WE(XmlWriter xw, SearchExpression value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             if (ElementName != null)
                 xw.WriteEndElement();

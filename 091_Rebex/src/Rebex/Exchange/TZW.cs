@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a conversation query with traversal, view filter, paging, sort order, parent folder, mailbox scope, query string and conversation shape.
 	/// </summary>
-	internal class TZW : TPC<GBY>
+	internal class TZW : XmlObjectWriter<GBY>
 	{
 
 	
@@ -39,11 +39,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<TZW>(singletonId);
+			var singleton = XmlWriterCache.Find<TZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new TZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -53,11 +53,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, GBY value)
+		public override void Write(System.Xml.XmlWriter writer, GBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// Traversal and ViewFilter are written only when BR and XR are set, so unset enum
 			// values are left out.
@@ -71,11 +71,11 @@ namespace Rebex.Exchange
 			{
 				if (value.RJ.GetType() == typeof(QZY)) {
 					this.indexedPageItemViewWriter = YNW.YE("IndexedPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.indexedPageItemViewWriter.WE(writer, (QZY)(object)value.RJ);
+					this.indexedPageItemViewWriter.Write(writer, (QZY)(object)value.RJ);
 				}
 				if (value.RJ.GetType() == typeof(JZY)) {
 					this.seekToConditionPageItemViewWriter = CNW.YE("SeekToConditionPageItemView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					this.seekToConditionPageItemViewWriter.WE(writer, (JZY)(object)value.RJ);
+					this.seekToConditionPageItemViewWriter.Write(writer, (JZY)(object)value.RJ);
 				}
 			}
 			if (value.HW != null)
@@ -84,14 +84,14 @@ namespace Rebex.Exchange
 				foreach (LVY item in value.HW)
 				{
 					this.fieldOrderWriter = FieldOrderSerializer.GetInstance("FieldOrder", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldOrderWriter.WE(writer, item);
+					this.fieldOrderWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
 			if (value.VR != null)
 			{
 				this.targetFolderIdWriter = TYW.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.targetFolderIdWriter.WE(writer, value.VR);
+				this.targetFolderIdWriter.Write(writer, value.VR);
 			}
 			// MailboxScope uses mode D, unlike the mode C used for Traversal and ViewFilter, and
 			// it is written only when BW is set.
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 			if (value.ZR != null)
 			{
 				this.queryStringWriter = SearchOptionsSerializer.GetInstance("QueryString", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.queryStringWriter.WE(writer, value.ZR);
+				this.queryStringWriter.Write(writer, value.ZR);
 			}
 			// ConversationShape comes last, after the query string, to follow schema order.
 			if (value.PR != null)

@@ -11,7 +11,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for an element holding a mailbox, its status and a key.
 	/// </summary>
-	internal class LF : BE<CTY>
+	internal class LF : BE<DistributionListMember>
 	{	
 		/// <summary>
 		/// Holds the last parser fetched for a Mailbox child. It is fetched again for every
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type CTY.
 		/// </summary>
-		public override void WE(XmlReader reader, CTY value)
+		public override void WE(XmlReader reader, DistributionListMember value)
 		{
 			// Each WE below starts the same way, then loops over nodes until RE returns false.
 			// Child names are compared by LocalName only, so the namespace prefix in the reply
@@ -65,7 +65,7 @@ namespace Rebex.Exchange
 						if (localName == "Mailbox")
 						{
 							mailboxParser = JZ.UE("Mailbox");
-							value.D = mailboxParser.WE(reader.ReadSubtree());
+							value.Mailbox = mailboxParser.WE(reader.ReadSubtree());
 							TE(reader, "Mailbox");
 						}
 						else if (localName == "Status")
@@ -77,15 +77,15 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.C = CVC.D(text);
+								value.Status = CVC.D(text);
 								// O marks that Status was present, so callers can tell a parsed
 								// value from the default of C.
-								value.O = true;
+								value.StatusSpecified = true;
 							}
 						}
 						else if (localName == "Key")
 						{
-							value.A = reader.ReadContentAsString();
+							value.Key = reader.ReadContentAsString();
 						}
 					}
 				}
@@ -103,7 +103,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for the response holding &quot;NonIndexableItemDetailsResult&quot;.
 	/// </summary>
-	internal class NF : BE<WTY>
+	internal class NF : BE<GetNonIndexableItemDetailsResponseMessage>
 	{	
 		private CS responseParser;
 	
@@ -139,7 +139,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="reader">XML reader.</param>
 		/// <param name="value">Instance where to store result of the operation.</param>
-		public override void WE(XmlReader reader, WTY value)
+		public override void WE(XmlReader reader, GetNonIndexableItemDetailsResponseMessage value)
 		{
 			if (OE(reader))
 			{
@@ -155,7 +155,7 @@ namespace Rebex.Exchange
 					if (localName == "NonIndexableItemDetailsResult")
 					{
 						detailsParser = EF.UE("NonIndexableItemDetailsResult");
-						value.PC = detailsParser.WE(reader.ReadSubtree());
+						value.NonIndexableItemDetailsResult = detailsParser.WE(reader.ReadSubtree());
 						TE(reader, "NonIndexableItemDetailsResult");
 					}
 					else
@@ -179,7 +179,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element &quot;NonIndexableItemDetailsResult&quot;.
 	/// </summary>
-	internal class EF : BE<YTY>
+	internal class EF : BE<NonIndexableItemDetailsResult>
 	{	
 		private SF itemDetailParser;
 	
@@ -208,7 +208,7 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="reader">XML reader.</param>
 		/// <param name="value">Instance where to store result of the operation.</param>
-		public override void WE(XmlReader reader, YTY value)
+		public override void WE(XmlReader reader, NonIndexableItemDetailsResult value)
 		{
 			if (OE(reader))
 			{
@@ -226,7 +226,7 @@ namespace Rebex.Exchange
 							// A present but empty Items element gives D an empty array, not null.
 							// If Items is absent, D keeps its prior value.
 							XmlReader itemsReader = reader.ReadSubtree();
-							List<OTY> list = new List<OTY>();
+							List<NonIndexableItemDetail> list = new List<NonIndexableItemDetail>();
 							while (JE(itemsReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -248,14 +248,14 @@ namespace Rebex.Exchange
 							}
 							// If Items appears twice, the second list replaces the first. The
 							// lists are not merged.
-							value.D = list.ToArray();
+							value.Items = list.ToArray();
 						}
 						else if (localName == "FailedMailboxes")
 						{
 							// This follows the same rules as Items. An empty container gives an
 							// empty array, and a missing one leaves C untouched.
 							XmlReader mailboxesReader = reader.ReadSubtree();
-							List<ATY> list2 = new List<ATY>();
+							List<FailedMailbox> list2 = new List<FailedMailbox>();
 							while (JE(mailboxesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -274,7 +274,7 @@ namespace Rebex.Exchange
 								AE(mailboxesReader);
 							}
 							// Failed mailboxes keep the order they have in the reply.
-							value.C = list2.ToArray();
+							value.FailedMailboxes = list2.ToArray();
 						}
 					}
 				}
@@ -292,7 +292,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemDetail.
 	/// </summary>
-	internal class SF : BE<OTY>
+	internal class SF : BE<NonIndexableItemDetail>
 	{	
 		private JS itemIdParser;
 	
@@ -317,7 +317,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemDetail.
 		/// </summary>
-		public override void WE(XmlReader reader, OTY value)
+		public override void WE(XmlReader reader, NonIndexableItemDetail value)
 		{
 			if (OE(reader))
 			{
@@ -333,7 +333,7 @@ namespace Rebex.Exchange
 					{
 						case "ItemId":
 							itemIdParser = JS.UE("ItemId");
-							value.D = itemIdParser.WE(reader.ReadSubtree());
+							value.ItemId = itemIdParser.WE(reader.ReadSubtree());
 							TE(reader, "ItemId");
 							break;
 						case "ErrorCode":
@@ -348,7 +348,7 @@ namespace Rebex.Exchange
 							string text = reader.Value;
 							// The ErrorCode text is mapped to an enum-like value by WVC.D. Its
 							// behaviour on unknown text is not defined here.
-							value.C = WVC.D(text);
+							value.ErrorCode = WVC.D(text);
 							break;
 						case "ErrorDescription":
 							if (reader.IsEmptyElement)
@@ -357,7 +357,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string text2 = reader.Value;
-							value.O = text2;
+							value.ErrorDescription = text2;
 							break;
 						case "IsPartiallyIndexed":
 							if (reader.IsEmptyElement)
@@ -369,7 +369,7 @@ namespace Rebex.Exchange
 							// Convert.ToBoolean accepts only "True" or "False", ignoring case and
 							// surrounding white space. The XML forms "1" and "0" throw
 							// FormatException.
-							value.A = Convert.ToBoolean(text3);
+							value.IsPartiallyIndexed = Convert.ToBoolean(text3);
 							break;
 						case "IsPermanentFailure":
 							if (reader.IsEmptyElement)
@@ -378,7 +378,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string text4 = reader.Value;
-							value.T = Convert.ToBoolean(text4);
+							value.IsPermanentFailure = Convert.ToBoolean(text4);
 							break;
 						case "SortValue":
 							if (reader.IsEmptyElement)
@@ -387,7 +387,7 @@ namespace Rebex.Exchange
 							}
 							reader.Read();
 							string text5 = reader.Value;
-							value.J = text5;
+							value.SortValue = text5;
 							break;
 						case "AttemptCount":
 							if (reader.IsEmptyElement)
@@ -398,7 +398,7 @@ namespace Rebex.Exchange
 							string text6 = reader.Value;
 							// Convert.ToInt32 throws FormatException on non-numeric text and
 							// OverflowException above 2147483647.
-							value.R = Convert.ToInt32(text6);
+							value.AttemptCount = Convert.ToInt32(text6);
 							break;
 						case "LastAttemptTime":
 							if (reader.IsEmptyElement)
@@ -409,17 +409,17 @@ namespace Rebex.Exchange
 							string text7 = reader.Value;
 							// Convert.ToDateTime parses with the current culture. An ISO form such
 							// as "2020-01-02T03:04:05Z" is converted to local time.
-							value.Q = Convert.ToDateTime(text7);
+							value.LastAttemptTime = Convert.ToDateTime(text7);
 							// U marks that LastAttemptTime was present, because Q alone cannot
 							// show absence.
-							value.U = true;
+							value.LastAttemptTimeSpecified = true;
 							break;
 						case "AdditionalInfo":
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
 								string text8 = reader.Value;
-								value.L = text8;
+								value.AdditionalInfo = text8;
 							}
 							break;
 					}
@@ -438,7 +438,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemFailedMailbox.
 	/// </summary>
-	internal class VF : BE<ATY>
+	internal class VF : BE<FailedMailbox>
 	{	
 		public VF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -461,7 +461,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemFailedMailbox.
 		/// </summary>
-		public override void WE(XmlReader reader, ATY value)
+		public override void WE(XmlReader reader, FailedMailbox value)
 		{
 			if (OE(reader))
 			{
@@ -482,7 +482,7 @@ namespace Rebex.Exchange
 								string text = reader.Value;
 								// Mailbox is kept as the raw text. No identifier parsing is done
 								// here.
-								value.D = text;
+								value.Mailbox = text;
 							}
 						}
 						else if (localName == "ErrorCode")
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
 								string text2 = reader.Value;
 								// ErrorCode is a plain integer here, unlike the mapped code in
 								// NonIndexableItemDetail.
-								value.C = Convert.ToInt32(text2);
+								value.ErrorCode = Convert.ToInt32(text2);
 							}
 						}
 						else if (localName == "ErrorMessage")
@@ -502,7 +502,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text3 = reader.Value;
-								value.O = text3;
+								value.ErrorMessage = text3;
 							}
 						}
 						else if (localName == "IsArchive")
@@ -513,7 +513,7 @@ namespace Rebex.Exchange
 								string text4 = reader.Value;
 								// This is the same Convert.ToBoolean rule: "1" or "0" throws
 								// FormatException.
-								value.A = Convert.ToBoolean(text4);
+								value.IsArchive = Convert.ToBoolean(text4);
 							}
 						}
 					}
@@ -532,7 +532,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemsStatisticResult.
 	/// </summary>
-	internal class ZF : BE<TTY>
+	internal class ZF : BE<GetNonIndexableItemStatisticsResponseMessage>
 	{	
 		private CS responseParser;
 	
@@ -561,7 +561,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemsStatisticResult.
 		/// </summary>
-		public override void WE(XmlReader reader, TTY value)
+		public override void WE(XmlReader reader, GetNonIndexableItemStatisticsResponseMessage value)
 		{
 			if (OE(reader))
 			{
@@ -577,7 +577,7 @@ namespace Rebex.Exchange
 						// An empty NonIndexableItemStatistics gives IC an empty array. A missing
 						// one leaves IC unchanged.
 						XmlReader statisticsReader = reader.ReadSubtree();
-						List<JTY> list = new List<JTY>();
+						List<NonIndexableItemStatistic> list = new List<NonIndexableItemStatistic>();
 						while (JE(statisticsReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -595,7 +595,7 @@ namespace Rebex.Exchange
 							}
 							AE(statisticsReader);
 						}
-						value.IC = list.ToArray();
+						value.NonIndexableItemStatistics = list.ToArray();
 					}
 					else
 					{
@@ -616,7 +616,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element NonIndexableItemStatistic.
 	/// </summary>
-	internal class HF : BE<JTY>
+	internal class HF : BE<NonIndexableItemStatistic>
 	{	
 		public HF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -639,7 +639,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type NonIndexableItemStatistic.
 		/// </summary>
-		public override void WE(XmlReader reader, JTY value)
+		public override void WE(XmlReader reader, NonIndexableItemStatistic value)
 		{
 			if (OE(reader))
 			{
@@ -658,7 +658,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.D = text;
+								value.Mailbox = text;
 							}
 						}
 						else if (localName == "ItemCount")
@@ -669,7 +669,7 @@ namespace Rebex.Exchange
 								string text2 = reader.Value;
 								// ItemCount is read as Int64, so counts above 2147483647 fit. Text
 								// above 9223372036854775807 throws OverflowException.
-								value.C = Convert.ToInt64(text2);
+								value.ItemCount = Convert.ToInt64(text2);
 							}
 						}
 						else if (localName == "ErrorMessage")
@@ -678,7 +678,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text3 = reader.Value;
-								value.O = text3;
+								value.ErrorMessage = text3;
 							}
 						}
 					}
@@ -697,7 +697,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element CreateMailboxHoldResult.
 	/// </summary>
-	internal class PF : BE<RTY>
+	internal class PF : BE<SetHoldOnMailboxesResponseMessage>
 	{	
 		private CS responseParser;
 	
@@ -727,7 +727,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type CreateMailboxHoldResult.
 		/// </summary>
-		public override void WE(XmlReader reader, RTY value)
+		public override void WE(XmlReader reader, SetHoldOnMailboxesResponseMessage value)
 		{
 			if (OE(reader))
 			{
@@ -742,7 +742,7 @@ namespace Rebex.Exchange
 					{
 						holdResultParser = IF.UE("MailboxHoldResult");
 						// A second MailboxHoldResult would replace BC with a new object.
-						value.BC = holdResultParser.WE(reader.ReadSubtree());
+						value.MailboxHoldResult = holdResultParser.WE(reader.ReadSubtree());
 						TE(reader, "MailboxHoldResult");
 					}
 					else
@@ -764,7 +764,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element MailboxHoldResult.
 	/// </summary>
-	internal class IF : BE<QTY>
+	internal class IF : BE<MailboxHoldResult>
 	{
 		private BF holdStatusParser;
 
@@ -790,7 +790,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type MailboxHoldResult.
 		/// </summary>
-		public override void WE(XmlReader reader, QTY value)
+		public override void WE(XmlReader reader, MailboxHoldResult value)
 		{
 			if (OE(reader))
 			{
@@ -810,7 +810,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.D = text;
+								value.HoldId = text;
 							}
 						}
 						else if (localName == "Query")
@@ -819,7 +819,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text2 = reader.Value;
-								value.C = text2;
+								value.Query = text2;
 							}
 						}
 						else if (localName == "MailboxHoldStatuses")
@@ -827,7 +827,7 @@ namespace Rebex.Exchange
 							// An empty MailboxHoldStatuses gives O an empty array. A missing one
 							// leaves O as it was.
 							XmlReader statusesReader = reader.ReadSubtree();
-							List<KTY> list = new List<KTY>();
+							List<MailboxHoldStatus> list = new List<MailboxHoldStatus>();
 							while (JE(statusesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -844,7 +844,7 @@ namespace Rebex.Exchange
 								}
 								AE(statusesReader);
 							}
-							value.O = list.ToArray();
+							value.MailboxHoldStatuses = list.ToArray();
 						}
 					}
 				}
@@ -862,7 +862,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element MailboxHoldStatus.
 	/// </summary>
-	internal class BF : BE<KTY>
+	internal class BF : BE<MailboxHoldStatus>
 	{	
 		public BF(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -885,7 +885,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type MailboxHoldStatus.
 		/// </summary>
-		public override void WE(XmlReader reader, KTY value)
+		public override void WE(XmlReader reader, MailboxHoldStatus value)
 		{
 			if (OE(reader))
 			{
@@ -904,7 +904,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.D = text;
+								value.Mailbox = text;
 							}
 						}
 						else if (localName == "Status")
@@ -915,7 +915,7 @@ namespace Rebex.Exchange
 								string text2 = reader.Value;
 								// The Status text is mapped by YVC.D. This is a different mapping
 								// from the one CVC.D applies in LF.
-								value.C = YVC.D(text2);
+								value.Status = YVC.D(text2);
 							}
 						}
 						else if (localName == "AdditionalInfo")
@@ -924,7 +924,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text3 = reader.Value;
-								value.O = text3;
+								value.AdditionalInfo = text3;
 							}
 						}
 					}
@@ -943,7 +943,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element GetInPlaceHoldConfigurationResult.
 	/// </summary>
-	internal class FF : BE<UTY>
+	internal class FF : BE<GetHoldOnMailboxesResponseMessage>
 	{	
 		private CS responseParser;
 	
@@ -974,7 +974,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type GetInPlaceHoldConfigurationResult.
 		/// </summary>
-		public override void WE(XmlReader reader, UTY value)
+		public override void WE(XmlReader reader, GetHoldOnMailboxesResponseMessage value)
 		{
 			if (OE(reader))
 			{
@@ -989,7 +989,7 @@ namespace Rebex.Exchange
 					if (localName == "MailboxHoldResult")
 					{
 						holdResultParser = IF.UE("MailboxHoldResult");
-						value.BC = holdResultParser.WE(reader.ReadSubtree());
+						value.MailboxHoldResult = holdResultParser.WE(reader.ReadSubtree());
 						TE(reader, "MailboxHoldResult");
 					}
 					else
@@ -1011,7 +1011,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element GetDiscoverySearchConfigurationResult.
 	/// </summary>
-	internal class XF : BE<GTY>
+	internal class XF : BE<GetDiscoverySearchConfigurationResponseMessage>
 	{	
 		private CS responseParser;
 
@@ -1039,7 +1039,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type GetDiscoverySearchConfigurationResult.
 		/// </summary>
-		public override void WE(XmlReader reader, GTY value)
+		public override void WE(XmlReader reader, GetDiscoverySearchConfigurationResponseMessage value)
 		{
 			if (OE(reader))
 			{
@@ -1055,7 +1055,7 @@ namespace Rebex.Exchange
 						// Each DiscoverySearchConfiguration becomes one LTY. An empty container
 						// gives FC an empty array.
 						XmlReader configurationsReader = reader.ReadSubtree();
-						List<LTY> list = new List<LTY>();
+						List<DiscoverySearchConfiguration> list = new List<DiscoverySearchConfiguration>();
 						while (JE(configurationsReader))
 						{
 							if (reader.NodeType == XmlNodeType.Element)
@@ -1073,7 +1073,7 @@ namespace Rebex.Exchange
 							}
 							AE(configurationsReader);
 						}
-						value.FC = list.ToArray();
+						value.DiscoverySearchConfigurations = list.ToArray();
 					}
 					else
 					{
@@ -1094,7 +1094,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element DiscoverySearchConfiguration.
 	/// </summary>
-	internal class MF : BE<LTY>
+	internal class MF : BE<DiscoverySearchConfiguration>
 	{	
 		private DX searchableMailboxParser;
 	
@@ -1119,7 +1119,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type DiscoverySearchConfiguration.
 		/// </summary>
-		public override void WE(XmlReader reader, LTY value)
+		public override void WE(XmlReader reader, DiscoverySearchConfiguration value)
 		{
 			if (OE(reader))
 			{
@@ -1138,7 +1138,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text = reader.Value;
-								value.D = text;
+								value.SearchId = text;
 							}
 						}
 						else if (localName == "SearchQuery")
@@ -1147,7 +1147,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text2 = reader.Value;
-								value.C = text2;
+								value.SearchQuery = text2;
 							}
 						}
 						else if (localName == "SearchableMailboxes")
@@ -1155,7 +1155,7 @@ namespace Rebex.Exchange
 							// An empty SearchableMailboxes gives O an empty array. A missing one
 							// leaves O unchanged.
 							XmlReader mailboxesReader = reader.ReadSubtree();
-							List<NTY> list = new List<NTY>();
+							List<SearchableMailbox> list = new List<SearchableMailbox>();
 							while (JE(mailboxesReader))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
@@ -1173,7 +1173,7 @@ namespace Rebex.Exchange
 							}
 							// A repeated SearchableMailboxes replaces the earlier array rather
 							// than appending to it.
-							value.O = list.ToArray();
+							value.SearchableMailboxes = list.ToArray();
 						}
 						else if (localName == "InPlaceHoldIdentity")
 						{
@@ -1181,7 +1181,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text4 = reader.Value;
-								value.A = text4;
+								value.InPlaceHoldIdentity = text4;
 							}
 						}
 						else if (localName == "ManagedByOrganization")
@@ -1190,7 +1190,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text5 = reader.Value;
-								value.T = text5;
+								value.ManagedByOrganization = text5;
 							}
 						}
 						else if (localName == "Language")
@@ -1199,7 +1199,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string text6 = reader.Value;
-								value.J = text6;
+								value.Language = text6;
 							}
 						}
 					}
@@ -1218,7 +1218,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Parser for element SearchableMailbox.
 	/// </summary>
-	internal class DX : BE<NTY>
+	internal class DX : BE<SearchableMailbox>
 	{	
 		public DX(string defaultNamespace) : base(defaultNamespace)
 		{
@@ -1241,7 +1241,7 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// Reads element for type SearchableMailbox.
 		/// </summary>
-		public override void WE(XmlReader reader, NTY value)
+		public override void WE(XmlReader reader, SearchableMailbox value)
 		{
 			if (OE(reader))
 			{

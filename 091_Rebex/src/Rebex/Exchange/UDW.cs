@@ -8,9 +8,9 @@ namespace Rebex.Exchange
     /// Writes a post: base item fields first, then the post fields in a fixed order that the
     /// element sequence depends on.
     /// </summary>
-    internal class UDW : TPC<VOY>
+    internal class UDW : XmlObjectWriter<VOY>
     {
-        private MFC baseWriter;
+        private ItemXmlWriter baseWriter;
 
         private SingleRecipientXmlWriter recipientWriter;
 
@@ -20,7 +20,7 @@ namespace Rebex.Exchange
         /// </summary>
         public UDW(string name, string ns) : base(name, ns)
         {
-            baseWriter = MFC.YE(null, ns);
+            baseWriter = ItemXmlWriter.GetWriter(null, ns);
         }
 
         /// <summary>
@@ -28,24 +28,24 @@ namespace Rebex.Exchange
         /// </summary>
         public static UDW YE(string name, string ns)
         {
-            UDW instance = (UDW)VE.T<UDW>(ns + "/" + name);
+            UDW instance = (UDW)XmlWriterCache.Find<UDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new UDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, VOY value)
+        public override void Write(XmlWriter writer, VOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Base fields must come before ConversationIndex so that they precede the post fields
             // in the output.
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             ValueWriter.Write(writer, value.property_ConversationIndex, "ConversationIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.property_ConversationTopic, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // A null From writes no element at all. The recipient writer is looked up from the
@@ -53,7 +53,7 @@ namespace Rebex.Exchange
             if (value.XY != null)
             {
                 recipientWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("From", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recipientWriter.WE(writer, value.XY);
+                recipientWriter.Write(writer, value.XY);
             }
             ValueWriter.Write(writer, value.property_InternetMessageId, "InternetMessageId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             // IsRead and PostedTime are written only when their Specified flag is set.
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
             if (value.NY != null)
             {
                 recipientWriter = SingleRecipientXmlWriter.GetObjectXmlWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/types");
-                recipientWriter.WE(writer, value.NY);
+                recipientWriter.Write(writer, value.NY);
             }
             if (ElementName != null)
             {

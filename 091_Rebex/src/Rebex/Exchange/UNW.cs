@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// Same layout as the other PinInfo writer, but for a different request type: optional PinInfo,
 	/// then UserUMMailboxPolicyGuid.
 	/// </summary>
-	internal class UNW : TPC<VZY>
+	internal class UNW : XmlObjectWriter<VZY>
 	{
 		private TNW baseWriter;
 		private CIC pinInfoWriter;
@@ -15,19 +15,19 @@ namespace Rebex.Exchange
 		}
 		public static UNW YE(string elementName, string xmlNamespace)
 		{
-			UNW instance = VE.T<UNW>(xmlNamespace + "/" + elementName);
+			UNW instance = XmlWriterCache.Find<UNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new UNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, VZY value)
+		public override void Write(XmlWriter writer, VZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// PinInfo must come before the policy guid, because the element order follows the call
@@ -35,7 +35,7 @@ namespace Rebex.Exchange
 			if (value.A != null)
 			{
 				pinInfoWriter = CIC.YE("PinInfo", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				pinInfoWriter.WE(writer, value.A);
+				pinInfoWriter.Write(writer, value.A);
 			}
 			ValueWriter.Write(writer, value.T, "UserUMMailboxPolicyGuid", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (ElementName != null)

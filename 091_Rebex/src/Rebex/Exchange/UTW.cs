@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class UTW : TPC<VKY>
+	internal class UTW : XmlObjectWriter<ObjectNot>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -103,13 +103,13 @@ namespace Rebex.Exchange
 			// The lookup key is the namespace, a slash and the name. For example, namespace "X"
 			// and name "Not" give "X/Not"; a null name gives "X/", because string concatenation
 			// treats null as empty.
-			UTW node = VE.T<UTW>(ns + "/" + name);
+			UTW node = XmlWriterCache.Find<UTW>(ns + "/" + name);
 			if (node == null)
 			{
 				// A node is only constructed when the lookup returns null, and the new node is
-				// then handed to VE.J.
+				// then handed to XmlWriterCache.Add.
 				node = new UTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -119,90 +119,90 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, VKY element)
+		public override void Write(XmlWriter writer, ObjectNot element)
 		{
 			// A null ElementName means the caller already owns the enclosing element, so no start
 			// or end tag is written here.
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// The base content is written first, ahead of the filter choice, so the order of the
 			// output follows this call order.
 			this.baseNode.WE(writer, element);
 			// C holds one filter choice. If it is null, only the base content is written.
-			if ((element.C != null))
+			if ((element.Inner != null))
 			{
 				// Each branch compares the exact runtime type. A subclass of a listed type matches
 				// no branch and writes nothing for C.
-				if ((element.C.GetType() == typeof(BKY)))
+				if ((element.Inner.GetType() == typeof(BKY)))
 				{
 					this.isEqualToNode = STW.YE("IsEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.isEqualToNode.WE(writer, ((BKY)(element.C)));
+					this.isEqualToNode.Write(writer, ((BKY)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(YUY)))
+				if ((element.Inner.GetType() == typeof(Or)))
 				{
 					this.orNode = FTW.YE("Or", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.orNode.WE(writer, ((YUY)(element.C)));
+					this.orNode.Write(writer, ((Or)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(GKY)))
+				if ((element.Inner.GetType() == typeof(SearchExpression)))
 				{
 					this.searchExpressionNode = TTW.YE("SearchExpression", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.searchExpressionNode.WE(writer, element.C);
+					this.searchExpressionNode.WE(writer, element.Inner);
 				}
-				if ((element.C.GetType() == typeof(EKY)))
+				if ((element.Inner.GetType() == typeof(ContainsExpression)))
 				{
 					this.containsNode = QTW.YE("Contains", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.containsNode.WE(writer, ((EKY)(element.C)));
+					this.containsNode.Write(writer, ((ContainsExpression)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(NKY)))
+				if ((element.Inner.GetType() == typeof(And)))
 				{
 					this.andNode = RTW.YE("And", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.andNode.WE(writer, ((NKY)(element.C)));
+					this.andNode.Write(writer, ((And)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(CUY)))
+				if ((element.Inner.GetType() == typeof(CUY)))
 				{
 					this.isGreaterThanNode = ITW.YE("IsGreaterThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.isGreaterThanNode.WE(writer, ((CUY)(element.C)));
+					this.isGreaterThanNode.Write(writer, ((CUY)(element.Inner)));
 				}
 				// Not nests another instance of this same writer, so filters of any depth recurse
 				// through this method.
-				if ((element.C.GetType() == typeof(VKY)))
+				if ((element.Inner.GetType() == typeof(ObjectNot)))
 				{
 					// The field is reassigned on every call, so it only holds the node that was
 					// used last.
 					this.notNode = UTW.YE("Not", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.notNode.WE(writer, ((VKY)(element.C)));
+					this.notNode.Write(writer, ((ObjectNot)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(ZKY)))
+				if ((element.Inner.GetType() == typeof(ZKY)))
 				{
 					this.excludesNode = GTW.YE("Excludes", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.excludesNode.WE(writer, ((ZKY)(element.C)));
+					this.excludesNode.Write(writer, ((ZKY)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(PKY)))
+				if ((element.Inner.GetType() == typeof(Exists)))
 				{
 					this.existsNode = NTW.YE("Exists", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.existsNode.WE(writer, ((PKY)(element.C)));
+					this.existsNode.Write(writer, ((Exists)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(DUY)))
+				if ((element.Inner.GetType() == typeof(IsGreaterThanOrEqualTo)))
 				{
 					this.isGreaterThanOrEqualToNode = PTW.YE("IsGreaterThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.isGreaterThanOrEqualToNode.WE(writer, ((DUY)(element.C)));
+					this.isGreaterThanOrEqualToNode.Write(writer, ((IsGreaterThanOrEqualTo)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(MKY)))
+				if ((element.Inner.GetType() == typeof(IsLessThan)))
 				{
 					this.isLessThanNode = HTW.YE("IsLessThan", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.isLessThanNode.WE(writer, ((MKY)(element.C)));
+					this.isLessThanNode.Write(writer, ((IsLessThan)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(XKY)))
+				if ((element.Inner.GetType() == typeof(IsLessThanOrEqualTo)))
 				{
 					this.isLessThanOrEqualToNode = ZTW.YE("IsLessThanOrEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.isLessThanOrEqualToNode.WE(writer, ((XKY)(element.C)));
+					this.isLessThanOrEqualToNode.Write(writer, ((IsLessThanOrEqualTo)(element.Inner)));
 				}
-				if ((element.C.GetType() == typeof(WUY)))
+				if ((element.Inner.GetType() == typeof(WUY)))
 				{
 					this.isNotEqualToNode = BTW.YE("IsNotEqualTo", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.isNotEqualToNode.WE(writer, ((WUY)(element.C)));
+					this.isNotEqualToNode.Write(writer, ((WUY)(element.Inner)));
 				}
 			}
 			// This must pair with the start tag above, and it uses the same ElementName condition.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes an update-folders request containing a list of folder changes.
     /// </summary>
-    internal class UpdateFolderRequestSerializer : TPC<MBY>
+    internal class UpdateFolderRequestSerializer : XmlObjectWriter<MBY>
     {
         private TNW requestSerializer;
 
@@ -19,20 +19,20 @@ namespace Rebex.Exchange
 
         public static UpdateFolderRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            UpdateFolderRequestSerializer serializer = VE.T<UpdateFolderRequestSerializer>(xmlNamespace + "/" + elementName);
+            UpdateFolderRequestSerializer serializer = XmlWriterCache.Find<UpdateFolderRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new UpdateFolderRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, MBY request)
+        public override void Write(XmlWriter writer, MBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // Every element of the list is written as a FolderChange, with no type filter. A null
@@ -43,7 +43,7 @@ namespace Rebex.Exchange
                 foreach (YZY change in request.MQ)
                 {
                     this.folderChangeSerializer = FLW.YE("FolderChange", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.folderChangeSerializer.WE(writer, change);
+                    this.folderChangeSerializer.Write(writer, change);
                 }
                 writer.WriteEndElement();
             }

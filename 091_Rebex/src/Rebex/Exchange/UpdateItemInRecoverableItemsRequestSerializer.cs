@@ -6,11 +6,11 @@ namespace Rebex.Exchange
     /// Writes an update of an item held among recoverable items: the item id, the field updates,
     /// the attachments and, optionally, MakeItemImmutable.
     /// </summary>
-    internal class UpdateItemInRecoverableItemsRequestSerializer : TPC<PBY>
+    internal class UpdateItemInRecoverableItemsRequestSerializer : XmlObjectWriter<PBY>
     {
         private TNW requestSerializer;
 
-        private ZPC itemIdSerializer;
+        private ItemIdXmlWriter itemIdSerializer;
 
         private ItemChangeDescriptionSerializer appendToItemFieldSerializer;
 
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
 
         public static UpdateItemInRecoverableItemsRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            UpdateItemInRecoverableItemsRequestSerializer serializer = VE.T<UpdateItemInRecoverableItemsRequestSerializer>(xmlNamespace + "/" + elementName);
+            UpdateItemInRecoverableItemsRequestSerializer serializer = XmlWriterCache.Find<UpdateItemInRecoverableItemsRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new UpdateItemInRecoverableItemsRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -42,19 +42,19 @@ namespace Rebex.Exchange
         /// <summary>
         /// The elements come out in the order of the steps below.
         /// </summary>
-        public override void WE(XmlWriter writer, PBY request)
+        public override void Write(XmlWriter writer, PBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             if (request.ZJ != null)
             {
                 // This ItemId goes in the messages namespace, unlike the ItemIds inside lists,
                 // which use the types namespace.
-                this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemIdSerializer.WE(writer, request.ZJ);
+                this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+                this.itemIdSerializer.Write(writer, request.ZJ);
             }
             if (request.GQ != null)
             {
@@ -66,17 +66,17 @@ namespace Rebex.Exchange
                     if (update.GetType() == typeof(IVY))
                     {
                         this.appendToItemFieldSerializer = ItemChangeDescriptionSerializer.GetInstance("AppendToItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.appendToItemFieldSerializer.WE(writer, (IVY)update);
+                        this.appendToItemFieldSerializer.Write(writer, (IVY)update);
                     }
                     if (update.GetType() == typeof(DZY))
                     {
                         this.deleteItemFieldSerializer = PLW.YE("DeleteItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.deleteItemFieldSerializer.WE(writer, (DZY)update);
+                        this.deleteItemFieldSerializer.Write(writer, (DZY)update);
                     }
                     if (update.GetType() == typeof(CZY))
                     {
                         this.setItemFieldSerializer = ILW.YE("SetItemField", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.setItemFieldSerializer.WE(writer, (CZY)update);
+                        this.setItemFieldSerializer.Write(writer, (CZY)update);
                     }
                 }
                 writer.WriteEndElement();
@@ -91,12 +91,12 @@ namespace Rebex.Exchange
                     if (attachment.GetType() == typeof(BWY))
                     {
                         this.itemAttachmentSerializer = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentSerializer.WE(writer, (BWY)attachment);
+                        this.itemAttachmentSerializer.Write(writer, (BWY)attachment);
                     }
                     if (attachment.GetType() == typeof(PWY))
                     {
                         this.fileAttachmentSerializer = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentSerializer.WE(writer, (PWY)attachment);
+                        this.fileAttachmentSerializer.Write(writer, (PWY)attachment);
                     }
                 }
                 writer.WriteEndElement();

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// Writes an update-items request: the resolution and disposition options, the folder to save
     /// into, then the item changes.
     /// </summary>
-    internal class UpdateItemRequestSerializer : TPC<IBY>
+    internal class UpdateItemRequestSerializer : XmlObjectWriter<IBY>
     {
         private TNW requestSerializer;
 
@@ -23,20 +23,20 @@ namespace Rebex.Exchange
 
         public static UpdateItemRequestSerializer GetInstance(string elementName, string xmlNamespace)
 		{
-            UpdateItemRequestSerializer serializer = VE.T<UpdateItemRequestSerializer>(xmlNamespace + "/" + elementName);
+            UpdateItemRequestSerializer serializer = XmlWriterCache.Find<UpdateItemRequestSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null)
             {
                 serializer = new UpdateItemRequestSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
 
-        public override void WE(XmlWriter writer, IBY request)
+        public override void Write(XmlWriter writer, IBY request)
 		{
             if (base.ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(base.XmlNamespace), base.ElementName, base.XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), base.ElementName, base.XmlNamespace);
             }
             this.requestSerializer.WE(writer, request);
             // ConflictResolution is always written; the options after it depend on their flags.
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
             if (request.DQ != null)
             {
                 this.folderIdSerializer = TYW.YE("SavedItemFolderId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.folderIdSerializer.WE(writer, request.DQ);
+                this.folderIdSerializer.Write(writer, request.DQ);
             }
             if (request.EQ != null)
             {
@@ -69,7 +69,7 @@ namespace Rebex.Exchange
                 foreach (ZVY change in request.EQ)
                 {
                     this.itemChangeSerializer = ItemChangeSerializer.GetInstance("ItemChange", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.itemChangeSerializer.WE(writer, change);
+                    this.itemChangeSerializer.Write(writer, change);
                 }
                 writer.WriteEndElement();
             }

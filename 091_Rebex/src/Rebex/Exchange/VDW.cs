@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it delegates to EDW and wraps the output when a name is set.
     /// </summary>
-    internal class VDW : TPC<FOY>
+    internal class VDW : XmlObjectWriter<FOY>
     {
         private EDW baseWriter;
 
@@ -24,22 +24,22 @@ namespace Rebex.Exchange
         /// </summary>
         public static VDW YE(string name, string ns)
         {
-            VDW instance = (VDW)VE.T<VDW>(ns + "/" + name);
+            VDW instance = (VDW)XmlWriterCache.Find<VDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new VDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, FOY value)
+        public override void Write(XmlWriter writer, FOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

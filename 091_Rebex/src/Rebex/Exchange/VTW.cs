@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class VTW : TPC<FKY>
+	internal class VTW : XmlObjectWriter<FieldURIOrConstant>
 	{
 		/// <summary>
 		/// Gets or sets Path node.
@@ -52,11 +52,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static VTW YE(String name, String ns)
 		{
-			VTW node = VE.T<VTW>(ns + "/" + name);
+			VTW node = XmlWriterCache.Find<VTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new VTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -66,11 +66,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, FKY element)
+		public override void Write(XmlWriter writer, FieldURIOrConstant element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// D holds exactly one choice. When it is null, an empty element, or no output at all,
 			// is produced.
@@ -83,27 +83,27 @@ namespace Rebex.Exchange
 					this.pathNode = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 					this.pathNode.WE(writer, ((GDY)(element.D)));
 				}
-				if ((element.D.GetType() == typeof(LDY)))
+				if ((element.D.GetType() == typeof(PathToExtendedField)))
 				{
 					this.extendedFieldUriNode = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.extendedFieldUriNode.WE(writer, ((LDY)(element.D)));
+					this.extendedFieldUriNode.Write(writer, ((PathToExtendedField)(element.D)));
 				}
 				if ((element.D.GetType() == typeof(EDY)))
 				{
 					this.indexedFieldUriNode = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.indexedFieldUriNode.WE(writer, ((EDY)(element.D)));
+					this.indexedFieldUriNode.Write(writer, ((EDY)(element.D)));
 				}
-				if ((element.D.GetType() == typeof(SDY)))
+				if ((element.D.GetType() == typeof(PathToUnindexedField)))
 				{
 					this.fieldUriNode = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.fieldUriNode.WE(writer, ((SDY)(element.D)));
+					this.fieldUriNode.Write(writer, ((PathToUnindexedField)(element.D)));
 				}
 				// Constant is the only branch here that is not a field reference. It lets a
 				// comparison be made against a literal value.
-				if ((element.D.GetType() == typeof(SKY)))
+				if ((element.D.GetType() == typeof(ConstantValue)))
 				{
 					this.constantNode = KTW.YE("Constant", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.constantNode.WE(writer, ((SKY)(element.D)));
+					this.constantNode.Write(writer, ((ConstantValue)(element.D)));
 				}
 			}
 			if ((this.ElementName != null))

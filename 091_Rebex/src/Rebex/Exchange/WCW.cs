@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the base fields, wrapped only if a name is set.
     /// </summary>
-    internal class WCW : TPC<RAY>
+    internal class WCW : XmlObjectWriter<RAY>
     {
         private ResponseObjectXmlWriter baseWriter;
 
@@ -24,20 +24,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static WCW YE(string name, string ns)
         {
-            WCW instance = (WCW)VE.T<WCW>(ns + "/" + name);
+            WCW instance = (WCW)XmlWriterCache.Find<WCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new WCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, RAY value)
+        public override void Write(XmlWriter writer, RAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseWriter.WE(writer, value);
             if (ElementName != null)

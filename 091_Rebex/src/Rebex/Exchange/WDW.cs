@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one entry of a contact's EmailAddresses list.
     /// </summary>
-    internal class WDW : TPC<ROY>
+    internal class WDW : XmlObjectWriter<ROY>
     {
         public WDW(string name, string ns) : base(name, ns)
         {
@@ -14,11 +14,11 @@ namespace Rebex.Exchange
 
         public static WDW YE(string name, string ns)
         {
-            var writer = VE.T<WDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<WDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new WDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
         /// Key, Name, RoutingType and MailboxType are passed XmlValueKind.Attribute, not the XmlValueKind.Element used for the
         /// element fields elsewhere. Keep them ahead of the ValueWriter.D call.
         /// </summary>
-        public override void WE(XmlWriter writer, ROY entry)
+        public override void Write(XmlWriter writer, ROY entry)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, entry.D, "Key", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             ValueWriter.Write(writer, entry.C, "Name", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class WJW : TPC<RUY>
+	internal class WJW : XmlObjectWriter<RUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -16,7 +16,7 @@ namespace Rebex.Exchange
 		/// Gets or sets ItemId node.
 		/// </summary>
 		/// <value>The node.</value>
-		private ZPC itemIdNode;
+		private ItemIdXmlWriter itemIdNode;
 		/// <summary>
 		/// Gets or sets FolderId node.
 		/// </summary>
@@ -44,11 +44,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static WJW YE(String name, String ns)
 		{
-			WJW node = VE.T<WJW>(ns + "/" + name);
+			WJW node = XmlWriterCache.Find<WJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new WJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -58,15 +58,15 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, RUY element)
+		public override void Write(XmlWriter writer, RUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// Watermark, then TimeStamp, then the item or folder id, then ParentFolderId, in that
 			// order.
-			this.baseNode.WE(writer, ((JUY)(element)));
+			this.baseNode.Write(writer, ((JUY)(element)));
 			ValueWriter.Write(writer, element.C, "TimeStamp", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if ((element.O != null))
 			{
@@ -74,13 +74,13 @@ namespace Rebex.Exchange
 				// writes neither.
 				if ((element.O.GetType() == typeof(MXW)))
 				{
-					this.itemIdNode = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.itemIdNode.WE(writer, ((MXW)(element.O)));
+					this.itemIdNode = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.itemIdNode.Write(writer, ((MXW)(element.O)));
 				}
 				if ((element.O.GetType() == typeof(MDY)))
 				{
 					this.folderIdNode = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.folderIdNode.WE(writer, ((MDY)(element.O)));
+					this.folderIdNode.Write(writer, ((MDY)(element.O)));
 				}
 			}
 			// ParentFolderId uses the folder id writer under a different tag name. The field is
@@ -88,7 +88,7 @@ namespace Rebex.Exchange
 			if ((element.A != null))
 			{
 				this.folderIdNode = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.folderIdNode.WE(writer, element.A);
+				this.folderIdNode.Write(writer, element.A);
 			}
 			if ((this.ElementName != null))
 			{

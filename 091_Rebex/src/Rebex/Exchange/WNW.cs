@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes fractional paging: the shared field comes first, then Numerator and Denominator.
 	/// </summary>
-	internal class WNW : TPC<RZY>
+	internal class WNW : XmlObjectWriter<RZY>
 	{
 		private XLW baseWriter;
 		public WNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -13,19 +13,19 @@ namespace Rebex.Exchange
 		}
 		public static WNW YE(string elementName, string xmlNamespace)
 		{
-			WNW instance = VE.T<WNW>(xmlNamespace + "/" + elementName);
+			WNW instance = XmlWriterCache.Find<WNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new WNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, RZY value)
+		public override void Write(XmlWriter writer, RZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// The two values are written as given, and the code checks neither their range nor a

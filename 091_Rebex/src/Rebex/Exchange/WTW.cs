@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes a folder that adds no fields of its own beyond the CTW folder fields, wrapped in this
     /// element.
     /// </summary>
-    internal class WTW : TPC<RKY>
+    internal class WTW : XmlObjectWriter<RKY>
     {
 
         CTW J = null;
@@ -25,22 +25,22 @@ namespace Rebex.Exchange
         }
         public static WTW YE(string ElementName, string XmlNamespace)
         {
-            WTW serializer = (WTW)VE.T<WTW>(XmlNamespace + "/" + ElementName);
+            WTW serializer = (WTW)XmlWriterCache.Find<WTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new WTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, RKY value)
+        public override void Write(XmlWriter xw, RKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The cast routes the value through the CTW fields, which are inlined because that
             // writer was created with a null element name.
-            J.WE(xw, (JKY)value);
+            J.Write(xw, (JKY)value);
 
             if (ElementName != null)
                 xw.WriteEndElement();

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Reads Not, which has a single operand in obj.C. A later operand overwrites an earlier one.
 	/// </summary>
-	class WWC : BE<VKY>
+	class WWC : BE<ObjectNot>
 	{
 		private FCC baseReader;
 		private JWC isEqualToReader;
@@ -40,7 +40,7 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public override void WE(XmlReader dr, VKY obj)
+		public override void WE(XmlReader dr, ObjectNot obj)
 		{
 			if (OE(dr)) AE(dr);
 			do
@@ -52,14 +52,14 @@ namespace Rebex.Exchange
 						case @"IsEqualTo":
 						{
 							isEqualToReader = JWC.UE("IsEqualTo");
-							obj.C = isEqualToReader.WE(dr.ReadSubtree());
+							obj.Inner = isEqualToReader.WE(dr.ReadSubtree());
 							TE(dr, "IsEqualTo");
 							break;
 						}
 						case @"Or":
 						{
 							orReader = NWC.UE("Or");
-							obj.C = orReader.WE(dr.ReadSubtree());
+							obj.Inner = orReader.WE(dr.ReadSubtree());
 							TE(dr, "Or");
 							break;
 						}
@@ -70,21 +70,21 @@ namespace Rebex.Exchange
 						case @"Contains":
 						{
 							containsReader = DWC.UE("Contains");
-							obj.C = containsReader.WE(dr.ReadSubtree());
+							obj.Inner = containsReader.WE(dr.ReadSubtree());
 							TE(dr, "Contains");
 							break;
 						}
 						case @"And":
 						{
 							andReader = MCC.UE("And");
-							obj.C = andReader.WE(dr.ReadSubtree());
+							obj.Inner = andReader.WE(dr.ReadSubtree());
 							TE(dr, "And");
 							break;
 						}
 						case @"IsGreaterThan":
 						{
 							isGreaterThanReader = GWC.UE("IsGreaterThan");
-							obj.C = isGreaterThanReader.WE(dr.ReadSubtree());
+							obj.Inner = isGreaterThanReader.WE(dr.ReadSubtree());
 							TE(dr, "IsGreaterThan");
 							break;
 						}
@@ -93,49 +93,49 @@ namespace Rebex.Exchange
 							// This calls its own factory without a class prefix, so nested Not
 							// elements reuse the cached Not reader recursively.
 							notReader = UE("Not");
-							obj.C = notReader.WE(dr.ReadSubtree());
+							obj.Inner = notReader.WE(dr.ReadSubtree());
 							TE(dr, "Not");
 							break;
 						}
 						case @"Excludes":
 						{
 							excludesReader = YWC.UE("Excludes");
-							obj.C = excludesReader.WE(dr.ReadSubtree());
+							obj.Inner = excludesReader.WE(dr.ReadSubtree());
 							TE(dr, "Excludes");
 							break;
 						}
 						case @"Exists":
 						{
 							existsReader = AWC.UE("Exists");
-							obj.C = existsReader.WE(dr.ReadSubtree());
+							obj.Inner = existsReader.WE(dr.ReadSubtree());
 							TE(dr, "Exists");
 							break;
 						}
 						case @"IsGreaterThanOrEqualTo":
 						{
 							isGreaterThanOrEqualToReader = UWC.UE("IsGreaterThanOrEqualTo");
-							obj.C = isGreaterThanOrEqualToReader.WE(dr.ReadSubtree());
+							obj.Inner = isGreaterThanOrEqualToReader.WE(dr.ReadSubtree());
 							TE(dr, "IsGreaterThanOrEqualTo");
 							break;
 						}
 						case @"IsLessThan":
 						{
 							isLessThanReader = KWC.UE("IsLessThan");
-							obj.C = isLessThanReader.WE(dr.ReadSubtree());
+							obj.Inner = isLessThanReader.WE(dr.ReadSubtree());
 							TE(dr, "IsLessThan");
 							break;
 						}
 						case @"IsLessThanOrEqualTo":
 						{
 							isLessThanOrEqualToReader = QWC.UE("IsLessThanOrEqualTo");
-							obj.C = isLessThanOrEqualToReader.WE(dr.ReadSubtree());
+							obj.Inner = isLessThanOrEqualToReader.WE(dr.ReadSubtree());
 							TE(dr, "IsLessThanOrEqualTo");
 							break;
 						}
 						case @"IsNotEqualTo":
 						{
 							isNotEqualToReader = LWC.UE("IsNotEqualTo");
-							obj.C = isNotEqualToReader.WE(dr.ReadSubtree());
+							obj.Inner = isNotEqualToReader.WE(dr.ReadSubtree());
 							TE(dr, "IsNotEqualTo");
 							break;
 						}

@@ -13,7 +13,7 @@ namespace Rebex.Exchange
     /// Writes managed-folder settings. Boolean and numeric fields depend on their presence flags,
     /// while the id, comment and home page are always passed to the value writer.
     /// </summary>
-    internal class XAW : TPC<OKY>
+    internal class XAW : XmlObjectWriter<OKY>
     {
 
         public XAW(string ElementName, string XmlNamespace)
@@ -22,18 +22,18 @@ namespace Rebex.Exchange
         }
         public static XAW YE(string ElementName, string XmlNamespace)
         {
-            XAW serializer = (XAW)VE.T<XAW>(XmlNamespace + "/" + ElementName);
+            XAW serializer = (XAW)XmlWriterCache.Find<XAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new XAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, OKY value)
+        public override void Write(XmlWriter xw, OKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // Each flag controls whether its element appears, so a value of false or zero is still
             // written when the flag is set.

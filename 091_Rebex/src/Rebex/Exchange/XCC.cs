@@ -41,12 +41,12 @@ namespace Rebex.Exchange
 			return reader;
 		}
 
-		public void WE(XmlReader dr, LKY obj)
+		public void WE(XmlReader dr, MultipleOperandExpression obj)
 		{
 			if (OE(dr)) AE(dr);
 			// The list starts from any existing operands, so calling this more than once appends
 			// instead of replacing.
-			List<GKY> __Arr_GKY = obj.D == null ? new List<GKY>() : new List<GKY>(obj.D);
+			List<SearchExpression> __Arr_GKY = obj.Items == null ? new List<SearchExpression>() : new List<SearchExpression>(obj.Items);
 			do
 			{
 				if (dr.NodeType == XmlNodeType.Element || dr.NodeType == XmlNodeType.Attribute)
@@ -154,7 +154,7 @@ namespace Rebex.Exchange
 			} while (RE(dr));
 			// The array is assigned only after the whole element has been read. An exception part
 			// way through leaves the earlier operands in place.
-			obj.D = __Arr_GKY.ToArray();
+			obj.Items = __Arr_GKY.ToArray();
 		}
 		#endregion
 	}

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes everything through PDW, wrapped only if a name is set.
     /// </summary>
-    internal class XDW : TPC<OAY>
+    internal class XDW : XmlObjectWriter<OAY>
     {
         private PDW baseWriter;
 
@@ -24,22 +24,22 @@ namespace Rebex.Exchange
         /// </summary>
         public static XDW YE(string name, string ns)
         {
-            XDW instance = (XDW)VE.T<XDW>(ns + "/" + name);
+            XDW instance = (XDW)XmlWriterCache.Find<XDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new XDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, OAY value)
+        public override void Write(XmlWriter writer, OAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            baseWriter.WE(writer, value);
+            baseWriter.Write(writer, value);
             if (ElementName != null)
             {
                 writer.WriteEndElement();

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a list of items, choosing the element name from each item's exact runtime type.
 	/// </summary>
-	internal class XFC: TPC<OWY>
+	internal class XFC: XmlObjectWriter<OWY>
 	{
 		
 		private TDW meetingMessageSerializer;
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		
 		private BDW forwardItemSerializer;
 		
-		private MFC itemSerializer;
+		private ItemXmlWriter itemSerializer;
 		
 		private JDW meetingCancellationSerializer;
 		
@@ -59,23 +59,23 @@ namespace Rebex.Exchange
 
 		public static XFC YE (string elementName, string xmlNamespace)
 		{
-			XFC result = VE.T<XFC>(xmlNamespace + "/" + elementName);
+			XFC result = XmlWriterCache.Find<XFC>(xmlNamespace + "/" + elementName);
 
 			if (result == null)
 			{
 				result = new XFC(elementName, xmlNamespace);
 
-				VE.J (result);
+				XmlWriterCache.Add (result);
 			}
 
 			return result;
 		}
 		
-		public override void WE(System.Xml.XmlWriter writer, OWY value)
+		public override void Write(System.Xml.XmlWriter writer, OWY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement (QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement (XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			// A null list writes only the enclosing element, if there is one.
 			if (value.D != null)
@@ -90,7 +90,7 @@ namespace Rebex.Exchange
 						meetingMessageSerializer = TDW.YE("MeetingMessage", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						meetingMessageSerializer.WE(writer, (GOY)item);
+						meetingMessageSerializer.Write(writer, (GOY)item);
 					}
 					
 					// The checks are independent ifs with exact-type tests, so at most one branch
@@ -100,7 +100,7 @@ namespace Rebex.Exchange
 						calendarItemSerializer = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						calendarItemSerializer.WE(writer, (FWY)item);
+						calendarItemSerializer.Write(writer, (FWY)item);
 					}
 					
 					if (item.GetType() == typeof(BOY))
@@ -108,7 +108,7 @@ namespace Rebex.Exchange
 						acceptSharingInvitationSerializer = SDW.YE("AcceptSharingInvitation", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						acceptSharingInvitationSerializer.WE(writer, (BOY)item);
+						acceptSharingInvitationSerializer.Write(writer, (BOY)item);
 					}
 					
 					if (item.GetType() == typeof(NOY))
@@ -116,7 +116,7 @@ namespace Rebex.Exchange
 						meetingResponseSerializer = RDW.YE("MeetingResponse", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						meetingResponseSerializer.WE(writer, (NOY)item);
+						meetingResponseSerializer.Write(writer, (NOY)item);
 					}
 					
 					if (item.GetType() == typeof(TWY))
@@ -124,7 +124,7 @@ namespace Rebex.Exchange
                         messageSerializer = DXC.YE("Message",
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						messageSerializer.WE(writer, (TWY)item);
+						messageSerializer.Write(writer, (TWY)item);
 					}
 					
 					if (item.GetType() == typeof(VOY))
@@ -132,7 +132,7 @@ namespace Rebex.Exchange
 						postItemSerializer = UDW.YE("PostItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						postItemSerializer.WE(writer, (VOY)item);
+						postItemSerializer.Write(writer, (VOY)item);
 					}
 					
 					if (item.GetType() == typeof(JAY))
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
 						postReplyItemSerializer = CCW.YE("PostReplyItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						postReplyItemSerializer.WE(writer, (JAY)item);
+						postReplyItemSerializer.Write(writer, (JAY)item);
 					}
 					
 					if (item.GetType() == typeof(QAY))
@@ -148,7 +148,7 @@ namespace Rebex.Exchange
 						removeItemSerializer = YCW.YE("RemoveItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						removeItemSerializer.WE(writer, (QAY)item);
+						removeItemSerializer.Write(writer, (QAY)item);
 					}
 					
 					if (item.GetType() == typeof(YAY))
@@ -156,7 +156,7 @@ namespace Rebex.Exchange
 						replyAllToItemSerializer = FDW.YE("ReplyAllToItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						replyAllToItemSerializer.WE(writer, (YAY)item);
+						replyAllToItemSerializer.Write(writer, (YAY)item);
 					}
 					
 					if (item.GetType() == typeof(OAY))
@@ -164,7 +164,7 @@ namespace Rebex.Exchange
 						replyToItemSerializer = XDW.YE("ReplyToItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						replyToItemSerializer.WE(writer, (OAY)item);
+						replyToItemSerializer.Write(writer, (OAY)item);
 					}
 					
 					if (item.GetType() == typeof(FOY))
@@ -172,7 +172,7 @@ namespace Rebex.Exchange
 						suppressReadReceiptSerializer = VDW.YE("SuppressReadReceipt", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						suppressReadReceiptSerializer.WE(writer, (FOY)item);
+						suppressReadReceiptSerializer.Write(writer, (FOY)item);
 					}
 					
 					if (item.GetType() == typeof(ZOY))
@@ -180,7 +180,7 @@ namespace Rebex.Exchange
 						taskSerializer = GDW.YE("Task", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						taskSerializer.WE(writer, (ZOY)item);
+						taskSerializer.Write(writer, (ZOY)item);
 					}
 					
 					if (item.GetType() == typeof(KAY))
@@ -188,7 +188,7 @@ namespace Rebex.Exchange
 						tentativelyAcceptItemSerializer = OCW.YE("TentativelyAcceptItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						tentativelyAcceptItemSerializer.WE(writer, (KAY)item);
+						tentativelyAcceptItemSerializer.Write(writer, (KAY)item);
 					}
 					
 					if (item.GetType() == typeof(TOY))
@@ -196,7 +196,7 @@ namespace Rebex.Exchange
 						contactSerializer = DDW.YE("Contact", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						contactSerializer.WE(writer, (TOY)item);
+						contactSerializer.Write(writer, (TOY)item);
 					}
 					
 					if (item.GetType() == typeof(EOY))
@@ -204,7 +204,7 @@ namespace Rebex.Exchange
 						meetingRequestSerializer = QDW.YE("MeetingRequest", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						meetingRequestSerializer.WE(writer, (EOY)item);
+						meetingRequestSerializer.Write(writer, (EOY)item);
 					}
 					
 					if (item.GetType() == typeof(CAY))
@@ -212,7 +212,7 @@ namespace Rebex.Exchange
 						cancelCalendarItemSerializer = IDW.YE("CancelCalendarItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						cancelCalendarItemSerializer.WE(writer, (CAY)item);
+						cancelCalendarItemSerializer.Write(writer, (CAY)item);
 					}
 					
 					if (item.GetType() == typeof(AAY))
@@ -220,15 +220,15 @@ namespace Rebex.Exchange
 						declineItemSerializer = MDW.YE("DeclineItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						declineItemSerializer.WE(writer, (AAY)item);
+						declineItemSerializer.Write(writer, (AAY)item);
 					}
 					
-					if (item.GetType() == typeof(DTY))
+					if (item.GetType() == typeof(DistributionList))
 					{
 						distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						distributionListSerializer.WE(writer, (DTY)item);
+						distributionListSerializer.Write(writer, (DistributionList)item);
 					}
 					
 					if (item.GetType() == typeof(WAY))
@@ -236,16 +236,16 @@ namespace Rebex.Exchange
 						forwardItemSerializer = BDW.YE("ForwardItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						forwardItemSerializer.WE(writer, (WAY)item);
+						forwardItemSerializer.Write(writer, (WAY)item);
 					}
 					
 					// A plain item goes out as Item through the generic item serializer, with no
 					// cast needed.
 					if (item.GetType() == typeof(AWY))
 					{
-						itemSerializer = MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+						itemSerializer = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						itemSerializer.WE(writer, item);
+						itemSerializer.Write(writer, item);
 					}
 					
 					if (item.GetType() == typeof(LOY))
@@ -253,7 +253,7 @@ namespace Rebex.Exchange
 						meetingCancellationSerializer = JDW.YE("MeetingCancellation", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						meetingCancellationSerializer.WE(writer, (LOY)item);
+						meetingCancellationSerializer.Write(writer, (LOY)item);
 					}
 					
 					// An item of any type not listed here matches no branch and is skipped without
@@ -263,7 +263,7 @@ namespace Rebex.Exchange
 						acceptItemSerializer = AcceptItemXmlWriter.GetObjectXmlWriter("AcceptItem", 
 								"http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						acceptItemSerializer.WE(writer, (UWY)item);
+						acceptItemSerializer.Write(writer, (UWY)item);
 					}
 					
 				}

@@ -11,11 +11,11 @@ namespace Rebex.Exchange
 		}
 		public static XLW YE(string elementName, string xmlNamespace)
 		{
-			XLW instance = VE.T<XLW>(xmlNamespace + "/" + elementName);
+			XLW instance = XmlWriterCache.Find<XLW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new XLW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -27,7 +27,7 @@ namespace Rebex.Exchange
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			if (value.C)
 			{

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class XTW : TPC<OUY>
+	internal class XTW : XmlObjectWriter<OUY>
 	{
 		/// <summary>
 		/// Gets or sets FolderId node.
@@ -32,11 +32,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static XTW YE(String name, String ns)
 		{
-			XTW node = VE.T<XTW>(ns + "/" + name);
+			XTW node = XmlWriterCache.Find<XTW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new XTW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -46,13 +46,13 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, OUY element)
+		public override void Write(XmlWriter writer, OUY element)
 		{
 			// If ElementName is null, the FolderId child is written directly into the caller's
 			// element.
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
 			// FolderId is optional, so an element with a null D produces an empty wrapper or no
 			// output.
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 				// The child namespace is fixed to the types schema, whatever namespace this node
 				// was created with.
 				this.folderIdNode = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.folderIdNode.WE(writer, element.D);
+				this.folderIdNode.Write(writer, element.D);
 			}
 			if ((this.ElementName != null))
 			{

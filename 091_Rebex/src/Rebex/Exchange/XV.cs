@@ -8,7 +8,7 @@ namespace Rebex.Exchange
 	/// Maps extended-property path elements onto an LDY; anything it does not recognise goes to the
 	/// shared FV reader.
 	/// </summary>
-	internal class XV : BE<LDY>
+	internal class XV : BE<PathToExtendedField>
 	{
 		private FV baseDeserializer;
 
@@ -29,7 +29,7 @@ namespace Rebex.Exchange
 			return instance;
 		}
 
-		public override void WE(XmlReader reader, LDY target)
+		public override void WE(XmlReader reader, PathToExtendedField target)
 		{
 			if (OE(reader))
 			{

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes attachment identifiers.
 	/// </summary>
-	internal class XVW : TPC<OBY>
+	internal class XVW : XmlObjectWriter<OBY>
 	{
 
 	
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<XVW>(singletonId);
+			var singleton = XmlWriterCache.Find<XVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new XVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -48,11 +48,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, OBY value)
+		public override void Write(System.Xml.XmlWriter writer, OBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// A null list leaves out AttachmentIds, while an empty list writes an empty wrapper.
 			if (value.AR != null)
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 				foreach (YMW item in value.AR)
 				{
 					this.attachmentIdWriter = BPC.YE("AttachmentId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.attachmentIdWriter.WE(writer, item);
+					this.attachmentIdWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

@@ -26,11 +26,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_AttendeeConflictData instance = VE.T<XmlWriter_AttendeeConflictData>(cacheKey);
+			XmlWriter_AttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_AttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_AttendeeConflictData(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -47,7 +47,7 @@ namespace Rebex.Exchange
 		{
 			// Only the element wrapper is written, and no fields of the value are emitted here.
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// When the element name is null, nothing at all is written.
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CalendarEvent documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CalendarEvent : TPC<MLY>
+	internal class XmlWriter_CalendarEvent : XmlObjectWriter<MLY>
 	{
 		/// <summary>
 		/// This field is overwritten on each call with the cached details writer.
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_CalendarEvent instance = VE.T<XmlWriter_CalendarEvent>(cacheKey);
+			XmlWriter_CalendarEvent instance = XmlWriterCache.Find<XmlWriter_CalendarEvent>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_CalendarEvent(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -44,12 +44,12 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, MLY value)
+		public override void Write(System.Xml.XmlWriter writer, MLY value)
 		{
 			// The times and BusyType are written unconditionally, while Details appears only when
 			// it is present.
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			ValueWriter.Write(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.O, "BusyType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 				// The details element always uses the types namespace, whatever namespace this
 				// writer was created with.
 				detailsWriter = XmlWriter_CalendarEventDetails.YE("CalendarEventDetails", "http://schemas.microsoft.com/exchange/services/2006/types");
-				detailsWriter.WE(writer, value.A);
+				detailsWriter.Write(writer, value.A);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

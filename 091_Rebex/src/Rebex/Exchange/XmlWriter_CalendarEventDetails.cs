@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CalendarEventDetails documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CalendarEventDetails : TPC<XLY>
+	internal class XmlWriter_CalendarEventDetails : XmlObjectWriter<XLY>
 	{
 		/// <summary>
 		/// This writer keeps no fields, so one cached instance can be shared freely.
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_CalendarEventDetails instance = VE.T<XmlWriter_CalendarEventDetails>(cacheKey);
+			XmlWriter_CalendarEventDetails instance = XmlWriterCache.Find<XmlWriter_CalendarEventDetails>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_CalendarEventDetails(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -42,12 +42,12 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, XLY value)
+		public override void Write(System.Xml.XmlWriter writer, XLY value)
 		{
 			// A null element name writes only the child values, for a caller that has already
 			// opened the element.
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The children are written in a fixed order, and reordering them changes the element
 			// sequence that consumers may rely on.
 			ValueWriter.Write(writer, value.D, "ID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

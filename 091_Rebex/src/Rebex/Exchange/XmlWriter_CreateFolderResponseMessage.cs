@@ -9,13 +9,13 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for CreateFolder response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_CreateFolderResponseMessage : TPC<JLY>
+	internal class XmlWriter_CreateFolderResponseMessage : XmlObjectWriter<JLY>
 	{
 		/// <summary>
 		/// These writers are fetched again for every folder, so the fields only keep the last
 		/// instance used.
 		/// </summary>
-		private GPC responseMessageWriter;
+		private ResponseMessageXmlWriter responseMessageWriter;
 		private HAW calendarFolderWriter;
 		private MAW contactsFolderWriter;
 		private CTW foldersFolderWriter;
@@ -26,7 +26,7 @@ namespace Rebex.Exchange
 		{
 			// The base response writer is created with a null element name, so its fields land
 			// inside this message element instead of a nested one.
-			responseMessageWriter = GPC.YE(null, xmlNamespace);
+			responseMessageWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static XmlWriter_CreateFolderResponseMessage YE(string elementName, string xmlNamespace)
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_CreateFolderResponseMessage instance = VE.T<XmlWriter_CreateFolderResponseMessage>(cacheKey);
+			XmlWriter_CreateFolderResponseMessage instance = XmlWriterCache.Find<XmlWriter_CreateFolderResponseMessage>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_CreateFolderResponseMessage(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -52,13 +52,13 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, JLY value)
+		public override void Write(System.Xml.XmlWriter writer, JLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base response content is written first, ahead of Folders, so it keeps that
 			// position in the output.
-			responseMessageWriter.WE(writer, value);
+			responseMessageWriter.Write(writer, value);
 			if (value.YA != null)
 			{
 				// The wrapper is in the messages namespace, while each folder inside it is in the
@@ -71,31 +71,31 @@ namespace Rebex.Exchange
 					if (baseValue.GetType() == typeof(JKY))
 					{
 						foldersFolderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						foldersFolderWriter.WE(writer, (JKY)baseValue);
+						foldersFolderWriter.Write(writer, (JKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(QKY))
 					{
 						searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						searchFolderWriter.WE(writer, (QKY)baseValue);
+						searchFolderWriter.Write(writer, (QKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(RKY))
 					{
 						tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tasksFolderWriter.WE(writer, (RKY)baseValue);
+						tasksFolderWriter.Write(writer, (RKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(AKY))
 					{
 						contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						contactsFolderWriter.WE(writer, (AKY)baseValue);
+						contactsFolderWriter.Write(writer, (AKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(MQY))
 					{
 						calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						calendarFolderWriter.WE(writer, (MQY)baseValue);
+						calendarFolderWriter.Write(writer, (MQY)baseValue);
 						continue;
 					}
 				}

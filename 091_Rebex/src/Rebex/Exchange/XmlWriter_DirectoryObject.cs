@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for DirectoryObject documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_DirectoryObject : TPC<YNY>
+	internal class XmlWriter_DirectoryObject : XmlObjectWriter<YNY>
 	{
 		/// <summary>
 		/// This writer keeps no state, so one cached instance can be shared.
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_DirectoryObject instance = VE.T<XmlWriter_DirectoryObject>(cacheKey);
+			XmlWriter_DirectoryObject instance = XmlWriterCache.Find<XmlWriter_DirectoryObject>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_DirectoryObject(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -42,11 +42,11 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, YNY value)
+		public override void Write(System.Xml.XmlWriter writer, YNY value)
 		{
 			// A null element name writes only the child value.
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The identifier is written without a null check, so how a null value is handled
 			// depends on ValueWriter.
 			ValueWriter.Write(writer, value.D, "ExternalDirectoryObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

@@ -9,19 +9,19 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for ExportItems response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_ExportItemsResponseMessage : TPC<RLY>
+	internal class XmlWriter_ExportItemsResponseMessage : XmlObjectWriter<RLY>
 	{
 		/// <summary>
 		/// itemIdWriter is overwritten from the cache whenever an ItemId is present.
 		/// </summary>
-		private GPC responseMessageWriter;
-		private ZPC itemIdWriter;
+		private ResponseMessageXmlWriter responseMessageWriter;
+		private ItemIdXmlWriter itemIdWriter;
 		public XmlWriter_ExportItemsResponseMessage(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// The base response writer takes a null element name so that its content merges into
 			// this element.
-			responseMessageWriter = GPC.YE(null, xmlNamespace);
+			responseMessageWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static XmlWriter_ExportItemsResponseMessage YE(string elementName, string xmlNamespace)
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_ExportItemsResponseMessage instance = VE.T<XmlWriter_ExportItemsResponseMessage>(cacheKey);
+			XmlWriter_ExportItemsResponseMessage instance = XmlWriterCache.Find<XmlWriter_ExportItemsResponseMessage>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_ExportItemsResponseMessage(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -47,16 +47,16 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, RLY value)
+		public override void Write(System.Xml.XmlWriter writer, RLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The order is response fields, then ItemId, then Data.
-			responseMessageWriter.WE(writer, value);
+			responseMessageWriter.Write(writer, value);
 			if (value.OA != null)
 			{
-				itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemIdWriter.WE(writer, value.OA);
+				itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemIdWriter.Write(writer, value.OA);
 			}
 			// Data is written even when ItemId is null, with no check for whether it is present.
 			ValueWriter.Write(writer, value.AA, "Data", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

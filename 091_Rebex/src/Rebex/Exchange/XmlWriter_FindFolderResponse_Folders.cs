@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FindFolder response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FindFolderResponse_Folders : TPC<TLY>
+	internal class XmlWriter_FindFolderResponse_Folders : XmlObjectWriter<TLY>
 	{
 		/// <summary>
 		/// Each nested writer is fetched from the shared cache per folder, so these fields only
@@ -36,11 +36,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FindFolderResponse_Folders instance = VE.T<XmlWriter_FindFolderResponse_Folders>(cacheKey);
+			XmlWriter_FindFolderResponse_Folders instance = XmlWriterCache.Find<XmlWriter_FindFolderResponse_Folders>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FindFolderResponse_Folders(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -53,12 +53,12 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, TLY value)
+		public override void Write(System.Xml.XmlWriter writer, TLY value)
 		{
 			// A null element name lets a caller emit only the contents inside an element it has
 			// already opened.
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The paging attributes must come before any child element, because an XmlWriter can
 			// only add attributes while the start tag is still open.
 			if (value.O)
@@ -83,31 +83,31 @@ namespace Rebex.Exchange
 					if (baseValue.GetType() == typeof(MQY))
 					{
 						calendarFolderWriter = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						calendarFolderWriter.WE(writer, (MQY)baseValue);
+						calendarFolderWriter.Write(writer, (MQY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(AKY))
 					{
 						contactsFolderWriter = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						contactsFolderWriter.WE(writer, (AKY)baseValue);
+						contactsFolderWriter.Write(writer, (AKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(JKY))
 					{
 						folderWriter = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						folderWriter.WE(writer, (JKY)baseValue);
+						folderWriter.Write(writer, (JKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(QKY))
 					{
 						searchFolderWriter = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						searchFolderWriter.WE(writer, (QKY)baseValue);
+						searchFolderWriter.Write(writer, (QKY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(RKY))
 					{
 						tasksFolderWriter = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tasksFolderWriter.WE(writer, (RKY)baseValue);
+						tasksFolderWriter.Write(writer, (RKY)baseValue);
 						continue;
 					}
 				}

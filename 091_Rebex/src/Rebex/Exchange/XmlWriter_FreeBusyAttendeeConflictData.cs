@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyAttendeeConflictData : TPC<NLY>
+	internal class XmlWriter_FreeBusyAttendeeConflictData : XmlObjectWriter<NLY>
 	{
 		/// <summary>
 		/// This writer is created once in the constructor.
@@ -29,11 +29,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyAttendeeConflictData instance = VE.T<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
+			XmlWriter_FreeBusyAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_FreeBusyAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FreeBusyAttendeeConflictData(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -46,10 +46,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, NLY value)
+		public override void Write(System.Xml.XmlWriter writer, NLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base part comes first and writes nothing, so BusyType is the only child.
 			conflictDataWriter.WE(writer, value);
 			// BusyType is always written, with no check for whether it was specified.

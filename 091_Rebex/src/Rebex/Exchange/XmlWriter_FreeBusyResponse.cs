@@ -9,12 +9,12 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyResponse documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyResponse : TPC<CNY>
+	internal class XmlWriter_FreeBusyResponse : XmlObjectWriter<CNY>
 	{
 		/// <summary>
 		/// These fields are filled lazily from the cache and hold no per-call data.
 		/// </summary>
-		private GPC messageWriter;
+		private ResponseMessageXmlWriter messageWriter;
 		private XmlWriter_FreeBusyView viewWriter;
 
 		public XmlWriter_FreeBusyResponse(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyResponse instance = VE.T<XmlWriter_FreeBusyResponse>(cacheKey);
+			XmlWriter_FreeBusyResponse instance = XmlWriterCache.Find<XmlWriter_FreeBusyResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FreeBusyResponse(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -44,22 +44,22 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, CNY value)
+		public override void Write(System.Xml.XmlWriter writer, CNY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// ResponseMessage is written before FreeBusyView, and a child that is null is skipped.
 			if (value.D != null)
 			{
 				// Here the response message is written as its own named element, unlike the
 				// null-name merge used in the response message writers.
-				messageWriter = GPC.YE("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				messageWriter.WE(writer, value.D);
+				messageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				messageWriter.Write(writer, value.D);
 			}
 			if (value.C != null)
 			{
 				viewWriter = XmlWriter_FreeBusyView.YE("FreeBusyView", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				viewWriter.WE(writer, value.C);
+				viewWriter.Write(writer, value.C);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

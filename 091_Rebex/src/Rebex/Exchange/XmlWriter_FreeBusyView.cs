@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for FreeBusyView documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_FreeBusyView : TPC<DNY>
+	internal class XmlWriter_FreeBusyView : XmlObjectWriter<DNY>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache each time they are used.
@@ -29,11 +29,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_FreeBusyView instance = VE.T<XmlWriter_FreeBusyView>(cacheKey);
+			XmlWriter_FreeBusyView instance = XmlWriterCache.Find<XmlWriter_FreeBusyView>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_FreeBusyView(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -46,10 +46,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, DNY value)
+		public override void Write(System.Xml.XmlWriter writer, DNY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The property names differ from the element names: ViewType is written as
 			// FreeBusyViewType, and MergedFreeBusyStatus as MergedFreeBusy.
 			ValueWriter.Write(writer, value.D, "FreeBusyViewType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 				{
 					// An empty name is not null, so each event still opens an element of its own.
 					calendarEventWriter = XmlWriter_CalendarEvent.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					calendarEventWriter.WE(writer, item);
+					calendarEventWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
@@ -70,7 +70,7 @@ namespace Rebex.Exchange
 			if (value.A != null)
 			{
 				workingHoursWriter = XmlWriter_WorkingHours.YE("WorkingHours", "http://schemas.microsoft.com/exchange/services/2006/types");
-				workingHoursWriter.WE(writer, value.A);
+				workingHoursWriter.Write(writer, value.A);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,12 +9,12 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for GetOofSettings response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_GetOofSettingsResponse : TPC<KLY>
+	internal class XmlWriter_GetOofSettingsResponse : XmlObjectWriter<KLY>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache on use.
 		/// </summary>
-		private GPC responseMessageWriter;
+		private ResponseMessageXmlWriter responseMessageWriter;
 		private XmlWriter_OofSettings oofSettingsWriter;
 
 		public XmlWriter_GetOofSettingsResponse(string elementName, string xmlNamespace)
@@ -28,11 +28,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_GetOofSettingsResponse instance = VE.T<XmlWriter_GetOofSettingsResponse>(cacheKey);
+			XmlWriter_GetOofSettingsResponse instance = XmlWriterCache.Find<XmlWriter_GetOofSettingsResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_GetOofSettingsResponse(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -45,16 +45,16 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, KLY value)
+		public override void Write(System.Xml.XmlWriter writer, KLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The children are written in this order: ResponseMessage, OofSettings, then
 			// AllowExternalOof.
 			if (value.D != null)
 			{
-				responseMessageWriter = GPC.YE("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				responseMessageWriter.WE(writer, value.D);
+				responseMessageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				responseMessageWriter.Write(writer, value.D);
 			}
 			if (value.C != null)
 			{
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 				if (value.C.GetType() == typeof(ULY))
 				{
 					oofSettingsWriter = XmlWriter_OofSettings.YE("OofSettings", "http://schemas.microsoft.com/exchange/services/2006/types");
-					oofSettingsWriter.WE(writer, value.C);
+					oofSettingsWriter.Write(writer, value.C);
 				}
 			}
 			// AllowExternalOof is written only when it was marked as specified, and it goes in the

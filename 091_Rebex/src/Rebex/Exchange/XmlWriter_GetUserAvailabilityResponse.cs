@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for GetUserAvailability response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_GetUserAvailabilityResponse : TPC<WNY>
+	internal class XmlWriter_GetUserAvailabilityResponse : XmlObjectWriter<WNY>
 	{
 		/// <summary>
 		/// Both fields are reassigned from the cache on each use and keep no other state.
@@ -28,11 +28,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_GetUserAvailabilityResponse instance = VE.T<XmlWriter_GetUserAvailabilityResponse>(cacheKey);
+			XmlWriter_GetUserAvailabilityResponse instance = XmlWriterCache.Find<XmlWriter_GetUserAvailabilityResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_GetUserAvailabilityResponse(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -45,10 +45,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, WNY value)
+		public override void Write(System.Xml.XmlWriter writer, WNY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// A null collection omits FreeBusyResponseArray entirely, while an empty one writes an
 			// empty array.
 			if (value.D != null)
@@ -59,7 +59,7 @@ namespace Rebex.Exchange
 					// The lookup runs on every iteration but returns the same cached instance each
 					// time.
 					freeBusyResponseWriter = XmlWriter_FreeBusyResponse.YE("FreeBusyResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
-					freeBusyResponseWriter.WE(writer, item);
+					freeBusyResponseWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}
@@ -67,7 +67,7 @@ namespace Rebex.Exchange
 			if (value.C != null)
 			{
 				suggestionsResponseWriter = XmlWriter_SuggestionsResponse.YE("SuggestionsResponse", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				suggestionsResponseWriter.WE(writer, value.C);
+				suggestionsResponseWriter.Write(writer, value.C);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

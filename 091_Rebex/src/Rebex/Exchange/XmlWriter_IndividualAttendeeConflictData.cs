@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for IndividualAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_IndividualAttendeeConflictData : TPC<LLY>
+	internal class XmlWriter_IndividualAttendeeConflictData : XmlObjectWriter<LLY>
 	{
 		/// <summary>
 		/// This writer is created once in the constructor and reused.
@@ -29,11 +29,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_IndividualAttendeeConflictData instance = VE.T<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
+			XmlWriter_IndividualAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_IndividualAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_IndividualAttendeeConflictData(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -46,10 +46,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, LLY value)
+		public override void Write(System.Xml.XmlWriter writer, LLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Base data comes first, then the four counts in a fixed order.
 			conflictDataWriter.WE(writer, value);
 			// The property names do not match the element names: NumberOfConflicts becomes

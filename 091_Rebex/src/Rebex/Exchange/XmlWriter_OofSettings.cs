@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for OofSettings documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_OofSettings : TPC<ULY>
+	internal class XmlWriter_OofSettings : XmlObjectWriter<ULY>
 	{
 		/// <summary>
 		/// durationWriter is fetched from the cache on each call.
@@ -32,11 +32,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_OofSettings instance = VE.T<XmlWriter_OofSettings>(cacheKey);
+			XmlWriter_OofSettings instance = XmlWriterCache.Find<XmlWriter_OofSettings>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_OofSettings(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -49,10 +49,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, ULY value)
+		public override void Write(System.Xml.XmlWriter writer, ULY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// OofState and ExternalAudience are always written, and the child elements after them
 			// are optional.
 			ValueWriter.Write(writer, (Enum)value.D, "OofState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -60,20 +60,20 @@ namespace Rebex.Exchange
 			if (value.O != null)
 			{
 				durationWriter = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
-				durationWriter.WE(writer, value.O);
+				durationWriter.Write(writer, value.O);
 			}
 			if (value.A != null)
 			{
 				// The element name selects a separate cached instance for InternalReply and for
 				// ExternalReply.
 				replyWriter = ReplyBodySerializer.GetInstance("InternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
-				replyWriter.WE(writer, value.A);
+				replyWriter.Write(writer, value.A);
 			}
 			// A missing reply is omitted rather than written as an empty element.
 			if (value.T != null)
 			{
 				replyWriter = ReplyBodySerializer.GetInstance("ExternalReply", "http://schemas.microsoft.com/exchange/services/2006/types");
-				replyWriter.WE(writer, value.T);
+				replyWriter.Write(writer, value.T);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -10,7 +10,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SerializableTimeZone documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SerializableTimeZone : TPC<BLY>
+	internal class XmlWriter_SerializableTimeZone : XmlObjectWriter<BLY>
 	{
 		/// <summary>
 		/// One field serves both the standard and daylight writers, each fetched under its own
@@ -29,11 +29,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SerializableTimeZone instance = VE.T<XmlWriter_SerializableTimeZone>(cacheKey);
+			XmlWriter_SerializableTimeZone instance = XmlWriterCache.Find<XmlWriter_SerializableTimeZone>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SerializableTimeZone(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -46,10 +46,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, BLY value)
+		public override void Write(System.Xml.XmlWriter writer, BLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Bias is always written, before the optional transition elements.
 			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			if (value.C != null)
@@ -57,13 +57,13 @@ namespace Rebex.Exchange
 				// The element name selects a distinct cached instance, giving StandardTime here
 				// and DaylightTime below.
 				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.YE("StandardTime", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeZoneTimeWriter.WE(writer, value.C);
+				timeZoneTimeWriter.Write(writer, value.C);
 			}
 			// With no daylight part, only Bias and StandardTime are written.
 			if (value.O != null)
 			{
 				timeZoneTimeWriter = XmlWriter_SerializableTimeZoneTime.YE("DaylightTime", "http://schemas.microsoft.com/exchange/services/2006/types");
-				timeZoneTimeWriter.WE(writer, value.O);
+				timeZoneTimeWriter.Write(writer, value.O);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

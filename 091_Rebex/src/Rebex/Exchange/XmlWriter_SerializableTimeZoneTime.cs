@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SerializableTimeZoneTime documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SerializableTimeZoneTime : TPC<FLY>
+	internal class XmlWriter_SerializableTimeZoneTime : XmlObjectWriter<FLY>
 	{
 		/// <summary>
 		/// This writer keeps no fields.
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SerializableTimeZoneTime instance = VE.T<XmlWriter_SerializableTimeZoneTime>(cacheKey);
+			XmlWriter_SerializableTimeZoneTime instance = XmlWriterCache.Find<XmlWriter_SerializableTimeZoneTime>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SerializableTimeZoneTime(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -42,10 +42,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, FLY value)
+		public override void Write(System.Xml.XmlWriter writer, FLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// All six values are written unconditionally and in this order.
 			ValueWriter.Write(writer, value.D, "Bias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "Time", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);

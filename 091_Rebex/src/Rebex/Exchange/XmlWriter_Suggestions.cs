@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SuggestionDay documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_Suggestions : TPC<ZLY>
+	internal class XmlWriter_Suggestions : XmlObjectWriter<ZLY>
 	{
 		/// <summary>
 		/// This field is reassigned from the cache inside the loop.
@@ -27,11 +27,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_Suggestions instance = VE.T<XmlWriter_Suggestions>(cacheKey);
+			XmlWriter_Suggestions instance = XmlWriterCache.Find<XmlWriter_Suggestions>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_Suggestions(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -44,10 +44,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, ZLY value)
+		public override void Write(System.Xml.XmlWriter writer, ZLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// Date and DayQuality are always written, before the suggestion array.
 			ValueWriter.Write(writer, value.D, "Date", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "DayQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -61,7 +61,7 @@ namespace Rebex.Exchange
 					// An empty name still makes the writer open an element, because only a null
 					// name suppresses it.
 					suggestionsViewWriter = XmlWriter_SuggestionsView.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					suggestionsViewWriter.WE(writer, item);
+					suggestionsViewWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

@@ -9,12 +9,12 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for SuggestionsResponse documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SuggestionsResponse : TPC<HLY>
+	internal class XmlWriter_SuggestionsResponse : XmlObjectWriter<HLY>
 	{
 		/// <summary>
 		/// These fields are reassigned from the cache and only keep the last instance.
 		/// </summary>
-		private GPC messageWriter;
+		private ResponseMessageXmlWriter messageWriter;
 		private XmlWriter_Suggestions suggestionsWriter;
 
 		public XmlWriter_SuggestionsResponse(string elementName, string xmlNamespace)
@@ -28,11 +28,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SuggestionsResponse instance = VE.T<XmlWriter_SuggestionsResponse>(cacheKey);
+			XmlWriter_SuggestionsResponse instance = XmlWriterCache.Find<XmlWriter_SuggestionsResponse>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SuggestionsResponse(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -45,14 +45,14 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, HLY value)
+		public override void Write(System.Xml.XmlWriter writer, HLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			if (value.D != null)
 			{
-				messageWriter = GPC.YE("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				messageWriter.WE(writer, value.D);
+				messageWriter = ResponseMessageXmlWriter.GetWriter("ResponseMessage", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				messageWriter.Write(writer, value.D);
 			}
 			// A null list omits the array element, while an empty list yields an empty array.
 			if (value.C != null)
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 					// An empty element name is not null, so the Suggestions writer still opens an
 					// element, named with an empty string, for each day.
 					suggestionsWriter = XmlWriter_Suggestions.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					suggestionsWriter.WE(writer, item);
+					suggestionsWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

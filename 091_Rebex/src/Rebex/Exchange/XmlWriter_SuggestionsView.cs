@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for Suggestion documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_SuggestionsView : TPC<VLY>
+	internal class XmlWriter_SuggestionsView : XmlObjectWriter<VLY>
 	{
 		/// <summary>
 		/// Each of these is reassigned from the cache when its type is seen.
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_SuggestionsView instance = VE.T<XmlWriter_SuggestionsView>(cacheKey);
+			XmlWriter_SuggestionsView instance = XmlWriterCache.Find<XmlWriter_SuggestionsView>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_SuggestionsView(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -47,10 +47,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, VLY value)
+		public override void Write(System.Xml.XmlWriter writer, VLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The three scalar values are always written, ahead of the conflict array.
 			ValueWriter.Write(writer, value.D, "MeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			ValueWriter.Write(writer, value.C, "IsWorkTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -69,25 +69,25 @@ namespace Rebex.Exchange
 						// An empty name is not null, so each entry is written inside an element
 						// with an empty name.
 						individualDataWriter = XmlWriter_IndividualAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						individualDataWriter.WE(writer, (LLY)baseValue);
+						individualDataWriter.Write(writer, (LLY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(ELY))
 					{
 						tooBigDataWriter = XmlWriter_TooBigAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						tooBigDataWriter.WE(writer, (ELY)baseValue);
+						tooBigDataWriter.Write(writer, (ELY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(SLY))
 					{
 						unknownDataWriter = XmlWriter_UnknownAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						unknownDataWriter.WE(writer, (SLY)baseValue);
+						unknownDataWriter.Write(writer, (SLY)baseValue);
 						continue;
 					}
 					if (baseValue.GetType() == typeof(NLY))
 					{
 						freeBusyDataWriter = XmlWriter_FreeBusyAttendeeConflictData.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-						freeBusyDataWriter.WE(writer, (NLY)baseValue);
+						freeBusyDataWriter.Write(writer, (NLY)baseValue);
 						continue;
 					}
 				}

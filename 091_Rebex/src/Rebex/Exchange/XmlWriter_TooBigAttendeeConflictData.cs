@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for TooBigAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_TooBigAttendeeConflictData : TPC<ELY>
+	internal class XmlWriter_TooBigAttendeeConflictData : XmlObjectWriter<ELY>
 	{
 		/// <summary>
 		/// This writer is built once in the constructor, because it is always needed.
@@ -29,11 +29,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_TooBigAttendeeConflictData instance = VE.T<XmlWriter_TooBigAttendeeConflictData>(cacheKey);
+			XmlWriter_TooBigAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_TooBigAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_TooBigAttendeeConflictData(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -46,10 +46,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, ELY value)
+		public override void Write(System.Xml.XmlWriter writer, ELY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base writer writes nothing when given a null name, so the output is only this
 			// element, with no children.
 			conflictDataWriter.WE(writer, value);

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for UnknownAttendeeConflictData documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_UnknownAttendeeConflictData : TPC<SLY>
+	internal class XmlWriter_UnknownAttendeeConflictData : XmlObjectWriter<SLY>
 	{
 		/// <summary>
 		/// This writer is created once, in the constructor.
@@ -30,11 +30,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_UnknownAttendeeConflictData instance = VE.T<XmlWriter_UnknownAttendeeConflictData>(cacheKey);
+			XmlWriter_UnknownAttendeeConflictData instance = XmlWriterCache.Find<XmlWriter_UnknownAttendeeConflictData>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_UnknownAttendeeConflictData(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -47,10 +47,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, SLY value)
+		public override void Write(System.Xml.XmlWriter writer, SLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base part emits nothing, which leaves this element empty.
 			conflictDataWriter.WE(writer, value);
 			if (this.ElementName != null)

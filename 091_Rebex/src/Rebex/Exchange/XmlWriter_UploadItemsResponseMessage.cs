@@ -9,20 +9,20 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for UploadItems response documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_UploadItemsResponseMessage : TPC<QLY>
+	internal class XmlWriter_UploadItemsResponseMessage : XmlObjectWriter<QLY>
 	{
 		/// <summary>
 		/// itemIdWriter is re-fetched on each call and holds the last instance used.
 		/// </summary>
-		private GPC responseMessageWriter;
-		private ZPC itemIdWriter;
+		private ResponseMessageXmlWriter responseMessageWriter;
+		private ItemIdXmlWriter itemIdWriter;
 
 		public XmlWriter_UploadItemsResponseMessage(string elementName, string xmlNamespace)
 			: base(elementName, xmlNamespace)
 		{
 			// With a null element name, the shared response fields are written directly inside
 			// this element.
-			responseMessageWriter = GPC.YE(null, xmlNamespace);
+			responseMessageWriter = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
 		}
 
 		public static XmlWriter_UploadItemsResponseMessage YE(string elementName, string xmlNamespace)
@@ -31,11 +31,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_UploadItemsResponseMessage instance = VE.T<XmlWriter_UploadItemsResponseMessage>(cacheKey);
+			XmlWriter_UploadItemsResponseMessage instance = XmlWriterCache.Find<XmlWriter_UploadItemsResponseMessage>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_UploadItemsResponseMessage(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -48,17 +48,17 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, QLY value)
+		public override void Write(System.Xml.XmlWriter writer, QLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// The base response fields come before ItemId.
-			responseMessageWriter.WE(writer, value);
+			responseMessageWriter.Write(writer, value);
 			// A null ItemId is omitted rather than written as an empty element.
 			if (value.OA != null)
 			{
-				itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				itemIdWriter.WE(writer, value.OA);
+				itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				itemIdWriter.Write(writer, value.OA);
 			}
 			if (this.ElementName != null)
 				writer.WriteEndElement();

@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for WorkingHours documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_WorkingHours : TPC<ILY>
+	internal class XmlWriter_WorkingHours : XmlObjectWriter<ILY>
 	{
 		/// <summary>
 		/// These writers are fetched from the cache on demand.
@@ -28,11 +28,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_WorkingHours instance = VE.T<XmlWriter_WorkingHours>(cacheKey);
+			XmlWriter_WorkingHours instance = XmlWriterCache.Find<XmlWriter_WorkingHours>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_WorkingHours(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -45,15 +45,15 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, ILY value)
+		public override void Write(System.Xml.XmlWriter writer, ILY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// TimeZone comes before the working periods, and a null time zone is left out.
 			if (value.D != null)
 			{
 				serializableTimeZoneWriter = XmlWriter_SerializableTimeZone.YE("TimeZone", "http://schemas.microsoft.com/exchange/services/2006/types");
-				serializableTimeZoneWriter.WE(writer, value.D);
+				serializableTimeZoneWriter.Write(writer, value.D);
 			}
 			// A null list drops WorkingPeriodArray, while an empty list writes an empty array.
 			if (value.C != null)
@@ -63,7 +63,7 @@ namespace Rebex.Exchange
 				{
 					// An empty name is distinct from null, so each period still opens an element.
 					workingPeriodWriter = XmlWriter_WorkingPeriod.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					workingPeriodWriter.WE(writer, item);
+					workingPeriodWriter.Write(writer, item);
 				}
 				writer.WriteEndElement();
 			}

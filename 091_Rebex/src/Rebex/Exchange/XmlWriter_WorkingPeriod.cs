@@ -9,7 +9,7 @@ namespace Rebex.Exchange
 	/// <remarks>	/// See XML reference for WorkingPeriod documentation.
 	/// </remarks>
 	///<exclude/>
-	internal class XmlWriter_WorkingPeriod : TPC<PLY>
+	internal class XmlWriter_WorkingPeriod : XmlObjectWriter<PLY>
 	{
 		/// <summary>
 		/// This writer keeps no state, so one cached instance can be shared.
@@ -25,11 +25,11 @@ namespace Rebex.Exchange
 			// and used for all serializations
 
 			string cacheKey = xmlNamespace + "/" + elementName;
-			XmlWriter_WorkingPeriod instance = VE.T<XmlWriter_WorkingPeriod>(cacheKey);
+			XmlWriter_WorkingPeriod instance = XmlWriterCache.Find<XmlWriter_WorkingPeriod>(cacheKey);
 			if (instance == null)
 			{
 				instance = new XmlWriter_WorkingPeriod(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
@@ -42,10 +42,10 @@ namespace Rebex.Exchange
 		/// </remarks>
 		/// <param name="writer">XmlWriter to write to.</param>
 		/// <param name="value">Object to serialize.</param>
-		public override void WE(System.Xml.XmlWriter writer, PLY value)
+		public override void Write(System.Xml.XmlWriter writer, PLY value)
 		{
 			if (this.ElementName != null)
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			// All three values are written unconditionally and in this order.
 			ValueWriter.Write(writer, value.D, "DayOfWeek", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 			// Start and end times are counted in minutes, for example 480 to 1020 for a period

@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the base fields, wrapped only if a name is set.
     /// </summary>
-    internal class YCW : TPC<QAY>
+    internal class YCW : XmlObjectWriter<QAY>
     {
         private ResponseObjectXmlWriter baseWriter;
 
@@ -24,20 +24,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static YCW YE(string name, string ns)
         {
-            YCW instance = (YCW)VE.T<YCW>(ns + "/" + name);
+            YCW instance = (YCW)XmlWriterCache.Find<YCW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new YCW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, QAY value)
+        public override void Write(XmlWriter writer, QAY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseWriter.WE(writer, value);
             if (ElementName != null)

@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one entry of a contact's PhysicalAddresses list.
     /// </summary>
-    internal class YDW : TPC<QOY>
+    internal class YDW : XmlObjectWriter<QOY>
     {
         public YDW(string name, string ns) : base(name, ns)
         {
@@ -14,20 +14,20 @@ namespace Rebex.Exchange
 
         public static YDW YE(string name, string ns)
         {
-            var writer = VE.T<YDW>(ns + "/" + name);
+            var writer = XmlWriterCache.Find<YDW>(ns + "/" + name);
             if (writer == null)
             {
                 writer = new YDW(name, ns);
-                VE.J(writer);
+                XmlWriterCache.Add(writer);
             }
             return writer;
         }
 
-        public override void WE(XmlWriter writer, QOY entry)
+        public override void Write(XmlWriter writer, QOY entry)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Only Key uses XmlValueKind.Attribute. The address parts below it use XmlValueKind.Element and must stay in the order
             // Street, City, State, CountryOrRegion, PostalCode.

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// XmlNodes.
 	/// </summary>
-	internal class YJW : TPC<QUY>
+	internal class YJW : XmlObjectWriter<QUY>
 	{
 		/// <summary>
 		/// Gets or sets unnamed node.
@@ -16,7 +16,7 @@ namespace Rebex.Exchange
 		/// Gets or sets OldItemId node.
 		/// </summary>
 		/// <value>The node.</value>
-		private ZPC oldItemIdNode;
+		private ItemIdXmlWriter oldItemIdNode;
 		/// <summary>
 		/// Gets or sets OldFolderId node.
 		/// </summary>
@@ -44,11 +44,11 @@ namespace Rebex.Exchange
 		/// <value>An instance of a node with the specified name and namespace.</value>
 		public static YJW YE(String name, String ns)
 		{
-			YJW node = VE.T<YJW>(ns + "/" + name);
+			YJW node = XmlWriterCache.Find<YJW>(ns + "/" + name);
 			if (node == null)
 			{
 				node = new YJW(name, ns);
-				VE.J(node);
+				XmlWriterCache.Add(node);
 			}
 			return node;
 		}
@@ -58,26 +58,26 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">The writer.</param>
 		/// <param name="element">The element.</param>
-		public override void WE(XmlWriter writer, QUY element)
+		public override void Write(XmlWriter writer, QUY element)
 		{
 			if ((this.ElementName != null))
 			{
-				writer.WriteStartElement(QPC.V(this.XmlNamespace), this.ElementName, this.XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(this.XmlNamespace), this.ElementName, this.XmlNamespace);
 			}
-			this.baseNode.WE(writer, ((RUY)(element)));
+			this.baseNode.Write(writer, ((RUY)(element)));
 			// T holds either the old item id or the old folder id. The type is matched exactly and
 			// nothing is written for other types.
 			if ((element.T != null))
 			{
 				if ((element.T.GetType() == typeof(MXW)))
 				{
-					this.oldItemIdNode = ZPC.YE("OldItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.oldItemIdNode.WE(writer, ((MXW)(element.T)));
+					this.oldItemIdNode = ItemIdXmlWriter.GetWriter("OldItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+					this.oldItemIdNode.Write(writer, ((MXW)(element.T)));
 				}
 				if ((element.T.GetType() == typeof(MDY)))
 				{
 					this.oldFolderIdNode = HBC.YE("OldFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.oldFolderIdNode.WE(writer, ((MDY)(element.T)));
+					this.oldFolderIdNode.Write(writer, ((MDY)(element.T)));
 				}
 			}
 			// OldParentFolderId reuses the folder id writer and replaces the node held in
@@ -85,7 +85,7 @@ namespace Rebex.Exchange
 			if ((element.J != null))
 			{
 				this.oldFolderIdNode = HBC.YE("OldParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				this.oldFolderIdNode.WE(writer, element.J);
+				this.oldFolderIdNode.Write(writer, element.J);
 			}
 			if ((this.ElementName != null))
 			{

@@ -5,7 +5,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes offset paging: the shared field comes first, then Offset and BasePoint.
 	/// </summary>
-	internal class YNW : TPC<QZY>
+	internal class YNW : XmlObjectWriter<QZY>
 	{
 		private XLW baseWriter;
 		public YNW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
@@ -14,19 +14,19 @@ namespace Rebex.Exchange
 		}
 		public static YNW YE(string elementName, string xmlNamespace)
 		{
-			YNW instance = VE.T<YNW>(xmlNamespace + "/" + elementName);
+			YNW instance = XmlWriterCache.Find<YNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new YNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, QZY value)
+		public override void Write(XmlWriter writer, QZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// Offset goes before BasePoint here, which is the reverse of the indexed writer, where

@@ -12,7 +12,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a search folder: the CTW folder fields followed by its search parameters.
     /// </summary>
-    internal class YTW : TPC<QKY>
+    internal class YTW : XmlObjectWriter<QKY>
     {
 
         CTW J = null;
@@ -26,26 +26,26 @@ namespace Rebex.Exchange
         }
         public static YTW YE(string ElementName, string XmlNamespace)
         {
-            YTW serializer = (YTW)VE.T<YTW>(XmlNamespace + "/" + ElementName);
+            YTW serializer = (YTW)XmlWriterCache.Find<YTW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new YTW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter xw, QKY value)
+        public override void Write(XmlWriter xw, QKY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // The base folder fields must come before SearchParameters.
-            J.WE(xw, (JKY)value);
+            J.Write(xw, (JKY)value);
 
             if (value.AC != null)
             {
                 KR = OTW.YE("SearchParameters", "http://schemas.microsoft.com/exchange/services/2006/types");
-                KR.WE(xw, value.AC);
+                KR.Write(xw, value.AC);
             }
 
             if (ElementName != null)

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a persona identifier and an e-mail address.
 	/// </summary>
-	internal class YZW : TPC<QBY>
+	internal class YZW : XmlObjectWriter<QBY>
 	{
 
 	
@@ -12,8 +12,8 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private TNW baseWriter;
-		private ZPC itemIdWriter;
-		private SBC mailboxWriter;
+		private ItemIdXmlWriter itemIdWriter;
+		private EmailAddressXmlWriter mailboxWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="YZW"/> class.
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<YZW>(singletonId);
+			var singleton = XmlWriterCache.Find<YZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new YZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -49,23 +49,23 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, QBY value)
+		public override void Write(System.Xml.XmlWriter writer, QBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			if (value.GR != null)
 			{
 				// The item identifier writer is reused under the element name PersonaId.
-				this.itemIdWriter = ZPC.YE("PersonaId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.itemIdWriter.WE(writer, value.GR);
+				this.itemIdWriter = ItemIdXmlWriter.GetWriter("PersonaId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemIdWriter.Write(writer, value.GR);
 			}
 			if (value.MA != null)
 			{
 				// The mailbox writer is reused under the element name EmailAddress.
-				this.mailboxWriter = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.mailboxWriter.WE(writer, value.MA);
+				this.mailboxWriter = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.mailboxWriter.Write(writer, value.MA);
 			}
 			if (this.ElementName != null) writer.WriteEndElement();
 		}

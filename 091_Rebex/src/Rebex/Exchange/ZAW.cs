@@ -37,30 +37,30 @@ namespace Rebex.Exchange
         /// </summary>
         public static ZAW YE(string ElementName, string XmlNamespace)
         {
-            ZAW serializer = (ZAW)VE.T<ZAW>(XmlNamespace + "/" + ElementName);
+            ZAW serializer = (ZAW)XmlWriterCache.Find<ZAW>(XmlNamespace + "/" + ElementName);
             if (serializer == null)
             {
                 serializer = new ZAW(ElementName, XmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         public void WE(XmlWriter xw, XQY value)
         {
             if (ElementName != null)
-                xw.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                xw.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 
             // Absent references are skipped entirely rather than written as empty elements.
             if (value.D != null)
             {
                 LC = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                LC.WE(xw, value.D);
+                LC.Write(xw, value.D);
             }
 
             if (value.C != null)
             {
                 LC = HBC.YE("ParentFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                LC.WE(xw, value.C);
+                LC.Write(xw, value.C);
             }
 
             ValueWriter.Write(xw, value.O, "FolderClass", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -84,7 +84,7 @@ namespace Rebex.Exchange
                     if (o.GetType() == typeof(UDY))
                     {
                         JC = ABC.YE("ExtendedProperty", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        JC.WE(xw, (UDY)o);
+                        JC.Write(xw, (UDY)o);
                     }
                 }
             }
@@ -92,13 +92,13 @@ namespace Rebex.Exchange
             if (value.L != null)
             {
                 AR = XAW.YE("ManagedFolderInformation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                AR.WE(xw, value.L);
+                AR.Write(xw, value.L);
             }
 
             if (value.N != null)
             {
                 OY = ACW.YE("EffectiveRights", "http://schemas.microsoft.com/exchange/services/2006/types");
-                OY.WE(xw, value.N);
+                OY.Write(xw, value.N);
             }
 
             // The flag gates the element, not the value, so a default value is written whenever
@@ -109,13 +109,13 @@ namespace Rebex.Exchange
             if (value.I != null)
             {
                 JY = RetentionTagXmlWriter.GetWriter("PolicyTag", "http://schemas.microsoft.com/exchange/services/2006/types");
-                JY.WE(xw, value.I);
+                JY.Write(xw, value.I);
             }
 
             if (value.B != null)
             {
                 JY = RetentionTagXmlWriter.GetWriter("ArchiveTag", "http://schemas.microsoft.com/exchange/services/2006/types");
-                JY.WE(xw, value.B);
+                JY.Write(xw, value.B);
             }
 
             if (ElementName != null)

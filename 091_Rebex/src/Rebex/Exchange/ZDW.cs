@@ -7,7 +7,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Adds no fields; it writes the base fields, wrapped only if a name is set.
     /// </summary>
-    internal class ZDW : TPC<XOY>
+    internal class ZDW : XmlObjectWriter<XOY>
     {
         private ResponseObjectXmlWriter baseWriter;
 
@@ -24,20 +24,20 @@ namespace Rebex.Exchange
         /// </summary>
         public static ZDW YE(string name, string ns)
         {
-            ZDW instance = (ZDW)VE.T<ZDW>(ns + "/" + name);
+            ZDW instance = (ZDW)XmlWriterCache.Find<ZDW>(ns + "/" + name);
             if (instance == null)
             {
                 instance = new ZDW(name, ns);
-                VE.J(instance);
+                XmlWriterCache.Add(instance);
             }
             return instance;
         }
 
-        public override void WE(XmlWriter writer, XOY value)
+        public override void Write(XmlWriter writer, XOY value)
         {
             if (ElementName != null)
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             baseWriter.WE(writer, value);
             if (ElementName != null)

@@ -13,12 +13,12 @@ namespace Rebex.Exchange
     /// Writes one response element. The shared base content comes first and this class adds no
     /// child elements of its own.
     /// </summary>
-    internal class ZOW : TPC<XRY> {
-        private GPC baseSerializer;
+    internal class ZOW : XmlObjectWriter<XRY> {
+        private ResponseMessageXmlWriter baseSerializer;
         
         public ZOW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         /// <summary>
@@ -28,10 +28,10 @@ namespace Rebex.Exchange
         /// null adds nothing.
         /// </summary>
         public static ZOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            ZOW serializer = ((ZOW)(VE.T<ZOW>((xmlNamespace + ("/" + elementName)))));
+            ZOW serializer = ((ZOW)(XmlWriterCache.Find<ZOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new ZOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -41,13 +41,13 @@ namespace Rebex.Exchange
         /// into whatever element is currently open. Derived serializers rely on this to inline base
         /// content inside their own element.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, XRY value) {
+        public override void Write(System.Xml.XmlWriter writer, XRY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The base content must be written before anything else, so that its child elements
             // come before any elements added later in the same sequence.
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
             }
@@ -58,8 +58,8 @@ namespace Rebex.Exchange
     /// Writes a sharing-data response: the base content, then the encrypted folder data collection,
     /// then the invalid recipients, in that fixed order.
     /// </summary>
-    internal class HOW : TPC<MRY> {
-        private GPC baseSerializer;
+    internal class HOW : XmlObjectWriter<MRY> {
+        private ResponseMessageXmlWriter baseSerializer;
         
         private POW encryptedDataSerializer;
         
@@ -67,14 +67,14 @@ namespace Rebex.Exchange
         
         public HOW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static HOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            HOW serializer = ((HOW)(VE.T<HOW>((xmlNamespace + ("/" + elementName)))));
+            HOW serializer = ((HOW)(XmlWriterCache.Find<HOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new HOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -83,11 +83,11 @@ namespace Rebex.Exchange
         /// Each array is written only when it is non-null. A null array omits its wrapper element
         /// entirely, while an empty array still writes an empty wrapper.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, MRY value) {
+        public override void Write(System.Xml.XmlWriter writer, MRY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             if ((value.FW != null)) {
                 // The collection wrapper is in the messages namespace with the "m" prefix, while
                 // each entry inside it uses the types namespace.
@@ -96,7 +96,7 @@ namespace Rebex.Exchange
                     // YE returns the cached instance after the first call, so reassigning the
                     // field inside the loop keeps reusing the same serializer.
                     this.encryptedDataSerializer = POW.YE("EncryptedSharedFolderData", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.encryptedDataSerializer.WE(writer, value.FW[i]);
+                    this.encryptedDataSerializer.Write(writer, value.FW[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -106,7 +106,7 @@ namespace Rebex.Exchange
                 writer.WriteStartElement("m", "InvalidRecipients", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < value.XW.Length); i = (i + 1)) {
                     this.invalidRecipientSerializer = IOW.YE("InvalidRecipient", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.invalidRecipientSerializer.WE(writer, value.XW[i]);
+                    this.invalidRecipientSerializer.Write(writer, value.XW[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -116,24 +116,24 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class POW : TPC<DQY> {
+    internal class POW : XmlObjectWriter<DQY> {
         
         public POW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static POW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            POW serializer = ((POW)(VE.T<POW>((xmlNamespace + ("/" + elementName)))));
+            POW serializer = ((POW)(XmlWriterCache.Find<POW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new POW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, DQY value) {
+        public override void Write(System.Xml.XmlWriter writer, DQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -141,17 +141,17 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class IOW : TPC<CQY> {
+    internal class IOW : XmlObjectWriter<CQY> {
         
         public IOW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static IOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            IOW serializer = ((IOW)(VE.T<IOW>((xmlNamespace + ("/" + elementName)))));
+            IOW serializer = ((IOW)(XmlWriterCache.Find<IOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new IOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -160,9 +160,9 @@ namespace Rebex.Exchange
         /// The three child values are always written in this order: SmtpAddress, ResponseCode,
         /// MessageText.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, CQY value) {
+        public override void Write(System.Xml.XmlWriter writer, CQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "SmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "ResponseCode", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -178,20 +178,20 @@ namespace Rebex.Exchange
     /// below reuse this class with a null name to inline that list inside their own element.
     /// </summary>
     internal class BOW : APC {
-        private GPC baseSerializer;
+        private ResponseMessageXmlWriter baseSerializer;
         
         private FOW responseMessageSerializer;
         
         public BOW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static BOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            BOW serializer = ((BOW)(VE.T<BOW>((xmlNamespace + ("/" + elementName)))));
+            BOW serializer = ((BOW)(XmlWriterCache.Find<BOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new BOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -202,9 +202,9 @@ namespace Rebex.Exchange
         /// </summary>
         public void WE(System.Xml.XmlWriter writer, WQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             // A null message array omits the ResponseMessages element. An empty array writes it
             // with no children.
             if ((value.SW != null)) {
@@ -214,7 +214,7 @@ namespace Rebex.Exchange
                     // name rather than null. An empty name is not null, so the ElementName checks
                     // in FOW still pass.
                     this.responseMessageSerializer = FOW.YE("", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    this.responseMessageSerializer.WE(writer, value.SW[i]);
+                    this.responseMessageSerializer.Write(writer, value.SW[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -228,34 +228,34 @@ namespace Rebex.Exchange
     /// Writes one delegate response message: the base content, then an optional DelegateUser
     /// element in the messages namespace.
     /// </summary>
-    internal class FOW : TPC<YQY> {
-        private GPC baseSerializer;
+    internal class FOW : XmlObjectWriter<YQY> {
+        private ResponseMessageXmlWriter baseSerializer;
         
         private XOW delegateUserSerializer;
         
         public FOW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static FOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            FOW serializer = ((FOW)(VE.T<FOW>((xmlNamespace + ("/" + elementName)))));
+            FOW serializer = ((FOW)(XmlWriterCache.Find<FOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new FOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, YQY value) {
+        public override void Write(System.Xml.XmlWriter writer, YQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             // The DelegateUser element is written only when a user is present.
             if ((value.MW != null)) {
                 this.delegateUserSerializer = XOW.YE("DelegateUser", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.delegateUserSerializer.WE(writer, value.MW);
+                this.delegateUserSerializer.Write(writer, value.MW);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -267,7 +267,7 @@ namespace Rebex.Exchange
     /// Writes one delegate user. The fixed order of its children is UserId, DelegatePermissions,
     /// ReceiveCopiesOfMeetingMessages, ViewPrivateItems.
     /// </summary>
-    internal class XOW : TPC<OQY> {
+    internal class XOW : XmlObjectWriter<OQY> {
         private MOW userIdSerializer;
         
         private DAW permissionsSerializer;
@@ -277,25 +277,25 @@ namespace Rebex.Exchange
         }
         
         public static XOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            XOW serializer = ((XOW)(VE.T<XOW>((xmlNamespace + ("/" + elementName)))));
+            XOW serializer = ((XOW)(XmlWriterCache.Find<XOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new XOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, OQY value) {
+        public override void Write(System.Xml.XmlWriter writer, OQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((value.D != null)) {
                 this.userIdSerializer = MOW.YE("UserId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.userIdSerializer.WE(writer, value.D);
+                this.userIdSerializer.Write(writer, value.D);
             }
             if ((value.C != null)) {
                 this.permissionsSerializer = DAW.YE("DelegatePermissions", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.permissionsSerializer.WE(writer, value.C);
+                this.permissionsSerializer.Write(writer, value.C);
             }
             // The two boolean settings are written only when their companion flags are set. An
             // unset flag omits the element, so the value's default is never sent.
@@ -311,17 +311,17 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class MOW : TPC<AQY> {
+    internal class MOW : XmlObjectWriter<AQY> {
         
         public MOW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static MOW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            MOW serializer = ((MOW)(VE.T<MOW>((xmlNamespace + ("/" + elementName)))));
+            MOW serializer = ((MOW)(XmlWriterCache.Find<MOW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new MOW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -331,9 +331,9 @@ namespace Rebex.Exchange
         /// are passed through unconditionally. DistinguishedUser is written only when its companion
         /// flag is set.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, AQY value) {
+        public override void Write(System.Xml.XmlWriter writer, AQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "SID", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "PrimarySmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -348,17 +348,17 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class DAW : TPC<TQY> {
+    internal class DAW : XmlObjectWriter<TQY> {
         
         public DAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static DAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            DAW serializer = ((DAW)(VE.T<DAW>((xmlNamespace + ("/" + elementName)))));
+            DAW serializer = ((DAW)(XmlWriterCache.Find<DAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new DAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -368,9 +368,9 @@ namespace Rebex.Exchange
         /// flag is set. The output order is always Calendar, Tasks, Inbox, Contacts, Notes,
         /// Journal, whatever order the flags were set in.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, TQY value) {
+        public override void Write(System.Xml.XmlWriter writer, TQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.C) {
                 ValueWriter.Write(writer, value.D, "CalendarFolderPermissionLevel", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -400,7 +400,7 @@ namespace Rebex.Exchange
     /// This response adds nothing to the ResponseMessages list that BOW writes inline, using a null
     /// name.
     /// </summary>
-    internal class CAW : TPC<JQY> {
+    internal class CAW : XmlObjectWriter<JQY> {
         private BOW baseSerializer;
         
         public CAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -409,17 +409,17 @@ namespace Rebex.Exchange
         }
         
         public static CAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            CAW serializer = ((CAW)(VE.T<CAW>((xmlNamespace + ("/" + elementName)))));
+            CAW serializer = ((CAW)(XmlWriterCache.Find<CAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new CAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, JQY value) {
+        public override void Write(System.Xml.XmlWriter writer, JQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
             if ((ElementName != null)) {
@@ -431,7 +431,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// This response adds nothing beyond the inline ResponseMessages list.
     /// </summary>
-    internal class WAW : TPC<RQY> {
+    internal class WAW : XmlObjectWriter<RQY> {
         private BOW baseSerializer;
         
         public WAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -440,17 +440,17 @@ namespace Rebex.Exchange
         }
         
         public static WAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            WAW serializer = ((WAW)(VE.T<WAW>((xmlNamespace + ("/" + elementName)))));
+            WAW serializer = ((WAW)(XmlWriterCache.Find<WAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new WAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, RQY value) {
+        public override void Write(System.Xml.XmlWriter writer, RQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
             if ((ElementName != null)) {
@@ -462,7 +462,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// This response adds nothing beyond the inline ResponseMessages list.
     /// </summary>
-    internal class YAW : TPC<QQY> {
+    internal class YAW : XmlObjectWriter<QQY> {
         private BOW baseSerializer;
         
         public YAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -471,17 +471,17 @@ namespace Rebex.Exchange
         }
         
         public static YAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            YAW serializer = ((YAW)(VE.T<YAW>((xmlNamespace + ("/" + elementName)))));
+            YAW serializer = ((YAW)(XmlWriterCache.Find<YAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new YAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, QQY value) {
+        public override void Write(System.Xml.XmlWriter writer, QQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
             if ((ElementName != null)) {
@@ -493,7 +493,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes the inline ResponseMessages list, then the optional DeliverMeetingRequests element.
     /// </summary>
-    internal class OAW : TPC<KQY> {
+    internal class OAW : XmlObjectWriter<KQY> {
         private BOW baseSerializer;
         
         public OAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -502,17 +502,17 @@ namespace Rebex.Exchange
         }
         
         public static OAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            OAW serializer = ((OAW)(VE.T<OAW>((xmlNamespace + ("/" + elementName)))));
+            OAW serializer = ((OAW)(XmlWriterCache.Find<OAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new OAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, KQY value) {
+        public override void Write(System.Xml.XmlWriter writer, KQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
             // DeliverMeetingRequests is written only when its companion flag is set, and it always
@@ -530,30 +530,30 @@ namespace Rebex.Exchange
     /// Writes an identifier conversion response: the base content, then an optional AlternateId
     /// element in the messages namespace.
     /// </summary>
-    internal class AAW : TPC<UQY> {
-        private GPC baseSerializer;
+    internal class AAW : XmlObjectWriter<UQY> {
+        private ResponseMessageXmlWriter baseSerializer;
         
         private TAW alternateIdSerializer;
         
         public AAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static AAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            AAW serializer = ((AAW)(VE.T<AAW>((xmlNamespace + ("/" + elementName)))));
+            AAW serializer = ((AAW)(XmlWriterCache.Find<AAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new AAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, UQY value) {
+        public override void Write(System.Xml.XmlWriter writer, UQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             if ((value.WY != null)) {
                 this.alternateIdSerializer = TAW.YE("AlternateId", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 this.alternateIdSerializer.WE(writer, value.WY);
@@ -575,10 +575,10 @@ namespace Rebex.Exchange
         }
         
         public static TAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            TAW serializer = ((TAW)(VE.T<TAW>((xmlNamespace + ("/" + elementName)))));
+            TAW serializer = ((TAW)(XmlWriterCache.Find<TAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new TAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -589,7 +589,7 @@ namespace Rebex.Exchange
         /// </summary>
         public void WE(System.Xml.XmlWriter writer, GQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Format", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
@@ -598,7 +598,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class JAW : TPC<LQY> {
+    internal class JAW : XmlObjectWriter<LQY> {
         private TAW baseSerializer;
         
         public JAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -607,10 +607,10 @@ namespace Rebex.Exchange
         }
         
         public static JAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            JAW serializer = ((JAW)(VE.T<JAW>((xmlNamespace + ("/" + elementName)))));
+            JAW serializer = ((JAW)(XmlWriterCache.Find<JAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new JAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -618,9 +618,9 @@ namespace Rebex.Exchange
         /// <summary>
         /// The resulting order is Format from the base, then FolderId.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, LQY value) {
+        public override void Write(System.Xml.XmlWriter writer, LQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
             ValueWriter.Write(writer, value.C, "FolderId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -630,7 +630,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class RAW : TPC<NQY> {
+    internal class RAW : XmlObjectWriter<NQY> {
         private JAW baseSerializer;
         
         public RAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -639,10 +639,10 @@ namespace Rebex.Exchange
         }
         
         public static RAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            RAW serializer = ((RAW)(VE.T<RAW>((xmlNamespace + ("/" + elementName)))));
+            RAW serializer = ((RAW)(XmlWriterCache.Find<RAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new RAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -650,11 +650,11 @@ namespace Rebex.Exchange
         /// <summary>
         /// Through JAW and TAW the resulting order is Format, FolderId, ItemId.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, NQY value) {
+        public override void Write(System.Xml.XmlWriter writer, NQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             ValueWriter.Write(writer, value.O, "ItemId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -662,7 +662,7 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class QAW : TPC<EQY> {
+    internal class QAW : XmlObjectWriter<EQY> {
         private TAW baseSerializer;
         
         public QAW(global::System.String elementName, global::System.String xmlNamespace) : 
@@ -671,10 +671,10 @@ namespace Rebex.Exchange
         }
         
         public static QAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            QAW serializer = ((QAW)(VE.T<QAW>((xmlNamespace + ("/" + elementName)))));
+            QAW serializer = ((QAW)(XmlWriterCache.Find<QAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new QAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -683,9 +683,9 @@ namespace Rebex.Exchange
         /// The resulting order is Format, Id, Mailbox, and then IsArchive only when its companion
         /// flag is set.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, EQY value) {
+        public override void Write(System.Xml.XmlWriter writer, EQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             this.baseSerializer.WE(writer, value);
             ValueWriter.Write(writer, value.A, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -703,30 +703,30 @@ namespace Rebex.Exchange
     /// Writes an item synchronisation response in this order: base content, SyncState, the optional
     /// IncludesLastItemInRange, then Changes.
     /// </summary>
-    internal class KAW : TPC<SQY> {
-        private GPC baseSerializer;
+    internal class KAW : XmlObjectWriter<SQY> {
+        private ResponseMessageXmlWriter baseSerializer;
         
         private UAW changesSerializer;
         
         public KAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static KAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            KAW serializer = ((KAW)(VE.T<KAW>((xmlNamespace + ("/" + elementName)))));
+            KAW serializer = ((KAW)(XmlWriterCache.Find<KAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new KAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, SQY value) {
+        public override void Write(System.Xml.XmlWriter writer, SQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             ValueWriter.Write(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             // IncludesLastItemInRange is written only when its companion flag is set.
             if (value.AY) {
@@ -735,7 +735,7 @@ namespace Rebex.Exchange
             // A null change list omits the Changes element.
             if ((value.TY != null)) {
                 this.changesSerializer = UAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.changesSerializer.WE(writer, value.TY);
+                this.changesSerializer.Write(writer, value.TY);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -747,7 +747,7 @@ namespace Rebex.Exchange
     /// Writes item changes from two parallel arrays. D holds the change objects and C holds the
     /// matching choice for each, which picks the element name.
     /// </summary>
-    internal class UAW : TPC<VQY> {
+    internal class UAW : XmlObjectWriter<VQY> {
         private GAW itemChangeSerializer;
         
         private LAW deleteSerializer;
@@ -759,17 +759,17 @@ namespace Rebex.Exchange
         }
         
         public static UAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            UAW serializer = ((UAW)(VE.T<UAW>((xmlNamespace + ("/" + elementName)))));
+            UAW serializer = ((UAW)(XmlWriterCache.Find<UAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new UAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, VQY value) {
+        public override void Write(System.Xml.XmlWriter writer, VQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // When D is null, nothing is written inside the element and C is not read.
             if ((value.D != null)) {
@@ -792,21 +792,21 @@ namespace Rebex.Exchange
                             // Create and Update share one serializer class and differ only by
                             // element name, so both require the same object type.
                             this.itemChangeSerializer = GAW.YE("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.itemChangeSerializer.WE(writer, ((ZQY)(value.D[i])));
+                            this.itemChangeSerializer.Write(writer, ((ZQY)(value.D[i])));
                             break;
                         case ItemsChoiceType2.Delete:
                             if ((value.D[i] is HQY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.deleteSerializer = LAW.YE("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.deleteSerializer.WE(writer, ((HQY)(value.D[i])));
+                            this.deleteSerializer.Write(writer, ((HQY)(value.D[i])));
                             break;
                         case ItemsChoiceType2.ReadFlagChange:
                             if ((value.D[i] is PQY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.readFlagChangeSerializer = NAW.YE("ReadFlagChange", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.readFlagChangeSerializer.WE(writer, ((PQY)(value.D[i])));
+                            this.readFlagChangeSerializer.Write(writer, ((PQY)(value.D[i])));
                             break;
                         // Update is handled inside the default branch. Any other choice value
                         // writes nothing for that position and does not throw.
@@ -816,7 +816,7 @@ namespace Rebex.Exchange
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
                                 this.itemChangeSerializer = GAW.YE("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
-                                this.itemChangeSerializer.WE(writer, ((ZQY)(value.D[i])));
+                                this.itemChangeSerializer.Write(writer, ((ZQY)(value.D[i])));
                             }
                             break;
                     }
@@ -832,7 +832,7 @@ namespace Rebex.Exchange
     /// Writes one created or updated item. The item's runtime type picks the element name and the
     /// serializer.
     /// </summary>
-    internal class GAW : TPC<ZQY> {
+    internal class GAW : XmlObjectWriter<ZQY> {
         private JDW meetingCancellationSerializer;
         
         private TDW meetingMessageSerializer;
@@ -853,24 +853,24 @@ namespace Rebex.Exchange
         
         private GDW taskSerializer;
         
-        private MFC itemSerializer;
+        private ItemXmlWriter itemSerializer;
         
         public GAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static GAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            GAW serializer = ((GAW)(VE.T<GAW>((xmlNamespace + ("/" + elementName)))));
+            GAW serializer = ((GAW)(XmlWriterCache.Find<GAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new GAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, ZQY value) {
+        public override void Write(System.Xml.XmlWriter writer, ZQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // Types are compared exactly with GetType, not with "is". A subclass of any listed
             // type matches no branch, and the element is left empty.
@@ -879,48 +879,48 @@ namespace Rebex.Exchange
                 // even though the checks are separate ifs rather than else-ifs.
                 if ((value.D.GetType() == typeof(LOY))) {
                     this.meetingCancellationSerializer = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingCancellationSerializer.WE(writer, ((LOY)(value.D)));
+                    this.meetingCancellationSerializer.Write(writer, ((LOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(GOY))) {
                     this.meetingMessageSerializer = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingMessageSerializer.WE(writer, ((GOY)(value.D)));
+                    this.meetingMessageSerializer.Write(writer, ((GOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(TOY))) {
                     this.contactSerializer = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.contactSerializer.WE(writer, ((TOY)(value.D)));
+                    this.contactSerializer.Write(writer, ((TOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(EOY))) {
                     this.meetingRequestSerializer = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingRequestSerializer.WE(writer, ((EOY)(value.D)));
+                    this.meetingRequestSerializer.Write(writer, ((EOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(NOY))) {
                     this.meetingResponseSerializer = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.meetingResponseSerializer.WE(writer, ((NOY)(value.D)));
+                    this.meetingResponseSerializer.Write(writer, ((NOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(FWY))) {
                     this.calendarItemSerializer = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.calendarItemSerializer.WE(writer, ((FWY)(value.D)));
+                    this.calendarItemSerializer.Write(writer, ((FWY)(value.D)));
                 }
-                if ((value.D.GetType() == typeof(DTY))) {
+                if ((value.D.GetType() == typeof(DistributionList))) {
                     this.distributionListSerializer = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.distributionListSerializer.WE(writer, ((DTY)(value.D)));
+                    this.distributionListSerializer.Write(writer, ((DistributionList)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(TWY))) {
                     this.messageSerializer = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.messageSerializer.WE(writer, ((TWY)(value.D)));
+                    this.messageSerializer.Write(writer, ((TWY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(VOY))) {
                     this.postItemSerializer = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.postItemSerializer.WE(writer, ((VOY)(value.D)));
+                    this.postItemSerializer.Write(writer, ((VOY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(ZOY))) {
                     this.taskSerializer = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.taskSerializer.WE(writer, ((ZOY)(value.D)));
+                    this.taskSerializer.Write(writer, ((ZOY)(value.D)));
                 }
                 // This branch handles the generic item type and passes the value without a cast.
                 if ((value.D.GetType() == typeof(AWY))) {
-                    this.itemSerializer = MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.itemSerializer.WE(writer, value.D);
+                    this.itemSerializer = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                    this.itemSerializer.Write(writer, value.D);
                 }
             }
             if ((ElementName != null)) {
@@ -929,18 +929,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class LAW : TPC<HQY> {
-        private ZPC itemIdSerializer;
+    internal class LAW : XmlObjectWriter<HQY> {
+        private ItemIdXmlWriter itemIdSerializer;
         
         public LAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static LAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            LAW serializer = ((LAW)(VE.T<LAW>((xmlNamespace + ("/" + elementName)))));
+            LAW serializer = ((LAW)(XmlWriterCache.Find<LAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new LAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -949,13 +949,13 @@ namespace Rebex.Exchange
         /// Writes a deleted item. Only its ItemId is written, and nothing inside the element when
         /// the id is null.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, HQY value) {
+        public override void Write(System.Xml.XmlWriter writer, HQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((value.D != null)) {
-                this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemIdSerializer.WE(writer, value.D);
+                this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemIdSerializer.Write(writer, value.D);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -963,18 +963,18 @@ namespace Rebex.Exchange
         }
     }
     
-    internal class NAW : TPC<PQY> {
-        private ZPC itemIdSerializer;
+    internal class NAW : XmlObjectWriter<PQY> {
+        private ItemIdXmlWriter itemIdSerializer;
         
         public NAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
         }
         
         public static NAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            NAW serializer = ((NAW)(VE.T<NAW>((xmlNamespace + ("/" + elementName)))));
+            NAW serializer = ((NAW)(XmlWriterCache.Find<NAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new NAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -982,13 +982,13 @@ namespace Rebex.Exchange
         /// <summary>
         /// ItemId is written only when present, but IsRead is always passed through after it.
         /// </summary>
-        public override void WE(System.Xml.XmlWriter writer, PQY value) {
+        public override void Write(System.Xml.XmlWriter writer, PQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((value.D != null)) {
-                this.itemIdSerializer = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemIdSerializer.WE(writer, value.D);
+                this.itemIdSerializer = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemIdSerializer.Write(writer, value.D);
             }
             ValueWriter.Write(writer, value.C, "IsRead", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null)) {
@@ -1001,30 +1001,30 @@ namespace Rebex.Exchange
     /// Writes a folder synchronisation response in this order: base content, SyncState, the
     /// optional IncludesLastFolderInRange, then Changes.
     /// </summary>
-    internal class EAW : TPC<IQY> {
-        private GPC baseSerializer;
+    internal class EAW : XmlObjectWriter<IQY> {
+        private ResponseMessageXmlWriter baseSerializer;
         
         private SAW changesSerializer;
         
         public EAW(global::System.String elementName, global::System.String xmlNamespace) : 
                 base(elementName, xmlNamespace) {
-            this.baseSerializer = GPC.YE(null, xmlNamespace);
+            this.baseSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         
         public static EAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            EAW serializer = ((EAW)(VE.T<EAW>((xmlNamespace + ("/" + elementName)))));
+            EAW serializer = ((EAW)(XmlWriterCache.Find<EAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new EAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, IQY value) {
+        public override void Write(System.Xml.XmlWriter writer, IQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseSerializer.WE(writer, value);
+            this.baseSerializer.Write(writer, value);
             ValueWriter.Write(writer, value.YY, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             // IncludesLastFolderInRange is written only when its companion flag is set.
             if (value.RY) {
@@ -1032,7 +1032,7 @@ namespace Rebex.Exchange
             }
             if ((value.TY != null)) {
                 this.changesSerializer = SAW.YE("Changes", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.changesSerializer.WE(writer, value.TY);
+                this.changesSerializer.Write(writer, value.TY);
             }
             if ((ElementName != null)) {
                 writer.WriteEndElement();
@@ -1045,7 +1045,7 @@ namespace Rebex.Exchange
     /// item change list: the lengths must match, and the type at each position must match its
     /// choice.
     /// </summary>
-    internal class SAW : TPC<BQY> {
+    internal class SAW : XmlObjectWriter<BQY> {
         private VAW folderChangeSerializer;
         
         private XTW deleteSerializer;
@@ -1055,17 +1055,17 @@ namespace Rebex.Exchange
         }
         
         public static SAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            SAW serializer = ((SAW)(VE.T<SAW>((xmlNamespace + ("/" + elementName)))));
+            SAW serializer = ((SAW)(XmlWriterCache.Find<SAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new SAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, BQY value) {
+        public override void Write(System.Xml.XmlWriter writer, BQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((value.D != null)) {
                 // Unequal lengths throw before any change is written.
@@ -1080,14 +1080,14 @@ namespace Rebex.Exchange
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.folderChangeSerializer = VAW.YE("Create", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.folderChangeSerializer.WE(writer, ((FQY)(value.D[i])));
+                            this.folderChangeSerializer.Write(writer, ((FQY)(value.D[i])));
                             break;
                         case ItemsChoiceType1.Delete:
                             if ((value.D[i] is OUY == false)) {
                                 throw new System.InvalidOperationException("Element name does not match its type.");
                             }
                             this.deleteSerializer = XTW.YE("Delete", "http://schemas.microsoft.com/exchange/services/2006/types");
-                            this.deleteSerializer.WE(writer, ((OUY)(value.D[i])));
+                            this.deleteSerializer.Write(writer, ((OUY)(value.D[i])));
                             break;
                         // Update is handled in the default branch. Any other choice value is
                         // skipped silently.
@@ -1097,7 +1097,7 @@ namespace Rebex.Exchange
                                     throw new System.InvalidOperationException("Element name does not match its type.");
                                 }
                                 this.folderChangeSerializer = VAW.YE("Update", "http://schemas.microsoft.com/exchange/services/2006/types");
-                                this.folderChangeSerializer.WE(writer, ((FQY)(value.D[i])));
+                                this.folderChangeSerializer.Write(writer, ((FQY)(value.D[i])));
                             }
                             break;
                     }
@@ -1112,7 +1112,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes one created or updated folder, with the element picked by the exact runtime type.
     /// </summary>
-    internal class VAW : TPC<FQY> {
+    internal class VAW : XmlObjectWriter<FQY> {
         private CTW folderSerializer;
         
         private WTW tasksFolderSerializer;
@@ -1128,40 +1128,40 @@ namespace Rebex.Exchange
         }
         
         public static VAW YE(global::System.String elementName, global::System.String xmlNamespace) {
-            VAW serializer = ((VAW)(VE.T<VAW>((xmlNamespace + ("/" + elementName)))));
+            VAW serializer = ((VAW)(XmlWriterCache.Find<VAW>((xmlNamespace + ("/" + elementName)))));
             if ((serializer == null)) {
                 serializer = new VAW(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
         
-        public override void WE(System.Xml.XmlWriter writer, FQY value) {
+        public override void Write(System.Xml.XmlWriter writer, FQY value) {
             if ((ElementName != null)) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // GetType is compared exactly, so a subclass of a listed folder type writes nothing
             // inside the element.
             if ((value.D != null)) {
                 if ((value.D.GetType() == typeof(JKY))) {
                     this.folderSerializer = CTW.YE("Folder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.folderSerializer.WE(writer, ((JKY)(value.D)));
+                    this.folderSerializer.Write(writer, ((JKY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(RKY))) {
                     this.tasksFolderSerializer = WTW.YE("TasksFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.tasksFolderSerializer.WE(writer, ((RKY)(value.D)));
+                    this.tasksFolderSerializer.Write(writer, ((RKY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(MQY))) {
                     this.calendarFolderSerializer = HAW.YE("CalendarFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.calendarFolderSerializer.WE(writer, ((MQY)(value.D)));
+                    this.calendarFolderSerializer.Write(writer, ((MQY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(AKY))) {
                     this.contactsFolderSerializer = MAW.YE("ContactsFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.contactsFolderSerializer.WE(writer, ((AKY)(value.D)));
+                    this.contactsFolderSerializer.Write(writer, ((AKY)(value.D)));
                 }
                 if ((value.D.GetType() == typeof(QKY))) {
                     this.searchFolderSerializer = YTW.YE("SearchFolder", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.searchFolderSerializer.WE(writer, ((QKY)(value.D)));
+                    this.searchFolderSerializer.Write(writer, ((QKY)(value.D)));
                 }
             }
             if ((ElementName != null)) {

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an item identifier and a dial string.
 	/// </summary>
-	internal class ZVW : TPC<XIY>
+	internal class ZVW : XmlObjectWriter<XIY>
 	{
 
 	
@@ -12,7 +12,7 @@ namespace Rebex.Exchange
 		/// Shared writer for the base part; the same instance serves every call of this singleton.
 		/// </summary>
 		private TNW baseWriter;
-		private ZPC itemIdWriter;
+		private ItemIdXmlWriter itemIdWriter;
 	
 		/// <summary>
 		/// Initializes a new instance of the  <see cref="ZVW"/> class.
@@ -34,11 +34,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<ZVW>(singletonId);
+			var singleton = XmlWriterCache.Find<ZVW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new ZVW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -48,17 +48,17 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, XIY value)
+		public override void Write(System.Xml.XmlWriter writer, XIY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// ItemId must come before DialString; a null identifier leaves it out.
 			if (value.ZJ != null)
 			{
-				this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-				this.itemIdWriter.WE(writer, value.ZJ);
+				this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.itemIdWriter.Write(writer, value.ZJ);
 			}
 			// Mode D is passed here; the IVW writer passes mode C for its option fields instead.
 			ValueWriter.Write(writer, value.HJ, "DialString", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);

@@ -16,7 +16,7 @@ namespace Rebex.Exchange {
 	/// writes, then ReadFlag, SuppressReadReceipts and FolderIds. Reordering the calls changes the
 	/// emitted document.
 	/// </summary>
-	internal class HEW : TPC<MHY> {
+	internal class HEW : XmlObjectWriter<MHY> {
 		private TNW Note;
 			private IBC DistinguishedFolderId;
 			private HBC FolderId;
@@ -30,19 +30,19 @@ namespace Rebex.Exchange {
 		/// the first call.
 		/// </summary>
 		public static HEW YE(string name, string ns) {
-			HEW binding = VE.T<HEW>(ns + "/" + name);
+			HEW binding = XmlWriterCache.Find<HEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new HEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, MHY o) {
+		public override void Write(XmlWriter s, MHY o) {
 			// A null ElementName writes no wrapper element. The children then go straight into
 			// whatever element the caller has open, and the matching end call below is skipped
 			// too.
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			// Note is run before any child element, so its output always comes first inside the
 			// wrapper.
@@ -61,11 +61,11 @@ namespace Rebex.Exchange {
 						// The child binding is fetched from the registry on each item. The field
 						// only keeps the last one used.
 						this.DistinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.DistinguishedFolderId.WE(s, (CCY)value);
+						this.DistinguishedFolderId.Write(s, (CCY)value);
 						}
 					if (value.GetType() == typeof(MDY)) {
 						this.FolderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.FolderId.WE(s, (MDY)value);
+						this.FolderId.Write(s, (MDY)value);
 						}
 						}
 				s.WriteEndElement();
@@ -81,22 +81,22 @@ namespace Rebex.Exchange {
 	/// Writer for a request that lists mailboxes by LegacyDN, with paging options and an
 	/// archive-only switch.
 	/// </summary>
-	internal class PEW : TPC<DPY> {
+	internal class PEW : XmlObjectWriter<DPY> {
 		private TNW Note;
 		public PEW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static PEW YE(string name, string ns) {
-			PEW binding = VE.T<PEW>(ns + "/" + name);
+			PEW binding = XmlWriterCache.Find<PEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new PEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, DPY o) {
+		public override void Write(XmlWriter s, DPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			// A null CY omits the Mailboxes element. An empty list writes an empty one. Each
@@ -132,22 +132,22 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Same mailbox list as PEW, without paging. Only the archive-only switch is optional.
 	/// </summary>
-	internal class IEW : TPC<CPY> {
+	internal class IEW : XmlObjectWriter<CPY> {
 		private TNW Note;
 		public IEW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static IEW YE(string name, string ns) {
-			IEW binding = VE.T<IEW>(ns + "/" + name);
+			IEW binding = XmlWriterCache.Find<IEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new IEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, CPY o) {
+		public override void Write(XmlWriter s, CPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.CY != null) {
@@ -172,22 +172,22 @@ namespace Rebex.Exchange {
 	/// emission is left to ValueWriter.C. The mailbox list uses String elements rather than
 	/// LegacyDN.
 	/// </summary>
-	internal class BEW : TPC<WPY> {
+	internal class BEW : XmlObjectWriter<WPY> {
 		private TNW Note;
 		public BEW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static BEW YE(string name, string ns) {
-			BEW binding = VE.T<BEW>(ns + "/" + name);
+			BEW binding = XmlWriterCache.Find<BEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new BEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, WPY o) {
+		public override void Write(XmlWriter s, WPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, (Enum)o.QY, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -219,22 +219,22 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is HoldId.
 	/// </summary>
-	internal class FEW : TPC<YPY> {
+	internal class FEW : XmlObjectWriter<YPY> {
 		private TNW Note;
 		public FEW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static FEW YE(string name, string ns) {
-			FEW binding = VE.T<FEW>(ns + "/" + name);
+			FEW binding = XmlWriterCache.Find<FEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new FEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, YPY o) {
+		public override void Write(XmlWriter s, YPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.KY, "HoldId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -247,22 +247,22 @@ namespace Rebex.Exchange {
 	/// Writer for a request keyed by SearchId, with two optional booleans each gated by its own
 	/// flag (IY for PY, FY for BY).
 	/// </summary>
-	internal class XEW : TPC<OPY> {
+	internal class XEW : XmlObjectWriter<OPY> {
 		private TNW Note;
 		public XEW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static XEW YE(string name, string ns) {
-			XEW binding = VE.T<XEW>(ns + "/" + name);
+			XEW binding = XmlWriterCache.Find<XEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new XEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, OPY o) {
+		public override void Write(XmlWriter s, OPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.HY, "SearchId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -282,7 +282,7 @@ namespace Rebex.Exchange {
 	/// PreviewItemResponseShape, SortBy, Language, Deduplication, PageSize, PageItemReference,
 	/// PageDirection. Each nested object is written only when it is non-null.
 	/// </summary>
-	internal class MEW : TPC<APY> {
+	internal class MEW : XmlObjectWriter<APY> {
 		private TNW Note;
 			private MailboxQuerySerializer SearchQuery;
 			private JGW PreviewItemResponseShape;
@@ -291,16 +291,16 @@ namespace Rebex.Exchange {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static MEW YE(string name, string ns) {
-			MEW binding = VE.T<MEW>(ns + "/" + name);
+			MEW binding = XmlWriterCache.Find<MEW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new MEW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, APY o) {
+		public override void Write(XmlWriter s, APY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.XY != null) {
@@ -309,7 +309,7 @@ namespace Rebex.Exchange {
 					// Each query is written as a MailboxQuery element in the types namespace,
 					// inside the SearchQueries wrapper in the messages namespace.
 					this.SearchQuery = MailboxQuerySerializer.GetInstance("MailboxQuery", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.SearchQuery.WE(s, value);
+					this.SearchQuery.Write(s, value);
 						}
 				s.WriteEndElement();
 				}
@@ -343,22 +343,22 @@ namespace Rebex.Exchange {
 	/// Writer for a request whose own children are SearchFilter and, when IY is set,
 	/// ExpandGroupMembership.
 	/// </summary>
-	internal class DSW : TPC<TPY> {
+	internal class DSW : XmlObjectWriter<TPY> {
 		private TNW Note;
 		public DSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static DSW YE(string name, string ns) {
-			DSW binding = VE.T<DSW>(ns + "/" + name);
+			DSW binding = XmlWriterCache.Find<DSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new DSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, TPY o) {
+		public override void Write(XmlWriter s, TPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.WO, "SearchFilter", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -374,30 +374,30 @@ namespace Rebex.Exchange {
 	/// Writer for a mailbox search with keyword, sender, recipient, date and item-kind filters.
 	/// Every list is omitted when null and written as an empty wrapper when empty.
 	/// </summary>
-	internal class CSW : TPC<JPY> {
+	internal class CSW : XmlObjectWriter<JPY> {
 		private TNW Note;
 			private BWW UserMailbox;
 		public CSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static CSW YE(string name, string ns) {
-			CSW binding = VE.T<CSW>(ns + "/" + name);
+			CSW binding = XmlWriterCache.Find<CSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new CSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, JPY o) {
+		public override void Write(XmlWriter s, JPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.CY != null) {
 				s.WriteStartElement("m", "Mailboxes", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (WJY value in o.CY) {
 					this.UserMailbox = BWW.YE("UserMailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.UserMailbox.WE(s, value);
+					this.UserMailbox.Write(s, value);
 						}
 				s.WriteEndElement();
 				}
@@ -461,7 +461,7 @@ namespace Rebex.Exchange {
 	/// Writer for an inbox-rule update. It writes the target mailbox address, an optional
 	/// RemoveOutlookRuleBlob switch, then the operations in list order.
 	/// </summary>
-	internal class WSW : TPC<RPY> {
+	internal class WSW : XmlObjectWriter<RPY> {
 		private TNW Note;
 			private QGW DeleteRuleOperation;
 			private KGW SetRuleOperation;
@@ -470,16 +470,16 @@ namespace Rebex.Exchange {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static WSW YE(string name, string ns) {
-			WSW binding = VE.T<WSW>(ns + "/" + name);
+			WSW binding = XmlWriterCache.Find<WSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new WSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, RPY o) {
+		public override void Write(XmlWriter s, RPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -494,15 +494,15 @@ namespace Rebex.Exchange {
 				foreach (NSY value in o.PO) {
 					if (value.GetType() == typeof(ESY)) {
 						this.DeleteRuleOperation = QGW.YE("DeleteRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.DeleteRuleOperation.WE(s, (ESY)value);
+						this.DeleteRuleOperation.Write(s, (ESY)value);
 						}
 					if (value.GetType() == typeof(SSY)) {
 						this.SetRuleOperation = KGW.YE("SetRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.SetRuleOperation.WE(s, (SSY)value);
+						this.SetRuleOperation.Write(s, (SSY)value);
 						}
 					if (value.GetType() == typeof(VSY)) {
 						this.CreateRuleOperation = UGW.YE("CreateRuleOperation", "http://schemas.microsoft.com/exchange/services/2006/types");
-						this.CreateRuleOperation.WE(s, (VSY)value);
+						this.CreateRuleOperation.Write(s, (VSY)value);
 						}
 						}
 				s.WriteEndElement();
@@ -515,22 +515,22 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is MailboxSmtpAddress.
 	/// </summary>
-	internal class YSW : TPC<QPY> {
+	internal class YSW : XmlObjectWriter<QPY> {
 		private TNW Note;
 		public YSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static YSW YE(string name, string ns) {
-			YSW binding = VE.T<YSW>(ns + "/" + name);
+			YSW binding = XmlWriterCache.Find<YSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new YSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, QPY o) {
+		public override void Write(XmlWriter s, QPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.VO, "MailboxSmtpAddress", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -543,30 +543,30 @@ namespace Rebex.Exchange {
 	/// Writer for a tracking-report request. RecipientFilter is written through the address binding
 	/// under that element name, only when FO is non-null.
 	/// </summary>
-	internal class OSW : TPC<KPY> {
+	internal class OSW : XmlObjectWriter<KPY> {
 		private TNW Note;
-			private SBC RecipientAddress;
+			private EmailAddressXmlWriter RecipientAddress;
 			private UYW AnyPropertyReference;
 		public OSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static OSW YE(string name, string ns) {
-			OSW binding = VE.T<OSW>(ns + "/" + name);
+			OSW binding = XmlWriterCache.Find<OSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new OSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, KPY o) {
+		public override void Write(XmlWriter s, KPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(s, (Enum)o.BO, "ReportTemplate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.FO != null) {
-				this.RecipientAddress = SBC.YE("RecipientFilter", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("RecipientFilter", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.FO);
 				}
 			ValueWriter.Write(s, o.XO, "MessageTrackingReportId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -581,7 +581,7 @@ namespace Rebex.Exchange {
 					// A binding is fetched per property, and every property in YA is written
 					// inside a single Properties wrapper.
 					this.AnyPropertyReference = UYW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.AnyPropertyReference.WE(s, value);
+					this.AnyPropertyReference.Write(s, value);
 						}
 				s.WriteEndElement();
 				}
@@ -596,38 +596,38 @@ namespace Rebex.Exchange {
 	/// each only when non-null. The field ends up holding whichever address binding was fetched
 	/// last.
 	/// </summary>
-	internal class ASW : TPC<UPY> {
+	internal class ASW : XmlObjectWriter<UPY> {
 		private TNW Note;
-			private SBC RecipientAddress;
+			private EmailAddressXmlWriter RecipientAddress;
 			private UYW AnyPropertyReference;
 		public ASW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static ASW YE(string name, string ns) {
-			ASW binding = VE.T<ASW>(ns + "/" + name);
+			ASW binding = XmlWriterCache.Find<ASW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new ASW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, UPY o) {
+		public override void Write(XmlWriter s, UPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			ValueWriter.Write(s, o.IO, "Scope", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			ValueWriter.Write(s, o.OA, "Domain", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.AA != null) {
-				this.RecipientAddress = SBC.YE("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Sender", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.AA);
 				}
 			if (o.TA != null) {
-				this.RecipientAddress = SBC.YE("PurportedSender", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("PurportedSender", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.TA);
 				}
 			if (o.JA != null) {
-				this.RecipientAddress = SBC.YE("Recipient", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("Recipient", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.JA);
 				}
 			ValueWriter.Write(s, o.RA, "Subject", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -641,7 +641,7 @@ namespace Rebex.Exchange {
 				}
 			ValueWriter.Write(s, o.QA, "MessageId", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
 			if (o.KA != null) {
-				this.RecipientAddress = SBC.YE("FederatedDeliveryMailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("FederatedDeliveryMailbox", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.KA);
 				}
 			ValueWriter.Write(s, o.WA, "DiagnosticsLevel", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -650,7 +650,7 @@ namespace Rebex.Exchange {
 				s.WriteStartElement("m", "Properties", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (VJY value in o.YA) {
 					this.AnyPropertyReference = UYW.YE("", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.AnyPropertyReference.WE(s, value);
+					this.AnyPropertyReference.Write(s, value);
 						}
 				s.WriteEndElement();
 				}
@@ -663,28 +663,28 @@ namespace Rebex.Exchange {
 	/// Writer for a service-configuration request. ActingAs, RequestedConfiguration and
 	/// ConfigurationRequestDetails are each omitted when null.
 	/// </summary>
-	internal class TSW : TPC<GPY> {
+	internal class TSW : XmlObjectWriter<GPY> {
 		private TNW Note;
-			private SBC RecipientAddress;
+			private EmailAddressXmlWriter RecipientAddress;
 			private GGW ConfigurationRequestDetails;
 		public TSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static TSW YE(string name, string ns) {
-			TSW binding = VE.T<TSW>(ns + "/" + name);
+			TSW binding = XmlWriterCache.Find<TSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new TSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, GPY o) {
+		public override void Write(XmlWriter s, GPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.GA != null) {
-				this.RecipientAddress = SBC.YE("ActingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("ActingAs", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.GA);
 				}
 			if (o.LA != null) {
@@ -709,30 +709,30 @@ namespace Rebex.Exchange {
 	/// Writer for reminder actions. Each action becomes a ReminderItemAction element inside a
 	/// single ReminderItemActions wrapper.
 	/// </summary>
-	internal class JSW : TPC<LPY> {
+	internal class JSW : XmlObjectWriter<LPY> {
 		private TNW Note;
 			private LGW ReminderItemAction;
 		public JSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static JSW YE(string name, string ns) {
-			JSW binding = VE.T<JSW>(ns + "/" + name);
+			JSW binding = XmlWriterCache.Find<JSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new JSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, LPY o) {
+		public override void Write(XmlWriter s, LPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.EA != null) {
 				s.WriteStartElement("m", "ReminderItemActions", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				foreach (HSY value in o.EA) {
 					this.ReminderItemAction = LGW.YE("ReminderItemAction", "http://schemas.microsoft.com/exchange/services/2006/types");
-					this.ReminderItemAction.WE(s, value);
+					this.ReminderItemAction.Write(s, value);
 						}
 				s.WriteEndElement();
 				}
@@ -746,22 +746,22 @@ namespace Rebex.Exchange {
 	/// its flag is set: VA for BeginTime, HA for EndTime, IA for MaxItems and FA for ReminderType.
 	/// A zero MaxItems is therefore sent only when IA is true.
 	/// </summary>
-	internal class RSW : TPC<NPY> {
+	internal class RSW : XmlObjectWriter<NPY> {
 		private TNW Note;
 		public RSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static RSW YE(string name, string ns) {
-			RSW binding = VE.T<RSW>(ns + "/" + name);
+			RSW binding = XmlWriterCache.Find<RSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new RSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, NPY o) {
+		public override void Write(XmlWriter s, NPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.VA) {
@@ -784,27 +784,27 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is RoomList, omitted when XA is null.
 	/// </summary>
-	internal class QSW : TPC<EPY> {
+	internal class QSW : XmlObjectWriter<EPY> {
 		private TNW Note;
-			private SBC RecipientAddress;
+			private EmailAddressXmlWriter RecipientAddress;
 		public QSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static QSW YE(string name, string ns) {
-			QSW binding = VE.T<QSW>(ns + "/" + name);
+			QSW binding = XmlWriterCache.Find<QSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new QSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, EPY o) {
+		public override void Write(XmlWriter s, EPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.XA != null) {
-				this.RecipientAddress = SBC.YE("RoomList", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.RecipientAddress = EmailAddressXmlWriter.GetWriter("RoomList", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.RecipientAddress.WE(s, o.XA);
 				}
 			if (this.ElementName != null) {
@@ -816,22 +816,22 @@ namespace Rebex.Exchange {
 	/// Writer with no own children. Only the wrapper, when named, and the output of Note are
 	/// written.
 	/// </summary>
-	internal class KSW : TPC<SPY> {
+	internal class KSW : XmlObjectWriter<SPY> {
 		private TNW Note;
 		public KSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static KSW YE(string name, string ns) {
-			KSW binding = VE.T<KSW>(ns + "/" + name);
+			KSW binding = XmlWriterCache.Find<KSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new KSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, SPY o) {
+		public override void Write(XmlWriter s, SPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (this.ElementName != null) {
@@ -842,27 +842,27 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is EmailAddress, omitted when MA is null.
 	/// </summary>
-	internal class USW : TPC<VPY> {
+	internal class USW : XmlObjectWriter<VPY> {
 		private TNW Note;
-			private SBC EmailAddress;
+			private EmailAddressXmlWriter EmailAddress;
 		public USW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static USW YE(string name, string ns) {
-			USW binding = VE.T<USW>(ns + "/" + name);
+			USW binding = XmlWriterCache.Find<USW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new USW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, VPY o) {
+		public override void Write(XmlWriter s, VPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.MA != null) {
-				this.EmailAddress = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.EmailAddress = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.EmailAddress.WE(s, o.MA);
 				}
 			if (this.ElementName != null) {
@@ -874,27 +874,27 @@ namespace Rebex.Exchange {
 	/// Writer for a mailbox connection. EmailAddress is optional, while SharePointSiteUrl and State
 	/// are always passed to ValueWriter.C.
 	/// </summary>
-	internal class GSW : TPC<ZPY> {
+	internal class GSW : XmlObjectWriter<ZPY> {
 		private TNW Note;
-			private SBC EmailAddress;
+			private EmailAddressXmlWriter EmailAddress;
 		public GSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static GSW YE(string name, string ns) {
-			GSW binding = VE.T<GSW>(ns + "/" + name);
+			GSW binding = XmlWriterCache.Find<GSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new GSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, ZPY o) {
+		public override void Write(XmlWriter s, ZPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.MA != null) {
-				this.EmailAddress = SBC.YE("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
+				this.EmailAddress = EmailAddressXmlWriter.GetWriter("EmailAddress", "http://schemas.microsoft.com/exchange/services/2006/messages");
 				this.EmailAddress.WE(s, o.MA);
 				}
 			ValueWriter.Write(s, o.DT, "SharePointSiteUrl", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -907,23 +907,23 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Writer whose only own child is UserConfiguration, omitted when WT is null.
 	/// </summary>
-	internal class LSW : TPC<HPY> {
+	internal class LSW : XmlObjectWriter<HPY> {
 		private TNW Note;
 			private NOW UserConfiguration;
 		public LSW(string name, string ns) : base(name, ns) {
 			this.Note = TNW.YE(null, ns);
 		}
 		public static LSW YE(string name, string ns) {
-			LSW binding = VE.T<LSW>(ns + "/" + name);
+			LSW binding = XmlWriterCache.Find<LSW>(ns + "/" + name);
 			if (binding == null) {
 				binding = new LSW(name, ns);
-				VE.J(binding);
+				XmlWriterCache.Add(binding);
 			}
 			return binding;
 		}
-		public override void WE(XmlWriter s, HPY o) {
+		public override void Write(XmlWriter s, HPY o) {
 			if (this.ElementName != null) {
-				s.WriteStartElement(QPC.V(base.XmlNamespace), this.ElementName, base.XmlNamespace);
+				s.WriteStartElement(XmlNamespacePrefixes.GetPrefix(base.XmlNamespace), this.ElementName, base.XmlNamespace);
 			}
 			this.Note.WE(s, o);
 			if (o.WT != null) {

@@ -6,20 +6,20 @@ namespace Rebex.Exchange {
     /// paging values, then the DLExpansion child. Callers get instances through GetInstance rather
     /// than the constructor, so each element name and namespace pair shares one writer.
     /// </summary>
-    internal class ExpandDLResponseMessageSerializer : TPC<SUY> {
-        private GPC responseMessageSerializer;
+    internal class ExpandDLResponseMessageSerializer : XmlObjectWriter<SUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private DLExpansionSerializer dlExpansionSerializer;
         public ExpandDLResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
             // The shared response writer is created with a null element name. In WE below, a null
             // ElementName means no wrapping start or end element is written, so the values go
             // straight into whatever element is open on the writer.
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static ExpandDLResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            ExpandDLResponseMessageSerializer serializer = VE.T<ExpandDLResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            ExpandDLResponseMessageSerializer serializer = XmlWriterCache.Find<ExpandDLResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new ExpandDLResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
@@ -27,17 +27,17 @@ namespace Rebex.Exchange {
         /// The output order follows the order of the calls below. Moving a call reorders the XML
         /// elements, and readers that expect a fixed sequence would then fail.
         /// </summary>
-        public override void WE(XmlWriter writer, SUY value) {
+        public override void Write(XmlWriter writer, SUY value) {
             // This check and the matching check before WriteEndElement must stay identical, or
             // start and end elements become unbalanced.
             if (ElementName != null) {
-                // The prefix comes from QPC.V for this namespace, not from a literal. The local
+                // The prefix comes from XmlNamespacePrefixes.GetPrefix for this namespace, not from a literal. The local
                 // name and namespace are the ones this instance was registered under.
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast makes the common response fields go first, before any type-specific
             // element.
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             // Each paging value is written only when its flag is set, so an unset value leaves no
             // element at all rather than a default such as 0 or false. These five are written in
             // the messages namespace, unlike the types namespace that DLExpansionSerializer uses
@@ -61,7 +61,7 @@ namespace Rebex.Exchange {
             // the field only holds the one used last.
             if (value.VY != null) {
                 this.dlExpansionSerializer = DLExpansionSerializer.GetInstance("DLExpansion", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.dlExpansionSerializer.WE(writer, value.VY);
+                this.dlExpansionSerializer.Write(writer, value.VY);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -72,21 +72,21 @@ namespace Rebex.Exchange {
     /// Writes a DLExpansion element: optional paging values in the types namespace, then one
     /// Mailbox element per member.
     /// </summary>
-    internal class DLExpansionSerializer : TPC<VUY> {
-        private SBC mailboxSerializer;
+    internal class DLExpansionSerializer : XmlObjectWriter<VUY> {
+        private EmailAddressXmlWriter mailboxSerializer;
         public DLExpansionSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static DLExpansionSerializer GetInstance(string elementName, string xmlNamespace) {
-            DLExpansionSerializer serializer = VE.T<DLExpansionSerializer>(xmlNamespace + "/" + elementName);
+            DLExpansionSerializer serializer = XmlWriterCache.Find<DLExpansionSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new DLExpansionSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, VUY value) {
+        public override void Write(XmlWriter writer, VUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The bool flags gate each value, so only values marked as present are written.
             if (value.O) {
@@ -110,8 +110,8 @@ namespace Rebex.Exchange {
                     // Only items whose runtime type is exactly BDY are written. Instances of a
                     // subclass are skipped without any error. A null item would throw at GetType.
                     if (item.GetType() == typeof(BDY)) {
-                        mailboxSerializer = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        mailboxSerializer.WE(writer, item);
+                        mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        mailboxSerializer.Write(writer, item);
                     }
                 }
             }
@@ -123,24 +123,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a GetUMPrompt response: the common response fields followed by AudioData.
     /// </summary>
-    internal class GetUMPromptResponseMessageSerializer : TPC<ZUY> {
-        private GPC responseMessageSerializer;
+    internal class GetUMPromptResponseMessageSerializer : XmlObjectWriter<ZUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         public GetUMPromptResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static GetUMPromptResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            GetUMPromptResponseMessageSerializer serializer = VE.T<GetUMPromptResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            GetUMPromptResponseMessageSerializer serializer = XmlWriterCache.Find<GetUMPromptResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GetUMPromptResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, ZUY value) {
+        public override void Write(XmlWriter writer, ZUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             // AudioData is written without a presence check. What happens for a null value is left
             // to ValueWriter.C.
             ValueWriter.Write(writer, value.DO, "AudioData", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
@@ -152,24 +152,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a GetUMPromptNames response with an optional PromptNames list.
     /// </summary>
-    internal class GetUMPromptNamesResponseMessageSerializer : TPC<HUY> {
-        private GPC responseMessageSerializer;
+    internal class GetUMPromptNamesResponseMessageSerializer : XmlObjectWriter<HUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         public GetUMPromptNamesResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static GetUMPromptNamesResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            GetUMPromptNamesResponseMessageSerializer serializer = VE.T<GetUMPromptNamesResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            GetUMPromptNamesResponseMessageSerializer serializer = XmlWriterCache.Find<GetUMPromptNamesResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GetUMPromptNamesResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, HUY value) {
+        public override void Write(XmlWriter writer, HUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             // A non-null but empty list still writes an empty PromptNames element. Only null omits
             // it.
             if (value.CO != null) {
@@ -190,24 +190,24 @@ namespace Rebex.Exchange {
     /// Writes only the common response fields. The create response has no type-specific content
     /// here.
     /// </summary>
-    internal class CreateUMPromptResponseMessageSerializer : TPC<PUY> {
-        private GPC responseMessageSerializer;
+    internal class CreateUMPromptResponseMessageSerializer : XmlObjectWriter<PUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         public CreateUMPromptResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static CreateUMPromptResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            CreateUMPromptResponseMessageSerializer serializer = VE.T<CreateUMPromptResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            CreateUMPromptResponseMessageSerializer serializer = XmlWriterCache.Find<CreateUMPromptResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new CreateUMPromptResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, PUY value) {
+        public override void Write(XmlWriter writer, PUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -216,24 +216,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes only the common response fields, the same shape as the create-prompt response.
     /// </summary>
-    internal class DeleteUMPromptsResponseMessageSerializer : TPC<IUY> {
-        private GPC responseMessageSerializer;
+    internal class DeleteUMPromptsResponseMessageSerializer : XmlObjectWriter<IUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         public DeleteUMPromptsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static DeleteUMPromptsResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            DeleteUMPromptsResponseMessageSerializer serializer = VE.T<DeleteUMPromptsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            DeleteUMPromptsResponseMessageSerializer serializer = XmlWriterCache.Find<DeleteUMPromptsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new DeleteUMPromptsResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, IUY value) {
+        public override void Write(XmlWriter writer, IUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -242,24 +242,24 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes only the common response fields for a disconnected call.
     /// </summary>
-    internal class DisconnectPhoneCallResponseMessageSerializer : TPC<BUY> {
-        private GPC responseMessageSerializer;
+    internal class DisconnectPhoneCallResponseMessageSerializer : XmlObjectWriter<BUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         public DisconnectPhoneCallResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static DisconnectPhoneCallResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            DisconnectPhoneCallResponseMessageSerializer serializer = VE.T<DisconnectPhoneCallResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            DisconnectPhoneCallResponseMessageSerializer serializer = XmlWriterCache.Find<DisconnectPhoneCallResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new DisconnectPhoneCallResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, BUY value) {
+        public override void Write(XmlWriter writer, BUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (ElementName != null) {
                 writer.WriteEndElement();
             }
@@ -269,29 +269,29 @@ namespace Rebex.Exchange {
     /// Writes a phone call information response: the common fields, then an optional
     /// PhoneCallInformation child.
     /// </summary>
-    internal class GetPhoneCallInformationResponseMessageSerializer : TPC<FUY> {
-        private GPC responseMessageSerializer;
+    internal class GetPhoneCallInformationResponseMessageSerializer : XmlObjectWriter<FUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private PhoneCallInformationSerializer phoneCallInformationSerializer;
         public GetPhoneCallInformationResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static GetPhoneCallInformationResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            GetPhoneCallInformationResponseMessageSerializer serializer = VE.T<GetPhoneCallInformationResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            GetPhoneCallInformationResponseMessageSerializer serializer = XmlWriterCache.Find<GetPhoneCallInformationResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GetPhoneCallInformationResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, FUY value) {
+        public override void Write(XmlWriter writer, FUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             // A null value omits the whole PhoneCallInformation element.
             if (value.WO != null) {
                 phoneCallInformationSerializer = PhoneCallInformationSerializer.GetInstance("PhoneCallInformation", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                phoneCallInformationSerializer.WE(writer, value.WO);
+                phoneCallInformationSerializer.Write(writer, value.WO);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -302,20 +302,20 @@ namespace Rebex.Exchange {
     /// Writes the state of a call. The two enum values and the response text are always written.
     /// The response code appears only when its flag is set.
     /// </summary>
-    internal class PhoneCallInformationSerializer : TPC<XUY> {
+    internal class PhoneCallInformationSerializer : XmlObjectWriter<XUY> {
         public PhoneCallInformationSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static PhoneCallInformationSerializer GetInstance(string elementName, string xmlNamespace) {
-            PhoneCallInformationSerializer serializer = VE.T<PhoneCallInformationSerializer>(xmlNamespace + "/" + elementName);
+            PhoneCallInformationSerializer serializer = XmlWriterCache.Find<PhoneCallInformationSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new PhoneCallInformationSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, XUY value) {
+        public override void Write(XmlWriter writer, XUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // The cast to Enum picks the enum form of ValueWriter.C rather than a numeric one.
             ValueWriter.Write(writer, (Enum)value.D, "PhoneCallState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -334,28 +334,28 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a play-on-phone response with an optional PhoneCallId child.
     /// </summary>
-    internal class PlayOnPhoneResponseMessageSerializer : TPC<MUY> {
-        private GPC responseMessageSerializer;
+    internal class PlayOnPhoneResponseMessageSerializer : XmlObjectWriter<MUY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private PhoneCallIdSerializer phoneCallIdSerializer;
         public PlayOnPhoneResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static PlayOnPhoneResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            PlayOnPhoneResponseMessageSerializer serializer = VE.T<PlayOnPhoneResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            PlayOnPhoneResponseMessageSerializer serializer = XmlWriterCache.Find<PlayOnPhoneResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new PlayOnPhoneResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, MUY value) {
+        public override void Write(XmlWriter writer, MUY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (value.YO != null) {
                 this.phoneCallIdSerializer = PhoneCallIdSerializer.GetInstance("PhoneCallId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.phoneCallIdSerializer.WE(writer, value.YO);
+                this.phoneCallIdSerializer.Write(writer, value.YO);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -366,20 +366,20 @@ namespace Rebex.Exchange {
     /// Writes a PhoneCallId element holding a single Id value. Id goes through the XmlValueKind.Attribute form of
     /// ValueWriter.C, the same form the paging values use, rather than XmlValueKind.Element.
     /// </summary>
-    internal class PhoneCallIdSerializer : TPC<DGY> {
+    internal class PhoneCallIdSerializer : XmlObjectWriter<DGY> {
         public PhoneCallIdSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static PhoneCallIdSerializer GetInstance(string elementName, string xmlNamespace) {
-            PhoneCallIdSerializer serializer = VE.T<PhoneCallIdSerializer>(xmlNamespace + "/" + elementName);
+            PhoneCallIdSerializer serializer = XmlWriterCache.Find<PhoneCallIdSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new PhoneCallIdSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, DGY value) {
+        public override void Write(XmlWriter writer, DGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             if (ElementName != null) {
@@ -391,28 +391,28 @@ namespace Rebex.Exchange {
     /// Writes one mail tips response: the common fields and an optional MailTips child. This is
     /// also the per-recipient writer used inside GetMailTipsResponseMessageSerializer.
     /// </summary>
-    internal class MailTipsResponseMessageSerializer : TPC<CGY> {
-        private GPC responseMessageSerializer;
+    internal class MailTipsResponseMessageSerializer : XmlObjectWriter<CGY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private MailTipsSerializer mailTipsSerializer;
         public MailTipsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static MailTipsResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            MailTipsResponseMessageSerializer serializer = VE.T<MailTipsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            MailTipsResponseMessageSerializer serializer = XmlWriterCache.Find<MailTipsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new MailTipsResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, CGY value) {
+        public override void Write(XmlWriter writer, CGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (value.OO != null) {
                 this.mailTipsSerializer = MailTipsSerializer.GetInstance("MailTips", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.mailTipsSerializer.WE(writer, value.OO);
+                this.mailTipsSerializer.Write(writer, value.OO);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -424,34 +424,34 @@ namespace Rebex.Exchange {
     /// they are not null. PendingMailTips and CustomMailTip are always written. Every other value
     /// depends on its own flag.
     /// </summary>
-    internal class MailTipsSerializer : TPC<WGY> {
-        private SBC mailboxSerializer;
+    internal class MailTipsSerializer : XmlObjectWriter<WGY> {
+        private EmailAddressXmlWriter mailboxSerializer;
         private OutOfOfficeMailTipSerializer outOfOfficeSerializer;
         public MailTipsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static MailTipsSerializer GetInstance(string elementName, string xmlNamespace) {
-            MailTipsSerializer serializer = VE.T<MailTipsSerializer>(xmlNamespace + "/" + elementName);
+            MailTipsSerializer serializer = XmlWriterCache.Find<MailTipsSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new MailTipsSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, WGY value) {
+        public override void Write(XmlWriter writer, WGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.D != null) {
                 // RecipientAddress is written through the SBC writer, the same writer used for
                 // Mailbox elements elsewhere, only under another element name.
-                mailboxSerializer = SBC.YE("RecipientAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
-                mailboxSerializer.WE(writer, value.D);
+                mailboxSerializer = EmailAddressXmlWriter.GetWriter("RecipientAddress", "http://schemas.microsoft.com/exchange/services/2006/types");
+                mailboxSerializer.Write(writer, value.D);
             }
             // PendingMailTips is written on every call, even when no other tip is present.
             ValueWriter.Write(writer, (Enum)value.C, "PendingMailTips", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.O != null) {
                 this.outOfOfficeSerializer = OutOfOfficeMailTipSerializer.GetInstance("OutOfOffice", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.outOfOfficeSerializer.WE(writer, value.O);
+                this.outOfOfficeSerializer.Write(writer, value.O);
             }
             // Each flag and value pair is separate. Setting a value without its flag drops that
             // element from the output.
@@ -489,30 +489,30 @@ namespace Rebex.Exchange {
     /// Writes the OutOfOffice tip. Both children are optional, so an instance with both null
     /// produces an empty OutOfOffice element.
     /// </summary>
-    internal class OutOfOfficeMailTipSerializer : TPC<YGY> {
+    internal class OutOfOfficeMailTipSerializer : XmlObjectWriter<YGY> {
         private ReplyBodySerializer replyBodySerializer;
         private DurationSerializer durationSerializer;
         public OutOfOfficeMailTipSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static OutOfOfficeMailTipSerializer GetInstance(string elementName, string xmlNamespace) {
-            OutOfOfficeMailTipSerializer serializer = VE.T<OutOfOfficeMailTipSerializer>(xmlNamespace + "/" + elementName);
+            OutOfOfficeMailTipSerializer serializer = XmlWriterCache.Find<OutOfOfficeMailTipSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new OutOfOfficeMailTipSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, YGY value) {
+        public override void Write(XmlWriter writer, YGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.D != null) {
                 this.replyBodySerializer = ReplyBodySerializer.GetInstance("ReplyBody", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.replyBodySerializer.WE(writer, value.D);
+                this.replyBodySerializer.Write(writer, value.D);
             }
             if (value.C != null) {
                 this.durationSerializer = DurationSerializer.GetInstance("Duration", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.durationSerializer.WE(writer, value.C);
+                this.durationSerializer.Write(writer, value.C);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -523,20 +523,20 @@ namespace Rebex.Exchange {
     /// Writes a ReplyBody as lang followed by Message. lang uses the XmlValueKind.Attribute form of ValueWriter.C
     /// and Message uses XmlValueKind.Element.
     /// </summary>
-    internal class ReplyBodySerializer : TPC<OGY> {
+    internal class ReplyBodySerializer : XmlObjectWriter<OGY> {
         public ReplyBodySerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ReplyBodySerializer GetInstance(string elementName, string xmlNamespace) {
-            ReplyBodySerializer serializer = VE.T<ReplyBodySerializer>(xmlNamespace + "/" + elementName);
+            ReplyBodySerializer serializer = XmlWriterCache.Find<ReplyBodySerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new ReplyBodySerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, OGY value) {
+        public override void Write(XmlWriter writer, OGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.C, "lang", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
             ValueWriter.Write(writer, value.D, "Message", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -548,20 +548,20 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a Duration as StartTime then EndTime, both unconditionally and in that fixed order.
     /// </summary>
-    internal class DurationSerializer : TPC<AGY> {
+    internal class DurationSerializer : XmlObjectWriter<AGY> {
         public DurationSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static DurationSerializer GetInstance(string elementName, string xmlNamespace) {
-            DurationSerializer serializer = VE.T<DurationSerializer>(xmlNamespace + "/" + elementName);
+            DurationSerializer serializer = XmlWriterCache.Find<DurationSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new DurationSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, AGY value) {
+        public override void Write(XmlWriter writer, AGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "StartTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, value.C, "EndTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -574,25 +574,25 @@ namespace Rebex.Exchange {
     /// Writes a GetMailTips response: the common fields, then a ResponseMessages list with one
     /// entry per recipient.
     /// </summary>
-    internal class GetMailTipsResponseMessageSerializer : TPC<TGY> {
-        private GPC responseMessageSerializer;
+    internal class GetMailTipsResponseMessageSerializer : XmlObjectWriter<TGY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private MailTipsResponseMessageSerializer mailTipsResponseSerializer;
         public GetMailTipsResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static GetMailTipsResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            GetMailTipsResponseMessageSerializer serializer = VE.T<GetMailTipsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            GetMailTipsResponseMessageSerializer serializer = XmlWriterCache.Find<GetMailTipsResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GetMailTipsResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, TGY value) {
+        public override void Write(XmlWriter writer, TGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             // A null list omits ResponseMessages. An empty list writes an empty wrapper.
             if (value.SW != null) {
                 writer.WriteStartElement("m", "ResponseMessages", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -601,7 +601,7 @@ namespace Rebex.Exchange {
                     // not the same as null. The ElementName != null check in
                     // MailTipsResponseMessageSerializer.WE therefore passes for it.
                     mailTipsResponseSerializer = MailTipsResponseMessageSerializer.GetInstance("", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                    mailTipsResponseSerializer.WE(writer, item);
+                    mailTipsResponseSerializer.Write(writer, item);
                 }
                 writer.WriteEndElement();
             }
@@ -614,24 +614,24 @@ namespace Rebex.Exchange {
     /// Writes a password expiration response: the common fields, then PasswordExpirationDate, which
     /// has no presence check.
     /// </summary>
-    internal class GetPasswordExpirationDateResponseMessageSerializer : TPC<JGY> {
-        private GPC responseMessageSerializer;
+    internal class GetPasswordExpirationDateResponseMessageSerializer : XmlObjectWriter<JGY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         public GetPasswordExpirationDateResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static GetPasswordExpirationDateResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            GetPasswordExpirationDateResponseMessageSerializer serializer = VE.T<GetPasswordExpirationDateResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            GetPasswordExpirationDateResponseMessageSerializer serializer = XmlWriterCache.Find<GetPasswordExpirationDateResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GetPasswordExpirationDateResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, JGY value) {
+        public override void Write(XmlWriter writer, JGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             ValueWriter.Write(writer, value.AO, "PasswordExpirationDate", "http://schemas.microsoft.com/exchange/services/2006/messages", XmlValueKind.Element);
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -641,28 +641,28 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a ResolveNames response with an optional ResolutionSet child.
     /// </summary>
-    internal class ResolveNamesResponseMessageSerializer : TPC<RGY> {
-        private GPC responseMessageSerializer;
+    internal class ResolveNamesResponseMessageSerializer : XmlObjectWriter<RGY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private ResolutionSetSerializer resolutionSetSerializer;
         public ResolveNamesResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static ResolveNamesResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            ResolveNamesResponseMessageSerializer serializer = VE.T<ResolveNamesResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            ResolveNamesResponseMessageSerializer serializer = XmlWriterCache.Find<ResolveNamesResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new ResolveNamesResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, RGY value) {
+        public override void Write(XmlWriter writer, RGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (value.TO != null) {
                 resolutionSetSerializer = ResolutionSetSerializer.GetInstance("ResolutionSet", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                resolutionSetSerializer.WE(writer, value.TO);
+                resolutionSetSerializer.Write(writer, value.TO);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -673,21 +673,21 @@ namespace Rebex.Exchange {
     /// Writes a ResolutionSet: the paging values in the types namespace, then one Resolution per
     /// entry.
     /// </summary>
-    internal class ResolutionSetSerializer : TPC<QGY> {
+    internal class ResolutionSetSerializer : XmlObjectWriter<QGY> {
         private ResolutionSerializer resolutionSerializer;
         public ResolutionSetSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ResolutionSetSerializer GetInstance(string elementName, string xmlNamespace) {
-            ResolutionSetSerializer serializer = VE.T<ResolutionSetSerializer>(xmlNamespace + "/" + elementName);
+            ResolutionSetSerializer serializer = XmlWriterCache.Find<ResolutionSetSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new ResolutionSetSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, QGY value) {
+        public override void Write(XmlWriter writer, QGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.O) {
                 ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -710,7 +710,7 @@ namespace Rebex.Exchange {
                     // skipped, and a null entry would throw at GetType.
                     if (item.GetType() == typeof(KGY)) {
                         resolutionSerializer = ResolutionSerializer.GetInstance("Resolution", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        resolutionSerializer.WE(writer, item);
+                        resolutionSerializer.Write(writer, item);
                     }
                 }
             }
@@ -723,30 +723,30 @@ namespace Rebex.Exchange {
     /// Writes one Resolution. Mailbox comes before Contact, and each one is skipped when it is
     /// null.
     /// </summary>
-    internal class ResolutionSerializer : TPC<KGY> {
-        private SBC mailboxSerializer;
+    internal class ResolutionSerializer : XmlObjectWriter<KGY> {
+        private EmailAddressXmlWriter mailboxSerializer;
         private DDW contactSerializer;
         public ResolutionSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ResolutionSerializer GetInstance(string elementName, string xmlNamespace) {
-            ResolutionSerializer serializer = VE.T<ResolutionSerializer>(xmlNamespace + "/" + elementName);
+            ResolutionSerializer serializer = XmlWriterCache.Find<ResolutionSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new ResolutionSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, KGY value) {
+        public override void Write(XmlWriter writer, KGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.D != null) {
-                mailboxSerializer = SBC.YE("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
-                mailboxSerializer.WE(writer, value.D);
+                mailboxSerializer = EmailAddressXmlWriter.GetWriter("Mailbox", "http://schemas.microsoft.com/exchange/services/2006/types");
+                mailboxSerializer.Write(writer, value.D);
             }
             if (value.C != null) {
                 contactSerializer = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                contactSerializer.WE(writer, value.C);
+                contactSerializer.Write(writer, value.C);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -756,28 +756,28 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes a client access token response with an optional Token child.
     /// </summary>
-    internal class GetClientAccessTokenResponseMessageSerializer : TPC<UGY> {
-        private GPC responseMessageSerializer;
+    internal class GetClientAccessTokenResponseMessageSerializer : XmlObjectWriter<UGY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private ClientAccessTokenSerializer tokenSerializer;
         public GetClientAccessTokenResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static GetClientAccessTokenResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            GetClientAccessTokenResponseMessageSerializer serializer = VE.T<GetClientAccessTokenResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            GetClientAccessTokenResponseMessageSerializer serializer = XmlWriterCache.Find<GetClientAccessTokenResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GetClientAccessTokenResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, UGY value) {
+        public override void Write(XmlWriter writer, UGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (value.JO != null) {
                 this.tokenSerializer = ClientAccessTokenSerializer.GetInstance("Token", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.tokenSerializer.WE(writer, value.JO);
+                this.tokenSerializer.Write(writer, value.JO);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();
@@ -788,20 +788,20 @@ namespace Rebex.Exchange {
     /// Writes a token's four values in a fixed order: Id, TokenType, TokenValue, TTL. None of them
     /// has a presence check.
     /// </summary>
-    internal class ClientAccessTokenSerializer : TPC<GGY> {
+    internal class ClientAccessTokenSerializer : XmlObjectWriter<GGY> {
         public ClientAccessTokenSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static ClientAccessTokenSerializer GetInstance(string elementName, string xmlNamespace) {
-            ClientAccessTokenSerializer serializer = VE.T<ClientAccessTokenSerializer>(xmlNamespace + "/" + elementName);
+            ClientAccessTokenSerializer serializer = XmlWriterCache.Find<ClientAccessTokenSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new ClientAccessTokenSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, GGY value) {
+        public override void Write(XmlWriter writer, GGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "Id", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, (Enum)value.C, "TokenType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -816,36 +816,36 @@ namespace Rebex.Exchange {
     /// Writes a FindItem response: the common fields, then an optional RootFolder, then an optional
     /// HighlightTerms list.
     /// </summary>
-    internal class FindItemResponseMessageSerializer : TPC<LGY> {
-        private GPC responseMessageSerializer;
+    internal class FindItemResponseMessageSerializer : XmlObjectWriter<LGY> {
+        private ResponseMessageXmlWriter responseMessageSerializer;
         private FindItemParentSerializer rootFolderSerializer;
         private GRW termSerializer;
         public FindItemResponseMessageSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
-            responseMessageSerializer = GPC.YE(null, xmlNamespace);
+            responseMessageSerializer = ResponseMessageXmlWriter.GetWriter(null, xmlNamespace);
         }
         public static FindItemResponseMessageSerializer GetInstance(string elementName, string xmlNamespace) {
-            FindItemResponseMessageSerializer serializer = VE.T<FindItemResponseMessageSerializer>(xmlNamespace + "/" + elementName);
+            FindItemResponseMessageSerializer serializer = XmlWriterCache.Find<FindItemResponseMessageSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new FindItemResponseMessageSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, LGY value) {
+        public override void Write(XmlWriter writer, LGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            responseMessageSerializer.WE(writer, (HXW)value);
+            responseMessageSerializer.Write(writer, (HXW)value);
             if (value.RO != null) {
                 this.rootFolderSerializer = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.rootFolderSerializer.WE(writer, value.RO);
+                this.rootFolderSerializer.Write(writer, value.RO);
             }
             // A non-null empty term list still writes an empty HighlightTerms element.
             if (value.QO != null) {
                 writer.WriteStartElement("m", "HighlightTerms", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 foreach (ZGY item in value.QO) {
                     termSerializer = GRW.YE("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    termSerializer.WE(writer, item);
+                    termSerializer.Write(writer, item);
                 }
                 writer.WriteEndElement();
             }
@@ -858,22 +858,22 @@ namespace Rebex.Exchange {
     /// Writes the RootFolder of a FindItem result: the paging values, then either Groups or Items,
     /// chosen by the exact runtime type of the content.
     /// </summary>
-    internal class FindItemParentSerializer : TPC<NGY> {
+    internal class FindItemParentSerializer : XmlObjectWriter<NGY> {
         private GroupsSerializer groupsSerializer;
         private URW itemsSerializer;
         public FindItemParentSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static FindItemParentSerializer GetInstance(string elementName, string xmlNamespace) {
-            FindItemParentSerializer serializer = VE.T<FindItemParentSerializer>(xmlNamespace + "/" + elementName);
+            FindItemParentSerializer serializer = XmlWriterCache.Find<FindItemParentSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new FindItemParentSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, NGY value) {
+        public override void Write(XmlWriter writer, NGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.O) {
                 ValueWriter.Write(writer, value.C, "IndexedPagingOffset", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
@@ -895,11 +895,11 @@ namespace Rebex.Exchange {
             if (value.D != null) {
                 if (value.D.GetType() == typeof(EGY)) {
                     groupsSerializer = GroupsSerializer.GetInstance("Groups", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    groupsSerializer.WE(writer, (EGY)value.D);
+                    groupsSerializer.Write(writer, (EGY)value.D);
                 }
                 if (value.D.GetType() == typeof(VGY)) {
                     this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.itemsSerializer.WE(writer, (VGY)value.D);
+                    this.itemsSerializer.Write(writer, (VGY)value.D);
                 }
             }
             if (ElementName != null) {
@@ -910,27 +910,27 @@ namespace Rebex.Exchange {
     /// <summary>
     /// Writes the Groups element, with one GroupedItems child per group whose type is exactly SGY.
     /// </summary>
-    internal class GroupsSerializer : TPC<EGY> {
+    internal class GroupsSerializer : XmlObjectWriter<EGY> {
         private GroupedItemsSerializer groupedItemsSerializer;
         public GroupsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static GroupsSerializer GetInstance(string elementName, string xmlNamespace) {
-            GroupsSerializer serializer = VE.T<GroupsSerializer>(xmlNamespace + "/" + elementName);
+            GroupsSerializer serializer = XmlWriterCache.Find<GroupsSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GroupsSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, EGY value) {
+        public override void Write(XmlWriter writer, EGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if (value.D != null) {
                 foreach (SGY item in value.D) {
                     if (item.GetType() == typeof(SGY)) {
                         this.groupedItemsSerializer = GroupedItemsSerializer.GetInstance("GroupedItems", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.groupedItemsSerializer.WE(writer, item);
+                        this.groupedItemsSerializer.Write(writer, item);
                     }
                 }
             }
@@ -943,26 +943,26 @@ namespace Rebex.Exchange {
     /// Writes one group: GroupIndex is always written first, then an Items element when the item
     /// list is not null.
     /// </summary>
-    internal class GroupedItemsSerializer : TPC<SGY> {
+    internal class GroupedItemsSerializer : XmlObjectWriter<SGY> {
         private URW itemsSerializer;
         public GroupedItemsSerializer(string elementName, string xmlNamespace) : base(elementName, xmlNamespace) {
         }
         public static GroupedItemsSerializer GetInstance(string elementName, string xmlNamespace) {
-            GroupedItemsSerializer serializer = VE.T<GroupedItemsSerializer>(xmlNamespace + "/" + elementName);
+            GroupedItemsSerializer serializer = XmlWriterCache.Find<GroupedItemsSerializer>(xmlNamespace + "/" + elementName);
             if (serializer == null) {
                 serializer = new GroupedItemsSerializer(elementName, xmlNamespace);
-                VE.J(serializer);
+                XmlWriterCache.Add(serializer);
             }
             return serializer;
         }
-        public override void WE(XmlWriter writer, SGY value) {
+        public override void Write(XmlWriter writer, SGY value) {
             if (ElementName != null) {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, value.D, "GroupIndex", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if (value.C != null) {
                 this.itemsSerializer = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemsSerializer.WE(writer, value.C);
+                this.itemsSerializer.Write(writer, value.C);
             }
             if (ElementName != null) {
                 writer.WriteEndElement();

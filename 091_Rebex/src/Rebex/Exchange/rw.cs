@@ -6,7 +6,7 @@ namespace Rebex.Exchange
     /// Writes a collection of mailbox items. Each element is written under the element name that
     /// matches its exact runtime type.
     /// </summary>
-    internal class URW : TPC<VGY>
+    internal class URW : XmlObjectWriter<VGY>
     {
         DXC messageWriter;
         DistributionListXmlWriter distributionListWriter;
@@ -17,7 +17,7 @@ namespace Rebex.Exchange
         UDW postItemWriter;
         GDW taskWriter;
         DDW contactWriter;
-        MFC itemWriter;
+        ItemXmlWriter itemWriter;
         RDW meetingResponseWriter;
         public URW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
@@ -31,7 +31,7 @@ namespace Rebex.Exchange
         public static URW YE(String elementName, String elementNamespace)
         {
             URW w;
-            w = VE.T<URW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<URW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -41,7 +41,7 @@ namespace Rebex.Exchange
                 w = new URW(elementName, elementNamespace);
                 // The new writer is registered before it is returned, so later calls with the same
                 // pair get this instance instead of building another.
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
@@ -50,11 +50,11 @@ namespace Rebex.Exchange
         /// whatever element the caller has open. The base writers are created this way so that
         /// their fields merge into the derived element.
         /// </summary>
-        public override void WE(XmlWriter writer, VGY obj)
+        public override void Write(XmlWriter writer, VGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             // A null array writes nothing inside the wrapper. An empty array still produces the
             // wrapper element with no children.
@@ -72,59 +72,59 @@ namespace Rebex.Exchange
                         // The writer is fetched from the shared cache on every element. The field
                         // only holds the last writer fetched and carries no state between calls.
                         this.messageWriter = DXC.YE("Message", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.messageWriter.WE(writer, ((TWY)(obj.D[i])));
+                        this.messageWriter.Write(writer, ((TWY)(obj.D[i])));
                     }
-                    if ((obj.D[i].GetType() == typeof(DTY)))
+                    if ((obj.D[i].GetType() == typeof(DistributionList)))
                     {
                         this.distributionListWriter = DistributionListXmlWriter.GetWriter("DistributionList", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.distributionListWriter.WE(writer, ((DTY)(obj.D[i])));
+                        this.distributionListWriter.Write(writer, ((DistributionList)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(EOY)))
                     {
                         this.meetingRequestWriter = QDW.YE("MeetingRequest", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingRequestWriter.WE(writer, ((EOY)(obj.D[i])));
+                        this.meetingRequestWriter.Write(writer, ((EOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(GOY)))
                     {
                         this.meetingMessageWriter = TDW.YE("MeetingMessage", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingMessageWriter.WE(writer, ((GOY)(obj.D[i])));
+                        this.meetingMessageWriter.Write(writer, ((GOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(FWY)))
                     {
                         this.calendarItemWriter = CalendarItemXmlWriter.GetObjectXmlWriter("CalendarItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.calendarItemWriter.WE(writer, ((FWY)(obj.D[i])));
+                        this.calendarItemWriter.Write(writer, ((FWY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(LOY)))
                     {
                         this.meetingCancellationWriter = JDW.YE("MeetingCancellation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingCancellationWriter.WE(writer, ((LOY)(obj.D[i])));
+                        this.meetingCancellationWriter.Write(writer, ((LOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(VOY)))
                     {
                         this.postItemWriter = UDW.YE("PostItem", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.postItemWriter.WE(writer, ((VOY)(obj.D[i])));
+                        this.postItemWriter.Write(writer, ((VOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(ZOY)))
                     {
                         this.taskWriter = GDW.YE("Task", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.taskWriter.WE(writer, ((ZOY)(obj.D[i])));
+                        this.taskWriter.Write(writer, ((ZOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(TOY)))
                     {
                         this.contactWriter = DDW.YE("Contact", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.contactWriter.WE(writer, ((TOY)(obj.D[i])));
+                        this.contactWriter.Write(writer, ((TOY)(obj.D[i])));
                     }
                     if ((obj.D[i].GetType() == typeof(AWY)))
                     {
-                        this.itemWriter = MFC.YE("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemWriter = ItemXmlWriter.GetWriter("Item", "http://schemas.microsoft.com/exchange/services/2006/types");
                         // This branch passes the element without a cast, which fits because this
                         // is the exact base item type.
-                        this.itemWriter.WE(writer, obj.D[i]);
+                        this.itemWriter.Write(writer, obj.D[i]);
                     }
                     if ((obj.D[i].GetType() == typeof(NOY)))
                     {
                         this.meetingResponseWriter = RDW.YE("MeetingResponse", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.meetingResponseWriter.WE(writer, ((NOY)(obj.D[i])));
+                        this.meetingResponseWriter.Write(writer, ((NOY)(obj.D[i])));
                     }
                 }
             }
@@ -140,7 +140,7 @@ namespace Rebex.Exchange
     /// Writes a two-field term as Scope then Value. The order of these calls sets the child order
     /// in the output.
     /// </summary>
-    internal class GRW : TPC<ZGY>
+    internal class GRW : XmlObjectWriter<ZGY>
     {
         public GRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
@@ -148,7 +148,7 @@ namespace Rebex.Exchange
         public static GRW YE(String elementName, String elementNamespace)
         {
             GRW w;
-            w = VE.T<GRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<GRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -156,15 +156,15 @@ namespace Rebex.Exchange
             else
             {
                 w = new GRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, ZGY obj)
+        public override void Write(XmlWriter writer, ZGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, obj.D, "Scope", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, obj.C, "Value", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -178,21 +178,21 @@ namespace Rebex.Exchange
     /// Writes a response whose common fields come first, followed by the group list and the photo
     /// URL.
     /// </summary>
-    internal class LRW : TPC<HGY>
+    internal class LRW : XmlObjectWriter<HGY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         NRW groupWriter;
         public LRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
             // The base writer has no element name, so its fields are written inline as the first
             // children of this element. It must run before any field of this type to keep the
             // child order.
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static LRW YE(String elementName, String elementNamespace)
         {
             LRW w;
-            w = VE.T<LRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<LRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -200,17 +200,17 @@ namespace Rebex.Exchange
             else
             {
                 w = new LRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, HGY obj)
+        public override void Write(XmlWriter writer, HGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.KO != null))
             {
                 // The wrapper uses the fixed prefix "m" and the messages namespace whatever this
@@ -220,7 +220,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < obj.KO.Length); i = (i + 1))
                 {
                     this.groupWriter = NRW.YE("Group", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.groupWriter.WE(writer, obj.KO[i]);
+                    this.groupWriter.Write(writer, obj.KO[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -235,7 +235,7 @@ namespace Rebex.Exchange
     /// Writes a group entry. Value-type fields are written only when their companion boolean is
     /// set, so an unset field is left out rather than written as its default value.
     /// </summary>
-    internal class NRW : TPC<PGY>
+    internal class NRW : XmlObjectWriter<PGY>
     {
         public NRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
@@ -243,7 +243,7 @@ namespace Rebex.Exchange
         public static NRW YE(String elementName, String elementNamespace)
         {
             NRW w;
-            w = VE.T<NRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<NRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -251,15 +251,15 @@ namespace Rebex.Exchange
             else
             {
                 w = new NRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, PGY obj)
+        public override void Write(XmlWriter writer, PGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, obj.D, "Alias", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             ValueWriter.Write(writer, obj.C, "CalendarUrl", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -299,18 +299,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response that carries one optional persona after the common fields.
     /// </summary>
-    internal class ERW : TPC<IGY>
+    internal class ERW : XmlObjectWriter<IGY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         GBC personaWriter;
         public ERW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static ERW YE(String elementName, String elementNamespace)
         {
             ERW w;
-            w = VE.T<ERW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<ERW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -318,24 +318,24 @@ namespace Rebex.Exchange
             else
             {
                 w = new ERW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, IGY obj)
+        public override void Write(XmlWriter writer, IGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.QC != null))
             {
                 // The single persona here is written in the messages namespace. The personas
                 // inside the People list further down are written in the types namespace, so the
                 // two calls fetch different cached writers.
                 this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.personaWriter.WE(writer, obj.QC);
+                this.personaWriter.Write(writer, obj.QC);
             }
             if ((ElementName != null))
             {
@@ -346,18 +346,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response holding a list of personas and optional paging counters.
     /// </summary>
-    internal class SRW : TPC<BGY>
+    internal class SRW : XmlObjectWriter<BGY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         GBC personaWriter;
         public SRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static SRW YE(String elementName, String elementNamespace)
         {
             SRW w;
-            w = VE.T<SRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<SRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -365,24 +365,24 @@ namespace Rebex.Exchange
             else
             {
                 w = new SRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, BGY obj)
+        public override void Write(XmlWriter writer, BGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.GO != null))
             {
                 writer.WriteStartElement("m", "People", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.GO.Length); i = (i + 1))
                 {
                     this.personaWriter = GBC.YE("Persona", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.personaWriter.WE(writer, obj.GO[i]);
+                    this.personaWriter.Write(writer, obj.GO[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -410,19 +410,19 @@ namespace Rebex.Exchange
     /// Writes a conversation view response: the common fields, then Conversations, HighlightTerms,
     /// and the optional totals, in that order.
     /// </summary>
-    internal class VRW : TPC<FGY>
+    internal class VRW : XmlObjectWriter<FGY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         ZRW conversationWriter;
         GRW termWriter;
         public VRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static VRW YE(String elementName, String elementNamespace)
         {
             VRW w;
-            w = VE.T<VRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<VRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -430,24 +430,24 @@ namespace Rebex.Exchange
             else
             {
                 w = new VRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, FGY obj)
+        public override void Write(XmlWriter writer, FGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.HO != null))
             {
                 writer.WriteStartElement("m", "Conversations", "http://schemas.microsoft.com/exchange/services/2006/messages");
                 for (int i = 0; (i < obj.HO.Length); i = (i + 1))
                 {
                     this.conversationWriter = ZRW.YE("Conversation", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.conversationWriter.WE(writer, obj.HO[i]);
+                    this.conversationWriter.Write(writer, obj.HO[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -459,7 +459,7 @@ namespace Rebex.Exchange
                 for (int i = 0; (i < obj.QO.Length); i = (i + 1))
                 {
                     this.termWriter = GRW.YE("Term", "http://schemas.microsoft.com/exchange/services/2006/types");
-                    this.termWriter.WE(writer, obj.QO[i]);
+                    this.termWriter.Write(writer, obj.QO[i]);
                 }
                 writer.WriteEndElement();
             }
@@ -482,9 +482,9 @@ namespace Rebex.Exchange
     /// fields are left out when their flag is false. The calls run in the order the elements must
     /// appear.
     /// </summary>
-    internal class ZRW : TPC<XGY>
+    internal class ZRW : XmlObjectWriter<XGY>
     {
-        ZPC itemIdWriter;
+        ItemIdXmlWriter itemIdWriter;
         HPC recurringMasterItemIdWriter;
         XPC recurringMasterItemIdRangesWriter;
         PPC occurrenceItemIdWriter;
@@ -494,7 +494,7 @@ namespace Rebex.Exchange
         public static ZRW YE(String elementName, String elementNamespace)
         {
             ZRW w;
-            w = VE.T<ZRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<ZRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -502,23 +502,23 @@ namespace Rebex.Exchange
             else
             {
                 w = new ZRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, XGY obj)
+        public override void Write(XmlWriter writer, XGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             if ((obj.D != null))
             {
                 // The same field is used for ConversationId and for ItemId entries below. Each
                 // call fetches the writer for its own element name, so reusing the field does not
                 // mix the two names.
-                this.itemIdWriter = ZPC.YE("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                this.itemIdWriter.WE(writer, obj.D);
+                this.itemIdWriter = ItemIdXmlWriter.GetWriter("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                this.itemIdWriter.Write(writer, obj.D);
             }
             ValueWriter.Write(writer, obj.C, "ConversationTopic", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((obj.O != null))
@@ -684,22 +684,22 @@ namespace Rebex.Exchange
                     if ((obj.MC[i].GetType() == typeof(DMW)))
                     {
                         this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.WE(writer, ((DMW)(obj.MC[i])));
+                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.MC[i])));
                     }
                     if ((obj.MC[i].GetType() == typeof(AMW)))
                     {
                         this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.WE(writer, ((AMW)(obj.MC[i])));
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.MC[i])));
                     }
                     if ((obj.MC[i].GetType() == typeof(MXW)))
                     {
-                        this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdWriter.WE(writer, ((MXW)(obj.MC[i])));
+                        this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdWriter.Write(writer, ((MXW)(obj.MC[i])));
                     }
                     if ((obj.MC[i].GetType() == typeof(CMW)))
                     {
                         this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.WE(writer, ((CMW)(obj.MC[i])));
+                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.MC[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -714,22 +714,22 @@ namespace Rebex.Exchange
                     if ((obj.DW[i].GetType() == typeof(AMW)))
                     {
                         this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.WE(writer, ((AMW)(obj.DW[i])));
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.DW[i])));
                     }
                     if ((obj.DW[i].GetType() == typeof(MXW)))
                     {
-                        this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdWriter.WE(writer, ((MXW)(obj.DW[i])));
+                        this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdWriter.Write(writer, ((MXW)(obj.DW[i])));
                     }
                     if ((obj.DW[i].GetType() == typeof(CMW)))
                     {
                         this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.WE(writer, ((CMW)(obj.DW[i])));
+                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.DW[i])));
                     }
                     if ((obj.DW[i].GetType() == typeof(DMW)))
                     {
                         this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.WE(writer, ((DMW)(obj.DW[i])));
+                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.DW[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -771,22 +771,22 @@ namespace Rebex.Exchange
                     if ((obj.EW[i].GetType() == typeof(AMW)))
                     {
                         this.recurringMasterItemIdRangesWriter = XPC.YE("RecurringMasterItemIdRanges", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdRangesWriter.WE(writer, ((AMW)(obj.EW[i])));
+                        this.recurringMasterItemIdRangesWriter.Write(writer, ((AMW)(obj.EW[i])));
                     }
                     if ((obj.EW[i].GetType() == typeof(CMW)))
                     {
                         this.occurrenceItemIdWriter = PPC.YE("OccurrenceItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.occurrenceItemIdWriter.WE(writer, ((CMW)(obj.EW[i])));
+                        this.occurrenceItemIdWriter.Write(writer, ((CMW)(obj.EW[i])));
                     }
                     if ((obj.EW[i].GetType() == typeof(MXW)))
                     {
-                        this.itemIdWriter = ZPC.YE("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemIdWriter.WE(writer, ((MXW)(obj.EW[i])));
+                        this.itemIdWriter = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+                        this.itemIdWriter.Write(writer, ((MXW)(obj.EW[i])));
                     }
                     if ((obj.EW[i].GetType() == typeof(DMW)))
                     {
                         this.recurringMasterItemIdWriter = HPC.YE("RecurringMasterItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.recurringMasterItemIdWriter.WE(writer, ((DMW)(obj.EW[i])));
+                        this.recurringMasterItemIdWriter.Write(writer, ((DMW)(obj.EW[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -808,18 +808,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response with an optional root item id, which follows the common fields.
     /// </summary>
-    internal class HRW : TPC<MGY>
+    internal class HRW : XmlObjectWriter<MGY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         IPC rootItemIdWriter;
         public HRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static HRW YE(String elementName, String elementNamespace)
         {
             HRW w;
-            w = VE.T<HRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<HRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -827,21 +827,21 @@ namespace Rebex.Exchange
             else
             {
                 w = new HRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, MGY obj)
+        public override void Write(XmlWriter writer, MGY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.XO != null))
             {
                 this.rootItemIdWriter = IPC.YE("RootItemId", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.rootItemIdWriter.WE(writer, obj.XO);
+                this.rootItemIdWriter.Write(writer, obj.XO);
             }
             if ((ElementName != null))
             {
@@ -853,19 +853,19 @@ namespace Rebex.Exchange
     /// Writes an attachment response. File and item attachments are chosen by exact runtime type,
     /// and any other attachment type is dropped from the list.
     /// </summary>
-    internal class PRW : TPC<DLY>
+    internal class PRW : XmlObjectWriter<DLY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         FileAttachmentXmlWriter fileAttachmentWriter;
         ItemAttachmentXmlWriter itemAttachmentWriter;
         public PRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static PRW YE(String elementName, String elementNamespace)
         {
             PRW w;
-            w = VE.T<PRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<PRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -873,17 +873,17 @@ namespace Rebex.Exchange
             else
             {
                 w = new PRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, DLY obj)
+        public override void Write(XmlWriter writer, DLY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.MO != null))
             {
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -892,12 +892,12 @@ namespace Rebex.Exchange
                     if ((obj.MO[i].GetType() == typeof(PWY)))
                     {
                         this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentWriter.WE(writer, ((PWY)(obj.MO[i])));
+                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.MO[i])));
                     }
                     if ((obj.MO[i].GetType() == typeof(BWY)))
                     {
                         this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentWriter.WE(writer, ((BWY)(obj.MO[i])));
+                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.MO[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -911,18 +911,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a response whose items are nested in an Items element in the messages namespace.
     /// </summary>
-    internal class IRW : TPC<CLY>
+    internal class IRW : XmlObjectWriter<CLY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         URW itemsWriter;
         public IRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static IRW YE(String elementName, String elementNamespace)
         {
             IRW w;
-            w = VE.T<IRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<IRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -930,21 +930,21 @@ namespace Rebex.Exchange
             else
             {
                 w = new IRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, CLY obj)
+        public override void Write(XmlWriter writer, CLY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.DA != null))
             {
                 this.itemsWriter = URW.YE("Items", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.itemsWriter.WE(writer, obj.DA);
+                this.itemsWriter.Write(writer, obj.DA);
             }
             if ((ElementName != null))
             {
@@ -956,7 +956,7 @@ namespace Rebex.Exchange
     /// Extends the items response. The unwrapped IRW base writes the common fields and Items first,
     /// then this writer adds Attachments and ConflictResults.
     /// </summary>
-    internal class BRW : TPC<WLY>
+    internal class BRW : XmlObjectWriter<WLY>
     {
         IRW baseWriter;
         ItemAttachmentXmlWriter itemAttachmentWriter;
@@ -971,7 +971,7 @@ namespace Rebex.Exchange
         public static BRW YE(String elementName, String elementNamespace)
         {
             BRW w;
-            w = VE.T<BRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<BRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -979,17 +979,17 @@ namespace Rebex.Exchange
             else
             {
                 w = new BRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, WLY obj)
+        public override void Write(XmlWriter writer, WLY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.MO != null))
             {
                 writer.WriteStartElement("m", "Attachments", "http://schemas.microsoft.com/exchange/services/2006/messages");
@@ -998,12 +998,12 @@ namespace Rebex.Exchange
                     if ((obj.MO[i].GetType() == typeof(BWY)))
                     {
                         this.itemAttachmentWriter = ItemAttachmentXmlWriter.GetObjectXmlWriter("ItemAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.itemAttachmentWriter.WE(writer, ((BWY)(obj.MO[i])));
+                        this.itemAttachmentWriter.Write(writer, ((BWY)(obj.MO[i])));
                     }
                     if ((obj.MO[i].GetType() == typeof(PWY)))
                     {
                         this.fileAttachmentWriter = FileAttachmentXmlWriter.GetObjectXmlWriter("FileAttachment", "http://schemas.microsoft.com/exchange/services/2006/types");
-                        this.fileAttachmentWriter.WE(writer, ((PWY)(obj.MO[i])));
+                        this.fileAttachmentWriter.Write(writer, ((PWY)(obj.MO[i])));
                     }
                 }
                 writer.WriteEndElement();
@@ -1011,7 +1011,7 @@ namespace Rebex.Exchange
             if ((obj.WA != null))
             {
                 this.conflictResultsWriter = FRW.YE("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.conflictResultsWriter.WE(writer, obj.WA);
+                this.conflictResultsWriter.Write(writer, obj.WA);
             }
             if ((ElementName != null))
             {
@@ -1022,7 +1022,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a conflict result holding only its Count.
     /// </summary>
-    internal class FRW : TPC<YLY>
+    internal class FRW : XmlObjectWriter<YLY>
     {
         public FRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
@@ -1030,7 +1030,7 @@ namespace Rebex.Exchange
         public static FRW YE(String elementName, String elementNamespace)
         {
             FRW w;
-            w = VE.T<FRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<FRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -1038,15 +1038,15 @@ namespace Rebex.Exchange
             else
             {
                 w = new FRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, YLY obj)
+        public override void Write(XmlWriter writer, YLY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
             ValueWriter.Write(writer, obj.D, "Count", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
             if ((ElementName != null))
@@ -1058,7 +1058,7 @@ namespace Rebex.Exchange
     /// <summary>
     /// Extends the items response with an optional ConflictResults element, written after Items.
     /// </summary>
-    internal class XRW : TPC<OLY>
+    internal class XRW : XmlObjectWriter<OLY>
     {
         IRW baseWriter;
         FRW conflictResultsWriter;
@@ -1069,7 +1069,7 @@ namespace Rebex.Exchange
         public static XRW YE(String elementName, String elementNamespace)
         {
             XRW w;
-            w = VE.T<XRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<XRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -1077,21 +1077,21 @@ namespace Rebex.Exchange
             else
             {
                 w = new XRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, OLY obj)
+        public override void Write(XmlWriter writer, OLY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.WA != null))
             {
                 this.conflictResultsWriter = FRW.YE("ConflictResults", "http://schemas.microsoft.com/exchange/services/2006/messages");
-                this.conflictResultsWriter.WE(writer, obj.WA);
+                this.conflictResultsWriter.Write(writer, obj.WA);
             }
             if ((ElementName != null))
             {
@@ -1102,18 +1102,18 @@ namespace Rebex.Exchange
     /// <summary>
     /// Writes a folder response: the common fields, then an optional RootFolder element.
     /// </summary>
-    internal class MRW : TPC<ALY>
+    internal class MRW : XmlObjectWriter<ALY>
     {
-        GPC baseWriter;
+        ResponseMessageXmlWriter baseWriter;
         FindItemParentSerializer rootFolderWriter;
         public MRW(String elementName, String elementNamespace) : base(elementName, elementNamespace)
         {
-            this.baseWriter = GPC.YE(null, elementNamespace);
+            this.baseWriter = ResponseMessageXmlWriter.GetWriter(null, elementNamespace);
         }
         public static MRW YE(String elementName, String elementNamespace)
         {
             MRW w;
-            w = VE.T<MRW>(elementNamespace + "/" + elementName);
+            w = XmlWriterCache.Find<MRW>(elementNamespace + "/" + elementName);
             if (w != null)
             {
                 return w;
@@ -1121,17 +1121,17 @@ namespace Rebex.Exchange
             else
             {
                 w = new MRW(elementName, elementNamespace);
-                VE.J(w);
+                XmlWriterCache.Add(w);
                 return w;
             }
         }
-        public override void WE(XmlWriter writer, ALY obj)
+        public override void Write(XmlWriter writer, ALY obj)
         {
             if ((ElementName != null))
             {
-                writer.WriteStartElement(QPC.V(XmlNamespace), ElementName, XmlNamespace);
+                writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
             }
-            this.baseWriter.WE(writer, obj);
+            this.baseWriter.Write(writer, obj);
             if ((obj.RO != null))
             {
                 this.rootFolderWriter = FindItemParentSerializer.GetInstance("RootFolder", "http://schemas.microsoft.com/exchange/services/2006/messages");

@@ -79,7 +79,7 @@ namespace Rebex.Legacy
         {
             // Pass the IAsyncResult returned by the matching BeginConnect. Exceptions from the
             // connect attempt surface here, not at Begin time.
-            instance.EndConnect(asyncResult);
+            instance.EndOpConnect(asyncResult);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Rebex.Legacy
         {
             // Completes the disconnect begun by BeginDisconnect; any failure during disconnect is
             // raised from this call.
-            instance.EndDisconnect(asyncResult);
+            instance.EndOpDisconnect(asyncResult);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Rebex.Legacy
         public static void EndLogin(this Ssh instance, IAsyncResult asyncResult)
         {
             // Any authentication failure is thrown from this call rather than from BeginLogin.
-            instance.EndLogin(asyncResult);
+            instance.EndOpLogin(asyncResult);
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace Rebex.Legacy
         {
             // Returns the SshTunnel created by whichever BeginStartOutgoingTunnel overload
             // produced asyncResult.
-            return instance.EndStartOutgoingTunnel(asyncResult);
+            return instance.EndOpStartOutgoingTunnel(asyncResult);
         }
 
 
@@ -423,7 +423,7 @@ namespace Rebex.Legacy
         public static SshTunnel EndStartIncomingTunnel(this Ssh instance, IAsyncResult asyncResult)
         {
             // Returns the SshTunnel for the matching BeginStartIncomingTunnel call.
-            return instance.EndStartIncomingTunnel(asyncResult);
+            return instance.EndOpStartIncomingTunnel(asyncResult);
         }
 
 
@@ -454,7 +454,7 @@ namespace Rebex.Legacy
         public static Shell EndStartCommand(this Ssh instance, IAsyncResult asyncResult)
         {
             // The returned Shell gives access to the command started by BeginStartCommand.
-            return instance.EndStartCommand(asyncResult);
+            return instance.EndOpStartCommand(asyncResult);
         }
 
 
@@ -483,7 +483,7 @@ namespace Rebex.Legacy
         public static string EndRunCommand(this Ssh instance, IAsyncResult asyncResult)
         {
             // Returns the text the command produced.
-            return instance.EndRunCommand(asyncResult);
+            return instance.EndOpRunCommand(asyncResult);
         }
 
 
@@ -511,11 +511,12 @@ namespace Rebex.Legacy
         public static Shell EndStartShell(this Ssh instance, IAsyncResult asyncResult)
         {
             // Returns the Shell started by BeginStartShell.
-            return instance.EndStartShell(asyncResult);
+            return instance.EndOpStartShell(asyncResult);
         }
 
 
 
+#if REBEX_TERMINAL // scripting and virtual terminals need the terminal emulation engine (see Rebex.csproj)
         /// <summary>
         /// Starts scripting on a new terminal.
         /// </summary>
@@ -602,7 +603,7 @@ namespace Rebex.Legacy
         public static Scripting EndStartScripting(this Ssh instance, IAsyncResult asyncResult)
         {
             // Returns the Scripting object for the matching Begin call.
-            return instance.EndStartScripting(asyncResult);
+            return instance.EndOpStartScripting(asyncResult);
         }
 
 
@@ -663,7 +664,8 @@ namespace Rebex.Legacy
         public static VirtualTerminal EndStartVirtualTerminal(this Ssh instance, IAsyncResult asyncResult)
         {
             // Returns the VirtualTerminal for the matching Begin call.
-            return instance.EndStartVirtualTerminal(asyncResult);
+            return instance.EndOpStartVirtualTerminal(asyncResult);
         }
+#endif
     }
 }

@@ -1066,6 +1066,7 @@ namespace Rebex.Net
 #if EWS_ITEM_METADATA // EwsItemMetadata (the item update profile) exists nowhere
 		private EwsItemId UpdateItemCore(EwsItemId itemId, EwsItemMetadata metadata)
 		{
+#if EWS_READABLE_IMPL
 			return WG(
 				"UpdateItem",
 				() =>
@@ -1078,6 +1079,10 @@ namespace Rebex.Net
 						i => (EwsItemId) i.ItemId).First();
 
 				}, kw.D);
+#else
+			// As in CreateFolderCore: the readable body stays out, the closure in Ews.6.cs does the request.
+			return WG("UpdateItem", new nb { D = this, C = itemId, O = metadata }.A, kw.D);
+#endif
 		}
 #endif
 

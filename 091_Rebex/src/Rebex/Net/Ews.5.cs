@@ -585,7 +585,7 @@ namespace Rebex.Net
 			foreach (string customHeader in customHeaders)
 			{
 				UDY xHeaderProp = new UDY();
-				xHeaderProp.D = new LDY();
+				xHeaderProp.D = new PathToExtendedField();
 				xHeaderProp.D.D = DistinguishedPropertySetType.InternetHeaders;
 				xHeaderProp.D.C = true;
 				xHeaderProp.D.Q = MapiPropertyTypeType.String;

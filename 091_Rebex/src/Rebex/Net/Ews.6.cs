@@ -354,8 +354,8 @@ namespace Rebex.Net
 			{
 				YZY folderChange = new YZY();
 				folderChange.D = this.D.AU(this.C);
-				SDY field = new SDY();
-				field.U = UnindexedFieldURIType.folderDisplayName;
+				PathToUnindexedField field = new PathToUnindexedField();
+				field.FieldURI = UnindexedFieldURIType.folderDisplayName;
 				JKY folder = new JKY();
 				folder.A = this.O;
 				MVY setField = new MVY();

@@ -1097,8 +1097,8 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CheckComputational();
-			return SearchItemsImpl(folderId, fields, pageView, condition);
+			CU();
+			return WG("SearchItems", () => GetItemsCore(folderId, fields, pageView, condition));
 		}
 #endif
 
@@ -1292,8 +1292,8 @@ namespace Rebex.Net
 				throw new ArgumentNullException("condition");
 			}
 
-			CheckComputational();
-			return SearchImpl(folderId, fields, pageView, condition);
+			CU();
+			return WG("Search", () => GetMessagesCore(folderId, fields, pageView, condition));
 		}
 #endif
 #if EWS_READABLE_IMPL
@@ -1487,10 +1487,10 @@ namespace Rebex.Net
 			};
 			// The search is restricted to folders whose display name matches name, so a shallow
 			// search returns at most that one child.
-			Exchange.SDY displayNameField = LE.U(Exchange.UnindexedFieldURIType.folderDisplayName);
-			Exchange.SKY nameConstant = LE.L(name);
+			Exchange.PathToUnindexedField displayNameField = EwsSearchParameterHelper.CreateLeftSide(Exchange.UnindexedFieldURIType.folderDisplayName);
+			Exchange.ConstantValue nameConstant = EwsSearchParameterHelper.CreateConstant(name);
 			request.ER = new Exchange.UKY();
-			request.ER.D = LE.R(displayNameField, nameConstant);
+			request.ER.D = EwsSearchParameterHelper.Equal(displayNameField, nameConstant);
 
 			// do the search
 			Exchange.ALY response = PU<Exchange.ALY>(O.VO(request));

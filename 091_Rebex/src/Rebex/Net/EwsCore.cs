@@ -102,31 +102,93 @@ namespace Rebex.Net
 	/// <summary>
 	/// Property paths and restrictions.
 	/// </summary>
-	internal static class LE
+	internal static class EwsSearchParameterHelper
 	{
-		public static SDY U(UnindexedFieldURIType field)
+		public static PathToUnindexedField CreateLeftSide(UnindexedFieldURIType field)
 		{
-			SDY path = new SDY();
-			path.U = field;
+			PathToUnindexedField path = new PathToUnindexedField();
+			path.FieldURI = field;
 			return path;
 		}
 
 		/// <summary>A constant value of a restriction.</summary>
-		public static SKY L(string value)
+		public static ConstantValue CreateConstant(string value)
 		{
-			SKY constant = new SKY();
-			constant.D = value;
+			ConstantValue constant = new ConstantValue();
+			constant.Value = value;
 			return constant;
 		}
 
 		/// <summary>The restriction "field is equal to constant".</summary>
-		public static BKY R(GDY field, SKY constant)
+		public static BKY Equal(GDY field, ConstantValue constant)
 		{
 			BKY isEqualTo = new BKY();
-			isEqualTo.C = field;
-			isEqualTo.U = new FKY();
-			isEqualTo.U.D = constant;
+			isEqualTo.LSD = field;
+			isEqualTo.RSD = new FieldURIOrConstant();
+			isEqualTo.RSD.D = constant;
 			return isEqualTo;
+		}
+
+		public static ConstantValue CreateConstant(bool value)
+		{
+			return CreateConstant(value ? "true" : "false");
+		}
+
+		public static ConstantValue CreateConstant(EwsItemImportance value)
+		{
+			return CreateConstant(value.ToString());
+		}
+
+		/// <summary>A date constant: UTC, invariant "yyyy-MM-ddTHH:mm:ssZ" (an Unspecified kind counts as local).</summary>
+		public static ConstantValue ConvertDateTimeToString(DateTime value)
+		{
+			return CreateConstant(value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>The field's date falls on the day: from its local midnight to the next one, both included.</summary>
+		public static SearchExpression On(DateTime day, UnindexedFieldURIType field)
+		{
+			IsGreaterThanOrEqualTo since = new IsGreaterThanOrEqualTo();
+			since.LSD = CreateLeftSide(field);
+			since.RSD = new FieldURIOrConstant();
+			since.RSD.Constant = ConvertDateTimeToString(day.Date);
+			IsLessThanOrEqualTo until = new IsLessThanOrEqualTo();
+			until.LSD = CreateLeftSide(field);
+			until.RSD = new FieldURIOrConstant();
+			until.RSD.Constant = ConvertDateTimeToString(day.Date.AddDays(1));
+			And both = new And();
+			both.Items = new SearchExpression[] { since, until };
+			return both;
+		}
+
+		/// <summary>The field contains the text as a substring, ignoring case.</summary>
+		public static ContainsExpression Contains(string text, UnindexedFieldURIType field)
+		{
+			ContainsExpression contains = new ContainsExpression();
+			contains.Field = CreateLeftSide(field);
+			contains.Constant = CreateConstant(text);
+			contains.A = ContainmentModeType.Substring;
+			contains.T = true;
+			contains.J = ContainmentComparisonType.IgnoreCase;
+			contains.R = true;
+			return contains;
+		}
+
+		/// <summary>The address field (or, when given, its display field) contains the text.</summary>
+		public static SearchExpression ContainsAddress(string address, UnindexedFieldURIType field, UnindexedFieldURIType? displayField)
+		{
+			ContainsExpression main = Contains(address, field);
+			if (!displayField.HasValue)
+				return main;
+			Or either = new Or();
+			either.Items = new SearchExpression[] { main, Contains(address, displayField.Value) };
+			return either;
+		}
+
+		/// <summary>One of the item's categories equals the category.</summary>
+		public static SearchExpression ContainsCategory(string category)
+		{
+			return Equal(CreateLeftSide(UnindexedFieldURIType.itemCategories), CreateConstant(category));
 		}
 	}
 
@@ -246,8 +308,8 @@ namespace Rebex.Net
 			var paths = new List<GDY>();
 			foreach (UnindexedFieldURIType uri in fields)
 			{
-				if (!paths.Exists(p => ((SDY)p).U == uri))
-					paths.Add(LE.U(uri));
+				if (!paths.Exists(p => ((PathToUnindexedField)p).FieldURI == uri))
+					paths.Add(EwsSearchParameterHelper.CreateLeftSide(uri));
 			}
 			return paths;
 		}
@@ -280,6 +342,8 @@ namespace Rebex.Net
 		private MimeMessage MG(EwsItemId itemId) { return WG("GetMimeMessage", () => GetMimeMessageCore(itemId)); }
 		private EwsItemCollection DL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView) { return WG("GetItemList", () => GetItemsCore(folderId, fields, pageView)); }
 		private EwsMessageCollection WL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView) { return WG("GetMessageList", () => GetMessagesCore(folderId, fields, pageView)); }
+		private EwsItemCollection YL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition) { return WG("SearchItems", () => GetItemsCore(folderId, fields, pageView, condition)); }
+		private EwsMessageCollection OL(EwsFolderId folderId, EwsItemFields fields, EwsPageView pageView, EwsSearchParameter[] condition) { return WG("Search", () => GetMessagesCore(folderId, fields, pageView, condition)); }
 		private bool AL(EwsFolderId parentId, string name) { return WG("FolderExists", () => FolderExistsCore(parentId, name)); }
 		private bool AL(EwsFolderId folderId) { return WG("FolderExists", () => CheckFolderExistsCore(folderId)); }
 		private EwsFolderInfo TL(EwsFolderId parentId, EwsTraversalScope scope, string name) { return WG("FindFolder", () => GetFolderInfoCore(parentId, scope, name)); }

@@ -13,9 +13,9 @@ namespace Rebex.Net
 		/// <summary>
 		/// Describes the MAPI property used to read or write the follow-up flag status.
 		/// </summary>
-		internal static LDY GetMapiProperty()
+		internal static PathToExtendedField GetMapiProperty()
 		{
-			return new LDY()
+			return new PathToExtendedField()
 			{
 				A = PropTag,
 				Q = PropType

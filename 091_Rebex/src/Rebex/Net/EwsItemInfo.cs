@@ -51,9 +51,9 @@ namespace Rebex.Net
 			using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
 			{
 				if (_item is TWY)
-					DXC.YE("Message", TypesNamespace).WE(writer, (TWY)_item);
+					DXC.YE("Message", TypesNamespace).Write(writer, (TWY)_item);
 				else
-					MFC.YE("Item", TypesNamespace).WE(writer, _item);
+					ItemXmlWriter.GetWriter("Item", TypesNamespace).Write(writer, _item);
 			}
 			return xml.ToString();
 		}

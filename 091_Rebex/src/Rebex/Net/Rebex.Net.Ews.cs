@@ -665,10 +665,10 @@ namespace Rebex.Net
 			{
 				// The search is prepared against the current settings before its condition is
 				// attached. Doing this mutates the search object passed in.
-				search.O(T.IW);
+				search.Optimize(T.CultureOrInvariant);
 
 				request.ER = new Rebex.Exchange.UKY();
-				request.ER.D = search.C;
+				request.ER.D = search.InternalValue;
 			}
 #endif
 
@@ -694,11 +694,11 @@ namespace Rebex.Net
 		private Rebex.Exchange.LVY[] VU()
 		{
 			Rebex.Exchange.LVY byReceived = new Rebex.Exchange.LVY();
-			byReceived.D = LE.U(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeReceived);
+			byReceived.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeReceived);
 			byReceived.C = Rebex.Exchange.SortDirectionType.Descending;
 
 			Rebex.Exchange.LVY bySent = new Rebex.Exchange.LVY();
-			bySent.D = LE.U(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeSent);
+			bySent.D = EwsSearchParameterHelper.CreateLeftSide(Rebex.Exchange.UnindexedFieldURIType.itemDateTimeSent);
 			bySent.C = Rebex.Exchange.SortDirectionType.Descending;
 
 			// Newest items come first: sorted by received time, with sent time breaking ties.

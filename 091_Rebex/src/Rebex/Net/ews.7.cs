@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-#if EWS_SEARCH_EXPRESSIONS // the search expressions and the second serializer cache (ElementResolver) need types that exist nowhere
+#if EWS_ELEMENT_RESOLVER // MEF usings nothing here uses
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 #endif
@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Xml;
 
 
-#if EWS_SEARCH_EXPRESSIONS
 namespace Rebex.Net
 {
 	/// <summary>
@@ -117,7 +116,7 @@ namespace Rebex.Net
 			// Dates before 1970 are rejected. Only the year is checked, so 1 January 1970 at any
 			// time is accepted.
 			if (on.Year < 1970)
-				throw ExceptionHelper.InvalidArgument("on", on, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("on", on, "Argument is out of range of valid values.");
 
 			return EwsSearchParameter.Cast(EwsSearchParameterHelper.On(on, UnindexedFieldURIType.itemDateTimeReceived));
 		}
@@ -190,7 +189,7 @@ namespace Rebex.Net
 		public static EwsSearchParameter Sent(DateTime on)
 		{
 			if (on.Year < 1970)
-				throw ExceptionHelper.InvalidArgument("on", on, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("on", on, "Argument is out of range of valid values.");
 
 			return EwsSearchParameter.Cast(EwsSearchParameterHelper.On(on, UnindexedFieldURIType.itemDateTimeSent));
 		}
@@ -265,9 +264,9 @@ namespace Rebex.Net
 				throw new ArgumentException("At least one bound have to have a value.");
 			// Lifted comparison: a null bound compares false and is not rejected here.
 			if (min < 0)
-				throw ExceptionHelper.InvalidArgument("min", min, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("min", min, "Argument is out of range of valid values.");
 			if (max < 0)
-				throw ExceptionHelper.InvalidArgument("max", max, "Argument is out of range of valid values.");
+				throw Utils.CreateOutOfRangeException("max", max, "Argument is out of range of valid values.");
 			// Both size bounds are inclusive, so min 100 and max 100 matches only items of exactly
 			// 100 bytes.
 			if (min != null && max != null)
@@ -557,7 +556,7 @@ namespace Rebex.Net
 		/// <returns></returns>
 		public static EwsSearchParameter HasFlag(EwsFlagStatus flagStatus)
 		{
-			PathToExtendedField flagParameter = EwsFlag.GetParameter();
+			PathToExtendedField flagParameter = EwsFlag.GetMapiProperty();
 
 			ConstantValue leftSide = new ConstantValue();
 
@@ -572,7 +571,7 @@ namespace Rebex.Net
 			}
 			else
 			{
-				leftSide.Value = EwsDataConverter.ConvertEnumToString(flagStatus);
+				leftSide.Value = EwsExtensions.ConvertToEws(flagStatus);
 				return EwsSearchParameter.Cast(EwsSearchParameterHelper.Equal(flagParameter, leftSide));
 			}
 		}
@@ -711,6 +710,8 @@ namespace Rebex.Net
 	}
 }
 
+#if EWS_ELEMENT_RESOLVER // a second serializer core: ElementResolver = HE, NamespacedElementResolver = APC, ElementResolverCache = ZE,
+// NamespacedResolverCache = XmlWriterCache; nothing calls it and NamespacedElementResolver exists nowhere
 namespace Rebex.Exchange
 {
 	#region EwsSerializer

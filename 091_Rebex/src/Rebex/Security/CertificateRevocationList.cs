@@ -28,8 +28,8 @@ namespace Rebex.Security
 		/// </summary>
 		internal void SL()
 		{
-			this.tbsCertList.RN.SL();
-			this.tbsCertList.QN.SL();
+			this.tbsCertList.RN.LockProperties();
+			this.tbsCertList.QN.LockProperties();
 		}
 
 		void WW.UK(Asn1Type type, bool isConstructed, int index)

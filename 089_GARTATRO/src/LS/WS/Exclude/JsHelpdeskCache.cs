@@ -8,6 +8,8 @@ using LS.Models;
 using Newtonsoft.Json;
 using LS.Models.Helpdesk;
 
+// LS.Enums.Notification holds the installation notices' headings; the helpdesk notification is this one.
+using Notification = LS.Models.Notification;
 namespace LS.WS.Exclude
 {
     /// <summary>

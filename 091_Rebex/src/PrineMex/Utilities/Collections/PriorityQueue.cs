@@ -18,6 +18,10 @@ namespace PrineMex.Utilities.Collections
         /// The items of one priority, in queue order; enumerate under LockObject.
         /// </summary>
         IEnumerable<T> GetEnumerator(int priority);
+
+        void Enqueue(T item, int priority);
+
+        bool TryDequeue(out T item);
     }
 
     /// <summary>
@@ -59,6 +63,30 @@ namespace PrineMex.Utilities.Collections
         public IEnumerable<T> GetEnumerator(int priority)
         {
             return Queues[priority];
+        }
+
+        /// <summary>
+        /// Adds the item at the end of the queue of its priority (0 = lowest).
+        /// </summary>
+        public void Enqueue(T item, int priority)
+        {
+            lock (LockQueues)
+                Queues[Math.Clamp(priority, 0, Queues.Length - 1)].Enqueue(item);
+        }
+
+        /// <summary>
+        /// Takes the longest-waiting item of the highest priority that has one.
+        /// </summary>
+        public bool TryDequeue(out T item)
+        {
+            lock (LockQueues)
+            {
+                for (var i = Queues.Length - 1; i >= 0; i--)
+                    if (Queues[i].TryDequeue(out item))
+                        return true;
+            }
+            item = default;
+            return false;
         }
     }
 }

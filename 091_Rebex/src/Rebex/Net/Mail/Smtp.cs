@@ -18,7 +18,7 @@ namespace Rebex.Net
 	/// (RFC 4954) and sends messages.
 	/// </summary>
 	[ComVisible(false)]
-	public class Smtp : NetworkSession, IDisposable
+	public partial class Smtp : NetworkSession, IDisposable
 	{
 		public const int DefaultPort = 25;
 		public const int DefaultImplicitSslPort = 465;
@@ -30,6 +30,7 @@ namespace Rebex.Net
 		private bool _secured;
 		private int _timeout = 60000;
 		private SmtpSettings _settings = new SmtpSettings();
+		private TlsParameters _tlsParameters;
 		private SmtpExtensions _enabled = SmtpExtensions.All;
 		private SmtpExtensions _supported;
 		private readonly List<string> _authMethods = new List<string>();
@@ -159,7 +160,10 @@ namespace Rebex.Net
 			var ssl = new SslStream(_stream, false, ValidateCertificate);
 			try
 			{
-				ssl.AuthenticateAsClient(serverName);
+				if (_tlsParameters == null)
+					ssl.AuthenticateAsClient(serverName);
+				else
+					ssl.AuthenticateAsClient(_tlsParameters.CommonName ?? serverName, null, _tlsParameters.GetProtocols(), false);
 			}
 			catch (Exception ex) when (ex is System.Security.Authentication.AuthenticationException || ex is IOException)
 			{
@@ -174,6 +178,9 @@ namespace Rebex.Net
 
 		private bool ValidateCertificate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, SslPolicyErrors errors)
 		{
+			if (_tlsParameters != null && _tlsParameters.CertificateVerifier != null)
+				return _tlsParameters.CertificateVerifier.Verify(null, _tlsParameters.CommonName ?? ServerName,
+					Rebex.Security.Certificates.CertificateChain.FromX509(certificate, chain)) == TlsCertificateAcceptance.Accept;
 			if (errors == SslPolicyErrors.None || _settings.SslAcceptAllCertificates) return true;
 			Log(LogLevel.Error, "TLS", "Server certificate was rejected: " + errors + ".");
 			return false;
@@ -269,6 +276,10 @@ namespace Rebex.Net
 						r = SendCommandReadResponse(Convert.ToBase64String(utf8.GetBytes(answer)), "********");
 					}
 					break;
+				case SmtpAuthentication.GssApi:
+				case SmtpAuthentication.Ntlm:
+					LoginSspi(method, null, userName, password);
+					return;
 				default:
 					throw new ArgumentException(SmtpMessages.UnknownAuthenticationMethod, nameof(method));
 			}

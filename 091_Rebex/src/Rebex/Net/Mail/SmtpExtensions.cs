@@ -47,6 +47,12 @@ namespace Rebex.Net
 		Plain,
 		Login,
 		CramMD5,
+		/// <summary>GSSAPI (RFC 4752) over SSPI, Kerberos or NTLM as Negotiate chooses; Windows only.</summary>
+		GssApi,
+		/// <summary>NTLM over SSPI; Windows only.</summary>
+		Ntlm,
+		/// <summary>XOAUTH2 with an OAuth 2.0 token.</summary>
+		OAuth20,
 	}
 
 	[ComVisible(false)]

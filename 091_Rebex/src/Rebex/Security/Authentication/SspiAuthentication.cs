@@ -2,6 +2,7 @@ using System;
 using System.Buffers;
 using System.Net;
 using System.Net.Security;
+using System.Runtime.InteropServices;
 
 namespace Rebex.Security.Authentication
 {
@@ -92,6 +93,14 @@ namespace Rebex.Security.Authentication
 		{
 			_context.Dispose();
 		}
+
+		/// <summary>DeleteSecurityContext (secur32): releases a raw SSPI context handle (SecurityContextHandle); Windows only.</summary>
+		[DllImport("secur32.dll", EntryPoint = "DeleteSecurityContext")]
+		internal static extern uint GC(IntPtr context);
+
+		/// <summary>FreeCredentialsHandle (secur32): releases a raw SSPI credentials handle (CredentialsHandle); Windows only.</summary>
+		[DllImport("secur32.dll", EntryPoint = "FreeCredentialsHandle")]
+		internal static extern uint LC(IntPtr credentials);
 	}
 
 	public class SspiException : Exception

@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using Rebex.Security.Cryptography;
 
 namespace Rebex.Security.Certificates
 {
@@ -16,6 +17,133 @@ namespace Rebex.Security.Certificates
 			if (data == null)
 				throw new ArgumentNullException("data");
 			_certificate = X509CertificateLoader.LoadCertificate(data);
+		}
+
+		/// <summary>
+		/// Loads a certificate with its private key from PKCS#12 (.pfx) data.
+		/// </summary>
+		public Certificate(byte[] data, string password)
+		{
+			if (data == null)
+				throw new ArgumentNullException("data");
+			_certificate = X509CertificateLoader.LoadPkcs12(data, password, X509KeyStorageFlags.Exportable);
+		}
+
+		public DistinguishedName GetIssuer()
+		{
+			return new DistinguishedName(_certificate.IssuerName.RawData);
+		}
+
+		/// <summary>
+		/// The serial number, big-endian as the certificate encodes it.
+		/// </summary>
+		public byte[] GetSerialNumber()
+		{
+			return _certificate.SerialNumberBytes.ToArray();
+		}
+
+		/// <summary>
+		/// The subject key identifier extension's value, or null when the certificate has none.
+		/// </summary>
+		public byte[] GetSubjectKeyIdentifier()
+		{
+			X509SubjectKeyIdentifierExtension extension = _certificate.Extensions["2.5.29.14"] as X509SubjectKeyIdentifierExtension;
+			return extension == null ? null : extension.SubjectKeyIdentifierBytes.ToArray();
+		}
+
+		/// <summary>
+		/// The public key as the certificate's subjectPublicKey BIT STRING holds it.
+		/// </summary>
+		public byte[] GetPublicKey()
+		{
+			return _certificate.PublicKey.EncodedKeyValue.RawData;
+		}
+
+		/// <summary>
+		/// The RSA key's parameters (with the private ones when asked and present); for a certificate without
+		/// an RSA key, empty parameters when silent, else an exception.
+		/// </summary>
+		public RSAParameters GetRSAParameters(bool includePrivateParameters, bool silent)
+		{
+			RSA rsa = includePrivateParameters ? _certificate.GetRSAPrivateKey() : _certificate.GetRSAPublicKey();
+			if (rsa == null)
+			{
+				if (silent)
+					return new RSAParameters();
+				throw new CryptographicException("The certificate has no RSA key.");
+			}
+			return rsa.ExportParameters(includePrivateParameters);
+		}
+
+		public KeyAlgorithm KeyAlgorithm
+		{
+			get
+			{
+				switch (_certificate.PublicKey.Oid.Value)
+				{
+					case "1.2.840.113549.1.1.1": return KeyAlgorithm.RSA;
+					case "1.2.840.10040.4.1": return KeyAlgorithm.DSA;
+					default: return KeyAlgorithm.Unsupported;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Signs a hash with the certificate's private key (RSA with PKCS#1 v1.5 padding, or DSA).
+		/// Every caller passes true as the last argument; what false would change is told nowhere.
+		/// </summary>
+		public byte[] SignHash(byte[] hash, SignatureHashAlgorithm hashAlgorithm, bool flag)
+		{
+			RSA rsa = _certificate.GetRSAPrivateKey();
+			if (rsa != null)
+				return rsa.SignHash(hash, AsymmetricKeyAlgorithm.GetHashName(hashAlgorithm), RSASignaturePadding.Pkcs1);
+			DSA dsa = _certificate.GetDSAPrivateKey();
+			if (dsa != null)
+				return dsa.CreateSignature(hash, DSASignatureFormat.Rfc3279DerSequence);
+			throw new CryptographicException("The certificate has no private key.");
+		}
+
+		public bool HasPrivateKey
+		{
+			get { return _certificate.HasPrivateKey; }
+		}
+
+		/// <summary>
+		/// Encrypts (a content-encryption key) with the RSA public key, PKCS#1 v1.5 padding (RFC 3370, 4.2.1).
+		/// </summary>
+		internal byte[] Encrypt(byte[] data)
+		{
+			RSA rsa = _certificate.GetRSAPublicKey();
+			if (rsa == null)
+				throw new CryptographicException("Unsupported key algorithm.");
+			return rsa.Encrypt(data, RSAEncryptionPadding.Pkcs1);
+		}
+
+		internal byte[] Decrypt(byte[] data)
+		{
+			RSA rsa = _certificate.GetRSAPrivateKey();
+			if (rsa == null)
+				throw new CryptographicException("The certificate has no RSA private key.");
+			return rsa.Decrypt(data, RSAEncryptionPadding.Pkcs1);
+		}
+
+		/// <summary>
+		/// Checks a signature of a hash with the certificate's public key.
+		/// </summary>
+		public bool VerifyHash(byte[] hash, SignatureHashAlgorithm hashAlgorithm, byte[] signature)
+		{
+			RSA rsa = _certificate.GetRSAPublicKey();
+			if (rsa != null)
+				return rsa.VerifyHash(hash, signature, AsymmetricKeyAlgorithm.GetHashName(hashAlgorithm), RSASignaturePadding.Pkcs1);
+			DSA dsa = _certificate.GetDSAPublicKey();
+			if (dsa != null)
+				return dsa.VerifySignature(hash, signature, DSASignatureFormat.Rfc3279DerSequence);
+			throw new CryptographicException("Unsupported key algorithm.");
+		}
+
+		internal Certificate(X509Certificate2 certificate)
+		{
+			_certificate = certificate;
 		}
 
 		public DistinguishedName GetSubject()

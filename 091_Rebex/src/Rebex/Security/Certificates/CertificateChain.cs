@@ -53,6 +53,32 @@ namespace Rebex.Security.Certificates
 			_certificates.Add(certificate);
 		}
 
+		/// <summary>
+		/// The chain from the leaf (kept as given, with its private key) up through the additional store's
+		/// certificates and the system's.
+		/// </summary>
+		public static CertificateChain Build(Certificate leaf, CertificateStore additional)
+		{
+			if (leaf == null)
+				throw new ArgumentNullException("leaf");
+			var result = new CertificateChain();
+			result.Add(leaf);
+			using (X509Certificate2 certificate = X509CertificateLoader.LoadCertificate(leaf.GetRawCertData()))
+			using (var chain = new X509Chain())
+			{
+				chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+				if (additional != null)
+				{
+					foreach (Certificate extra in additional)
+						chain.ChainPolicy.ExtraStore.Add(X509CertificateLoader.LoadCertificate(extra.GetRawCertData()));
+				}
+				chain.Build(certificate);
+				for (int i = 1; i < chain.ChainElements.Count; i++)
+					result.Add(new Certificate(chain.ChainElements[i].Certificate.RawData));
+			}
+			return result;
+		}
+
 		internal static CertificateChain FromX509(X509Certificate certificate, X509Chain chain)
 		{
 			var result = new CertificateChain();

@@ -9,7 +9,7 @@ namespace Rebex.Security.Certificates
 	/// 10.2.3). Of the choices only the plain certificate is read; the tagged older forms are skipped.
 	/// </summary>
 	[ComVisible(false)]
-	public class CertificateCollection : WW
+	public class CertificateCollection : WW, IEnumerable<Certificate>
 	{
 		private readonly List<Certificate> _certificates = new List<Certificate>();
 		private List<EO> _parsed;
@@ -17,6 +17,28 @@ namespace Rebex.Security.Certificates
 		public int Count
 		{
 			get { return _certificates.Count; }
+		}
+
+		public Certificate this[int index]
+		{
+			get { return _certificates[index]; }
+		}
+
+		public void Add(Certificate certificate)
+		{
+			if (certificate == null)
+				throw new System.ArgumentNullException("certificate");
+			_certificates.Add(certificate);
+		}
+
+		public IEnumerator<Certificate> GetEnumerator()
+		{
+			return _certificates.GetEnumerator();
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 
 		void WW.UK(Asn1Type type, bool isConstructed, int index)

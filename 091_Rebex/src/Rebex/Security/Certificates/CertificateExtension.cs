@@ -99,6 +99,13 @@ namespace Rebex.Security.Certificates
 		{
 		}
 
+		/// <param name="extensions">The encoded SEQUENCE OF Extension (RFC 5280 4.1).</param>
+		internal CertificateExtensionCollection(byte[] extensions)
+			: this()
+		{
+			HO.HT(this, extensions);
+		}
+
 		WW WW.GK(Asn1Type type, bool isConstructed, int index)
 		{
 			CertificateExtension extension = new CertificateExtension();

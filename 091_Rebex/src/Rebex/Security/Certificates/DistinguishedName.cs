@@ -29,6 +29,14 @@ namespace Rebex.Security.Certificates
 		/// <summary>
 		/// The name as text, e.g. "CN=Test CA, O=Example".
 		/// </summary>
+		/// <summary>
+		/// The same name encoded anew from its string form (each attribute in the string type .NET encodes it with).
+		/// </summary>
+		public DistinguishedName Simplify()
+		{
+			return new DistinguishedName(new X500DistinguishedName(ToString()).RawData);
+		}
+
 		public override string ToString()
 		{
 			return new X500DistinguishedName(_encoded).Name;

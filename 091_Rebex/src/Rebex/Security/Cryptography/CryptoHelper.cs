@@ -68,5 +68,25 @@ namespace Rebex.Security.Cryptography
 		{
 			return algorithm == SymmetricKeyAlgorithmId.AES || algorithm == SymmetricKeyAlgorithmId.TripleDES || algorithm == SymmetricKeyAlgorithmId.DES;
 		}
+
+		/// <summary>
+		/// Encrypts or decrypts data with the key in CBC mode with PKCS#7 padding (RFC 5652, 6.3).
+		/// </summary>
+		public byte[] Transform(byte[] key, byte[] data, bool encrypt)
+		{
+			SymmetricAlgorithm cipher;
+			switch (Algorithm)
+			{
+				case SymmetricKeyAlgorithmId.AES: cipher = Aes.Create(); break;
+				case SymmetricKeyAlgorithmId.TripleDES: cipher = TripleDES.Create(); break;
+				case SymmetricKeyAlgorithmId.DES: cipher = DES.Create(); break;
+				default: throw new CryptographicException("Unsupported encryption algorithm.");
+			}
+			using (cipher)
+			{
+				cipher.Key = key;
+				return encrypt ? cipher.EncryptCbc(data, IV) : cipher.DecryptCbc(data, IV);
+			}
+		}
 	}
 }

@@ -61,6 +61,11 @@ namespace Rebex.Security.Cryptography
 			}
 		}
 
+		public static byte[] ComputeHash(HashingAlgorithmId id, byte[] data)
+		{
+			return new HashingAlgorithm(id).ComputeHash(data);
+		}
+
 		private sealed class Transform : IHashTransform
 		{
 			private readonly IncrementalHash _hash;

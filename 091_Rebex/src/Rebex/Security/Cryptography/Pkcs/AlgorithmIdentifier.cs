@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
+using Rebex.Security.Certificates;
 
 namespace Rebex.Security.Cryptography.Pkcs
 {
@@ -58,6 +59,87 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (_parameters == null)
 				throw new CryptographicException("Encryption algorithm identifier does not contain an IV.");
 			return new SymmetricKeyAlgorithm(id, OCTET_STRING.Decode(_parameters.R).R);
+		}
+
+		/// <summary>
+		/// The signature algorithm identifier of a hash and key algorithm pair (PKCS#1 RSA, RFC 3279 DSA).
+		/// </summary>
+		internal static AlgorithmIdentifier CreateSignatureAlgorithmIdentifier(SignatureHashAlgorithm hashAlgorithm, KeyAlgorithm keyAlgorithm)
+		{
+			string oid = null;
+			if (keyAlgorithm == KeyAlgorithm.RSA)
+			{
+				switch (hashAlgorithm)
+				{
+					case SignatureHashAlgorithm.MD5: oid = YR.MA; break;
+					case SignatureHashAlgorithm.SHA1: oid = YR.DT; break;
+					case SignatureHashAlgorithm.SHA256: oid = YR.CT; break;
+					case SignatureHashAlgorithm.SHA384: oid = YR.WT; break;
+					case SignatureHashAlgorithm.SHA512: oid = YR.YT; break;
+				}
+				if (oid != null)
+					return new AlgorithmIdentifier(new ObjectIdentifier(oid), PO.M(new NULL()));
+			}
+			else if (keyAlgorithm == KeyAlgorithm.DSA && hashAlgorithm == SignatureHashAlgorithm.SHA1)
+			{
+				return new AlgorithmIdentifier(new ObjectIdentifier(YR.TT), null);
+			}
+			throw new CryptographicException("Unsupported signature algorithm.");
+		}
+
+		/// <summary>
+		/// The digest algorithm identifier of a hash algorithm, or null for one without an identifier.
+		/// </summary>
+		internal static AlgorithmIdentifier GetAlgorithmIdentifier(SignatureHashAlgorithm hashAlgorithm)
+		{
+			string oid;
+			switch (hashAlgorithm)
+			{
+				case SignatureHashAlgorithm.MD5: oid = YR.JT; break;
+				case SignatureHashAlgorithm.SHA1: oid = YR.RT; break;
+				case SignatureHashAlgorithm.SHA256: oid = YR.QT; break;
+				case SignatureHashAlgorithm.SHA384: oid = YR.KT; break;
+				case SignatureHashAlgorithm.SHA512: oid = YR.UT; break;
+				default: return null;
+			}
+			return new AlgorithmIdentifier(new ObjectIdentifier(oid), PO.M(new NULL()));
+		}
+
+		/// <summary>
+		/// The hash algorithm this identifier names, itself or as part of a signature algorithm.
+		/// </summary>
+		internal SignatureHashAlgorithm GetHashAlgorithmType()
+		{
+			switch (Oid.Value)
+			{
+				case YR.JT: case YR.MA: return SignatureHashAlgorithm.MD5;
+				case YR.RT: case YR.DT: case YR.TT: return SignatureHashAlgorithm.SHA1;
+				case YR.QT: case YR.CT: return SignatureHashAlgorithm.SHA256;
+				case YR.KT: case YR.WT: return SignatureHashAlgorithm.SHA384;
+				case YR.UT: case YR.YT: return SignatureHashAlgorithm.SHA512;
+				default: return SignatureHashAlgorithm.Unsupported;
+			}
+		}
+
+		internal HashingAlgorithmId MN()
+		{
+			switch (GetHashAlgorithmType())
+			{
+				case SignatureHashAlgorithm.MD5: return HashingAlgorithmId.MD5;
+				case SignatureHashAlgorithm.SHA1: return HashingAlgorithmId.SHA1;
+				case SignatureHashAlgorithm.SHA256: return HashingAlgorithmId.SHA256;
+				case SignatureHashAlgorithm.SHA384: return HashingAlgorithmId.SHA384;
+				case SignatureHashAlgorithm.SHA512: return HashingAlgorithmId.SHA512;
+				default: throw new CryptographicException("Unsupported hash algorithm.");
+			}
+		}
+
+		/// <summary>
+		/// The hashing algorithm this identifier names, or null when it names none supported.
+		/// </summary>
+		internal HashingAlgorithm GetHashingAlgorithm()
+		{
+			return GetHashAlgorithmType() == SignatureHashAlgorithm.Unsupported ? null : new HashingAlgorithm(MN());
 		}
 
 		void WW.UK(Asn1Type type, bool isConstructed, int length)

@@ -5,6 +5,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// </summary>
 	internal enum AttributeType
 	{
+		DnsName = 2,
 		Uri = 6,
 	}
 }

@@ -55,7 +55,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 									// must print identically.
 									if ( subjectIdentifier.Issuer.ToString () == array[i][j].GetIssuer ().ToString () )
 									{
-										if ( IntegerAsn1.Compare ( subjectIdentifier.SerialNumber, array[i][j].GetSerialNumber () ) )
+										if ( INTEGER.Compare ( subjectIdentifier.SerialNumber, array[i][j].GetSerialNumber () ) )
 											return array[i];
 									}
 									break;
@@ -63,7 +63,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 								case SubjectIdentifierType.SubjectKeyIdentifier:
 									byte[] ski = array[i][j].GetSubjectKeyIdentifier ();
 									byte[] x = subjectIdentifier.SubjectKeyIdentifier;
-									if ( IntegerAsn1.Compare ( x, ski ) )
+									if ( INTEGER.Compare ( x, ski ) )
 										return array[i];
 
 									// A certificate with no subject key identifier is also matched
@@ -74,13 +74,13 @@ namespace Rebex.Security.Cryptography.Pkcs
 									{
 										HashingAlgorithm hashAlgorithm = new HashingAlgorithm ( HashingAlgorithmId.SHA1 );
 										ski = hashAlgorithm.ComputeHash ( array[i][j].GetPublicKey () );
-										if ( IntegerAsn1.Compare ( x, ski ) )
+										if ( INTEGER.Compare ( x, ski ) )
 											return array[i];
 
 										RSAParameters rsa = array[i][j].GetRSAParameters ( false, true );
 										PublicKeyInfo pki = new PublicKeyInfo ( rsa );
 										ski = hashAlgorithm.ComputeHash ( pki.Encode () );
-										if ( IntegerAsn1.Compare ( x, ski ) )
+										if ( INTEGER.Compare ( x, ski ) )
 											return array[i];
 									}
 									break;

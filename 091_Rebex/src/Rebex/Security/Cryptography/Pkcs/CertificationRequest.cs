@@ -12,12 +12,12 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// An object representing a request for a certificate.
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class CertificationRequest : DerNode
+	public class CertificationRequest : WW
 	{
 
 		private EO info;
 		private AlgorithmIdentifier signatureAlgorithm;
-		private OctetString signature;
+		private BIT_STRING signature;
 		private CertificationRequestInfoData infoData;
 
 		private DistinguishedName subject;
@@ -60,7 +60,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (request[0] != 0x30)
 				request = ReadFromBase64(request);
 
-			Decoder.Decode(this, request);
+			HO.HT(this, request);
 		}
 
 		private static byte[] ReadFromBase64(byte[] data)
@@ -142,11 +142,11 @@ namespace Rebex.Security.Cryptography.Pkcs
 			HashingAlgorithm hashingAlgorithm = this.GetHashingAlgorithm(out signatureAlgorithm);
 			// The hash covers the exact encoded info bytes as received, not a re-encoding, so any
 			// change to them fails verification.
-			byte[] hash = hashingAlgorithm.ComputeHash(this.info.Data);
+			byte[] hash = hashingAlgorithm.ComputeHash(this.info.R);
 			using (AsymmetricKeyAlgorithm algorithm = new AsymmetricKeyAlgorithm())
 			{
 				algorithm.ImportKey(this.infoData.publicKey);
-				if (!algorithm.VerifyHash(hash, signatureAlgorithm, this.signature.Data))
+				if (!algorithm.VerifyHash(hash, signatureAlgorithm, this.signature.Contents))
 					return false;
 			}
 
@@ -247,10 +247,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				// add X509 extensions attribute to the request
 
-				attributes = AsnWriter.Encode(this.certificateExtensions);
+				attributes = PO.M(this.certificateExtensions);
 				byte[][] items = new byte[][] { attributes };
 				// This OID is the PKCS#9 extensionRequest attribute.
-				CryptographicAttributeNode extensionsAttribute = new CryptographicAttributeNode(new ObjectIdentifier("1.2.840.113549.1.9.14"), items);
+				AttributeNode extensionsAttribute = new AttributeNode(new ObjectIdentifier("1.2.840.113549.1.9.14"), items);
 				this.infoData.attributes.Add(extensionsAttribute);
 			}
 
@@ -261,7 +261,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 			// The info is encoded once and the same bytes are both stored and hashed, so Encode
 			// later emits exactly what was signed.
-			byte[] infoData = AsnWriter.Encode(this.infoData);
+			byte[] infoData = PO.M(this.infoData);
 			info = new EO(
 				infoData
 				);
@@ -270,7 +270,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 			byte[] data = hashingAlgorithm.ComputeHash(infoData);
 			byte[] signature = algorithm.SignHash(data, signatureHashAlgorithm);
-			this.signature = new OctetString(signature, 0);
+			this.signature = new BIT_STRING(signature, 0);
 		}
 
 		private HashingAlgorithm GetHashingAlgorithm(out SignatureHashAlgorithm algorithmType)
@@ -333,7 +333,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				// This OID is the X.509 subjectAltName extension; only the first such extension is
 				// read.
-				if (certificateExtensions[i].Oid == "2.5.29.17")
+				if (certificateExtensions[i].Oid.Value == "2.5.29.17")
 				{
 					ext = certificateExtensions[i];
 					break;
@@ -345,10 +345,10 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 			// does the entry contain something interesting?
 
-			DnsNameCollector dc = new DnsNameCollector();
-			Decoder.Decode(dc, ext.Value);
+			AttributeTypeCollection dc = new AttributeTypeCollection();
+			HO.HT(dc, ext.Value);
 			ArrayList names = new ArrayList();
-			foreach (string name in dc.GetNames(GeneralNameType.DnsName))
+			foreach (string name in dc.ToStringArray(AttributeType.DnsName))
 			{
 				names.Add(name);
 			}
@@ -391,17 +391,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			if (this.signature == null)
 				throw new InvalidOperationException("The request has not been signed yet.");
 
-			return AsnWriter.Encode(this);
+			return PO.M(this);
 		}
 
-		#region DerNode methods
+		#region WW methods
 
-		void DerNode.BeginSequence(Asn1Type nodeType, bool constructed, int context)
+		void WW.UK(Asn1Type nodeType, bool constructed, int context)
 		{
-			Decoder.ExpectSequence(Asn1Type.Sequence, nodeType, constructed);
+			HO.IT(Asn1Type.Sequence, nodeType, constructed);
 		}
 
-		DerNode DerNode.GetSchemaChild(Asn1Type nodeType, bool constructed, int context)
+		WW WW.GK(Asn1Type nodeType, bool constructed, int context)
 		{
 			// Context is the position of the element within the outer SEQUENCE: info, algorithm,
 			// signature.
@@ -414,18 +414,18 @@ namespace Rebex.Security.Cryptography.Pkcs
 					this.signatureAlgorithm = new AlgorithmIdentifier();
 					return this.signatureAlgorithm;
 				case 2:
-					this.signature = new OctetString();
+					this.signature = new BIT_STRING();
 					return this.signature;
 				default:
 					return null;
 			}
 		}
 
-		void DerNode.Value(byte[] data, int offset, int length)
+		void WW.LK(byte[] data, int offset, int length)
 		{
 		}
 
-		void DerNode.EndSequence()
+		void WW.NK()
 		{
 			// All three top-level elements are required; a shorter sequence is rejected here.
 			if (this.info == null)
@@ -440,17 +440,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.infoData = new CertificationRequestInfoData();
 			// The info bytes are kept as received in this.info for hashing and parsed separately
 			// here.
-			Decoder.Decode(this.infoData, this.info.Data);
+			HO.HT(this.infoData, this.info.R);
 
 			// Subject keeps the simplified form while Validate compares against the parsed,
 			// unsimplified subject.
 			this.subject = this.infoData.subject.Simplify();
 
-			foreach (CryptographicAttributeNode attribute in this.infoData.attributes)
+			foreach (AttributeNode attribute in this.infoData.attributes)
 			{
 				// Only the PKCS#9 extensionRequest attribute supplies extensions; others stay in
 				// Attributes only.
-				if (attribute.Oid.Value != "1.2.840.113549.1.9.14")
+				if (attribute.ObjectIdentifier.Value != "1.2.840.113549.1.9.14")
 					continue;
 
 				if (attribute.Values.Count == 0)
@@ -464,9 +464,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 			}
 		}
 
-		void DerNode.EncodeTo(AsnWriter writer)
+		void WW.EK(PO writer)
 		{
-			writer.WriteItems(this.info, this.signatureAlgorithm, this.signature);
+			writer.U(new WW[] { this.info, this.signatureAlgorithm, this.signature });
 		}
 		#endregion
 	}

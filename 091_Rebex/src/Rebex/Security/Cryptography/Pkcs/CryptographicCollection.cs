@@ -58,7 +58,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// Makes the collection read-only: a decoded, signed structure locks its parts once read,
 		/// so they keep reporting what was signed.
 		/// </summary>
-		internal void SL()
+		internal void LockProperties()
 		{
 			_locked = true;
 		}

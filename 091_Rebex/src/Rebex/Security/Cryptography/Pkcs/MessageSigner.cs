@@ -23,7 +23,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             // The hash and key algorithms are combined once, at construction. Sign reads its hash
             // inputs back from this identifier through MN and IN, not from the constructor
             // arguments.
-            _algorithm = AlgorithmIdentifier.HN(hashAlgorithm, keyAlgorithm);
+            _algorithm = AlgorithmIdentifier.CreateSignatureAlgorithmIdentifier(hashAlgorithm, keyAlgorithm);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace Rebex.Security.Cryptography.Pkcs
             // The whole message is hashed here, so callers pass the content or signed attributes
             // themselves, never a precomputed digest.
             var hash = HashingAlgorithm.ComputeHash(this._algorithm.MN(), message);
-            SignatureHashAlgorithm hashAlgorithm = this._algorithm.IN();
+            SignatureHashAlgorithm hashAlgorithm = this._algorithm.GetHashAlgorithmType();
 
             // When a certificate was supplied it always takes precedence over _key.
             if (this._certificate != null)

@@ -8,38 +8,38 @@ namespace Rebex.Security.Cryptography.Pkcs
 	/// <summary>
 	/// PublicKeyAndChallenge field. Contains public key and a challenge.
 	/// </summary>
-	internal class OJ : WW
+	internal class CertificationRequestInfoData : WW
 	{
 		private INTEGER version;
-		private TrDistinguishedName subject;
+		private TrDistinguishedName subjectName;
 		private PublicKeyInfo publicKeyInfo;
-		private CryptographicAttributeCollection attributes = new CryptographicAttributeCollection();
+		private CryptographicAttributeCollection attributeSet = new CryptographicAttributeCollection();
 
 		/// <summary>
-		/// New instances start with version 1; reading replaces this value with the one in the
-		/// data.
+		/// New instances start with version 0 (v1, the only one RFC 2986 defines); reading replaces this
+		/// value with the one in the data.
 		/// </summary>
-		internal OJ()
+		internal CertificationRequestInfoData()
 		{
-			version = new INTEGER(1);
+			version = new INTEGER(0);
 		}
 
 		/// <summary>
 		/// Gets or sets the requestor's name.
 		/// </summary>
 		/// <value>DN of subject.</value>
-		public DistinguishedName UE
+		public DistinguishedName subject
 		{
-			get { return subject.DistinguishedName; }
+			get { return subjectName.DistinguishedName; }
 			set
 			{
                 if (value == null)
                 {
-                    subject = null;
+                    subjectName = null;
                 } 
                 else
                 {
-    				subject = new TrDistinguishedName(value);
+    				subjectName = new TrDistinguishedName(value);
                 }
 			}
 		}
@@ -47,16 +47,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// Gets a collection of extensions to request when signing the certificate.
 		/// </summary>
-		public CryptographicAttributeCollection ME
+		public CryptographicAttributeCollection attributes
 		{
-			get { return attributes; }
+			get { return attributeSet; }
 		}
 
 		/// <summary>
 		/// Gets or sets a public key reference.
 		/// </summary>
 		/// <value><see cref="PublicKeyInfo"/> instance.</value>
-		public PublicKeyInfo ZE
+		public PublicKeyInfo publicKey
 		{
 			get { return publicKeyInfo; }
 			set { publicKeyInfo = value; }
@@ -80,15 +80,15 @@ namespace Rebex.Security.Cryptography.Pkcs
                     return version;
 
 				case 0x01:
-					subject = new TrDistinguishedName();
-					return subject;
+					subjectName = new TrDistinguishedName();
+					return subjectName;
 
 				case 0x02:
 					publicKeyInfo = new PublicKeyInfo();
 					return publicKeyInfo;
 
                 case 0x10000:
-                    return new GO(attributes, 0x00, Asn1Type.Set);
+                    return new GO(attributeSet, 0x00, Asn1Type.Set);
 			}
 			return null;
 		}
@@ -107,7 +107,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				throw new CryptographicException("Version not found in public key and challenge.");
 			}
-			if (subject == null)
+			if (subjectName == null)
 			{
 				throw new CryptographicException("Subject not found in public key and challenge.");
 			}
@@ -115,7 +115,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			{
 				throw new CryptographicException("Public key info not found in public key and challenge.");
 			}
-			attributes.SL();
+			attributeSet.LockProperties();
 		}
 
 		/// <summary>
@@ -128,9 +128,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 			int constructed = 0;
 			WW wW = this.version;
 			array[constructed] = wW;
-			WW wW2 = this.subject;
+			WW wW2 = this.subjectName;
 			WW wW3 = this.publicKeyInfo;
-			GO wW4 = new GO(this.attributes, 0, Asn1Type.Set);
+			GO wW4 = new GO(this.attributeSet, 0, Asn1Type.Set);
 			array[1] = wW2;
 			array[2] = wW3;
 			array[3] = wW4;

@@ -42,7 +42,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 			// to read Result afterwards.
 			PkcsBase.ContentInfoReader reader = new PkcsBase.ContentInfoReader(finder, silent);
 			Stream stream = new HO(reader);
-			Rebex.IO.XK.O(input, stream);
+			Rebex.IO.StreamUtil.Copy(input, stream);
 			// Keep this order: the parser stream is closed before Result is read. The caller's
 			// input is also closed, so it cannot be reused after Load.
 			stream.Close();

@@ -8,6 +8,22 @@ namespace Rebex.Security.Cryptography.Pkcs
 	[ComVisible(false)]
 	public class PrivateKeyInfo
 	{
+		private readonly byte[] _encoded;
+
+		/// <param name="encoded">The key as PKCS#8 PrivateKeyInfo (IJ.O).</param>
+		internal PrivateKeyInfo(byte[] encoded)
+		{
+			_encoded = encoded;
+		}
+
+		/// <summary>
+		/// The key as PKCS#8 PrivateKeyInfo.
+		/// </summary>
+		public byte[] Encode()
+		{
+			return (byte[])_encoded.Clone();
+		}
+
 		/// <summary>
 		/// Encoding of a key, as told by its outer SEQUENCE.
 		/// </summary>

@@ -45,6 +45,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 			return PO.M(this);
 		}
 
+		public Rebex.Security.Certificates.KeyAlgorithm GetKeyAlgorithm()
+		{
+			switch (_algorithm.Oid.Value)
+			{
+				case "1.2.840.113549.1.1.1": return Rebex.Security.Certificates.KeyAlgorithm.RSA;
+				case "1.2.840.10040.4.1": return Rebex.Security.Certificates.KeyAlgorithm.DSA;
+				default: return Rebex.Security.Certificates.KeyAlgorithm.Unsupported;
+			}
+		}
+
 		public RSAParameters GetRSAParameters()
 		{
 			using (RSA rsa = RSA.Create())
@@ -52,6 +62,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 				rsa.ImportSubjectPublicKeyInfo(Encode(), out _);
 				return rsa.ExportParameters(false);
 			}
+		}
+
+		/// <summary>
+		/// The same key as the older SubjectPublicKeyInfo type.
+		/// </summary>
+		internal SubjectPublicKeyInfo Export()
+		{
+			SubjectPublicKeyInfo info = new SubjectPublicKeyInfo(true);
+			HO.HT(info, Encode());
+			return info;
 		}
 
 		void WW.UK(Asn1Type type, bool isConstructed, int length)

@@ -125,9 +125,30 @@ namespace Rebex.Security.Cryptography.Pkcs
 			this.values = new EO(PO.M(item));
 		}
 
+		/// <param name="values">The encoded values of the attribute's SET.</param>
+		internal AttributeNode(ObjectIdentifier oid, byte[][] values)
+		{
+			CryptographicAttributeValueCollection set = new CryptographicAttributeValueCollection();
+			foreach (byte[] value in values)
+				set.ZL(new EO(value));
+			this.objectIdentifier = new YR(oid);
+			this.values = new EO(PO.M(set));
+		}
+
 		public ObjectIdentifier ObjectIdentifier
 		{
 			get { return this.objectIdentifier.XV; }
+		}
+
+		/// <summary>The encoded values of the attribute's SET.</summary>
+		public CryptographicAttributeValueCollection Values
+		{
+			get
+			{
+				CryptographicAttributeValueCollection set = new CryptographicAttributeValueCollection();
+				HO.HT(set, this.values.R);
+				return set;
+			}
 		}
 
 		public byte[] Value

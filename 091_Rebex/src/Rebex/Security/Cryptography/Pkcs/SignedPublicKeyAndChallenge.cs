@@ -17,7 +17,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// </summary>
 		private EO publicKeyAndChallenge;
 		private AlgorithmIdentifier signatureAlgorithm;
-		private OA signature;
+		private BIT_STRING signature;
 
 		// parsed from publicKeyAndChallenge
 		private YJ parsedPublicKeyAndChallenge;
@@ -42,9 +42,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 		{
 			// Only the hash part of the signature algorithm is used; the hasher comes from a fresh
 			// identifier for that hash.
-			SignatureHashAlgorithm hashAlgorithm = signatureAlgorithm.IN();
-			AlgorithmIdentifier algorithm = AlgorithmIdentifier.PN(hashAlgorithm);
-			HashingAlgorithm hasher = algorithm.XN();
+			SignatureHashAlgorithm hashAlgorithm = signatureAlgorithm.GetHashAlgorithmType();
+			AlgorithmIdentifier algorithm = AlgorithmIdentifier.GetAlgorithmIdentifier(hashAlgorithm);
+			HashingAlgorithm hasher = algorithm.GetHashingAlgorithm();
 			if (hasher == null)
 			{
 				throw new CryptographicException("Unsupported hash algorithm.");
@@ -59,7 +59,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 				key.ImportKey(parsedPublicKeyAndChallenge.ZE);
 				// The signature is checked first; the challenge is compared only when the
 				// signature is valid.
-				if (!key.VerifyHash(bytes, hashAlgorithm, signature.R)) {
+				if (!key.VerifyHash(bytes, hashAlgorithm, signature.Contents)) {
 					return false;
 				}
 			}
@@ -91,7 +91,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		[Obsolete("This property is deprecated. Use PublicKey property instead.")]
 		public SubjectPublicKeyInfo PublicKeyInfo
 		{
-			get { return parsedPublicKeyAndChallenge.ZE.SV(); }
+			get { return parsedPublicKeyAndChallenge.ZE.Export(); }
 		}
 
 		void WW.UK(Asn1Type tag, bool constructed, int length)
@@ -117,7 +117,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 					wW = signatureAlgorithm;
 					break;
 				case 0x02:
-					signature = new OA();
+					signature = new BIT_STRING();
 					wW = signature;
 					break;
 				default:

@@ -1,0 +1,10 @@
+using System.Configuration;
+
+/// <summary>The tool's own configuration file (CostosWebRoles.exe.config), which holds the CostosVELNETRO connection string.</summary>
+internal static class ConfigLoader
+{
+	public static Configuration ako()
+	{
+		return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+	}
+}

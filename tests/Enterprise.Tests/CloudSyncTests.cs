@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using Grpc.Net.Client;
+using Microsoft.Data.SqlClient;
+using PrineMex.Status;
+using Ralvorix.ServiceStatusAPI.GRPC;
+using Xunit;
+
+namespace Enterprise.Tests;
+
+/// <summary>
+/// The cloud-link jobs of PrineMex.Status on the database that stubs/SqlServer/start.sh starts, sending to the cloud
+/// stand-in (stubs/Cloud), which the test starts as the README does (`dotnet Cloud.dll --Port n`).
+/// </summary>
+public class CloudSyncTests
+{
+    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
+        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
+
+    [Fact]
+    public async Task ScanningQueueStatus_ReachesTheCloud_InTheOrderTheQueueIsWorked()
+    {
+        string tag = Guid.NewGuid().ToString("N");
+        Execute("INSERT INTO tsysCurrentScans (target, ScanType, Priority, Scanserver) VALUES " +
+                "(@queued, 1, 0, @server), (@ip, 3, 0, @server), (@running, 2, 0, @server)",
+                ("@queued", "pc-queued-" + tag), ("@ip", "ip-queued-" + tag), ("@running", "pc-running-" + tag), ("@server", "srv-" + tag));
+        try
+        {
+            using var cloud = new CloudStandIn();
+            using var executor = new StatusJobExecutor(new Configuration(tag), cloud.Channel());
+
+            await executor.SendQueueInfoAsync();
+
+            var received = Assert.Single(cloud.Received("ScanningQueue"), r => r.GetProperty("entityName").GetString() == "install-" + tag);
+            var message = ScanningQueueMessage.Parser.ParseFrom(Convert.FromBase64String(received.GetProperty("data").GetString()));
+            var ours = message.Data.Where(r => r.Target.EndsWith(tag)).ToList();
+            // Running scans first, then the Windows queue, then the IP queue (the query's CASE order).
+            Assert.Equal(new[] { "pc-running-" + tag, "pc-queued-" + tag, "ip-queued-" + tag }, ours.Select(r => r.Target));
+            Assert.Equal(new[] { ScanningQueueRecord.Types.ScanType.Inprocess, ScanningQueueRecord.Types.ScanType.Inqueue, ScanningQueueRecord.Types.ScanType.Inipqueue },
+                ours.Select(r => r.ScanType));
+            Assert.All(ours, r => Assert.Equal("srv-" + tag, r.ScanServer));
+            Assert.True(message.TotalInIpQueue >= 1 && message.TotalInWindowsQueue >= 1);
+        }
+        finally
+        {
+            Execute("DELETE FROM tsysCurrentScans WHERE Scanserver = @server", ("@server", "srv-" + tag));
+        }
+    }
+
+    private static void Execute(string sql, params (string Name, string Value)[] parameters)
+    {
+        using var connection = new SqlConnection(Connection);
+        connection.Open();
+        using var command = new SqlCommand(sql, connection);
+        foreach (var (name, value) in parameters)
+            command.Parameters.AddWithValue(name, value);
+        command.ExecuteNonQuery();
+    }
+
+    private sealed class Configuration(string tag) : IStatusServiceIntegrationConfiguration
+    {
+        public string DatabaseConnectionString => Connection;
+        public bool IsSqlExpress => false;
+        public string GrpcAuthenticationToken => "Bearer test";
+        public string InstallKey => "install-" + tag;
+        public string ClientKey => "client-" + tag;
+        public string LSVersion => "test";
+        public Func<DateTime, DateTime> DatabaseToUtcDateTime => local => local.ToUniversalTime();
+    }
+
+    /// <summary>stubs/Cloud's Cloud.dll (copied beside the tests by the project reference) on a free port.</summary>
+    private sealed class CloudStandIn : IDisposable
+    {
+        private readonly Process _process;
+        private readonly string _address;
+        private readonly HttpClientHandler _handler = new() { ServerCertificateCustomValidationCallback = (_, _, _, _) => true };
+
+        public CloudStandIn()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _address = "https://127.0.0.1:" + port;
+            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Cloud.dll")}\" --Port {port}")
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            });
+            _process.BeginOutputReadLine();
+            _process.BeginErrorReadLine();
+            var until = DateTime.UtcNow.AddSeconds(60);
+            while (true)
+            {
+                try
+                {
+                    using var client = new HttpClient(_handler, false);
+                    client.GetStringAsync(_address + "/pending").GetAwaiter().GetResult();
+                    return;
+                }
+                catch (HttpRequestException) when (DateTime.UtcNow < until && !_process.HasExited)
+                {
+                    Thread.Sleep(250);
+                }
+            }
+        }
+
+        public GrpcChannel Channel() => GrpcChannel.ForAddress(_address, new GrpcChannelOptions { HttpHandler = _handler, DisposeHttpClient = false });
+
+        public JsonElement[] Received(string service)
+        {
+            using var client = new HttpClient(_handler, false);
+            using var json = JsonDocument.Parse(client.GetStringAsync(_address + "/received?service=" + service).GetAwaiter().GetResult());
+            return json.RootElement.EnumerateArray().Select(e => e.Clone()).ToArray();
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
+            _process.WaitForExit();
+            _process.Dispose();
+            _handler.Dispose();
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using log4net.Appender;
+using log4net.Repository.Hierarchy;
+using Microsoft.Data.SqlClient;
+using PrineMex.DL.Infrastructure;
+using PrineMex.DL.Repositories;
+using PrineMex.DL.Toolkit;
+using PrineMex.Domain;
+using Xunit;
+
+namespace Enterprise.Tests;
+
+/// <summary>
+/// The service's data layer on the database that stubs/SqlServer/start.sh starts (Database/Ralvorix.sql applied),
+/// reached as the service reaches it: DB.Instance's connection string.
+/// </summary>
+public class DatabaseTests
+{
+    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
+        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
+
+    public DatabaseTests() => DB.Instance.ConnectionString = Connection;
+
+    [Fact]
+    public void ARepositoryWritesAnEntityThroughEfCoreAndReadsItBack()
+    {
+        var repository = new LoginPopupRepository(new DbContextFactory());
+        var title = "popup " + Guid.NewGuid().ToString("N");
+        var shown = new DateTime(2026, 3, 1, 8, 30, 0);
+
+        var written = repository.Add(new LoginPopup
+        {
+            Title = title, Description = "written by the test", PermissionId = 4, Type = "Info",
+            WhenToShowUtc = shown, LastChangedUtc = shown.AddDays(-1)
+        }, null);
+
+        Assert.NotEqual(0, written.LoginPopupId);
+        var read = Assert.Single(repository.FindByAsNoTracking(p => p.Title == title, null));
+        Assert.Equal(written.LoginPopupId, read.LoginPopupId);
+        Assert.Equal(4, read.PermissionId);
+        Assert.Equal(shown, read.WhenToShowUtc);
+    }
+
+    [Fact]
+    public void AStatementTheDatabaseRejectsIsLoggedAsTheSqlServerErrorAndYieldsNoRows()
+    {
+        var appender = new MemoryAppender();
+        var root = ((Hierarchy)log4net.LogManager.GetRepository(typeof(DB).Assembly)).Root;
+        root.AddAppender(appender);
+        root.Repository.Configured = true;
+        try
+        {
+            var rows = DB.Instance.ExecuteDataset("SELECT AssetID FROM tblNoSuchTable");
+
+            Assert.Empty(rows.Rows);
+            var logged = Assert.Single(appender.GetEvents(), e => (string)e.MessageObject == "SELECT AssetID FROM tblNoSuchTable");
+            var error = Assert.IsType<SqlException>(logged.ExceptionObject);
+            Assert.Equal(208, error.Number); // Invalid object name
+        }
+        finally
+        {
+            root.RemoveAppender(appender);
+        }
+    }
+}
