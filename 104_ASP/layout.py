@@ -16,18 +16,22 @@ asm = 'Ralvorix.Website'
 shutil.rmtree(site, ignore_errors=True)
 os.makedirs(os.path.join(site, 'bin'))
 os.makedirs(os.path.join(site, 'App_Data'))
+# The installation's folder of custom files (banners, sign-in page images), which the website settings list.
+os.makedirs(os.path.join(site, 'customdata'))
 for f in glob.glob(os.path.join(out, '*.dll')):
     shutil.copy(f, os.path.join(site, 'bin'))
 # The lost icons the code names, as blank placeholder files.
 shutil.copytree(os.path.join(here, 'images'), os.path.join(site, 'images'))
 
-# [ASP.]<class> -> "~/path" : the first virtual path literal written after the class declaration.
+# [ASP.]<class> -> "~/path" : the AppRelativeVirtualPath its constructor sets, else the first virtual path literal
+# written after the class declaration (a page's MasterPageFile may come first).
 pages = {}
 for src in sources:
     text = open(src, encoding='utf-8-sig', errors='replace').read()
     ns = 'ASP.' if re.search(r'namespace\s+ASP\b', text) else ''
     for m in re.finditer(r'\bclass\s+(\w+_(?:aspx|master))\s*:', text):
-        path = re.compile(r'"(~/[^"]+\.(?:aspx|master))"', re.I).search(text, m.end())
+        path = (re.compile(r'AppRelativeVirtualPath\s*=\s*"(~/[^"]+\.(?:aspx|master))"', re.I).search(text, m.end())
+                or re.compile(r'"(~/[^"]+\.(?:aspx|master))"', re.I).search(text, m.end()))
         if path:
             pages.setdefault(ns + m.group(1), path.group(1))
 

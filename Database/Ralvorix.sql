@@ -2,6 +2,8 @@
 -- The service's tables are scripted by EF Core from the DL model (070 src/Mappings); the others are written from the
 -- columns that the console, the BL, the Syncer and Status read and write; procedures from their callers; seed rows last.
 
+-- ===== The service's tables: EF Core's script of the DL model (DatabaseContext over 070 src/Mappings) =====
+
 CREATE SCHEMA [lsarchive];
 GO
 
@@ -814,6 +816,16 @@ CREATE TABLE [Dbo].[AMQDefinition] (
     [Data] varchar(2147483647) NULL,
     [Description] varchar(1000) NULL,
     CONSTRAINT [PK_AMQDefinition] PRIMARY KEY ([AMQId])
+);
+GO
+
+CREATE TABLE [dbo].[AssetChangeLog] (
+    [Id] int NOT NULL IDENTITY,
+    [AssetId] int NOT NULL,
+    [FieldId] int NOT NULL,
+    [ChangedBy] int NOT NULL,
+    [ChangedAt] datetime NOT NULL,
+    CONSTRAINT [PK_AssetChangeLog] PRIMARY KEY ([Id])
 );
 GO
 
@@ -1739,6 +1751,20 @@ CREATE TABLE [dbo].[LogonInfo] (
 );
 GO
 
+CREATE TABLE [glidr].[ls_as_autoupdate] (
+    [autoupdate_id] int NOT NULL IDENTITY,
+    [autoupdate_version] nvarchar(20) NOT NULL,
+    [severity] int NOT NULL,
+    [space_required_mb] decimal(18,2) NOT NULL,
+    [description] nvarchar(max) NULL,
+    [manual_installation_required] bit NOT NULL,
+    [file_hash] nvarchar(128) NULL,
+    [zip_file] varbinary(max) NULL,
+    [is_valid] bit NOT NULL,
+    CONSTRAINT [PK_ls_as_autoupdate] PRIMARY KEY ([autoupdate_id])
+);
+GO
+
 CREATE TABLE [glidr].[ls_as_autoupdater] (
     [autoupdater_id] int NOT NULL IDENTITY,
     [autoupdater_status] int NOT NULL,
@@ -1824,6 +1850,14 @@ CREATE TABLE [dbo].[NewFeature] (
     [PermissionId] int NULL,
     [MenuLink] nvarchar(250) NULL,
     CONSTRAINT [PK_NewFeature] PRIMARY KEY ([NewFeatureId])
+);
+GO
+
+CREATE TABLE [dbo].[NotificationCategory] (
+    [Id] int NOT NULL,
+    [Name] nvarchar(250) NOT NULL,
+    [IsSelected] bit NOT NULL,
+    CONSTRAINT [PK_NotificationCategory] PRIMARY KEY ([Id])
 );
 GO
 
@@ -3740,6 +3774,7 @@ CREATE TABLE [dbo].[tblLinuxHardDisks] (
     [Vendor] nvarchar(500) NULL,
     [Rev] nvarchar(500) NULL,
     [LastChanged] datetime NOT NULL,
+    [HardDiskID] int NULL,
     CONSTRAINT [PK_tblLinuxHardDisks] PRIMARY KEY ([fldID]),
     CONSTRAINT [FK_tblLinuxHardDisks_ASSETS_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE
 );
@@ -4032,6 +4067,7 @@ CREATE TABLE [dbo].[tblAssetCustom] (
     [FirmwareVersion] nvarchar(50) NULL,
     [SerialNumberScanned] nvarchar(100) NULL,
     [VesaManufacturerCode] nvarchar(3) NULL,
+    [CustID] int NULL,
     [customtext20] nvarchar(max) NULL,
     [customtext21] nvarchar(max) NULL,
     [customtext22] nvarchar(max) NULL,
@@ -4175,6 +4211,16 @@ CREATE TABLE [dbo].[IntuneDevices] (
     CONSTRAINT [PK_IntuneDevices] PRIMARY KEY ([Id]),
     CONSTRAINT [FK_IntuneDevices_ASSETS_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE,
     CONSTRAINT [FK_IntuneDevices_IntuneContainer_IntuneContainerId] FOREIGN KEY ([IntuneContainerId]) REFERENCES [Common].[IntuneContainer] ([Id]) ON DELETE CASCADE
+);
+GO
+
+CREATE TABLE [dbo].[Notification] (
+    [Id] uniqueidentifier NOT NULL,
+    [Content] nvarchar(max) NOT NULL,
+    [ExpirationDate] datetime2 NOT NULL,
+    [NotificationCategoryId] int NOT NULL,
+    CONSTRAINT [PK_Notification] PRIMARY KEY ([Id]),
+    CONSTRAINT [FK_Notification_NotificationCategory_NotificationCategoryId] FOREIGN KEY ([NotificationCategoryId]) REFERENCES [dbo].[NotificationCategory] ([Id]) ON DELETE CASCADE
 );
 GO
 
@@ -5776,6 +5822,16 @@ CREATE TABLE [IntuneDeviceIntuneApplications] (
     CONSTRAINT [PK_IntuneDeviceIntuneApplications] PRIMARY KEY ([IntuneApplicationsId], [IntuneDeviceId]),
     CONSTRAINT [FK_IntuneDeviceIntuneApplications_IntuneApplication_IntuneApplicationsId] FOREIGN KEY ([IntuneApplicationsId]) REFERENCES [Common].[IntuneApplication] ([Id]) ON DELETE CASCADE,
     CONSTRAINT [FK_IntuneDeviceIntuneApplications_IntuneDevices_IntuneDeviceId] FOREIGN KEY ([IntuneDeviceId]) REFERENCES [dbo].[IntuneDevices] ([Id]) ON DELETE CASCADE
+);
+GO
+
+CREATE TABLE [dbo].[NotificationUser] (
+    [Id] int NOT NULL IDENTITY,
+    [NotificationId] uniqueidentifier NOT NULL,
+    [UserId] int NOT NULL,
+    [IsRead] bit NOT NULL,
+    CONSTRAINT [PK_NotificationUser] PRIMARY KEY ([Id]),
+    CONSTRAINT [FK_NotificationUser_Notification_NotificationId] FOREIGN KEY ([NotificationId]) REFERENCES [dbo].[Notification] ([Id]) ON DELETE CASCADE
 );
 GO
 
@@ -7534,6 +7590,12 @@ GO
 CREATE INDEX [IX_NETWORKSCANREGEXP_ServerName] ON [dbo].[NETWORKSCANREGEXP] ([ServerName]);
 GO
 
+CREATE INDEX [IX_Notification_NotificationCategoryId] ON [dbo].[Notification] ([NotificationCategoryId]);
+GO
+
+CREATE INDEX [IX_NotificationUser_NotificationId] ON [dbo].[NotificationUser] ([NotificationId]);
+GO
+
 CREATE INDEX [IX_Office365_Target_Credentials_CredentialId] ON [cmdb].[Office365_Target_Credentials] ([CredentialId]);
 GO
 
@@ -7849,6 +7911,20 @@ GO
 ALTER TABLE [[Lo.NamesDl.spOT]]].[[Lo.NamesDl.tvMODULE]]] ADD CONSTRAINT [FK_[Lo.NamesDl.tvMODULE]]_BusConfig_BusConfigId] FOREIGN KEY ([BusConfigId]) REFERENCES [Network].[BusConfig] ([Id]) ON DELETE CASCADE;
 GO
 
+-- ===== Tables that the console, the BL's SQL and caches, Status and the Syncer name, with the columns they read and write =====
+
+CREATE TABLE [dbo].[  0  ] (
+    [DBObjects] nvarchar(max) NULL,
+    [HDReportWidget] nvarchar(max) NULL,
+    [IsSqlServer] nvarchar(max) NULL,
+    [query] nvarchar(max) NULL,
+    [results] nvarchar(max) NULL,
+    [schemaversion] int NULL,
+    [text] nvarchar(max) NULL,
+    [total] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[accesslevels] (
     [par0] nvarchar(max) NULL,
     [teamid] int NULL,
@@ -7857,14 +7933,12 @@ CREATE TABLE [dbo].[accesslevels] (
 GO
 
 CREATE TABLE [dbo].[ad_computers] (
-    [ad_objectrelations] nvarchar(max) NULL,
     [assetid] int NULL,
     [objectid] int NULL
 );
 GO
 
 CREATE TABLE [dbo].[ad_objectrelations] (
-    [ad_objects] nvarchar(max) NULL,
     [defaultadobject] nvarchar(max) NULL,
     [domain] nvarchar(max) NULL,
     [lastscanned] datetime2 NULL,
@@ -7883,13 +7957,13 @@ CREATE TABLE [dbo].[ad_objects] (
     [lastscanned] datetime2 NULL,
     [objectid] int NULL,
     [pieces] nvarchar(max) NULL,
+    [relationid] int NULL,
     [userid] int NULL,
     [username] nvarchar(max) NULL
 );
 GO
 
 CREATE TABLE [dbo].[ad_users] (
-    [ad_users] nvarchar(max) NULL,
     [lastseen] datetime NULL,
     [userid] int NULL
 );
@@ -7899,6 +7973,11 @@ CREATE TABLE [dbo].[Admin_Email_Accounts] (
     [ID] int NULL,
     [LastImapError] nvarchar(max) NULL,
     [LastSmtpError] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[ADObject] (
+    [ADcontainer_id] int NULL
 );
 GO
 
@@ -7954,15 +8033,18 @@ GO
 CREATE TABLE [dbo].[auzureActivedirectory_users_default] (
     [credential] nvarchar(max) NULL,
     [credid] int NULL,
-    [defaultScan] nvarchar(max) NULL,
-    [ENT] nvarchar(max) NULL,
-    [scanningtargettype] nvarchar(max) NULL
+    [defaultScan] nvarchar(max) NULL
 );
 GO
 
 CREATE TABLE [dbo].[AzureAdUser] (
     [Id] int NULL,
     [UserPrincipalName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[AzureVirtualMachines] (
+    [ResourceGroupId] int NULL
 );
 GO
 
@@ -8001,6 +8083,14 @@ GO
 CREATE TABLE [dbo].[cfg_Users] (
     [UserGroupId] int NULL,
     [UserId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[closing_hours_agents] (
+    [ticket_userid] int NULL,
+    [day_number] int NULL,
+    [start_time] time NULL,
+    [end_time] time NULL
 );
 GO
 
@@ -8114,8 +8204,16 @@ CREATE TABLE [dbo].[D_ERR_ScanErrors] (
 GO
 
 CREATE TABLE [dbo].[DataDiskEntries] (
-    [Relational] nvarchar(max) NULL,
-    [ViewDefinitionSql] nvarchar(max) NULL
+    [AzureVirtualMachineId] int NULL,
+    [Caching] nvarchar(max) NULL,
+    [Id] int NULL,
+    [LunDeviceId] int NULL,
+    [LunSerial] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [NetworkNameEnabled] bit NULL,
+    [OSType] int NULL,
+    [SizeInMb] int NULL,
+    [State] nvarchar(max) NULL
 );
 GO
 
@@ -8263,6 +8361,11 @@ CREATE TABLE [dbo].[FP_Temp] (
 );
 GO
 
+CREATE TABLE [dbo].[GroupMembership] (
+    [ADcontainer_id] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[GroupMetricIdentifier] (
     [PerfCounterGroupID] int NULL
 );
@@ -8270,7 +8373,6 @@ GO
 
 CREATE TABLE [dbo].[helpdesk_accounts_aliases] (
     [account_id] int NULL,
-    [Aliases] nvarchar(max) NULL,
     [default] bit NULL,
     [id] int NULL
 );
@@ -8356,8 +8458,7 @@ CREATE TABLE [dbo].[HelpDesk_Ticket] (
     [dtLastContactAt] nvarchar(max) NULL,
     [dtLastCreatedAt] datetime NULL,
     [idState] nvarchar(max) NULL,
-    [idTicket] nvarchar(max) NULL,
-    [TransitionToClosed] nvarchar(max) NULL
+    [idTicket] nvarchar(max) NULL
 );
 GO
 
@@ -8394,7 +8495,6 @@ CREATE TABLE [dbo].[htblagent_options] (
 GO
 
 CREATE TABLE [dbo].[htblagentconfig] (
-    [agentconfig] nvarchar(max) NULL,
     [agentid] int NULL,
     [emailonagentupdate] datetime NULL,
     [emailonassigned] nvarchar(max) NULL,
@@ -8409,12 +8509,13 @@ GO
 
 CREATE TABLE [dbo].[htblagentlicenses] (
     [key] nvarchar(max) NULL,
-    [licenseId] int NULL
+    [licenseid] int NULL
 );
 GO
 
 CREATE TABLE [dbo].[htblagents] (
     [active] bit NULL,
+    [agentemail] nvarchar(max) NULL,
     [agentid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [disabledbysystem] bit NULL,
     [footer] nvarchar(max) NULL,
@@ -8426,7 +8527,6 @@ GO
 CREATE TABLE [dbo].[htblagentteam] (
     [agentid] int NULL,
     [change] nvarchar(max) NULL,
-    [fromuserid] int NULL,
     [No] int NULL,
     [permission] nvarchar(max) NULL,
     [teamid] int NULL,
@@ -8456,7 +8556,6 @@ GO
 
 CREATE TABLE [dbo].[htblautomaticclose] (
     [autocloseid] int NULL,
-    [autoclosemessage] nvarchar(max) NULL,
     [lastedited] nvarchar(max) NULL,
     [message1] nvarchar(max) NULL,
     [message2] nvarchar(max) NULL,
@@ -8495,7 +8594,6 @@ CREATE TABLE [dbo].[htblcalendarsettings] (
 GO
 
 CREATE TABLE [dbo].[htblcustomfields] (
-    [customfield] nvarchar(max) NULL,
     [defvalue] nvarchar(max) NULL,
     [editable] nvarchar(max) NULL,
     [fieldid] int NULL,
@@ -8537,7 +8635,6 @@ GO
 CREATE TABLE [dbo].[htblcustomticketfilteritems] (
     [filterid] int NULL,
     [filteritemid] int NULL,
-    [filters] nvarchar(max) NULL,
     [type] nvarchar(max) NULL
 );
 GO
@@ -8549,6 +8646,12 @@ CREATE TABLE [dbo].[htblcustomticketfilters] (
     [title] nvarchar(max) NULL,
     [used] nvarchar(max) NULL,
     [userid] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[htbldeadlines] (
+    [time] int NULL,
+    [image] nvarchar(max) NULL
 );
 GO
 
@@ -8604,7 +8707,6 @@ CREATE TABLE [dbo].[htblemailaccounts] (
     [default] bit NULL,
     [displayname] nvarchar(max) NULL,
     [email] nvarchar(max) NULL,
-    [emailaccount] int NULL,
     [passwordincoming] nvarchar(max) NULL,
     [PasswordKeyHash] int NULL,
     [passwordoutgoing] nvarchar(max) NULL
@@ -8629,9 +8731,7 @@ GO
 
 CREATE TABLE [dbo].[htblemailsetup] (
     [emailprefix] nvarchar(max) NULL,
-    [http] nvarchar(max) NULL,
-    [interfacelinkhostname] nvarchar(max) NULL,
-    [s] nvarchar(max) NULL
+    [interfacelinkhostname] nvarchar(max) NULL
 );
 GO
 
@@ -8649,8 +8749,6 @@ GO
 
 CREATE TABLE [dbo].[htblemailtemplates] (
     [addnotehistory] bit NULL,
-    [emailtemplate] nvarchar(max) NULL,
-    [emailtemplatein] nvarchar(max) NULL,
     [enabled] bit NULL,
     [name] nvarchar(max) NULL,
     [replytype] int NULL,
@@ -8712,7 +8810,7 @@ GO
 CREATE TABLE [dbo].[htbleventreminders] (
     [AgentID] int NULL,
     [Checked] bit NULL,
-    [EventID] int NULL,
+    [eventid] int NULL,
     [NextReminder] datetime NULL
 );
 GO
@@ -8746,11 +8844,11 @@ CREATE TABLE [dbo].[htblhistory] (
     [agentid] int NULL,
     [agentid2] int NULL,
     [assetid] int NULL,
-    [BuildingIndex] nvarchar(max) NULL,
     [date] date NULL,
     [fieldid] int NULL,
     [histid] int NULL,
     [luceneadded] int NULL,
+    [newvalue] nvarchar(max) NULL,
     [noteid] int NULL,
     [priority] int NULL,
     [reason] nvarchar(max) NULL,
@@ -8798,7 +8896,6 @@ GO
 CREATE TABLE [dbo].[htblknowledgebasecategories] (
     [categoryid] int NULL,
     [color] nvarchar(max) NULL,
-    [kbcategory] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [sortorder] int NULL,
     [useraccess] nvarchar(max) NULL
@@ -8816,8 +8913,7 @@ GO
 CREATE TABLE [dbo].[htblknowledgebasecategoriesteams] (
     [categoryid] int NULL,
     [editaccess] nvarchar(max) NULL,
-    [teamid] int NULL,
-    [teams] nvarchar(max) NULL
+    [teamid] int NULL
 );
 GO
 
@@ -8832,7 +8928,6 @@ GO
 CREATE TABLE [dbo].[htblnews] (
     [description] nvarchar(max) NULL,
     [enabled] bit NULL,
-    [news] nvarchar(max) NULL,
     [newsid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [sort] nvarchar(max) NULL,
     [text] nvarchar(max) NULL,
@@ -8857,14 +8952,10 @@ CREATE TABLE [dbo].[htblnotehistory] (
 GO
 
 CREATE TABLE [dbo].[htblnotes] (
-    [action] int NULL,
-    [agentnotes] nvarchar(max) NULL,
     [agentuserid] int NULL,
     [b] nvarchar(max) NULL,
-    [clientnotes] nvarchar(max) NULL,
     [closed] nvarchar(max) NULL,
     [date] date NULL,
-    [editdescription] nvarchar(max) NULL,
     [emailmessageid] int NULL,
     [fromuserid] int NULL,
     [id] int NULL,
@@ -8879,6 +8970,12 @@ CREATE TABLE [dbo].[htblnotes] (
     [timeworked] nvarchar(max) NULL,
     [timeworkeddate] datetime NULL,
     [timeworkeduserid] int NULL,
+    [userid] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[htblnotificationschecked] (
+    [histid] int NULL,
     [userid] int NULL
 );
 GO
@@ -8913,12 +9010,13 @@ GO
 
 CREATE TABLE [dbo].[htblreports] (
     [builtin] bit NULL,
-    [height] nvarchar(max) NULL,
+    [height] int NULL,
     [My] nvarchar(max) NULL,
     [query] nvarchar(max) NULL,
     [report] nvarchar(max) NULL,
     [reportid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [reporttitle] nvarchar(max) NULL,
+    [state] nvarchar(max) NULL,
     [teammates] nvarchar(max) NULL,
     [title] nvarchar(max) NULL
 );
@@ -8999,7 +9097,6 @@ CREATE TABLE [dbo].[htblscheduletypes] (
     [color] nvarchar(max) NULL,
     [default] bit NULL,
     [name] nvarchar(max) NULL,
-    [scheduletype] nvarchar(max) NULL,
     [typeid] int NULL
 );
 GO
@@ -9017,7 +9114,6 @@ CREATE TABLE [dbo].[htblsetup] (
     [attfolderpass] nvarchar(max) NULL,
     [disablenoteemails] bit NULL,
     [emailtickets] bit NULL,
-    [hdsetup] nvarchar(max) NULL,
     [showagentnotes] nvarchar(max) NULL,
     [usecustomfolder] bit NULL,
     [disablehelpdesk] bit NULL,
@@ -9036,8 +9132,7 @@ CREATE TABLE [dbo].[htblshortcuts] (
     [code] nvarchar(max) NULL,
     [effect] nvarchar(max) NULL,
     [key] nvarchar(max) NULL,
-    [keyid] int NULL,
-    [shortcut] nvarchar(max) NULL
+    [keyid] int NULL
 );
 GO
 
@@ -9106,7 +9201,6 @@ CREATE TABLE [dbo].[htblsource] (
     [description] nvarchar(max) NULL,
     [icon] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
-    [source] nvarchar(max) NULL,
     [sourceid] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
@@ -9121,7 +9215,6 @@ CREATE TABLE [dbo].[htblsourcelang] (
 GO
 
 CREATE TABLE [dbo].[htblspecialrules] (
-    [dispatching] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [ruleid] int NULL,
     [sortorder] int NULL
@@ -9144,7 +9237,6 @@ CREATE TABLE [dbo].[htblspecialrulesLang] (
 GO
 
 CREATE TABLE [dbo].[htblteams] (
-    [agentteam] nvarchar(max) NULL,
     [color] nvarchar(max) NULL,
     [img] nvarchar(max) NULL,
     [teamid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -9169,7 +9261,6 @@ GO
 CREATE TABLE [dbo].[htbltemplates] (
     [categoryid] int NULL,
     [name] nvarchar(max) NULL,
-    [template] nvarchar(max) NULL,
     [templateid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [text] nvarchar(max) NULL
 );
@@ -9207,6 +9298,7 @@ CREATE TABLE [dbo].[htblticket] (
     [fromuserid] int NULL,
     [histid] int NULL,
     [hours] int NULL,
+    [ipaddress] nvarchar(max) NULL,
     [ispersonal] bit NULL,
     [lastuserreply] nvarchar(max) NULL,
     [notedate] datetime NULL,
@@ -9288,7 +9380,6 @@ CREATE TABLE [dbo].[htblticketstates] (
     [replacementid] int NULL,
     [sortorder] int NULL,
     [statename] nvarchar(max) NULL,
-    [ticketstate] int NULL,
     [ticketstateid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [trackaswork] nvarchar(max) NULL
 );
@@ -9345,7 +9436,6 @@ CREATE TABLE [dbo].[htbltickettypes] (
     [initialpriority] int NULL,
     [notetype] int NULL,
     [replacementid] int NULL,
-    [tickettype] nvarchar(max) NULL,
     [tickettypeid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [timeworked] nvarchar(max) NULL,
     [total] int NULL,
@@ -9370,6 +9460,7 @@ GO
 CREATE TABLE [dbo].[htblticketuserrelation] (
     [date] date NULL,
     [fromuserid] int NULL,
+    [lastuserreply] nvarchar(max) NULL,
     [ticketid] int NULL,
     [tid] int NULL,
     [type] int NULL,
@@ -9517,10 +9608,12 @@ CREATE TABLE [dbo].[PowershellColumnDefinition] (
     [ID] int NULL,
     [PowershellColumnName] nvarchar(max) NULL,
     [PowershellDefinitionID] int NULL,
-    [Ralvorix_Warehouse] nvarchar(max) NULL,
-    [Relational] nvarchar(max) NULL,
-    [SQLColumnName] nvarchar(max) NULL,
-    [SqlQuery] nvarchar(max) NULL
+    [SQLColumnName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[PrinterAsset] (
+    [PrinterDriverID] int NULL
 );
 GO
 
@@ -9568,12 +9661,18 @@ CREATE TABLE [dbo].[RemoteConfiguration] (
 GO
 
 CREATE TABLE [dbo].[Report] (
-    [ReportID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+    [ReportID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Xml] nvarchar(max) NULL
 );
 GO
 
 CREATE TABLE [dbo].[reports] (
     [REPORT_ID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[ResourceGroups] (
+    [Id] int NULL
 );
 GO
 
@@ -9584,7 +9683,11 @@ GO
 
 CREATE TABLE [dbo].[scanning_scantarget] (
     [credid] int NULL,
-    [ScheduleID] int NULL,
+    [regionid] int NULL,
+    [scanprofileScanTargetType] int NULL,
+    [scantarget] nvarchar(max) NULL,
+    [scantargetid] int NULL,
+    [scheduleid] int NULL,
     [UniqueInformation] nvarchar(max) NULL
 );
 GO
@@ -9600,11 +9703,9 @@ CREATE TABLE [dbo].[ScanningTargets] (
     [LatestScanTime] datetime NULL,
     [N] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
-    [Relational] nvarchar(max) NULL,
     [RequiresUpdate] datetime NULL,
     [ScanServer] nvarchar(max) NULL,
     [ScanServerId] int NULL,
-    [SqlQuery] nvarchar(max) NULL,
     [TenantId] int NULL,
     [Type] nvarchar(max) NULL,
     [VMManagersScheduleId] int NULL
@@ -9659,15 +9760,17 @@ CREATE TABLE [dbo].[SystemPackageSchedule] (
 );
 GO
 
+CREATE TABLE [dbo].[SystemPackageScheduleSequence] (
+    [PackageScheduleID] int NULL,
+    [Status] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[task_rule] (
-    [Active] bit NULL,
-    [AgentId] int NULL,
     [AllDay] bit NULL,
     [DeadlineOffsetDuration] nvarchar(max) NULL,
     [DeadlineOffsetStart] nvarchar(max) NULL,
-    [departmentid] int NULL,
     [Description] nvarchar(max) NULL,
-    [IsDefault] bit NULL,
     [ShowToTeam] nvarchar(max) NULL,
     [TaskRuleId] int NULL,
     [TaskTypeColor] nvarchar(max) NULL,
@@ -9677,10 +9780,24 @@ CREATE TABLE [dbo].[task_rule] (
 );
 GO
 
+CREATE TABLE [dbo].[task_rule_agent] (
+    [Active] bit NULL,
+    [AgentId] int NULL,
+    [IsDefault] bit NULL,
+    [TaskRuleId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[task_rule_team] (
+    [Active] bit NULL,
+    [departmentid] int NULL,
+    [IsDefault] bit NULL,
+    [TaskRuleId] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[TassetMac] (
     [AssetId] int NULL,
-    [Ignore] nvarchar(max) NULL,
-    [KeyCode] nvarchar(max) NULL,
     [MAC] nvarchar(max) NULL,
     [PEN] nvarchar(max) NULL
 );
@@ -9695,19 +9812,25 @@ CREATE TABLE [dbo].[tAssets] (
 GO
 
 CREATE TABLE [dbo].[tblADComputers] (
+    [AdcomputerID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ADObjectID] int NULL,
     [AssetID] int NULL
 );
 GO
 
 CREATE TABLE [dbo].[tblADGroups] (
+    [AdGroupId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ADObjectID] int NULL,
+    [ADUserID] int NULL,
+    [AssetID] int NULL,
     [Description] nvarchar(max) NULL,
     [name] nvarchar(max) NULL
 );
 GO
 
 CREATE TABLE [dbo].[tblADMembership] (
+    [AdMembership] nvarchar(max) NULL,
+    [AdMembershipId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ChildAdObjectID] int NULL,
     [groupname] nvarchar(max) NULL,
     [ParentAdObjectID] int NULL
@@ -9749,7 +9872,77 @@ CREATE TABLE [dbo].[tblADusers] (
 );
 GO
 
+CREATE TABLE [dbo].[tblAirWatchApplication] (
+    [AirWatchApplicationId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AirWatchDeviceId] int NULL,
+    [ApplicationIdentifier] nvarchar(max) NULL,
+    [BuildVersion] nvarchar(max) NULL,
+    [IsManaged] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [Status] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblAirWatchDevice] (
+    [AirWatchDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AssetId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblAirWatchOrganizationGroup] (
+    [Admins] nvarchar(max) NULL,
+    [AirWatchOrganizationGroupId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AirWatchOrganizationGroupKey] nvarchar(max) NULL,
+    [Country] nvarchar(max) NULL,
+    [CreatedOn] nvarchar(max) NULL,
+    [Devices] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LgLevel] nvarchar(max) NULL,
+    [Locale] nvarchar(max) NULL,
+    [LocationGroupType] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [OrganizationGroupId] int NULL,
+    [Users] nvarchar(max) NULL,
+    [Uuid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblAirWatchUser] (
+    [AirWatchOrganizationGroupId] int NULL,
+    [AirWatchOrganizationGroupKey] nvarchar(max) NULL,
+    [AirWatchUserId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AirWatchUserKey] nvarchar(max) NULL,
+    [ContactNumber] nvarchar(max) NULL,
+    [CustomAttribute1] nvarchar(max) NULL,
+    [CustomAttribute2] nvarchar(max) NULL,
+    [CustomAttribute3] nvarchar(max) NULL,
+    [CustomAttribute4] nvarchar(max) NULL,
+    [CustomAttribute5] nvarchar(max) NULL,
+    [DeviceStagingEnabled] nvarchar(max) NULL,
+    [Email] nvarchar(max) NULL,
+    [EmailUserName] nvarchar(max) NULL,
+    [EnrolledDevicesCount] nvarchar(max) NULL,
+    [ExternalId] int NULL,
+    [FirstName] nvarchar(max) NULL,
+    [Group] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LastName] nvarchar(max) NULL,
+    [MessageType] nvarchar(max) NULL,
+    [MobileNumber] nvarchar(max) NULL,
+    [SecurityType] nvarchar(max) NULL,
+    [StagingMode] nvarchar(max) NULL,
+    [Status] nvarchar(max) NULL,
+    [UserName] nvarchar(max) NULL,
+    [Uuid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblAntivirus] (
+    [AntivirusId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AssetID] int NULL,
     [DisplayName] nvarchar(max) NULL,
     [LastChanged] datetime NULL,
@@ -9787,6 +9980,7 @@ GO
 
 CREATE TABLE [dbo].[tblAssetGroupLink] (
     [AssetGroupID] int NULL,
+    [AssetGroupLinkID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AssetID] int NULL
 );
 GO
@@ -9803,7 +9997,8 @@ GO
 
 CREATE TABLE [dbo].[tblAssetMacAddress] (
     [AssetID] int NULL,
-    [Mac] nvarchar(max) NULL
+    [Mac] nvarchar(max) NULL,
+    [MacID] int NULL
 );
 GO
 
@@ -9814,12 +10009,38 @@ CREATE TABLE [dbo].[tblAssetMacAddresses] (
 );
 GO
 
+CREATE TABLE [dbo].[tblAssetRecognition] (
+    [AssetID] int NULL,
+    [Brand] nvarchar(max) NULL,
+    [BrandId] int NULL,
+    [BrandMetadata] nvarchar(max) NULL,
+    [FwCpe] nvarchar(max) NULL,
+    [HwCpe] nvarchar(max) NULL,
+    [Id] int NULL,
+    [MacVendor] nvarchar(max) NULL,
+    [Model] nvarchar(max) NULL,
+    [ModelId] int NULL,
+    [ModelMetadata] nvarchar(max) NULL,
+    [OsBuild] nvarchar(max) NULL,
+    [OsCpe] nvarchar(max) NULL,
+    [OsId] int NULL,
+    [OsMetadata] nvarchar(max) NULL,
+    [OsName] nvarchar(max) NULL,
+    [OsVersion] nvarchar(max) NULL,
+    [Rank] nvarchar(max) NULL,
+    [RecognitionInfoId] int NULL,
+    [RecogType] nvarchar(max) NULL,
+    [Serial] nvarchar(max) NULL,
+    [TypeGroupName] nvarchar(max) NULL,
+    [TypeName] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblAssetRelations] (
     [AssetID] int NULL,
     [ChildAssetID] int NULL,
     [Comments] nvarchar(max) NULL,
     [comp] nvarchar(max) NULL,
-    [location] nvarchar(max) NULL,
     [ParentAssetID] int NULL,
     [posX] nvarchar(max) NULL,
     [posY] nvarchar(max) NULL,
@@ -9836,7 +10057,7 @@ CREATE TABLE [dbo].[tblAssets] (
     [Assettype] int NULL,
     [AssetTypeLock] bit NULL,
     [AssetUnique] nvarchar(450) NULL,
-    [BriviVelVersion] nvarchar(max) NULL,
+    [BriviVelVersion] nvarchar(100) NULL,
     [Computername] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [DescriptionLock] bit NULL,
@@ -9862,7 +10083,6 @@ CREATE TABLE [dbo].[tblAssets] (
     [LocationID] int NULL,
     [Mac] nvarchar(max) NULL,
     [Memory] int NULL,
-    [monitor] nvarchar(max) NULL,
     [NetworkDevice] bit NULL,
     [new] nvarchar(max) NULL,
     [NLevel] int NULL,
@@ -9881,7 +10101,19 @@ CREATE TABLE [dbo].[tblAssets] (
     [userid] int NULL,
     [Username] nvarchar(max) NULL,
     [DNSName] nvarchar(max) NULL,
-    [sshserver] nvarchar(max) NULL
+    [sshserver] nvarchar(max) NULL,
+    [LastseenCredentials] datetime NULL,
+    [LasttriedCredentials] datetime NULL,
+    [LasttriggeredCredentials] datetime NULL,
+    [lastSccmScan] datetime NULL,
+    [lastlspush] datetime NULL,
+    [LastPerformanceScan] datetime NULL,
+    [LastAssetRadarScan] datetime NULL,
+    [LastDalteLorDirect] datetime NULL,
+    [LastDalteLorThroughRelay] datetime NULL,
+    [LastLsFallBack] datetime NULL,
+    [DalteLorVersionDirect] nvarchar(100) NULL,
+    [DalteLorVersionThroughRelay] nvarchar(100) NULL
 );
 GO
 
@@ -9907,12 +10139,23 @@ CREATE TABLE [dbo].[tblAssetUserRelations] (
     [Comments] nvarchar(max) NULL,
     [comp] nvarchar(max) NULL,
     [RelationID] int NULL,
-    [relations] nvarchar(max) NULL,
     [StartDate] datetime NULL,
     [Type] int NULL,
     [usercomments] nvarchar(max) NULL,
     [Userdomain] nvarchar(max) NULL,
     [Username] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblAutorun] (
+    [AssetID] int NULL,
+    [AutorunID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [AutorunLocationId] int NULL,
+    [AutorunUnionId] int NULL,
+    [Command] nvarchar(max) NULL,
+    [CommandName] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Location] nvarchar(max) NULL
 );
 GO
 
@@ -9933,6 +10176,7 @@ CREATE TABLE [dbo].[tblAWSContainer] (
 GO
 
 CREATE TABLE [dbo].[tblAWSElasticGpu] (
+    [AWSElasticGpuId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AWSInstanceId] int NULL,
     [ElasticGpuId] int NULL,
     [State] nvarchar(max) NULL,
@@ -9983,11 +10227,13 @@ CREATE TABLE [dbo].[tblAWSInstance] (
 GO
 
 CREATE TABLE [dbo].[tblAWSInstanceSecurityGroup] (
-    [AWSInstanceId] int NULL
+    [AWSInstanceId] int NULL,
+    [AWSInstanceSecurityGroupId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
 CREATE TABLE [dbo].[tblAWSIpAddress] (
+    [AWSIpAddressId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AWSNetworkInterfaceId] int NULL
 );
 GO
@@ -10011,6 +10257,7 @@ GO
 
 CREATE TABLE [dbo].[tblAWSProductCode] (
     [AWSInstanceId] int NULL,
+    [AWSProductCodeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ProductCodeId] int NULL,
     [ProductCodeType] nvarchar(max) NULL
 );
@@ -10026,12 +10273,14 @@ CREATE TABLE [dbo].[tblAWSSecurityGroup] (
 GO
 
 CREATE TABLE [dbo].[tblAWSSecurityGroupPermission] (
-    [AWSSecurityGroupId] int NULL
+    [AWSSecurityGroupId] int NULL,
+    [AWSSecurityGroupPermissionId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
 CREATE TABLE [dbo].[tblAWSSecurityGroupPermissionIpRange] (
-    [AWSSecurityGroupPermissionId] int NULL
+    [AWSSecurityGroupPermissionId] int NULL,
+    [AWSSecurityGroupPermissionIpRangeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
@@ -10045,6 +10294,7 @@ GO
 
 CREATE TABLE [dbo].[tblAWSSubnetIpv6CidrBlock] (
     [AWSSubnetId] int NULL,
+    [AWSSubnetIpv6CidrBlockId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Ipv6CidrBlock] nvarchar(max) NULL,
     [LastChanged] datetime NULL,
     [State] nvarchar(max) NULL
@@ -10080,6 +10330,7 @@ GO
 CREATE TABLE [dbo].[tblAzureIpConfiguration] (
     [AzureId] int NULL,
     [AzureNetworkInterfaceId] int NULL,
+    [Id] int NULL,
     [IsPrimary] bit NULL,
     [PublicIpAddress] nvarchar(max) NULL
 );
@@ -10101,7 +10352,8 @@ CREATE TABLE [dbo].[tblAzureNetworkInterface] (
 GO
 
 CREATE TABLE [dbo].[tblAzureNetworkSecurityGroup] (
-    [AzureResourceGroupId] int NULL
+    [AzureResourceGroupId] int NULL,
+    [Id] int NULL
 );
 GO
 
@@ -10112,14 +10364,36 @@ CREATE TABLE [dbo].[tblAzureResourceGroup] (
 GO
 
 CREATE TABLE [dbo].[tblAzureSecurityRule] (
-    [AzureNetworkSecurityGroupId] int NULL
+    [AzureNetworkSecurityGroupId] int NULL,
+    [Id] int NULL
 );
 GO
 
 CREATE TABLE [dbo].[tblAzureSubnet] (
     [AzureNetworkId] int NULL,
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblAzureSubnetIpConfiguration] (
+    [AzureId] int NULL,
+    [AzureSubnetId] int NULL,
+    [AzureSubnetIpConfigurationId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Fqdn] nvarchar(max) NULL,
+    [HasAssignedLoadBalancer] nvarchar(max) NULL,
     [Id] int NULL,
-    [tblAzureSubnetIpConfiguration] nvarchar(max) NULL
+    [IdleTimeoutInMinutes] nvarchar(max) NULL,
+    [IsPrimary] nvarchar(max) NULL,
+    [LeafDomainLabel] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PrivateIpAddress] nvarchar(max) NULL,
+    [PrivateIpAddressVersion] nvarchar(max) NULL,
+    [PrivateIpAlLocationMethod] nvarchar(max) NULL,
+    [ProvisioningState] nvarchar(max) NULL,
+    [PublicIpAddress] nvarchar(max) NULL,
+    [PublicIpAddressVersion] nvarchar(max) NULL,
+    [PublicIpAlLocationMethod] nvarchar(max) NULL,
+    [ReverseFqdn] nvarchar(max) NULL
 );
 GO
 
@@ -10139,6 +10413,82 @@ GO
 CREATE TABLE [dbo].[tblAzureVirtualMachineExtension] (
     [AzureVirtualMachineId] int NULL,
     [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblBaseBoard] (
+    [AssetID] int NULL,
+    [Win32_BaseBoardid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblBattery] (
+    [AssetID] int NULL,
+    [Availability] nvarchar(max) NULL,
+    [BatteryStatus] nvarchar(max) NULL,
+    [ChemisTry] nvarchar(max) NULL,
+    [DesignCapacity] nvarchar(max) NULL,
+    [DeviceId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PowerManagementCapabilities] nvarchar(max) NULL,
+    [PowerManagementSupported] nvarchar(max) NULL,
+    [SmartBatteryVersion] nvarchar(max) NULL,
+    [Win32_Batteryid] nvarchar(max) NULL,
+    [Win32Batteryid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblBIOS] (
+    [AssetID] int NULL,
+    [BiosCharacteristic] nvarchar(max) NULL,
+    [BiosId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Caption] nvarchar(max) NULL,
+    [CurrentLanguage] nvarchar(max) NULL,
+    [InstallableLanguage] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [PrimaryBios] nvarchar(max) NULL,
+    [ReleaseDate] nvarchar(max) NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [SmbiosBiosVersion] nvarchar(max) NULL,
+    [SmbiosMajorVersion] nvarchar(max) NULL,
+    [SmbiosMinorVersion] nvarchar(max) NULL,
+    [SmbiosPresent] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL,
+    [Win32_BIOSid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblBitLockerRecoveryKey] (
+    [AdObjectId] int NULL,
+    [RecoveryKeyId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblBootConfiguration] (
+    [AssetID] int NULL,
+    [BootConfigurationId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [BootConfigurationUnionId] int NULL,
+    [BootDirectory] nvarchar(max) NULL,
+    [Caption] nvarchar(max) NULL,
+    [ConfigurationPath] nvarchar(max) NULL,
+    [Hash] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [ScratchDirectory] nvarchar(max) NULL,
+    [TempDirectory] nvarchar(max) NULL,
+    [Win32_BootConfigurationid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblBus] (
+    [AssetID] int NULL,
+    [BusId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [BusNum] nvarchar(max) NULL,
+    [BusType] nvarchar(max) NULL,
+    [DeviceId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Win32_Busid] nvarchar(max) NULL
 );
 GO
 
@@ -10171,14 +10521,100 @@ CREATE TABLE [dbo].[tblCalendarTeams] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCatalogBrand] (
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCatalogModel] (
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCatalogOs] (
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCDROMDrive] (
+    [AssetID] int NULL,
+    [Win32_CDROMDriveid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCertificateKeyUsages] (
+    [CertificateID] int NULL,
+    [KeyUsageID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCertificateLocations] (
+    [AssetID] int NULL,
+    [CertificateID] int NULL,
+    [CertificateKeyUsages] nvarchar(max) NULL,
+    [CertificateLocationID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DnsNameList] nvarchar(max) NULL,
+    [ExpirationDate] nvarchar(max) NULL,
+    [FriendlyName] nvarchar(max) NULL,
+    [HasPrivateKey] nvarchar(max) NULL,
+    [IsArchived] nvarchar(max) NULL,
+    [Issuer] nvarchar(max) NULL,
+    [IssuerName] nvarchar(max) NULL,
+    [Serial] nvarchar(max) NULL,
+    [SignatureAlgorithm] nvarchar(max) NULL,
+    [StartDate] nvarchar(max) NULL,
+    [Store] nvarchar(max) NULL,
+    [Subject] nvarchar(max) NULL,
+    [SubjectAlternativeName] nvarchar(max) NULL,
+    [SubjectName] nvarchar(max) NULL,
+    [Template] nvarchar(max) NULL,
+    [Thumbprint] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblChangeTracking] (
     [ChildCollectionId] int NULL,
     [CloudId] nvarchar(128) NULL,
-    [Context] nvarchar(max) NULL,
+    [Context] nvarchar(128) NULL,
+    [Id] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [LastUpdated] datetime NULL,
+    [OperationId] nvarchar(128) NULL,
     [RootEntityId] int NULL,
-    [RootId] int NULL,
-    [SendNow] nvarchar(max) NULL
+    [RootId] nvarchar(256) NULL,
+    [SendNow] int NULL,
+    [FirstUpdated] datetime NULL,
+    [LastSent] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblChromeOs] (
+    [AssetId] int NULL,
+    [ChromeOsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblChromeOsActiveTimeRange] (
+    [ChromeOsActiveTimeRangeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ChromeOsId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblChromeOsRecentUser] (
+    [ChromeOsId] int NULL,
+    [ChromeOsRecentUserId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblChromeOsTpm] (
+    [ChromeOsId] int NULL,
+    [ChromeOsTpmId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblChromeOsVolume] (
+    [ChromeOsId] int NULL,
+    [ChromeOsVolumeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
@@ -10199,6 +10635,15 @@ CREATE TABLE [dbo].[tblCitrixGuest] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCitrixGuestExtraInfo] (
+    [CitrixGuestExtraInfoTypeName] nvarchar(max) NULL,
+    [GuestID] int NULL,
+    [InfoId] int NULL,
+    [Key] nvarchar(max) NULL,
+    [Value] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblCitrixGuestExtraInfoTypes] (
     [ExtraInfoTypeIcon16] nvarchar(max) NULL,
     [InfoTypeId] int NULL
@@ -10210,6 +10655,7 @@ CREATE TABLE [dbo].[tblCitrixGuestVirtualInterface] (
     [Device] nvarchar(max) NULL,
     [Gateway] nvarchar(max) NULL,
     [GuestId] int NULL,
+    [GuestVirtualInterfaceId] int NULL,
     [InterfaceId] int NULL,
     [LockingMode] nvarchar(max) NULL,
     [Mac] nvarchar(max) NULL,
@@ -10224,11 +10670,24 @@ GO
 
 CREATE TABLE [dbo].[tblCitrixHost] (
     [AssetID] int NULL,
-    [Assettype] int NULL,
     [HostId] int NULL,
     [IsMaster] bit NULL,
     [Name] nvarchar(max) NULL,
     [PoolId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixHostCrashDump] (
+    [CrashTimestamp] nvarchar(max) NULL,
+    [DumpId] int NULL,
+    [HostId] int NULL,
+    [Size] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixHostExtraInfo] (
+    [HostId] int NULL,
+    [InfoId] int NULL
 );
 GO
 
@@ -10238,8 +10697,35 @@ CREATE TABLE [dbo].[tblCitrixHostExtraInfoTypes] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCitrixHostPatch] (
+    [Applied] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [HostId] int NULL,
+    [Name] nvarchar(max) NULL,
+    [PatchId] int NULL,
+    [Size] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixHostPhysicalCpu] (
+    [CpuId] int NULL,
+    [Family] nvarchar(max) NULL,
+    [Features] nvarchar(max) NULL,
+    [Flags] nvarchar(max) NULL,
+    [HostId] int NULL,
+    [Model] nvarchar(max) NULL,
+    [ModelName] nvarchar(max) NULL,
+    [NumberOfCpus] nvarchar(max) NULL,
+    [Speed] nvarchar(max) NULL,
+    [Stepping] nvarchar(max) NULL,
+    [Vendor] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblCitrixHostPhysicalInterface] (
     [HostId] int NULL,
+    [HostPhysicalInterfaceId] int NULL,
     [InterfaceId] int NULL
 );
 GO
@@ -10251,8 +10737,32 @@ CREATE TABLE [dbo].[tblCitrixNetwork] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCitrixNetworkPhysicalInterface] (
+    [NetworkId] int NULL,
+    [NetworkPhysicalInterfaceId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixNetworkVirtualInterface] (
+    [CitrixNetworkId] int NULL,
+    [CitrixNetworkKey] nvarchar(max) NULL,
+    [CitrixNetworkVirtualInterfaceKey] nvarchar(max) NULL,
+    [CitrixVirtualInterfaceId] int NULL,
+    [CitrixVirtualInterfaceKey] nvarchar(max) NULL,
+    [NetworkId] int NULL,
+    [NetworkVirtualInterfaceId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixPci] (
+    [HostId] int NULL,
+    [PciId] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblCitrixPhysicalBlockDevice] (
     [CurrentlyAttached] bit NULL,
+    [DeviceId] int NULL,
     [Location] nvarchar(max) NULL,
     [StorageId] int NULL,
     [Type] nvarchar(max) NULL,
@@ -10262,6 +10772,7 @@ CREATE TABLE [dbo].[tblCitrixPhysicalBlockDevice] (
 GO
 
 CREATE TABLE [dbo].[tblCitrixPhysicalInterface] (
+    [AssetId] int NULL,
     [InterfaceId] int NULL,
     [PoolId] int NULL
 );
@@ -10271,6 +10782,35 @@ CREATE TABLE [dbo].[tblCitrixPool] (
     [AssetID] int NULL,
     [Name] nvarchar(max) NULL,
     [PoolId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixPoolOtherConfiguration] (
+    [ConfigId] int NULL,
+    [IsCustomField] nvarchar(max) NULL,
+    [Key] nvarchar(max) NULL,
+    [PoolId] int NULL,
+    [Value] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixPoolPatch] (
+    [AfterApplyGuidance] nvarchar(max) NULL,
+    [Applied] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PatchId] int NULL,
+    [PoolId] int NULL,
+    [Size] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixPoolRestriction] (
+    [Key] nvarchar(max) NULL,
+    [PoolId] int NULL,
+    [RestrictionId] int NULL,
+    [Value] nvarchar(max) NULL
 );
 GO
 
@@ -10294,11 +10834,19 @@ GO
 
 CREATE TABLE [dbo].[tblCitrixTemplate] (
     [Name] nvarchar(max) NULL,
-    [PoolId] int NULL
+    [PoolId] int NULL,
+    [TemplateId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCitrixUser] (
+    [PoolId] int NULL,
+    [UserId] int NULL
 );
 GO
 
 CREATE TABLE [dbo].[tblCitrixVirtualBlockDevice] (
+    [DeviceId] int NULL,
     [GuestId] int NULL
 );
 GO
@@ -10331,9 +10879,78 @@ CREATE TABLE [dbo].[tblCitrixVirtualInterface] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCitrixVirtualInterfaceAddress] (
+    [AddressId] int NULL,
+    [AssetId] int NULL,
+    [InterfaceId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCodecFile] (
+    [Archive] nvarchar(max) NULL,
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [CodecFileClass] nvarchar(max) NULL,
+    [CodeFileId] int NULL,
+    [Compressed] nvarchar(max) NULL,
+    [CompressionMethod] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [Drive] nvarchar(max) NULL,
+    [Encrypted] nvarchar(max) NULL,
+    [EncryptionMethod] nvarchar(max) NULL,
+    [Extension] nvarchar(max) NULL,
+    [FileName] nvarchar(max) NULL,
+    [FileSize] nvarchar(max) NULL,
+    [FileType] nvarchar(max) NULL,
+    [FsName] nvarchar(max) NULL,
+    [Hidden] nvarchar(max) NULL,
+    [InstallDate] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [Status] nvarchar(max) NULL,
+    [System] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL,
+    [Win32_CodecFileid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblCOMApplication] (
+    [AssetID] int NULL,
+    [Win32_COMApplicationid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblComponentCategory] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [CategoryId] int NULL,
+    [ComponentCategoryId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastChanged] nvarchar(max) NULL,
+    [Win32_ComponentCategoryid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblComputersystem] (
     [AssetID] int NULL,
-    [SystemType] nvarchar(200) NULL
+    [ComputersystemID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SystemType] nvarchar(200) NULL,
+    [Domainrole] int NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [Model] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblComputerSystemProduct] (
+    [AssetID] int NULL,
+    [Win32_ComputerSystemProductid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblconfig] (
+    [CredID] int NULL,
+    [currentCred] nvarchar(max) NULL,
+    [sortorder] int NULL,
+    [type] nvarchar(max) NULL
 );
 GO
 
@@ -10348,6 +10965,17 @@ CREATE TABLE [dbo].[tblConfigLog] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCPlogoninfo] (
+    [AssetID] int NULL,
+    [Domain] nvarchar(max) NULL,
+    [ID] int NULL,
+    [IpAddress] nvarchar(max) NULL,
+    [LogonInfoId] int NULL,
+    [LogonTime] nvarchar(max) NULL,
+    [UserName] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblCredentials] (
     [CredID] int NULL,
     [Credname] nvarchar(max) NULL,
@@ -10359,18 +10987,40 @@ CREATE TABLE [dbo].[tblCredentials] (
 );
 GO
 
+CREATE TABLE [dbo].[tblCustDevPrinter] (
+    [AssetID] int NULL,
+    [DevprintID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [TonerColorName] nvarchar(max) NULL,
+    [TonerColorNr] nvarchar(max) NULL,
+    [TonerInformationId] int NULL,
+    [TonerMaximum] nvarchar(max) NULL,
+    [TonerName] nvarchar(max) NULL,
+    [TonerNr] nvarchar(max) NULL,
+    [TonerRemaining] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblDalteLorAsset] (
     [AssetID] int NULL,
     [ComputerUnique] nvarchar(max) NULL,
     [DalteLorAssetID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [DalteLorGroupID] int NULL,
+    [DalteLorGroupID] uniqueidentifier NULL,
     [LastChanged] datetime NULL,
     [Status] nvarchar(max) NULL
 );
 GO
 
+CREATE TABLE [dbo].[tblDalteLorAssetState] (
+    [DalteLorAssetStateId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DalteLorAssetStateKey] nvarchar(max) NULL,
+    [id] nvarchar(max) NULL,
+    [StateName] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblDalteLorGroup] (
-    [DalteLorGroupID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DalteLorGroupID] uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     [Default] bit NULL,
     [LastChanged] datetime NULL,
     [Name] nvarchar(max) NULL,
@@ -10380,7 +11030,7 @@ CREATE TABLE [dbo].[tblDalteLorGroup] (
 GO
 
 CREATE TABLE [dbo].[tblDalteLorGroupUrl] (
-    [DalteLorGroupID] int NULL,
+    [DalteLorGroupID] uniqueidentifier NULL,
     [DalteLorGroupUrlID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ServerName] nvarchar(max) NULL,
     [SortOrder] int NULL
@@ -10403,6 +11053,83 @@ CREATE TABLE [dbo].[tblDalteLorUrl] (
 );
 GO
 
+CREATE TABLE [dbo].[tblDCOMApplication] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [DComApplicationId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastChanged] nvarchar(max) NULL,
+    [Win32_DCOMApplicationid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblDesktop] (
+    [AssetID] int NULL,
+    [Win32_Desktopid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblDesktopMonitor] (
+    [AssetID] int NULL,
+    [AvailabilityID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [DeviceId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MonitorManufacturer] nvarchar(max) NULL,
+    [PixelsPerXLogicalInch] nvarchar(max) NULL,
+    [PixelsPerYLogicalInch] nvarchar(max) NULL,
+    [PnpDeviceId] int NULL,
+    [ScreenHeight] nvarchar(max) NULL,
+    [ScreenWidth] nvarchar(max) NULL,
+    [Win32_DesktopMonitorid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblDiskdrives] (
+    [AssetID] int NULL,
+    [diskID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblDiskPartition] (
+    [AssetID] int NULL,
+    [Win32_DiskPartitionid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblDisplayConfiguration] (
+    [AssetID] int NULL,
+    [BitsPerPel] nvarchar(max) NULL,
+    [Caption] nvarchar(max) NULL,
+    [DisplayConfigurationId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DisplayFlags] nvarchar(max) NULL,
+    [DisplayFrequency] nvarchar(max) NULL,
+    [DriverVersion] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LogPixels] nvarchar(max) NULL,
+    [PelsHeight] nvarchar(max) NULL,
+    [PelsWidth] nvarchar(max) NULL,
+    [SpecificationVersion] nvarchar(max) NULL,
+    [Win32_DisplayConfigurationid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblDisplayControllerConfiguration] (
+    [AssetID] int NULL,
+    [BitsPerPixel] nvarchar(max) NULL,
+    [Caption] nvarchar(max) NULL,
+    [ColorPlanes] nvarchar(max) NULL,
+    [DeviceEntriesInAColorTable] nvarchar(max) NULL,
+    [DeviceSpecificPens] nvarchar(max) NULL,
+    [DisplayControllerConfigurationId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [HorizontalResolution] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [RefreshRate] nvarchar(max) NULL,
+    [VerticalResolution] nvarchar(max) NULL,
+    [VideoMode] nvarchar(max) NULL,
+    [Win32_DisplayControllerConfigurationid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblDomainroles] (
     [domainrolename] nvarchar(max) NULL
 );
@@ -10415,8 +11142,21 @@ CREATE TABLE [dbo].[tblEmailAccounts] (
 );
 GO
 
+CREATE TABLE [dbo].[tblEncryptableVolume] (
+    [AssetId] int NULL,
+    [Win32_EncryptableVolumeId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblEnvironment] (
+    [AssetId] int NULL,
+    [Win32_Environmentid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblErrors] (
     [AssetID] int NULL,
+    [Teller] nvarchar(max) NULL,
     [ErrorID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ErrorType] int NULL,
     [ErrorText] nvarchar(max) NULL,
@@ -10425,6 +11165,7 @@ CREATE TABLE [dbo].[tblErrors] (
 GO
 
 CREATE TABLE [dbo].[tblExchangeActiveSyncDevice] (
+    [ActiveSyncDeviceId] int NULL,
     [ClientType] nvarchar(max) NULL,
     [DeviceaccessState] nvarchar(max) NULL,
     [DeviceFriendlyName] nvarchar(max) NULL,
@@ -10480,6 +11221,7 @@ GO
 
 CREATE TABLE [dbo].[tblExchangeMailboxStatistics] (
     [MailboxId] int NULL,
+    [StatisticsId] int NULL,
     [TotalBytes] bigint NULL,
     [TotalItemSize] nvarchar(max) NULL
 );
@@ -10513,7 +11255,77 @@ GO
 
 CREATE TABLE [dbo].[tblExchangeUserLicense] (
     [LicenseId] int NULL,
-    [UserId] int NULL
+    [UserId] int NULL,
+    [UserLicenseId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblExtendedDisplayUni] (
+    [ExtendedDisplayUniId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblFeature] (
+    [AddedDate] nvarchar(max) NULL,
+    [AssetId] int NULL,
+    [FeatUniId] int NULL,
+    [FeatureCaption] nvarchar(max) NULL,
+    [FeatureId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [FeatureName] nvarchar(max) NULL,
+    [FeatureUnionId] int NULL,
+    [LastChanged] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblFileVersions] (
+    [AssetID] int NULL,
+    [CompanyName] nvarchar(max) NULL,
+    [CreationDate] nvarchar(max) NULL,
+    [FilePathfull] nvarchar(max) NULL,
+    [FilePropertyId] int NULL,
+    [FileSize] nvarchar(max) NULL,
+    [FileVersion] nvarchar(max) NULL,
+    [Found] nvarchar(max) NULL,
+    [LastAccessed] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LastModified] nvarchar(max) NULL,
+    [VersionID] int NULL,
+    [X] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblFloppy] (
+    [AssetID] int NULL,
+    [BytesPerSector] nvarchar(max) NULL,
+    [DiskId] int NULL,
+    [FirmwareRevision] nvarchar(max) NULL,
+    [floppyID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [InterfaceType] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [Model] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [Partitions] nvarchar(max) NULL,
+    [SectorsPerTrack] nvarchar(max) NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [Status] nvarchar(max) NULL,
+    [TotalCylinders] nvarchar(max) NULL,
+    [TotalHeads] nvarchar(max) NULL,
+    [TotalSectors] nvarchar(max) NULL,
+    [TotalTracks] nvarchar(max) NULL,
+    [TracksPerCylinder] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblGroups] (
+    [AssetID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LocalUserGroupId] int NULL,
+    [LocalUserGroupUnionId] int NULL,
+    [Name] nvarchar(max) NULL,
+    [Sid] nvarchar(max) NULL,
+    [UserID] int NULL
 );
 GO
 
@@ -10595,6 +11407,7 @@ GO
 
 CREATE TABLE [dbo].[tblHyperVGuest] (
     [AssetID] int NULL,
+    [GuestAssetId] int NULL,
     [hypervguestID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Lastchanged] datetime NULL
 );
@@ -10602,7 +11415,72 @@ GO
 
 CREATE TABLE [dbo].[TblHyperVGuestNetwork] (
     [HyperVGuestID] int NULL,
+    [HyperVGuestNetworkID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [MacAddress] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblIDEController] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [IdeControllerId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [ProtocolSupported] nvarchar(max) NULL,
+    [Win32_IDEControllerid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblIEActiveX] (
+    [AssetID] int NULL,
+    [CodeBase] nvarchar(max) NULL,
+    [ControlId] int NULL,
+    [IEactivexID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [InfFile] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [OsdFile] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblIEBars] (
+    [AssetID] int NULL,
+    [Control] nvarchar(max) NULL,
+    [IEbarID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastChanged] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblIEBHO] (
+    [AssetID] int NULL,
+    [Control] nvarchar(max) NULL,
+    [IEbhoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastChanged] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblIEExtensions] (
+    [AssetID] int NULL,
+    [ButtonText] nvarchar(max) NULL,
+    [Clsid] nvarchar(max) NULL,
+    [Control] nvarchar(max) NULL,
+    [Executable] nvarchar(max) NULL,
+    [IEextID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Menutext] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblInfraredDevice] (
+    [AssetID] int NULL,
+    [AvailabilityId] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [ConfigManagerErrorCode] nvarchar(max) NULL,
+    [ConfigManagerUserConfig] nvarchar(max) NULL,
+    [InfraredDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [ProtocolSupported] nvarchar(max) NULL,
+    [Win32_InfraredDeviceid] nvarchar(max) NULL
 );
 GO
 
@@ -10621,14 +11499,18 @@ CREATE TABLE [dbo].[tblIntuneApplications] (
 );
 GO
 
+CREATE TABLE [dbo].[tblIntuneContainer] (
+    [Id] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblIntuneDevice] (
     [AssetId] int NULL,
     [Id] int NULL,
     [Imei] nvarchar(max) NULL,
     [IntuneContainerId] int NULL,
     [ManagedDeviceName] nvarchar(max) NULL,
-    [OsVersion] nvarchar(max) NULL,
-    [tblIntuneContainer] nvarchar(max) NULL
+    [OsVersion] nvarchar(max) NULL
 );
 GO
 
@@ -10643,6 +11525,7 @@ CREATE TABLE [dbo].[tblIntuneDeviceActionResult] (
 GO
 
 CREATE TABLE [dbo].[tblIntuneDeviceApplication] (
+    [Id] int NULL,
     [IntuneApplicationId] int NULL,
     [IntuneDeviceId] int NULL
 );
@@ -10658,6 +11541,12 @@ GO
 CREATE TABLE [dbo].[tblIntuneDevices] (
     [Id] int NULL,
     [IntuneId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblKeyboard] (
+    [AssetID] int NULL,
+    [Win32_Keyboardid] nvarchar(max) NULL
 );
 GO
 
@@ -10684,6 +11573,287 @@ CREATE TABLE [dbo].[tblLicenses] (
 );
 GO
 
+CREATE TABLE [dbo].[tblLinuxBaseBoard] (
+    [AssetID] int NULL,
+    [BaseBoardID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxBios] (
+    [Address] nvarchar(max) NULL,
+    [AssetID] int NULL,
+    [BiosID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxBiosId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ReleaseDate] nvarchar(max) NULL,
+    [ReleaseDateUtc] nvarchar(max) NULL,
+    [RomSize] nvarchar(max) NULL,
+    [RunTimeSize] nvarchar(max) NULL,
+    [Vendor] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxEnclosure] (
+    [AssetID] int NULL,
+    [LinuxEnclosureId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxGraphicsCards] (
+    [AssetID] int NULL,
+    [DeviceId] int NULL,
+    [GraphicsID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxGraphicsCardId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Manufacturer] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [SubSystemManufacturer] nvarchar(max) NULL,
+    [SubSystemName] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxGroup] (
+    [AssetId] int NULL,
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxLogicalVolume] (
+    [LogicalVolumeID] int NULL,
+    [VolumeGroupID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxMemoryController] (
+    [AssetID] int NULL,
+    [ControllerID] int NULL,
+    [CurrentInterLeave] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxMemoryControllerId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MaxMemoryModuleSize] nvarchar(max) NULL,
+    [MaxTotalMemorySize] nvarchar(max) NULL,
+    [MemoryModuleVoltage] nvarchar(max) NULL,
+    [NumberOfslots] nvarchar(max) NULL,
+    [SupportedInterleave] nvarchar(max) NULL,
+    [SupportedMemTypes] nvarchar(max) NULL,
+    [SupportedSpeeds] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxMemoryDevices] (
+    [AssetID] int NULL,
+    [BankLocator] nvarchar(max) NULL,
+    [DataWidth] nvarchar(max) NULL,
+    [FormFactor] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxMemoryDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Locator] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [MemoryDeviceID] int NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [Set] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [Speed] nvarchar(max) NULL,
+    [TotalWidth] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL,
+    [TypeDetail] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxMemoryModules] (
+    [AssetID] int NULL,
+    [BankConnections] nvarchar(max) NULL,
+    [CurrentSpeed] nvarchar(max) NULL,
+    [Enabledsize] nvarchar(max) NULL,
+    [ErrorStatus] nvarchar(max) NULL,
+    [Installedsize] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxMemoryModuleId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MemoryModuleID] int NULL,
+    [Socket] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxNetworkDetection] (
+    [AssetID] int NULL,
+    [BroadCast] nvarchar(max) NULL,
+    [Gateway] nvarchar(max) NULL,
+    [Group] nvarchar(max) NULL,
+    [Ipv4] nvarchar(max) NULL,
+    [Ipv6] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinkEncap] nvarchar(max) NULL,
+    [LinuxNetworkDetectionId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Mac] nvarchar(max) NULL,
+    [Master] nvarchar(max) NULL,
+    [Mtu] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [NetworkID] int NULL,
+    [Qdisc] nvarchar(max) NULL,
+    [Scope] nvarchar(max) NULL,
+    [State] nvarchar(max) NULL,
+    [SubnetMask] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxOpticalDrives] (
+    [AssetID] int NULL,
+    [Bus] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxOpticalDriveId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Mount] nvarchar(max) NULL,
+    [OpticalDriveID] int NULL,
+    [Path] nvarchar(max) NULL,
+    [Product] nvarchar(max) NULL,
+    [Vendor] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxPciCards] (
+    [AssetID] int NULL,
+    [DeviceId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxPciCardId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Manufacturer] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PciID] int NULL,
+    [SubSystemManufacturer] nvarchar(max) NULL,
+    [SubSystemName] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxPhysicalHardDisk] (
+    [AssetID] int NULL,
+    [Hctl] nvarchar(max) NULL,
+    [Hotplug] nvarchar(max) NULL,
+    [LinuxPhysicalHardDiskId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Majmin] nvarchar(max) NULL,
+    [Model] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PhysicalHardDiskID] int NULL,
+    [Rev] nvarchar(max) NULL,
+    [Serial] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [State] nvarchar(max) NULL,
+    [Vendor] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxPhysicalProcessor] (
+    [AssetID] int NULL,
+    [PhysicalProcessorID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxPhysicalVolume] (
+    [PhysicalVolumeID] int NULL,
+    [VolumeGroupID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxProcessors] (
+    [AssetID] int NULL,
+    [ProcessorID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxSoftware] (
+    [Added] nvarchar(max) NULL,
+    [Approved] nvarchar(max) NULL,
+    [Architecture] nvarchar(max) NULL,
+    [AssetID] int NULL,
+    [CurrentUser] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [Desired] nvarchar(max) NULL,
+    [Error] nvarchar(max) NULL,
+    [InstallDate] nvarchar(max) NULL,
+    [InstallDateUtc] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Msi] nvarchar(max) NULL,
+    [OsTypeId] int NULL,
+    [Path] nvarchar(max) NULL,
+    [Release] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [SoftwareID] int NULL,
+    [SoftwareKind] nvarchar(max) NULL,
+    [SoftwareMetadata] nvarchar(max) NULL,
+    [SoftwareName] nvarchar(max) NULL,
+    [SoftwarePublisher] nvarchar(max) NULL,
+    [SoftwareUnionId] int NULL,
+    [SoftwareVersion] nvarchar(max) NULL,
+    [Status] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxSoundCards] (
+    [AssetID] int NULL,
+    [Card] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxSoundCardId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Parent] nvarchar(max) NULL,
+    [SoundID] int NULL,
+    [Vendor] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxSystem] (
+    [AssetID] int NULL,
+    [SystemID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxUser] (
+    [AssetId] int NULL,
+    [Comment] nvarchar(max) NULL,
+    [GroupId] int NULL,
+    [HomeDirectory] nvarchar(max) NULL,
+    [Id] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LastLogon] nvarchar(max) NULL,
+    [LinuxUserId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LoginShell] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL,
+    [UserId] int NULL,
+    [UserName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxUserGroupMembership] (
+    [AssetId] int NULL,
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxUserLogon] (
+    [Id] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxVolumeGroup] (
+    [AssetID] int NULL,
+    [VolumeGroupID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblLinuxVolumes] (
+    [AssetID] int NULL,
+    [Label] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LinuxVolumeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Mounted] nvarchar(max) NULL,
+    [MountPoint] nvarchar(max) NULL,
+    [Path] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL,
+    [VolumeID] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblLoginLog] (
     [cert] nvarchar(max) NULL,
     [date] date NULL,
@@ -10691,6 +11861,201 @@ CREATE TABLE [dbo].[tblLoginLog] (
     [success] bit NULL,
     [username] nvarchar(max) NULL,
     [x509Subject] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacApplications] (
+    [ApplicationID] int NULL,
+    [AssetID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacDiscBurning] (
+    [AssetID] int NULL,
+    [BurnSupport] nvarchar(max) NULL,
+    [BurnUnderrunProtection] nvarchar(max) NULL,
+    [Cache] nvarchar(max) NULL,
+    [CdWrite] nvarchar(max) NULL,
+    [DiscBurningID] int NULL,
+    [DvdWrite] nvarchar(max) NULL,
+    [Firmware] nvarchar(max) NULL,
+    [InterConnect] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MacDiscBurningId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Media] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [ReadDvd] nvarchar(max) NULL,
+    [WriteStrategies] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacDisplays] (
+    [AssetID] int NULL,
+    [DisplayID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacFireWires] (
+    [AssetID] int NULL,
+    [FireWireID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MacFirewireId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MaxSpeed] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacHwOverview] (
+    [AssetID] int NULL,
+    [BootRomVersion] nvarchar(max) NULL,
+    [BusSpeed] nvarchar(max) NULL,
+    [CpuSpeed] nvarchar(max) NULL,
+    [CpuType] nvarchar(max) NULL,
+    [HwOverviewID] int NULL,
+    [L2CachePerCpu] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MachineModel] nvarchar(max) NULL,
+    [MachineName] nvarchar(max) NULL,
+    [MacHwOverviewId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Memory] nvarchar(max) NULL,
+    [NrOfCpUs] nvarchar(max) NULL,
+    [Packages] nvarchar(max) NULL,
+    [PlatformUuId] int NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [SmcVersionSystem] nvarchar(max) NULL,
+    [X] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacMemory] (
+    [AssetID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MacMemoryId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MemoryID] int NULL,
+    [Name] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [Speed] nvarchar(max) NULL,
+    [Status] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacNetwork] (
+    [AssetID] int NULL,
+    [BsdDeviceName] nvarchar(max) NULL,
+    [Gateway] nvarchar(max) NULL,
+    [Hardware] nvarchar(max) NULL,
+    [Ipv4] nvarchar(max) NULL,
+    [Ipv4Mask] nvarchar(max) NULL,
+    [IPv6] nvarchar(max) NULL,
+    [IPv6Prefix] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Mac] nvarchar(max) NULL,
+    [MacNetworkId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Name] nvarchar(max) NULL,
+    [NetworkID] int NULL,
+    [ServiceOrder] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacNetworkVolumes] (
+    [AssetID] int NULL,
+    [NetworkVolumeID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacOSInfo] (
+    [AssetID] int NULL,
+    [BootMode] nvarchar(max) NULL,
+    [BootVolume] nvarchar(max) NULL,
+    [ComputeRName] nvarchar(max) NULL,
+    [KernelVersion] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MacOSInfoId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SecureVirtualMemory] nvarchar(max) NULL,
+    [SixtyFourBitKernelAndExts] nvarchar(max) NULL,
+    [SystemVersion] nvarchar(max) NULL,
+    [UserName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMacPartitions] (
+    [AssetID] int NULL,
+    [Available] nvarchar(max) NULL,
+    [FileSystem] nvarchar(max) NULL,
+    [HardDiskID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MacPartitionId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [MountedOn] nvarchar(max) NULL,
+    [Percentage] nvarchar(max) NULL,
+    [Size] nvarchar(max) NULL,
+    [Used] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMappedDrives] (
+    [AssetID] int NULL,
+    [DriveID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblMonitor] (
+    [AssetID] int NULL,
+    [MonitorID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblNetwork] (
+    [AssetID] int NULL,
+    [DatabasePath] nvarchar(max) NULL,
+    [DefaultIpGateway] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [DhcpEnabled] nvarchar(max) NULL,
+    [DhcpServer] nvarchar(max) NULL,
+    [DnsDomain] nvarchar(max) NULL,
+    [DnsDomainSuffixSearchOrder] nvarchar(max) NULL,
+    [DnsEnabledForWinsResolution] nvarchar(max) NULL,
+    [DnsHostName] nvarchar(max) NULL,
+    [DnsServerSearchOrder] nvarchar(max) NULL,
+    [DomainDnsRegistrationEnabled] nvarchar(max) NULL,
+    [FullDnsRegistrationEnabled] nvarchar(max) NULL,
+    [GatewayCostMetric] nvarchar(max) NULL,
+    [Index] nvarchar(max) NULL,
+    [IpAddress] nvarchar(max) NULL,
+    [IpConnectionMetric] nvarchar(max) NULL,
+    [IpEnabled] nvarchar(max) NULL,
+    [IpFilterSecurityEnabled] nvarchar(max) NULL,
+    [IpPortSecurityEnabled] nvarchar(max) NULL,
+    [IpSecPermitIpProtocols] nvarchar(max) NULL,
+    [IpSecPermitTcpPorts] nvarchar(max) NULL,
+    [IpSubnet] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MacAddress] nvarchar(max) NULL,
+    [NetworkID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ServiceName] nvarchar(max) NULL,
+    [TcpipNetbiosOptions] nvarchar(max) NULL,
+    [WinsEnableLmHostsLookUp] nvarchar(max) NULL,
+    [WinsPrimaryserver] nvarchar(max) NULL,
+    [WinsscopeId] int NULL,
+    [WinsSecondaryServer] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblNetworkAdapter] (
+    [AssetID] int NULL,
+    [networkadapterid] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblNetworkClient] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [NetworkClientId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Win32_NetworkClientid] nvarchar(max) NULL
 );
 GO
 
@@ -10723,6 +12088,42 @@ CREATE TABLE [dbo].[tblNtlogSource] (
 );
 GO
 
+CREATE TABLE [dbo].[tblO365ActiveSyncDevice] (
+    [ActiveSyncDeviceId] int NULL,
+    [ClientType] nvarchar(max) NULL,
+    [DeviceAccessControlRule] nvarchar(max) NULL,
+    [DeviceAccessState] nvarchar(max) NULL,
+    [DeviceAccessStateReason] nvarchar(max) NULL,
+    [DeviceActiveSyncVersion] nvarchar(max) NULL,
+    [DeviceFriendlyName] nvarchar(max) NULL,
+    [DeviceId] int NULL,
+    [DeviceImei] nvarchar(max) NULL,
+    [DeviceMobileOperator] nvarchar(max) NULL,
+    [DeviceModel] nvarchar(max) NULL,
+    [DeviceOs] nvarchar(max) NULL,
+    [DeviceOSLanguage] nvarchar(max) NULL,
+    [DevicePhoneNumber] nvarchar(max) NULL,
+    [DevicePolicyApplicationStatus] nvarchar(max) NULL,
+    [DeviceType] nvarchar(max) NULL,
+    [DeviceUserAgent] nvarchar(max) NULL,
+    [DeviceWipeAckTime] nvarchar(max) NULL,
+    [DeviceWipeRequestTime] nvarchar(max) NULL,
+    [DeviceWipeSentTime] nvarchar(max) NULL,
+    [FirstSyncTime] nvarchar(max) NULL,
+    [Guid] nvarchar(max) NULL,
+    [Identity] nvarchar(max) NULL,
+    [LastDeviceWipeRequestor] nvarchar(max) NULL,
+    [LastPolicyUpdateTime] nvarchar(max) NULL,
+    [LastSuccessSync] nvarchar(max) NULL,
+    [LastSyncAttemptTime] nvarchar(max) NULL,
+    [Mailbox] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [NumberOfFoldersSynced] nvarchar(max) NULL,
+    [O365ActiveSyncDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OrganizationId] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblO365AssignedLicense] (
     [LicenseId] int NULL,
     [UserId] int NULL
@@ -10735,7 +12136,17 @@ CREATE TABLE [dbo].[tblO365AssignedPlan] (
 );
 GO
 
+CREATE TABLE [dbo].[tblO365Contact] (
+    [ContactId] int NULL,
+    [DisplayName] nvarchar(max) NULL,
+    [Mail] nvarchar(max) NULL,
+    [O365ContactId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [O365OrganizationId] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblO365Domain] (
+    [DomainId] int NULL,
     [DomainName] nvarchar(max) NULL,
     [OrganizationId] int NULL
 );
@@ -10761,6 +12172,7 @@ GO
 
 CREATE TABLE [dbo].[tblO365Mailbox] (
     [DisplayName] nvarchar(max) NULL,
+    [MailboxId] int NULL,
     [UserPrincipalName] nvarchar(max) NULL
 );
 GO
@@ -10772,9 +12184,21 @@ CREATE TABLE [dbo].[tblO365Organization] (
 );
 GO
 
+CREATE TABLE [dbo].[tblO365ServicePlan] (
+    [AppliesTo] nvarchar(max) NULL,
+    [O365LicenseId] int NULL,
+    [O365ServicePlanId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PlanId] int NULL,
+    [ProvisioningStatus] nvarchar(max) NULL,
+    [ServicePlanId] int NULL,
+    [ServicePlanName] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblO365Sku] (
     [Displayname] nvarchar(max) NULL,
-    [Name] nvarchar(max) NULL
+    [Name] nvarchar(max) NULL,
+    [SkuId] int NULL
 );
 GO
 
@@ -10794,7 +12218,9 @@ CREATE TABLE [dbo].[tblOIDData] (
     [AssetID] int NULL,
     [Data] nvarchar(max) NULL,
     [Key] nvarchar(max) NULL,
-    [Label] nvarchar(max) NULL
+    [Label] nvarchar(max) NULL,
+    [OIDDataID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [TargetID] int NULL
 );
 GO
 
@@ -10829,6 +12255,18 @@ CREATE TABLE [dbo].[tblOIDTargetType] (
 );
 GO
 
+CREATE TABLE [dbo].[tblOnBoardDevice] (
+    [AssetID] int NULL,
+    [Description] nvarchar(max) NULL,
+    [DeviceTypeId] int NULL,
+    [Enabled] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [OnBoardDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Tag] nvarchar(max) NULL,
+    [Win32_OnBoardDeviceid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblOptHdFooter] (
     [Footer] nvarchar(max) NULL,
     [FooterHeader] nvarchar(max) NULL,
@@ -10845,6 +12283,23 @@ CREATE TABLE [dbo].[tblOsLicenses] (
     [OS] nvarchar(max) NULL,
     [OSLicenseidID] int NULL,
     [Priceperlicense] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblOSRecoveryConfiguration] (
+    [AssetID] int NULL,
+    [AutoReboot] nvarchar(max) NULL,
+    [DebugFilepath] nvarchar(max) NULL,
+    [DebugInfoType] nvarchar(max) NULL,
+    [KernelDumpOnly] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MiniDumpDirectory] nvarchar(max) NULL,
+    [OperatingSystemRecoveryConfigurationId] int NULL,
+    [OverwriteExistingDebugFile] nvarchar(max) NULL,
+    [SendAdminAlert] nvarchar(max) NULL,
+    [Win32_OSRecoveryConfigurationid] nvarchar(max) NULL,
+    [WriteDebugInfo] nvarchar(max) NULL,
+    [WriteToSystemlog] nvarchar(max) NULL
 );
 GO
 
@@ -10875,6 +12330,54 @@ CREATE TABLE [dbo].[tblOSSublicensesOrders] (
 );
 GO
 
+CREATE TABLE [dbo].[tblPageFile] (
+    [Archive] nvarchar(max) NULL,
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [CreationDate] nvarchar(max) NULL,
+    [FileSize] nvarchar(max) NULL,
+    [Hidden] nvarchar(max) NULL,
+    [InitialSize] nvarchar(max) NULL,
+    [InstallDate] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Maximumsize] nvarchar(max) NULL,
+    [PageFileId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Path] nvarchar(max) NULL,
+    [Readable] nvarchar(max) NULL,
+    [System] nvarchar(max) NULL,
+    [Win32_PageFileid] nvarchar(max) NULL,
+    [Writeable] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblParallelPort] (
+    [AssetID] int NULL,
+    [AvailabilityId] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [ConfigManagerErrorCode] nvarchar(max) NULL,
+    [ConfigManagerUserConfig] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [OsAutoDiscovered] nvarchar(max) NULL,
+    [ParallelPortId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PowerManagementSupported] nvarchar(max) NULL,
+    [ProtocolSupported] nvarchar(max) NULL,
+    [Win32_ParallelPortid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPCMCIAController] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [ConfigManagerErrorCode] nvarchar(max) NULL,
+    [ConfigManagerUserConfig] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [PcmciaControllerId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ProtocolSupported] nvarchar(max) NULL,
+    [Win32_PCMCIAControllerid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblPerformanceCountersScan] (
     [AssetId] int NULL,
     [Id] int NULL,
@@ -10893,6 +12396,82 @@ GO
 CREATE TABLE [dbo].[tblPerformanceCountersScanMetricIdentifier] (
     [Id] int NULL,
     [Name] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPhysicalMemory] (
+    [AssetID] int NULL,
+    [Capacity] nvarchar(max) NULL,
+    [ConfiguredClockSpeed] nvarchar(max) NULL,
+    [ConfiguredVoltage] nvarchar(max) NULL,
+    [DataWidth] nvarchar(max) NULL,
+    [DeviceLocator] nvarchar(max) NULL,
+    [FormFactor] nvarchar(max) NULL,
+    [InterleaveDatadepth] nvarchar(max) NULL,
+    [InterleavePosition] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [MemoryName] nvarchar(max) NULL,
+    [MemoryType] nvarchar(max) NULL,
+    [PartNumber] nvarchar(max) NULL,
+    [PhysicalMemoryId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PositionInRow] nvarchar(max) NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [Sku] nvarchar(max) NULL,
+    [Speed] nvarchar(max) NULL,
+    [TotalWidth] nvarchar(max) NULL,
+    [TypeDetail] nvarchar(max) NULL,
+    [Win32_PhysicalMemoryid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPhysicalMemoryArray] (
+    [AssetID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Location] nvarchar(max) NULL,
+    [MaxCapacity] nvarchar(max) NULL,
+    [MemoryDevices] nvarchar(max) NULL,
+    [MemoryErrorCorrectIon] nvarchar(max) NULL,
+    [PhysicalMemoryArrayId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Tag] nvarchar(max) NULL,
+    [Use] nvarchar(max) NULL,
+    [Win32_PhysicalMemoryArrayid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPnPSignedDrivers] (
+    [AssetID] int NULL,
+    [PnPSignedDriverID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblPointingDevice] (
+    [AssetID] int NULL,
+    [Win32_PointingDeviceid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPortableBattery] (
+    [AssetID] int NULL,
+    [Win32_PortableBatteryid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPortConnector] (
+    [AssetID] int NULL,
+    [ConnectOrType] nvarchar(max) NULL,
+    [ExternalReferenceDesignator] nvarchar(max) NULL,
+    [InternalReferenceDesignator] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [PortConnectorId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PortType] nvarchar(max) NULL,
+    [Win32_PortConnectorid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPOTSModem] (
+    [AssetID] int NULL,
+    [Win32_POTSModemid] nvarchar(max) NULL
 );
 GO
 
@@ -10929,6 +12508,60 @@ CREATE TABLE [dbo].[tblPowershellResult] (
     [PowershellResultId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [RowIndex] int NULL,
     [Value] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPrinterDrivers] (
+    [AssetID] int NULL,
+    [DriverPath] nvarchar(max) NULL,
+    [DriverVersion] nvarchar(max) NULL,
+    [HardwareId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PrinterDriverID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PrintProcessor] nvarchar(max) NULL,
+    [Provider] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblPrinters] (
+    [AssetID] int NULL,
+    [printerID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblProcesses] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [CommandLine] nvarchar(max) NULL,
+    [ExecutablePath] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [PriorityId] int NULL,
+    [ProcessID] int NULL,
+    [ThreadCount] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblProcessor] (
+    [AssetID] int NULL,
+    [WIN32_PROCESSORid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblQuickFixEngineering] (
+    [AssetID] int NULL,
+    [Win32_QuickFixEngineeringid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblRegistry] (
+    [AssetID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [RegistryID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [RegistryPath] nvarchar(max) NULL,
+    [Value] nvarchar(max) NULL,
+    [ValueName] nvarchar(max) NULL
 );
 GO
 
@@ -10972,11 +12605,111 @@ CREATE TABLE [dbo].[tblscanservers] (
 );
 GO
 
+CREATE TABLE [dbo].[tblSccmAsset] (
+    [AssetId] int NULL,
+    [SccmAssetId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SccmSiteId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblSccmNetworkAdapter] (
+    [Index] nvarchar(max) NULL,
+    [IpAddress] nvarchar(max) NULL,
+    [IpSubnet] nvarchar(max) NULL,
+    [MacAddress] nvarchar(max) NULL,
+    [SccmAssetId] int NULL,
+    [SccmNetworkAdapterId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ServiceName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblSccmServer] (
+    [AssetId] int NULL,
+    [Domain] nvarchar(max) NULL,
+    [LastScanDate] nvarchar(max) NULL,
+    [SccmServerId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SccmSites] nvarchar(max) NULL,
+    [ServerName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblSccmSite] (
+    [SccmServerId] int NULL,
+    [SccmSiteId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblScsiController] (
+    [AssetID] int NULL,
+    [AvailabilityId] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [ProtocolSupported] nvarchar(max) NULL,
+    [ScsiControllerId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WIN32_SCSICONTROLLERid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblSerialnumber] (
+    [AssetID] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Product] nvarchar(max) NULL,
+    [ProductIdentity] nvarchar(max) NULL,
+    [ProductKey] nvarchar(max) NULL,
+    [SerialID] int NULL,
+    [SerialNumberId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblSerialPort] (
+    [AssetID] int NULL,
+    [AvailabilityId] int NULL,
+    [DeviceId] int NULL,
+    [Isbinary] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MaxBaudRate] nvarchar(max) NULL,
+    [MaximumInputBufferSize] nvarchar(max) NULL,
+    [MaximumOutputBufferSize] nvarchar(max) NULL,
+    [OsAutoDiscovered] nvarchar(max) NULL,
+    [ProviderType] nvarchar(max) NULL,
+    [SerialPortId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Win32_SerialPortid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblServices] (
+    [AssetID] int NULL,
+    [ServiceID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblSharePermissions] (
+    [permissionId] int NULL,
+    [ShareID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblShares] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [Hash] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [Path] nvarchar(max) NULL,
+    [ShareID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [SharePermissions] nvarchar(max) NULL,
+    [ShareUnionId] int NULL,
+    [Type] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblSNMPAssetMac] (
     [AssetID] int NULL,
     [AssetMacAddress] nvarchar(max) NULL,
     [IfIndex] int NULL,
-    [LastSeen] datetime NULL
+    [LastSeen] datetime NULL,
+    [SNMPMacID] int NULL
 );
 GO
 
@@ -10986,7 +12719,8 @@ CREATE TABLE [dbo].[tblSNMPInfo] (
     [IfDescription] nvarchar(max) NULL,
     [IfIndex] int NULL,
     [ifName] nvarchar(max) NULL,
-    [Portname] nvarchar(max) NULL
+    [Portname] nvarchar(max) NULL,
+    [SnmpInfoID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
@@ -10994,6 +12728,7 @@ CREATE TABLE [dbo].[tblSoftware] (
     [AssetID] int NULL,
     [Lastchanged] datetime NULL,
     [softID] int NULL,
+    [SoftwareID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [softwareVersion] nvarchar(max) NULL
 );
 GO
@@ -11008,7 +12743,18 @@ CREATE TABLE [dbo].[tblSoftwareUni] (
 );
 GO
 
+CREATE TABLE [dbo].[tblSoundDevice] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [SoundDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Win32_SoundDeviceid] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblSqlDatabases] (
+    [sqlDatabaseId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [sqlServerId] bigint NULL
 );
 GO
@@ -11055,6 +12801,7 @@ CREATE TABLE [dbo].[tblSqlServerCluster] (
 GO
 
 CREATE TABLE [dbo].[tblSqlServerClusterNode] (
+    [AssetId] int NULL,
     [ClusterId] int NULL,
     [Id] int NULL,
     [Name] nvarchar(max) NULL
@@ -11072,6 +12819,7 @@ CREATE TABLE [dbo].[tblSqlServers] (
 GO
 
 CREATE TABLE [dbo].[tblSqlServerService] (
+    [Id] int NULL,
     [SqlServerId] bigint NULL
 );
 GO
@@ -11118,6 +12866,73 @@ CREATE TABLE [dbo].[tblSublicensesOrders] (
 );
 GO
 
+CREATE TABLE [dbo].[tblSystemDrivers] (
+    [AssetID] int NULL,
+    [Caption] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PathName] nvarchar(max) NULL,
+    [ServiceType] nvarchar(max) NULL,
+    [StartMode] nvarchar(max) NULL,
+    [State] nvarchar(max) NULL,
+    [SystemDriverID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblSystemEnclosure] (
+    [AssetID] int NULL,
+    [ChassisName] nvarchar(max) NULL,
+    [ChassisTypeId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [LockPresent] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [SecurityStatus] nvarchar(max) NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [SmbiosAssetTag] nvarchar(max) NULL,
+    [SystemEnclosureId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Version] nvarchar(max) NULL,
+    [Win32_SystemEnclosureid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblTapeDrive] (
+    [AssetID] int NULL,
+    [AvailabilityId] int NULL,
+    [Capability] nvarchar(max) NULL,
+    [Caption] nvarchar(max) NULL,
+    [Compression] nvarchar(max) NULL,
+    [DefaultBlockSize] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [MaxBlockSize] nvarchar(max) NULL,
+    [MaxMediaSize] nvarchar(max) NULL,
+    [MaxPartitionCount] nvarchar(max) NULL,
+    [MediaType] nvarchar(max) NULL,
+    [MinBlockSize] nvarchar(max) NULL,
+    [NeedsCleaning] nvarchar(max) NULL,
+    [NumberOfMediaSupported] nvarchar(max) NULL,
+    [Padding] nvarchar(max) NULL,
+    [TapeDriveId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Win32_TapeDriveid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblTPM] (
+    [AssetId] int NULL,
+    [IsActivatedInitialValue] nvarchar(max) NULL,
+    [IsEnabledInitialValue] nvarchar(max) NULL,
+    [IsOwnedInitialValue] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [ManufacturerId] int NULL,
+    [ManufacturerVersion] nvarchar(max) NULL,
+    [ManufacturerVersionInfo] nvarchar(max) NULL,
+    [PhysicalPresenceVersionInfo] nvarchar(max) NULL,
+    [SpecVersion] nvarchar(max) NULL,
+    [TpmId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Win32_TpmId] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblUnifiedServices] (
     [UniqueId] int NULL
 );
@@ -11125,6 +12940,11 @@ GO
 
 CREATE TABLE [dbo].[tblUnifiedShares] (
     [UniqueId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblUnreachableIPs] (
+    [assetid] int NULL
 );
 GO
 
@@ -11139,6 +12959,7 @@ CREATE TABLE [dbo].[tblUps] (
     [EstimatedChargeRemaining] nvarchar(max) NULL,
     [EstimatedMinutesRemaining] nvarchar(max) NULL,
     [SecondsOnBattery] nvarchar(max) NULL,
+    [UpsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [UpsSoftwareVersion] nvarchar(max) NULL
 );
 GO
@@ -11146,6 +12967,23 @@ GO
 CREATE TABLE [dbo].[tblUptime] (
     [AssetID] int NULL,
     [EventTime] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblUSBController] (
+    [AssetID] int NULL,
+    [Win32_USBControllerid] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblUSBDevices] (
+    [AssetID] int NULL,
+    [DeviceId] int NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Manufacturer] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [UsbDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Win32_USBDeviceid] nvarchar(max) NULL
 );
 GO
 
@@ -11172,9 +13010,28 @@ CREATE TABLE [dbo].[tblUser] (
 GO
 
 CREATE TABLE [dbo].[tblUsers] (
+    [AssetID] int NULL,
     [Email] nvarchar(max) NULL,
     [LanguageId] int NULL,
     [UserID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblUsersInGroup] (
+    [AccountType] nvarchar(max) NULL,
+    [AdminGroup] nvarchar(max) NULL,
+    [AssetID] int NULL,
+    [DomainName] nvarchar(max) NULL,
+    [GroupName] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [UserInGroupID] int NULL,
+    [UserName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblVideoController] (
+    [AssetID] int NULL,
+    [Win32_VideoControllerid] nvarchar(max) NULL
 );
 GO
 
@@ -11191,15 +13048,31 @@ CREATE TABLE [dbo].[tblVmwareDatacenters] (
 );
 GO
 
+CREATE TABLE [dbo].[tblVmwareDatastoreClusterConfigRules] (
+    [AssetID] int NULL,
+    [ConfigRuleID] int NULL,
+    [DatastoreClusterID] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblVmwareDatastoreClusters] (
+    [AssetID] int NULL,
     [DatacenterID] int NULL,
     [DatastoreClusterID] int NULL,
     [Name] nvarchar(max) NULL
 );
 GO
 
+CREATE TABLE [dbo].[tblVmwareDatastoreClusterVmOverrides] (
+    [AssetID] int NULL,
+    [DatastoreClusterID] int NULL,
+    [VmOverrideID] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[tblVmwareDatastores] (
     [Accessible] bit NULL,
+    [AssetID] int NULL,
     [DatacenterID] int NULL,
     [DatastoreClusterID] int NULL,
     [DatastoreID] int NULL,
@@ -11219,7 +13092,9 @@ CREATE TABLE [dbo].[tblVmwareDatastores] (
 GO
 
 CREATE TABLE [dbo].[tblvmwaredisk] (
+    [AssetID] int NULL,
     [DatastoreID] int NULL,
+    [DiskID] int NULL,
     [FreeSpace] bigint NULL,
     [lastchanged] datetime NULL,
     [Name] nvarchar(max) NULL,
@@ -11229,6 +13104,7 @@ CREATE TABLE [dbo].[tblvmwaredisk] (
 GO
 
 CREATE TABLE [dbo].[tblVmwareEsxiClusters] (
+    [AssetID] int NULL,
     [DatacenterID] int NULL,
     [EsxiClusterID] int NULL,
     [Name] nvarchar(max) NULL
@@ -11269,7 +13145,8 @@ CREATE TABLE [dbo].[tblVmwareGuestNetwork] (
 GO
 
 CREATE TABLE [dbo].[tblVmwareGuestSnapShots] (
-    [GuestID] int NULL
+    [GuestID] int NULL,
+    [SnapshotID] int NULL
 );
 GO
 
@@ -11308,6 +13185,7 @@ GO
 CREATE TABLE [dbo].[tblVmwareProductInfo] (
     [HostID] int NULL,
     [Name] nvarchar(max) NULL,
+    [ProductInfoID] int NULL,
     [VCenterID] int NULL
 );
 GO
@@ -11315,6 +13193,32 @@ GO
 CREATE TABLE [dbo].[tblVmwareVcenters] (
     [AssetID] int NULL,
     [VcenterID] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblVolume] (
+    [AssetID] int NULL,
+    [Automount] nvarchar(max) NULL,
+    [BlockSize] nvarchar(max) NULL,
+    [Capacity] nvarchar(max) NULL,
+    [Compressed] nvarchar(max) NULL,
+    [DeviceId] int NULL,
+    [DirtyBitSet] nvarchar(max) NULL,
+    [DriveLetter] nvarchar(max) NULL,
+    [DriveTypeId] int NULL,
+    [ErrorCleared] nvarchar(max) NULL,
+    [ErrorDescription] nvarchar(max) NULL,
+    [ErrorMethodology] nvarchar(max) NULL,
+    [FileSystem] nvarchar(max) NULL,
+    [FreeSpace] nvarchar(max) NULL,
+    [IndexingEnabled] nvarchar(max) NULL,
+    [Label] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [PageFilePresent] nvarchar(max) NULL,
+    [SupportsDiskQuotas] nvarchar(max) NULL,
+    [SupportsFileBasedCompression] nvarchar(max) NULL,
+    [Volumeid] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
@@ -11329,9 +13233,38 @@ GO
 
 CREATE TABLE [dbo].[tblWarrantyDetails] (
     [ServiceType] nvarchar(max) NULL,
+    [WarrantyDetailsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [WarrantyEndDate] datetime NULL,
     [WarrantyId] int NULL,
     [WarrantyStartDate] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[tblWindowsCluster] (
+    [Fqdn] nvarchar(max) NULL,
+    [IpAddress] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [WindowsClusterId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblWindowsClusterNode] (
+    [AssetId] int NULL,
+    [WindowsClusterNodeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+);
+GO
+
+CREATE TABLE [dbo].[tblWinSAT] (
+    [AssetId] int NULL,
+    [CpuScore] nvarchar(max) NULL,
+    [D3DScore] nvarchar(max) NULL,
+    [DiskScore] nvarchar(max) NULL,
+    [GraphicsScore] nvarchar(max) NULL,
+    [LastChanged] nvarchar(max) NULL,
+    [MemoryScore] nvarchar(max) NULL,
+    [WinSatAssessmentState] nvarchar(max) NULL,
+    [WinSatId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [WinSprLevel] nvarchar(max) NULL
 );
 GO
 
@@ -11369,6 +13302,32 @@ CREATE TABLE [dbo].[TicketsAttachment] (
 );
 GO
 
+CREATE TABLE [dbo].[TicketsAutoClose] (
+    [AccountId] int NULL,
+    [AgentId] int NULL,
+    [AliasEmail] nvarchar(max) NULL,
+    [ClosingDays] int NULL,
+    [Data] nvarchar(max) NULL,
+    [DeleteDays] int NULL,
+    [Email] nvarchar(max) NULL,
+    [EmailAddress] nvarchar(max) NULL,
+    [EmailCustomResponse] nvarchar(max) NULL,
+    [EmailTo] nvarchar(max) NULL,
+    [IsClosingDaysHours] bit NULL,
+    [IsDeleteDaysHours] bit NULL,
+    [IsWarningDaysHours] bit NULL,
+    [NoteEmail] nvarchar(max) NULL,
+    [PlainTextEmailResponse] nvarchar(max) NULL,
+    [Priority] int NULL,
+    [TeamId] int NULL,
+    [Text] nvarchar(max) NULL,
+    [TicketId] int NULL,
+    [TicketTypeId] int NULL,
+    [UserId] int NULL,
+    [WarningDays] int NULL
+);
+GO
+
 CREATE TABLE [dbo].[TicketsLog] (
     [Auto] nvarchar(max) NULL,
     [Reason] nvarchar(max) NULL,
@@ -11392,10 +13351,11 @@ GO
 
 CREATE TABLE [dbo].[tP3rPnpSoftwareSignedDriverUni] (
     [are] nvarchar(max) NULL,
-    [commandTimeout] int NULL,
     [do] nvarchar(max) NULL,
     [escaping] nvarchar(max) NULL,
     [HASHBYTES] nvarchar(max) NULL,
+    [Id] int NULL,
+    [LastUpdatedTimestamp] nvarchar(max) NULL,
     [NULLs] nvarchar(max) NULL,
     [PairHash] nvarchar(max) NULL,
     [PARAMETERIZED] nvarchar(max) NULL,
@@ -11405,7 +13365,7 @@ CREATE TABLE [dbo].[tP3rPnpSoftwareSignedDriverUni] (
     [SQL] nvarchar(max) NULL,
     [support] int NULL,
     [the] nvarchar(max) NULL,
-    [toUpdateTime] datetime NULL,
+    [ToDelete] nvarchar(max) NULL,
     [We] nvarchar(max) NULL
 );
 GO
@@ -11420,7 +13380,7 @@ GO
 
 CREATE TABLE [dbo].[tsys_ad_configuration] (
     [isdefault] bit NULL,
-    [lastscan] datetime2 NULL,
+    [lastscan] int NULL,
     [port] int NULL
 );
 GO
@@ -11469,6 +13429,11 @@ CREATE TABLE [dbo].[tsys_as_network_interfaces] (
 );
 GO
 
+CREATE TABLE [dbo].[tsys_as_sendto] (
+    [server] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tsys_as_servers] (
     [alive] int NULL,
     [assetradarmode] nvarchar(max) NULL,
@@ -11482,7 +13447,7 @@ CREATE TABLE [dbo].[tsys_as_servers] (
     [is64bit] bit NULL,
     [isdomain] bit NULL,
     [last_ip_scan] int NULL,
-    [last_services_update] datetime NULL,
+    [last_services_update] int NULL,
     [mailserver] bit NULL,
     [maxdeploymentthreads] int NULL,
     [scanprogress] int NULL,
@@ -11496,10 +13461,15 @@ CREATE TABLE [dbo].[tsys_as_servers] (
 );
 GO
 
+CREATE TABLE [dbo].[tsys_as_service_comm] (
+    [service] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tsys_assets_ess] (
     [assetid] int NULL,
     [assetname] nvarchar(max) NULL,
-    [assetuseridlink] nvarchar(max) NULL
+    [assetuseridlink] int NULL
 );
 GO
 
@@ -11543,6 +13513,11 @@ CREATE TABLE [dbo].[tsys_iplocation] (
 );
 GO
 
+CREATE TABLE [dbo].[tsys_packages_job] (
+    [server] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tsys_packages_schedule] (
     [id] int NULL,
     [ignoreschedulebefore] nvarchar(max) NULL,
@@ -11575,7 +13550,7 @@ CREATE TABLE [dbo].[tsys_packages_task_exec] (
     [servers] nvarchar(max) NULL,
     [start_time] datetime NULL,
     [task_id] int NULL,
-    [task_state] nvarchar(max) NULL,
+    [task_state] int NULL,
     [thin_schedule_id] int NULL,
     [user_id] int NULL,
     [username] nvarchar(max) NULL
@@ -11696,11 +13671,9 @@ CREATE TABLE [dbo].[tsysAdsi] (
 GO
 
 CREATE TABLE [dbo].[tsysAdsischedule] (
-    [Active] bit NULL,
     [AdsiID] int NULL,
     [AdsiPath] nvarchar(max) NULL,
     [CloudID] nvarchar(max) NULL,
-    [Computer] nvarchar(max) NULL,
     [Day1] bit NULL,
     [Day1time] datetime NULL,
     [Day2] bit NULL,
@@ -11715,27 +13688,34 @@ CREATE TABLE [dbo].[tsysAdsischedule] (
     [Day6time] datetime NULL,
     [Day7] bit NULL,
     [Day7time] datetime NULL,
-    [Directory] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
     [Enabled] bit NULL,
     [ErrorText] nvarchar(max) NULL,
     [LastScanned] datetime NULL,
     [Netbiosdomain] nvarchar(max) NULL,
-    [Path] nvarchar(max) NULL,
     [ScanNow] bit NULL,
     [Scantarget] nvarchar(max) NULL,
-    [scantype] int NULL,
+    [Scantype] int NULL,
     [ScanTypeID] int NULL,
     [ScheduleID] int NULL,
     [Servername] nvarchar(max) NULL,
     [UniqueInfo] nvarchar(max) NULL,
-    [Username] nvarchar(max) NULL,
-    [Windows] nvarchar(max) NULL
+    [Username] nvarchar(max) NULL
 );
 GO
 
 CREATE TABLE [dbo].[tsysAirWatchScanningTarget] (
     [Lastscanned] datetime2 NULL,
+    [ScanningTargetId] int NULL,
     [Servername] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysAirWatchScanningTargetCredential] (
+    [CredId] int NULL,
+    [Priority] nvarchar(max) NULL,
+    [ScanningTargetCredentialId] int NULL,
+    [ScanningTargetId] int NULL
 );
 GO
 
@@ -11764,16 +13744,13 @@ CREATE TABLE [dbo].[tsysApiKeys] (
 GO
 
 CREATE TABLE [dbo].[tsysASDomains] (
-    [Active] bit NULL,
     [AsDomainId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AsDomainName] nvarchar(max) NULL,
-    [ASIpend] nvarchar(max) NULL,
     [CloudID] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [Directory] nvarchar(max) NULL,
-    [Domain] nvarchar(max) NULL,
     [Domainname] nvarchar(max) NULL,
     [Enabled] bit NULL,
+    [ErrorText] nvarchar(max) NULL,
     [Intervalinsecs] int NULL,
     [LastScanned] datetime NULL,
     [MaxRescantimeinsecs] int NULL,
@@ -11782,13 +13759,13 @@ CREATE TABLE [dbo].[tsysASDomains] (
     [ScanNow] bit NULL,
     [scantype] int NULL,
     [Servername] nvarchar(max) NULL,
-    [Targettype] nvarchar(max) NULL,
     [UniqueInfo] nvarchar(max) NULL
 );
 GO
 
 CREATE TABLE [dbo].[tsysASOU] (
     [AsDomainID] int NULL,
+    [AsOuId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [AsOUPath] nvarchar(max) NULL,
     [dc] int NULL,
     [OU] nvarchar(max) NULL,
@@ -11798,42 +13775,110 @@ GO
 
 CREATE TABLE [dbo].[tsysASServers] (
     [activescanning] bit NULL,
-    [addcred] nvarchar(max) NULL,
+    [AllowBriviVelConfigDownload] bit NULL,
     [AssetGroupsScannow] nvarchar(max) NULL,
+    [AssetRadarCompatibleLastScanned] datetime NULL,
+    [CheckAssetRadarCompatibilityNow] bit NULL,
+    [ClearQueue] bit NULL,
     [ConcurrentThreads] int NULL,
+    [CreateAssetsFromForwardedPackets] bit NULL,
+    [DelAssetRadarComp] bit NULL,
+    [DelAssetRadarCompUnknownOnly] bit NULL,
+    [DelAssetRadarCompUnknownOnlyDays] int NULL,
+    [DelAssetRadarDays] int NULL,
+    [DelAssetRadarLogDays] int NULL,
     [DELCOMP] bit NULL,
     [DELCOMPDAYS] int NULL,
+    [DelConfigurationLogDays] int NULL,
+    [DELDEPLOYMENTLOGDAYS] int NULL,
     [DELEVENTDAYS] int NULL,
     [DELHIST] bit NULL,
     [DELHISTDAYS] int NULL,
+    [DelHyperVLogsDays] int NULL,
+    [DelLapsDays] int NULL,
+    [DelLoginLogDays] int NULL,
     [DELLOGONINFO] int NULL,
+    [DelPerformanceCounterDays] int NULL,
+    [DELSCCMCOMP] bit NULL,
+    [DelSccmDataDays] int NULL,
     [DELSYSLOGDAYS] int NULL,
-    [enableProxy] bit NULL,
+    [DELUptimeDays] int NULL,
+    [DelWindowsClusterLogsDays] int NULL,
+    [DoFallbackScanning] bit NULL,
+    [EnableAssetRecognition] bit NULL,
+    [EnableProxy] bit NULL,
+    [EnableProxyAuth] bit NULL,
     [enableWarrantyScanning] bit NULL,
     [EncryptionKeyHash] nvarchar(max) NULL,
     [EndIP] decimal(18,0) NULL,
+    [EVfailure] bit NULL,
+    [EVinfo] bit NULL,
+    [EVsuccess] bit NULL,
+    [EVwarning] bit NULL,
+    [InstallAssetRadarDriverNow] bit NULL,
+    [IomtCleanup] bit NULL,
+    [IomtCleanupDays] int NULL,
     [IPscannow] bit NULL,
     [IPscanThreads] int NULL,
+    [IsAssetRadarCompatible] bit NULL,
+    [IsAssetRadarEnabled] int NULL,
+    [LastActiveScan] datetime NULL,
     [Listenport] int NULL,
-    [mailserver] bit NULL,
+    [MailServer] bit NULL,
     [MAKEACTIVE] bit NULL,
+    [MAKEACTIVEINDIRECT] bit NULL,
+    [MaxDeploymentThreads] int NULL,
     [NAADCOMP] bit NULL,
     [NACOMP] bit NULL,
     [NACOMPDAYS] int NULL,
     [NADICOMP] bit NULL,
+    [NonActiveAssetRadarComp] bit NULL,
+    [NonActiveAssetRadarCompDays] int NULL,
+    [NonActiveAssetRadarCompUnknownOnly] bit NULL,
+    [NonActiveAssetRadarCompUnknownOnlyDays] int NULL,
+    [ProxyDomain] nvarchar(max) NULL,
+    [ProxyLogin] nvarchar(max) NULL,
+    [ProxyName] nvarchar(max) NULL,
     [proxyPassword] nvarchar(max) NULL,
     [ProxyPasswordKeyHash] int NULL,
+    [ProxyPort] int NULL,
+    [ProxyTimeout] int NULL,
     [REFRADCOMP] bit NULL,
     [REFRADUSERS] bit NULL,
+    [renamedComputerDetection] datetime2 NULL,
+    [RenamedComputerDetectionWithoutMac] bit NULL,
     [RMADCOMP] bit NULL,
     [RMADUSER] bit NULL,
     [RMDICOMP] bit NULL,
     [RMDIUSER] bit NULL,
     [s] nvarchar(max) NULL,
+    [SADDCOMP] bit NULL,
+    [SADDUSER] bit NULL,
+    [ScanHistoryDays] int NULL,
+    [ScanLastLogon] bit NULL,
+    [SendAlertreports] bit NULL,
+    [SendEventAlerts] bit NULL,
     [Servername] nvarchar(450) NULL,
-    [Servicelastpolled] nvarchar(max) NULL,
-    [Servicestarted] nvarchar(max) NULL,
+    [Servicelastpolled] datetime NULL,
+    [Servicestarted] datetime NULL,
+    [SetLastSeenForIndirectScans] int NULL,
+    [ShouldCleanAssetServiceUnis] bit NULL,
+    [ShouldCleanAutorunUnis] bit NULL,
+    [ShouldCleanBootConfigurationUnis] bit NULL,
+    [ShouldCleanDriverUnis] bit NULL,
+    [ShouldCleanExtendedDisplayUnis] bit NULL,
+    [ShouldCleanFeatureUnis] bit NULL,
+    [ShouldCleanGroupUnis] bit NULL,
+    [ShouldCleanQuickFixEngineeringUnis] bit NULL,
+    [ShouldCleanShareUnis] bit NULL,
+    [ShouldCleanSoftwareUnis] bit NULL,
+    [SkipCrossDomainADRelations] bit NULL,
+    [SkipUnknownDomainADRelations] bit NULL,
+    [SMTPUseSSL] nvarchar(max) NULL,
     [StartIP] decimal(18,0) NULL,
+    [SupportDhcpRelay] bit NULL,
+    [SupportErspan] bit NULL,
+    [SupportUdpTunnel] bit NULL,
     [sysASSCHActivescanning] nvarchar(max) NULL,
     [sysASSCHAllowBriviVelConfigDownload] nvarchar(max) NULL,
     [sysASSCHAssetRadarCompatibleLastScanned] datetime NULL,
@@ -11914,10 +13959,13 @@ CREATE TABLE [dbo].[tsysASServers] (
     [sysASSCHUniTableCleanupDays] int NULL,
     [sysASSCHWorkgroupScanning] nvarchar(max) NULL,
     [syssysOUASSSE] nvarchar(max) NULL,
+    [TriggerIpScanForForwardedPackets] bit NULL,
+    [UniTableCleanupDays] int NULL,
     [Version] nvarchar(max) NULL,
     [workgroupscanning] nvarchar(max) NULL,
     [IsAutoUpdateFetcher] bit NULL,
-    [Is64bit] bit NULL
+    [Is64bit] bit NULL,
+    [AutoUpdateFeedbackMessage] nvarchar(max) NULL
 );
 GO
 
@@ -11937,8 +13985,8 @@ GO
 
 CREATE TABLE [dbo].[tsysAssetGroupScan] (
     [already] nvarchar(max) NULL,
+    [ASIpend] nvarchar(max) NULL,
     [Asset] nvarchar(max) NULL,
-    [AssetGroup] nvarchar(max) NULL,
     [AssetGroupID] int NULL,
     [AssetGroupScanID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [assetid] int NULL,
@@ -11996,6 +14044,7 @@ GO
 
 CREATE TABLE [dbo].[tsysAssetTypeExclude] (
     [AssetType] int NULL,
+    [AssetTypeExclusionID] int NULL,
     [CloudID] nvarchar(128) NULL,
     [Comment] nvarchar(max) NULL,
     [ServerName] nvarchar(max) NULL
@@ -12014,6 +14063,7 @@ GO
 
 CREATE TABLE [dbo].[tsysASSites] (
     [asdomainid] int NULL,
+    [AsSiteId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [assitename] nvarchar(max) NULL,
     [Domain] nvarchar(max) NULL,
     [NetbiosName] nvarchar(max) NULL,
@@ -12023,8 +14073,10 @@ CREATE TABLE [dbo].[tsysASSites] (
 GO
 
 CREATE TABLE [dbo].[tsysASWorkgroups] (
+    [ASWorkgroupsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Description] nvarchar(max) NULL,
     [Enabled] bit NULL,
+    [ErrorText] nvarchar(max) NULL,
     [LastScanned] datetime NULL,
     [ScanNow] bit NULL,
     [Servername] nvarchar(max) NULL,
@@ -12059,6 +14111,7 @@ GO
 CREATE TABLE [dbo].[tsysAWSScanningRegionCredential] (
     [CredId] int NULL,
     [Priority] int NULL,
+    [ScanningRegionCredentialId] int NULL,
     [ScanningRegionId] int NULL
 );
 GO
@@ -12078,6 +14131,7 @@ GO
 CREATE TABLE [dbo].[tsysAzureFilter] (
     [Filter] nvarchar(max) NULL,
     [FilterType] nvarchar(max) NULL,
+    [Id] int NULL,
     [ScanningTargetId] int NULL
 );
 GO
@@ -12100,6 +14154,7 @@ GO
 CREATE TABLE [dbo].[tsysAzureScanningTargetCredential] (
     [CredId] int NULL,
     [Priority] int NULL,
+    [ScanningTargetCredentialId] int NULL,
     [ScanningTargetId] int NULL
 );
 GO
@@ -12120,7 +14175,16 @@ CREATE TABLE [dbo].[tsysChromeOsScanningTarget] (
     [ChromeOSClientId] int NULL,
     [ChromeOSScanningTargetID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [LastScanned] datetime2 NULL,
+    [ScanningTargetId] int NULL,
     [Servername] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysChromeOsScanningTargetCredential] (
+    [CredId] int NULL,
+    [Priority] nvarchar(max) NULL,
+    [ScanningTargetCredentialId] int NULL,
+    [ScanningTargetId] int NULL
 );
 GO
 
@@ -12148,6 +14212,13 @@ CREATE TABLE [dbo].[tsyscloudconfiguration] (
 );
 GO
 
+CREATE TABLE [dbo].[tsysCloudJobStatus] (
+    [JobId] nvarchar(200) NULL,
+    [Status] nvarchar(50) NULL,
+    [LastChanged] datetime NULL
+);
+GO
+
 CREATE TABLE [dbo].[TsysConfig] (
     [Actionpath] nvarchar(max) NULL,
     [adminlogin] bit NULL,
@@ -12157,6 +14228,7 @@ CREATE TABLE [dbo].[TsysConfig] (
     [AssetState] nvarchar(max) NULL,
     [BlockInOnPrem] bit NULL,
     [Config] datetime2 NULL,
+    [ConfigurationId] nvarchar(64) NULL,
     [DefaultLanguage] int NULL,
     [DefaultPackageShare] nvarchar(max) NULL,
     [DefaultShareKeyHash] int NULL,
@@ -12174,17 +14246,25 @@ CREATE TABLE [dbo].[TsysConfig] (
     [LastBriviVelVersion] nvarchar(max) NULL,
     [LastDalteLorClientVersion] nvarchar(max) NULL,
     [LastUpdateCheck] datetime2 NULL,
-    [Licensekey] nvarchar(max) NULL,
+    [licensekey] int NULL,
     [MassEditInfo] bit NULL,
     [MigrateToNetworkDiscovery] bit NULL,
     [RenameWorkgroupCredential] bit NULL,
     [SchemaVersion] int NULL,
-    [showrolechange] bit NULL,
     [showrolechanges] bit NULL,
     [updatecheck] bit NULL,
     [UseFileEncryption] bit NULL,
     [WebsiteAccess] nvarchar(max) NULL,
-    [WOLPort] int NULL
+    [WOLPort] int NULL,
+    [DeploymentRunMode] int NULL,
+    [Reportrefresh] int NULL,
+    [AlertReportRefresh] int NULL,
+    [showrolechange] bit NULL,
+    [ForceHttps] bit NULL,
+    [Showbanner] bit NULL,
+    [Banner] nvarchar(100) NULL,
+    [LatestBrivivelVersion] nvarchar(50) NULL,
+    [LatestDalteLorClientVersion] nvarchar(50) NULL
 );
 GO
 
@@ -12223,7 +14303,22 @@ CREATE TABLE [dbo].[tsysCustomFieldTypes] (
 GO
 
 CREATE TABLE [dbo].[TsysCustomLayout] (
-    [UiModernization] nvarchar(max) NULL
+    [UiModernization] bit NULL,
+    [loginlogo] nvarchar(200) NULL,
+    [loginheaderimg] nvarchar(200) NULL,
+    [loginheadercolor] nvarchar(20) NULL,
+    [loginheaderheight] int NULL,
+    [showloginheader] bit NULL,
+    [loginfootertext] nvarchar(500) NULL,
+    [loginfootertextcolor] nvarchar(20) NULL,
+    [loginfooterheight] int NULL,
+    [loginfooterimg] nvarchar(200) NULL,
+    [loginfootercolor] nvarchar(20) NULL,
+    [showloginfooter] bit NULL,
+    [loginmessage] nvarchar(max) NULL,
+    [loginmessagecolor] nvarchar(20) NULL,
+    [loginmessageposition] int NULL,
+    [showloginmessage] bit NULL
 );
 GO
 
@@ -12231,7 +14326,8 @@ CREATE TABLE [dbo].[tsysCustomNames] (
     [a] nvarchar(max) NULL,
     [Customname] nvarchar(max) NULL,
     [Displayname] nvarchar(max) NULL,
-    [Type] nvarchar(max) NULL
+    [Type] nvarchar(max) NULL,
+    [Values] nvarchar(max) NULL
 );
 GO
 
@@ -12243,12 +14339,16 @@ CREATE TABLE [dbo].[tsysDBobjects] (
 GO
 
 CREATE TABLE [dbo].[TsysDeviceRecognition_NonCapture_SnmpOnly] (
+    [AssetId] int NULL,
+    [Ignore] nvarchar(max) NULL,
+    [KeyCode] nvarchar(max) NULL,
     [LastChanged] datetime NULL,
+    [MAC] nvarchar(max) NULL,
     [MacAddress] nvarchar(max) NULL,
-    [Make] nvarchar(max) NULL,
     [SnmpPen] nvarchar(max) NULL,
     [SnmpSysDescr] nvarchar(max) NULL,
-    [SnmpSysObjectId] int NULL
+    [SnmpSysObjectId] int NULL,
+    [TsysDeviceRecognition_NonCapture_SnmpOnly] nvarchar(max) NULL
 );
 GO
 
@@ -12274,6 +14374,7 @@ GO
 
 CREATE TABLE [dbo].[tsysDomainCredentials] (
     [CredID] int NULL,
+    [DomainCredentialsID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [DomainName] nvarchar(max) NULL,
     [IsWorkgroup] bit NULL,
     [Priority] int NULL
@@ -12283,6 +14384,7 @@ GO
 CREATE TABLE [dbo].[tsysDomainExclude] (
     [Comment] nvarchar(max) NULL,
     [DomainControllerDns] nvarchar(max) NULL,
+    [DomainExcludeID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [DomainName] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [ServerName] nvarchar(max) NULL,
@@ -12291,6 +14393,7 @@ CREATE TABLE [dbo].[tsysDomainExclude] (
 GO
 
 CREATE TABLE [dbo].[TsysDonotscan] (
+    [AssetExclusionID] int NULL,
     [AssetName] nvarchar(max) NULL,
     [Comment] nvarchar(max) NULL,
     [Server] nvarchar(max) NULL,
@@ -12359,6 +14462,60 @@ CREATE TABLE [dbo].[tsyshisttables] (
 );
 GO
 
+CREATE TABLE [dbo].[tsysInitialNetworkInterfaces] (
+    [AwsPass] nvarchar(max) NULL,
+    [AwsUsername] nvarchar(max) NULL,
+    [AzureAppId] int NULL,
+    [AzureAppSecret] nvarchar(max) NULL,
+    [AzureDirectoryId] int NULL,
+    [AzureSubId] int NULL,
+    [cbScanIP] nvarchar(max) NULL,
+    [CitrixPass] nvarchar(max) NULL,
+    [CitrixUsername] nvarchar(max) NULL,
+    [CredentialEncryption] nvarchar(max) NULL,
+    [Currentuser] nvarchar(max) NULL,
+    [DNSName] nvarchar(max) NULL,
+    [DomainName] nvarchar(max) NULL,
+    [endIp] decimal(18,0) NULL,
+    [Firstrun] bit NULL,
+    [firstrunAwsRegion] nvarchar(max) NULL,
+    [firstrunInterface] nvarchar(max) NULL,
+    [InterfaceID] int NULL,
+    [IntuneAppId] int NULL,
+    [IntunePassword] nvarchar(max) NULL,
+    [IntuneUsername] nvarchar(max) NULL,
+    [IpEnd] nvarchar(max) NULL,
+    [ipLocation] nvarchar(max) NULL,
+    [IpStart] nvarchar(max) NULL,
+    [is64bit] bit NULL,
+    [IsDomain] bit NULL,
+    [IsSqlServer] nvarchar(max) NULL,
+    [license] datetime2 NULL,
+    [Name] nvarchar(max) NULL,
+    [Office365Pass] nvarchar(max) NULL,
+    [Office365Username] nvarchar(max) NULL,
+    [realEnd] nvarchar(max) NULL,
+    [realStart] nvarchar(max) NULL,
+    [selectedCredential] nvarchar(max) NULL,
+    [Servername] nvarchar(max) NULL,
+    [SNMPcom] nvarchar(max) NULL,
+    [SSHPass] nvarchar(max) NULL,
+    [SSHUsername] nvarchar(max) NULL,
+    [startIp] decimal(18,0) NULL,
+    [txtIPEnd] nvarchar(max) NULL,
+    [txtIPStart] nvarchar(max) NULL,
+    [updatecheck] bit NULL,
+    [VCenterPass] nvarchar(max) NULL,
+    [VCenterUsername] nvarchar(max) NULL,
+    [VMwarePass] nvarchar(max) NULL,
+    [VMwareUsername] nvarchar(max) NULL,
+    [Webuser] nvarchar(max) NULL,
+    [webversion] nvarchar(max) NULL,
+    [WinPass] nvarchar(max) NULL,
+    [WinUsername] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tsysIntuneScanExclusions] (
     [DataType] nvarchar(max) NULL,
     [ScanServer] nvarchar(max) NULL,
@@ -12384,12 +14541,28 @@ GO
 
 CREATE TABLE [dbo].[tsysIntuneScanningTargetCredential] (
     [CredId] int NULL,
+    [Id] int NULL,
     [Priority] int NULL,
     [ScanningTargetId] int NULL
 );
 GO
 
+CREATE TABLE [dbo].[tsysIntuneV2ScanningTarget] (
+    [CloudId] int NULL,
+    [Description] nvarchar(max) NULL,
+    [Enabled] nvarchar(max) NULL,
+    [ErrorText] nvarchar(max) NULL,
+    [LastScanned] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [ScanningTargetId] int NULL,
+    [ScanNow] nvarchar(max) NULL,
+    [ScheduleId] int NULL,
+    [ServerName] nvarchar(max) NULL
+);
+GO
+
 CREATE TABLE [dbo].[tsysIntuneV2ScanningTargetCredential] (
+    [ScanningTargetCredentialId] int NULL,
     [ScanningTargetId] int NULL,
     [CredId] int NULL,
     [Priority] int NULL
@@ -12413,6 +14586,7 @@ GO
 CREATE TABLE [dbo].[tsysIPExclude] (
     [Comment] nvarchar(max) NULL,
     [IPaddress] nvarchar(max) NULL,
+    [IPExcludeId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Server] nvarchar(max) NULL,
     [Servername] nvarchar(max) NULL,
     [target] nvarchar(max) NULL,
@@ -12429,7 +14603,6 @@ CREATE TABLE [dbo].[tsysIPLocations] (
     [realend] nvarchar(max) NULL,
     [realstart] nvarchar(max) NULL,
     [ShareKeyHash] int NULL,
-    [sharePackage] nvarchar(max) NULL,
     [SharePassword] nvarchar(max) NULL,
     [ShareUsername] nvarchar(max) NULL,
     [StartIP] decimal(18,0) NULL
@@ -12444,6 +14617,7 @@ GO
 
 CREATE TABLE [dbo].[tsysIPRangeCredentials] (
     [CredID] int NULL,
+    [ipRangeCredentialsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [IPrangeID] int NULL,
     [Priority] int NULL
 );
@@ -12469,7 +14643,21 @@ CREATE TABLE [dbo].[tsysIPScanRange] (
     [SIPport] int NULL,
     [SSHport] int NULL,
     [Startrange] nvarchar(max) NULL,
-    [WINscan] bit NULL
+    [WINscan] bit NULL,
+    [SMonday] bit NULL,
+    [STuesday] bit NULL,
+    [SWednesday] bit NULL,
+    [SThursday] bit NULL,
+    [SFriday] bit NULL,
+    [SSaturday] bit NULL,
+    [SSunday] bit NULL,
+    [SMondayTime] datetime NULL,
+    [STuesdayTime] datetime NULL,
+    [SWednesdayTime] datetime NULL,
+    [SThursdayTime] datetime NULL,
+    [SFridayTime] datetime NULL,
+    [SSaturdayTime] datetime NULL,
+    [SSundayTime] datetime NULL
 );
 GO
 
@@ -12522,7 +14710,9 @@ GO
 
 CREATE TABLE [dbo].[TsysLastscan] (
     [AssetID] int NULL,
-    [Lasttime] datetime NULL
+    [LastScanID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Lasttime] datetime NULL,
+    [CFGcode] int NULL
 );
 GO
 
@@ -12532,22 +14722,20 @@ CREATE TABLE [dbo].[tsyslicensetype] (
 GO
 
 CREATE TABLE [dbo].[tsyslogschedule] (
-    [Active] bit NULL,
-    [Directory] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
     [Enabled] bit NULL,
-    [Eventlog] nvarchar(max) NULL,
     [everyN] nvarchar(max) NULL,
     [everyNvalue] decimal(18,2) NULL,
     [id] int NULL,
     [LastScanned] datetime NULL,
-    [NetbiosDomain] nvarchar(max) NULL,
+    [Netbiosdomain] nvarchar(max) NULL,
     [ScanNow] bit NULL,
     [ScanTarget] nvarchar(max) NULL,
     [scantype] decimal(18,2) NULL,
     [ScheduleID] int NULL,
     [Servername] nvarchar(max) NULL,
-    [UniqueInfo] nvarchar(max) NULL,
-    [Windows] nvarchar(max) NULL
+    [Targettype] nvarchar(max) NULL,
+    [UniqueInfo] nvarchar(max) NULL
 );
 GO
 
@@ -12627,6 +14815,31 @@ GO
 CREATE TABLE [dbo].[tsysO365ScanningTargetCredential] (
     [CredId] int NULL,
     [Priority] int NULL,
+    [ScanningTargetCredentialId] int NULL,
+    [ScanningTargetId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysO365V2ScanningTarget] (
+    [CloudId] int NULL,
+    [Description] nvarchar(max) NULL,
+    [Enabled] nvarchar(max) NULL,
+    [ErrorText] nvarchar(max) NULL,
+    [LastScanned] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [ScanningTargetId] int NULL,
+    [ScanNow] nvarchar(max) NULL,
+    [ScheduleId] int NULL,
+    [ServerName] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysO365V2ScanningTargetCredential] (
+    [CredentialCloudId] int NULL,
+    [CredId] int NULL,
+    [Priority] nvarchar(max) NULL,
+    [ScanningTargetCloudId] int NULL,
+    [ScanningTargetCredentialId] int NULL,
     [ScanningTargetId] int NULL
 );
 GO
@@ -12738,13 +14951,11 @@ CREATE TABLE [dbo].[tsysreportpages] (
     [PageID] int NULL,
     [Priority] int NULL,
     [Showcolor] nvarchar(max) NULL,
-    [showdashboarddetails] nvarchar(max) NULL,
     [Sortorder] int NULL
 );
 GO
 
 CREATE TABLE [dbo].[tsysreports] (
-    [addreport] int NULL,
     [AlertType] bit NULL,
     [ChangedBy] nvarchar(max) NULL,
     [Created] datetime NULL,
@@ -12755,6 +14966,7 @@ CREATE TABLE [dbo].[tsysreports] (
     [Lastchanged] datetime NULL,
     [lastrun] datetime NULL,
     [Overwrite] bit NULL,
+    [remove] nvarchar(max) NULL,
     [Reportquery] nvarchar(450) NULL,
     [Reporttitle] nvarchar(max) NULL,
     [SelectPage] nvarchar(max) NULL,
@@ -12833,8 +15045,28 @@ CREATE TABLE [dbo].[tsysSccmScanningTarget] (
     [b] nvarchar(max) NULL,
     [LastScanned] datetime2 NULL,
     [RowNum] int NULL,
+    [ScanningTargetId] int NULL,
     [scantype] int NULL,
     [Servername] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysSccmScanningTargetCredential] (
+    [CredId] int NULL,
+    [Priority] nvarchar(max) NULL,
+    [ScanningTargetCredentialId] int NULL,
+    [ScanningTargetId] int NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysSchedule] (
+    [ScheduleID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ScheduleName] nvarchar(max) NULL,
+    [StartTime] datetime NULL,
+    [Interval] int NULL,
+    [WeekDays] nvarchar(100) NULL,
+    [MonthDays] nvarchar(100) NULL,
+    [ExecutionMode] int NULL
 );
 GO
 
@@ -12879,13 +15111,15 @@ CREATE TABLE [dbo].[tsysUniqueIPCredentials] (
     [mapping] nvarchar(max) NULL,
     [Priority] int NULL,
     [Servername] nvarchar(max) NULL,
-    [type] nvarchar(max) NULL
+    [type] nvarchar(max) NULL,
+    [UniqueIPCredentialsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
 CREATE TABLE [dbo].[tsysUniqueWindowsCredentials] (
     [AssetUnique] nvarchar(max) NULL,
-    [CredID] int NULL
+    [CredID] int NULL,
+    [UniqueWindowsCredentialsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
@@ -12903,7 +15137,6 @@ CREATE TABLE [dbo].[tsysuseractions] (
 GO
 
 CREATE TABLE [dbo].[tsysUserSchedule] (
-    [Active] bit NULL,
     [Day1] bit NULL,
     [Day1time] datetime NULL,
     [Day2] bit NULL,
@@ -12918,7 +15151,7 @@ CREATE TABLE [dbo].[tsysUserSchedule] (
     [Day6time] datetime NULL,
     [Day7] bit NULL,
     [Day7time] datetime NULL,
-    [Directory] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
     [Enabled] bit NULL,
     [ErrorText] nvarchar(max) NULL,
     [ID] int NULL,
@@ -12926,15 +15159,13 @@ CREATE TABLE [dbo].[tsysUserSchedule] (
     [LastScanned] datetime NULL,
     [Netbiosdomain] nvarchar(max) NULL,
     [NetbiosDomainName] nvarchar(max) NULL,
-    [Path] nvarchar(max) NULL,
     [ScannedHost] nvarchar(max) NULL,
     [ScanNow] bit NULL,
     [Scantarget] nvarchar(max) NULL,
     [ScheduleID] int NULL,
     [Servername] nvarchar(max) NULL,
     [ThisServer] nvarchar(max) NULL,
-    [UniqueInfo] nvarchar(max) NULL,
-    [User] nvarchar(max) NULL
+    [UniqueInfo] nvarchar(max) NULL
 );
 GO
 
@@ -13006,6 +15237,7 @@ GO
 CREATE TABLE [dbo].[tsyswebTabControls] (
     [ColumnID] int NULL,
     [ControlID] int NULL,
+    [report] int NULL,
     [RowID] int NULL,
     [state] nvarchar(max) NULL,
     [TabControlID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -13164,16 +15396,18 @@ BEGIN
 END
 GO
 -- The BL's database caches (075 src/DatabaseCache) load these by name; each returns the columns its cache row reads.
-CREATE PROCEDURE [dbo].[sys_MailConfig_Get] @servername nvarchar(450)
+-- DB.ExecuteDataset sends the name as a text batch, so the procedure runs without the parameters the cache adds:
+-- a server filter is optional.
+CREATE PROCEDURE [dbo].[sys_MailConfig_Get] @servername nvarchar(450) = NULL
 AS
 BEGIN
-    SELECT * FROM tsysMailConfig WHERE Servername = @servername;
+    SELECT * FROM tsysMailConfig WHERE Servername = @servername OR @servername IS NULL;
 END
 GO
-CREATE PROCEDURE [dbo].[sys_LogScheduleConfig_Get] @servername nvarchar(450)
+CREATE PROCEDURE [dbo].[sys_LogScheduleConfig_Get] @servername nvarchar(450) = NULL
 AS
 BEGIN
-    SELECT * FROM tsysLogSchedule WHERE Servername = @servername;
+    SELECT * FROM tsysLogSchedule WHERE Servername = @servername OR @servername IS NULL;
 END
 GO
 CREATE PROCEDURE [dbo].[sys_MailGroups_Get]
@@ -13262,12 +15496,40 @@ BEGIN
     SELECT FilterId, Filter, Value FROM htblEmailFilters;
 END
 GO
+-- The cloud job states of the LEC service agent (071 CloudJobStatusManager: SaveJobStatus upserts one row per job,
+-- RemoveAllJobStatuses clears them).
+CREATE PROCEDURE [dbo].[Service_UpsertCloudJobStatus] @JobId nvarchar(200), @Status nvarchar(50), @LastChanged datetime
+AS
+BEGIN
+    UPDATE tsysCloudJobStatus SET Status = @Status, LastChanged = @LastChanged WHERE JobId = @JobId;
+    IF @@ROWCOUNT = 0
+        INSERT INTO tsysCloudJobStatus (JobId, Status, LastChanged) VALUES (@JobId, @Status, @LastChanged);
+END
+GO
+CREATE PROCEDURE [dbo].[Service_ClearAllCloudJobStatus]
+AS
+BEGIN
+    DELETE FROM tsysCloudJobStatus;
+END
+GO
 -- PermissionRepository.GetUserPermissions: one row per user and permission (the rows UserPermission holds).
 CREATE PROCEDURE [dbo].[sp_GetUserPermissions]
 AS
 BEGIN
     SELECT up.UserId AS UserID, up.PermissionId AS PermissionID FROM UserPermission up;
 END
+GO
+
+-- A report (report.aspx?det=web40repallservers, the Servers tab's report widget, titled 'Server: All servers' there):
+-- reports are views named by tsysReports.ReportQuery. Servers are the Windows computers whose domain role is 2 or more
+-- (the domain-role widget's setting on that tab).
+CREATE VIEW [dbo].[web40repallservers]
+AS
+SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen
+FROM tblAssets
+    INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+    INNER JOIN tblComputersystem ON tblComputersystem.AssetID = tblAssets.AssetID
+WHERE tblAssetCustom.State = 1 AND tblComputersystem.Domainrole > 1
 GO
 
 -- ===== Seed data: rows the code reads before anything writes them =====
@@ -13278,15 +15540,23 @@ GO
 -- The configuration row (SELECT TOP 1 ... FROM tsysConfig): no licence key; the built-in admin sign-in off; everyone may
 -- open the site (an empty WebsiteAccess list), first-run done.
 INSERT INTO tsysConfig (adminlogin, WebsiteAccess, showrolechanges, showrolechange, LanguageUpdate, Firstrun, HideCloudTab, UpdateCheck,
-    LastUpdateCheck, assetdashboard, DefaultLanguage, AssetState, UseFileEncryption, IsExtendedDisplayScanningEnabled)
-VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0);
+    LastUpdateCheck, assetdashboard, DefaultLanguage, AssetState, UseFileEncryption, IsExtendedDisplayScanningEnabled, ForceHttps, Showbanner,
+    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId)
+VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()));
 GO
 -- The default language (tsysConfig.DefaultLanguage = LS.Enums.Language.Eng).
 INSERT INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supported, Enabled) VALUES (1, N'English', N'English', N'en', 1, 1);
 GO
+INSERT INTO tsysReports (ReportQuery, ReportTitle, Created, CreatedBy) VALUES (N'web40repallservers', N'Server: All servers', GETDATE(), N'');
+GO
 -- The helpdesk report the helpdesk tab's teammates widget names (SELECT TOP 1 reportid FROM htblreports; its query is told nowhere).
 INSERT INTO htblreports (title, builtin, query) VALUES (N'My teammates', 1,
  N'SELECT htblusers.name AS Name FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblagents.active = 1');
+GO
+-- The sign-in page's layout (TsysCustomLayout.Rows[0]): no header, footer or message shown.
+INSERT INTO TsysCustomLayout (loginlogo, loginheaderimg, loginheadercolor, loginheaderheight, showloginheader, loginfootertext, loginfootertextcolor,
+    loginfooterheight, loginfooterimg, loginfootercolor, showloginfooter, loginmessage, loginmessagecolor, loginmessageposition, showloginmessage, UiModernization)
+VALUES (N'', N'', N'#ffffff', 35, 0, N'', N'#000000', 35, N'', N'#ffffff', 0, N'', N'#000000', 1, 0, 0);
 GO
 -- The helpdesk settings row (Application["hdsetup"]): the helpdesk enabled.
 INSERT INTO htblsetup (disablehelpdesk, selectunrelated, selectsamelocation, kbenabled, kbagentonly, shortcuts, autoticketlink, showpriority)
@@ -13343,8 +15613,11 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'web50HyperVguests', N'web50HyperVguests',
  N'SELECT tblHyperVGuest.* FROM tblHyperVGuest WHERE tblHyperVGuest.AssetID = @assetid'),
 (N'web50hwlinuxDiskpartition', N'web50hwlinuxDiskpartition',
- N'SELECT tblLinuxHardDisks.* FROM tblLinuxHardDisks WHERE tblLinuxHardDisks.AssetId = @AssetID');
+ N'SELECT tblLinuxHardDisks.* FROM tblLinuxHardDisks WHERE tblLinuxHardDisks.AssetId = @AssetID'),
+(N'web50scantime', N'web50scantime',
+ N'SELECT tsysWaitTime.CFGname, tsysWaitTime.Waitdays, tsysLastscan.Lasttime FROM tsysLastscan INNER JOIN tsysWaitTime ON tsysWaitTime.CFGCode = tsysLastscan.CFGcode WHERE tsysLastscan.AssetID = @assetid ORDER BY tsysWaitTime.CFGname');
 GO
+-- Asset types: LS.Enums.AssetType (the console's names), and the service's AssetTypes.Device (214).
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES
 (-1, N'Windows', N'', N'', N''),
 (0, N'Unknown', N'', N'', N''),
@@ -13399,5 +15672,6 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (210, N'Computer', N'', N'', N''),
 (211, N'BlackBox', N'', N'', N''),
 (212, N'XenCenter', N'', N'', N''),
-(213, N'HyperVHost', N'', N'', N'');
+(213, N'HyperVHost', N'', N'', N''),
+(214, N'Device', N'', N'', N'');
 GO

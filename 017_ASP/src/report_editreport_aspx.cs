@@ -9,7 +9,7 @@ namespace ASP {
     /// <remarks>
     /// Auto-generated class.
     /// </remarks>
-    public class report_editreport_aspx : global::qbtest, System.Web.IHttpHandler {
+    public class report_editreport_aspx : global::qbtest, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

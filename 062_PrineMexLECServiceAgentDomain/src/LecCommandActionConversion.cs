@@ -8,7 +8,7 @@ namespace PrineMex.LECServiceAgent.Domain
         /// Matching is exact and case sensitive, so "create" or a value with surrounding spaces
         /// maps to Unknown. Null also falls to Unknown.
         /// </summary>
-        public static OnPremToLecMessageAction LecActionToAssetJournalCrudAction(string action)
+        public static OnPremToLecMessageAction LecActionToAssetJournalCrudAction(this string action)
         {
             switch (action)
             {

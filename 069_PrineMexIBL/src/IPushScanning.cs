@@ -12,6 +12,11 @@ public interface IPushScanning
     void ScanFallBack();
 
     /// <summary>
+    /// One pass of the push scan intake (PushScanningJob, every second).
+    /// </summary>
+    void PushIt();
+
+    /// <summary>
     /// Filename defaults to empty when the XML did not come from a file.
     /// </summary>
     void ProcessScanXml(string xmlString, LsScanInfo info, string filename = "");

@@ -118,7 +118,7 @@ namespace PrineMex.LECServiceAgent.BL
             var messageId = commandMessage.MessageId;
             var assetJournalCuDeleteAction = LecCommandActionConversion.LecActionToAssetJournalCrudAction(commandMessage.Action);
 
-            var acknowledgement = new LecAcknowledgement(commandMessage.TraceId, assetJournalCuDeleteAction, null);
+            var acknowledgement = new LecAcknowledgement(commandMessage.TraceId, assetJournalCuDeleteAction, messages: null);
             acknowledgement.Messages.Add(assetJournalCuDeleteAction.Equals(OnPremToLecMessageAction.None) ? 
                 LecMessageResult.CreateUnknownAcknowledgement(commandMessage.EntityType, messageId) :
                 LecMessageResult.CreateFailAcknowledgement(assetJournalCuDeleteAction, message));

@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralvorix.EF.Toolkit;
-using Ralvorix.EF.Toolkit.Exceptions;
 using Ralvorix.Lookups.MacOui;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
@@ -276,7 +275,7 @@ public class AssetManager : IAssetManager
             var batchList = batch.ToList();
             var generatedIds = new List<int>();
 
-            _assetRepository.BulkInsertAndSave(batchList, dbContext, generateIds: true, generateLsids: false, resultGeneratedIds: generatedIds, resultGeneratedLsids: null);
+            _assetRepository.BulkInsertAndSave(batchList, dbContext, insertedIds: generatedIds);
 
             // With no generated IDs the children cannot be linked to parents, so their inserts are
             // skipped for this batch.
@@ -295,8 +294,8 @@ public class AssetManager : IAssetManager
             for (var i = 0; i < batchList.Count; i++)
             {
                 batchList[i].Id = generatedIds[i];
-                batchList[i].AssetCustom?.ForEach(ac => ac.ASSETID = generatedIds[i]);
-                batchList[i].AssetMacAddresses?.ForEach(mac => mac.ASSETID = generatedIds[i]);
+                batchList[i].AssetCustom?.ForEach(ac => ac.AssetID = generatedIds[i]);
+                batchList[i].AssetMacAddresses?.ForEach(mac => mac.AssetID = generatedIds[i]);
             }
 
             // Bulk insert custom records (manufacturer etc.)
@@ -347,7 +346,7 @@ public class AssetManager : IAssetManager
         // one.
         if (macAddresses.Count > 0 && scannedBy.HasValue)
         {
-            macAddresses.ForEach(mac => mac.ScannedBy = scannedBy);
+            macAddresses.ForEach(mac => mac.FoundByLastScanTypeBitmask = scannedBy.Value);
         }
 
         asset.AssetMacAddresses = macAddresses;
@@ -400,7 +399,7 @@ public class AssetManager : IAssetManager
         // Every MAC record gets the scan source, since scannedBy is required here.
         if (macAddresses.Count > 0)
         {
-            macAddresses.ForEach(macAddress => macAddress.ScannedBy = scannedBy);
+            macAddresses.ForEach(macAddress => macAddress.FoundByLastScanTypeBitmask = scannedBy);
         }
 
         var asset = new Asset

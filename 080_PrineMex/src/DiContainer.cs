@@ -85,6 +85,9 @@ namespace PrineMex
             container.Register<IDateTimeService, DateTimeService>();
             container.Register<IDbContextFactory>(() => new DbContextFactory());
             container.Register<IDataEncryption>(() => new DataEncryption());
+            container.Register<Ralvorix.WarrantyScanning.Interfaces.IDellWarrantyApiClient>(() => new Ralvorix.WarrantyScanning.Dell.DellWarrantyApiClient(container.GetInstance<Utilities.HttpClient.IHttpClientFactory>()));
+            // Three classes give the encoded licence: the fullest (tsysconfig's key, as the console saves it) is used.
+            container.Register<Utilities.License.LicenseFactories.IEncodedLicenseInformationSource, BL.Licenses.LicenseFactories.TsysConfigLicenseInformationSource>();
             container.Register<ICredentialEncryptionManager>(() => new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion));
 
             var jobs = new List<Registration>();

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
+using System.Linq;
 using LS;
 using LS.Enums;
 using LS.Models;
@@ -44,6 +45,8 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : NoViewStat
     /// </summary>
     public DateTime DatabaseDateTime;
     public List<Credential> MicrosoftCloudServiceCredentials;
+    /// <summary>Whether the server's AWS targets cover every region (a region id 0), so the add form offers no AWS region.</summary>
+    public bool ServerHasAllAwsRegions => LS.Controllers.Aws.AwsConfigController.GetAllScanningRegions(Request["Servername"]).Any(x => x.RegionId == 0);
 
     #region Control Declaration
     protected System.Web.UI.WebControls.FileUpload FileText;
@@ -56,6 +59,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : NoViewStat
     protected System.Web.UI.HtmlControls.HtmlForm importForm;
     protected System.Web.UI.WebControls.TextBox excludewindows;
     protected System.Web.UI.HtmlControls.HtmlForm addscanningexclusionfrm;
+    protected System.Web.UI.HtmlControls.HtmlForm Form6;
     protected System.Web.UI.WebControls.TextBox DomDNS;
     protected System.Web.UI.WebControls.TextBox Adsi;
     protected System.Web.UI.WebControls.TextBox DomNetbios;

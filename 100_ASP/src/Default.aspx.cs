@@ -21,7 +21,7 @@ using System.IO;
 using LS.Models;
 using LS.Models.InfoBlocks;
 
-public class configuration_webusers_default_aspx : global::configuration_WebUsers_Default, System.Web.IHttpHandler {
+public class configuration_webusers_default_aspx : global::configuration_WebUsers_Default, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     private void __BuildControlContent1(System.Web.UI.Control __ctrl) {

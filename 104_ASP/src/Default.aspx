@@ -4,7 +4,6 @@
 <asp:Content ID="ContentHead" ContentPlaceHolderID="HeadContent" runat="Server">
 </asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="Server">
-<form id="form1" runat="server">
 <div id="body" runat="server">
     <div id="pageHeader" runat="server" class="configbartop">
         <asp:RadioButtonList ID="template" runat="server" AutoPostBack="true" RepeatDirection="Horizontal" RepeatLayout="Flow">
@@ -25,7 +24,6 @@
     </div>
     <div id="mainWidgets" runat="server" class="widgets"></div>
 </div>
-</form>
 <script type="text/javascript">
     // A widget box whose page is not preloaded is filled by the loader below; its own scripts may wait for this event.
     function WidgetLoaded(tabControlID) {

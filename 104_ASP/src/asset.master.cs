@@ -63,7 +63,7 @@ public partial class assetmaster : System.Web.UI.MasterPage
         if (Request["new"] == "1")
             return;
         int assetId = int.Parse(Request["AssetID"]);
-        DsAsset = DB.ExecuteDataset(@"SELECT tblAssets.*, tblAssets.IPAddress AS [IP Address], tblAssetCustom.*, tsysAssetTypes.AssetTypename,
+        DsAsset = DB.ExecuteDataset(@"SELECT tblAssets.*, tblAssets.IPAddress AS [IP Address], tblAssets.Firstseen AS [First seen], tblAssetCustom.*, tsysAssetTypes.AssetTypename,
                 tsysAssetTypes.AssetTypeIcon10, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon48, tblState.Statename, tsysOS.OSname AS OS,
                 tblComputersystem.SystemType, NULL AS IsEnabled, NULL AS vendorlogo,
                 (SELECT TOP 1 tblVmwareInfo.AssetID FROM tblVmwareGuest INNER JOIN tblVmwareInfo ON tblVmwareGuest.HostID = tblVmwareInfo.VmwareID

@@ -5,10 +5,11 @@ using System.Linq;
 using System.Web;
 using LS;
 using LS.Models;
-using LS.Models.Tenant;
+// LS.Models.Tenant and LS.Models.Scanning: namespaces no part holds, and nothing here uses them.
+//using LS.Models.Tenant;
 using LS.Extensions;
 using System.IO;
-using LS.Models.Scanning;
+//using LS.Models.Scanning;
 using Newtonsoft.Json;
 
 namespace ASP

@@ -3,7 +3,8 @@
 // ScanningStatus); keeps what it receives and answers from it. The service dials "https://" + EdgeGrpcUrl: the
 // certificate is self-signed, made at start, so the service runs with LecSkipCertificates.
 // GET /received[?service=Asset|AsServer|Scanning|InstallationData|ScanningQueue], /syncs, /errors and /pending show
-// what it holds. Start: dotnet Cloud.dll [--Port 5443]
+// what it holds. Edge.cs adds what the cloud-link agent (LEC) calls. Start: dotnet Cloud.dll [--Port 5443]
+// [--EdgeCommands commands.json] [--ClientId id --ClientSecret secret] [--MinimumServiceVersion 1.0.0.0]
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -19,6 +20,8 @@ builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, p
 }));
 builder.Services.AddGrpc();
 builder.Services.AddSingleton<CloudStore>();
+builder.Services.AddSingleton<EdgeStore>();
+builder.Services.AddSingleton<InstallationState>();
 
 var app = builder.Build();
 app.MapGrpcService<SyncService>();
@@ -27,6 +30,7 @@ app.MapGrpcService<AsServerService>();
 app.MapGrpcService<ScanningService>();
 app.MapGrpcService<InstallationDataStatusService>();
 app.MapGrpcService<ScanningQueueStatusService>();
+app.MapEdge();
 app.MapGet("/received", (CloudStore store, string service) =>
     store.Entities(service).Select(e => new { e.Service, e.EntityName, e.EntityKey, e.Action, e.SyncType, data = Convert.ToBase64String(e.Data) }));
 app.MapGet("/syncs", (CloudStore store) => store.Syncs());

@@ -24,7 +24,7 @@ namespace Enterprise.Tests
 
         public sealed class Site : IDisposable
         {
-            public const int Port = 18190;
+            public const int Port = 18195;
             public readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION");
             private readonly string _dir = Path.Combine(Path.GetTempPath(), "site-console-test-" + Guid.NewGuid().ToString("N"));
 
@@ -104,8 +104,9 @@ namespace Enterprise.Tests
             Assert.True(link.Success, first);
             int tabId = int.Parse(link.Groups[1].Value);
             string name = "Console test widget " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            _site.Sql("INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault) VALUES (9001, @p0, '', 'images/widget.png', 0, 0, 0)", name);
-            _site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, State) VALUES (@p0, 9001, 1, 1, '')", tabId);
+            int controlId = new Random().Next(100000, 1000000);
+            _site.Sql("INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault) VALUES (@p0, @p1, '', 'images/widget.png', 0, 0, 0)", controlId, name);
+            _site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, State) VALUES (@p0, @p1, 1, 1, '')", tabId, controlId);
 
             string page = _site.Get("/?tabid=" + tabId);
             Assert.Contains(name, page);
@@ -122,6 +123,22 @@ namespace Enterprise.Tests
             string menu = _site.Get("/MainMaster/WarningsFeaturesInfo.aspx");
             Assert.Contains("Features disabled", menu);
             Assert.Contains(name, menu);
+        }
+
+        [Fact]
+        public void TheAssetPageSummarisesTheAssetAndOffersTheTabsOfItsKind()
+        {
+            int assetId = new Random().Next(100000, 1000000);
+            string model = "Model " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, IPAddress, Firstseen, Lastseen) VALUES (@p0, 'PC-CONSOLE', -1, 'RALVORIX', '10.0.0.9', GETDATE(), GETDATE())", assetId);
+            _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmiDecodeError, Manufacturer, Model) VALUES (@p0, 1, GETDATE(), 0, 'Dell Inc.', @p1)", assetId, model);
+
+            string page = _site.Get("/asset.aspx?AssetID=" + assetId);
+            string summary = page.Substring(page.IndexOf("id=\"assetsummary\"", StringComparison.Ordinal));
+            Assert.Contains(model, summary);
+            // A Windows asset's tabs: its software and performance pages.
+            Assert.Contains("softcomp.aspx?AssetID=" + assetId, page);
+            Assert.Contains("Asset/Performance/cpu.aspx?AssetID=" + assetId, page);
         }
 
         [Fact]

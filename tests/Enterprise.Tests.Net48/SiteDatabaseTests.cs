@@ -74,7 +74,7 @@ namespace Enterprise.Tests
             Run();
 
             var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + "/asset.aspx?AssetID=" + assetId);
-            request.Timeout = 120000;
+            request.Timeout = 300000; // the first request starts the application
             request.AllowAutoRedirect = false;
             string page;
             HttpStatusCode status;

@@ -24,6 +24,8 @@ namespace Enterprise.Tests
             };
             start.EnvironmentVariables["SITE_PORT"] = Port.ToString();
             start.EnvironmentVariables["SITE_DIR"] = _siteDir;
+            // No server listens on port 1: the console's database failure path (SiteDatabaseTests has the database).
+            start.EnvironmentVariables["SITE_CONNECTION"] = "Data Source=127.0.0.1,1;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
             // The test host's MSBuild settings are not meant for the script's own build.
             foreach (var name in new[] { "MSBuildExtensionsPath", "MSBuildSDKsPath", "MSBUILD_EXE_PATH", "MSBuildLoadMicrosoftTargetsReadOnly" })
                 start.EnvironmentVariables.Remove(name);
@@ -76,7 +78,7 @@ namespace Enterprise.Tests
             // Written by the page from the site's path prefix.
             Assert.Contains("url(\"/images/delete.png\")", sheet);
 
-            // The page signs the user in first, which reads the database: there is none, so the console logs
+            // The page signs the user in first, which reads the database: it can't be reached, so the console logs
             // the provider's error and sends the browser to its error page.
             var page = Get("/Scanning/Itemwaittime/ItemwaitTimeActions.aspx");
             Assert.Equal(HttpStatusCode.Found, page.StatusCode);

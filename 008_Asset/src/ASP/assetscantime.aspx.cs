@@ -10,8 +10,14 @@ using LS.WS;
 
 namespace ASP
 {
-    public class asset_assetscantime_aspx : global::Asset_AssetScanTime, IHttpHandler
+    public class asset_assetscantime_aspx : global::Asset_AssetScanTime, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
+        // The page's path, which the asset master's tab links (Asset/AssetScanTime.aspx).
+        public asset_assetscantime_aspx()
+        {
+            AppRelativeVirtualPath = "~/Asset/AssetScanTime.aspx";
+        }
+
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();

@@ -5,7 +5,7 @@ using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// Maps one loosely typed range record to its transfer message, tagging its keys with the given

@@ -7,7 +7,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Maps loosely typed inventory records into asset group link messages.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Each id or key field stays null unless the record has that field, so absent columns map

@@ -1,4 +1,5 @@
 using Ralvorix.AssetCommon.GRPC;
+using Stream = Ralvorix.Stream;
 using Google.Protobuf.WellKnownTypes;
 
 namespace PrineMex.Syncer.EntityMappers
@@ -9,11 +10,11 @@ namespace PrineMex.Syncer.EntityMappers
         /// Builds a CitrixPci message from a dynamic record; each of the five name fields is set
         /// only when the record has that field, otherwise left null.
         /// </summary>
-        private static Asset.GRPC.CitrixPci DynamicToCitrixPci(dynamic entity)
+        private static Ralvorix.Asset.GRPC.CitrixPci DynamicToCitrixPci(dynamic entity)
         {
             #region CitrixPci
 
-            var citrixPci = new Asset.GRPC.CitrixPci();
+            var citrixPci = new Ralvorix.Asset.GRPC.CitrixPci();
             // The field check runs before member access, so a missing field never reaches the
             // dynamic lookup of entity.className. Null in the ternary leaves the message field
             // unset.

@@ -7,7 +7,7 @@ namespace PrineMex.Syncer.EntityMappers;
 /// Maps loosely typed inventory records into the typed gRPC messages used to sync scanned asset
 /// data.
 /// </summary>
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// Each field is wrapped in a NullableString only when CheckFieldExists reports it on the

@@ -5,7 +5,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Maps loosely typed inventory records to gRPC transport messages.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Each field is set only when the source record has it; an absent field stays null so the

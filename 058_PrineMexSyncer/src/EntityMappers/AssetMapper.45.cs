@@ -6,7 +6,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Maps dynamic database rows to asset messages.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         private static LastScan DynamicToLastScan(dynamic entity, string? installKey)
         {

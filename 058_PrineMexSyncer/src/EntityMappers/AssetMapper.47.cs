@@ -1,4 +1,5 @@
 using GRPC = Ralvorix.Asset.GRPC;
+using Stream = Ralvorix.Stream;
 using ModelAsset = Ralvorix.Model.Asset;
 
 namespace PrineMex.Syncer.EntityMappers

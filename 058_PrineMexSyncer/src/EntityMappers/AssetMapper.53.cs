@@ -4,7 +4,7 @@ using lsNetwork = Ralvorix.Asset.GRPC.Network;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     private static lsNetwork DynamicToNetwork(dynamic entity)
     {

@@ -8,7 +8,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Maps loosely typed inventory data into typed gRPC messages for asset synchronization.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// The argument is dynamic, so member access such as entity.location binds at run time; a

@@ -1,4 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {
@@ -9,9 +10,9 @@ namespace PrineMex.Syncer.EntityMappers
         /// null in the message instead of being set to an empty value, so receivers can tell absent
         /// from blank.
         /// </summary>
-        private static Asset.GRPC.QuickFixEngineering DynamicToQuickFixEngineering(dynamic entity)
+        private static Ralvorix.Asset.GRPC.QuickFixEngineering DynamicToQuickFixEngineering(dynamic entity)
         {
-            var qfeGrpc = new Asset.GRPC.QuickFixEngineering();
+            var qfeGrpc = new Ralvorix.Asset.GRPC.QuickFixEngineering();
             // Each member is checked for before it is read, because reading a member that a
             // dynamic object lacks fails at run time. The name passed to each helper must match
             // the member read, or a present field is skipped or reported under the wrong name.

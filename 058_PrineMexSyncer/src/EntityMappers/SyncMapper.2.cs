@@ -2,7 +2,7 @@ namespace PrineMex.Syncer.EntityMappers;
 
 using Google.Protobuf.WellKnownTypes;
 using Google.Protobuf;
-using Sync.GRPC;
+using Ralvorix.Sync.GRPC;
 using System.Runtime.CompilerServices;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using NullableInt32 = Ralvorix.Stream.GRPC.NullableInt32;

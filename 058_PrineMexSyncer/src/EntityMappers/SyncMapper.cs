@@ -5,7 +5,7 @@ namespace PrineMex.Syncer.EntityMappers;
 
 public static partial class SyncMapper
 {
-    public static NullableConfiguration DynamicToNullableConfiguration(dynamic entity)
+    public static NullableConfiguration DynamicToNullableConfiguration(this object entity)
     {
         var c = new NullableConfiguration();
         // A null record leaves Data unset, so the message is sent without configuration.

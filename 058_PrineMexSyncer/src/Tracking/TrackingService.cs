@@ -28,7 +28,7 @@ internal class TrackingService : ITrackingService
     {
         // Configuration is loaded from file here, so a failing load surfaces from the constructor;
         // a null factory throws ArgumentNullException.
-        _entityService = entityServiceFactory?.Create(Model.Configuration.ConfigurationFileLoader.LoadFile())
+        _entityService = entityServiceFactory?.Create(Ralvorix.Model.Configuration.ConfigurationFileLoader.LoadFile())
                          ?? throw new ArgumentNullException(nameof(entityServiceFactory));
         _trackingRepository = trackingRepository;
     }

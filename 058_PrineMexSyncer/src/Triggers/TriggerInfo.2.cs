@@ -2,15 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Ralvorix.Model.AsServer.GRPC.Requests;
-using Ralvorix.Model.Asset.GRPC;
-using Ralvorix.Model.MasterData.GRPC;
-using Ralvorix.Model.Scanning.GRPC;
-using Ralvorix.Model.Scanning.GRPC.Responses;
-using Ralvorix.Model.User.GRPC;
-using PrineMex.Syncer.DataAccess;
-using PrineMex.Syncer.Repositories;
-using PrineMex.Syncer.Services;
 
 namespace PrineMex.Syncer.Triggers
 {

@@ -7,6 +7,13 @@ namespace PrineMex.LECServiceAgent.Domain.CloudJobs
 		/// </summary>
 		DOWN,
 		UP,
-		DEGRADED
+		DEGRADED,
+		// The states the cloud jobs save (stored by name in the job status table).
+		INFO,
+		FAIL,
+		Error,
+		Active,
+		Completed,
+		Idle
 	}
 }

@@ -9,6 +9,22 @@ namespace PrineMex.LECServiceAgent.Domain.Enums
 		GeneralError,
 		Unauthenticated,
 		AlreadyUnlinked,
-		NotFound
+		NotFound,
+		// The codes the cloud link's managers and agents set and test (numbered after the existing five).
+		Success,
+		Ok,
+		Failed,
+		Other,
+		BadRequest,
+		ClientError,
+		ServiceError,
+		SpecificServerError,
+		IdNotUnique,
+		NotAuthorized,
+		ExpiredAccessToken,
+		TokenError,
+		TokenNotValidAnyMore,
+		InstallationNotFound,
+		InstallationLinkedToMultipleAccounts
 	}
 }

@@ -6,9 +6,9 @@ namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
 
 using EF.Toolkit;
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
-using LecRequest = Service.LECServiceAgent.Domain.Enterprise.LecRequest;
+using LecRequest = PrineMex.LECServiceAgent.Domain.Enterprise.LecRequest;
 
 /// <summary>
 /// Job manager for the journal workflow; IsEnabled and IsJobExecuted come from IJobManager.

@@ -7,9 +7,9 @@ using System.Threading;
 
 using Domain.Enterprise;
 
-using Service.Domain;
-using Service.Domain.IpLocation;
-using Service.Domain.Lec;
+using PrineMex.Domain;
+using PrineMex.Domain.IpLocation;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Read-side access to cloud data; the lookups by cloud id return null when nothing matches.

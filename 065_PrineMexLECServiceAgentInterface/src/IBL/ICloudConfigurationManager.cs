@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 using EF.Toolkit;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Local store of the cloud configuration; GetCloudConfiguration returns null when none is saved.

@@ -5,7 +5,7 @@ namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
 using System.Security.Cryptography;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Key handling for cloud traffic: a current RSA key plus at most one previous key kept for

@@ -1,6 +1,6 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
-using Service.LECServiceAgent.Domain;
+using PrineMex.LECServiceAgent.Domain;
 
 /// <summary>
 /// Keeps local job states and reports only transitions back to Clean to the cloud.

@@ -1,6 +1,6 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Pushes site installation data for every cloud installation, not just this one.

@@ -4,7 +4,7 @@ using System.Data;
 
 using EF.Toolkit;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Keeps local journal sync settings and installation details in line with the cloud link.

@@ -1,8 +1,8 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
 
-using Service.Domain.Lec;
-using Service.Syncer.Configuration;
+using PrineMex.Domain.Lec;
+using PrineMex.Syncer.Configuration;
 
 /// <summary>
 /// Marked non-CLS-compliant because a type in its signature, such as DateTimeInfo, is not.

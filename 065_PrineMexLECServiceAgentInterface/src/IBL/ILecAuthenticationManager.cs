@@ -3,7 +3,7 @@
 
 namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Keeps the machine-to-machine token stored in the cloud configuration current.

@@ -4,7 +4,7 @@ using System.Data;
 
 using Domain.LecListener;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.LECServiceAgent.Interfaces.IBL.MessageHandling;

@@ -5,7 +5,7 @@ namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
 using System.Collections.Generic;
 
-using Service.LECServiceAgent.Domain;
+using PrineMex.LECServiceAgent.Domain;
 
 /// <summary>
 /// Gives the configured regions and which of them is the main one.

@@ -2,7 +2,7 @@ using System;
 
 namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 using Domain.CloudJobs;
 
 /// <summary>

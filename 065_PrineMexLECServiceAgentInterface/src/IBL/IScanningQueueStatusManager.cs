@@ -1,6 +1,6 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Job manager that reports the scanning queue status to the cloud.

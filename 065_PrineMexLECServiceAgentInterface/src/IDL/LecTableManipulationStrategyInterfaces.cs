@@ -4,9 +4,9 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IDL;
 
 
-using Service.IDL.Lec;
+using PrineMex.IDL.Lec;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 /// <summary>
 /// Identifies which child collection of an asset a table belongs to. None is 0, so an unset value

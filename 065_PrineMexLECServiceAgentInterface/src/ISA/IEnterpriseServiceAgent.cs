@@ -13,10 +13,10 @@ using System.Collections.Generic;
 using System.Net.Http.Headers;
 using System.Threading;
 
-using Service.BL;
-using Service.Domain.Lec;
+using PrineMex.BL;
+using PrineMex.Domain.Lec;
 using Domain.GraphQL.Common.Response;
-using Domain.GraphQL;
+using PrineMex.Domain.GraphQL;
 
 /// <summary>
 /// Sends and requests the cloud API contracts over GraphQL.

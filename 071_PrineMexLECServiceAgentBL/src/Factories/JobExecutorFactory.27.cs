@@ -25,7 +25,7 @@ namespace PrineMex.LECServiceAgent.BL.Factories
         /// Each call builds a new executor; the channel comes from ChannelFactory.GetChannel on
         /// every call.
         /// </summary>
-        IStatusJobExecutor IStatusJobExecutorFactory.Create(Service.Domain.Lec.CloudConfiguration cloudConfiguration)
+        IStatusJobExecutor IStatusJobExecutorFactory.Create(PrineMex.Domain.Lec.CloudConfiguration cloudConfiguration)
         {
             // The cast assumes the configuration factory returns an object implementing the status
             // configuration interface; otherwise an InvalidCastException is thrown here, at
@@ -37,7 +37,7 @@ namespace PrineMex.LECServiceAgent.BL.Factories
         /// Explicit interface implementations let one class serve both factory interfaces, whose
         /// Create methods share a signature and differ only in return type.
         /// </summary>
-        IRoundtripJobExecutor IRoundTripJobExecutorFactory.Create(Service.Domain.Lec.CloudConfiguration cloudConfiguration)
+        IRoundtripJobExecutor IRoundTripJobExecutorFactory.Create(PrineMex.Domain.Lec.CloudConfiguration cloudConfiguration)
         {
             return new RoundtripJobExecutor((IRoundtripServiceIntegrationConfiguration)ServiceIntegrationConfigurationFactory.Create(cloudConfiguration), ChannelFactory.GetChannel());
         }

@@ -13,9 +13,9 @@ public class LecMessageHandlerFactory : ILecMessageHandlerFactory
 
     public LecMessageHandlerFactory(IEnumerable<IMessageHandler> messageHandlers)
     {
-        // Handler lookup ignores case. ToDictionary throws if two handlers share an action name,
+        // Handler lookup ignores case. ToDictionary throws if two handlers share a type name,
         // ignoring case.
-        this.messageHandlers = messageHandlers.ToDictionary(kv => kv.ActionName, kv => kv, StringComparer.InvariantCultureIgnoreCase);
+        this.messageHandlers = messageHandlers.ToDictionary(kv => kv.TypeName, kv => kv, StringComparer.InvariantCultureIgnoreCase);
     }
 
     public IMessageHandler GetMessageHandler(LecCommand command)
@@ -32,7 +32,7 @@ public class LecMessageHandlerFactory : ILecMessageHandlerFactory
         }
 
         // Handlers are matched on the command's EntityType, checked against each handler's
-        // ActionName.
+        // TypeName.
         if (this.messageHandlers.TryGetValue(command.EntityType, out var messageHandler))
         {
             return messageHandler;

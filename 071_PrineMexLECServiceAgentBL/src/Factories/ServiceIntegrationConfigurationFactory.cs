@@ -2,6 +2,7 @@ namespace PrineMex.LECServiceAgent.BL.Factories;
 
 using System;
 using global::PrineMex.BL;
+using global::PrineMex.LECServiceAgent.Interfaces.IBL;
 using global::PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using global::PrineMex.Utilities;
 using global::PrineMex.Utilities.Data;
@@ -21,4 +22,7 @@ public class ServiceIntegrationConfigurationFactory : IServiceIntegrationConfigu
         this.db = database ?? throw new ArgumentNullException(nameof(database));
         this.dateTimeService = dateTimeService ?? throw new ArgumentNullException(nameof(dateTimeService));
     }
+
+    public IServiceIntegrationConfiguration Create(global::PrineMex.Domain.Lec.CloudConfiguration cloudConfig) =>
+        new ServiceIntegrationConfiguration(this.db.ConnectionString, this.scanConfig, cloudConfig, this.dateTimeService.DatabaseToUtcDateTime);
 }

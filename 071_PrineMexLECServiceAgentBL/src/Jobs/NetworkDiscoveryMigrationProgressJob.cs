@@ -33,7 +33,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
             INetworkDiscoveryMigrationRepository networkDiscoveryMigrationRepository,
             INetworkDiscoveryMigrationHistoryRepository networkDiscoveryMigrationHistoryRepository,
             IDbContextFactory dbContextFactory, IDateTimeService dateTimeService,
-            Service.BL.IScanConfig scanConfig,
+            PrineMex.BL.IScanConfig scanConfig,
             ILecAuthenticationManager lecAuthenticationManager,
             ICloudJobStatusManager cloudJobStatusManager,
             IRoundTripJobExecutorFactory roundTripJobExecutorFactory)

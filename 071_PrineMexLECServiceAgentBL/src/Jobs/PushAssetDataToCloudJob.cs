@@ -28,7 +28,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
 
         protected override string ProcessName { get; } = nameof(PushAssetDataToCloudJob);
 
-        public PushAssetDataToCloudJob(IRegularSyncManager regularSyncManager, Service.BL.IScanConfig scanConfig,
+        public PushAssetDataToCloudJob(IRegularSyncManager regularSyncManager, PrineMex.BL.IScanConfig scanConfig,
             ICloudApiManager cloudApiManager,
             IDateTimeService dateTimeService,
             ILecAuthenticationManager lecAuthenticationManager, ICloudJobStatusManager cloudJobStatusManager,
@@ -47,7 +47,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
         /// Falls back to the local default when the cached cloud config or its interval is missing;
         /// the value is in seconds, e.g. 300 gives five minutes.
         /// </summary>
-        private static TimeSpan GetJourneySyncInterval(Service.BL.IScanConfig scanConfig)
+        private static TimeSpan GetJourneySyncInterval(PrineMex.BL.IScanConfig scanConfig)
         {
             var cloudConfigurationFromCache = scanConfig.CloudConfigurationCache
                 .CreateCloudConfigFromCache();
@@ -114,7 +114,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
             }
         }
 
-        private void OnJobExecuted(Service.Domain.Lec.CloudConfiguration? cloudConfiguration, JobExecutionResultEventArgs e)
+        private void OnJobExecuted(PrineMex.Domain.Lec.CloudConfiguration? cloudConfiguration, JobExecutionResultEventArgs e)
         {
             if (cloudConfiguration != null && cloudConfiguration.JournalSyncInterval != null)
             {

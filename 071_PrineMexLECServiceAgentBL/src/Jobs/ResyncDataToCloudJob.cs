@@ -20,7 +20,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
         private readonly IDB _db;
 
         public ResyncDataToCloudJob(IResyncService resyncService, IDB db,
-            Service.BL.IScanConfig scanConfig,
+            PrineMex.BL.IScanConfig scanConfig,
             IDateTimeService dateTimeService, ILecAuthenticationManager lecAuthenticationManager, ICloudJobStatusManager cloudJobStatusManager)
             : base(TimeSpan.FromDays(1), scanConfig,
                 dateTimeService, lecAuthenticationManager, cloudJobStatusManager)

@@ -17,7 +17,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
         private readonly IScanningQueueStatusManager _scanningQueueStatusManager;
         protected override string ProcessName { get; } = nameof(ScanningQueueStatusJob);
 
-        public ScanningQueueStatusJob(IScanningQueueStatusManager scanningQueueStatusManager, Service.BL.IScanConfig scanConfig, IDateTimeService dateTimeService, ILecAuthenticationManager lecAuthenticationManager, ICloudJobStatusManager cloudJobStatusManager)
+        public ScanningQueueStatusJob(IScanningQueueStatusManager scanningQueueStatusManager, PrineMex.BL.IScanConfig scanConfig, IDateTimeService dateTimeService, ILecAuthenticationManager lecAuthenticationManager, ICloudJobStatusManager cloudJobStatusManager)
             : base(TimeSpan.FromSeconds(LecSettings.LecScanningQueueStatusJobCycleInSeconds), scanConfig, dateTimeService, lecAuthenticationManager, cloudJobStatusManager)
         {
             _scanningQueueStatusManager = scanningQueueStatusManager ?? throw new ArgumentNullException(nameof(scanningQueueStatusManager));

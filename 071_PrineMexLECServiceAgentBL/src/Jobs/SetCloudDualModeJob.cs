@@ -26,12 +26,12 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
         private readonly ISystemUpdateRepository _systemUpdateRepository;
         private readonly IDbContextFactory _contextFactory;
         private readonly IMultiregionManager _multiregionManager;
-        private readonly Service.BL.IScanConfig _scanConfig;
+        private readonly PrineMex.BL.IScanConfig _scanConfig;
 
         protected override string ProcessName { get; } = nameof(SetCloudDualModeJob);
 
         public SetCloudDualModeJob(
-            Service.BL.IScanConfig scanConfig,
+            PrineMex.BL.IScanConfig scanConfig,
             IEnterpriseServiceAgent enterpriseServiceAgent,
             ICloudConfigurationRepository cloudConfigurationRepository,
             ISystemUpdateRepository systemUpdateRepository,

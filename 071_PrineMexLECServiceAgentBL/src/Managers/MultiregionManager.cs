@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using IHttpClientFactory = PrineMex.Utilities.HttpClient.IHttpClientFactory;
 using System.Text.Json;
 using System.Threading.Tasks;
 using PrineMex.BL;
@@ -41,7 +42,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
             {
                 // A region ID with no matching site falls back to the global site, which may
                 // itself be null if the list is empty.
-                return GetRegions().FirstOrDefault(r => r.RegionId == cloudConfig.RegionId, GetMainRegion());
+                return GetRegions().FirstOrDefault(r => r.Region == cloudConfig.Region, GetMainRegion());
             }
 
             // Without a cached cloud configuration there is no region to match, so no site is
@@ -51,7 +52,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
 
         public MultiregionConfig GetMainRegion()
         {
-            return GetRegions().FirstOrDefault(r => r.IsGlobal);
+            return GetRegions().FirstOrDefault(r => r.IsMain);
         }
 
         public IEnumerable<MultiregionConfig> GetRegions()

@@ -20,7 +20,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling;
 /// Handles message processing operations for Asset State entities in the Ralvorix service agent.
 /// This class processes incoming messages related to asset state CRUD (Create, Read, Update, Delete) operations.
 /// </summary>
-public class AssetStateMessageHandler : MessageHandler<Service.Domain.AssetState, AssetStateDto>
+public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetState, AssetStateDto>
 {
     private readonly IAssetStateRepository _assetStateRepository;
     private readonly IAssetStateManager _assetStateManager;
@@ -62,7 +62,7 @@ public class AssetStateMessageHandler : MessageHandler<Service.Domain.AssetState
             using IDbContext context = DbContextFactory.Create(dbConnection, 38, currentMethod: nameof(HandleAdd));
             // The success acknowledgement relies on the manager returning a non-null state; a null
             // return would end up in the catch as an error acknowledgement.
-            Service.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
+            PrineMex.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
 
             return new List<LecMessageResult>
             {
@@ -96,7 +96,7 @@ public class AssetStateMessageHandler : MessageHandler<Service.Domain.AssetState
             using IDbContext context = DbContextFactory.Create(dbConnection, 59, currentMethod: nameof(HandleUpdate));
             // Only the manager call is made. Any change to the row has to happen inside
             // GetAssetState, since nothing is saved here.
-            Service.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
+            PrineMex.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
             return new List<LecMessageResult>
             {
                 CreateAcknowledgement(
@@ -129,7 +129,7 @@ public class AssetStateMessageHandler : MessageHandler<Service.Domain.AssetState
         {
             using IDbContext context = DbContextFactory.Create(dbConnection, 81, currentMethod: nameof(HandleDelete));
             // The row to delete is found through the same manager call used for add.
-            Service.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
+            PrineMex.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
 
             // Delete the asset state
             _assetStateRepository.RemoveAndSave(assetState, context);

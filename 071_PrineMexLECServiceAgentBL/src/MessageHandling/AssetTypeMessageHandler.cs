@@ -20,7 +20,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling;
 /// Handles message processing operations for Asset Type entities in the Ralvorix service agent.
 /// This class processes incoming messages related to asset type CRUD (Create, Read, Update, Delete) operations.
 /// </summary>
-public class AssetTypeMessageHandler : MessageHandler<Service.Domain.AssetType, AssetTypeDto>
+public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType, AssetTypeDto>
 {
     private readonly IAssetTypeRepository _assetTypeRepository;
     private readonly IAssetTypeManager _assetTypeManager;
@@ -62,7 +62,7 @@ public class AssetTypeMessageHandler : MessageHandler<Service.Domain.AssetType, 
             using IDbContext context = DbContextFactory.Create(dbConnection, 38, currentMethod: nameof(HandleAdd));
             // The success acknowledgement relies on a non-null result; a null return would end up
             // in the catch as an error acknowledgement.
-            Service.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
+            PrineMex.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
             return new List<LecMessageResult>
             {
                 CreateAcknowledgement(
@@ -95,7 +95,7 @@ public class AssetTypeMessageHandler : MessageHandler<Service.Domain.AssetType, 
             using IDbContext context = DbContextFactory.Create(dbConnection, 59, currentMethod: nameof(HandleUpdate));
             // Only the manager call is made. Any change to the row has to happen inside
             // GetAssetType, since nothing is saved here.
-            Service.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
+            PrineMex.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
             return new List<LecMessageResult>
             {
                 CreateAcknowledgement(
@@ -128,7 +128,7 @@ public class AssetTypeMessageHandler : MessageHandler<Service.Domain.AssetType, 
         {
             using IDbContext context = DbContextFactory.Create(dbConnection, 81, currentMethod: nameof(HandleDelete));
             // The row to delete is found through the same manager call used for add.
-            Service.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
+            PrineMex.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
 
             // Delete the asset type
             _assetTypeRepository.RemoveAndSave(assetType, context);

@@ -9,27 +9,27 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
     using Interfaces.IBL.Factories;
     using Ralvorix.EF.Toolkit;
     using Ralvorix.FeatureToggles;
-    using Service.BL;
-    using Service.Domain.Enums;
-    using Service.Domain.Lec;
-    using Service.Domain.Lec.Enums;
-    using Service.IBL;
-    using Service.IDL;
-    using Service.IDL.Lec;
-    using Service.LECServiceAgent.Interfaces.IBL;
-    using Service.Logging;
-    using Service.LECServiceAgent.Utilities;
+    using PrineMex.BL;
+    using PrineMex.Domain.Enums;
+    using PrineMex.Domain.Lec;
+    using PrineMex.Domain.Lec.Enums;
+    using PrineMex.IBL;
+    using PrineMex.IDL;
+    using PrineMex.IDL.Lec;
+    using PrineMex.LECServiceAgent.Interfaces.IBL;
+    using PrineMex.Logging;
+    using PrineMex.LECServiceAgent.Utilities;
 
-    using Service.Utilities;
-    using Service.Utilities.Data;
-    using Service.Utilities.Jobs;
+    using PrineMex.Utilities;
+    using PrineMex.Utilities.Data;
+    using PrineMex.Utilities.Jobs;
     using Utilities;
 
 
-    using INetworkDiscoveryMigrationRepository = Service.IDL.Lec.INetworkDiscoveryMigrationRepository;
-    using INetworkDiscoveryMigrationHistoryRepository = Service.IDL.Lec.INetworkDiscoveryMigrationHistoryRepository;
-    using ErrorCode = Service.LECServiceAgent.Domain.Enums.ErrorCode;
-    using Service.Syncer.Resync;
+    using INetworkDiscoveryMigrationRepository = PrineMex.IDL.Lec.INetworkDiscoveryMigrationRepository;
+    using INetworkDiscoveryMigrationHistoryRepository = PrineMex.IDL.Lec.INetworkDiscoveryMigrationHistoryRepository;
+    using ErrorCode = PrineMex.LECServiceAgent.Domain.Enums.ErrorCode;
+    using PrineMex.Syncer.Resync;
     using BL.Jobs;
 
     /// <summary>
@@ -281,7 +281,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
                 // This is the maximum number of send attempts per history entry. It defaults to 3
                 // when the setting is absent.
-                var counter = Service.Utilities.ConfigurationReader.GetIntSetting("NetworkDiscoveryMigration.MaxRetryTimes", 3);
+                var counter = PrineMex.Utilities.ConfigurationReader.GetIntSetting("NetworkDiscoveryMigration.MaxRetryTimes", 3);
                 // These are the history entries of that migration that were never sent to the
                 // cloud, or that have used up their retries. With the default of 3, an entry with
                 // SentRetryCount 3 or more counts here even if SentToCloud is true.

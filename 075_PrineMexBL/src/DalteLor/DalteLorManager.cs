@@ -2,7 +2,6 @@ using PrineMex.BL.Echo;
 using PrineMex.BL.Echo.Comm;
 using PrineMex.BL.Echo.Enums;
 using PrineMex.Domain;
-using PrineMex.Domain.Echo.Enums;
 using PrineMex.Domain.Enums;
 using PrineMex.IBL;
 using PrineMex.IBL.Helper;
@@ -18,7 +17,6 @@ using LogLevel = PrineMex.Logging.LogLevel;
 using LoggingType = PrineMex.Logging.LoggingType;
 using Ralvorix.EF.Toolkit;
 using PrineMex.DL.Toolkit;
-using PrineMex.Domain.Rest.Request;
 using PrineMex.IDL;
 using PrineMex.Utilities;
 
@@ -96,7 +94,7 @@ public sealed class DalteLorManager : IDalteLorManager
         Dictionary<RequestFile, byte[]> fileDictionary)
     {
         var defaultContentType = "application/xml";
-        using (IDbContext dbContext = new DbContextFactory().Create(DatabaseContext.Echo, nameof(GetAssetStatus), nameof(DalteLorManager)))
+        using (IDbContext dbContext = new DbContextFactory().Create())
         {
             var assetStatus = _echoManager.GetEchoAssetStatus(requestVar.AssetKey, dbContext);
             Logging.Logger.LogSection(LogSection.Echo, LogLevel.Detail, $"Asset: {requestVar.AssetKey} is: {assetStatus}",
@@ -154,7 +152,7 @@ public sealed class DalteLorManager : IDalteLorManager
         byte[] installerBytes;
         var defaultContentType = "application/xml";
 
-        if (FeatureToggles.FeatureTogglesProvider.IsDalteLorGroupUpdateEnabled)
+        if (Ralvorix.FeatureToggles.FeatureTogglesProvider.IsDalteLorGroupUpdateEnabled)
         {
             try
             {
@@ -244,7 +242,7 @@ public sealed class DalteLorManager : IDalteLorManager
 
         HttpStatusCode responseCode;
 
-        using (IDbConnection dbConnection = _db.NewDbConnection(DatabaseContext.Scanning, nameof(GetScanData), nameof(DalteLorManager)))
+        using (IDbConnection dbConnection = _db.NewDbConnection())
         {
             _db.OpenConn(dbConnection);
             if (_scanConfig.ShouldStopAssetCreation(dbConnection))

@@ -77,10 +77,11 @@ namespace PrineMex.BL.HTTP
         public void Dispose()
         {
             _stop.Set();
-            _httpsThread.Join();
+            if (_httpsThread.ThreadState != ThreadState.Unstarted)
+                _httpsThread.Join();
             foreach (var worker in _workers)
             {
-                worker.Join();
+                worker?.Join();
             }
             // The listener is stopped only after all threads are joined, so no thread is still
             // using it.

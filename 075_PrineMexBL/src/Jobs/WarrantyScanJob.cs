@@ -1,3 +1,8 @@
+using PrineMex.IBL;
+using PrineMex.Logging;
+using PrineMex.Utilities.Jobs;
+using Ralvorix.FeatureToggles;
+
 namespace PrineMex.BL.Jobs;
 
 /// <summary>
@@ -10,7 +15,7 @@ public class WarrantyScanJob : JobDefinition
     private readonly IWarrantyScanning warrantyScanning;
 
     public WarrantyScanJob(IScanConfig scanConfiguration, IWarrantyScanning warrantyScanning) : base(
-        TimeSpan.FromMinutes(1), allowParallelUsage: true)
+        TimeSpan.FromMinutes(1), timerStopsWhenJobIsRunning: false)
     {
         this.scanConfiguration = scanConfiguration ?? throw new ArgumentNullException(nameof(scanConfiguration));
         this.warrantyScanning = warrantyScanning ?? throw new ArgumentNullException(nameof(warrantyScanning));

@@ -76,6 +76,9 @@ public class ScanProgress : IScanProgress
     {
         lock (ProcessLock)
         {
+            interrupted = false;
+            if (_ipWaitQueue.Count == 0 && _computerWaitQueue.Count == 0)
+                return;
             var server = _scanConfig.TsysAsServersCache?.ThisServer;
             var ipThreads = server?.IPScanThreads > 0 ? server.IPScanThreads : 1;
             var computerThreads = server?.ConcurrentThreads > 0 ? server.ConcurrentThreads : 1;

@@ -60,6 +60,7 @@ namespace LS
         public OrderedDictionary Viewedtickets = new OrderedDictionary();
         public Dictionary<string, object> SessionObjects;
         public string TicketsSort = "10";
+        public AqbIdStore AqbIdStore = new AqbIdStore();
         public int CalendarView = 1;
         public bool NoMailAsUser = false;
 

@@ -157,6 +157,30 @@ namespace LS
             return 210 - 10;
         }
 
+        /// <summary>
+        /// The icon of a Windows event type as tblNtlog stores it (the event log's own numbers: 1 error, 2 warning,
+        /// 3 information, 4 audit success, 5 audit failure).
+        /// </summary>
+        public static string getEventIcon(object eventType)
+        {
+            switch (Convert.ToString(eventType))
+            {
+                case "1": return "everror.png";
+                case "2": return "evwarning.png";
+                case "4": return "evsuccess.png";
+                case "5": return "evfailure.png";
+                default: return "evinformation.png";
+            }
+        }
+
+        /// <summary>The hidden field with the session's anti-forgery token that a console form carries.</summary>
+        public static string GetCsrfHtml()
+        {
+            var token = HttpContext.Current.Session["CsrfToken"] as string;
+            if (token == null) HttpContext.Current.Session["CsrfToken"] = token = Guid.NewGuid().ToString("N");
+            return "<input type=\"hidden\" name=\"csrftoken\" value=\"" + token + "\" />";
+        }
+
         public static void CheckWebsiteAccess()
         {
             User.Current().CheckUserWebsiteAccess();

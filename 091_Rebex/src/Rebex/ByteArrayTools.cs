@@ -14,7 +14,7 @@ namespace Rebex
 		
         public static byte[] Inverse ( byte[] array )
 		{
-			return BigIntegerStructure.Inverse( array );
+			return INTEGER.Inverse( array );
 		}
 
 		/// <summary>
@@ -24,7 +24,7 @@ namespace Rebex
 		
         public static byte[] UnsignedFromByteArray(byte[] array)
 		{
-			return BigIntegerStructure.UnsignedFromByteArray(array);
+			return INTEGER.Normalize(array);
 		}
 		/// <summary>
 		/// Converts byte array into format that can be treated as unsigned.
@@ -34,7 +34,7 @@ namespace Rebex
 		
         public static byte[] UnsignedFromByteArray(byte[] array, int expectedLength)
 		{
-			return BigIntegerStructure.UnsignedFromByteArray(array, expectedLength);
+			return INTEGER.Normalize(array, expectedLength);
 		}
 		/// <summary>
 		/// Logical conversion of big-endian integer in the array to a little-endian integer in the array.
@@ -51,7 +51,7 @@ namespace Rebex
 			if ( array[0] >= 0x80 )
 			{
 				// ensure a signed value is representing a positive number...
-				return BigIntegerStructure.UnsignedFromByteArray ( array );
+				return INTEGER.Normalize ( array );
 			} else if ( array[0] == 0x00 )
 			{
 				// A leading zero before a byte of 0x80 or more is the sign byte of a positive
@@ -62,7 +62,7 @@ namespace Rebex
 				}
 
 				// Other leading-zero inputs, e.g. {0x00, 0x10}, are byte-reversed through Inverse.
-				return BigIntegerStructure.Inverse ( array );
+				return INTEGER.Inverse ( array );
 			} 
 			// First bytes 0x01 to 0x7F return the input array itself, not a copy, so changes by
 			// the caller affect both.
@@ -102,7 +102,7 @@ namespace Rebex
 		
 		public static bool CompareByteArrays ( byte [ ] array1, byte [ ] array2 )
 		{
-			return BigIntegerStructure.CompareByteArrays(array1, array2);
+			return INTEGER.Compare(array1, array2);
 		}
 	}
 }

@@ -35,6 +35,14 @@ namespace Rebex
 		{
 			return text.LastIndexOf(c);
 		}
+
+		/// <summary>
+		/// Parses a decimal number (the numeric HTML entities).
+		/// </summary>
+		public static bool DC(string text, out int value)
+		{
+			return int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out value);
+		}
 	}
 
 	/// <summary>
@@ -48,6 +56,15 @@ namespace Rebex
 		public static string T(string path)
 		{
 			return Path.GetFullPath(path);
+		}
+
+		/// <summary>
+		/// The file name of a file stream, or null for another stream.
+		/// </summary>
+		public static string C(Stream stream)
+		{
+			FileStream file = stream as FileStream;
+			return file == null ? null : Path.GetFileName(file.Name);
 		}
 	}
 }

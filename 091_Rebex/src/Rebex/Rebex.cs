@@ -44,6 +44,9 @@ namespace Rebex
 }
 namespace Rebex.Security
 {
+#if REBEX_CNG_ALGORITHM_COPY
+  // A copy of System.Security.Cryptography.CngAlgorithm (the same identifiers, members and equality), which the CNG
+  // classes here (CngAlgorithmProvider, CngHash, CngEllipticCurveAlgorithm, CngKeyMaterialDeriver) use instead.
   /// <summary>
   /// Wraps a CNG algorithm identifier string. Equality and hashing use only that string, compared
   /// ordinally.
@@ -122,6 +125,7 @@ namespace Rebex.Security
 
     public static bool operator !=(CngAlgorithm left, CngAlgorithm right) => !object.Equals((object) left, (object) right);
   }
+#endif
 }
 namespace Rebex.Security.Cryptography
 {
@@ -130,7 +134,7 @@ namespace Rebex.Security.Cryptography
   /// export, key-size listing and key agreement throw NotSupportedException unless a subclass
   /// overrides them.
   /// </summary>
-  internal abstract class AsymmetricKeyAlgorithm : AsymmetricAlgorithm
+  internal abstract class XW : AsymmetricAlgorithm
   {
     private bool disposed;
 
@@ -148,7 +152,7 @@ namespace Rebex.Security.Cryptography
 
     public abstract bool VerifyHash(byte[] hash, byte[] signature);
 
-    public AsymmetricKeyAlgorithm() => this.disposed = false;
+    public XW() => this.disposed = false;
 
     public virtual byte[] GetSharedSecret(byte[] otherPublicKey)
     {
@@ -189,7 +193,7 @@ namespace Rebex.Security.Cryptography
   /// Adapts any object by calling methods resolved from its runtime type through the binding. An
   /// operation with no resolved method throws NotSupportedException.
   /// </summary>
-  internal class AsymmetricKeyAlgorithmWrapper : AsymmetricKeyAlgorithm
+  internal class AsymmetricKeyAlgorithmWrapper : XW
   {
     private readonly AlgorithmInfo info;
     private readonly CY binding;
@@ -288,7 +292,7 @@ namespace Rebex.Security.Cryptography
   [SecuritySafeCritical]
   internal sealed class CngAlgorithmProvider : IDisposable
   {
-    private readonly SY.kq handle;
+    private readonly CngNative.AlgorithmHandle handle;
     private bool disposed;
 
     public CngAlgorithmProvider(CngAlgorithm algorithm)
@@ -298,8 +302,8 @@ namespace Rebex.Security.Cryptography
 
     public CngAlgorithmProvider(CngAlgorithm algorithm, uint flags)
     {
-      uint hr = SY.XW(out this.handle, algorithm.Algorithm, (string) null, flags);
-      SY.EY(hr);
+      uint hr = CngNative.OpenAlgorithmProvider(out this.handle, algorithm.Algorithm, (string) null, flags);
+      CngNative.CheckStatus(hr);
       this.disposed = false;
     }
 
@@ -314,7 +318,7 @@ namespace Rebex.Security.Cryptography
     /// <summary>
     /// The provider keeps ownership of the returned handle, and disposing the provider disposes it.
     /// </summary>
-    public static implicit operator SY.kq(CngAlgorithmProvider provider) => provider.handle;
+    public static implicit operator CngNative.AlgorithmHandle(CngAlgorithmProvider provider) => provider.handle;
 
     private void Dispose(bool disposing)
     {
@@ -327,9 +331,9 @@ namespace Rebex.Security.Cryptography
   internal class CngHash : IDisposable
   {
     private readonly CngAlgorithm algorithm;
-    private readonly SY.kr keyHandle;
+    private readonly CngNative.KeyHandle keyHandle;
 
-    public CngHash(CngAlgorithm alg, SY.kr keyHandle)
+    public CngHash(CngAlgorithm alg, CngNative.KeyHandle keyHandle)
     {
       if (alg == null)
         throw new ArgumentNullException(nameof (alg));
@@ -355,27 +359,27 @@ namespace Rebex.Security.Cryptography
         throw new ArgumentNullException(nameof (inputData));
       using (CngAlgorithmProvider provider = new CngAlgorithmProvider(this.algorithm))
       {
-        SY.ku hashHandle;
-        uint hr1 = SY.RY((SY.kq) provider, out hashHandle, (string) null, 0, (byte[]) null, 0, 0U);
-        SY.EY(hr1);
+        CngNative.HashHandle hashHandle;
+        uint hr1 = CngNative.CreateHash((CngNative.AlgorithmHandle) provider, out hashHandle, (byte[]) null, 0, (byte[]) null, 0, 0U);
+        CngNative.CheckStatus(hr1);
         // The using blocks are nested, so the hash object is released before the provider that
         // created it.
         using (hashHandle)
         {
-          uint hr2 = SY.QY(hashHandle, inputData, inputData.Length, 0U);
-          SY.EY(hr2);
+          uint hr2 = CngNative.HashData(hashHandle, inputData, inputData.Length, 0U);
+          CngNative.CheckStatus(hr2);
           // HashDigestLength is a 4-byte integer and is read first to size the output buffer. For
           // example, SHA256 gives 32 bytes, SHA384 48 and SHA512 64.
           byte[] numArray = new byte[4];
           int pcbOutput = 0;
-          uint hr3 = SY.UY(hashHandle, "HashDigestLength", numArray, numArray.Length, ref pcbOutput, 0);
-          SY.EY(hr3);
+          uint hr3 = CngNative.GetProperty(hashHandle, "HashDigestLength", numArray, numArray.Length, ref pcbOutput, 0);
+          CngNative.CheckStatus(hr3);
           // BitConverter reads in machine byte order, which matches how the native value was
           // written.
           int length = BitConverter.ToInt32(numArray, 0);
           byte[] Buffer = new byte[length];
-          uint hr4 = SY.KY(hashHandle, Buffer, length, 0U);
-          SY.EY(hr4);
+          uint hr4 = CngNative.FinishHash(hashHandle, Buffer, length, 0U);
+          CngNative.CheckStatus(hr4);
           return Buffer;
         }
       }

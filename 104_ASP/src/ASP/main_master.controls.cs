@@ -5,8 +5,9 @@ using System.Web.UI.WebControls;
 namespace ASP
 {
     /// <summary>
-    /// The controls of main.master that the page parser declares, and the body, whose children are
-    /// the MainContent placeholder only (__Render__control4 renders Controls[0] between the menus).
+    /// The controls of main.master that the page parser declares, and the body, whose child is the master's server form
+    /// around the MainContent placeholder (__Render__control4 renders Controls[0] between the menus): the content pages'
+    /// server controls need it, and their scripts post it as #aspnetForm, the name ASP.NET gives a master's form.
     /// </summary>
     public partial class main_master
     {
@@ -19,7 +20,13 @@ namespace ASP
         private HtmlGenericControl __BuildControl__control4()
         {
             HtmlGenericControl body = new HtmlGenericControl("body");
-            ((IParserAccessor)body).AddParsedSubObject(__BuildControlMainContent());
+            HtmlForm form = new HtmlForm();
+            // ASP.NET names a master page's form aspnetForm, which the pages' scripts post; Mono's System.Web names it by
+            // its id, so that is the name here.
+            form.ID = "aspnetForm";
+            form.ClientIDMode = ClientIDMode.Static;
+            ((IParserAccessor)form).AddParsedSubObject(__BuildControlMainContent());
+            ((IParserAccessor)body).AddParsedSubObject(form);
             body.SetRenderMethodDelegate(new RenderMethod(__Render__control4));
             return body;
         }

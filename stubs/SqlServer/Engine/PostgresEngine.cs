@@ -79,7 +79,7 @@ namespace SqlServerStandIn.Engine
             var csb = new NpgsqlConnectionStringBuilder(_connectionString);
             if (!string.IsNullOrEmpty(user))
             {
-                csb.Username = user;
+                csb.Username = user.ToLowerInvariant();
                 csb.Password = password;
             }
             if (!string.IsNullOrEmpty(database)) csb.Database = database.ToLowerInvariant();

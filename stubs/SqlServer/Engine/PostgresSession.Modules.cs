@@ -43,7 +43,8 @@ namespace SqlServerStandIn.Engine
                     {
                         Name = p.Variable?.Name,
                         Value = p.ParameterValue is ColumnReferenceExpression c && c.MultiPartIdentifier?.Count == 1
-                            ? c.MultiPartIdentifier.Identifiers[0].Value : p.ParameterValue is DefaultLiteral ? null : Eval(p.ParameterValue),
+                            ? c.MultiPartIdentifier.Identifiers[0].Value : p.ParameterValue is DefaultLiteral ? null
+                            : p.ParameterValue is VariableReference vr && Lookup(vr.Name) is Var tv && tv.Table != null ? tv : Eval(p.ParameterValue),
                         Output = p.IsOutput,
                         Target = p.IsOutput ? p.ParameterValue as VariableReference : null,
                     }).ToList();
@@ -115,9 +116,48 @@ namespace SqlServerStandIn.Engine
                     Query(sql, _params, r => p = Buffer(r, true), true);
                     Send(p, null);
                     return 0;
+                case "sp_spaceused":
+                    // The database's size (or a table's with @objname), as PostgreSQL measures it, in SQL Server's columns.
+                    NewTranslation();
+                    var obj = args.Count > 0 ? Str(args[0].Value) : null;
+                    string space;
+                    if (obj == null)
+                        space = "SELECT current_database()::citext AS database_name, (round(pg_database_size(current_database()) / 1048576.0, 2) || ' MB')::citext AS database_size, " +
+                            "'0.00 MB'::citext AS \"unallocated space\"";
+                    else
+                    {
+                        _params.Add(new NpgsqlParameter { Value = TableName(obj), NpgsqlDbType = NpgsqlDbType.Text });
+                        space = "SELECT c.relname::citext AS name, greatest(c.reltuples, 0)::bigint::text::citext AS rows, " +
+                            "(pg_total_relation_size(c.oid) / 1024 || ' KB')::citext AS reserved, (pg_relation_size(c.oid) / 1024 || ' KB')::citext AS data, " +
+                            "(pg_indexes_size(c.oid) / 1024 || ' KB')::citext AS index_size, '0 KB'::citext AS unused FROM pg_class c WHERE c.oid = to_regclass($1)";
+                    }
+                    Pending sp = null;
+                    Query(space, _params, r => sp = Buffer(r, true), true);
+                    Send(sp, null);
+                    return 0;
+                case "sp_helptext":
+                    // A module's text (procedure, view, function, trigger) as rows of one column, line by line.
+                    var module = ProcName(Str(args.Count > 0 ? args[0].Value : null) ?? "");
+                    string definition;
+                    using (var cmd = new NpgsqlCommand("SELECT definition FROM tsql_cat.objects WHERE name = $1::citext AND definition IS NOT NULL", _conn))
+                    {
+                        cmd.Parameters.Add(new NpgsqlParameter { Value = module });
+                        definition = cmd.ExecuteScalar() as string;
+                    }
+                    if (definition == null) throw new TsqlError(15009, $"The object '{module}' does not exist in database '{Db}' or is invalid for this operation.");
+                    var text = new Pending();
+                    text.Cols.Add((0, 0, "text", null, null, "Text"));
+                    foreach (Match line in Regex.Matches(definition, @"[^\n]*\n|[^\n]+$")) text.Rows.Add(new object[] { line.Value });
+                    Send(text, null);
+                    return 0;
                 case "sp_reset_connection": Reset(); return null;
                 case "sp_getapplock": case "sp_releaseapplock": return AppLock(lname == "sp_getapplock", args);
-                case "sp_addextendedproperty": case "sp_updateextendedproperty": return 0;
+                case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_addrolemember": return 0;
+                case "sp_addsrvrolemember":
+                    // sysadmin is PostgreSQL's superuser; the other server roles have no counterpart here.
+                    if (string.Equals(Str(args.FirstOrDefault(a => string.Equals(a.Name, "@rolename", StringComparison.OrdinalIgnoreCase))?.Value ?? (args.Count > 1 ? args[1].Value : null)), "sysadmin", StringComparison.OrdinalIgnoreCase))
+                        Sql($"ALTER ROLE {Translator.Q(Str(args.FirstOrDefault(a => string.Equals(a.Name, "@loginame", StringComparison.OrdinalIgnoreCase))?.Value ?? args[0].Value))} SUPERUSER");
+                    return 0;
                 case "sp_rename":
                     var from = Str(args[0].Value).Replace("[", "").Replace("]", "").Split('.');
                     var to = Str(args[1].Value);
@@ -273,7 +313,7 @@ namespace SqlServerStandIn.Engine
         {
             if (_tranCount == 0)
             {
-                Sql("BEGIN" + (isolation != null ? " ISOLATION LEVEL " + isolation : ""));
+                Raw("BEGIN" + (isolation != null ? " ISOLATION LEVEL " + isolation : ""));
                 _tranId = System.Threading.Interlocked.Increment(ref _nextTranId);
                 _savepoint = false;
                 _savepoints.Clear();
@@ -286,7 +326,7 @@ namespace SqlServerStandIn.Engine
         {
             if (_tranCount == 0) throw new TsqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             if (--_tranCount > 0) return;
-            try { Sql("COMMIT"); }
+            try { Raw("COMMIT"); }
             finally { _sink.TransactionChanged(0); }
         }
 
@@ -294,7 +334,7 @@ namespace SqlServerStandIn.Engine
         {
             if (_tranCount == 0) throw new TsqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             _tranCount = 0;
-            try { Sql("ROLLBACK"); }
+            try { Raw("ROLLBACK"); }
             finally { _sink.TransactionChanged(0); }
         }
 
@@ -302,6 +342,13 @@ namespace SqlServerStandIn.Engine
         {
             if (string.Equals(database, Db, StringComparison.OrdinalIgnoreCase)) { _sink.DatabaseChanged(database); return; }
             if (_tranCount > 0) throw new TsqlError(226, "USE statement not allowed within multi-statement transaction.");
+            Connect(database);
+            _sink.DatabaseChanged(database);
+        }
+
+        /// <summary>This session's PostgreSQL connection, now to another database.</summary>
+        private void Connect(string database)
+        {
             var csb = new NpgsqlConnectionStringBuilder(_csb.ToString()) { Database = database.ToLowerInvariant() };
             var conn = new NpgsqlConnection(csb.ToString());
             try { conn.Open(); }
@@ -313,8 +360,6 @@ namespace SqlServerStandIn.Engine
             _engine.Prepare(conn);
             _conn.Dispose();
             _conn = conn;
-            _csb.Database = csb.Database;
-            _sink.DatabaseChanged(database);
         }
 
         /// <summary>After inserts with IDENTITY_INSERT ON: the identity continues after the highest value.</summary>
@@ -386,7 +431,9 @@ namespace SqlServerStandIn.Engine
                     var vcols = vs.Columns.Count > 0 ? " (" + string.Join(", ", vs.Columns.Select(c => Translator.Q(c.Value))) + ")" : "";
                     if (!(s is CreateViewStatement)) Sql($"DROP VIEW IF EXISTS {vname}");
                     Query($"CREATE VIEW {vname}{vcols} AS {body}", _params, null, true);
-                    Sql($"INSERT INTO tsql_cat.objects (name, kind) VALUES ({Translator.Lit(vs.SchemaObjectName.BaseIdentifier.Value)}, 'U') ON CONFLICT (name) DO UPDATE SET kind = 'U'");
+                    var vtext = Regex.Replace(Translator.Text(s), @"^\s*(CREATE\s+OR\s+ALTER|ALTER)", "CREATE", RegexOptions.IgnoreCase);
+                    Sql($"INSERT INTO tsql_cat.objects (name, kind, definition) VALUES ({Translator.Lit(vs.SchemaObjectName.BaseIdentifier.Value)}, 'U', {Translator.Lit(vtext)}) " +
+                        "ON CONFLICT (name) DO UPDATE SET kind = 'U', definition = EXCLUDED.definition");
                     CatalogNames(vname, vs.Columns.Count > 0 ? vs.Columns.Select(c => new NameHint { Name = c.Value, IsAlias = true }).ToList() : t.Names, body);
                     return;
                 case ProcedureStatementBody proc:
@@ -412,6 +459,16 @@ namespace SqlServerStandIn.Engine
                     if (_tranCount > 0) throw new TsqlError(226, "CREATE DATABASE statement not allowed within multi-statement transaction.");
                     Sql($"CREATE DATABASE {Translator.Q(cd.DatabaseName.Value)}");
                     return;
+                case DropDatabaseStatement dd:
+                    foreach (var d in dd.Databases)
+                    {
+                        if (Array.IndexOf(new[] { "master", "tempdb", "model", "msdb" }, d.Value.ToLowerInvariant()) >= 0)
+                            throw new TsqlError(3708, $"Cannot drop the database '{d.Value}' because it is a system database.");
+                        Sql($"DROP DATABASE {(dd.IsIfExists ? "IF EXISTS " : "")}{Translator.Q(d.Value)}");
+                    }
+                    return;
+                case RestoreStatement _: case BackupDatabaseStatement _:
+                    throw new TsqlError(3201, "Cannot open backup device: the SQL Server stand-in keeps its data in PostgreSQL and has no backups. BACKUP/RESTORE DATABASE is terminating abnormally.");
                 case CreateLoginStatement cl when cl.Source is PasswordCreateLoginSource pw:
                     Sql($"CREATE ROLE {Translator.Q(cl.Name.Value)} LOGIN SUPERUSER PASSWORD {Translator.Lit(Str(Eval(pw.Password)))}");
                     return;
@@ -607,6 +664,7 @@ namespace SqlServerStandIn.Engine
             foreach (var ix in def.Indexes)
                 after.Add($"CREATE {(ix.Unique ? "UNIQUE " : "")}INDEX {IndexName(original ?? name, ix.Name.Value)} ON {name} ({string.Join(", ", ix.Columns.Select(c => Translator.Q(c.Column.MultiPartIdentifier.Identifiers.Last().Value)))})");
             Query($"CREATE {(temp ? "TEMP " : "")}TABLE {name} ({string.Join(", ", items.Where(i => i != null))})", _params, null, true);
+            if (original != null && original.StartsWith("#") && _frame.Procedure != null) _frame.TempTables.Add(name);
             foreach (var a in after) Sql(a);
             Catalog(name, catalog);
             if (!temp && original != null)
@@ -739,6 +797,7 @@ namespace SqlServerStandIn.Engine
                 case "42601": return new TsqlError(102, "Incorrect syntax: " + e.MessageText + ".", 15, abortsBatch: true);
                 case "42883": return new TsqlError(e.MessageText.StartsWith("operator") ? 402 : 195, e.MessageText + ".", abortsBatch: true);
                 case "42804": return new TsqlError(206, "Operand type clash: " + e.MessageText + ".", abortsBatch: true);
+                case "42710": return new TsqlError(15025, $"The server principal '{Quoted()}' already exists.");
                 case "42P07": return new TsqlError(2714, $"There is already an object named '{Quoted()}' in the database.");
                 case "42701": return new TsqlError(2705, $"Column names in each table must be unique. Column name '{Quoted()}' is specified more than once.");
                 case "42702": return new TsqlError(209, $"Ambiguous column name '{Quoted()}'.", abortsBatch: true);

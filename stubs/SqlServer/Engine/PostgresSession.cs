@@ -21,6 +21,8 @@ namespace SqlServerStandIn.Engine
             public object Value = DBNull.Value;
             /// <summary>The temp table of a table variable.</summary>
             public string Table;
+            /// <summary>The frame that made the table (a table passed on to sp_executesql or a procedure stays its caller's).</summary>
+            public Frame Owner;
         }
 
         private sealed class Frame
@@ -29,6 +31,8 @@ namespace SqlServerStandIn.Engine
             public Dictionary<string, string> TriggerTables;
             public string Procedure;
             public int Depth;
+            /// <summary>#tables a procedure made: they go when it ends, as SQL Server's do.</summary>
+            public readonly List<string> TempTables = new List<string>();
         }
 
         private sealed class ReturnSignal : Exception { public int Value; }
@@ -39,6 +43,7 @@ namespace SqlServerStandIn.Engine
         private NpgsqlConnection _conn;
         private readonly NpgsqlConnectionStringBuilder _csb;
         private readonly string _app;
+        private readonly string _initialDb;
         private IResultSink _sink;
         private Frame _frame = new Frame();
         private List<NpgsqlParameter> _params;
@@ -56,6 +61,7 @@ namespace SqlServerStandIn.Engine
         public PostgresSession(PostgresEngine engine, NpgsqlConnection conn, NpgsqlConnectionStringBuilder csb, string app)
         {
             _engine = engine; _conn = conn; _csb = csb; _app = app;
+            _initialDb = conn.Database;
         }
 
         public string Database => _conn.Database;
@@ -69,31 +75,23 @@ namespace SqlServerStandIn.Engine
         public void ExecuteBatch(string sql, IReadOnlyList<ParameterValue> parameters, IResultSink sink)
         {
             _sink = sink;
-            var frame = new Frame();
-            if (parameters != null)
-                foreach (var p in parameters) Declare(frame, p.Name, TType.From(p.Type ?? new ResultColumn { ClrType = p.Value?.GetType() ?? typeof(string) }), p.Value);
-            RunText(sql, frame, parameters?.Where(p => p.IsOutput).ToList());
+            Guard(() =>
+            {
+                var frame = new Frame();
+                if (parameters != null)
+                    foreach (var p in parameters) Declare(frame, p.Name, TType.From(p.Type ?? new ResultColumn { ClrType = p.Value?.GetType() ?? typeof(string) }), p.Value);
+                RunText(sql, frame, parameters?.Where(p => p.IsOutput).ToList());
+            });
         }
 
         public void ExecuteProcedure(string name, IReadOnlyList<ParameterValue> parameters, IResultSink sink)
         {
             _sink = sink;
-            try
+            Guard(() =>
             {
                 var status = Call(ProcName(name), parameters.Select(p => new Arg { Name = p.Name, Value = p.Value, Type = p.Type, Output = p.IsOutput, Param = p }).ToList());
                 if (status.HasValue) sink.ReturnStatus(status.Value);
-            }
-            catch (TsqlError e)
-            {
-                if (!e.Reported) Report(e);
-            }
-            catch (ReturnSignal) { }
-            catch (PostgresException e) { Report(Map(e)); }
-                    catch (NpgsqlException e) { Report(new TsqlError(e.IsTransient ? 233 : 50000, e.Message, 20)); }
-            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException || e is NotSupportedException || e is ArgumentException)
-            {
-                Report(new TsqlError(50000, e.Message));
-            }
+            });
         }
 
         /// <summary>A procedure's name without its database and schema parts or brackets.</summary>
@@ -112,18 +110,30 @@ namespace SqlServerStandIn.Engine
         public void CommitTransaction(IResultSink sink) { _sink = sink; Guard(() => Commit()); }
         public void RollbackTransaction(IResultSink sink) { _sink = sink; Guard(() => Rollback()); }
 
+        /// <summary>Runs a request; what escapes it goes to the client as a SQL Server error.</summary>
         private void Guard(Action a)
         {
             try { a(); }
-            catch (TsqlError e) { Report(e); }
+            catch (TsqlError e) { if (!e.Reported) Report(e); }
+            catch (ReturnSignal) { }
+            catch (BreakSignal) { }
+            catch (ContinueSignal) { }
+            catch (PostgresException e) { Report(Map(e)); }
+            catch (NpgsqlException e) { Report(new TsqlError(e.IsTransient ? 233 : 50000, e.Message, 20)); }
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException || e is NotSupportedException
+                || e is ArgumentException || e is InvalidOperationException)
+            {
+                Report(new TsqlError(50000, e.Message));
+            }
         }
 
         public void Reset()
         {
-            if (_tranCount > 0) Sql("ROLLBACK");
+            if (_tranCount > 0) Raw("ROLLBACK");
             _tranCount = 0;
             _savepoint = false;
-            Sql("DISCARD ALL");
+            Raw("DISCARD ALL");
+            if (Db != _initialDb) Connect(_initialDb);
             _noCount = _fmtOnly = _xactAbort = false;
             _identityInsert.Clear();
             _frame = new Frame();
@@ -132,7 +142,7 @@ namespace SqlServerStandIn.Engine
         public void BulkInsert(string table, TableValue rows, IResultSink sink)
         {
             _sink = sink;
-            try
+            Guard(() =>
             {
                 var pgName = TableName(table);
                 var types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -150,26 +160,36 @@ namespace SqlServerStandIn.Engine
                 // An identity column's values are generated (SQL Server ignores the ones a bulk load sends unless told to keep them).
                 var keep = Enumerable.Range(0, rows.Columns.Count).Where(i => !identity.Contains(Translator.Short(rows.Columns[i].Name.ToLowerInvariant()))).ToList();
                 var cols = keep.Select(i => Translator.Short(rows.Columns[i].Name.ToLowerInvariant())).ToList();
-                using (var w = _conn.BeginBinaryImport($"COPY {pgName} ({string.Join(", ", cols.Select(c => "\"" + c.Replace("\"", "\"\"") + "\""))}) FROM STDIN (FORMAT BINARY)"))
+                // SqlBulkCopy's default: no triggers and no constraint checks (PostgreSQL's replica role skips both).
+                Protect();
+                Raw("SET session_replication_role = replica");
+                try
                 {
-                    foreach (var row in rows.Rows)
+                    using (var w = _conn.BeginBinaryImport($"COPY {pgName} ({string.Join(", ", cols.Select(c => "\"" + c.Replace("\"", "\"\"") + "\""))}) FROM STDIN (FORMAT BINARY)"))
                     {
-                        w.StartRow();
-                        for (int i = 0; i < cols.Count; i++)
+                        foreach (var row in rows.Rows)
                         {
-                            var pgType = types.TryGetValue(cols[i], out var t) ? t : "text";
-                            var v = row[keep[i]];
-                            if (v == null || v is DBNull) { w.WriteNull(); continue; }
-                            w.Write(CopyValue(v, pgType), pgType);
+                            w.StartRow();
+                            for (int i = 0; i < cols.Count; i++)
+                            {
+                                var pgType = types.TryGetValue(cols[i], out var t) ? t : "text";
+                                var v = row[keep[i]];
+                                if (v == null || v is DBNull) { w.WriteNull(); continue; }
+                                w.Write(CopyValue(v, pgType), pgType);
+                            }
                         }
+                        w.Complete();
                     }
-                    w.Complete();
                 }
+                catch (Exception) when (_tranCount > 0)
+                {
+                    Raw("ROLLBACK TO SAVEPOINT __stmt");
+                    throw;
+                }
+                finally { Raw("RESET session_replication_role"); }
                 _rowCount = rows.Rows.Count;
                 if (!_noCount) sink.RowsAffected(rows.Rows.Count);
-            }
-            catch (PostgresException e) { Report(Map(e)); }
-            catch (TsqlError e) { Report(e); }
+            });
         }
 
         /// <summary>A table named as a client writes it ([db].[schema].[t], .[t], #t) as PostgreSQL's name.</summary>
@@ -220,17 +240,7 @@ namespace SqlServerStandIn.Engine
             {
                 foreach (var batch in script.Batches)
                 {
-                    try { RunList(batch.Statements); }
-                    catch (TsqlError e) { if (!e.Reported) Report(e); }
-                    catch (PostgresException e) { Report(Map(e)); }
-                    catch (NpgsqlException e) { Report(new TsqlError(e.IsTransient ? 233 : 50000, e.Message, 20)); }
-                    catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException || e is NotSupportedException || e is ArgumentException)
-                    {
-                        Report(new TsqlError(50000, e.Message));
-                    }
-                    catch (ReturnSignal) { }
-                    catch (BreakSignal) { }
-                    catch (ContinueSignal) { }
+                    Guard(() => RunList(batch.Statements));
                 }
                 FixIdentities();
                 if (outputs != null)
@@ -335,7 +345,7 @@ namespace SqlServerStandIn.Engine
                 case RollbackTransactionStatement rb:
                     if (rb.Name != null && _tranCount > 0 && _savepoints.Contains((rb.Name.Value ?? Str(Eval(rb.Name.ValueExpression)))))
                     {
-                        Sql("ROLLBACK TO SAVEPOINT " + Translator.Q("u_" + (rb.Name.Value ?? Str(Eval(rb.Name.ValueExpression)))));
+                        Raw("ROLLBACK TO SAVEPOINT " + Translator.Q("u_" + (rb.Name.Value ?? Str(Eval(rb.Name.ValueExpression)))));
                         _savepoint = false;
                         return;
                     }
@@ -344,7 +354,7 @@ namespace SqlServerStandIn.Engine
                 case SaveTransactionStatement sp:
                     var spn = (sp.Name.Value ?? Str(Eval(sp.Name.ValueExpression)));
                     // The statement savepoint goes first, so that releasing it later keeps this one.
-                    Sql((_savepoint ? "RELEASE SAVEPOINT __stmt; " : "") + "SAVEPOINT " + Translator.Q("u_" + spn));
+                    Raw((_savepoint ? "RELEASE SAVEPOINT __stmt; " : "") + "SAVEPOINT " + Translator.Q("u_" + spn));
                     _savepoint = false;
                     _savepoints.Add(spn);
                     return;
@@ -360,7 +370,8 @@ namespace SqlServerStandIn.Engine
                     return;
                 case SetTransactionIsolationLevelStatement _: case SetCommandStatement _: case SetRowCountStatement _: case SetStatisticsStatement _:
                 case SetOffsetsStatement _: case SetErrorLevelStatement _: case SetTextSizeStatement _: case DbccStatement _:
-                case EnableDisableTriggerStatement _: case CheckpointStatement _: case AlterDatabaseSetStatement _:
+                case EnableDisableTriggerStatement _: case CheckpointStatement _: case AlterDatabaseStatement _:
+                case GrantStatement _: case DenyStatement _: case RevokeStatement _: case CreateUserStatement _: case AlterUserStatement _:
                     return;
                 case UseStatement u: Use(u.DatabaseName.Value); return;
                 case WaitForStatement wf:
@@ -378,10 +389,15 @@ namespace SqlServerStandIn.Engine
 
         private Var Declare(Frame frame, string name, TType t, object value)
         {
+            if (value is Var passed && passed.Table != null)
+            {
+                frame.Vars[name] = passed;
+                return passed;
+            }
             if (value is TableValue tvp && t.Name != "table") t = new TType { Name = "table", TableType = string.IsNullOrEmpty(tvp.TypeName) ? null : ProcName(tvp.TypeName) };
             if (t.Name == "table")
             {
-                var v = new Var { Type = t, Table = Translator.Q($"{name}#{++_tableVars}") };
+                var v = new Var { Type = t, Table = Translator.Q($"{name}#{++_tableVars}"), Owner = frame };
                 frame.Vars[name] = v;
                 if (t.TableType != null && Module(t.TableType, "TT") is CreateTypeTableStatement def) CreateTable(v.Table, def.Definition, true);
                 else if (value is TableValue cols)
@@ -397,7 +413,7 @@ namespace SqlServerStandIn.Engine
 
         private void DropTableVars(Frame frame)
         {
-            var tables = frame.Vars.Values.Where(v => v.Table != null).Select(v => v.Table).ToList();
+            var tables = frame.Vars.Values.Where(v => v.Table != null && v.Owner == frame).Select(v => v.Table).Concat(frame.TempTables).ToList();
             if (tables.Count == 0 || _conn.State != ConnectionState.Open) return;
             try { Sql("DROP TABLE IF EXISTS " + string.Join(", ", tables)); }
             catch (TsqlError) { }
@@ -471,12 +487,9 @@ namespace SqlServerStandIn.Engine
             }
             _params.Add(new NpgsqlParameter { Value = TType.ToPg(value ?? DBNull.Value, db), NpgsqlDbType = db });
             ph = "$" + _params.Count;
-            if (db == NpgsqlDbType.Unknown && value is string && _typedStrings) ph += "::citext";
             _bound[name] = ph;
             return ph;
         }
-
-        private bool _typedStrings;
 
         public bool IsBit(string name) => !name.StartsWith("@@") && _frame.Vars.TryGetValue(name, out var v) && v.Type.Name == "bit";
 
@@ -569,15 +582,27 @@ namespace SqlServerStandIn.Engine
 
         // ---- queries
 
-        private void Select(SelectStatement sel)
+        private void Select(SelectStatement sel, Dictionary<SelectScalarExpression, string> coerce = null)
         {
             var t = NewTranslation();
+            t.Coerce = coerce;
             var sql = t.Emit(sel);
+            if (coerce == null && sel.QueryExpression is BinaryQueryExpression)
+            {
+                // A UNION whose branches disagree on a column's type: SQL Server converts to the type of higher precedence.
+                try { Select(sel, new Dictionary<SelectScalarExpression, string>()); }
+                catch (TsqlError e) when (e.Number == 206 && Regex.IsMatch(e.Message, "(UNION|INTERSECT|EXCEPT) types") || e.Number == 245 || e.Number == 241)
+                {
+                    Select(sel, UnionTypes(sel.QueryExpression));
+                }
+                return;
+            }
             if (sel.Into != null)
             {
                 var into = t.Name(sel.Into);
                 var temp = sel.Into.BaseIdentifier.Value.StartsWith("#") ? "TEMP " : "";
                 Query($"CREATE {temp}TABLE {into} AS {sql} WITH NO DATA", _params, null, true);
+                if (temp.Length > 0 && _frame.Procedure != null) _frame.TempTables.Add(into);
                 Query($"INSERT INTO {into} {sql}", _params, null, true);
                 _rowCount = _lastCount;
                 CatalogNames(into, t.Names, sql);
@@ -603,11 +628,51 @@ namespace SqlServerStandIn.Engine
             Send(p, t.Names);
         }
 
+        private static readonly string[] Precedence = { "boolean", "smallint", "integer", "bigint", "numeric", "real", "double precision", "timestamp without time zone" };
+
+        /// <summary>For each column of a set operation: the branches' items whose PostgreSQL type is below the highest one, and that type.</summary>
+        private Dictionary<SelectScalarExpression, string> UnionTypes(QueryExpression q)
+        {
+            var leaves = new List<QuerySpecification>();
+            void Walk(QueryExpression e)
+            {
+                if (e is BinaryQueryExpression b) { Walk(b.FirstQueryExpression); Walk(b.SecondQueryExpression); }
+                else if (e is QueryParenthesisExpression p) Walk(p.QueryExpression);
+                else if (e is QuerySpecification qs) leaves.Add(qs);
+            }
+            Walk(q);
+            var types = new List<List<string>>();
+            foreach (var leaf in leaves)
+            {
+                var t = NewTranslation();
+                var sql = t.Query(leaf, false);
+                var names = new List<string>();
+                Protect();
+                try
+                {
+                    using var cmd = new NpgsqlCommand(sql, _conn);
+                    foreach (var prm in _params) cmd.Parameters.Add(prm.Clone());
+                    using var r = cmd.ExecuteReader(CommandBehavior.SchemaOnly);
+                    for (int i = 0; i < r.FieldCount; i++) names.Add(r.GetDataTypeName(i));
+                }
+                catch (PostgresException e) { Recover(e); throw Map(e); }
+                types.Add(names);
+            }
+            var result = new Dictionary<SelectScalarExpression, string>();
+            for (int col = 0; col < types.Min(x => x.Count); col++)
+            {
+                var target = types.Select(x => x[col]).OrderByDescending(x => Array.IndexOf(Precedence, x)).First();
+                if (Array.IndexOf(Precedence, target) < 0) continue;
+                for (int l = 0; l < leaves.Count; l++)
+                    if (types[l][col] != target && leaves[l].SelectElements[col] is SelectScalarExpression se) result[se] = target;
+            }
+            return result;
+        }
+
         private void Dml(TSqlStatement s)
         {
             var t = NewTranslation();
             var sql = t.Statement(s);
-            var target = (s as InsertStatement)?.InsertSpecification.Target as NamedTableReference;
             if (_fmtOnly) return;
             Pending p = null;
             Query(sql, _params, r => { if (r.FieldCount > 0) p = Buffer(r, true); }, true);
@@ -622,11 +687,7 @@ namespace SqlServerStandIn.Engine
         /// <summary>Runs SQL in PostgreSQL, inside a savepoint when a transaction is open, PostgreSQL errors as SQL Server's.</summary>
         private void Query(string sql, List<NpgsqlParameter> ps, Action<NpgsqlDataReader> read, bool statement)
         {
-            if (_tranCount > 0 && statement)
-            {
-                Sql(_savepoint ? "RELEASE SAVEPOINT __stmt; SAVEPOINT __stmt" : "SAVEPOINT __stmt");
-                _savepoint = true;
-            }
+            Protect();
             for (int attempt = 0; ; attempt++)
             {
                 try
@@ -642,27 +703,52 @@ namespace SqlServerStandIn.Engine
                 catch (PostgresException e) when (attempt == 0 && (e.SqlState == "42P18" || e.SqlState == "42725" || e.SqlState == "42P08") && ps.Any(p => p.NpgsqlDbType == NpgsqlDbType.Unknown))
                 {
                     // A parameter whose type PostgreSQL can't infer: send the strings as citext.
-                    if (_tranCount > 0 && statement) Sql("ROLLBACK TO SAVEPOINT __stmt");
+                    Recover(e);
                     foreach (var p in ps.Where(p => p.NpgsqlDbType == NpgsqlDbType.Unknown)) p.NpgsqlDbType = NpgsqlDbType.Citext;
                 }
                 catch (PostgresException e)
                 {
-                    // A deadlock victim's transaction ends, as SQL Server's does.
-                    if (_tranCount > 0 && e.SqlState == "40P01") Rollback();
-                    else if (_tranCount > 0 && statement) Sql("ROLLBACK TO SAVEPOINT __stmt");
+                    Recover(e);
                     throw Map(e);
                 }
             }
         }
 
+        /// <summary>In a transaction every query runs after a savepoint, so that a failed one leaves the transaction usable.</summary>
+        private void Protect()
+        {
+            if (_tranCount == 0) return;
+            Raw(_savepoint ? "RELEASE SAVEPOINT __stmt; SAVEPOINT __stmt" : "SAVEPOINT __stmt");
+            _savepoint = true;
+        }
+
+        private void Recover(PostgresException e)
+        {
+            if (_tranCount == 0) return;
+            // A deadlock victim's transaction ends, as SQL Server's does.
+            if (e.SqlState == "40P01") Rollback();
+            else Raw("ROLLBACK TO SAVEPOINT __stmt");
+        }
+
         private void Sql(string sql)
+        {
+            Protect();
+            Raw(sql);
+        }
+
+        /// <summary>Runs SQL as it is (transaction control; no savepoint).</summary>
+        private void Raw(string sql)
         {
             try
             {
                 using var cmd = new NpgsqlCommand(sql, _conn);
                 cmd.ExecuteNonQuery();
             }
-            catch (PostgresException e) { throw Map(e); }
+            catch (PostgresException e)
+            {
+                if (_tranCount > 0 && _savepoint && !sql.StartsWith("ROLLBACK") && !sql.StartsWith("RELEASE") && !sql.StartsWith("SAVEPOINT")) Recover(e);
+                throw Map(e);
+            }
         }
 
         /// <summary>A result read from PostgreSQL, sent once the reader is closed (the catalog lookup needs the connection).</summary>
@@ -739,6 +825,8 @@ namespace SqlServerStandIn.Engine
             // Between two stars the positions are unknown: an alias is found by the name PostgreSQL gives it.
             if (hints != null && hints.FirstOrDefault(x => x.IsAlias && Translator.Short(x.Name.ToLowerInvariant()) == pgName) is NameHint named && named.Name != null)
                 return named.Name;
+            // A column as the query wrote it keeps that name (SQL Server's rule); a star's columns are named as their tables wrote them.
+            if (h.HasValue && !h.Value.IsStar && !string.IsNullOrEmpty(h.Value.Name)) return h.Value.Name;
             if (cat != null) return cat.Name;
             if (h.HasValue && !h.Value.IsStar) return h.Value.Name;
             if (pgName == "?column?") return "";

@@ -5,7 +5,7 @@ namespace SqlServerStandIn.Engine
 {
     internal static class Setup
     {
-        public const int Version = 15;
+        public const int Version = 17;
 
         public const string Sql = """
 SET LOCAL check_function_bodies = off;
@@ -303,7 +303,10 @@ CREATE OR REPLACE VIEW sys.foreign_key_columns AS
   SELECT k.oid::int AS constraint_object_id, u.ord::int AS constraint_column_id, k.conrelid::int AS parent_object_id, u.a::int AS parent_column_id,
     k.confrelid::int AS referenced_object_id, k.confkey[u.ord]::int AS referenced_column_id
   FROM pg_constraint k, unnest(k.conkey) WITH ORDINALITY u(a, ord) WHERE k.contype = 'f';
-CREATE OR REPLACE VIEW sys.sql_modules AS SELECT o.id AS object_id, o.definition::citext AS definition FROM tsql_cat.objects o WHERE o.definition IS NOT NULL;
+CREATE OR REPLACE VIEW sys.sql_modules AS
+  SELECT coalesce(CASE WHEN o.kind = 'U' THEN tsql.object_id(o.name) END, o.id) AS object_id, o.definition::citext AS definition
+  FROM tsql_cat.objects o WHERE o.definition IS NOT NULL;
+CREATE OR REPLACE FUNCTION tsql.object_definition(int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT definition FROM sys.sql_modules WHERE object_id = $1 $$;
 CREATE OR REPLACE VIEW tsql_is.tables AS
   SELECT current_database()::citext AS table_catalog, s.name AS table_schema, o.name AS table_name,
     (CASE o.type WHEN 'V' THEN 'VIEW' ELSE 'BASE TABLE' END)::citext AS table_type
@@ -342,7 +345,7 @@ CREATE OR REPLACE VIEW tsql_is.referential_constraints AS
   FROM pg_constraint k WHERE k.contype = 'f';
 CREATE OR REPLACE FUNCTION tsql.toint(numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT trunc($1) $$;
 CREATE OR REPLACE FUNCTION tsql.toint(double precision) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT trunc($1::numeric) $$;
-CREATE OR REPLACE FUNCTION tsql.toint(text) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT trunc(trim($1)::numeric) $$;
+CREATE OR REPLACE FUNCTION tsql.toint(text) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN trim($1) = '' THEN 0 ELSE trunc(trim($1)::numeric) END $$;
 CREATE OR REPLACE FUNCTION tsql.toint(bigint) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$ SELECT $1 $$;
 CREATE OR REPLACE FUNCTION tsql.toint(boolean) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT $1::int $$;
 CREATE OR REPLACE FUNCTION tsql.toint(bytea) RETURNS bigint LANGUAGE sql IMMUTABLE AS $$ SELECT ('x' || lpad(encode($1, 'hex'), 16, '0'))::bit(64)::bigint $$;

@@ -73,6 +73,8 @@ namespace SqlServerStandIn.Engine
                 case ConvertCall cv: return Cast(cv.Parameter, cv.DataType, cv.Style, false);
                 case TryCastCall tc: return Cast(tc.Parameter, tc.DataType, null, true);
                 case TryConvertCall tv: return Cast(tv.Parameter, tv.DataType, tv.Style, true);
+                case UpdateCall _: return "true"; // UPDATE(col) in a trigger: which columns a statement set is not tracked
+                case NextValueForExpression nv: return $"nextval({Lit(Name(nv.SequenceName))})";
                 case CoalesceExpression ce: return $"coalesce({Fallbacks(ce.Expressions)})";
                 case IIfCall iif: return $"(CASE WHEN {Emit(iif.Predicate)} THEN {Emit(iif.ThenExpression)} ELSE {Emit(iif.ElseExpression)} END)";
                 case LeftFunctionCall lf: return $"(left({Args(lf.Parameters)}))::citext";
@@ -285,7 +287,7 @@ namespace SqlServerStandIn.Engine
         {
             "len", "datalength", "charindex", "stuff", "quotename", "isnumeric", "isdate", "square", "eomonth", "object_id", "object_name",
             "year", "month", "day", "getdate", "getutcdate", "scope_identity", "serverproperty", "databasepropertyex",
-            "is_srvrolemember", "fileproperty", "columnproperty", "objectproperty", "todatetimeoffset", "switchoffset", "type_id", "col_name",
+            "is_srvrolemember", "fileproperty", "columnproperty", "objectproperty", "todatetimeoffset", "switchoffset", "type_id", "col_name", "object_definition",
         };
 
         private static readonly HashSet<string> Texts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
@@ -396,6 +398,16 @@ namespace SqlServerStandIn.Engine
             return s;
         }
 
+        /// <summary>Select items to convert to another PostgreSQL type (a UNION's branches that disagree), as SQL Server converts.</summary>
+        public Dictionary<SelectScalarExpression, string> Coerce;
+
+        private static string Convert(string expr, string type) => type switch
+        {
+            "smallint" or "integer" or "bigint" => $"CAST(tsql.toint(({expr})::text) AS {type})",
+            "timestamp without time zone" => $"(CASE WHEN ({expr})::text = '' THEN timestamp '1900-01-01' ELSE ({expr})::text::timestamp END)",
+            _ => $"(({expr})::text)::{type}",
+        };
+
         /// <summary>Variables a SELECT @v = ... assigns, in select-list order (set while translating such a query).</summary>
         public List<string> Assigned;
 
@@ -454,6 +466,7 @@ namespace SqlServerStandIn.Engine
                         var alias = se.ColumnName?.Value ?? (se.ColumnName?.ValueExpression as StringLiteral)?.Value;
                         var expr = Emit(se.Expression);
                         if (se.Expression is VariableReference vr && _binder.IsBit(vr.Name)) expr = $"({expr})::boolean";
+                        if (Coerce != null && Coerce.TryGetValue(se, out var to)) expr = Convert(expr, to);
                         items.Add(alias != null ? expr + " AS " + Q(alias) : expr);
                         if (top) Names.Add(new NameHint
                         {
@@ -479,6 +492,13 @@ namespace SqlServerStandIn.Engine
             sb.Append(OrderOffset(qs));
             if (qs.TopRowFilter != null && !qs.TopRowFilter.Percent)
                 sb.Append(qs.TopRowFilter.WithTies ? $" FETCH FIRST ({Emit(qs.TopRowFilter.Expression)}) ROWS WITH TIES" : $" LIMIT ({Emit(qs.TopRowFilter.Expression)})");
+            else if (qs.TopRowFilter != null && !(qs.TopRowFilter.Expression is IntegerLiteral hundred && hundred.Value == "100"))
+            {
+                // TOP n PERCENT: n percent of the rows the query finds, rounded up.
+                var from = qs.FromClause != null ? " FROM " + string.Join(", ", qs.FromClause.TableReferences.Select(Emit)) : "";
+                var where = qs.WhereClause != null ? " WHERE " + Emit(qs.WhereClause.SearchCondition) : "";
+                sb.Append($" LIMIT (SELECT ceil(count(*) * ({Emit(qs.TopRowFilter.Expression)}) / 100.0)::bigint{from}{where})");
+            }
             return sb.ToString();
         }
 

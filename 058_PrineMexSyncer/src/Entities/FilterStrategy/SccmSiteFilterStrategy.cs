@@ -12,7 +12,7 @@ public class SccmSiteFilterStrategy : IFilterStrategy
     /// has no matching asset row.
     /// </summary>
     public Query ApplyFilter(Query currentQuery, object idFilter = default) =>
-        currentQuery.Join("tblSccmServer", "tblSccmServer.SccmServerId", "tblSccmSite.SccmServerId", joinType: "inner join")
+        currentQuery.Join("tblSccmServer", "tblSccmServer.SccmServerId", "tblSccmSite.SccmServerId", type: "inner join")
                 .LeftJoin("tblAssets", "tblAssets.AssetID", "tblSccmServer.AssetID")
                 .SelectRaw("coalesce(tblSccmServer.AssetId, null) as assetId, CloudId as assetCloudId");
 

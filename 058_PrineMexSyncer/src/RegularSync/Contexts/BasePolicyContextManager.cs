@@ -224,7 +224,7 @@ namespace PrineMex.Syncer.RegularSync.Contexts
                 // is an insert.
                 ActionType action = entity.LastSendDate is not null ? ActionType.UPDATE : ActionType.INSERT;
 
-                IList<string> propertiesChanged = entity.FieldsChanged.Select(f => f.ToString()).ToList();
+                List<string> propertiesChanged = entity.FieldsChanged.Select(f => f.ToString()).ToList();
 
                 SyncObject syncObject = _entityService.GetEntityById(entity.EntityId, entity.EntityName, propertiesChanged, syncConfiguration.ConnectionString, syncConfiguration.DateTimeInfo, syncConfiguration.EnableAssetRecognition);
 

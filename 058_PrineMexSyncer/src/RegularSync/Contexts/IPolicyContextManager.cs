@@ -1,7 +1,6 @@
 using Grpc.Net.Client;
 using PrineMex.Syncer.Configuration;
 using PrineMex.Syncer.RegularSync.ChangeTracking;
-using PrineMex.Syncer.RegularSync.Contexts.Preprocessing;
 using PrineMex.Syncer.RegularSync.PendingChanges;
 using PrineMex.Syncer.RegularSync.SendPolicies;
 using System;

@@ -1,4 +1,4 @@
-using Ralvorix.Asset.GRPC.SyncAsset;
+using static Ralvorix.Asset.GRPC.SyncAsset;
 using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.EntityMappers;
 using PrineMex.Syncer.GrpcSender;
@@ -13,7 +13,7 @@ namespace PrineMex.Syncer.RegularSync.Contexts
         /// The user entity definitions are loaded from file once per construction, before the base
         /// class receives the entity service built from them.
         /// </summary>
-        public UserContextManager(IEntityServiceFactory entityServiceFactory, IGrpcSender<SyncAssetClient> grpcSender, IChangeTrackingRepository changeTrackingRepository, ISendPoliciesFactory sendPoliciesFactory) : base(entityServiceFactory.Create(Model.User.UserFileLoader.LoadFile()), grpcSender, changeTrackingRepository, sendPoliciesFactory)
+        public UserContextManager(IEntityServiceFactory entityServiceFactory, IGrpcSender<SyncAssetClient> grpcSender, IChangeTrackingRepository changeTrackingRepository, ISendPoliciesFactory sendPoliciesFactory) : base(entityServiceFactory.Create(Ralvorix.Model.User.UserFileLoader.LoadFile()), grpcSender, changeTrackingRepository, sendPoliciesFactory)
         {
         }
 

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text;
-using Ralvorix.Model.Shared;
 
 namespace PrineMex.Syncer.Triggers.CustomTriggers;
 

@@ -1,7 +1,7 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 
-using Service.Domain.Lec;
-using Service.Roundtrip;
+using PrineMex.Domain.Lec;
+using PrineMex.Roundtrip;
 
 /// <summary>
 /// Builds an executor bound to one cloud configuration per call.

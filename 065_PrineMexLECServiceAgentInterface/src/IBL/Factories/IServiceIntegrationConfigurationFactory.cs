@@ -1,6 +1,6 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 
-using Service.Domain.Lec;
+using PrineMex.Domain.Lec;
 
 public interface IServiceIntegrationConfigurationFactory
 {

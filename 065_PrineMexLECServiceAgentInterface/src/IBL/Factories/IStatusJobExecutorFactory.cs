@@ -1,7 +1,7 @@
 namespace PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 
-using Service.Domain.Lec;
-using Service.Status;
+using PrineMex.Domain.Lec;
+using PrineMex.Status;
 
 public interface IStatusJobExecutorFactory
 {

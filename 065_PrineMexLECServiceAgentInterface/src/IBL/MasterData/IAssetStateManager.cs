@@ -2,7 +2,7 @@ namespace PrineMex.LECServiceAgent.Interfaces.IBL.MasterData;
 
 using Domain.Dto;
 
-using Service.Domain;
+using PrineMex.Domain;
 
 using EF.Toolkit;
 

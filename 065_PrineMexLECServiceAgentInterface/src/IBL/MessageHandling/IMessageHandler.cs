@@ -8,8 +8,8 @@ using System.Data;
 
 using Domain;
 
-using Service.Domain.Lec;
-using Service.LECServiceAgent.Domain.LecListener;
+using PrineMex.Domain.Lec;
+using PrineMex.LECServiceAgent.Domain.LecListener;
 
 /// <summary>
 /// Handles one kind of cloud command.

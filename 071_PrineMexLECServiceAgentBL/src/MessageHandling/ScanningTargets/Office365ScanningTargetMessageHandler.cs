@@ -45,9 +45,9 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
         /// Maps the message to a new domain record; the schedule reference is carried over
         /// unchanged, so conversion to database time must come first.
         /// </summary>
-        protected override Service.Domain.ScanningTargets.Office365ScanningTarget MapToDomainObject(Office365ScanningTargetDto dtoObject)
+        protected override PrineMex.Domain.ScanningTargets.Office365ScanningTarget MapToDomainObject(Office365ScanningTargetDto dtoObject)
         {
-            var target = new Service.Domain.ScanningTargets.Office365ScanningTarget()
+            var target = new PrineMex.Domain.ScanningTargets.Office365ScanningTarget()
             {
                 CloudId = dtoObject.CloudId,
                 Description = dtoObject.Description,

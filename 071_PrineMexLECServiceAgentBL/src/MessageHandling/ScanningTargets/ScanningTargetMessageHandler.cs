@@ -7,6 +7,7 @@ using PrineMex.IDL;
 using PrineMex.IDL.Base;
 using PrineMex.IDL.Lec;
 using PrineMex.LECServiceAgent.Domain;
+using PrineMex.LECServiceAgent.Domain.Dto;
 using PrineMex.LECServiceAgent.Domain.Dto.ScanningTargets;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.Logging;

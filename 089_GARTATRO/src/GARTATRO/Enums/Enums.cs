@@ -249,6 +249,9 @@ namespace LS.Enums
 		Office365 = 12,
 		[Description("Intune")]
 		Intune = 13,
+		// The Intune credential under the name the scanning-server page gives it (Intune is read through the Graph API).
+		[Description("Intune")]
+		MicrosoftGraphApi = Intune,
 		// Numbers told by no file (14 is ChromeOs in the service's enum; these take the next free ones):
 		// the kinds the credentials list leaves out of its filter, and the Any kinds of global credentials.
 		Unknown = 15,

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Text;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
@@ -151,6 +153,33 @@ namespace LS.WS
             }
 
            return (colornr);
+        }
+
+        /// <summary>
+        /// A row of an asset summary table: the title, the value with its extra labelled values, the explanation and the
+        /// warning as info balloons (as the asset master shows its scan-issue warning), on grey when asked.
+        /// </summary>
+        public static string MakeSummaryRow(LS.Models.Assets.AssetSummaryRow row)
+        {
+            string prefix = General.PathPrefix();
+            var html = new StringBuilder("\r\n<tr" + (row.BackgroundColor ? " style=\"background-color: #f2f2f2;\"" : "") + ">\r\n<td width=\"250\" align=\"right\" valign=\"top\"><strong>"
+                + HttpUtility.HtmlEncode(row.Title) + ":</strong>&nbsp;</td>\r\n<td class=\"stippel\">" + HttpUtility.HtmlEncode(row.Data));
+            if (row.Extras != null)
+                foreach (KeyValuePair<string, string> extra in row.Extras)
+                    if (!string.IsNullOrEmpty(extra.Value))
+                        html.Append(" - " + HttpUtility.HtmlEncode(extra.Key) + ": " + HttpUtility.HtmlEncode(extra.Value));
+            if (!string.IsNullOrEmpty(row.Info))
+                html.Append("&nbsp;<img class=\"infoImageBalloon\" style=\"cursor: help;\" src=\"" + prefix + "images/unknown16.png\" width=\"14\" height=\"14\" rel=\"1" + HttpUtility.HtmlEncode(row.Info) + "\"/>");
+            if (!string.IsNullOrEmpty(row.Warning))
+                html.Append("&nbsp;<img class=\"infoImageBalloon\" style=\"cursor: help;\" src=\"" + prefix + "images/warning-orange16.png\" width=\"16\" height=\"16\" rel=\"1" + HttpUtility.HtmlEncode(row.Warning) + "\"/>");
+            return html.Append("</td>\r\n</tr>").ToString();
+        }
+
+        /// <summary>The heading row of a group of summary rows, in bold when asked.</summary>
+        public static string MakeSummaryHeaderRow(string title, bool bold)
+        {
+            string text = HttpUtility.HtmlEncode(title);
+            return "\r\n<tr>\r\n<td colspan=\"2\" class=\"summaryGroupHeader\">" + (bold ? "<strong>" + text + "</strong>" : text) + "</td>\r\n</tr>";
         }
 
         /// <summary>

@@ -23,6 +23,19 @@ namespace LS.WS
                 case "testquery":
                     TestQuery(c, p, ref jRtrn);
                     break;
+                case "isacceptedtitle":
+                    if (string.IsNullOrWhiteSpace(c.Request["title"]))
+                    {
+                        jRtrn.Error = true;
+                        jRtrn.Emsg = "Title not filled in.";
+                    }
+                    break;
+                case "freeaqb":
+                    User.Current().AqbIdStore.Free(c.Request["aqbid"]);
+                    break;
+                case "checkaqbavailability":
+                    jRtrn.ReturnValue = User.Current().AqbIdStore.Available.ToString();
+                    break;
             }
             p.Response.Write(jRtrn.GetJson());
         }

@@ -415,6 +415,9 @@ namespace LS.Enums
     Configure = EditConfiguration,
     [System.ComponentModel.Description("Access Asset Management")]
     Assets = AccessAssetManagement,
+    // The asset page's scan-time tab.
+    [System.ComponentModel.Description("Access Asset Management")]
+    ViewAssetState = AccessAssetManagement,
     [System.ComponentModel.Description("Edit Asset Data")]
     Assets_Edit = EditData,
     [System.ComponentModel.Description("Access Scanning Targets")]
@@ -697,7 +700,23 @@ namespace LS.Enums
     XEROX = 21,
     RICOH = 22,
     OKI = 23,
-    DELL = 24
+    DELL = 24,
+    // The scanning-server page's schedule kinds (its code-behind lists them): numbers told by no file, the next free ones.
+    ComputerRange = 25,
+    OrgUnit = 26,
+    ScanServer = 27,
+    Site = 28,
+    Fileservers = 29,
+    VCenter = 30,
+    ESXi = 31,
+    Aws = 32,
+    LinuxDomain = 33,
+    MicrosoftCloudService = 34,
+    MacDomain = 35,
+    Subnets = 36,
+    AzureResourceGroup = 37,
+    EntraID = 38,
+    KubernetesCluster = 39
   };
 
   /// <summary>

@@ -9,6 +9,29 @@ namespace PrineMex.Utilities
     public static class Utils
     {
         /// <summary>
+        /// The Windows release of a "major.minor" version; only its first three characters count ("10." for 10.0).
+        /// </summary>
+        public static WindowsVersion GetWindowsVersion(string versionString)
+        {
+            if (string.IsNullOrWhiteSpace(versionString) || versionString.Length < 3)
+                return WindowsVersion.Unknown;
+            return versionString.Substring(0, 3) switch
+            {
+                "4.0" => WindowsVersion.WinNT,
+                "5.0" => WindowsVersion.Win2000,
+                "5.1" => WindowsVersion.WinXP,
+                "5.2" => WindowsVersion.Win2003,
+                "6.0" => WindowsVersion.WinVista,
+                "6.1" => WindowsVersion.Win7,
+                "6.2" => WindowsVersion.Win8,
+                "6.3" => WindowsVersion.Win8_1,
+                "10." => WindowsVersion.Win10,
+                "11." => WindowsVersion.OtherFuture,
+                _ => WindowsVersion.Other
+            };
+        }
+
+        /// <summary>
         /// default(T) for null, DBNull or a value that is not a T.
         /// </summary>
         public static T FixDbNull<T>(this object o)

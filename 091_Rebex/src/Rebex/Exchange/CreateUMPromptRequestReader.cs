@@ -5,28 +5,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a CreateUMPromptRequest with configuration, prompt name and the audio payload.
 	/// </summary>
-	internal class CreateUMPromptRequestReader : Reader<CreateUMPromptRequest> {
-		FaultMessageReader fallbackReader;
+	internal class CreateUMPromptRequestReader : BE<PIY> {
+		FQC fallbackReader;
 		
 		public CreateUMPromptRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static CreateUMPromptRequestReader GetInstance(string elementName) {
-			CreateUMPromptRequestReader instance = ReaderCache.Get<CreateUMPromptRequestReader>(elementName);
+		public static CreateUMPromptRequestReader UE(string elementName) {
+			CreateUMPromptRequestReader instance = ZE.R<CreateUMPromptRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new CreateUMPromptRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, CreateUMPromptRequest request)
+		public override void WE(XmlReader reader, PIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -44,7 +44,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.ConfigurationObject = configurationObject;
+							request.LJ = configurationObject;
 							break;
 						}
 						case "PromptName":
@@ -55,7 +55,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string promptName = reader.Value;
-							request.PromptName = promptName;
+							request.NJ = promptName;
 							break;
 						}
 						case "AudioData":
@@ -69,20 +69,20 @@ namespace Rebex.Exchange {
 							// The audio arrives as base64 text and is decoded to bytes, for
 							// example "AQID" gives {1, 2, 3}. Malformed base64 throws
 							// FormatException.
-							request.AudioData = Convert.FromBase64String(audioData);
+							request.TC = Convert.FromBase64String(audioData);
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

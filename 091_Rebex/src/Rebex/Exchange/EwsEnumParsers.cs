@@ -522,13 +522,13 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Parses UnindexedFieldURIType text.
+	/// Parses UnindexedFieldURIType text ("item:Subject"), through the first commit's UnindexedFieldUriParser.
 	/// </summary>
 	internal static class SEC
 	{
 		public static UnindexedFieldURIType D(string value)
 		{
-			return EnumText.Parse<UnindexedFieldURIType>(value);
+			return UnindexedFieldUriParser.ParseUnindexedFieldUri(value);
 		}
 	}
 

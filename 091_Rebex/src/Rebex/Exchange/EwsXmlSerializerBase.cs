@@ -278,10 +278,19 @@ namespace Rebex.Exchange
 		}
 
 		/// <summary>
-		/// Steps to the next node, passing through the attributes of an element before its content.
+		/// Steps to the next node, passing through the attributes of an element before its content. A fresh reader
+		/// goes on to the attributes of its root element, so the root is not read as one of its own children (the
+		/// FieldURI attribute of a FieldURI element, CZ).
 		/// </summary>
 		protected internal void AE(XmlReader reader)
 		{
+			if (reader.ReadState == ReadState.Initial)
+			{
+				reader.Read();
+				if (reader.NodeType == XmlNodeType.Element)
+					reader.MoveToFirstAttribute();
+				return;
+			}
 			if (reader.NodeType == XmlNodeType.Attribute)
 			{
 				if (reader.MoveToNextAttribute())

@@ -8,7 +8,7 @@ namespace Rebex.Exchange {
 	/// </summary>
 	internal class GetAttachmentRequestReader : BE<YBY> {
 		FQC fallbackReader;
-		AttachmentShapeReader attachmentShapeReader;
+		UserConfigurationPropertiesMode attachmentShapeReader;
 		US attachmentIdReader;
 		
 		public GetAttachmentRequestReader(string elementName) : base(elementName) {
@@ -38,7 +38,7 @@ namespace Rebex.Exchange {
 					switch (reader.LocalName)
 					{
 						case "AttachmentShape":
-							this.attachmentShapeReader = AttachmentShapeReader.UE("AttachmentShape");
+							this.attachmentShapeReader = UserConfigurationPropertiesMode.UE("AttachmentShape");
 							// The shape subtree is parsed by its reader, then the outer reader
 							// moves past AttachmentShape so the next sibling is seen.
 							request.OR = this.attachmentShapeReader.WE(reader.ReadSubtree());

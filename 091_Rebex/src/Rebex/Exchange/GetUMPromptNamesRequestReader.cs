@@ -5,28 +5,28 @@ namespace Rebex.Exchange {
 	/// <summary>
 	/// Fills a GetUMPromptNamesRequest with the configuration object and the age filter in hours.
 	/// </summary>
-	internal class GetUMPromptNamesRequestReader : Reader<GetUMPromptNamesRequest> {
-		FaultMessageReader fallbackReader;
+	internal class GetUMPromptNamesRequestReader : BE<HIY> {
+		FQC fallbackReader;
 		
 		public GetUMPromptNamesRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetUMPromptNamesRequestReader GetInstance(string elementName) {
-			GetUMPromptNamesRequestReader instance = ReaderCache.Get<GetUMPromptNamesRequestReader>(elementName);
+		public static GetUMPromptNamesRequestReader UE(string elementName) {
+			GetUMPromptNamesRequestReader instance = ZE.R<GetUMPromptNamesRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetUMPromptNamesRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetUMPromptNamesRequest request)
+		public override void WE(XmlReader reader, HIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -43,7 +43,7 @@ namespace Rebex.Exchange {
 							}
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.ConfigurationObject = configurationObject;
+							request.LJ = configurationObject;
 							break;
 						}
 						case "HoursElapsedSinceLastModified":
@@ -56,20 +56,20 @@ namespace Rebex.Exchange {
 							string hours = reader.Value;
 							// The text is parsed as a 32-bit integer, for example "24" gives 24.
 							// Non-numeric or out-of-range text throws.
-							request.HoursElapsedSinceLastModified = Convert.ToInt32(hours);
+							request.EJ = Convert.ToInt32(hours);
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

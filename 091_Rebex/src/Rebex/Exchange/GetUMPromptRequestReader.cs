@@ -6,28 +6,28 @@ namespace Rebex.Exchange {
 	/// Fills a GetUMPromptRequest with the configuration object and the prompt name as plain
 	/// strings.
 	/// </summary>
-	internal class GetUMPromptRequestReader : Reader<GetUMPromptRequest> {
-		FaultMessageReader fallbackReader;
+	internal class GetUMPromptRequestReader : BE<ZIY> {
+		FQC fallbackReader;
 		
 		public GetUMPromptRequestReader(string elementName) : base(elementName) {
-			this.fallbackReader = FaultMessageReader.GetInstance(null);
+			this.fallbackReader = FQC.UE(null);
 		}
 		
-		public static GetUMPromptRequestReader GetInstance(string elementName) {
-			GetUMPromptRequestReader instance = ReaderCache.Get<GetUMPromptRequestReader>(elementName);
+		public static GetUMPromptRequestReader UE(string elementName) {
+			GetUMPromptRequestReader instance = ZE.R<GetUMPromptRequestReader>(elementName);
 			if (instance == null)
 			{
 				instance = new GetUMPromptRequestReader(elementName);
-				ReaderCache.Add(instance);
+				ZE.Q(instance);
 			}
 			return instance;
 		}
 		
-		public override void Read(XmlReader reader, GetUMPromptRequest request)
+		public override void WE(XmlReader reader, ZIY request)
 		{
-			if (IsAtStart(reader))
+			if (OE(reader))
 			{
-				Advance(reader);
+				AE(reader);
 			}
 			do
 			{
@@ -46,7 +46,7 @@ namespace Rebex.Exchange {
 							// Moves onto the text content, whose Value becomes the property.
 							reader.Read();
 							string configurationObject = reader.Value;
-							request.ConfigurationObject = configurationObject;
+							request.LJ = configurationObject;
 							break;
 						}
 						case "PromptName":
@@ -59,20 +59,20 @@ namespace Rebex.Exchange {
 							// the text is taken.
 							reader.Read();
 							string promptName = reader.Value;
-							request.PromptName = promptName;
+							request.NJ = promptName;
 							break;
 						}
 						default:
-							this.fallbackReader.Read(reader, request);
+							this.fallbackReader.WE(reader, request);
 							break;
 					}
 				}
 				
-				if (NeedsAdvance)
+				if (YE)
 				{
-					Advance(reader);
+					AE(reader);
 				}
-			} while (MoveNext(reader));
+			} while (RE(reader));
 		}
 	}
 }

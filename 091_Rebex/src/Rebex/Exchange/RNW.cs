@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes a request with a GlobalObjectId and an optional StateDefinition.
 	/// </summary>
-	internal class RNW : TPC<NZY>
+	internal class RNW : XmlObjectWriter<NZY>
 	{
 		private TNW baseWriter;
 		private YGW stateDefinitionWriter;
@@ -14,19 +14,19 @@ namespace Rebex.Exchange
 		}
 		public static RNW YE(string elementName, string xmlNamespace)
 		{
-			RNW instance = VE.T<RNW>(xmlNamespace + "/" + elementName);
+			RNW instance = XmlWriterCache.Find<RNW>(xmlNamespace + "/" + elementName);
 			if (instance == null)
 			{
 				instance = new RNW(elementName, xmlNamespace);
-				VE.J(instance);
+				XmlWriterCache.Add(instance);
 			}
 			return instance;
 		}
-		public override void WE(XmlWriter writer, NZY value)
+		public override void Write(XmlWriter writer, NZY value)
 		{
 			if (ElementName != null)
 			{
-				writer.WriteStartElement(Rebex.Exchange.QPC.V(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(Rebex.Exchange.XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 			}
 			baseWriter.WE(writer, value);
 			// GlobalObjectId is written with no check. StateDefinition is written only when O is

@@ -674,9 +674,13 @@ namespace Rebex.Exchange {
         }
     }
 
-    // Not built (EWS_READERS_3_UNCONVERTED is never defined): these request readers still stand on the old reader base;
-    // their data classes (GetUMSubscriberCallAnsweringDataType, GetClientIntentType, InitUMMailboxType, ...) and the
-    // StateDefinition and PIN readers exist nowhere in the build, and nothing calls them.
+    // Readers of the UM and call-record requests, on the built reader base (BE, FQC for the request base part) and
+    // data classes: LZY (GetUMSubscriberCallAnsweringData: Timeout), GZY (the field-less Basic/SimpleRequest), SZY/VZY
+    // (InitUMMailbox/ResetUMMailbox: PinInfo A read by SS, UserUMMailboxPolicyGuid T; the two have one shape and which is
+    // which can't be told from the files), ZZY (DisableUMMailbox: KeepProperties J), PZY (GetUMCallSummary), IZY
+    // (GetUMCallDataRecords), as their writers JNW, KNW, UNW, GNW, NNW, ENW write them; GetClientIntentReader reads NZY
+    // (GlobalObjectId C, StateDefinition O as the QSY that PJC reads).
+    // Not built (EWS_READERS_3_UNCONVERTED is never defined): BaseRequestReader repeats FQC.
 #if EWS_READERS_3_UNCONVERTED
     /// <summary>
     /// Holds the fields shared by all requests; none are read here, so calling it only steps the
@@ -706,27 +710,29 @@ namespace Rebex.Exchange {
         }
     }
 
+#endif
+
     /// <summary>
     /// Reads the timeout of a call answering data request and hands other children to the shared
     /// request reader.
     /// </summary>
-    internal class GetUMSubscriberCallAnsweringDataReader : XmlObjectReader<GetUMSubscriberCallAnsweringDataType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
+    internal class GetUMSubscriberCallAnsweringDataReader : BE<LZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
         public GetUMSubscriberCallAnsweringDataReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static GetUMSubscriberCallAnsweringDataReader Get(string _rootName) {
-            GetUMSubscriberCallAnsweringDataReader _xsr = (XmlReaderCache.Get<GetUMSubscriberCallAnsweringDataReader>(_rootName));
+        public static GetUMSubscriberCallAnsweringDataReader UE(string _rootName) {
+            GetUMSubscriberCallAnsweringDataReader _xsr = (ZE.R<GetUMSubscriberCallAnsweringDataReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new GetUMSubscriberCallAnsweringDataReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, GetUMSubscriberCallAnsweringDataType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, LZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
@@ -736,40 +742,40 @@ namespace Rebex.Exchange {
                                 var value = reader.Value;
                                 // The timeout is kept as its raw text with no conversion to a
                                 // number or duration.
-                                item.Timeout = (value);
+                                item.D = (value);
                             }
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
     /// Reads the object id and state definition used to look up a client intent.
     /// </summary>
-    internal class GetClientIntentReader : XmlObjectReader<GetClientIntentType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
-        private StateDefinitionReader m_stateDefinitionReader;
+    internal class GetClientIntentReader : BE<NZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
+        private PJC m_stateDefinitionReader;
         public GetClientIntentReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static GetClientIntentReader Get(string _rootName) {
-            GetClientIntentReader _xsr = (XmlReaderCache.Get<GetClientIntentReader>(_rootName));
+        public static GetClientIntentReader UE(string _rootName) {
+            GetClientIntentReader _xsr = (ZE.R<GetClientIntentReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new GetClientIntentReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, GetClientIntentType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, NZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
@@ -778,85 +784,86 @@ namespace Rebex.Exchange {
                                 reader.Read();
                                 var value = reader.Value;
                                 // The id is kept as raw text and not decoded here.
-                                item.GlobalObjectId = (value);
+                                item.C = (value);
                             }
                             break;
                         case "StateDefinition":
-                            m_stateDefinitionReader = StateDefinitionReader.Get("StateDefinition");
+                            m_stateDefinitionReader = PJC.UE("StateDefinition");
                             // The state definition subtree is handed to its own reader, and
                             // ReadPastEndElement then moves past its closing tag.
-                            item.StateDefinition = (m_stateDefinitionReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "StateDefinition");
+                            item.O = (m_stateDefinitionReader.WE(reader.ReadSubtree()));
+                            TE(reader, "StateDefinition");
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
+
 
     /// <summary>
     /// Adds no fields of its own, so every child element is given to the shared request reader.
     /// </summary>
-    internal class BasicRequestReader : XmlObjectReader<BasicRequestType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
+    internal class BasicRequestReader : BE<GZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
         public BasicRequestReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static BasicRequestReader Get(string _rootName) {
-            BasicRequestReader _xsr = (XmlReaderCache.Get<BasicRequestReader>(_rootName));
+        public static BasicRequestReader UE(string _rootName) {
+            BasicRequestReader _xsr = (ZE.R<BasicRequestReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new BasicRequestReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, BasicRequestType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, GZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
-                    m_baseRequestReader.ReadXml(reader, item);
+                    m_baseRequestReader.WE(reader, item);
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
     /// Reads the PIN settings and mailbox policy id used when a voicemail mailbox is set up.
     /// </summary>
-    internal class InitUMMailboxReader : XmlObjectReader<InitUMMailboxType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
-        private PinInfoReader m_pinInfoReader;
+    internal class InitUMMailboxReader : BE<SZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
+        private SS m_pinInfoReader;
         public InitUMMailboxReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static InitUMMailboxReader Get(string _rootName) {
-            InitUMMailboxReader _xsr = (XmlReaderCache.Get<InitUMMailboxReader>(_rootName));
+        public static InitUMMailboxReader UE(string _rootName) {
+            InitUMMailboxReader _xsr = (ZE.R<InitUMMailboxReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new InitUMMailboxReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, InitUMMailboxType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, SZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "PinInfo":
-                            m_pinInfoReader = PinInfoReader.Get("PinInfo");
+                            m_pinInfoReader = SS.UE("PinInfo");
                             // The PIN settings are read from their own subtree so the outer loop
                             // resumes after the closing PinInfo tag.
-                            item.PinInfo = (m_pinInfoReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "PinInfo");
+                            item.A = (m_pinInfoReader.WE(reader.ReadSubtree()));
+                            TE(reader, "PinInfo");
                             break;
                         case "UserUMMailboxPolicyGuid":
                             if (!reader.IsEmptyElement) {
@@ -864,85 +871,85 @@ namespace Rebex.Exchange {
                                 var value = reader.Value;
                                 // The policy id is kept as text and not parsed into a Guid, so a
                                 // malformed value is not caught here.
-                                item.UserUMMailboxPolicyGuid = (value);
+                                item.T = (value);
                             }
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
     /// Reads the same two fields as the set-up request, this time for a mailbox reset.
     /// </summary>
-    internal class ResetUMMailboxReader : XmlObjectReader<ResetUMMailboxType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
-        private PinInfoReader m_pinInfoReader;
+    internal class ResetUMMailboxReader : BE<VZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
+        private SS m_pinInfoReader;
         public ResetUMMailboxReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static ResetUMMailboxReader Get(string _rootName) {
-            ResetUMMailboxReader _xsr = (XmlReaderCache.Get<ResetUMMailboxReader>(_rootName));
+        public static ResetUMMailboxReader UE(string _rootName) {
+            ResetUMMailboxReader _xsr = (ZE.R<ResetUMMailboxReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new ResetUMMailboxReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, ResetUMMailboxType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, VZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         case "PinInfo":
-                            m_pinInfoReader = PinInfoReader.Get("PinInfo");
-                            item.PinInfo = (m_pinInfoReader.ReadXml(reader.ReadSubtree()));
-                            ReadPastEndElement(reader, "PinInfo");
+                            m_pinInfoReader = SS.UE("PinInfo");
+                            item.A = (m_pinInfoReader.WE(reader.ReadSubtree()));
+                            TE(reader, "PinInfo");
                             break;
                         case "UserUMMailboxPolicyGuid":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.UserUMMailboxPolicyGuid = (value);
+                                item.T = (value);
                             }
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
     /// Reads whether mailbox properties are kept when voicemail is turned off.
     /// </summary>
-    internal class DisableUMMailboxReader : XmlObjectReader<DisableUMMailboxType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
+    internal class DisableUMMailboxReader : BE<ZZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
         public DisableUMMailboxReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static DisableUMMailboxReader Get(string _rootName) {
-            DisableUMMailboxReader _xsr = (XmlReaderCache.Get<DisableUMMailboxReader>(_rootName));
+        public static DisableUMMailboxReader UE(string _rootName) {
+            DisableUMMailboxReader _xsr = (ZE.R<DisableUMMailboxReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new DisableUMMailboxReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, DisableUMMailboxType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, ZZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
@@ -952,16 +959,16 @@ namespace Rebex.Exchange {
                                 var value = reader.Value;
                                 // There is no Specified flag for this value, so an empty or
                                 // missing element leaves it at its default of false.
-                                item.KeepProperties = (System.Convert.ToBoolean(value));
+                                item.J = (System.Convert.ToBoolean(value));
                             }
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
@@ -969,56 +976,56 @@ namespace Rebex.Exchange {
     /// Has no fields of its own; the switch holds only the default branch that passes every child
     /// to the shared request reader.
     /// </summary>
-    internal class SimpleRequestReader : XmlObjectReader<SimpleRequestType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
+    internal class SimpleRequestReader : BE<GZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
         public SimpleRequestReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static SimpleRequestReader Get(string _rootName) {
-            SimpleRequestReader _xsr = (XmlReaderCache.Get<SimpleRequestReader>(_rootName));
+        public static SimpleRequestReader UE(string _rootName) {
+            SimpleRequestReader _xsr = (ZE.R<SimpleRequestReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new SimpleRequestReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, SimpleRequestType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, GZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
     /// Reads the dial plan, gateway and grouping options of a call summary request.
     /// </summary>
-    internal class GetUMCallSummaryReader : XmlObjectReader<GetUMCallSummaryType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
+    internal class GetUMCallSummaryReader : BE<PZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
         public GetUMCallSummaryReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static GetUMCallSummaryReader Get(string _rootName) {
-            GetUMCallSummaryReader _xsr = (XmlReaderCache.Get<GetUMCallSummaryReader>(_rootName));
+        public static GetUMCallSummaryReader UE(string _rootName) {
+            GetUMCallSummaryReader _xsr = (ZE.R<GetUMCallSummaryReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new GetUMCallSummaryReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, GetUMCallSummaryType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, PZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
@@ -1028,14 +1035,14 @@ namespace Rebex.Exchange {
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.DailPlanGuid = (value);
+                                item.R = (value);
                             }
                             break;
                         case "GatewayGuid":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.GatewayGuid = (value);
+                                item.Q = (value);
                             }
                             break;
                         case "GroupRecordsBy":
@@ -1043,39 +1050,39 @@ namespace Rebex.Exchange {
                                 reader.Read();
                                 var value = reader.Value;
                                 // The grouping text is mapped to its enum by the converter.
-                                item.GroupRecordsBy = (UMCDRGroupByConverter.Parse(value));
+                                item.U = (UMCDRGroupByTypeParser.Parse(value));
                             }
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
 
     /// <summary>
     /// Reads the date range, paging and filter of a call data record request.
     /// </summary>
-    internal class GetUMCallDataRecordsReader : XmlObjectReader<GetUMCallDataRecordsType> {
-        private BaseRequestReader m_baseRequestReader = BaseRequestReader.Get(null);
+    internal class GetUMCallDataRecordsReader : BE<IZY> {
+        private FQC m_baseRequestReader = FQC.UE(null);
         public GetUMCallDataRecordsReader(string _rootName)
             : base(_rootName) {
         }
 
-        public static GetUMCallDataRecordsReader Get(string _rootName) {
-            GetUMCallDataRecordsReader _xsr = (XmlReaderCache.Get<GetUMCallDataRecordsReader>(_rootName));
+        public static GetUMCallDataRecordsReader UE(string _rootName) {
+            GetUMCallDataRecordsReader _xsr = (ZE.R<GetUMCallDataRecordsReader>(_rootName));
             if (_xsr == null) {
                 _xsr = new GetUMCallDataRecordsReader(_rootName);
-                XmlReaderCache.Add(_xsr);
+                ZE.Q(_xsr);
             }
             return _xsr;
         }
 
-        public override void ReadXml(XmlReader reader, GetUMCallDataRecordsType item) {
-            if (ReadInitOnStartElement(reader)) ReadNext(reader);
+        public override void WE(XmlReader reader, IZY item) {
+            if (OE(reader)) AE(reader);
             do {
                 if ((reader.NodeType == XmlNodeType.Element) || (reader.NodeType == XmlNodeType.Attribute)) {
                     switch (reader.LocalName) {
@@ -1086,16 +1093,16 @@ namespace Rebex.Exchange {
                                 // Convert.ToDateTime parses with the current culture, so the
                                 // result for a given string can differ between machines, and text
                                 // it cannot parse throws FormatException.
-                                item.StartDateTime = (System.Convert.ToDateTime(value));
-                                item.StartDateTimeSpecified = true;
+                                item.L = (System.Convert.ToDateTime(value));
+                                item.N = true;
                             }
                             break;
                         case "EndDateTime":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.EndDateTime = (System.Convert.ToDateTime(value));
-                                item.EndDateTimeSpecified = true;
+                                item.V = (System.Convert.ToDateTime(value));
+                                item.Z = true;
                             }
                             break;
                         case "Offset":
@@ -1104,16 +1111,16 @@ namespace Rebex.Exchange {
                                 var value = reader.Value;
                                 // Offset and NumberOfRecords throw on non-numeric text or on
                                 // values outside the int range.
-                                item.Offset = (System.Convert.ToInt32(value));
-                                item.OffsetSpecified = true;
+                                item.I = (System.Convert.ToInt32(value));
+                                item.B = true;
                             }
                             break;
                         case "NumberOfRecords":
                             if (!reader.IsEmptyElement) {
                                 reader.Read();
                                 var value = reader.Value;
-                                item.NumberOfRecords = (System.Convert.ToInt32(value));
-                                item.NumberOfRecordsSpecified = true;
+                                item.M = (System.Convert.ToInt32(value));
+                                item.DC = true;
                             }
                             break;
                         case "UserLegacyExchangeDN":
@@ -1121,7 +1128,7 @@ namespace Rebex.Exchange {
                                 reader.Read();
                                 var value = reader.Value;
                                 // The legacy distinguished name is kept as raw text.
-                                item.UserLegacyExchangeDN = (value);
+                                item.WC = (value);
                             }
                             break;
                         case "FilterBy":
@@ -1129,17 +1136,16 @@ namespace Rebex.Exchange {
                                 reader.Read();
                                 var value = reader.Value;
                                 // The filter text is mapped to its enum by the converter.
-                                item.FilterBy = (UMCDRFilterByConverter.Parse(value));
+                                item.YC = (UMCDRFilterByTypeParser.Parse(value));
                             }
                             break;
                         default:
-                            m_baseRequestReader.ReadXml(reader, item);
+                            m_baseRequestReader.WE(reader, item);
                             break;
                     }
                 }
-                if (IsEndElementSafe) ReadNext(reader);
-            } while (ReadNextSafe(reader));
+                if (YE) AE(reader);
+            } while (RE(reader));
         }
     }
-#endif
 }

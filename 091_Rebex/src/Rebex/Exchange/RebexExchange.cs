@@ -645,11 +645,13 @@ namespace Rebex.Exchange
 
 	}
 
-	// Not built: readers on the old XmlParser base over readable data classes (FolderType, AddressType, MemberType, ...)
-	// that stand in the build only under obfuscated names; nothing calls them. FolderShapeMode repeats BQC (Rebex.Exchange.3.cs).
-#if EWS_PARSERS_UNCONVERTED
-	/// <remarks>Deserializes FolderType.</remarks>
-	internal class ContactMode : XmlParser<FolderType>
+	// Readers of the modern-group, directory-entity, membership and shape types on the built reader base (BE) and the data
+	// classes their writers (ExchangeDataContract5.0.cs) write: ContactMode reads OVY (the modern group), PrimarySmtpMode AVY
+	// and UserMode/GroupMode its TVY/JVY, MemberMode RVY, ItemPropertiesMode QVY (item response shape: BaseShape, additional
+	// properties) and UserConfigurationPropertiesMode YVY (the attachment shape that GetAttachmentRequestReader reads through it).
+	// Its field paths are read by CZ/XV/DZ into GDY.
+	/// <remarks>Deserializes OVY.</remarks>
+	internal class ContactMode : BE<OVY>
 	{
 		#region constructors
 
@@ -664,14 +666,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static ContactMode Instance(System.String nsAlias)
+		public static ContactMode UE(System.String nsAlias)
 		{
-			ContactMode serializer = Registry.Get<ContactMode>(nsAlias);
+			ContactMode serializer = ZE.R<ContactMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new ContactMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -680,14 +682,14 @@ namespace Rebex.Exchange
 		#endregion
 
 		/// <summary>
-		/// Fills a FolderType from group and contact details such as alias, SMTP address, URLs and
+		/// Fills a OVY from group and contact details such as alias, SMTP address, URLs and
 		/// domain controller. All fields are plain strings except GroupType.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, FolderType result)
+		public override void WE(XmlReader reader, OVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -707,7 +709,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.MailboxType = value;
+								result.D = value;
 								break;
 							}
 						}
@@ -722,7 +724,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.Alias = value;
+								result.C = value;
 								break;
 							}
 						}
@@ -737,7 +739,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.DisplayName = value;
+								result.O = value;
 								break;
 							}
 						}
@@ -752,7 +754,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.SmtpAddress = value;
+								result.A = value;
 								break;
 							}
 						}
@@ -767,10 +769,10 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.GroupType = GroupTypeParser.ParseXml(value);
+								result.T = ModernGroupTypeTypeParser.Parse(value);
 								// GroupTypeSpecified is set only when a non-empty GroupType was
 								// parsed, so the default enum value is never reported as present.
-								result.GroupTypeSpecified = true;
+								result.J = true;
 								break;
 							}
 						}
@@ -785,7 +787,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.Description = value;
+								result.R = value;
 								break;
 							}
 						}
@@ -800,7 +802,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.Photo = value;
+								result.Q = value;
 								break;
 							}
 						}
@@ -815,7 +817,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.SharePointUrl = value;
+								result.U = value;
 								break;
 							}
 						}
@@ -830,7 +832,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.InboxUrl = value;
+								result.L = value;
 								break;
 							}
 						}
@@ -845,7 +847,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.CalendarUrl = value;
+								result.N = value;
 								break;
 							}
 						}
@@ -860,24 +862,24 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.DomainController = value;
+								result.V = value;
 								break;
 							}
 						}
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes AddressType.</remarks>
-	internal class PrimarySmtpMode : XmlParser<AddressType>
+	/// <remarks>Deserializes AVY.</remarks>
+	internal class PrimarySmtpMode : BE<AVY>
 	{
 		#region constructors
 
@@ -892,14 +894,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static PrimarySmtpMode Instance(System.String nsAlias)
+		public static PrimarySmtpMode UE(System.String nsAlias)
 		{
-			PrimarySmtpMode serializer = Registry.Get<PrimarySmtpMode>(nsAlias);
+			PrimarySmtpMode serializer = ZE.R<PrimarySmtpMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new PrimarySmtpMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -911,11 +913,11 @@ namespace Rebex.Exchange
 		/// Only ExternalDirectoryObjectId and LegacyDn are recognized. User and group parsers route
 		/// all of their elements through here.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, AddressType result)
+		public override void WE(XmlReader reader, AVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -935,7 +937,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.ExternalDirectoryObjectId = value;
+								result.D = value;
 								break;
 							}
 						}
@@ -950,24 +952,24 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.LegacyDn = value;
+								result.C = value;
 								break;
 							}
 						}
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes UserAddressType.</remarks>
-	internal class UserMode : XmlParser<UserAddressType>
+	/// <remarks>Deserializes TVY.</remarks>
+	internal class UserMode : BE<TVY>
 	{
 
 		#region instance fields
@@ -984,20 +986,20 @@ namespace Rebex.Exchange
 		public UserMode(System.String nsAlias) : base(nsAlias)
 		{
 			// The null-alias address parser is shared by the user and group parsers.
-			this.PrimarySmtp_ = PrimarySmtpMode.Instance(null);
+			this.PrimarySmtp_ = PrimarySmtpMode.UE(null);
 		}
 		#endregion
 
 		#region singleton
 
-		public static UserMode Instance(System.String nsAlias)
+		public static UserMode UE(System.String nsAlias)
 		{
-			UserMode serializer = Registry.Get<UserMode>(nsAlias);
+			UserMode serializer = ZE.R<UserMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new UserMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -1009,11 +1011,11 @@ namespace Rebex.Exchange
 		/// Contains no switch of its own, so a user address carries only the fields the address
 		/// parser recognizes.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, UserAddressType result)
+		public override void WE(XmlReader reader, TVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -1022,20 +1024,20 @@ namespace Rebex.Exchange
 				{
 					// Delegates per element node, and the address parser runs its own loop from
 					// this position.
-					PrimarySmtp_.Deserialize(reader, result);
+					PrimarySmtp_.WE(reader, result);
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes GroupAddressType.</remarks>
-	internal class GroupMode : XmlParser<GroupAddressType>
+	/// <remarks>Deserializes JVY.</remarks>
+	internal class GroupMode : BE<JVY>
 	{
 
 		#region instance fields
@@ -1051,20 +1053,20 @@ namespace Rebex.Exchange
 		/// <param name="nsAlias">The namespace alias.</param>
 		public GroupMode(System.String nsAlias) : base(nsAlias)
 		{
-			this.PrimarySmtp_ = PrimarySmtpMode.Instance(null);
+			this.PrimarySmtp_ = PrimarySmtpMode.UE(null);
 		}
 		#endregion
 
 		#region singleton
 
-		public static GroupMode Instance(System.String nsAlias)
+		public static GroupMode UE(System.String nsAlias)
 		{
-			GroupMode serializer = Registry.Get<GroupMode>(nsAlias);
+			GroupMode serializer = ZE.R<GroupMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new GroupMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -1072,11 +1074,11 @@ namespace Rebex.Exchange
 
 		#endregion
 
-		public override void Deserialize(XmlReader reader, GroupAddressType result)
+		public override void WE(XmlReader reader, JVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -1085,27 +1087,27 @@ namespace Rebex.Exchange
 				{
 					// Same delegation as the user parser, so a group address is parsed
 					// identically.
-					PrimarySmtp_.Deserialize(reader, result);
+					PrimarySmtp_.WE(reader, result);
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes UserConfigurationPropertiesType.</remarks>
-	internal class UserConfigurationPropertiesMode : XmlParser<UserConfigurationPropertiesType>
+	/// <remarks>Deserializes YVY.</remarks>
+	internal class UserConfigurationPropertiesMode : BE<YVY>
 	{
 
 		#region instance fields
 
-		private ExtendedPropertyUriType ExtendedFieldUri_;
-		private IndexedFieldURIType IndexedFieldUri_;
-		private PathToUnindexedFieldType FieldUri_;
+		private XV ExtendedFieldUri_;
+		private DZ IndexedFieldUri_;
+		private CZ FieldUri_;
 		#endregion
 
 		#region constructors
@@ -1121,14 +1123,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static UserConfigurationPropertiesMode Instance(System.String nsAlias)
+		public static UserConfigurationPropertiesMode UE(System.String nsAlias)
 		{
-			UserConfigurationPropertiesMode serializer = Registry.Get<UserConfigurationPropertiesMode>(nsAlias);
+			UserConfigurationPropertiesMode serializer = ZE.R<UserConfigurationPropertiesMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new UserConfigurationPropertiesMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -1140,11 +1142,11 @@ namespace Rebex.Exchange
 		/// Reads content flags, body type and the extra property paths requested for a user
 		/// configuration.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, UserConfigurationPropertiesType result)
+		public override void WE(XmlReader reader, YVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -1169,7 +1171,7 @@ namespace Rebex.Exchange
 								// Convert.ToBoolean accepts "true" or "false" in any case, with
 								// surrounding spaces allowed. The XML forms "1" and "0" throw
 								// FormatException here, unlike ReadContentAsBoolean.
-								result.IncludeMimeContent = Convert.ToBoolean(value);
+								result.D = Convert.ToBoolean(value);
 								// The Specified flag is set only after a successful conversion, so
 								// a failed parse never marks the value as present.
 								result.IncludeMimeContentSpecified = true;
@@ -1187,7 +1189,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.BodyType = BodyTypeParser.ParseXml(value);
+								result.BodyType = BodyTypeResponseTypeParser.Parse(value);
 								result.BodyTypeSpecified = true;
 								break;
 							}
@@ -1203,7 +1205,7 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.FilterHtmlContent = Convert.ToBoolean(value);
+								result.C = Convert.ToBoolean(value);
 								result.FilterHtmlContentSpecified = true;
 								break;
 							}
@@ -1214,9 +1216,9 @@ namespace Rebex.Exchange
 						case "AdditionalProperties":
 						{
 							var children = reader.ReadSubtree();
-							var items = new List<BasePathToElementType>();
+							var items = new List<GDY>();
 
-							while (ProcessIteration(children))
+							while (JE(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -1227,29 +1229,29 @@ namespace Rebex.Exchange
 											// Each path kind has its own parser keyed by the
 											// element name. The instance field is reassigned on
 											// every occurrence.
-											this.FieldUri_ = PathToUnindexedFieldType.Instance("FieldURI");
-											items.Add(this.FieldUri_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "FieldURI");
+											this.FieldUri_ = CZ.UE("FieldURI");
+											items.Add(this.FieldUri_.WE(children.ReadSubtree()));
+											TE(reader, "FieldURI");
 											break;
 										}
 										case "ExtendedFieldURI":
 										{
-											ExtendedFieldUri_ = ExtendedPropertyUriType.Instance("ExtendedFieldURI");
-											items.Add(ExtendedFieldUri_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "ExtendedFieldURI");
+											ExtendedFieldUri_ = XV.UE("ExtendedFieldURI");
+											items.Add(ExtendedFieldUri_.WE(children.ReadSubtree()));
+											TE(reader, "ExtendedFieldURI");
 											break;
 										}
 										case "IndexedFieldURI":
 										{
-											this.IndexedFieldUri_ = IndexedFieldURIType.Instance("IndexedFieldURI");
-											items.Add(this.IndexedFieldUri_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "IndexedFieldURI");
+											this.IndexedFieldUri_ = DZ.UE("IndexedFieldURI");
+											items.Add(this.IndexedFieldUri_.WE(children.ReadSubtree()));
+											TE(reader, "IndexedFieldURI");
 											break;
 										}
 									}
 								}
 
-								ReadXmlElement(children);
+								AE(children);
 							}
 
 							// The array replaces any earlier one, so a second AdditionalProperties
@@ -1260,17 +1262,17 @@ namespace Rebex.Exchange
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes MemberType.</remarks>
-	internal class MemberMode : XmlParser<MemberType>
+	/// <remarks>Deserializes RVY.</remarks>
+	internal class MemberMode : BE<RVY>
 	{
 
 		#region instance fields
@@ -1292,14 +1294,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static MemberMode Instance(System.String nsAlias)
+		public static MemberMode UE(System.String nsAlias)
 		{
-			MemberMode serializer = Registry.Get<MemberMode>(nsAlias);
+			MemberMode serializer = ZE.R<MemberMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new MemberMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -1311,11 +1313,11 @@ namespace Rebex.Exchange
 		/// Member details consist of a nested Group or User address, flags, the join date and who
 		/// joined.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, MemberType result)
+		public override void WE(XmlReader reader, RVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -1328,16 +1330,16 @@ namespace Rebex.Exchange
 						{
 							// The nested parser gets a subtree reader bounded to Group, and the
 							// end-element check follows once that subtree is consumed.
-							this.Group_ = GroupMode.Instance("Group");
-							result.Group = this.Group_.Deserialize(reader.ReadSubtree());
-							ValidateEndElement(reader, "Group");
+							this.Group_ = GroupMode.UE("Group");
+							result.D = this.Group_.WE(reader.ReadSubtree());
+							TE(reader, "Group");
 							break;
 						}
 						case "User":
 						{
-							this.User_ = UserMode.Instance("User");
-							result.User = this.User_.Deserialize(reader.ReadSubtree());
-							ValidateEndElement(reader, "User");
+							this.User_ = UserMode.UE("User");
+							result.C = this.User_.WE(reader.ReadSubtree());
+							TE(reader, "User");
 							break;
 						}
 						case "IsMember":
@@ -1351,8 +1353,8 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.IsMember = Convert.ToBoolean(value);
-								result.IsMemberSpecified = true;
+								result.O = Convert.ToBoolean(value);
+								result.A = true;
 								break;
 							}
 						}
@@ -1369,8 +1371,8 @@ namespace Rebex.Exchange
 
 								// Convert.ToDateTime parses using the current thread culture, and
 								// unparseable text throws FormatException.
-								result.JoinDate = Convert.ToDateTime(value);
-								result.JoinDateSpecified = true;
+								result.T = Convert.ToDateTime(value);
+								result.J = true;
 								break;
 							}
 						}
@@ -1385,8 +1387,8 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.IsPin = Convert.ToBoolean(value);
-								result.IsPinSpecified = true;
+								result.R = Convert.ToBoolean(value);
+								result.Q = true;
 								break;
 							}
 						}
@@ -1401,31 +1403,31 @@ namespace Rebex.Exchange
 								reader.Read();
 								var value = reader.Value;
 
-								result.JoinedBy = value;
+								result.U = value;
 								break;
 							}
 						}
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
-	/// <remarks>Deserializes ItemPropertiesType.</remarks>
-	internal class ItemPropertiesMode : XmlParser<ItemPropertiesType>
+	/// <remarks>Deserializes QVY.</remarks>
+	internal class ItemPropertiesMode : BE<QVY>
 	{
 
 		#region instance fields
 
-		private ExtendedPropertyUriType ExtendedFieldUri_;
-		private IndexedFieldURIType IndexedFieldUri_;
-		private PathToUnindexedFieldType FieldUri_;
+		private XV ExtendedFieldUri_;
+		private DZ IndexedFieldUri_;
+		private CZ FieldUri_;
 		#endregion
 
 		#region constructors
@@ -1441,14 +1443,14 @@ namespace Rebex.Exchange
 
 		#region singleton
 
-		public static ItemPropertiesMode Instance(System.String nsAlias)
+		public static ItemPropertiesMode UE(System.String nsAlias)
 		{
-			ItemPropertiesMode serializer = Registry.Get<ItemPropertiesMode>(nsAlias);
+			ItemPropertiesMode serializer = ZE.R<ItemPropertiesMode>(nsAlias);
 
 			if (serializer == null)
 			{
 				serializer = new ItemPropertiesMode(nsAlias);
-				Registry.Add(serializer);
+				ZE.Q(serializer);
 			}
 
 			return serializer;
@@ -1459,11 +1461,11 @@ namespace Rebex.Exchange
 		/// <summary>
 		/// BaseShape plus any additional property paths requested for items.
 		/// </summary>
-		public override void Deserialize(XmlReader reader, ItemPropertiesType result)
+		public override void WE(XmlReader reader, QVY result)
 		{
-			if (ProcessBeginXmlElement(reader))
+			if (OE(reader))
 			{
-				ReadXmlElement(reader);
+				AE(reader);
 			}
 
 			do
@@ -1487,16 +1489,16 @@ namespace Rebex.Exchange
 
 								// An empty BaseShape leaves the default enum value, and no
 								// Specified flag exists to mark it absent.
-								result.BaseShape = DefaultShapeNamesParser.ParseXml(value);
+								result.D = DefaultShapeNamesTypeParser.Parse(value);
 								break;
 							}
 						}
 						case "AdditionalProperties":
 						{
 							var children = reader.ReadSubtree();
-							var items = new List<BasePathToElementType>();
+							var items = new List<GDY>();
 
-							while (ProcessIteration(children))
+							while (JE(children))
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -1504,46 +1506,49 @@ namespace Rebex.Exchange
 									{
 										case "FieldURI":
 										{
-											this.FieldUri_ = PathToUnindexedFieldType.Instance("FieldURI");
-											items.Add(this.FieldUri_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "FieldURI");
+											this.FieldUri_ = CZ.UE("FieldURI");
+											items.Add(this.FieldUri_.WE(children.ReadSubtree()));
+											TE(reader, "FieldURI");
 											break;
 										}
 										case "ExtendedFieldURI":
 										{
-											ExtendedFieldUri_ = ExtendedPropertyUriType.Instance("ExtendedFieldURI");
-											items.Add(ExtendedFieldUri_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "ExtendedFieldURI");
+											ExtendedFieldUri_ = XV.UE("ExtendedFieldURI");
+											items.Add(ExtendedFieldUri_.WE(children.ReadSubtree()));
+											TE(reader, "ExtendedFieldURI");
 											break;
 										}
 										case "IndexedFieldURI":
 										{
-											this.IndexedFieldUri_ = IndexedFieldURIType.Instance("IndexedFieldURI");
-											items.Add(this.IndexedFieldUri_.Deserialize(children.ReadSubtree()));
-											ValidateEndElement(reader, "IndexedFieldURI");
+											this.IndexedFieldUri_ = DZ.UE("IndexedFieldURI");
+											items.Add(this.IndexedFieldUri_.WE(children.ReadSubtree()));
+											TE(reader, "IndexedFieldURI");
 											break;
 										}
 									}
 								}
 
-								ReadXmlElement(children);
+								AE(children);
 							}
 
-							result.AdditionalProperties = items.ToArray();
+							result.C = items.ToArray();
 							break;
 						}
 					}
 				}
 
-				if (EndXmlElementPending)
+				if (YE)
 				{
-					ReadXmlElement(reader);
+					AE(reader);
 				}
-			} while (ProcessNextXmlElement(reader));
+			} while (RE(reader));
 		}
 
 	}
 
+	// Not built: ConversationActionMode repeats IRC (EwsGeneratedReaders.cs, KVY) and FolderShapeMode repeats BQC
+	// (Rebex.Exchange.3.cs); nothing calls them.
+#if EWS_PARSERS_UNCONVERTED
 	/// <remarks>Deserializes ConversationActionType.</remarks>
 	internal class ConversationActionMode : XmlParser<ConversationActionType>
 	{

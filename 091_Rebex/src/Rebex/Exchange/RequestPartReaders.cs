@@ -4,61 +4,6 @@ using System.Xml;
 
 namespace Rebex.Exchange
 {
-	/// <summary>
-	/// Reads an AttachmentShape (YVY), the opposite of FGW: IncludeMimeContent and FilterHtmlContent.
-	/// </summary>
-	internal class AttachmentShapeReader : BE<YVY>
-	{
-		public AttachmentShapeReader(string name) : base(name)
-		{
-		}
-
-		public static AttachmentShapeReader UE(string name)
-		{
-			AttachmentShapeReader instance = ZE.R<AttachmentShapeReader>(name);
-			if (instance == null)
-			{
-				instance = new AttachmentShapeReader(name);
-				ZE.Q(instance);
-			}
-			return instance;
-		}
-
-		public override void WE(XmlReader reader, YVY shape)
-		{
-			if (OE(reader))
-			{
-				AE(reader);
-			}
-			do
-			{
-				if ((reader.NodeType == XmlNodeType.Element || reader.NodeType == XmlNodeType.Attribute) && !reader.IsEmptyElement)
-				{
-					switch (reader.LocalName)
-					{
-					case "IncludeMimeContent":
-						reader.Read();
-						shape.D = XmlConvert.ToBoolean(reader.Value);
-						break;
-					case "FilterHtmlContent":
-						reader.Read();
-						shape.C = XmlConvert.ToBoolean(reader.Value);
-						break;
-					}
-				}
-				if (YE)
-				{
-					AE(reader);
-				}
-			}
-			while (RE(reader));
-		}
-	}
-
-	/// <summary>
-	/// Reads the part every subscription request has, the opposite of RequestWriterParts.Subscription:
-	/// the SubscribeToAllFolders attribute, FolderIds and EventTypes. True when the node was one of them.
-	/// </summary>
 	internal static class SubscriptionRequestReaderParts
 	{
 		public static bool Read(HE owner, XmlReader reader, SubscriptionRequestBase value)

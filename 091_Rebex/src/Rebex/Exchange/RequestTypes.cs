@@ -11,12 +11,18 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// AttachmentShapeType of GetAttachment: D IncludeMimeContent, C FilterHtmlContent.
+	/// AttachmentShapeType of GetAttachment: D IncludeMimeContent, C FilterHtmlContent, the body type and additional
+	/// properties (read by UserConfigurationPropertiesMode, RebexExchange.cs).
 	/// </summary>
 	internal class YVY
 	{
 		public bool D;
+		public bool IncludeMimeContentSpecified;
+		public BodyTypeResponseType BodyType;
+		public bool BodyTypeSpecified;
 		public bool C;
+		public bool FilterHtmlContentSpecified;
+		public GDY[] AdditionalProperties;
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an association and a master.
 	/// </summary>
-	internal class WZW : TPC<RBY>
+	internal class WZW : XmlObjectWriter<RBY>
 	{
 
 	
@@ -35,11 +35,11 @@ namespace Rebex.Exchange
 			// The cache key joins namespace and element name, so the same type with another name
 			// gets a separate writer.
 			var singletonId = $"{ns}/{qname}";
-			var singleton = VE.T<WZW>(singletonId);
+			var singleton = XmlWriterCache.Find<WZW>(singletonId);
 			if (singleton == null)
 			{
 				singleton = new WZW(qname, ns);
-				VE.J(singleton);
+				XmlWriterCache.Add(singleton);
 			}
 			return singleton;
 		}
@@ -49,11 +49,11 @@ namespace Rebex.Exchange
 		/// </summary>
 		/// <param name="writer">An <see cref="T:System.Xml.XmlWriter">XmlWriter</see> instance to write with..</param>
 		/// <param name="value">The object to write.</param>
-		public override void WE(System.Xml.XmlWriter writer, RBY value)
+		public override void Write(System.Xml.XmlWriter writer, RBY value)
 		{
 			// With no element name only the content is written, and the caller supplies the
 			// enclosing element.
-			if (this.ElementName != null) writer.WriteStartElement(QPC.V(XmlNamespace), this.ElementName, XmlNamespace);
+			if (this.ElementName != null) writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), this.ElementName, XmlNamespace);
 			this.baseWriter.WE(writer, value);
 			// Association comes before Master, and either one is left out when it is null.
 			if (value.KR != null)

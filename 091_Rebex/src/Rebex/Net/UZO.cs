@@ -57,7 +57,7 @@ namespace Rebex.Net
 			if (certificate.KeyAlgorithm == KeyAlgorithm.RSA)
 			{
 				SignatureHashAlgorithm value;
-				if (protocol >= TlsProtocol.Tls12)
+				if (protocol >= TlsProtocol.TLS12)
 				{
 					signatureKey = KeyAlgorithm.RSA;
 					signatureHash = (value = (SignatureHashAlgorithm)4);
@@ -75,7 +75,7 @@ namespace Rebex.Net
 			}
 			// A certificate that is not RSA is signed with SHA-1, and the signature is DSA-encoded
 			// before sending.
-			if (protocol >= TlsProtocol.Tls12)
+			if (protocol >= TlsProtocol.TLS12)
 			{
 				signatureKey = KeyAlgorithm.DSA;
 				signatureHash = SignatureHashAlgorithm.SHA1;
@@ -90,9 +90,9 @@ namespace Rebex.Net
 			: base(BVO.T)
 		{
 			// Export RSA key exchange is refused from TLS 1.1 on.
-			if (protocol >= TlsProtocol.Tls11)
+			if (protocol >= TlsProtocol.TLS11)
 			{
-				throw new TlsException(XVO.InternalError, "Unsupported cipher suite.");
+				throw new TlsException(AlertDescription.InternalError, "Unsupported cipher suite.");
 			}
 			keyP = parameters.Modulus;
 			keyG = parameters.Exponent;
@@ -113,12 +113,12 @@ namespace Rebex.Net
 			// Only RSA certificates can sign elliptic-curve parameters here.
 			if (certificate.KeyAlgorithm != KeyAlgorithm.RSA)
 			{
-				throw new TlsException(XVO.InternalError, "Unexpected algorithm.");
+				throw new TlsException(AlertDescription.InternalError, "Unexpected algorithm.");
 			}
 			// The point length is written as a single byte, so 255 is the limit.
 			if (publicKey.Length > 255)
 			{
-				throw new TlsException(XVO.InternalError, "Unsupported key.");
+				throw new TlsException(AlertDescription.InternalError, "Unsupported key.");
 			}
 			// Example: a 65-byte point gives a keyG of 1 + 2 + 1 + 65 = 69 bytes.
 			ZK writer = new ZK();
@@ -128,7 +128,7 @@ namespace Rebex.Net
 			writer.QC(publicKey);
 			keyG = writer.Q();
 			SignatureHashAlgorithm value;
-			if (protocol >= TlsProtocol.Tls12)
+			if (protocol >= TlsProtocol.TLS12)
 			{
 				signatureKey = KeyAlgorithm.RSA;
 				signatureHash = (value = (SignatureHashAlgorithm)4);
@@ -159,13 +159,13 @@ namespace Rebex.Net
 				// constructor writes.
 				if (curveType != 3)
 				{
-					throw new TlsException(XVO.DecodeError, "Invalid ServerKeyExchange message.");
+					throw new TlsException(AlertDescription.DecodeError, "Invalid ServerKeyExchange message.");
 				}
 				int curveId = reader.PC();
 				int pointLength = reader.WC();
 				byte[] point = reader.YC(pointLength);
 				int paramsEnd = position = reader.V;
-				if (protocol >= TlsProtocol.Tls12)
+				if (protocol >= TlsProtocol.TLS12)
 				{
 					YZO.CW(buffer, ref position, out signatureHash, out signatureKey);
 				}
@@ -224,7 +224,7 @@ namespace Rebex.Net
 										{
 											return;
 										}
-										if (protocol >= TlsProtocol.Tls12)
+										if (protocol >= TlsProtocol.TLS12)
 										{
 											YZO.CW(buffer, ref position, out signatureHash, out signatureKey);
 										}
@@ -245,7 +245,7 @@ namespace Rebex.Net
 						}
 					}
 				}
-				throw new TlsException(XVO.DecodeError, "Invalid ServerKeyExchange message.");
+				throw new TlsException(AlertDescription.DecodeError, "Invalid ServerKeyExchange message.");
 			}
 		}
 
@@ -354,7 +354,7 @@ namespace Rebex.Net
 			// The certificate's key type must match the algorithm the peer stated.
 			if (signatureKey.HasValue && keyAlgorithm != signatureKey.Value)
 			{
-				throw new TlsException(XVO.InternalError, "Unexpected algorithm.");
+				throw new TlsException(AlertDescription.InternalError, "Unexpected algorithm.");
 			}
 			if (keyAlgorithm == KeyAlgorithm.RSA)
 			{
@@ -378,7 +378,7 @@ namespace Rebex.Net
 			}
 			if (signature == null)
 			{
-				throw new TlsException(XVO.DecodeError, "Invalid ServerKeyExchange message.");
+				throw new TlsException(AlertDescription.DecodeError, "Invalid ServerKeyExchange message.");
 			}
 			byte[] dsaSignature;
 			try
@@ -387,12 +387,12 @@ namespace Rebex.Net
 			}
 			catch (CryptographicException innerException)
 			{
-				throw new TlsException(FVO.Fatal, XVO.DecodeError, "Invalid ServerKeyExchange message.", innerException);
+				throw new TlsException(AlertLevel.Fatal, AlertDescription.DecodeError, "Invalid ServerKeyExchange message.", innerException);
 			}
 			// DSA signatures are only checked with SHA-1.
 			if (signatureHash.HasValue && signatureHash.Value != SignatureHashAlgorithm.SHA1)
 			{
-				throw new TlsException(XVO.InternalError, "Unsupported algorithm.");
+				throw new TlsException(AlertDescription.InternalError, "Unsupported algorithm.");
 			}
 			IHashTransform iHashTransform = new HashingAlgorithm(HashingAlgorithmId.SHA1).CreateTransform();
 			HashParameters(iHashTransform, clientRandom, serverRandom);

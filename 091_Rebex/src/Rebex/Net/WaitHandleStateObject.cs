@@ -13,7 +13,7 @@ namespace Rebex.Net
 		/// The callback and state are only stored here. This class never invokes the callback.
 		/// </summary>
 		readonly AsyncOperationCallback m_callback;
-		readonly AsyncOperationState m_state;
+		readonly OperationState m_state;
 
 		bool m_completed = false;
 		object[] m_results;
@@ -24,7 +24,7 @@ namespace Rebex.Net
 		/// <param name="callback">Callback to be invoked when the
 		/// operation completes.</param>
 		/// <param name="state">The state of the operation.</param>
-		public WaitHandleStateObject(AsyncOperationCallback callback, AsyncOperationState state)
+		public WaitHandleStateObject(AsyncOperationCallback callback, OperationState state)
 		{
 			m_lock = new object();
 			m_callback = callback;
@@ -71,7 +71,7 @@ namespace Rebex.Net
 		/// <summary>
 		/// Returns a reference to the operation state.
 		/// </summary>
-		public AsyncOperationState State
+		public OperationState State
 		{
 			get
 			{

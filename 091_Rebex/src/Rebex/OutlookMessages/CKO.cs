@@ -4,11 +4,11 @@ using System.IO;
 namespace Rebex.OutlookMessages
 {
 	/// <summary>
-	/// BinaryWriter over HK. D is the current length of the underlying stream.
+	/// BinaryWriter over a SmartMemoryStream. D is the current length of the underlying stream.
 	/// </summary>
 	internal class CKO : BinaryWriter
 	{
-		public CKO() : base(new HK())
+		public CKO() : base(new SmartMemoryStream())
 		{
 		}
 		public long D

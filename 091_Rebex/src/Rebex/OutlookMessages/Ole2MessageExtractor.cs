@@ -45,7 +45,7 @@ namespace Rebex.OutlookMessages
 						using (var innerStream = new MemoryStream(fileContents, 0, fileContents.Length, false, false) { Position = i })
 						using (var compoundFile = new EJO(innerStream, false))
 						{
-							var contentsStream = compoundFile.YW("CONTENTS");
+							var contentsStream = compoundFile.GetEntry("CONTENTS");
 							if (contentsStream == null)
 								throw new CompoundFileException("Compound file doesn't contain the 'CONTENTS' stream.");
 

@@ -92,8 +92,8 @@ namespace Rebex.Security
 			}
 			else
 			{
-				MO decoded = MO.XU(attribute.R);
-				string text = decoded.OG;
+				StringIO decoded = StringIO.Decode(attribute.R);
+				string text = decoded.Value;
 				// A value that cannot be decoded as text also falls back to hex.
 				if (text == null)
 				{

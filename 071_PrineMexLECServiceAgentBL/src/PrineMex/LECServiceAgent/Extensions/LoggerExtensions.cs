@@ -24,4 +24,10 @@ public static class LoggerExtensions
                 text, loggingType);
         }
     }
+
+    /// <summary>
+    /// Logs an information line of the cloud link, under the source's type name.
+    /// </summary>
+    public static void LogInformation(this object source, string text) =>
+        Log($"{source?.GetType().Name}: {text}", null, LogLevel.Info, LogSection.Lec);
 }

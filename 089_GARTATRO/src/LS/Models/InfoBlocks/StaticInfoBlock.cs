@@ -9,6 +9,9 @@ namespace LS.Models.InfoBlocks
         /// <summary>The asset-recognition (CDR) banner of the Asset Radar log reports.</summary>
         public static readonly StaticInfoBlock CdrIsDisabled = new StaticInfoBlock(1);
 
+        /// <summary>The website settings' multi-factor sign-in notice, shown while the installation isn't linked to the cloud (id: the next free one).</summary>
+        public static readonly StaticInfoBlock MultiFactorAuthentication = new StaticInfoBlock(2);
+
         public int InfoBlockId { get; }
 
         private StaticInfoBlock(int infoBlockId)

@@ -21,6 +21,8 @@ namespace LS.WS.Exclude
 
         public object ReturnObject { get; set; }
 
+        public object ReturnValue { get; set; }
+
         public string GetJson()
         {
             return JsonConvert.SerializeObject(this);

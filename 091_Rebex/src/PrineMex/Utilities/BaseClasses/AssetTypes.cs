@@ -62,7 +62,11 @@ namespace PrineMex.Utilities.BaseClasses
         iPad = 204,
         iPod,
         iPhone,
-        Monitor = 208
+        Monitor = 208,
+        /// <summary>
+        /// A device known only by its address and MAC (told nowhere: the next number free on both sides, after the console's 209-213).
+        /// </summary>
+        Device = 214
         
 
 

@@ -95,6 +95,8 @@ namespace Rebex.Security.Certificates
 		public byte[] SignHash(byte[] hash, SignatureHashAlgorithm hashAlgorithm, bool flag)
 		{
 			RSA rsa = _certificate.GetRSAPrivateKey();
+			if (rsa != null && hashAlgorithm == SignatureHashAlgorithm.MD5SHA1)
+				return SignMd5Sha1(rsa, hash);
 			if (rsa != null)
 				return rsa.SignHash(hash, AsymmetricKeyAlgorithm.GetHashName(hashAlgorithm), RSASignaturePadding.Pkcs1);
 			DSA dsa = _certificate.GetDSAPrivateKey();
@@ -133,12 +135,62 @@ namespace Rebex.Security.Certificates
 		public bool VerifyHash(byte[] hash, SignatureHashAlgorithm hashAlgorithm, byte[] signature)
 		{
 			RSA rsa = _certificate.GetRSAPublicKey();
+			if (rsa != null && hashAlgorithm == SignatureHashAlgorithm.MD5SHA1)
+				return VerifyMd5Sha1(rsa, hash, signature);
 			if (rsa != null)
 				return rsa.VerifyHash(hash, signature, AsymmetricKeyAlgorithm.GetHashName(hashAlgorithm), RSASignaturePadding.Pkcs1);
 			DSA dsa = _certificate.GetDSAPublicKey();
 			if (dsa != null)
 				return dsa.VerifySignature(hash, signature, DSASignatureFormat.Rfc3279DerSequence);
 			throw new CryptographicException("Unsupported key algorithm.");
+		}
+
+		/// <summary>
+		/// The RSA signature of an MD5SHA1 hash (TLS before 1.2, RFC 4346 7.4.3): PKCS#1 v1.5 block type 1 over
+		/// the 36 bytes themselves, with no DigestInfo, which the .NET RSA has no padding for.
+		/// </summary>
+		private static byte[] SignMd5Sha1(RSA rsa, byte[] hash)
+		{
+			RSAParameters key = rsa.ExportParameters(true);
+			System.Numerics.BigInteger modulus = ToNumber(key.Modulus);
+			System.Numerics.BigInteger value = System.Numerics.BigInteger.ModPow(ToNumber(Md5Sha1Block(hash, key.Modulus.Length)), ToNumber(key.D), modulus);
+			return ToBytes(value, key.Modulus.Length);
+		}
+
+		private static bool VerifyMd5Sha1(RSA rsa, byte[] hash, byte[] signature)
+		{
+			RSAParameters key = rsa.ExportParameters(false);
+			System.Numerics.BigInteger value = ToNumber(signature);
+			System.Numerics.BigInteger modulus = ToNumber(key.Modulus);
+			if (value >= modulus)
+				return false;
+			byte[] block = ToBytes(System.Numerics.BigInteger.ModPow(value, ToNumber(key.Exponent), modulus), key.Modulus.Length);
+			return CryptographicOperations.FixedTimeEquals(block, Md5Sha1Block(hash, key.Modulus.Length));
+		}
+
+		private static byte[] Md5Sha1Block(byte[] hash, int length)
+		{
+			if (hash.Length + 11 > length)
+				throw new CryptographicException("The key is too short.");
+			byte[] block = new byte[length];
+			block[1] = 1;
+			for (int i = 2; i < length - hash.Length - 1; i++)
+				block[i] = 0xFF;
+			Array.Copy(hash, 0, block, length - hash.Length, hash.Length);
+			return block;
+		}
+
+		private static System.Numerics.BigInteger ToNumber(byte[] data)
+		{
+			return new System.Numerics.BigInteger(data, true, true);
+		}
+
+		private static byte[] ToBytes(System.Numerics.BigInteger value, int length)
+		{
+			byte[] bytes = value.ToByteArray(true, true);
+			byte[] result = new byte[length];
+			Array.Copy(bytes, 0, result, length - bytes.Length, bytes.Length);
+			return result;
 		}
 
 		internal Certificate(X509Certificate2 certificate)

@@ -79,6 +79,41 @@ namespace Rebex.Security.Certificates
 			return result;
 		}
 
+		/// <summary>
+		/// The chain from the leaf up through the store's certificates and the system's (CertificateEngine's way in),
+		/// logged to logWriter when given.
+		/// </summary>
+		internal static CertificateChain BuildFrom(Certificate leaf, CertificateStore store, ILogWriter logWriter)
+		{
+			CertificateChain chain = Build(leaf, store);
+			Log(logWriter, "Built a chain of " + chain.Count + " certificate(s).");
+			return chain;
+		}
+
+		/// <summary>
+		/// The log writer of the current certificate engine (null when it has none).
+		/// </summary>
+		internal static ILogWriter C()
+		{
+			return CertificateEngine.GetEngineOrDefault().LogWriter;
+		}
+
+		/// <summary>
+		/// Validate(serverName) with the given options, its result logged to logWriter when given.
+		/// </summary>
+		internal ValidationResult Validate(string serverName, ValidationOptions options, ILogWriter logWriter)
+		{
+			ValidationResult result = Validate(serverName);
+			Log(logWriter, "Validation result: " + result.Status + ".");
+			return result;
+		}
+
+		private static void Log(ILogWriter logWriter, string message)
+		{
+			if (logWriter != null)
+				logWriter.Write(LogLevel.Debug, typeof(CertificateChain), 0, "Certificate", message);
+		}
+
 		internal static CertificateChain FromX509(X509Certificate certificate, X509Chain chain)
 		{
 			var result = new CertificateChain();

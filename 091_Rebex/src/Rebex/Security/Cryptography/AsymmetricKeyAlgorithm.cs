@@ -9,11 +9,11 @@ namespace Rebex.Security.Cryptography
 {
 	/// <summary>
 	/// An RSA or DSA key pair over the managed .NET algorithms: generated, imported from PKCS#8 or
-	/// SubjectPublicKeyInfo, signing and checking hashes. (Rebex.cs declares another, abstract class of this
-	/// name over Windows CNG; that file is left out.)
+	/// SubjectPublicKeyInfo, signing and checking hashes. (Rebex.cs's abstract byte-array key class of this
+	/// name is built as XW; the CNG key classes' API is in AsymmetricKeyAlgorithm.Keys.cs.)
 	/// </summary>
 	[ComVisible(false)]
-	public class AsymmetricKeyAlgorithm : IDisposable
+	public partial class AsymmetricKeyAlgorithm : IDisposable
 	{
 		private AsymmetricAlgorithm _key;
 		private AsymmetricKeyAlgorithmId _algorithm;
@@ -91,15 +91,14 @@ namespace Rebex.Security.Cryptography
 
 		public PrivateKeyInfo GetPrivateKey()
 		{
-			if (!_hasPrivateKey)
-				throw new CryptographicException("The key has no private part.");
-			return new PrivateKeyInfo(Key.ExportPkcs8PrivateKey());
+			EnsurePrivate();
+			return new PrivateKeyInfo(ExportPrivateKey());
 		}
 
 		public PublicKeyInfo GetPublicKey()
 		{
 			PublicKeyInfo info = new PublicKeyInfo();
-			HO.HT(info, Key.ExportSubjectPublicKeyInfo());
+			HO.HT(info, ExportPublicKey());
 			return info;
 		}
 
@@ -120,6 +119,12 @@ namespace Rebex.Security.Cryptography
 		}
 
 		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		private void ReleaseKey()
 		{
 			if (_key != null && _ownsKey)
 				_key.Dispose();
@@ -152,7 +157,7 @@ namespace Rebex.Security.Cryptography
 
 		private void SetKey(AsymmetricKeyAlgorithmId algorithm, AsymmetricAlgorithm key)
 		{
-			Dispose();
+			ReleaseKey();
 			_algorithm = algorithm;
 			_key = key;
 		}

@@ -30,7 +30,7 @@ namespace Rebex.Security.Cryptography
 
 		private BCryptAlgorithmIdentifiers signatureAlgorithm;
 		private BCryptAlgorithmIdentifiers keyExchangeAlgorithm;
-		private BCryptKeyHandle key;
+		private CngNative.KeyHandle key;
 		private static Dictionary<BCryptAlgorithmIdentifiers, HashingAlgorithmId> signatureAlgorithms;
 		private static Dictionary<BCryptAlgorithmIdentifiers, BCryptAlgorithmIdentifiers> keySignatureLookup;
 		private static Dictionary<BCryptAlgorithmIdentifiers, BCryptAlgorithmIdentifiers> keySignatureLookupReverse;
@@ -121,11 +121,11 @@ namespace Rebex.Security.Cryptography
 			// BCRYPT Key Blob
 			byte[] keyBlob = this.DecodePrivateKey(privateKey, usage);
 
-			BCryptKeyHandle importKey = new BCryptKeyHandle();
-			using (var provider = new BCryptAlgorithmHandle(this.AlgorithmToUse()))
+			CngNative.KeyHandle importKey = new CngNative.KeyHandle();
+			using (var provider = new CngAlgorithmProvider(new System.Security.Cryptography.CngAlgorithm(this.AlgorithmToUse().Name)))
 			{
-				uint result = NativeMethods.BCryptImportKeyPair(
-					BCryptAlgorithmHandle.GetHandle(provider),
+				uint result = CngNative.ImportKeyPair(
+					(CngNative.AlgorithmHandle)provider,
 					importKey,
 					"ECCPRIVATEBLOB",
 					out this.key,
@@ -133,7 +133,7 @@ namespace Rebex.Security.Cryptography
 					keyBlob.Length,
 					0);
 
-				NativeMethods.CheckError(result);
+				CngNative.CheckStatus(result);
 			}
 
 			// Only builds the factory; copying the key runs when the fallback is first requested.
@@ -147,11 +147,11 @@ namespace Rebex.Security.Cryptography
 			// BCRYPT Key Blob
 			byte[] keyBlob = this.DecodePublicKey(publicKey, usage);
 
-			BCryptKeyHandle importKey = new BCryptKeyHandle();
-			using (var provider = new BCryptAlgorithmHandle(this.AlgorithmToUse()))
+			CngNative.KeyHandle importKey = new CngNative.KeyHandle();
+			using (var provider = new CngAlgorithmProvider(new System.Security.Cryptography.CngAlgorithm(this.AlgorithmToUse().Name)))
 			{
-				uint result = NativeMethods.BCryptImportKeyPair(
-					BCryptAlgorithmHandle.GetHandle(provider),
+				uint result = CngNative.ImportKeyPair(
+					(CngNative.AlgorithmHandle)provider,
 					importKey,
 					"ECCPUBLICBLOB",
 					out this.key,
@@ -159,7 +159,7 @@ namespace Rebex.Security.Cryptography
 					keyBlob.Length,
 					0);
 
-				NativeMethods.CheckError(result);
+				CngNative.CheckStatus(result);
 			}
 
 			this.InitializeFallback(new Action<BCryptEllipticCurveAlgorithm>(this.CopyPublicKeyTo));
@@ -181,7 +181,7 @@ namespace Rebex.Security.Cryptography
 
 			int length;
 			// The first call passes a null buffer and only returns the signature length.
-			uint result = NativeMethods.BCryptSignHash(
+			uint result = CngNative.SignHash(
 				this.key,
 				IntPtr.Zero,
 				hash,
@@ -191,11 +191,11 @@ namespace Rebex.Security.Cryptography
 				out length,
 				0);
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 
 			// Sign it
 			byte[] signature = new byte[length];
-			result = NativeMethods.BCryptSignHash(
+			result = CngNative.SignHash(
 				this.key,
 				IntPtr.Zero,
 				hash,
@@ -205,7 +205,7 @@ namespace Rebex.Security.Cryptography
 				out length,
 				0);
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 
 			return signature;
 		}
@@ -225,7 +225,7 @@ namespace Rebex.Security.Cryptography
 			byte[] hash = this.ProducePreTransformationHash(data);
 
 			// signature should have the same length as key
-			uint result = NativeMethods.BCryptVerifySignature(
+			uint result = CngNative.VerifySignature(
 				this.key,
 				IntPtr.Zero,
 				hash,
@@ -239,7 +239,7 @@ namespace Rebex.Security.Cryptography
 			if (result == InvalidSignatureStatus)
 				return false;
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 
 			return true;
 		}
@@ -259,7 +259,7 @@ namespace Rebex.Security.Cryptography
 
 			this.EnsurePrivate();
 
-			BCryptKeyHandle otherPublicKeyHandle;
+			CngNative.KeyHandle otherPublicKeyHandle;
 			// A temporary instance with the key-exchange id parses the peer key. Its handle is
 			// detached before Dispose so the deriver receives it.
 			using (var p = new BCryptEllipticCurveAlgorithm(this.KeyId, this.AllowedUsage, this.keyExchangeAlgorithm, this.KeySizeValue, this.PlaintextExportPolicyMask))
@@ -269,7 +269,7 @@ namespace Rebex.Security.Cryptography
 				p.key = null;
 			}
 
-			return new BCryptKeyMaterialDeriver(this.key, otherPublicKeyHandle);
+			return new Rebex.Security.CngKeyMaterialDeriver(this.key, otherPublicKeyHandle);
 		}
 
 		/// <inheritdoc/>
@@ -289,28 +289,28 @@ namespace Rebex.Security.Cryptography
 			uint blobLength;
 
 			// The first call only gets the size; the second exports into a buffer of that size.
-			uint result = NativeMethods.BCryptExportKey(
+			uint result = CngNative.ExportKey(
 				this.key,
-				new BCryptKeyHandle(),
+				new CngNative.KeyHandle(),
 				"ECCPUBLICBLOB",
 				null,
 				0,
 				out blobLength,
 				0);
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 
 			byte[] blob = new byte[blobLength];
-			result = NativeMethods.BCryptExportKey(
+			result = CngNative.ExportKey(
 				this.key,
-				new BCryptKeyHandle(),
+				new CngNative.KeyHandle(),
 				"ECCPUBLICBLOB",
 				blob,
 				blobLength,
 				out blobLength,
 				0);
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 			return this.RepackToSubjectPublicKeyInfo(blob);
 		}
 
@@ -333,20 +333,20 @@ namespace Rebex.Security.Cryptography
 		[SecuritySafeCritical]
 		protected override void GenerateKey()
 		{
-			using (var p = new BCryptAlgorithmHandle(this.AlgorithmToUse()))
+			using (var p = new CngAlgorithmProvider(new System.Security.Cryptography.CngAlgorithm(this.AlgorithmToUse().Name)))
 			{
-				uint result = NativeMethods.BCryptGenerateKeyPair(
-					BCryptAlgorithmHandle.GetHandle(p),
+				uint result = CngNative.GenerateKeyPair(
+					(CngNative.AlgorithmHandle)p,
 					out this.key,
 					KeySize,
 					0);
 
-				NativeMethods.CheckError(result);
+				CngNative.CheckStatus(result);
 
 				// A generated key pair cannot be used until it is finalized.
-				result = NativeMethods.BCryptFinalizeKeyPair(this.key, 0);
+				result = CngNative.FinalizeKeyPair(this.key, 0);
 
-				NativeMethods.CheckError(result);
+				CngNative.CheckStatus(result);
 			}
 
 			this.InitializeFallback(new Action<BCryptEllipticCurveAlgorithm>(this.CopyGeneratedKeyTo));
@@ -360,28 +360,28 @@ namespace Rebex.Security.Cryptography
 
 			uint blobLength;
 
-			uint result = NativeMethods.BCryptExportKey(
+			uint result = CngNative.ExportKey(
 				this.key,
-				new BCryptKeyHandle(),
+				new CngNative.KeyHandle(),
 				"ECCPRIVATEBLOB",
 				null,
 				0,
 				out blobLength,
 				0);
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 
 			byte[] blob = new byte[blobLength];
-			result = NativeMethods.BCryptExportKey(
+			result = CngNative.ExportKey(
 				this.key,
-				new BCryptKeyHandle(),
+				new CngNative.KeyHandle(),
 				"ECCPRIVATEBLOB",
 				blob,
 				blobLength,
 				out blobLength,
 				0);
 
-			NativeMethods.CheckError(result);
+			CngNative.CheckStatus(result);
 			return blob;
 		}
 

@@ -10,6 +10,51 @@ namespace Rebex.Security.Cryptography
 		/// </summary>
 		public static bool UseFipsAlgorithmsOnly { get { return false; } }
 
+		/// <summary>
+		/// A DSA signature as r and s one after the other (as signed) in its DER form, SEQUENCE { r, s }
+		/// (RFC 3279 2.2.2); other signatures are returned as they are.
+		/// </summary>
+		public static byte[] EncodeSignature(byte[] signature, Rebex.Security.Certificates.KeyAlgorithm algorithm)
+		{
+			if (algorithm != Rebex.Security.Certificates.KeyAlgorithm.DSA)
+				return signature;
+			int half = signature.Length / 2;
+			var writer = new System.Formats.Asn1.AsnWriter(System.Formats.Asn1.AsnEncodingRules.DER);
+			writer.PushSequence();
+			writer.WriteIntegerUnsigned(new ReadOnlySpan<byte>(signature, 0, half));
+			writer.WriteIntegerUnsigned(new ReadOnlySpan<byte>(signature, half, signature.Length - half));
+			writer.PopSequence();
+			return writer.Encode();
+		}
+
+		/// <summary>
+		/// The DER form of a DSA signature back as r and s one after the other, each 20 bytes (the SHA-1 size
+		/// DSA signs with here) or as long as the longer of them.
+		/// </summary>
+		public static byte[] DecodeSignature(byte[] signature, Rebex.Security.Certificates.KeyAlgorithm algorithm)
+		{
+			if (algorithm != Rebex.Security.Certificates.KeyAlgorithm.DSA)
+				return signature;
+			try
+			{
+				var reader = new System.Formats.Asn1.AsnReader(signature, System.Formats.Asn1.AsnEncodingRules.DER);
+				var sequence = reader.ReadSequence();
+				byte[] r = Pkcs.INTEGER.ToBinary(sequence.ReadIntegerBytes().ToArray());
+				byte[] s = Pkcs.INTEGER.ToBinary(sequence.ReadIntegerBytes().ToArray());
+				sequence.ThrowIfNotEmpty();
+				reader.ThrowIfNotEmpty();
+				int size = Math.Max(20, Math.Max(r.Length, s.Length));
+				byte[] result = new byte[size * 2];
+				Array.Copy(r, 0, result, size - r.Length, r.Length);
+				Array.Copy(s, 0, result, size * 2 - s.Length, s.Length);
+				return result;
+			}
+			catch (System.Formats.Asn1.AsnContentException e)
+			{
+				throw new CryptographicException("Invalid DSA signature.", e);
+			}
+		}
+
 		public static RandomNumberGenerator CreateRandomNumberGenerator() { return RandomNumberGenerator.Create(); }
 
 		public static byte[] GenerateRandomBytes(int count) { return RandomNumberGenerator.GetBytes(count); }

@@ -223,27 +223,4 @@ namespace Rebex.Security.Cryptography
 		}
 	}
 
-	/// <summary>
-	/// Derives key material from an agreed secret without exposing it. (The file that also
-	/// declares this base, Rebex.Security.Cryptography.cs, is the Windows CNG implementation and
-	/// is left out of this build.)
-	/// </summary>
-	public abstract class KeyMaterialDeriver : IDisposable
-	{
-		public abstract byte[] DeriveKeyMaterial(KeyDerivationOptions options);
-
-		internal KeyMaterialDeriver()
-		{
-		}
-
-		public void Dispose()
-		{
-			Dispose(true);
-			GC.SuppressFinalize(this);
-		}
-
-		internal virtual void Dispose(bool disposing)
-		{
-		}
-	}
 }

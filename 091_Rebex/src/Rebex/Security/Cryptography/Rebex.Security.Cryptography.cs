@@ -491,19 +491,19 @@ namespace Rebex.Security
         /// </summary>
         private byte[] DeriveTlsPrf(KeyDerivationOptions options)
         {
-            if (options.D == null || options.D.Length == 0)
+            if (options.Data == null || options.Data.Length == 0)
             {
                 throw new CryptographicException("Label required.");
             }
-            if (options.C == null || options.C.Length != CngKeyMaterialDeriver.TlsPrfSeedLength)
+            if (options.Secret == null || options.Secret.Length != CngKeyMaterialDeriver.TlsPrfSeedLength)
             {
                 throw new CryptographicException("Invalid seed.");
             }
             using (CngNative.SecretHandle agreedSecret = this.GetSecret())
             {
                 List<WO> list = new List<WO>();
-                WO item = new WO(CngNative.KdfBufferType.TlsPrfLabel, options.D);
-                WO item2 = new WO(CngNative.KdfBufferType.TlsPrfSeed, options.C);
+                WO item = new WO(CngNative.KdfBufferType.TlsPrfLabel, options.Data);
+                WO item2 = new WO(CngNative.KdfBufferType.TlsPrfSeed, options.Secret);
                 list.AddRange(new WO[]
                 {
                     item,
@@ -511,9 +511,9 @@ namespace Rebex.Security
                 });
                 // The protocol version buffer is sent only when set; a value of 0 (None) leaves
                 // the choice to CNG's default.
-                if (options.O != 0)
+                if (options.Version != 0)
                 {
-                    WO item3 = new WO(CngNative.KdfBufferType.TlsPrfProtocol, options.O);
+                    WO item3 = new WO(CngNative.KdfBufferType.TlsPrfProtocol, options.Version);
                     list.Add(item3);
                 }
                 // The hash algorithm buffer is added after the label, seed and protocol, and only
@@ -699,11 +699,11 @@ namespace Rebex.Security.Cryptography
             this.keyLength = length;
         }
 
-        public override string JC
+        public override string AlgorithmName
         {
             get
             {
-                this.IC();
+                this.ThrowIfDisposed();
                 return this.algorithmName;
             }
         }
@@ -756,7 +756,7 @@ namespace Rebex.Security.Cryptography
         {
             get
             {
-                this.IC();
+                this.ThrowIfDisposed();
                 return this.blobTag;
             }
         }
@@ -772,9 +772,9 @@ namespace Rebex.Security.Cryptography
             throw new InvalidOperationException("Key already present!");
         }
 
-        public override void QC(byte[] data)
+        public override void FromPublicKey(byte[] data)
         {
-            this.IC();
+            this.ThrowIfDisposed();
             this.QC(data, this.BlobTag);
         }
 
@@ -784,7 +784,7 @@ namespace Rebex.Security.Cryptography
         /// </summary>
         public void QC(byte[] data, IY tag)
         {
-            this.IC();
+            this.ThrowIfDisposed();
             if (this.HasKey())
             {
                 EcCngAlgorithm.ThrowKeyPresent();
@@ -795,9 +795,9 @@ namespace Rebex.Security.Cryptography
             this.HasPrivateKey = false;
         }
 
-        public override void RC(byte[] data)
+        public override void FromPrivateKey(byte[] data)
         {
-            this.IC();
+            this.ThrowIfDisposed();
             this.RC(data, this.BlobTag);
         }
 
@@ -807,7 +807,7 @@ namespace Rebex.Security.Cryptography
         /// </summary>
         public void RC(byte[] data, IY tag)
         {
-            this.IC();
+            this.ThrowIfDisposed();
             if (this.HasKey())
             {
                 EcCngAlgorithm.ThrowKeyPresent();
@@ -819,15 +819,15 @@ namespace Rebex.Security.Cryptography
             this.MarkPrivateKeyPresent();
         }
 
-        public override byte[] UC()
+        public override byte[] GetPublicKey()
         {
-            this.IC();
+            this.ThrowIfDisposed();
             return this.ExportKeyCore();
         }
 
-        public override byte[] KC()
+        public override byte[] GetPrivateKey()
         {
-            this.IC();
+            this.ThrowIfDisposed();
             return this.ExportKeyBlobCore();
         }
 
@@ -837,7 +837,7 @@ namespace Rebex.Security.Cryptography
         /// </summary>
         public void EnsureKey()
         {
-            this.IC();
+            this.ThrowIfDisposed();
             if (this.HasKey())
             {
                 return;
@@ -848,7 +848,7 @@ namespace Rebex.Security.Cryptography
 
         public bool HasKey()
         {
-            this.IC();
+            this.ThrowIfDisposed();
             return this.HasPublicKey || this.HasPrivateKey;
         }
 
@@ -925,7 +925,7 @@ namespace Rebex.Security.Cryptography
             {
                 throw new CryptographicException("Unsupported EC key size.");
             }
-            byte[] publicPoint = keyInfo.KS.R;
+            byte[] publicPoint = keyInfo.KS.Contents;
             if (publicPoint.Length == 0)
             {
                 throw new CryptographicException("Invalid EC public key.");

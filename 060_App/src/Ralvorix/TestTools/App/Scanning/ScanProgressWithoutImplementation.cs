@@ -36,4 +36,10 @@ internal class ScanProgressWithoutImplementation : IScanProgress
     public void UpdateScan(string target, string scanReference, ScanProgressType scanType)
     {
     }
+
+    public bool IsScanTypeBusy(ScannedBy scanningType, PrineMex.Logging.LogSection logSection)
+    {
+        // Like the queue above: no scan is ever tracked, so none is busy.
+        return false;
+    }
 }

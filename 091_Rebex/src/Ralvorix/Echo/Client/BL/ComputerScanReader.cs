@@ -3,10 +3,11 @@ using System.Management;
 using System.Runtime.InteropServices;
 using Ralvorix.Echo.Client.BL.Scanning;
 using Ralvorix.Echo.Client.BL.Scanning.Global;
-using Ralvorix.Echo.Client.BL.Scanning.Regconvertor;
+using static Ralvorix.Echo.Client.BL.Scanning.Regconvertor;
 using Ralvorix.Echo.Client.Tools;
 using Ralvorix.Echo.Client.IBL;
 using Microsoft.Win32;
+using Ralvorix.Scanning.Utils;
 
 namespace Ralvorix.Echo.Client.BL
 {

@@ -9,7 +9,7 @@ namespace Ralvorix.Echo.Client.BL
 
         private string configPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daltelorconfiguration.xml");
 
-        public string ToXml(List<Ralvorix.Echo.Server.Domain.Model.DalteLorConfigItem> configItems)
+        public string ToXml(List<DalteLorConfigItem> configItems)
         {
             var xmlSerializer = new System.Xml.Serialization.XmlSerializer(configItems.GetType());
             using (var textWriter = new System.IO.StringWriter())

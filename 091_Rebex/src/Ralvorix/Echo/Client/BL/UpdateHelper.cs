@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
-using Ralvorix.Echo.Client.Config;
 using Ralvorix.Echo.Client.IBL;
-using Ralvorix.Echo.Client.Service;
 using Ralvorix.Echo.Client.Tools;
 using Ralvorix.Echo.Shared.Tools;
 

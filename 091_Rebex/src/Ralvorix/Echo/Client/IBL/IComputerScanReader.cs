@@ -1,5 +1,3 @@
-using Ralvorix.Echo.Client.Model;
-using Ralvorix.Echo.Client.Scanning;
 
 namespace Ralvorix.Echo.Client.IBL
 {

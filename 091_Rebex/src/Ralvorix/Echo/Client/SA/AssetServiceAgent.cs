@@ -5,7 +5,6 @@ using Ralvorix.Echo.Client.Tools;
 using Ralvorix.Echo.Server.Domain;
 using Ralvorix.Echo.Server.Domain.Enum;
 using Ralvorix.Echo.Server.Domain.Model;
-using Ralvorix.Echo.Server.IService;
 
 namespace Ralvorix.Echo.Client.SA
 {

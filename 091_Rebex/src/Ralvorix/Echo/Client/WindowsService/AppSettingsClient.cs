@@ -9,7 +9,7 @@ namespace Ralvorix.Echo.Client.WindowsService
         /// plus the scan itself.
         /// </summary>
         public long IntervalLimitInMinutes => 15;
-        public string RelayUrl => "https://relay.example/EchoService.svc";
+        public string RelayUrl => System.Configuration.ConfigurationManager.AppSettings["RelayUrl"] ?? "https://relay.example/EchoService.svc";
         public bool RelayOnly => false;
     }
 }

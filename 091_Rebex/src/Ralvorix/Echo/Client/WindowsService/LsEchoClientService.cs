@@ -27,6 +27,21 @@ namespace Ralvorix.Echo.Client.WindowsService
         {
             Logger.Info("Starting SolroZo");
 
+            // Outside the Service Control Manager (a console; Linux and Mac have none, and there .NET's
+            // ServiceBase can't be made) the scan task runs as OnStart starts it until Enter, then stops as
+            // OnStop stops it.
+            if (Environment.UserInteractive || !OperatingSystem.IsWindows())
+            {
+                var serviceStart = new ServiceStart();
+                Log.Info("=== Started in console mode; press Enter to stop ===");
+                AppDomain.CurrentDomain.UnhandledException += HandleAll;
+                serviceStart.Start();
+                Console.ReadLine();
+                serviceStart.Stop();
+                Log.Info("=== Service Stopped ===");
+                return;
+            }
+
             try
             {
                 // Run blocks until the service stops. An exception is logged and then rethrown, so
@@ -43,7 +58,7 @@ namespace Ralvorix.Echo.Client.WindowsService
         /// <summary>
         /// Logs exceptions that no other handler catches; it is attached in OnStart.
         /// </summary>
-        private void HandleAll(object sender, UnhandledExceptionEventArgs e)
+        private static void HandleAll(object sender, UnhandledExceptionEventArgs e)
         {
             Log.Error((Exception) e.ExceptionObject);
         }

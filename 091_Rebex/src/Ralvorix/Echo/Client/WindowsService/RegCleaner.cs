@@ -7,7 +7,8 @@ namespace Ralvorix.Echo.Client.WindowsService
     {
         public static void CleanUpOldDalteLorInstallersInRegistry(string dalteLorVersion)
         {
-            if (string.IsNullOrEmpty(dalteLorVersion)) return;
+            // The installers' entries are in the Windows registry, which .NET has on Windows only.
+            if (string.IsNullOrEmpty(dalteLorVersion) || !OperatingSystem.IsWindows()) return;
 
             bool installerFound = false;
 

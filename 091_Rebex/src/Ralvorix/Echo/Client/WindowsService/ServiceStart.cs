@@ -45,7 +45,7 @@ namespace Ralvorix.Echo.Client.WindowsService
             var agentScanner = ServiceLocator.GetInstance<IScanningManager>();
             var appClient = ServiceLocator.GetInstance<IAppSettingsClient>();
 
-            var assembly = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolroZo.exe");
+            var assembly = typeof(ServiceStart).Assembly.Location;
             var dalteLorVersion = FileVersionInfo.GetVersionInfo(assembly).FileVersion;
 
             RegCleaner.CleanUpOldDalteLorInstallersInRegistry(dalteLorVersion);

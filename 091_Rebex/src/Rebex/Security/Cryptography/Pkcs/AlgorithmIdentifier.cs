@@ -34,6 +34,14 @@ namespace Rebex.Security.Cryptography.Pkcs
 		}
 
 		/// <summary>
+		/// The encoded parameters, or null when they are absent.
+		/// </summary>
+		internal byte[] GetParameters()
+		{
+			return _parameters == null ? null : _parameters.R;
+		}
+
+		/// <summary>
 		/// The content-encryption cipher this identifier names (RFC 3370 2.1, RFC 3565): the CBC
 		/// modes of DES, TripleDES and AES, with the IV from the OCTET STRING parameters.
 		/// </summary>

@@ -190,7 +190,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 	}
 
 	/// <summary>
-	/// The recipients of an <see cref="EnvelopedData"/> (SET OF RecipientInfo; key transport ones are read).
+	/// The recipients of an <see cref="EnvelopedData"/> (SET OF RecipientInfo; the key transport ones are read).
 	/// </summary>
 	[ComVisible(false)]
 	public class RecipientInfoCollection : CryptographicCollection, WW
@@ -217,8 +217,9 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 		WW WW.GK(Asn1Type type, bool isConstructed, int index)
 		{
+			// the tagged kinds (key agreement, KEK, password, other) are skipped: only key transport is read
 			if (index >= 0x10000)
-				throw new CryptographicException("Only key transport recipients are supported.");
+				return null;
 			KeyTransRecipientInfo recipient = new KeyTransRecipientInfo();
 			recipient.JU(_owner);
 			ZL(recipient);

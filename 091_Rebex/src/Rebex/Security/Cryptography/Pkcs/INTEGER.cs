@@ -207,6 +207,17 @@ namespace Rebex.Security.Cryptography.Pkcs
 
 
         /// <summary>
+        /// The bytes in reverse order (big-endian to little-endian), in a new array.
+        /// </summary>
+        public static byte[] Inverse(byte[] array)
+        {
+            byte[] result = (byte[])array.Clone();
+            Array.Reverse(result);
+            return result;
+        }
+
+
+        /// <summary>
         /// Exact byte comparison with no leading-zero handling, so {0, 1} and {1} differ. Two nulls
         /// count as equal.
         /// </summary>

@@ -40,6 +40,16 @@ namespace Rebex.Security.Cryptography.Pkcs
 		/// <summary>
 		/// The DER encoding of the SubjectPublicKeyInfo.
 		/// </summary>
+		/// <summary>
+		/// The key itself: the contents of the subjectPublicKey BIT STRING.
+		/// </summary>
+		internal byte[] GetPublicKey()
+		{
+			BIT_STRING key = new BIT_STRING();
+			HO.HT(key, _publicKey.R);
+			return key.Contents;
+		}
+
 		public byte[] Encode()
 		{
 			return PO.M(this);

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using ScanCollection = Ralvorix.Echo.Client.BL.Scanning.Model.ScanCollection;
 using SerialInfo = Ralvorix.Echo.Client.BL.Scanning.Model.SerialInfo;
 using SoftwareInfo = Ralvorix.Echo.Client.BL.Scanning.Model.SoftwareInfo;
-using Tools = Ralvorix.Echo.Client.BL.Scanning.Model.Tools;
 
 namespace Ralvorix.Echo.Client.BL.Scanning
 {

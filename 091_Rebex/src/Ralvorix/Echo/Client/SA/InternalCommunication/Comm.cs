@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
-using HttpMultipartParser;
+using PrineMex.Utilities.HttpMultipartParser;
 using Ralvorix.Echo.Client.ISA;
 using Ralvorix.Echo.Client.Tools;
 using Ralvorix.Echo.Server.Domain.Enum;

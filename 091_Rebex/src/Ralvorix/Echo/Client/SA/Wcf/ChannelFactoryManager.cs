@@ -171,7 +171,8 @@ namespace Ralvorix.Echo.Client.SA.Wcf
             else
             {
                 //if no address is set, fall back to the endpointConfigurationName
-                factory = new ChannelFactory<T>(endpointConfigurationName);
+                // .NET's WCF client reads no endpoint configuration (app.config), so there is none to fall back to.
+                throw new InvalidOperationException($"No endpoint address for {endpointConfigurationName}.");
             }
             factory.Faulted += FactoryFaulted;
             factory.Open();

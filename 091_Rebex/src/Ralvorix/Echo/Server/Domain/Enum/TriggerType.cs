@@ -9,6 +9,8 @@ namespace Ralvorix.Echo.Server.Domain.Enum
 	{
 		FullScan,
 		PartialScan,
-		Event
+		Event,
+		Schedule,
+		AfterScan
 	}
 }

@@ -1,4 +1,3 @@
-using Ralvorix.Echo.Server.Domain.Dto;
 using Ralvorix.Echo.Server.Domain.Model;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,12 @@
+// Lost from the first commit: the interface its strategies implement.
+using SqlKata;
+
+namespace PrineMex.Syncer.Entities.FilterStrategy;
+
+public interface IFilterStrategy
+{
+    Query ApplyFilter(Query currentQuery, object idFilter = default);
+    string CountQuery { get; }
+    string Filter { get; }
+    bool ShouldApply(FilterConfiguration filterConfiguration);
+}

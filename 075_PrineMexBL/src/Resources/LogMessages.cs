@@ -1,0 +1,10 @@
+namespace PrineMex.BL.Resources
+{
+    /// <summary>
+    /// The BL's log-message resources (lost): each text is a placeholder that keeps its format argument.
+    /// </summary>
+    internal static class LogMessages
+    {
+        internal static string JobWasSkipped => "[" + nameof(JobWasSkipped) + " {0}]";
+    }
+}

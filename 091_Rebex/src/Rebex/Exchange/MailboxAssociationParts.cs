@@ -1,0 +1,141 @@
+using System.Xml;
+
+namespace Rebex.Exchange
+{
+	/// <summary>
+	/// The Association and Master parts of RBY (read by HLC, written by WZW). Their content is told by no file, so
+	/// each part is kept as the XML element it came in and written back as it was. Written from HLC and WZW.
+	/// </summary>
+	internal class KeptXmlElement
+	{
+		public XmlElement Element;
+	}
+
+	/// <summary>
+	/// Reads a part into a KeptXmlElement.
+	/// </summary>
+	internal abstract class KeptXmlElementReader : BE<KeptXmlElement>
+	{
+		protected KeptXmlElementReader(string name) : base(name)
+		{
+		}
+
+		protected static T UE<T>(string name, System.Func<string, T> create) where T : HE
+		{
+			T instance = ZE.R<T>(name);
+			if (instance == null)
+			{
+				instance = create(name);
+				ZE.Q(instance);
+			}
+			return instance;
+		}
+
+		public override void WE(XmlReader reader, KeptXmlElement value)
+		{
+			reader.MoveToContent();
+			value.Element = (XmlElement)new XmlDocument().ReadNode(reader);
+		}
+	}
+
+	/// <summary>
+	/// Writes a KeptXmlElement under this writer's element name: its attributes and children as read.
+	/// </summary>
+	internal abstract class KeptXmlElementWriter : XmlObjectWriter<KeptXmlElement>
+	{
+		protected KeptXmlElementWriter(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		protected static T YE<T>(string elementName, string xmlNamespace, System.Func<string, string, T> create) where T : APC
+		{
+			T instance = XmlWriterCache.Find<T>(xmlNamespace + "/" + elementName);
+			if (instance == null)
+			{
+				instance = create(elementName, xmlNamespace);
+				XmlWriterCache.Add(instance);
+			}
+			return instance;
+		}
+
+		public override void Write(XmlWriter writer, KeptXmlElement value)
+		{
+			writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+			if (value.Element != null)
+			{
+				foreach (XmlAttribute attribute in value.Element.Attributes)
+				{
+					if (attribute.Prefix != "xmlns" && attribute.Name != "xmlns")
+					{
+						attribute.WriteTo(writer);
+					}
+				}
+				foreach (XmlNode child in value.Element.ChildNodes)
+				{
+					child.WriteTo(writer);
+				}
+			}
+			writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Reads the Association part.
+	/// </summary>
+	internal class HRC : KeptXmlElementReader
+	{
+		public HRC(string name) : base(name)
+		{
+		}
+
+		public static HRC UE(string name)
+		{
+			return UE(name, n => new HRC(n));
+		}
+	}
+
+	/// <summary>
+	/// Reads the Master part.
+	/// </summary>
+	internal class ERC : KeptXmlElementReader
+	{
+		public ERC(string name) : base(name)
+		{
+		}
+
+		public static ERC UE(string name)
+		{
+			return UE(name, n => new ERC(n));
+		}
+	}
+
+	/// <summary>
+	/// Writes the Association part.
+	/// </summary>
+	internal class WLW : KeptXmlElementWriter
+	{
+		public WLW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static WLW YE(string elementName, string xmlNamespace)
+		{
+			return YE(elementName, xmlNamespace, (n, ns) => new WLW(n, ns));
+		}
+	}
+
+	/// <summary>
+	/// Writes the Master part.
+	/// </summary>
+	internal class XGW : KeptXmlElementWriter
+	{
+		public XGW(string elementName, string xmlNamespace) : base(elementName, xmlNamespace)
+		{
+		}
+
+		public static XGW YE(string elementName, string xmlNamespace)
+		{
+			return YE(elementName, xmlNamespace, (n, ns) => new XGW(n, ns));
+		}
+	}
+}

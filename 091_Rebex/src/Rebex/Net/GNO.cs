@@ -1,0 +1,24 @@
+namespace Rebex.Net
+{
+	/// <summary>
+	/// Base of the flagged and unflagged variants (FlaggedVariant, UnflaggedVariant): it keeps which of the two it is,
+	/// all its subclasses tell of it. Written from them.
+	/// </summary>
+	internal abstract class GNO
+	{
+		private readonly bool flagged;
+
+		protected GNO(bool flagged)
+		{
+			this.flagged = flagged;
+		}
+
+		/// <summary>
+		/// True for the flagged variant.
+		/// </summary>
+		public bool IsFlagged
+		{
+			get { return flagged; }
+		}
+	}
+}

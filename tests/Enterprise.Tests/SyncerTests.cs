@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using Grpc.Net.Client;
+using Microsoft.Data.SqlClient;
+using PrineMex.Syncer.Configuration;
+using PrineMex.Syncer.Entities;
+using PrineMex.Syncer.Entities.FilterStrategy;
+using PrineMex.Syncer.FullSync;
+using PrineMex.Syncer.GrpcSender;
+using PrineMex.Syncer.PendingChanges;
+using PrineMex.Syncer.RegularSync;
+using PrineMex.Syncer.RegularSync.ChangeTracking;
+using PrineMex.Syncer.RegularSync.Contexts;
+using PrineMex.Syncer.RegularSync.PendingChanges.EntitiesGroup;
+using PrineMex.Syncer.RegularSync.SendPolicies.Factory;
+using PrineMex.Syncer.Resync;
+using PrineMex.Syncer.Tracking;
+using PrineMex.Syncer.Triggers;
+using EntityRequest = Ralvorix.Asset.GRPC.EntityRequest;
+using Xunit;
+
+namespace Enterprise.Tests;
+
+/// <summary>
+/// PrineMex.Syncer on the database of stubs/SqlServer/start.sh, sending to the cloud stand-in (stubs/Cloud, started
+/// as the README says): a full sync marks every entity for sending, the regular sync sends what is marked.
+/// </summary>
+public class SyncerTests
+{
+    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
+        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
+
+    private readonly ChangeTrackingRepository _changeTracking = new();
+    private readonly EntityServiceFactory _entityServiceFactory = new(new DatabaseMetadataService());
+
+    [Fact]
+    public Task FullSync_SendsTheAssetToTheCloud_AsTheAssetMessage() => WithAsset(async (tag, assetId, cloud, configuration, resync) =>
+    {
+        var fullSync = new FullSyncService(new TrackingService(_entityServiceFactory, new TrackingRepository()), resync);
+
+        await fullSync.StartFullSyncV2(configuration, cloud.Channel(), true);
+        await RegularSync(configuration, cloud);
+
+        Assert.Contains(cloud.Get("syncs").EnumerateArray(), s => s.GetProperty("syncId").GetString() == configuration.TransactionSyncId.ToString());
+        var (action, request) = Assert.Single(Sent(cloud, assetId));
+        Assert.Equal("Insert", action);
+        Assert.Equal(EntityRequest.EntityOneofCase.Asset, request.EntityCase);
+        Assert.Equal("pc-" + tag, request.Asset.AssetName.Data);
+        Assert.Equal("unique-" + tag, request.Asset.AssetUnique.Data);
+        Assert.Equal("10.1.2.3", request.Asset.IpAddress.Data);
+        Assert.Equal(4096, (int)request.Asset.Memory.Data);
+        Assert.True(request.Asset.AssetNameLock.Data);
+    });
+
+    [Fact]
+    public Task RegularSync_SendsAChangedAsset_AsAnUpdate() => WithAsset(async (tag, assetId, cloud, configuration, resync) =>
+    {
+        await resync.Resync(Connection, RootEntity.Asset, assetId.ToString(), null, "op-" + tag);
+        await RegularSync(configuration, cloud);
+
+        Execute("UPDATE tblAssets SET AssetName = @name WHERE AssetID = @id", ("@name", "renamed-" + tag), ("@id", assetId));
+        await resync.Resync(Connection, RootEntity.Asset, assetId.ToString(), null, "op2-" + tag);
+        await RegularSync(configuration, cloud);
+
+        var sent = Sent(cloud, assetId);
+        Assert.Equal(new[] { "Insert", "Update" }, sent.Select(s => s.Action));
+        Assert.Equal("renamed-" + tag, sent[1].Request.Asset.AssetName.Data);
+        Assert.Equal("op2-" + tag, sent[1].Request.Headers.OperationId.Data);
+    });
+
+    /// <summary>An asset of the test's own in tblAssets, with the cloud stand-in and the Syncer's configuration.</summary>
+    private async Task WithAsset(Func<string, int, Cloud, SyncConfiguration, ResyncService, Task> test)
+    {
+        string tag = Guid.NewGuid().ToString("N");
+        int assetId = InsertAsset(tag);
+        try
+        {
+            using var cloud = new Cloud();
+            await test(tag, assetId, cloud, Configuration(tag), new ResyncService(_changeTracking, Array.Empty<IFilterStrategy>()));
+        }
+        finally
+        {
+            Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id", ("@entity", (int)RootEntity.Asset), ("@id", assetId.ToString()));
+            Execute("DELETE FROM tblAssets WHERE AssetID = @id", ("@id", assetId));
+        }
+    }
+
+    private async Task RegularSync(SyncConfiguration configuration, Cloud cloud)
+    {
+        var assets = new AssetContextManager(_entityServiceFactory, new AssetGrpcSender(), _changeTracking, new SendPoliciesFactory(_changeTracking));
+        var pendingChanges = new PendingChangesService(_changeTracking, new IEntitiesGroup[] { new AssetGroup() });
+        await new RegularSyncService(new IPolicyContextManager[] { assets }, pendingChanges)
+            .StartRegularSync(configuration, new UpdateSyncConfiguration(new System.Collections.Generic.Dictionary<string, System.Collections.Generic.IEnumerable<PolicyConfig>>()), null, cloud.Channel());
+    }
+
+    /// <summary>The Asset requests of the asset that reached the cloud, with their actions, in order.</summary>
+    private static System.Collections.Generic.List<(string Action, EntityRequest Request)> Sent(Cloud cloud, int assetId)
+    {
+        return cloud.Get("received?service=Asset").EnumerateArray().Where(r => r.GetProperty("entityName").GetString() == "Asset")
+            .Select(r => (Action: r.GetProperty("action").GetString(), Request: EntityRequest.Parser.ParseFrom(Convert.FromBase64String(r.GetProperty("data").GetString()))))
+            .Where(r => r.Request.Headers.EntityId == assetId.ToString()).ToList();
+    }
+
+    private static SyncConfiguration Configuration(string tag) => new()
+    {
+        ConnectionString = Connection,
+        AuthToken = "test",
+        InstallKey = Guid.NewGuid().ToString(),
+        ClientKey = Guid.NewGuid().ToString(),
+        InstallName = "install-" + tag,
+        OnPremVersion = "test",
+        TransactionSyncId = Guid.NewGuid(),
+    };
+
+    private static int InsertAsset(string tag)
+    {
+        using var connection = new SqlConnection(Connection);
+        connection.Open();
+        using var command = new SqlCommand("INSERT INTO tblAssets (AssetName, AssetUnique, IPAddress, Memory, AssetNameLock, Lastseen) " +
+                                           "OUTPUT INSERTED.AssetID VALUES (@name, @unique, '10.1.2.3', 4096, 1, GETDATE())", connection);
+        command.Parameters.AddWithValue("@name", "pc-" + tag);
+        command.Parameters.AddWithValue("@unique", "unique-" + tag);
+        return Convert.ToInt32(command.ExecuteScalar());
+    }
+
+    private static void Execute(string sql, params (string Name, object Value)[] parameters)
+    {
+        using var connection = new SqlConnection(Connection);
+        connection.Open();
+        using var command = new SqlCommand(sql, connection);
+        foreach (var (name, value) in parameters)
+            command.Parameters.AddWithValue(name, value);
+        command.ExecuteNonQuery();
+    }
+
+    /// <summary>stubs/Cloud's Cloud.dll (beside the tests) on a free port.</summary>
+    private sealed class Cloud : IDisposable
+    {
+        private readonly System.Diagnostics.Process _process;
+        private readonly string _address;
+        private readonly HttpClientHandler _handler = new() { ServerCertificateCustomValidationCallback = (_, _, _, _) => true };
+
+        public Cloud()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            _address = "https://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Cloud.dll")}\" --Port {new Uri(_address).Port}")
+                { RedirectStandardOutput = true, RedirectStandardError = true });
+            _process.BeginOutputReadLine();
+            _process.BeginErrorReadLine();
+            for (var until = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(250))
+            {
+                try { Get("pending"); return; }
+                catch (HttpRequestException) when (DateTime.UtcNow < until && !_process.HasExited) { }
+            }
+        }
+
+        public GrpcChannel Channel() => GrpcChannel.ForAddress(_address, new GrpcChannelOptions { HttpHandler = _handler, DisposeHttpClient = false });
+
+        public JsonElement Get(string path)
+        {
+            using var client = new HttpClient(_handler, false);
+            return JsonDocument.Parse(client.GetStringAsync(_address + "/" + path).GetAwaiter().GetResult()).RootElement.Clone();
+        }
+
+        public void Dispose()
+        {
+            _process.Kill();
+            _process.WaitForExit();
+            _process.Dispose();
+            _handler.Dispose();
+        }
+    }
+}
