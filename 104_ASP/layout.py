@@ -18,6 +18,8 @@ os.makedirs(os.path.join(site, 'bin'))
 os.makedirs(os.path.join(site, 'App_Data'))
 # The installation's folder of custom files (banners, sign-in page images), which the website settings list.
 os.makedirs(os.path.join(site, 'customdata'))
+# The custom widgets' folder (configuration/Widgets lists the icons of its images/).
+os.makedirs(os.path.join(site, 'WidgetsCustom', 'images'))
 for f in glob.glob(os.path.join(out, '*.dll')):
     shutil.copy(f, os.path.join(site, 'bin'))
 # The lost icons the code names, as blank placeholder files.

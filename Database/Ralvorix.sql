@@ -14272,7 +14272,7 @@ CREATE TABLE [dbo].[tsysCredentials] (
     [ApiURL] nvarchar(max) NULL,
     [AzureApplicationID] int NULL,
     [Blank] bit NULL,
-    [CredID] int NULL,
+    [CredID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Credname] nvarchar(max) NULL,
     [Credtype] int NULL,
     [Flags] tinyint NULL,
@@ -14682,7 +14682,7 @@ CREATE TABLE [dbo].[tsysIPScanRanges] (
     [Ipend] nvarchar(max) NULL,
     [IPIgnoreKnownWindows] bit NULL,
     [IPIgnoreWindows] bit NULL,
-    [IprangeID] int NULL,
+    [IprangeID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Ipstart] nvarchar(max) NULL,
     [LastIPscan] datetime NULL,
     [Minutes] bit NULL,
@@ -15534,15 +15534,17 @@ GO
 
 -- ===== Seed data: rows the code reads before anything writes them =====
 -- The installation's scan server: the service finds its row by its machine name (ScanConfig.ThisServer), the console
--- lists it; the script is applied on that machine, so HOST_NAME() names it.
-INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher) VALUES (HOST_NAME(), 0);
+-- lists it; the script is applied on that machine, so HOST_NAME() names it. One IP-scan and one computer-scan thread, as
+-- the service takes when none is set (the console divides by IPscanThreads).
+INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads) VALUES (HOST_NAME(), 0, 1, 1);
 GO
 -- The configuration row (SELECT TOP 1 ... FROM tsysConfig): no licence key; the built-in admin sign-in off; everyone may
--- open the site (an empty WebsiteAccess list), first-run done.
+-- open the site (an empty WebsiteAccess list), first-run done; schema version 0 (the database page reads it as an int, the
+-- service reads a NULL one as 0; its number is told nowhere).
 INSERT INTO tsysConfig (adminlogin, WebsiteAccess, showrolechanges, showrolechange, LanguageUpdate, Firstrun, HideCloudTab, UpdateCheck,
     LastUpdateCheck, assetdashboard, DefaultLanguage, AssetState, UseFileEncryption, IsExtendedDisplayScanningEnabled, ForceHttps, Showbanner,
-    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId)
-VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()));
+    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId, Schemaversion)
+VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0);
 GO
 -- The default language (tsysConfig.DefaultLanguage = LS.Enums.Language.Eng).
 INSERT INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supported, Enabled) VALUES (1, N'English', N'English', N'en', 1, 1);
@@ -15585,6 +15587,14 @@ INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preloa
 SELECT c.ControlID, N'[widget ' + CAST(c.ControlID AS nvarchar(10)) + N']', N'Widgets/Widget' + CAST(c.ControlID AS nvarchar(10)) + N'.aspx', N'', 0, 0, 1, 0
 FROM (VALUES (1),(2),(4),(5),(6),(7),(8),(9),(10),(11),(12),(13),(14),(15),(16),(17),(18),(19),(20),(21),(24),(25),(26),(31),(32),(33),(34),(36),(37),(39),(45)) AS c(ControlID);
 GO
+-- Control 1 is the dashboard widget (its state is the SelectPage of LS.Widgets.DashBoard), at its page Widgets/DashBoard.aspx.
+UPDATE tsysWebControls SET Path = N'Widgets/DashBoard.aspx' WHERE ControlID = 1;
+GO
+-- The built-in dashboard report pages 1-7 that WebUser's dashboard widgets select (configuration/Dashboard deletes only
+-- those above 7); their names are told nowhere.
+INSERT INTO tsyspages (Pagename, image) VALUES (N'[page 1]', N''), (N'[page 2]', N''), (N'[page 3]', N''), (N'[page 4]', N''),
+    (N'[page 5]', N''), (N'[page 6]', N''), (N'[page 7]', N'');
+GO
 -- The queries the console runs by name (DB.ExecuteObject / GetDataFromCache read tsysDBObjects.Query), from the columns
 -- their callers read.
 INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
@@ -15617,6 +15627,15 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'web50scantime', N'web50scantime',
  N'SELECT tsysWaitTime.CFGname, tsysWaitTime.Waitdays, tsysLastscan.Lasttime FROM tsysLastscan INNER JOIN tsysWaitTime ON tsysWaitTime.CFGCode = tsysLastscan.CFGcode WHERE tsysLastscan.AssetID = @assetid ORDER BY tsysWaitTime.CFGname');
 GO
+-- The asset lists the main master's menu opens as reports (its asset states, asset types and domains).
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'Web50getdevicebystate', N'Web50getdevicebystate',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = @state ORDER BY tblAssets.AssetName'),
+(N'Web50getdevicebytype', N'Web50getdevicebytype',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = @devicetype ORDER BY tblAssets.AssetName'),
+(N'Web50getdomain', N'Web50getdomain',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Domain = @domain ORDER BY tblAssets.AssetName');
+GO
 -- Asset types: LS.Enums.AssetType (the console's names), and the service's AssetTypes.Device (214).
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES
 (-1, N'Windows', N'', N'', N''),
@@ -15648,8 +15667,7 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (70, N'VmwareGuest', N'', N'', N''),
 (71, N'CitrixPool', N'', N'', N''),
 (72, N'CitrixGuest', N'', N'', N''),
-(73, N'[Description("Azure Resource Group")]
-		AzureResourceGroup', N'', N'', N''),
+(73, N'AzureResourceGroup', N'', N'', N''),
 (74, N'AzureVM', N'', N'', N''),
 (76, N'AwsEc2Vpc', N'', N'', N''),
 (77, N'AwsEc2Classic', N'', N'', N''),

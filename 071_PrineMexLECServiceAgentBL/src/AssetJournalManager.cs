@@ -22,7 +22,6 @@ using PrineMex.LECServiceAgent.Utilities;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
-using PrineMex.Utilities.Unopinionated;
 using Newtonsoft.Json;
 
 namespace PrineMex.LECServiceAgent.BL

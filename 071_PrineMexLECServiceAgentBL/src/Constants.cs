@@ -7,12 +7,14 @@ namespace PrineMex.LECServiceAgent
     /// </summary>
     public static class Constants
     {
-        // Command actions (LecCommand.Action); the older plain form and the cloud's form.
-        public const string Add = "Add";
-        public const string Update = "Update";
-        public const string Delete = "Delete";
-        public const string Remove = "Remove";
-        public const string LecAdd = "CREATE";
+        // Command actions (LecCommand.Action); the older plain form and the cloud's form. MessageHandler compares them
+        // with the lower-cased action, so they are lower case; the cloud's UPDATE/DELETE/REMOVE lower-case to the plain
+        // forms (a switch takes no label twice), so only its CREATE has a form of its own that matches.
+        public const string Add = "add";
+        public const string Update = "update";
+        public const string Delete = "delete";
+        public const string Remove = "remove";
+        public const string LecAdd = "create";
         public const string LecUpdate = "UPDATE";
         public const string LecDelete = "DELETE";
         public const string LecRemove = "REMOVE";

@@ -15,7 +15,6 @@ using PrineMex.LECServiceAgent.Interfaces.IBL.MessageHandling;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Exceptions;
-using PrineMex.Utilities.Unopinionated;
 using PrineMex.BL;
 using PrineMex.LECServiceAgent.Domain.LecListener;
 

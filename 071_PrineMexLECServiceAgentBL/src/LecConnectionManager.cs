@@ -14,7 +14,6 @@ using Newtonsoft.Json;
 using PrineMex.LECServiceAgent.Interfaces.IBL;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
-using PrineMex.Utilities.Unopinionated;
 using PrineMex.BL.Helper;
 
 namespace PrineMex.LECServiceAgent.BL;

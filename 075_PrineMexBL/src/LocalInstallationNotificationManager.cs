@@ -56,7 +56,7 @@ public class LocalInstallationNotificationManager : ILocalInstallationNotificati
 
         // An active cloud configuration raises the sync-error notification. Any other status
         // removes it, so each call leaves exactly one of the two states.
-        if (cloudConfig.Status == Domain.Lec.Enums.CloudConfigurationStatus.Active)
+        if (cloudConfig.Status == Domain.Lec.CloudConfigurationStatus.Active)
         {
             _localInstallationNotificationRepository.AddAndSaveNonExistingLocalInstallationNotification(
                 _localInstallationNotifications.AdpSyncInError, context);

@@ -89,6 +89,8 @@ namespace PrineMex
             // Three classes give the encoded licence: the fullest (tsysconfig's key, as the console saves it) is used.
             container.Register<Utilities.License.LicenseFactories.IEncodedLicenseInformationSource, BL.Licenses.LicenseFactories.TsysConfigLicenseInformationSource>();
             container.Register<ICredentialEncryptionManager>(() => new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion));
+            // The agent scan queue of the Echo agents' scans, unbounded as its constructor's default.
+            container.Register<IBL.IAgentScanQueue>(() => new BL.AgentScanQueue.AgentScanQueue());
 
             var jobs = new List<Registration>();
             foreach (var jobType in jobTypes.ToList())

@@ -15,14 +15,19 @@ namespace PrineMex
         private readonly IJobRunner _jobRunner;
         private readonly BL.IScanConfig _scanConfig;
         private readonly RequestRouter _router;
+        private readonly Utilities.Data.IDatabase _db;
+        private readonly Utilities.IDateTimeService _dateTimeService;
         private HttpsServer _httpsServer;
 
-        public Sweeper(IReadOnlyList<JobDefinition> jobs, IJobRunner jobRunner, BL.IScanConfig scanConfig, RequestRouter router)
+        public Sweeper(IReadOnlyList<JobDefinition> jobs, IJobRunner jobRunner, BL.IScanConfig scanConfig, RequestRouter router,
+            Utilities.Data.IDatabase db, Utilities.IDateTimeService dateTimeService)
         {
             _jobs = jobs;
             _jobRunner = jobRunner;
             _scanConfig = scanConfig;
             _router = router;
+            _db = db;
+            _dateTimeService = dateTimeService;
             // The version the jobs report and compare (the pepper rotation's version check) is this service's.
             scanConfig.ServiceVersion ??= typeof(Sweeper).Assembly.GetName().Version?.ToString();
         }
@@ -53,9 +58,11 @@ namespace PrineMex
 
         private void StartHttpsServer()
         {
-            // The listen port the console sets for this server (tsysASServers.Listenport) is the scan configuration's ListenPort.
+            // The listen port the console sets for this server (tsysASServers.Listenport) is the scan configuration's ListenPort;
+            // the configuration is read first, as the configuration refresh job reads it, since the listener starts before the jobs.
             try
             {
+                _scanConfig.Refresh(_db, _dateTimeService);
                 _scanConfig.ListenPort = _scanConfig.TsysAsServersCache.ThisServer.Listenport;
             }
             catch (Exception ex)

@@ -16,6 +16,7 @@
             <asp:ListItem Value="7">50 | 25 | 25</asp:ListItem>
             <asp:ListItem Value="8">25 | 25 | 25 | 25</asp:ListItem>
         </asp:RadioButtonList>
+        <a href="<%= LS.General.PathPrefix() %>AddTabs.aspx" class="addtab"><img src="<%= LS.General.PathPrefix() %>images/addtab.png" width="16" height="16" alt="" /> Add tab</a>
     </div>
     <div id="Div1" runat="server" class="widgetlist">
         <asp:DataList ID="listDiv" runat="server" RepeatLayout="Flow">

@@ -18,7 +18,7 @@ namespace ASP
     /// Page class for ScanningServerActions.aspx. Each GET request picks one pop-up form through
     /// the "action" query value and renders only that form's markup.
     /// </summary>
-    public class scanning_scanningmethods_scanningserveractions_aspx : global::Scanning_ScanningMethods_ScanningServerActions, System.Web.IHttpHandler
+    public class scanning_scanningmethods_scanningserveractions_aspx : global::Scanning_ScanningMethods_ScanningServerActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         [System.Diagnostics.DebuggerNonUserCode]
         public scanning_scanningmethods_scanningserveractions_aspx()

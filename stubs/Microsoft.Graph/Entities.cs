@@ -7,6 +7,8 @@ namespace Microsoft.Graph
     /// <summary>Base of every Graph resource ("id").</summary>
     public class Entity
     {
+        // Named for System.Text.Json too (the helpdesk's Graph mailing reads with it, case-sensitively).
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
     }
 

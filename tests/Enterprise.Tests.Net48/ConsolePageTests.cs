@@ -13,104 +13,54 @@ namespace Enterprise.Tests
     /// the site is started as the README does, signs its user in from the database, and the tests write the rows the
     /// pages read.
     /// </summary>
-    public class ConsolePageTests : IClassFixture<ConsolePageTests.Site>
+    [Collection(ConsoleSite.Collection)]
+    public class ConsolePageTests
     {
-        private readonly Site _site;
+        private readonly ConsoleSite _site;
 
-        public ConsolePageTests(Site site)
+        public ConsolePageTests(ConsoleSite site)
         {
             _site = site;
-        }
-
-        public sealed class Site : IDisposable
-        {
-            public const int Port = 18195;
-            public readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION");
-            private readonly string _dir = Path.Combine(Path.GetTempPath(), "site-console-test-" + Guid.NewGuid().ToString("N"));
-
-            public Site()
-            {
-                Assert.False(string.IsNullOrEmpty(Connection), "ENTERPRISE_SQLSERVER_CONNECTION: start stubs/SqlServer/start.sh first");
-                Run("");
-            }
-
-            private static string Script([CallerFilePath] string testFile = "") =>
-                Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "104_ASP", "start-site.sh");
-
-            private void Run(string argument)
-            {
-                var start = new ProcessStartInfo("bash", "\"" + Script() + "\" " + argument)
-                {
-                    UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-                };
-                start.EnvironmentVariables["SITE_PORT"] = Port.ToString();
-                start.EnvironmentVariables["SITE_DIR"] = _dir;
-                start.EnvironmentVariables["SITE_CONNECTION"] = Connection;
-                foreach (var name in new[] { "MSBuildExtensionsPath", "MSBuildSDKsPath", "MSBUILD_EXE_PATH", "MSBuildLoadMicrosoftTargetsReadOnly" })
-                    start.EnvironmentVariables.Remove(name);
-                using (var process = Process.Start(start))
-                {
-                    var error = process.StandardError.ReadToEndAsync();
-                    string output = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    Assert.True(process.ExitCode == 0, output + error.Result);
-                }
-            }
-
-            /// <summary>The page's body; a page that fails shows the console's error page, so its logged error is the message.</summary>
-            public string Get(string path)
-            {
-                var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
-                request.Timeout = 120000;
-                request.AllowAutoRedirect = false;
-                HttpWebResponse response;
-                try { response = (HttpWebResponse)request.GetResponse(); }
-                catch (WebException ex) when (ex.Response != null) { response = (HttpWebResponse)ex.Response; }
-                using (response)
-                using (var reader = new StreamReader(response.GetResponseStream()))
-                {
-                    string body = reader.ReadToEnd();
-                    string log = Path.Combine(_dir, "App_Data", "web_errorlog.txt");
-                    Assert.True(response.StatusCode == HttpStatusCode.OK, path + ": " + response.StatusCode + " " + (File.Exists(log) ? File.ReadAllText(log) : body));
-                    return body;
-                }
-            }
-
-            public object Sql(string sql, params object[] values)
-            {
-                using (var connection = new SqlConnection(Connection))
-                using (var command = new SqlCommand(sql, connection))
-                {
-                    for (int i = 0; i < values.Length; i++)
-                        command.Parameters.AddWithValue("@p" + i, values[i]);
-                    connection.Open();
-                    return command.ExecuteScalar();
-                }
-            }
-
-            public void Dispose()
-            {
-                Run("stop");
-                if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
-            }
         }
 
         [Fact]
         public void TheDashboardAtTheRootShowsTheWidgetsOfTheUsersTab()
         {
             // The first request signs the user in, which gives a new user the default tabs; the nav bar links them.
-            string first = _site.Get("/");
+            string first = _site.Fetch("/");
             var link = System.Text.RegularExpressions.Regex.Match(first, @"Default\.aspx\?tabid=(\d+)");
             Assert.True(link.Success, first);
             int tabId = int.Parse(link.Groups[1].Value);
-            string name = "Console test widget " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            int controlId = new Random().Next(100000, 1000000);
-            _site.Sql("INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault) VALUES (@p0, @p1, '', 'images/widget.png', 0, 0, 0)", controlId, name);
-            _site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, State) VALUES (@p0, @p1, 1, 1, '')", tabId, controlId);
 
-            string page = _site.Get("/?tabid=" + tabId);
-            Assert.Contains(name, page);
-            Assert.Contains("_column1\"", page);
+            // The dashboard widget (control 1) of a report page the test writes: its report's title and total.
+            string title = "Console test report " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int pageId = Convert.ToInt32(_site.Sql("INSERT INTO tsyspages (Pagename, image) VALUES (@p0, 'report.png'); SELECT SCOPE_IDENTITY()", title));
+            _site.Sql("INSERT INTO tsysreports (ReportQuery, ReportTitle) VALUES (@p0, @p1)", "tblState", title);
+            _site.Sql("INSERT INTO tsysreportpages (HomepageQuery, PageID, Priority, Sortorder, Showcolor) VALUES ('tblState', @p0, 1, 1, 1)", pageId);
+            int tabControlId = Convert.ToInt32(_site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, State) VALUES (@p0, 1, 1, 1, @p1); SELECT SCOPE_IDENTITY()",
+                tabId, "<state><SelectPage>" + pageId + "</SelectPage></state>"));
+
+            string page = _site.Fetch("/?tabid=" + tabId);
+            Assert.Contains("id=\"drbox" + tabControlId + "\"", page);
+            // The page's script fills the box from the widget's page.
+            var loader = System.Text.RegularExpressions.Regex.Match(page, @"\$\.get\('([^']+)', \{ TabControlID : " + tabControlId + "}");
+            Assert.True(loader.Success, page);
+            string widget = _site.Fetch("/" + loader.Groups[1].Value + "?TabControlID=" + tabControlId);
+            Assert.Contains(">" + title + "</a>", widget);
+            // The widgets' configuration page lists the widget's page.
+            Assert.Contains(">DashBoard.aspx<", _site.Fetch("/configuration/Widgets/"));
+
+            // A tab added on the dashboard's add-tab page (its form with the name's checksum, as setChksm makes it) is
+            // linked in the nav bar and opens.
+            string secondTab;
+            using (var client = new WebClient())
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                secondTab = client.UploadString("http://127.0.0.1:" + ConsoleSite.Port + "/AddTabs.aspx", "__VIEWSTATE=&txtTabs=Second+tab&chksm=5540132740").Trim();
+            }
+            Assert.NotEqual("0", secondTab);
+            Assert.Contains("Default.aspx?tabid=" + secondTab + "\"", _site.Fetch("/"));
+            Assert.Contains("<title>Second tab - Ralvorix", _site.Fetch("/Default.aspx?tabid=" + secondTab).Replace("\r", "").Replace("\n", "").Replace("\t", ""));
         }
 
         [Fact]
@@ -120,7 +70,7 @@ namespace Enterprise.Tests
             _site.Sql("INSERT INTO dbo.NewFeature (Name, Icon, Link, Version, IsGated) VALUES (@p0, 'feature.png', 'https://vendor.example/feature', '1.0', 1)", name);
 
             // The menu the main master runs on every page.
-            string menu = _site.Get("/MainMaster/WarningsFeaturesInfo.aspx");
+            string menu = _site.Fetch("/MainMaster/WarningsFeaturesInfo.aspx");
             Assert.Contains("Features disabled", menu);
             Assert.Contains(name, menu);
         }
@@ -133,7 +83,7 @@ namespace Enterprise.Tests
             _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, IPAddress, Firstseen, Lastseen) VALUES (@p0, 'PC-CONSOLE', -1, 'RALVORIX', '10.0.0.9', GETDATE(), GETDATE())", assetId);
             _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmiDecodeError, Manufacturer, Model) VALUES (@p0, 1, GETDATE(), 0, 'Dell Inc.', @p1)", assetId, model);
 
-            string page = _site.Get("/asset.aspx?AssetID=" + assetId);
+            string page = _site.Fetch("/asset.aspx?AssetID=" + assetId);
             string summary = page.Substring(page.IndexOf("id=\"assetsummary\"", StringComparison.Ordinal));
             Assert.Contains(model, summary);
             // A Windows asset's tabs: its software and performance pages.
@@ -148,7 +98,7 @@ namespace Enterprise.Tests
             int ldapId = Convert.ToInt32(_site.Sql("INSERT INTO tblADLDAPConfiguration (Description, Dns, Netbios, LdapPort, LdapsPort, LastChanged) VALUES (@p0, 'test.example', 'TEST', 389, NULL, GETDATE()); SELECT SCOPE_IDENTITY()", description));
             _site.Sql("INSERT INTO tblADLDAPConfigurationServer (LdapId, ServerName, LdapStatus, LdapError, LdapsStatus) VALUES (@p0, 'SCANNER1', 2, 'connection refused', 0)", ldapId);
 
-            string list = _site.Get("/Scanning/ScanningMethods/LdapConfigurations.aspx?Server=SCANNER1");
+            string list = _site.Fetch("/Scanning/ScanningMethods/LdapConfigurations.aspx?Server=SCANNER1");
             string row = list.Substring(list.IndexOf("data-ldapid=\"" + ldapId + "\"", StringComparison.Ordinal));
             row = row.Substring(0, row.IndexOf("</tr>", StringComparison.Ordinal));
             Assert.Contains(description, row);
@@ -157,7 +107,7 @@ namespace Enterprise.Tests
             Assert.Contains("LDAPS disabled", row);
 
             // Another scan server has not tested it.
-            string other = _site.Get("/Scanning/ScanningMethods/LdapConfigurations.aspx?Server=SCANNER2");
+            string other = _site.Fetch("/Scanning/ScanningMethods/LdapConfigurations.aspx?Server=SCANNER2");
             Assert.DoesNotContain("connection refused", other);
         }
     }

@@ -14,94 +14,14 @@ namespace Enterprise.Tests
     /// post) and the server options' auto-update tables against the SQL Server stand-in (tests/run.sh starts it and sets ENTERPRISE_SQLSERVER_CONNECTION), on a
     /// site started as the README does.
     /// </summary>
-    public class ConsolePagesTests : IClassFixture<ConsolePagesTests.Site>
+    [Collection(ConsoleSite.Collection)]
+    public class ConsolePagesTests
     {
-        private readonly Site _site;
+        private readonly ConsoleSite _site;
 
-        public ConsolePagesTests(Site site)
+        public ConsolePagesTests(ConsoleSite site)
         {
             _site = site;
-        }
-
-        public sealed class Site : IDisposable
-        {
-            private const int Port = 18197;
-            private readonly string _connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION");
-            private readonly string _dir = Path.Combine(Path.GetTempPath(), "site-console2-test-" + Guid.NewGuid().ToString("N"));
-
-            public Site()
-            {
-                Assert.False(string.IsNullOrEmpty(_connection), "ENTERPRISE_SQLSERVER_CONNECTION: start stubs/SqlServer/start.sh first");
-                Run("");
-            }
-
-            private static string Script([CallerFilePath] string testFile = "") =>
-                Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "104_ASP", "start-site.sh");
-
-            private void Run(string argument)
-            {
-                var start = new ProcessStartInfo("bash", "\"" + Script() + "\" " + argument)
-                {
-                    UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-                };
-                start.EnvironmentVariables["SITE_PORT"] = Port.ToString();
-                start.EnvironmentVariables["SITE_DIR"] = _dir;
-                start.EnvironmentVariables["SITE_CONNECTION"] = _connection;
-                foreach (var name in new[] { "MSBuildExtensionsPath", "MSBuildSDKsPath", "MSBUILD_EXE_PATH", "MSBuildLoadMicrosoftTargetsReadOnly" })
-                    start.EnvironmentVariables.Remove(name);
-                using (var process = Process.Start(start))
-                {
-                    var error = process.StandardError.ReadToEndAsync();
-                    string output = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    Assert.True(process.ExitCode == 0, output + error.Result);
-                }
-            }
-
-            /// <summary>The page's body (a form posts it); a failing page shows its logged error as the message.</summary>
-            public string Fetch(string path, string form = null, CookieContainer session = null)
-            {
-                var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
-                request.CookieContainer = session;
-                request.Timeout = 120000;
-                request.AllowAutoRedirect = false;
-                if (form != null)
-                {
-                    byte[] body = Encoding.UTF8.GetBytes(form);
-                    request.Method = "POST";
-                    request.ContentType = "application/x-www-form-urlencoded";
-                    using (var stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
-                }
-                HttpWebResponse response;
-                try { response = (HttpWebResponse)request.GetResponse(); }
-                catch (WebException ex) when (ex.Response != null) { response = (HttpWebResponse)ex.Response; }
-                using (response)
-                using (var reader = new StreamReader(response.GetResponseStream()))
-                {
-                    string text = reader.ReadToEnd();
-                    string log = Path.Combine(_dir, "App_Data", "web_errorlog.txt");
-                    Assert.True(response.StatusCode == HttpStatusCode.OK, path + ": " + response.StatusCode + " " + (File.Exists(log) ? File.ReadAllText(log) : text));
-                    return text;
-                }
-            }
-
-            public object Sql(string sql, params object[] values)
-            {
-                using (var connection = new SqlConnection(_connection))
-                using (var command = new SqlCommand(sql, connection))
-                {
-                    for (int i = 0; i < values.Length; i++)
-                        command.Parameters.AddWithValue("@p" + i, values[i]);
-                    connection.Open();
-                    return command.ExecuteScalar();
-                }
-            }
-
-            public void Dispose()
-            {
-                Run("stop");
-                if (Directory.Exists(_dir)) Directory.Delete(_dir, true);
-            }
         }
 
         [Fact]
@@ -184,6 +104,74 @@ namespace Enterprise.Tests
             Assert.Contains("\"ReturnValue\":\"0\"", _site.Fetch("/Report/EditReportActions.aspx?action=checkaqbavailability", "", session));
             _site.Fetch("/Report/EditReportActions.aspx?action=freeaqb", "aqbid=" + id, session);
             Assert.DoesNotContain("Too many reports", _site.Fetch("/Report/editreport.aspx", null, session));
+        }
+
+        [Fact]
+        public void TheScanningServerExclusionFormOffersTheTypesNotExcludedAndTheEventsWithTheirTypesIcons()
+        {
+            string server = "C3" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int source = new Random().Next(100000, 900000);
+            _site.Sql("INSERT INTO tsysAssetTypeExclude (AssetType, ServerName) VALUES (77, @p0)", server);
+            _site.Sql("INSERT INTO tblNtlogSource (Sourcename, SourcenameID) VALUES (@p0, @p1)", server, source);
+            _site.Sql("INSERT INTO tblNtlog (AssetID, Eventcode, EventlogID, Eventtype, SourcenameID) VALUES (1, 4625, @p0, 2, @p0)", source);
+            try
+            {
+                string page = _site.Fetch("/Scanning/ScanningMethods/ScanningServerActions.aspx?action=acteditexclusion&Servername=" + server);
+                Assert.Contains("class=\"chkbxTypeExclusion\" value=\"211\"", page);
+                Assert.DoesNotContain("class=\"chkbxTypeExclusion\" value=\"77\"", page);
+                string row = page.Substring(page.IndexOf("<tr title=\"" + server + "\"", StringComparison.Ordinal));
+                Assert.Contains("images/evwarning.png", row.Substring(0, row.IndexOf("</tr>", StringComparison.Ordinal)));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblNtlog WHERE SourcenameID = @p0", source);
+                _site.Sql("DELETE FROM tblNtlogSource WHERE SourcenameID = @p0", source);
+                _site.Sql("DELETE FROM tsysAssetTypeExclude WHERE ServerName = @p0", server);
+            }
+        }
+
+        [Fact]
+        public void TheAssetsAdGroupsTabListsTheGroupsItsComputerIsAMemberOf()
+        {
+            int asset = new Random().Next(100000, 900000);
+            string group = "Console group " + asset;
+            int computer = Convert.ToInt32(_site.Sql("INSERT INTO tblADObjects (sAMAccountName) VALUES ('PC$'); SELECT SCOPE_IDENTITY()"));
+            int groupObject = Convert.ToInt32(_site.Sql("INSERT INTO tblADObjects (sAMAccountName) VALUES (@p0); SELECT SCOPE_IDENTITY()", group));
+            try
+            {
+                _site.Sql("INSERT INTO tblADComputers (ADObjectID, AssetID) VALUES (@p0, @p1)", computer, asset);
+                _site.Sql("INSERT INTO tblADGroups (ADObjectID, name, Description) VALUES (@p0, @p1, 'Console test')", groupObject, group);
+                _site.Sql("INSERT INTO tblADMembership (ChildAdObjectID, ParentAdObjectID) VALUES (@p0, @p1)", computer, groupObject);
+                Assert.Matches("<td>" + group + "</td>\\s*<td>Console test</td>", _site.Fetch("/Asset/AdGroups.aspx?assetId=" + asset));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblADMembership WHERE ChildAdObjectID = @p0", computer);
+                _site.Sql("DELETE FROM tblADGroups WHERE ADObjectID = @p0", groupObject);
+                _site.Sql("DELETE FROM tblADComputers WHERE ADObjectID = @p0", computer);
+                _site.Sql("DELETE FROM tblADObjects WHERE ADObjectID IN (@p0, @p1)", computer, groupObject);
+            }
+        }
+
+        [Fact]
+        public void TheSccmSoftwareSectionListsTheProgramsTheSccmSiteReportedForTheAsset()
+        {
+            string program = "Console program " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int asset = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, -1, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", program));
+            int server = Convert.ToInt32(_site.Sql("INSERT INTO Sccm_Servers (ServerName, Domain) VALUES ('SCCM1', 'RALVORIX'); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                int site = Convert.ToInt32(_site.Sql("INSERT INTO Sccm_Sites (Sccm_ServerID, Code, Name, Status) VALUES (@p0, 'S01', 'Site', 'Active'); SELECT SCOPE_IDENTITY()", server));
+                int sccmAsset = Convert.ToInt32(_site.Sql("INSERT INTO Inv.SccmAsset (SccmSiteId, AssetId, ResourceId, Name, LastScanDate, SccmAssetTypeId, HasClient) VALUES (@p0, @p1, 1, 'PC1', GETDATE(), 1, 1); SELECT SCOPE_IDENTITY()", site, asset));
+                _site.Sql("INSERT INTO [[string -2003549132]]].[[string -2003426917]]] ([[string -2003426753]]], [[string -2003538415]]], [[string -2003545053]]], [[string -2003426772]]]) VALUES (@p0, @p1, '1.2.3', 'True')", sccmAsset, program);
+                string page = _site.Fetch("/Asset/SCCM/SummarySections/sccmsoftware.aspx?assetid=" + asset);
+                Assert.Matches("<span>" + program + "</span></td>\\s*<td[^>]*><span>1.2.3</span>", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM Sccm_Servers WHERE Sccm_ServerID = @p0", server);
+                _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0", asset);
+            }
         }
     }
 }

@@ -8,6 +8,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>Starts the site as the README does (104_ASP/start-site.sh) and fetches pages through nginx.</summary>
+    [Collection(ConsoleSite.Collection)]
     public class SiteTests : IDisposable
     {
         private const int Port = 18189;

@@ -39,7 +39,7 @@ public class CloudSyncTests
 
             await executor.SendQueueInfoAsync();
 
-            var received = Assert.Single(cloud.Received("ScanningQueue"), r => r.GetProperty("entityName").GetString() == "install-" + tag);
+            var received = Assert.Single(cloud.Get("received?service=ScanningQueue").EnumerateArray(), r => r.GetProperty("entityName").GetString() == "install-" + tag);
             var message = ScanningQueueMessage.Parser.ParseFrom(Convert.FromBase64String(received.GetProperty("data").GetString()));
             var ours = message.Data.Where(r => r.Target.EndsWith(tag)).ToList();
             // Running scans first, then the Windows queue, then the IP queue (the query's CASE order).
@@ -74,60 +74,5 @@ public class CloudSyncTests
         public string ClientKey => "client-" + tag;
         public string LSVersion => "test";
         public Func<DateTime, DateTime> DatabaseToUtcDateTime => local => local.ToUniversalTime();
-    }
-
-    /// <summary>stubs/Cloud's Cloud.dll (copied beside the tests by the project reference) on a free port.</summary>
-    private sealed class CloudStandIn : IDisposable
-    {
-        private readonly Process _process;
-        private readonly string _address;
-        private readonly HttpClientHandler _handler = new() { ServerCertificateCustomValidationCallback = (_, _, _, _) => true };
-
-        public CloudStandIn()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _address = "https://127.0.0.1:" + port;
-            _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Cloud.dll")}\" --Port {port}")
-            {
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            });
-            _process.BeginOutputReadLine();
-            _process.BeginErrorReadLine();
-            var until = DateTime.UtcNow.AddSeconds(60);
-            while (true)
-            {
-                try
-                {
-                    using var client = new HttpClient(_handler, false);
-                    client.GetStringAsync(_address + "/pending").GetAwaiter().GetResult();
-                    return;
-                }
-                catch (HttpRequestException) when (DateTime.UtcNow < until && !_process.HasExited)
-                {
-                    Thread.Sleep(250);
-                }
-            }
-        }
-
-        public GrpcChannel Channel() => GrpcChannel.ForAddress(_address, new GrpcChannelOptions { HttpHandler = _handler, DisposeHttpClient = false });
-
-        public JsonElement[] Received(string service)
-        {
-            using var client = new HttpClient(_handler, false);
-            using var json = JsonDocument.Parse(client.GetStringAsync(_address + "/received?service=" + service).GetAwaiter().GetResult());
-            return json.RootElement.EnumerateArray().Select(e => e.Clone()).ToArray();
-        }
-
-        public void Dispose()
-        {
-            _process.Kill();
-            _process.WaitForExit();
-            _process.Dispose();
-            _handler.Dispose();
-        }
     }
 }

@@ -170,5 +170,19 @@ namespace Enterprise.Tests
             Assert.Contains("RCPT TO:<b@example.com>", received);
             Assert.Contains("Subject: Legacy subject", received);
         }
+
+        [Fact]
+        public void RtfConverterWritesFormattedTextAsXhtml()
+        {
+            // the converter is internal to the library: reached through its type name
+            var convert = typeof(Rebex.Mail.MailMessage).Assembly.GetType("Rebex.Mail.Rtf.Rtf2Html").GetMethod("Convert");
+            string rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}{\colortbl;\red255\green0\blue0;}\pard\f0 Plain \b bold\b0 \cf1 red\cf0  a<b\par}";
+
+            string html = (string)convert.Invoke(null, new object[] { rtf });
+
+            Assert.Contains("<span style=\"font-family:Arial;font-weight:bold;\">bold</span>", html);
+            Assert.Contains("<span style=\"font-family:Arial;color:#FF0000;\">red</span>", html);
+            Assert.Contains("a&lt;b</span><br/>", html);
+        }
     }
 }

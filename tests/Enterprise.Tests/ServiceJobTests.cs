@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net;
@@ -8,6 +9,9 @@ using System.Text;
 using Microsoft.Data.SqlClient;
 using PrineMex.BL;
 using PrineMex.BL.DalteLor;
+using PrineMex.BL.Echo;
+using PrineMex.BL.Echo.Comm;
+using PrineMex.BL.Echo.Enums;
 using PrineMex.BL.DatabaseCache;
 using PrineMex.BL.Recognition;
 using PrineMex.BL.Scanning;
@@ -21,6 +25,7 @@ using PrineMex.Utilities;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.DateSources;
 using PrineMex.Utilities.Jobs;
+using PrineMex.Utilities.HttpMultipartParser;
 using Ralvorix.WarrantyScanning.Dell;
 using Xunit;
 
@@ -55,7 +60,8 @@ public class ServiceJobTests
             return (Encoding.UTF8.GetBytes("Ralvorix Echo Service"), "text/plain", HttpStatusCode.OK);
         });
         var services = Fake<IServiceProvider>.Of((m, a) => (Type)a[0] == typeof(IDalteLorManager) ? echo : null);
-        var sweeper = new PrineMex.Sweeper(Array.Empty<JobDefinition>(), Fake<IJobRunner>.Of((m, a) => null), config, new PrineMex.RequestRouter(services));
+        var sweeper = new PrineMex.Sweeper(Array.Empty<JobDefinition>(), Fake<IJobRunner>.Of((m, a) => null), config, new PrineMex.RequestRouter(services),
+            Fake<PrineMex.Utilities.Data.IDatabase>.Of((m, a) => null), Fake<IDateTimeService>.Of((m, a) => null));
         sweeper.StartSweeper();
         try
         {
@@ -193,6 +199,62 @@ public class ServiceJobTests
         finally
         {
             Execute("DELETE FROM System_Initial_NetworkInterface WHERE ScanServer = @server", ("@server", server));
+        }
+    }
+
+    /// <summary>
+    /// An Echo agent new to this server, through the service's Echo handler: its status request enrols it in the
+    /// default group, its config request gets that group's configuration (which the agent's reader takes: the
+    /// general item and the schedule), and its scan upload is kept in the agent scan folder and queued.
+    /// </summary>
+    [Fact]
+    public void EchoHandler_EnrolsANewAgent_ServesItsConfig_AndQueuesItsScan()
+    {
+        var groupId = Guid.NewGuid();
+        var assetId = Guid.NewGuid();
+        Execute("UPDATE Ldb.EchoGroup SET [Default] = 0");
+        Execute("INSERT INTO Ldb.EchoGroup (EchoGroupID, [Default], LastChanged, Status, Name) VALUES (@id, 1, @now, 1, 'Default')", ("@id", groupId), ("@now", DateTime.Now));
+        try
+        {
+            var factory = new DbContextFactory();
+            var config = Fake<IScanConfig>.Of((m, a) => null);
+            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
+            var configs = new DalteLorConfigManager(new EchoGroupRepository(factory, clock), new SystemRegistryRepository(factory), new SystemFileRepository(factory),
+                new SystemSerialRepository(factory), new PrineMex.DL.Repositories.Linux.LinuxFileScanningRepository(factory), new ScannedItemIntervalRepository(factory));
+            var echo = new EchoManager(new EchoAssetRepository(factory), new EchoGroupRepository(factory, clock), configs, config, factory, DB.Instance, clock);
+            var scans = new AgentScanQueueManager(new PrineMex.BL.AgentScanQueue.AgentScanQueue(), echo);
+            var handler = new DalteLorManager(config, echo, DB.Instance, Fake<PrineMex.IBL.Helper.ISystemInfoHelper>.Of((m, a) => true),
+                Fake<PrineMex.IBL.ILocalInstallationNotificationManager>.Of((m, a) => null), factory, scans, clock);
+            MultipartFormDataParser Post(RequestAction action, Dictionary<RequestFile, byte[]> files = null)
+            {
+                var fields = new Dictionary<RequestParam, string> { [RequestParam.Action] = action.ToString(), [RequestParam.AssetId] = assetId.ToString(), [RequestParam.OperatingSystem] = "Linux" };
+                var (body, _, status) = handler.HandleEchoRequest(new System.IO.MemoryStream(Comm.GetMultiPartData(fields, files ?? new(), "multipart/form-data")), "127.0.0.1");
+                Assert.Equal(HttpStatusCode.OK, status);
+                return body.Length == 0 ? null : new MultipartFormDataParser(new System.IO.MemoryStream(body));
+            }
+
+            Assert.Equal("Enabled", Post(RequestAction.AssetStatus).Parameters["Status"].Data);
+            Assert.Equal(groupId, Scalar("SELECT EchoGroupID FROM Ldb.EchoAsset WHERE ID = @id", ("@id", assetId)));
+
+            var xml = ((System.IO.MemoryStream)Post(RequestAction.Config).Files.Single(f => f.Name == "Config").Data).ToArray();
+            var items = new Ralvorix.Echo.Client.BL.ConfigManager().FromXml(Encoding.UTF8.GetString(xml));
+            var settings = new Ralvorix.Echo.Server.Domain.ConfigSettings();
+            var reader = new Ralvorix.Echo.Client.BL.Scanning.Windows.ConfigSettingsProvider();
+            items.ForEach(item => reader.ProcessConfigItem(settings, item));
+            Assert.Contains(items, item => item.Type == PrineMex.Domain.Echo.ConfigItemType.General);
+            Assert.Equal(TimeSpan.FromDays(1).Ticks, Assert.Single(settings.TriggersList).Interval);
+
+            var scan = new byte[] { 31, 139, 8, 0, 1, 2, 3 };
+            Assert.Null(Post(RequestAction.ScanData, new() { [RequestFile.Scan] = scan }));
+            Assert.Equal(1, scans.AmountOfScansInQueue);
+            Assert.True(scans.TryDequeue(out var queued));
+            Assert.Equal(scan, System.IO.File.ReadAllBytes(queued.Identifier));
+            System.IO.File.Delete(queued.Identifier);
+        }
+        finally
+        {
+            Execute("DELETE FROM Ldb.EchoAsset WHERE ID = @id", ("@id", assetId));
+            Execute("DELETE FROM Ldb.EchoGroup WHERE EchoGroupID = @id", ("@id", groupId));
         }
     }
 

@@ -76,13 +76,13 @@ public class SyncerTests
     });
 
     /// <summary>An asset of the test's own in tblAssets, with the cloud stand-in and the Syncer's configuration.</summary>
-    private async Task WithAsset(Func<string, int, Cloud, SyncConfiguration, ResyncService, Task> test)
+    private async Task WithAsset(Func<string, int, CloudStandIn, SyncConfiguration, ResyncService, Task> test)
     {
         string tag = Guid.NewGuid().ToString("N");
         int assetId = InsertAsset(tag);
         try
         {
-            using var cloud = new Cloud();
+            using var cloud = new CloudStandIn();
             await test(tag, assetId, cloud, Configuration(tag), new ResyncService(_changeTracking, Array.Empty<IFilterStrategy>()));
         }
         finally
@@ -92,7 +92,7 @@ public class SyncerTests
         }
     }
 
-    private async Task RegularSync(SyncConfiguration configuration, Cloud cloud)
+    private async Task RegularSync(SyncConfiguration configuration, CloudStandIn cloud)
     {
         var assets = new AssetContextManager(_entityServiceFactory, new AssetGrpcSender(), _changeTracking, new SendPoliciesFactory(_changeTracking));
         var pendingChanges = new PendingChangesService(_changeTracking, new IEntitiesGroup[] { new AssetGroup() });
@@ -101,7 +101,7 @@ public class SyncerTests
     }
 
     /// <summary>The Asset requests of the asset that reached the cloud, with their actions, in order.</summary>
-    private static System.Collections.Generic.List<(string Action, EntityRequest Request)> Sent(Cloud cloud, int assetId)
+    private static System.Collections.Generic.List<(string Action, EntityRequest Request)> Sent(CloudStandIn cloud, int assetId)
     {
         return cloud.Get("received?service=Asset").EnumerateArray().Where(r => r.GetProperty("entityName").GetString() == "Asset")
             .Select(r => (Action: r.GetProperty("action").GetString(), Request: EntityRequest.Parser.ParseFrom(Convert.FromBase64String(r.GetProperty("data").GetString()))))
@@ -138,46 +138,5 @@ public class SyncerTests
         foreach (var (name, value) in parameters)
             command.Parameters.AddWithValue(name, value);
         command.ExecuteNonQuery();
-    }
-
-    /// <summary>stubs/Cloud's Cloud.dll (beside the tests) on a free port.</summary>
-    private sealed class Cloud : IDisposable
-    {
-        private readonly System.Diagnostics.Process _process;
-        private readonly string _address;
-        private readonly HttpClientHandler _handler = new() { ServerCertificateCustomValidationCallback = (_, _, _, _) => true };
-
-        public Cloud()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            _address = "https://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Cloud.dll")}\" --Port {new Uri(_address).Port}")
-                { RedirectStandardOutput = true, RedirectStandardError = true });
-            _process.BeginOutputReadLine();
-            _process.BeginErrorReadLine();
-            for (var until = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(250))
-            {
-                try { Get("pending"); return; }
-                catch (HttpRequestException) when (DateTime.UtcNow < until && !_process.HasExited) { }
-            }
-        }
-
-        public GrpcChannel Channel() => GrpcChannel.ForAddress(_address, new GrpcChannelOptions { HttpHandler = _handler, DisposeHttpClient = false });
-
-        public JsonElement Get(string path)
-        {
-            using var client = new HttpClient(_handler, false);
-            return JsonDocument.Parse(client.GetStringAsync(_address + "/" + path).GetAwaiter().GetResult()).RootElement.Clone();
-        }
-
-        public void Dispose()
-        {
-            _process.Kill();
-            _process.WaitForExit();
-            _process.Dispose();
-            _handler.Dispose();
-        }
     }
 }

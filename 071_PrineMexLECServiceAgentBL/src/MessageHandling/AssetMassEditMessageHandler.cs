@@ -143,7 +143,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
         private void SetField(Asset asset, string fieldName, object value, IDbContext dbContext)
         {
-            var strategy = assetFieldStrategies.SingleOrDefault(s => s.AppliesTo(fieldName));
+            var strategy = assetFieldStrategies.SingleOrDefault(s => s.ShouldApply(fieldName));
             dynamic val = strategy != null ? strategy.GetValue(value, dbContext) : value;
 
             if (AssetFields.TryGetValue(fieldName, out var assetField))

@@ -17,7 +17,6 @@ using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.IpAddresses;
-using PrineMex.Utilities.Unopinionated;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -26,6 +26,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
     using Utilities;
 
 
+    using IAssetJournalManager = PrineMex.LECServiceAgent.Interfaces.IBL.IAssetJournalManager;
     using INetworkDiscoveryMigrationRepository = PrineMex.IDL.Lec.INetworkDiscoveryMigrationRepository;
     using INetworkDiscoveryMigrationHistoryRepository = PrineMex.IDL.Lec.INetworkDiscoveryMigrationHistoryRepository;
     using ErrorCode = PrineMex.LECServiceAgent.Domain.Enums.ErrorCode;

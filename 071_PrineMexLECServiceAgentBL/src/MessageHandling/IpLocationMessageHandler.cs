@@ -11,7 +11,7 @@ using PrineMex.IDL.IpLocation;
 using PrineMex.IDL.Lec;
 using PrineMex.LECServiceAgent.Domain;
 using PrineMex.LECServiceAgent.Domain.Dto;
-using PrineMex.LECServiceAgent.Interfaces.BL.MessageHandling;
+using PrineMex.LECServiceAgent.Interfaces.IBL.MessageHandling;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.Logging;
 using PrineMex.Utilities;

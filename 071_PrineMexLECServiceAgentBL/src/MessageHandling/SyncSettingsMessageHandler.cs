@@ -81,7 +81,7 @@ public class SyncSettingsMessageHandler(IDbContextFactory dbContextFactory,
         return resultList;
     }
 
-    private static Dictionary<string, object?> BuildUpdatedProperties(Domain.Lec.CloudConfiguration currentConfig, 
+    private static Dictionary<string, object?> BuildUpdatedProperties(PrineMex.Domain.Lec.CloudConfiguration currentConfig, 
         SyncSettingsDto syncSettingsDto)
     {
         var result = new Dictionary<string, object?>();

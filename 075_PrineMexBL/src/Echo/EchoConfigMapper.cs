@@ -1,3 +1,4 @@
+using PrineMex.Domain;
 using PrineMex.Domain.Echo;
 using PrineMex.Domain.Enums;
 using System;
@@ -20,7 +21,7 @@ namespace PrineMex.BL.Echo
         }
 
         /// <summary>
-        /// A null config yields an empty list; otherwise the Default item always comes first, then
+        /// A null config yields an empty list; otherwise the General item always comes first, then
         /// files, Linux paths, registries, serials, the schedule and servers in that order.
         /// </summary>
         public List<DalteLorConfigItem> MapConfigItems(Guid? agentKey, EchoConfig config, string dalteLorVersion)
@@ -32,12 +33,12 @@ namespace PrineMex.BL.Echo
 
             var items = new List<DalteLorConfigItem>();
 
-            var defaultConfigurationItem = new DalteLorConfigItem(ConfigItemType.Default)
+            var defaultConfigurationItem = new DalteLorConfigItem(ConfigItemType.General)
             {
                 Settings = new DataItemList
                 {
                     { "AgentKey", agentKey.ToString() },
-                    { "RetryAttempts", config.RetrySendAttempts?.ToString() ?? "3" },
+                    { "RetrySendAttempts", config.RetrySendAttempts?.ToString() ?? "3" },
                     { "RetrySendTime", config.RetrySendTime?.ToString() ?? "5" },
                     { "DalteLorVersion", dalteLorVersion },
                     { "LastChanged", config.LastChanged?.ToString(CultureInfo.InvariantCulture) ?? string.Empty }
@@ -50,7 +51,7 @@ namespace PrineMex.BL.Echo
             {
                 foreach (var file in config.SystemFiles)
                 {
-                    items.Add(new DalteLorConfigItem(ConfigItemType.File) { Settings = new DataItemList { { "SearchFile", file.Searchfile } } });
+                    items.Add(new DalteLorConfigItem(ConfigItemType.FileInfo) { Settings = new DataItemList { { "SearchFile", file.Searchfile } } });
                 }
             }
 
@@ -60,7 +61,7 @@ namespace PrineMex.BL.Echo
             {
                 foreach (var file in config.LinuxFileScanningPaths)
                 {
-                    items.Add(new DalteLorConfigItem(ConfigItemType.LinuxFile) { Settings = new DataItemList { { "SearchFile", file.FilePath } } });
+                    items.Add(new DalteLorConfigItem(ConfigItemType.FileInfo) { Settings = new DataItemList { { "SearchFile", file.FilePath } } });
                 }
             }
 
@@ -68,7 +69,7 @@ namespace PrineMex.BL.Echo
             {
                 foreach (var reg in config.SystemRegistries)
                 {
-                    items.Add(new DalteLorConfigItem(ConfigItemType.Registry) { Settings = new DataItemList { { "Rootkey", reg.Rootkey }, { "RegPath", reg.RegPath }, { "Value", reg.Regvalue } } });
+                    items.Add(new DalteLorConfigItem(ConfigItemType.RegistryKey) { Settings = new DataItemList { { "RootKey", reg.Rootkey }, { "Path", reg.RegPath }, { "Value", reg.Regvalue } } });
                 }
             }
 
@@ -76,7 +77,7 @@ namespace PrineMex.BL.Echo
             {
                 foreach (var serial in config.SystemSerials)
                 {
-                    items.Add(new DalteLorConfigItem(ConfigItemType.Serial) { Settings = new DataItemList { { "Product", serial.Product }, { "RegPath", serial.Regkey }, { "Id", serial.SerialId.ToString(CultureInfo.InvariantCulture) }, { "Value", serial.Value }, { "Variations", serial.Variations.ToString() } } });
+                    items.Add(new DalteLorConfigItem(ConfigItemType.SerialKey) { Settings = new DataItemList { { "Product", serial.Product }, { "Path", serial.Regkey }, { "Serial", serial.SerialId.ToString(CultureInfo.InvariantCulture) }, { "Value", serial.Value }, { "Variations", serial.Variations.ToString() } } });
                 }
             }
 
@@ -96,13 +97,13 @@ namespace PrineMex.BL.Echo
                 };
             }
 
-            items.Add(new DalteLorConfigItem(ConfigItemType.Schedule)
+            items.Add(new DalteLorConfigItem(ConfigItemType.Trigger)
             {
                 Settings = new DataItemList
                 {
-                    { "TriggerType", TriggerType.OnSchedule.ToString() },
+                    { "Type", TriggerType.Schedule.ToString() },
                     { "ScheduleName", config.Schedule.ScheduleName },
-                    { "StartTime", config.Schedule.StartTime.ToString(CultureInfo.InvariantCulture) },
+                    { "StartDateTime", config.Schedule.StartTime.ToString(CultureInfo.InvariantCulture) },
                     { "Interval", config.Schedule.Interval.ToString() },
                     { "WeekDays", config.Schedule.WeekDays.ToString() },
                     { "MonthDays", config.Schedule.MonthDays.ToString() },
@@ -120,7 +121,7 @@ namespace PrineMex.BL.Echo
                         ? "." + url.ScanServer.DNSName
                         : string.Empty;
 
-                    items.Add(new DalteLorConfigItem(ConfigItemType.Server)
+                    items.Add(new DalteLorConfigItem(ConfigItemType.Url)
                     {
                         Settings = new DataItemList
                         {
@@ -142,9 +143,9 @@ namespace PrineMex.BL.Echo
 
             if (config.WaitTimes != null)
             {
-                // Mode is the ScannedItem enum name for the id; an id with no matching member
+                // Mode is the WaitTimeType enum name for the id; an id with no matching member
                 // yields its number as text.
-                configV2.WaitTimes = config.WaitTimes.Select(x => new EchoConfigV2.WaitTime() { Id = x.Id, Mode = ((ScannedItem)x.Id).ToString() }).ToList();
+                configV2.WaitTimes = config.WaitTimes.Select(x => new EchoConfigV2.WaitTime() { Id = x.Id, Mode = ((WaitTimeType)x.Id).ToString() }).ToList();
             }
 
             return configV2;

@@ -23,7 +23,7 @@ namespace PrineMex.BL.Helpdesk;
 
 public partial class HelpdeskManager : IHelpdeskManager
 {
-	private async Task InspectEmailsContinueAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount emailAccount)
+	private async System.Threading.Tasks.Task InspectEmailsContinueAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount emailAccount)
 	{
 		using (Imap client = this.traditionalMailing.IncomingImap(emailAccount))
 		{
@@ -99,7 +99,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 		}
 	}
 
-	private async Task InspectEmailsMsGraphAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount emailAccount)
+	private async System.Threading.Tasks.Task InspectEmailsMsGraphAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount emailAccount)
 	{
 		try
 		{
@@ -149,7 +149,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 		}
 	}
 
-	private async Task InspectEmailsEwsAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount emailAccount)
+	private async System.Threading.Tasks.Task InspectEmailsEwsAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount emailAccount)
 	{
 		EwsFolderClass ewsFolderClass = new EwsFolderClass();
 		using (Ews ewsConnection = this.ewsMailing.IncomingEws(emailAccount, ewsFolderClass))
@@ -230,7 +230,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 		return (thisAction, successfullyConnected);
 	}
 
-	private async Task TestEmailAccountAsync(ICachedData<int> cachedAccount)
+	private async System.Threading.Tasks.Task TestEmailAccountAsync(ICachedData<int> cachedAccount)
 	{
 		// The cached row is cast back to its concrete type; a different ICachedData<int>
 		// implementation would throw InvalidCastException here.

@@ -1,3 +1,4 @@
+using Ralvorix.Scanning;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -5,24 +6,21 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using PrineMex.BL.DatabaseCache;
-using PrineMex.DL.HelpDesk;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain.Helpdesk;
 using PrineMex.Domain.Helpdesk.Enums;
-using PrineMex.Domain.Tickets.Enums;
 using PrineMex.IBL.Helpdesk;
 using PrineMex.IDL.Helpdesk;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Caching;
-using PrineMex.Utilities.ExtensionMethods;
 using PrineMex.Utilities.Strings;
 
 namespace PrineMex.BL.Helpdesk;
 
 public partial class HelpdeskManager : IHelpdeskManager
 {
-    public async Task StartSettingsAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService)
+    public async System.Threading.Tasks.Task StartSettingsAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService)
     {
         try
         {

@@ -15,15 +15,11 @@ using System.Threading.Tasks;
 using Ralvorix.Scanning;
 using PrineMex.BL.Helpdesk.Mailing;
 using PrineMex.DL.Infrastructure;
-using PrineMex.Domain.Commands;
 using PrineMex.Domain.Helpdesk;
 using PrineMex.Domain.Helpdesk.Enums;
-using PrineMex.DL.Helpdesk;
 using PrineMex.IBL.Helpdesk;
 using PrineMex.IDL.Helpdesk;
-using PrineMex.ISA.BL;
 using PrineMex.Logging;
-using PrineMex.SA.Helpdesk;
 using PrineMex.Utilities;
 using Rebex.Mail;
 using Rebex.Net;
@@ -41,7 +37,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     /// <param name="emailAccount">The email account to read.</param>
     /// <param name="connecter">The folder connecter.</param>
     /// <param name="dateTimeService">The date time service.</param>
-    private async Task ExecuteIncomingPop(EmailAccount emailAccount, IFolderConnecter connecter, IDateTimeService dateTimeService)
+    private async System.Threading.Tasks.Task ExecuteIncomingPop(EmailAccount emailAccount, IFolderConnecter connecter, IDateTimeService dateTimeService)
     {
         using Pop3? pop3 = traditionalMailing.IncomingPop(emailAccount);
         if (pop3 == null)

@@ -1,5 +1,4 @@
 using PrineMex.BL.DatabaseCache;
-using PrineMex.BL.Infrastructure;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain.Helpdesk;
 using PrineMex.Domain.Helpdesk.Enums;
@@ -7,7 +6,6 @@ using PrineMex.IBL.Helpdesk;
 using PrineMex.Utilities;
 using Rebex.Mail;
 using Rebex.Net;
-using Rebex.Smtp;
 using System;
 using System.Collections.Generic;
 using System.Data;

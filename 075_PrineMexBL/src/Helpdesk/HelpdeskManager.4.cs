@@ -8,8 +8,6 @@ using System.Threading.Tasks;
 
 using Ralvorix.Scanning;
 using PrineMex.BL.DatabaseCache;
-using PrineMex.BL.Utilities;
-using PrineMex.DL.Helpdesk;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
 using PrineMex.Domain.Helpdesk;
@@ -263,7 +261,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     /// </summary>
     /// <param name="testData"></param>
     /// <returns></returns>
-    public async Task TestEmailSettings(ICachedData<int> testData)
+    public async System.Threading.Tasks.Task TestEmailSettings(ICachedData<int> testData)
     {
         // Sends a test message through Graph by creating a draft in the account's mailbox and then
         // sending it. OAuth must not be null, because it is dereferenced with the null-forgiving
@@ -348,7 +346,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     /// Polls every active account at the same time. A failure in any account is logged here, so it
     /// never reaches the caller. Task.WhenAll waits for all accounts before it throws.
     /// </summary>
-    public async Task PollingThread(
+    public async System.Threading.Tasks.Task PollingThread(
         IFolderConnecter folderConnecter,
         IMemoryHelper memoryHelper,
         IDateTimeService dateTimeService
@@ -362,7 +360,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 
             // Process each individual email account
             var tasks = emailAccounts.Select(account => ProcessAccountAsync(folderConnecter, dateTimeService, account));
-            await Task.WhenAll(tasks);
+            await System.Threading.Tasks.Task.WhenAll(tasks);
         }
         catch (Exception e)
         {
@@ -374,7 +372,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     /// RetryFailedEmails runs once for each account, and accounts run concurrently, so the shared
     /// FailedEmails list can be walked by several accounts at once.
     /// </summary>
-    private async Task ProcessAccountAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
+    private async System.Threading.Tasks.Task ProcessAccountAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
     {
         switch (account.ProtocolIncoming)
         {
@@ -405,7 +403,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 
     #region POP3 IMPLEMENTATION
 
-    private async Task PollPop3AccountAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
+    private async System.Threading.Tasks.Task PollPop3AccountAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
     {
         // Receive folder names are lowercased, trimmed, and deduplicated so that each folder is
         // polled only once.
@@ -473,7 +471,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 
 
     #region EWS IMPLEMENTATION
-    private async Task PollEwsAccountAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
+    private async System.Threading.Tasks.Task PollEwsAccountAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
     {
         foreach (var receiveFolder in account.POPInbox.Select(e => e.ToLower().Trim())
                      .Distinct().ToList())
@@ -556,7 +554,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 
     #region GRAPH IMPLEMENTATION
 
-    private async Task ProcessMailboxAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
+    private async System.Threading.Tasks.Task ProcessMailboxAsync(IFolderConnecter folderConnecter, IDateTimeService dateTimeService, EmailAccount account)
     {
         foreach (var receiveFolder in account.POPInbox.Select(e => e.ToLower().Trim())
                      .Distinct().ToList())

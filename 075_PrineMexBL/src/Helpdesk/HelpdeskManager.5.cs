@@ -10,7 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Ralvorix.Scanning;
-using PrineMex.DL.Helpdesk;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain.Helpdesk;
 using PrineMex.Domain.Helpdesk.Enums;

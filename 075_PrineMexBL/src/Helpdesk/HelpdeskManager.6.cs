@@ -1,7 +1,4 @@
 using Ralvorix.Scanning;
-using Ralvorix.IpTools;
-using PrineMex.BL.Administration;
-using PrineMex.BL.Scans;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
 using PrineMex.Domain.Helpdesk;

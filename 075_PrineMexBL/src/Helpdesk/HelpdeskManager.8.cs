@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
 using PrineMex.BL.DatabaseCache;
-using PrineMex.BL.Utilities;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain.Helpdesk;
 using PrineMex.Domain.Helpdesk.Enums;

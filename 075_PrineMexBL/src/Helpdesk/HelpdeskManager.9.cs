@@ -34,7 +34,7 @@ namespace PrineMex.BL.Helpdesk
     /// tickets past the delete window, and then queues one warning mail per collected ticket.
     /// Pending mail is retried at the end.
     /// </summary>
-    private async Task CheckForTicketClosingCondition(IFolderConnecter folderConnecter, IDateTimeService dateTimeService)
+    private async System.Threading.Tasks.Task CheckForTicketClosingCondition(IFolderConnecter folderConnecter, IDateTimeService dateTimeService)
     {
       Logger.LogSection(LogSection.Helpdesk, LogLevel.Info, @"CheckForTicketClosingCondition()", LoggingType.General);
       // Declared outside the rule loop, so the same dictionary is shared by every rule. The send

@@ -5,7 +5,6 @@ using PrineMex.Domain.Helpdesk.Enums;
 using PrineMex.IBL.Helpdesk;
 using PrineMex.Logging;
 using PrineMex.Utilities;
-using PrineMex.Utilities.Database;
 using Rebex.Mail;
 using Rebex.Mime.Headers;
 using Rebex.Net;

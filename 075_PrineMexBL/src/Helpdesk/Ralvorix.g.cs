@@ -98,7 +98,7 @@ namespace PrineMex.BL.Helpdesk
             return (action, processed);
         }
 
-        private async Task ProcessTicketMailAsync(TicketMail mail, IDateTimeService dateTimeService)
+        private async System.Threading.Tasks.Task ProcessTicketMailAsync(TicketMail mail, IDateTimeService dateTimeService)
         {
             try
             {

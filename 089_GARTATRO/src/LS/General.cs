@@ -158,6 +158,18 @@ namespace LS
         }
 
         /// <summary>
+        /// The icon of a file by its extension ("images/filetypes/<extension>.png", lost: blank placeholder files for the
+        /// extensions the helpdesk's attachments commonly have), else the plain file icon.
+        /// </summary>
+        public static string GetIcon(string filename)
+        {
+            string extension = Path.GetExtension(filename ?? "").TrimStart('.').ToLowerInvariant();
+            return Array.IndexOf(FileTypeIcons, extension) >= 0 ? "filetypes/" + extension + ".png" : "file.png";
+        }
+
+        private static readonly string[] FileTypeIcons = { "doc", "docx", "xls", "xlsx", "ppt", "pptx", "pdf", "txt", "zip", "jpg", "jpeg", "png", "gif", "bmp", "msg", "eml", "htm", "html", "xml", "csv", "log" };
+
+        /// <summary>
         /// The icon of a Windows event type as tblNtlog stores it (the event log's own numbers: 1 error, 2 warning,
         /// 3 information, 4 audit success, 5 audit failure).
         /// </summary>

@@ -582,21 +582,43 @@ namespace SqlServerStandIn.Engine
 
         // ---- queries
 
-        private void Select(SelectStatement sel, Dictionary<SelectScalarExpression, string> coerce = null)
+        private sealed class SetOperations : TSqlFragmentVisitor
+        {
+            public readonly List<BinaryQueryExpression> Found = new List<BinaryQueryExpression>();
+            public override void Visit(BinaryQueryExpression node) => Found.Add(node);
+        }
+
+        /// <summary>Runs a statement; if it holds a UNION (at any depth) and fails on a type, again with the branches'
+        /// columns converted to the type of higher precedence, as SQL Server converts them.</summary>
+        private void WithSetTypes(TSqlStatement s, Action<Dictionary<SelectScalarExpression, string>> run)
+        {
+            var sets = new SetOperations();
+            s.Accept(sets);
+            if (sets.Found.Count == 0) { run(null); return; }
+            try { run(null); }
+            catch (TsqlError e) when (!e.Reported && (e.Number == 206 && Regex.IsMatch(e.Message, "(UNION|INTERSECT|EXCEPT) types") || e.Number == 245 || e.Number == 241))
+            {
+                var coerce = new Dictionary<SelectScalarExpression, string>();
+                foreach (var set in sets.Found)
+                {
+                    try
+                    {
+                        foreach (var kv in UnionTypes(set)) coerce[kv.Key] = kv.Value;
+                    }
+                    catch (TsqlError) { } // a branch that can't be typed alone (it reads an outer query's columns)
+                }
+                if (coerce.Count == 0) throw;
+                run(coerce);
+            }
+        }
+
+        private void Select(SelectStatement sel) => WithSetTypes(sel, coerce => Select(sel, coerce));
+
+        private void Select(SelectStatement sel, Dictionary<SelectScalarExpression, string> coerce)
         {
             var t = NewTranslation();
             t.Coerce = coerce;
             var sql = t.Emit(sel);
-            if (coerce == null && sel.QueryExpression is BinaryQueryExpression)
-            {
-                // A UNION whose branches disagree on a column's type: SQL Server converts to the type of higher precedence.
-                try { Select(sel, new Dictionary<SelectScalarExpression, string>()); }
-                catch (TsqlError e) when (e.Number == 206 && Regex.IsMatch(e.Message, "(UNION|INTERSECT|EXCEPT) types") || e.Number == 245 || e.Number == 241)
-                {
-                    Select(sel, UnionTypes(sel.QueryExpression));
-                }
-                return;
-            }
             if (sel.Into != null)
             {
                 var into = t.Name(sel.Into);
@@ -669,9 +691,12 @@ namespace SqlServerStandIn.Engine
             return result;
         }
 
-        private void Dml(TSqlStatement s)
+        private void Dml(TSqlStatement s) => WithSetTypes(s, coerce => Dml(s, coerce));
+
+        private void Dml(TSqlStatement s, Dictionary<SelectScalarExpression, string> coerce)
         {
             var t = NewTranslation();
+            t.Coerce = coerce;
             var sql = t.Statement(s);
             if (_fmtOnly) return;
             Pending p = null;

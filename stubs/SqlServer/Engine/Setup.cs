@@ -5,7 +5,7 @@ namespace SqlServerStandIn.Engine
 {
     internal static class Setup
     {
-        public const int Version = 17;
+        public const int Version = 18;
 
         public const string Sql = """
 SET LOCAL check_function_bodies = off;
@@ -307,6 +307,22 @@ CREATE OR REPLACE VIEW sys.sql_modules AS
   SELECT coalesce(CASE WHEN o.kind = 'U' THEN tsql.object_id(o.name) END, o.id) AS object_id, o.definition::citext AS definition
   FROM tsql_cat.objects o WHERE o.definition IS NOT NULL;
 CREATE OR REPLACE FUNCTION tsql.object_definition(int) RETURNS citext LANGUAGE sql STABLE AS $$ SELECT definition FROM sys.sql_modules WHERE object_id = $1 $$;
+-- The old compatibility views (sysobjects, syscolumns) and what the code reads of the server's principals and partition stats.
+CREATE OR REPLACE VIEW sys.sysobjects AS
+  SELECT name, object_id AS id, type AS xtype, type, schema_id AS uid, parent_object_id AS parent_obj, create_date AS crdate FROM sys.objects;
+CREATE OR REPLACE VIEW sys.syscolumns AS
+  SELECT object_id AS id, name, column_id::smallint AS colid, system_type_id::smallint AS xtype, max_length AS length, is_nullable::int AS isnullable FROM sys.columns;
+CREATE OR REPLACE VIEW sys.dm_db_partition_stats AS
+  SELECT p.partition_id, p.object_id, p.index_id, p.partition_number, p.rows AS row_count,
+    a.used_pages AS used_page_count, a.used_pages AS in_row_data_page_count, a.total_pages AS reserved_page_count
+  FROM sys.partitions p JOIN sys.allocation_units a ON a.container_id = p.partition_id;
+CREATE OR REPLACE VIEW sys.server_principals AS
+  SELECT r.oid::int AS principal_id, r.rolname::citext AS name, 'S'::citext AS type, 'SQL_LOGIN'::citext AS type_desc, NOT r.rolcanlogin AS is_disabled
+  FROM pg_roles r WHERE r.rolname NOT LIKE 'pg\_%'
+  UNION ALL SELECT v.id, v.n::citext, 'R'::citext, 'SERVER_ROLE'::citext, false FROM (VALUES (3, 'sysadmin'), (9, 'dbcreator')) v(id, n);
+CREATE OR REPLACE VIEW sys.server_role_members AS
+  SELECT 3 AS role_principal_id, r.oid::int AS member_principal_id FROM pg_roles r WHERE r.rolsuper AND r.rolname NOT LIKE 'pg\_%'
+  UNION ALL SELECT 9, r.oid::int FROM pg_roles r WHERE r.rolcreatedb AND r.rolname NOT LIKE 'pg\_%';
 CREATE OR REPLACE VIEW tsql_is.tables AS
   SELECT current_database()::citext AS table_catalog, s.name AS table_schema, o.name AS table_name,
     (CASE o.type WHEN 'V' THEN 'VIEW' ELSE 'BASE TABLE' END)::citext AS table_type

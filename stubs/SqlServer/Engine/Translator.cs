@@ -85,6 +85,7 @@ namespace SqlServerStandIn.Engine
                 case BinaryExpression be: return $"{Emit(be.FirstExpression)} {BinaryOp(be.BinaryExpressionType)} {Emit(be.SecondExpression)}";
                 case BooleanComparisonExpression bc: return $"{Emit(bc.FirstExpression)} {CompareOp(bc.ComparisonType)} {Emit(bc.SecondExpression)}";
                 case LikePredicate lp: return Like(lp);
+                case ExistsPredicate ep: return "EXISTS (" + Query(ep.Subquery.QueryExpression, true) + ")";
                 case ScalarSubquery sq: return "(" + Query(sq.QueryExpression, true) + ")";
                 case QueryExpression q: return Query(q, false);
                 case ExpressionWithSortOrder es: return Emit(es.Expression) + (es.SortOrder == SortOrder.Descending ? " DESC NULLS LAST" : " NULLS FIRST");
@@ -169,6 +170,7 @@ namespace SqlServerStandIn.Engine
                 case TSqlTokenType.Variable: return _binder.Bind(t.Text);
                 case TSqlTokenType.SingleLineComment: case TSqlTokenType.MultilineComment: return " ";
                 case TSqlTokenType.Semicolon: return " ";
+                case TSqlTokenType.Exists: return " "; // an ExistsPredicate writes its own EXISTS (its tokens start at the parenthesis)
                 case TSqlTokenType.HexLiteral: return "'\\x" + t.Text.Substring(2) + "'::bytea";
             }
             return t.Text;
@@ -189,6 +191,8 @@ namespace SqlServerStandIn.Engine
             var mapped = _binder.MapTable(b);
             if (mapped != null && n.SchemaIdentifier == null) return mapped;
             var schema = n.SchemaIdentifier?.Value;
+            if ((schema == null || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase)) && (b.Equals("sysobjects", StringComparison.OrdinalIgnoreCase) || b.Equals("syscolumns", StringComparison.OrdinalIgnoreCase)))
+                schema = "sys";
             if (schema == null || b.StartsWith("#")) return Q(b);
             if (schema.Equals("information_schema", StringComparison.OrdinalIgnoreCase)) schema = "tsql_is";
             return Q(schema) + "." + Q(b);
@@ -377,6 +381,7 @@ namespace SqlServerStandIn.Engine
             if (tryCast) return $"tsql.try_cast(({v})::text, NULL::{t.PgType})";
             if (t.ClrType == typeof(int) || t.ClrType == typeof(long) || t.ClrType == typeof(short) || t.ClrType == typeof(byte))
                 return $"CAST(tsql.toint({v}) AS {t.PgType})";
+            if (t.Name == "bit" && !(e is IntegerLiteral)) return Convert(v, "boolean");
             return $"CAST({v} AS {t.PgType})";
         }
 
@@ -405,6 +410,7 @@ namespace SqlServerStandIn.Engine
         {
             "smallint" or "integer" or "bigint" => $"CAST(tsql.toint(({expr})::text) AS {type})",
             "timestamp without time zone" => $"(CASE WHEN ({expr})::text = '' THEN timestamp '1900-01-01' ELSE ({expr})::text::timestamp END)",
+            "boolean" => $"(CASE WHEN trim(({expr})::text) = '' THEN false WHEN trim(({expr})::text) ~ '^[-+]?[0-9.]+$' THEN trim(({expr})::text)::numeric <> 0 ELSE ({expr})::text::boolean END)",
             _ => $"(({expr})::text)::{type}",
         };
 

@@ -2,7 +2,6 @@ using Ralvorix.EF.Toolkit;
 using PrineMex.Domain.Lec.Enums;
 using PrineMex.Domain.ScanningTargets;
 using PrineMex.Domain.ScanSchedules;
-using PrineMex.IBL.Factories;
 using PrineMex.IDL;
 using PrineMex.IDL.Base;
 using PrineMex.IDL.Lec;

@@ -94,7 +94,7 @@ namespace PrineMex.BL.Helpdesk.Mailing
         
 
         [CLSCompliant(false)]
-        public async Task SendEmailAsync(Guid clientId, Guid tenantId, string clientSecret, Guid userId, Microsoft.Graph.Message msGraphMessage, ExchangeEnvironmentName exchangeEnvironmentName)
+        public async System.Threading.Tasks.Task SendEmailAsync(Guid clientId, Guid tenantId, string clientSecret, Guid userId, Microsoft.Graph.Message msGraphMessage, ExchangeEnvironmentName exchangeEnvironmentName)
         {
             var lsHttpResponse = await this.msGraphMailingAgent.SendEmailAsync(clientId, tenantId, clientSecret, userId, msGraphMessage, exchangeEnvironmentName).ConfigureAwait(false);
 
@@ -145,7 +145,7 @@ namespace PrineMex.BL.Helpdesk.Mailing
         /// <summary>
         /// Delete a mail from the server.
         /// </summary>
-        public async Task DeleteMailAsync(Guid clientId, Guid tenantId, ExchangeEnvironmentName exchangeEnvironmentName, string clientSecret, Guid userId, string messageId)
+        public async System.Threading.Tasks.Task DeleteMailAsync(Guid clientId, Guid tenantId, ExchangeEnvironmentName exchangeEnvironmentName, string clientSecret, Guid userId, string messageId)
         {
             var lsHttpResponse = await msGraphMailingAgent.DeleteEmailAsync(clientId, tenantId, exchangeEnvironmentName, clientSecret, userId, messageId).ConfigureAwait(false);
 

@@ -35,7 +35,8 @@ namespace LS.CF
             {
                 switch (action)
                 {
-                    case "frmaddexclusion":
+                    case "acteditexclusion":
+                        // Its form (Form6) offers the asset types that can still be excluded and the event log's events.
                         LoadTypeExclusion(ref assetTypes);
                         return;
                     case "actaddscanningtarget":
@@ -53,8 +54,8 @@ namespace LS.CF
                         LoadEditPrefDomainController(ref currentDomainController);
                         return;
                     case "addscanningtext":
+                    case "frmaddexclusion":
                     case "loadimportranges":
-                    case "acteditexclusion":
                     case "AddPreferredDomainController":
                     case "changeExclusionServers":
                     case "delExclude":

@@ -20,6 +20,11 @@ namespace LS.Controllers
             return _activeDirectoryRepository.GetBitLockerRecoveryKeys(assetId);
         }
 
+        public List<AdGroup> GetAssetAdGroups(int assetId)
+        {
+            return _activeDirectoryRepository.GetAssetAdGroups(assetId);
+        }
+
         public DateTime? GetLastScan(int assetId)
         {
             return _activeDirectoryRepository.GetLastScan(assetId);

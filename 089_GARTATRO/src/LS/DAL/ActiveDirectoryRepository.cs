@@ -16,6 +16,17 @@ namespace LS.DAL
                 ORDER BY tblADBitLockerRecoveryKey.idADBitLockerRecoveryKey", DB.NewDBParameter("@assetId", assetId)));
         }
 
+        /// <summary>The groups the asset's computer object is a direct member of, by name.</summary>
+        public List<AdGroup> GetAssetAdGroups(int assetId)
+        {
+            return Utils.DataTableToList<AdGroup>(DB.ExecuteDataset(@"SELECT tblADGroups.name AS Name, tblADGroups.Description
+                FROM tblADGroups
+                INNER JOIN tblADMembership ON tblADMembership.ParentAdObjectID = tblADGroups.ADObjectID
+                INNER JOIN tblADComputers ON tblADComputers.ADObjectID = tblADMembership.ChildAdObjectID
+                WHERE tblADComputers.AssetID = @assetId
+                ORDER BY tblADGroups.name", DB.NewDBParameter("@assetId", assetId)));
+        }
+
         /// <summary>When the asset's computer object was last scanned in Active Directory; null when it never was.</summary>
         public DateTime? GetLastScan(int assetId)
         {

@@ -26,6 +26,31 @@ namespace LS.DAL
                 DB.NewDBParameter("@sccmSiteId", sccmSiteId))).FirstOrDefault();
         }
 
+        /// <summary>The asset's SCCM record (the most recently scanned one), or null.</summary>
+        public SccmAsset GetSccmAssetByAssetId(int assetId)
+        {
+            return Utils.DataTableToList<SccmAsset>(DB.ExecuteDataset("SELECT TOP 1 * FROM Inv.SccmAsset WHERE AssetId = @assetId ORDER BY LastScanDate DESC",
+                DB.NewDBParameter("@assetId", assetId))).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The software the service's SccmSoftwareMap stores; its table and column names are hidden strings in the
+        /// service, so they are named here by the placeholders that mapping yields.
+        /// </summary>
+        public List<SccmSoftware> GetSccmSoftwares(int sccmAssetId)
+        {
+            return Utils.DataTableToList<SccmSoftware>(DB.ExecuteDataset(@"SELECT [[string -2003538415]]] AS DisplayName, [[string -2003545053]]] AS Version, [[string -2003426815]]] AS Publisher,
+                    [[string -2003454413]]] AS InstallDate, [[string -2003426772]]] AS Is64Bit
+                FROM [[string -2003549132]]].[[string -2003426917]]] WHERE [[string -2003426753]]] = @sccmAssetId ORDER BY 1",
+                DB.NewDBParameter("@sccmAssetId", sccmAssetId)));
+        }
+
+        public List<SccmNetworkAdapter> GetSccmNetworkAdapters(int sccmAssetId)
+        {
+            return Utils.DataTableToList<SccmNetworkAdapter>(DB.ExecuteDataset("SELECT [Index], IpAddress, IpSubnet, MacAddress, ServiceName FROM DataAccess.SccmNetworkAdapters WHERE SccmAssetId = @sccmAssetId ORDER BY [Index]",
+                DB.NewDBParameter("@sccmAssetId", sccmAssetId)));
+        }
+
         public DataTable GetAssetsForSccmSiteId(int sccmSiteId)
         {
             return DB.ExecuteDataset("SELECT * FROM Inv.SccmAsset WHERE SccmSiteId = @sccmSiteId ORDER BY Name", DB.NewDBParameter("@sccmSiteId", sccmSiteId));

@@ -783,6 +783,18 @@ namespace LS.Enums
   }
 
   /// <summary>
+  /// The configuration kind of an Echo group (the Echo pages' radio buttons, in their order); the numbers are told by no
+  /// file and nothing reads them: the first free ones.
+  /// </summary>
+  public enum DalteLorGroupType
+  {
+    Windows = 0,
+    SSH = 1,
+    WMIWinRM = 2,
+    OSQuery = 3
+  }
+
+  /// <summary>
   /// How a group of targets is picked. The numbering starts at 1, so 0 is not a valid group type.
   /// </summary>
   public enum TargetGroupType

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class AsServer
+    public class AsServer : ICloud
     {
         public string Servername { get; set; }
 

@@ -11,7 +11,7 @@ namespace PrineMex.Domain {
     /// Represents a single asset
     /// </summary>
     [ComVisible(false)]
-    public class Asset {
+    public class Asset : ICloud {
         /// <summary>
         /// WindowsClusterNodes is also set in its initializer, but AssetCustom is left null, so the
         /// instance CreateAssetUnique throws until it is assigned.

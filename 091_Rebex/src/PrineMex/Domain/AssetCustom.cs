@@ -129,7 +129,7 @@ namespace PrineMex.Domain {
     }
 
     [ComVisible(false)]
-    public class AssetType {
+    public class AssetType : ICloud {
         public int Id { get; set; }
         public string AssetTypename { get; set; }
         public string AssetTypeIcon10 { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class AssetRelation
+    public class AssetRelation : ICloud
     {
         public int Id { get; set; }
         public int? ParentAssetID { get; set; }

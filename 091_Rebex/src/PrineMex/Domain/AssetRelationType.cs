@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class AssetRelationType
+    public class AssetRelationType : ICloud
     {
         public int Id { get; set; }
         public string Name { get; set; }

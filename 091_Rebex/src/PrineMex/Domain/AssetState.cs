@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class AssetState
+    public class AssetState : ICloud
     {
         public int Id { get; set; }
         public string Name { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class AssetUserRelation
+    public class AssetUserRelation : ICloud
     {
         public int Id { get; set; }
         public string Username { get; set; }

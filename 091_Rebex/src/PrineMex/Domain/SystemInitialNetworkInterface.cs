@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class SystemInitialNetworkInterface
+    public class SystemInitialNetworkInterface : ICloud
     {
         public int Id { get; set; }
         public string Name { get; set; }

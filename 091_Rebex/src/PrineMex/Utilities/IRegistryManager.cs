@@ -16,5 +16,9 @@ namespace PrineMex.Utilities
         string GetAssetStateFromRegistry();
 
         void WriteAssetStateToRegistry(string assetState);
+
+        bool EnableTls();
+
+        bool GetTlsResult(string path);
     }
 }

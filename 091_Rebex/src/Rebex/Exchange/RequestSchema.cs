@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 namespace Rebex.Exchange
 {
+#if REQUEST_SCHEMA_UNCONVERTED
 	/// <summary>
 	/// Serializes a DeleteFolderType by delegating all content to the base request serializer
 	/// inside an optional wrapper element.
@@ -214,11 +215,12 @@ namespace Rebex.Exchange
 			
 		}
 	}
+#endif
 	/// <summary>
 	/// Base for the calendar state definitions. It writes nothing but its own element, and nothing
 	/// at all when created with a null name, as its derived serializers do.
 	/// </summary>
-	internal class BaseCalendarItemStateDefinitionTypeSerializable : TypeSerializerBase<BaseCalendarItemStateDefinitionType> {
+	internal class BaseCalendarItemStateDefinitionTypeSerializable : XmlObjectWriter<ASY> {
 		
 
 		public BaseCalendarItemStateDefinitionTypeSerializable(string elementName, string xmlNamespace)
@@ -230,23 +232,23 @@ namespace Rebex.Exchange
 			
 			BaseCalendarItemStateDefinitionTypeSerializable serializer;
 			
-			serializer = TypeSerializerCache.Get<BaseCalendarItemStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<BaseCalendarItemStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
 				serializer = new BaseCalendarItemStateDefinitionTypeSerializable(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, BaseCalendarItemStateDefinitionType value) {
+		public override void Write(XmlWriter writer, ASY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -264,7 +266,7 @@ namespace Rebex.Exchange
 	/// Writes the base state definition content, then OrganizerLocation and AttendeeLocation in
 	/// that order. Reordering the writes changes element order in the output.
 	/// </summary>
-	internal class LocationBasedStateDefinitionTypeSerializable : TypeSerializerBase<LocationBasedStateDefinitionType> {
+	internal class LocationBasedStateDefinitionTypeSerializable : XmlObjectWriter<TSY> {
 		
 		private BaseCalendarItemStateDefinitionTypeSerializable m_baseStateDefinition;
 
@@ -280,23 +282,23 @@ namespace Rebex.Exchange
 			
 			LocationBasedStateDefinitionTypeSerializable serializer;
 			
-			serializer = TypeSerializerCache.Get<LocationBasedStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<LocationBasedStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
 				serializer = new LocationBasedStateDefinitionTypeSerializable(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, LocationBasedStateDefinitionType value) {
+		public override void Write(XmlWriter writer, TSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -305,16 +307,16 @@ namespace Rebex.Exchange
 	
 			// With a null element name the base writes nothing, but the call is kept so every
 			// state definition goes through the same base path.
-			m_baseStateDefinition.Serialize(writer, value);
+			m_baseStateDefinition.Write(writer, value);
 			
 			
 			
-			ValueWriter.Write(writer, value.OrganizerLocation, "OrganizerLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "OrganizerLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.AttendeeLocation, "AttendeeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "AttendeeLocation", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -330,7 +332,7 @@ namespace Rebex.Exchange
 	/// Serializes a delete-from-folder state definition, whose content is only what the base state
 	/// definition writes.
 	/// </summary>
-	internal class DeleteFromFolderStateDefinitionTypeSerializable : TypeSerializerBase<DeleteFromFolderStateDefinitionType> {
+	internal class DeleteFromFolderStateDefinitionTypeSerializable : XmlObjectWriter<JSY> {
 		
 		private BaseCalendarItemStateDefinitionTypeSerializable m_baseStateDefinition;
 
@@ -346,30 +348,30 @@ namespace Rebex.Exchange
 			
 			DeleteFromFolderStateDefinitionTypeSerializable serializer;
 			
-			serializer = TypeSerializerCache.Get<DeleteFromFolderStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<DeleteFromFolderStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
 				serializer = new DeleteFromFolderStateDefinitionTypeSerializable(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, DeleteFromFolderStateDefinitionType value) {
+		public override void Write(XmlWriter writer, JSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 					
 	
-			m_baseStateDefinition.Serialize(writer, value);
+			m_baseStateDefinition.Write(writer, value);
 				
 			if (ElementName != null) {
 				
@@ -382,7 +384,7 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes OccurrenceDate always, and IsOccurrencePresent only when its Specified flag is set.
 	/// </summary>
-	internal class DeletedOccurrenceStateDefinitionTypeSerializable : TypeSerializerBase<DeletedOccurrenceStateDefinitionType> {
+	internal class DeletedOccurrenceStateDefinitionTypeSerializable : XmlObjectWriter<RSY> {
 		
 		private BaseCalendarItemStateDefinitionTypeSerializable m_baseStateDefinition;
 
@@ -397,42 +399,42 @@ namespace Rebex.Exchange
 			
 			DeletedOccurrenceStateDefinitionTypeSerializable serializer;
 			
-			serializer = TypeSerializerCache.Get<DeletedOccurrenceStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<DeletedOccurrenceStateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
 				serializer = new DeletedOccurrenceStateDefinitionTypeSerializable(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, DeletedOccurrenceStateDefinitionType value) {
+		public override void Write(XmlWriter writer, RSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 					
 	
-			m_baseStateDefinition.Serialize(writer, value);
+			m_baseStateDefinition.Write(writer, value);
 			
 			
 			
-			ValueWriter.Write(writer, value.OccurrenceDate, "OccurrenceDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "OccurrenceDate", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// The flag separates "not set" from false. Without the check, an unset bool would be
 			// sent as false.
-			if (value.IsOccurrencePresentSpecified) {
+			if (value.T) {
 			
 				
-				ValueWriter.Write(writer, value.IsOccurrencePresent, "IsOccurrencePresent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.A, "IsOccurrencePresent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -449,7 +451,7 @@ namespace Rebex.Exchange
 	/// Wraps one of three concrete state definitions, choosing the child element name from the
 	/// runtime type of StateDefinition.
 	/// </summary>
-	internal class StateDefinitionTypeSerializable : TypeSerializerBase<StateDefinitionType> {
+	internal class YGW : XmlObjectWriter<QSY> {
 		
 		private DeleteFromFolderStateDefinitionTypeSerializable m_deleteFromFolderStateDefinition;
 
@@ -457,66 +459,66 @@ namespace Rebex.Exchange
 
 		private LocationBasedStateDefinitionTypeSerializable m_locationBasedStateDefinition;
 
-		public StateDefinitionTypeSerializable(string elementName, string xmlNamespace)
+		public YGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static StateDefinitionTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static YGW YE(string elementName, string xmlNamespace) {
 			
-			StateDefinitionTypeSerializable serializer;
+			YGW serializer;
 			
-			serializer = TypeSerializerCache.Get<StateDefinitionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<YGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new StateDefinitionTypeSerializable(elementName, xmlNamespace);
+				serializer = new YGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, StateDefinitionType value) {
+		public override void Write(XmlWriter writer, QSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 			// When StateDefinition is null, or of a type none of the checks match, the wrapper
 			// element is still written but stays empty.
-			if (value.StateDefinition != null) {
+			if (value.D != null) {
 				
 				// Exact runtime type comparison: a subclass of any of the three definition types
 				// matches no branch, leaving the StateDefinition element empty.
-				if (value.StateDefinition.GetType() == typeof(DeleteFromFolderStateDefinitionType)) {
+				if (value.D.GetType() == typeof(JSY)) {
 					
 					// The field is reassigned from the cache on every call rather than held from
 					// construction. It only ever holds the cached instance for this element name
 					// and namespace.
 					m_deleteFromFolderStateDefinition = DeleteFromFolderStateDefinitionTypeSerializable.Create("DeleteFromFolderStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_deleteFromFolderStateDefinition.Serialize(writer, (DeleteFromFolderStateDefinitionType)value.StateDefinition);
+					m_deleteFromFolderStateDefinition.Write(writer, (JSY)value.D);
 					
 				}
 				
-				if (value.StateDefinition.GetType() == typeof(DeletedOccurrenceStateDefinitionType)) {
+				if (value.D.GetType() == typeof(RSY)) {
 					
 					m_deletedOccurrenceStateDefinition = DeletedOccurrenceStateDefinitionTypeSerializable.Create("DeletedOccurrenceStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_deletedOccurrenceStateDefinition.Serialize(writer, (DeletedOccurrenceStateDefinitionType)value.StateDefinition);
+					m_deletedOccurrenceStateDefinition.Write(writer, (RSY)value.D);
 					
 				}
 				
-				if (value.StateDefinition.GetType() == typeof(LocationBasedStateDefinitionType)) {
+				if (value.D.GetType() == typeof(TSY)) {
 					
 					m_locationBasedStateDefinition = LocationBasedStateDefinitionTypeSerializable.Create("LocationBasedStateDefinition", "http://schemas.microsoft.com/exchange/services/2006/types");
 					
-					m_locationBasedStateDefinition.Serialize(writer, (LocationBasedStateDefinitionType)value.StateDefinition);
+					m_locationBasedStateDefinition.Write(writer, (TSY)value.D);
 					
 				}
 				
@@ -535,37 +537,37 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes ActionId and ExtensionId as attributes, then an optional ClientExtension child.
 	/// </summary>
-	internal class ClientExtensionActionTypeSerializable : TypeSerializerBase<ClientExtensionActionType> {
+	internal class OGW : XmlObjectWriter<KSY> {
 		
-		private ClientExtensionTypeSerializable m_clientExtension;
+		private PFC m_clientExtension;
 
 
-		public ClientExtensionActionTypeSerializable(string elementName, string xmlNamespace)
+		public OGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static ClientExtensionActionTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static OGW YE(string elementName, string xmlNamespace) {
 			
-			ClientExtensionActionTypeSerializable serializer;
+			OGW serializer;
 			
-			serializer = TypeSerializerCache.Get<ClientExtensionActionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<OGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new ClientExtensionActionTypeSerializable(elementName, xmlNamespace);
+				serializer = new OGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, ClientExtensionActionType value) {
+		public override void Write(XmlWriter writer, KSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -574,19 +576,19 @@ namespace Rebex.Exchange
 			// Attributes must be written before any child element, because XmlWriter rejects an
 			// attribute once element content has started. That is why ActionId and ExtensionId
 			// come ahead of the ClientExtension child.
-			ValueWriter.Write(writer, value.ActionId, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.C, "ActionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			
 			
-			ValueWriter.Write(writer, value.ExtensionId, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.O, "ExtensionId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			// A null ClientExtension omits the child element, leaving only the attributes.
-			if (value.ClientExtension != null) {
+			if (value.D != null) {
 			
-				m_clientExtension = ClientExtensionTypeSerializable.Create("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_clientExtension.Serialize(writer, value.ClientExtension);
+				m_clientExtension = PFC.YE("ClientExtension", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_clientExtension.Write(writer, value.D);
 			
 				
 			}
@@ -603,35 +605,35 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the user id and the enabled-only flag as attributes, then two optional string lists.
 	/// </summary>
-	internal class GetClientExtensionUserParametersTypeSerializable : TypeSerializerBase<GetClientExtensionUserParametersType> {
+	internal class AGW : XmlObjectWriter<USY> {
 		
 
-		public GetClientExtensionUserParametersTypeSerializable(string elementName, string xmlNamespace)
+		public AGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static GetClientExtensionUserParametersTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static AGW YE(string elementName, string xmlNamespace) {
 			
-			GetClientExtensionUserParametersTypeSerializable serializer;
+			AGW serializer;
 			
-			serializer = TypeSerializerCache.Get<GetClientExtensionUserParametersTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<AGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new GetClientExtensionUserParametersTypeSerializable(elementName, xmlNamespace);
+				serializer = new AGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, GetClientExtensionUserParametersType value) {
+		public override void Write(XmlWriter writer, USY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -640,27 +642,27 @@ namespace Rebex.Exchange
 			// UserId and EnabledOnly are attributes, so they must stay ahead of the
 			// UserEnabledExtensions and UserDisabledExtensions child elements. Moving them after a
 			// child would make XmlWriter throw.
-			ValueWriter.Write(writer, value.UserId, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+			ValueWriter.Write(writer, value.O, "UserId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 						
 			
 			// Without the flag check, a false default would be written as an explicit attribute.
-			if (value.EnabledOnlySpecified) {
+			if (value.T) {
 			
 				
-				ValueWriter.Write(writer, value.EnabledOnly, "EnabledOnly", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
+				ValueWriter.Write(writer, value.A, "EnabledOnly", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Attribute);
 											
 			}
 			
 			
 			// A null list omits the wrapper entirely. An empty list still writes an empty
 			// UserEnabledExtensions element, which is a different request.
-			if (value.UserEnabledExtensions != null) {
+			if (value.D != null) {
 			
 				// Collection wrappers use the fixed prefix "t" instead of looking it up like the
 				// element's own start tag. Output depends on that prefix being bound to the types
 				// namespace or being declarable here.
 				writer.WriteStartElement("t", "UserEnabledExtensions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(string enabledExtension in value.UserEnabledExtensions) {
+				foreach(string enabledExtension in value.D) {
 					
 					// Each entry is written as a String element in the types namespace.
 					ValueWriter.Write(writer, enabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
@@ -675,10 +677,10 @@ namespace Rebex.Exchange
 		
 			// Same null-versus-empty rule as the enabled list: null omits the element, and empty
 			// writes an empty wrapper.
-			if (value.UserDisabledExtensions != null) {
+			if (value.C != null) {
 			
 				writer.WriteStartElement("t", "UserDisabledExtensions", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(string disabledExtension in value.UserDisabledExtensions) {
+				foreach(string disabledExtension in value.C) {
 					
 					ValueWriter.Write(writer, disabledExtension, "String", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 										
@@ -701,53 +703,53 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes an optional ConversationId, then SyncState, in that order.
 	/// </summary>
-	internal class ConversationRequestTypeSerializable : TypeSerializerBase<ConversationRequestType> {
+	internal class TGW : XmlObjectWriter<GSY> {
 		
-		private ItemIdTypeSerializable m_conversationId;
+		private ItemIdXmlWriter m_conversationId;
 
 
-		public ConversationRequestTypeSerializable(string elementName, string xmlNamespace)
+		public TGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static ConversationRequestTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static TGW YE(string elementName, string xmlNamespace) {
 			
-			ConversationRequestTypeSerializable serializer;
+			TGW serializer;
 			
-			serializer = TypeSerializerCache.Get<ConversationRequestTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<TGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new ConversationRequestTypeSerializable(elementName, xmlNamespace);
+				serializer = new TGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, ConversationRequestType value) {
+		public override void Write(XmlWriter writer, GSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 			// The conversation id reuses the item id serializer under the element name
 			// ConversationId.
-			if (value.ConversationId != null) {
+			if (value.D != null) {
 			
-				m_conversationId = ItemIdTypeSerializable.Create("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_conversationId.Serialize(writer, value.ConversationId);
+				m_conversationId = ItemIdXmlWriter.GetWriter("ConversationId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_conversationId.Write(writer, value.D);
 			
 				
 			}
 			
 			
-			ValueWriter.Write(writer, value.SyncState, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.C, "SyncState", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -762,58 +764,58 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes BaseShape, then an optional list of extended field paths.
 	/// </summary>
-	internal class ResponseShapeTypeSerializable : TypeSerializerBase<ResponseShapeType> {
+	internal class JGW : XmlObjectWriter<LSY> {
 		
 
-		private PathToExtendedFieldTypeSerializable m_extendedFieldUri;
+		private JBC m_extendedFieldUri;
 
-		public ResponseShapeTypeSerializable(string elementName, string xmlNamespace)
+		public JGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static ResponseShapeTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static JGW YE(string elementName, string xmlNamespace) {
 			
-			ResponseShapeTypeSerializable serializer;
+			JGW serializer;
 			
-			serializer = TypeSerializerCache.Get<ResponseShapeTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<JGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new ResponseShapeTypeSerializable(elementName, xmlNamespace);
+				serializer = new JGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, ResponseShapeType value) {
+		public override void Write(XmlWriter writer, LSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 			
-			ValueWriter.Write(writer, value.BaseShape, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "BaseShape", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
 			// Null skips AdditionalProperties. An empty list writes an empty wrapper element.
-			if (value.AdditionalProperties != null) {
+			if (value.C != null) {
 			
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
 				// Every entry here is written as ExtendedFieldURI, since the list only holds
 				// extended field paths.
-				foreach(PathToExtendedFieldType property in value.AdditionalProperties) {
+				foreach(PathToExtendedField property in value.C) {
 					
 					// Create is called once per property, but after the first lookup it returns
 					// the same cached instance, so the loop does not allocate a serializer per
 					// item.
-					m_extendedFieldUri = PathToExtendedFieldTypeSerializable.Create("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
-					m_extendedFieldUri.Serialize(writer, property);
+					m_extendedFieldUri = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+					m_extendedFieldUri.Write(writer, property);
 					
 					
 				}
@@ -833,9 +835,9 @@ namespace Rebex.Exchange
 	}
 	/// <summary>
 	/// Non-generic base for rule operations. It writes only an optional element and has no content.
-	/// Serialize here is not an override, so it is reached only through a direct call on this type.
+	/// Write here is not an override, so it is reached only through a direct call on this type.
 	/// </summary>
-	internal class RuleOperationTypeSerializable : TypeSerializerBase {
+	internal class RuleOperationTypeSerializable : APC {
 		
 
 		public RuleOperationTypeSerializable(string elementName, string xmlNamespace)
@@ -843,27 +845,27 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static RuleOperationTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static RuleOperationTypeSerializable YE(string elementName, string xmlNamespace) {
 			
 			RuleOperationTypeSerializable serializer;
 			
-			serializer = TypeSerializerCache.Get<RuleOperationTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<RuleOperationTypeSerializable>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
 				serializer = new RuleOperationTypeSerializable(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public void Serialize(XmlWriter writer, RuleOperationType value) {
+		public void Write(XmlWriter writer, NSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -880,52 +882,52 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the empty rule operation base, then RuleId.
 	/// </summary>
-	internal class DeleteRuleOperationTypeSerializable : TypeSerializerBase<DeleteRuleOperationType> {
+	internal class QGW : XmlObjectWriter<ESY> {
 		
 		private RuleOperationTypeSerializable m_ruleOperationSerializable;
 
 
-		public DeleteRuleOperationTypeSerializable(string elementName, string xmlNamespace)
+		public QGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			// Base created with a null element name so that it adds nothing around this element's
 			// content.
-			m_ruleOperationSerializable = RuleOperationTypeSerializable.Create(null, xmlNamespace); 
+			m_ruleOperationSerializable = RuleOperationTypeSerializable.YE(null, xmlNamespace); 
 			
 		}	
 			
-		public static DeleteRuleOperationTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static QGW YE(string elementName, string xmlNamespace) {
 			
-			DeleteRuleOperationTypeSerializable serializer;
+			QGW serializer;
 			
-			serializer = TypeSerializerCache.Get<DeleteRuleOperationTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<QGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new DeleteRuleOperationTypeSerializable(elementName, xmlNamespace);
+				serializer = new QGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, DeleteRuleOperationType value) {
+		public override void Write(XmlWriter writer, ESY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 					
 	
-			m_ruleOperationSerializable.Serialize(writer, value);
+			m_ruleOperationSerializable.Write(writer, value);
 			
 			
 			
-			ValueWriter.Write(writer, value.RuleId, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "RuleId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -940,54 +942,54 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the rule operation base, then the Rule child when present.
 	/// </summary>
-	internal class SetRuleOperationTypeSerializable : TypeSerializerBase<SetRuleOperationType> {
+	internal class KGW : XmlObjectWriter<SSY> {
 		
 		private RuleOperationTypeSerializable m_ruleOperationSerializable;
 
-		private RuleTypeSerializable m_rule;
+		private RuleSerializer m_rule;
 
-		public SetRuleOperationTypeSerializable(string elementName, string xmlNamespace)
+		public KGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
-			m_ruleOperationSerializable = RuleOperationTypeSerializable.Create(null, xmlNamespace); 
+			m_ruleOperationSerializable = RuleOperationTypeSerializable.YE(null, xmlNamespace); 
 			
 		}	
 			
-		public static SetRuleOperationTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static KGW YE(string elementName, string xmlNamespace) {
 			
-			SetRuleOperationTypeSerializable serializer;
+			KGW serializer;
 			
-			serializer = TypeSerializerCache.Get<SetRuleOperationTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<KGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new SetRuleOperationTypeSerializable(elementName, xmlNamespace);
+				serializer = new KGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, SetRuleOperationType value) {
+		public override void Write(XmlWriter writer, SSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 					
 	
-			m_ruleOperationSerializable.Serialize(writer, value);
+			m_ruleOperationSerializable.Write(writer, value);
 			
 			
 			// A null Rule leaves the element with no children.
-			if (value.Rule != null) {
+			if (value.C != null) {
 			
-				m_rule = RuleTypeSerializable.Create("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_rule.Serialize(writer, value.Rule);
+				m_rule = RuleSerializer.GetInstance("Rule", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_rule.Write(writer, value.C);
 			
 				
 			}
@@ -1001,6 +1003,7 @@ namespace Rebex.Exchange
 			
 		}
 	}
+#if REQUEST_SCHEMA_UNCONVERTED
 	/// <summary>
 	/// Same layout as the set operation: base content first, then the Rule child when present.
 	/// </summary>
@@ -1109,58 +1112,59 @@ namespace Rebex.Exchange
 			
 		}
 	}
+#endif
 	/// <summary>
 	/// Writes ActionType, the optional ItemId, then NewReminderTime, in that order.
 	/// </summary>
-	internal class ReminderItemActionTypeSerializable : TypeSerializerBase<ReminderItemActionType> {
+	internal class LGW : XmlObjectWriter<HSY> {
 		
-		private ItemIdTypeSerializable m_itemId;
+		private ItemIdXmlWriter m_itemId;
 
 
-		public ReminderItemActionTypeSerializable(string elementName, string xmlNamespace)
+		public LGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static ReminderItemActionTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static LGW YE(string elementName, string xmlNamespace) {
 			
-			ReminderItemActionTypeSerializable serializer;
+			LGW serializer;
 			
-			serializer = TypeSerializerCache.Get<ReminderItemActionTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<LGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new ReminderItemActionTypeSerializable(elementName, xmlNamespace);
+				serializer = new LGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, ReminderItemActionType value) {
+		public override void Write(XmlWriter writer, HSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 			
-			ValueWriter.Write(writer, value.ActionType, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.D, "ActionType", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 			
-			if (value.ItemId != null) {
+			if (value.C != null) {
 			
-				m_itemId = ItemIdTypeSerializable.Create("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_itemId.Serialize(writer, value.ItemId);
+				m_itemId = ItemIdXmlWriter.GetWriter("ItemId", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_itemId.Write(writer, value.C);
 			
 				
 			}
 			
 			
-			ValueWriter.Write(writer, value.NewReminderTime, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.O, "NewReminderTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1176,95 +1180,95 @@ namespace Rebex.Exchange
 	/// Each optional value type is written only when its Specified flag is set. That way an unset
 	/// number is omitted rather than sent as zero.
 	/// </summary>
-	internal class SuggestionsViewOptionsTypeSerializable : TypeSerializerBase<SuggestionsViewOptionsType> {
+	internal class NGW : XmlObjectWriter<PSY> {
 		
-		private DurationTypeSerializable m_detailedSuggestionsWindow;
+		private DurationSerializer m_detailedSuggestionsWindow;
 
-		public SuggestionsViewOptionsTypeSerializable(string elementName, string xmlNamespace)
+		public NGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static SuggestionsViewOptionsTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static NGW YE(string elementName, string xmlNamespace) {
 			
-			SuggestionsViewOptionsTypeSerializable serializer;
+			NGW serializer;
 			
-			serializer = TypeSerializerCache.Get<SuggestionsViewOptionsTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<NGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new SuggestionsViewOptionsTypeSerializable(elementName, xmlNamespace);
+				serializer = new NGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, SuggestionsViewOptionsType value) {
+		public override void Write(XmlWriter writer, PSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
 			// Without this check, an unset threshold would go out as its default value.
-			if (value.GoodThresholdSpecified) {
+			if (value.C) {
 			
 				
-				ValueWriter.Write(writer, value.GoodThreshold, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D, "GoodThreshold", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.MaximumResultsByDaySpecified) {
+			if (value.A) {
 			
 				
-				ValueWriter.Write(writer, value.MaximumResultsByDay, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.O, "MaximumResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.MaximumNonWorkHourResultsByDaySpecified) {
+			if (value.J) {
 			
 				
-				ValueWriter.Write(writer, value.MaximumNonWorkHourResultsByDay, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.T, "MaximumNonWorkHourResultsByDay", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.MeetingDurationInMinutesSpecified) {
+			if (value.Q) {
 			
 				
-				ValueWriter.Write(writer, value.MeetingDurationInMinutes, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.R, "MeetingDurationInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.MinimumSuggestionQualitySpecified) {
+			if (value.L) {
 			
 				
-				ValueWriter.Write(writer, value.MinimumSuggestionQuality, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.U, "MinimumSuggestionQuality", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
 			// The window is a reference type, so a null check stands in for a Specified flag.
-			if (value.DetailedSuggestionsWindow != null) {
+			if (value.N != null) {
 			
-				m_detailedSuggestionsWindow = DurationTypeSerializable.Create("DetailedSuggestionsWindow", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_detailedSuggestionsWindow.Serialize(writer, value.DetailedSuggestionsWindow);
+				m_detailedSuggestionsWindow = DurationSerializer.GetInstance("DetailedSuggestionsWindow", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_detailedSuggestionsWindow.Write(writer, value.N);
 			
 				
 			}
 			
 			
-			if (value.CurrentMeetingTimeSpecified) {
+			if (value.Z) {
 			
 				
-				ValueWriter.Write(writer, value.CurrentMeetingTime, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.V, "CurrentMeetingTime", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1273,7 +1277,7 @@ namespace Rebex.Exchange
 			
 			// Written without a Specified check, leaving whatever the value writer does with a
 			// null to decide the output.
-			ValueWriter.Write(writer, value.GlobalObjectId, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+			ValueWriter.Write(writer, value.I, "GlobalObjectId", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 						
 	
 				
@@ -1288,44 +1292,44 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the optional TimeWindow, then the merge interval and requested view when flagged.
 	/// </summary>
-	internal class FreeBusyViewOptionsTypeSerializable : TypeSerializerBase<FreeBusyViewOptionsType> {
+	internal class EGW : XmlObjectWriter<ISY> {
 		
-		private DurationTypeSerializable m_timeWindow;
+		private DurationSerializer m_timeWindow;
 
-		public FreeBusyViewOptionsTypeSerializable(string elementName, string xmlNamespace)
+		public EGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static FreeBusyViewOptionsTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static EGW YE(string elementName, string xmlNamespace) {
 			
-			FreeBusyViewOptionsTypeSerializable serializer;
+			EGW serializer;
 			
-			serializer = TypeSerializerCache.Get<FreeBusyViewOptionsTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<EGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new FreeBusyViewOptionsTypeSerializable(elementName, xmlNamespace);
+				serializer = new EGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, FreeBusyViewOptionsType value) {
+		public override void Write(XmlWriter writer, ISY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
 		
-			if (value.TimeWindow != null) {
+			if (value.D != null) {
 			
-				m_timeWindow = DurationTypeSerializable.Create("TimeWindow", "http://schemas.microsoft.com/exchange/services/2006/types");
-				m_timeWindow.Serialize(writer, value.TimeWindow);
+				m_timeWindow = DurationSerializer.GetInstance("TimeWindow", "http://schemas.microsoft.com/exchange/services/2006/types");
+				m_timeWindow.Write(writer, value.D);
 			
 				
 			}
@@ -1333,18 +1337,18 @@ namespace Rebex.Exchange
 			
 			// Skipping an unflagged interval keeps a zero default from being sent as a real
 			// interval.
-			if (value.MergedFreeBusyIntervalInMinutesSpecified) {
+			if (value.O) {
 			
 				
-				ValueWriter.Write(writer, value.MergedFreeBusyIntervalInMinutes, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.C, "MergedFreeBusyIntervalInMinutes", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
 			
-			if (value.RequestedViewSpecified) {
+			if (value.T) {
 			
 				
-				ValueWriter.Write(writer, value.RequestedView, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.A, "RequestedView", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1357,6 +1361,7 @@ namespace Rebex.Exchange
 			
 		}
 	}
+#if REQUEST_SCHEMA_UNCONVERTED
 	/// <summary>
 	/// Writes Name, Address and RoutingType in that fixed order with no presence checks. Empty or
 	/// null handling is left to the value writer.
@@ -1486,42 +1491,43 @@ namespace Rebex.Exchange
 			
 		}
 	}
+#endif
 	/// <summary>
 	/// Writes the subscribe-all attribute, then FolderIds and EventTypes. Unlike the base
 	/// subscription serializer, it writes no Watermark.
 	/// </summary>
-	internal class StreamingSubscriptionRequestTypeSerializable : TypeSerializerBase<StreamingSubscriptionRequestType> {
+	internal class ZGW : XmlObjectWriter<XSY> {
 		
-		private DistinguishedFolderIdTypeSerializable m_distinguishedFolderId;
+		private IBC m_distinguishedFolderId;
 
-		private FolderIdTypeSerializable m_folderId;
+		private HBC m_folderId;
 
-		public StreamingSubscriptionRequestTypeSerializable(string elementName, string xmlNamespace)
+		public ZGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static StreamingSubscriptionRequestTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static ZGW YE(string elementName, string xmlNamespace) {
 			
-			StreamingSubscriptionRequestTypeSerializable serializer;
+			ZGW serializer;
 			
-			serializer = TypeSerializerCache.Get<StreamingSubscriptionRequestTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<ZGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new StreamingSubscriptionRequestTypeSerializable(elementName, xmlNamespace);
+				serializer = new ZGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, StreamingSubscriptionRequestType value) {
+		public override void Write(XmlWriter writer, XSY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -1540,24 +1546,24 @@ namespace Rebex.Exchange
 			if (value.FolderIds != null) {
 			
 				writer.WriteStartElement("t", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(BaseFolderIdType folder in value.FolderIds) {
+				foreach(XDY folder in value.FolderIds) {
 					
 					// Type checks use exact equality, not "is", so a subclass of either folder id
 					// type matches neither branch and is silently left out of FolderIds.
-					if (folder.GetType() == typeof(DistinguishedFolderIdType))
+					if (folder.GetType() == typeof(CCY))
 					{
 						// Fetched inside the loop, so the cache is consulted once per matching
 						// folder id. The field keeps whichever instance was fetched last.
-						m_distinguishedFolderId = DistinguishedFolderIdTypeSerializable.Create("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_distinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_distinguishedFolderId.Serialize(writer, (DistinguishedFolderIdType)folder);
+						m_distinguishedFolderId.Write(writer, (CCY)folder);
 					}
 					
-					if (folder.GetType() == typeof(FolderIdType))
+					if (folder.GetType() == typeof(MDY))
 					{
-						m_folderId = FolderIdTypeSerializable.Create("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_folderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_folderId.Serialize(writer, (FolderIdType)folder);
+						m_folderId.Write(writer, (MDY)folder);
 					}
 					
 				}
@@ -1598,11 +1604,11 @@ namespace Rebex.Exchange
 	/// Shared content for pull and push subscriptions. Non-generic, with a plain Serialize method,
 	/// so it is used only by explicit calls from those serializers.
 	/// </summary>
-	internal class BaseSubscriptionRequestTypeSerializable : TypeSerializerBase {
+	internal class BaseSubscriptionRequestTypeSerializable : APC {
 		
-		private DistinguishedFolderIdTypeSerializable m_distinguishedFolderId;
+		private IBC m_distinguishedFolderId;
 
-		private FolderIdTypeSerializable m_folderId;
+		private HBC m_folderId;
 
 		public BaseSubscriptionRequestTypeSerializable(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
@@ -1613,23 +1619,23 @@ namespace Rebex.Exchange
 			
 			BaseSubscriptionRequestTypeSerializable serializer;
 			
-			serializer = TypeSerializerCache.Get<BaseSubscriptionRequestTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<BaseSubscriptionRequestTypeSerializable>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
 				serializer = new BaseSubscriptionRequestTypeSerializable(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public void Serialize(XmlWriter writer, BaseSubscriptionRequestType value) {
+		public void Write(XmlWriter writer, SubscriptionRequestBase value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -1648,23 +1654,23 @@ namespace Rebex.Exchange
 			if (value.FolderIds != null) {
 			
 				writer.WriteStartElement("t", "FolderIds", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(BaseFolderIdType folder in value.FolderIds) {
+				foreach(XDY folder in value.FolderIds) {
 					
 					// Type checks use exact equality, so an id whose runtime type derives from
-					// DistinguishedFolderIdType or FolderIdType is skipped, and FolderIds can come
+					// CCY or MDY is skipped, and FolderIds can come
 					// out shorter than the input list.
-					if (folder.GetType() == typeof(DistinguishedFolderIdType))
+					if (folder.GetType() == typeof(CCY))
 					{
-						m_distinguishedFolderId = DistinguishedFolderIdTypeSerializable.Create("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_distinguishedFolderId = IBC.YE("DistinguishedFolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_distinguishedFolderId.Serialize(writer, (DistinguishedFolderIdType)folder);
+						m_distinguishedFolderId.Write(writer, (CCY)folder);
 					}
 					
-					if (folder.GetType() == typeof(FolderIdType))
+					if (folder.GetType() == typeof(MDY))
 					{
-						m_folderId = FolderIdTypeSerializable.Create("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_folderId = HBC.YE("FolderId", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_folderId.Serialize(writer, (FolderIdType)folder);
+						m_folderId.Write(writer, (MDY)folder);
 					}
 					
 				}
@@ -1708,12 +1714,12 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the base subscription content, then Timeout.
 	/// </summary>
-	internal class PullSubscriptionRequestTypeSerializable : TypeSerializerBase<PullSubscriptionRequestType> {
+	internal class PGW : XmlObjectWriter<DVY> {
 		
 		private BaseSubscriptionRequestTypeSerializable m_subscriptionRequest;
 
 
-		public PullSubscriptionRequestTypeSerializable(string elementName, string xmlNamespace)
+		public PGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			// Null element name: the base content, including its attribute, is placed directly on
@@ -1722,27 +1728,27 @@ namespace Rebex.Exchange
 			
 		}	
 			
-		public static PullSubscriptionRequestTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static PGW YE(string elementName, string xmlNamespace) {
 			
-			PullSubscriptionRequestTypeSerializable serializer;
+			PGW serializer;
 			
-			serializer = TypeSerializerCache.Get<PullSubscriptionRequestTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<PGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new PullSubscriptionRequestTypeSerializable(elementName, xmlNamespace);
+				serializer = new PGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, PullSubscriptionRequestType value) {
+		public override void Write(XmlWriter writer, DVY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -1751,7 +1757,7 @@ namespace Rebex.Exchange
 	
 			// The base part goes first: it writes the SubscribeToAllFolders attribute, which is
 			// only legal before any child element such as Timeout.
-			m_subscriptionRequest.Serialize(writer, value);
+			m_subscriptionRequest.Write(writer, value);
 			
 			
 			
@@ -1770,39 +1776,39 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes the base subscription content, then StatusFrequency, URL and CallerData.
 	/// </summary>
-	internal class PushSubscriptionRequestTypeSerializable : TypeSerializerBase<PushSubscriptionRequestType> {
+	internal class IGW : XmlObjectWriter<CVY> {
 		
 		private BaseSubscriptionRequestTypeSerializable m_subscriptionRequest;
 
 
-		public PushSubscriptionRequestTypeSerializable(string elementName, string xmlNamespace)
+		public IGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 			m_subscriptionRequest = BaseSubscriptionRequestTypeSerializable.Create(null, xmlNamespace); 
 			
 		}	
 			
-		public static PushSubscriptionRequestTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static IGW YE(string elementName, string xmlNamespace) {
 			
-			PushSubscriptionRequestTypeSerializable serializer;
+			IGW serializer;
 			
-			serializer = TypeSerializerCache.Get<PushSubscriptionRequestTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<IGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new PushSubscriptionRequestTypeSerializable(elementName, xmlNamespace);
+				serializer = new IGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, PushSubscriptionRequestType value) {
+		public override void Write(XmlWriter writer, CVY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -1811,7 +1817,7 @@ namespace Rebex.Exchange
 	
 			// The base call must stay ahead of StatusFrequency, URL and CallerData, because it can
 			// emit an attribute onto the open element.
-			m_subscriptionRequest.Serialize(writer, value);
+			m_subscriptionRequest.Write(writer, value);
 			
 			
 			
@@ -1841,35 +1847,35 @@ namespace Rebex.Exchange
 	/// <summary>
 	/// Writes Id, TokenType and Scope in that order with no presence checks.
 	/// </summary>
-	internal class ClientAccessTokenRequestTypeSerializable : TypeSerializerBase<ClientAccessTokenRequestType> {
+	internal class BGW : XmlObjectWriter<WVY> {
 		
 
-		public ClientAccessTokenRequestTypeSerializable(string elementName, string xmlNamespace)
+		public BGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static ClientAccessTokenRequestTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static BGW YE(string elementName, string xmlNamespace) {
 			
-			ClientAccessTokenRequestTypeSerializable serializer;
+			BGW serializer;
 			
-			serializer = TypeSerializerCache.Get<ClientAccessTokenRequestTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<BGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new ClientAccessTokenRequestTypeSerializable(elementName, xmlNamespace);
+				serializer = new BGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, ClientAccessTokenRequestType value) {
+		public override void Write(XmlWriter writer, WVY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -1901,42 +1907,42 @@ namespace Rebex.Exchange
 	/// Writes three flagged options, then additional properties, choosing each property's element
 	/// name from its exact runtime type.
 	/// </summary>
-	internal class AttachmentResponseShapeTypeSerializable : TypeSerializerBase<AttachmentResponseShapeType> {
+	internal class FGW : XmlObjectWriter<YVY> {
 		
-		private PathToIndexedFieldTypeSerializable m_indexedFieldUri;
+		private QBC m_indexedFieldUri;
 
-		private BasePathToElementTypeSerializable m_path;
+		private TBC m_path;
 
-		private PathToExtendedFieldTypeSerializable m_extendedFieldUri;
+		private JBC m_extendedFieldUri;
 
-		private PathToUnindexedFieldTypeSerializable m_fieldUri;
+		private KBC m_fieldUri;
 
-		public AttachmentResponseShapeTypeSerializable(string elementName, string xmlNamespace)
+		public FGW(string elementName, string xmlNamespace)
 					: base(elementName, xmlNamespace) {
 			
 		}	
 			
-		public static AttachmentResponseShapeTypeSerializable Create(string elementName, string xmlNamespace) {
+		public static FGW YE(string elementName, string xmlNamespace) {
 			
-			AttachmentResponseShapeTypeSerializable serializer;
+			FGW serializer;
 			
-			serializer = TypeSerializerCache.Get<AttachmentResponseShapeTypeSerializable>(xmlNamespace + "/" + elementName);
+			serializer = XmlWriterCache.Find<FGW>(xmlNamespace + "/" + elementName);
 			if (serializer == null) {
 				
-				serializer = new AttachmentResponseShapeTypeSerializable(elementName, xmlNamespace);
+				serializer = new FGW(elementName, xmlNamespace);
 				
-				TypeSerializerCache.Add(serializer);
+				XmlWriterCache.Add(serializer);
 				
 			}
 			
 			return serializer;
 		}
 		
-		public override void Serialize(XmlWriter writer, AttachmentResponseShapeType value) {
+		public override void Write(XmlWriter writer, YVY value) {
 			
 			if (ElementName != null) {
 				
-				writer.WriteStartElement(NamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
+				writer.WriteStartElement(XmlNamespacePrefixes.GetPrefix(XmlNamespace), ElementName, XmlNamespace);
 				
 			} 
 	
@@ -1946,7 +1952,7 @@ namespace Rebex.Exchange
 			if (value.IncludeMimeContentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.IncludeMimeContent, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.D, "IncludeMimeContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1962,7 +1968,7 @@ namespace Rebex.Exchange
 			if (value.FilterHtmlContentSpecified) {
 			
 				
-				ValueWriter.Write(writer, value.FilterHtmlContent, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
+				ValueWriter.Write(writer, value.C, "FilterHtmlContent", "http://schemas.microsoft.com/exchange/services/2006/types", XmlValueKind.Element);
 											
 			}
 			
@@ -1971,41 +1977,41 @@ namespace Rebex.Exchange
 			if (value.AdditionalProperties != null) {
 			
 				writer.WriteStartElement("t", "AdditionalProperties", "http://schemas.microsoft.com/exchange/services/2006/types");
-				foreach(BasePathToElementType property in value.AdditionalProperties) {
+				foreach(GDY property in value.AdditionalProperties) {
 					
 					// Each branch compares the exact runtime type, so a path type deriving from
 					// one of these four writes nothing. Because the checks are independent ifs
 					// rather than else-ifs, at most one can match for any object.
-					if (property.GetType() == typeof(PathToIndexedFieldType))
+					if (property.GetType() == typeof(EDY))
 					{
-						m_indexedFieldUri = PathToIndexedFieldTypeSerializable.Create("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_indexedFieldUri = QBC.YE("IndexedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_indexedFieldUri.Serialize(writer, (PathToIndexedFieldType)property);
+						m_indexedFieldUri.Write(writer, (EDY)property);
 					}
 					
 					// This branch only matches objects whose runtime type is exactly the base path
 					// type, so it never catches subclasses that missed the other branches.
-					if (property.GetType() == typeof(BasePathToElementType))
+					if (property.GetType() == typeof(GDY))
 					{
-						m_path = BasePathToElementTypeSerializable.Create("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_path = TBC.YE("Path", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
 						// No cast is needed here, since the variable already has the base path
 						// type.
-						m_path.Serialize(writer, property);
+						m_path.WE(writer, property);
 					}
 					
-					if (property.GetType() == typeof(PathToExtendedFieldType))
+					if (property.GetType() == typeof(PathToExtendedField))
 					{
-						m_extendedFieldUri = PathToExtendedFieldTypeSerializable.Create("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_extendedFieldUri = JBC.YE("ExtendedFieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_extendedFieldUri.Serialize(writer, (PathToExtendedFieldType)property);
+						m_extendedFieldUri.Write(writer, (PathToExtendedField)property);
 					}
 					
-					if (property.GetType() == typeof(PathToUnindexedFieldType))
+					if (property.GetType() == typeof(PathToUnindexedField))
 					{
-						m_fieldUri = PathToUnindexedFieldTypeSerializable.Create("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
+						m_fieldUri = KBC.YE("FieldURI", "http://schemas.microsoft.com/exchange/services/2006/types");
 						
-						m_fieldUri.Serialize(writer, (PathToUnindexedFieldType)property);
+						m_fieldUri.Write(writer, (PathToUnindexedField)property);
 					}
 					
 				}

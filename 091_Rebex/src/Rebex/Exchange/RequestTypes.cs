@@ -34,6 +34,7 @@ namespace Rebex.Exchange
 		public bool SubscribeToAllFoldersSpecified;
 		public XDY[] FolderIds;
 		public NotificationEventTypeType[] EventTypes;
+		public string Watermark;
 	}
 
 	/// <summary>
@@ -41,7 +42,6 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class CVY : SubscriptionRequestBase
 	{
-		public string Watermark;
 		public int StatusFrequency;
 		public string Url;
 		public string CallerData;
@@ -52,7 +52,6 @@ namespace Rebex.Exchange
 	/// </summary>
 	internal class DVY : SubscriptionRequestBase
 	{
-		public string Watermark;
 		public int Timeout;
 	}
 

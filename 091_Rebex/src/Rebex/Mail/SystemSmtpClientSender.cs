@@ -185,7 +185,7 @@ namespace Rebex.Mail
 			this.Log(LogLevel.Verbose, "Info", "Converting the message.", new object[0]);
 			System.Net.Mail.AlternateView alternateView;
 			// A basic message without Content-Type is sent as text/plain.
-			if (mimeMessage.Kind == MimeEntityKind.Basic)
+			if (mimeMessage.Kind == MimeEntityKind.Body)
 			{
 				Stream contentStream = mimeMessage.GetContentStream();
 				if (mimeMessage.Headers["Content-type"] != null)

@@ -100,6 +100,26 @@ namespace Rebex.Mime
 				Headers.Add(HeaderName.MimeVersion, new MimeVersion(1, 0));
 		}
 
+		/// <summary>The CMS enveloped data an application/pkcs7-mime enveloped message carries (null for another kind).</summary>
+		internal Rebex.Security.Cryptography.Pkcs.EnvelopedData EnvelopedContentInfo
+		{
+			get { return Kind == MimeEntityKind.Enveloped ? LoadContentInfo(this) as Rebex.Security.Cryptography.Pkcs.EnvelopedData : null; }
+		}
+
+		/// <summary>The CMS signed data of a signed message: the body of application/pkcs7-mime, the signature part of multipart/signed.</summary>
+		internal Rebex.Security.Cryptography.Pkcs.SignedData SignedContentInfo
+		{
+			get { return Kind == MimeEntityKind.Signed ? LoadContentInfo(IsMultipartSigned ? Signature : this) as Rebex.Security.Cryptography.Pkcs.SignedData : null; }
+		}
+
+		private static Rebex.Security.Cryptography.Pkcs.PkcsBase LoadContentInfo(MimeEntity entity)
+		{
+			if (entity == null)
+				return null;
+			using (Stream content = entity.GetContentStream())
+				return Rebex.Security.Cryptography.Pkcs.PkcsBase.Load(content, null, false);
+		}
+
 		public new MimeMessage Clone()
 		{
 			var m = new MimeMessage();

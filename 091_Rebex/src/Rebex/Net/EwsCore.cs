@@ -129,67 +129,23 @@ namespace Rebex.Net
 			return isEqualTo;
 		}
 
-		public static ConstantValue CreateConstant(bool value)
-		{
-			return CreateConstant(value ? "true" : "false");
-		}
+		// the restriction rules stand in EwsRestriction.cs
+		public static ConstantValue CreateConstant(bool value) { return EwsRestriction.Constant(value); }
 
-		public static ConstantValue CreateConstant(EwsItemImportance value)
-		{
-			return CreateConstant(value.ToString());
-		}
+		public static ConstantValue CreateConstant(EwsItemImportance value) { return EwsRestriction.Constant(value); }
 
-		/// <summary>A date constant: UTC, invariant "yyyy-MM-ddTHH:mm:ssZ" (an Unspecified kind counts as local).</summary>
-		public static ConstantValue ConvertDateTimeToString(DateTime value)
-		{
-			return CreateConstant(value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture));
-		}
+		public static ConstantValue ConvertDateTimeToString(DateTime value) { return EwsRestriction.Constant(value); }
 
-		/// <summary>The field's date falls on the day: from its local midnight to the next one, both included.</summary>
-		public static SearchExpression On(DateTime day, UnindexedFieldURIType field)
-		{
-			IsGreaterThanOrEqualTo since = new IsGreaterThanOrEqualTo();
-			since.LSD = CreateLeftSide(field);
-			since.RSD = new FieldURIOrConstant();
-			since.RSD.Constant = ConvertDateTimeToString(day.Date);
-			IsLessThanOrEqualTo until = new IsLessThanOrEqualTo();
-			until.LSD = CreateLeftSide(field);
-			until.RSD = new FieldURIOrConstant();
-			until.RSD.Constant = ConvertDateTimeToString(day.Date.AddDays(1));
-			And both = new And();
-			both.Items = new SearchExpression[] { since, until };
-			return both;
-		}
+		public static SearchExpression On(DateTime day, UnindexedFieldURIType field) { return EwsRestriction.IsWithin(day, field); }
 
-		/// <summary>The field contains the text as a substring, ignoring case.</summary>
-		public static ContainsExpression Contains(string text, UnindexedFieldURIType field)
-		{
-			ContainsExpression contains = new ContainsExpression();
-			contains.Field = CreateLeftSide(field);
-			contains.Constant = CreateConstant(text);
-			contains.A = ContainmentModeType.Substring;
-			contains.T = true;
-			contains.J = ContainmentComparisonType.IgnoreCase;
-			contains.R = true;
-			return contains;
-		}
+		public static SearchExpression Contains(string text, UnindexedFieldURIType field) { return EwsRestriction.RequiredText(text, field, null); }
 
-		/// <summary>The address field (or, when given, its display field) contains the text.</summary>
 		public static SearchExpression ContainsAddress(string address, UnindexedFieldURIType field, UnindexedFieldURIType? displayField)
 		{
-			ContainsExpression main = Contains(address, field);
-			if (!displayField.HasValue)
-				return main;
-			Or either = new Or();
-			either.Items = new SearchExpression[] { main, Contains(address, displayField.Value) };
-			return either;
+			return EwsRestriction.RequiredText(address, field, displayField);
 		}
 
-		/// <summary>One of the item's categories equals the category.</summary>
-		public static SearchExpression ContainsCategory(string category)
-		{
-			return Equal(CreateLeftSide(UnindexedFieldURIType.itemCategories), CreateConstant(category));
-		}
+		public static SearchExpression ContainsCategory(string category) { return EwsRestriction.RequiredCategory(category); }
 	}
 
 	/// <summary>

@@ -14,28 +14,28 @@ namespace Rebex.Net
 		/// ORs a case-insensitive match with one that also ignores non-spacing marks, so "resume"
 		/// will match "Résumé".
 		/// </summary>
-		internal static RestrictionType Subject(string subject, UnindexedFieldURIType field)
+		internal static SearchExpression Subject(string subject, UnindexedFieldURIType field)
 		{
 			var caseInsensitive = EwsRestriction.Contains(subject, ContainmentComparisonType.IgnoreCase, field);
 			var accentAndCaseInsensitive = EwsRestriction.Contains(subject, ContainmentComparisonType.IgnoreCaseAndNonSpacingCharacters, field);
 
-			return new OrType { Items = new RestrictionType[] { caseInsensitive, accentAndCaseInsensitive } };
+			return new Or { Items = new SearchExpression[] { caseInsensitive, accentAndCaseInsensitive } };
 		}
 
-		static ContainsExpressionType Contains(string value, ContainmentComparisonType comparison, UnindexedFieldURIType field)
+		static ContainsExpression Contains(string value, ContainmentComparisonType comparison, UnindexedFieldURIType field)
 		{
-			return new ContainsExpressionType
+			return new ContainsExpression
 			{
-				Constant = new ConstantValueType { Value = value },
-				ContainmentComparison = comparison,
-				ContainmentComparisonSpecified = true,
-				ContainmentMode = ContainmentModeType.Substring,
-				ContainmentModeSpecified = true,
-				Item = EwsRestriction.Property(field)
+				Constant = new ConstantValue { Value = value },
+				J = comparison,
+				R = true,
+				A = ContainmentModeType.Substring,
+				T = true,
+				Field = EwsRestriction.Property(field)
 			};
 		}
 
-		internal static RestrictionType RequiredCategory(string requiredCategory)
+		internal static SearchExpression RequiredCategory(string requiredCategory)
 		{
 			var constant = EwsRestriction.Constant(requiredCategory);
 			// An equality test on the multi-valued categories field; the restriction is true when
@@ -45,7 +45,7 @@ namespace Rebex.Net
 			return equals;
 		}
 
-		internal static RestrictionType ForbiddenCategory(string forbiddenCategory)
+		internal static SearchExpression ForbiddenCategory(string forbiddenCategory)
 		{
 			var constant = EwsRestriction.Constant(forbiddenCategory);
 			var notEquals = EwsRestriction.IsNotEqual(EwsRestriction.Property(UnindexedFieldURIType.itemCategories), constant);
@@ -53,104 +53,104 @@ namespace Rebex.Net
 			return notEquals;
 		}
 
-		internal static RestrictionType RequiredText(
+		internal static SearchExpression RequiredText(
 			string requiredText, UnindexedFieldURIType mainField, UnindexedFieldURIType? secondaryField)
 		{
 			var mainContains = EwsRestriction.Contains(requiredText);
-			mainContains.Item = EwsRestriction.Property(mainField);
+			mainContains.Field = EwsRestriction.Property(mainField);
 
 			if (!secondaryField.HasValue)
 				return mainContains;
 
 			var secondaryContains = EwsRestriction.Contains(requiredText);
 			// Contains already sets Substring, so this line repeats what the factory did.
-			secondaryContains.ContainmentMode = ContainmentModeType.Substring;
-			secondaryContains.Item = EwsRestriction.Property(secondaryField.Value);
+			secondaryContains.A = ContainmentModeType.Substring;
+			secondaryContains.Field = EwsRestriction.Property(secondaryField.Value);
 
-			return new OrType { Items = new RestrictionType[] { mainContains, secondaryContains } };
+			return new Or { Items = new SearchExpression[] { mainContains, secondaryContains } };
 		}
 
-		internal static ContainsExpressionType Contains(string requiredText)
+		internal static ContainsExpression Contains(string requiredText)
 		{
 			// set ignore-case by default
-			return new ContainsExpressionType
+			return new ContainsExpression
 			{
-				ContainmentComparison = ContainmentComparisonType.IgnoreCase,
-				ContainmentComparisonSpecified = true,
-				ContainmentMode = ContainmentModeType.Substring,
-				ContainmentModeSpecified = true,
-				Constant = new ConstantValueType { Value = requiredText }
+				J = ContainmentComparisonType.IgnoreCase,
+				R = true,
+				A = ContainmentModeType.Substring,
+				T = true,
+				Constant = new ConstantValue { Value = requiredText }
 			};
 		}
 
-		internal static PropertyUriType Property(UnindexedFieldURIType field)
+		internal static PathToUnindexedField Property(UnindexedFieldURIType field)
 		{
-			return new PropertyUriType { FieldURI = field };
+			return new PathToUnindexedField { FieldURI = field };
 		}
 
-		internal static ConstantValueType Constant(string value)
+		internal static ConstantValue Constant(string value)
 		{
-			return new ConstantValueType { Value = value };
+			return new ConstantValue { Value = value };
 		}
 
-		internal static ConstantValueType Constant(bool value)
+		internal static ConstantValue Constant(bool value)
 		{
-			return new ConstantValueType { Value = value ? "true" : "false" };
+			return new ConstantValue { Value = value ? "true" : "false" };
 		}
 
-		internal static ConstantValueType Constant(EwsItemImportance value)
+		internal static ConstantValue Constant(EwsItemImportance value)
 		{
-			return new ConstantValueType { Value = value.ToString() };
+			return new ConstantValue { Value = value.ToString() };
 		}
 
-		internal static RestrictionType IsWithin(DateTime dayDate, UnindexedFieldURIType dayProperty)
+		internal static SearchExpression IsWithin(DateTime dayDate, UnindexedFieldURIType dayProperty)
 		{
 			// Date >= dayStart
-			var isGreaterOrEqual = new IsGreaterThanOrEqualToType();
-			isGreaterOrEqual.Item = EwsRestriction.Property(dayProperty);
-			isGreaterOrEqual.FieldURIOrConstant = new FieldURIOrConstantType();
+			var isGreaterOrEqual = new IsGreaterThanOrEqualTo();
+			isGreaterOrEqual.LSD = EwsRestriction.Property(dayProperty);
+			isGreaterOrEqual.RSD = new FieldURIOrConstant();
 			// Lower bound is local midnight of dayDate, sent as UTC. For example, 2020-03-05 14:30
 			// gives 2020-03-05 00:00 local.
-			isGreaterOrEqual.FieldURIOrConstant.Item = EwsRestriction.Constant(dayDate.Date);
+			isGreaterOrEqual.RSD.D = EwsRestriction.Constant(dayDate.Date);
 
 			// Date <= dayEnd
-			var isLessOrEqual = new IsLessThanOrEqualToType();
-			isLessOrEqual.Item = EwsRestriction.Property(dayProperty);
-			isLessOrEqual.FieldURIOrConstant = new FieldURIOrConstantType();
+			var isLessOrEqual = new IsLessThanOrEqualTo();
+			isLessOrEqual.LSD = EwsRestriction.Property(dayProperty);
+			isLessOrEqual.RSD = new FieldURIOrConstant();
 			// Upper bound is the next midnight and is inclusive, so an item stamped exactly at the
 			// start of the following day also matches.
-			isLessOrEqual.FieldURIOrConstant.Item = EwsRestriction.Constant(dayDate.Date.AddDays(1));
+			isLessOrEqual.RSD.D = EwsRestriction.Constant(dayDate.Date.AddDays(1));
 
 			// Date >= dayStart && Date <= dayEnd
-			var isEqual = new AndType();
-			isEqual.Items = new RestrictionType[] { isGreaterOrEqual, isLessOrEqual };
+			var isEqual = new And();
+			isEqual.Items = new SearchExpression[] { isGreaterOrEqual, isLessOrEqual };
 
 			return isEqual;
 		}
 
-		internal static ConstantValueType Constant(DateTime value)
+		internal static ConstantValue Constant(DateTime value)
 		{
 			// Converted to UTC and formatted with the invariant culture, with Z appended. A Kind
 			// of Unspecified is treated as local by ToUniversalTime.
-			return new ConstantValueType { Value = value.ToUniversalTime().ToString(EwsRestriction.EwsDateFormat, CultureInfo.InvariantCulture) };
+			return new ConstantValue { Value = value.ToUniversalTime().ToString(EwsRestriction.EwsDateFormat, CultureInfo.InvariantCulture) };
 		}
 
-		internal static IsEqualToType IsEqual(BasePathToElementType path, ConstantValueType value)
+		internal static BKY IsEqual(GDY path, ConstantValue value)
 		{
-			var equals = new IsEqualToType();
-			equals.FieldURIOrConstant = new FieldURIOrConstantType();
-			equals.FieldURIOrConstant.Item = value;
-			equals.Item = path;
+			var equals = new BKY();
+			equals.RSD = new FieldURIOrConstant();
+			equals.RSD.D = value;
+			equals.LSD = path;
 
 			return equals;
 		}
 
-		internal static RestrictionType IsNotEqual(BasePathToElementType path, ConstantValueType value)
+		internal static SearchExpression IsNotEqual(GDY path, ConstantValue value)
 		{
-			var notEquals = new IsNotEqualToType();
-			notEquals.FieldURIOrConstant = new FieldURIOrConstantType();
-			notEquals.FieldURIOrConstant.Item = value;
-			notEquals.Item = path;
+			var notEquals = new WUY();
+			notEquals.RSD = new FieldURIOrConstant();
+			notEquals.RSD.D = value;
+			notEquals.LSD = path;
 
 			return notEquals;
 		}

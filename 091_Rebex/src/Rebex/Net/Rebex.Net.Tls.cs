@@ -8,21 +8,21 @@ using Rebex.Security.Cryptography;
 
 namespace Rebex.Net
 {
-	internal class TLS_HelloRequest : TLS_Handshake
+	internal class TLS_HelloRequest : YZO
 	{
-		public TLS_HelloRequest(byte[] buffer, int offset, int length): base(Handshake.HelloRequest)
+		public TLS_HelloRequest(byte[] buffer, int offset, int length): base(BVO.D)
 		{
 		}
 
-		public TLS_HelloRequest() : base(Handshake.HelloRequest)
+		public TLS_HelloRequest() : base(BVO.D)
 		{
 		}
 
 		public override int Length => 4;
 
-		public override void CopyTo(byte[] buffer, int offset)
+		public override void BC(byte[] buffer, int offset)
 		{
-			base.CopyTo(buffer, offset);
+			base.BC(buffer, offset);
 		}
 	}
 
@@ -38,7 +38,7 @@ namespace Rebex.Net
 		byte[] extensionSNI;
 
 		public
-		TLS_ClientHello(byte[] buffer, int offset, int length) : base(Handshake.ClientHello)
+		TLS_ClientHello(byte[] buffer, int offset, int length) : base(BVO.C)
 		{
 			if (buffer[offset + 1] >= 2)
 			{
@@ -47,9 +47,9 @@ namespace Rebex.Net
 			}
 
 			if (length < 37)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "ClientHello"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "ClientHello"));
 			if (buffer[offset + 38] < 0 || buffer[offset + 38] > 32 || length - buffer[offset + 38] - 42 < 0)
-				throw new TlsException(Alerts.decode_error, "Message with invalid SessionID.");
+				throw new TlsException(AlertDescription.DecodeError, "Message with invalid SessionID.");
 			int lastByte = offset + length;
 			version = (buffer[offset + 4] << 8) + buffer[offset + 5];
 			nonce = new byte[32];
@@ -87,7 +87,7 @@ namespace Rebex.Net
 				len = (buffer[offset] << 8) + buffer[offset + 1];
 				offset += 2;
 				if (lastByte < offset + len)
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "ClientHello"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "ClientHello"));
 				extensions = new byte[len];
 				Array.Copy(buffer, offset, extensions, 0, len);
 				offset += len;
@@ -97,7 +97,7 @@ namespace Rebex.Net
 		public
 		TLS_ClientHello(TlsProtocol version, TlsCipherSuite suite, bool includeRenegExtension, TlsParameters parms,
 			byte[] sessionId, string serverName, byte[] renegotiationInfo)
-			: base(Handshake.ClientHello)
+			: base(BVO.C)
 		{
 			this.version = (int) version;
 			DateTime tmp = DateTime.Now;
@@ -124,7 +124,7 @@ namespace Rebex.Net
 				ms.WriteByte((byte) (ise >> 8));
 				ms.WriteByte((byte) (ise & 0xff));
 			}
-			if (includeRenegExtension && version >= TlsProtocol.TLS_V10)
+			if (includeRenegExtension && version >= TlsProtocol.TLS10)
 			{
 				int ise = (int) EC.EMPTY_RENEGOTIATION_INFO_SCSV;
 				ms.WriteByte((byte) (ise >> 8));
@@ -135,7 +135,7 @@ namespace Rebex.Net
 
 			compressionMethods = new byte[1];
 
-			if (version >= TlsProtocol.TLS_V10)
+			if (version >= TlsProtocol.TLS10)
 			{
 				if (!string.IsNullOrEmpty(serverName))
 				{
@@ -208,9 +208,9 @@ namespace Rebex.Net
 			return list;
 		}
 
-		public override void CopyTo(byte[] buffer, int offset)
+		public override void BC(byte[] buffer, int offset)
 		{
-			base.CopyTo(buffer, offset);
+			base.BC(buffer, offset);
 			buffer[offset + 4] = (byte)((version >> 8) & 0xff);
 			buffer[offset + 5] = (byte)(version & 0xff);
 			offset += 6;
@@ -257,13 +257,13 @@ namespace Rebex.Net
 		void ParseSslv2(byte[] buffer, int offset, int length)
 		{
 			if (length < 9)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "ClientHello"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "ClientHello"));
 			version = (buffer[offset + 1] << 8) + buffer[offset + 2];
 			int cipherSpecLen = (buffer[offset + 3] << 8) + buffer[offset + 4];
 			int sessionIdLen = (buffer[offset + 5] << 8) + buffer[offset + 6];
 			int nonceLen = (buffer[offset + 7] << 8) + buffer[offset + 8];
 			if (cipherSpecLen % 3 != 0 || 9 + cipherSpecLen + sessionIdLen + nonceLen > length)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "ClientHello"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "ClientHello"));
 			ArrayList arl = new ArrayList();
 			int i = offset + 9;
 			for (int j = 0; j < cipherSpecLen; j += 3)
@@ -293,17 +293,17 @@ namespace Rebex.Net
 	}
 
 	internal
-	class TLS_Certificate : TLS_Handshake
+	class TLS_Certificate : YZO
 	{
 		CertificateChain certs;
 		int certslen;
 
 		public
-		TLS_Certificate(byte[] buffer, int offset, int length): base(Handshake.Certificate)
+		TLS_Certificate(byte[] buffer, int offset, int length): base(BVO.A)
 		{
 			int o = offset + 4;
 			if (offset + length < o + 3)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "Certificate"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "Certificate"));
 
 			int certsLen = buffer[o] * 0x10000 + buffer[o + 1] * 0x100 + buffer[o + 2];
 			certslen = certsLen;
@@ -314,11 +314,11 @@ namespace Rebex.Net
 			while (o < end)
 			{
 				if (offset + length < o + 3)
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "Certificate"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "Certificate"));
 
 				certsLen = buffer[o] * 0x10000 + buffer[o + 1] * 0x100 + buffer[o + 2];
 				if (offset + length < o + 3 + certsLen)
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "Certificate"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "Certificate"));
 
 				byte[] raw = new byte[certsLen];
 				Array.Copy(buffer, o + 3, raw, 0, certsLen);
@@ -330,7 +330,7 @@ namespace Rebex.Net
 		}
 
 		public
-		TLS_Certificate(CertificateChain certs) : base(Handshake.Certificate)
+		TLS_Certificate(CertificateChain certs) : base(BVO.A)
 		{
 			this.certs = certs;
 			this.certslen = 0;
@@ -342,9 +342,9 @@ namespace Rebex.Net
 
 		public override int Length { get { return certslen + 7; } }
 
-		public override void CopyTo(byte[] buffer, int offset)
+		public override void BC(byte[] buffer, int offset)
 		{
-			base.CopyTo(buffer, offset);
+			base.BC(buffer, offset);
 			offset += 4;
 			buffer[offset] = (byte)((certslen >> 16) & 0xff);
 			buffer[offset + 1] = (byte)((certslen >> 8) & 0xff);
@@ -366,19 +366,19 @@ namespace Rebex.Net
 	}
 
 	internal
-	class TLS_CertificateRequest : TLS_Handshake
+	class TLS_CertificateRequest : YZO
 	{
 		byte[] types;
 		ushort[] algs;
 		DistinguishedName[] names;
 
-		public TLS_CertificateRequest(DistinguishedName[] names, TlsProtocol version): base(Handshake.CertificateRequest)
+		public TLS_CertificateRequest(DistinguishedName[] names, TlsProtocol version): base(BVO.J)
 		{
 			this.names = names;
 
 			this.types = new byte[2] { (byte)RequestType.RsaSign, (byte)RequestType.DssSign };
 
-			if (version >= TlsProtocol.TLS_V12)
+			if (version >= TlsProtocol.TLS12)
 			{
 				this.algs = new ushort[] { 0x0101 /* RSA, MD5 */, 0x0201 /* RSA, SHA1 */,
 					0x0401 /* RSA, SHA256 */, 0x0501 /* RSA, SHA384 */, 0x0601 /* RSA, SHA512 */,
@@ -386,30 +386,30 @@ namespace Rebex.Net
 			}
 		}
 
-		public TLS_CertificateRequest(byte[] buffer, int offset, int length, TlsProtocol version): base(Handshake.CertificateRequest)
+		public TLS_CertificateRequest(byte[] buffer, int offset, int length, TlsProtocol version): base(BVO.J)
 		{
 			int o = offset + 4;
 			if (offset + length < o + 1)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 			int len = buffer[o];
 			o++;
 			if (offset + length < o + len)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 			this.types = new byte[len];
 			Array.Copy(buffer, o, this.types, 0, len);
 			o += len;
 
-			if (version >= TlsProtocol.TLS_V12)
+			if (version >= TlsProtocol.TLS12)
 			{
 				if (offset + length < o + 2)
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 				len = buffer[o] * 256 + buffer[o + 1];
 				o += 2;
 				if ((offset + length < o + len) || ((len & 1) != 0))
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 				len = (len >> 1);
 				this.algs = new ushort[len];
@@ -421,7 +421,7 @@ namespace Rebex.Net
 			}
 
 			if (offset + length < o + 2)
-				throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+				throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 			len = buffer[o] * 256 + buffer[o + 1];
 			o += 2;
@@ -430,11 +430,11 @@ namespace Rebex.Net
 			while (o < last)
 			{
 				if (offset + length < o + 2)
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 				len = buffer[o] * 256 + buffer[o + 1];
 				if (offset + length < o + 2 + len)
-					throw new TlsException(Alerts.decode_error, string.Format("Invalid {0} message.", "CertificateRequest"));
+					throw new TlsException(AlertDescription.DecodeError, string.Format("Invalid {0} message.", "CertificateRequest"));
 
 				byte[] raw = new byte[len];
 				Array.Copy(buffer, o + 2, raw, 0, len);
@@ -463,9 +463,9 @@ namespace Rebex.Net
 			}
 		}
 
-		public override void CopyTo(byte[] buffer, int offset)
+		public override void BC(byte[] buffer, int offset)
 		{
-			base.CopyTo(buffer, offset);
+			base.BC(buffer, offset);
 			offset += 4;
 			buffer[offset] = (byte)types.Length;
 			offset += 1;

@@ -4,7 +4,7 @@ namespace Rebex.Net
 	/// The negotiated cipher as the handshake messages read it: its key exchange and whether it is an export
 	/// suite. Written from its caller, the ServerKeyExchange message UZO.
 	/// </summary>
-	internal class TlsCipher
+	internal partial class TlsCipher
 	{
 		private readonly TlsKeyExchangeAlgorithm keyExchangeAlgorithm;
 

@@ -44,7 +44,7 @@ namespace Rebex.Net
 	/// <summary>
 	/// Parameters of one TLS negotiation.
 	/// </summary>
-	public class TlsParameters
+	public partial class TlsParameters
 	{
 		public TlsParameters()
 		{

@@ -24,6 +24,17 @@ namespace LS.Controllers.Sccm
             return server;
         }
 
+        /// <summary>The asset's SCCM record with its software and network adapters; an empty one when SCCM reported none.</summary>
+        public SccmAsset GetSccmInfoByAssetId(int assetId)
+        {
+            SccmAsset asset = _sccmRepository.GetSccmAssetByAssetId(assetId);
+            if (asset == null)
+                return new SccmAsset();
+            asset.SccmSoftwares = _sccmRepository.GetSccmSoftwares(asset.SccmAssetId);
+            asset.SccmNetworkAdapters = _sccmRepository.GetSccmNetworkAdapters(asset.SccmAssetId);
+            return asset;
+        }
+
         public SccmSite GetSccmSiteInfoBySccmSiteId(int sccmSiteId)
         {
             return _sccmRepository.GetSccmSiteBySccmSiteId(sccmSiteId);

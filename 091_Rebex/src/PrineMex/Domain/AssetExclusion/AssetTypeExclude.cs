@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class AssetTypeExclude
+    public class AssetTypeExclude : ICloud
     {
         public int Id { get; set; }
         public int AssetTypeId { get; set; }

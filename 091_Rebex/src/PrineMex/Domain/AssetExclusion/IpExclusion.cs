@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class IpExclusion
+    public class IpExclusion : ICloud
     {
         public int Id { get; set; }
         public string IpAddress { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class WindowsComputerExclusion
+    public class WindowsComputerExclusion : ICloud
     {
         public int Id { get; set; }
         public string AssetName { get; set; }

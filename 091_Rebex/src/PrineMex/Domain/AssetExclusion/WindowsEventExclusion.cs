@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class WindowsEventExclusion
+    public class WindowsEventExclusion : ICloud
     {
         public int Id { get; set; }
         public string EventName { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class WorkgroupOrDomainExclusion
+    public class WorkgroupOrDomainExclusion : ICloud
     {
         public int Id { get; set; }
         public string DomainName { get; set; }

@@ -12,7 +12,7 @@ namespace PrineMex.Domain.ScanningTargets
     /// after construction.
     /// </summary>
     [ComVisible(false)]
-    public class AzureScanningTarget : IEntity, IClonable<AzureScanningTarget>
+    public class AzureScanningTarget : IEntity, IClonable<AzureScanningTarget>, ICloud
     {
         public AzureScanningTarget()
         {

@@ -22,6 +22,10 @@ namespace PrineMex.Domain.Enums
         /// A service event has been logged and the affected asset is included in the group and the group 
         /// needs recalculation.
         /// </summary>
-        Event = 2
+        Event = 2,
+        /// <summary>
+        /// The agents' scheduled scan (their TriggerType.Schedule).
+        /// </summary>
+        Schedule = 3
     }
 }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.IpLocation
 {
     [ComVisible(false)]
-    public class IpLocation
+    public class IpLocation : ICloud
     {
         public int Id { get; set; }
         public decimal StartIp { get; set; }

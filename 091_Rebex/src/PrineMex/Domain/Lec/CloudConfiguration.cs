@@ -12,7 +12,7 @@ namespace PrineMex.Domain.Lec
     /// in step by their setters.
     /// </summary>
     [ComVisible(false)]
-    public class CloudConfiguration
+    public partial class CloudConfiguration
     {
         /// <summary>
         /// One shared encryptor for all instances, created once with the type.

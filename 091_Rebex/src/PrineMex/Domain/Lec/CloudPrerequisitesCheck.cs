@@ -30,5 +30,10 @@ namespace PrineMex.Domain.Lec
         /// A check is finished once its end time is written.
         /// </summary>
         public bool IsFinished() => CheckEnded.HasValue;
+
+        /// <summary>
+        /// The website's part of the check is done once its TLS and internet results are known.
+        /// </summary>
+        public bool IsWebsiteFinished() => HasWebsiteTls1Dot2 != (int)PrerequisiteResultStatus.Unknown && HasWebsiteInternetAccess != (int)PrerequisiteResultStatus.Unknown;
     }
 }

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.Lec
     {
         public int ReasonId { get; set; }
         public int CloudPrerequisitesCheckId { get; set; }
-        public int PrerequisiteType { get; set; }
+        public CloudPrerequisite PrerequisiteType { get; set; }
         public string Reason { get; set; }
         public CloudPrerequisitesCheck CloudPrerequisitesCheck { get; set; }
     }

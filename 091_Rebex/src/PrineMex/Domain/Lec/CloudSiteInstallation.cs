@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Lec
 {
     [ComVisible(false)]
-    public class CloudSiteInstallation
+    public class CloudSiteInstallation : ICloud
     {
         public int CloudSiteInstallationId { get; set; }
         public Guid SiteId { get; set; }

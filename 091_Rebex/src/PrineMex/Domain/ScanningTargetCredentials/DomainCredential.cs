@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.ScanningTargetCredentials
 {
     [ComVisible(false)]
-    public class DomainCredential
+    public class DomainCredential : ICloud
     {
         public long Id { get; set; }
         public string DomainName { get; set; }

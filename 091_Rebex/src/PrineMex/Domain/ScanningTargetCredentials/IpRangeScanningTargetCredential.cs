@@ -4,7 +4,7 @@ using PrineMex.Domain.ScanningTargets;
 namespace PrineMex.Domain.ScanningTargetCredentials
 {
     [ComVisible(false)]
-    public class IpRangeScanningTargetCredential
+    public class IpRangeScanningTargetCredential : ICloud
     {
         public long Id { get; set; }
         public int Priority { get; set; }

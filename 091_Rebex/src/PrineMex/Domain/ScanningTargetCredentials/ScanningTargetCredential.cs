@@ -13,7 +13,7 @@ namespace PrineMex.Domain.ScanningTargetCredentials
     /// Links one stored credential to one target; Priority orders the credentials of a target.
     /// </summary>
     [ComVisible(false)]
-    public abstract class ScanningTargetCredential<TTarget> : IEntity, IHasCredId where TTarget : class
+    public abstract class ScanningTargetCredential<TTarget> : IEntity, IHasCredId, ICloud where TTarget : class
     {
         public int Id { get; set; }
         public int CredId { get; set; }

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.ScanningTargets
     /// scan-now flag.
     /// </summary>
     [ComVisible(false)]
-    public abstract class ScanningTarget : IEntity
+    public abstract class ScanningTarget : IEntity, ICloud
     {
         public int Id { get; set; }
         public bool ScanNow { get; set; }

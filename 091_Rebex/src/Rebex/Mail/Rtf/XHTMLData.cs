@@ -6,14 +6,14 @@ namespace Rebex.Mail.Rtf
 /// <summary>
 /// Clone is a shallow copy, so the clone shares Owner with the original.
 /// </summary>
-internal abstract class RtfFormat{public readonly WGO Owner;internal abstract string ToHtml();public RtfFormat(WGO owner){Owner=owner;}public virtual RtfFormat Clone(){return(RtfFormat)MemberwiseClone();}}
-internal abstract class RtfCharacterFormat:RtfFormat{public RtfCharacterFormat(WGO owner):base(owner){}public override RtfFormat Clone(){return(RtfFormat)MemberwiseClone();}}
-internal class RtfEmptyFormat:RtfCharacterFormat{public RtfEmptyFormat(WGO owner):base(owner){}internal override string ToHtml(){return"";}}
-internal abstract class RtfProperty{public readonly WGO Owner;public RtfProperty(WGO owner){Owner=owner;}}
+internal abstract class RtfFormat{public readonly RtfSource Owner;internal abstract string ToHtml();public RtfFormat(RtfSource owner){Owner=owner;}public virtual RtfFormat Clone(){return(RtfFormat)MemberwiseClone();}}
+internal abstract class RtfCharacterFormat:RtfFormat{public RtfCharacterFormat(RtfSource owner):base(owner){}public override RtfFormat Clone(){return(RtfFormat)MemberwiseClone();}}
+internal class RtfEmptyFormat:RtfCharacterFormat{public RtfEmptyFormat(RtfSource owner):base(owner){}internal override string ToHtml(){return"";}}
+internal abstract class RtfProperty{public readonly RtfSource Owner;public RtfProperty(RtfSource owner){Owner=owner;}}
 internal class RtfFont:RtfProperty{
 string name;int number;
-internal RtfFont(WGO owner):base(owner){name=null;number=0;}
-internal RtfFont(string name,int number,WGO owner):base(owner){this.name=name;this.number=number;}
+internal RtfFont(RtfSource owner):base(owner){name=null;number=0;}
+internal RtfFont(string name,int number,RtfSource owner):base(owner){this.name=name;this.number=number;}
 public string Name{get{return name;}set{name=value;}}
 public int Number{get{return number;}set{number=value;}}
 /// <summary>
@@ -23,11 +23,11 @@ public override bool Equals(object o){bool result=false;if(o is RtfFont){if(o!=n
 public override int GetHashCode(){return Name.GetHashCode();}}
 internal class RtfFontSize:RtfProperty{
 int size;
-internal RtfFontSize(WGO owner):base(owner){size=-1;}
+internal RtfFontSize(RtfSource owner):base(owner){size=-1;}
 /// <summary>
 /// Zero and negative sizes are stored as -1, which means no size was set.
 /// </summary>
-internal RtfFontSize(int size,WGO owner):base(owner){if(size<=0){this.size=-1;}else{this.size=size;}}
+internal RtfFontSize(int size,RtfSource owner):base(owner){if(size<=0){this.size=-1;}else{this.size=size;}}
 internal int Size{get{return size;}set{size=value;}}
 internal string ToCss(){return ToCss(false);}
 /// <summary>
@@ -63,7 +63,7 @@ internal string ToColorValue(){return ToHex()+";";}
 private int Clamp(int value){if(value<0){return 0;}if(value>255){return 255;}return value;}}
 internal class RtfTextStyle:RtfProperty{
 bool bold;bool italic;bool underline;bool strike;bool superscript;bool subscript;bool smallCaps;bool allCaps;bool hidden;bool outline;
-internal RtfTextStyle(WGO owner):base(owner){}
+internal RtfTextStyle(RtfSource owner):base(owner){}
 public bool Bold{get{return bold;}set{bold=value;}}
 public bool Underline{get{return underline;}set{underline=value;}}
 public bool Italic{get{return italic;}set{italic=value;}}

@@ -170,7 +170,7 @@ namespace Rebex.Mail.Rtf
 			RtfFont txt;
 			if (mFonts2.TryGetValue(index, out txt))
 			{
-				return txt.GetName();
+				return txt.Name;
 			}
 			else
 			{
@@ -179,7 +179,7 @@ namespace Rebex.Mail.Rtf
 				{
 					if (mFonts2.TryGetValue(mLastFontIndex, out txt))
 					{
-						return txt.GetName();
+						return txt.Name;
 					}
 				}
 				return "";
@@ -193,7 +193,7 @@ namespace Rebex.Mail.Rtf
 
 			if (mColors.TryGetValue(index, out color))
 			{
-				return string.Concat("color:#", color.ToHtmlColor());
+				return string.Concat("color:#", color.ToColorValue());
 			}
 
 			return string.Empty;
@@ -206,7 +206,7 @@ namespace Rebex.Mail.Rtf
 
 			if (mColors.TryGetValue(index, out color))
 			{
-				return string.Concat("background-color:#", color.ToHtmlColor());
+				return string.Concat("background-color:#", color.ToColorValue());
 			}
 
 			return string.Empty;

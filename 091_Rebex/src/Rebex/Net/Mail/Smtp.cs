@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
+using Rebex.Security.Cryptography;
 using Rebex.Mail;
 using Rebex.Mime;
 using Rebex.Mime.Headers;
@@ -276,6 +277,29 @@ namespace Rebex.Net
 						r = SendCommandReadResponse(Convert.ToBase64String(utf8.GetBytes(answer)), "********");
 					}
 					break;
+				case SmtpAuthentication.DigestMD5:
+					r = SendCommandReadResponse("AUTH DIGEST-MD5");
+					if (r.Code == 334)
+					{
+						// RFC 2831 over SMTP AUTH (RFC 4954): the server's rspauth is checked before the empty last reply
+						DigestMD5Authentication digest;
+						try
+						{
+							digest = new DigestMD5Authentication(r.Description, "smtp");
+						}
+						catch (CryptographicException ex)
+						{
+							throw new SmtpException(ex.Message, SmtpExceptionStatus.OperationFailure, ex);
+						}
+						r = SendCommandReadResponse(digest.GetResponse(userName, password), "********");
+						if (r.Code == 334)
+						{
+							if (!digest.VerifyServerResponse(r.Description))
+								throw new SmtpException("Bad DIGEST-MD5 response was received from the server.", SmtpExceptionStatus.OperationFailure);
+							r = SendCommandReadResponse("");
+						}
+					}
+					break;
 				case SmtpAuthentication.GssApi:
 				case SmtpAuthentication.Ntlm:
 					LoginSspi(method, null, userName, password);
@@ -412,6 +436,15 @@ namespace Rebex.Net
 			{
 				throw Failure(SmtpMessages.SendError, ex);
 			}
+		}
+
+		/// <summary>Readies a message for sending: a Date and a Message-ID where it has none.</summary>
+		internal static void MQC(MimeMessage message)
+		{
+			if (message.Date == null)
+				message.Date = new MailDateTime(DateTime.Now);
+			if (message.MessageId == null)
+				message.MessageId = new MessageId();
 		}
 
 		private static bool IsAscii(string s)

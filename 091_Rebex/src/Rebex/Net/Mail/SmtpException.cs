@@ -41,6 +41,10 @@ namespace Rebex.Net
 		{
 		}
 
+		internal SmtpException(string message, Exception innerException, SmtpExceptionStatus status) : this(message, status, null, null, innerException)
+		{
+		}
+
 		/// <summary>A reject by the server: the message is the text of the reply.</summary>
 		internal SmtpException(SmtpResponse response) : this(response.Description, SmtpExceptionStatus.ProtocolError, response, null, null)
 		{

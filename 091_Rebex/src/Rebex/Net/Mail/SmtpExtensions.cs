@@ -53,6 +53,8 @@ namespace Rebex.Net
 		Ntlm,
 		/// <summary>XOAUTH2 with an OAuth 2.0 token.</summary>
 		OAuth20,
+		/// <summary>SASL DIGEST-MD5 (RFC 2831).</summary>
+		DigestMD5,
 	}
 
 	[ComVisible(false)]

@@ -193,6 +193,12 @@ namespace Rebex.Security.Certificates
 			return result;
 		}
 
+		/// <summary>The .NET certificate this one wraps.</summary>
+		public static explicit operator X509Certificate2(Certificate certificate)
+		{
+			return certificate == null ? null : certificate._certificate;
+		}
+
 		internal Certificate(X509Certificate2 certificate)
 		{
 			_certificate = certificate;

@@ -33,11 +33,15 @@ namespace Rebex.Security.Certificates
 	/// <summary>
 	/// A certificate with the certificates that issued it, leaf first.
 	/// </summary>
-	public class CertificateChain
+	public class CertificateChain : IEnumerable<Certificate>
 	{
 		private readonly List<Certificate> _certificates = new List<Certificate>();
 
 		public int Count { get { return _certificates.Count; } }
+
+		public IEnumerator<Certificate> GetEnumerator() { return _certificates.GetEnumerator(); }
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
 		public Certificate this[int index] { get { return _certificates[index]; } }
 
@@ -46,11 +50,13 @@ namespace Rebex.Security.Certificates
 		/// </summary>
 		public Certificate LeafCertificate { get { return _certificates.Count > 0 ? _certificates[0] : null; } }
 
-		public void Add(Certificate certificate)
+		/// <summary>Adds the certificate at the end; returns its index.</summary>
+		public int Add(Certificate certificate)
 		{
 			if (certificate == null)
 				throw new ArgumentNullException("certificate");
 			_certificates.Add(certificate);
+			return _certificates.Count - 1;
 		}
 
 		/// <summary>
