@@ -8640,10 +8640,27 @@ CREATE TABLE [dbo].[htblcustomticketfilteritems] (
 GO
 
 CREATE TABLE [dbo].[htblcustomticketfilters] (
+    [agentinit] bit NULL,
+    [agents] nvarchar(max) NULL,
     [already] nvarchar(max) NULL,
+    [assigned] bit NULL,
+    [clients] nvarchar(max) NULL,
+    [datefrom] nvarchar(max) NULL,
+    [dateto] nvarchar(max) NULL,
     [filterid] int NULL,
+    [flagged] nvarchar(max) NULL,
+    [order] nvarchar(max) NULL,
+    [related] bit NULL,
+    [search] nvarchar(max) NULL,
+    [slaovertime] bit NULL,
+    [sort] int NULL,
+    [spam] bit NULL,
+    [subscribed] bit NULL,
     [This] nvarchar(max) NULL,
     [title] nvarchar(max) NULL,
+    [top] nvarchar(max) NULL,
+    [unanswered] bit NULL,
+    [unassigned] bit NULL,
     [used] nvarchar(max) NULL,
     [userid] int NULL
 );
@@ -9379,6 +9396,7 @@ CREATE TABLE [dbo].[htblticketstates] (
     [description] nvarchar(max) NULL,
     [replacementid] int NULL,
     [sortorder] int NULL,
+    [ispublic] bit NULL,
     [statename] nvarchar(max) NULL,
     [ticketstateid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [trackaswork] nvarchar(max) NULL
@@ -9427,6 +9445,7 @@ GO
 CREATE TABLE [dbo].[htbltickettypes] (
     [addccusers] nvarchar(max) NULL,
     [agentid] int NULL,
+    [agenttype] bit NULL,
     [defaulttickettype] nvarchar(max) NULL,
     [enabled] bit NULL,
     [extraticketoptions] nvarchar(max) NULL,

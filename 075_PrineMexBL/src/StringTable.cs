@@ -13,4 +13,9 @@ internal static class StringTable
     internal const string MB = "[StringTable.MB]";
     internal const string GB = "[StringTable.GB]";
     internal const string TB = "[StringTable.TB]";
+
+    /// <summary>The string numbered id (the helpdesk's hidden texts and SQL): a placeholder.</summary>
+    internal static string Get(int id) => "[string " + id + "]";
+
+    internal static string bfa(int id) => Get(id);
 }

@@ -13,7 +13,7 @@ namespace PrineMex
     /// <summary>
     /// The service's SimpleInjector container (one instance of each class). Every public class of the
     /// PrineMex.* and Ralvorix.* assemblies beside the service is registered for each of its own interfaces
-    /// that no other class implements; every JobDefinition subclass that wraps no delegate and whose dependencies can all be built
+    /// that no other class implements (the classes of an interface several implement, as its collection); every JobDefinition subclass that wraps no delegate and whose dependencies can all be built
     /// becomes one of the jobs; the others are left out and logged.
     /// </summary>
     public static class DiContainer
@@ -62,14 +62,14 @@ namespace PrineMex
                 .GroupBy(pair => pair.service);
             foreach (var pair in pairs)
             {
-                if (pair.Count() > 1)
-                {
-                    log.Debug($"{pair.Key.FullName} not registered: {pair.Count()} classes implement it");
-                    continue;
-                }
                 try
                 {
-                    container.Register(pair.Key, pair.Single().type);
+                    // An interface of several classes is handed on as their collection (e.g. the LEC message
+                    // handler factory takes every IMessageHandler); alone it is not registered.
+                    if (pair.Count() > 1)
+                        container.Collection.Register(pair.Key, pair.Select(p => p.type));
+                    else
+                        container.Register(pair.Key, pair.Single().type);
                 }
                 catch (Exception ex)
                 {

@@ -107,6 +107,36 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TheHelpdeskTicketGridShowsThePageOfTheTabsTicketsInItsOrder()
+        {
+            int state = new Random().Next(100000, 900000);
+            _site.Sql("INSERT INTO htblhistory (histid, typeid, userid, ticketstateid) VALUES (@p0, 1, 0, @p0)", state);
+            string insert = "INSERT INTO htblticket (subject, ticketstateid, tickettypeid, priority, fromuserid, spam, updated, [date], histid, flagged, ispersonal, resolvecalc, flaggeddate) " +
+                "VALUES (@p0, @p1, 1, 1, 0, 0, @p2, @p2, @p1, 0, 0, 0, '1900-01-01'); SELECT SCOPE_IDENTITY()";
+            int older = Convert.ToInt32(_site.Sql(insert, "Older grid ticket " + state, state, DateTime.Now.AddDays(-2)));
+            int newer = Convert.ToInt32(_site.Sql(insert, "Newer grid ticket " + state, state, DateTime.Now.AddDays(-1)));
+            _site.Sql("INSERT INTO htblticketteam (ticketid, teamid) SELECT ticketid, 1 FROM htblticket WHERE ticketstateid = @p0", state);
+            try
+            {
+                // The tab holds the state's tickets, one a page, newest change first; its second page is the older ticket.
+                var session = new CookieContainer();
+                _site.Fetch("/helpdesk/HelpdeskActions.aspx?action=createsessionticketfilter", "fid=0&statusfilters=" + Uri.EscapeDataString("{\"" + state + "\":\"\"}") +
+                    "&typefilters={}&priorityfilters={}&teamfilters={}&agentfilters={}&clientfilters={}&sourcefilters={}&flagged=0&top=1&page=2&order=0&sort=9", session);
+                string grid = _site.Fetch("/helpdesk/HelpdeskActions.aspx?action=alltickets&fid=0", null, session);
+                Assert.Contains("\"Error\":false,\"Emsg\":\"2,", grid);
+                Assert.Contains("\"page\":2,\"pages\":2", grid);
+                Assert.Contains("Older grid ticket " + state, grid);
+                Assert.DoesNotContain("Newer grid ticket", grid);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM htblticketteam WHERE ticketid IN (@p0, @p1)", older, newer);
+                _site.Sql("DELETE FROM htblticket WHERE ticketstateid = @p0", state);
+                _site.Sql("DELETE FROM htblhistory WHERE histid = @p0", state);
+            }
+        }
+
+        [Fact]
         public void TheScanningServerExclusionFormOffersTheTypesNotExcludedAndTheEventsWithTheirTypesIcons()
         {
             string server = "C3" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -150,6 +180,60 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM tblADGroups WHERE ADObjectID = @p0", groupObject);
                 _site.Sql("DELETE FROM tblADComputers WHERE ADObjectID = @p0", computer);
                 _site.Sql("DELETE FROM tblADObjects WHERE ADObjectID IN (@p0, @p1)", computer, groupObject);
+            }
+        }
+
+        [Fact]
+        public void TheAssetsScanIssuesPopupListsTheIssuesTheScanWroteForIt()
+        {
+            int asset = new Random().Next(100000, 900000);
+            string issue = "Console issue " + asset;
+            _site.Sql("INSERT INTO tblErrors (AssetID, ErrorType, ErrorText, Lastchanged) VALUES (@p0, 3, @p1, GETDATE())", asset, issue);
+            try
+            {
+                Assert.Matches("class=\"scanIssuesPopup\"[\\s\\S]*<td>" + issue + "</td>", _site.Fetch("/Asset/ScanIssues.aspx?popup=1&assetid=" + asset));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblErrors WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
+        public void TheAssetsDriversTabListsTheDriversTheDriverScannerSaved()
+        {
+            string device = "Console device " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int asset = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, -1, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", device));
+            int uni = Convert.ToInt32(_site.Sql("INSERT INTO [[string -2003549132]]].[[string -2003433684]]] (DeviceName, DeviceClass, DriverProviderName, CreationDate) VALUES (@p0, 'SYSTEM', 'Console provider', GETDATE()); SELECT SCOPE_IDENTITY()", device));
+            try
+            {
+                _site.Sql("INSERT INTO Relations.PnpSignedDriver (AssetId, DriverUniId, DeviceId, FriendlyName, DriverVersion, IsSigned, LastChanged) VALUES (@p0, @p1, 'PCI\\CONSOLE', 'Console friendly', '1.2.3', 1, GETDATE())", asset, uni);
+                Assert.Matches("<td[^>]*>\\s*" + device + "\\s*</td>[\\s\\S]*Console friendly[\\s\\S]*Console provider[\\s\\S]*1\\.2\\.3", _site.Fetch("/Asset/Drivers.aspx?AssetID=" + asset));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM Relations.PnpSignedDriver WHERE AssetId = @p0", asset);
+                _site.Sql("DELETE FROM [[string -2003549132]]].[[string -2003433684]]] WHERE [[string -2003433490]]] = @p0", uni);
+                _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
+        public void TheServerMailOptionsSaveThePostedMailServerForTheScanServer()
+        {
+            string server = "CONSOLEMAIL" + new Random().Next(100000, 900000);
+            _site.Sql("INSERT INTO tsysMailConfig (Servername) VALUES (@p0)", server);
+            try
+            {
+                // chksm is the script's checksum of chkr "abc" (its character codes divided by 15).
+                string saved = _site.Fetch("/configuration/Emailalerts/ServerMailOptions.aspx?action=savemailconfig&servername=" + server,
+                    "protocol=1&SMTPserver=mail.console.test&SMTPport=587&SMTPSSL=1&chkr=abc&chksm=653266&servername=" + server);
+                Assert.Contains("\"Error\":false", saved);
+                Assert.Matches("value=\"mail.console.test\"[^>]*name=\"SMTPserver\"", _site.Fetch("/configuration/Emailalerts/ServerMailOptions.aspx?servername=" + server));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysMailConfig WHERE Servername = @p0", server);
             }
         }
 

@@ -56,6 +56,7 @@ namespace Enterprise.Tests
             request.CookieContainer = session;
             request.Timeout = 120000;
             request.AllowAutoRedirect = false;
+            request.UserAgent = "Mozilla/5.0"; // as a browser sends it (the helpdesk's styles read it)
             if (form != null)
             {
                 byte[] body = Encoding.UTF8.GetBytes(form);

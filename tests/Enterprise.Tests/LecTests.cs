@@ -48,22 +48,14 @@ public class LecTests
     [Fact]
     public void NewIpRangeCommand_IsWrittenToTheDatabase_AndAcknowledged()
     {
-        DB.Instance.ConnectionString = Connection;
         var cloudId = Guid.NewGuid().ToString();
-        var sent = new List<RoundtripEntity>();
-        var executor = Fake<IRoundtripJobExecutor>.Of((m, a) => { if (a?.FirstOrDefault() is IEnumerable<RoundtripEntity> entities) sent.AddRange(entities); return m == "Dispose" ? null : Task.CompletedTask; });
-        var contexts = new DbContextFactory();
-        var dates = new DateTimeService(DB.Instance);
-        var handler = new IpRangeScanningTargetMessageHandler(new IpRangeScanningTargetRepository(contexts), contexts, new SystemUpdateRepository(dates, contexts), dates,
-            new CloudConfigurationRepository(contexts), Fake<IRoundTripJobExecutorFactory>.Of((m, a) => executor),
-            Fake<IScanConfig>.Of((m, a) => m == "CloudConfigurationCache" ? new LinkedCache() : null), new DefaultLogging());
-        var manager = new LecCommandManager(new LecMessageHandlerFactory(new[] { handler }), DB.Instance);
+        var (manager, typeName, sent) = IpRangeCommandManager();
         var schedule = Enumerable.Range(1, 7).SelectMany(day => new[] { new JProperty($"Day{day}", false), new JProperty($"Day{day}Time", "2000-01-01T08:00:00Z") });
         try
         {
             manager.HandleMessage(new LecCommand
             {
-                Action = "CREATE", EntityType = handler.TypeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+                Action = "CREATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
                 Payload = new JObject(new JProperty("CloudId", cloudId), new JProperty("Ipstart", "10.9.8.1"), new JProperty("Ipend", "10.9.8.20"),
                     new JProperty("Enabled", true), new JProperty("PingTimeout", 500), new JProperty("SipPort", 5060),
                     new JProperty("ScanSchedule", new JObject(schedule.Append(new JProperty("Waittime", 60)))))
@@ -90,6 +82,44 @@ public class LecTests
             delete.Parameters.AddWithValue("@cloudId", cloudId);
             delete.ExecuteNonQuery();
         }
+    }
+
+    /// <summary>
+    /// A command without the cloud's id (which the cloud sends for entities of its history) is dropped: nothing is written
+    /// and nothing is acknowledged.
+    /// </summary>
+    [Fact]
+    public void CommandWithoutCloudId_IsDropped()
+    {
+        var (manager, typeName, sent) = IpRangeCommandManager();
+        var ipStart = $"10.{Random.Shared.Next(256)}.{Random.Shared.Next(256)}.1";
+
+        manager.HandleMessage(new LecCommand { Action = "CREATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+            Payload = new JObject(new JProperty("Ipstart", ipStart), new JProperty("Ipend", ipStart)) }, "lec-server");
+
+        Assert.Empty(sent);
+        using var connection = new SqlConnection(Connection);
+        connection.Open();
+        using var command = new SqlCommand("SELECT COUNT(*) FROM NETWORKSCANREGEXP WHERE IPSTART = @ip", connection);
+        command.Parameters.AddWithValue("@ip", ipStart);
+        Assert.Equal(0, Convert.ToInt32(command.ExecuteScalar()));
+    }
+
+    /// <summary>
+    /// The command manager as the message handler job hands commands to it, over the IP range handler on the database;
+    /// the acknowledgements the handler sends to the round-trip producer are kept.
+    /// </summary>
+    private static (LecCommandManager, string, List<RoundtripEntity>) IpRangeCommandManager()
+    {
+        DB.Instance.ConnectionString = Connection;
+        var sent = new List<RoundtripEntity>();
+        var executor = Fake<IRoundtripJobExecutor>.Of((m, a) => { if (a?.FirstOrDefault() is IEnumerable<RoundtripEntity> entities) sent.AddRange(entities); return m == "Dispose" ? null : Task.CompletedTask; });
+        var contexts = new DbContextFactory();
+        var dates = new DateTimeService(DB.Instance);
+        var handler = new IpRangeScanningTargetMessageHandler(new IpRangeScanningTargetRepository(contexts), contexts, new SystemUpdateRepository(dates, contexts), dates,
+            new CloudConfigurationRepository(contexts), Fake<IRoundTripJobExecutorFactory>.Of((m, a) => executor),
+            Fake<IScanConfig>.Of((m, a) => m == "CloudConfigurationCache" ? new LinkedCache() : null), new DefaultLogging());
+        return (new LecCommandManager(new LecMessageHandlerFactory(new[] { handler }), DB.Instance), handler.TypeName, sent);
     }
 
     [Fact]

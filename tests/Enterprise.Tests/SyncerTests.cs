@@ -9,21 +9,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using Grpc.Net.Client;
 using Microsoft.Data.SqlClient;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex.Syncer.Extensions;
 using PrineMex.Syncer.Configuration;
-using PrineMex.Syncer.Entities;
-using PrineMex.Syncer.Entities.FilterStrategy;
 using PrineMex.Syncer.FullSync;
-using PrineMex.Syncer.GrpcSender;
-using PrineMex.Syncer.PendingChanges;
 using PrineMex.Syncer.RegularSync;
 using PrineMex.Syncer.RegularSync.ChangeTracking;
-using PrineMex.Syncer.RegularSync.Contexts;
-using PrineMex.Syncer.RegularSync.PendingChanges.EntitiesGroup;
-using PrineMex.Syncer.RegularSync.SendPolicies.Factory;
 using PrineMex.Syncer.Resync;
-using PrineMex.Syncer.Tracking;
 using PrineMex.Syncer.Triggers;
 using EntityRequest = Ralvorix.Asset.GRPC.EntityRequest;
+using SyncAsServerServiceSendOneRequest = Ralvorix.AsServer.GRPC.SyncAsServerServiceSendOneRequest;
 using Xunit;
 
 namespace Enterprise.Tests;
@@ -37,13 +32,20 @@ public class SyncerTests
     private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
         ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
 
-    private readonly ChangeTrackingRepository _changeTracking = new();
-    private readonly EntityServiceFactory _entityServiceFactory = new(new DatabaseMetadataService());
+    /// <summary>The Syncer's services as the program joins them (ContainerExtension.RegisterSyncer).</summary>
+    private readonly ServiceProvider _syncer = Syncer();
+
+    private static ServiceProvider Syncer()
+    {
+        var services = new ServiceCollection();
+        services.RegisterSyncer();
+        return services.BuildServiceProvider();
+    }
 
     [Fact]
     public Task FullSync_SendsTheAssetToTheCloud_AsTheAssetMessage() => WithAsset(async (tag, assetId, cloud, configuration, resync) =>
     {
-        var fullSync = new FullSyncService(new TrackingService(_entityServiceFactory, new TrackingRepository()), resync);
+        var fullSync = _syncer.GetRequiredService<IFullSyncService>();
 
         await fullSync.StartFullSyncV2(configuration, cloud.Channel(), true);
         await RegularSync(configuration, cloud);
@@ -75,15 +77,40 @@ public class SyncerTests
         Assert.Equal("op2-" + tag, sent[1].Request.Headers.OperationId.Data);
     });
 
+    [Fact]
+    public async Task RegularSync_SendsAChangedAsServer_AsTheAsServerMessage()
+    {
+        string name = "srv-" + Guid.NewGuid().ToString("N");
+        Execute("INSERT INTO tsysASServers (Servername, Version, Listenport, activescanning) VALUES (@name, '7.1', 9524, 1)", ("@name", name));
+        try
+        {
+            using var cloud = new CloudStandIn();
+            await _syncer.GetRequiredService<IResyncService>().Resync(Connection, RootEntity.AsServer, name, null, "op-" + name);
+            await RegularSync(Configuration(name), cloud);
+
+            var request = Assert.Single(cloud.Get("received?service=AsServer").EnumerateArray()
+                .Select(r => SyncAsServerServiceSendOneRequest.Parser.ParseFrom(Convert.FromBase64String(r.GetProperty("data").GetString())))
+                .Where(r => r.Headers.EntityId == name));
+            Assert.Equal("7.1", request.AsServer.Version.Data);
+            Assert.Equal("9524", request.AsServer.ListenPort);
+            Assert.True(request.AsServer.ActiveScanning);
+        }
+        finally
+        {
+            Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id", ("@entity", (int)RootEntity.AsServer), ("@id", name));
+            Execute("DELETE FROM tsysASServers WHERE Servername = @name", ("@name", name));
+        }
+    }
+
     /// <summary>An asset of the test's own in tblAssets, with the cloud stand-in and the Syncer's configuration.</summary>
-    private async Task WithAsset(Func<string, int, CloudStandIn, SyncConfiguration, ResyncService, Task> test)
+    private async Task WithAsset(Func<string, int, CloudStandIn, SyncConfiguration, IResyncService, Task> test)
     {
         string tag = Guid.NewGuid().ToString("N");
         int assetId = InsertAsset(tag);
         try
         {
             using var cloud = new CloudStandIn();
-            await test(tag, assetId, cloud, Configuration(tag), new ResyncService(_changeTracking, Array.Empty<IFilterStrategy>()));
+            await test(tag, assetId, cloud, Configuration(tag), _syncer.GetRequiredService<IResyncService>());
         }
         finally
         {
@@ -94,10 +121,7 @@ public class SyncerTests
 
     private async Task RegularSync(SyncConfiguration configuration, CloudStandIn cloud)
     {
-        var assets = new AssetContextManager(_entityServiceFactory, new AssetGrpcSender(), _changeTracking, new SendPoliciesFactory(_changeTracking));
-        var pendingChanges = new PendingChangesService(_changeTracking, new IEntitiesGroup[] { new AssetGroup() });
-        await new RegularSyncService(new IPolicyContextManager[] { assets }, pendingChanges)
-            .StartRegularSync(configuration, new UpdateSyncConfiguration(new System.Collections.Generic.Dictionary<string, System.Collections.Generic.IEnumerable<PolicyConfig>>()), null, cloud.Channel());
+        await _syncer.GetRequiredService<IRegularSyncService>().StartRegularSync(configuration, new UpdateSyncConfiguration(new System.Collections.Generic.Dictionary<string, System.Collections.Generic.IEnumerable<PolicyConfig>>()), null, cloud.Channel());
     }
 
     /// <summary>The Asset requests of the asset that reached the cloud, with their actions, in order.</summary>

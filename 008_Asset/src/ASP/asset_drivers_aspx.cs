@@ -18,7 +18,7 @@ namespace ASP {
     /// delegate instead of building a control tree.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class asset_drivers_aspx : Asset_Drivers, System.Web.IHttpHandler {
+    public class asset_drivers_aspx : Asset_Drivers, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

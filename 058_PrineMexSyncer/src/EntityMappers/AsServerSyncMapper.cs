@@ -50,17 +50,17 @@ namespace PrineMex.Syncer.EntityMappers
 
         private static Stream.Headers ParseHeader(GrpcHeadersData headersData)
         {
-            // Every sync type other than FullSync is sent as Incremental. The retry count goes in
+            // Every sync type other than FullSync is sent as a regular sync. The retry count goes in
             // a nullable wrapper, and the last sync time is converted under the name "lastSynced".
             var headers = new Stream.Headers
             {
-                Action = headersData.Action,
+                Action = (Stream.Action)headersData.Action,
                 EntityId = headersData.EntityId.ToString(),
                 EntityKey = headersData.EntityKey,
                 EntityName = headersData.EntityName,
                 SyncType = headersData.SyncType.Equals(SyncType.FullSync)
-                    ? Stream.SyncType.FullSync
-                    : Stream.SyncType.Incremental,
+                    ? Stream.SyncType.Fulllsync
+                    : Stream.SyncType.Regularsync,
                 RetryNumber = new Stream.NullableInt32 { Data = headersData.RetryCount },
                 LastSynced = TypesMapper.GetDateTimeProperty(headersData.LastSynced, "lastSynced")
             };

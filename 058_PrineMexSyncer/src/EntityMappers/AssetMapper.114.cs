@@ -3,62 +3,62 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
 using PrineMex.Logging;
 using Ralvorix.Stream.GRPC;
-using Ralvorix.Utility;
+// using Ralvorix.Utility; (no file holds this name)
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
 using System.Security.Cryptography;
-using static Ralvorix.Asset.GRPC.AssetAssembly.Types;
-using static Ralvorix.Asset.GRPC.AwsCluster.Types;
-using static Ralvorix.Asset.GRPC.AwsEc2.Types;
-using static Ralvorix.Asset.GRPC.AwsElb.Types;
-using static Ralvorix.Asset.GRPC.AwsRds.Types;
-using static Ralvorix.Asset.GRPC.AwsS3.Types;
-using static Ralvorix.Asset.GRPC.AwsSecurityGroup.Types;
-using static Ralvorix.Asset.GRPC.AwsVpc.Types;
-using static Ralvorix.Asset.GRPC.EntraIDUser.Types;
-using static Ralvorix.Asset.GRPC.Monitor.Types;
-using static Ralvorix.Asset.GRPC.MonitorComputer.Types;
-using static Ralvorix.Asset.GRPC.NetworkWebsite.Types;
-using static Ralvorix.Asset.GRPC.Openstack.Types;
-using static Ralvorix.Asset.GRPC.OpenstackFlavor.Types;
-using static Ralvorix.Asset.GRPC.OpenstackHost.Types;
-using static Ralvorix.Asset.GRPC.OpenstackImage.Types;
-using static Ralvorix.Asset.GRPC.OpenstackNetwork.Types;
-using static Ralvorix.Asset.GRPC.OpenstackOrgUnit.Types;
-using static Ralvorix.Asset.GRPC.OpenstackPort.Types;
-using static Ralvorix.Asset.GRPC.OpenstackProject.Types;
-using static Ralvorix.Asset.GRPC.OpenstackRole.Types;
-using static Ralvorix.Asset.GRPC.OpenstackSecurityGroup.Types;
-using static Ralvorix.Asset.GRPC.OpenstackServer.Types;
-using static Ralvorix.Asset.GRPC.OpenstackSubnet.Types;
-using static Ralvorix.Asset.GRPC.OpenstackUser.Types;
-using static Ralvorix.Asset.GRPC.OpenstackVolume.Types;
-using static Ralvorix.Asset.GRPC.VhdHistoryEvent.Types;
-using static Ralvorix.Asset.GRPC.VhdLumDevice.Types;
-using static Ralvorix.Asset.GRPC.VhdType.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenter.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterComputer.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterHost.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterResourcePool.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterScaleUnit.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterScaleUnitStamp.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterSubscription.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterTenant.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualMachine.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualMachineSnapshot.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualSwitch.Types;
-using static Ralvorix.Asset.GRPC.VirtualDatacenterVolume.Types;
-using static Ralvorix.Asset.GRPC.WmiEncryptableVolume.Types;
-using static Ralvorix.Asset.GRPC.WmiLogonSession.Types;
-using static Ralvorix.Asset.GRPC.WmiSql.Types;
-using static Ralvorix.Asset.GRPC.Workspace.Types;
+// using static Ralvorix.Asset.GRPC.AssetAssembly.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsCluster.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsEc2.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsElb.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsRds.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsS3.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsSecurityGroup.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.AwsVpc.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.EntraIDUser.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.Monitor.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.MonitorComputer.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.NetworkWebsite.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.Openstack.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackFlavor.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackHost.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackImage.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackNetwork.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackOrgUnit.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackPort.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackProject.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackRole.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackSecurityGroup.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackServer.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackSubnet.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackUser.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.OpenstackVolume.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VhdHistoryEvent.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VhdLumDevice.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VhdType.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenter.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterComputer.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterHost.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterResourcePool.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterScaleUnit.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterScaleUnitStamp.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterSubscription.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterTenant.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualMachine.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualMachineSnapshot.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualSwitch.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.VirtualDatacenterVolume.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.WmiEncryptableVolume.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.WmiLogonSession.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.WmiSql.Types; (no file holds this name)
+// using static Ralvorix.Asset.GRPC.Workspace.Types; (no file holds this name)
 using AssetService = Ralvorix.Asset.GRPC.Asset;
-using DuplicateBehaviour = Ralvorix.Model.Asset.DuplicateBehaviour;
-using Properties = Ralvorix.Asset.GRPC.Asset.Types.Properties;
+// using DuplicateBehaviour = Ralvorix.Model.Asset.DuplicateBehaviour; (no file holds this name)
+// using Properties = Ralvorix.Asset.GRPC.Asset.Types.Properties; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// Maps one loosely typed security group permission record to its transfer message. Field names

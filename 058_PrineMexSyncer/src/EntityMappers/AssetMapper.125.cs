@@ -1,6 +1,7 @@
+using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-using PrineMex.Registration.Common;
-using Ralvorix.Utility.Extensions;
+// using PrineMex.Registration.Common; (no file holds this name)
+// using Ralvorix.Utility.Extensions; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

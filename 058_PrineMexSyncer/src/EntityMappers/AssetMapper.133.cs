@@ -1,5 +1,7 @@
-using PrineMex.Syncer.EntityMappers.Options;
-using PrineMex.Syncer.Helper;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
+// using PrineMex.Syncer.EntityMappers.Options; (no file holds this name)
+// using PrineMex.Syncer.Helper; (no file holds this name)
 using Newtonsoft.Json;
 
 namespace PrineMex.Syncer.EntityMappers

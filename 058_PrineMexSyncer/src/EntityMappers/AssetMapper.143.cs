@@ -3,11 +3,11 @@
 
 using Google.Protobuf;
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Asset.GRPC.Conversions;
+// using Ralvorix.Asset.GRPC.Conversions; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.User;
-using Ralvorix.Shared.Extensions;
+// using Ralvorix.Shared.Extensions; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers
@@ -15,7 +15,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Static mapping helpers that turn dynamic inventory records into gRPC messages.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         #region Private Methods
 

@@ -1,5 +1,6 @@
+using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.Services;
+// using PrineMex.Syncer.Services; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {
@@ -7,7 +8,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// Maps loosely typed inventory records into typed gRPC messages; members take dynamic input,
     /// so field names are checked only at run time.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Each field is wrapped in a nullable message so a receiver can tell a field absent from

@@ -1,18 +1,19 @@
+using Asset = Ralvorix.Asset;
 namespace PrineMex.Syncer.EntityMappers
 {
     using System.Collections.Concurrent;
     using System.Linq.Expressions;
     using Ralvorix.AssetCommon.GRPC;
     using Ralvorix.AsServer.GRPC;
-    using PrineMex.Syncer.Controller;
+    // using PrineMex.Syncer.Controller; (no file holds this name)
     using Ralvorix.Stream.GRPC;
     using Microsoft.Data.SqlClient;
 
-    using DataComparator = Ralvorix.AsServer.GRPC.DataComparator;
-    using LocationCode = AsServer.GRPC.LocationCode;
-    using SQLDmlBehavior = AsServer.GRPC.SQLDmlBehavior;
-    using SuccessOptions = AssetCommon.GRPC.SuccessOptions;
-    using Vendor = AssetCommon.GRPC.Vendor;
+    // using DataComparator = Ralvorix.AsServer.GRPC.DataComparator; (no file holds this name)
+    // using LocationCode = AsServer.GRPC.LocationCode; (no file holds this name)
+    // using SQLDmlBehavior = AsServer.GRPC.SQLDmlBehavior; (no file holds this name)
+    // using SuccessOptions = AssetCommon.GRPC.SuccessOptions; (no file holds this name)
+    // using Vendor = AssetCommon.GRPC.Vendor; (no file holds this name)
 
     public static partial class AssetMapper
     {

@@ -3,12 +3,12 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Stream.GRPC;
-using Ralvorix.Sync.Syncer.EntityMappers;
-using Ralvorix.Sync.Syncer.Helpers;
+// using Ralvorix.Sync.Syncer.EntityMappers; (no file holds this name)
+// using Ralvorix.Sync.Syncer.Helpers; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Maps a dynamic feed record to an O365License message. installKey scopes both generated

@@ -1,13 +1,13 @@
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Asset.Model.View;
-using PrineMex.Syncer.Client;
+// using Ralvorix.Asset.Model.View; (no file holds this name)
+// using PrineMex.Syncer.Client; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-using static Ralvorix.Stream.Model.Asset.AssetEnum;
-using static Ralvorix.Stream.Model.Asset.O365SkuEnum;
+// using static Ralvorix.Stream.Model.Asset.AssetEnum; (no file holds this name)
+// using static Ralvorix.Stream.Model.Asset.O365SkuEnum; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         #region MapAssets
 

@@ -1,4 +1,6 @@
-using Ralvorix.Utilities;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
+// using Ralvorix.Utilities; (no file holds this name)
 using System.Dynamic;
 using PrineMex.Syncer;
 

@@ -1,7 +1,7 @@
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.Helpers;
+// using PrineMex.Syncer.Helpers; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

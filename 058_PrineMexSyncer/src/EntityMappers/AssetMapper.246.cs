@@ -1,11 +1,11 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using PrineMex.Syncer.Exceptions;
-using Compatibility = Ralvorix.Stream.GRPC.Compatibility;
-using ErrorInfo = Ralvorix.Stream.GRPC.ErrorInfo;
-using NetworkInterfacesData = Ralvorix.Stream.GRPC.NetworkInterfacesData;
+// using Compatibility = Ralvorix.Stream.GRPC.Compatibility; (no file holds this name)
+// using ErrorInfo = Ralvorix.Stream.GRPC.ErrorInfo; (no file holds this name)
+// using NetworkInterfacesData = Ralvorix.Stream.GRPC.NetworkInterfacesData; (no file holds this name)
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
-using NullableInt = Ralvorix.Stream.GRPC.NullableInt;
+// using NullableInt = Ralvorix.Stream.GRPC.NullableInt; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,8 +1,8 @@
-using Ralvorix.AsServer.Enums;
-using Ralvorix.AsServer.Models;
+// using Ralvorix.AsServer.Enums; (no file holds this name)
+// using Ralvorix.AsServer.Models; (no file holds this name)
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Asset.Models;
-using Ralvorix.AssetCommon.Models;
+// using Ralvorix.Asset.Models; (no file holds this name)
+// using Ralvorix.AssetCommon.Models; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

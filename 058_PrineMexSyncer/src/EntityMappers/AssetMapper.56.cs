@@ -1,5 +1,5 @@
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.Entity;
+// using PrineMex.Syncer.Entity; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,11 +1,13 @@
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 using Ralvorix.Model.Asset;
-using Ls.Commons.Utils.Extensions;
+// using Ls.Commons.Utils.Extensions; (no file holds this name)
 using Grpc.Core;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Scanning.GRPC;
-using Enumeration = Ls.Commons.Utils.Enumeration;
-using Ralvorix.AssetCommon.Abstractions.Extensions;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
+// using Enumeration = Ls.Commons.Utils.Enumeration; (no file holds this name)
+// using Ralvorix.AssetCommon.Abstractions.Extensions; (no file holds this name)
 using Newtonsoft.Json;
 
 namespace PrineMex.Syncer.EntityMappers;
@@ -14,7 +16,7 @@ namespace PrineMex.Syncer.EntityMappers;
 /// Static helpers that turn loosely typed scanned records into gRPC transport messages for the
 /// syncer.
 /// </summary>
-public static class AssetMapper
+public static partial class AssetMapper
 {
     #region Pointing Device
 

@@ -1,5 +1,6 @@
+using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.CustomException;
+// using PrineMex.Syncer.CustomException; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,6 +1,6 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Model.Asset.Lite;
+// using Ralvorix.Model.Asset.Lite; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 
@@ -10,7 +10,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// Maps loosely typed sync records onto generated service message types, copying only the
     /// fields each record holds.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Takes a dynamic record, so every member access is bound at runtime and a missing or

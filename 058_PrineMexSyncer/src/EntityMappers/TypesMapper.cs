@@ -51,6 +51,22 @@ namespace PrineMex.Syncer.EntityMappers
             return new DefaultValue(GetValue(entity, propertyName));
         }
 
+        /// <summary>
+        /// As GetDefaultProperty, the value taken when the record has none.
+        /// </summary>
+        public static DefaultValue GetDefaultProperty(object entity, string propertyName, object defaultValue)
+        {
+            return new DefaultValue(GetValue(entity, propertyName) ?? defaultValue);
+        }
+
+        /// <summary>
+        /// A number or flag as the type the mapper names.
+        /// </summary>
+        public static T GetDefaultProperty<T>(object entity, string propertyName)
+        {
+            return new DefaultValue(GetValue(entity, propertyName)).To<T>();
+        }
+
         public static double? GetDoubleProperty(object entity, string propertyName)
         {
             var value = GetValue(entity, propertyName);
@@ -89,7 +105,7 @@ namespace PrineMex.Syncer.EntityMappers
                 _value = value;
             }
 
-            private T To<T>() => _value == null ? default : (T)Convert.ChangeType(_value, typeof(T), CultureInfo.InvariantCulture);
+            internal T To<T>() => _value == null ? default : (T)Convert.ChangeType(_value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), CultureInfo.InvariantCulture);
 
             public static implicit operator bool(DefaultValue v) => v.To<bool>();
             public static implicit operator int(DefaultValue v) => v.To<int>();

@@ -17,6 +17,13 @@ using SimpleInjector;
 
 namespace PrineMex.Syncer.Extensions;
 
+// The gRPC namespaces the registrations name by their short form.
+using Asset = Ralvorix.Asset;
+using ScanningAPI = Ralvorix.ScanningAPI;
+using AsServer = Ralvorix.AsServer;
+using AssetCommon = Ralvorix.AssetCommon;
+using Configuration = Ralvorix.Configuration;
+
 /// <summary>
 /// https://github.com/simpleinjector/SimpleInjector/wiki/Assembly-Scanning-and-Open-Generics-Registration
 /// </summary>
@@ -35,7 +42,8 @@ public static class ContainerExtension
 
         // Register services
         container.Collection.Register<IEntityLimitCalculator>(typeof(AssetLimitCalculator).Assembly);
-        container.Collection.Register<IFilterStrategy>(typeof(AssetGroupFilterStrategy).Assembly);
+        // AssetGroupFilterStrategy (no file holds it) only named the strategies' assembly: its neighbour names it now.
+        container.Collection.Register<IFilterStrategy>(typeof(AdGroupFilterStrategy).Assembly);
 
         // Register main services
         container.Register<IFullSyncService, FullSyncService>();
@@ -82,7 +90,7 @@ public static class ContainerExtension
 
         // Register services
         RegisterCollection(services, typeof(AssetLimitCalculator).Assembly, typeof(IEntityLimitCalculator));
-        RegisterCollection(services, typeof(AssetGroupFilterStrategy).Assembly, typeof(IFilterStrategy));
+        RegisterCollection(services, typeof(AdGroupFilterStrategy).Assembly, typeof(IFilterStrategy));
 
         // Register main services
         services.AddSingleton<IFullSyncService, FullSyncService>();

@@ -62,7 +62,7 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
                 }
                 else if (CloudConfig.IsPushToCloudEnabled != CloudConfig.EnablePushToCloud.GetValueOrDefault())
                 {
-                    this.catalogSoftwareManager.RefreshCatalogSoftware(fullManualReset: true);
+                    this.catalogSoftwareManager.RefreshCatalogSoftware(triggeredByLinkingToCloud: true);
                     Logger.LogSection(LogSection.ClearPushOrigin, LogLevel.Debug, "Start first push since enable push to cloud:", LoggingType.All);
                     this.initialPushManager.DoInitialPush(CloudConfig);
                     this.jobRunner.AddJob(this.pushAssetDataToCloudJob);

@@ -39,6 +39,15 @@ namespace ASP
                 if (item.ToString().EndsWith("_lock")) CacheController.SetCacheItem(item, new object());
             foreach (string name in new[] { "userpictures", "hduserpictures", "metropictures", "ticketmozaiek", "ticketSLAfinals", "ticketAssets", "ticketNotes", "ticketCCusers", "ClearIndexRecord" })
                 Application["lock_" + name] = new object();
+            // The helpdesk: the signed-in users as the agents online (runningSessions), and the per-ticket caches its
+            // grid and pages fill on demand.
+            Application["runningSessions"] = CacheController.GetFromCache(CacheItem.WebUsers);
+            Application["ticketAssets"] = new Dictionary<int, List<string[]>>();
+            Application["ticketCCusers"] = new Dictionary<int, List<LS.Models.Client>>();
+            Application["ticketNotes"] = new Dictionary<int, Dictionary<int, int>>();
+            Application["ticketSLAfinals"] = new Dictionary<int, string[]>();
+            Application["ticketmozaiek"] = new Dictionary<int, string[]>();
+            CacheController.SetCacheItem(CacheItem.TicketCustomField, new System.Runtime.Caching.MemoryCache("TicketCustomField"));
 
             // Settings kept in the database: without it they stay unset and the failure is logged.
             try

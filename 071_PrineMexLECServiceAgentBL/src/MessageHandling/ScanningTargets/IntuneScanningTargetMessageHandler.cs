@@ -3,6 +3,7 @@ using PrineMex.BL;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.ScanSchedules;
+using ScanSchedule = PrineMex.Domain.ScanSchedules.ScanSchedule;
 using PrineMex.Domain.ScanningTargets;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;

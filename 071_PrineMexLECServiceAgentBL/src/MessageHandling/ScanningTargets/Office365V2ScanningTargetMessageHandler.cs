@@ -1,6 +1,5 @@
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain.ScanningTargets;
-using PrineMex.IBL.Factories;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
 using PrineMex.IDL.ScanningTargets;

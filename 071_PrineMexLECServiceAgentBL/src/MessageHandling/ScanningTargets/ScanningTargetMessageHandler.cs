@@ -162,7 +162,7 @@ public abstract class ScanningTargetMessageHandler<T, TDto>(IRepositoryBase<T> r
     /// unchanged. The table and column names are passed so the conversion can be looked up for each
     /// column.
     /// </summary>
-    protected ScanScheduleBase ConvertScanScheduleUtcToDatabaseTime(ScanScheduleBase scanSchedule, string tableName)
+    protected TSchedule ConvertScanScheduleUtcToDatabaseTime<TSchedule>(TSchedule scanSchedule, string tableName) where TSchedule : ScanScheduleBase
     {
         if (scanSchedule != null)
         {

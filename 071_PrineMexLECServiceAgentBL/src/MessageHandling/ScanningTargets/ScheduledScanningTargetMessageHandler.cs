@@ -41,7 +41,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
         /// </summary>
         private int GetScanScheduleId(IDbConnection dbConnection, int scanningTargetId, string cloudId)
         {
-            using var context = DbContextFactory.Create(dbConnection, methodName: nameof(GetScanScheduleId));
+            using var context = DbContextFactory.Create(dbConnection, memberName: nameof(GetScanScheduleId));
 
             return scanningTargetId != default
                 ? Repository.FindById(scanningTargetId, context)?.ScheduleId ?? 0
@@ -76,13 +76,13 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
                 // made.
                 if (param.ScheduleId > 0)
                 {
-                    using var scheduleContext = DbContextFactory.Create(dbConnection, methodName: nameof(HandleUpdate));
+                    using var scheduleContext = DbContextFactory.Create(dbConnection, memberName: nameof(HandleUpdate));
                     scanScheduleRepository.UpdateAndSave(param.ScanSchedule, scheduleContext);
                 }
 
                 T objectToUpdate;
 
-                using (var mapContext = DbContextFactory.Create(dbConnection, methodName: nameof(HandleUpdate)))
+                using (var mapContext = DbContextFactory.Create(dbConnection, memberName: nameof(HandleUpdate)))
                 {
                     // A separate context is used for the lookup so the entity it tracks does not
                     // clash with the new object saved later in another context.
@@ -114,7 +114,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
                     objectToUpdate = MapToDomainObject(param);
                 }
 
-                using var updateContext = DbContextFactory.Create(dbConnection, methodName: nameof(HandleUpdate));
+                using var updateContext = DbContextFactory.Create(dbConnection, memberName: nameof(HandleUpdate));
                 Repository.UpdateAndSave(objectToUpdate, updateContext);
                 InvalidateCache(updateContext);
 
@@ -162,7 +162,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
                     base.HandleDelete(param, dbConnection)
                 );
 
-                using var context = DbContextFactory.Create(dbConnection, methodName: nameof(HandleDelete));
+                using var context = DbContextFactory.Create(dbConnection, memberName: nameof(HandleDelete));
 
                 // When no schedule id was found this matches id 0.
                 scanScheduleRepository.RemoveBy(ss => ss.Id == scheduleId, context);

@@ -681,7 +681,37 @@ namespace LS.Enums
 		TimeWorkedEdited = 47,
 		TimeWorkedRemoved = 48,
 		AttachmentRemoved = 49,
-		InternalNoteAddedAndStateChanged = 50
+		InternalNoteAddedAndStateChanged = 50,
+		// Written by the scanning service's helpdesk (its own names, numbered alike on both sides).
+		AddedByRule = 51,
+		ApprovalAdded = 52,
+		ApprovalModified = 53,
+		ApprovalRemoved = 54,
+		ApprovalResponseAdded = 55,
+		ApprovalResponseModified = 56,
+		ApprovalResponseRemoved = 57,
+		AutoReply = 58,
+		AutoTicketCloseDeleteTicket = 59,
+		AutoTicketCloseDeleteTicketMonitorOptionIsON = 60,
+		AutomaticClosingSoon = 61,
+		TicketComplete = 62,
+		Forward = 63,
+		IntermediateResponse = 64,
+		PublicMessageChanged = 65,
+		PublicMessageChangedToNote = 66,
+		PublicMessageRemoved = 67,
+		TicketClientReply = 68,
+		ResolutionNoteChanged = 69,
+		StatusIncident = 70,
+		StatusProblem = 71,
+		TicketReopened = 72,
+		TicketReopenStateChangedBecauseOfAssetChange = 73,
+		TicketSpecialRuleForwardClientAutoResponse = 74,
+		TicketCloseRespons = 75,
+		TicketUnmerged = 76,
+		Waiting = 77,
+		WaitingForAgent = 78,
+		WaitingForUser = 79
 	}
 
 	/// <summary>

@@ -43,13 +43,15 @@ namespace LS.Models
         public Dictionary<Language, string> NameTranslations { get; set; }
         public int ReplacementID { get; set; }
         public bool IsDefault { get; set; }
+        /// <summary>A state non-agents may filter on (htblticketstates.ispublic).</summary>
+        public bool IsPublic { get; set; }
 
         /// <summary>
         /// Shallow copy. The clone shares its NameTranslations dictionary with the original.
         /// </summary>
         public State Clone()
         {
-            return new State(StateID, Name, Color, Description, NameTranslations, ReplacementID, IsDefault);
+            return new State(StateID, Name, Color, Description, NameTranslations, ReplacementID, IsDefault) { IsPublic = IsPublic };
         }
 
         /// <summary>

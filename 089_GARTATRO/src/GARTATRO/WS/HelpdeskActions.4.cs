@@ -23,7 +23,7 @@ namespace LS.WS
 	/// </summary>
 	public partial class HelpdeskActions
 	{
-		public static JsReturnObject AllTickets(WebUser user, int filterid = 0)
+		public static JsReturnObject AllTickets(WebUser user, int filterid = 0, Action<DataRow, string, IDbDataParameter[]> tickets = null)
 		{
 			JsReturnObject result = new JsReturnObject();
 			StringBuilder strW = new StringBuilder();
@@ -530,6 +530,8 @@ namespace LS.WS
 				{
 					int cnt = (int)DB.ExecuteScalar(whereStatement + strW, true, prmsW.ToArray());
 					result.Emsg = cnt.ToString(CultureInfo.InvariantCulture) + "," + unansweredCnt;
+					// The ticket grid reads the tab's tickets through the same joins and conditions.
+					tickets?.Invoke(dr, whereStatement.Substring(whereStatement.IndexOf(" FROM ", StringComparison.Ordinal)) + strW, prmsW.ToArray());
 				}
 				else
 					result.Emsg = "0";

@@ -73,6 +73,10 @@ namespace LS.WS
                     GetCustomFilter();
                     return;
 
+                case "createsessionticketfilter":
+                    CreateSessionTicketFilter();
+                    return;
+
                 case "lastupdatedtickets":
                     if (User.Current() != null)
                     {

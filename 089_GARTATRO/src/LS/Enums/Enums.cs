@@ -530,7 +530,9 @@ namespace LS.Enums
     EditTickets = EditTicketDescription,
     // The older generic edit check (hover pop-up, drivers page, IP range schedule options), like Editing and Write.
     [System.ComponentModel.Description("Edit Asset Data")]
-    Edit = EditData
+    Edit = EditData,
+    CreateAndEditMaterialsAndAssets = EditData,
+    View = AccessAssetManagement
   }
 
   /// <summary>

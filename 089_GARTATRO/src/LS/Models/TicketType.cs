@@ -42,13 +42,15 @@ namespace LS.Models
         public bool TimeWorked { get; set; }
         public bool Initialpriority { get; set; }
         public bool Addccusers { get; set; }
+        /// <summary>A type only agents may pick (htbltickettypes.agenttype); non-agents' filters leave it out.</summary>
+        public bool AgentType { get; set; }
         public Dictionary<Language, string> NameTranslations { get; set; }
 
         /// <summary>Copy with its own custom field dictionary (fields cloned); the translations are shared.</summary>
         public TicketType Clone()
         {
             return new TicketType(TicketTypeID, Name, Color, Icon, AgentID, ReplacementID, Enabled, IgnoreDefaultState,
-                CustomFields?.ToDictionary(x => x.Key, x => x.Value.Clone()), Initialdescription, Extraticketoptions, TimeWorked, Initialpriority, Addccusers, NameTranslations);
+                CustomFields?.ToDictionary(x => x.Key, x => x.Value.Clone()), Initialdescription, Extraticketoptions, TimeWorked, Initialpriority, Addccusers, NameTranslations) { AgentType = AgentType };
         }
 
         /// <summary>The name in the given language (else the current user's); Name when that has none.</summary>

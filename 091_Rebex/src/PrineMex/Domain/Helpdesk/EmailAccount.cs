@@ -52,7 +52,7 @@ namespace PrineMex.Domain.Helpdesk
         public int? GraphEndpointIncoming { get; set; }
         public int? GraphEndpointOutgoing { get; set; }
         public Guid? AzureUserIdIncoming { get; set; }
-        public Guid AzureUserIdOutgoing { get; set; }
+        public Guid? AzureUserIdOutgoing { get; set; }
         public string UsernameOutgoingReal { get; set; }
         public IncomingMailProtocol Protocol { get; set; }
         public OutgoingMailProtocol ProtocolOutgoing { get; set; }
