@@ -77,6 +77,10 @@ namespace PrineMex
                 }
             }
 
+            // The Syncer registers its own services (internal classes among them) through its ContainerExtension.
+            var syncer = assemblies.Select(assembly => assembly.GetType("PrineMex.Syncer.Extensions.ContainerExtension")).FirstOrDefault(type => type != null);
+            syncer?.GetMethod("RegisterSyncer", new[] { typeof(Container) })?.Invoke(null, new object[] { container });
+
             // What the code itself creates where a class has several constructors or an interface several
             // classes (a dummy beside the real one).
             container.RegisterInstance<IDB>(DB.Instance);
