@@ -13982,7 +13982,7 @@ CREATE TABLE [dbo].[tsysASServers] (
     [UniTableCleanupDays] int NULL,
     [Version] nvarchar(max) NULL,
     [workgroupscanning] nvarchar(max) NULL,
-    [IsAutoUpdateFetcher] bit NULL,
+    [IsAutoUpdateFetcher] bit NOT NULL DEFAULT 0,
     [Is64bit] bit NULL,
     [AutoUpdateFeedbackMessage] nvarchar(max) NULL
 );
