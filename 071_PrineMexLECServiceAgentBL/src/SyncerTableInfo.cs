@@ -24,17 +24,17 @@ namespace PrineMex.LECServiceAgent.BL
 
         public IEnumerable<string> GetColumns()
         {
-            return _table.Columns.Select(c => c.Name);
+            return _table.Columns.Select(c => c.ColumnName);
         }
 
-        public string SchemaName => _table.TableSchemaName;
+        public string SchemaName => _table.Schema;
 
-        public string TableName => _table.TableName;
+        public string TableName => _table.Name;
 
         /// <summary>
         /// False when any column type contains hierarchyid, matched case-insensitively.
         /// </summary>
         public bool CanUseTriggerTables =>
-            !_table.Columns.Any(c => c.Type.Contains("hierarchyid", StringComparison.OrdinalIgnoreCase));
+            !_table.Columns.Any(c => c.ColumnType.Contains("hierarchyid", StringComparison.OrdinalIgnoreCase));
     }
 }
