@@ -14,6 +14,8 @@ using PrineMex.Status;
 using Ralvorix.ServiceStatusAPI.GRPC;
 using Xunit;
 
+using static Enterprise.Tests.TestDatabase;
+
 namespace Enterprise.Tests;
 
 /// <summary>
@@ -22,8 +24,6 @@ namespace Enterprise.Tests;
 /// </summary>
 public class CloudSyncTests
 {
-    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
-        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
 
     [Fact]
     public async Task ScanningQueueStatus_ReachesTheCloud_InTheOrderTheQueueIsWorked()
@@ -53,16 +53,6 @@ public class CloudSyncTests
         {
             Execute("DELETE FROM tsysCurrentScans WHERE Scanserver = @server", ("@server", "srv-" + tag));
         }
-    }
-
-    private static void Execute(string sql, params (string Name, string Value)[] parameters)
-    {
-        using var connection = new SqlConnection(Connection);
-        connection.Open();
-        using var command = new SqlCommand(sql, connection);
-        foreach (var (name, value) in parameters)
-            command.Parameters.AddWithValue(name, value);
-        command.ExecuteNonQuery();
     }
 
     private sealed class Configuration(string tag) : IStatusServiceIntegrationConfiguration

@@ -9,6 +9,8 @@ using PrineMex.DL.Toolkit;
 using PrineMex.Domain;
 using Xunit;
 
+using static Enterprise.Tests.TestDatabase;
+
 namespace Enterprise.Tests;
 
 /// <summary>
@@ -17,8 +19,6 @@ namespace Enterprise.Tests;
 /// </summary>
 public class DatabaseTests
 {
-    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
-        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
 
     public DatabaseTests() => DB.Instance.ConnectionString = Connection;
 

@@ -23,6 +23,8 @@ using PrineMex.LECServiceAgent.Domain.LecListener;
 using PrineMex.LECServiceAgent.Interfaces.IBL.MessageHandling;
 using Xunit;
 
+using static Enterprise.Tests.TestDatabase;
+
 namespace Enterprise.Tests;
 
 /// <summary>
@@ -31,8 +33,6 @@ namespace Enterprise.Tests;
 /// </summary>
 public class LecTests
 {
-    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
-        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
 
     /// <summary>The configuration the handlers read from the cache: a linked installation.</summary>
     private sealed class LinkedCache : CloudConfigurationCache

@@ -29,6 +29,8 @@ using PrineMex.Utilities.HttpMultipartParser;
 using Ralvorix.WarrantyScanning.Dell;
 using Xunit;
 
+using static Enterprise.Tests.TestDatabase;
+
 namespace Enterprise.Tests;
 
 /// <summary>
@@ -36,8 +38,6 @@ namespace Enterprise.Tests;
 /// </summary>
 public class ServiceJobTests
 {
-    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
-        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
 
     public ServiceJobTests() => DB.Instance.ConnectionString = Connection;
 
@@ -256,30 +256,5 @@ public class ServiceJobTests
             Execute("DELETE FROM Ldb.EchoAsset WHERE ID = @id", ("@id", assetId));
             Execute("DELETE FROM Ldb.EchoGroup WHERE EchoGroupID = @id", ("@id", groupId));
         }
-    }
-
-    private static void Execute(string sql, params (string Name, object Value)[] parameters)
-    {
-        using var connection = new SqlConnection(Connection);
-        connection.Open();
-        using var command = Command(connection, sql, parameters);
-        command.ExecuteNonQuery();
-    }
-
-    private static object Scalar(string sql, params (string Name, object Value)[] parameters)
-    {
-        using var connection = new SqlConnection(Connection);
-        connection.Open();
-        using var command = Command(connection, sql, parameters);
-        var value = command.ExecuteScalar();
-        return value == DBNull.Value ? null : value;
-    }
-
-    private static SqlCommand Command(SqlConnection connection, string sql, (string Name, object Value)[] parameters)
-    {
-        var command = new SqlCommand(sql, connection);
-        foreach (var (name, value) in parameters)
-            command.Parameters.AddWithValue(name, value);
-        return command;
     }
 }

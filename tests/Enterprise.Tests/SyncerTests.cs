@@ -21,6 +21,8 @@ using EntityRequest = Ralvorix.Asset.GRPC.EntityRequest;
 using SyncAsServerServiceSendOneRequest = Ralvorix.AsServer.GRPC.SyncAsServerServiceSendOneRequest;
 using Xunit;
 
+using static Enterprise.Tests.TestDatabase;
+
 namespace Enterprise.Tests;
 
 /// <summary>
@@ -29,8 +31,6 @@ namespace Enterprise.Tests;
 /// </summary>
 public class SyncerTests
 {
-    private static readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION")
-        ?? "Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;User ID=ralvorix;Password=ralvorix;Encrypt=False";
 
     /// <summary>The Syncer's services as the program joins them (ContainerExtension.RegisterSyncer).</summary>
     private readonly ServiceProvider _syncer = Syncer();
@@ -152,15 +152,5 @@ public class SyncerTests
         command.Parameters.AddWithValue("@name", "pc-" + tag);
         command.Parameters.AddWithValue("@unique", "unique-" + tag);
         return Convert.ToInt32(command.ExecuteScalar());
-    }
-
-    private static void Execute(string sql, params (string Name, object Value)[] parameters)
-    {
-        using var connection = new SqlConnection(Connection);
-        connection.Open();
-        using var command = new SqlCommand(sql, connection);
-        foreach (var (name, value) in parameters)
-            command.Parameters.AddWithValue(name, value);
-        command.ExecuteNonQuery();
     }
 }
