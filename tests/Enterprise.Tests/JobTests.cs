@@ -35,7 +35,9 @@ namespace Enterprise.Tests
             var runner = new JobRunner();
             runner.AddJob(removed);
             runner.AddJob(failing);
+            // At least 600 ms, and until the failing job has run again (a loaded machine may take longer for its first runs).
             Thread.Sleep(600);
+            SpinWait.SpinUntil(() => failing.Runs > 1, TimeSpan.FromSeconds(10));
             runner.StopJobs();
 
             Assert.Equal(1, removed.Runs);
