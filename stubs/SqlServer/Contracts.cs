@@ -81,8 +81,8 @@ namespace SqlServerStandIn
         void BeginTransaction(IsolationLevel level, IResultSink sink);
         void CommitTransaction(IResultSink sink);
         void RollbackTransaction(IResultSink sink);
-        /// <summary>sp_reset_connection: drop temp tables, variables and settings; roll back an open transaction.</summary>
-        void Reset();
+        /// <summary>sp_reset_connection: drop temp tables, variables and settings; roll back an open transaction unless kept.</summary>
+        void Reset(bool keepTransaction = false);
         /// <summary>INSERT BULK: the rows of a bulk load into a table, columns as the client described them.</summary>
         void BulkInsert(string table, TableValue rows, IResultSink sink);
     }

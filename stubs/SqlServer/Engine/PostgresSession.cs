@@ -127,13 +127,17 @@ namespace SqlServerStandIn.Engine
             }
         }
 
-        public void Reset()
+        /// <summary>sp_reset_connection; <paramref name="keepTransaction"/> (a pooled connection enlisted in a transaction) keeps an open transaction.</summary>
+        public void Reset(bool keepTransaction = false)
         {
-            if (_tranCount > 0) Raw("ROLLBACK");
-            _tranCount = 0;
-            _savepoint = false;
-            Raw("DISCARD ALL");
-            if (Db != _initialDb) Connect(_initialDb);
+            if (!keepTransaction || _tranCount == 0)
+            {
+                if (_tranCount > 0) Raw("ROLLBACK");
+                _tranCount = 0;
+                _savepoint = false;
+                Raw("DISCARD ALL");
+                if (Db != _initialDb) Connect(_initialDb);
+            }
             _noCount = _fmtOnly = _xactAbort = false;
             _identityInsert.Clear();
             _frame = new Frame();

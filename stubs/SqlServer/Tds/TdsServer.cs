@@ -88,6 +88,7 @@ namespace SqlServerStandIn.Tds
                     await stream.ReadExactlyAsync(body, 0, body.Length);
                     payload.Write(body, 0, body.Length);
                     if (first) { type = header[0]; firstStatus = header[1]; }
+                    else if (header[0] == 0x06) return (0x06, header[1], body); // attention mid-message: the client gave the request up
                     if ((header[1] & 0x01) != 0) return (type, firstStatus, payload.ToArray());
                 }
             }
@@ -105,9 +106,9 @@ namespace SqlServerStandIn.Tds
                 writer.BeginRequest(type == 0x03);
                 try
                 {
-                    if ((status & 0x18) != 0) // reset connection (sp_reset_connection of a pooled connection)
+                    if ((status & 0x18) != 0) // reset connection (sp_reset_connection of a pooled connection; 0x10 keeps its transaction)
                     {
-                        session.Reset();
+                        session.Reset(keepTransaction: (status & 0x08) == 0);
                         writer.EnvChange(18, new byte[0], new byte[0]);
                     }
                     switch (type)
