@@ -815,6 +815,16 @@ CREATE TABLE [Dbo].[AMQDefinition] (
     [Sql] varchar(4000) NOT NULL,
     [Data] varchar(2147483647) NULL,
     [Description] varchar(1000) NULL,
+    [RequirementCountSql] varchar(4000) NULL,
+    [RequireAssetExplorerPremium] bit NOT NULL DEFAULT 0,
+    [RequireAssetDataPlatform] bit NOT NULL DEFAULT 0,
+    [RequireAssetInsights] bit NOT NULL DEFAULT 0,
+    [RequireCmdbFeature] bit NOT NULL DEFAULT 0,
+    [RequireApFeature] bit NOT NULL DEFAULT 0,
+    [RequireKiosk] bit NOT NULL DEFAULT 0,
+    [RequireHyperV] bit NOT NULL DEFAULT 0,
+    [RequireVmWare] bit NOT NULL DEFAULT 0,
+    [RequireXenServer] bit NOT NULL DEFAULT 0,
     CONSTRAINT [PK_AMQDefinition] PRIMARY KEY ([AMQId])
 );
 GO
@@ -1214,6 +1224,9 @@ CREATE TABLE [dbo].[Credentials] (
     [SshSubType] int NULL,
     [credencode] int NULL,
     [credentialtype] nvarchar(max) NULL,
+    [CertificateThumbprint] nvarchar(128) NULL,
+    [PrivacyProtocol] int NOT NULL DEFAULT 0,
+    [AuthenticationDigest] int NOT NULL DEFAULT 0,
     CONSTRAINT [PK_Credentials] PRIMARY KEY ([ID])
 );
 GO
@@ -1320,6 +1333,19 @@ CREATE TABLE [Recognition].[DeviceFingerPrint] (
     [IsDirty] bit NOT NULL,
     [LastChanged] DATETIME2(0) NOT NULL,
     CONSTRAINT [PK_DeviceFingerPrint] PRIMARY KEY ([Id])
+);
+GO
+
+CREATE TABLE [dbo].[AssetFingerPrint] (
+    [Id] int NOT NULL IDENTITY,
+    [AssetId] int NOT NULL,
+    [MacAddress] VARCHAR(20) NULL,
+    [Protocol] int NOT NULL,
+    [MessageType] int NOT NULL,
+    [Data] nvarchar(max) NOT NULL,
+    [IsDirty] bit NOT NULL,
+    [LastChanged] DATETIME2(0) NOT NULL,
+    CONSTRAINT [PK_AssetFingerPrint] PRIMARY KEY ([Id])
 );
 GO
 
@@ -1761,6 +1787,7 @@ CREATE TABLE [glidr].[ls_as_autoupdate] (
     [file_hash] nvarchar(128) NULL,
     [zip_file] varbinary(max) NULL,
     [is_valid] bit NOT NULL,
+    [pending] bit NOT NULL DEFAULT 0,
     CONSTRAINT [PK_ls_as_autoupdate] PRIMARY KEY ([autoupdate_id])
 );
 GO
@@ -2475,6 +2502,45 @@ CREATE TABLE [dbo].[tblAssets_ServerConfig] (
     [ShouldCleanDriverUnis] bit NOT NULL,
     [SkipCrossDomainADRelations] bit NOT NULL,
     [SkipUnknownDomainADRelations] bit NOT NULL,
+    [AutoUpdateType] int NOT NULL DEFAULT 0,
+    [IsAutoUpdateFetcher] bit NOT NULL DEFAULT 0,
+    [IsAutoUpdateTriggeredByUser] bit NOT NULL DEFAULT 0,
+    [IsCheckForUpdatesTriggeredByUser] bit NOT NULL DEFAULT 0,
+    [AutoUpdateTriggered] bit NOT NULL DEFAULT 0,
+    [AutoUpdateCheckTriggered] bit NOT NULL DEFAULT 0,
+    [TriggerAutoUpdateJobs] bit NOT NULL DEFAULT 0,
+    [IsFetcherCheckingForUpdates] bit NOT NULL DEFAULT 0,
+    [LastTimeCheckedForUpdates] datetime2 NULL,
+    [AvailableUpdateInstallationTimeFrameStart] datetime2 NULL,
+    [AvailableUpdateInstallationTimeFrameEnd] datetime2 NULL,
+    [AutoUpdateFeedbackMessage] nvarchar(max) NULL,
+    [InitialDone] bit NOT NULL DEFAULT 0,
+    [TotalQueries] int NOT NULL DEFAULT 0,
+    [QueriesDone] int NOT NULL DEFAULT 0,
+    [UnresolvedQueries] int NOT NULL DEFAULT 0,
+    [PhCount] int NOT NULL DEFAULT 0,
+    [RecentLinksCount] int NOT NULL DEFAULT 0,
+    [CountHReceivedLast6H] int NOT NULL DEFAULT 0,
+    [CountHReceivedLas24H] int NOT NULL DEFAULT 0,
+    [AccHReceivedLast6H] int NOT NULL DEFAULT 0,
+    [AccHReceivedLas24H] int NOT NULL DEFAULT 0,
+    [CountCImported] int NOT NULL DEFAULT 0,
+    [CountCName] int NOT NULL DEFAULT 0,
+    [CountCDomain] int NOT NULL DEFAULT 0,
+    [CountCIP] int NOT NULL DEFAULT 0,
+    [CountCTelemetry] int NOT NULL DEFAULT 0,
+    [CountCOwner] int NOT NULL DEFAULT 0,
+    [CountCOS] int NOT NULL DEFAULT 0,
+    [CountCMAC] int NOT NULL DEFAULT 0,
+    [TelemetryTotalCpuCores] int NOT NULL DEFAULT 0,
+    [TelemetryCountCpuCores] int NOT NULL DEFAULT 0,
+    [TelemetryCountRam] int NOT NULL DEFAULT 0,
+    [TelemetryCountDiskSpace] int NOT NULL DEFAULT 0,
+    [TelemetryTotalRam] bigint NOT NULL DEFAULT 0,
+    [TelemetryTotalDiskSpace] bigint NOT NULL DEFAULT 0,
+    [TelemetryAverageUsedCpuPercentage] float NOT NULL DEFAULT 0,
+    [TelemetryAverageUsedRamPercentage] float NOT NULL DEFAULT 0,
+    [TelemetryAverageUsedDiskSpacePercentage] float NOT NULL DEFAULT 0,
     CONSTRAINT [PK_tblAssets_ServerConfig] PRIMARY KEY ([Servername])
 );
 GO
@@ -8435,6 +8501,7 @@ CREATE TABLE [dbo].[helpdesk_settings] (
     [emailfooter] nvarchar(max) NULL,
     [emailrejectaddclient] nvarchar(max) NULL,
     [emailstyle] nvarchar(max) NULL,
+    [encrypted password] nvarchar(max) NULL,
     [encryption_hash] nvarchar(max) NULL,
     [folderlogin] nvarchar(max) NULL,
     [footertype] nvarchar(max) NULL,
@@ -8464,6 +8531,7 @@ GO
 
 CREATE TABLE [dbo].[helpdesk_ticket_types] (
     [alias] nvarchar(max) NULL,
+    [deleted] bit NULL,
     [ticket_type_id] int NULL
 );
 GO
@@ -8673,16 +8741,15 @@ CREATE TABLE [dbo].[htbldeadlines] (
 GO
 
 CREATE TABLE [dbo].[htblEmail_accounts] (
-    [Aliases] nvarchar(max) NULL,
     [allowed_senders] nvarchar(max) NULL,
     [apikey] nvarchar(max) NULL,
     [application_id] int NULL,
     [client_side_domain_incoming] nvarchar(max) NULL,
     [client_side_domain_outgoing] nvarchar(max) NULL,
-    [CSDIP] nvarchar(max) NULL,
-    [CSDOP] nvarchar(max) NULL,
+    [CSDIP] bit NULL,
+    [CSDOP] bit NULL,
     [default] bit NULL,
-    [default_recurring_configuration] nvarchar(max) NULL,
+    [default_recurring_configuration] datetime NULL,
     [default_seasonal_exclusions] nvarchar(max) NULL,
     [default_sla] nvarchar(max) NULL,
     [error_status] nvarchar(max) NULL,
@@ -8691,22 +8758,22 @@ CREATE TABLE [dbo].[htblEmail_accounts] (
     [hashed] nvarchar(max) NULL,
     [id] int NULL,
     [language] nvarchar(max) NULL,
-    [mapishim] nvarchar(max) NULL,
+    [mapishim] tinyint NULL,
     [name] nvarchar(max) NULL,
     [password_outgoing] nvarchar(max) NULL,
     [port_incoming] nvarchar(max) NULL,
     [port_outgoing] nvarchar(max) NULL,
-    [protocol] int NULL,
+    [protocol] tinyint NULL,
     [proxy_port] int NULL,
     [proxyserver] nvarchar(max) NULL,
     [proxyusername] nvarchar(max) NULL,
     [server_incoming] nvarchar(max) NULL,
     [server_proxy_port] int NULL,
     [service_id] int NULL,
-    [ssl_config] nvarchar(max) NULL,
-    [SSL_outgoing] nvarchar(max) NULL,
+    [ssl_config] bit NULL,
+    [SSL_outgoing] bit NULL,
     [tenant_id] int NULL,
-    [TLS_incoming] nvarchar(max) NULL,
+    [TLS_incoming] bit NULL,
     [username_incoming] nvarchar(max) NULL,
     [username_outgoing] nvarchar(max) NULL
 );
@@ -9887,7 +9954,49 @@ CREATE TABLE [dbo].[tblADusers] (
     [Username] nvarchar(max) NULL,
     [whenChanged] datetime NULL,
     [whenCreated] datetime NULL,
-    [Zip] nvarchar(max) NULL
+    [Zip] nvarchar(max) NULL,
+    -- The user page's tabs (the fields of the cloud sync's AdUser; AD's extensionAttribute1..15).
+    [Title] nvarchar(max) NULL,
+    [Firstname] nvarchar(max) NULL,
+    [Lastname] nvarchar(max) NULL,
+    [Initials] nvarchar(max) NULL,
+    [Office] nvarchar(max) NULL,
+    [State] nvarchar(max) NULL,
+    [PostOfficeBox] nvarchar(max) NULL,
+    [HomePhone] nvarchar(max) NULL,
+    [Pager] nvarchar(max) NULL,
+    [IpPhone] nvarchar(max) NULL,
+    [HomePage] nvarchar(max) NULL,
+    [Division] nvarchar(max) NULL,
+    [EmployeeID] nvarchar(max) NULL,
+    [EmployeeNumber] nvarchar(max) NULL,
+    [EmployeeType] nvarchar(max) NULL,
+    [Info] nvarchar(max) NULL,
+    [IsEnabled] bit NULL,
+    [ExpirationDate] datetime NULL,
+    [LockoutDate] datetime NULL,
+    [LastLogon] datetime NULL,
+    [PasswordLastSet] datetime NULL,
+    [PasswordChangeableDate] datetime NULL,
+    [PasswordExpirationDate] datetime NULL,
+    [PasswordRequired] bit NULL,
+    [PasswordNeverExpires] bit NULL,
+    [UserCannotChangePassword] bit NULL,
+    [ExtensionAttribute1] nvarchar(max) NULL,
+    [ExtensionAttribute2] nvarchar(max) NULL,
+    [ExtensionAttribute3] nvarchar(max) NULL,
+    [ExtensionAttribute4] nvarchar(max) NULL,
+    [ExtensionAttribute5] nvarchar(max) NULL,
+    [ExtensionAttribute6] nvarchar(max) NULL,
+    [ExtensionAttribute7] nvarchar(max) NULL,
+    [ExtensionAttribute8] nvarchar(max) NULL,
+    [ExtensionAttribute9] nvarchar(max) NULL,
+    [ExtensionAttribute10] nvarchar(max) NULL,
+    [ExtensionAttribute11] nvarchar(max) NULL,
+    [ExtensionAttribute12] nvarchar(max) NULL,
+    [ExtensionAttribute13] nvarchar(max) NULL,
+    [ExtensionAttribute14] nvarchar(max) NULL,
+    [ExtensionAttribute15] nvarchar(max) NULL
 );
 GO
 
@@ -11374,13 +11483,13 @@ GO
 
 CREATE TABLE [dbo].[tblHelpdeskNote] (
     [Body] nvarchar(max) NULL,
-    [Id] int NULL,
-    [IsEdited] nvarchar(max) NULL,
+    [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [IsEdited] bit NULL,
     [NoteTime] datetime NULL,
     [Subject] nvarchar(max) NULL,
     [TeamId] int NULL,
     [TicketId] int NULL,
-    [Type] nvarchar(max) NULL
+    [Type] int NULL
 );
 GO
 
@@ -11392,18 +11501,21 @@ CREATE TABLE [dbo].[tblHelpdeskTicket] (
     [Flagged] bit NULL,
     [FlaggedDate] datetime NULL,
     [FromUserId] int NULL,
-    [Id] int NULL,
+    [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [IsPersonal] bit NULL,
     [Priority] int NULL,
     [ReplyEmailAddress] nvarchar(max) NULL,
     [ReplySubject] nvarchar(max) NULL,
-    [ServiceChange] nvarchar(max) NULL,
-    [Source] nvarchar(max) NULL,
+    [LastHistoryId] int NULL,
+    [LastUpdated] datetime NULL,
+    [ServiceChange] bit NULL,
+    [Source] int NULL,
     [Subject] nvarchar(max) NULL,
     [TeamId] int NULL,
     [TicketState] int NULL,
     [TicketTypeId] int NULL,
-    [WebsiteChange] nvarchar(max) NULL
+    [Viewed] int NULL,
+    [WebsiteChange] bit NULL
 );
 GO
 
@@ -11416,11 +11528,47 @@ GO
 CREATE TABLE [dbo].[tblHistoryTicket] (
     [Body] nvarchar(max) NULL,
     [Date] date NULL,
-    [Id] int NULL,
+    [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [NoteId] int NULL,
     [Subject] nvarchar(max) NULL,
     [TicketId] int NULL,
-    [Type] nvarchar(max) NULL
+    [Type] int NULL
+);
+CREATE TABLE [dbo].[History] (
+    [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Ticket] int NULL,
+    [TicketId] int NULL,
+    [HistoryType] int NULL,
+    [HistoryDate] datetime NULL DEFAULT GETUTCDATE(),
+    [ChangedBy] int NULL,
+    [IntermediateResponse] bit NULL,
+    [TicketState] int NULL,
+    [TicketType] int NULL,
+    [Priority] int NULL,
+    [Team] int NULL,
+    [Agent] int NULL,
+    [AgentId] int NULL,
+    [User] int NULL,
+    [ProcessedBy] int NULL,
+    [Note] int NULL,
+    [Status] int NULL,
+    [ClientAddress] int NULL,
+    [SPECIALRULE] int NULL,
+    [TICKET_STATE_REQUEST] nvarchar(max) NULL,
+    [TicketTypeName] nvarchar(max) NULL,
+    [TicketStateName] nvarchar(max) NULL,
+    [TeamName] nvarchar(max) NULL,
+    [AgentName] nvarchar(max) NULL,
+    [AgentCc] nvarchar(max) NULL,
+    [TaskTitle] nvarchar(max) NULL,
+    [Solved] nvarchar(max) NULL,
+    [Closed] nvarchar(max) NULL,
+    [OpenedForUser] nvarchar(max) NULL,
+    [OpenedForAgent] nvarchar(max) NULL,
+    [TeamAssigned] nvarchar(max) NULL,
+    [UserReplied] nvarchar(max) NULL,
+    [WaitingForAgentRmAgentId] int NULL,
+    [UpdateColor] nvarchar(max) NULL
 );
 GO
 
@@ -13864,7 +14012,7 @@ CREATE TABLE [dbo].[tsysASServers] (
     [ProxyTimeout] int NULL,
     [REFRADCOMP] bit NULL,
     [REFRADUSERS] bit NULL,
-    [renamedComputerDetection] datetime2 NULL,
+    [renamedComputerDetection] bit NULL,
     [RenamedComputerDetectionWithoutMac] bit NULL,
     [RMADCOMP] bit NULL,
     [RMADUSER] bit NULL,
@@ -13983,8 +14131,15 @@ CREATE TABLE [dbo].[tsysASServers] (
     [Version] nvarchar(max) NULL,
     [workgroupscanning] nvarchar(max) NULL,
     [IsAutoUpdateFetcher] bit NOT NULL DEFAULT 0,
+    [AutoUpdateType] int NOT NULL DEFAULT 0,
+    [IsAutoUpdateTriggeredByUser] bit NOT NULL DEFAULT 0,
     [Is64bit] bit NULL,
-    [AutoUpdateFeedbackMessage] nvarchar(max) NULL
+    [AutoUpdateFeedbackMessage] nvarchar(max) NULL,
+    -- The scan server's machine as the first-run wizard reads it (LS.WS.FirstRun).
+    [DNSName] nvarchar(max) NULL,
+    [DomainName] nvarchar(max) NULL,
+    [IsDomain] bit NOT NULL DEFAULT 0,
+    [Currentuser] nvarchar(max) NULL
 );
 GO
 
@@ -14246,7 +14401,7 @@ CREATE TABLE [dbo].[TsysConfig] (
     [assetdashboard] bit NULL,
     [AssetState] nvarchar(max) NULL,
     [BlockInOnPrem] bit NULL,
-    [Config] datetime2 NULL,
+    [Config] varchar(50) NULL,
     [ConfigurationId] nvarchar(64) NULL,
     [DefaultLanguage] int NULL,
     [DefaultPackageShare] nvarchar(max) NULL,
@@ -15007,6 +15162,15 @@ CREATE TABLE [dbo].[tsysRolePermissions] (
 );
 GO
 
+-- The console users each role holds (Role.Users of the service's model): the members of tsysRoleMembers that name a
+-- user of htblusers as domain\name.
+CREATE VIEW [dbo].[tsysRoleUsers]
+AS
+SELECT m.RoleID, u.userid AS UserID
+FROM tsysRoleMembers m
+    INNER JOIN htblusers u ON m.Member = u.userdomain + N'\' + u.username
+GO
+
 CREATE TABLE [dbo].[tsysroles] (
     [Name] nvarchar(max) NULL,
     [roleid] int IDENTITY(1,1) NOT NULL PRIMARY KEY
@@ -15143,7 +15307,8 @@ CREATE TABLE [dbo].[tsysUniqueWindowsCredentials] (
 GO
 
 CREATE TABLE [dbo].[tsysUpdate] (
-    [Config] datetime2 NULL
+    [Config] datetime2 NULL,
+    [PerformanceCounterScanningTargets] datetime NULL
 );
 GO
 
@@ -15358,6 +15523,77 @@ CREATE TABLE [dbo].[SystemRecognitionQueue] (
 );
 GO
 
+-- ===== The OT sensors' scans (090 Ralvorix.OT, its own context): EF Core's script of its model (SensorMap; the other
+-- entities by convention, tables named as their classes) =====
+CREATE SCHEMA [ot];
+GO
+CREATE TABLE [ot].[tblSensor] (
+    [SensorID] int NOT NULL IDENTITY,
+    [Name] nvarchar(500) NOT NULL,
+    [IP] nvarchar(39) NOT NULL,
+    [Mac] nvarchar(17) NOT NULL,
+    [OS] nvarchar(100) NULL,
+    [Version] nvarchar(30) NOT NULL,
+    [LastChanged] datetime2 NOT NULL,
+    CONSTRAINT [PK_tblSensor] PRIMARY KEY ([SensorID])
+);
+GO
+CREATE TABLE [dbo].[Asset] (
+    [Id] int NOT NULL IDENTITY,
+    [IP] nvarchar(max) NULL,
+    [LastScanDateTimeUtc] datetime2 NOT NULL,
+    [LastChanged] datetime2 NOT NULL,
+    [SensorId] int NOT NULL,
+    CONSTRAINT [PK_Asset] PRIMARY KEY ([Id]),
+    CONSTRAINT [FK_Asset_tblSensor_SensorId] FOREIGN KEY ([SensorId]) REFERENCES [ot].[tblSensor] ([SensorID]) ON DELETE CASCADE
+);
+GO
+CREATE TABLE [dbo].[ScanInfo] (
+    [Id] int NOT NULL IDENTITY,
+    [Mac] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [Serial] nvarchar(max) NULL,
+    [Model] nvarchar(max) NULL,
+    [Firmware] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [Vendor] nvarchar(max) NULL,
+    [Protocol] nvarchar(max) NULL,
+    [Port] int NOT NULL,
+    [Type] nvarchar(max) NULL,
+    [ComponentType] int NOT NULL,
+    [LastSeen] datetime2 NOT NULL,
+    [LastChanged] datetime2 NOT NULL,
+    [AssetId] int NOT NULL,
+    CONSTRAINT [PK_ScanInfo] PRIMARY KEY ([Id]),
+    CONSTRAINT [FK_ScanInfo_Asset_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [dbo].[Asset] ([Id]) ON DELETE CASCADE
+);
+GO
+CREATE TABLE [dbo].[ExtendedScanInfo] (
+    [Id] int NOT NULL IDENTITY,
+    [Key] nvarchar(max) NULL,
+    [Value] nvarchar(max) NULL,
+    [ScanInfoId] int NOT NULL,
+    CONSTRAINT [PK_ExtendedScanInfo] PRIMARY KEY ([Id]),
+    CONSTRAINT [FK_ExtendedScanInfo_ScanInfo_ScanInfoId] FOREIGN KEY ([ScanInfoId]) REFERENCES [dbo].[ScanInfo] ([Id]) ON DELETE CASCADE
+);
+GO
+CREATE TABLE [dbo].[ScanError] (
+    [Id] int NOT NULL IDENTITY,
+    [ErrorMessage] nvarchar(max) NULL,
+    [ScanInfoId] int NOT NULL,
+    CONSTRAINT [PK_ScanError] PRIMARY KEY ([Id]),
+    CONSTRAINT [FK_ScanError_ScanInfo_ScanInfoId] FOREIGN KEY ([ScanInfoId]) REFERENCES [dbo].[ScanInfo] ([Id]) ON DELETE CASCADE
+);
+GO
+CREATE INDEX [IX_Asset_SensorId] ON [dbo].[Asset] ([SensorId]);
+GO
+CREATE INDEX [IX_ScanInfo_AssetId] ON [dbo].[ScanInfo] ([AssetId]);
+GO
+CREATE INDEX [IX_ExtendedScanInfo_ScanInfoId] ON [dbo].[ExtendedScanInfo] ([ScanInfoId]);
+GO
+CREATE INDEX [IX_ScanError_ScanInfoId] ON [dbo].[ScanError] ([ScanInfoId]);
+GO
+
 -- ===== Stored procedures, from their callers =====
 -- SystemRecognitionQueueRepository: queues the assets not already queued; the row count is what it returns.
 CREATE PROCEDURE [dbo].[InsertIntoAssetRecognitionQueue] @priority int, @dateAdded datetime, @assetIds [dbo].[IntList] READONLY
@@ -15554,16 +15790,17 @@ GO
 -- ===== Seed data: rows the code reads before anything writes them =====
 -- The installation's scan server: the service finds its row by its machine name (ScanConfig.ThisServer), the console
 -- lists it; the script is applied on that machine, so HOST_NAME() names it. One IP-scan and one computer-scan thread, as
--- the service takes when none is set (the console divides by IPscanThreads).
-INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads) VALUES (HOST_NAME(), 0, 1, 1);
+-- the service takes when none is set (the console divides by IPscanThreads); a 64-bit machine (the first-run wizard reads it).
+INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads, Is64bit) VALUES (HOST_NAME(), 0, 1, 1, 1);
 GO
 -- The configuration row (SELECT TOP 1 ... FROM tsysConfig): no licence key; the built-in admin sign-in off; everyone may
 -- open the site (an empty WebsiteAccess list), first-run done; schema version 0 (the database page reads it as an int, the
--- service reads a NULL one as 0; its number is told nowhere).
+-- service reads a NULL one as 0; its number is told nowhere); the action tools' share (Actionpath, which the user and asset
+-- pages append the tools' names to) on this machine.
 INSERT INTO tsysConfig (adminlogin, WebsiteAccess, showrolechanges, showrolechange, LanguageUpdate, Firstrun, HideCloudTab, UpdateCheck,
     LastUpdateCheck, assetdashboard, DefaultLanguage, AssetState, UseFileEncryption, IsExtendedDisplayScanningEnabled, ForceHttps, Showbanner,
-    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId, Schemaversion)
-VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0);
+    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId, Schemaversion, Config, Actionpath)
+VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0, 'Config', N'\\localhost\ralvorix$\actions\');
 GO
 -- The default language (tsysConfig.DefaultLanguage = LS.Enums.Language.Eng).
 INSERT INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supported, Enabled) VALUES (1, N'English', N'English', N'en', 1, 1);
@@ -15645,6 +15882,20 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
  N'SELECT tblLinuxHardDisks.* FROM tblLinuxHardDisks WHERE tblLinuxHardDisks.AssetId = @AssetID'),
 (N'web50scantime', N'web50scantime',
  N'SELECT tsysWaitTime.CFGname, tsysWaitTime.Waitdays, tsysLastscan.Lasttime FROM tsysLastscan INNER JOIN tsysWaitTime ON tsysWaitTime.CFGCode = tsysLastscan.CFGcode WHERE tsysLastscan.AssetID = @assetid ORDER BY tsysWaitTime.CFGname');
+GO
+-- The user page's (LS.WS.Useraspx.Load): the computers the user logged on to, and the user actions (advanced and basic).
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'Web50searchuserlogon', N'Web50searchuserlogon',
+ N'SELECT TOP 100 tblAssets.AssetID, tblAssets.AssetName, tblCPlogoninfo.LogonTime FROM tblCPlogoninfo INNER JOIN tblAssets ON tblAssets.AssetID = tblCPlogoninfo.AssetID WHERE tblCPlogoninfo.UserName = @username AND tblCPlogoninfo.Domain = @userdomain ORDER BY tblCPlogoninfo.LogonTime DESC'),
+(N'Web50userActionsA', N'Web50userActionsA',
+ N'SELECT ActionID, Action, Advanced, enabled FROM tsysuseractions WHERE enabled = 1 AND Advanced = ''1'''),
+(N'Web50userActionsB', N'Web50userActionsB',
+ N'SELECT ActionID, Action, Advanced, enabled FROM tsysuseractions WHERE enabled = 1 AND (Advanced IS NULL OR Advanced <> ''1'')');
+GO
+-- The Linux software tab (softlinux.aspx) and its export: the asset's software as the service's Linux scan saves it.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50linuxsoftware', N'web50linuxsoftware',
+ N'SELECT u.SoftwareName AS Software, s.Version, s.Type, s.Description, s.Size, u.SoftwarePublisher AS Publisher, s.Architecture, u.ApplicationId, s.Path, s.InstallDate AS installdate, u.Approved AS approved FROM LinuxSoftware s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId WHERE s.AssetId = @assetid ORDER BY u.SoftwareName, s.Version');
 GO
 -- The asset lists the main master's menu opens as reports (its asset states, asset types and domains).
 INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES

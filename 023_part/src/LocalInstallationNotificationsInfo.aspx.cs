@@ -5,10 +5,11 @@ using System;
 public partial class LocalInstallationNotificationsInfo : System.Web.UI.Page
 {
     /// <summary>
-    /// Empty on purpose; the markup reads the notice straight from the session and renders it
-    /// without code-behind.
+    /// The markup reads the notice straight from the session, where the warnings menu puts it before it runs this
+    /// page; a request that brings none (the page asked for by itself) shows nothing.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
+        Visible = Session["localInstallationNotification"] != null;
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using LS;
 
-public partial class scanstatus : NoViewStatePage
+public partial class Firstrun_FirstRunScan : NoViewStatePage
 {
     public bool Inprogress;
     public int Placeinqueue;
@@ -11,6 +11,6 @@ public partial class scanstatus : NoViewStatePage
     {
         // Access check runs before loading status, so refused requests never query scan state.
         General.CheckWebsiteAccess();
-        WS.FirstRunScan.Load(sender, e, ref Inprogress, ref Placeinqueue, ref Serverdown);
+        LS.WS.FirstRunScan.Load(sender, e, ref Inprogress, ref Placeinqueue, ref Serverdown);
     }
 }

@@ -42,6 +42,12 @@ namespace PrineMex.IDL
         /// <param name="context">The entity framework context.</param>
         void UpdateMultipleConfigProperties(AsServer server, Dictionary<string, object> properties, IDbContext context);
 
+        /// <summary>Stores the auto-update feedback message shown for the server.</summary>
+        void UpdateAutoUpdateFeedbackMessage(AsServer server, string message, IDbContext context = null);
+
+        /// <summary>Gives the named scanning servers the fetcher's auto-update type.</summary>
+        void SetAutoUpdateTypeAndMaintenanceTimeFrameForServers(List<string> serverNames, PrineMex.Domain.Enums.AutoUpdateType autoUpdateType, IDbContext context = null);
+
         /// <summary>
         /// Gets the total scanned and scanned last 30 days for as server.
         /// </summary>

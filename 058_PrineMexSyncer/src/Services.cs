@@ -21,6 +21,8 @@ namespace PrineMex.Syncer.Resync
     {
         Task Resync(string connectionString, RootEntity entityType, string entityId, string cloudId, string operationId);
         Task ResyncAll(string connectionString, bool syncNow, bool shouldUpdate);
+        // The cloud's "sync" command of one entity type (071's EntityMessageHandler): every row of that root, sent now.
+        Task ResyncEntityType(string connectionString, RootEntity entityType);
     }
 }
 

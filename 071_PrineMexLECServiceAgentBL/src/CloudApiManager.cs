@@ -75,13 +75,13 @@ namespace PrineMex.LECServiceAgent.BL
             // Both the settings key and the public settings key are matched for the current
             // environment; other cloud keys are left untouched.
             var remoteConfigurations = remoteConfigurationRepository.FindBy(remoteConfig =>
-                (remoteConfig.Category == ConfigurationCategory.Cloud && remoteConfig.Environment == environment && remoteConfig.ConfigurationKey == Constants.CloudConfigurationSettings) ||
-                (remoteConfig.Category == ConfigurationCategory.Cloud && remoteConfig.Environment == environment && remoteConfig.ConfigurationKey == Constants.CloudConfigurationPublicSettings));
+                (remoteConfig.Category == ConfigurationCategory.Cloud && remoteConfig.Environment == environment.ToString() && remoteConfig.ConfigurationKey == Constants.CloudConfigurationSettings) ||
+                (remoteConfig.Category == ConfigurationCategory.Cloud && remoteConfig.Environment == environment.ToString() && remoteConfig.ConfigurationKey == Constants.CloudConfigurationPublicSettings));
             // Skips the delete and the cache invalidation when no cloud rows exist, so an empty
             // result causes no cache churn.
             if(remoteConfigurations.Any())
             {
-                remoteConfigurationRepository.RemoveAndSaveMultiple(remoteConfigurations);
+                remoteConfigurationRepository.RemoveAndSaveMultiple(remoteConfigurations, null);
                 systemUpdateRepository.UpdateCacheItems(null, SystemUpdate.CloudConfiguration);
             }
         }
@@ -128,7 +128,7 @@ namespace PrineMex.LECServiceAgent.BL
                 try
                 {
                     var environment = EnvironmentHelper.GetCurrentEnvironmentForComponent(RalvorixComponent.RalvoRix);
-                    var remoteConfigs = remoteConfigurationRepository.GetAllForCategoryAndEnvironment(ConfigurationCategory.Cloud, environment);
+                    var remoteConfigs = remoteConfigurationRepository.GetAllForCategoryAndEnvironment(ConfigurationCategory.Cloud, environment, null);
                     // The last-changed date of the settings key is sent to the cloud so it can
                     // compare against its own copy.
                     var cloudConfigLastChanged = remoteConfigurationRepository.GetLastChangedDateByUniqueKey(null,
@@ -217,7 +217,7 @@ namespace PrineMex.LECServiceAgent.BL
                                         var newDynamicCredential = new RemoteConfiguration()
                                         {
                                             Category = ConfigurationCategory.Cloud,
-                                            Environment = environment,
+                                            Environment = environment.ToString(),
                                             ConfigurationKey = dynamicCredential.ConfigurationKey,
                                             ConfigurationValue = dynamicCredential.ConfigurationValue,
                                             LastChanged = dynamicCredential.LastChanged

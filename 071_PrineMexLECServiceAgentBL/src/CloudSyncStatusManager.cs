@@ -154,7 +154,7 @@ namespace PrineMex.LECServiceAgent.BL
                 {
                     const string failureMessage = "Installation details refresh ended with no success.";
                     Log(failureMessage, null, LogLevel.Warning);
-                    await _privacyManager.RunMetricsAsync(ForceMetrics.CloudConfiguration, message: failureMessage);
+                    await _privacyManager.RunMetricsAsync(ForceMetrics.CloudConfiguration, licenseFailureMessage: failureMessage);
                 }
                 else
                 {
@@ -184,7 +184,7 @@ namespace PrineMex.LECServiceAgent.BL
                     // changed; that message is reported as its own metrics run.
                     if (!string.IsNullOrEmpty(updatedLicense))
                     {
-                        await _privacyManager.RunMetricsAsync(ForceMetrics.CloudConfiguration, message: updatedLicense);
+                        await _privacyManager.RunMetricsAsync(ForceMetrics.CloudConfiguration, licenseFailureMessage: updatedLicense);
                     }
 
                     // On success, metrics run here and the method returns early, so the trailing
@@ -198,7 +198,7 @@ namespace PrineMex.LECServiceAgent.BL
             {
                 const string errorMessage = "Installation details refresh failed.";
                 Log(errorMessage, ex, LogLevel.Error);
-                await _privacyManager.RunMetricsAsync(ForceMetrics.CloudConfiguration, message: errorMessage);
+                await _privacyManager.RunMetricsAsync(ForceMetrics.CloudConfiguration, licenseFailureMessage: errorMessage);
             }
 
             // Failure and exception paths both end here, after their message-specific metrics run,

@@ -40,7 +40,7 @@ namespace PrineMex.LECServiceAgent.BL
                 cloudConfig.IsDeleted = true;
                 cloudConfig.CloudConfigurationDeleteAction = CloudConfigurationDeleteAction.DoNothing;
 
-                _cloudConfigurationRepository.Update(cloudConfig);
+                _cloudConfigurationRepository.Update(cloudConfig, null);
 
                 _assetJournalManager.UnlinkInstallationAndRemoveCloudConfiguration(cloudConfig);
 

@@ -5,14 +5,12 @@ using System.Dynamic;
 using System.Linq.Expressions;
 using System.Net;
 using System.Text.RegularExpressions;
-using HttpConfiguration;
 using log4net;
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL.Licenses.Counters;
 using PrineMex.BL.Licenses.LicenseFactories;
 using PrineMex.DL;
 using PrineMex.Domain;
-using PrineMex.Domain.Base;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Lec;
 using PrineMex.Domain.Notifications;
@@ -155,7 +153,7 @@ public class PrivacyManager : IPrivacyManager
 
                 var cloudNotificationRequiredPermissions = cloudNotification.RequiredPermissions.IsNullOrEmpty()
                     ? userPermissions
-                    : userPermissions.Where(x => cloudNotification.RequiredPermissions.Contains(x.ID));
+                    : userPermissions.Where(x => cloudNotification.RequiredPermissions.Contains(x.PermissionId));
 
                 Logger.LogSection(LogSection._RUN_NOTIFICATIONS_SERVICE, LogLevel.DEBUG, $"Got required permissions");
 
@@ -173,7 +171,7 @@ public class PrivacyManager : IPrivacyManager
                     }
 
                     var notificationUsers = cloudNotificationRequiredPermissions.Select(x => new NotificationUser
-                        { UserId = x.ID, IsRead = false, }).ToList();
+                        { UserId = x.UserId, IsRead = false, }).ToList();
 
                     Logger.LogSection(LogSection._RUN_NOTIFICATIONS_SERVICE, LogLevel.DEBUG, $"Notification users: {notificationUsers.ToList().Count}");
                     Logger.LogSection(LogSection._RUN_NOTIFICATIONS_SERVICE, LogLevel.DEBUG, $"New notification: {cloudNotification.Id}");
@@ -218,7 +216,7 @@ public class PrivacyManager : IPrivacyManager
                     }
 
                     var notificationUsers = cloudNotificationRequiredPermissions.Select(x => new NotificationUser
-                        { UserId = x.ID, IsRead = false, }).ToList();
+                        { UserId = x.UserId, IsRead = false, }).ToList();
 
                     // No notification users from cloud means no permissions so we delete the notification.
                     if (notificationUsers.IsNullOrEmpty())
@@ -692,7 +690,7 @@ public class PrivacyManager : IPrivacyManager
     {
         bool isInDemoMode = _scanConfig.TsysConfig?.Config?.FirstRun ?? true;
 
-        if (isInDemoMode || lastCheck.HasValidRalvorixLicense.Equals(RalvorixLicenseType._UNKNOWN))
+        if (isInDemoMode || lastCheck.HasValidRalvorixLicense == (int)RalvorixLicenseType._UNKNOWN)
         {
             return "Demo";
         }

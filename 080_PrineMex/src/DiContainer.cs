@@ -80,6 +80,8 @@ namespace PrineMex
             // The Syncer registers its own services (internal classes among them) through its ContainerExtension.
             var syncer = assemblies.Select(assembly => assembly.GetType("PrineMex.Syncer.Extensions.ContainerExtension")).FirstOrDefault(type => type != null);
             syncer?.GetMethod("RegisterSyncer", new[] { typeof(Container) })?.Invoke(null, new object[] { container });
+            // The OT sensors' ingest registers its own (internal) classes through its OtDiContainer.
+            Ralvorix.OT.OtDiContainer.RegisterTo(container);
 
             // What the code itself creates where a class has several constructors or an interface several
             // classes (a dummy beside the real one).
@@ -95,6 +97,8 @@ namespace PrineMex
             container.Register<ICredentialEncryptionManager>(() => new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion));
             // The agent scan queue of the Echo agents' scans, unbounded as its constructor's default.
             container.Register<IBL.IAgentScanQueue>(() => new BL.AgentScanQueue.AgentScanQueue());
+            // The named application locks on the service's database (the LEC credential and scan-option handlers take them).
+            container.Register<Utilities.DistributedLocking.IDistributedLockProvider>(() => new Utilities.DistributedLocking.SqlDistributedLockProvider(DB.Instance.ConnectionString));
 
             var jobs = new List<Registration>();
             foreach (var jobType in jobTypes.ToList())

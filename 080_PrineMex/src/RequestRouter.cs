@@ -5,7 +5,7 @@ namespace PrineMex
 {
     /// <summary>
     /// Hands each request of the service's HttpsServer to the handler of its path: the Echo agents post to
-    /// /daltelor (DalteLorManager); any other path is answered 404. The handler is taken from the container
+    /// /daltelor (DalteLorManager), the OT sensors to /ot (OtRequestHandler); any other path is answered 404. The handler is taken from the container
     /// when a request comes, so the listener runs whether or not its classes can all be built.
     /// </summary>
     public class RequestRouter
@@ -33,6 +33,11 @@ namespace PrineMex
                         response.StatusCode = (int)status;
                         response.ContentType = contentType;
                         response.OutputStream.Write(body, 0, body.Length);
+                        break;
+                    case "/ot":
+                        var ot = (Ralvorix.OT.BL.Interfaces.IOtRequestHandler)_services.GetService(typeof(Ralvorix.OT.BL.Interfaces.IOtRequestHandler))
+                            ?? throw new InvalidOperationException("No IOtRequestHandler can be built");
+                        ot.HandleOtRequest(request.InputStream, response, request.RemoteEndPoint?.Address.ToString());
                         break;
                     default:
                         response.StatusCode = (int)HttpStatusCode.NotFound;

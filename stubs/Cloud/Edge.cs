@@ -138,7 +138,7 @@ public class InstallationState
     public JsonObject Install { get; } = new()
     {
         ["siteId"] = Guid.NewGuid().ToString(), ["installationId"] = Guid.NewGuid().ToString(), ["installkey"] = Guid.NewGuid().ToString(),
-        ["displayName"] = Environment.MachineName, ["description"] = "local stand-in installation", ["status"] = "LINKED",
+        ["displayName"] = Environment.MachineName, ["description"] = "local stand-in installation", ["status"] = "ACTIVE",
         ["fqdn"] = Environment.MachineName, ["companyName"] = "Local", ["license"] = null, ["dualMode"] = false,
         ["encryptionKey"] = null, ["initialPush"] = new JsonObject { ["totalAssets"] = 0, ["completedAssets"] = 0 }
     };
@@ -198,6 +198,9 @@ public static class EdgeEndpoints
             store.GetObject($"{bucket}/{key}") is { } data ? Results.Bytes(data) : Results.NotFound());
         app.MapGet("/s3", (EdgeStore store) => store.Objects());
 
+        // The cloud prerequisites check reaches the GraphQL and token addresses with a plain GET.
+        app.MapGet("/graphql", () => Results.Text("POST a GraphQL query here."));
+        app.MapGet("/oauth/token", () => Results.Text("POST the client credentials here."));
         app.MapPost("/graphql", async (HttpRequest request, EdgeStore store, InstallationState state) =>
         {
             if (!store.IsValidBearer(request.Headers.Authorization))
@@ -219,7 +222,7 @@ public static class EdgeEndpoints
 
         if (query.TrimStart().StartsWith("mutation"))
         {
-            if (Has("configureDualMode")) { install["dualMode"] = true; return Data("configureDualMode", true); }
+            if (Has("configureDualMode")) { install["mode"] = "dual"; return Data("configureDualMode", (string)install["mode"]); }
             if (Has("updateEncryptionKey")) { install["encryptionKey"] = (string)variables["key"]; return Data("updateEncryptionKey", true); }
             if (Has("installationUnlink")) { install["status"] = "UNLINKED"; return Data("installationUnlink", new JsonObject { ["ok"] = true }); }
             if (Has("installationUnsync")) { install["status"] = "UNSYNCED"; return Data("installationUnsync", new JsonObject { ["ok"] = true }); }

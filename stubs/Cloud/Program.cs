@@ -1,8 +1,8 @@
 // Stand-in for the vendor's cloud gRPC edge (not the real service). Serves, on 127.0.0.1 over HTTPS, the calls of the
-// Syncer (Sync, SyncAsset, SyncAsServerService, SyncScanningService) and of Status (InstallationDataService,
+// Syncer (Sync, SyncAsset, SyncAsServerService, SyncScanningService, SyncAssetCommon, SyncConfiguration) and of Status (InstallationDataService,
 // ScanningStatus); keeps what it receives and answers from it. The service dials "https://" + EdgeGrpcUrl: the
 // certificate is self-signed, made at start, so the service runs with LecSkipCertificates.
-// GET /received[?service=Asset|AsServer|Scanning|InstallationData|ScanningQueue], /syncs, /errors and /pending show
+// GET /received[?service=Asset|AsServer|Scanning|AssetCommon|Configuration|InstallationData|ScanningQueue], /syncs, /errors and /pending show
 // what it holds. Edge.cs adds what the cloud-link agent (LEC) calls. Start: dotnet Cloud.dll [--Port 5443]
 // [--EdgeCommands commands.json] [--ClientId id --ClientSecret secret] [--MinimumServiceVersion 1.0.0.0]
 using System.Net;
@@ -28,6 +28,8 @@ app.MapGrpcService<SyncService>();
 app.MapGrpcService<AssetService>();
 app.MapGrpcService<AsServerService>();
 app.MapGrpcService<ScanningService>();
+app.MapGrpcService<AssetCommonService>();
+app.MapGrpcService<ConfigurationService>();
 app.MapGrpcService<InstallationDataStatusService>();
 app.MapGrpcService<ScanningQueueStatusService>();
 app.MapEdge();

@@ -6,6 +6,8 @@ using Ralvorix.InstallationData.GRPC;
 using Ralvorix.ServiceStatusAPI.GRPC;
 using Ralvorix.ScanningAPI.GRPC;
 using Ralvorix.Sync.GRPC;
+using AssetCommon = Ralvorix.AssetCommon.GRPC;
+using Configuration = Ralvorix.Configuration.GRPC;
 
 namespace Cloud;
 
@@ -94,6 +96,46 @@ public class ScanningService(CloudStore store) : SyncScanningService.SyncScannin
             count++;
         }
         return new SyncScanningServiceSendOneResponse { Message = $"{count} received" };
+    }
+}
+
+public class AssetCommonService(CloudStore store) : AssetCommon.SyncAssetCommon.SyncAssetCommonBase
+{
+    public override Task<AssetCommon.SendOneResponse> SendOne(AssetCommon.SendOneRequest request, ServerCallContext context)
+    {
+        store.AddEntity("AssetCommon", request.EntityName, request.Headers, request);
+        return Task.FromResult(new AssetCommon.SendOneResponse { Message = request.Headers?.EntityKey ?? request.EntityName });
+    }
+
+    public override async Task<AssetCommon.SendOneResponse> SendStream(IAsyncStreamReader<AssetCommon.SendOneRequest> requestStream, ServerCallContext context)
+    {
+        var count = 0;
+        await foreach (var request in requestStream.ReadAllAsync())
+        {
+            store.AddEntity("AssetCommon", request.EntityName, request.Headers, request);
+            count++;
+        }
+        return new AssetCommon.SendOneResponse { Message = $"{count} received" };
+    }
+}
+
+public class ConfigurationService(CloudStore store) : Configuration.SyncConfiguration.SyncConfigurationBase
+{
+    public override Task<Configuration.Response> SendOne(Configuration.Request request, ServerCallContext context)
+    {
+        store.AddEntity("Configuration", request.EntityName, request.Headers, request);
+        return Task.FromResult(new Configuration.Response { Message = request.Headers?.EntityKey ?? request.EntityName });
+    }
+
+    public override async Task<Configuration.Response> SendStream(IAsyncStreamReader<Configuration.Request> requestStream, ServerCallContext context)
+    {
+        var count = 0;
+        await foreach (var request in requestStream.ReadAllAsync())
+        {
+            store.AddEntity("Configuration", request.EntityName, request.Headers, request);
+            count++;
+        }
+        return new Configuration.Response { Message = $"{count} received" };
     }
 }
 

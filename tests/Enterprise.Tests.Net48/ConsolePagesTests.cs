@@ -257,5 +257,143 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0", asset);
             }
         }
+
+        // The main master's pieces, the user page.
+
+        [Fact]
+        public void TheWarningsMenuShowsTheInstallationNoticesThroughItsNoticePage()
+        {
+            string title = "Console notice " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql("INSERT INTO dbo.LocalInstallationNotification (Criticality, Category, Icon, Title, Description, IsDismissable) VALUES ('Critical', 'Installation', 'alert.png', @p0, 'Notice text', 1)", title);
+            try
+            {
+                Assert.Matches("<strong>" + title + "</strong>\\s*</dd>\\s*<dd class=\"notificationDescription\">\\s*Notice text", _site.Fetch("/MainMaster/WarningsFeaturesInfo.aspx"));
+                // Asked for by itself, the notice page has no notice to show.
+                Assert.DoesNotContain("localInstallationNotificationTable", _site.Fetch("/MainMaster/LocalInstallationNotificationsInfo.aspx"));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM dbo.LocalInstallationNotification WHERE Title = @p0", title);
+            }
+        }
+
+        [Fact]
+        public void TheUserPageShowsTheAdUsersDataOnItsTabs()
+        {
+            string name = "cu" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql("INSERT INTO tblADusers (Username, Userdomain, Displayname, City, IsEnabled, LastLogon, ExtensionAttribute3) VALUES (@p0, 'RALVORIX', @p1, @p2, 0, '2026-01-02 10:00', @p3)",
+                name, "Display " + name, "City " + name, "Attribute " + name);
+            try
+            {
+                string page = _site.Fetch("/user.aspx?username=" + name + "&userdomain=RALVORIX");
+                Assert.Contains("Display " + name, page);
+                // The header's marker and the audit tab's state (026's page on its written code-behind).
+                Assert.Matches("Disabled in AD</span>", page);
+                Assert.Contains("@enabled=0\">Disabled in AD</a>", page);
+                // The written tabs: the address and the extension attributes.
+                Assert.Matches("<strong>City:</strong>&nbsp;</td><td align=\"left\" class=\"stippel\">City " + name + "</td>", page);
+                Assert.Contains(">Attribute " + name + "<", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblADusers WHERE Username = @p0", name);
+            }
+        }
+
+        [Fact]
+        public void TheServerOptionsShowTheServersOptionsAndSaveThePostedForm()
+        {
+            string server = "CONSOLETEST" + new Random().Next(1000, 9999);
+            _site.Sql("INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads, NACOMPDAYS, DELHIST) VALUES (@p0, 0, 1, 1, 77, 1)", server);
+            try
+            {
+                string page = _site.Fetch("/configuration/ServerOptions/Default.aspx?server=" + server);
+                string days = System.Text.RegularExpressions.Regex.Match(page, "<input type=\"text\" value=\"77\" name=\"([^\"]*NACOMPDAYS)\"").Groups[1].Value;
+                Assert.NotEmpty(days);
+                Assert.Matches("name=\"[^\"]*\\$DELHIST\" checked=\"checked\"", page);
+
+                // The saved form: the day count posted, the history clean-up unchecked (not posted).
+                _site.Fetch("/configuration/ServerOptions/Default.aspx?server=" + server, Uri.EscapeDataString(days) + "=12");
+                Assert.Equal(12, Convert.ToInt32(_site.Sql("SELECT NACOMPDAYS FROM tsysASServers WHERE Servername = @p0", server)));
+                Assert.False(Convert.ToBoolean(_site.Sql("SELECT DELHIST FROM tsysASServers WHERE Servername = @p0", server)));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
+            }
+        }
+
+        [Fact]
+        public void TheFetcherDialogOffersTheScanServersAndMakesTheChosenOneTheOnlyUpdateFetcher()
+        {
+            string server = "CONSOLEFETCH" + new Random().Next(1000, 9999);
+            object before = _site.Sql("SELECT TOP 1 Servername FROM tsysASServers WHERE IsAutoUpdateFetcher = 1");
+            _site.Sql("INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads) VALUES (@p0, 0, 1, 1)", server);
+            try
+            {
+                string actions = "/configuration/ServerOptions/ServerOptionsActions.aspx?action=addautoupdatefetcher&server=" + server;
+                Assert.Contains("<option value=\"" + server + "\"", _site.Fetch(actions));
+                Assert.Contains("\"ReturnValue\":\"" + server + "\"", _site.Fetch(actions, "Fetcher=" + server));
+                Assert.Equal(server, _site.Sql("SELECT Servername FROM tsysASServers WHERE IsAutoUpdateFetcher = 1"));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
+                if (before != null)
+                    _site.Sql("UPDATE tsysASServers SET IsAutoUpdateFetcher = 1 WHERE Servername = @p0", before);
+            }
+        }
+
+        [Fact]
+        public void TheLinuxSoftwareTabListsTheSoftwareTheLinuxScanSavedOfTheChosenKind()
+        {
+            string name = "console-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // The service's asset (its software's) and the console's (the asset master's) under one id.
+            int assetRow = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, 11, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", name));
+            int asset = assetRow;
+            _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Firstseen, Lastseen) VALUES (@p0, 'LINUX-CONSOLE', 11, 'RALVORIX', GETDATE(), GETDATE())", asset);
+            _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmiDecodeError) VALUES (@p0, 1, GETDATE(), 0)", asset);
+            try
+            {
+                foreach (string type in new[] { "dpkg", "snap" })
+                {
+                    int uni = Convert.ToInt32(_site.Sql("INSERT INTO custom.SoftwareUni (SoftwareName, SoftwarePublisher, Approved, OSType, Added) VALUES (@p0, 'Publisher', 1, 1, GETDATE()); SELECT SCOPE_IDENTITY()", name + "-" + type));
+                    _site.Sql("INSERT INTO LinuxSoftware (AssetId, SoftwareUniId, Version, LastChanged, Type) VALUES (@p0, @p1, '1.0', GETDATE(), @p2)", assetRow, uni, type);
+                }
+                Assert.Contains(">" + name + "-dpkg<", _site.Fetch("/softlinux.aspx?AssetID=" + assetRow));
+                // The snap filter (3) keeps the snap only.
+                string snaps = _site.Fetch("/softlinux.aspx?AssetID=" + assetRow + "&filter=3");
+                Assert.Contains(">" + name + "-snap<", snaps);
+                Assert.DoesNotContain(">" + name + "-dpkg<", snaps);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0", assetRow);
+                _site.Sql("DELETE FROM custom.SoftwareUni WHERE SoftwareName LIKE @p0", name + "%");
+                _site.Sql("DELETE FROM tblAssetCustom WHERE AssetID = @p0", asset);
+                _site.Sql("DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
+        public void TheRelationsPageShowsTheParentUnderTheTypesReverseName()
+        {
+            int id = new Random().Next(100000, 1000000);
+            string name = "Console parent " + id;
+            _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Firstseen, Lastseen) VALUES (@p0, @p1, -1, 'RALVORIX', GETDATE(), GETDATE())", id, name);
+            _site.Sql("INSERT INTO tsysAssetRelationTypes (RelationTypeID, Name, ReverseName) VALUES (@p0, 'Powers', @p1)", id, "Powered by " + id);
+            _site.Sql("INSERT INTO tblAssetRelations (RelationID, ParentAssetID, ChildAssetID, Type) VALUES (@p0, @p0, @p1, @p0)", id, id + 1);
+            try
+            {
+                Assert.Matches("<td>Powered by " + id + "</td>\\s*<td><a href=\"/asset.aspx\\?AssetID=" + id + "\">" + name + "</a>",
+                    _site.Fetch("/Asset/Relations/EditRelations.aspx?AssetID=" + (id + 1)));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblAssetRelations WHERE RelationID = @p0", id);
+                _site.Sql("DELETE FROM tsysAssetRelationTypes WHERE RelationTypeID = @p0", id);
+                _site.Sql("DELETE FROM tblAssets WHERE AssetID = @p0", id);
+            }
+        }
     }
 }

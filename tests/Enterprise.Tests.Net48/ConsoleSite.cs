@@ -16,7 +16,8 @@ namespace Enterprise.Tests
     public sealed class ConsoleSite : IDisposable
     {
         public const string Collection = "console site";
-        public const int Port = 18195;
+        /// <summary>18195, or CONSOLE_SITE_PORT (a second run of the tests beside the first).</summary>
+        public static readonly int Port = int.TryParse(Environment.GetEnvironmentVariable("CONSOLE_SITE_PORT"), out int port) ? port : 18195;
         public readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION");
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "site-console-test-" + Guid.NewGuid().ToString("N"));
 

@@ -9,18 +9,31 @@ using PrineMex.BL.DatabaseCache;
 using PrineMex.BL.Helper;
 using PrineMex.DL.Infrastructure;
 using PrineMex.DL.Repositories;
+using PrineMex.DL.Repositories.AssetExclusion;
 using PrineMex.DL.Repositories.Lec;
 using PrineMex.DL.Repositories.ScanningTargets;
 using PrineMex.DL.Toolkit;
 using PrineMex.Domain.Lec;
 using PrineMex.LECServiceAgent.BL;
 using PrineMex.LECServiceAgent.BL.Factories;
+using PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions;
 using PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.Logging;
 using PrineMex.Roundtrip;
 using PrineMex.LECServiceAgent.Domain.LecListener;
 using PrineMex.LECServiceAgent.Interfaces.IBL.MessageHandling;
+using PrineMex.Domain;
+using PrineMex.Domain.Enums;
+using PrineMex.IBL;
+using PrineMex.IBL.DatabaseCache;
+using PrineMex.IBL.Privacy;
+using PrineMex.LECServiceAgent.BL.Jobs;
+using PrineMex.LECServiceAgent.Domain;
+using PrineMex.LECServiceAgent.Interfaces.IBL;
+using PrineMex.Utilities;
+using PrineMex.Utilities.HttpClient;
+using PrineMex.Utilities.Jobs;
 using Xunit;
 
 using static Enterprise.Tests.TestDatabase;
@@ -109,17 +122,40 @@ public class LecTests
     /// The command manager as the message handler job hands commands to it, over the IP range handler on the database;
     /// the acknowledgements the handler sends to the round-trip producer are kept.
     /// </summary>
-    private static (LecCommandManager, string, List<RoundtripEntity>) IpRangeCommandManager()
+    private static (LecCommandManager, string, List<RoundtripEntity>) IpRangeCommandManager() =>
+        CommandManager((contexts, dates, executors, scanConfig) => new IpRangeScanningTargetMessageHandler(new IpRangeScanningTargetRepository(contexts), contexts,
+            new SystemUpdateRepository(dates, contexts), dates, new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
+
+    /// <summary>The command manager over one handler made on the database, keeping the acknowledgements it sends.</summary>
+    private static (LecCommandManager, string, List<RoundtripEntity>) CommandManager(
+        Func<DbContextFactory, DateTimeService, IRoundTripJobExecutorFactory, IScanConfig, IMessageHandler> create)
     {
         DB.Instance.ConnectionString = Connection;
         var sent = new List<RoundtripEntity>();
         var executor = Fake<IRoundtripJobExecutor>.Of((m, a) => { if (a?.FirstOrDefault() is IEnumerable<RoundtripEntity> entities) sent.AddRange(entities); return m == "Dispose" ? null : Task.CompletedTask; });
         var contexts = new DbContextFactory();
-        var dates = new DateTimeService(DB.Instance);
-        var handler = new IpRangeScanningTargetMessageHandler(new IpRangeScanningTargetRepository(contexts), contexts, new SystemUpdateRepository(dates, contexts), dates,
-            new CloudConfigurationRepository(contexts), Fake<IRoundTripJobExecutorFactory>.Of((m, a) => executor),
-            Fake<IScanConfig>.Of((m, a) => m == "CloudConfigurationCache" ? new LinkedCache() : null), new DefaultLogging());
+        var handler = create(contexts, new DateTimeService(DB.Instance), Fake<IRoundTripJobExecutorFactory>.Of((m, a) => executor),
+            Fake<IScanConfig>.Of((m, a) => m == "CloudConfigurationCache" ? new LinkedCache() : null));
         return (new LecCommandManager(new LecMessageHandlerFactory(new[] { handler }), DB.Instance), handler.TypeName, sent);
+    }
+
+    /// <summary>
+    /// The cloud removes an IP exclusion the database does not hold: nothing is removed and the cloud gets a failed
+    /// acknowledgement naming the exclusion's cloud id (the handler does not report a removal it did not make).
+    /// </summary>
+    [Fact]
+    public void DeleteOfAnExclusionTheDatabaseDoesNotHold_IsAcknowledgedAsFailed()
+    {
+        var cloudId = Guid.NewGuid().ToString();
+        var (manager, typeName, sent) = CommandManager((contexts, dates, executors, scanConfig) => new IpExclusionMessageHandler(contexts, dates,
+            new IpExclusionRepository(contexts), new SystemUpdateRepository(dates, contexts), new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
+
+        manager.HandleMessage(new LecCommand { Action = "DELETE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+            Payload = new JObject(new JProperty("CloudId", cloudId), new JProperty("IpAddress", "10.9.9.9")) }, "lec-server");
+
+        var ack = Assert.Single(sent);
+        Assert.Equal(cloudId, ack.Target);
+        Assert.False(ack.FinishedStatus);
     }
 
     [Fact]
@@ -134,5 +170,51 @@ public class LecTests
         Assert.Equal("Sitesx", refused.Message);
         // A command without an action is malformed, whatever its entity type.
         Assert.Throws<ArgumentException>(() => factory.GetMessageHandler(new LecCommand { EntityType = "IpRangeScanningTarget" }));
+    }
+
+    /// <summary>The configuration cache of an installation not linked to the cloud.</summary>
+    private sealed class UnlinkedCache : CloudConfigurationCache
+    {
+        public override ICloudConfigCachedRow Config => null;
+    }
+
+    /// <summary>
+    /// The console asks for the cloud prerequisites of this server; the job checks the region the cloud stand-in lists
+    /// (its GraphQL, token and versions addresses over HTTPS, its gRPC health check) and stores the internet access as
+    /// reachable, with no internet-access reason.
+    /// </summary>
+    [Fact]
+    public void CloudPrerequisitesJob_ReportsTheCloudStandInReachable()
+    {
+        using var cloud = new CloudStandIn();
+        DB.Instance.ConnectionString = Connection;
+        var server = "lec-" + Guid.NewGuid().ToString("N")[..10];
+        var contexts = new DbContextFactory();
+        var checks = new CloudPrerequisitesCheckRepository(contexts);
+        checks.AddAndSave(new CloudPrerequisitesCheck { ServerName = server, CheckStarted = DateTime.Now }, null);
+        var regions = Newtonsoft.Json.JsonConvert.DeserializeObject<List<MultiregionConfig>>(cloud.Get("sites").GetRawText());
+        var trusting = new System.Net.Http.HttpClientHandler { ServerCertificateCustomValidationCallback = (_, _, _, _) => true };
+        try
+        {
+            var job = new CloudPrerequisitesJob(contexts, checks,
+                Fake<IScanConfig>.Of((m, a) => m switch { "ThisServer" => server, "ServiceVersion" => "99.0.0.0", "CloudConfigurationCache" => new UnlinkedCache(), _ => null }),
+                new UrlChecker(Fake<PrineMex.Utilities.HttpClient.IHttpClientFactory>.Of((m, a) => new HttpClientWrapper(new System.Net.Http.HttpClient(trusting, false)))),
+                Fake<IRegistryManager>.Of((m, a) => m == "GetTlsResult" ? true : null),
+                Fake<IGrpcChannelFactory>.Of((m, a) => cloud.Channel()),
+                Fake<IPrivacyManager>.Of((m, a) => Task.FromResult(true)),
+                new DateTimeService(DB.Instance),
+                Fake<IMultiregionManager>.Of((m, a) => m switch { "GetRegions" => regions, "GetMainRegion" or "GetConfig" => regions[0], _ => null }));
+
+            job.Execute(new JobExecutionResultEventArgs());
+
+            var check = checks.GetAllCloudPrerequisites(server, null).Single();
+            Assert.Equal(PrerequisiteResultStatus.Ok, check.HasServiceInternetAccess);
+            Assert.DoesNotContain(check.Reasons, reason => reason.PrerequisiteType == CloudPrerequisite.InternetAccess);
+        }
+        finally
+        {
+            foreach (var check in checks.GetAllCloudPrerequisites(server, null).ToList())
+                checks.DeleteCloudPrerequisitesCheck(check.CloudPrerequisitesCheckId, null);
+        }
     }
 }

@@ -19,6 +19,9 @@ using PrineMex.Syncer.Resync;
 using PrineMex.Syncer.Triggers;
 using EntityRequest = Ralvorix.Asset.GRPC.EntityRequest;
 using SyncAsServerServiceSendOneRequest = Ralvorix.AsServer.GRPC.SyncAsServerServiceSendOneRequest;
+using SyncScanningServiceSendOneRequest = Ralvorix.ScanningAPI.GRPC.SyncScanningServiceSendOneRequest;
+using ConfigurationRequest = Ralvorix.Configuration.GRPC.Request;
+using AssetCommonRequest = Ralvorix.AssetCommon.GRPC.SendOneRequest;
 using Xunit;
 
 using static Enterprise.Tests.TestDatabase;
@@ -27,10 +30,24 @@ namespace Enterprise.Tests;
 
 /// <summary>
 /// PrineMex.Syncer on the database of stubs/SqlServer/start.sh, sending to the cloud stand-in (stubs/Cloud, started
-/// as the README says): a full sync marks every entity for sending, the regular sync sends what is marked.
+/// as the README says): a full sync marks every entity for sending, the regular sync sends what is marked. One stand-in
+/// serves the class: the Syncer keeps the Sync client of the first channel it is given (TrackingService).
 /// </summary>
-public class SyncerTests
+public class SyncerTests : IClassFixture<SyncerTests.Cloud>
 {
+    public sealed class Cloud : IDisposable
+    {
+        internal CloudStandIn StandIn { get; } = new();
+
+        public void Dispose() => StandIn.Dispose();
+    }
+
+    private readonly CloudStandIn _cloud;
+
+    public SyncerTests(Cloud cloud)
+    {
+        _cloud = cloud.StandIn;
+    }
 
     /// <summary>The Syncer's services as the program joins them (ContainerExtension.RegisterSyncer).</summary>
     private readonly ServiceProvider _syncer = Syncer();
@@ -84,7 +101,7 @@ public class SyncerTests
         Execute("INSERT INTO tsysASServers (Servername, Version, Listenport, activescanning) VALUES (@name, '7.1', 9524, 1)", ("@name", name));
         try
         {
-            using var cloud = new CloudStandIn();
+            var cloud = _cloud;
             await _syncer.GetRequiredService<IResyncService>().Resync(Connection, RootEntity.AsServer, name, null, "op-" + name);
             await RegularSync(Configuration(name), cloud);
 
@@ -102,6 +119,43 @@ public class SyncerTests
         }
     }
 
+    [Fact]
+    public async Task FullSync_SendsTheScanningConfigurationAndAssetCommonEntities_AsTheirContextsMessages()
+    {
+        string unique = "unique-" + Guid.NewGuid().ToString("N");
+        int id = Convert.ToInt32(Scalar("INSERT INTO tsysUniqueWindowsCredentials (AssetUnique, CredID) OUTPUT INSERTED.UniqueWindowsCredentialsId VALUES (@unique, 7)", ("@unique", unique)));
+        int groupId = Convert.ToInt32(Scalar("INSERT INTO tblAssetGroups (AssetGroup, AssetGroupName, Builtin, Dynamic) OUTPUT INSERTED.AssetGroupID VALUES (@group, @group, 0, 1)", ("@group", "group-" + unique)));
+        try
+        {
+            var configuration = Configuration(unique);
+            await _syncer.GetRequiredService<IFullSyncService>().StartFullSyncV2(configuration, _cloud.Channel(), true);
+            await RegularSync(configuration, _cloud);
+
+            var credential = Assert.Single(Received(_cloud, "Scanning", SyncScanningServiceSendOneRequest.Parser)
+                .Where(r => r.EntityName == "UniqueWindowsCredential" && r.Headers.EntityId == id.ToString())).UniqueWindowsCredential;
+            Assert.Equal(unique, credential.AssetUnique);
+            Assert.Equal(7, credential.CredentialId);
+            Assert.Equal(id, credential.UniqueWindowsCredentialsId);
+            string configurationId = (string)Scalar("SELECT TOP 1 ConfigurationId FROM tsysConfig");
+            Assert.Contains(Received(_cloud, "Configuration", ConfigurationRequest.Parser), r => r.EntityName == "Configuration" && r.Configuration.ConfigurationId == configurationId);
+            var group = Assert.Single(Received(_cloud, "AssetCommon", AssetCommonRequest.Parser).Where(r => r.EntityName == "AssetGroup" && r.Headers.EntityId == groupId.ToString())).AssetGroup;
+            Assert.Equal("group-" + unique, group.Name.Data);
+            Assert.True(group.Dynamic);
+        }
+        finally
+        {
+            Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id", ("@entity", (int)RootEntity.UniqueWindowsCredential), ("@id", id.ToString()));
+            Execute("DELETE FROM tsysUniqueWindowsCredentials WHERE UniqueWindowsCredentialsId = @id", ("@id", id));
+            Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id", ("@entity", (int)RootEntity.AssetGroup), ("@id", groupId.ToString()));
+            Execute("DELETE FROM tblAssetGroups WHERE AssetGroupID = @id", ("@id", groupId));
+        }
+    }
+
+    private static System.Collections.Generic.IEnumerable<T> Received<T>(CloudStandIn cloud, string service, Google.Protobuf.MessageParser<T> parser) where T : Google.Protobuf.IMessage<T>
+    {
+        return cloud.Get("received?service=" + service).EnumerateArray().Select(r => parser.ParseFrom(Convert.FromBase64String(r.GetProperty("data").GetString()))).ToList();
+    }
+
     /// <summary>An asset of the test's own in tblAssets, with the cloud stand-in and the Syncer's configuration.</summary>
     private async Task WithAsset(Func<string, int, CloudStandIn, SyncConfiguration, IResyncService, Task> test)
     {
@@ -109,8 +163,7 @@ public class SyncerTests
         int assetId = InsertAsset(tag);
         try
         {
-            using var cloud = new CloudStandIn();
-            await test(tag, assetId, cloud, Configuration(tag), _syncer.GetRequiredService<IResyncService>());
+            await test(tag, assetId, _cloud, Configuration(tag), _syncer.GetRequiredService<IResyncService>());
         }
         finally
         {

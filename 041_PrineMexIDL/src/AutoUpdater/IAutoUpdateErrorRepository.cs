@@ -12,6 +12,6 @@ namespace PrineMex.IDL.AutoUpdater
         /// <summary>
         /// Returns an int count of errors recorded for the given version string.
         /// </summary>
-        int GetErrorCountByVersion(string version, IDbContext context);
+        int GetErrorCountByVersion(string version, IDbContext context = null);
     }
 }

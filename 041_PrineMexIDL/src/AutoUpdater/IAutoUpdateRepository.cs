@@ -13,25 +13,25 @@ namespace PrineMex.IDL.AutoUpdater
     /// </summary>
     public interface IAutoUpdateRepository
     {
-        IList<AutoUpdate> GetAllVersions(IDbContext context);
+        IList<AutoUpdate> GetAllVersions(IDbContext context = null);
         /// <summary>
         /// The flag says whether to load the package's zip file along with the entry.
         /// </summary>
-        AutoUpdate FindByVersion(string version, bool includeZipFile, IDbContext context);
+        AutoUpdate FindByVersion(string version, bool includeZipFile, IDbContext context = null);
         AutoUpdate InsertNewVersion(AutoUpdate autoUpdate, IDbContext context);
-        AutoUpdate UpdateVersion(AutoUpdate autoUpdate, IDbContext context);
+        AutoUpdate UpdateVersion(AutoUpdate autoUpdate, IDbContext context = null);
         /// <summary>
         /// Returns an int, as does the delete below.
         /// </summary>
-        int SetVersionValid(string version, IDbContext context);
-        int DeleteVersion(string version, IDbContext context);
+        int SetVersionValid(string version, IDbContext context = null);
+        int DeleteVersion(string version, IDbContext context = null);
         /// <summary>
         /// The choice depends on whether the caller is the fetcher server.
         /// </summary>
         AutoUpdate GetVersionToInstall(bool isFetcherServer, IDbContext context);
         void RemoveAllEntriesAndSave(IDbContext context);
-        bool IsZipFileEmpty(string version, IDbContext context);
+        bool IsZipFileEmpty(string version, IDbContext context = null);
         bool ManualAutoUpdateAvailable(IDbContext context);
-        int SetIsManualInstallationRequired(string version, bool manualInstallationRequired, IDbContext context);
+        int SetIsManualInstallationRequired(string version, bool manualInstallationRequired, IDbContext context = null);
     }
 }

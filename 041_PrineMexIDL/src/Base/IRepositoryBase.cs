@@ -18,7 +18,7 @@ namespace PrineMex.IDL.Base
         /// The AndSave members commit before returning; the NoSave members only stage changes,
         /// which then need a save on the same context.
         /// </summary>
-        T AddAndSave(T entity, IDbContext context);
+        T AddAndSave(T entity, IDbContext context = null);
         IEnumerable<T> AddRangeAndSave(IEnumerable<T> entity, IDbContext context);
 
         /// <summary>

@@ -4,7 +4,7 @@ using PrineMex.IDL.Base;
 
 namespace PrineMex.IDL.ScanningTargets
 {
-    public interface IChromeOsScanningTargetRepository : IRepositoryBase<ChromeOsScanningTarget>
+    public interface IChromeOsScanningTargetRepository : IScanningTargetRepository<ChromeOsScanningTarget>
     {
         List<ChromeOsScanningTarget> GetByServerName(string serverName, IDbContext context);
     }

@@ -4,7 +4,7 @@ using PrineMex.IDL.Base;
 
 namespace PrineMex.IDL.ScanningTargets
 {
-    public interface IIntuneScanningTargetRepository : IRepositoryBase<IntuneScanningTarget>
+    public interface IIntuneScanningTargetRepository : IScanningTargetRepository<IntuneScanningTarget>
     {
         List<IntuneScanningTarget> GetByServerName(string serverName, IDbContext context);
     }

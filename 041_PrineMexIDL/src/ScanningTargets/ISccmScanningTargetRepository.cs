@@ -4,7 +4,7 @@ using PrineMex.IDL.Base;
 
 namespace PrineMex.IDL.ScanningTargets
 {
-    public interface ISccmScanningTargetRepository : IRepositoryBase<SccmScanningTarget>
+    public interface ISccmScanningTargetRepository : IScanningTargetRepository<SccmScanningTarget>
     {
         List<SccmScanningTarget> GetByServerName(string serverName, IDbContext? context = null);
     }

@@ -4,7 +4,7 @@ using PrineMex.IDL.Base;
 
 namespace PrineMex.IDL.ScanningTargets
 {
-    public interface IVMwareWorkspaceOneUemScanningTargetRepository : IRepositoryBase<VMwareWorkspaceOneUemScanningTarget>
+    public interface IVMwareWorkspaceOneUemScanningTargetRepository : IScanningTargetRepository<VMwareWorkspaceOneUemScanningTarget>
     {
         List<VMwareWorkspaceOneUemScanningTarget> GetByServerName(string serverName, IDbContext? context = null);
     }

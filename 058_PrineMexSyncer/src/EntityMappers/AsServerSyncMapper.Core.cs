@@ -2,11 +2,21 @@
 // the AsServer message, each read from the record under the name the AsServer schema (Ralvorix.Model.AsServer's
 // Content.json) gives its property, when the record holds it.
 using Ralvorix.AsServer.GRPC;
+using PrineMex.Syncer.GrpcSender;
 
 namespace PrineMex.Syncer.EntityMappers
 {
     internal static partial class AsServerSyncMapper
     {
+        /// <summary>
+        /// The staged full sync's form (AsServerStage): the install key given beside the headers.
+        /// </summary>
+        public static SyncAsServerServiceSendOneRequest DynamicToEntityRequest(object entity, string entityName, string installKey, GrpcHeadersData headersData)
+        {
+            headersData.InstallKey = installKey ?? headersData.InstallKey;
+            return DynamicToEntityRequest(entity, entityName, headersData);
+        }
+
         private static AsServer DynamicToAsServer(object entity, string installKey)
         {
             var asServer = new AsServer();

@@ -1,4 +1,5 @@
 using Ralvorix.Asset.GRPC;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -2,7 +2,7 @@ using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.Asset;
-using PrineMex.Syncer.Model;
+// using PrineMex.Syncer.Model; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;
@@ -10,7 +10,7 @@ namespace PrineMex.Syncer.EntityMappers;
 /// <summary>
 /// Converts dynamic sync records into typed gRPC asset messages.
 /// </summary>
-public static class AssetMapper
+public static partial class AssetMapper
 {
     private static Ralvorix.Asset.GRPC.AwsInstanceSecurityGroup DynamicToAwsInstanceSecurityGroup(dynamic entity, string installKey)
     {

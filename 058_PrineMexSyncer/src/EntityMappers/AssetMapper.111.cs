@@ -3,7 +3,7 @@ using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// Builds an AwsAmi message from a dynamic record. Each field is set only if CheckFieldExists

@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Maps a loosely typed record to an AzureResourceGroup, scoping both keys by installKey.

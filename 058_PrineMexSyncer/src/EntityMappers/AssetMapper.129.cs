@@ -1,5 +1,5 @@
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.App;
+// using PrineMex.Syncer.App; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,6 +1,8 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Model.Asset;
-using PrineMex.Syncer.Transformers;
+// using PrineMex.Syncer.Transformers; (no file holds this name)
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers;
 

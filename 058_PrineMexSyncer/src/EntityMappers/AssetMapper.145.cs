@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.Constants;
+// using PrineMex.Syncer.Constants; (no file holds this name)
 using PrineMex.Syncer.Entities;
 using Ralvorix.Stream.GRPC;
 
@@ -11,7 +11,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// Maps loosely typed inventory records into protobuf messages for syncing; every member is
     /// static and holds no state between calls.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Builds a CitrixPool from a dynamic entity, setting each field only when CheckFieldExists

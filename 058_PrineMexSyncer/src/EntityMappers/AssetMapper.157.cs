@@ -1,7 +1,7 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Configuration.Service.Syncer;
-using Ralvorix.Model.Asset.Enums;
+// using Ralvorix.Configuration.Service.Syncer; (no file holds this name)
+// using Ralvorix.Model.Asset.Enums; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -2,9 +2,10 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Configuration.GRPC;
-using Ralvorix.Scanning.GRPC;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers;
 

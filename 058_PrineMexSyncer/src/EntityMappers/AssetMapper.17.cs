@@ -5,7 +5,7 @@ using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Builds a Bios message from a loosely typed record. Each field is set only when the

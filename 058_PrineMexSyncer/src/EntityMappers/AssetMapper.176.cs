@@ -1,9 +1,9 @@
-using LsCompat.Infrastructure.Auth;
-using SyncService.Asset;
-using SyncService.AssetCommon;
-using SyncService.Extensions;
-using SyncService.MasterData;
-using SyncService.Scanning;
+// using LsCompat.Infrastructure.Auth; (no file holds this name)
+// using SyncService.Asset; (no file holds this name)
+// using SyncService.AssetCommon; (no file holds this name)
+// using SyncService.Extensions; (no file holds this name)
+// using SyncService.MasterData; (no file holds this name)
+// using SyncService.Scanning; (no file holds this name)
 using GrpcAssetCore = Ralvorix.Asset.GRPC;
 using GrpcAssetCommmon = Ralvorix.AssetCommon.GRPC;
 using GrpcStream = Ralvorix.Stream.GRPC;

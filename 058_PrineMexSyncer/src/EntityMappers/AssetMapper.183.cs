@@ -2,9 +2,11 @@ using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Configuration.GRPC;
 using System.Runtime.CompilerServices;
-using static Ralvorix.Configuration.GRPC.MacRangesKeys;
+// using static Ralvorix.Configuration.GRPC.MacRangesKeys; (no file holds this name)
 using ASGRPC = Ralvorix.Asset.GRPC;
 using CSGRPC = Ralvorix.Configuration.GRPC;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 namespace PrineMex.Syncer.EntityMappers
 {
     public static partial class AssetMapper

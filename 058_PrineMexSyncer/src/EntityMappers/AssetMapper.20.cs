@@ -1,6 +1,8 @@
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Maps a dynamic record to a CdromDrive message.

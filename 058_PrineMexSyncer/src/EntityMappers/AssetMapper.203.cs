@@ -10,7 +10,7 @@ namespace PrineMex.Syncer.EntityMappers;
 /// the record carries it, then deriving the keys the inventory side uses to identify the device and
 /// its organization.
 /// </summary>
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// The entity is read through dynamic member access, so a member name that is mistyped or has

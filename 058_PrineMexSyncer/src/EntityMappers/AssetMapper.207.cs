@@ -4,6 +4,7 @@ using Ralvorix.Model.MasterData;
 using Google.Protobuf.Collections;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stream = Ralvorix.Stream;
 namespace PrineMex.Syncer.EntityMappers
 {
     public static partial class AssetMapper

@@ -1,9 +1,11 @@
 using System.Linq.Expressions;
 using Google.Protobuf;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 { 
    /// <summary>
    /// Maps a dynamic mailbox record to an O365Mailbox message and builds its keys from the record's

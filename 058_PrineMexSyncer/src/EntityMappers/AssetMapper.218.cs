@@ -7,7 +7,7 @@ using static PrineMex.Syncer.EntityMappers.TypesMapper;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     private static AssetRelationType DynamicToAssetRelationType(dynamic entity, string installKey, string clientKey)
     {

@@ -1,15 +1,15 @@
 using System;
 using System.Linq.Expressions;
-using Common.Core.Enums.MasterData;
+// using Common.Core.Enums.MasterData; (no file holds this name)
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.Common.Base;
-using PrineMex.Syncer.Core.Enums.Errors;
-using PrineMex.Syncer.Core.Exceptions;
-using PrineMex.Syncer.Core.Check;
+// using PrineMex.Syncer.Common.Base; (no file holds this name)
+// using PrineMex.Syncer.Core.Enums.Errors; (no file holds this name)
+// using PrineMex.Syncer.Core.Exceptions; (no file holds this name)
+// using PrineMex.Syncer.Core.Check; (no file holds this name)
 using PrineMex.Syncer.Extensions;
-using PrineMex.Syncer.Extensions.Base;
-using PrineMex.Syncer.Models.Stream;
+// using PrineMex.Syncer.Extensions.Base; (no file holds this name)
+// using PrineMex.Syncer.Models.Stream; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using StreamGRPC = Ralvorix.Stream.GRPC;
 using AssetGRPC = Ralvorix.Asset.GRPC;
@@ -17,7 +17,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Maps one loosely typed IP range record into an IpLocation message. A field missing from

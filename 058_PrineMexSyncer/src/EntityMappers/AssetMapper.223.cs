@@ -2,11 +2,11 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.Asset;
 
-using Type = Ralvorix.Asset.GRPC.Type;
+// using Type = Ralvorix.Asset.GRPC.Type; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     #region MapFromEntity
 

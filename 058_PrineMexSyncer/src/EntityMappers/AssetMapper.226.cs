@@ -3,7 +3,7 @@ using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     private static WindowsCluster DynamicToWindowsCluster(dynamic entity, string installKey)
     {

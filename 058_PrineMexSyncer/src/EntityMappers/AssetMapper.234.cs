@@ -1,14 +1,15 @@
 #nullable enable
 using Google.Protobuf.WellKnownTypes;
 using PrineMex.Logging;
-using PrineMex.Syncer.GRPCServices;
+// using PrineMex.Syncer.GRPCServices; (no file holds this name)
 using SqlKata;
 using System.Collections.Concurrent;
 using System.Dynamic;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
 
         /// <summary>

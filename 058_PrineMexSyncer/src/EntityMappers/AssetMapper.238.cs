@@ -1,6 +1,7 @@
 using Ralvorix.Asset.GRPC;
 using System.Collections.Generic;
 using System.Linq;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,45 +1,45 @@
-using Ralvorix.Asset.Constants;
+// using Ralvorix.Asset.Constants; (no file holds this name)
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Model.Asset.Constants;
-using Ralvorix.Model.Asset.General.Datacenter.Vmware;
-using Ralvorix.Model.Asset.Network.Network.Host;
-using Ralvorix.Model.Asset.Network.Network.Virtual;
-using Ralvorix.Model.Asset.Storage.File;
-using Ralvorix.Model.Asset.Storage.Storage.San;
-using RdrField = Ralvorix.Asset.GRPC.RdrField;
-using RdrNetworkHostVirtual = Ralvorix.Asset.GRPC.RdrNetworkHostVirtual;
-using RdrNetworkVirtual = Ralvorix.Asset.GRPC.RdrNetworkVirtual;
-using RdrNullableNetworkHostVirtualList = Ralvorix.Asset.GRPC.RdrNullableNetworkHostVirtualList;
-using RdrNullableNetworkHostVirtualPortGroupList = Ralvorix.Asset.GRPC.RdrNullableNetworkHostVirtualPortGroupList;
-using RdrNullableVmwareDatastoreList = Ralvorix.Asset.GRPC.RdrNullableVmwareDatastoreList;
-using RdrNullableVmwareEsxiClusterList = Ralvorix.Asset.GRPC.RdrNullableVmwareEsxiClusterList;
-using RdrNullableVmwareEsxiHomeSourceList = Ralvorix.Asset.GRPC.RdrNullableVmwareEsxiHomeSourceList;
-using RdrVmwareCpu = Ralvorix.Asset.GRPC.RdrVmwareCpu;
-using RdrVmwareDataCenter = Ralvorix.Asset.GRPC.RdrVmwareDataCenter;
-using RdrVmwareDatastoreCluster = Ralvorix.Asset.GRPC.RdrVmwareDatastoreCluster;
-using RdrVmwareDatastoreClusterList = Ralvorix.Asset.GRPC.RdrVmwareDatastoreClusterList;
-using RdrVmwareEsxiAdvancedOption = Ralvorix.Asset.GRPC.RdrVmwareEsxiAdvancedOption;
-using RdrVmwareEsxiCluster = Ralvorix.Asset.GRPC.RdrVmwareEsxiCluster;
-using RdrVmwareEsxiClusterList = Ralvorix.Asset.GRPC.RdrVmwareEsxiClusterList;
-using RdrVmwareEsxiHardwareInfo = Ralvorix.Asset.GRPC.RdrVmwareEsxiHardwareInfo;
-using RdrVmwareEsxiHomeSource = Ralvorix.Asset.GRPC.RdrVmwareEsxiHomeSource;
-using RdrVmwareEsxiNetwork = Ralvorix.Asset.GRPC.RdrVmwareEsxiNetwork;
-using RdrVmwareEsxiService = Ralvorix.Asset.GRPC.RdrVmwareEsxiService;
-using RdrVmwareEsxiServiceList = Ralvorix.Asset.GRPC.RdrVmwareEsxiServiceList;
-using RdrVmwareEsxiSwitch = Ralvorix.Asset.GRPC.RdrVmwareEsxiSwitch;
-using RdrVmwareEsxiVmknic = Ralvorix.Asset.GRPC.RdrVmwareEsxiVmknic;
-using RdrVmwareEsxiVmknicList = Ralvorix.Asset.GRPC.RdrVmwareEsxiVmknicList;
-using RdrVmwareMemory = Ralvorix.Asset.GRPC.RdrVmwareMemory;
-using RdrVmwareModule = Ralvorix.Asset.GRPC.RdrVmwareModule;
-using RdrVmwareModuleList = Ralvorix.Asset.GRPC.RdrVmwareModuleList;
-using RdrVmwareOpaqueNetwork = Ralvorix.Asset.GRPC.RdrVmwareOpaqueNetwork;
-using RdrVmwareOpaqueNetworkList = Ralvorix.Asset.GRPC.RdrVmwareOpaqueNetworkList;
-using RdrVmwareStorage = Ralvorix.Asset.GRPC.RdrVmwareStorage;
-using RdrVmwareStoragePath = Ralvorix.Asset.GRPC.RdrVmwareStoragePath;
-using RdrVmwareStoragePathList = Ralvorix.Asset.GRPC.RdrVmwareStoragePathList;
-using RdrVmwareUplink = Ralvorix.Asset.GRPC.RdrVmwareUplink;
-using RdrVmwareVm = Ralvorix.Asset.GRPC.RdrVmwareVm;
-using RdrVmwareVmList = Ralvorix.Asset.GRPC.RdrVmwareVmList;
+// using Ralvorix.Model.Asset.Constants; (no file holds this name)
+// using Ralvorix.Model.Asset.General.Datacenter.Vmware; (no file holds this name)
+// using Ralvorix.Model.Asset.Network.Network.Host; (no file holds this name)
+// using Ralvorix.Model.Asset.Network.Network.Virtual; (no file holds this name)
+// using Ralvorix.Model.Asset.Storage.File; (no file holds this name)
+// using Ralvorix.Model.Asset.Storage.Storage.San; (no file holds this name)
+// using RdrField = Ralvorix.Asset.GRPC.RdrField; (no file holds this name)
+// using RdrNetworkHostVirtual = Ralvorix.Asset.GRPC.RdrNetworkHostVirtual; (no file holds this name)
+// using RdrNetworkVirtual = Ralvorix.Asset.GRPC.RdrNetworkVirtual; (no file holds this name)
+// using RdrNullableNetworkHostVirtualList = Ralvorix.Asset.GRPC.RdrNullableNetworkHostVirtualList; (no file holds this name)
+// using RdrNullableNetworkHostVirtualPortGroupList = Ralvorix.Asset.GRPC.RdrNullableNetworkHostVirtualPortGroupList; (no file holds this name)
+// using RdrNullableVmwareDatastoreList = Ralvorix.Asset.GRPC.RdrNullableVmwareDatastoreList; (no file holds this name)
+// using RdrNullableVmwareEsxiClusterList = Ralvorix.Asset.GRPC.RdrNullableVmwareEsxiClusterList; (no file holds this name)
+// using RdrNullableVmwareEsxiHomeSourceList = Ralvorix.Asset.GRPC.RdrNullableVmwareEsxiHomeSourceList; (no file holds this name)
+// using RdrVmwareCpu = Ralvorix.Asset.GRPC.RdrVmwareCpu; (no file holds this name)
+// using RdrVmwareDataCenter = Ralvorix.Asset.GRPC.RdrVmwareDataCenter; (no file holds this name)
+// using RdrVmwareDatastoreCluster = Ralvorix.Asset.GRPC.RdrVmwareDatastoreCluster; (no file holds this name)
+// using RdrVmwareDatastoreClusterList = Ralvorix.Asset.GRPC.RdrVmwareDatastoreClusterList; (no file holds this name)
+// using RdrVmwareEsxiAdvancedOption = Ralvorix.Asset.GRPC.RdrVmwareEsxiAdvancedOption; (no file holds this name)
+// using RdrVmwareEsxiCluster = Ralvorix.Asset.GRPC.RdrVmwareEsxiCluster; (no file holds this name)
+// using RdrVmwareEsxiClusterList = Ralvorix.Asset.GRPC.RdrVmwareEsxiClusterList; (no file holds this name)
+// using RdrVmwareEsxiHardwareInfo = Ralvorix.Asset.GRPC.RdrVmwareEsxiHardwareInfo; (no file holds this name)
+// using RdrVmwareEsxiHomeSource = Ralvorix.Asset.GRPC.RdrVmwareEsxiHomeSource; (no file holds this name)
+// using RdrVmwareEsxiNetwork = Ralvorix.Asset.GRPC.RdrVmwareEsxiNetwork; (no file holds this name)
+// using RdrVmwareEsxiService = Ralvorix.Asset.GRPC.RdrVmwareEsxiService; (no file holds this name)
+// using RdrVmwareEsxiServiceList = Ralvorix.Asset.GRPC.RdrVmwareEsxiServiceList; (no file holds this name)
+// using RdrVmwareEsxiSwitch = Ralvorix.Asset.GRPC.RdrVmwareEsxiSwitch; (no file holds this name)
+// using RdrVmwareEsxiVmknic = Ralvorix.Asset.GRPC.RdrVmwareEsxiVmknic; (no file holds this name)
+// using RdrVmwareEsxiVmknicList = Ralvorix.Asset.GRPC.RdrVmwareEsxiVmknicList; (no file holds this name)
+// using RdrVmwareMemory = Ralvorix.Asset.GRPC.RdrVmwareMemory; (no file holds this name)
+// using RdrVmwareModule = Ralvorix.Asset.GRPC.RdrVmwareModule; (no file holds this name)
+// using RdrVmwareModuleList = Ralvorix.Asset.GRPC.RdrVmwareModuleList; (no file holds this name)
+// using RdrVmwareOpaqueNetwork = Ralvorix.Asset.GRPC.RdrVmwareOpaqueNetwork; (no file holds this name)
+// using RdrVmwareOpaqueNetworkList = Ralvorix.Asset.GRPC.RdrVmwareOpaqueNetworkList; (no file holds this name)
+// using RdrVmwareStorage = Ralvorix.Asset.GRPC.RdrVmwareStorage; (no file holds this name)
+// using RdrVmwareStoragePath = Ralvorix.Asset.GRPC.RdrVmwareStoragePath; (no file holds this name)
+// using RdrVmwareStoragePathList = Ralvorix.Asset.GRPC.RdrVmwareStoragePathList; (no file holds this name)
+// using RdrVmwareUplink = Ralvorix.Asset.GRPC.RdrVmwareUplink; (no file holds this name)
+// using RdrVmwareVm = Ralvorix.Asset.GRPC.RdrVmwareVm; (no file holds this name)
+// using RdrVmwareVmList = Ralvorix.Asset.GRPC.RdrVmwareVmList; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,13 +1,13 @@
 using Google.Protobuf.WellKnownTypes;
-using Ralvorix.Asset.DTO;
-using Ralvorix.AssetCommon.DTO;
-using Ralvorix.Common.Helpers;
-using Ralvorix.Dto.Asset;
-using Ralvorix.Dto.AssetCommon;
-using Ralvorix.Dto.Configuration;
-using Ralvorix.Model.Asset.Fields.MicrosoftWindows;
+// using Ralvorix.Asset.DTO; (no file holds this name)
+// using Ralvorix.AssetCommon.DTO; (no file holds this name)
+// using Ralvorix.Common.Helpers; (no file holds this name)
+// using Ralvorix.Dto.Asset; (no file holds this name)
+// using Ralvorix.Dto.AssetCommon; (no file holds this name)
+// using Ralvorix.Dto.Configuration; (no file holds this name)
+// using Ralvorix.Model.Asset.Fields.MicrosoftWindows; (no file holds this name)
 using Newtonsoft.Json;
-using static Ralvorix.Sync.DTO.InventoryMessage.Types;
+// using static Ralvorix.Sync.DTO.InventoryMessage.Types; (no file holds this name)
 
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,4 +1,6 @@
 using Newtonsoft.Json;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {

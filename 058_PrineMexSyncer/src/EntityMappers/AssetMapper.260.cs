@@ -1,5 +1,6 @@
 using Ralvorix.Model.Asset;
 using System.Linq.Expressions;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,3 +1,5 @@
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 namespace PrineMex.Syncer.EntityMappers;
 
 public static partial class AssetMapper

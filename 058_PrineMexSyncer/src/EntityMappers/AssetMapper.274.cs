@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Configuration.GRPC;
 using Ralvorix.Sync.GRPC;
-using Ralvorix.Scanning.GRPC;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using PrineMex.Logging;
 using PrineMex.Syncer;
 using Ralvorix.Stream.GRPC;

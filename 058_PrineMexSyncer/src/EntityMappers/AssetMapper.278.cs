@@ -1,4 +1,6 @@
-using Ralvorix.Utility.Extentions;
+// using Ralvorix.Utility.Extentions; (no file holds this name)
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {

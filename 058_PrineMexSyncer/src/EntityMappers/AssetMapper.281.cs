@@ -1,7 +1,7 @@
 using System.IO;
 using System.Runtime.CompilerServices;
-using Mapper;
-using EntityMapper;
+// using Mapper; (no file holds this name)
+// using EntityMapper; (no file holds this name)
 using Google.Protobuf.WellKnownTypes;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -10,7 +10,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// Converts loosely typed (dynamic) Citrix host and guest records into typed gRPC messages. A
     /// field absent from the record stays null or empty and is never set to a default value.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         private static CitrixVirtualInterfaceAddress DynamicToDeprecatedCitrixVirtualInterfaceAddress(dynamic entity)
         {

@@ -1,5 +1,6 @@
 using Ralvorix.Asset.GRPC;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

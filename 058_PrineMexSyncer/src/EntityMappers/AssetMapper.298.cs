@@ -1,8 +1,8 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Configuration.GRPC;
-using Ralvorix.Scanning.GRPC;
-using PrineMex.Syncer.DTO;
-using PrineMex.Syncer.Grpc;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
+// using PrineMex.Syncer.DTO; (no file holds this name)
+// using PrineMex.Syncer.Grpc; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,17 +1,18 @@
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Asset.GRPC.ServicePort;
+// using Ralvorix.Asset.GRPC.ServicePort; (no file holds this name)
 using Ralvorix.Configuration.GRPC;
-using Ralvorix.Configuration.GRPC.InstallKeysPort;
-using Ralvorix.Configuration.GRPC.TenantClients;
+// using Ralvorix.Configuration.GRPC.InstallKeysPort; (no file holds this name)
+// using Ralvorix.Configuration.GRPC.TenantClients; (no file holds this name)
 using Ralvorix.Model.Configuration;
-using Ralvorix.Model.Configuration.TenantClient;
+// using Ralvorix.Model.Configuration.TenantClient; (no file holds this name)
 using PrineMex.Logging;
-using PrineMex.Syncer.ProcessorTasks;
-using Ralvorix.Stream.GRPC.ServicePort;
+// using PrineMex.Syncer.ProcessorTasks; (no file holds this name)
+// using Ralvorix.Stream.GRPC.ServicePort; (no file holds this name)
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
 using System.Linq;
 using SyncerMessages = Ralvorix.Sync.GRPC;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

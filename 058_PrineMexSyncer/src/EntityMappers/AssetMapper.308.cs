@@ -4,10 +4,12 @@ using Ralvorix.Model.Asset;
 using Ralvorix.Sync.GRPC;
 using PrineMex.Logging;
 using System.Dynamic;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Copies only the fields present on the loosely typed disk record into a typed message,

@@ -3,7 +3,7 @@ using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// Builds a VmwareEsxiCluster message from a dynamic inventory record. Lookup keys for the

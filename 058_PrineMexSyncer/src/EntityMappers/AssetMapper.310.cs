@@ -1,7 +1,7 @@
 namespace PrineMex.Syncer.EntityMappers
 {
     using Ralvorix.Asset.GRPC;
-    using Stream.GRPC;
+    using Ralvorix.Stream.GRPC;
 
     public static partial class AssetMapper
     {

@@ -1,13 +1,14 @@
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
-using Ralvorix.Model.Asset.Util;
-using Ralvorix.Model.Scanning.Logging;
+// using Ralvorix.Model.Asset.Util; (no file holds this name)
+// using Ralvorix.Model.Scanning.Logging; (no file holds this name)
 using Ralvorix.Model.User;
 using Ralvorix.Sync.GRPC;
 using Ralvorix.Asset.GRPC;
 using SqlKata;
 using System;
 using System.Linq.Expressions;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

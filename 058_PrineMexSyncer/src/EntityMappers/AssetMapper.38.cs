@@ -1,5 +1,6 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

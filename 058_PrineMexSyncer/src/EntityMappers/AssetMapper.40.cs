@@ -1,10 +1,10 @@
-using Grpc = Ralvorix.Asset.GRPC;
 
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    using Grpc = Ralvorix.Asset.GRPC;
+    public static partial class AssetMapper
     {
         /// <summary>
         /// LastChanged is still sent as a NullableString, so the converted date travels as text.

@@ -4,6 +4,7 @@ using System.Collections.Immutable;
 using System.Linq.Expressions;
 using ReferenceProto = Ralvorix.Asset.GRPC;
 using InfraredDeviceProto = Ralvorix.Asset.GRPC.InfraredDevice;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
 using Ralvorix.Asset.GRPC;
-using Ralvorix.Model.Asset.Entities;
+// using Ralvorix.Model.Asset.Entities; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

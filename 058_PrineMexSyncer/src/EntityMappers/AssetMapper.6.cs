@@ -1,5 +1,5 @@
 using Ralvorix.Asset.GRPC;
-using PrineMex.Syncer.EntityMappers.Helpers;
+// using PrineMex.Syncer.EntityMappers.Helpers; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers
@@ -7,7 +7,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Mappers from loosely typed records to the gRPC asset messages used by the syncer.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// Maps a dynamic organization group record to the typed sync message; installKey scopes

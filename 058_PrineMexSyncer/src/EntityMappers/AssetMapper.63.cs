@@ -3,6 +3,7 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.User;
 using Ralvorix.Stream.GRPC;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers;
 

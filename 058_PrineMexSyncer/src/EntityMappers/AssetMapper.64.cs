@@ -2,6 +2,8 @@ using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.AssetCommon;
 using System.Dynamic;
+using Stream = Ralvorix.Stream;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,7 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
 using Ralvorix.Asset.GRPC;
-using Ralvorix.SDK;
+// using Ralvorix.SDK; (no file holds this name)
 using Ralvorix.Stream.GRPC;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {

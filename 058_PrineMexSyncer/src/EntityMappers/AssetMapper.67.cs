@@ -1,4 +1,5 @@
 using Ralvorix.Stream.GRPC;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers;
 

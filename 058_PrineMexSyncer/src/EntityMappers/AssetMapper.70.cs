@@ -1,5 +1,6 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers;
 

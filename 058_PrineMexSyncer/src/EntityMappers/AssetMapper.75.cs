@@ -3,7 +3,7 @@ using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;
 
-public static class AssetMapper
+public static partial class AssetMapper
 {
     /// <summary>
     /// Builds one ModelMetadata message from a dynamic catalogue record; all member access goes

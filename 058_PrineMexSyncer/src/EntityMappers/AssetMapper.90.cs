@@ -5,7 +5,7 @@ using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers
 {
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         /// <summary>
         /// The entity is dynamic, so a misspelled member name such as entity.caption fails only at

@@ -1,3 +1,4 @@
+using Stream = Ralvorix.Stream;
 namespace PrineMex.Syncer.EntityMappers
 {
     using Asset = Ralvorix.Asset.GRPC;

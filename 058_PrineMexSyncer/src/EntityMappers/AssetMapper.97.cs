@@ -1,10 +1,10 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-using Ralvorix.Model.Asset.Entities;
-using AssetDetail = Ralvorix.Asset.GRPC.AssetDetail;
-using CredentialUsedForAssetDiscovery = Ralvorix.Asset.GRPC.CredentialUsedForAssetDiscovery;
-using ExtensionInfo = Ralvorix.Asset.GRPC.ExtensionInfo;
+// using Ralvorix.Model.Asset.Entities; (no file holds this name)
+// using AssetDetail = Ralvorix.Asset.GRPC.AssetDetail; (no file holds this name)
+// using CredentialUsedForAssetDiscovery = Ralvorix.Asset.GRPC.CredentialUsedForAssetDiscovery; (no file holds this name)
+// using ExtensionInfo = Ralvorix.Asset.GRPC.ExtensionInfo; (no file holds this name)
 using WarrantyDetail = Ralvorix.Asset.GRPC.WarrantyDetail;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,5 +1,6 @@
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Stream.GRPC;
+using Asset = Ralvorix.Asset;
 
 namespace PrineMex.Syncer.EntityMappers
 {
@@ -7,7 +8,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// Maps loosely typed inventory records into gRPC asset messages; every field check runs
     /// against the record, so the result depends only on which keys it holds.
     /// </summary>
-    public static class AssetMapper
+    public static partial class AssetMapper
     {
         private static Asset.GRPC.Environment DynamicToEnvironment(dynamic entity)
         {

@@ -202,7 +202,7 @@ namespace PrineMex.Syncer.EntityMappers
             return asset;
         }
 
-        private static Headers ParseHeader(GrpcHeadersData headersData)
+        internal static Headers ParseHeader(GrpcHeadersData headersData)
         {
             var headers = new Headers
             {

@@ -1,6 +1,6 @@
 using PrineMex.Syncer.EntityMappers;
-using PrineMex.Syncer.Utils;
-using Ralvorix.SyncAPI.GRPC;
+// using PrineMex.Syncer.Utils; (no file holds this name)
+// using Ralvorix.SyncAPI.GRPC; (no file holds this name)
 using Ralvorix.Model.Scanning;
 
 namespace PrineMex.Syncer.EntityMappers

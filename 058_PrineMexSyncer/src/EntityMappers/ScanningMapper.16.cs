@@ -1,5 +1,5 @@
 using Ralvorix.ScanningAPI.GRPC;
-using Ralvorix.Scanning.GRPC;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

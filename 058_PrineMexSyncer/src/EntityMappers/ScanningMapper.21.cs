@@ -1,6 +1,7 @@
-using PrineMex.Stream;
-using PrineMex.Syncer.Asset;
+// using PrineMex.Stream; (no file holds this name)
+// using PrineMex.Syncer.Asset; (no file holds this name)
 using Ralvorix.Stream.GRPC;
+using ScanningAPI = Ralvorix.ScanningAPI;
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -6,7 +6,7 @@ using Ralvorix.Model.Asset;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.MasterData;
 using Ralvorix.Model.User;
-using Ralvorix.Scanning.GRPC;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Sync.GRPC;
 
 using Ralvorix.Configuration.GRPC;
@@ -22,7 +22,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// <summary>
     /// Converts loosely typed records into scanning-service IP exclusion messages.
     /// </summary>
-    internal static class ScanningMapper
+    internal static partial class ScanningMapper
     {
         /// <summary>
         /// Server id, address and exclusion id are read directly, so the record must carry them.

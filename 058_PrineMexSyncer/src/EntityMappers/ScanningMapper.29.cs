@@ -5,6 +5,7 @@ using Ralvorix.Model.Scanning;
 using PrineMex.Logging;
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Model.User;
+using ScanningAPI = Ralvorix.ScanningAPI;
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,5 +1,6 @@
 using Ralvorix.Stream.GRPC;
-using PrineMex.Syncer.DataSource;
+// using PrineMex.Syncer.DataSource; (no file holds this name)
+using ScanningAPI = Ralvorix.ScanningAPI;
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,4 +1,5 @@
 using ScanningAPI = Ralvorix.ScanningAPI.GRPC;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using Ralvorix.Stream.GRPC;
+using ScanningAPI = Ralvorix.ScanningAPI;
 
 namespace PrineMex.Syncer.EntityMappers
 {

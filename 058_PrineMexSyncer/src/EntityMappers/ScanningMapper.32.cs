@@ -1,7 +1,8 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Model.Scanning;
 using Ralvorix.ScanningAPI.GRPC;
-using Ralvorix.Utilities;
+// using Ralvorix.Utilities; (no file holds this name)
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {
@@ -9,7 +10,7 @@ namespace PrineMex.Syncer.EntityMappers
     /// Maps a dynamic record into the scanning-sync message. Members are resolved at runtime, so a
     /// missing required field or a type mismatch throws when the method runs.
     /// </summary>
-    internal static class ScanningMapper
+    internal static partial class ScanningMapper
     {
         private static SccmScanningTarget DynamicToSccmScanningTarget(dynamic entity)
         {

@@ -1,8 +1,8 @@
-using Ralvorix.EntityFramework;
-using Ralvorix.QueryProcess;
-using Ralvorix.Scanning.GRPC;
+// using Ralvorix.EntityFramework; (no file holds this name)
+// using Ralvorix.QueryProcess; (no file holds this name)
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.ScanningAPI.GRPC;
-using PrineMex.Syncer.Storage.Models;
+// using PrineMex.Syncer.Storage.Models; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,6 +1,7 @@
 using Exclusion = Ralvorix.ScanningAPI.GRPC.AssetExclusion;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
+using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers
 {

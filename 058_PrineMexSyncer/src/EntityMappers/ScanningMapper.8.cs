@@ -5,11 +5,11 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Model.AssetCommon;
-using Ralvorix.Scanning.GRPC;
+// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.ScanningAPI.GRPC;
-using PrineMex.Logging.Log;
-using PrineMex.Syncer.Helpers;
-using PrineMex.Syncer.Models;
+// using PrineMex.Logging.Log; (no file holds this name)
+// using PrineMex.Syncer.Helpers; (no file holds this name)
+// using PrineMex.Syncer.Models; (no file holds this name)
 using Microsoft.Data.SqlClient;
 using Nullable = Ralvorix.Stream.GRPC.NullableInt32;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
@@ -19,7 +19,7 @@ namespace PrineMex.Syncer.EntityMappers
 	/// Maps asset-type exclusion records from a scanning server into the typed messages sent during
 	/// data synchronisation.
 	/// </summary>
-	internal static class ScanningMapper
+	internal static partial class ScanningMapper
 	{
 		private static AssetTypeExclusion DynamicToAssetTypeExclusion(dynamic entity)
 		{

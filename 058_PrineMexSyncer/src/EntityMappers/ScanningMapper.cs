@@ -163,13 +163,13 @@ namespace PrineMex.Syncer.EntityMappers
         {
             var result = new Headers
             {
-                Action = headersData.Action,
+                Action = (Ralvorix.Stream.GRPC.Action)headersData.Action,
                 EntityId = headersData.EntityId.ToString(),
                 EntityKey = headersData.EntityKey,
                 EntityName = headersData.EntityName,
                 SyncType = headersData.SyncType.Equals(SyncType.FullSync)
-                    ? Ralvorix.Stream.GRPC.SyncType.Full
-                    : Ralvorix.Stream.GRPC.SyncType.Diff,
+                    ? Ralvorix.Stream.GRPC.SyncType.Fulllsync
+                    : Ralvorix.Stream.GRPC.SyncType.Regularsync,
                 RetryNumber = new NullableInt32
                 {
                     Data = headersData.RetryCount

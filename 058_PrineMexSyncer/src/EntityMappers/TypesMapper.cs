@@ -85,6 +85,17 @@ namespace PrineMex.Syncer.EntityMappers
             return ((long)bytes[0] << 24) | ((long)bytes[1] << 16) | ((long)bytes[2] << 8) | bytes[3];
         }
 
+        // The form some mapper pieces call, with the mapper's type first (as from an extension of it): the same readers.
+        public static bool CheckFieldExists(Type mapper, object entity, string propertyName) => CheckFieldExists(entity, propertyName);
+
+        public static string GetStringProperty(Type mapper, object entity, string propertyName) => GetStringProperty(entity, propertyName);
+
+        public static string GetDateTimeProperty(Type mapper, object entity, string propertyName) => GetDateTimeProperty(entity, propertyName);
+
+        public static T GetDefaultProperty<T>(Type mapper, object entity, string propertyName) => GetDefaultProperty<T>(entity, propertyName);
+
+        public static double? GetDoubleProperty(Type mapper, object entity, string propertyName) => GetDoubleProperty(entity, propertyName);
+
         private static object GetValue(object entity, string propertyName)
         {
             var value = entity is SyncObject syncObject ? syncObject.GetValue(propertyName) : entity;

@@ -3,6 +3,7 @@ using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.Entities.FilterStrategy;
 using PrineMex.Syncer.Entities.LimitStrategy;
 using PrineMex.Syncer.FullSync;
+using PrineMex.Syncer.FullSync.Stages;
 using PrineMex.Syncer.GrpcSender;
 using PrineMex.Syncer.PendingChanges;
 using PrineMex.Syncer.RegularSync;
@@ -44,6 +45,8 @@ public static class ContainerExtension
         container.Collection.Register<IEntityLimitCalculator>(typeof(AssetLimitCalculator).Assembly);
         // AssetGroupFilterStrategy (no file holds it) only named the strategies' assembly: its neighbour names it now.
         container.Collection.Register<IFilterStrategy>(typeof(AdGroupFilterStrategy).Assembly);
+        // The stages of the staged full sync (src/ContainerExtension.cs, a copy of this class, registers them so).
+        container.Collection.Register<IStage>(typeof(AssetStage).Assembly);
 
         // Register main services
         container.Register<IFullSyncService, FullSyncService>();
@@ -91,6 +94,7 @@ public static class ContainerExtension
         // Register services
         RegisterCollection(services, typeof(AssetLimitCalculator).Assembly, typeof(IEntityLimitCalculator));
         RegisterCollection(services, typeof(AdGroupFilterStrategy).Assembly, typeof(IFilterStrategy));
+        RegisterCollection(services, typeof(AssetStage).Assembly, typeof(IStage));
 
         // Register main services
         services.AddSingleton<IFullSyncService, FullSyncService>();

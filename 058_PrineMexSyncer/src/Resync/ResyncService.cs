@@ -31,6 +31,18 @@ class ResyncService  : IResyncService
         await DoResync(connectionString, entityType, entityId, cloudId, operationId, true);
     }
     
+    /// <summary>
+    /// Marks every row of one root entity to be sent now, as ResyncAll does for each root of the schemas.
+    /// </summary>
+    public async Task ResyncEntityType(string connectionString, RootEntity entityType)
+    {
+        var filterStrategy = _filterStrategies.SingleOrDefault(strategy =>
+            strategy.ShouldApply(new FilterConfiguration { EntityName = entityType.ToString() }));
+
+        await _changeTrackingRepository.UpsertChangeTrackingEntity(connectionString, entityType,
+            TriggerInfo.CreationInfoList.Where(x => x.RootEntity == entityType), filterStrategy, true, true);
+    }
+
     private async Task DoResync(string connectionString, RootEntity entityType, string entityId, string cloudId, string operationId, bool? sendNow = null)
     {
         bool syncNow = sendNow == true;

@@ -6,6 +6,9 @@ namespace PrineMex.LECServiceAgent.Domain.Enums
 		/// All is the zero value, so an unset ScanMode means All.
 		/// </summary>
 		All,
-		Failed
+		Failed,
+		// Force and MissingData: the warranty queue handler's modes (numbers guessed: the next free ones).
+		Force,
+		MissingData
 	}
 }

@@ -2,6 +2,7 @@ using PrineMex.Domain;
 using PrineMex.Domain.AutoUpdater;
 using PrineMex.Domain.Configuration;
 using PrineMex.Domain.Enums;
+using PrineMex.Domain.PhoneHome;
 
 namespace PrineMex.IBL.AutoUpdater
 {

@@ -11,6 +11,6 @@ namespace PrineMex.IBL.Configuration
     /// </summary>
     public interface ILicenseTokenManager
     {
-        Task<LicenseToken> GetLicenseTokenAsync(ConfigurationEnvironment environment, LogSection logSection, TokenType tokenType, IDbContext context);
+        Task<LicenseToken> GetLicenseTokenAsync(ConfigurationEnvironment environment, LogSection logSection, TokenType tokenType, IDbContext context = null);
     }
 }

@@ -210,6 +210,18 @@ namespace PrineMex.IBL.DatabaseCache
         /// </summary>
         bool SupportDhcpRelay { get; }
 
+        /// <summary>The auto-update state: the server's update type, whether it fetches the updates and a user's update request.</summary>
+        /// <summary>The server's name (its Id).</summary>
+        string Servername => Id;
+        PrineMex.Domain.Enums.AutoUpdateType AutoUpdateType { get; }
+        bool IsAutoUpdateFetcher { get; }
+        bool IsAutoUpdateTriggeredByUser { get; }
+        /// <summary>The fetcher of the updates (IsAutoUpdateFetcher) or a scanning server.</summary>
+        PrineMex.Domain.Enums.ASServerType ASServerType { get; }
+        PrineMex.Domain.Enums.ASServerDiscoveryType ServerType { get; }
+        /// <summary>Its service polled within the last 90 seconds (Servicelastpolled), as the console tells a server that is down.</summary>
+        bool OnlineStatus { get; }
+
         /// <summary>
         ///     Indicates whether ESPAN support is enabled
         /// </summary>

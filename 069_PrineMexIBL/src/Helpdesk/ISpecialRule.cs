@@ -19,5 +19,11 @@ namespace PrineMex.IBL.Helpdesk
         /// The dictionary d collects history entries keyed by HistoryItem.
         /// </summary>
         bool Handle(Ticket t, User u, Dictionary<HistoryItem, object> d, ref bool setPersonal, int defaultTicketTypeTeam);
+
+        /// <summary>The rule's id (the key of its changes in the ticket's history).</summary>
+        int RuleId { get; }
+
+        /// <summary>Whether no later rule runs once this one has matched.</summary>
+        bool StopDispatching { get; }
     }
 }

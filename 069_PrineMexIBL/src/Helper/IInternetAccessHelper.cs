@@ -34,7 +34,7 @@ namespace PrineMex.IBL.Helper
         /// <returns>Key value pair where the key is a boolean and the value is a list of failed connections</returns>
         KeyValuePair<bool, List<string>>
             ServiceHasInternetAccessWithUnreachableUrls(string[] urlsToTest, LogSection logSection, LogLevel logLevel,
-                string messagePrefix, string callingClass);
+                string messagePrefix, string callingClass = null);
 
         /// <summary>
         /// Checks if Tls1.2 is configured or not

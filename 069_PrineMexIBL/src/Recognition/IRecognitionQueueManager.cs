@@ -129,6 +129,11 @@ public enum RecognitionQueuePriority
     /// <summary>
     /// Part of a rescan due to expiry
     /// </summary>
-    Rescan = 5
+    Rescan = 5,
     // No need for narrower scope (expiry filtering is already handled by RecognitionQueueManager).
+
+    // The names RecognitionQueueManager queues under: new items first, then changed ones, then expired ones.
+    VeryHigh = New,
+    High = IsDirty,
+    Low = Rescan
 }

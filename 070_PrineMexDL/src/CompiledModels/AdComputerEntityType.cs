@@ -72,10 +72,10 @@ namespace PrineMex.DL.CompiledModels
             deletedByClient.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var objectGuid = runtimeEntityType.AddProperty(
-                "ObjectGuid",
+                "ObjectGUID",
                 typeof(Guid?),
-                propertyInfo: typeof(AdComputer).GetProperty("ObjectGuid", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AdComputer).GetField("<ObjectGuid>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(AdComputer).GetProperty("ObjectGUID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(AdComputer).GetField("<ObjectGUID>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 nullable: true);
             // Applies only to the database column default when an insert omits the column; a null
             // ObjectGuid set in code is still written as null.

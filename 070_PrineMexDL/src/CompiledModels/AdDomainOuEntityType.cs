@@ -1,4 +1,5 @@
 using System.Reflection;
+using PrineMex.DL.Mappings;
 using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;

@@ -67,10 +67,10 @@ namespace PrineMex.DL.CompiledModels
       samAccountName.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
       var userName = runtimeEntityType.AddProperty(
-          "UserName",
+          "Username",
           typeof(string),
-          propertyInfo: typeof(PrineMex.Domain.ActiveDirectory.AdUser).GetProperty("UserName", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-          fieldInfo: typeof(PrineMex.Domain.ActiveDirectory.AdUser).GetField("<UserName>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+          propertyInfo: typeof(PrineMex.Domain.ActiveDirectory.AdUser).GetProperty("Username", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+          fieldInfo: typeof(PrineMex.Domain.ActiveDirectory.AdUser).GetField("<Username>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
           maxLength: 150);
       userName.AddAnnotation("Relational:ColumnName", "UserName");
       userName.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore.Metadata;
+using PrineMex.DL.Mappings;
 using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;

@@ -46,10 +46,10 @@ namespace PrineMex.DL.CompiledModels
             // saved entity throws. PreferField means the _id backing field is read and written,
             // not the id property.
             var id = runtimeEntityType.AddProperty(
-                "id",
+                "Id",
                 typeof(Guid),
-                propertyInfo: typeof(AmqDefinition).GetProperty("id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AmqDefinition).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(AmqDefinition).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Privacy.AmqDefinition).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,

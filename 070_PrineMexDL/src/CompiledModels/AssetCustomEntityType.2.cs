@@ -805,10 +805,10 @@ namespace PrineMex.DL.CompiledModels
             // LastChanged is nullable and nothing generates it. It changes only when code sets it
             // before saving.
             var lastChanged = runtimeEntityType.AddProperty(
-                "LastChanged",
-                typeof(DateTime?),
-                propertyInfo: typeof(AssetCustom).GetProperty("LastChanged", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AssetCustom).GetField("_lastChanged", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Lastchanged",
+                typeof(DateTime),
+                propertyInfo: typeof(AssetCustom).GetProperty("Lastchanged", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetCustom).GetField("<Lastchanged>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true);
             lastChanged.AddAnnotation("Relational:ColumnType", "datetime");

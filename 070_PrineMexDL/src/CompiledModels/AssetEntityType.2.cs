@@ -52,10 +52,10 @@ namespace PrineMex.DL.CompiledModels
             // after save means changing AssetId on a tracked, saved Asset fails at SaveChanges
             // rather than moving the row.
             var AssetId = runtimeEntityType.AddProperty(
-                "AssetId",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(Asset).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Asset).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(Asset).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Asset).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
                 sentinel: 0,
@@ -106,13 +106,13 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: null);
             IsVirtual.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // AssetType is nullable text of at most 150 characters. It is separate from the
+            // Assettype (an AssetTypes value), in the column AssetType. It is separate from the
             // numeric AssetTypeId.
             var AssetType = runtimeEntityType.AddProperty(
-                "AssetType",
-                typeof(string),
-                propertyInfo: typeof(Asset).GetProperty("AssetType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Asset).GetField("<AssetType>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Assettype",
+                typeof(global::PrineMex.Utilities.BaseClasses.AssetTypes),
+                propertyInfo: typeof(Asset).GetProperty("Assettype", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Asset).GetField("<Assettype>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 sentinel: null,
@@ -172,18 +172,15 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: 0);
             AssetTypeId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // Author is backed by the named field _Author. The column name follows the property
+            // CreatedBy (a string on Asset). The column name follows the property
             // name.
             var Author = runtimeEntityType.AddProperty(
-                "Author",
-                typeof(PrineMex.Domain.Enums.AssetCreatedBy),
-                propertyInfo: typeof(Asset).GetProperty("Author", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Asset).GetField("_Author", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "CreatedBy",
+                typeof(string),
+                propertyInfo: typeof(Asset).GetProperty("CreatedBy", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Asset).GetField("<CreatedBy>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: null);
-            // Author uses the same sentinel rule as operatingSystem. The enum member stored as 0
-            // counts as not set.
-            Author.SetSentinelFromProviderValue(0);
             Author.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // AssetCategory is capped at 450 characters.
@@ -311,7 +308,7 @@ namespace PrineMex.DL.CompiledModels
 
             var LastChanged = runtimeEntityType.AddProperty(
                 "LastChanged",
-                typeof(DateTime?),
+                typeof(DateTime),
                 propertyInfo: typeof(Asset).GetProperty("LastChanged", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(Asset).GetField("<LastChanged>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
@@ -339,10 +336,10 @@ namespace PrineMex.DL.CompiledModels
             UseDefault.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var LastSeen = runtimeEntityType.AddProperty(
-                "LastSeen",
+                "Lastseen",
                 typeof(DateTime?),
-                propertyInfo: typeof(Asset).GetProperty("LastSeen", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Asset).GetField("<LastSeen>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(Asset).GetProperty("Lastseen", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Asset).GetField("<Lastseen>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 sentinel: null);
@@ -708,10 +705,10 @@ namespace PrineMex.DL.CompiledModels
 
             // ScanServer holds at most 150 characters.
             var ScanServer = runtimeEntityType.AddProperty(
-                "ScanServer",
+                "Scanserver",
                 typeof(string),
-                propertyInfo: typeof(Asset).GetProperty("ScanServer", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Asset).GetField("<ScanServer>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(Asset).GetProperty("Scanserver", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Asset).GetField("<Scanserver>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 sentinel: null,

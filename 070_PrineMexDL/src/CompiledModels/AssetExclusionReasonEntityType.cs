@@ -20,7 +20,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.Domain.AssetExclusionReason",
+                "PrineMex.Domain.AssetExclusion.AssetExclusionReason",
                 typeof(AssetExclusionReason),
                 baseEntityType,
                 propertyCount: 2,

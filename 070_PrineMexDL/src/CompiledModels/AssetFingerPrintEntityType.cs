@@ -33,10 +33,10 @@ namespace PrineMex.DL.CompiledModels
             // the key; because of Throw, changing ID after the row is saved raises an exception
             // instead of being written.
             var id = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(AssetFingerPrint).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(AssetFingerPrint).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                propertyInfo: typeof(AssetFingerPrint).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(AssetFingerPrint).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
@@ -46,10 +46,10 @@ namespace PrineMex.DL.CompiledModels
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
             var assetId = runtimeEntityType.AddProperty(
-                "AssetID",
+                "AssetId",
                 typeof(int),
-                propertyInfo: typeof(AssetFingerPrint).GetProperty("AssetID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(AssetFingerPrint).GetField("<AssetID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                propertyInfo: typeof(AssetFingerPrint).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(AssetFingerPrint).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: 0);
             assetId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

@@ -50,14 +50,10 @@ namespace PrineMex.DL.CompiledModels
 
             var CloudStatus = runtimeEntityType.AddProperty(
                 "CloudStatus",
-                typeof(PrineMex.Domain.Enums.CloudStatus),
+                typeof(string),
                 propertyInfo: typeof(AssetGroup).GetProperty("CloudStatus", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AssetGroup).GetField("<CloudStatus>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
-            // The sentinel is set from the provider value 0 so the enum member stored as 0 counts
-            // as unset and lets the column default apply on insert.
-            CloudStatus.SetSentinelFromProviderValue(0);
-            // The default "0" must match the sentinel above; if either changes alone, a value
-            // equal to the sentinel is not sent and the column default is used instead.
+            // The column's default is "0".
             CloudStatus.AddAnnotation("Relational:DefaultValue", "0");
             CloudStatus.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

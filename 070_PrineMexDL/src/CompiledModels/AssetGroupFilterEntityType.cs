@@ -25,8 +25,8 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.Domain.Oid.AssetGroupFilter",
-                typeof(global::PrineMex.Domain.Oid.AssetGroupFilter),
+                "PrineMex.Domain.AssetGroupFilter",
+                typeof(global::PrineMex.Domain.AssetGroupFilter),
                 baseEntityType,
                 sharedClrType: false,
                 propertyCount: 6,
@@ -39,8 +39,8 @@ namespace PrineMex.DL.CompiledModels
             var ID = runtimeEntityType.AddProperty(
                 "ID",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetField("iD", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetField("iD", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -49,18 +49,18 @@ namespace PrineMex.DL.CompiledModels
             // AssetGroupID is the foreign key to the owning group; a filter is always required to
             // belong to a group.
             var AssetGroupID = runtimeEntityType.AddProperty(
-                "AssetGroupID",
+                "AssetGroupId",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetProperty("AssetGroupID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetField("assetGroupID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetProperty("AssetGroupId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetField("<AssetGroupId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             AssetGroupID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var CategoryID = runtimeEntityType.AddProperty(
                 "CategoryID",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetProperty("CategoryID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetField("categoryID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetProperty("CategoryID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetField("categoryID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             CategoryID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -69,8 +69,8 @@ namespace PrineMex.DL.CompiledModels
             var Caption = runtimeEntityType.AddProperty(
                 "Caption",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetProperty("Caption", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetField("caption", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetProperty("Caption", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetField("caption", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 2000,
                 sentinel: null);
@@ -80,16 +80,16 @@ namespace PrineMex.DL.CompiledModels
             var OID = runtimeEntityType.AddProperty(
                 "OID",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetProperty("OID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetField("oID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetProperty("OID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetField("oID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             OID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var SubnetRange = runtimeEntityType.AddProperty(
                 "SubnetRange",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetProperty("SubnetRange", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.AssetGroupFilter).GetField("subnetRange", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetProperty("SubnetRange", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AssetGroupFilter).GetField("subnetRange", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 200,
                 sentinel: null);
@@ -112,8 +112,8 @@ namespace PrineMex.DL.CompiledModels
             // The principal key is looked up on the AssetGroup entity's AssetGroupID property, so
             // that key must already exist on the principal before this runs, or FindKey returns
             // null.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetGroupID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetGroupID") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetGroupId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetGroupId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
@@ -123,7 +123,7 @@ namespace PrineMex.DL.CompiledModels
             var assetGroupFilters = principalEntityType.AddNavigation("AssetGroupFilters",
                 runtimeForeignKey,
                 onDependent: false,
-                typeof(List<global::PrineMex.Domain.Oid.AssetGroupFilter>),
+                typeof(List<global::PrineMex.Domain.AssetGroupFilter>),
                 propertyInfo: typeof(global::PrineMex.Domain.AssetGroup).GetProperty("AssetGroupFilters", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.AssetGroup).GetField("<AssetGroupFilters>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
 

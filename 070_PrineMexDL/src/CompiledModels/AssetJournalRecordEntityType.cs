@@ -4,6 +4,7 @@ using System.Numerics;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using PrineMex.Domain.Lec;
+using PrineMex.Domain.DBProducer;
 using PrineMex.Domain.Lec.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -26,15 +27,15 @@ public class AssetJournalRecordEntityType
 	{
 		// Snapshot tracking means EF keeps a copy of each loaded record and compares against it on
 		// SaveChanges, so the entity does not need to raise change notifications.
-		RuntimeEntityType runtimeEntityType = model.AddEntityType("PrineMex.Domain.Lec.AssetJournalRecord", typeof(AssetJournalRecord), baseEntityType, sharedClrType: false, changeTrackingStrategy: ChangeTrackingStrategy.Snapshot, indexerPropertyInfo: null, propertyBag: false, discriminatorProperty: null, discriminatorValue: null, derivedTypesCount: 0, propertyCount: 8, complexPropertyCount: 0, navigationCount: 0, skipNavigationCount: 0, servicePropertyCount: 0, foreignKeyCount: 0, unnamedIndexCount: 0, namedIndexCount: 0, keyCount: 1, triggerCount: 0);
+		RuntimeEntityType runtimeEntityType = model.AddEntityType("PrineMex.Domain.DBProducer.AssetJournalRecord", typeof(AssetJournalRecord), baseEntityType, sharedClrType: false, changeTrackingStrategy: ChangeTrackingStrategy.Snapshot, indexerPropertyInfo: null, propertyBag: false, discriminatorProperty: null, discriminatorValue: null, derivedTypesCount: 0, propertyCount: 8, complexPropertyCount: 0, navigationCount: 0, skipNavigationCount: 0, servicePropertyCount: 0, foreignKeyCount: 0, unnamedIndexCount: 0, namedIndexCount: 0, keyCount: 1, triggerCount: 0);
 		// Id is filled by SQL Server on insert. A value of 0 counts as unset, so new records must
 		// keep Id at 0. Because the after-save behavior is Throw, changing Id on a tracked,
 		// already-saved record makes SaveChanges fail. Reads and writes go through the _id field,
 		// not the property setter.
-		RuntimeProperty runtimeProperty = runtimeEntityType.AddProperty("Id", typeof(long), typeof(AssetJournalRecord).GetProperty("Id", BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly), typeof(AssetJournalRecord).GetField("_id", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: false, concurrencyToken: false, ValueGenerated.OnAdd, PropertySaveBehavior.Save, PropertySaveBehavior.Throw, sentinel: 0L);
+		RuntimeProperty runtimeProperty = runtimeEntityType.AddProperty("Id", typeof(int), typeof(AssetJournalRecord).GetProperty("Id", BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly), typeof(global::PrineMex.Domain.DBProducer.AssetJournalRecord).GetField("<Id>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: false, concurrencyToken: false, ValueGenerated.OnAdd, PropertySaveBehavior.Save, PropertySaveBehavior.Throw, sentinel: 0L);
 		runtimeProperty.AddAnnotation("Relational:ColumnType", "bigint");
 		runtimeProperty.AddAnnotation(SqlServerAnnotationNames.ValueGenerationStrategy, Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
-		RuntimeProperty runtimeProperty2 = runtimeEntityType.AddProperty("Action", typeof(OnPremToLecMessageAction), typeof(AssetJournalRecord).GetProperty("Action", BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly), typeof(AssetJournalRecord).GetField("<Action>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: false, concurrencyToken: false, ValueGenerated.Never);
+		RuntimeProperty runtimeProperty2 = runtimeEntityType.AddProperty("Action", typeof(global::PrineMex.Domain.DBProducer.Enums.AssetJournalCrudAction), typeof(AssetJournalRecord).GetProperty("Action", BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly), typeof(AssetJournalRecord).GetField("<Action>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: false, concurrencyToken: false, ValueGenerated.Never);
 		// An Action whose stored value is 0 counts as the CLR default. The property is never
 		// generated, so that value is still written as given.
 		runtimeProperty2.SetSentinelFromProviderValue(0);

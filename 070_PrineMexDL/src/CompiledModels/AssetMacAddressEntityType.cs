@@ -15,7 +15,6 @@ using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Microsoft.EntityFrameworkCore.Storage.Json;
 using PrineMex.Domain.Enums;
 using Ralvorix.EF.Toolkit.EFCore;
-using PrineMex.DL.EFCoreClasses;
 using PrineMex.Domain;
 using Microsoft.EntityFrameworkCore.Metadata.Conventions;
 using Microsoft.EntityFrameworkCore.ValueGeneration;
@@ -53,10 +52,10 @@ public class AssetMacAddressEntityType
         // AssetId is never generated, so callers must set it or attach the entity to an Asset. A
         // value of 0 is treated as unset.
         var assetId = runtimeEntityType.AddProperty(
-            "AssetId",
+            "AssetID",
             typeof(int),
-            propertyInfo: typeof(AssetMacAddress).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(AssetMacAddress).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+            propertyInfo: typeof(AssetMacAddress).GetProperty("AssetID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(AssetMacAddress).GetField("<AssetID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
             valueGenerated: ValueGenerated.Never,
             sentinel: 0);
         assetId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -128,7 +127,7 @@ public class AssetMacAddressEntityType
     /// </summary>
     public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
     {
-        var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
+        var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetID") },
             principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
             principalEntityType,
             deleteBehavior: DeleteBehavior.Cascade,

@@ -58,10 +58,10 @@ public class AssetNetworkEntityType
         // The model does not enforce that the value refers to an existing asset, and 0 is stored
         // as given.
         var assetid = runtimeEntityType.AddProperty( // ReSharper disable once StringLiteralTypo
-            "Assetid",
+            "AssetID",
             typeof(int),
-            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("Assetid", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<Assetid>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("AssetID", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<AssetID>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
             valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
@@ -76,10 +76,10 @@ public class AssetNetworkEntityType
         // Nullable bool maps to a nullable bit, so each of these flags has three states. Null
         // means unknown and is distinct from false.
         var dhcpEnabled = runtimeEntityType.AddProperty( // ReSharper disable once StringLiteralTypo
-            "DhcpEnabled",
-            typeof(bool?),
-            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("DhcpEnabled", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<DhcpEnabled>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            "DHCPenabled",
+            typeof(string),
+            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("DHCPenabled", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<DHCPenabled>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             nullable: true,
             afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -90,10 +90,10 @@ public class AssetNetworkEntityType
             global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         var dhcpServer = runtimeEntityType.AddProperty( // ReSharper disable once StringLiteralTypo
-            "DhcpServer",
+            "DHCPserver",
             typeof(string),
-            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("DhcpServer", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<DhcpServer>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("DHCPserver", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<DHCPserver>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             nullable: true,
             maxLength: 50,
@@ -150,10 +150,10 @@ public class AssetNetworkEntityType
             global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         var ipEnabled = runtimeEntityType.AddProperty( // ReSharper disable once StringLiteralTypo
-            "IpEnabled",
-            typeof(bool?),
-            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("IpEnabled", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<IpEnabled>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            "IPEnabled",
+            typeof(bool),
+            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("IPEnabled", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<IPEnabled>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             nullable: true,
             afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -284,10 +284,10 @@ public class AssetNetworkEntityType
             global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         var macaddress = runtimeEntityType.AddProperty( // ReSharper disable once StringLiteralTypo
-            "Macaddress",
+            "MACaddress",
             typeof(string),
-            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("Macaddress", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<Macaddress>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            propertyInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetProperty("MACaddress", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.AssetNetwork).GetField("<MACaddress>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             nullable: true,
             maxLength: 500,

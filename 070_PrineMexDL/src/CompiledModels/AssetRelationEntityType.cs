@@ -102,10 +102,10 @@ namespace PrineMex.DL.CompiledModels
             // default(DateTime) 0001-01-01, is treated as not set. The sentinel must stay equal to
             // default(DateTime) for that check to match.
             var lastChanged = runtimeEntityType.AddProperty(
-                "LastChanged",
+                "Lastchanged",
                 typeof(DateTime),
-                propertyInfo: typeof(AssetRelation).GetProperty("LastChanged", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AssetRelation).GetField("<LastChanged>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(AssetRelation).GetProperty("Lastchanged", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(AssetRelation).GetField("<Lastchanged>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             lastChanged.AddAnnotation("Relational:Name", "LastChanged");
             lastChanged.AddAnnotation("Relational:Collation", "DATETIME_ANNOTATION_PLACEHOLDER");

@@ -63,7 +63,7 @@ namespace PrineMex.DL.CompiledModels
             // of the first foreign key.
             var AssetTypeId = runtimeEntityType.AddProperty(
                 "AssetTypeId",
-                typeof(int?),
+                typeof(int),
                 propertyInfo: typeof(AssetTypeExclude).GetProperty("AssetTypeId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AssetTypeExclude).GetField("<AssetTypeId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);

@@ -41,8 +41,8 @@ namespace PrineMex.DL.CompiledModels
             var id = runtimeEntityType.AddProperty(
                 "Id",
                 typeof(int),
-                propertyInfo: typeof(AssetTypeScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AssetTypeScanningTarget).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -63,9 +63,9 @@ namespace PrineMex.DL.CompiledModels
 
             var assetGroupId = runtimeEntityType.AddProperty(
                 "AssetGroupId",
-                typeof(int?),
+                typeof(int),
                 propertyInfo: typeof(AssetTypeScanningTarget).GetProperty("AssetGroupId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AssetTypeScanningTarget).GetField("_assetGroupId", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.AssetTypeScanningTarget).GetField("<AssetGroupId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             assetGroupId.AddAnnotation("Relational:ColumnName", "AssetGroupId");
             assetGroupId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -77,7 +77,7 @@ namespace PrineMex.DL.CompiledModels
                 "Description",
                 typeof(string),
                 propertyInfo: typeof(ScanningTarget).GetProperty("Description", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(ScanningTarget).GetField("_description", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Description>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 128);
             description.AddAnnotation("Relational:ColumnName", "Description");
@@ -159,9 +159,9 @@ namespace PrineMex.DL.CompiledModels
 
             var type = runtimeEntityType.AddProperty(
                 "Type",
-                typeof(int?),
+                typeof(string),
                 propertyInfo: typeof(AssetTypeScanningTarget).GetProperty("Type", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AssetTypeScanningTarget).GetField("_type", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.AssetTypeScanningTarget).GetField("<Type>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             type.AddAnnotation("Relational:ColumnName", "Type");
             type.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

@@ -51,10 +51,10 @@ namespace PrineMex.DL.CompiledModels
             AID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
             var AssetID = runtimeEntityType.AddProperty(
-                "AssetID",
+                "AssetId",
                 typeof(int),
-                propertyInfo: typeof(PrineMex.Domain.Autorun.Autorun).GetProperty("AssetID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Autorun.Autorun).GetField("<AssetID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PrineMex.Domain.Autorun.Autorun).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.Autorun.Autorun).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             AssetID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -116,7 +116,7 @@ namespace PrineMex.DL.CompiledModels
         {
             // A required foreign key with Cascade delete. Deleting an Asset also deletes every
             // Autorun that references it. An Autorun cannot be saved without a matching Asset AID.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetID") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AID") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,

@@ -5,7 +5,6 @@ using PrineMex.Domain.AWS.EC2;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Microsoft.EntityFrameworkCore.ChangeTracking.Internal;
-using Microsoft.EntityFrameworkCore.ChangeTracking.Internal.Infrastructure;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Metadata.Conventions.Infrastructure;
@@ -79,7 +78,7 @@ namespace PrineMex.DL.CompiledModels
                 "AvailabilityZone",
                 typeof(string),
                 propertyInfo: typeof(AwsNetworkInterface).GetProperty("AvailabilityZone", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AwsNetworkInterface).GetField("availabilityZone", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsNetworkInterface).GetField("<AvailabilityZone>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
             availabilityZone.AddAnnotation("Relational:ColumnName", "AvailabilityZone");
@@ -100,10 +99,10 @@ namespace PrineMex.DL.CompiledModels
             instanceId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var macAddress = runtimeEntityType.AddProperty(
-                "MACAddress",
+                "MacAddress",
                 typeof(string),
-                propertyInfo: typeof(AwsNetworkInterface).GetProperty("MACAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AwsNetworkInterface).GetField("<MACAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(AwsNetworkInterface).GetProperty("MacAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(AwsNetworkInterface).GetField("<MacAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 255);
             macAddress.AddAnnotation("Relational:ColumnName", "MACAddress");
@@ -122,10 +121,10 @@ namespace PrineMex.DL.CompiledModels
             name.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var networkInterfaceId = runtimeEntityType.AddProperty(
-                "networkInterfaceId",
-                typeof(bool?),
-                propertyInfo: typeof(AwsNetworkInterface).GetProperty("networkInterfaceId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AwsNetworkInterface).GetField("<networkInterfaceId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "NetworkInterfaceId",
+                typeof(string),
+                propertyInfo: typeof(AwsNetworkInterface).GetProperty("NetworkInterfaceId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(AwsNetworkInterface).GetField("<NetworkInterfaceId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             networkInterfaceId.AddAnnotation("Relational:ColumnName", "NetworkInterfaceId");
             networkInterfaceId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -178,7 +177,7 @@ namespace PrineMex.DL.CompiledModels
                 "Status",
                 typeof(string),
                 propertyInfo: typeof(AwsNetworkInterface).GetProperty("Status", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AwsNetworkInterface).GetField("status", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsNetworkInterface).GetField("<Status>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 maxLength: 50);
             status.AddAnnotation("Relational:ColumnName", "Status");
             status.AddAnnotation("Relational:ColumnType", "nvarchar(50)");
@@ -232,7 +231,7 @@ namespace PrineMex.DL.CompiledModels
                 "Description",
                 typeof(string),
                 propertyInfo: typeof(AwsNetworkInterface).GetProperty("Description", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AwsNetworkInterface).GetField("description", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsNetworkInterface).GetField("<Description>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
             description.AddAnnotation("Relational:ColumnName", "Description");
@@ -243,7 +242,7 @@ namespace PrineMex.DL.CompiledModels
                 "PrivateIpAddress",
                 typeof(string),
                 propertyInfo: typeof(AwsNetworkInterface).GetProperty("PrivateIpAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AwsNetworkInterface).GetField("privateIpAddress", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsNetworkInterface).GetField("<PrivateIpAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
             privateIpAddress.AddAnnotation("Relational:ColumnName", "PrivateIpAddress");

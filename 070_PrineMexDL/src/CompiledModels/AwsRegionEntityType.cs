@@ -27,10 +27,10 @@ namespace PrineMex.DL.CompiledModels
             // recognised by the sentinel 0, so a new AwsRegion must keep AwsRegionId at 0 until it
             // is saved.
             var awsRegionId = runtimeEntityType.AddProperty(
-                "AwsRegionId",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsRegion).GetProperty("AwsRegionId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsRegion).GetField("<AwsRegionId>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsRegion).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.AwsRegion).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
                 sentinel: 0);

@@ -54,10 +54,10 @@ namespace PrineMex.DL.CompiledModels
             SystemId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
     
             var CredentialId = runtimeEntityType.AddProperty(
-                "CredentialId",
+                "CredId",
                 typeof(int),
-                propertyInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<PrineMex.Domain.ScanningTargets.AwsScanningRegion>).GetProperty("CredentialId", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public),
-                fieldInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<PrineMex.Domain.ScanningTargets.AwsScanningRegion>).GetField("<CredentialId>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic),
+                propertyInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<PrineMex.Domain.ScanningTargets.AwsScanningRegion>).GetProperty("CredId", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public),
+                fieldInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<PrineMex.Domain.ScanningTargets.AwsScanningRegion>).GetField("<CredId>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic),
                 nullable: false,
                 sentinel: 0);
             CredentialId.AddAnnotation("Relational:ColumnName", "CredentialId");
@@ -107,7 +107,7 @@ namespace PrineMex.DL.CompiledModels
             // The dependent column CredentialId is matched against the principal's key through
             // FindKey, so the principal type must already have that key when this runs. Otherwise
             // FindKey returns null and the foreign key cannot be built.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("CredentialId") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("CredId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ScanningRegionId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull,

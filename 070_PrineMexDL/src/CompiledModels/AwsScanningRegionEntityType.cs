@@ -47,8 +47,8 @@ namespace PrineMex.DL.CompiledModels
             var id = runtimeEntityType.AddProperty(
                 "Id",
                 typeof(int),
-                propertyInfo: typeof(AwsScanningRegion).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(AwsScanningRegion).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 valueGenerated: ValueGenerated.OnAdd,
                 sentinel: 0);
@@ -146,7 +146,7 @@ namespace PrineMex.DL.CompiledModels
             // ScanScheduleId is the foreign key to ScanSchedule.Id set up in CreateForeignKey2.
             var scanScheduleId = runtimeEntityType.AddProperty(
                 "ScanScheduleId",
-                typeof(int),
+                typeof(int?),
                 propertyInfo: typeof(AwsScanningRegion).GetProperty("ScanScheduleId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(AwsScanningRegion).GetField("<ScanScheduleId>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 afterSaveBehavior: PropertySaveBehavior.Save,

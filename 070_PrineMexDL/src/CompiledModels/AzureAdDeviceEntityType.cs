@@ -116,7 +116,7 @@ namespace PrineMex.DL.CompiledModels
             // Queries that filter on false do not match NULL rows.
             var accountEnabled = runtimeEntityType.AddProperty(
                 "AccountEnabled",
-                typeof(bool?),
+                typeof(bool),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureAd.AzureAdDevice).GetProperty("AccountEnabled", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.AzureAd.AzureAdDevice).GetField("<AccountEnabled>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -215,7 +215,7 @@ namespace PrineMex.DL.CompiledModels
             // have no value stored.
             var deviceId = runtimeEntityType.AddProperty(
                 "DeviceId",
-                typeof(Guid?),
+                typeof(Guid),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureAd.AzureAdDevice).GetProperty("DeviceId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.AzureAd.AzureAdDevice).GetField("<DeviceId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true);

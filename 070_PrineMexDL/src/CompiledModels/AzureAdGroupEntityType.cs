@@ -43,10 +43,10 @@ namespace PrineMex.DL.CompiledModels
             // makes any change to the key after the first save raise an exception instead of
             // re-keying the row.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(AzureAdGroup).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AzureAdGroup).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(AzureAdGroup).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(AzureAdGroup).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: false,
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 maxLength: null,
@@ -312,8 +312,8 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(
-                new[] { declaringEntityType.FindProperty("ID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+                new[] { declaringEntityType.FindProperty("Id") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 unique: true,

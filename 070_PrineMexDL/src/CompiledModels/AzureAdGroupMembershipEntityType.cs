@@ -24,7 +24,7 @@ namespace PrineMex.DL.CompiledModels
             // The first argument is the entity name used for model lookup. It differs from the CLR
             // type's full name, so FindEntityType must use this string, not typeof(...).FullName.
             var runtimeEntityType = model.AddEntityType(
-                "Service.Domain.AzureAd.AzureAdGroupMembership",
+                "PrineMex.Domain.AzureAd.AzureAdGroupMembership",
                 typeof(PrineMex.Domain.AzureAd.AzureAdGroupMembership),
                 baseEntityType,
                 propertyCount: 4,

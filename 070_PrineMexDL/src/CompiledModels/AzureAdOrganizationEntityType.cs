@@ -56,10 +56,10 @@ namespace PrineMex.DL.CompiledModels
             azureAdTenantIdentifier.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var displayName = runtimeEntityType.AddProperty(
-                "DisplayName",
+                "Displayname",
                 typeof(string),
-                propertyInfo: typeof(AzureAdOrganization).GetProperty("DisplayName", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AzureAdOrganization).GetField("<DisplayName>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(AzureAdOrganization).GetProperty("Displayname", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(AzureAdOrganization).GetField("<Displayname>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 500);
             displayName.AddAnnotation("Relational:ColumnType", "NVARCHAR");
@@ -102,7 +102,7 @@ namespace PrineMex.DL.CompiledModels
             // true and false are all stored distinctly.
             var state = runtimeEntityType.AddProperty(
                 "State",
-                typeof(bool?),
+                typeof(string),
                 propertyInfo: typeof(AzureAdOrganization).GetProperty("State", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AzureAdOrganization).GetField("<State>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);

@@ -25,7 +25,7 @@ namespace PrineMex.DL.CompiledModels
             // foreign key methods; adding a member without raising its count breaks model
             // building.
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.Domain.ScanningTargetCredentials.AzureAdScanningTargetCredential",
+                "PrineMex.Domain.AzureAd.AzureAdScanningTargetCredential",
                 typeof(AzureAdScanningTargetCredential),
                 baseEntityType,
                 propertyCount: 5,
@@ -158,7 +158,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(List<AzureAdScanningTargetCredential>),
                 propertyInfo: typeof(AzureAdScanningTarget).GetProperty("Credentials", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AzureAdScanningTarget).GetField("_credentials", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(AzureAdScanningTarget).GetField("<Credentials>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
 
             return runtimeForeignKey;
         }

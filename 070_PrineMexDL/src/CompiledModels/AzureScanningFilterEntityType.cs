@@ -13,7 +13,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
             var runtimeEntityType = model.AddEntityType(
-                "Service.Domain.AzureScanning.AzureScanningFilter",
+                "PrineMex.Domain.AzureScanning.AzureScanningFilter",
                 typeof(global::PrineMex.Domain.AzureScanning.AzureScanningFilter),
                 baseEntityType,
                 propertyCount: 4,

@@ -60,10 +60,10 @@ namespace PrineMex.DL.CompiledModels
             // A sentinel of 0 marks the value as unset. The index in Create and CreateForeignKey1
             // both refer to this property by name.
             var scanningTargetID = runtimeEntityType.AddProperty(
-                "ScanningTargetID",
+                "ScanningTargetId",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.AzureScanningTarget>).GetProperty("ScanningTargetID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.AzureScanningTarget>).GetField("<ScanningTargetID>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.AzureScanningTarget>).GetProperty("ScanningTargetId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.AzureScanningTarget>).GetField("<ScanningTargetId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 sentinel: 0);
             scanningTargetID.AddAnnotation("Relational:ColumnName", "ScanningTargetID");
             scanningTargetID.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -115,7 +115,7 @@ namespace PrineMex.DL.CompiledModels
         {
             // Required with cascade delete: each row must point at an existing principal row, and
             // deleting that principal also deletes the rows that point at it.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ScanningTargetID") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ScanningTargetId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ScanningTargetCredentialId") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using PrineMex.Domain.Enums.NetworkDiscovery.OT;
 using PrineMex.Domain.OT;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata;
@@ -115,10 +114,10 @@ namespace PrineMex.DL.CompiledModels
             displayNameProperty.AddAnnotation("Relational:ColumnName", "DisplayName");
             displayNameProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // Nullable BusType enum, so a bus with no known type can still be stored.
+            // Nullable, so a bus with no known type can still be stored.
             var typeProperty = runtimeEntityType.AddProperty(
                 "Type",
-                typeof(BusType?),
+                typeof(string),
                 propertyInfo: typeof(BusConfig).GetProperty("Type", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(BusConfig).GetField("<Type>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);

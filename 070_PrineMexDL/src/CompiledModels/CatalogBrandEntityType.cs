@@ -47,7 +47,7 @@ namespace PrineMex.DL.CompiledModels
             // rather than editing Id.
             var id = runtimeEntityType.AddProperty(
                 "Id",
-                typeof(long),
+                typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.Recognition.CatalogBrand).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Recognition.CatalogBrand).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Throw);

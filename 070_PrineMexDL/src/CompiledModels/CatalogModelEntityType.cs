@@ -24,7 +24,7 @@ namespace PrineMex.DL.CompiledModels
             // call. Adding or removing a property or key without updating these counts leaves them
             // out of step.
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.DL.Model.CatalogModel",
+                "PrineMex.Domain.Recognition.CatalogModel",
                 typeof(CatalogModel),
                 baseEntityType,
                 sharedClrType: false,

@@ -41,10 +41,10 @@ namespace PrineMex.DL.CompiledModels
             // INSERT. Throw after save means changing id on a tracked, saved entity fails at
             // SaveChanges.
             var id = runtimeEntityType.AddProperty(
-                "id",
-                typeof(long),
-                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<id>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                "Id",
+                typeof(int),
+                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<Id>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0L);
@@ -66,23 +66,19 @@ namespace PrineMex.DL.CompiledModels
             applicationName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var assetType = runtimeEntityType.AddProperty(
-                "assetType",
-                typeof(global::PrineMex.Utilities.BaseClasses.AssetTypes),
-                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("assetType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<assetType>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly));
-            // Sentinel 0 is given as the provider value, so an enum value whose stored number is 0
-            // reads as "not set" on insert. There is no value generation for this column, so 0 is
-            // still written as is.
-            assetType.SetSentinelFromProviderValue(0);
+                "AssetType",
+                typeof(int),
+                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("AssetType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<AssetType>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly));
             assetType.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The 128-character limit is shared with changeRequest and eol; the remaining text
             // columns allow 64.
             var brand = runtimeEntityType.AddProperty(
-                "brand",
+                "Brand",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("brand", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<brand>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("Brand", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<Brand>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 128);
             brand.AddAnnotation("Relational:ColumnName", "Brand");
@@ -100,10 +96,10 @@ namespace PrineMex.DL.CompiledModels
             catalogSoftwareVersionId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var category = runtimeEntityType.AddProperty(
-                "category",
+                "Category",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("category", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<category>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("Category", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<Category>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 64);
             category.AddAnnotation("Relational:ColumnName", "Category");
@@ -208,10 +204,10 @@ namespace PrineMex.DL.CompiledModels
             notRecognizedVersion.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var version = runtimeEntityType.AddProperty(
-                "version",
+                "Version",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("version", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<version>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetProperty("Version", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Recognition.CatalogSoftware).GetField("<Version>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 64);
             version.AddAnnotation("Relational:ColumnName", "Version");

@@ -58,7 +58,7 @@ namespace PrineMex.DL.CompiledModels
 
             var CertificateId = runtimeEntityType.AddProperty(
                 "CertificateId",
-                typeof(int),
+                typeof(long),
                 propertyInfo: typeof(CertificateLocation).GetProperty("CertificateId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(CertificateLocation).GetField("<CertificateId>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,

@@ -119,7 +119,7 @@ namespace PrineMex.DL.CompiledModels
             // with Id 0, which the identity-generated Asset key would not normally produce.
             var deviceId = runtimeEntityType.AddProperty(
                 "DeviceId",
-                typeof(int),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.ChromeOs.ChromeOs).GetProperty("DeviceId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(global::PrineMex.Domain.ChromeOs.ChromeOs).GetField("<DeviceId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,

@@ -16,7 +16,7 @@ namespace PrineMex.DL.CompiledModels
             // and CreateForeignKey1 add: 9 properties, 2 navigations, 1 foreign key, 1 index and 1
             // key.
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.DL.ScanningTargets.ChromeOsScanningTarget",
+                "PrineMex.Domain.ScanningTargets.ChromeOsScanningTarget",
                 typeof(ChromeOsScanningTarget),
                 baseEntityType,
                 propertyCount: 9,
@@ -30,13 +30,13 @@ namespace PrineMex.DL.CompiledModels
             var id = runtimeEntityType.AddProperty(
                 "Id",
                 typeof(int),
-                propertyInfo: typeof(ChromeOsScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(ChromeOsScanningTarget).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 valueGenerated: ValueGenerated.OnAdd,
                 valueGeneratorFactory: null,
                 valueConverter: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 jsonValueReaderWriter: null,
                 typeMapping: null,

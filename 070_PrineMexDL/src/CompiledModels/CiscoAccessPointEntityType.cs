@@ -100,15 +100,14 @@ public class CiscoAccessPointEntityType
         bytesIn.AddAnnotation("Relational:ColumnType", "nvarchar(255)");
         bytesIn.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-        // ClientCount maps a non-nullable int, so the column is required; sentinel 0 is the CLR
-        // default and, with no value generation configured, a zero is saved as an ordinary value.
+        // ClientCount maps a nullable int; with no value generation configured, a zero is saved as an ordinary value.
         runtimeEntityType.AddProperty(
             "ClientCount",
-            typeof(int),
+            typeof(int?),
             propertyInfo: typeof(PrineMex.Domain.CiscoAccessPoint).GetProperty("ClientCount", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             fieldInfo: typeof(PrineMex.Domain.CiscoAccessPoint).GetField("<ClientCount>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: PropertyAccessMode.PreferField,
-            sentinel: 0)
+            sentinel: null)
             .AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
         // ClientCountRadioA is int?, so null is stored as SQL NULL rather than being coerced to

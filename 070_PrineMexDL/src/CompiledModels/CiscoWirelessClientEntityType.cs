@@ -193,10 +193,10 @@ namespace PrineMex.DL.CompiledModels
             dateFirstSeen.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var userName = runtimeEntityType.AddProperty(
-                "UserName",
+                "Username",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.CiscoWirelessClient).GetProperty("UserName", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.CiscoWirelessClient).GetField("<UserName>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.CiscoWirelessClient).GetProperty("Username", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.CiscoWirelessClient).GetField("<Username>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,

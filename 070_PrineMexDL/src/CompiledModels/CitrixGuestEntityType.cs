@@ -142,9 +142,9 @@ namespace PrineMex.DL.CompiledModels
             
             var powerState = runtimeEntityType.AddProperty(
                 $"PowerState",
-                typeof(bool?),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetProperty("PowerState", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetField("_powerState", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetField("<PowerState>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true);
             powerState.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -185,7 +185,7 @@ namespace PrineMex.DL.CompiledModels
                 $"State",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetProperty("State", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetField("_state", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetField("<State>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true,
                 maxLength: 100);
@@ -548,7 +548,7 @@ namespace PrineMex.DL.CompiledModels
             principalEntityType.AddNavigation("CitrixGuests",
                 runtimeForeignKey,
                 onDependent: false,
-                collectionType: typeof(List<global::PrineMex.Domain.Citrix.CitrixGuest>),
+                clrType: typeof(List<global::PrineMex.Domain.Citrix.CitrixGuest>),
                 propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixAppliance).GetProperty("CitrixGuests", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixAppliance).GetField("_citrixGuests", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField);
@@ -573,7 +573,7 @@ namespace PrineMex.DL.CompiledModels
             principalEntityType.AddNavigation("CitrixGuests",
                 runtimeForeignKey,
                 onDependent: false,
-                collectionType: typeof(List<global::PrineMex.Domain.Citrix.CitrixGuest>),
+                clrType: typeof(List<global::PrineMex.Domain.Citrix.CitrixGuest>),
                 propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetProperty("CitrixGuests", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetField("_citrixGuests", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField);
@@ -597,9 +597,9 @@ namespace PrineMex.DL.CompiledModels
                     declaringEntityType),
                 collection: true,
                 onDependent: false,
-                collectionType: typeof(List<global::PrineMex.Domain.Citrix.CitrixVirtualInterface>),
+                clrType: typeof(List<global::PrineMex.Domain.Citrix.CitrixVirtualInterface>),
                 propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetProperty("VirtualInterfaces", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetField("_virtualInterfaces", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixGuest).GetField("<VirtualInterfaces>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField);
             // The inverse may not exist yet, depending on which side is built first. Whichever
             // side is built second finds the other and links both directions, so after both sides

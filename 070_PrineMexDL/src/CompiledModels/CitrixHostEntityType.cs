@@ -109,7 +109,7 @@ namespace PrineMex.DL.CompiledModels
 
             var IsMaster = runtimeEntityType.AddProperty(
                 "IsMaster",
-                typeof(bool?),
+                typeof(bool),
                 propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetProperty("IsMaster", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetField("<IsMaster>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -228,10 +228,10 @@ namespace PrineMex.DL.CompiledModels
             // PoolID is the nullable foreign key to CitrixPool. When it is null, the host belongs
             // to no pool.
             var PoolID = runtimeEntityType.AddProperty(
-                "PoolID",
+                "PoolId",
                 typeof(int?),
-                propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetProperty("PoolID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetField("<PoolID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetProperty("PoolId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixHost).GetField("<PoolId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             PoolID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -305,8 +305,8 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PoolID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PoolID") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PoolId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PoolId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull,
                 unique: false,

@@ -125,7 +125,7 @@ namespace PrineMex.DL.CompiledModels
             // the two brand columns.
             var family = runtimeEntityType.AddProperty(
                 "Family",
-                typeof(string),
+                typeof(long),
                 propertyInfo: typeof(CitrixHostPhysicalCpu).GetProperty("Family", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(CitrixHostPhysicalCpu).GetField("<Family>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,

@@ -244,10 +244,10 @@ namespace PrineMex.DL.CompiledModels
             logicalPort.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var mAC = runtimeEntityType.AddProperty(
-                "MAC",
+                "Mac",
                 typeof(string),
-                propertyInfo: typeof(CitrixPhysicalInterface).GetProperty("MAC", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(CitrixPhysicalInterface).GetField("<MAC>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(CitrixPhysicalInterface).GetProperty("Mac", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(CitrixPhysicalInterface).GetField("<Mac>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.Never,
                 maxLength: 50,
                 nullable: true);

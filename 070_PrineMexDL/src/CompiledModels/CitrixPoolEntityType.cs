@@ -254,10 +254,10 @@ public class CitrixPoolEntityType
         xenVersion.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
         var poolID = runtimeEntityType.AddProperty(
-            "PoolID",
-            typeof(string),
-            propertyInfo: typeof(PrineMex.Domain.Citrix.CitrixPool).GetProperty("PoolID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-            fieldInfo: typeof(PrineMex.Domain.Citrix.CitrixPool).GetField("<PoolID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+            "PoolId",
+            typeof(int),
+            propertyInfo: typeof(PrineMex.Domain.Citrix.CitrixPool).GetProperty("PoolId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+            fieldInfo: typeof(PrineMex.Domain.Citrix.CitrixPool).GetField("<PoolId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
             valueGenerated: ValueGenerated.Never,
             nullable: true,
             maxLength: 150);

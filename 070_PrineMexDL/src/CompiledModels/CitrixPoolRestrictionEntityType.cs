@@ -54,10 +54,10 @@ namespace PrineMex.DL.CompiledModels
             dateCreated.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var poolID = runtimeEntityType.AddProperty(
-                "PoolID",
+                "PoolId",
                 typeof(int),
-                propertyInfo: typeof(PrineMex.Domain.Citrix.CitrixPoolRestriction).GetProperty("PoolID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Citrix.CitrixPoolRestriction).GetField("<PoolID>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PrineMex.Domain.Citrix.CitrixPoolRestriction).GetProperty("PoolId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.Citrix.CitrixPoolRestriction).GetField("<PoolId>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
                 sentinel: 0);
             poolID.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
@@ -95,7 +95,7 @@ namespace PrineMex.DL.CompiledModels
         {
             // PoolID is required and deletes cascade, so removing a pool removes every restriction
             // row linked to it, and a restriction can never be saved without a pool.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PoolID") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PoolId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,

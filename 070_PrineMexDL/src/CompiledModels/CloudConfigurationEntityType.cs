@@ -466,10 +466,10 @@ namespace PrineMex.DL.CompiledModels
 
             // Required enum, as with DeleteAction.
             var configurationStatus = runtimeEntityType.AddProperty(
-                "ConfigurationStatus",
-                typeof(PrineMex.Domain.Lec.Enums.CloudConfigurationStatus),
-                propertyInfo: typeof(PrineMex.Domain.Lec.CloudConfiguration).GetProperty("ConfigurationStatus", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(PrineMex.Domain.Lec.CloudConfiguration).GetField("<ConfigurationStatus>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Status",
+                typeof(PrineMex.Domain.Lec.CloudConfigurationStatus),
+                propertyInfo: typeof(PrineMex.Domain.Lec.CloudConfiguration).GetProperty("Status", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(PrineMex.Domain.Lec.CloudConfiguration).GetField("<Status>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField);
             // As with DeleteAction, the member stored as 0 is the "not set" value.
             configurationStatus.SetSentinelFromProviderValue(0);

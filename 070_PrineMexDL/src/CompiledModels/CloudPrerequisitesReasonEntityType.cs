@@ -113,7 +113,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(List<global::PrineMex.Domain.Lec.CloudPrerequisitesReason>),
                 propertyInfo: typeof(global::PrineMex.Domain.Lec.CloudPrerequisitesCheck).GetProperty("Reasons", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Lec.CloudPrerequisitesCheck).GetField("_reasons", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Lec.CloudPrerequisitesCheck).GetField("<Reasons>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField);
             return runtimeForeignKey;
         }

@@ -49,7 +49,7 @@ namespace PrineMex.DL.CompiledModels
                 "AssetId",
                 typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.AWS.EC2.Container).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.AWS.EC2.Container).GetField("_assetId", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.Container).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: 0);
             assetId.AddAnnotation("Relational:ColumnName", "AssetId");
@@ -170,7 +170,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: true,
                 typeof(PrineMex.Domain.Asset),
                 propertyInfo: typeof(PrineMex.Domain.AWS.EC2.Container).GetProperty("Asset", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.AWS.EC2.Container).GetField("_asset", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.AWS.EC2.Container).GetField("<Asset>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 eagerLoaded: false,
                 lazyLoadingEnabled: true);

@@ -162,10 +162,10 @@ namespace PrineMex.DL.CompiledModels
             description.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var hotFixID = runtimeEntityType.AddProperty(
-                "HotFixID",
+                "HotFixId",
                 typeof(string),
-                propertyInfo: typeof(QuickFixEngineeringUni).GetProperty("HotFixID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(QuickFixEngineeringUni).GetField("<HotFixID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(QuickFixEngineeringUni).GetProperty("HotFixId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(QuickFixEngineeringUni).GetField("<HotFixId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 PropertyAccessMode.PreferField,
                 nullable: true,
                 concurrencyToken: false,

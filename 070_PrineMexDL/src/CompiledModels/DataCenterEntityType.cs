@@ -80,10 +80,10 @@ namespace PrineMex.DL.CompiledModels
             source.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var vCenterId = runtimeEntityType.AddProperty(
-                "VCenterId",
+                "VcenterId",
                 typeof(int),
-                propertyInfo: typeof(DataCenter).GetProperty("VCenterId", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
-                fieldInfo: typeof(DataCenter).GetField("<VCenterId>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
+                propertyInfo: typeof(DataCenter).GetProperty("VcenterId", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
+                fieldInfo: typeof(DataCenter).GetField("<VcenterId>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 sentinel: 0);
             vCenterId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -104,7 +104,7 @@ namespace PrineMex.DL.CompiledModels
             // The delete behavior is Restrict and the relation is required, so deleting the
             // principal is refused while dependent data-center rows still point at it. Every data
             // center must carry a principal id.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("VCenterId") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("VcenterId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("DataCenterId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict,

@@ -35,7 +35,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.DataDisk).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.DataDisk).GetField("k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.DataDisk).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 valueGenerated: ValueGenerated.OnAdd,
                 sentinel: 0);
@@ -45,7 +45,7 @@ namespace PrineMex.DL.CompiledModels
                 "AzureVirtualMachineId",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.DataDisk).GetProperty("AzureVirtualMachineId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.DataDisk).GetField("_azureVirtualMachineId", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.DataDisk).GetField("<AzureVirtualMachineId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 sentinel: 0);
             azureVirtualMachineId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using PrineMex.DL.Mappings;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;

@@ -29,10 +29,10 @@ namespace PrineMex.DL.CompiledModels
             // DatastoreId 0 is treated as new and gets its value from the database on insert. Once
             // saved, any change to the key throws, because afterSaveBehavior is Throw.
             var datastoreId = runtimeEntityType.AddProperty(
-                "DatastoreId",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetProperty("DatastoreId", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetField("_datastoreId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetProperty("Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.Datastore).GetField("<Id>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 sentinel: 0,
@@ -62,7 +62,7 @@ namespace PrineMex.DL.CompiledModels
                 "DatacenterId",
                 typeof(int?),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetProperty("DatacenterId", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetField("_datacenterId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.Datastore).GetField("<DatacenterId>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true);
             datacenterId.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -71,7 +71,7 @@ namespace PrineMex.DL.CompiledModels
                 "DatastoreClusterId",
                 typeof(int?),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetProperty("DatastoreClusterId", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.Datastore).GetField("_datastoreClusterId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.Datastore).GetField("<DatastoreClusterId>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true);
             datastoreClusterId.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -240,7 +240,7 @@ namespace PrineMex.DL.CompiledModels
             // dependents that the context is tracking. The database itself is not told to cascade,
             // so untracked rows that still refer to the principal can make the delete fail.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("DatacenterId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("DatastoreId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: Microsoft.EntityFrameworkCore.DeleteBehavior.ClientSetNull,
                 required: false);
@@ -253,7 +253,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(System.Collections.Generic.List<PrineMex.Domain.vCenter.Datastore>),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.DataCenter).GetProperty("Datastores", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.DataCenter).GetField("_datastores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.vCenter.DataCenter).GetField("<Datastores>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 eagerLoaded: false,
                 lazyLoadingEnabled: true);
@@ -265,7 +265,7 @@ namespace PrineMex.DL.CompiledModels
             // DatastoreClusterId follows the same optional, ClientSetNull rule: only tracked
             // dependents are nulled when their principal is deleted.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("DatastoreClusterId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("DatastoreId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: Microsoft.EntityFrameworkCore.DeleteBehavior.ClientSetNull,
                 required: false);
@@ -277,7 +277,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(System.Collections.Generic.List<PrineMex.Domain.vCenter.Datastore>),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.DatastoreCluster).GetProperty("Datastores", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.DatastoreCluster).GetField("_datastores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.vCenter.DatastoreCluster).GetField("<Datastores>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 eagerLoaded: false,
                 lazyLoadingEnabled: true);
@@ -289,7 +289,7 @@ namespace PrineMex.DL.CompiledModels
             // VCenterId follows the same optional, ClientSetNull rule, and its principal is the
             // Esxi entity type named by the navigations below.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("VCenterId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("DatastoreId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: Microsoft.EntityFrameworkCore.DeleteBehavior.ClientSetNull,
                 required: false);
@@ -312,7 +312,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(System.Collections.Generic.List<PrineMex.Domain.vCenter.Datastore>),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.Esxi).GetProperty("Datastores", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.Esxi).GetField("_datastores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.vCenter.Esxi).GetField("<Datastores>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 eagerLoaded: false,
                 lazyLoadingEnabled: true);

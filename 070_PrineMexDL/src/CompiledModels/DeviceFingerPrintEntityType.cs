@@ -18,7 +18,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.DL.DeviceFingerPrint",
+                "PrineMex.Domain.Recognition.DeviceFingerPrint",
                 typeof(global::PrineMex.Domain.Recognition.DeviceFingerPrint),
                 baseEntityType,
                 propertyCount: 8,

@@ -29,10 +29,10 @@ namespace PrineMex.DL.CompiledModels
             // still 0 is inserted and gets its value from the database, and Throw means saving a
             // changed ID on a tracked entity raises an exception instead of issuing an update.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -40,10 +40,10 @@ namespace PrineMex.DL.CompiledModels
 
             // Not marked nullable, so this is a required column of at most 500 characters.
             var azureID = runtimeEntityType.AddProperty(
-                "AzureID",
+                "AzureId",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetProperty("AzureID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("<AzureID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetProperty("AzureId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("<AzureId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 maxLength: 500);
             // varchar is non-Unicode storage; characters outside the column's code page may not
             // round-trip.
@@ -83,10 +83,10 @@ namespace PrineMex.DL.CompiledModels
             azureType.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var azureZones = runtimeEntityType.AddProperty(
-                "AzureZones",
+                "ZonesInternal",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetProperty("AzureZones", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetField("<AzureZones>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetProperty("ZonesInternal", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetField("<ZonesInternal>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 25);
             azureZones.AddAnnotation("Relational:ColumnType", "varchar");
@@ -124,10 +124,10 @@ namespace PrineMex.DL.CompiledModels
             // Not nullable, so sentinel 0 marks an unset reference; a disk saved with 0 has no
             // matching resource group and fails the required relationship.
             var resourceGroupID = runtimeEntityType.AddProperty(
-                "ResourceGroupID",
+                "ResourceGroupId",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetProperty("ResourceGroupID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetField("<ResourceGroupID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetProperty("ResourceGroupId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.Disk).GetField("<ResourceGroupId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             // The column name differs from the property only in letter case; raw SQL and
             // migrations must use ResourceGroupId.
@@ -206,8 +206,8 @@ namespace PrineMex.DL.CompiledModels
             // Required with NoAction means every Disk must point at an existing resource group,
             // and deleting that group neither cascades to its disks nor nulls their reference, so
             // the disks have to be removed first.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ResourceGroupID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ResourceGroupId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.NoAction,
                 required: true,

@@ -34,10 +34,10 @@ namespace PrineMex.DL.CompiledModels
             // ID is filled by the database on insert; sentinel 0 marks an entity as new, so a
             // nonzero ID on a new object is taken as already set.
             var id = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(long),
-                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.DomainCredential).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.DomainCredential).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.DomainCredential).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.DomainCredential).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
@@ -126,7 +126,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("SystemID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 unique: false,

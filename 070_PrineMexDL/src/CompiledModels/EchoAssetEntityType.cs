@@ -52,7 +52,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(Guid),
                 propertyInfo: typeof(PrineMex.Domain.Echo.EntityBase).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Echo.EntityBase).GetField("k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Echo.EntityBase).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 valueGenerated: ValueGenerated.OnAdd,
                 jsonValueReaderWriter: null,
@@ -63,10 +63,10 @@ namespace PrineMex.DL.CompiledModels
             // key value comes from the database.
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var assetId = runtimeEntityType.AddProperty(
-                "AssetId",
+                "AssetID",
                 typeof(int?),
-                propertyInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetProperty("AssetID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetField("<AssetID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             assetId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var cloudMachineId = runtimeEntityType.AddProperty(
@@ -160,7 +160,7 @@ namespace PrineMex.DL.CompiledModels
         {
             // AssetId is nullable and the key is optional, so an EchoAsset can exist without any
             // inventory asset.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetID") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull,

@@ -47,7 +47,7 @@ namespace PrineMex.DL.CompiledModels
             // throws.
             var elasticGpuId = runtimeEntityType.AddProperty(
                 "ElasticGpuId",
-                typeof(int),
+                typeof(string),
                 propertyInfo: typeof(ElasticGpu).GetProperty("ElasticGpuId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ElasticGpu).GetField("<ElasticGpuId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,

@@ -76,7 +76,7 @@ namespace PrineMex.DL.CompiledModels
                 "Name",
                 typeof(string),
                 propertyInfo: typeof(EsxiCluster).GetProperty("Name", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
-                fieldInfo: typeof(EsxiCluster).GetField("_name", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.EsxiCluster).GetField("<Name>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 nullable: true,
                 maxLength: 20);
             name.AddAnnotation(

@@ -167,10 +167,10 @@ namespace PrineMex.DL.CompiledModels
             deviceOs.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var deviceOsLanguage = runtimeEntityType.AddProperty(
-                "DeviceOsLanguage",
+                "DeviceOSLanguage",
                 typeof(string),
-                propertyInfo: typeof(ActiveSyncDevice).GetProperty("DeviceOsLanguage", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(ActiveSyncDevice).GetField("<DeviceOsLanguage>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(ActiveSyncDevice).GetProperty("DeviceOSLanguage", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(ActiveSyncDevice).GetField("<DeviceOSLanguage>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: null,
                 nullable: true,
                 maxLength: 100);
@@ -214,7 +214,7 @@ namespace PrineMex.DL.CompiledModels
             // range filters on it in SQL compare strings, not points in time.
             var firstSyncTime = runtimeEntityType.AddProperty(
                 "FirstSyncTime",
-                typeof(string),
+                typeof(DateTime?),
                 propertyInfo: typeof(ActiveSyncDevice).GetProperty("FirstSyncTime", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ActiveSyncDevice).GetField("<FirstSyncTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: null,
@@ -238,7 +238,7 @@ namespace PrineMex.DL.CompiledModels
 
             var lastPolicyUpdateTime = runtimeEntityType.AddProperty(
                 "LastPolicyUpdateTime",
-                typeof(string),
+                typeof(DateTime?),
                 propertyInfo: typeof(ActiveSyncDevice).GetProperty("LastPolicyUpdateTime", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ActiveSyncDevice).GetField("<LastPolicyUpdateTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: null,
@@ -249,7 +249,7 @@ namespace PrineMex.DL.CompiledModels
 
             var lastSuccessSync = runtimeEntityType.AddProperty(
                 "LastSuccessSync",
-                typeof(string),
+                typeof(DateTime?),
                 propertyInfo: typeof(ActiveSyncDevice).GetProperty("LastSuccessSync", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ActiveSyncDevice).GetField("<LastSuccessSync>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: null,

@@ -126,10 +126,10 @@ namespace PrineMex.DL.CompiledModels
 
             // ID is a nullable bool and is not the key. The key is Entity_Created_DateTime.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
-                typeof(bool?),
-                propertyInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeGroup).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeGroup).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Id",
+                typeof(int),
+                propertyInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeGroup).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeGroup).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             iD.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

@@ -4,6 +4,7 @@
 namespace PrineMex.DL.CompiledModels
 {
     using System.Reflection;
+    using PrineMex.DL.Mappings;
     using Microsoft.EntityFrameworkCore;
     using Microsoft.EntityFrameworkCore.Infrastructure;
     using Microsoft.EntityFrameworkCore.Metadata;

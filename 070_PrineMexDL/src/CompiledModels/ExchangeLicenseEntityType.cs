@@ -32,10 +32,10 @@ namespace PrineMex.DL.CompiledModels
             // The CLR property ID maps to the column ExchangeLicenseID; the join entity and the
             // foreign keys below still refer to it by its CLR name.
             var id = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(ExchangeLicense).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(ExchangeLicense).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(ExchangeLicense).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeLicense).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -95,7 +95,7 @@ namespace PrineMex.DL.CompiledModels
             // Deleting an ExchangeServer cascades to its licences, and every licence must
             // reference a server because the relationship is required.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ExchangeServerID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
@@ -114,12 +114,12 @@ namespace PrineMex.DL.CompiledModels
             // key must already exist on the join entity or the lookup returns null.
             var runtimeSkipNavigation = declaringEntityType.AddSkipNavigation("Users",
                 targetEntityType,
-                joinEntityType.FindForeignKey(new[] { joinEntityType.FindProperty("ExchangeLicenseID") }, declaringEntityType.FindKey(new[] { declaringEntityType.FindProperty("ID") }), declaringEntityType),
+                joinEntityType.FindForeignKey(new[] { joinEntityType.FindProperty("ExchangeLicenseID") }, declaringEntityType.FindKey(new[] { declaringEntityType.FindProperty("Id") }), declaringEntityType),
                 collection: true,
                 onDependent: false,
                 typeof(List<ExchangeUser>),
                 propertyInfo: typeof(ExchangeLicense).GetProperty("Users", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(ExchangeLicense).GetField("_users", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(ExchangeLicense).GetField("<Users>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
 
             // The inverse exists only if the user entity's skip navigation was created first;
             // whichever side is built second links both directions, so the pairing holds

@@ -288,7 +288,7 @@ namespace PrineMex.DL.CompiledModels
 
             var forwardingAddress = runtimeEntityType.AddProperty(
                 "ForwardingAddress",
-                typeof(bool?),
+                typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetProperty("ForwardingAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetField("<ForwardingAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -420,7 +420,7 @@ namespace PrineMex.DL.CompiledModels
 
             var mailboxPlan = runtimeEntityType.AddProperty(
                 "MailboxPlan",
-                typeof(DateTime?),
+                typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetProperty("MailboxPlan", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetField("<MailboxPlan>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -689,7 +689,7 @@ namespace PrineMex.DL.CompiledModels
 
             var recoverableItemsQuota = runtimeEntityType.AddProperty(
                 "RecoverableItemsQuota",
-                typeof(bool?),
+                typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetProperty("RecoverableItemsQuota", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetField("<RecoverableItemsQuota>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -870,14 +870,13 @@ namespace PrineMex.DL.CompiledModels
                 nullable: true);
             transfers.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // UMEnabled is a non-nullable int and has no value generation. With sentinel 0, a
-            // value of 0 counts as "not set" for EF Core, but it is still written as 0.
+            // UMEnabled is a nullable bool and has no value generation.
             var umEnabled = runtimeEntityType.AddProperty(
                 "UMEnabled",
-                typeof(int),
+                typeof(bool?),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetProperty("UMEnabled", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetField("<UMEnabled>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                sentinel: 0);
+                sentinel: null);
             umEnabled.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var userName = runtimeEntityType.AddProperty(
@@ -945,7 +944,7 @@ namespace PrineMex.DL.CompiledModels
             // nvarchar(max) column cannot be an index key column.
             var whenMailboxCreated = runtimeEntityType.AddProperty(
                 "WhenMailboxCreated",
-                typeof(string),
+                typeof(DateTime?),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetProperty("WhenMailboxCreated", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetField("<WhenMailboxCreated>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);

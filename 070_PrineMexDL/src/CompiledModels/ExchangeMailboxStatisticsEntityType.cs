@@ -130,7 +130,7 @@ namespace PrineMex.DL.CompiledModels
 
             var itemCount = runtimeEntityType.AddProperty(
                 "ItemCount",
-                typeof(bool?),
+                typeof(int?),
                 propertyInfo: typeof(ExchangeMailboxStatistics).GetProperty("ItemCount", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ExchangeMailboxStatistics).GetField("<ItemCount>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -242,7 +242,7 @@ namespace PrineMex.DL.CompiledModels
             // stored without overflow.
             var totalDeletedItemSize = runtimeEntityType.AddProperty(
                 "TotalDeletedItemSize",
-                typeof(long?),
+                typeof(string),
                 propertyInfo: typeof(ExchangeMailboxStatistics).GetProperty("TotalDeletedItemSize", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ExchangeMailboxStatistics).GetField("<TotalDeletedItemSize>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);

@@ -242,10 +242,10 @@ namespace PrineMex.DL.CompiledModels
             isMailBoxTransportServer.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var isFrontEndTransportServer = runtimeEntityType.AddProperty(
-                "IsFrontEndTransportServer",
+                "IsFrontendTransportServer",
                 typeof(bool?),
-                propertyInfo: typeof(ExchangeServer).GetProperty("IsFrontEndTransportServer", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(ExchangeServer).GetField("<IsFrontEndTransportServer>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                propertyInfo: typeof(ExchangeServer).GetProperty("IsFrontendTransportServer", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(ExchangeServer).GetField("<IsFrontendTransportServer>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 nullable: true);
             isFrontEndTransportServer.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

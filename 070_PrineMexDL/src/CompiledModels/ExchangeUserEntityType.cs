@@ -41,7 +41,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Id", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_id", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Id>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 afterSaveBehavior: Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
                 valueGenerated: Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 sentinel: 0);
@@ -115,7 +115,7 @@ namespace PrineMex.DL.CompiledModels
                 "Department",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Department", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_department", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Department>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 1024,
                 nullable: true);
             department.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -125,7 +125,7 @@ namespace PrineMex.DL.CompiledModels
                 "DisplayName",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("DisplayName", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_displayName", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<DisplayName>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             displayName.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -375,7 +375,7 @@ namespace PrineMex.DL.CompiledModels
                 "Identity",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Identity", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_identity", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Identity>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             identity.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -407,7 +407,7 @@ namespace PrineMex.DL.CompiledModels
                 "Name",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Name", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_name", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Name>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256);
             name.AddAnnotation("Relational:ColumnType", "nvarchar");
             name.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -431,7 +431,7 @@ namespace PrineMex.DL.CompiledModels
                 "MicrosoftOnlineServicesId",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("MicrosoftOnlineServicesId", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_microsoftOnlineServicesId", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<MicrosoftOnlineServicesId>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             microsoftOnlineServicesId.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -442,7 +442,7 @@ namespace PrineMex.DL.CompiledModels
                 "Notes",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Notes", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_notes", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Notes>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 300,
                 nullable: true);
             notes.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -452,7 +452,7 @@ namespace PrineMex.DL.CompiledModels
                 "Office",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Office", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_office", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Office>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             office.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -462,7 +462,7 @@ namespace PrineMex.DL.CompiledModels
                 "OrganizationalUnit",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("OrganizationalUnit", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_organizationalUnit", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<OrganizationalUnit>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             organizationalUnit.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -536,7 +536,7 @@ namespace PrineMex.DL.CompiledModels
                 "Title",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("Title", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_title", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<Title>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 50,
                 nullable: true);
             title.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -614,7 +614,7 @@ namespace PrineMex.DL.CompiledModels
                 "UserPrincipalName",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("UserPrincipalName", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_userPrincipalName", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<UserPrincipalName>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             userPrincipalName.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -665,7 +665,7 @@ namespace PrineMex.DL.CompiledModels
                 "StreetAddress",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetProperty("StreetAddress", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeUser).GetField("_streetAddress", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.Exchange.ExchangeUser).GetField("<StreetAddress>k__BackingField", System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance),
                 maxLength: 256,
                 nullable: true);
             streetAddress.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -840,7 +840,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(System.Collections.Generic.List<PrineMex.Domain.Exchange.ExchangeUser>),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeServer).GetProperty("Users", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeServer).GetField("_users", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeServer).GetField("<Users>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 eagerLoaded: false);
 

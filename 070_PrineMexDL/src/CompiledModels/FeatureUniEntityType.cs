@@ -32,10 +32,10 @@ namespace PrineMex.DL.CompiledModels
             // Identity key, left out of the INSERT while it equals 0 and read back afterwards.
             // Changing it after save throws.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Features.FeatureUni).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Features.FeatureUni).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Features.FeatureUni).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Features.FeatureUni).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 beforeSaveBehavior: PropertySaveBehavior.Save,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
@@ -92,7 +92,7 @@ namespace PrineMex.DL.CompiledModels
             displayItem.AddAnnotation("Relational:ColumnName", "ItemDisplay");
             displayItem.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // Primary key on ID. Feature foreign keys resolve it through FindProperty("ID"), so
+            // Primary key on ID. Feature foreign keys resolve it through FindProperty("Id"), so
             // renaming the property breaks those lookups.
             var key = runtimeEntityType.AddKey(
                 new[] { iD });

@@ -110,10 +110,10 @@ namespace PrineMex.DL.CompiledModels
             fileName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var fileVersion = runtimeEntityType.AddProperty(
-                "FileVersion",
+                "FileVersionString",
                 typeof(string),
-                typeof(global::PrineMex.Domain.FileVersion).GetProperty("FileVersion", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
-                typeof(global::PrineMex.Domain.FileVersion).GetField("<FileVersion>k__BackingField", BindingFlags.DeclaredOnly | BindingFlags.NonPublic | BindingFlags.Instance),
+                typeof(global::PrineMex.Domain.FileVersion).GetProperty("FileVersionString", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
+                typeof(global::PrineMex.Domain.FileVersion).GetField("<FileVersionString>k__BackingField", BindingFlags.DeclaredOnly | BindingFlags.NonPublic | BindingFlags.Instance),
                 propertyAccessMode: PropertyAccessMode.Field,
                 nullable: true,
                 maxLength: 100,

@@ -38,7 +38,7 @@ namespace PrineMex.DL.CompiledModels
             // renaming that field makes GetField return null. Sentinel 0 means a Host whose HostID
             // is still 0 counts as new and gets its value from the database on insert. Throw means
             // changing HostID after the row is saved raises an exception.
-            var host = runtimeEntityType.AddProperty("HostID", typeof(int), typeof(Host).GetProperty("HostID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(Host).GetField("_HostID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: false, concurrencyToken: false, valueGenerated: ValueGenerated.OnAdd, beforeSaveBehavior: PropertySaveBehavior.Save, afterSaveBehavior: PropertySaveBehavior.Throw, sentinel: 0);
+            var host = runtimeEntityType.AddProperty("HostId", typeof(string), typeof(Host).GetProperty("HostId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(global::PrineMex.Domain.AWS.EC2.Host).GetField("<HostId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: false, concurrencyToken: false, valueGenerated: ValueGenerated.OnAdd, beforeSaveBehavior: PropertySaveBehavior.Save, afterSaveBehavior: PropertySaveBehavior.Throw, sentinel: 0);
             host.AddAnnotation("Relational:ColumnName", "HostID");
             // SQL Server assigns the value as an identity column on insert, and EF reads it back
             // into _HostID. Example: after saving, a new Host with HostID 0 comes back with the

@@ -9,7 +9,6 @@ using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.Storage.Json;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Microsoft.EntityFrameworkCore.ValueGeneration;
-using PrineMex.Domain.Enums.NetworkDiscovery;
 
 namespace PrineMex.DL.CompiledModels
 {
@@ -51,10 +50,10 @@ namespace PrineMex.DL.CompiledModels
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
             var linkStatus = runtimeEntityType.AddProperty(
-                "LinkStatus",
-                typeof(LinkStatus),
-                propertyInfo: typeof(global::PrineMex.Domain.OT.HubLink).GetProperty("LinkStatus", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.OT.HubLink).GetField("<LinkStatus>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                "ApprovalStatus",
+                typeof(global::PrineMex.Domain.OT.LinkStatus),
+                propertyInfo: typeof(global::PrineMex.Domain.OT.HubLink).GetProperty("ApprovalStatus", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.HubLink).GetField("<ApprovalStatus>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
             // The enum is compared through its provider value, so any LinkStatus that converts to
             // 0 counts as unset rather than as a real value.
             linkStatus.SetSentinelFromProviderValue(0);

@@ -395,7 +395,7 @@ namespace PrineMex.DL.CompiledModels
             // not unique in this model. The key is RecId, which maps to column "id".
             var Id = runtimeEntityType.AddProperty(
                 "Id",
-                typeof(string),
+                typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.AWS.EC2.Instance).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.Instance).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,

@@ -29,7 +29,7 @@ namespace PrineMex.DL.CompiledModels
             var id = runtimeEntityType.AddProperty("Id", typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 sentinel: 0,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
@@ -43,7 +43,7 @@ namespace PrineMex.DL.CompiledModels
             var overriddenFromStepOne = runtimeEntityType.AddProperty("OverriddenFromStepOne", typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetProperty("OverriddenFromStepOne", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetField("<OverriddenFromStepOne>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true,
                 maxLength: 128);
             overriddenFromStepOne.AddAnnotation("Relational:ColumnName", "OverriddenFromStepOne");
@@ -53,7 +53,7 @@ namespace PrineMex.DL.CompiledModels
             var systemCredentialId = runtimeEntityType.AddProperty("SystemCredentialId", typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetProperty("SystemCredentialId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetField("<SystemCredentialId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 sentinel: 0);
             systemCredentialId.AddAnnotation("Relational:ColumnName", "SystemCredentialId");
             systemCredentialId.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -65,7 +65,7 @@ namespace PrineMex.DL.CompiledModels
             var authenticationStepOrder = runtimeEntityType.AddProperty("AuthenticationStepOrder", typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetProperty("AuthenticationStepOrder", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetField("<AuthenticationStepOrder>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 sentinel: 0);
             authenticationStepOrder.AddAnnotation("Relational:ColumnName", "AuthenticationStepOrder");
@@ -74,7 +74,7 @@ namespace PrineMex.DL.CompiledModels
             var intuneV2ScanningTargetId = runtimeEntityType.AddProperty("IntuneV2ScanningTargetId", typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetProperty("IntuneV2ScanningTargetId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.ScanningTargetCredentials.ScanningTargetCredential<global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget>).GetField("<IntuneV2ScanningTargetId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 sentinel: 0);
             intuneV2ScanningTargetId.AddAnnotation("Relational:ColumnName", "IntuneV2ScanningTargetId");
             intuneV2ScanningTargetId.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);

@@ -26,7 +26,7 @@ public class IntuneV2ScanningTargetEntityType
         // Id is an identity column, and the store fills it in on insert. Sentinel 0 means an int
         // Id of 0 counts as not yet set. After save, PropertySaveBehavior.Throw makes any change
         // to Id an error, so the key is immutable once stored.
-        var id = runtimeEntityType.AddProperty("Id", typeof(int), typeof(global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(global::PrineMex.Domain.ScanningTargets.IntuneV2ScanningTarget).GetField("id", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, false, false, ValueGenerated.OnAdd, PropertySaveBehavior.Save, PropertySaveBehavior.Throw, sentinel: 0);
+        var id = runtimeEntityType.AddProperty("Id", typeof(int), typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, false, false, ValueGenerated.OnAdd, PropertySaveBehavior.Save, PropertySaveBehavior.Throw, sentinel: 0);
         // The ColumnOrder values are Id 1, TenantId 2, SiteId 3, Domain 4, Host 5, ClientArguments
         // 6 and LastScan 9. They only fix the column order when the table is created, and they
         // must stay distinct. Columns with no order are placed after these.

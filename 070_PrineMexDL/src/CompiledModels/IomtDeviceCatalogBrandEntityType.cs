@@ -37,10 +37,10 @@ namespace PrineMex.DL.CompiledModels
             // The caller must set ID before insert. The sentinel of 0 is the value EF treats as
             // "not set" when it decides whether an entity is new.
             var ID = runtimeEntityType.AddProperty(
-                "ID",
-                typeof(long),
-                propertyInfo: typeof(IomtDeviceCatalogBrand).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(IomtDeviceCatalogBrand).GetField("<ID>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Id",
+                typeof(int),
+                propertyInfo: typeof(IomtDeviceCatalogBrand).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(IomtDeviceCatalogBrand).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0L);
             ID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

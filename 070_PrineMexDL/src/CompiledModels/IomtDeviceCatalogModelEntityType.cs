@@ -29,7 +29,7 @@ namespace PrineMex.DL.CompiledModels
             // already saved makes SaveChanges throw instead of issuing an update.
             var id = runtimeEntityType.AddProperty(
                 "Id",
-                typeof(long),
+                typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.IoMT.IomtDeviceCatalogModel).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.IoMT.IomtDeviceCatalogModel).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,

@@ -50,7 +50,7 @@ namespace PrineMex.DL.CompiledModels
             // Entity Framework treats as "not set" when deciding whether the entity is new.
             var Id = runtimeEntityType.AddProperty(
                 "Id",
-                typeof(long),
+                typeof(int),
                 propertyInfo: typeof(IomtDeviceCatalogOs).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(IomtDeviceCatalogOs).GetField("<Id>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Throw,

@@ -31,7 +31,7 @@ public class IomtDeviceExtendedInformationEntityType
         // on insert, and changing Id after saving throws.
         var id = runtimeEntityType.AddProperty(
             "Id",
-            typeof(int),
+            typeof(Guid),
             propertyInfo: typeof(global::PrineMex.Domain.IoMT.IomtDeviceExtendedInformation).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
             fieldInfo: typeof(global::PrineMex.Domain.IoMT.IomtDeviceExtendedInformation).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,

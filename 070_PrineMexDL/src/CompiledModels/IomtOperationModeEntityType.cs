@@ -40,10 +40,10 @@ namespace PrineMex.DL.CompiledModels
                 keyCount: 1);
 
             var iD = runtimeEntityType.AddProperty(
-                "ID",
-                typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.IoMT.IomtOperationMode).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.IoMT.IomtOperationMode).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Id",
+                typeof(Guid),
+                propertyInfo: typeof(global::PrineMex.Domain.IoMT.IomtOperationMode).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.IoMT.IomtOperationMode).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -115,7 +115,7 @@ namespace PrineMex.DL.CompiledModels
             // and deleting a device also deletes its modes, both the ones in the database and any
             // tracked in the context.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("DeviceID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

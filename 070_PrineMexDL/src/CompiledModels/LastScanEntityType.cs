@@ -9,7 +9,7 @@ namespace PrineMex.DL.CompiledModels
     {
         public static global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType Create(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeModel model, global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType baseEntityType = null)
         {
-            var runtimeEntityType = model.AddEntityType("Service.Domain.LastScan", typeof(global::PrineMex.Domain.LastScan), baseEntityType, propertyCount: 4, keyCount: 1);
+            var runtimeEntityType = model.AddEntityType("PrineMex.Domain.LastScan", typeof(global::PrineMex.Domain.LastScan), baseEntityType, propertyCount: 4, keyCount: 1);
 
             var id = runtimeEntityType.AddProperty("Id", typeof(int), propertyInfo: typeof(global::PrineMex.Domain.LastScan).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!, fieldInfo: typeof(global::PrineMex.Domain.LastScan).GetField("_Id", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!, propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField, afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw, sentinel: 0);
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);

@@ -73,9 +73,9 @@ namespace PrineMex.DL.CompiledModels
             // numeric, so callers must parse and validate it.
             var ldapPort = runtimeEntityType.AddProperty(
                 "LdapPort",
-                typeof(string),
+                typeof(int?),
                 propertyInfo: typeof(LdapConfiguration).GetProperty("LdapPort", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LdapConfiguration).GetField("_ldapPort", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ActiveDirectory.LdapConfiguration).GetField("<LdapPort>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 concurrencyToken: false,

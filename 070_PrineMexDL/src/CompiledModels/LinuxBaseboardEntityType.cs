@@ -53,7 +53,7 @@ namespace PrineMex.DL.CompiledModels
                 "AssetId",
                 typeof(int),
                 propertyInfo: typeof(LinuxBaseboard).GetProperty("AssetId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxBaseboard).GetField("_assetId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxBaseboard).GetField("<AssetId>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,
                 sentinel: 0);
             // AssetId is set by the application and takes no value from the database. With a
@@ -77,7 +77,7 @@ namespace PrineMex.DL.CompiledModels
                 "Manufacturer",
                 typeof(string),
                 propertyInfo: typeof(LinuxBaseboard).GetProperty("Manufacturer", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxBaseboard).GetField("_manufacturer", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxBaseboard).GetField("<Manufacturer>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,
                 maxLength: 50);
@@ -102,7 +102,7 @@ namespace PrineMex.DL.CompiledModels
                 "SerialNumber",
                 typeof(string),
                 propertyInfo: typeof(LinuxBaseboard).GetProperty("SerialNumber", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxBaseboard).GetField("_serialNumber", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxBaseboard).GetField("<SerialNumber>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,
                 maxLength: 50);
@@ -113,7 +113,7 @@ namespace PrineMex.DL.CompiledModels
                 "Version",
                 typeof(string),
                 propertyInfo: typeof(LinuxBaseboard).GetProperty("Version", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxBaseboard).GetField("_version", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxBaseboard).GetField("<Version>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,
                 maxLength: 50);

@@ -140,7 +140,7 @@ namespace PrineMex.DL.CompiledModels
             // about 2 GB; a bigger size cannot be stored.
             var size = runtimeEntityType.AddProperty(
                 "Size",
-                typeof(int?),
+                typeof(long?),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxFileInfo).GetProperty("Size", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxFileInfo).GetField("<Size>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 nullable: true,

@@ -36,10 +36,10 @@ public class LinuxGraphicsCardEntityType
         // ID is filled by the database on insert, and a value of 0 means "not yet assigned".
         // Changing ID after a save throws instead of issuing an update.
         var gID = runtimeEntityType.AddProperty(
-            "ID",
+            "Id",
             typeof(int),
-            propertyInfo: typeof(LinuxGraphicsCard).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(LinuxGraphicsCard).GetField("_iD", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+            propertyInfo: typeof(LinuxGraphicsCard).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxGraphicsCard).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
             valueGenerated: ValueGenerated.OnAdd,
             afterSaveBehavior: PropertySaveBehavior.Throw,
             sentinel: 0);
@@ -157,7 +157,7 @@ public class LinuxGraphicsCardEntityType
         // card row cannot exist without an asset, and deleting that asset deletes its graphics
         // card rows through the cascade.
         var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("GPU_ID")! },
-            principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID")! })!,
+            principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!,
             principalEntityType,
             deleteBehavior: DeleteBehavior.Cascade,
             required: true);

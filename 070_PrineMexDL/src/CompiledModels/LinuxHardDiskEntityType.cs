@@ -120,10 +120,10 @@ namespace PrineMex.DL.CompiledModels
             drivelabel.AddAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var filesystem = runtimeEntityType.AddProperty(
-                "FileSystem",
+                "Filesystem",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxHardDisk).GetProperty("FileSystem", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxHardDisk).GetField("<FileSystem>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxHardDisk).GetProperty("Filesystem", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxHardDisk).GetField("<Filesystem>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 100);
             // File system names may use up to 100 characters, unlike the 30 for labels and

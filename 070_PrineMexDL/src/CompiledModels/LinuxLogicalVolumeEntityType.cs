@@ -64,13 +64,13 @@ namespace PrineMex.DL.CompiledModels
             lvName.AddAnnotation("CompiledModel:Sidecar:/Metadata/Relational/ColumnCustomTypeSchema:0:", "nvarchar(500)");
             lvName.AddAnnotation("CompiledModel:Sidecar:/Relational/SqlServer/ValueGenerationStrategy:0:", SqlServerValueGenerationStrategy.None);
 
-            // LvTime is stored as datetime2(7), which keeps 100-nanosecond precision and the full
+            // CreationTime is stored as datetime2(7), which keeps 100-nanosecond precision and the full
             // DateTime range.
             var lvTime = runtimeEntityType.AddProperty(
-                "LvTime",
+                "CreationTime",
                 typeof(DateTime?),
-                propertyInfo: typeof(LinuxLogicalVolume).GetProperty("LvTime", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxLogicalVolume).GetField("<LvTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(LinuxLogicalVolume).GetProperty("CreationTime", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(LinuxLogicalVolume).GetField("<CreationTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 afterSaveBehavior: PropertySaveBehavior.Save,
                 sentinel: null);
@@ -90,10 +90,10 @@ namespace PrineMex.DL.CompiledModels
             lvUuid.AddAnnotation("CompiledModel:Sidecar:/Relational/SqlServer/ValueGenerationStrategy:0:", SqlServerValueGenerationStrategy.None);
 
             var lvTime2 = runtimeEntityType.AddProperty(
-                "LvTime",
+                "LastChanged",
                 typeof(DateTime),
-                propertyInfo: typeof(LinuxLogicalVolume).GetProperty("LvTime", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxLogicalVolume).GetField("<LvTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(LinuxLogicalVolume).GetProperty("LastChanged", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(LinuxLogicalVolume).GetField("<LastChanged>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Save,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             lvTime2.AddAnnotation("CompiledModel:Sidecar:/Metadata/Relational/ColumnCustomTypeSchema:0:", "datetime2(7)");

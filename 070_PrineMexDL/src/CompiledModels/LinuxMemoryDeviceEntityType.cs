@@ -213,7 +213,7 @@ namespace PrineMex.DL.CompiledModels
                 "Type",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetProperty("Type", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetField("<TypeValue>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetField("<Type>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 PropertyAccessMode.PreferField,
                 nullable: true,
                 concurrencyToken: false,

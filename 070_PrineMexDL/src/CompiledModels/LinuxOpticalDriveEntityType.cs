@@ -46,10 +46,10 @@ namespace PrineMex.DL.CompiledModels
             linuxOpticalDriveID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
             var assetID = runtimeEntityType.AddProperty(
-                "AssetID",
+                "AssetId",
                 typeof(int),
-                propertyInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetProperty("AssetID", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetField("_assetID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetProperty("AssetId", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxOpticalDrive).GetField("<AssetId>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 sentinel: 0);
             // No value generation is used: AssetID always comes from the application or the
             // relationship.
@@ -121,7 +121,7 @@ namespace PrineMex.DL.CompiledModels
                 "Vendor",
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetProperty("Vendor", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetField("_vendor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxOpticalDrive).GetField("<Vendor>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
             vendor.AddAnnotation("Relational:ColumnName", "Vendor");
@@ -146,7 +146,7 @@ namespace PrineMex.DL.CompiledModels
             // This is a required foreign key from AssetID with cascade delete. Deleting the owning
             // asset deletes its optical drive rows too, and a drive row cannot be saved without an
             // asset.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetID") },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("LinuxOpticalDriveID") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
@@ -159,7 +159,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: true,
                 typeof(PrineMex.Domain.Asset),
                 propertyInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetProperty("Asset", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetField("_asset", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(PrineMex.Domain.Linux.LinuxOpticalDrive).GetField("<Asset>k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly));
 
             return runtimeForeignKey;
         }

@@ -31,7 +31,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("_id", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 afterSaveBehavior: Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -47,7 +47,7 @@ namespace PrineMex.DL.CompiledModels
                 "AssetId",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetProperty("AssetId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("_assetId", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("<AssetId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 sentinel: 0);
@@ -103,7 +103,7 @@ namespace PrineMex.DL.CompiledModels
                 "Model",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetProperty("Model", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("_model", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("<Model>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 valueGenerated: Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -115,7 +115,7 @@ namespace PrineMex.DL.CompiledModels
                 "Name",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetProperty("Name", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("_name", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("<Name>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true,
                 valueGenerated: Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -243,7 +243,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: true,
                 typeof(global::PrineMex.Domain.Asset),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetProperty("Asset", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("_asset", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxPhysicalHardDisk).GetField("<Asset>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
             return runtimeForeignKey;
         }
 

@@ -213,14 +213,12 @@ namespace PrineMex.DL.CompiledModels
             versionArch.AddAnnotation("Relational:ColumnType", "<column type>");
             versionArch.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // Locale holds a LinuxSoftwareType enum value. The sentinel is set from the stored
-            // value 0, so the enum member that stores as 0 counts as "not set".
+            // Type: the package type as a string.
             var locale = runtimeEntityType.AddProperty(
-                "Locale",
-                typeof(LinuxSoftwareType),
-                propertyInfo: typeof(LinuxSoftware).GetProperty("Locale", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxSoftware).GetField("<Locale>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
-            locale.SetSentinelFromProviderValue(0);
+                "Type",
+                typeof(string),
+                propertyInfo: typeof(LinuxSoftware).GetProperty("Type", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(LinuxSoftware).GetField("<Type>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
             locale.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var versionSuffix = runtimeEntityType.AddProperty(

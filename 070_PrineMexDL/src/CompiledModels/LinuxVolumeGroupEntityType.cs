@@ -1,6 +1,7 @@
 namespace PrineMex.DL.CompiledModels
 {
     using Microsoft.EntityFrameworkCore;
+    using PrineMex.DL.Mappings;
     using Microsoft.EntityFrameworkCore.Infrastructure;
     using Microsoft.EntityFrameworkCore.Metadata;
     using Microsoft.EntityFrameworkCore.Metadata.Conventions;

@@ -1,5 +1,4 @@
 namespace PrineMex.DL.CompiledModels {
-    using PrineMex.Domain.Enums.LocalInstallationNotification;
     using PrineMex.Domain.LocalInstallationNotifications;
     using Microsoft.EntityFrameworkCore.ChangeTracking;
     using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -55,23 +54,16 @@ namespace PrineMex.DL.CompiledModels {
 
             var category = runtimeEntityType.AddProperty(
                 "Category",
-                typeof(Category),
+                typeof(string),
                 propertyInfo: typeof(LocalInstallationNotification).GetProperty("Category", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(LocalInstallationNotification).GetField("<Category>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
-            // The sentinel is set through the provider value, so an enum member whose stored value
-            // is 0 counts as the default. EF then treats that member as unset when it decides
-            // which values to write on insert.
-            category.SetSentinelFromProviderValue(0);
             category.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var criticality = runtimeEntityType.AddProperty(
                 "Criticality",
-                typeof(Criticality),
+                typeof(string),
                 propertyInfo: typeof(LocalInstallationNotification).GetProperty("Criticality", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(LocalInstallationNotification).GetField("<Criticality>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
-            // Same rule as Category: a Criticality whose stored value is 0 is treated as the
-            // default.
-            criticality.SetSentinelFromProviderValue(0);
             criticality.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             runtimeEntityType.AddProperty(

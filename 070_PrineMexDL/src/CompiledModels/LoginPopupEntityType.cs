@@ -76,14 +76,10 @@ namespace PrineMex.DL.CompiledModels
                 SqlServerValueGenerationStrategy.None);
 
             var systemPermissionIdProperty = runtimeEntityType.AddProperty(
-                "SystemPermissionId",
-                typeof(PrineMex.Domain.Enums.SystemPermission),
-                propertyInfo: typeof(PrineMex.Domain.LoginPopup).GetProperty("SystemPermissionId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.LoginPopup).GetField("<SystemPermissionId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
-            // The sentinel is given as the stored integer 0, so an enum value whose number is 0
-            // reads as unset. If that value should be stored deliberately, the sentinel must
-            // change as well.
-            systemPermissionIdProperty.SetSentinelFromProviderValue(0);
+                "PermissionId",
+                typeof(int),
+                propertyInfo: typeof(PrineMex.Domain.LoginPopup).GetProperty("PermissionId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.LoginPopup).GetField("<PermissionId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
             systemPermissionIdProperty.AddAnnotation(
                 "SqlServer:ValueGenerationStrategy",
                 SqlServerValueGenerationStrategy.None);
@@ -104,13 +100,10 @@ namespace PrineMex.DL.CompiledModels
                 SqlServerValueGenerationStrategy.None);
 
             var loginPopupTypeIdProperty = runtimeEntityType.AddProperty(
-                "LoginPopupTypeId",
-                typeof(PrineMex.Domain.Enums.LoginPopupType),
-                propertyInfo: typeof(PrineMex.Domain.LoginPopup).GetProperty("LoginPopupTypeId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.LoginPopup).GetField("<LoginPopupTypeId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
-            // This works like SystemPermissionId: the stored value 0 is treated as the unset
-            // default for the popup kind.
-            loginPopupTypeIdProperty.SetSentinelFromProviderValue(0);
+                "Type",
+                typeof(string),
+                propertyInfo: typeof(PrineMex.Domain.LoginPopup).GetProperty("Type", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.LoginPopup).GetField("<Type>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
             loginPopupTypeIdProperty.AddAnnotation(
                 "SqlServer:ValueGenerationStrategy",
                 SqlServerValueGenerationStrategy.None);

@@ -22,8 +22,8 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.Domain.OT.MainModuleExtendedInformation",
-                typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation),
+                "PrineMex.Domain.OT.ModuleExtendedInformation",
+                typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation),
                 baseEntityType,
                 propertyCount: 4,
                 foreignKeyCount: 1,
@@ -35,8 +35,8 @@ namespace PrineMex.DL.CompiledModels
             var rowId = runtimeEntityType.AddProperty(
                 "RowId",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetProperty("RowId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetField("<RowId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetProperty("RowId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetField("<RowId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
@@ -49,8 +49,8 @@ namespace PrineMex.DL.CompiledModels
             var key = runtimeEntityType.AddProperty(
                 "Key",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetProperty("Key", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetField("Key", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetProperty("Key", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetField("<Key>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: null,
                 maxLength: 100);
@@ -62,8 +62,8 @@ namespace PrineMex.DL.CompiledModels
             var moduleGuid = runtimeEntityType.AddProperty(
                 "ModuleGuid",
                 typeof(Guid),
-                propertyInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetProperty("ModuleGuid", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetField("ModuleGuid", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetProperty("ModuleGuid", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetField("ModuleGuid", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
@@ -78,8 +78,8 @@ namespace PrineMex.DL.CompiledModels
             var value = runtimeEntityType.AddProperty(
                 "Value",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetProperty("Value", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.OT.MainModuleExtendedInformation).GetField("<Value>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetProperty("Value", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.ModuleExtendedInformation).GetField("<Value>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 concurrencyToken: false,
@@ -122,7 +122,7 @@ namespace PrineMex.DL.CompiledModels
             var extendedInformations = principalEntityType.AddNavigation("ExtendedInformations",
                 runtimeForeignKey,
                 onDependent: false,
-                typeof(List<global::PrineMex.Domain.OT.MainModuleExtendedInformation>),
+                typeof(List<global::PrineMex.Domain.OT.ModuleExtendedInformation>),
                 propertyInfo: typeof(global::PrineMex.Domain.OT.MainModule).GetProperty("ExtendedInformations", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.OT.MainModule).GetField("<ExtendedInformations>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField);

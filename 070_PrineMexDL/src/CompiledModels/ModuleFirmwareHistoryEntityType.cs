@@ -20,7 +20,7 @@ namespace PrineMex.DL.CompiledModels
             // properties, keys, indexes and foreign keys added below; adding a column means
             // raising propertyCount too.
             var runtimeEntityType = model.AddEntityType(
-                "ModuleFirmwareHistory",
+                "PrineMex.Domain.OT.ModuleFirmwareHistory",
                 typeof(PrineMex.Domain.OT.ModuleFirmwareHistory),
                 baseEntityType,
                 sharedClrType: false,
@@ -34,10 +34,10 @@ namespace PrineMex.DL.CompiledModels
                 triggerCount: 0);
 
             var id = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(Guid),
-                propertyInfo: typeof(ModuleFirmwareHistory).GetProperty("ID", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
-                fieldInfo: typeof(ModuleFirmwareHistory).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
+                propertyInfo: typeof(ModuleFirmwareHistory).GetProperty("Id", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
+                fieldInfo: typeof(ModuleFirmwareHistory).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: new Guid("{00000000-0000-0000-0000-000000000000}"));
             id.AddAnnotation("Relational:DefaultValueSql", "NEWID()");
@@ -101,7 +101,7 @@ namespace PrineMex.DL.CompiledModels
             // A required foreign key with cascade delete: removing a Module deletes its firmware
             // history rows, and ModuleId must match an existing Module ID.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ModuleId")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

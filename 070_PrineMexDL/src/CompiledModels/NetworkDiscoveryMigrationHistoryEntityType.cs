@@ -90,7 +90,7 @@ namespace PrineMex.DL.CompiledModels
 
             runtimeEntityType.AddProperty(
                 "NetworkDiscoveryMigrationId",
-                typeof(int),
+                typeof(Guid),
                 propertyInfo: typeof(global::PrineMex.Domain.Lec.NetworkDiscoveryMigrationHistory).GetProperty("NetworkDiscoveryMigrationId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Lec.NetworkDiscoveryMigrationHistory).GetField("<NetworkDiscoveryMigrationId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,

@@ -33,7 +33,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(AzureBaseType).GetProperty("Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AzureBaseType).GetField("_Id", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("<Id>k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -130,7 +130,7 @@ namespace PrineMex.DL.CompiledModels
                 "NetworkInterfaceId",
                 typeof(int),
                 propertyInfo: typeof(NetworkInterfaceIpConfiguration).GetProperty("NetworkInterfaceId", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(NetworkInterfaceIpConfiguration).GetField("_NetworkInterfaceId", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.NetworkInterfaceIpConfiguration).GetField("<NetworkInterfaceId>k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.Never,
                 sentinel: 0);
             // The column name is pinned explicitly, so renaming the CLR property alone does not

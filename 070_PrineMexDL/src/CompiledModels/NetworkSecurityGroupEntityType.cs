@@ -26,7 +26,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("UnreadableField1", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.AzureBaseType).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferFieldDuringConstruction,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
@@ -88,7 +88,7 @@ namespace PrineMex.DL.CompiledModels
                 "ResourceGroupId",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.NetworkSecurityGroup).GetProperty("ResourceGroupId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.NetworkSecurityGroup).GetField("UnreadableField6", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.NetworkSecurityGroup).GetField("<ResourceGroupId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferFieldDuringConstruction,
                 sentinel: 0);
             resourceGroupId.AddAnnotation("UnreadableAnnotation3", "UnreadableValue2");
@@ -143,7 +143,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(global::System.Collections.Generic.List<global::PrineMex.Domain.AzureScanning.NetworkSecurityGroup>),
                 propertyInfo: typeof(global::PrineMex.Domain.AzureScanning.ResourceGroup).GetProperty("NetworkSecurityGroups", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.ResourceGroup).GetField("_networkSecurityGroups", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AzureScanning.ResourceGroup).GetField("<NetworkSecurityGroups>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferFieldDuringConstruction);
             return runtimeForeignKey;
         }

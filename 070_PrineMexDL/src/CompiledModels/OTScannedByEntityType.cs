@@ -9,7 +9,6 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Microsoft.EntityFrameworkCore.Metadata.Conventions;
 using PrineMex.Domain.OT;
-using PrineMex.Domain.Enums.NetworkDiscovery.OT;
 
 #pragma warning disable 219, 612, 618
 #nullable disable
@@ -51,10 +50,10 @@ namespace PrineMex.DL.CompiledModels
             // afterSaveBehavior Throw means changing the key of a saved row raises an error
             // instead of updating it.
             var id = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(Guid),
-                propertyInfo: typeof(OTScannedBy).GetProperty("ID", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
-                fieldInfo: typeof(OTScannedBy).GetField("_iD", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(OTScannedBy).GetProperty("Id", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.OTScannedBy).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
@@ -99,10 +98,10 @@ namespace PrineMex.DL.CompiledModels
             lastUpdateDate.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var mainModuleID = runtimeEntityType.AddProperty(
-                "MainModuleID",
+                "MainModuleId",
                 typeof(Guid),
-                propertyInfo: typeof(OTScannedBy).GetProperty("MainModuleID", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
-                fieldInfo: typeof(OTScannedBy).GetField("_mainModuleID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(OTScannedBy).GetProperty("MainModuleId", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
+                fieldInfo: typeof(global::PrineMex.Domain.OT.OTScannedBy).GetField("<MainModuleId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
@@ -115,19 +114,15 @@ namespace PrineMex.DL.CompiledModels
 
             var networkProtocol = runtimeEntityType.AddProperty(
                 "NetworkProtocol",
-                typeof(NetworkProtocol),
+                typeof(string),
                 propertyInfo: typeof(OTScannedBy).GetProperty("NetworkProtocol", BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance),
-                fieldInfo: typeof(OTScannedBy).GetField("_networkProtocol", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(OTScannedBy).GetField("<NetworkProtocol>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
                 valueGenerated: ValueGenerated.Never,
                 afterSaveBehavior: PropertySaveBehavior.Save,
                 beforeSaveBehavior: PropertySaveBehavior.Save);
-            // The sentinel is set from the provider value 0 rather than from an enum member, so
-            // the enum value whose stored form is 0 counts as "not set" when EF decides whether to
-            // send the column on insert.
-            networkProtocol.SetSentinelFromProviderValue(0);
             networkProtocol.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // ScanIteration uses 0 as its sentinel, so a record saved for round 0 looks unset to
@@ -264,8 +259,8 @@ namespace PrineMex.DL.CompiledModels
             // Each record must point at an existing main module through MainModuleID; deleting
             // that module cascades and removes all of its scanned-by rows. The key is not unique,
             // so one module can carry many records, one per scanner or round.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("MainModuleID")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID")! })!,
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("MainModuleId")! },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true,

@@ -314,10 +314,10 @@ namespace PrineMex.DL.CompiledModels
             windowsCurrentBuild.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var deviceID = runtimeEntityType.AddProperty(
-                "DeviceID",
-                typeof(DateTime?),
-                propertyInfo: typeof(ActiveSyncDevice).GetProperty("DeviceID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(ActiveSyncDevice).GetField("<DeviceID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "DeviceId",
+                typeof(string),
+                propertyInfo: typeof(ActiveSyncDevice).GetProperty("DeviceId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(ActiveSyncDevice).GetField("<DeviceId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             deviceID.AddAnnotation("Relational:ColumnType", "datetime");
             deviceID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

@@ -65,9 +65,9 @@ namespace PrineMex.DL.CompiledModels
             // is allowed unless the entity class forbids it.
             var OrganizationId = runtimeEntityType.AddProperty(
                 "OrganizationId",
-                typeof(string),
+                typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365AssignedPlan).GetProperty("OrganizationId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365AssignedPlan).GetField("OrganizationId", global::System.Reflection.BindingFlags.DeclaredOnly | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic),
+                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365AssignedPlan).GetField("<OrganizationId>k__BackingField", global::System.Reflection.BindingFlags.DeclaredOnly | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 maxLength: 32);
             OrganizationId.AddAnnotation("Relational:ColumnName", "OrganizationId");
@@ -101,9 +101,9 @@ namespace PrineMex.DL.CompiledModels
             // The empty Guid is the sentinel, so a UserId left at Guid.Empty reads as unset.
             var UserId = runtimeEntityType.AddProperty(
                 "UserId",
-                typeof(global::System.Guid),
+                typeof(int?),
                 propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365AssignedPlan).GetProperty("UserId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365AssignedPlan).GetField("UserId", global::System.Reflection.BindingFlags.DeclaredOnly | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic),
+                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365AssignedPlan).GetField("<UserId>k__BackingField", global::System.Reflection.BindingFlags.DeclaredOnly | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 sentinel: new global::System.Guid("00000000-0000-0000-0000-000000000000"));
             UserId.AddAnnotation("Relational:ColumnName", "UserId");

@@ -58,7 +58,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -91,7 +91,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -119,7 +119,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -145,7 +145,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -171,7 +171,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -199,7 +199,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -225,7 +225,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -254,7 +254,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -282,7 +282,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -308,7 +308,7 @@ namespace PrineMex.DL.CompiledModels
                 unicode: null,
                 precision: null,
                 scale: null,
-                providerClrType: null,
+                providerPropertyType: null,
                 valueGeneratorFactory: null,
                 valueConverter: null,
                 valueComparer: null,
@@ -357,8 +357,8 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(Office365Organization).GetProperty("Office365_Groups", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(Office365Organization).GetField("<Office365_Groups>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
-                isEagerLoaded: false,
-                isLazyLoadingEnabled: true);
+                eagerLoaded: false,
+                lazyLoadingEnabled: true);
 
             return runtimeForeignKey;
         }
@@ -382,8 +382,8 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(Office365Group).GetProperty("Office365_Users", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(Office365Group).GetField("<Office365_Users>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
-                isEagerLoaded: false,
-                isLazyLoadingEnabled: true);
+                eagerLoaded: false,
+                lazyLoadingEnabled: true);
 
             // The inverse is wired only if the user side has already added
             // Office365_InGroup_Groups. Whichever side is built second links both directions, so

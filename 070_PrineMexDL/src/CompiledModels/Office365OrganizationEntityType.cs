@@ -34,10 +34,10 @@ namespace PrineMex.DL.CompiledModels
             // Because afterSaveBehavior is Throw, changing ID on an entity that is already saved
             // makes SaveChanges throw rather than issue an update.
             var ID = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetProperty("ID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetField("_id", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
@@ -164,10 +164,10 @@ namespace PrineMex.DL.CompiledModels
             // The limit is 256 characters and null is allowed. It is stored independently of
             // OrganizationName, with no rule here tying the two together.
             var DisplayName = runtimeEntityType.AddProperty(
-                "DisplayName",
+                "Displayname",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetProperty("DisplayName", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetField("_displayName", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetProperty("Displayname", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Organization).GetField("<Displayname>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,

@@ -23,7 +23,7 @@ public class Office365ScanningTargetEntityType
         // the properties, navigations, keys, indexes and foreign keys the generated model adds for
         // this type.
         var runtimeEntityType = model.AddEntityType(
-            "PrineMex.Domain.ScanningTargets.ScanningTarget",
+            "PrineMex.Domain.ScanningTargets.Office365ScanningTarget",
             typeof(PrineMex.Domain.ScanningTargets.Office365ScanningTarget),
             baseEntityType,
             propertyCount: 9,
@@ -38,8 +38,8 @@ public class Office365ScanningTargetEntityType
         var id = runtimeEntityType.AddProperty(
             "Id",
             typeof(int),
-            propertyInfo: typeof(PrineMex.Domain.ScanningTargets.Office365ScanningTarget).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-            fieldInfo: typeof(PrineMex.Domain.ScanningTargets.Office365ScanningTarget).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+            propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+            fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
             propertyAccessMode: PropertyAccessMode.PreferField,
             afterSaveBehavior: Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
             valueGenerated: ValueGenerated.OnAdd,

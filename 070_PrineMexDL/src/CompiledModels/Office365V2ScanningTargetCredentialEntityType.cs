@@ -1,3 +1,4 @@
+using PrineMex.DL.Mappings;
 #pragma warning disable 219, 612, 618
 #nullable disable
 

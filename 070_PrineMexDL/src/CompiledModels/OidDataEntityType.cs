@@ -1,3 +1,4 @@
+using Pattern = PrineMex.DL.Mappings.p;
 namespace PrineMex.DL.CompiledModels {
     /// <summary>
     /// This type is marked for Entity Framework's internal use. Every property is read and written

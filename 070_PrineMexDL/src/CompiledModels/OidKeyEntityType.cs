@@ -51,7 +51,7 @@ namespace PrineMex.DL.CompiledModels
                 "Key",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Oid.OidKey).GetProperty("Key", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Oid.OidKey).GetField("_key", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Oid.OidKey).GetField("<Key>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 maxLength: 300);
             // The empty-string default applies only to database-side inserts that omit the column;
             // the 300-character limit comes from maxLength above.

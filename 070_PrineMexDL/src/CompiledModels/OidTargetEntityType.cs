@@ -61,10 +61,10 @@ namespace PrineMex.DL.CompiledModels
                 nullable: true);
             assetId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var ipRangeId = runtimeEntityType.AddProperty(
-                "IpRangeId",
+                "IprangeId",
                 typeof(int?),
-                propertyInfo: typeof(PrineMex.Domain.Oid.OidTarget).GetProperty("IpRangeId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.Oid.OidTarget).GetField("<IpRangeId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PrineMex.Domain.Oid.OidTarget).GetProperty("IprangeId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.Oid.OidTarget).GetField("<IprangeId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             ipRangeId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             // IpRangeRowVersion is a plain nullable int with no concurrency token or value
@@ -207,7 +207,7 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey3(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("IpRangeId")! },
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("IprangeId")! },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ScanningTargetId")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade);
@@ -226,7 +226,7 @@ namespace PrineMex.DL.CompiledModels
                 onDependent: false,
                 typeof(List<PrineMex.Domain.Oid.OidTarget>),
                 propertyInfo: typeof(PrineMex.Domain.ScanningTargets.IpRangeScanningTarget).GetProperty("OidTargets", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.ScanningTargets.IpRangeScanningTarget).GetField("_oidTargets", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(PrineMex.Domain.ScanningTargets.IpRangeScanningTarget).GetField("<OidTargets>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
 
             return runtimeForeignKey;
         }

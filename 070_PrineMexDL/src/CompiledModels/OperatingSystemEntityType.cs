@@ -72,7 +72,7 @@ namespace PrineMex.DL.CompiledModels
 
             var caption = runtimeEntityType.AddProperty("Caption", typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetProperty("Caption", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("caption", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("<Caption>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 nullable: true,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -82,9 +82,9 @@ namespace PrineMex.DL.CompiledModels
             caption.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // Capped at 50 characters. A longer value is rejected on save, not truncated by EF.
-            var codeSet = runtimeEntityType.AddProperty("CodeSet", typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetProperty("CodeSet", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("codeSet", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+            var codeSet = runtimeEntityType.AddProperty("Codeset", typeof(string),
+                propertyInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetProperty("Codeset", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("<Codeset>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 nullable: true,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -93,9 +93,9 @@ namespace PrineMex.DL.CompiledModels
             codeSet.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
             codeSet.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
-            var countryCode = runtimeEntityType.AddProperty("CountryCode", typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetProperty("CountryCode", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("countryCode", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+            var countryCode = runtimeEntityType.AddProperty("Countrycode", typeof(string),
+                propertyInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetProperty("Countrycode", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("<Countrycode>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 nullable: true,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -284,7 +284,7 @@ namespace PrineMex.DL.CompiledModels
 
             var productType = runtimeEntityType.AddProperty("ProductType", typeof(global::System.Nullable<decimal>),
                 propertyInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetProperty("ProductType", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("productType", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.OperatingSystem).GetField("<ProductType>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 nullable: true,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.Never,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
@@ -523,7 +523,7 @@ namespace PrineMex.DL.CompiledModels
 
             // The navigation lives on Asset (onDependent: false) as a List of these records. It is
             // not eager loaded, so queries must include it explicitly to fill it.
-            principalEntityType.AddNavigation("OperatingSystems", runtimeForeignKey, onDependent: false, typeof(global::System.Collections.Generic.List<global::PrineMex.Domain.OperatingSystem>), propertyInfo: typeof(global::PrineMex.Domain.Asset).GetProperty("OperatingSystems", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!, fieldInfo: typeof(global::PrineMex.Domain.Asset).GetField("operatingSystems", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!, eagerLoaded: false);
+            principalEntityType.AddNavigation("OperatingSystems", runtimeForeignKey, onDependent: false, typeof(global::System.Collections.Generic.List<global::PrineMex.Domain.OperatingSystem>), propertyInfo: typeof(global::PrineMex.Domain.Asset).GetProperty("OperatingSystems", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!, fieldInfo: typeof(global::PrineMex.Domain.Asset).GetField("<Operatingsystems>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!, eagerLoaded: false);
 
             return runtimeForeignKey;
         }

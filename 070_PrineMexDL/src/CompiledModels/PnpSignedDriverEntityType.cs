@@ -122,7 +122,7 @@ namespace PrineMex.DL.CompiledModels
             // is filled in.
             var deviceId = runtimeEntityType.AddProperty(
                 "DeviceId",
-                typeof(int),
+                typeof(string),
                 typeof(PnpSignedDriver).GetProperty("DeviceId", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 typeof(PnpSignedDriver).GetField("<DeviceId>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 valueGenerated: ValueGenerated.Never,

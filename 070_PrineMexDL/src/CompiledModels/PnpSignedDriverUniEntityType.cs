@@ -35,7 +35,7 @@ namespace PrineMex.DL.CompiledModels {
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(PnpSignedDriverUni).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(PnpSignedDriverUni).GetField("_driverId", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.DriverScanning.PnpSignedDriverUni).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);

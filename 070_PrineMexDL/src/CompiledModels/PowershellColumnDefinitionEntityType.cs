@@ -58,10 +58,10 @@ namespace PrineMex.DL.CompiledModels
             powershellColumnName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var powershellDefinitionID = runtimeEntityType.AddProperty(
-                "PowershellDefinitionID",
+                "PowershellDefinitionId",
                 typeof(int),
-                propertyInfo: typeof(PowershellColumnDefinition).GetProperty("PowershellDefinitionID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PowershellColumnDefinition).GetField("<PowershellDefinitionID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(PowershellColumnDefinition).GetProperty("PowershellDefinitionId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PowershellColumnDefinition).GetField("<PowershellDefinitionId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             powershellDefinitionID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -93,8 +93,8 @@ namespace PrineMex.DL.CompiledModels
             // The principal key is looked up by a property also named PowershellDefinitionID on
             // the parent type, so that parent key must exist before this runs; FindKey returns
             // null if it does not.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PowershellDefinitionID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PowershellDefinitionID") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PowershellDefinitionId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PowershellDefinitionId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

@@ -97,7 +97,7 @@ namespace PrineMex.DL.CompiledModels
                 "Value",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Powershell.PowershellResult).GetProperty("Value", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.Powershell.PowershellResult).GetField("_Value", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.Powershell.PowershellResult).GetField("<Value>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true,
                 concurrencyToken: false,

@@ -34,7 +34,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.AWS.EC2.ProductCode).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.ProductCode).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.ProductCode).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 sentinel: 0,
                 afterSaveBehavior: PropertySaveBehavior.Throw);
@@ -74,7 +74,7 @@ namespace PrineMex.DL.CompiledModels
                 "ProductCodeType",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.AWS.EC2.ProductCode).GetProperty("ProductCodeType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.ProductCode).GetField("_productCodeType", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.ProductCode).GetField("<ProductCodeType>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
             ProductCodeType.AddAnnotation("Relational:ColumnName", "ProductCodeType");

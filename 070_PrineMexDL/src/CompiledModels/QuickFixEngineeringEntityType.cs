@@ -37,10 +37,10 @@ namespace PrineMex.DL.CompiledModels
             // Identity key: a value of 0 means not yet saved, so the database assigns it on
             // insert; changing it after a save throws.
             var ID = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(QuickFixEngineering).GetProperty("ID", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(QuickFixEngineering).GetField("<ID>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(QuickFixEngineering).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(QuickFixEngineering).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -60,10 +60,10 @@ namespace PrineMex.DL.CompiledModels
             AssetAssetId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var InstalledByID = runtimeEntityType.AddProperty(
-                "InstalledByID",
-                typeof(int),
-                propertyInfo: typeof(QuickFixEngineering).GetProperty("InstalledByID", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(QuickFixEngineering).GetField("<InstalledByID>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "InstalledById",
+                typeof(int?),
+                propertyInfo: typeof(QuickFixEngineering).GetProperty("InstalledById", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(QuickFixEngineering).GetField("<InstalledById>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: 0);
             InstalledByID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -134,7 +134,7 @@ namespace PrineMex.DL.CompiledModels
             // AssetAssetId, which cannot hold null, so saving fails until the quick fix records
             // are removed or moved first.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetAssetId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull,
                 required: true);
@@ -152,8 +152,8 @@ namespace PrineMex.DL.CompiledModels
         {
             // Same rule as the asset link: the installer row must exist, and deleting it while its
             // records are tracked fails on save instead of cascading.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("InstalledByID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("InstalledById") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull,
                 required: true);
@@ -181,7 +181,7 @@ namespace PrineMex.DL.CompiledModels
             // Same required, client-set-null rule for the unique-name entry; records must be
             // detached or reassigned before that entry is deleted.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("UniID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.ClientSetNull,
                 required: true);

@@ -49,7 +49,7 @@ namespace PrineMex.DL.CompiledModels
                 "Environment",
                 typeof(ConfigurationEnvironment),
                 propertyInfo: typeof(RecognitionConfiguration).GetProperty("Environment", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(RecognitionConfiguration).GetField("_environment", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Configuration.RecognitionConfiguration).GetField("<Environment>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.Never);
             // Environment is an enum held in a private field; a provider value of 0 marks it as
             // not set.

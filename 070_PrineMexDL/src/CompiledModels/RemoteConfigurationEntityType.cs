@@ -86,13 +86,11 @@ namespace PrineMex.DL.CompiledModels
 
             var environment = runtimeEntityType.AddProperty(
                 "Environment",
-                typeof(ConfigurationEnvironment),
+                typeof(string),
                 propertyInfo: typeof(RemoteConfiguration).GetProperty("Environment", BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(RemoteConfiguration).GetField("<Environment>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField);
 
-            // An environment stored as 0 counts as unset, like Category above.
-            environment.SetSentinelFromProviderValue(0);
             environment.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var lastChangedTimestamp = runtimeEntityType.AddProperty(

@@ -27,37 +27,9 @@ using Microsoft.EntityFrameworkCore.ValueGeneration;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using PrineMex.DL;
-using PrineMex.DL.CustomFieldsLib;
-using PrineMex.DL.EF;
-using PrineMex.DL.EF.CustomExtensions;
-using PrineMex.DL.EF.Recognition;
-using PrineMex.DL.Linq;
-using PrineMex.Domain.Antivirus.Mapping;
-using PrineMex.Domain.Architecture;
-using PrineMex.Domain.Asset;
-using PrineMex.Domain.BackupReporting.Mapping;
-using PrineMex.Domain.Browser;
-using PrineMex.Domain.Custom;
-using PrineMex.Domain.Custom.Diagnostics;
-using PrineMex.Domain.Custom.DNSTree;
-using PrineMex.Domain.HW;
 using PrineMex.Domain.Interfaces;
-using PrineMex.Domain.Menus;
-using PrineMex.Domain.PendingRestart.Mapping;
-using PrineMex.Domain.Performance;
 using PrineMex.Domain.Recognition;
-using PrineMex.Domain.SNMP;
-using PrineMex.Domain.Sw;
-using PrineMex.Domain.SwLogs;
-using PrineMex.Domain.Users;
-using PrineMex.Domain.Wifi;
-using PrineMex.Domain.Windows.AD;
-using PrineMex.Domain.Windows.SecurityCenter;
-using PrineMex.Domain.Windows.Updates;
-using PrineMex.IDL.RecognitionRiskInsightsService;
 using PrineMex.Utilities;
-using PrineMex.Utilities.Diagnostics;
-using static PrineMex.Logging.Log;
 
 namespace PrineMex.DL.CompiledModels
 {

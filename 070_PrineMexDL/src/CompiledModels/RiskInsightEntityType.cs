@@ -44,33 +44,23 @@ namespace PrineMex.DL.CompiledModels
 
             var attackComplexity = runtimeEntityType.AddProperty(
                 "AttackComplexity",
-                typeof(global::PrineMex.SA.Recognition.Dtos.RiskInsight.AttackComplexity),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetProperty("AttackComplexity", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetField("<AttackComplexity>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!);
-            // A stored 0 counts as the unset default for this enum, so a member whose value is 0
-            // is treated as not set when EF decides whether to send the value.
-            attackComplexity.SetSentinelFromProviderValue(0);
-            // Enum values are stored as their integer value in an int column.
-            attackComplexity.AddAnnotation("Relational:ColumnType", "int");
             attackComplexity.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var attackVector = runtimeEntityType.AddProperty(
                 "AttackVector",
-                typeof(global::PrineMex.Domain.Recognition.AttackVector),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetProperty("AttackVector", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetField("<AttackVector>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!);
-            attackVector.SetSentinelFromProviderValue(0);
-            attackVector.AddAnnotation("Relational:ColumnType", "int");
             attackVector.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var cpeType = runtimeEntityType.AddProperty(
-                "CpeType",
-                typeof(global::PrineMex.BL.Recognition.CpeType),
-                propertyInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetProperty("CpeType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
-                fieldInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetField("<CpeType>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!);
-            // Unlike the other enums, no column type is annotated here, so the provider's default
-            // mapping for this enum type applies.
-            cpeType.SetSentinelFromProviderValue(0);
+                "CPEType",
+                typeof(int),
+                propertyInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetProperty("CPEType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
+                fieldInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsight).GetField("<CPEType>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!);
             cpeType.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var description = runtimeEntityType.AddProperty(

@@ -29,7 +29,7 @@ namespace PrineMex.DL.CompiledModels
             // below, which is 18 properties and 1 key. Adding or removing a property means
             // updating the count too.
             var runtimeEntityType = model.AddEntityType(
-                "PrineMex.DL.Entities.Scanning.ScanSchedule",
+                "PrineMex.Domain.ScanSchedules.ScanSchedule",
                 typeof(PrineMex.Domain.ScanSchedules.ScanSchedule),
                 baseEntityType,
                 discriminatorValue: "DiscriminatorValue",

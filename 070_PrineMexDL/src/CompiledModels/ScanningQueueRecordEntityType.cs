@@ -40,7 +40,7 @@ namespace PrineMex.DL.CompiledModels
             // 1, and EF Core reads it back after the insert. Changing the key after a save throws.
             var id = runtimeEntityType.AddProperty(
                 "Id",
-                typeof(long?),
+                typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.Lec.ScanningQueueRecord).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Lec.ScanningQueueRecord).GetField("<Id>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
@@ -88,7 +88,7 @@ namespace PrineMex.DL.CompiledModels
             // value.
             var scanItemStatus = runtimeEntityType.AddProperty(
                 "ScanItemStatus",
-                typeof(global::PrineMex.Domain.ScanProgressType),
+                typeof(global::PrineMex.Domain.Enums.ScanProgressType),
                 propertyInfo: typeof(global::PrineMex.Domain.Lec.ScanningQueueRecord).GetProperty("ScanItemStatus", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Lec.ScanningQueueRecord).GetField("<ScanItemStatus>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: false,

@@ -97,7 +97,7 @@ namespace PrineMex.DL.CompiledModels
 
             var clientEdition = runtimeEntityType.AddProperty(
                 "ClientEdition",
-                typeof(ClientEdition?),
+                typeof(int?),
                 propertyInfo: typeof(SccmAsset).GetProperty("ClientEdition", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(SccmAsset).GetField("<ClientEdition>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,

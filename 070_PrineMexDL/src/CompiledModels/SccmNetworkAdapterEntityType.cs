@@ -34,10 +34,10 @@ namespace PrineMex.DL.CompiledModels
             // after-save behavior is Throw, changing the ID of an entity that has already been
             // saved raises an exception instead of issuing an update.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetProperty("ID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetField("<ID>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
@@ -81,7 +81,6 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 25);
             macAddress.AddAnnotation("Relational:ColumnName", "MacAddress");
-            macAddress.AddAnnotation("MaxLength", 25);
             macAddress.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var subnet = runtimeEntityType.AddProperty(
@@ -97,7 +96,6 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 25);
             subnet.AddAnnotation("Relational:ColumnName", "Subnet");
-            subnet.AddAnnotation("MaxLength", 25);
             subnet.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var defaultGateway = runtimeEntityType.AddProperty(
@@ -113,17 +111,16 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 25);
             defaultGateway.AddAnnotation("Relational:ColumnName", "DefaultGateway");
-            defaultGateway.AddAnnotation("MaxLength", 25);
             defaultGateway.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // Foreign key value for the owning asset. It is not nullable and is never generated,
             // so the importer must set it, or attach the adapter to an asset, before saving; 0 is
             // treated as unset.
             var sccmAssetID = runtimeEntityType.AddProperty(
-                "SccmAssetID",
+                "SccmAssetId",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetProperty("SccmAssetID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetField("<SccmAssetID>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetProperty("SccmAssetId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Sccm.SccmNetworkAdapter).GetField("<SccmAssetId>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
@@ -149,7 +146,6 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 100);
             dNS.AddAnnotation("Relational:ColumnName", "DNS");
-            dNS.AddAnnotation("MaxLength", 100);
             dNS.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var key = runtimeEntityType.AddKey(
@@ -171,8 +167,8 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static global::Microsoft.EntityFrameworkCore.Metadata.RuntimeForeignKey CreateForeignKey1(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType declaringEntityType, global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType principalEntityType)
         {
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("SccmAssetID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("SccmAssetId") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true);

@@ -49,7 +49,7 @@ namespace PrineMex.DL.CompiledModels
 
             var securityGroupId = runtimeEntityType.AddProperty(
                 "SecurityGroupId",
-                typeof(int),
+                typeof(int?),
                 propertyInfo: typeof(SecurityGroupPermission).GetProperty("SecurityGroupId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(SecurityGroupPermission).GetField("<SecurityGroupId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.Never,
@@ -72,10 +72,10 @@ namespace PrineMex.DL.CompiledModels
             // The protocol text holds at most 50 characters, and a longer value is refused when
             // written to the column.
             var ipProtocol = runtimeEntityType.AddProperty(
-                "IPProtocol",
+                "IpProtocol",
                 typeof(string),
-                propertyInfo: typeof(SecurityGroupPermission).GetProperty("IPProtocol", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(SecurityGroupPermission).GetField("<IPProtocol>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(SecurityGroupPermission).GetProperty("IpProtocol", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(SecurityGroupPermission).GetField("<IpProtocol>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 valueGenerated: ValueGenerated.Never,
                 maxLength: 50);

@@ -1,4 +1,5 @@
 using System;
+using PrineMex.DL.Mappings;
 using System.Reflection;
 using PrineMex.Domain.OT;
 using Microsoft.EntityFrameworkCore;

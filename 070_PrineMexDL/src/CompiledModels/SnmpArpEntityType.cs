@@ -60,9 +60,9 @@ namespace PrineMex.DL.CompiledModels
 
             var MacAddress = runtimeEntityType.AddProperty(
                 "MacAddress",
-                typeof(int),
+                typeof(string),
                 propertyInfo: typeof(SnmpArp).GetProperty("MacAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(SnmpArp).GetField("_macAddress", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.SnmpArp).GetField("<MacAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.Never,
                 sentinel: 0);
             MacAddress.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -70,10 +70,10 @@ namespace PrineMex.DL.CompiledModels
             // The limit is 50 characters. The property name and the column name differ in casing,
             // so queries must use the mapped column name.
             var Ipaddress = runtimeEntityType.AddProperty(
-                "Ipaddress",
+                "IpAddress",
                 typeof(string),
-                propertyInfo: typeof(SnmpArp).GetProperty("Ipaddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(SnmpArp).GetField("_ipaddress", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(SnmpArp).GetProperty("IpAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.SnmpArp).GetField("<IpAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 maxLength: 50);
             Ipaddress.AddAnnotation("Relational:ColumnName", "IPAddress");
             Ipaddress.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -93,15 +93,6 @@ namespace PrineMex.DL.CompiledModels
             // The column name is lower case and does not follow the property name.
             LastUpdated.AddAnnotation("Relational:ColumnName", "lastupdated");
             LastUpdated.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
-
-            var VMName = runtimeEntityType.AddProperty(
-                "VMName",
-                typeof(string),
-                propertyInfo: typeof(SnmpArp).GetProperty("VMName", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(SnmpArp).GetField("_vmName", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                maxLength: 50);
-            VMName.AddAnnotation("Relational:ColumnName", "IPAddress");
-            VMName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The primary key is Id alone. Other columns may repeat across rows.
             var key = runtimeEntityType.AddKey(

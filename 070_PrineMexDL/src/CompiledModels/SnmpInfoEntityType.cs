@@ -40,10 +40,10 @@ namespace PrineMex.DL.CompiledModels
             // EF the key is not yet assigned. Throw after save means that changing the key of a
             // tracked, saved row fails rather than issuing an UPDATE.
             var snmpInfoIdId = runtimeEntityType.AddProperty(
-                "SnmpInfoId",
+                "SnmpInfoID",
                 typeof(long),
-                propertyInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetProperty("SnmpInfoId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetField("<SnmpInfoId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetProperty("SnmpInfoID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetField("<SnmpInfoID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
@@ -55,10 +55,10 @@ namespace PrineMex.DL.CompiledModels
             // of 0 acts as the sentinel. None on the value generation strategy stops SQL Server
             // from treating it as an identity column.
             var assetId = runtimeEntityType.AddProperty(
-                "AssetId",
+                "AssetID",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetProperty("AssetID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.SnmpInfo).GetField("<AssetID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: 0);
             assetId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -292,8 +292,8 @@ namespace PrineMex.DL.CompiledModels
             // be saved without a matching Asset. The principal key is looked up by Asset's own
             // AssetId property, so that key must already exist on the Asset entity type before
             // this method runs.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId") }),
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetID") },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetID") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);

@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using PrineMex.Domain.SQL_Server;
-using PrineMex.Domain.SQL_Server.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;

@@ -1,3 +1,4 @@
+using PrineMex.DL.Mappings;
 #pragma warning disable 219, 162
 
 namespace PrineMex.DL.CompiledModels

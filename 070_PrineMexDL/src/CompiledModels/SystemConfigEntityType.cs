@@ -386,17 +386,6 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: false);
             lastWON.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // PROVIDER is a nullable enum: a database null maps to null rather than to the enum's
-            // zero value.
-            var provider = runtimeEntityType.AddProperty(
-                "PROVIDER",
-                typeof(global::PrineMex.Domain.Enums.NegotiatedTerms?),
-                propertyInfo: typeof(global::PrineMex.Domain.SystemConfig).GetProperty("PROVIDER", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.SystemConfig).GetField("<PROVIDER>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                propertyAccessMode: PropertyAccessMode.PreferField,
-                nullable: true);
-            provider.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
-
             var sNC = runtimeEntityType.AddProperty(
                 "SNC",
                 typeof(string),

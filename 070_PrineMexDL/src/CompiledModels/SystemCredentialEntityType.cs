@@ -29,10 +29,10 @@ namespace PrineMex.DL.CompiledModels
             // entity whose ID is still 0 is treated as new, and the database supplies the value. A
             // nonzero ID on a new entity is sent as an explicit value into the identity column.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.SystemCredential).GetProperty("ID", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.SystemCredential).GetField("<ID>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.SystemCredential).GetProperty("Id", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.SystemCredential).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,

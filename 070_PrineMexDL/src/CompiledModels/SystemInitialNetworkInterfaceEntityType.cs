@@ -34,10 +34,10 @@ namespace PrineMex.DL.CompiledModels
             // The key is read and written through the compiler backing field because of
             // PreferField, so the field name must stay in step with the auto-property ID.
             var ID = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                typeof(SystemInitialNetworkInterface).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                typeof(SystemInitialNetworkInterface).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                typeof(SystemInitialNetworkInterface).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                typeof(SystemInitialNetworkInterface).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
                 beforeSaveBehavior: PropertySaveBehavior.Save,

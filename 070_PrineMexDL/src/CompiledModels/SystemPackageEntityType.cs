@@ -53,7 +53,7 @@ public class SystemPackageEntityType
             "PackageName",
             typeof(string),
             propertyInfo: typeof(global::PrineMex.Domain.SystemPackage).GetProperty("PackageName", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.SystemPackage).GetField("_PackageName", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(global::PrineMex.Domain.SystemPackage).GetField("<PackageName>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             nullable: true,
             maxLength: 255);

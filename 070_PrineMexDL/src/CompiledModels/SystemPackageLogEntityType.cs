@@ -178,10 +178,10 @@ namespace PrineMex.DL.CompiledModels
             stepNumber.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var vERSION = runtimeEntityType.AddProperty(
-                "VERSION",
+                "Version",
                 typeof(string),
-                propertyInfo: typeof(SystemPackageLog).GetProperty("VERSION", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(SystemPackageLog).GetField("<VERSION>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(SystemPackageLog).GetProperty("Version", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(SystemPackageLog).GetField("<Version>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 60);
             vERSION.AddAnnotation("Relational:ColumnType", "NVARCHAR(MAX)");

@@ -47,7 +47,7 @@ namespace PrineMex.DL.CompiledModels
             // a saved row fail at SaveChanges, instead of silently rewriting it.
             var scheduleId = runtimeEntityType.AddProperty(
                 "ScheduleId",
-                typeof(int),
+                typeof(int?),
                 propertyInfo: typeof(global::PrineMex.Domain.SystemPackageSchedule).GetProperty("ScheduleId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.SystemPackageSchedule).GetField("<ScheduleId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,

@@ -1,4 +1,5 @@
 using System;
+using PrineMex.DL.Mappings;
 
 #pragma warning disable 219, 612, 618
 #nullable disable

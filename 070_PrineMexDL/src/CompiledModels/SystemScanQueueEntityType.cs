@@ -70,16 +70,12 @@ namespace PrineMex.DL.CompiledModels
             Username.AddAnnotation("Relational:ColumnType", "varchar");
             Username.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            // The enum is stored with no column type set here, so its underlying numeric value is
-            // written to the column.
+            // Type: the kind of scan, as a string.
             var ScanType = runtimeEntityType.AddProperty(
-                "ScanType",
-                typeof(ScanQueueType),
-                propertyInfo: typeof(SystemScanQueue).GetProperty("ScanType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(SystemScanQueue).GetField("<ScanType>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
-            // Provider value 0 is the "unset" sentinel. An enum member whose value is 0 is
-            // therefore treated as not set when the row is inserted.
-            ScanType.SetSentinelFromProviderValue(0);
+                "Type",
+                typeof(string),
+                propertyInfo: typeof(SystemScanQueue).GetProperty("Type", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(SystemScanQueue).GetField("<Type>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
             ScanType.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var key = runtimeEntityType.AddKey(

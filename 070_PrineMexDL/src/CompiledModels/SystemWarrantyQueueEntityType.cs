@@ -52,10 +52,10 @@ public class SystemWarrantyQueueEntityType
         searchToken.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
         var timestamp = runtimeEntityType.AddProperty(
-            "Timestamp",
+            "TimeStamp",
             typeof(DateTime),
-            propertyInfo: typeof(global::PrineMex.Domain.Warranty.SystemWarrantyQueue).GetProperty("Timestamp", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-            fieldInfo: typeof(global::PrineMex.Domain.Warranty.SystemWarrantyQueue).GetField("<Timestamp>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+            propertyInfo: typeof(global::PrineMex.Domain.Warranty.SystemWarrantyQueue).GetProperty("TimeStamp", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
+            fieldInfo: typeof(global::PrineMex.Domain.Warranty.SystemWarrantyQueue).GetField("<TimeStamp>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
         // A SQL Server datetime column only accepts dates from 1753 onward and rounds to about 3
         // ms. The sentinel, year 1, is the CLR default and cannot be stored, so a Timestamp left

@@ -123,7 +123,7 @@ public class TagEntityType
             onDependent: false,
             typeof(global::System.Collections.Generic.List<global::PrineMex.Domain.AWS.EC2.Tag>),
             propertyInfo: typeof(global::PrineMex.Domain.AWS.EC2.Instance).GetProperty("Tags", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.Instance).GetField("_tags", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
+            fieldInfo: typeof(global::PrineMex.Domain.AWS.EC2.Instance).GetField("<Tags>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
 
         return runtimeForeignKey;
     }

@@ -36,7 +36,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetProperty("CredentialID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetField("<CredentialID>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
@@ -53,7 +53,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetProperty("Name", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetField("_name", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 maxLength: 300);
             name.AddAnnotation("Relational:ColumnName", "Name");
             name.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -63,7 +63,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(string),
                 propertyInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetProperty("Username", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetField("<Username>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: true,
                 maxLength: 128);
             username.AddAnnotation("Relational:ColumnName", "Username");
@@ -76,7 +76,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetProperty("CredentialGroupID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.ScanningTargetCredentials.UniqueWindowsCredential).GetField("<CredentialGroupID>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 sentinel: 0);
             // CredentialGroupID has no ColumnName annotation, so it maps to a column of the same

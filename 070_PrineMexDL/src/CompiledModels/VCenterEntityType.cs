@@ -29,11 +29,11 @@ namespace PrineMex.DL.CompiledModels
             // AssetID is this type's own identity primary key. The sentinel of 0 means the
             // database generates it on insert.
             var assetID = runtimeEntityType.AddProperty(
-                "AssetID",
+                "AssetId",
                 typeof(int),
-                propertyInfo: typeof(PrineMex.Domain.vCenter.VCenter).GetProperty("AssetID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.VCenter).GetField("<AssetID>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyInfo: typeof(PrineMex.Domain.vCenter.VCenter).GetProperty("AssetId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(PrineMex.Domain.vCenter.VCenter).GetField("<AssetId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
@@ -49,7 +49,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.VCenter).GetProperty("CredentialID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.vCenter.VCenter).GetField("<CredentialID>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                originalPropertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
+                propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
                 nullable: false,
                 sentinel: 0);
             credentialID.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -72,7 +72,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("CredentialID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true);

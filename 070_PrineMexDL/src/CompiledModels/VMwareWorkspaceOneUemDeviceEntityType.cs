@@ -130,7 +130,7 @@ namespace PrineMex.DL.CompiledModels
 
             var complianceStatus = runtimeEntityType.AddProperty(
                 "ComplianceStatus",
-                typeof(int?),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("ComplianceStatus", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<ComplianceStatus>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -162,7 +162,7 @@ namespace PrineMex.DL.CompiledModels
             // columns allow 200.
             var lastComplianceCheckOn = runtimeEntityType.AddProperty(
                 "LastComplianceCheckOn",
-                typeof(string),
+                typeof(DateTime?),
                 propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("LastComplianceCheckOn", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<LastComplianceCheckOn>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
@@ -173,7 +173,7 @@ namespace PrineMex.DL.CompiledModels
 
             var lastEnrolledOn = runtimeEntityType.AddProperty(
                 "LastEnrolledOn",
-                typeof(string),
+                typeof(DateTime?),
                 propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("LastEnrolledOn", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<LastEnrolledOn>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
@@ -258,7 +258,7 @@ namespace PrineMex.DL.CompiledModels
 
             var ownership = runtimeEntityType.AddProperty(
                 "Ownership",
-                typeof(bool?),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("Ownership", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<Ownership>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -304,7 +304,7 @@ namespace PrineMex.DL.CompiledModels
 
             var platform = runtimeEntityType.AddProperty(
                 "Platform",
-                typeof(DateTime?),
+                typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("Platform", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<Platform>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
@@ -426,10 +426,10 @@ namespace PrineMex.DL.CompiledModels
             // three distinct properties and columns. Names that differ only by case must be
             // spelled exactly as shown when looked up.
             var uDID = runtimeEntityType.AddProperty(
-                "UDID",
+                "Udid",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("UDID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<UDID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetProperty("Udid", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemDevice).GetField("<Udid>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 200);
             uDID.AddAnnotation("Relational:ColumnName", "UDID");

@@ -44,10 +44,10 @@ namespace PrineMex.DL.CompiledModels
             // number on insert. Because afterSaveBehavior is Throw, changing AssetID on an entity
             // that is already saved throws on SaveChanges instead of issuing an update.
             var AssetID = runtimeEntityType.AddProperty(
-                "AssetID",
+                "AssetId",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetProperty("AssetID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetField("_assetID", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetProperty("AssetId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetField("<AssetId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -163,7 +163,7 @@ namespace PrineMex.DL.CompiledModels
                 "HostName",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetProperty("HostName", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetField("_hostName", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetField("<HostName>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 255);
             HostName.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -325,10 +325,10 @@ namespace PrineMex.DL.CompiledModels
 
             // UUID follows the same 36-character limit as SmbiosUuid.
             var UUID = runtimeEntityType.AddProperty(
-                "UUID",
+                "Uuid",
                 typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetProperty("UUID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetField("_uuid", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetProperty("Uuid", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VirtualMachine).GetField("<Uuid>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 36);
             UUID.AddAnnotation("Relational:ColumnType", "nvarchar");
@@ -382,7 +382,7 @@ namespace PrineMex.DL.CompiledModels
             // a key on exactly that property, or FindKey returns null and the relationship cannot
             // be built.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetKey")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetID")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
@@ -406,7 +406,7 @@ namespace PrineMex.DL.CompiledModels
             // clearing DomainKey. Because DomainKey is nullable, a virtual machine with no such
             // link is valid.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("DomainKey")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetID")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict);
 
@@ -429,7 +429,7 @@ namespace PrineMex.DL.CompiledModels
             // given, so Entity Framework's defaults for an optional relationship apply. A virtual
             // machine with a null ParentId has no EsxiParent.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ParentId")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetID")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId")! })!,
                 principalEntityType);
 
             // EsxiParent and Esxi.VirtualMachines are the two ends of the same foreign key.

@@ -1,3 +1,4 @@
+using PrineMex.DL.Mappings;
 namespace PrineMex.DL.CompiledModels;
 
 [global::Microsoft.EntityFrameworkCore.Infrastructure.EntityFrameworkInternal]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using PrineMex.Domain.vCenter;
+using PrineMex.Domain.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
@@ -39,10 +40,10 @@ namespace PrineMex.DL.CompiledModels
             // save makes any change to ID on a tracked, saved entity fail instead of issuing an
             // update to the key.
             var id = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(VmwareNetwork).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(VmwareNetwork).GetField("<ID>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(VmwareNetwork).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(VmwareNetwork).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
@@ -137,7 +138,7 @@ namespace PrineMex.DL.CompiledModels
                 "NetworkType",
                 typeof(NetworkType?),
                 propertyInfo: typeof(VmwareNetwork).GetProperty("NetworkType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(VmwareNetwork).GetField("_networkType", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VmwareNetwork).GetField("<NetworkType>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 sentinel: null);
             networkType.AddAnnotation("Relational:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -188,7 +189,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { (RuntimeProperty)declaringEntityType.FindProperty("EsxiID")! },
-                (RuntimeKey)principalEntityType.FindKey(new[] { (RuntimeProperty)principalEntityType.FindProperty("ID")! })!,
+                (RuntimeKey)principalEntityType.FindKey(new[] { (RuntimeProperty)principalEntityType.FindProperty("Id")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict);
 

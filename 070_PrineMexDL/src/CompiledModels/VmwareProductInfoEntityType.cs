@@ -34,7 +34,7 @@ namespace PrineMex.DL.CompiledModels
                 "Id",
                 typeof(int),
                 propertyInfo: typeof(PrineMex.Domain.vCenter.VmwareProductInfo).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(PrineMex.Domain.vCenter.VmwareProductInfo).GetField("k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.vCenter.VmwareProductInfo).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);

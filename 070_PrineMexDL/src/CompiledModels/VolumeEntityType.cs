@@ -150,10 +150,10 @@ namespace PrineMex.DL.CompiledModels
 
             // Nullable bool maps to a nullable bit column, keeping null apart from false.
             var encrypted = runtimeEntityType.AddProperty(
-                "Encrypted",
+                "IsEncrypted",
                 typeof(bool?),
-                propertyInfo: typeof(Volume).GetProperty("Encrypted", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Volume).GetField("<Encrypted>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(Volume).GetProperty("IsEncrypted", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Volume).GetField("<IsEncrypted>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
             encrypted.AddAnnotation("Relational:ColumnName", "Encrypted");
             encrypted.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
@@ -204,10 +204,10 @@ namespace PrineMex.DL.CompiledModels
             size.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var snapshotId = runtimeEntityType.AddProperty(
-                "SnapshotId",
+                "SnapShotId",
                 typeof(string),
-                propertyInfo: typeof(Volume).GetProperty("SnapshotId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(Volume).GetField("<SnapshotId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(Volume).GetProperty("SnapShotId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Volume).GetField("<SnapShotId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
             snapshotId.AddAnnotation("Relational:ColumnName", "SnapshotId");

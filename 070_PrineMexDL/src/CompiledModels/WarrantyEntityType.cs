@@ -28,10 +28,10 @@ namespace PrineMex.DL.CompiledModels
             // already been saved fails when changes are saved, rather than being written to the
             // row.
             var iD = runtimeEntityType.AddProperty(
-                "ID",
+                "Id",
                 typeof(int),
-                propertyInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetProperty("ID", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetField("iD", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetProperty("Id", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetField("<Id>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Throw,
                 valueGenerated: global::Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 sentinel: 0);
@@ -47,7 +47,7 @@ namespace PrineMex.DL.CompiledModels
                 "AssetId",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetProperty("AssetId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetField("assetId", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Warranty.Warranty).GetField("<AssetId>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 sentinel: 0);
             // None switches off SQL Server value generation, so the value the application sets is
             // always the one stored, including 0.

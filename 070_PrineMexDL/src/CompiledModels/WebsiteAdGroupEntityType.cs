@@ -53,7 +53,7 @@ namespace PrineMex.DL.CompiledModels
                 "GroupName",
                 typeof(string),
                 propertyInfo: typeof(WebsiteAdGroup).GetProperty("GroupName", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(WebsiteAdGroup).GetField("_groupName", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ActiveDirectory.WebsiteAdGroup).GetField("<GroupName>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 70);
             // GroupName maps to a non-Unicode varchar(70), so characters outside the column's code

@@ -40,10 +40,10 @@ namespace PrineMex.DL.CompiledModels
 
             // FQDN is required (not nullable) and capped at 255 characters.
             var fqdn = runtimeEntityType.AddProperty(
-                "FQDN",
+                "Fqdn",
                 typeof(string),
-                propertyInfo: typeof(WindowsCluster).GetProperty("FQDN", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(WindowsCluster).GetField("<FQDN>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(WindowsCluster).GetProperty("Fqdn", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(WindowsCluster).GetField("<Fqdn>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 maxLength: 255);
             fqdn.AddAnnotation("Relational:ColumnName", "FQDN");
             fqdn.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

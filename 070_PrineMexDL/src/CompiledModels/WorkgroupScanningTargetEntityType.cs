@@ -62,10 +62,10 @@ namespace PrineMex.DL.CompiledModels
             // Properties declared on the base ScanningTarget are resolved through that base type.
             // GetProperty with DeclaredOnly on the derived type would return null for them.
             var idField = runtimeEntityType.AddProperty(
-                "ID",
-                typeof(string),
-                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("ID", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("_idField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                "Id",
+                typeof(int),
+                propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetProperty("Id", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget).GetField("<Id>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 afterSaveBehavior: PropertySaveBehavior.Save,
                 maxLength: 128);

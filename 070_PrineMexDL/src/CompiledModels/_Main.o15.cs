@@ -1,5 +1,6 @@
 namespace PrineMex.DL.CompiledModels {
     using System;
+    using PrineMex.DL.Mappings;
     using System.Reflection;
     using Microsoft.EntityFrameworkCore;
     using Microsoft.EntityFrameworkCore.Infrastructure;

@@ -20,6 +20,21 @@ public class DatabaseSqlRepository(IDB db, ITableInfoReader tableInfoReader) : I
 
     #region Public methods
 
+    // sys.database_files counts sizes in 8 KB pages; a max_size of -1 is a file without limit.
+    public DbSizeInfo GetDbSizeInfo()
+    {
+        var sizes = db_.ExecuteDataset("SELECT SUM(CAST(size AS bigint)) AS size, SUM(CAST(max_size AS bigint)) AS max_size FROM sys.database_files WHERE type = 0");
+        var row = sizes.Rows[0];
+        return new DbSizeInfo
+        {
+            CurrentSizeInMb = Convert.ToDecimal(row["size"] is DBNull ? 0 : row["size"]) * 8 / 1024,
+            MaxSizeInMb = Convert.ToDecimal(row["max_size"] is DBNull ? 0 : row["max_size"]) * 8 / 1024
+        };
+    }
+
+    public bool IsDatabaseUnlimited() =>
+        Convert.ToInt32(db_.ExecuteScalar("SELECT COUNT(*) FROM sys.database_files WHERE type = 0 AND max_size <> -1")) == 0;
+
     /// <summary>
     /// Every SQL type name the schema reader accepts; any other type makes GetTableSchema throw.
     /// </summary>

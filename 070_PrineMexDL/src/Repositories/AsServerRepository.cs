@@ -65,6 +65,30 @@ namespace PrineMex.DL.Repositories
 			UpdateMultipleProperties(server, properties, context);
 		}
 
+		public void UpdateAutoUpdateFeedbackMessage(AsServer server, string message, IDbContext context = null)
+		{
+			server.AutoUpdateFeedbackMessage = message;
+			UpdateMultipleProperties(server, new Dictionary<string, object> { { nameof(AsServer.AutoUpdateFeedbackMessage), message } }, context);
+		}
+
+		public void SetAutoUpdateTypeAndMaintenanceTimeFrameForServers(List<string> serverNames, PrineMex.Domain.Enums.AutoUpdateType autoUpdateType, IDbContext context = null)
+		{
+			// The servers take the fetcher's type and its installation window.
+			using var contextManager = new ContextManager(DbContextFactory, context);
+			var servers = GetDbSet(contextManager.Context);
+			var fetcher = servers.FirstOrDefault(server => server.IsAutoUpdateFetcher);
+			foreach (var server in servers.Where(server => serverNames.Contains(server.Servername)).ToList())
+			{
+				server.AutoUpdateType = autoUpdateType;
+				if (fetcher != null)
+				{
+					server.AvailableUpdateInstallationTimeFrameStart = fetcher.AvailableUpdateInstallationTimeFrameStart;
+					server.AvailableUpdateInstallationTimeFrameEnd = fetcher.AvailableUpdateInstallationTimeFrameEnd;
+				}
+			}
+			contextManager.Context.SaveChanges();
+		}
+
 		public ScanServerData GetTotalScannedAndScannedLast30DaysByAsServerName(ScanServerData serverData, IDB database, IDbContext context)
 		{
 			using (var connection = database.NewDbConnection(database.ConnectionString))

@@ -1,3 +1,4 @@
+using PrineMex.LECServiceAgent.Converters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +7,6 @@ using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
 using PrineMex.Domain.Lec;
 using PrineMex.IDL.Lec;
-using PrineMex.LECServiceAgent.Converters;
 using PrineMex.LECServiceAgent.Interfaces.IBL;
 using PrineMex.LECServiceAgent.Interfaces.ISA;
 using PrineMex.Logging;

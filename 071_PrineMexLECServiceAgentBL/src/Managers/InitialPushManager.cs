@@ -125,7 +125,7 @@ public class InitialPushManager : IInitialPushManager
             // flag and keys below are present.
             if (!lecDynamicCredentials.RequestResult && lecDynamicCredentials.ErrorMessages.Any())
             {
-                Logger.LogSection(LogSection.ScanData, LogLevel.Error, $"Error while requesting dynamic token from {Domain.Constants.CloudPlatform}. Cause: {ErrorMessageHelper.GenerateUserErrorMessagePart(lecDynamicCredentials)}");
+                Logger.LogSection(LogSection.ScanData, LogLevel.Error, $"Error while requesting dynamic token from {Constants.CloudPlatform}. Cause: {ErrorMessageHelper.GenerateUserErrorMessagePart(lecDynamicCredentials)}");
             }
 
             // EnablePushToCloud is nullable, so null counts as disabled. Both keys must be
@@ -140,10 +140,10 @@ public class InitialPushManager : IInitialPushManager
 
             // The status is set on the object here but saved later by SetFailedStatus. Only the
             // feedback message is written now.
-            cloudConfiguration.Status = Domain.Lec.Enums.CloudConfigurationStatus.SyncFailed;
+            cloudConfiguration.Status = Domain.Lec.CloudConfigurationStatus.SyncFailed;
             UpdateFeedbackMessage(
                 cloudConfiguration: cloudConfiguration,
-                feedbackMessage: $"The access token request to {Domain.Constants.CloudPlatform} failed. Check the log for more information.",
+                feedbackMessage: $"The access token request to {Constants.CloudPlatform} failed. Check the log for more information.",
                 printLog: true);
 
             returnValue = false;
@@ -152,8 +152,8 @@ public class InitialPushManager : IInitialPushManager
         {
             // Same handling as above; the caller then calls SetFailedStatus, which replaces this
             // feedback message with its own.
-            cloudConfiguration.Status = Domain.Lec.Enums.CloudConfigurationStatus.SyncFailed;
-            string feedbackMessage = $"Error while requesting the access token from {Domain.Constants.CloudPlatform}. Check the log for more information.";
+            cloudConfiguration.Status = Domain.Lec.CloudConfigurationStatus.SyncFailed;
+            string feedbackMessage = $"Error while requesting the access token from {Constants.CloudPlatform}. Check the log for more information.";
             UpdateFeedbackMessage(cloudConfiguration, feedbackMessage);
             LoggerExtensions.Log(feedbackMessage, e, LogLevel.Debug, LogSection.ScanData);
             returnValue = false;
@@ -232,7 +232,7 @@ public class InitialPushManager : IInitialPushManager
         }
         catch (Exception e)
         {
-            LoggerExtensions.Log($"Could not clean up the database data for the push to {Domain.Constants.CloudPlatform}. Check the log for more information.", e, LogLevel.Debug, LogSection.ScanData);
+            LoggerExtensions.Log($"Could not clean up the database data for the push to {Constants.CloudPlatform}. Check the log for more information.", e, LogLevel.Debug, LogSection.ScanData);
         }
     }
 
@@ -242,11 +242,11 @@ public class InitialPushManager : IInitialPushManager
     /// <param name="cloudConfiguration">.</param>
     private void SetSuccessStatus(Domain.Lec.CloudConfiguration cloudConfiguration)
     {
-        cloudConfiguration.Status = Domain.Lec.Enums.CloudConfigurationStatus.ReadyForPush;
+        cloudConfiguration.Status = Domain.Lec.CloudConfigurationStatus.ReadyForPush;
         cloudConfiguration.StatusLastChanged = this.dateTimeService.GetDatabaseDateTime();
         cloudConfiguration.IsPushToCloudEnabled = true;
         cloudConfiguration.LastSyncedDateTime = this.dateTimeService.GetDatabaseDateTime();
-        cloudConfiguration.FeedbackMessage = Domain.Constants.CloudFeedbackMessage;
+        cloudConfiguration.FeedbackMessage = Constants.CloudFeedbackMessage;
         // Clearing the previous status and setting the success flag mark the initial push as done.
         cloudConfiguration.InitialPushPreviousStatus = null;
         cloudConfiguration.IsInitialPushSuccessful = true;
@@ -265,12 +265,12 @@ public class InitialPushManager : IInitialPushManager
             { nameof(cloudConfiguration.IsInitialPushSuccessful), cloudConfiguration.IsInitialPushSuccessful }
         };
 
-        this.cloudConfigurationRepository.UpdateMultipleConfigProperties(cloudConfiguration, propertiesToUpdate);
+        this.cloudConfigurationRepository.UpdateMultipleConfigProperties(cloudConfiguration, propertiesToUpdate, null);
         // The cache is refreshed after the database write, so readers do not see the new status
         // before it is stored.
         this.systemUpdateRepository.UpdateCacheItems(null, [SystemUpdate.CloudConfiguration]);
         LocalInstallationNotifications localInstallationNotifications = new LocalInstallationNotifications(this.dateTimeService);
-        this.localInstallationNotificationManager.AddAndSave(localInstallationNotifications.AdpInitialPushComplete);
+        this.localInstallationNotificationManager.AddAndSave(localInstallationNotifications.AdpInitialPushComplete, null);
 
         // Site installation sync is best effort. Its failure is logged and does not undo the
         // success status already saved.
@@ -293,7 +293,7 @@ public class InitialPushManager : IInitialPushManager
         // FeedbackMessage, Status and StatusLastChanged are saved, overwriting any more specific
         // message set earlier.
         cloudConfiguration.FeedbackMessage = "Connection with account was lost. Please re-request credentials for pushing.";
-        cloudConfiguration.Status = Domain.Lec.Enums.CloudConfigurationStatus.SyncFailed;
+        cloudConfiguration.Status = Domain.Lec.CloudConfigurationStatus.SyncFailed;
         cloudConfiguration.StatusLastChanged = this.dateTimeService.GetDatabaseDateTime();
 
         var propertiesToUpdate = new Dictionary<string, object?>()
@@ -303,7 +303,7 @@ public class InitialPushManager : IInitialPushManager
             { nameof(cloudConfiguration.StatusLastChanged), cloudConfiguration.StatusLastChanged }
         };
 
-        this.cloudConfigurationRepository.UpdateMultipleConfigProperties(cloudConfiguration, propertiesToUpdate);
+        this.cloudConfigurationRepository.UpdateMultipleConfigProperties(cloudConfiguration, propertiesToUpdate, null);
         this.systemUpdateRepository.UpdateCacheItems(null, [SystemUpdate.CloudConfiguration]);
     }
 
@@ -321,7 +321,7 @@ public class InitialPushManager : IInitialPushManager
         }
 
         cloudConfiguration.FeedbackMessage = feedbackMessage;
-        this.cloudConfigurationRepository.UpdateFeedbackMessage(cloudConfiguration, feedbackMessage);
+        this.cloudConfigurationRepository.UpdateFeedbackMessage(cloudConfiguration, feedbackMessage, null);
         this.systemUpdateRepository.UpdateCacheItems(null, [SystemUpdate.CloudConfiguration]);
     }
 

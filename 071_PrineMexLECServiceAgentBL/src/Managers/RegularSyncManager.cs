@@ -13,33 +13,24 @@ using PrineMex.Domain.LocalInstallationNotifications;
 using PrineMex.IBL;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
-using PrineMex.LECServiceAgent.BL.Entities;
 using PrineMex.LECServiceAgent.BL.Factories;
-using PrineMex.LECServiceAgent.BL.Managers.Interfaces;
-using PrineMex.LECServiceAgent.BL.Roundtrip;
 using PrineMex.LECServiceAgent.BL.StatusReporters;
-using PrineMex.LECServiceAgent.Common;
 using PrineMex.LECServiceAgent.Domain;
 using PrineMex.LECServiceAgent.Domain.CloudJobs;
-using PrineMex.LECServiceAgent.Domain.Common;
 using PrineMex.LECServiceAgent.Domain.Dto.Policies;
-using PrineMex.LECServiceAgent.Domain.Dto.Roundtrip.SyncDevices;
 using PrineMex.LECServiceAgent.Domain.Enterprise;
 using PrineMex.LECServiceAgent.Domain.Enums;
 using PrineMex.LECServiceAgent.Extensions;
 using PrineMex.LECServiceAgent.Interfaces.IBL;
 using PrineMex.LECServiceAgent.Interfaces.ISA;
 using PrineMex.Logging;
-using PrineMex.Status.BL;
 using PrineMex.Syncer;
 using PrineMex.Syncer.Configuration;
-using PrineMex.Syncer.Infrastructure;
 using PrineMex.Syncer.RegularSync;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.IO;
 using Newtonsoft.Json;
-using Constants = PrineMex.Domain.Constants;
 
 namespace PrineMex.LECServiceAgent.BL.Managers
 {

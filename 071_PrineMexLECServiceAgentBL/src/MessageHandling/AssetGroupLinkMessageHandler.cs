@@ -37,7 +37,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             // acknowledgement instead of propagating.
             try
             {
-                using var context = DbContextFactory.Create(dbConnection, 37, nameof(Domain.AssetGroupLink), nameof(HandleAdd));
+                using var context = DbContextFactory.Create(dbConnection, 37, "AssetGroupLink", nameof(HandleAdd));
 
                 var assetId = GetAssetId(param, context);
 
@@ -70,7 +70,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         {
             try
             {
-                using var context = DbContextFactory.Create(dbConnection, 66, nameof(Domain.AssetGroupLink), nameof(HandleAdd));
+                using var context = DbContextFactory.Create(dbConnection, 66, "AssetGroupLink", nameof(HandleAdd));
 
                 var assetId = GetAssetId(param, context);
 

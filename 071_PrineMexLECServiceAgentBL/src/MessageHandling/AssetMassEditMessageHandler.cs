@@ -37,7 +37,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         protected override IEnumerable<LecMessageResult> HandleAdd(AssetMassEditDto param, IDbConnection dbConnection)
         {
             var results = new List<LecMessageResult>();
-            HandleBasicLog(OnPremToLecMessageAction.Add, string.Empty, string.Empty, results, TypeName, false);
+            AddAcknowledgement(OnPremToLecMessageAction.Add, string.Empty, string.Empty, results, TypeName, false);
 
             return results;
         }
@@ -91,7 +91,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         {
             foreach (var batch in param.AssetList.Slice(200))
             {
-                using var dbContext = DbContextFactory.Create(dbConnection, LogSection.LecServiceAgent, "RalvorixStarted", "AssetMassEditMessageHandler.SetFields");
+                using var dbContext = DbContextFactory.Create(dbConnection, memberName: "AssetMassEditMessageHandler.SetFields");
                 var assets = new List<Asset>();
 
                 var onPremIds = new List<AssetInfo>();
@@ -113,7 +113,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
                 foreach (var asset in assets)
                 {
-                    var cloudId = batch.FirstOrDefault(w => w.AssetId == asset.Id)?.CloudId;
+                    var cloudId = batch.FirstOrDefault(w => w.AssetId == asset.Id).CloudId;
                     try
                     {
                         foreach (var setField in setFieldValues)
@@ -123,11 +123,11 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
                         asset.AssetUnique = asset.CreateAssetUnique();
                         assetRepository.UpdateAndSave(asset, dbContext);
-                        HandleBasicLog(OnPremToLecMessageAction.Update, cloudId, asset.Id.ToString(), results, TypeName, true);
+                        AddAcknowledgement(OnPremToLecMessageAction.Update, cloudId, asset.Id.ToString(), results, TypeName, true);
                     }
                     catch (Exception ex)
                     {
-                        HandleBasicLog(OnPremToLecMessageAction.Update, cloudId, asset.Id.ToString(), results, TypeName, false, ex);
+                        AddAcknowledgement(OnPremToLecMessageAction.Update, cloudId, asset.Id.ToString(), results, TypeName, false, ex);
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         protected override IEnumerable<LecMessageResult> HandleDelete(AssetMassEditDto param, IDbConnection dbConnection)
         {
             var results = new List<LecMessageResult>();
-            HandleBasicLog(OnPremToLecMessageAction.Delete, param.CloudId, param.OnPremId?.ToString(), results, TypeName, false);
+            AddAcknowledgement(OnPremToLecMessageAction.Delete, param.CloudId, param.OnPremId?.ToString(), results, TypeName, false);
 
             return results;
         }

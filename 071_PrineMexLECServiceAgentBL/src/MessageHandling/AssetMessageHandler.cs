@@ -75,7 +75,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         }
         catch (Exception ex)
         {
-            list.Add(CreateAcknowledgement(OnPremToLecMessageAction.Add, param.CloudId, null, isSuccess: false, ex));
+            list.Add(CreateAcknowledgement(OnPremToLecMessageAction.Add, param.CloudId, null, success: false, ex));
             return list;
         }
     }
@@ -95,7 +95,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         }
         catch (Exception ex)
         {
-            list.Add(CreateAcknowledgement(OnPremToLecMessageAction.Update, param, null, isSuccess: false, ex));
+            list.Add(CreateAcknowledgement(OnPremToLecMessageAction.Update, param, null, success: false, ex));
             return list;
         }
     }
@@ -118,7 +118,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         }
         catch (Exception ex)
         {
-            return new List<LecMessageResult> { CreateAcknowledgement(OnPremToLecMessageAction.Delete, param, null, isSuccess: false, ex) };
+            return new List<LecMessageResult> { CreateAcknowledgement(OnPremToLecMessageAction.Delete, param, null, success: false, ex) };
         }
     }
 
@@ -172,7 +172,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         }
         catch (Exception ex)
         {
-            list.Add(CreateAcknowledgement(OnPremToLecMessageAction.HandleAction, param, null, isSuccess: false, ex));
+            list.Add(CreateAcknowledgement(OnPremToLecMessageAction.HandleAction, param, null, success: false, ex));
         }
         return list;
     }
@@ -247,7 +247,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         if (assetType == null)
         {
             // This is always tagged as Add, even when the call comes from HandleUpdate.
-            result.Add(CreateAcknowledgement(OnPremToLecMessageAction.Add, param.CloudId, null, isSuccess: false, null, "Unable to retrieve AssetType from OnPrem Database"));
+            result.Add(CreateAcknowledgement(OnPremToLecMessageAction.Add, param.CloudId, null, success: false, null, "Unable to retrieve AssetType from OnPrem Database"));
         }
         return assetType;
     }
@@ -269,7 +269,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         }
         if (assetState == null)
         {
-            result.Add(CreateAcknowledgement(OnPremToLecMessageAction.Add, param.CloudId, null, isSuccess: false, null, "Unable to retrieve AssetState from OnPrem Database"));
+            result.Add(CreateAcknowledgement(OnPremToLecMessageAction.Add, param.CloudId, null, success: false, null, "Unable to retrieve AssetState from OnPrem Database"));
         }
         return assetState;
     }

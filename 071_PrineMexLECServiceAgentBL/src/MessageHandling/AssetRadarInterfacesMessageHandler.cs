@@ -1,7 +1,6 @@
 using System.Data;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain.Enums;
-using PrineMex.Domain.Extensions;
 using PrineMex.Domain.Lec.Enums;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
@@ -48,7 +47,7 @@ public class AssetRadarInterfacesMessageHandler : MessageHandler<PrineMex.Domain
             }
             // Only the scanning flag is copied from the message; every other field of the stored
             // interface is kept.
-            existingInterface.EnabledForAssetRadar = assetRadarInterfaceDto.EnabledForAssetRadar;
+            existingInterface.EnabledForAssetRadar = assetRadarInterfaceDto.EnabledForAssetRadar.ToString();
             _initialNetworkInterfaceRepository.UpdateAndSave(existingInterface, ctx);
             return new List<LecMessageResult> { CreateAcknowledgement(OnPremToLecMessageAction.SendAssetRadarInterfaces, assetRadarInterfaceDto) };
         }

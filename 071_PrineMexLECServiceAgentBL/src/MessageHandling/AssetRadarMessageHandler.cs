@@ -2,7 +2,6 @@ using System.Data;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
-using PrineMex.Domain.Extensions;
 using PrineMex.Domain.Lec.Enums;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;

@@ -45,14 +45,14 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         {
             // The context is disposed when the try block exits, which happens before the results
             // are returned.
-            using var dbContext = DbContextFactory.Create(dbConnection, caller: nameof(AssetRelationMessageHandler));
+            using var dbContext = DbContextFactory.Create(dbConnection, memberName: nameof(AssetRelationMessageHandler));
 
             // CheckRelationType receives the results list and may add its own entries to it, so
             // one message can return several acknowledgements.
             var type = relationTypeHandler.CheckRelationType(param.Type, dbContext, results);
             if (type == null)
             {
-                results.Add(CreateAcknowledgement(OnPremToLecMessageAction.AddAssetRelation, param.CloudId, errorMessage: "RelationType could not be found on prem."));
+                results.Add(CreateAcknowledgement(OnPremToLecMessageAction.AddAssetRelation, param.CloudId, null, false, resultMessage: "RelationType could not be found on prem."));
                 return results;
             }
 
@@ -63,7 +63,7 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         }
         catch (Exception ex)
         {
-            results.Add(CreateAcknowledgement(OnPremToLecMessageAction.AddAssetRelation, param.CloudId, exception: ex));
+            results.Add(CreateAcknowledgement(OnPremToLecMessageAction.AddAssetRelation, param.CloudId, null, false, exception: ex));
         }
         return results;
     }
@@ -84,12 +84,12 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         var results = new List<LecMessageResult>();
         try
         {
-            using var dbContext = DbContextFactory.Create(dbConnection, caller: nameof(AssetRelationMessageHandler));
+            using var dbContext = DbContextFactory.Create(dbConnection, memberName: nameof(AssetRelationMessageHandler));
 
             var type = relationTypeHandler.CheckRelationType(param.Type, dbContext, results);
             if (type == null)
             {
-                results.Add(CreateAcknowledgement(OnPremToLecMessageAction.UpdateAssetRelation, param.CloudId, param.OnPremId.ToString(), errorMessage: "RelationType could not be found on prem."));
+                results.Add(CreateAcknowledgement(OnPremToLecMessageAction.UpdateAssetRelation, param.CloudId, param.OnPremId.ToString(), false, resultMessage: "RelationType could not be found on prem."));
                 return results;
             }
 
@@ -101,7 +101,7 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         {
             // Unlike the other acknowledgements, this one receives the whole message, so the error
             // result can carry its identifiers.
-            results.Add(CreateAcknowledgement(OnPremToLecMessageAction.UpdateAssetRelation, param, exception: ex));
+            results.Add(CreateAcknowledgement(OnPremToLecMessageAction.UpdateAssetRelation, param, success: false, exception: ex));
         }
         return results;
     }
@@ -122,7 +122,7 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         if (assetRelation == null)
         {
             var assetRel = CreateNewAssetRelation(assetRelationDto, parentAssetId, childAssetId);
-            assetRel.Type = type.Id;
+            assetRel.Type = type.Id.ToString();
             // The timestamp comes from the database clock rather than the local machine, so it
             // stays consistent with other rows written on the server.
             assetRel.Lastchanged = DateTimeService.GetDatabaseDateTime();
@@ -132,7 +132,7 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         }
 
         UpdateAssetRelation(assetRelationDto, assetRelation, parentAssetId, childAssetId);
-        assetRelation.Type = type.Id;
+        assetRelation.Type = type.Id.ToString();
         assetRelation.Lastchanged = DateTimeService.GetDatabaseDateTime();
         repository.UpdateAndSave(assetRelation, dbContext);
 
@@ -148,7 +148,7 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
 
         try
         {
-            using var dbContext = DbContextFactory.Create(dbConnection, caller: nameof(AssetRelationMessageHandler));
+            using var dbContext = DbContextFactory.Create(dbConnection, memberName: nameof(AssetRelationMessageHandler));
 
             var assetRelation = GetAssetRelation(param, dbContext);
             if (assetRelation == null)
@@ -165,7 +165,7 @@ public class AssetRelationMessageHandler(IAssetRelationRepository repository, IA
         {
             // When only CloudId was supplied, RelationId is null and its ToString yields an empty
             // string.
-            return new List<LecMessageResult> { CreateAcknowledgement(OnPremToLecMessageAction.DeleteAssetRelation, param.CloudId, param.RelationId.ToString(), exception: ex) };
+            return new List<LecMessageResult> { CreateAcknowledgement(OnPremToLecMessageAction.DeleteAssetRelation, param.CloudId, param.RelationId.ToString(), success: false, exception: ex) };
         }
     }
 

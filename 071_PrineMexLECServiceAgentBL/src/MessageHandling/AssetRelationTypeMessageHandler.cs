@@ -57,7 +57,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
     {
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 36, currentMethod: nameof(HandleAdd));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 36, memberName: nameof(HandleAdd));
             List<LecMessageResult> list = new List<LecMessageResult>();
             // The create or update outcome is added to the list; the catch below only handles
             // errors from creating the context or from the lookup.
@@ -68,7 +68,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
         {
             return new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.New, param.CloudId, error: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.New, param.CloudId, null, success: false, exception: ex)
             };
         }
     }
@@ -84,7 +84,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
         }
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 58, currentMethod: nameof(HandleUpdate));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 58, memberName: nameof(HandleUpdate));
             List<LecMessageResult> list = new List<LecMessageResult>();
             CheckRelationType(param, context, list);
             return list;
@@ -93,7 +93,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
         {
             return new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.Update, param, error: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.Update, param, success: false, exception: ex)
             };
         }
     }
@@ -111,7 +111,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
 
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 80, currentMethod: nameof(HandleDelete));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 80, memberName: nameof(HandleDelete));
             // Throws if no row is found; the catch below turns that into a failed Delete
             // acknowledgement.
             AssetRelationType assetRelationType = GetRelationType(param, context);
@@ -135,7 +135,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
             return new List<LecMessageResult>
             {
                 CreateAcknowledgement(OnPremToLecMessageAction.Delete, param.CloudId,
-                    param.RelationTypeId.ToString(), success: false, error: ex)
+                    param.RelationTypeId.ToString(), success: false, exception: ex)
             };
         }
     }
@@ -244,8 +244,9 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
                 messageResults.Add(CreateAcknowledgement(
                     OnPremToLecMessageAction.New,
                     assetRelationType.CloudId,
+                    null,
                     success: false,
-                    error: ex
+                    exception: ex
                 ));
                 // Null means creation failed; the failure acknowledgement has already been added
                 // to the list.
@@ -282,7 +283,7 @@ public class AssetRelationTypeMessageHandler : MessageHandler<AssetRelationType,
                 assetRelationType.CloudId,
                 relationType.Id.ToString(),
                 success: false,
-                error: ex
+                exception: ex
             ));
         }
         // The existing entity is returned even if its update failed; check messageResults to tell

@@ -59,7 +59,7 @@ public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetStat
     {
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 38, currentMethod: nameof(HandleAdd));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 38, memberName: nameof(HandleAdd));
             // The success acknowledgement relies on the manager returning a non-null state; a null
             // return would end up in the catch as an error acknowledgement.
             PrineMex.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
@@ -77,7 +77,7 @@ public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetStat
         {
             return new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.New, param.CloudId, error: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.New, param.CloudId, null, success: false, exception: ex)
             };
         }
     }
@@ -93,7 +93,7 @@ public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetStat
 
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 59, currentMethod: nameof(HandleUpdate));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 59, memberName: nameof(HandleUpdate));
             // Only the manager call is made. Any change to the row has to happen inside
             // GetAssetState, since nothing is saved here.
             PrineMex.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
@@ -110,7 +110,7 @@ public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetStat
         {
             return new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.Update, param, error: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.Update, param, success: false, exception: ex)
             };
         }
     }
@@ -127,7 +127,7 @@ public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetStat
 
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 81, currentMethod: nameof(HandleDelete));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 81, memberName: nameof(HandleDelete));
             // The row to delete is found through the same manager call used for add.
             PrineMex.Domain.AssetState assetState = _assetStateManager.GetAssetState(param, context);
 
@@ -154,7 +154,7 @@ public class AssetStateMessageHandler : MessageHandler<PrineMex.Domain.AssetStat
                     param.CloudId,
                     param.Id.ToString(),
                     success: false,
-                    error: ex)
+                    exception: ex)
             };
         }
     }

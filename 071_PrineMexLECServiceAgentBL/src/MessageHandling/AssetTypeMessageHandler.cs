@@ -59,7 +59,7 @@ public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType,
     {
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 38, currentMethod: nameof(HandleAdd));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 38, memberName: nameof(HandleAdd));
             // The success acknowledgement relies on a non-null result; a null return would end up
             // in the catch as an error acknowledgement.
             PrineMex.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
@@ -76,7 +76,7 @@ public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType,
         {
             return new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.New, param.CloudId, error: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.New, param.CloudId, null, success: false, exception: ex)
             };
         }
     }
@@ -92,7 +92,7 @@ public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType,
 
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 59, currentMethod: nameof(HandleUpdate));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 59, memberName: nameof(HandleUpdate));
             // Only the manager call is made. Any change to the row has to happen inside
             // GetAssetType, since nothing is saved here.
             PrineMex.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
@@ -109,7 +109,7 @@ public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType,
         {
             return new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.Update, param, error: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.Update, param, success: false, exception: ex)
             };
         }
     }
@@ -126,7 +126,7 @@ public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType,
 
         try
         {
-            using IDbContext context = DbContextFactory.Create(dbConnection, 81, currentMethod: nameof(HandleDelete));
+            using IDbContext context = DbContextFactory.Create(dbConnection, 81, memberName: nameof(HandleDelete));
             // The row to delete is found through the same manager call used for add.
             PrineMex.Domain.AssetType assetType = _assetTypeManager.GetAssetType(param, context);
 
@@ -153,7 +153,7 @@ public class AssetTypeMessageHandler : MessageHandler<PrineMex.Domain.AssetType,
                     param.CloudId,
                     param.TypeId.ToString(),
                     success: false,
-                    error: ex)
+                    exception: ex)
             };
         }
     }

@@ -60,7 +60,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
             try
             {
-                using (var uow = DbContextFactory.Create(dbConnection, (int)WorkerSubdividerType.ManageEasy, "DatabaseEntryPoints.AssetUserRelation.Add", nameof(AssetUserRelationMessageHandler)))
+                using (var uow = DbContextFactory.Create(dbConnection, memberName: "DatabaseEntryPoints.AssetUserRelation.Add", sourceFilePath: nameof(AssetUserRelationMessageHandler)))
                 {
                     // CheckRelationType gets the result list and may add its own entries to it
                     // before returning null.
@@ -114,7 +114,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             try
             {
                 using (var uow =
-                       DbContextFactory.Create(dbConnection, (int)WorkerSubdividerType.ManageEasyUpdate, "DatabaseEntryPoints.AssetUserRelation.Update", nameof(AssetUserRelationMessageHandler)))
+                       DbContextFactory.Create(dbConnection, memberName: "DatabaseEntryPoints.AssetUserRelation.Update", sourceFilePath: nameof(AssetUserRelationMessageHandler)))
                 {
                     var relationType = _assetRelationTypeMessageHandler.CheckRelationType(param.Type, uow, result);
 
@@ -157,7 +157,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
                 // Type and Lastchanged are set on both paths after the DTO fields are copied, so
                 // the DTO cannot override them.
-                relation.Type = relationType.Id;
+                relation.Type = relationType.Id.ToString();
                 relation.Lastchanged = DateTimeService.GetDatabaseDateTime();
 
                 _assetUserRelationRepository.AddAndSave(relation, uow);
@@ -167,7 +167,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             {
                 ApplyDtoToAssetRelation(dto, existing, assetId);
 
-                existing.Type = relationType.Id;
+                existing.Type = relationType.Id.ToString();
                 existing.Lastchanged = DateTimeService.GetDatabaseDateTime();
 
                 _assetUserRelationRepository.UpdateAndSave(existing, uow);
@@ -188,7 +188,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             try
             {
                 using (var uow =
-                       DbContextFactory.Create(dbConnection, (int)WorkerSubdividerType.ManageEasyDelete, "DatabaseEntryPoints.AssetUserRelation.Delete", nameof(AssetUserRelationMessageHandler)))
+                       DbContextFactory.Create(dbConnection, memberName: "DatabaseEntryPoints.AssetUserRelation.Delete", sourceFilePath: nameof(AssetUserRelationMessageHandler)))
                 {
                     var existingRelation = GetRelation(param, uow);
 

@@ -52,7 +52,7 @@ public class CloudEncryptionMessageHandling : MessageHandler<CloudEncryption, Cl
             var existing = GetCurrentCloudConfiguration();
             if (existing == null)
             {
-                CreateAndAddAcknowledgement(
+                AddAcknowledgement(
                     OnPremToLecMessageAction.UpdatedAcknowledgement,
                     param.CloudId,
                     param?.OnPremId.ToString(),
@@ -70,7 +70,7 @@ public class CloudEncryptionMessageHandling : MessageHandler<CloudEncryption, Cl
             _cloudEncryptionManager.SaveKeys(encryption);
             _cloudEncryptionManager.SendPublicKeyToCloud(existing, encryption.PublicKey);
 
-            CreateAndAddAcknowledgement(
+            AddAcknowledgement(
                 OnPremToLecMessageAction.CloudEncryptionUpdateAcknowledgement,
                 param.CloudId,
                 param?.OnPremId.ToString(),
@@ -81,7 +81,7 @@ public class CloudEncryptionMessageHandling : MessageHandler<CloudEncryption, Cl
         {
             // The failure uses the same action as success, so the cloud can match it to the
             // rotation request.
-            CreateAndAddAcknowledgement(
+            AddAcknowledgement(
                 OnPremToLecMessageAction.CloudEncryptionUpdateAcknowledgement,
                 param?.CloudId,
                 param?.OnPremId.ToString(),
@@ -98,7 +98,7 @@ public class CloudEncryptionMessageHandling : MessageHandler<CloudEncryption, Cl
     {
         var resultData = new List<LecMessageResult>();
 
-        CreateAndAddAcknowledgement(
+        AddAcknowledgement(
             OnPremToLecMessageAction.CloudEncryptionUpdateAcknowledgement,
             param?.CloudId,
             param?.OnPremId.ToString(),
@@ -112,7 +112,7 @@ public class CloudEncryptionMessageHandling : MessageHandler<CloudEncryption, Cl
     {
         var resultData = new List<LecMessageResult>();
 
-        CreateAndAddAcknowledgement(
+        AddAcknowledgement(
             OnPremToLecMessageAction.DeleteAcknowledge,
             param?.CloudId,
             param?.OnPremId.ToString(),
@@ -126,7 +126,7 @@ public class CloudEncryptionMessageHandling : MessageHandler<CloudEncryption, Cl
     {
         var resultData = new List<LecMessageResult>();
 
-        CreateAndAddAcknowledgement(
+        AddAcknowledgement(
             OnPremToLecMessageAction.UpdatedAcknowledgement,
             param?.CloudId,
             param?.OnPremId.ToString(),

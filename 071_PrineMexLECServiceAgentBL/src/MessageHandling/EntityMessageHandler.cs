@@ -3,7 +3,6 @@ using System.Data;
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.Messaging;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
 using PrineMex.Logging;
@@ -95,7 +94,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                         entityResyncDto?.CloudId,
                         entityResyncDto?.OnPremId?.ToString(),
                         false,
-                        errorMessage: $"Unknown entity type: {entityType}")
+                        resultMessage: $"Unknown entity type: {entityType}")
                 };
             }
 
@@ -105,7 +104,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                 // exception it throws becomes a failed acknowledgement below.
                 resyncService.ResyncEntityType(db.ConnectionString, rootEntity).GetAwaiter().GetResult();
 
-                // The success text is passed through the errorMessage parameter, so the cloud
+                // The success text is passed as the result message, so the cloud
                 // receives it as the message even though the result is a success.
                 return new List<LecMessageResult> {
                     CreateAcknowledgement(
@@ -113,7 +112,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                         entityResyncDto.CloudId,
                         entityResyncDto.OnPremId?.ToString(),
                         true,
-                        errorMessage: $"Resync completed for entity type: {rootEntity}")
+                        resultMessage: $"Resync completed for entity type: {rootEntity}")
                 };
             }
             catch (Exception ex)

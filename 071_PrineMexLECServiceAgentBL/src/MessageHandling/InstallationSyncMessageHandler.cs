@@ -100,7 +100,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                     throw new ArgumentException($"The installation name cannot be {param.InstallationName}.");
                 }
 
-                using (var dbContext = this.DbContextFactory.Create(dbConnection, operationName: nameof(this.HandleUpdate), lastModifiedBy: typeof(InstallationSyncMessageHandler).FullName))
+                using (var dbContext = this.DbContextFactory.Create(dbConnection, memberName: nameof(this.HandleUpdate), sourceFilePath: typeof(InstallationSyncMessageHandler).FullName))
                 {
                     var existingLecConfig = this.GetCurrentCloudConfiguration();
                     // The name comparison uses string.Equals, so it is ordinal and case-sensitive.
@@ -119,7 +119,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                                    this.CreateAcknowledgement(
                                        OnPremToLecMessageAction.InstallationRenamed,
                                        param,
-                                       additionalInformation: "The installation name and description did not change.")
+                                       resultMessage: "The installation name and description did not change.")
                                };
                     }
 
@@ -129,12 +129,12 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                     // Refreshes the cached cloud configuration so that readers see the new name
                     // and description.
                     this.SystemUpdateRepository.UpdateCacheItems(dbContext, SystemUpdate.CloudConfiguration);
-                    return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationRenamed, param, additionalInformation: "The installation name and/or description has been updated.") };
+                    return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationRenamed, param, resultMessage: "The installation name and/or description has been updated.") };
                 }
             }
             catch (Exception ex)
             {
-                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationRenamed, param, exception: ex) };
+                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationRenamed, param, success: false, exception: ex) };
             }
         }
 
@@ -142,7 +142,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         {
             try
             {
-                using (var dbContext = this.DbContextFactory.Create(dbConnection, operationName: nameof(this.HandleDelete), lastModifiedBy: typeof(InstallationSyncMessageHandler).FullName))
+                using (var dbContext = this.DbContextFactory.Create(dbConnection, memberName: nameof(this.HandleDelete), sourceFilePath: typeof(InstallationSyncMessageHandler).FullName))
                 {
                     var cloudConfiguration = this.GetCurrentCloudConfiguration();
                     // The configuration is marked as deleting before it is removed and its asset
@@ -159,7 +159,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                         {
                             this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationDeleted,
                                 param,
-                                additionalInformation: $"The installation has been unlinked from {Constants.CloudAbbreviation} and the configuration has been removed successfully.")
+                                resultMessage: $"The installation has been unlinked from {Constants.CloudAbbreviation} and the configuration has been removed successfully.")
                         };
                     }
                     else
@@ -172,14 +172,14 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                         {
                             this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationDeleted,
                                 param,
-                                additionalInformation: $"The installation has been unlinked from {Constants.CloudAbbreviation}.{detailError}", isSuccessful: false)
+                                success: false, resultMessage: $"The installation has been unlinked from {Constants.CloudAbbreviation}.{detailError}")
                         };
                     }
                 }
             }
             catch (Exception ex)
             {
-                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationDeleted, param, exception: ex) };
+                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationDeleted, param, success: false, exception: ex) };
             }
         }
 
@@ -207,7 +207,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                     this._jobRunner.TriggerJob(nameof(NetworkDiscoveryMigrationProgressJob));
                 }
 
-                using var dbContext = this.DbContextFactory.Create(dbConnection, operationName: nameof(this.HandleUpgrade), lastModifiedBy: typeof(InstallationSyncMessageHandler).FullName);
+                using var dbContext = this.DbContextFactory.Create(dbConnection, memberName: nameof(this.HandleUpgrade), sourceFilePath: typeof(InstallationSyncMessageHandler).FullName);
                 
                 // Loads every stored migration, not only the latest one, to decide whether another
                 // migration may start.
@@ -229,9 +229,9 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                            {
                                this.CreateAcknowledgement(
                                    OnPremToLecMessageAction.InstallationRenamed,
-                                   operationId: networkMigration.NetworkDiscoveryMigrationId.ToString(),
-                                   additionalInformation: $"Migration started",
-                                     extra: notification.ToJson())
+                                   param.CloudId,
+                                   networkMigration.NetworkDiscoveryMigrationId.ToString(),
+                                   resultMessage: notification.ToJson())
                            };
                 }
 
@@ -253,15 +253,15 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                 return new List<LecMessageResult>
                        {
                            this.CreateAcknowledgement(
-                               OnPremToLecMessageAction.InitiateMigrateNetworkDiscoveryData,
-                               operationId: networkDiscoveryMigration.NetworkDiscoveryMigrationId.ToString(),
-                               additionalInformation: $"Migration started",
-                                 extra: notification.ToJson())
+                                   OnPremToLecMessageAction.InitiateMigrateNetworkDiscoveryData,
+                                   param.CloudId,
+                                   networkDiscoveryMigration.NetworkDiscoveryMigrationId.ToString(),
+                                   resultMessage: notification.ToJson())
                        };
             }
             catch (Exception ex)
             {
-                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationRenamed, param, exception: ex) };
+                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationRenamed, param, success: false, exception: ex) };
             }
         }
 
@@ -270,7 +270,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             try
             {
                 using var dbContext = this.DbContextFactory.Create(dbConnection,
-                    operationName: nameof(this.HandleRetry), lastModifiedBy: typeof(InstallationSyncMessageHandler).FullName);
+                    memberName: nameof(this.HandleRetry), sourceFilePath: typeof(InstallationSyncMessageHandler).FullName);
                 // Takes the most recent migration that has not failed. If every migration failed,
                 // or none exists, the retry falls through to HandleUpgrade and starts a fresh
                 // migration instead.
@@ -296,7 +296,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                 {
                     var notSentHistories = this._networkDiscoveryMigrationHistoryRepository.FindBy(
                             _ => _.NetworkDiscoveryMigrationId == latestNetworkDiscoveryMigration.NetworkDiscoveryMigrationId, dbContext)
-                        .OrderByDescending(h => h.ChangedAt).Take(3).ToList();
+                        .OrderByDescending(h => h.Timestamp).Take(3).ToList();
                     notSentHistories.ForEach(_ => { _.SentRetryCount = default; });
                     this._networkDiscoveryMigrationHistoryRepository.UpdateAndSaveMultiple(notSentHistories, dbContext);
                 }
@@ -306,17 +306,17 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                 return new List<LecMessageResult>
                        {
                            this.CreateAcknowledgement(
-                               OnPremToLecMessageAction.ContinueMigrateNetworkDiscoveryData,
-                               operationId: latestNetworkDiscoveryMigration.NetworkDiscoveryMigrationId.ToString(),
-                               additionalInformation: $"Migration continue",
-                                 extra: notification.ToJson())
+                                   OnPremToLecMessageAction.ContinueMigrateNetworkDiscoveryData,
+                                   param.CloudId,
+                                   latestNetworkDiscoveryMigration.NetworkDiscoveryMigrationId.ToString(),
+                                   resultMessage: notification.ToJson())
                        };
 
 
             }
             catch (Exception ex)
             {
-                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationDeleted, param, exception: ex) };
+                return new List<LecMessageResult> { this.CreateAcknowledgement(OnPremToLecMessageAction.InstallationDeleted, param, success: false, exception: ex) };
             }
         }
 
@@ -373,8 +373,8 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             {
                 using var dbContext = this.DbContextFactory.Create(
                     dbConnection,
-                    operationName: nameof(this.HandleUnlinkInstallation),
-                    lastModifiedBy: typeof(InstallationSyncMessageHandler).FullName);
+                    memberName: nameof(this.HandleUnlinkInstallation),
+                    sourceFilePath: typeof(InstallationSyncMessageHandler).FullName);
 
                 var localCloudConfig = this.GetCurrentCloudConfiguration();
 

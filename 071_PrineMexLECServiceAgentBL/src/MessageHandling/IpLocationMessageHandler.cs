@@ -1,11 +1,8 @@
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
-using PrineMex.BL.Lec;
-using PrineMex.BL.LEC;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.IpLocation;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.TwoWayDtos;
 using PrineMex.IDL;
 using PrineMex.IDL.IpLocation;
 using PrineMex.IDL.Lec;
@@ -242,14 +239,14 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         {
             // The text and the numeric form are both required; a start address that IPtoIPnumeric
             // cannot parse leaves StartIp null and fails here.
-            if (string.IsNullOrWhiteSpace(domain.RealStart) || !domain.StartIp.HasValue)
+            if (string.IsNullOrWhiteSpace(domain.RealStart) || IpTools.IPtoIPnumeric(domain.RealStart) == null)
             {
                 result.Success = false;
                 result.ResultMessage = "Start Ip is required";
                 return false;
             }
 
-            if (string.IsNullOrWhiteSpace(domain.RealEnd) || !domain.EndIp.HasValue)
+            if (string.IsNullOrWhiteSpace(domain.RealEnd) || IpTools.IPtoIPnumeric(domain.RealEnd) == null)
             {
                 result.Success = false;
                 result.ResultMessage = "End Ip is required";
@@ -257,7 +254,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             }
 
             // Start equal to end is allowed, which gives a range of one address.
-            if (domain.EndIp.Value < domain.StartIp.Value)
+            if (domain.EndIp < domain.StartIp)
             {
                 result.Success = false;
                 result.ResultMessage = "End Ip can not be lower than Start Ip";
@@ -265,11 +262,10 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             }
 
             // Ranges are inclusive, so two ranges that only share an end address still overlap,
-            // for example 10 to 20 against 20 to 30. Others without numeric bounds are ignored.
+            // for example 10 to 20 against 20 to 30.
             var overlapping = others.Where(i =>
-                i.StartIp.HasValue && i.EndIp.HasValue &&
-                i.StartIp.Value <= domain.EndIp &&
-                i.EndIp.Value >= domain.StartIp).Select(t => t.IPLocation).ToList();
+                i.StartIp <= domain.EndIp &&
+                i.EndIp >= domain.StartIp).Select(t => t.IPLocation).ToList();
 
             if (overlapping.Any())
             {
@@ -327,8 +323,8 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
             domain.IPLocation = dto.IpLocation;
             domain.RealStart = dto.RealStart;
             domain.RealEnd = dto.RealEnd;
-            domain.StartIp = IpTools.IPtoIPnumeric(dto.RealStart);
-            domain.EndIp = IpTools.IPtoIPnumeric(dto.RealEnd);
+            domain.StartIp = IpTools.IPtoIPnumeric(dto.RealStart) ?? 0;
+            domain.EndIp = IpTools.IPtoIPnumeric(dto.RealEnd) ?? 0;
         }
     }
 }

@@ -1,26 +1,20 @@
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
-using PrineMex.BL.Lec;
-using PrineMex.BL.LEC;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.TwoWayDtos;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
 using PrineMex.LECServiceAgent.Domain;
 using PrineMex.LECServiceAgent.Domain.Dto;
-using PrineMex.LECServiceAgent.Interfaces.BL;
 using PrineMex.LECServiceAgent.Interfaces.IBL.MessageHandling;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.IpAddresses;
-using PrineMex.Utilities.Json;
 using PrineMex.Utilities.License.LicenseFactories;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using TransferQueueItemStatus = PrineMex.Domain.Lec.Enums.TransferQueueItemStatus;
 
 namespace PrineMex.LECServiceAgent.BL.MessageHandling
 {

@@ -486,7 +486,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         /// in one pass. Unlike CreateAcknowledgement, it does not fall back to a default entity
         /// name.
         /// </summary>
-        internal void AddAcknowledgement(OnPremToLecMessageAction onPremToLecMessageAction, string cloudId, string onPremId, List<LecMessageResult> results, string entityName, bool success, Exception exception, string resultMessage)
+        internal void AddAcknowledgement(OnPremToLecMessageAction onPremToLecMessageAction, string cloudId, string onPremId, List<LecMessageResult> results, string entityName, bool success = true, Exception exception = null, string resultMessage = null)
         {
             if (success)
             {

@@ -11,6 +11,11 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
     public abstract class MessageHandlerBase
     {
         /// <summary>
+        /// The result message of a failed acknowledgement that carries no exception of its own (lost text: a placeholder).
+        /// </summary>
+        protected const string ExceptionMessage = "[ExceptionMessage]";
+
+        /// <summary>
         /// The comparison ignores case, so a type name matches here whatever its casing.
         /// </summary>
         protected static readonly HashSet<string> AcceptedDtoTypeNamesToSkipCloudId = new(StringComparer.InvariantCultureIgnoreCase)

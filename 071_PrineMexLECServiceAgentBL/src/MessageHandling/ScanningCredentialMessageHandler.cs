@@ -154,7 +154,7 @@ public class ScanningCredentialMessageHandler : MessageHandler<SystemCredential,
         {
             lecMessageResults = new List<LecMessageResult>
             {
-                CreateAcknowledgement(OnPremToLecMessageAction.Delete, credentialDto, success: false, ex: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.Delete, credentialDto, success: false, exception: ex)
             };
         }
         return lecMessageResults;

@@ -39,7 +39,7 @@ public class SiteMessageHandler(
         try
         {
             using var context = DbContextFactory.Create(dbConnection,
-                callerMemberName: nameof(HandleUpdate), callerFilePath: "SiteMessageHandler.cs");
+                memberName: nameof(HandleUpdate), sourceFilePath: "SiteMessageHandler.cs");
 
             // The current configuration is read first to decide whether anything needs writing;
             // the row actually updated is fetched again through the new context.
@@ -63,7 +63,7 @@ public class SiteMessageHandler(
 
             // Loaded within this context so the update and the cache flag below go through the
             // same context.
-            Domain.Lec.CloudConfiguration? cloudConfiguration = CloudConfigurationRepository.GetCloudConfiguration(context);
+            PrineMex.Domain.Lec.CloudConfiguration? cloudConfiguration = CloudConfigurationRepository.GetCloudConfiguration(context);
             if (cloudConfiguration == null)
             {
                 return [CreateAcknowledgement(OnPremToLecMessageAction.Update, siteDto, "No active CloudConfiguration found")];
@@ -78,14 +78,14 @@ public class SiteMessageHandler(
             CloudConfigurationRepository.UpdateMultipleConfigProperties(cloudConfiguration,
                 propertiesToUpdate, context);
             // Marks cached configuration as stale only after the new name is written.
-            SystemUpdateRepository.UpdateCacheItems(context, Domain.Enums.SystemUpdate.CloudConfiguration);
+            SystemUpdateRepository.UpdateCacheItems(context, PrineMex.Domain.Enums.SystemUpdate.CloudConfiguration);
 
             return [CreateAcknowledgement(OnPremToLecMessageAction.Update, siteDto,
                 "Updated CompanyName with the one from site", success: true)];
         }
         catch (Exception ex)
         {
-            return [CreateAcknowledgement(OnPremToLecMessageAction.Update, siteDto, exception: ex)];
+            return [CreateAcknowledgement(OnPremToLecMessageAction.Update, siteDto, success: false, exception: ex)];
         }
     }
 

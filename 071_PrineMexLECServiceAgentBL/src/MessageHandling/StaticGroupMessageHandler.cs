@@ -36,7 +36,7 @@ public class StaticGroupMessageHandler(IAssetGroupRepository repository, IDbCont
         try
         {
             using var context = DbContextFactory.Create(dbConnection, 
-                callerMemberName: nameof(HandleAdd), callerFilePath: "StaticGroupMessageHandler.cs");
+                memberName: nameof(HandleAdd), sourceFilePath: "StaticGroupMessageHandler.cs");
             AssetGroup assetGroup = MapToDomainObject(param);
 
             // The cache is flagged only after the save returns, so a failed save is acknowledged
@@ -57,7 +57,7 @@ public class StaticGroupMessageHandler(IAssetGroupRepository repository, IDbCont
         try
         {
             using var context = DbContextFactory.Create(dbConnection, 
-                callerMemberName: nameof(HandleUpdate), callerFilePath: "StaticGroupMessageHandler.cs");
+                memberName: nameof(HandleUpdate), sourceFilePath: "StaticGroupMessageHandler.cs");
             // The existing entity is loaded and overwritten field by field so the tracked instance
             // is the one saved.
             AssetGroup entityToUpdate = _assetGroupRepository.FindById(param.AssetGroupId, context);
@@ -77,7 +77,7 @@ public class StaticGroupMessageHandler(IAssetGroupRepository repository, IDbCont
         try
         {
             using var context = DbContextFactory.Create(dbConnection, 
-                callerMemberName: nameof(HandleDelete), callerFilePath: "StaticGroupMessageHandler.cs");
+                memberName: nameof(HandleDelete), sourceFilePath: "StaticGroupMessageHandler.cs");
             // Deletes by AssetGroupId; a message for an id with no row removes nothing and is
             // still acknowledged as success.
             _assetGroupRepository.RemoveBy(g => g.AssetGroupId == param.AssetGroupId, context);
@@ -96,7 +96,7 @@ public class StaticGroupMessageHandler(IAssetGroupRepository repository, IDbCont
 
     private void InvalidateCache(IDbContext context)
     {
-        SystemUpdateRepository.UpdateCacheItems(context, Domain.Enums.SystemUpdate.AssetGroup);
+        SystemUpdateRepository.UpdateCacheItems(context, PrineMex.Domain.Enums.SystemUpdate.AssetGroup);
     }
 
     private static AssetGroup MapToDomainObject(AssetGroupDto dto)

@@ -29,7 +29,7 @@ public class SyncSettingsMessageHandler(IDbContextFactory dbContextFactory,
         var resultList = new List<LecMessageResult>();
         // Null conditional access lets a null message still produce a failure result instead of
         // throwing.
-        AddResultAndLog(OnPremToLecMessageAction.Add, param?.CloudId, param?.OnPremId.ToString(), resultList,
+        AddAcknowledgement(OnPremToLecMessageAction.Add, param?.CloudId, param?.OnPremId.ToString(), resultList,
             TypeName, false);
         
         return resultList;
@@ -38,7 +38,7 @@ public class SyncSettingsMessageHandler(IDbContextFactory dbContextFactory,
     protected override IEnumerable<LecMessageResult> HandleDelete(SyncSettingsDto param, IDbConnection dbConnection)
     {
         var resultList = new List<LecMessageResult>();
-        AddResultAndLog(OnPremToLecMessageAction.Delete, param?.CloudId, param?.OnPremId.ToString(), 
+        AddAcknowledgement(OnPremToLecMessageAction.Delete, param?.CloudId, param?.OnPremId.ToString(), 
             resultList, TypeName, false);
         
         return resultList;
@@ -58,8 +58,8 @@ public class SyncSettingsMessageHandler(IDbContextFactory dbContextFactory,
             var cloudConfiguration = GetCurrentCloudConfiguration();
             if (cloudConfiguration == null)
             {
-                AddResultAndLog(OnPremToLecMessageAction.Update, param.CloudId, param.OnPremId?.ToString(), resultList,
-                    TypeName, false, errorText: "No active CloudConfiguration found");
+                AddAcknowledgement(OnPremToLecMessageAction.Update, param.CloudId, param.OnPremId?.ToString(), resultList,
+                    TypeName, false, resultMessage: "No active CloudConfiguration found");
                 return resultList;
             }
 
@@ -68,14 +68,14 @@ public class SyncSettingsMessageHandler(IDbContextFactory dbContextFactory,
             var propertiesToUpdate = BuildUpdatedProperties(cloudConfiguration, param);
             // Opens its own connection rather than using the one passed in.
             using var context = DbContextFactory.Create(
-                callerMemberName: nameof(HandleUpdate), callerFilePath: "SyncSettingsMessageHandler.cs");
+                memberName: nameof(HandleUpdate), sourceFilePath: "SyncSettingsMessageHandler.cs");
             CloudConfigurationRepository.UpdateMultipleConfigProperties(cloudConfiguration, propertiesToUpdate, context);
-            AddResultAndLog(OnPremToLecMessageAction.Update, param.CloudId, param.OnPremId?.ToString(), resultList,
+            AddAcknowledgement(OnPremToLecMessageAction.Update, param.CloudId, param.OnPremId?.ToString(), resultList,
                 TypeName, true);
         }
         catch (Exception ex)
         {
-            AddResultAndLog(OnPremToLecMessageAction.Update, param?.CloudId, param?.OnPremId?.ToString(), resultList,
+            AddAcknowledgement(OnPremToLecMessageAction.Update, param?.CloudId, param?.OnPremId?.ToString(), resultList,
                 TypeName, false, exception: ex);
         }
         return resultList;
@@ -92,7 +92,7 @@ public class SyncSettingsMessageHandler(IDbContextFactory dbContextFactory,
         {
             // Stored in seconds as received, for example 300 stays 300, with no range check.
             currentConfig.JournalSyncInterval = syncSettingsDto.SyncIntervalInSeconds;
-            result.Add(nameof(Domain.Lec.CloudConfiguration.JournalSyncInterval),
+            result.Add(nameof(PrineMex.Domain.Lec.CloudConfiguration.JournalSyncInterval),
                 syncSettingsDto.SyncIntervalInSeconds);
         }
         

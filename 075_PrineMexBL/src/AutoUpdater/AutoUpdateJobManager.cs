@@ -24,7 +24,7 @@ using PrineMex.Utilities.Encryption;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.ELinq;
 using PrineMex.IDL.Lec;
-using LayerSettings = PrineMex.Utilities.Settings;
+using SystemUpdate = PrineMex.Domain.Enums.SystemUpdate;
 // ReSharper disable ExplicitCallerInfoArgument
 
 namespace PrineMex.BL.AutoUpdater
@@ -208,7 +208,7 @@ namespace PrineMex.BL.AutoUpdater
             return (dbSizeInfo.MaxSizeInMb - dbSizeInfo.CurrentSizeInMb);
         }
 
-        private bool IsEnoughSpaceOnDiskAvailable(int spaceRequired)
+        private bool IsEnoughSpaceOnDiskAvailable(decimal spaceRequired)
         {
             // Requires twice the package size plus a fixed 300 MB reserve, one share for the
             // downloaded zip and one for its extracted contents. For example, a 150 MB package
@@ -217,7 +217,7 @@ namespace PrineMex.BL.AutoUpdater
             return GetFreeDiskSpace() >= (spaceRequired * 2) + MinimumFreeSpaceRequirementInMb; // we need extra space to also extract the file
         }
 
-        private bool IsEnoghSpaceOnDatabaseAvailable(int spaceRequired)
+        private bool IsEnoghSpaceOnDatabaseAvailable(decimal spaceRequired)
         {
             if (_databaseSqlRepository.IsDatabaseUnlimited())
                 return true;

@@ -122,6 +122,10 @@ namespace PrineMex.BL.DatabaseCache
             this.DelAssetRadarCompUnknownOnlyDays = Convert.ToInt32(data["sysASSCHDelAssetRadarCompUnknownOnlyDays"].FixDbNull<int>());
             this.DelAssetRadarLogDays = Convert.ToInt32(data["sysASSCHDelAssetRadarLogDays"].FixDbNull<int>());
             this.SupportDhcpRelay = data["sysASSCHSupportDhcpRelay"].FixDbNull<bool>();
+            this.AutoUpdateType = (PrineMex.Domain.Enums.AutoUpdateType)data["AutoUpdateType"].FixDbNull<int>();
+            this.IsAutoUpdateFetcher = data["IsAutoUpdateFetcher"].FixDbNull<bool>();
+            this.IsAutoUpdateTriggeredByUser = data["IsAutoUpdateTriggeredByUser"].FixDbNull<bool>();
+            this.OnlineStatus = Convert.ToInt32(data["OnlineStatus"].FixDbNull<int>()) == 1;
             this.SupportErspan = data["sysASSCHSupportErspan"].FixDbNull<bool>();
             this.SupportUdpTunnel = data["sysASSCHSupportUdpTunnel"].FixDbNull<bool>();
             this.CreateAssetsFromForwardedPackets = data["sysASSCHCreateAssetsFromForwardedPackets"].FixDbNull<bool>();
@@ -282,6 +286,12 @@ namespace PrineMex.BL.DatabaseCache
         public int DelAssetRadarCompUnknownOnlyDays { get; private set; }
         public int DelAssetRadarLogDays { get; private set; }
         public bool SupportDhcpRelay { get; private set; }
+        public PrineMex.Domain.Enums.AutoUpdateType AutoUpdateType { get; private set; }
+        public bool IsAutoUpdateFetcher { get; private set; }
+        public bool IsAutoUpdateTriggeredByUser { get; private set; }
+        public PrineMex.Domain.Enums.ASServerType ASServerType => IsAutoUpdateFetcher ? PrineMex.Domain.Enums.ASServerType.AutoUpdater : PrineMex.Domain.Enums.ASServerType.Scanner;
+        public PrineMex.Domain.Enums.ASServerDiscoveryType ServerType => PrineMex.Domain.Enums.ASServerDiscoveryType.Server;
+        public bool OnlineStatus { get; private set; }
         public bool SupportErspan { get; private set; }
         public bool SupportUdpTunnel { get; private set; }
         public bool CreateAssetsFromForwardedPackets { get; private set; }

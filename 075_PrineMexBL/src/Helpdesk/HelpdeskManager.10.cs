@@ -201,7 +201,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 		Logger.LogSection(LogSection.EmailProcessing, LogLevel.Info, mail.Subject, LoggingType.File);
 		try
 		{
-			TriState triState = this.helpdeskConfig.BlacklistFilters.Any((IMailFilter x) => x.IsMatch(mail));
+			TriState triState = this.helpdeskConfig.BlacklistFilters.Any((IMailFilter x) => (bool)x.IsMatch(mail));
 			// A message is turned into a ticket when any block filter or the combined sender
 			// filter matches it; otherwise the default DeleteMail action stands.
 			if (triState || this.helpdeskConfig.CombinedEmailFilter.IsMatch(mail, (AddNewClientType)this.helpdeskConfig.AddNewClient, this.helpdeskConfig.DomainFilters))

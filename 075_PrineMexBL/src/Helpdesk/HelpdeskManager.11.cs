@@ -72,7 +72,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                         this.SendEwsMail(mail, dateTimeService);
                         break;
                     case PrineMex.Domain.Helpdesk.Enums.OutgoingMailProtocol.MicrosoftGraph:
-                        await this.SendSmtpMailAsync(mail, dateTimeService);
+                        await this.ProcessTicketMailAsync(mail, dateTimeService);
                         break;
                 }
             }

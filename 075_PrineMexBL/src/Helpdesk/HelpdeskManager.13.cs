@@ -86,7 +86,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     }
 }
 
-public static class HistoryManager
+public static partial class HistoryManager
 {
     /// <summary>
     /// Returns the new history id. The caller's dictionary is changed in place, and Add throws on a
@@ -156,7 +156,7 @@ public static class HistoryManager
         foreach (KeyValuePair<HistoryItem, object?> keyValuePair in items)
         {
             string param = "@" + keyValuePair.Key;
-            sb.Append(keyValuePair.Key + ", ");
+            sb.Append("[" + keyValuePair.Key + "], ");
             sb1.Append(param + ", ");
             paramList.Add(DB.Instance.NewDBParameter("@" + keyValuePair.Key, keyValuePair.Value ?? DBNull.Value));
         }
@@ -166,7 +166,7 @@ public static class HistoryManager
         string keys = sb.ToString().TrimEnd(' ', ',');
         string values = sb1.ToString().TrimEnd(' ', ',');
 
-        DB.Instance.ExecuteInsert("INSERT INTO %History (" + keys + ") VALUES (" + values + ");", out int intResult, paramList.ToArray());
+        DB.Instance.ExecuteInsert("INSERT INTO History (" + keys + ") VALUES (" + values + ");", out int intResult, paramList.ToArray());
         // The timestamp comes from the database clock, not the local machine, and is stored
         // together with the new history id.
         DateTime now = DB.Instance.GetDBDate();

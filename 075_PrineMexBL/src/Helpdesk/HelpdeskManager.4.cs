@@ -354,6 +354,9 @@ public partial class HelpdeskManager : IHelpdeskManager
     {
         try
         {
+            // Loads the helpdesk settings and accounts and reads the accounts' mailboxes.
+            await StartSettingsAsync(folderConnecter, dateTimeService);
+
             // Get Email Accounts
             var emailAccounts = helpdeskConfig.Accounts.Where(account => account.Active)
                 .ToList();

@@ -7,6 +7,7 @@ using PrineMex.IBL.Helpdesk;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.ELinq;
+using PrineMex.Utilities.IpAddresses;
 using PrineMex.IDL;
 using Rebex.Mail;
 using Rebex.Mime.Headers;
@@ -269,7 +270,7 @@ public partial class HelpdeskManager : IHelpdeskManager
 
     private void CheckFromAndClosedAddress(int ticketId, DataTable ticket, MailMessage mailMessage, DataTable workflowStateData, ref bool removedExistingEmail)
     {
-        foreach (var fromAddress in mailMessage.From)
+        foreach (MailAddress fromAddress in mailMessage.From)
         {
             // A reply from the TransitionTo address closes the ticket unless it is already in
             // state 4.

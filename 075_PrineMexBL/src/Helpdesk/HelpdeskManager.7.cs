@@ -57,7 +57,7 @@ public partial class HelpdeskManager : IHelpdeskManager
             // other type builds a Ticket from the TData row and goes through HistoryManager.
             if (type != NoteType.FILE)
             {
-                using var TData = DB.Instance.ExecuteDataset(@"SELECT tblUser.Name,tblUser.LastName,tblUser.Picture,tblUser.FromEmail,tblUser.FromEmailPath,tblUser.FromEmailPassword,tblUser.AccountId,tblUser.FromPublicFolder,tblUser.FromAutodiscover,tblUser.LastUpdateHour, tblUser.SMTPServerAddress,tblUser.SMTPServerPort,tblUser.UseSMTP, tblUser.SMTPEncryptedMethod, tblUser.SMTPAuthenticationType , tblUser.OAuthAccessToken, tblUser.OAuthExpiresOnUtc FROM tblUser WHERE tblUser.Id=(SELECT FromUserId FROM tblHelpdeskTicket WHERE Id=@Id)",
+                using var TData = DB.Instance.ExecuteDataset(@"SELECT TeamId, TicketState, TicketTypeId, Priority, AgentId FROM tblHelpdeskTicket WHERE Id=@Id",
                     DB.Instance.NewDBParameter("@Id", parentId));
 
                 if (type == NoteType.CLIENT_REPLY)
@@ -212,12 +212,12 @@ public partial class HelpdeskManager : IHelpdeskManager
         // This merges To and CC into one list, dropping duplicates and blank addresses. For
         // example, To "a@x" plus CC "a@x, b@x" gives "a@x, b@x".
         var addresses = new MailAddressCollection();
-        foreach (var mailAddress in msg.To)
+        foreach (MailAddress mailAddress in msg.To)
         {
             if (!addresses.Contains(mailAddress) && !string.IsNullOrWhiteSpace(mailAddress.Address))
                 addresses.Add((MailAddress)mailAddress);
         }
-        foreach (var mailAddress in msg.CC)
+        foreach (MailAddress mailAddress in msg.CC)
         {
             if (!addresses.Contains(mailAddress) && !string.IsNullOrWhiteSpace(mailAddress.Address))
                 addresses.Add((MailAddress)mailAddress);
@@ -297,7 +297,7 @@ public partial class HelpdeskManager : IHelpdeskManager
         var newTicketState = string.Empty;
         if (helpdeskConfig.ShouldGetMailIpAdress)
         {
-            newTicketState = GetFromIpAddressOnMail(msg);
+            newTicketState = EmailOrigin(msg);
         }
 
         var strSql = "INSERT tblHelpdeskTicket (Subject, ReplySubject, Priority,TicketState,FromUserId,AgentId,TicketTypeId,Source,Flagged,AccountId, ReplyEmailAddress, ServiceChange, WebsiteChange, FlaggedDate, [IsPersonal], [TeamId], [ExtraInformation], [AliasEmail]) VALUES (@Subject, @ReplySubject, @Priority,@TicketState,@FromUserId,@AgentId,@TicketTypeId,@Source,@Flagged,@AccountId, @ReplyEmailAddress, @ServiceChange, @WebsiteChange, @FlaggedDate, @IsPersonal, @TeamId, @ExtraInformation, @AliasEmail)";

@@ -22,6 +22,8 @@ using MailMessage = Rebex.Mail.MailMessage;
 //hide CLS warnings
 #pragma warning disable 3008
 
+using Strings = PrineMex.Utilities.Strings;
+
 namespace PrineMex.BL.Helpdesk
 {
   /// <summary>

@@ -13,6 +13,15 @@ using Rebex.Mail;
 /// </summary>
 public class MailingUtility
 {
+    /// <summary>The message of the exception a send gets when the server has dropped the connection (the mail library's text).</summary>
+    public const string ConnectionIsClosedErrorMessage = "The server has closed the connection.";
+
+    /// <summary>The note written on a ticket whose reply could not be sent after the retries.</summary>
+    public const string ErrorExceeded4y3tries = "Sending the reply failed: the number of attempts (3) is exceeded.";
+
+    /// <summary>The state column of the ticket and settings rows the failed-send handling compares.</summary>
+    public const string StateParameterName = "State";
+
     public MailingUtility()
     {
     }

@@ -24,6 +24,8 @@ namespace PrineMex.BL.Helpdesk
         private readonly List<ISpecialRuleAction> Actions = new List<ISpecialRuleAction>();
         public bool StopDispatching = false;
         public int RuleId = 0;
+        int ISpecialRule.RuleId => RuleId;
+        bool ISpecialRule.StopDispatching => StopDispatching;
 
         /// <summary>
         /// Conditions that share a type go into one list, so a later condition of the same type

@@ -35,5 +35,12 @@ public static class WebRequestHelper
     {
         return await WebRequestHelperProxyInstance.SendGetRequestAsync(scanConfig, url, headers);
     }
+
+    /// <summary>The blocking form the auto-update API manager calls.</summary>
+    public static string SendPostRequest(IScanConfig scanConfig, string url, string jsonString) =>
+        SendPostRequestAsync(scanConfig, url, jsonString).GetAwaiter().GetResult();
+
+    public static string SendGetRequest(IScanConfig scanConfig, string url, WebHeaderCollection? headers = null) =>
+        SendGetRequestAsync(scanConfig, url, headers).GetAwaiter().GetResult();
     #endregion Methods
 }

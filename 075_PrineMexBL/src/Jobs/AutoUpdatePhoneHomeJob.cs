@@ -11,7 +11,6 @@ using PrineMex.IBL.Configuration;
 using PrineMex.IBL.Helper;
 using PrineMex.IDL.AutoUpdater;
 using PrineMex.Logging;
-using PrineMex.OtherServices;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.ELinq;
@@ -21,7 +20,7 @@ using PrineMex.Utilities.License.LicenseFactories;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Entity;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using System.Reflection;
 using AutoUpdateStatus = PrineMex.Domain.Enums.AutoUpdateStatus;
@@ -122,7 +121,7 @@ namespace PrineMex.BL.Jobs
                     Logger.LogSection(LogSection.AutoUpdating, LogLevel.Info, "There is no pending auto-update information to send", LoggingType.UIandLog);
                 }
 
-                var databaseConnection = ((DbContext)context).Database.Connection;
+                var databaseConnection = ((DbContext)context).Database.GetDbConnection();
                 var licenceInformationDecoder = new LicenseInformationDecoder(_encodedLicenseInformationSource, new RegistryManager());
                 var licenseInformation = licenceInformationDecoder.GetLicenseInformation(databaseConnection);
                 var encodedLicenseInformation = _encodedLicenseInformationSource.GetInformation(databaseConnection);

@@ -111,7 +111,7 @@ namespace PrineMex.BL.Jobs
                         asAutoUpdate = context.AutoUpdates.SingleOrDefault(x => x.Pending);
 
                         //Get the AsServer
-                        thisASServer = _scanConfig.TsysAsServersCache.ThisServer;
+                        thisASServer = _scanConfig.TsysAsServersCache.CreateAsServerFromCache(_scanConfig.ThisServer);
                         // The cached entry supplies only the server name; the row is reread in
                         // this context so later config writes go against current database values.
                         thisASServer = context.AsServers.FirstOrDefault(q => q.Servername == thisASServer.Servername);

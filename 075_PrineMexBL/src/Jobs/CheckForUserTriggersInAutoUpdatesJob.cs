@@ -112,7 +112,7 @@ namespace PrineMex.BL.Jobs
                             asAutoUpdate = context.AutoUpdates.SingleOrDefault(x => x.Pending);
 
                             //Get the ASServer
-                            thisASServer = _scanConfig.TsysAsServersCache.ThisServer;
+                            thisASServer = _scanConfig.TsysAsServersCache.CreateAsServerFromCache(_scanConfig.ThisServer);
                             // The cached entry supplies only the name; the row is reread in this
                             // context for current flags.
                             thisASServer = context.AsServers.FirstOrDefault(asServer => asServer.Servername == thisASServer.Servername);

@@ -35,7 +35,7 @@ namespace PrineMex.BL.Jobs
             // The mailing agents are built here with a proxy-aware HTTP client from scan
             // configuration, so Graph calls follow the configured proxy.
             var proxySettingsProvider = new ClientProxySettingsProvider(scanConfig);
-            var httpClientFactory = new ProxySupportedHttpClientFactory(proxySettingsProvider);
+            var httpClientFactory = new HttpClientFactory(proxySettingsProvider);
             var graphMailingAgent = new MsGraphMailingAgent(httpClientFactory);
 
             var ewsMailing = new EwsMailing(helpdeskLogging, helpdeskConfig);

@@ -23,6 +23,34 @@ namespace PrineMex.BL.Jobs
             this.scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(scanConfig));
         }
 
+        private bool isFirstRunExecuted;
+
+        /// <summary>
+        /// Once the first run is over, sends the recognition queue when this server has recognition on.
+        /// </summary>
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            if (!isFirstRunExecuted)
+            {
+                firstRunHelper.WaitForFirstRun().Wait();
+                isFirstRunExecuted = true;
+            }
+
+            if (!scanConfig.TsysAsServersCache.ThisServer.EnableAssetRecognition)
+                return;
+
+            LogDispatchStep("Starting");
+            try
+            {
+                _dispatcher.DispatchUsingPeek().GetAwaiter().GetResult();
+            }
+            catch (Exception exception)
+            {
+                Logger.LogSection(LogSection.RecognitionFunctionality, LogLevel.Error, exception, "Unhandled exception whilst executing RecognitionDispatchJob", LoggingType.NoDuplicates);
+            }
+            LogDispatchStep("Finished");
+        }
+
         private static void LogDispatchStep(string step)
         {
             // The step text comes first, for example "Starting" gives "Starting recognition

@@ -47,6 +47,24 @@ namespace PrineMex.BL.Jobs
             _updateAfterTime = TimeSpan.FromMinutes(updateAfterMinutes);
         }
 
+        /// <summary>
+        /// Queues nothing while this server has recognition off, while negotiated terms block it, or while the
+        /// recognition service is in its offline cooldown (no internet at the last try).
+        /// </summary>
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            if (IsRecognitionQueueNotEnabled() || IsNegotiatedTermsNoLongerAnObstruction())
+                return;
+
+            if (recognitionConfigurationManager.IsInOfflineCooldown(null))
+            {
+                NoInternetConnectionFoundLog();
+                return;
+            }
+
+            QueueRecognitionItems();
+        }
+
         private void QueueRecognitionItems()
         {
             // Devices are queued before assets, and new items before updated and expired ones.

@@ -18,7 +18,7 @@ namespace PrineMex.BL.Jobs
         private readonly IFirstRunHelper firstRunHelper;
         private bool isFirstRunExecuted;
 
-        public RecognitionNewInstallDispatchJob(IRecognitionDataDispatcher dispatcher, IFirstRunHelper firstRunHelper) : base(TimeSpan.FromSeconds(10), execute: false)
+        public RecognitionNewInstallDispatchJob(IRecognitionDataDispatcher dispatcher, IFirstRunHelper firstRunHelper) : base(TimeSpan.FromSeconds(10))
         {
             var intervalString = ConfigurationManager.AppSettings["NewInstallDispatcherInterval"];
             // The value is read as whole seconds. A missing or non-numeric setting keeps the 10

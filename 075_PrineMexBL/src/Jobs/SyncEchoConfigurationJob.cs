@@ -32,6 +32,26 @@ namespace PrineMex.BL.Jobs
             this.scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(scanConfig));
         }
         
+        /// <summary>
+        /// Sends this server's Echo configuration to its relay: only under a valid licence, while the relay auth
+        /// guard lets the server call the relay, and when an enabled relay is paired with it.
+        /// </summary>
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            LogStep(nameof(Execute));
+            if (IsLicenseInvalid() || !relayAuthGuard.MayCallRelay())
+                return;
+
+            using var dbContext = dbContextFactory.Create();
+            using var manager = echoRelayConfigManagerFactory.Create(scanConfig.TsysAsServersCache.ThisServer, scanConfig.CredentialEncryption);
+            var config = manager.GetEchoRelayConfig(dbContext);
+            if (config?.RelayKey == null || !config.Enabled)
+                return;
+
+            LogStep(nameof(IEchoRelayConfigManager.SyncConfigurationToRelay));
+            manager.SyncConfigurationToRelay(config.RelayKey.Value, dbContext);
+        }
+
         private void LogStep(string functionName)
         {
             Logger.LogSection(LogSection.Echo, LogLevel.Verbose, functionName + " (SyncEchoConfigurationJob)");

@@ -21,7 +21,7 @@ namespace PrineMex.BL.Proxy
         /// <param name="req"></param>
         /// <param name="server"></param>
         /// <param name="passwordEncoder"></param>
-        public static void InitProxyForRequest(HttpWebRequest req, ITsysASServersCachedRow server, PasswordEncoder passwordEncoder) {
+        public static void InitProxyForRequest(this HttpWebRequest req, ITsysASServersCachedRow server, PasswordEncoder passwordEncoder) {
             // Leaves the request unchanged when no usable proxy is configured.
             Proxy.InitProxyForRequest(req, server, passwordEncoder);
         }

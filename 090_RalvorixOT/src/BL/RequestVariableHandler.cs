@@ -4,7 +4,6 @@ namespace Ralvorix.OT.BL
     using Ralvorix.OT.Models;
     using Ralvorix.OT.Models.Enums;
     using PrineMex.Logging;
-    using PrineMex.Utilities.Configuration;
     using PrineMex.Utilities.Exceptions;
     using PrineMex.Utilities.HttpMultipartParser;
     using System;

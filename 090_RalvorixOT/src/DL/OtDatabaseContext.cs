@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
+using System.Data.Common;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
+using Microsoft.Data.SqlClient;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Ralvorix.EF.Toolkit;
-using Ralvorix.EF.Toolkit.DbConfiguration;
-using Ralvorix.EF.Toolkit.Extensions;
 using Ralvorix.OT.DL.Interfaces;
 using Ralvorix.OT.Models;
 using PrineMex.Utilities;
@@ -16,8 +16,7 @@ using RefactorThis.GraphDiff;
 
 namespace Ralvorix.OT.DL
 {
-    [DbConfigurationType(typeof(EfCodeConfiguration))]
-    internal class OtDatabaseContext : DbContextBase<OtDatabaseContext>, IOtDbContext
+    internal class OtDatabaseContext : DbContext, IOtDbContext
     {
         /// <summary>
         /// Caller attributes record where the context was created, so the connection counter can
@@ -27,67 +26,47 @@ namespace Ralvorix.OT.DL
             [CallerLineNumber] int sourceLineNumber = 0,
             [CallerMemberName] string memberName = "",
             [CallerFilePath] string sourceFilePath = ""
-        ) : base("ralvorix", new NullDatabaseInitializer<OtDatabaseContext>(), Log)
+        ) : base(Options(new SqlConnection(DbConfig.ConnectionString), true))
         {
-            // The configured string overrides the one resolved from the name passed to the base
-            // class.
-            if (DbConfig.ConnectionString != null)
-            {
-                Database.Connection.ConnectionString = DbConfig.ConnectionString;
-            }
-
-            IDbConnection dbConnection = Database.Connection;
+            IDbConnection dbConnection = Database.GetDbConnection();
             ConnectionCounter.RegisterConnection(dbConnection, true, sourceLineNumber, memberName, sourceFilePath);
 
-            // Proxies and lazy loading are off, so navigation properties are only filled by
-            // explicit Include or graph updates.
-            Configuration.AutoDetectChangesEnabled = true;
-            Configuration.LazyLoadingEnabled = false;
-            Configuration.ValidateOnSaveEnabled = false;
-            Configuration.ProxyCreationEnabled = false;
-
-            // Query batching is a process-wide static setting; once any context turns it off, it
-            // stays off for all contexts.
-            if (!DbConfig.IsSqlServer)
-            {
-                Z.EntityFramework.Plus.QueryIncludeOptimizedManager.AllowQueryBatch = false;
-            }
+            // Lazy loading is off, so navigation properties are only filled by explicit Include
+            // or graph updates.
+            ChangeTracker.AutoDetectChangesEnabled = true;
+            ChangeTracker.LazyLoadingEnabled = false;
         }
 
         /// <summary>
         /// Wraps a connection the caller already holds; this constructor does not register it with
         /// the connection counter.
         /// </summary>
-        public OtDatabaseContext(IDbConnection existingConnection) : base((System.Data.Common.DbConnection) existingConnection, Log)
+        public OtDatabaseContext(IDbConnection existingConnection) : base(Options((DbConnection) existingConnection, false))
         {
-            Configuration.AutoDetectChangesEnabled = true;
-            Configuration.LazyLoadingEnabled = false;
-            Configuration.ValidateOnSaveEnabled = false;
-            Configuration.ProxyCreationEnabled = false;
+            ChangeTracker.AutoDetectChangesEnabled = true;
+            ChangeTracker.LazyLoadingEnabled = false;
+        }
 
-            if (!DbConfig.IsSqlServer)
-            {
-                Z.EntityFramework.Plus.QueryIncludeOptimizedManager.AllowQueryBatch = false;
-            }
+        private static DbContextOptions<OtDatabaseContext> Options(DbConnection connection, bool contextOwnsConnection)
+        {
+            return new DbContextOptionsBuilder<OtDatabaseContext>().UseSqlServer(connection, contextOwnsConnection).LogTo(Log).Options;
         }
 
         private static void Log(string message)
         {
         }
 
-        protected override void OnModelCreating(DbModelBuilder modelBuilder)
+        protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
-            // Clears the initializer so Entity Framework never creates or migrates the schema.
-            Database.SetInitializer<OtDatabaseContext>(null);
-
+            // EF Core never creates or migrates the schema here (Database/Ralvorix.sql holds it).
             base.OnModelCreating(modelBuilder);
 
-            // Table names match the singular class names, such as Asset.
-            modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
+            // Table names match the singular class names, such as Asset (the entities reached from
+            // Sensor have no mapping of their own).
 
             // Picks up every entity configuration class in this assembly; a new mapping needs no
             // registration here.
-            modelBuilder.Configurations.AddFromAssembly(GetType().Assembly);
+            modelBuilder.ApplyConfigurationsFromAssembly(GetType().Assembly);
         }
 
         /// <summary>
@@ -106,7 +85,7 @@ namespace Ralvorix.OT.DL
             return RefactorThis.GraphDiff.DbContextExtensions.UpdateGraph(this, entity, mapping, allowDelete);
         }
 
-        DbEntityEntry<TEntity> IOtDbContext.Entry<TEntity>(TEntity entity)
+        EntityEntry<TEntity> IOtDbContext.Entry<TEntity>(TEntity entity)
         {
             return base.Entry(entity);
         }

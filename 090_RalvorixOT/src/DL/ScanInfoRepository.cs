@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralvorix.EF.Toolkit.Extensions;
+using Ralvorix.EF.Toolkit.Queryable;
 using Ralvorix.OT.DL.Interfaces;
 using Ralvorix.OT.DL.Toolkit;
 using Ralvorix.OT.Models;

@@ -15,7 +15,7 @@ namespace ASP
     /// Renders the user profile page. Layout and script are written by hand into the head and main
     /// content regions of main.master.
     /// </summary>
-    public class user_aspx : global::user, System.Web.IHttpHandler
+    public class user_aspx : global::user, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         
         private static bool @__initialized;

@@ -23,6 +23,7 @@ namespace PrineMex.DL.Mappings.AutoUpdater
             builder.Property(x => x.FileHash).HasColumnName("file_hash").HasColumnType("nvarchar").HasMaxLength(128).IsRequired(false);
             builder.Property(x => x.ZipFile).HasColumnName("zip_file").HasColumnType("varbinary(max)").IsRequired(false);
             builder.Property(x => x.IsValid).HasColumnName("is_valid").HasColumnType("bit").IsRequired();
+            builder.Property(x => x.Pending).HasColumnName("pending").HasColumnType("bit").IsRequired();
             builder.Ignore(x => x.Version);
         }
     }

@@ -34,14 +34,10 @@ namespace PrineMex.DL.Repositories.PerformanceCounters
         public IList<PerformanceCounterTarget> GetAllWithChildren(IDbContext context)
         {
             using var contextManager = new ContextManager(DbContextFactory, context);
-            // Each Include loads one navigation of CollectionDetails in the same query, so callers
-            // can read authentication types, protocols, versions and ports without another query.
+            // The target's children as PerformanceCounterTargetMap configures them: its assets and its scans.
             return GetDbSet(contextManager.Context)
-                .Include(obj => obj.CollectionDetails)
-                .Include(obj => obj.CollectionDetails.AuthenticationTypes)
-                .Include(obj => obj.CollectionDetails.Protocols)
-                .Include(obj => obj.CollectionDetails.ProtocolVersions)
-                .Include(obj => obj.CollectionDetails.Ports)
+                .Include(obj => obj.PerformanceCounterTargetAssets)
+                .Include(obj => obj.PerformanceCounterTargetScans)
                 .ToList();
         }
 

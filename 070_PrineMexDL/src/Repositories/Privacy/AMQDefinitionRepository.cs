@@ -13,5 +13,10 @@ namespace PrineMex.DL.Repositories.Privacy
         public AMQDefinitionRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)
         {
         }
+
+        public void Update(AmqDefinition reference, AmqDefinition changed, IDbContext context)
+        {
+            context.Entry(reference).CurrentValues.SetValues(changed);
+        }
     }
 }

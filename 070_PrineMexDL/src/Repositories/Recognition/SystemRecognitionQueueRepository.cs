@@ -14,7 +14,7 @@ using PrineMex.Logging;
 
 namespace PrineMex.DL.Repositories.Recognition
 {
-    public class SystemRecognitionQueueRepository : RepositoryBase<SystemRecognitionQueue>, ISystemRecognitionQueueRepository
+    public partial class SystemRecognitionQueueRepository : RepositoryBase<SystemRecognitionQueue>, ISystemRecognitionQueueRepository
     {
         public SystemRecognitionQueueRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory) {}
 

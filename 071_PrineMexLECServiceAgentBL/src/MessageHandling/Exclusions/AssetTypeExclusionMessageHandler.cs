@@ -5,7 +5,6 @@ using PrineMex.BL;
 using PrineMex.Domain.AssetExclusion;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.Messaging;
 using PrineMex.IDL;
 using PrineMex.IDL.AssetExclusion;
 using PrineMex.IDL.Lec;
@@ -27,7 +26,6 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions
   using PrineMex.Domain.AssetExclusion;
   using PrineMex.Domain.Enums;
   using PrineMex.Domain.Lec.Enums;
-  using PrineMex.Domain.Lec.Messaging;
   using PrineMex.IDL;
   using PrineMex.IDL.AssetExclusion;
   using PrineMex.IDL.Lec;

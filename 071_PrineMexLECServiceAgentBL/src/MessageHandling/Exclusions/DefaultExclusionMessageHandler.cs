@@ -1,10 +1,10 @@
+using PrineMex.LECServiceAgent.Domain;
 using System;
 using System.Collections.Generic;
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
 using PrineMex.Domain.AssetExclusion;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.Messaging;
 using PrineMex.IDL;
 using PrineMex.IDL.Base;
 using PrineMex.IDL.Lec;
@@ -24,7 +24,6 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions
   using PrineMex.BL;
   using PrineMex.Domain.AssetExclusion;
   using PrineMex.Domain.Lec.Enums;
-  using PrineMex.Domain.Lec.Messaging;
   using PrineMex.IDL;
   using PrineMex.IDL.Base;
   using PrineMex.IDL.Lec;

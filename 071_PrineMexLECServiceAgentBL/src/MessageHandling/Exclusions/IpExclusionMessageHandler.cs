@@ -1,9 +1,9 @@
+using PrineMex.LECServiceAgent.Domain;
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
 using PrineMex.Domain.AssetExclusion;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.Messaging;
 using PrineMex.IDL;
 using PrineMex.IDL.AssetExclusion;
 using PrineMex.IDL.Lec;

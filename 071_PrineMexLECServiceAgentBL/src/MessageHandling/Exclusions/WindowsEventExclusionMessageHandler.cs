@@ -1,10 +1,10 @@
+using PrineMex.LECServiceAgent.Domain;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain.AssetExclusion;
 using PrineMex.Domain.Enums;
 using PrineMex.IDL;
 using PrineMex.IDL.AssetExclusion;
 using PrineMex.IDL.Lec;
-using PrineMex.Domain.Dto.Responses.Lec;
 using PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions;
 using PrineMex.LECServiceAgent.Domain.Dto.AssetExclusions;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
@@ -56,7 +56,7 @@ public class WindowsEventExclusionMessageHandler : DefaultExclusionMessageHandle
         {
             Id = dtoObject.Id,
             EventName = dtoObject.EventName,
-            EventCode = dtoObject.EventCode,
+            EventCode = dtoObject.EventCode?.ToString(),
             Comment = dtoObject.Comment,
             CloudId = dtoObject.CloudId,
         };

@@ -1,9 +1,9 @@
+using PrineMex.LECServiceAgent.Domain;
 using Ralvorix.EF.Toolkit;
 using PrineMex.Domain.AssetExclusion;
 using PrineMex.Domain.Enums;
 using PrineMex.IDL.AssetExclusion;
 using PrineMex.IDL.Lec;
-using PrineMex.Domain.Dto.Responses.Lec;
 using PrineMex.IDL;
 using PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions;
 using PrineMex.LECServiceAgent.Domain.Dto.AssetExclusions;

@@ -1,3 +1,4 @@
+using ScanSchedule = PrineMex.Domain.ScanSchedules.ScanSchedule;
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
 using PrineMex.Domain;

@@ -213,7 +213,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargetCredentialMa
             }
             catch (Exception ex)
             {
-                list.Add(CreateAcknowledgement(lecMessageAction, scanningTargetCredentialDto.CloudId, scanningTargetCredentialDto.Id.ToString(), isSuccess: false, ex));
+                list.Add(CreateAcknowledgement(lecMessageAction, scanningTargetCredentialDto.CloudId, scanningTargetCredentialDto.Id.ToString(), success: false, ex));
                 return list;
             }
         }

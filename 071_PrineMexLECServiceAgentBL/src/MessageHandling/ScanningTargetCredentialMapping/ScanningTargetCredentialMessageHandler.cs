@@ -1,3 +1,4 @@
+using PrineMex.BL;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,7 +7,6 @@ using PrineMex.IDL.ScanningTargetCredentials;
 using PrineMex.LECServiceAgent.Domain.Dto.ScanningTargetCredentials;
 using PrineMex.LECServiceAgent.Exceptions;
 using PrineMex.Domain.Lec.Enums;
-using PrineMex.Domain.Lec.Exceptions;
 using PrineMex.IDL;
 using System.Linq;
 using PrineMex.IDL.Lec;
@@ -79,10 +78,10 @@ public class WorkgroupDomainScanningCredentialMappingMessageHandler : MessageHan
     
     private IEnumerable<DomainCredential> MapToDomainObject(DomainCredentialDto dto, IDbContext context, bool removeExisting)
     {
-        // Only credentials without a system scanning credential id are resolved; a cloud id with
+        // Only credentials without a credential id are resolved; a cloud id with
         // no matching stored credential aborts the whole message before anything is removed or
         // saved.
-        foreach (var credential in dto.Credentials.Where(x => x.SystemScanningCredentialId == 0))
+        foreach (var credential in dto.Credentials.Where(x => x.CredId == 0))
         {
             credential.CredId = SystemCredentialRepository.FirstOrDefault(x => x.CloudId == credential.CredCloudId, context)?.Id ?? 0;
             if (credential.CredId == 0)

@@ -38,7 +38,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
         protected override WindowsComputerBaseScanningTarget MapToDomainObject(WindowsComputerBaseScanningTargetDto dtoObject)
         {
             WindowsComputerBaseScanningTarget target = new WindowsComputerBaseScanningTarget {
-                CloudId = dtoObject.CloudId, Description = dtoObject.Description, Enabled = dtoObject.Enabled, ErrorText = dtoObject.ErrorText, LastScanned = dtoObject.LastScanned, ServerName = dtoObject.ServerName, ScanNow = dtoObject.ScanNow, Scantype = dtoObject.Scantype, Scantarget = dtoObject.Scantarget, Netbiosdomain = dtoObject.Netbiosdomain, ScanSchedule = dtoObject.ScanSchedule};
+                CloudId = dtoObject.CloudId, Description = dtoObject.Description, Enabled = dtoObject.Enabled, ErrorText = dtoObject.ErrorText, LastScanned = dtoObject.LastScanned, ServerName = dtoObject.ServerName, ScanNow = dtoObject.ScanNow, Scantype = dtoObject.Scantype.ToString(), Scantarget = dtoObject.Scantarget, Netbiosdomain = dtoObject.Netbiosdomain, ScanSchedule = dtoObject.ScanSchedule};
             // A zero target id means the target is new, so Id is left for the database to assign;
             // a nonzero id makes the save address the existing row.
             if(dtoObject.ScanningTargetId != 0)

@@ -12,7 +12,6 @@ using PrineMex.Domain.ScanningTargets;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
 using PrineMex.IDL.ScanningTargets;
-using PrineMex.LECServiceAgent.BL.Roundtrips;
 using PrineMex.LECServiceAgent.Domain;
 using PrineMex.LECServiceAgent.Domain.Dto.ScanningTargets;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
@@ -156,7 +155,6 @@ public class AdDomainScanningTargetMessageHandler :
         dbObject.Netbiosname = dtoObject.Netbiosname;
         dbObject.ServerName = dtoObject.ServerName;
         dbObject.ScanNow = dtoObject.ScanNow;
-        dbObject.ScanSchedule = dtoObject.ScanSchedule;
     }
 
     protected override AdDomainScanningTarget MapToDomainObject(AdDomainScanningTargetDto dtoObject)
@@ -178,7 +176,6 @@ public class AdDomainScanningTargetMessageHandler :
             SitesAsObject = dtoObject.Sites,
             ServerName = dtoObject.ServerName,
             ScanNow = dtoObject.ScanNow,
-            ScanSchedule = dtoObject.ScanSchedule,
             IntervalInSeconds = 900,
             MinRescanTimeInSeconds = 72000,
             MaxRescanTimeInSeconds = 172800

@@ -4,7 +4,6 @@ using PrineMex.Domain.Enums;
 using PrineMex.IDL;
 using PrineMex.IDL.Lec;
 using PrineMex.IDL.ScanningTargets;
-using PrineMex.LECServiceAgent.BL.Roundtrips;
 using PrineMex.LECServiceAgent.Domain.Dto.ScanningTargets;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.Logging;

@@ -15,7 +15,6 @@ using PrineMex.LECServiceAgent.Exceptions;
 using PrineMex.LECServiceAgent.Interfaces.IBL.Factories;
 using PrineMex.Logging;
 using PrineMex.Utilities;
-using PrineMex.BL.Roundtrip;
 using PrineMex.BL;
 
 namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets;
@@ -59,7 +58,7 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
             // exception, so nothing propagates to the caller.
             return
             [
-                CreateAcknowledgement(OnPremToLecMessageAction.AzureTargetAdded, azureScanningTargetDto, exception: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.AzureTargetAdded, azureScanningTargetDto, success: false, exception: ex)
             ];
         }
     }
@@ -86,7 +85,7 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
         }
         catch (Exception ex)
         {
-            messages.Add(CreateAcknowledgement(OnPremToLecMessageAction.AzureTargetDeleted, azureScanningTargetDto, exception: ex));
+            messages.Add(CreateAcknowledgement(OnPremToLecMessageAction.AzureTargetDeleted, azureScanningTargetDto, success: false, exception: ex));
         }
 
         return messages;
@@ -147,7 +146,7 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
             // acknowledgement carrying the exception.
             return
             [
-                CreateAcknowledgement(OnPremToLecMessageAction.AzureTargetUpdated, azureScanningTargetDto, exception: ex)
+                CreateAcknowledgement(OnPremToLecMessageAction.AzureTargetUpdated, azureScanningTargetDto, success: false, exception: ex)
             ];
         }
     }

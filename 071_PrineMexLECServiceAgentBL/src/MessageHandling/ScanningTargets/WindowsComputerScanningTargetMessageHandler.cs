@@ -41,7 +41,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
                 LastScanned = dtoObject.LastScanned,
                 ServerName = dtoObject.ServerName,
                 ScanNow = dtoObject.ScanNow,
-                Scantype = dtoObject.Scantype,
+                Scantype = dtoObject.Scantype.ToString(),
                 Scantarget = dtoObject.Scantarget,
                 Netbiosdomain = dtoObject.Netbiosdomain,
                 ScanSchedule = dtoObject.ScanSchedule

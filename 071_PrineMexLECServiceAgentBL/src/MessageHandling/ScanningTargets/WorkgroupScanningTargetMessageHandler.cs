@@ -51,7 +51,7 @@ public class WorkgroupScanningTargetMessageHandler(IWorkgroupScanningTargetRepos
     protected override void InvalidateCache(IDbContext context)
     {
         // Flags the workgroups job cache as stale so readers pick up the changed targets.
-        SystemUpdateRepository.UpdateCacheItems(context, Domain.Enums.SystemUpdate.WorkgroupsJob);
+        SystemUpdateRepository.UpdateCacheItems(context, PrineMex.Domain.Enums.SystemUpdate.WorkgroupsJob);
     }
 
     protected override WorkgroupScanningTarget MapToDomainObject(WorkgroupScanningTargetDto dtoObject)
@@ -65,7 +65,6 @@ public class WorkgroupScanningTargetMessageHandler(IWorkgroupScanningTargetRepos
             Description = dtoObject.Description,
             ErrorText = dtoObject.ErrorText,
             CloudId = dtoObject.CloudId,
-            ScanSchedule = dtoObject.ScanSchedule,
             Workgroup = dtoObject.Workgroup,
         };
         

@@ -1,4 +1,5 @@
 using System.Data;
+using PrineMex.DL.Infrastructure;
 using PrineMex.Utilities.Counters;
 
 namespace PrineMex.BL.Licenses.Counters;

@@ -383,6 +383,12 @@ namespace LS.Enums
 		/// <summary>Deleted under the name the newer pages read it by.</summary>
 		[Description("Event deleted")]
 		EventDeleted = Deleted,
+		/// <summary>Deleted and RemovedFromEvent under the names the top bar's menu (MenuNotifications) reads them by, where
+		/// the older main master reads EventDeleted and EventUpdated.</summary>
+		[Description("Event deleted")]
+		CalendarUpdate = Deleted,
+		[Description("Removed from event")]
+		EventAssigned = RemovedFromEvent,
 		[Description("Description altered")]
 		AlteredDescription = 6,
 		[Description("Reminder altered")]

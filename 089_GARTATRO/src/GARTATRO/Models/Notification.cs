@@ -6,7 +6,7 @@ namespace LS.Models
     /// Notification built from a history entry; TicketID and UserID link it to the ticket and user
     /// involved.
     /// </summary>
-    public class Notification
+    public partial class Notification
     {
         /// <summary>
         /// All fifteen values are positional and several are ints next to each other, so swapped

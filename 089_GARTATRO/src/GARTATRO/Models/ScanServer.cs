@@ -12,6 +12,10 @@ namespace LS.Models
         public int? Computerscanned { get; set; }
         /// <summary>Whether the server recognises the assets it finds (tsysASServers.EnableAssetRecognition).</summary>
         public bool EnableAssetRecognition { get; set; }
+        /// <summary>Whether the server tracks the assets' warranties (tsysASServers.enableWarrantyScanning).</summary>
+        public bool EnableWarrantyScanning { get; set; }
+        /// <summary>Whether the server fetches the updates for the others (tsysASServers.IsAutoUpdateFetcher).</summary>
+        public bool IsAutoUpdateFetcher { get; set; }
     }
 
     /// <summary>

@@ -7,6 +7,10 @@ namespace LS.Utility
         /// <summary>The cloud link's page under Configuration/ and its menu text.</summary>
         public const string CloudPlatformPage = "LinkWithCloudSite";
         public const string CloudPlatformMenuItem = "Link With Cloud Site";
+        /// <summary>The top bar's menu text once the installation is linked (a lost text).</summary>
+        /// <summary>The name of the credential-free asset recognition the server options show (a lost text).</summary>
+        public const string AssetRecognition = "[lost: asset recognition]";
+        public const string CloudPlatformMenuOverviewItem = "[lost: cloud platform overview menu item]";
 
         /// <summary>
         /// OIDs kept in a reserved list. Adding or removing one changes what the list's users treat

@@ -22,9 +22,36 @@ namespace LS.WS
 {
     public static class FirstRun
 {
-        public static void Load()
+        /// <summary>The step list's width in pixels, which its steps share.</summary>
+        private const int MenuWidth = 600;
+
+        /// <summary>
+        /// The wizard's steps (FirstRunPages' order): the welcome, the licence key while none is entered (the e-mail
+        /// capture overlay, whose key button the wizard's Next clicks), the built-in admin's credentials, the IP ranges
+        /// and the first scan. A POST is the wizard's form, which the older form of this page saves.
+        /// </summary>
+        public static Models.ViewModels.FirstRunViewModel Load()
         {
             Tracker.SetValue("Inno Setup CodeFile: FR", "1");
+            if (HttpContext.Current.Request.HttpMethod == "POST")
+            {
+                bool is64bit = false, isLicenseFilledIn = false;
+                Load(null, EventArgs.Empty, ref is64bit, ref isLicenseFilledIn);
+            }
+            var model = new Models.ViewModels.FirstRunViewModel();
+            model.MenuItems.Add(new Models.ViewModels.FirstRunMenuItem(FirstRunPages.Welcome, "Welcome", "Firstrun/Welcome.aspx"));
+            if (!new LicenseController(new LS.DAL.ConfigRepository()).IsLicenseFilledIn())
+                model.MenuItems.Add(new Models.ViewModels.FirstRunMenuItem(FirstRunPages.Unlock, "Unlock", "EmailCapture.aspx"));
+            model.MenuItems.Add(new Models.ViewModels.FirstRunMenuItem(FirstRunPages.ConfigureLogin, "Configure login", "Firstrun/AdminCredentials.aspx"));
+            model.MenuItems.Add(new Models.ViewModels.FirstRunMenuItem(FirstRunPages.ConfigureScanning, "Configure scanning", "Firstrun/IpRanges.aspx"));
+            model.MenuItems.Add(new Models.ViewModels.FirstRunMenuItem(FirstRunPages.Scan, "Scan", "Firstrun/FirstrunScan.aspx"));
+            model.MenuItemWidth = MenuWidth / model.MenuItems.Count;
+            // The built-in admin's credentials are the service's configuration (csw_SystemConfig, under the schema its
+            // mapping names by a hidden string).
+            DataTable admin = DB.ExecuteDataset("SELECT TOP 1 AdminUserName, AdminPasswordHash FROM [[string -2003549132]]].csw_SystemConfig");
+            model.AreAdminCredentialsFilledIn = admin.Rows.Count > 0 && !string.IsNullOrEmpty(Utils.FixDbNull<string>(admin.Rows[0]["AdminUserName"]))
+                && !string.IsNullOrEmpty(Utils.FixDbNull<string>(admin.Rows[0]["AdminPasswordHash"]));
+            return model;
         }
 
         /// <summary>

@@ -411,6 +411,18 @@ namespace LS.Enums
     // Edit Purchased Licenses, License Compliance, License Key Settings, Database Tables, ...).
     [System.ComponentModel.Description("Access Configuration")]
     Server_Configuration = EditConfiguration,
+    // The top bar's menu (MenuNotifications): the licence notices where the older master checks Server_Configuration,
+    // and the events where it checks AccessCalendar.
+    [System.ComponentModel.Description("Access Configuration")]
+    LicenseInfo = EditConfiguration,
+    // The asset's relations page (Asset/Relations/EditRelations).
+    [System.ComponentModel.Description("Access Asset Management")]
+    AssetView = AccessAssetManagement,
+    // The server options' dialogs (ServerOptionsActions).
+    [System.ComponentModel.Description("Access Configuration")]
+    Administration = EditConfiguration,
+    [System.ComponentModel.Description("Access Calendar")]
+    Calendar_AccessEvents = AccessCalendar,
     [System.ComponentModel.Description("Access Configuration")]
     Configure = EditConfiguration,
     [System.ComponentModel.Description("Access Asset Management")]

@@ -7,12 +7,14 @@ namespace LS.Enums
     public static class Notification
     {
         // main.master.js keeps 3 and 4 for the licence and cloud platform notices of the scan servers; the numbers
-        // of these headings are told nowhere and take the free ones.
+        // of the other headings are told nowhere and take the free ones.
         public enum Category
         {
             Installation = 0,
             Gated = 1,
             Config = 2,
+            License = 3,
+            CloudConfig = 4,
             Informative = 5,
             Security = 6
         }

@@ -6,6 +6,18 @@ namespace LS.Enums
     /// </summary>
     public enum OnPremisesAdUserDataType
     {
+        [System.ComponentModel.Description("General")]
+        General = 1,
+        [System.ComponentModel.Description("Address")]
+        Address = 2,
+        [System.ComponentModel.Description("Phones")]
+        Phones = 3,
+        [System.ComponentModel.Description("Organization")]
+        Organization = 4,
+        [System.ComponentModel.Description("Audit")]
+        Audit = 5,
+        [System.ComponentModel.Description("Extension attributes")]
+        ExtensionAttributes = 6,
         AzureAdOrganization = 7,
         AzureAdAudit = 8
     }
@@ -15,7 +27,12 @@ namespace LS.Enums
         /// <summary>The tab's icon under images/; the icons are lost and are blank placeholder files (104_ASP/images).</summary>
         public static string GetIcon(OnPremisesAdUserDataType type)
         {
-            return type == OnPremisesAdUserDataType.AzureAdOrganization ? "user-azuread-organization.png" : "user-azuread-audit.png";
+            switch (type)
+            {
+                case OnPremisesAdUserDataType.AzureAdOrganization: return "user-azuread-organization.png";
+                case OnPremisesAdUserDataType.AzureAdAudit: return "user-azuread-audit.png";
+                default: return "user-ad-" + type.ToString().ToLowerInvariant() + ".png";
+            }
         }
     }
 }

@@ -11,6 +11,48 @@ namespace LS.WS
     public static class Useraspx
     {
         /// <summary>
+        /// The user page's view model: the user the request names (username and userdomain, or email) as the table
+        /// form below finds it, and which sources hold data of it. The page's title is set as there.
+        /// </summary>
+        public static Models.ViewModels.UserViewModel Load(object sender, EventArgs e, HtmlHead header)
+        {
+            HttpContext context = HttpContext.Current;
+            var model = new Models.ViewModels.UserViewModel();
+            DataTable dsAdvanced = null, dsBasic = null, dsuser = null, logoncomputers = null, dsAssetUserRelations = null, dsADgroups = null,
+                manager = null, underlings = null, hduserdata = null, tickets = null;
+            string actionpath = null;
+            bool existsInDatabase = false, customimg = false, hasOffice365Data = false, hasExchangeData = false;
+            Load(sender, e, ref dsAdvanced, ref dsBasic, ref actionpath, ref dsuser, ref logoncomputers, header, ref dsAssetUserRelations, ref existsInDatabase,
+                ref dsADgroups, ref manager, ref underlings, ref hduserdata, ref tickets, ref customimg, ref hasOffice365Data, ref hasExchangeData);
+            model.Editing = context.Request["edit"] == "1" && User.Current().IsInRole(Enums.Permission.EditData);
+            if (dsuser == null)
+                return model;
+
+            DataRow user = dsuser.Rows[0];
+            model.Username = user["username"].ToString();
+            model.Userdomain = user["userdomain"].ToString();
+            model.Displayname = Utils.FixDbNull<string>(user["Displayname"]);
+            model.Ou = Utils.FixDbNull<string>(user["OU"]);
+            model.Upn = Utils.FixDbNull<string>(user["UPN"]);
+            model.HasOnPremisesAdData = existsInDatabase;
+            model.IsEnabled = !existsInDatabase || user["IsEnabled"] == DBNull.Value || (bool)user["IsEnabled"];
+            model.HasOffice365Data = hasOffice365Data;
+            model.HasExchangeData = hasExchangeData;
+            if (hduserdata.Rows.Count > 0)
+            {
+                model.HdUserId = (int)hduserdata.Rows[0]["userid"];
+                model.IsLocalUser = !existsInDatabase;
+                if (string.IsNullOrEmpty(model.Displayname))
+                    model.Displayname = Utils.FixDbNull<string>(hduserdata.Rows[0]["Displayname"]);
+                if (string.IsNullOrEmpty(model.Upn))
+                    model.Upn = Utils.FixDbNull<string>(hduserdata.Rows[0]["upn"]);
+            }
+            if (!string.IsNullOrEmpty(model.Upn))
+                model.HasAzureAdData = new Controllers.AzureAdController(new DAL.AzureAdRepository()).GetAzureAdUserByUpn(model.Upn) != null;
+            return model;
+        }
+
+        /// <summary>
         /// Same containment rule as in UserActions: the path must resolve strictly below the
         /// folder, with ".." segments resolved first.
         /// </summary>

@@ -5,12 +5,11 @@ namespace Ralvorix.OT.DL.Interfaces
     using RefactorThis.GraphDiff;
     using Ralvorix.EF.Toolkit;
     using Ralvorix.OT.Models;
-    using System.Data.Entity.Infrastructure;
-    using System.Data.Entity;
+    using Microsoft.EntityFrameworkCore.ChangeTracking;
 
     internal interface IOtDbContext : IDbContext
     {
-        DbEntityEntry<TEntity> Entry<TEntity>(TEntity entity) where TEntity : class;
+        EntityEntry<TEntity> Entry<TEntity>(TEntity entity) where TEntity : class;
         TEntity UpdateGraph<TEntity>(TEntity entity, bool allowDelete) where TEntity : class, new();
         TEntity UpdateGraph<TEntity>(TEntity entity, Expression<Func<IUpdateConfiguration<TEntity>, object>> mapping = null, bool allowDelete = true) where TEntity : class, new();
     }

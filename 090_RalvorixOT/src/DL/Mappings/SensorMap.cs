@@ -1,11 +1,14 @@
 namespace Ralvorix.OT.DL.Mappings
 {
     using Ralvorix.OT.Models;
-    using System.ComponentModel.DataAnnotations.Schema;
-    using System.Data.Entity.ModelConfiguration;
+    using Microsoft.EntityFrameworkCore;
+    using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
-    internal class SensorMap : EntityTypeConfiguration<Sensor>
+    internal class SensorMap : IEntityTypeConfiguration<Sensor>
     {
+        private readonly string schema;
+
+
         public SensorMap()
             : this("ot")
         {
@@ -13,48 +16,53 @@ namespace Ralvorix.OT.DL.Mappings
 
         public SensorMap(string schema)
         {
-            ToTable("tblSensor", schema);
-            HasKey(x => x.Id);
+            this.schema = schema;
+        }
+
+        public void Configure(EntityTypeBuilder<Sensor> builder)
+        {
+            builder.ToTable("tblSensor", schema);
+            builder.HasKey(x => x.Id);
 
             // Properties
 
-            Property(x => x.Id)
+            builder.Property(x => x.Id)
                 .HasColumnName("SensorID")
                 .IsRequired()
                 .HasColumnType("int")
-                .HasDatabaseGeneratedOption(DatabaseGeneratedOption.Identity);
+                .ValueGeneratedOnAdd();
 
-            Property(x => x.Name)
+            builder.Property(x => x.Name)
                 .HasColumnName("Name")
                 .IsRequired()
                 .HasColumnType("nvarchar")
                 .HasMaxLength(500);
 
-            Property(x => x.IP)
+            builder.Property(x => x.IP)
                 .HasColumnName("IP")
                 .IsRequired()
                 .HasColumnType("nvarchar")
                 .HasMaxLength(39);
 
-            Property(x => x.Mac)
+            builder.Property(x => x.Mac)
                 .HasColumnName("Mac")
                 .IsRequired()
                 .HasColumnType("nvarchar")
                 .HasMaxLength(17);
 
-            Property(x => x.OS)
+            builder.Property(x => x.OS)
                 .HasColumnName("OS")
-                .IsOptional()
+                .IsRequired(false)
                 .HasColumnType("nvarchar")
                 .HasMaxLength(100);
 
-            Property(x => x.Version)
+            builder.Property(x => x.Version)
                 .HasColumnName("Version")
                 .IsRequired()
                 .HasColumnType("nvarchar")
                 .HasMaxLength(30);
 
-            Property(x => x.LastChanged)
+            builder.Property(x => x.LastChanged)
                 .HasColumnName("LastChanged")
                 .IsRequired()
                 .HasColumnType("datetime2");

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Data;
-using System.Data.Entity;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
 using System.Threading.Tasks;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.OT.DL.Interfaces;
@@ -70,14 +71,14 @@ namespace Ralvorix.OT.DL.Toolkit
         /// <summary>
         /// Casts assume the context is a DbContext; any other IOtDbContext implementation throws.
         /// </summary>
-        public DbContextTransaction BeginTransaction()
+        public IDbContextTransaction BeginTransaction()
         {
             return ((DbContext) Context).Database.BeginTransaction();
         }
 
         public void DisableChangeDetection()
         {
-            ((DbContext) Context).Configuration.AutoDetectChangesEnabled = false;
+            ((DbContext) Context).ChangeTracker.AutoDetectChangesEnabled = false;
         }
 
         /// <summary>

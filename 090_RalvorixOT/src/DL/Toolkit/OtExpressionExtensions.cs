@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
-using System.Data.Entity.Core.Objects;
-using System.Data.Entity.Infrastructure;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -65,7 +64,7 @@ namespace Ralvorix.OT.DL.Toolkit
         public static List<PropertyInfo> GetNavigationProperties(this DbContext context, Type entityType)
         {
             return context.GetElementType(entityType)
-                .NavigationProperties
+                .GetNavigations()
                 .Select(navigationProperty => entityType.GetProperty(navigationProperty.Name))
                 .ToList();
         }
@@ -76,12 +75,9 @@ namespace Ralvorix.OT.DL.Toolkit
             return context.GetNavigationProperties(type);
         }
 
-        private static System.Data.Entity.Core.Metadata.Edm.EntityType GetElementType(this DbContext context, Type entityType)
+        private static IEntityType GetElementType(this DbContext context, Type entityType)
         {
-            // Resolves a proxy type to its entity type so the metadata lookup uses the mapped
-            // name.
-            Type type = ObjectContext.GetObjectType(entityType);
-            if (((IObjectContextAdapter) context).ObjectContext.MetadataWorkspace.TryGetItem(type.FullName, System.Data.Entity.Core.Metadata.Edm.DataSpace.OSpace, out System.Data.Entity.Core.Metadata.Edm.EntityType item))
+            if (context.Model.FindEntityType(entityType) is IEntityType item)
             {
                 return item;
             }

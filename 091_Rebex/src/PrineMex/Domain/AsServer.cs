@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class AsServer : ICloud
+    public partial class AsServer : ICloud
     {
         public string Servername { get; set; }
 
@@ -226,5 +226,20 @@ namespace PrineMex.Domain
         public bool CleanDriverUnis { get; set; }
         public bool SkipCrossDomainADRelations { get; set; }
         public bool SkipUnknownDomainADRelations { get; set; }
+
+        // The auto-update state of the server (tsysASServers columns of the same names), as the auto-update jobs read
+        // and set it.
+        public Enums.AutoUpdateType AutoUpdateType { get; set; }
+        public bool IsAutoUpdateFetcher { get; set; }
+        public bool IsAutoUpdateTriggeredByUser { get; set; }
+        public bool IsCheckForUpdatesTriggeredByUser { get; set; }
+        public bool AutoUpdateTriggered { get; set; }
+        public bool AutoUpdateCheckTriggered { get; set; }
+        public bool TriggerAutoUpdateJobs { get; set; }
+        public bool IsFetcherCheckingForUpdates { get; set; }
+        public DateTime? LastTimeCheckedForUpdates { get; set; }
+        public DateTime? AvailableUpdateInstallationTimeFrameStart { get; set; }
+        public DateTime? AvailableUpdateInstallationTimeFrameEnd { get; set; }
+        public string AutoUpdateFeedbackMessage { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace PrineMex.Domain
         public int Id { get; set; }
         public string Name { get; set; }
         public string Icon { get; set; }
+
+        /// <summary>The roles that grant the permission (tsysRolePermissions).</summary>
+        public ICollection<Role> Roles { get; set; } = new List<Role>();
     }
 }

@@ -20,5 +20,11 @@ namespace PrineMex.Utilities
         bool EnableTls();
 
         bool GetTlsResult(string path);
+
+        /// <summary>The installation was set up by the smart installer (its custom group name is in the registry).</summary>
+        bool IsSmartInstall();
+
+        /// <summary>The smart installation includes the web console (its IIS site id is in the registry).</summary>
+        bool IsSmartInstallWithWebsite();
     }
 }

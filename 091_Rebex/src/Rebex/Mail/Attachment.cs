@@ -37,6 +37,10 @@ namespace Rebex.Mail
 		{
 		}
 
+		public Attachment(string path, string fileName) : this(path, fileName, null)
+		{
+		}
+
 		public Attachment(string path, string fileName, string mediaType)
 		{
 			using (var fs = File.OpenRead(path))

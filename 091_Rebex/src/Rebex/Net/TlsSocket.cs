@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Authentication;
+using System.Security.Authentication.ExtendedProtection;
 using System.Security.Cryptography.X509Certificates;
 using Rebex.Security.Certificates;
 
@@ -187,10 +188,11 @@ namespace Rebex.Net
 	/// <summary>
 	/// A TLS/SSL client connection over another socket, negotiated by the .NET SslStream.
 	/// </summary>
-	public class TlsSocket : ISocket
+	public class TlsSocket : ISocket, IReadableWritableConnection
 	{
 		private readonly ISocket _inner;
 		private SslStream _ssl;
+		private TlsSession _session;
 		private readonly byte[] _buffer = new byte[0x4000];
 		private int _bufferOffset;
 		private int _bufferLength;
@@ -206,6 +208,13 @@ namespace Rebex.Net
 		public TlsParameters Parameters { get; set; }
 
 		public ILogWriter LogWriter { get; set; }
+
+		/// <summary>
+		/// The negotiated session (null before Negotiate). SslStream shows neither the session ID nor the
+		/// keys (its own session cache resumes sessions to the same target host), so the session is named by
+		/// its handshake's tls-unique channel binding (RFC 5929) where the platform gives one, and holds no keys.
+		/// </summary>
+		public TlsSession Session { get { return _session; } }
 
 		public TlsDebugLevel DebugLevel { get; set; }
 
@@ -241,6 +250,29 @@ namespace Rebex.Net
 				throw new TlsException(e.Message, e);
 			}
 			OnDebug(TlsDebugEventGroup.StateChange, "TLS/SSL negotiation finished (" + _ssl.SslProtocol + ", " + _ssl.NegotiatedCipherSuite + ").");
+			_session = new TlsSession(TlsSession.OC(GetUniqueBinding()), null, null, null, null);
+		}
+
+		private byte[] GetUniqueBinding()
+		{
+			using (ChannelBinding binding = _ssl.TransportContext?.GetChannelBinding(ChannelBindingKind.Unique))
+			{
+				if (binding == null || binding.IsInvalid || binding.Size == 0)
+					return null;
+				byte[] data = new byte[binding.Size];
+				System.Runtime.InteropServices.Marshal.Copy(binding.DangerousGetHandle(), data, 0, data.Length);
+				return data;
+			}
+		}
+
+		int IReadableWritableConnection.Read(byte[] buffer, int offset, int count)
+		{
+			return Receive(buffer, offset, count, SocketFlags.None);
+		}
+
+		void IReadableWritableConnection.Write(byte[] buffer, int offset, int count)
+		{
+			Send(buffer, offset, count, SocketFlags.None);
 		}
 
 		private bool VerifyServer(TlsParameters parameters, X509Certificate certificate, X509Chain chain)

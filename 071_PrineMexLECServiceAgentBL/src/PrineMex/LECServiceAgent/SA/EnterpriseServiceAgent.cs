@@ -1,22 +1,16 @@
 using PrineMex.BL;
 using PrineMex.Domain.Configuration;
 using PrineMex.Domain.Enums;
-using PrineMex.Domain.Lec.Requests;
 using PrineMex.Domain.Lec;
 using PrineMex.IBL;
 using PrineMex.LECServiceAgent.Domain.Dto;
-using PrineMex.LECServiceAgent.Domain.Dto.Packages;
 using PrineMex.LECServiceAgent.Domain.Dto.Policies;
 using PrineMex.LECServiceAgent.Domain.Enterprise;
 using PrineMex.LECServiceAgent.Domain.Enums;
 using PrineMex.LECServiceAgent.Domain.GraphQL.Common.Response;
-using PrineMex.LECServiceAgent.Domain.GraphQL.Requests;
-using PrineMex.LECServiceAgent.Domain.GraphQL.Response;
 using PrineMex.LECServiceAgent.Domain;
-using PrineMex.LECServiceAgent.Domain.Mappers;
 using PrineMex.LECServiceAgent.Interfaces.ISA;
 using PrineMex.LECServiceAgent.Interfaces.IBL;
-using PrineMex.LECServiceAgent.Mappers;
 using PrineMex.Logging;
 using Newtonsoft.Json;
 using System;
@@ -24,9 +18,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http.Headers;
 using PrineMex.LECServiceAgent.BL;
-using PrineMex.Domain.Configuration.SourceConfiguration;
-using PrineMex.IBL.Remote;
-using PrineMex.BL.Remote;
 
 namespace PrineMex.LECServiceAgent.SA
 {
@@ -76,7 +67,7 @@ namespace PrineMex.LECServiceAgent.SA
             {
                 LastChanged = Convert.ToDateTime(response.Modified),
                 Category = ConfigurationCategory.Policy,
-                Environment = environment,
+                Environment = environment.ToString(),
                 ConfigurationKey = configurationKey,
                 ConfigurationValue = CollectionToConfigValue(configuration)
             };

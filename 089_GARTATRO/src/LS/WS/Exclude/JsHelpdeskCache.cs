@@ -48,6 +48,10 @@ namespace LS.WS.Exclude
 
         public ConcurrentBag<string[]> ScanServers { get; set; } = new ConcurrentBag<string[]>();
 
+        /// <summary>The scan servers' notifications the top bar lists, made from ScanServers; set by the main master
+        /// and the menu (LS.WS.MenuNotifications) as they read the scan-server list.</summary>
+        public List<Notification> ScanServerNotifications { get; set; } = new List<Notification>();
+
         public bool BuildingIndex { get; set; }
 
         /// <summary>Moment of the last refresh; notifications newer than it are added on the next one.</summary>

@@ -3,13 +3,11 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class WindowsComputerExclusion : ICloud
+    public class WindowsComputerExclusion : AssetExclusion
     {
-        public int Id { get; set; }
         public string AssetName { get; set; }
         public string Comment { get; set; }
         public string ServerName { get; set; }
         public int? AssetExclusionReasonId { get; set; }
-        public string CloudId { get; set; }
     }
 }

@@ -3,13 +3,11 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AssetExclusion
 {
     [ComVisible(false)]
-    public class WorkgroupOrDomainExclusion : ICloud
+    public class WorkgroupOrDomainExclusion : AssetExclusion
     {
-        public int Id { get; set; }
         public string DomainName { get; set; }
         public string ServerName { get; set; }
         public string Comment { get; set; }
         public int? AssetExclusionReasonId { get; set; }
-        public string CloudId { get; set; }
     }
 }

@@ -32,5 +32,8 @@ namespace PrineMex.Domain.AutoUpdater
         public string FileHash { get; set; }
         public byte[] ZipFile { get; set; }
         public bool IsValid { get; set; }
+
+        /// <summary>The version waits to be installed on the scanning servers (the pending update the auto-update jobs install).</summary>
+        public bool Pending { get; set; }
     }
 }

@@ -14,6 +14,10 @@ namespace PrineMex.Domain.AutoUpdater
         public bool IsSentToApi { get; set; }
         public DateTime DateOccurred { get; set; }
 
+        /// <summary>The version the failed update was to install (the phone-home job groups the errors by it).</summary>
+        [NotMapped]
+        public string TargetVersion => VersionInternal;
+
         [NotMapped]
         public Version Version
         {

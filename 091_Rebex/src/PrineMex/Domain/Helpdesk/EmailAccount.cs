@@ -38,7 +38,7 @@ namespace PrineMex.Domain.Helpdesk
         public byte? LastIncomingErrorByte { get; set; }
         public byte? LastOutgoingErrorByte { get; set; }
         public DateTime? LastTried { get; set; }
-        public string Aliases { get; set; }
+        public IEnumerable<EmailAccountAlias> Aliases { get; set; } = new List<EmailAccountAlias>();
         public int? PasswordKeyHash { get; set; }
         public bool NoIncoming { get; set; }
         public bool NoOutgoing { get; set; }
@@ -56,7 +56,7 @@ namespace PrineMex.Domain.Helpdesk
         public string UsernameOutgoingReal { get; set; }
         public IncomingMailProtocol Protocol { get; set; }
         public OutgoingMailProtocol ProtocolOutgoing { get; set; }
-        public string LastOutgoingError { get; set; }
-        public string LastIncomingError { get; set; }
+        public EmailError LastOutgoingError { get; set; }
+        public EmailError LastIncomingError { get; set; }
     }
 }

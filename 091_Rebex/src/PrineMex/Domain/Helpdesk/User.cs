@@ -1,3 +1,5 @@
+using System.Data;
+
 namespace PrineMex.Domain.Helpdesk
 {
     /// <summary>
@@ -6,5 +8,17 @@ namespace PrineMex.Domain.Helpdesk
     public class User
     {
         public string Email { get; set; }
+
+        public User()
+        {
+        }
+
+        /// <summary>
+        /// The user as a row of the user query reads it (its FromEmail column is the address).
+        /// </summary>
+        public User(DataRow row)
+        {
+            Email = row.Table.Columns.Contains("FromEmail") && row["FromEmail"] is string email ? email : null;
+        }
     }
 }

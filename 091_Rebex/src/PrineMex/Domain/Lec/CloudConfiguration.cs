@@ -19,10 +19,10 @@ namespace PrineMex.Domain.Lec
         /// </summary>
         private readonly static DataEncryption Encryption = new DataEncryption();
 
-        private long? _clientKey;
+        private Guid? _clientKey;
         private string _clientKeyInternal;
 
-        private long? _installKey;
+        private Guid? _installKey;
         private string _installKeyInternal;
 
         private string _refreshToken;
@@ -50,7 +50,7 @@ namespace PrineMex.Domain.Lec
         /// <summary>
         /// Setting the plain key also rewrites the encrypted form; null clears it.
         /// </summary>
-        public long? ClientKey
+        public Guid? ClientKey
         {
             get
             {
@@ -86,9 +86,8 @@ namespace PrineMex.Domain.Lec
                 _clientKeyInternal = value;
                 try
                 {
-                    // Blank text, a decrypted value that is not a whole number, or one outside the
-                    // long range all give a null key.
-                    _clientKey = string.IsNullOrWhiteSpace(_clientKeyInternal) ? null : long.TryParse(Encryption.Decrypt(_clientKeyInternal), out long clientKey) ? (long?) clientKey : null;
+                    // Blank text or a decrypted value that is not a GUID gives a null key.
+                    _clientKey = string.IsNullOrWhiteSpace(_clientKeyInternal) ? null : Guid.TryParse(Encryption.Decrypt(_clientKeyInternal), out Guid clientKey) ? (Guid?) clientKey : null;
                 }
                 catch (Exception ex)
                 {
@@ -100,7 +99,7 @@ namespace PrineMex.Domain.Lec
         /// <summary>
         /// Same pairing as ClientKey: the plain value drives the encrypted one.
         /// </summary>
-        public long? InstallKey
+        public Guid? InstallKey
         {
             get
             {
@@ -134,7 +133,7 @@ namespace PrineMex.Domain.Lec
                 _installKeyInternal = value;
                 try
                 {
-                    _installKey = string.IsNullOrWhiteSpace(_installKeyInternal) ? null : long.TryParse(Encryption.Decrypt(_installKeyInternal), out long installKey) ? (long?)installKey : null;
+                    _installKey = string.IsNullOrWhiteSpace(_installKeyInternal) ? null : Guid.TryParse(Encryption.Decrypt(_installKeyInternal), out Guid installKey) ? (Guid?)installKey : null;
                 }
                 catch (Exception ex)
                 {

@@ -16,5 +16,11 @@ namespace PrineMex.Domain.Lec
         public string Fqdn { get; set; }
         public DateTime LastChangedUtc { get; set; }
         public string CloudId { get; set; }
+        /// <summary>
+        /// The installation's property identifiers as the cloud reads them out (a JSON object, e.g. its fqdn); not stored
+        /// (lost: written from CloudSiteInstallationsManager, which takes the Fqdn from them).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string PropertyIdentifiers { get; set; }
     }
 }

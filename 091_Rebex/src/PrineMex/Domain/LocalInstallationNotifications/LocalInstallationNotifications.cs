@@ -11,6 +11,28 @@ namespace PrineMex.Domain.LocalInstallationNotifications
         public LocalInstallationNotification AdpSyncSpeedIssue { get; } = Create("AdpSyncSpeedIssue", "Warning");
         public LocalInstallationNotification ServiceHighMemoryUsage { get; } = Create("ServiceHighMemoryUsage", "Warning");
 
+        private readonly Utilities.IDateTimeService _dateTimeService;
+
+        /// <summary>Notifications dated by the service's clock when one is given (the cloud link's initial push gives it).</summary>
+        public LocalInstallationNotifications(Utilities.IDateTimeService dateTimeService = null)
+        {
+            _dateTimeService = dateTimeService;
+        }
+
+        /// <summary>The first push of the installation's data to the cloud has ended (lost: written from InitialPushManager).</summary>
+        public LocalInstallationNotification AdpInitialPushComplete
+        {
+            get
+            {
+                var notification = Create("AdpInitialPushComplete", "Info");
+                if (_dateTimeService != null)
+                {
+                    notification.DateAdded = _dateTimeService.GetServiceDateTime();
+                }
+                return notification;
+            }
+        }
+
         private static LocalInstallationNotification Create(string name, string criticality) => new LocalInstallationNotification
         {
             Criticality = criticality,

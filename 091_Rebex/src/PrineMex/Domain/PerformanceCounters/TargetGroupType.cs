@@ -11,6 +11,8 @@ namespace PrineMex.Domain.PerformanceCounters
         None = 0,
         AssetGroup = 1,
         Report = 2,
-        AssetList = 3
+        AssetList = 3,
+        // The name the default target of the scanning server uses: it includes the assets listed with it.
+        Include = AssetList
     }
 }

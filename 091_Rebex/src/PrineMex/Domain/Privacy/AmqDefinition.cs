@@ -24,5 +24,18 @@ namespace PrineMex.Domain.Privacy
         public string CrudAction { get; set; }
         public string Data { get; set; }
         public string Description { get; set; }
+
+        // What the query needs to run (its count query and the products and features it asks of the installation), as
+        // the metrics service sends and reads them back.
+        public string RequirementCountSql { get; set; }
+        public bool RequireAssetExplorerPremium { get; set; }
+        public bool RequireAssetDataPlatform { get; set; }
+        public bool RequireAssetInsights { get; set; }
+        public bool RequireCmdbFeature { get; set; }
+        public bool RequireApFeature { get; set; }
+        public bool RequireKiosk { get; set; }
+        public bool RequireHyperV { get; set; }
+        public bool RequireVmWare { get; set; }
+        public bool RequireXenServer { get; set; }
     }
 }

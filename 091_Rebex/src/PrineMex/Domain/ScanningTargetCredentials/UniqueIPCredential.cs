@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.ScanningTargetCredentials
 {
     [ComVisible(false)]
-    public class UniqueIPCredential : ICloud
+    public class UniqueIPCredential : IEntity, IHasCredId, ICloud
     {
         public int Id { get; set; }
         public int Priority { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.ScanningTargetCredentials
 {
     [ComVisible(false)]
-    public class UniqueWindowsCredential : ICloud
+    public class UniqueWindowsCredential : IEntity, IHasCredId, ICloud
     {
         public int Id { get; set; }
         public string AssetUnique { get; set; }

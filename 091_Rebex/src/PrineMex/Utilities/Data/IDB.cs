@@ -93,7 +93,11 @@ namespace PrineMex.Utilities.Data
 
         int ExecuteNonQuery(IDbConnection sqlConn, string commandText, out int errornumber, params IDbDataParameter[] parameterValues);
 
+        /// <summary>Runs the statement in a transaction of its own on the connection (rolled back on failure; -1 then).</summary>
+        int ExecuteNonQueryTransactional(IDbConnection sqlConn, string commandText, params IDbDataParameter[] parameterValues);
+
         void ExecuteInsert(string commandText, out int id, params IDbDataParameter[] parameterValues);
+        void ExecuteInsert(IDbConnection sqlConn, string commandText, out int id, params IDbDataParameter[] parameterValues);
 
         void ExecuteDelete(string table, string primaryKey, string condition, IDbConnection sqlcon, params JoinTable[] joinTables);
 

@@ -1,0 +1,13 @@
+// Lost from the first commit (ConfigurationMapper.DynamicToEntityRequest calls it): the configuration row as the Sync
+// service's Configuration message, which SyncMapper already fills from the same tsysConfig row for StartSync.
+
+namespace PrineMex.Syncer.EntityMappers
+{
+    public static partial class ConfigurationMapper
+    {
+        private static Ralvorix.Sync.GRPC.Configuration DynamicToConfiguration(object entity)
+        {
+            return entity.DynamicToNullableConfiguration().Data;
+        }
+    }
+}

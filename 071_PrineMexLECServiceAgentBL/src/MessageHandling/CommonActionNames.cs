@@ -1,0 +1,11 @@
+namespace PrineMex.LECServiceAgent.BL.MessageHandling
+{
+    /// <summary>
+    /// Command actions shared by several handlers (lost: written from EntityMessageHandler, which compares the
+    /// lower-cased action with them, as MessageHandler does with Constants' actions).
+    /// </summary>
+    public static class CommonActionNames
+    {
+        public const string Sync = "sync";
+    }
+}

@@ -1,0 +1,21 @@
+namespace PrineMex.BL.Jobs
+{
+    /// <summary>
+    /// The texts of CreateDefaultPerformanceScanningTargetJob (written from it): the default target's name is lost
+    /// and stays a placeholder.
+    /// </summary>
+    internal static class Labels
+    {
+        public const string DefaultPerformanceCounterTargetName = "[DefaultPerformanceCounterTargetName]";
+    }
+
+    /// <summary>
+    /// The SQL of CreateDefaultPerformanceScanningTargetJob (written from it): the time the performance scanning
+    /// targets last changed, in tsysUpdate's column that the console sets for them (UpdateItem
+    /// PerformanceScanningTargets); the current date's SQL follows it.
+    /// </summary>
+    internal static class SqlConstants
+    {
+        public const string UpdatePerformanceCounterTargetTimestamp = "UPDATE tsysUpdate SET PerformanceCounterScanningTargets =";
+    }
+}

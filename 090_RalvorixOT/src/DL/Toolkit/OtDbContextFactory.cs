@@ -1,0 +1,23 @@
+using System.Data;
+using System.Runtime.CompilerServices;
+using Ralvorix.OT.DL.Interfaces;
+
+namespace Ralvorix.OT.DL.Toolkit
+{
+    /// <summary>
+    /// Creates the OT contexts (lost; written from its interface and the context's constructors): on the configured
+    /// ralvorix database, or over a connection the caller holds.
+    /// </summary>
+    internal class OtDbContextFactory : IOtDbContextFactory
+    {
+        public IOtDbContext Create([CallerLineNumber] int sourceLineNumber = 0, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "")
+        {
+            return new OtDatabaseContext(sourceLineNumber, memberName, sourceFilePath);
+        }
+
+        public IOtDbContext Create(IDbConnection connection, [CallerLineNumber] int sourceLineNumber = 0, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "")
+        {
+            return new OtDatabaseContext(connection);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace PrineMex.Domain.AssetExclusion
+{
+    /// <summary>
+    /// What every kind of asset exclusion has (lost: written from its caller, the cloud link's
+    /// DefaultExclusionMessageHandler, which finds, adds and removes exclusions by these members).
+    /// </summary>
+    public abstract class AssetExclusion : ICloud
+    {
+        public int Id { get; set; }
+        public string CloudId { get; set; }
+    }
+}

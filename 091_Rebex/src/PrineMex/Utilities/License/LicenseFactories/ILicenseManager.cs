@@ -1,0 +1,14 @@
+using System.Data;
+
+namespace PrineMex.Utilities.License.LicenseFactories
+{
+    /// <summary>
+    /// Stores the licence key the cloud hands the installation (lost: written from its callers, the cloud link's licence
+    /// message handler and CloudSyncStatusManager, and from 075's LicenseManager, which implements it). Returns the
+    /// message to show when the key was not taken, else an empty text.
+    /// </summary>
+    public interface ILicenseManager
+    {
+        string UpdateRalvorixLicense(string licensekey, IDbConnection connection, LogSection logSection = LogSection.LEC);
+    }
+}
