@@ -2348,6 +2348,41 @@ CREATE TABLE [dbo].[tblADLDAPConfiguration] (
 );
 GO
 
+-- The software catalog (the recognition service's normalized software) and the software rows linked to it
+-- (ICatalogSoftwareRelation): what the cloud unlink's catalog reset (CatalogSoftwareRepository.ClearAndResetCatalogSoftware) names.
+CREATE TABLE [dbo].[CatalogSoftware] (
+    [Id] int NOT NULL IDENTITY,
+    [RawHash] nvarchar(max) NULL,
+    [NreHash] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL,
+    [Category] nvarchar(max) NULL,
+    [Brand] nvarchar(max) NULL,
+    [Name] nvarchar(max) NULL,
+    [Version] nvarchar(max) NULL,
+    [MarketVersion] nvarchar(max) NULL,
+    [Build] nvarchar(max) NULL,
+    [Edition] nvarchar(max) NULL,
+    [Architecture] nvarchar(max) NULL,
+    [Language] nvarchar(max) NULL,
+    [Cpe] nvarchar(max) NULL,
+    [BrandId] int NULL,
+    [AssetType] int NOT NULL,
+    [LastOnlineUpdateTimeUtc] datetime2 NOT NULL,
+    CONSTRAINT [PK_CatalogSoftware] PRIMARY KEY ([Id])
+);
+GO
+CREATE TABLE [dbo].[CatalogSoftwareAssets] ([Id] int NOT NULL IDENTITY, [SoftwareId] int NOT NULL, [AssetId] int NOT NULL, [CatalogSoftwareId] bigint NULL, [LastNormalizationAttempt] datetime NULL, CONSTRAINT [PK_CatalogSoftwareAssets] PRIMARY KEY ([Id]));
+GO
+CREATE TABLE [dbo].[InventoryWindowsRegistrySoftware] ([Id] int NOT NULL IDENTITY, [AssetId] int NOT NULL, [CatalogSoftwareId] bigint NULL, [LastNormalizationAttempt] datetime NULL, CONSTRAINT [PK_InventoryWindowsRegistrySoftware] PRIMARY KEY ([Id]));
+GO
+CREATE TABLE [dbo].[InventorySoftware] ([Id] int NOT NULL IDENTITY, [SoftwareId] int NULL, [AssetId] int NOT NULL, [CatalogSoftwareId] bigint NULL, [LastNormalizationAttempt] datetime NULL, CONSTRAINT [PK_InventorySoftware] PRIMARY KEY ([Id]));
+GO
+CREATE TABLE [dbo].[CatalogSoftwareMacOsSoftwareItems] ([Id] int NOT NULL IDENTITY, [AssetId] int NOT NULL, [CatalogSoftwareId] bigint NULL, [LastNormalizationAttempt] datetime NULL, CONSTRAINT [PK_CatalogSoftwareMacOsSoftwareItems] PRIMARY KEY ([Id]));
+GO
+CREATE TABLE [dbo].[OperatingSystemLinuxPackage] ([Id] int NOT NULL IDENTITY, [OperatingSystemLinuxPackageId] int NULL, [AssetId] int NOT NULL, [CatalogSoftwareId] bigint NULL, [LastNormalizationAttempt] datetime NULL, CONSTRAINT [PK_OperatingSystemLinuxPackage] PRIMARY KEY ([Id]));
+GO
+CREATE TABLE [dbo].[CatalogSoftwareLinuxPackages] ([Id] int NOT NULL IDENTITY, [AssetId] int NOT NULL, [CatalogSoftwareId] bigint NULL, [LastNormalizationAttempt] datetime NULL, CONSTRAINT [PK_CatalogSoftwareLinuxPackages] PRIMARY KEY ([Id]));
+GO
 CREATE TABLE [dbo].[tblAssetComments] (
     [CommentID] int NOT NULL IDENTITY,
     [AssetId] int NOT NULL,
@@ -4063,6 +4098,14 @@ CREATE TABLE [dbo].[dtsl_Autorun] (
     CONSTRAINT [FK_dtsl_Autorun_ASSETS_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE,
     CONSTRAINT [FK_dtsl_Autorun_AutorunLoc_AssetAutorunLocationId] FOREIGN KEY ([AssetAutorunLocationId]) REFERENCES [dbo].[AutorunLoc] ([AutorunLocID]) ON DELETE CASCADE,
     CONSTRAINT [FK_dtsl_Autorun_dtsl_AutorunUni_AssetAutorunUniId] FOREIGN KEY ([AssetAutorunUniId]) REFERENCES [dbo].[dtsl_AutorunUni] ([AssetAutorunUniId]) ON DELETE CASCADE
+);
+GO
+
+-- The cloud status of an asset as the cloud link's asset handler records it (AssetRepository.UpsertCloudStatus).
+CREATE TABLE [dbo].[tblAssetCloudStatus] (
+    [AssetID] int NOT NULL,
+    [CloudStatus] int NOT NULL,
+    CONSTRAINT [PK_tblAssetCloudStatus] PRIMARY KEY ([AssetID])
 );
 GO
 
@@ -8285,7 +8328,7 @@ GO
 
 CREATE TABLE [dbo].[DeploymentLog] (
     [assetID] int NULL,
-    [DateTimeCompleted] nvarchar(max) NULL,
+    [DateTimeCompleted] datetime NULL,
     [Destination] nvarchar(max) NULL,
     [errorcode] nvarchar(max) NULL,
     [errormessage] nvarchar(max) NULL,
@@ -8307,28 +8350,11 @@ CREATE TABLE [dbo].[DeploymentLog] (
 );
 GO
 
-CREATE TABLE [dbo].[DeploymentPackageFiles] (
-    [AssetID] int NULL,
-    [EncryptionHash] nvarchar(max) NULL,
-    [Password] nvarchar(max) NULL,
-    [Path] nvarchar(max) NULL,
-    [Username] nvarchar(max) NULL
-);
-GO
-
-CREATE TABLE [dbo].[DeploymentPackagePath] (
-    [EncryptionHash] nvarchar(max) NULL,
-    [Password] nvarchar(max) NULL,
-    [Path] nvarchar(max) NULL,
-    [Username] nvarchar(max) NULL
-);
-GO
-
 CREATE TABLE [dbo].[DeploymentPackageSchedule] (
-    [Executed] nvarchar(max) NULL,
+    [Executed] int NULL,
     [LastRun] datetime NULL,
     [PackageScheduleId] int NULL,
-    [RunNow] nvarchar(max) NULL,
+    [RunNow] bit NULL,
     [Server] nvarchar(max) NULL
 );
 GO
@@ -10102,7 +10128,14 @@ GO
 
 CREATE TABLE [dbo].[tblAssetDocs] (
     [AssetID] int NULL,
-    [comp] nvarchar(max) NULL
+    [comp] nvarchar(max) NULL,
+    -- The document the asset actions page's adddoc stores (LS.WS.AssetActions).
+    [DocID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [DocName] nvarchar(255) NULL,
+    [FileName] nvarchar(255) NULL,
+    [DocData] varbinary(max) NULL,
+    [AddedBy] nvarchar(255) NULL,
+    [Added] datetime NULL
 );
 GO
 
@@ -14139,7 +14172,16 @@ CREATE TABLE [dbo].[tsysASServers] (
     [DNSName] nvarchar(max) NULL,
     [DomainName] nvarchar(max) NULL,
     [IsDomain] bit NOT NULL DEFAULT 0,
-    [Currentuser] nvarchar(max) NULL
+    [Currentuser] nvarchar(max) NULL,
+    -- The scanning scope's Azure AD options (Scanning/ScanningMethods/ScanningScope.aspx): the service's names of them
+    -- (TsysASServersCachedRow); their stored column names are hidden strings there, guessed as these names.
+    [ScanDisabledAzureAdDevices] bit NULL,
+    [RemoveDisabledAzureAdDevices] bit NULL,
+    [ScanDisabledAzureAdUsers] bit NULL,
+    [RemoveDisabledAzureAdUsers] bit NULL,
+    [RefreshAzureAdDeviceDetails] bit NULL,
+    [RefreshAzureAdUserDetails] bit NULL,
+    [MergeAzureAdDevice] bit NULL
 );
 GO
 
@@ -14947,7 +14989,10 @@ CREATE TABLE [dbo].[tsysMailConfig] (
     [SmtpPassword] nvarchar(max) NULL,
     [SMTPPasswordKeyHash] int NULL,
     [TenantId] uniqueidentifier NULL,
-    [UserName] nvarchar(max) NULL
+    [UserName] nvarchar(max) NULL,
+    [LastMailTime] datetime NULL,
+    [CurrentError] nvarchar(max) NULL,
+    [ConnectorServer] nvarchar(max) NULL
 );
 GO
 
@@ -15032,25 +15077,68 @@ CREATE TABLE [dbo].[tsysOS] (
 );
 GO
 
-CREATE TABLE [dbo].[tsysPackageLogs] (
-    [Added] datetime2 NULL,
-    [AssetID] int NULL,
-    [comp] nvarchar(max) NULL,
-    [Errorcode] nvarchar(max) NULL,
-    [Errormessage] nvarchar(max) NULL,
-    [Executor] nvarchar(max) NULL,
-    [LastStepID] int NULL,
-    [PackageID] int NULL,
-    [ServerName] nvarchar(max) NULL,
-    [Success] bit NULL,
-    [Version] nvarchar(max) NULL
-);
-GO
-
 CREATE TABLE [dbo].[tsysPackages] (
     [Enabled] bit NULL,
     [PackageID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [PackageName] nvarchar(max) NULL
+    [PackageName] nvarchar(max) NULL,
+    [ShutdownOption] int NULL,
+    [ShutdownTime] int NULL,
+    [Timeout] int NULL,
+    [Rescan] bit NULL
+);
+GO
+
+-- The deployment schedules of the console's deployment pages: a package, when (tsysSchedule) and to which assets
+-- (LinkType 0 the report Reportquery, 1 the asset group AssetGroupID, 2 the assets of tsysPackageScheduleAsset), run by
+-- the scan server Executor with RunMode (1 service, 2 user account, 3 logged-on user).
+CREATE TABLE [dbo].[tsysPackageSchedule] (
+    [PackageScheduleID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PackageID] int NOT NULL,
+    [ScheduleID] int NULL,
+    [LinkType] int NOT NULL DEFAULT 2,
+    [Reportquery] nvarchar(200) NULL,
+    [AssetGroupID] int NULL,
+    [Executor] nvarchar(100) NULL,
+    [RunMode] int NOT NULL DEFAULT 1,
+    [Enabled] bit NOT NULL DEFAULT 1,
+    [Visible] bit NOT NULL DEFAULT 1,
+    [DeployAfterScan] bit NOT NULL DEFAULT 0,
+    [Creator] nvarchar(100) NULL,
+    [Added] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysPackageScheduleAsset] (
+    [PackageScheduleID] int NOT NULL,
+    [AssetID] int NOT NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysPackageSteps] (
+    [PackageStepID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PackageID] int NOT NULL,
+    [StepNr] int NOT NULL,
+    [StepType] int NOT NULL,
+    [OnSuccess] int NULL,
+    [OnFailure] int NULL,
+    [Path] nvarchar(max) NULL,
+    [Exitcodes] nvarchar(max) NULL,
+    [Commandline] nvarchar(max) NULL,
+    [Parameters] nvarchar(max) NULL,
+    [MSIParameters] nvarchar(max) NULL,
+    [MSIName] nvarchar(max) NULL,
+    [MSIVersion] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[tsysPackageStepConditions] (
+    [ConditionID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PackageStepID] int NOT NULL,
+    [ConditionTypeID] int NULL,
+    [ConditionNameID] int NULL,
+    [SpecificationOne] nvarchar(1000) NULL,
+    [SpecificationTwo] nvarchar(1000) NULL,
+    [Value] nvarchar(1000) NULL
 );
 GO
 
@@ -15146,7 +15234,16 @@ CREATE TABLE [dbo].[tsysreports] (
     [SelectPage] nvarchar(max) NULL,
     [SendNow] bit NULL,
     [Title] nvarchar(max) NULL,
-    [Total] int NULL
+    [Total] int NULL,
+    [ReportId] nvarchar(450) NULL,
+    [Overdue] bit NULL,
+    [OverdueDay] datetime NULL,
+    [ScheduleId] int NULL,
+    [Day] int NULL,
+    [Month] int NULL,
+    [Hour] int NULL,
+    [Error] bit NULL,
+    [LastErrorMessage] nvarchar(max) NULL
 );
 GO
 
@@ -15246,7 +15343,7 @@ CREATE TABLE [dbo].[tsysSchedule] (
     [ScheduleID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ScheduleName] nvarchar(max) NULL,
     [StartTime] datetime NULL,
-    [Interval] int NULL,
+    [Interval] bigint NULL,
     [WeekDays] nvarchar(100) NULL,
     [MonthDays] nvarchar(100) NULL,
     [ExecutionMode] int NULL
@@ -15306,10 +15403,78 @@ CREATE TABLE [dbo].[tsysUniqueWindowsCredentials] (
 );
 GO
 
+-- When each kind of configuration last changed: the console's UpdateController sets the column its UpdateItem's
+-- description names (UPDATE tsysUpdate SET <item> = GETDATE() WHERE Config=1) on the one row; the service sets
+-- PerformanceCounterScanningTargets.
 CREATE TABLE [dbo].[tsysUpdate] (
-    [Config] datetime2 NULL,
+    [Config] int NOT NULL,
+    [Credentials] datetime NULL,
+    [License] datetime NULL,
+    [Waittime] datetime NULL,
+    [Files] datetime NULL,
+    [Registry] datetime NULL,
+    [Productkeys] datetime NULL,
+    [EventsIgnore] datetime NULL,
+    [EventAlert] datetime NULL,
+    [Mail] datetime NULL,
+    [Eventscan] datetime NULL,
+    [Proxy] datetime NULL,
+    [MacBlacklist] datetime NULL,
+    [ManufacturerTranslation] datetime NULL,
+    [IpExcluxions] datetime NULL,
+    [RenamedComputerDetection] datetime NULL,
+    [Deployment] datetime NULL,
+    [AssetTypeExclusions] datetime NULL,
+    [DomainExclusions] datetime NULL,
+    [ScanHistory] datetime NULL,
+    [DomainUserScanning] datetime NULL,
+    [ScheduledComputerScanning] datetime NULL,
+    [ComputerExclusions] datetime NULL,
+    [AssetGroups] datetime NULL,
+    [AsDomains] datetime NULL,
+    [AsOU] datetime NULL,
+    [AssetGroupScan] datetime NULL,
+    [AsWorkgroups] datetime NULL,
+    [DoNotScan] datetime NULL,
+    [IpScanRanges] datetime NULL,
+    [LogSchedule] datetime NULL,
+    [MacVendor] datetime NULL,
+    [OidLookup] datetime NULL,
+    [VendorOid] datetime NULL,
+    [AsServers] datetime NULL,
+    [TsysConfig] datetime NULL,
+    [DomainControllers] datetime NULL,
+    [ASSites] datetime NULL,
+    [ModelTranslation] datetime NULL,
+    [SerialTranslation] datetime NULL,
+    [SystemSkuTranslation] datetime NULL,
+    [HelpDeskMailConfig] datetime NULL,
+    [IPLocations] datetime NULL,
+    [HelpDeskConfig] datetime NULL,
+    [OutgoingEmailTemplates] datetime NULL,
+    [AgentOptions] datetime NULL,
+    [HelpDeskMailFilterConfig] datetime NULL,
+    [OIDTargets] datetime NULL,
+    [DalteLorGroup] datetime NULL,
+    [DalteLorConfig] datetime NULL,
+    [DalteLorUrl] datetime NULL,
+    [DalteLorScanOption] datetime NULL,
+    [DalteLorTrigger] datetime NULL,
+    [DalteLorServerConfig] datetime NULL,
+    [DalteLorConfiguration] datetime NULL,
+    [AwsScanningRegions] datetime NULL,
+    [Office365ScanningTargets] datetime NULL,
+    [AzureScanningTargets] datetime NULL,
+    [IntuneScanningTargets] datetime NULL,
+    [CloudConfig] datetime NULL,
+    [UpgradeNotification] datetime NULL,
+    [Physical] datetime NULL,
+    [Virtual] datetime NULL,
+    [Console] datetime NULL,
     [PerformanceCounterScanningTargets] datetime NULL
 );
+GO
+INSERT INTO [dbo].[tsysUpdate] ([Config]) VALUES (1);
 GO
 
 CREATE TABLE [dbo].[tsysuseractions] (
@@ -15796,11 +15961,17 @@ GO
 -- The configuration row (SELECT TOP 1 ... FROM tsysConfig): no licence key; the built-in admin sign-in off; everyone may
 -- open the site (an empty WebsiteAccess list), first-run done; schema version 0 (the database page reads it as an int, the
 -- service reads a NULL one as 0; its number is told nowhere); the action tools' share (Actionpath, which the user and asset
--- pages append the tools' names to) on this machine.
+-- pages append the tools' names to) on this machine; Id '1' (the service's configuration cache keys its row by Id); the
+-- installation's id AssetState a new GUID (the installer's, which the service parses as a GUID).
 INSERT INTO tsysConfig (adminlogin, WebsiteAccess, showrolechanges, showrolechange, LanguageUpdate, Firstrun, HideCloudTab, UpdateCheck,
     LastUpdateCheck, assetdashboard, DefaultLanguage, AssetState, UseFileEncryption, IsExtendedDisplayScanningEnabled, ForceHttps, Showbanner,
-    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId, Schemaversion, Config, Actionpath)
-VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, N'1', 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0, 'Config', N'\\localhost\ralvorix$\actions\');
+    DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId, Schemaversion, Config, Actionpath, Id)
+VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, CONVERT(nvarchar(64), NEWID()), 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0, 'Config', N'\\localhost\ralvorix$\actions\', N'1');
+GO
+-- The privacy configuration the metrics and notifications jobs read first (PrivacyManager: its one row; the table's
+-- hidden names stay the mapping's placeholders): no consent to metrics, the console on IIS (WebServer 1), no server yet
+-- (the notifications job names this one).
+INSERT INTO [[CaTalog.CaTalog.QrHhhh]]].[[CaTalog.CaTalog.QrWsws]]] ([[CaTalog.CaTalog.QrsrhhrwrwsRq]]], WebServer) VALUES (0, 1);
 GO
 -- The default language (tsysConfig.DefaultLanguage = LS.Enums.Language.Eng).
 INSERT INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supported, Enabled) VALUES (1, N'English', N'English', N'en', 1, 1);
@@ -15962,4 +16133,30 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (212, N'XenCenter', N'', N'', N''),
 (213, N'HyperVHost', N'', N'', N''),
 (214, N'Device', N'', N'', N'');
+GO
+
+-- The package shares the deployers read (DeploymentConfig.GetShareName): an asset's is the share of the IP range location
+-- its address falls in, the default one tsysConfig's, as the console's package share pages store them.
+CREATE VIEW [dbo].[DeploymentPackageFiles]
+AS
+SELECT a.AssetID, l.PackageShare AS [Path], l.ShareUsername AS [Username], l.SharePassword AS [Password], l.ShareKeyHash AS [EncryptionHash]
+FROM tblAssets a
+JOIN tsysIPLocations l ON a.IPNumeric BETWEEN l.StartIP AND l.EndIP;
+GO
+
+CREATE VIEW [dbo].[DeploymentPackagePath]
+AS
+SELECT DefaultPackageShare AS [Path], DefaultShareUsername AS [Username], DefaultSharePassword AS [Password], DefaultShareKeyHash AS [EncryptionHash]
+FROM TsysConfig;
+GO
+
+-- The deployments an asset's page lists (its deployments tab, the hover and the tab's count): the finished ones the
+-- scanning service logs in DeploymentLog.
+CREATE VIEW [dbo].[tsysPackageLogs]
+AS
+SELECT assetID AS AssetID, packageid AS PackageID, success AS Success, errorcode AS Errorcode, errormessage AS Errormessage,
+       laststepid AS LastStepID, executor AS Executor, SM8Servername AS ServerName, version AS Version, DateTimeCompleted AS Added,
+       IPAddress AS comp
+FROM DeploymentLog
+WHERE DateTimeCompleted IS NOT NULL;
 GO

@@ -240,5 +240,8 @@ namespace PrineMex.Logging
         sLog_InternalScaninformation,
         tLookupScanning,
         tsysDeployment,
+        // The AirWatch agent's section (its Registration.SystemName) and the scanning test tool's.
+        AirWatch,
+        Generic,
     }
 }

@@ -11,7 +11,7 @@ namespace PrineMex.Logging
     /// "PrineMex.Logging.&lt;Section&gt;", so the log4net configuration (Log4Net.config) decides per section
     /// which levels are written; the section-less methods write to "PrineMex.Logging.Logger".
     /// </summary>
-    public static class Logger
+    public static partial class Logger
     {
         private const string LoggerNamePrefix = "PrineMex.Logging.";
 

@@ -18,7 +18,7 @@ namespace PrineMex.IDL
     /// Provides methods for retrieving assets and modifying existing ones.
     /// </summary>
     [CLSCompliant(false)]
-    public interface IAssetRepository : IRepositoryBase<Asset>
+    public interface IAssetRepository : IRepositoryBase<Asset>, IAssetCloudStatusRepository
     {
         /// <summary>
         /// Gets the name of the asset.
@@ -478,8 +478,8 @@ namespace PrineMex.IDL
     }
 
     /// <summary>
-    /// The asset cloud-status write that only the cloud link's asset handler (071 AssetMessageHandler) calls. It stands apart
-    /// from IAssetRepository because where the status is stored is told nowhere, so AssetRepository can't implement it.
+    /// The asset cloud-status write that only the cloud link's asset handler (071 AssetMessageHandler) calls, on its
+    /// IAssetRepository; AssetRepository keeps the status in tblAssetCloudStatus (its table told nowhere else).
     /// </summary>
     public interface IAssetCloudStatusRepository
     {

@@ -434,7 +434,7 @@ namespace PrineMex.LECServiceAgent.BL
             }
 
             cloudConfig.FeedbackMessage = message;
-            _cloudConfigurationRepository.UpdateFeedbackMessage(cloudConfig, message);
+            _cloudConfigurationRepository.UpdateFeedbackMessage(cloudConfig, message, null);
             // A null context is passed, so the cache refresh runs outside any caller transaction.
             _systemUpdateRepository.UpdateCacheItems(null, SystemUpdate.CloudConfig);
         }
@@ -456,7 +456,7 @@ namespace PrineMex.LECServiceAgent.BL
                 { "FeedbackMessage", message }
             };
 
-            _cloudConfigurationManager.UpdateMultipleConfigProperties(cloudConfig, kvPairsToUpdate);
+            _cloudConfigurationManager.UpdateMultipleConfigProperties(cloudConfig, kvPairsToUpdate, null);
             _systemUpdateRepository.UpdateCacheItems(null, SystemUpdate.CloudConfig);
         }
     }

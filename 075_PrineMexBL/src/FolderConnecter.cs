@@ -43,6 +43,7 @@ public class FolderConnecter : IFolderConnecter
     {
         if (string.IsNullOrWhiteSpace(remotePath))
             return ErrorBadNetPath;
+        IsConnectionDisposed = false;
         if (!OperatingSystem.IsWindows())
             return Directory.Exists(remotePath) ? 0 : ErrorBadNetPath;
         return WNetAddConnection2(new NetResource { RemoteName = remotePath.TrimEnd('\\') }, MyStrings.SecureStringToString(password), userName, 0);
@@ -54,8 +55,11 @@ public class FolderConnecter : IFolderConnecter
 
     public string FailErrorMsg(int errorValue) => new Win32Exception(errorValue).Message;
 
+    public bool IsConnectionDisposed { get; private set; }
+
     public void Dispose(string path)
     {
+        IsConnectionDisposed = true;
         if (OperatingSystem.IsWindows() && !string.IsNullOrWhiteSpace(path))
             WNetCancelConnection2(path.TrimEnd('\\'), 0, true);
     }

@@ -426,6 +426,12 @@ public interface IScanConfig : IDataTranslator
 
     void CacheExtendedDisplays();
 
+    /// <summary>
+    /// Recaches the extended display models after the resource job fetched a resource (useResource: its file hash
+    /// becomes CachedMonitorFileHash) or failed to (useDatabase: the models stay those the database holds).
+    /// </summary>
+    void CacheExtendedDisplays(PrineMex.Domain.ResourceApi.ExternalResource resource, bool useDatabase = false, bool useResource = true);
+
     IPrivacyManager PrivacyManager { get; set; }
 
     IMetricsCloudCommunicator MetricsCloudCommunicator { get; set; }

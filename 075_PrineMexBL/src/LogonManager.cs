@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.Versioning;
 using Ralvorix.PowerShell;
 using Ralvorix.Scanning.Windows.UserScanning;
+using PrineMex.Utilities.Wmi;
 using PrineMex.Domain.Scanning;
 using PrineMex.IBL;
 using PrineMex.Logging;
@@ -104,7 +105,7 @@ public sealed class LogonManager : ILogonManager
 
                 Logger.LogSection(LogSection.LastLogonUser, LogLevel.L7, myScanningAsset,
                     StringLookup.bfa(1317178782) + userLogon.User, LoggingType.Console);
-                InsertLogonUser(myScanningAsset, userLogon.User, sqlCon, db);
+                InsertLogonUser(myScanningAsset, userLogon.User, sqlCon, (IDB)db);
                 logonUsers.Add(userLogon.User);
             }
         }
@@ -180,7 +181,7 @@ public sealed class LogonManager : ILogonManager
                 // The invoked method fills the two slots as out parameters. Slot 1 is joined
                 // before slot 0 to form the combined name.
                 var strArray = new string[2];
-                mo.InvokeMethod(StringLookup.bfa(1317179330), strArray);
+                ((System.Management.ManagementObject)mo).InvokeMethod(StringLookup.bfa(1317179330), strArray);
                 var text = strArray[1] + StringLookup.bfa(1317031678) + strArray[0];
                 // If both slots came back empty, the text is only the separator, and such a result
                 // is skipped.
@@ -227,7 +228,7 @@ public sealed class LogonManager : ILogonManager
                     if (fullLoggedInUsername != null && !logonUsers.Any(user =>
                             user.Equals(fullLoggedInUsername, System.StringComparison.InvariantCultureIgnoreCase)))
                     {
-                        InsertLogonUser(myScanningAsset, fullLoggedInUsername, sqlCon, db);
+                        InsertLogonUser(myScanningAsset, fullLoggedInUsername, sqlCon, (IDB)db);
                         logonUsers.Add(fullLoggedInUsername);
                     }
                 }
@@ -264,7 +265,7 @@ public sealed class LogonManager : ILogonManager
             Logger.LogSection(LogSection.LastLogonUser, LogLevel.L7, myScanningAsset,
                 StringLookup.bfa(1317175316) + wmiQuery + StringLookup.bfa(1317068416) +
                 domainUsername, LoggingType.Console);
-            InsertLogonUser(myScanningAsset, domainUsername, sqlCon, db);
+            InsertLogonUser(myScanningAsset, domainUsername, sqlCon, (IDB)db);
             logonUsers.Add(domainUsername);
         }
     }

@@ -541,8 +541,10 @@ public class ScanConfig : IScanConfig
     public object AdRelationsLock { get; } = new();
     public PackageDeploymentQueues PackageDeploymentQueues { get; } = new();
     public List<KeyValuePair<long, DeploymentPackage>> DeployerWaitQueue { get; set; } = new();
-    public List<DeploymentPackage> PackageScheduleList { get; set; } = new();
-    public List<DeploymentPackage> PackageProcessList { get; set; } = new();
+    // The package deployer's lists are the ones DeploymentConfig (and the scanning queue page) read in PackageDeploymentQueues.
+    public List<DeploymentPackage> PackageScheduleList { get => PackageDeploymentQueues.PackageScheduleList; set => Refill(PackageDeploymentQueues.PackageScheduleList, value); }
+    public List<DeploymentPackage> PackageProcessList { get => PackageDeploymentQueues.PackageProcessList; set => Refill(PackageDeploymentQueues.PackageProcessList, value); }
+    private static void Refill(List<DeploymentPackage> list, List<DeploymentPackage> value) { if (!ReferenceEquals(list, value)) { list.Clear(); list.AddRange(value ?? new()); } }
     public List<DeploymentPackage> DeploymentScheduleList { get; set; } = new();
     public List<DeploymentPackage> DeploymentAfterScanList { get; set; } = new();
     public List<DeploymentPackage> DeploymentRunNowList { get; set; } = new();
@@ -556,6 +558,15 @@ public class ScanConfig : IScanConfig
     {
         using var context = Get<IDbContextFactory>().Create();
         ExtendedDisplayUniCache = context.Set<ExtendedDisplayUni>().AsNoTracking().ToList();
+    }
+
+    public void CacheExtendedDisplays(PrineMex.Domain.ResourceApi.ExternalResource resource, bool useDatabase = false, bool useResource = true)
+    {
+        // The resource file's model table is read by the (left out) extended display cache; the models cached are
+        // the database's, and a fetched file's hash is what the next fetch asks the resource service to compare.
+        if (useResource && !string.IsNullOrEmpty(resource?.ResourceFileHash))
+            CachedMonitorFileHash = resource.ResourceFileHash;
+        CacheExtendedDisplays();
     }
 
     public IPrivacyManager PrivacyManager { get; set; }

@@ -13,6 +13,11 @@ internal static class StringTable
     internal const string MB = "[StringTable.MB]";
     internal const string GB = "[StringTable.GB]";
     internal const string TB = "[StringTable.TB]";
+    internal const string HKLM = "[StringTable.HKLM]";
+    internal const string HKCU = "[StringTable.HKCU]";
+    internal const string HKU = "[StringTable.HKU]";
+    internal const string HKCR = "[StringTable.HKCR]";
+    internal const string HKCC = "[StringTable.HKCC]";
 
     /// <summary>The string numbered id (the helpdesk's hidden texts and SQL): a placeholder.</summary>
     internal static string Get(int id) => "[string " + id + "]";

@@ -31,10 +31,18 @@ namespace PrineMex
 
             // A first container with transient registrations tells which jobs can be built: building
             // their expression resolves every dependency without creating anything.
-            using (var trial = Create(assemblies, jobTypes, Lifestyle.Transient))
+            // A class of a collection (e.g. a LEC message handler) that can't be built is left out of its
+            // collection, so that the others are still handed on.
+            var members = new List<Type>();
+            var leftOut = new HashSet<Type>();
+            using (var trial = Create(assemblies, new List<Type>(), Lifestyle.Transient, leftOut, members))
+                leftOut.UnionWith(members.Where(type => !CanBuild(trial, type, "Collection member")));
+            if (leftOut.Count > 0)
+                log.Info($"{leftOut.Count} classes left out of their collections (they can't be built): {string.Join(", ", leftOut.Select(type => type.Name))}");
+            using (var trial = Create(assemblies, jobTypes, Lifestyle.Transient, leftOut, new List<Type>()))
                 jobTypes = jobTypes.Where(type => CanBuild(trial, type)).ToList();
 
-            _container = Create(assemblies, jobTypes, Lifestyle.Singleton);
+            _container = Create(assemblies, jobTypes, Lifestyle.Singleton, leftOut, new List<Type>());
             log.Info($"{jobTypes.Count} jobs registered: {string.Join(", ", jobTypes.Select(type => type.Name))}");
         }
 
@@ -46,7 +54,7 @@ namespace PrineMex
             _container = null;
         }
 
-        private static Container Create(Assembly[] assemblies, List<Type> jobTypes, Lifestyle lifestyle)
+        private static Container Create(Assembly[] assemblies, List<Type> jobTypes, Lifestyle lifestyle, ISet<Type> leftOut, List<Type> members)
         {
             var container = new Container();
             container.Options.DefaultLifestyle = lifestyle;
@@ -67,7 +75,10 @@ namespace PrineMex
                     // An interface of several classes is handed on as their collection (e.g. the LEC message
                     // handler factory takes every IMessageHandler); alone it is not registered.
                     if (pair.Count() > 1)
-                        container.Collection.Register(pair.Key, pair.Select(p => p.type));
+                    {
+                        members.AddRange(pair.Select(p => p.type).Where(type => !members.Contains(type)));
+                        container.Collection.Register(pair.Key, pair.Select(p => p.type).Where(type => !leftOut.Contains(type)));
+                    }
                     else
                         container.Register(pair.Key, pair.Single().type);
                 }
@@ -97,6 +108,8 @@ namespace PrineMex
             container.Register<ICredentialEncryptionManager>(() => new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion));
             // The agent scan queue of the Echo agents' scans, unbounded as its constructor's default.
             container.Register<IBL.IAgentScanQueue>(() => new BL.AgentScanQueue.AgentScanQueue());
+            // The event alerts waiting to be mailed (AlertMailingManager's queue), empty at start.
+            container.Register(() => new System.Collections.Concurrent.ConcurrentQueue<Utilities.BaseClasses.EventAlert>());
             // The named application locks on the service's database (the LEC credential and scan-option handlers take them).
             container.Register<Utilities.DistributedLocking.IDistributedLockProvider>(() => new Utilities.DistributedLocking.SqlDistributedLockProvider(DB.Instance.ConnectionString));
 
@@ -119,7 +132,7 @@ namespace PrineMex
             return container;
         }
 
-        private static bool CanBuild(Container container, Type jobType)
+        private static bool CanBuild(Container container, Type jobType, string kind = "Job")
         {
             try
             {
@@ -128,7 +141,10 @@ namespace PrineMex
             }
             catch (Exception ex)
             {
-                log.Warn($"Job {jobType.Name} left out: {ex.Message}");
+                if (kind == "Job")
+                    log.Warn($"{kind} {jobType.Name} left out: {ex.Message}");
+                else
+                    log.Debug($"{kind} {jobType.Name} left out: {ex.Message}");
                 return false;
             }
         }

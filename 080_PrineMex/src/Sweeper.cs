@@ -30,6 +30,8 @@ namespace PrineMex
             _dateTimeService = dateTimeService;
             // The version the jobs report and compare (the pepper rotation's version check) is this service's.
             scanConfig.ServiceVersion ??= typeof(Sweeper).Assembly.GetName().Version?.ToString();
+            // The service's database is the scan configuration's (EndDeployment and the licence manager open their connections on it).
+            scanConfig.ConnectionString ??= db.ConnectionString;
         }
 
         public void StartSweeper()

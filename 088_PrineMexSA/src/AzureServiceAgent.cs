@@ -428,7 +428,7 @@ public class AzureServiceAgent : IAzureServiceAgent
 
                 foreach (SecurityRuleData securityRule in networkSecurityGroup.Data.SecurityRules)
                 {
-                    networkSecurityGroupEntity.SecurityRules.Add(ConvertSecurityRuleData(securityRule, SecurityRuleType.UserDefined));
+                    networkSecurityGroupEntity.SecurityRules.Add(ConvertSecurityRuleData(securityRule, SecurityRuleType.Custom));
                 }
 
                 resourceGroup.NetworkSecurityGroups.Add(networkSecurityGroupEntity);
@@ -521,9 +521,8 @@ public class AzureServiceAgent : IAzureServiceAgent
                     // A subnet with no IP configurations gives an empty id list, so no interface
                     // configuration is attached to it.
                     string[] subnetIpConfigurationIds = subnet.IPConfigurations?.Select((ip) => ip.Id.ToString()).ToArray() ?? System.Array.Empty<string>();
-                    // The entities are cast, not copied. A subnet keeps the same configuration
-                    // objects that its network interface holds.
-                    subnetEntity.SubnetIpConfigurations.AddRange(ipConfigurations.Where((ipConfiguration) => subnetIpConfigurationIds.Contains(ipConfiguration.AzureId)).Select((ipConfiguration) => (SubnetIpConfiguration)ipConfiguration));
+                    // Each matching interface configuration is copied into a subnet configuration.
+                    subnetEntity.SubnetIpConfigurations.AddRange(ipConfigurations.Where((ipConfiguration) => subnetIpConfigurationIds.Contains(ipConfiguration.AzureId)).Select((ipConfiguration) => new SubnetIpConfiguration(ipConfiguration)));
 
                     virtualNetworkEntity.Subnets.Add(subnetEntity);
                     Log($"Subnet: {subnet.Name} added.", null, LogLevel.Verbose);
@@ -729,7 +728,7 @@ public class AzureServiceAgent : IAzureServiceAgent
 
         if (virtualMachineView.Data?.InstanceView?.Extensions is not null)
         {
-            IEnumerable<VirtualMachineExtension> extensions = virtualMachineView.Data.InstanceView.Extensions.Select(VirtualMachineExtension.FromExtensionInstanceView);
+            IEnumerable<VirtualMachineExtension> extensions = virtualMachineView.Data.InstanceView.Extensions.Select((extension) => new VirtualMachineExtension { Name = extension.Name, Type = extension.VirtualMachineExtensionInstanceViewType, TypeHandlerVersion = extension.TypeHandlerVersion });
             if (extensions.Any())
             {
                 virtualMachineEntity.Extensions.AddRange(extensions);
@@ -778,33 +777,22 @@ public class AzureServiceAgent : IAzureServiceAgent
         {
             DataDisk dataDiskEntity = new DataDisk
             {
-                DeleteOption = virtualMachineDataDisk.DeleteOption.ToString(),
-                DataDiskName = virtualMachineDataDisk.Name,
-                Caching = virtualMachineDataDisk.Caching.ToString(),
-                DataDiskInstanceStatusCode = virtualMachineView?.Data?.InstanceView?.Disks?.FirstOrDefault((disk) => disk.Name == virtualMachineDataDisk.Name)?.Statuses?[0]?.Code
+                Lun = virtualMachineDataDisk.Lun,
+                CachingType = virtualMachineDataDisk.Caching.ToString(),
+                ImageUri = virtualMachineDataDisk.ImageUri?.ToString(),
+                IsWriteAcceleratorEnabled = virtualMachineDataDisk.WriteAcceleratorEnabled ?? false
             };
-            // A disk with a VHD is unmanaged, and its blob URI is stored in the managed-disk id
-            // field. Otherwise the managed disk resource id is stored.
-            if (virtualMachineDataDisk.Vhd != null)
+            // A disk with a VHD is unmanaged, and its blob URI is stored. Otherwise it is matched to
+            // the managed disk read in this scan by its resource id.
+            if (virtualMachineDataDisk.VhdUri != null)
             {
-                dataDiskEntity.AzureManagedDataDiskId = virtualMachineDataDisk.Vhd.Uri?.ToString();
-                dataDiskEntity.IsManagedDataDisk = false;
+                dataDiskEntity.VhdUri = virtualMachineDataDisk.VhdUri.ToString();
+                dataDiskEntity.DiskType = DataDiskType.Unmanaged.ToString();
             }
             else
             {
-                dataDiskEntity.AzureManagedDataDiskId = virtualMachineDataDisk.ManagedDisk?.Id;
-                dataDiskEntity.IsManagedDataDisk = true;
-            }
-            // The size read for the managed disk in this scan wins. The size on the data disk is a
-            // fallback, and 0 is used when it is missing.
-            Disk managedDiskEntity = tempDisks.FirstOrDefault((disk) => disk.AzureId == dataDiskEntity.AzureManagedDataDiskId);
-            if (managedDiskEntity != null)
-            {
-                dataDiskEntity.DiskSizeGb = managedDiskEntity.DiskSizeGb;
-            }
-            else
-            {
-                dataDiskEntity.DiskSizeGb = virtualMachineDataDisk.DiskSizeGB ?? 0;
+                dataDiskEntity.Disk = tempDisks.FirstOrDefault((disk) => disk.AzureId == virtualMachineDataDisk.ManagedDisk?.Id?.ToString());
+                dataDiskEntity.DiskType = DataDiskType.Managed.ToString();
             }
 
             return dataDiskEntity;

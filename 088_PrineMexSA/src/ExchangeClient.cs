@@ -826,7 +826,7 @@ public class ExchangeClient : PowershellClient, IExchangeClient
                 ExchangeGroupMember groupMember = new ExchangeGroupMember();
 
                 // Search for user with email
-                ExchangeUser? childUser = users.FirstOrDefault(x => string.Equals(x.PrimarySmtpAddress, psChild.ToString()));
+                ExchangeUser? childUser = users.FirstOrDefault(x => string.Equals(x.WindowsEmailAddress, psChild.ToString()));
                 if (childUser is not null)
                 {
                     // User found, now link both
@@ -836,7 +836,7 @@ public class ExchangeClient : PowershellClient, IExchangeClient
                 else
                 {
                     // User not found, try to find group with email
-                    ExchangeGroup? childGroup = groups.FirstOrDefault(x => string.Equals(x.PrimarySmtpAddress, psChild.ToString()));
+                    ExchangeGroup? childGroup = groups.FirstOrDefault(x => string.Equals(x.WindowsEmailAddress, psChild.ToString()));
                     if (childGroup is not null)
                     {
                         // Group found, now link both

@@ -208,7 +208,7 @@ public class IntuneV2Agent : MsGraphAgentBase, IIntuneV2Agent
             {
                 // The raw string is also copied to LastUpdateDateTime below. When conversion
                 // yields no date, LastUpdateDateTimeUtc is left null.
-                var lastUpdateDateTime = deviceHealthAttestationState.LastUpdateDateTime.ConvertStringToDateTime();
+                var lastUpdateDateTime = SimpleUtils.ConvertStringToDateTime(deviceHealthAttestationState.LastUpdateDateTime);
                 intuneDevice.LastUpdateDateTimeUtc =
                     lastUpdateDateTime == null ? null : _dateTimeService.DatabaseToUtcDateTime((DateTime)lastUpdateDateTime);
                 intuneDevice.HealthStatusMismatchInfo = deviceHealthAttestationState.HealthStatusMismatchInfo;

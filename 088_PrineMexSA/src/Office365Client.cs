@@ -7,6 +7,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading;
 using Ralvorix.PowerShell;
+using Ralvorix.Scanning;
 using PrineMex.Domain;
 using PrineMex.Domain.Office365;
 using PrineMex.ISA;
@@ -610,7 +611,7 @@ public class Office365Client : PowershellClient, IOffice365Client
                 var name = psObject.Members.FirstOrDefault(member => string.Equals(member.Name, "shownname", StringComparison.OrdinalIgnoreCase))?.Value;
                 if (!string.IsNullOrEmpty(value?.ToString()))
                 {
-                    var userObject = users.Find(upn => upn.Upn == value.ToString());
+                    var userObject = users.Find(upn => upn.UserPrincipalName == value.ToString());
                     if (userObject is not null)
                     {
                         userObject.ManagerUpn = upn;
@@ -1013,7 +1014,7 @@ public class Office365Client : PowershellClient, IOffice365Client
     {
         var objects = new List<Office365ActiveSyncDevice>();
         Logger.LogSection(LogSection.Scanning, LogLevel.Debug, "Scanning mobile device, getting mobile devices and statistics.");
-        instance = PowershellClient.AddScript(instance, Office365Scripts.GetMobileDevicesUnlimitedWithStatistics);
+        instance = PowershellClient.AddScript(instance, Office365Scripts.MobileDevices);
         var psObjects = instance.InvokeAsync(timeout, "Collecting Mobile Devices.");
         // A result made of nothing but null entries counts as empty and triggers the next
         // fallback.

@@ -9,6 +9,7 @@ using PrineMex.Domain.MsGraph;
 using PrineMex.Domain.Office365;
 using PrineMex.Logging;
 using PrineMex.Utilities;
+using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.ELinq;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.HttpClient;
@@ -178,7 +179,7 @@ namespace PrineMex.SA
             var office365Domains = new List<Office365Domain>();
 
             var query = $"{_endpointUrl}domains";
-            var domainsGraph = await GetDataWithNextLinkAsync<Domain>(httpClient, query, "Id").ConfigureAwait(false);
+            var domainsGraph = await GetDataWithNextLinkAsync<Microsoft.Graph.Domain>(httpClient, query, "Id").ConfigureAwait(false);
             office365Domains.AddRange(domainsGraph.Select(MapToOffice365Domain).ToList());
 
             Log($"Total domains added: {office365Domains.Count}", LogLevel.Debug);
@@ -343,7 +344,7 @@ namespace PrineMex.SA
 
             UpdateUserIsGlobalAdministratorProperty(users, globalAdministratorMembersGuids);
             
-            Log($"Total 'Global Administrators' found: {users.Count(u => u.IsAdministrator)}", LogLevel.Debug);
+            Log($"Total 'Global Administrators' found: {users.Count(u => u.IsGlobalAdministrator == true)}", LogLevel.Debug);
         }
 
         /// <summary>
@@ -414,7 +415,7 @@ namespace PrineMex.SA
             {
                 if (globalAdministratorMembersGuids.Contains(user.ObjectId))
                 {
-                    user.IsAdministrator = true;
+                    user.IsGlobalAdministrator = true;
                 }
             });
         }

@@ -12,6 +12,8 @@ using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.ELinq;
 using PrineMex.Utilities.PowerShell;
+using Ralvorix.Scanning;
+using PowerShell = PrineMex.Utilities.PowerShell.PowerShell;
 
 namespace PrineMex.SA
 {
@@ -84,7 +86,7 @@ namespace PrineMex.SA
                 timeoutSeconds = minutes * 60; //convert to seconds
             }
 
-            Office365Organization organization = scanResultGraph.Organizations.Find(x => x.Credentials.TenantId == Guid.Parse(tenantId.ToString()));
+            Office365Organization organization = scanResultGraph.Organizations.Find(x => x.TenantId == Guid.Parse(tenantId.ToString()));
             var errorListStringBuilder = GetMailboxesFromExchangeOnline(organization, clientId, certificateThumbprint, timeoutSeconds, exchangeEnvironmentName);
             ProcessError(scanResultGraph, errorListStringBuilder, scanServer);
         }
@@ -107,7 +109,7 @@ namespace PrineMex.SA
             List<Office365Domain> sortedDomains = organization.Domains
                 .OrderByDescending(x => x.ExchangeOnlineConnection)
                 .ThenByDescending(x => x.HasV2ExchangePermissions)
-                .ThenByDescending(x => x.Default).ToList();
+                .ThenByDescending(x => x.IsDefault).ToList();
 
             // One shell is shared by every domain attempt and by the mailbox and device queries,
             // so the variables and the connection from the last attempt stay in effect for the

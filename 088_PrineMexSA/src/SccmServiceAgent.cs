@@ -923,7 +923,7 @@ namespace PrineMex.SA
 
             var sccmSoftware = new SccmSoftware
             {
-                Is64Bit = is64Bit,
+                Is64Bit = is64Bit.ToString(),
                 DisplayName = MyStrings.CleanSoftwareName(displayName, resolveVersionNumber),
                 Publisher = WmiUtils.GetPropertyValue<string>(productManagementObject, "Publisher")?.Trim(),
                 Version = resolveVersionNumber
@@ -959,7 +959,7 @@ namespace PrineMex.SA
             // Null or any other type leaves it unset.
             if (obj is uint clientEdition)
             {
-                sccmAsset.ClientEdition = (ClientEdition?)Convert.ToInt32(clientEdition);
+                sccmAsset.ClientEdition = Convert.ToInt32(clientEdition);
             }
 
             var creationDate = WmiUtils.GetPropertyValue<string>(ecmClientHealth, "CreationDate");

@@ -6,6 +6,7 @@ using Newtonsoft.Json.Converters;
 namespace Microsoft.Graph
 {
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum ManagedDeviceOwnerType
     {
         Unknown,
@@ -14,6 +15,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum ComplianceState
     {
         Unknown,
@@ -26,6 +28,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum ManagementAgentType
     {
         Eas,
@@ -44,6 +47,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum DeviceEnrollmentType
     {
         Unknown,
@@ -62,6 +66,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum DeviceRegistrationState
     {
         NotRegistered,
@@ -75,6 +80,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum DeviceManagementExchangeAccessState
     {
         None,
@@ -85,6 +91,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum DeviceManagementExchangeAccessStateReason
     {
         None,
@@ -106,6 +113,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum ManagedDevicePartnerReportedHealthState
     {
         Unknown,
@@ -121,6 +129,7 @@ namespace Microsoft.Graph
     }
 
     [JsonConverter(typeof(StringEnumConverter))]
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
     public enum ActionState
     {
         None,
@@ -130,5 +139,23 @@ namespace Microsoft.Graph
         Done,
         Failed,
         NotSupported,
+    }
+
+    /// <summary>The platform of a detected app (detectedApp.platform).</summary>
+    [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
+    public enum DetectedAppPlatformType
+    {
+        Unknown,
+        Windows,
+        WindowsMobile,
+        WindowsHolographic,
+        Ios,
+        MacOS,
+        ChromeOS,
+        AndroidOSP,
+        AndroidDeviceAdministrator,
+        AndroidWorkProfile,
+        AndroidDedicatedAndFullyManaged,
+        UnknownFutureValue
     }
 }

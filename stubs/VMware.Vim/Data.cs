@@ -58,7 +58,7 @@ namespace VMware.Vim
         }
     }
 
-    public class ServiceContent
+    public partial class ServiceContent
     {
         public ManagedObjectReference VirtualDiskManager { get; set; }
         public ManagedObjectReference FileManager { get; set; }
@@ -147,7 +147,7 @@ namespace VMware.Vim
         public string VmPathName { get; set; }
     }
 
-    public class VirtualMachineConfigInfo
+    public partial class VirtualMachineConfigInfo
     {
         public string InstanceUuid { get; set; }
         public string GuestFullName { get; set; }
@@ -158,18 +158,18 @@ namespace VMware.Vim
         public VirtualHardware Hardware { get; set; }
     }
 
-    public class VirtualMachineRuntimeInfo
+    public partial class VirtualMachineRuntimeInfo
     {
         public ManagedObjectReference Host { get; set; }
         public VirtualMachinePowerState PowerState { get; set; }
     }
 
-    public class GuestInfo
+    public partial class GuestInfo
     {
         public VirtualMachineToolsStatus? ToolsStatus { get; set; }
     }
 
-    public class VirtualMachineSnapshotTree
+    public partial class VirtualMachineSnapshotTree
     {
         public string Name { get; set; }
         public ManagedObjectReference Snapshot { get; set; }
@@ -235,12 +235,12 @@ namespace VMware.Vim
         public DiskChangeExtent[] ChangedArea { get; set; }
     }
 
-    public class HostListSummary
+    public partial class HostListSummary
     {
         public string ManagementServerIp { get; set; }
     }
 
-    public class DatastoreSummary
+    public partial class DatastoreSummary
     {
         public bool Accessible { get; set; }
     }

@@ -15,7 +15,7 @@ namespace VMware.Vim
     /// <summary>
     /// A session with a host: its inventory is shared by every client of the same host in the process.
     /// </summary>
-    public class VimClientImpl
+    public partial class VimClientImpl
     {
         private static readonly Dictionary<string, Inventory> Hosts = new Dictionary<string, Inventory>(StringComparer.OrdinalIgnoreCase);
         private string _host;
@@ -90,7 +90,7 @@ namespace VMware.Vim
         public ManagedObjectReference MoRef { get; }
     }
 
-    public class EntityViewBase : ViewBase
+    public partial class EntityViewBase : ViewBase
     {
         protected EntityViewBase(VimClientImpl client, ManagedObjectReference moRef) : base(client, moRef)
         {
@@ -99,7 +99,7 @@ namespace VMware.Vim
         public string Name { get; set; }
     }
 
-    public class HostSystem : EntityViewBase
+    public partial class HostSystem : EntityViewBase
     {
         internal HostSystem(VimClientImpl client, ManagedObjectReference moRef) : base(client, moRef)
         {
@@ -109,7 +109,7 @@ namespace VMware.Vim
         public HostListSummary Summary { get; } = new HostListSummary();
     }
 
-    public class Folder : EntityViewBase
+    public partial class Folder : EntityViewBase
     {
         internal Folder(VimClientImpl client, ManagedObjectReference moRef) : base(client, moRef)
         {
@@ -122,7 +122,7 @@ namespace VMware.Vim
         }
     }
 
-    public class Datacenter : EntityViewBase
+    public partial class Datacenter : EntityViewBase
     {
         internal Datacenter(VimClientImpl client, ManagedObjectReference moRef) : base(client, moRef)
         {
@@ -132,7 +132,7 @@ namespace VMware.Vim
         public ManagedObjectReference VmFolder { get; internal set; }
     }
 
-    public class Datastore : EntityViewBase
+    public partial class Datastore : EntityViewBase
     {
         internal Datastore(VimClientImpl client, ManagedObjectReference moRef, string folder) : base(client, moRef)
         {
@@ -141,7 +141,7 @@ namespace VMware.Vim
 
         internal string Folder { get; }
         public ManagedObjectReference Browser { get; internal set; }
-        public DatastoreSummary Summary => new DatastoreSummary { Accessible = Directory.Exists(Folder) };
+        public DatastoreSummary Summary => new DatastoreSummary { Datastore = MoRef, Name = Name, Accessible = Directory.Exists(Folder) };
     }
 
     public class HostDatastoreBrowser : ViewBase

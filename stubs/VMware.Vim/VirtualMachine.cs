@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace VMware.Vim
 {
-    public class VirtualMachine : EntityViewBase
+    public partial class VirtualMachine : EntityViewBase
     {
         private readonly string _vmxFile;
         private readonly string _vmxPath;

@@ -395,5 +395,128 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM tblAssets WHERE AssetID = @p0", id);
             }
         }
+
+        [Fact]
+        public void TheFirstRunWizardWalksItsStepsWithTheUnlockStepWhileNoKeyIsEntered()
+        {
+            int id = new Random().Next(100000, 1000000);
+            _site.Sql("INSERT INTO tsysInitialNetworkInterfaces (InterfaceID, Name, IpStart, IpEnd) VALUES (@p0, @p1, '10.9.0.1', '10.9.0.254')", id, "Console nic " + id);
+            try
+            {
+                string wizard = _site.Fetch("/Firstrun/Default.aspx");
+                // Welcome, Unlock (no key), Configure login, Configure scanning, Scan.
+                Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(wizard, "data-menuItem=\"").Count);
+                Assert.Contains("data-step=\"2\" data-menuItem=\"2\"", wizard);
+                // The scanning step (IpRanges.aspx, run inside the wizard's form) offers the interface.
+                Assert.Contains("id=\"txtIPStart" + id + "\" name=\"txtIPStart" + id + "\" value=\"10.9.0.1\"", wizard);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysInitialNetworkInterfaces WHERE InterfaceID = @p0", id);
+            }
+        }
+
+        // console3's pages: the top bar's search, the e-mail alerts' actions, the scanning scope, the database options, the Asset Radar servers.
+
+        [Fact]
+        public void TheTopBarSearchOpensTheAssetTheQueryNames()
+        {
+            int id = new Random().Next(100000, 1000000);
+            string name = "GOTO-" + id;
+            _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Firstseen, Lastseen) VALUES (@p0, @p1, -1, 'RALVORIX', GETDATE(), GETDATE())", id, name);
+            try
+            {
+                var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + ConsoleSite.Port + "/goto.aspx?q=" + name + "&t=&s=&item=quicksearch");
+                request.AllowAutoRedirect = false;
+                using (var response = (HttpWebResponse)request.GetResponse())
+                {
+                    Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                    Assert.EndsWith("/asset.aspx?AssetID=" + id, response.Headers["Location"]);
+                }
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblAssets WHERE AssetID = @p0", id);
+            }
+        }
+
+        [Fact]
+        public void TheEmailAlertActionsAnswerTheMailTestAndTheEventText()
+        {
+            string server = "MAILTEST-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int code = new Random().Next(100000, 1000000);
+            _site.Sql("INSERT INTO tsysMailConfig (Servername, MailServer, Error, CurrentError, LastMailTime) VALUES (@p0, 'smtp.gmail.com', 1, 'Mail Error: refused', GETDATE())", server);
+            _site.Sql("INSERT INTO tblNtlogMessage (MessageID, Message) VALUES (@p0, 'Event text ' + CAST(@p0 AS nvarchar(10)))", code);
+            _site.Sql("INSERT INTO tblNtlog (AssetID, Eventcode, SourcenameID, MessageID, TimeGenerated) VALUES (1, @p0, 7, @p0, '2026-01-01 10:00:00')", code);
+            try
+            {
+                string answer = _site.Fetch("/configuration/Emailalerts/Emailactions.aspx?action=testmailconfig&servername=" + server, "");
+                Assert.Matches("\"AddedRows\":\\[\\[\"1\",\"[0-9-]+ [0-9:]+\",\"Mail Error: refused\",\"true\"\\]\\]", answer);
+                Assert.Equal("Event text " + code, _site.Fetch("/Configuration/Emailalerts/Emailactions.aspx?action=geteventdetails&EventID=" + code + "&SourcenameID=7"));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysMailConfig WHERE Servername = @p0", server);
+                _site.Sql("DELETE FROM tblNtlog WHERE Eventcode = @p0; DELETE FROM tblNtlogMessage WHERE MessageID = @p0", code);
+            }
+        }
+
+        [Fact]
+        public void TheScanningScopeShowsTheServersAdOptionsAndSavesThePostedOnes()
+        {
+            string server = "SCOPE-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql("INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads, SADDCOMP, SADDUSER, RMDIUSER) VALUES (@p0, 0, 1, 1, 1, 1, 1)", server);
+            try
+            {
+                string page = _site.Fetch("/Scanning/ScanningMethods/ScanningScope.aspx?Server=" + server);
+                Assert.Contains("name=\"ScanDisabledComputers\" data-cy=\"server-options-saddcomp\" checked=\"checked\"/>", page);
+                // Users that are removed when disabled are not offered for scanning.
+                Assert.Contains("name=\"ScanDisabledUsers\" disabled=\"disabled\"/>", page);
+
+                Assert.Equal("", _site.Fetch("/Scanning/ScanningMethods/ScanningScope.aspx?action=saveoptions&Server=" + server, "ScanLastLogon=on").Trim());
+                Assert.Equal(false, _site.Sql("SELECT SADDCOMP FROM tsysASServers WHERE Servername = @p0", server));
+                Assert.Equal(true, _site.Sql("SELECT ScanLastLogon FROM tsysASServers WHERE Servername = @p0", server));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
+            }
+        }
+
+        [Fact]
+        public void TheDatabaseOptionsShowAndSaveTheServersCleanupOptionsAndListTheTables()
+        {
+            string server = "DBOPT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql(@"INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, ConcurrentThreads, Listenport, NACOMPDAYS, DELHIST, REFRADCOMP, REFRADUSERS,
+                DELCOMP, NACOMP, RMADUSER, RMDIUSER, MAKEACTIVE, RMADCOMP, NAADCOMP, RMDICOMP, NADICOMP) VALUES (@p0, 0, 1, 1, 9524, 45, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0)", server);
+            try
+            {
+                string page = _site.Fetch("/Configuration/DatabaseOptions/Options.aspx?servername=" + server);
+                Assert.Contains("<input id=\"NACOMP\" type=\"checkbox\" name=\"NACOMP\" checked=\"checked\" />", page);
+                Assert.Contains("value=\"45\" name=\"NACOMPDAYS\"", page);
+
+                // The form's autosave posts every field (unchecked boxes are left out).
+                _site.Fetch("/Configuration/DatabaseOptions/Options.aspx?servername=" + server, "__VIEWSTATE=&MAKEACTIVE=on&NACOMPDAYS=60&DELCOMPDAYS=9&DELHISTDAYS=1&DELEVENTDAYS=1&DELSYSLOGDAYS=1&DELLOGONINFO=1&Listenport=9524&ConcurrentThreads=2&IPscanThreads=1");
+                Assert.Equal(60, _site.Sql("SELECT NACOMPDAYS FROM tsysASServers WHERE Servername = @p0", server));
+                Assert.Equal(false, _site.Sql("SELECT NACOMP FROM tsysASServers WHERE Servername = @p0", server));
+                Assert.Equal(true, _site.Sql("SELECT MAKEACTIVE FROM tsysASServers WHERE Servername = @p0", server));
+
+                // The database page loads its table sizes from its own folder.
+                Assert.Contains("<td>tsysASServers</td>", _site.Fetch("/configuration/DatabaseServer/options.aspx?action=getsizes"));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
+            }
+        }
+
+        [Fact]
+        public void TheAssetRadarServersPageKeepsItsLicenceCheck()
+        {
+            // With no licence key (the only state here) the servers are not listed.
+            string page = _site.Fetch("/Scanning/AssetRadar/Servers.aspx");
+            Assert.Contains("[lost: Asset Radar licence notice]", page);
+            Assert.DoesNotContain("id=\"assetradarservers\"", page);
+        }
     }
 }

@@ -43,6 +43,15 @@ internal sealed class CloudStandIn : IDisposable
         return JsonDocument.Parse(client.GetStringAsync(_address + "/" + path).GetAwaiter().GetResult()).RootElement.Clone();
     }
 
+    /// <summary>Posts JSON to the stand-in (e.g. "edge/commands", "oauth/token") and gives its JSON answer.</summary>
+    public JsonElement Post(string path, string json)
+    {
+        using var client = new HttpClient(_handler, false);
+        using var response = client.PostAsync(_address + "/" + path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
+        response.EnsureSuccessStatusCode();
+        return JsonDocument.Parse(response.Content.ReadAsStringAsync().GetAwaiter().GetResult()).RootElement.Clone();
+    }
+
     public void Dispose()
     {
         _process.Kill();

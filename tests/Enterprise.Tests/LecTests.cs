@@ -47,10 +47,45 @@ namespace Enterprise.Tests;
 public class LecTests
 {
 
-    /// <summary>The configuration the handlers read from the cache: a linked installation.</summary>
-    private sealed class LinkedCache : CloudConfigurationCache
+    /// <summary>The configuration the handlers read from the cache: a linked installation (with the cloud's token, if given).</summary>
+    private sealed class LinkedCache(string accessToken = null) : CloudConfigurationCache
     {
-        public override CloudConfiguration CreateCloudConfigFromCache() => new() { ScanningServerName = "lec-server", Status = PrineMex.Domain.Lec.CloudConfigurationStatus.Linked };
+        public override CloudConfiguration CreateCloudConfigFromCache() => new()
+        {
+            ScanningServerName = "lec-server", Status = PrineMex.Domain.Lec.CloudConfigurationStatus.Linked,
+            AccessToken = accessToken, AccessTokenValidUntil = accessToken == null ? null : DateTime.Now.AddHours(1)
+        };
+    }
+
+    /// <summary>
+    /// The cloud stand-in sends a new IP range on the edge-command stream; the message handler job takes it, the range is
+    /// in the database under the cloud's id, and the stand-in holds the job's receipt for it.
+    /// </summary>
+    [Fact]
+    public void EdgeCommandFromTheCloud_IsHandledByTheMessageHandlerJob()
+    {
+        using var cloud = new CloudStandIn();
+        var cloudId = Guid.NewGuid().ToString();
+        var (manager, typeName, sent) = IpRangeCommandManager();
+        var token = cloud.Post("oauth/token", "{\"client_id\":\"lec\",\"client_secret\":\"lec\"}").GetProperty("access_token").GetString();
+        var days = string.Concat(Enumerable.Range(1, 7).Select(day => $"\"Day{day}\":false,\"Day{day}Time\":\"2000-01-01T08:00:00Z\","));
+        cloud.Post("edge/commands", $"{{\"action\":\"CREATE\",\"entityName\":\"{typeName}\",\"body\":{{\"CloudId\":\"{cloudId}\",\"Ipstart\":\"10.9.7.1\",\"Ipend\":\"10.9.7.9\",\"Enabled\":true,\"PingTimeout\":400,\"ScanSchedule\":{{{days}\"Waittime\":60}}}}}}");
+        var job = new LecMessageHandlerJob(manager,
+            Fake<IScanConfig>.Of((m, a) => m switch { "CloudConfigurationCache" => new LinkedCache(token), "ThisServer" => "lec-server", "ServiceVersion" => "10.0.0.0", _ => null }),
+            new DateTimeService(DB.Instance), Fake<ILecAuthenticationManager>.Of((m, a) => null), Fake<ICloudJobStatusManager>.Of((m, a) => null),
+            Fake<IGrpcChannelFactory>.Of((m, a) => cloud.Channel()));
+        try
+        {
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.Equal(400, Convert.ToInt32(Scalar("SELECT PING_TIMEOUT FROM NETWORKSCANREGEXP WHERE IdInCloud = @cloudId", ("@cloudId", cloudId))));
+            Assert.Equal(1, cloud.Get("edge/commands").GetProperty("acknowledged").GetArrayLength());
+            Assert.True(Assert.Single(sent).FinishedStatus);
+        }
+        finally
+        {
+            Execute("DELETE FROM NETWORKSCANREGEXP WHERE IdInCloud = @cloudId", ("@cloudId", cloudId));
+        }
     }
 
     /// <summary>
@@ -216,5 +251,38 @@ public class LecTests
             foreach (var check in checks.GetAllCloudPrerequisites(server, null).ToList())
                 checks.DeleteCloudPrerequisitesCheck(check.CloudPrerequisitesCheckId, null);
         }
+    }
+
+    /// <summary>
+    /// The cloud deletes an asset: its linked rows (a comment) go through the cleanup, then the asset row itself, and
+    /// the cloud gets a successful acknowledgement.
+    /// </summary>
+    [Fact]
+    public void DeleteOfAnAsset_RemovesItAndItsLinkedRows()
+    {
+        var (manager, typeName, sent) = CommandManager((contexts, dates, executors, scanConfig) => new PrineMex.LECServiceAgent.BL.MessageHandling.AssetMessageHandler(
+            new AssetRepository(contexts), scanConfig, Fake<PrineMex.LECServiceAgent.Interfaces.IBL.MasterData.IAssetStateManager>.Of((m, a) => null),
+            Fake<PrineMex.LECServiceAgent.Interfaces.IBL.MasterData.IAssetTypeManager>.Of((m, a) => null), new Cleanup(DB.Instance), contexts,
+            new SystemUpdateRepository(dates, contexts), DB.Instance, dates, new CloudConfigurationRepository(contexts),
+            Fake<PrineMex.IDL.IAssetGroupRepository>.Of((m, a) => null), Fake<IAssetMacAddressManager>.Of((m, a) => null), executors,
+            new DefaultLogging(), Fake<PrineMex.Syncer.Resync.IResyncService>.Of((m, a) => null)));
+        using var connection = new SqlConnection(Connection);
+        connection.Open();
+        using var insert = new SqlCommand(@"INSERT INTO ASSETS (Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy)
+            VALUES (-1, 'lec-delete', 0, 0, GETDATE(), 'test', 0); SELECT CAST(SCOPE_IDENTITY() AS int)", connection);
+        var assetId = Convert.ToInt32(insert.ExecuteScalar());
+        using (var comment = new SqlCommand("INSERT INTO tblAssetComments (AssetId, Comment) VALUES (@id, 'linked')", connection))
+        {
+            comment.Parameters.AddWithValue("@id", assetId);
+            comment.ExecuteNonQuery();
+        }
+
+        manager.HandleMessage(new LecCommand { Action = "DELETE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+            Payload = new JObject(new JProperty("CloudId", Guid.NewGuid().ToString()), new JProperty("AssetId", assetId)) }, "lec-server");
+
+        Assert.True(Assert.Single(sent).FinishedStatus);
+        using var count = new SqlCommand("SELECT (SELECT COUNT(*) FROM ASSETS WHERE AssetID = @id) + (SELECT COUNT(*) FROM tblAssetComments WHERE AssetId = @id)", connection);
+        count.Parameters.AddWithValue("@id", assetId);
+        Assert.Equal(0, Convert.ToInt32(count.ExecuteScalar()));
     }
 }

@@ -59,9 +59,9 @@ public class NotificationJobTests
         var permission = Convert.ToInt32(Scalar("INSERT INTO Permissions (Name) VALUES (N'test'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
         Execute("INSERT INTO tsysRolePermissions (RoleID, PermissionID) SELECT RoleID, @permission FROM tsysRoles WHERE Name = N'Administrator'", ("@permission", permission));
         var privacy = new PrivacyConfigurationRepository(factory);
-        var ownPrivacyRow = privacy.Count(null) == 0;
-        if (ownPrivacyRow)
-            privacy.AddAndSave(new PrivacyConfiguration { ServerName = "srv", AllowMetrics = false }, null);
+        // The privacy configuration row (the database's seed): the run names this server in it; restored afterwards.
+        var privacyRow = privacy.FindBy(row => true, null).First();
+        var serverName = privacyRow.ServerName;
         try
         {
             var row = Fake<ITsysConfigCachedRow>.Of((m, a) => m == "AssetState" ? Guid.NewGuid().ToString() : null);
@@ -102,8 +102,8 @@ public class NotificationJobTests
             Execute("DELETE FROM NotificationCategory WHERE Id = @id", ("@id", category));
             Execute("DELETE FROM tsysRolePermissions WHERE PermissionID = @permission", ("@permission", permission));
             Execute("DELETE FROM Permissions WHERE ID = @permission", ("@permission", permission));
-            if (ownPrivacyRow)
-                privacy.RemoveAllAndSave(null);
+            privacyRow.ServerName = serverName;
+            privacy.UpdateAndSave(privacyRow, null);
         }
     }
 

@@ -11,14 +11,14 @@ namespace PrineMex.IDL.ResourceApi
     /// </summary>
     public interface IExternalResourceRepository
     {
-        ExternalResource GetResourceFileByResourceType(ResourceType type, IDbContext context);
-        string GetResourceFileHashByResourceType(ResourceType type, IDbContext context);
+        ExternalResource GetResourceFileByResourceType(ResourceType type, IDbContext context = null);
+        string GetResourceFileHashByResourceType(ResourceType type, IDbContext context = null);
         /// <summary>
         /// Returns null when no file is stored for the type, so callers can tell whether to save a
         /// new file or update the existing one.
         /// </summary>
-        Nullable<long> GetIdByResourceTypeIfResourceFileExist(ResourceType type, IDbContext context);
-        ExternalResource SaveNewResourceFile(ExternalResource resourceFile, IDbContext context);
-        ExternalResource UpdateResourceFile(ExternalResource resourceFile, IDbContext context);
+        Nullable<long> GetIdByResourceTypeIfResourceFileExist(ResourceType type, IDbContext context = null);
+        ExternalResource SaveNewResourceFile(ExternalResource resourceFile, IDbContext context = null);
+        ExternalResource UpdateResourceFile(ExternalResource resourceFile, IDbContext context = null);
     }
 }

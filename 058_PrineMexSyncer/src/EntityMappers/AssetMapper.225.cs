@@ -7,8 +7,8 @@ namespace PrineMex.Syncer.EntityMappers
     {
         private static State DynamicToState(dynamic entity, string installKey, string clientKey)
         {
-            // A missing cloudId becomes null, and a null or empty value marks the state as Local
-            // rather than Global.
+            // A missing cloudId becomes null, and a null or empty value marks the state as on-prem
+            // rather than cloud.
             dynamic? assetId = TypesMapper.CheckFieldExists(entity, "cloudId") ? entity.cloudId : null;
 
             // Each optional field is wrapped only when present on the record, so absent fields
@@ -34,7 +34,7 @@ namespace PrineMex.Syncer.EntityMappers
                     }
                     : null,
 
-                Origin = string.IsNullOrEmpty(assetId) ? Origin.Local : Origin.Global,
+                Origin = string.IsNullOrEmpty(assetId) ? Origin.Onprem : Origin.Cloud,
             };
 
             // Built after the initializer because the key reads the StateId assigned there, and

@@ -73,6 +73,96 @@ namespace PrineMex.Syncer.EntityMappers
                 case "ExchangeLicense":
                     request.ExchangeLicense = DynamicToExchangeLicense(entity, installKey);
                     break;
+                case "AntiVirusSoftware":
+                    request.AntiVirusSoftware = DynamicToAntiVirusSoftware(entity, installKey);
+                    break;
+                case "AssetUserRelation":
+                    request.AssetUserRelation = DynamicToAssetUserRelation(entity, installKey, clientKey);
+                    break;
+                case "AwsAmi":
+                    request.AwsAmi = DynamicToAwsAmi(entity, installKey);
+                    break;
+                case "AwsHost":
+                    request.AwsHost = DynamicToAwsHost(entity, installKey);
+                    break;
+                case "AzureDisk":
+                    request.AzureDisk = DynamicToAzureDisk(entity, installKey);
+                    break;
+                case "AzureNetworkInterface":
+                    request.AzureNetworkInterface = DynamicToAzureNetworkInterface(entity, installKey);
+                    break;
+                case "AzureIpConfiguration":
+                    request.AzureIpConfiguration = DynamicToAzureIpConfiguration(entity, installKey);
+                    break;
+                case "AzureSubnetIpConfiguration":
+                    request.AzureSubnetIpConfiguration = DynamicToAzureSubnetIpConfiguration(entity, installKey);
+                    break;
+                case "IpLocation":
+                    request.IpLocation = DynamicToIpLocation(entity, installKey);
+                    break;
+                case "SnmpAssetMac":
+                    request.SnmpAssetMac = DynamicToSnmpAssetMac(entity, installKey);
+                    break;
+                case "State":
+                    request.State = DynamicToState(entity, installKey, clientKey);
+                    break;
+                case "WindowsCluster":
+                    request.WindowsCluster = DynamicToWindowsCluster(entity, installKey);
+                    break;
+                case "VmwareGuest":
+                    request.VmwareGuest = DynamicToVmwareGuest(entity, installKey);
+                    break;
+                case "VmwareNetwork":
+                    request.VmwareNetwork = DynamicToVmwareNetwork(entity);
+                    break;
+                case "VmwareProductInfo":
+                    request.VmwareProductInfo = DynamicToVmwareProductInfo(entity);
+                    break;
+                case "VmwareDatastore":
+                    request.VmwareDatastore = DynamicToVmwareDatastore(entity);
+                    break;
+                case "HyperVGuest":
+                    request.HyperVGuest = DynamicToHyperVGuest(entity, installKey);
+                    break;
+                case "CitrixPhysicalBlockDevice":
+                    request.CitrixPhysicalBlockDevice = DynamicToCitrixPhysicalBlockDevice(entity);
+                    break;
+                case "CitrixVirtualDiskImage":
+                    request.CitrixVirtualDiskImage = DynamicToCitrixVirtualDiskImage(entity);
+                    break;
+                case "CitrixPhysicalInterface":
+                    request.CitrixPhysicalInterface = DynamicToCitrixPhysicalInterface(entity);
+                    break;
+                case "AirWatchOrganizationGroup":
+                    request.AirWatchOrganizationGroup = DynamicToAirWatchOrganizationGroup(entity, installKey);
+                    break;
+                case "ExchangeMailboxStatistics":
+                    request.ExchangeMailboxStatistics = DynamicToExchangeMailboxStatistics(entity, installKey);
+                    break;
+                case "ExchangeUserLicense":
+                    request.ExchangeUserLicense = DynamicToExchangeUserLicense(entity, installKey);
+                    break;
+                case "O365Contact":
+                    request.O365Contact = DynamicToO365Contact(entity, installKey);
+                    break;
+                case "O365License":
+                    request.O365License = DynamicToO365License(entity, installKey);
+                    break;
+                case "O365Mailbox":
+                    request.O365Mailbox = DynamicToO365Mailbox(entity, installKey);
+                    break;
+                case "O365Organization":
+                    request.O365Organization = DynamicToO365Organization(entity, installKey);
+                    break;
+                case "O365ServicePlan":
+                    request.O365ServicePlan = DynamicToO365ServicePlan(entity, installKey);
+                    break;
+                case "O365Sku":
+                    request.O365Sku = DynamicToO365Sku(entity, installKey);
+                    break;
+                case "OnpremUser":
+                    request.OnpremUser = DynamicToOnpremUser(entity, installKey);
+                    break;
                 default:
                     throw new Exceptions.SchemaNotFoundException($"No mapping for entity {entityName}");
             }

@@ -46,6 +46,9 @@ namespace PrineMex.IBL.DatabaseCache
 
         string? AssetState { get; }
 
+        /// <summary>Extended displays are scanned and their models fetched from the resource service (tsysConfig).</summary>
+        bool IsExtendedDisplayScanningEnabled { get; }
+
         /// <summary>
         /// The install mode and status here are enums from the domain layer.
         /// </summary>

@@ -13,7 +13,7 @@ namespace PrineMex.DL.Infrastructure
         /// <summary>
         /// Logging foutmeldingen in de tabel ScanningErrors
         /// </summary>
-        public static void LogToDB(Domain.ScanningErrorType errorType, string message, string scanServer)
+        public static void LogToDB(Ralvorix.Scanning.ScanningErrorType errorType, string message, string scanServer)
         {
             using (IDbCommand dbCom = DB.Instance.NewDbCommand())
             {

@@ -132,7 +132,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
             // wording.
             LoggerExtensions.Log(amountOfUpdatedEntities is not 0 and not null
                 ? $"Update completed, {amountOfUpdatedEntities} updates from {Constants.CloudAbbreviation}"
-                : $"Update completed, no updates needed from {Constants.CloudAbbreviation}", section: LogSection.Sa);
+                : $"Update completed, no updates needed from {Constants.CloudAbbreviation}", logSection: LogSection.Sa);
 
             // Statistics failures are logged and swallowed so they never stop the notification
             // handling below.
@@ -159,7 +159,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
             if (policiesDto != null && policiesDto.Any())
                 maxDataRetentionOverridePolicy = policiesDto
                     .SelectMany(x => x.Policies)
-                    .Select(x => x.DataRetentionOverrideMinutes)
+                    .Select(x => x.SendEachTimeInMinutes)
                     .Max();
 
             var notificationExists = _localInstallationNotificationManager.GetLocalInstallationNotification(_localInstallationNotifications.AdpSyncInError, dbContext) != null;
@@ -200,7 +200,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
             const string statisticsJsonFolderName = "lec_statistics";
 
             var statisticsFolder =
-                FolderManager.SafelyCreateFolder(statisticsJsonFolderName, message => LoggerExtensions.Log(message, section: LogSection.Sa), string.Empty);
+                FolderManager.SafelyCreateFolder(statisticsJsonFolderName, message => LoggerExtensions.Log(message, logSection: LogSection.Sa), string.Empty);
 
             // An empty folder path means the folder could not be created, so statistics are
             // skipped for this sync.
@@ -213,7 +213,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
                 return;
 
             LoggerExtensions.Log($"Started storing lec stat JSON for install key:{installKey} inside Program data folder {statisticsFolder}.",
-                section: LogSection.Sa);
+                logSection: LogSection.Sa);
 
             // CreatedOn is only set for a new file; an existing file replaces this object,
             // preserving its original CreatedOn.
@@ -326,7 +326,7 @@ namespace PrineMex.LECServiceAgent.BL.Managers
         {
             // Context keys must be unique; a duplicate context throws from ToDictionary.
             return new UpdateSyncConfiguration(policiesDto.ToDictionary(x => x.Context,
-                x => x.Policies.Select(y => new PolicyConfig(y.Query, y.DataRetentionOverrideMinutes, y.State))));
+                x => x.Policies.Select(y => new PolicyConfig(y.SendEachTimeInMinutes, y.PolicyType))));
         }
     }
 }

@@ -184,7 +184,7 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         // acknowledgement.
         AssetState assetState = GetAssetState(param, dbContext, result);
         AssetType assetType = GetAssetType(param, dbContext, result);
-        if (result.Any((LecMessageResult x) => !x.IsSuccess))
+        if (result.Any((LecMessageResult x) => !x.Success))
         {
             return null;
         }
@@ -216,11 +216,11 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         Asset asset = null;
         if (param.AssetId.HasValue)
         {
-            asset = assetRepository.GetAssetByIds(new List<int> { param.AssetId.Value }, dbContext, includeDeleted: true)?.FirstOrDefault();
+            asset = assetRepository.GetAssetByIds(new List<int> { param.AssetId.Value }, dbContext)?.FirstOrDefault();
         }
         if (asset == null && !string.IsNullOrEmpty(param.CloudId))
         {
-            asset = assetRepository.GetAssetByCloudIds(new List<string> { param.CloudId }, dbContext, includeDeleted: true)?.FirstOrDefault();
+            asset = assetRepository.GetAssetByCloudIds(new List<string> { param.CloudId }, dbContext)?.FirstOrDefault();
         }
         return asset;
     }
@@ -450,9 +450,9 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         // AssetCustom is dereferenced without a null check, so a DTO without AssetCustom throws
         // here and the message ends as a fail acknowledgement. Dates are converted from cloud time
         // only when they have a value.
-        assetCustom.PurchaseDate = ((!assetDto.AssetCustom.PurchaseDate.HasValue) ? assetDto.AssetCustom.PurchaseDate : DateTimeService.ConvertFromLec(assetDto.AssetCustom.PurchaseDate.Value));
+        assetCustom.PurchaseDate = ((!assetDto.AssetCustom.PurchaseDate.HasValue) ? assetDto.AssetCustom.PurchaseDate : DateTimeService.ConvertFromLec(assetDto.AssetCustom.PurchaseDate.Value, "tblAssetCustom", nameof(assetCustom.PurchaseDate)));
         assetCustom.PurchaseDateLock = assetDto.AssetCustom.PurchaseDateLock;
-        assetCustom.Warrantydate = ((!assetDto.AssetCustom.WarrantyDate.HasValue) ? assetDto.AssetCustom.WarrantyDate : DateTimeService.ConvertFromLec(assetDto.AssetCustom.WarrantyDate.Value));
+        assetCustom.Warrantydate = ((!assetDto.AssetCustom.WarrantyDate.HasValue) ? assetDto.AssetCustom.WarrantyDate : DateTimeService.ConvertFromLec(assetDto.AssetCustom.WarrantyDate.Value, "tblAssetCustom", nameof(assetCustom.Warrantydate)));
         assetCustom.WarrantyDateLock = assetDto.AssetCustom.WarrantyDateLock;
         assetCustom.Location = assetDto.AssetCustom.Location;
         assetCustom.LocationLock = assetDto.AssetCustom.LocationLock;
@@ -470,9 +470,9 @@ public class AssetMessageHandler : MessageHandler<Asset, AssetDto>
         assetCustom.PreventCleanup = assetDto.AssetCustom.PreventCleanup;
         // A null state falls back to Id 1, the same default that GetAssetState uses.
         assetCustom.State = dbState?.Id ?? 1;
-        assetCustom.LastFullbackup = ((!assetDto.AssetCustom.LastFullBackup.HasValue) ? assetDto.AssetCustom.LastFullBackup : DateTimeService.ConvertFromLec(assetDto.AssetCustom.LastFullBackup.Value));
-        assetCustom.LastFullimage = ((!assetDto.AssetCustom.LastFullImage.HasValue) ? assetDto.AssetCustom.LastFullImage : DateTimeService.ConvertFromLec(assetDto.AssetCustom.LastFullImage.Value));
-        assetCustom.LastPatched = ((!assetDto.AssetCustom.LastPatched.HasValue) ? assetDto.AssetCustom.LastPatched : DateTimeService.ConvertFromLec(assetDto.AssetCustom.LastPatched.Value));
+        assetCustom.LastFullbackup = ((!assetDto.AssetCustom.LastFullBackup.HasValue) ? assetDto.AssetCustom.LastFullBackup : DateTimeService.ConvertFromLec(assetDto.AssetCustom.LastFullBackup.Value, "tblAssetCustom", nameof(assetCustom.LastFullbackup)));
+        assetCustom.LastFullimage = ((!assetDto.AssetCustom.LastFullImage.HasValue) ? assetDto.AssetCustom.LastFullImage : DateTimeService.ConvertFromLec(assetDto.AssetCustom.LastFullImage.Value, "tblAssetCustom", nameof(assetCustom.LastFullimage)));
+        assetCustom.LastPatched = ((!assetDto.AssetCustom.LastPatched.HasValue) ? assetDto.AssetCustom.LastPatched : DateTimeService.ConvertFromLec(assetDto.AssetCustom.LastPatched.Value, "tblAssetCustom", nameof(assetCustom.LastPatched)));
         assetCustom.Building = assetDto.AssetCustom.Building;
         assetCustom.Department = assetDto.AssetCustom.Department;
         assetCustom.Branchoffice = assetDto.AssetCustom.BranchOffice;

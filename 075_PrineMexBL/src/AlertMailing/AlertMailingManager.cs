@@ -7,7 +7,7 @@ using PrineMex.IBL;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
-using PrineMex.Utilities.ExceptionHandling;
+using Ralvorix.Scanning;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.Excel;
 using Utils = PrineMex.Utilities.Utils;
@@ -31,7 +31,7 @@ namespace PrineMex.BL.AlertMailing
     [CLSCompliant(false)]
     public sealed class AlertMailingManager(
         IScanConfig scanConfig,
-        IDatabase db,
+        IDB db,
         IDateTimeService dateTimeService,
         MsGraphMailing? msGraphMailing,
         ConcurrentQueue<EventAlert>? eventAlertWaitQueue,
@@ -39,7 +39,7 @@ namespace PrineMex.BL.AlertMailing
         : IAlertMailingManager
     {
         private readonly IScanConfig _scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(scanConfig));
-        private readonly IDatabase _db = db ?? throw new ArgumentNullException(nameof(db));
+        private readonly IDB _db = db ?? throw new ArgumentNullException(nameof(db));
 
         private readonly Type _guidType = typeof(Guid);
         private readonly Type _dateTimeType = typeof(DateTime);
@@ -168,11 +168,11 @@ namespace PrineMex.BL.AlertMailing
                         DateTime nextScheduledDate;
                         if (id == 0)
                         {
-                            nextScheduledDate = new DateTime(schedule.GetNextSchedule(overdueDay));
+                            nextScheduledDate = new DateTime(schedule.getNextSchedule(overdueDay));
                         }
                         else
                         {
-                            nextScheduledDate = new DateTime(schedule.GetNextSchedule(overdueDay, _dateTimeService.GetDatabaseDateTime().Ticks));
+                            nextScheduledDate = new DateTime(schedule.getNextSchedule(overdueDay, _dateTimeService.GetDatabaseDateTime().Ticks));
                         }
 
                         if ((nextScheduledDate.Ticks < _dateTimeService.GetDatabaseDateTime().Ticks && nextScheduledDate.Ticks != 0) || sendnow)

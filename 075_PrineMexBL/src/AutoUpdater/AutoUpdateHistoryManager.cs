@@ -1,18 +1,8 @@
-using System.Net;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using PrineMex.BL.Helper;
-using PrineMex.BL.ResourceApi;
-using PrineMex.Domain;
 using PrineMex.Domain.AutoUpdater;
-using PrineMex.Domain.Configuration;
-using PrineMex.Domain.Enums;
-using PrineMex.Domain.PhoneHome;
 using PrineMex.IBL.AutoUpdater;
 using PrineMex.IDL;
 using PrineMex.IDL.AutoUpdater;
-using PrineMex.Logging;
-using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.Strings;
 
 namespace PrineMex.BL.AutoUpdater;

@@ -212,8 +212,8 @@ namespace PrineMex.BL.Credentials
         /// </summary>
         private static ICredential CreateCredential(int id, string displayName, string userName, string password)
         {
-            return new Credential(-id, CredentialType.Windows, userName, password.StringToSecureString(),
-                displayName: displayName)
+            return new Credential(-id, CredentialType.Windows, userName, password.StringToSecureString(), null,
+                displayName, null, renameWorkgroupCredential: false, isCredComplete: true)
             {
                 IsCreatedViaLaps = true,
             };

@@ -25,9 +25,9 @@ public class TsysConfigCache : CaseInsensitiveSimpleDataCache<ITsysConfigCachedR
 	/// </summary>
 	protected override DataTable LoadData(IDbConnection conn) => DB.Instance.ExecuteDataset(
 		conn,
-		"SELECT ID, DNSHostNameMatch, WolPort, LastBriviVelVersion, LastDalteLorClientVersion, RenameWorkgroupCredential" +
+		"SELECT ID, DNSHostNameMatch, DoNotShrinkLogFiles, WolPort, LastBriviVelVersion, LastDalteLorClientVersion, RenameWorkgroupCredential" +
 		(FeatureTogglesProvider.IsMigrateToCloudEnabled ? ", MigrateToNetworkDiscovery" : string.Empty) +
-		", Firstrun, AssetState, SchemaVersion, InstallationMode, InstallStatus, BlockInOnPrem" +
+		", Firstrun, AssetState, SchemaVersion, InstallationMode, InstallStatus, BlockInOnPrem, IsExtendedDisplayScanningEnabled" +
 		" FROM tsysConfig");
 
 	protected override ITsysConfigCachedRow CreateData(DataRow data)
@@ -66,7 +66,10 @@ public class TsysConfigCache : CaseInsensitiveSimpleDataCache<ITsysConfigCachedR
 			installationMode,
 			installStatus,
 			migrateToNetworkDiscovery,
-			blockInOnPrem);
+			blockInOnPrem)
+		{
+			IsExtendedDisplayScanningEnabled = Utils.FixDbNull<bool>(data["IsExtendedDisplayScanningEnabled"])
+		};
 	}
 }
 
@@ -127,4 +130,5 @@ public class TsysConfigCachedRow : ITsysConfigCachedRow
 	public InstallStatus InstallStatus { get; }
 	public DateTime? MigrateToNetworkDiscovery { get; set; }
 	public BlockInOnPrem BlockInOnPrem { get; set; }
+	public bool IsExtendedDisplayScanningEnabled { get; init; }
 }

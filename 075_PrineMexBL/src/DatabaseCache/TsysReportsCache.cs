@@ -62,7 +62,9 @@ namespace PrineMex.BL.DatabaseCache
         public enum AlertTypes
         {
             Directory = 0,
-            Email = 1
+            Email = 1,
+            // The name the report mailing gives the first: the report is saved as a file in a folder.
+            File = Directory
         }
         /// <summary>
         /// Excel = 1

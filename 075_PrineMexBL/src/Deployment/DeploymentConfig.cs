@@ -8,6 +8,7 @@ using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.IpAddresses;
+using PrineMex.Utilities.Wmi;
 using Service.Deployment;
 using System;
 using System.Collections.Generic;
@@ -43,7 +44,10 @@ public static partial class DeploymentConfig
     public enum Type
     {
         Send = 1,
-        Receive = 2
+        Receive = 2,
+        // The package deployers' names for a package sent out.
+        tDeployment = Send,
+        Package = Send
     }
 
     public static void NoAssets(DeploymentPackage package, IDatabase db, IScanConfig scanConfig)
@@ -105,6 +109,9 @@ public static partial class DeploymentConfig
               db.NewDBParameter("@Guid", string.Empty),
               db.NewDBParameter("@Version", string.Empty),
               db.NewDBParameter("@Executor", package.Executor),
+              db.NewDBParameter("@Requester", DBNull.Value),
+              db.NewDBParameter("@Requestby", DBNull.Value),
+              db.NewDBParameter("@RequestByEmail", DBNull.Value),
               db.NewDBParameter("@PackageScheduleID", package.PackageScheduleID),
               db.NewDBParameter("@Destination", package.Destination),
               db.NewDBParameter("@RunMode", (int)package.ExecutionMode));
@@ -151,6 +158,9 @@ public static partial class DeploymentConfig
               db.NewDBParameter("@Guid", string.Empty),
               db.NewDBParameter("@Version", string.Empty),
               db.NewDBParameter("@Executor", package.Executor),
+              db.NewDBParameter("@Requester", DBNull.Value),
+              db.NewDBParameter("@Requestby", DBNull.Value),
+              db.NewDBParameter("@RequestByEmail", DBNull.Value),
               db.NewDBParameter("@PackageScheduleID", package.PackageScheduleID),
               db.NewDBParameter("@Destination", package.Destination),
               db.NewDBParameter("@RunMode", (int)package.ExecutionMode));
@@ -198,6 +208,9 @@ public static partial class DeploymentConfig
           db.NewDBParameter("@Guid", deploymentLogging.Guid),
           db.NewDBParameter("@Version", deploymentLogging.Version),
           db.NewDBParameter("@Executor", deploymentLogging.Executor),
+          db.NewDBParameter("@Requester", DBNull.Value),
+          db.NewDBParameter("@Requestby", DBNull.Value),
+          db.NewDBParameter("@RequestByEmail", DBNull.Value),
           db.NewDBParameter("@PackageScheduleID", deploymentLogging.PackageScheduleID),
           db.NewDBParameter("@Destination", deploymentLogging.Destination),
           db.NewDBParameter("@RunMode", deploymentLogging.RunMode));
@@ -221,6 +234,9 @@ public static partial class DeploymentConfig
           db.NewDBParameter("@Ipaddress", deploymentLogging.Ipaddress),
           db.NewDBParameter("@Version", deploymentLogging.Version),
           db.NewDBParameter("@Executor", deploymentLogging.Executor),
+          db.NewDBParameter("@Requester", DBNull.Value),
+          db.NewDBParameter("@Requestby", DBNull.Value),
+          db.NewDBParameter("@RequestByEmail", DBNull.Value),
           db.NewDBParameter("@PackageScheduleID", deploymentLogging.PackageScheduleID),
           db.NewDBParameter("@Destination", deploymentLogging.Destination),
           db.NewDBParameter("@RunMode", deploymentLogging.RunMode == -1 ? (object)DBNull.Value : deploymentLogging.RunMode),
@@ -283,7 +299,7 @@ public static partial class DeploymentConfig
                               db.NewDBParameter("@RunNow", DBNull.Value),
                               db.NewDBParameter("@PackageScheduleID", package.PackageScheduleID));
 
-                            sqlRepository.UpdateDeploymentTsysUpdate(db, sqlConn);
+                            sqlRepository.UpdateDeploymentTsysUpdate((IDB)db, sqlConn);
                         }
                         else
                         {
@@ -741,7 +757,7 @@ public static partial class DeploymentConfig
                 var availableTime = dateTimeService.GetDatabaseDateTime();
                 availableTime = availableTime.AddMinutes(5);
                 var kvp = new KeyValuePair<long, DeploymentPackage>(availableTime.Ticks, package);
-                tempPackageQueue.DeployerWaitQueue.Enqueue(kvp);
+                scanConfig.DeployerWaitQueue.Add(kvp);
                 return false;
             }
         }
@@ -798,7 +814,7 @@ public static partial class DeploymentConfig
             if (customCredential == null)
             {
                 assetToTransfer.Credentials.ClearAll();
-                assetToTransfer.Credentials.AddAll(scanConfig.CredentialManager.GetAllCredentialsForAsset(assetToTransfer, assetToTransfer.OldIpAddress, true, LogSection.D2));
+                assetToTransfer.Credentials.AddAll(scanConfig.CredentialManager.GetAllCredentialsForAsset(assetToTransfer.AssetName, assetToTransfer.AssetUnique, assetToTransfer.Domain, assetToTransfer.IpAddress, assetToTransfer.OldIpAddress, true));
                 credentialsToUse = assetToTransfer.Credentials.Get(CredentialFamily.Windows);
             }
             else

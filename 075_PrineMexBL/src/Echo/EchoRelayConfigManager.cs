@@ -127,7 +127,7 @@ namespace PrineMex.BL.Echo
             WriteEchoRelayConfigManagerLog($"Requesting relay validation for Scan Server {scanServerKey}");
 
             var response = serviceAgent.RequestRelayValidation(scanServerKey, licenseKey);
-            var result = response.RelayAccessibility;
+            var result = response.RelayAccessibilty;
 
             var echoRelayConfig = GetEchoRelayConfig(dbContext);
             // Any other RelayAccessibilty value changes neither Enabled nor AgentKey, but the

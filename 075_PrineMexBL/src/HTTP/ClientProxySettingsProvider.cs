@@ -12,7 +12,7 @@ namespace PrineMex.BL.HTTP
         /// Initializes a new instance of the <see cref="ClientProxySettingsProvider"/> class.
         /// </summary>
         /// <param name="scanConfig">The scan configuration.</param>
-        public ClientProxySettingsProvider(IScanConfig scanConfig)
+        public ClientProxySettingsProvider(IScanConfig scanConfig = null)
         {
             _scanConfig = scanConfig;
         }

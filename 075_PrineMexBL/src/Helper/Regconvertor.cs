@@ -1,3 +1,4 @@
+using PrineMex.Domain.Enums;
 using PrineMex.Utilities;
 
 namespace PrineMex.BL.Helper;

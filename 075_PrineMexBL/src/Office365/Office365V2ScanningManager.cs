@@ -44,7 +44,7 @@ namespace PrineMex.BL.Office365
         /// the tenant in the logs, so an empty inner list throws, and the catch below records the
         /// error for that tenant only.
         /// </summary>
-        public Office365ScanResult ScanTenants(List<List<SystemCredential>> credentialsGroupedByTenantId, Office365V2ScanningTarget target, Office365V2ScanningProperties office365V2ScanningProperties, ExchangeEnvironmentName exchangeEnvironmentName)
+        public Office365ScanResult ScanTenants(List<List<SystemCredential>> credentialsGroupedByTenantId, Office365V2ScanningTarget target, Office365V2ScanningProperties office365V2ScanningProperties, ExchangeEnvironmentName exchangeEnvironmentName = ExchangeEnvironmentName.Default)
         {
             var scanResult = new Office365ScanResult();
 

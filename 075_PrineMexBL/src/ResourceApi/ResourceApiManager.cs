@@ -13,7 +13,6 @@ using JsonReaderException = Newtonsoft.Json.JsonReaderException;
 using WebException = System.Net.WebException;
 using PrineMex.Utilities.Strings;
 using System.Net;
-using PrineMex.Utilities.Interfaces;
 using PrineMex.Domain.Enums;
 
 namespace PrineMex.BL.ResourceApi;

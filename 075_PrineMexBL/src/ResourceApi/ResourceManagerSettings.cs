@@ -3,7 +3,7 @@ using PrineMex.Utilities.ResourceApi;
 
 namespace PrineMex.BL.ResourceApi
 {
-    public static class ResourceManagerSettings
+    public static partial class ResourceManagerSettings
     {
         public static string? MonitorFilePath { get; private set; }
 

@@ -29,7 +29,7 @@ using Microsoft.Win32.TaskScheduler;
 
 namespace PrineMex.Deployment
 {
-    public class PackageDeployerV1
+    public class PackageDeployer
     {
         #region Dependencies
 
@@ -40,7 +40,7 @@ namespace PrineMex.Deployment
 
         #region Construction
 
-        public PackageDeployerV1(ILogonManager logonManager)
+        public PackageDeployer(ILogonManager logonManager)
         {
             this.logonManager = logonManager;
         }
@@ -70,7 +70,7 @@ namespace PrineMex.Deployment
                         {
                             if (!String.IsNullOrEmpty(scheduleListZero.PackageID.ToString()) && scheduleListZero.ThisScanningAsset != null)
                             {
-                                if (DeploymentConfig.CheckListBool(scanConfig.PackageProcessList, scheduleListZero))
+                                if (DeploymentConfig.CheckPackageList(scanConfig.PackageProcessList, scheduleListZero))
                                 {
                                     var numThreads = scanConfig.DeploymentThreads;
 
@@ -253,7 +253,7 @@ namespace PrineMex.Deployment
                 Logger.LogSection(LogSection.tLookupScanning, LogLevel.Snoring, deploymentPackage.ThisScanningAsset, "Check for deployer", LoggingType.Console);
 
                 // Step 1: Check for deployer.
-                if (DeploymentConfig.IsDeployerPresent(deploymentPackage, deploymentLogging, scanConfig, dateTimeService))
+                if (!DeploymentConfig.IsDeployerPresent(deploymentPackage, deploymentLogging, scanConfig, dateTimeService))
                 {
                     return false;
                 }
@@ -599,7 +599,7 @@ namespace PrineMex.Deployment
                                 " user: " + deploymentPackage.UserName + (deploymentPackage.ThisScanningAsset.PartOfDomain ? " domain: " : " workgroup: ") + deploymentPackage.DomainName +
                                 " IsVistaOrLater: " + deploymentPackage.ThisScanningAsset.IsVistaOrLater, LoggingType.Console);
 
-                            using (var ts = new TaskService(deploymentPackage.ThisScanningAsset.ScanDestination, null, null, null, !deploymentPackage.ThisScanningAsset.IsVistaOrLater))
+                            using (var ts = new TaskService(deploymentPackage.ThisScanningAsset.ScanDestination, null, null, (string)null, !deploymentPackage.ThisScanningAsset.IsVistaOrLater))
                             {
                                 var td = ts.NewTask();
 
@@ -684,7 +684,7 @@ namespace PrineMex.Deployment
                                         using (var conn2 = DB.Instance.NewDbConnection())
                                         {
                                             DB.Instance.OpenConn(conn2);
-                                            logonManager.GetLastlogon(deploymentPackage.ThisScanningAsset, conn2, db);
+                                            logonManager.GetLastLogon(deploymentPackage.ThisScanningAsset, conn2, db);
                                             DB.Instance.CloseConn(conn2);
                                         }
 

@@ -8,7 +8,6 @@ using System.Management;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using PrineMex.Agent;
 using Ralvorix.Scanning;
 using PrineMex.BaseClasses;
 using PrineMex.BL;
@@ -249,7 +248,7 @@ namespace PrineMex.Deployment
                         return false;
                     }
 
-                    PackageDeployer.ProccessAdditionalOptions(deploymentPackage, deploymentLogging, dbase, scanConfig);
+                    Deploy.DeploymentOptions(deploymentPackage, deploymentLogging, dbase, scanConfig);
                     if (!deploymentLogging.Errormessage.Contains("Server Error"))
                         deploymentLogging.Errormessage = $"Executing the package options. {DeploymentConfig.FailErrorMsg(DeploymentConfig.ErrorMessage.DeploymentError)}";
 
@@ -364,7 +363,7 @@ namespace PrineMex.Deployment
                                              $"{string.Format("IsVistaOrLater: {0}", deploymentPackage.ThisScanningAsset.IsVistaOrLater)}");
 
 
-                using var taskService = new TaskService(deploymentPackage.ThisScanningAsset.ScanDestination, null, null, null, !deploymentPackage.ThisScanningAsset.IsVistaOrLater);
+                using var taskService = new TaskService(deploymentPackage.ThisScanningAsset.ScanDestination, null, null, (string)null, !deploymentPackage.ThisScanningAsset.IsVistaOrLater);
                 {
                     var task = taskService.NewTask();
 
@@ -411,7 +410,7 @@ namespace PrineMex.Deployment
                                 {
                                     DB.Instance.OpenConn(conn);
                                     var assetObject = deploymentPackage.ThisScanningAsset;
-                                    _logonManager.GetLastlogon(assetObject, conn, dbase);
+                                    _logonManager.GetLastLogon(assetObject, conn, dbase);
                                 }
 
                                 if (!string.IsNullOrWhiteSpace(deploymentPackage.ThisScanningAsset.UserDomain) && !string.IsNullOrWhiteSpace(deploymentPackage.ThisScanningAsset.UserName))
@@ -504,7 +503,7 @@ namespace PrineMex.Deployment
                              t.LastRunTime.AddDays(1) < dateTimeService.GetServiceDateTime() && t.NextRunTime == DateTime.MinValue && (
                                  DateTime.TryParse(t.Definition?.RegistrationInfo?.Documentation, out var documentationDate)
                                      ? documentationDate.AddDays(1) < dateTimeService.GetServiceDateTime()
-                                     : t.Definition?.RegistrationInfo?.Date.AddDays(1) < dateTimeService.GetServiceDateTime())) ?? Array.Empty<Task>())
+                                     : t.Definition?.RegistrationInfo?.Date.AddDays(1) < dateTimeService.GetServiceDateTime())) ?? Array.Empty<Microsoft.Win32.TaskScheduler.Task>())
                 {
                     Logger.LogSection(LogSection.Deployment, LogLevel.DEBUG, asset, $"Removed task with name {task.Name} and lastrun {task.LastRunTime} and next run {task.NextRunTime} and creation date {task.Definition?.RegistrationInfo?.Date}");
                     taskService.RootFolder.DeleteTask(task.Name, false);

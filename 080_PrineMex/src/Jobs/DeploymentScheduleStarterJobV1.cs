@@ -1,4 +1,5 @@
 using Ralvorix.Scanning;
+using PrineMex.Domain.Scanning;
 using PrineMex.BL;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;

@@ -5,6 +5,7 @@ using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Jobs;
 using PrineMex.Utilities.License.Permissions;
 using Ralvorix.Scanning;
+using PrineMex.Domain.Scanning;
 
 namespace PrineMex.Jobs
 {

@@ -667,7 +667,7 @@ namespace PrineMex.SA.AirWatch
         {
             // Devices are removed from the list in place, and the same instance is returned.
             devices.RemoveAll(device =>
-                DeviceExtensions.SupportedPlatforms.Contains((AirWatchPlatform) device.PlatformId.Id.Value));
+                !RestrictedPlatforms.Contains((AirWatchPlatform) device.PlatformId.Id.Value));
 
             return devices;
         }
@@ -802,7 +802,7 @@ namespace PrineMex.SA.AirWatch
             // The first entry with a matching status code wins. Each code appears only once in the
             // table, so the order does not matter.
             var message = IsValidCredentialErrorMessages.FirstOrDefault(c =>
-                c.StatusCode == (int) response.StatusCode);
+                c.Code == (int) response.StatusCode);
             
             // Status codes that are not in the table, such as 500, map to ParameterNull and log no
             // explanatory message.

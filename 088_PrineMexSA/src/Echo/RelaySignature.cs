@@ -26,4 +26,15 @@ internal static class RelaySignature
     /// </summary>
     internal static string CreateNonce() =>
         Guid.NewGuid().ToString("N");
+
+    /// <summary>
+    /// The request's signature, which the relay rebuilds from the headers: HMAC-SHA256 with the relay secret (UTF-8)
+    /// over the timestamp, the nonce, the relay key and the operation name, one per line, as Base64.
+    /// </summary>
+    internal static string ComputeSignature(string secret, string timestamp, string nonce, Guid relayKey, string operation)
+    {
+        using var hmac = new System.Security.Cryptography.HMACSHA256(System.Text.Encoding.UTF8.GetBytes(secret));
+        var payload = string.Join("\n", timestamp, nonce, relayKey.ToString("D"), operation);
+        return Convert.ToBase64String(hmac.ComputeHash(System.Text.Encoding.UTF8.GetBytes(payload)));
+    }
 }

@@ -305,8 +305,8 @@ namespace PrineMex.SA.MsGraph
             Logging.Logger.LogSection(LogSection, logLevel, message);
         }
 
-        private async Task<List<T>> RetrieveListAllResults<T>(Utilities.HttpClient.IHttpClient httpClient, string url,
-            string context)
+        protected async Task<List<T>> GetDataWithNextLinkAsync<T>(Utilities.HttpClient.IHttpClient httpClient, string url,
+            string context = null)
         {
             var attempt = 0;
             var nextUrl = url;

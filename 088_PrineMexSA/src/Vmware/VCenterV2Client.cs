@@ -401,7 +401,7 @@ namespace PrineMex.SA.Vmware
             {
                 Snapshots = virtualMachine.Snapshot?.RootSnapshotList?.Select(VMHardwareController.GetSnapshot).ToList() ?? new List<PrineMex.Domain.vCenter.Snapshot>(0),
                 EsxiKey = virtualMachine.Runtime?.Host?.Value,
-                AssetType = AssetTypes.VirtualMachine
+                AssetType = AssetTypes.VmwareGuest
             };
             result.IsRunning = virtualMachine.Runtime?.PowerState.ToString();
 

@@ -16,7 +16,7 @@ using LS.WS.Exclude;
 namespace LS
 {
     /// <summary>Helpers shared by the console's pages and actions.</summary>
-    public static class General
+    public static partial class General
     {
         /// <summary>
         /// File extensions (with dot, lower case) allowed as uploads and attachments, from the

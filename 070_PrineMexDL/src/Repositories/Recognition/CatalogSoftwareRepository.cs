@@ -7,7 +7,6 @@ using PrineMex.Utilities.Data;
 using PrineMex.Utilities.ELinq;
 using Microsoft.EntityFrameworkCore;
 
-using Stl = PrineMex.Utilities.ELinq.StringToLinqExpression;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -402,7 +401,7 @@ namespace PrineMex.DL.Repositories.Recognition
 
             // Ids are sent in groups of 100 so that each IN list stays bounded. Each group is its
             // own command, so the groups that ran before a failure stay deleted.
-            foreach (var item in ids.Slice(clauseSize: 100))
+            foreach (var item in ids.Slice(100))
             {
                 var query = $"""
                                 DELETE FROM dbo.CatalogSoftware 
@@ -424,8 +423,8 @@ namespace PrineMex.DL.Repositories.Recognition
             return assetType switch
             {
                 AssetTypes.Windows => "CatalogSoftwareAssets",
-                AssetTypes.Software => "CatalogSoftwareMacOsSoftwareItems",
-                AssetTypes.LinuxSoftware => "CatalogSoftwareLinuxPackages",
+                AssetTypes.Macintosh => "CatalogSoftwareMacOsSoftwareItems",
+                AssetTypes.Linux => "CatalogSoftwareLinuxPackages",
                 _ => throw new ArgumentOutOfRangeException(nameof(assetType), assetType, "Atm only software (macos) and Linux software are supported"),
             };
         }
@@ -482,7 +481,7 @@ namespace PrineMex.DL.Repositories.Recognition
                     .Where(x =>
                         (int)x.AssetType == (int)assetType
 
-                    ).ToDictionary(k => k.Fingerprint, v => v.Id);
+                    ).ToDictionary(k => k.RawHash, v => (long)v.Id);
 
             }
         }

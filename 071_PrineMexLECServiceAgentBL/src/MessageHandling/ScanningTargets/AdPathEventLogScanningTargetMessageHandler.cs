@@ -53,9 +53,9 @@ public class AdPathEventLogScanningTargetMessageHandler : ScanningTargetMessageH
             Scantarget = dtoObject.Scantarget,
             Netbiosdomain = dtoObject.Netbiosdomain
         };
-        // The schedule goes through SetScheduleAsObject rather than a direct assignment, unlike
+        // The schedule goes through SetScanSchedule rather than a direct assignment, unlike
         // the other target types.
-        newDbObject.SetScheduleAsObject(dtoObject.ScanSchedule);
+        newDbObject.SetScanSchedule(dtoObject.ScanSchedule);
         // An Id of zero means none was supplied, so the entity keeps its default and the store
         // assigns one.
         if (dtoObject.ScanningTargetId != 0)

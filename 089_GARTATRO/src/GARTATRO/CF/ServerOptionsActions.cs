@@ -44,8 +44,9 @@ namespace LS.CF
                 DB.NewDBParameter("@p1", currentServerName)));
             autoUpdateMaintenanceWindow = MaintenanceWindow(currentServerName);
 
-            // The proxy password check writes its own answer (LS.CF.ServerOptionsActions.Load's one action).
-            if (context.Request.HttpMethod != "POST" || action == "testproxypasshash")
+            // The proxy password check writes its own answer (LS.CF.ServerOptionsActions.Load's one action); the check for
+            // updates is asked for with a GET (the page's script), as are the dialogs.
+            if ((context.Request.HttpMethod != "POST" && action != "autoupdatecheckforupdates") || action == "testproxypasshash")
             {
                 if (action == "testproxypasshash")
                 {
@@ -104,6 +105,19 @@ namespace LS.CF
                     DateRange window = DefaultMaintenanceWindow();
                     SetMaintenanceWindow(server, window.Start, window.End);
                     MaintenanceAnswer(answer, window);
+                    break;
+                case "autoupdatecheckforupdates":
+                    // The fetcher's service checks for updates when asked (the service's IsCheckForUpdatesTriggeredByUser).
+                    DB.ExecuteNonQuery("UPDATE tblAssets_ServerConfig SET IsCheckForUpdatesTriggeredByUser = 1 WHERE Servername IN (SELECT Servername FROM tsysASServers WHERE IsAutoUpdateFetcher = 1)");
+                    break;
+                case "autoupdateinstallupdates":
+                    // The server's service installs its pending update when asked (IsAutoUpdateTriggeredByUser, which the
+                    // service reads from both server tables).
+                    foreach (ScanServer target in servers.Where(s => context.Request["chkManuallyUpdateAllServers"] == "on" || s.ServerName == server))
+                    {
+                        DB.ExecuteNonQuery("UPDATE tsysASServers SET IsAutoUpdateTriggeredByUser = 1 WHERE Servername = @p1", DB.NewDBParameter("@p1", target.ServerName));
+                        DB.ExecuteNonQuery("UPDATE tblAssets_ServerConfig SET IsAutoUpdateTriggeredByUser = 1 WHERE Servername = @p1", DB.NewDBParameter("@p1", target.ServerName));
+                    }
                     break;
                 case "disablewarrantyscanning":
                     DB.ExecuteNonQuery("UPDATE tsysASServers SET enableWarrantyScanning = 0 WHERE Servername = @p1", DB.NewDBParameter("@p1", context.Request["servername"] ?? server));

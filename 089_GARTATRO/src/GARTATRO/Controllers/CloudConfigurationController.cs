@@ -11,7 +11,7 @@ namespace LS.Controllers
     /// Stores cloud connection settings; the refresh token, access token, install key and client
     /// key are kept encrypted in the repository and plain in the objects returned here.
     /// </summary>
-    public class CloudConfigurationController
+    public partial class CloudConfigurationController
     {
         private readonly CloudConfigurationRepository _enterpriseCloudRepository;
 

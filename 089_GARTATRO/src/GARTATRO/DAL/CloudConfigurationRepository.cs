@@ -3,7 +3,7 @@ using LS.Models.Cloud;
 
 namespace LS.DAL
 {
-    public class CloudConfigurationRepository
+    public partial class CloudConfigurationRepository
     {
         public void DeleteConfiguration(int cloudConfigurationId)
         {

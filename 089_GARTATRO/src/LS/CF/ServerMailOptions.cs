@@ -77,7 +77,7 @@ namespace LS.CF
                 bool forAll = request["forall"] == "on";
                 DB.ExecuteNonQuery("UPDATE tsysMailConfig SET AlertProtocol = @protocol, MailServer = @server, Port = @port, MailFrom = @from, " +
                                    "FromDisplayName = @display, MailSsl = @ssl, NeedsAuthentication = @auth, UserName = @username, " +
-                                   "ClientId = @clientid, TenantId = @tenantid, ClientSecret = @secret" +
+                                   "ClientId = @clientid, TenantId = @tenantid, ClientSecret = @secret, Error = -1" + // -1: the service's alert mailing tests the saved settings
                                    (string.IsNullOrEmpty(password) ? "" : ", SmtpPassword = @password, SMTPPasswordKeyHash = @keyhash") +
                                    (forAll ? "" : " WHERE Servername = @servername"),
                                    DB.NewDBParameter("@protocol", protocol),

@@ -369,6 +369,9 @@ namespace LS.Enums
     ConfigureSettings = EditConfiguration,
     [System.ComponentModel.Description("Access Configuration")]
     EditSettings = EditConfiguration,
+    // The e-mail alerts' actions page (019) checks by this name.
+    [System.ComponentModel.Description("Access Configuration")]
+    AdminSettings = EditConfiguration,
     // DalteLor is the newer name of Echo.
     [System.ComponentModel.Description("Echo Configuration")]
     DalteLor = EchoConfiguration,
@@ -544,6 +547,18 @@ namespace LS.Enums
     [System.ComponentModel.Description("Edit Asset Data")]
     Edit = EditData,
     CreateAndEditMaterialsAndAssets = EditData,
+    // The asset list's and asset page's QR codes (QRCodes.aspx), which every user of the asset pages is offered.
+    [System.ComponentModel.Description("Access Asset Management")]
+    SCANNING = AccessAssetManagement,
+    // The licence export (exportlicenses.aspx), beside the licence key of the configuration.
+    [System.ComponentModel.Description("Access Configuration")]
+    STATUS = EditConfiguration,
+    // The cloud link's overview and database pages (configuration/LinkWithCloudSite).
+    [System.ComponentModel.Description("Access Configuration")]
+    configUpdate = EditConfiguration,
+    // The asset groups configuration (configuration/Assetgroups).
+    [System.ComponentModel.Description("Access Configuration")]
+    ManageAssets = EditConfiguration,
     View = AccessAssetManagement
   }
 

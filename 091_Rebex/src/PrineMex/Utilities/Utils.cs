@@ -6,8 +6,11 @@ namespace PrineMex.Utilities
     /// <summary>
     /// Helpers for database values and merging scanned values into stored ones.
     /// </summary>
-    public static class Utils
+    public static partial class Utils
     {
+        /// <summary>The text Windows gives a copy whose target already exists (ERROR_ALREADY_EXISTS), cut from the deployment's file-copy messages.</summary>
+        public const string TargetDirectoryAlreadyExistsMsg = "Cannot create a file when that file already exists.";
+
         /// <summary>
         /// The Windows release of a "major.minor" version; only its first three characters count ("10." for 10.0).
         /// </summary>

@@ -15,7 +15,7 @@ namespace Ralvorix.PowerShell
     using PowerShell = System.Management.Automation.PowerShell;
 
     [ComVisible(false)]
-    public class PsRunner
+    public partial class PsRunner
     {
         static PsRunner()
         {

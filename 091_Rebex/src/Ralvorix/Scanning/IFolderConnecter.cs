@@ -26,5 +26,8 @@ namespace Ralvorix.Scanning
         /// Takes the same path that was passed to Connect.
         /// </summary>
         void Dispose(string path);
+
+        /// <summary>Whether the last connection has been released by Dispose.</summary>
+        bool IsConnectionDisposed { get; }
     }
 }

@@ -22,5 +22,11 @@ namespace Ralvorix.Scanning
         ErGeneralError = 11,
         Er0365Scanning = 22,
         ErExchangeScanning = 23,
+        // The names the Office 365 clients give these errors.
+        UnknownError = ErGeneralError,
+        AuthenticationError = ErCredentials,
+        AddingMailboxInformationWentWrong = Er0365Scanning,
+        // The name the event alert mailing logs its failures under: a mailing error.
+        EventAlert = ErMailing,
     }
 }

@@ -6,7 +6,7 @@ namespace LS.Models.Cloud
     /// The constructor sets nothing, so EnablePushToCloud starts null, meaning unset rather than
     /// false.
     /// </summary>
-    public class CloudConfiguration
+    public partial class CloudConfiguration
     {
         public CloudConfiguration()
         {

@@ -10,6 +10,20 @@ namespace LS.Models.Cloud
     Synced,
     Obsolete,
     Syncing,
-    Error
+    Error,
+    // The further states of the service's cloud link (PrineMex.Domain.Lec.CloudConfigurationStatus, same numbers).
+    SettingUpRelation,
+    Active,
+    Idle,
+    ReadyForPush,
+    DoneWithInitialPush,
+    DoneWithVersionSync,
+    SyncFailed,
+    Deleting,
+    Disabling,
+    Deprecated,
+    Misconfigured,
+    RefreshTokenRequired,
+    CloudConfigurationFailed
   }
 }

@@ -24,9 +24,10 @@ namespace LS.Models.ViewModels
         /// <summary>The page's edit mode (edit=1), for users who may edit asset data.</summary>
         public bool Editing;
 
-        /// <summary>The query the user page runs its tab pages with: "?username=..&amp;userdomain=..&amp;upn=..".</summary>
+        /// <summary>The query the user page runs its tab pages with: "?username=..&amp;userdomain=..&amp;upn=.." and, in edit
+        /// mode, "&amp;edit=1".</summary>
         public string TabUrlParameters =>
-            "?username=" + HttpUtility.UrlEncode(Username) + "&userdomain=" + HttpUtility.UrlEncode(Userdomain) + "&upn=" + HttpUtility.UrlEncode(Upn);
+            "?username=" + HttpUtility.UrlEncode(Username) + "&userdomain=" + HttpUtility.UrlEncode(Userdomain) + "&upn=" + HttpUtility.UrlEncode(Upn) + (Editing ? "&edit=1" : "");
 
         /// <summary>How many of the main tabs' sources hold data; the main tab strip shows from two on.</summary>
         public int NumberOfSourcesWithData =>

@@ -3,16 +3,10 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AzureScanning
 {
     [ComVisible(false)]
-    public class AzureVirtualMachine : IHasResourceGroup
+    public class AzureVirtualMachine : AzureBaseType, IHasResourceGroup
     {
-        public int Id { get; set; }
         public int AssetId { get; set; }
         public int ResourceGroupId { get; set; }
-        public string AzureId { get; set; }
-        public string Name { get; set; }
-        public string Region { get; set; }
-        public string TagsInternal { get; set; }
-        public string ProvisioningState { get; set; }
         public string BootDiagnosticsStorageUri { get; set; }
         public bool IsBootDiagnosticsEnabled { get; set; }
         public bool IsManagedDiskEnabled { get; set; }
@@ -34,7 +28,6 @@ namespace PrineMex.Domain.AzureScanning
         public string DiskImageSku { get; set; }
         public string DiskImageVersion { get; set; }
         public DateTime? LastChanged { get; set; }
-        public string Tags { get; set; }
         public List<DataDisk> DataDisks { get; set; } = new List<DataDisk>();
         public List<VirtualMachineExtension> Extensions { get; set; } = new List<VirtualMachineExtension>();
         public List<NetworkInterface> NetworkInterfaces { get; set; } = new List<NetworkInterface>();

@@ -13,5 +13,7 @@ namespace PrineMex.Domain.Echo
     public string Message { get; set; }
     public Guid OverriddenRelayKey { get; set; }
     public Guid AgentKey { get; set; }
+    // The secret the relay issues to this server with its access (EchoRelayConfigManager stores it).
+    public string RelaySecret { get; set; }
   }
 }

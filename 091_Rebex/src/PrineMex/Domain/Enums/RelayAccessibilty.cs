@@ -10,6 +10,12 @@ namespace PrineMex.Domain.Enums
         /// </summary>
         Denied = 0,
         Allowed = 1,
-        OverrideRequired = 2
+        OverrideRequired = 2,
+
+        // The names EchoRelayConfigManager reads the relay's answer by: access accepted, the relay disabled, and
+        // another scan server's licence on the relay (an override is offered).
+        Accepted = Allowed,
+        Disabled = Denied,
+        LicenseMismatch = OverrideRequired
     }
 }

@@ -6,7 +6,7 @@ namespace PrineMex.Domain.Exchange
     public class CasMailbox
     {
         public string Identity { get; set; }
-        public bool OwaEnabled { get; set; }
-        public bool ActiveSyncEnabled { get; set; }
+        public bool? OwaEnabled { get; set; }
+        public bool? ActiveSyncEnabled { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.Intune
     /// Application found in a managed-device account, with the devices that carry it.
     /// </summary>
     [ComVisible(false)]
-    public class IntuneApplication
+    public partial class IntuneApplication
     {
         #region Fields
         public IntuneApplication()

@@ -10,7 +10,7 @@ namespace PrineMex.Domain.Intune
     /// inventory asset.
     /// </summary>
     [ComVisible(false)]
-    public class IntuneDevice
+    public partial class IntuneDevice
     {
         #region Fields
         /// <summary>

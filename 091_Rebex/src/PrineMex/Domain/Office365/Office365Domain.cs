@@ -3,7 +3,7 @@ namespace PrineMex.Domain.Office365
     using System.Runtime.InteropServices;
 
     [ComVisible(false)]
-    public class Office365Domain : IEntity
+    public partial class Office365Domain : IEntity
     {
         public int Id { get; set; }
 

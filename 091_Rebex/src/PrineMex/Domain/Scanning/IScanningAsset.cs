@@ -44,6 +44,12 @@ namespace PrineMex.Domain.Scanning
         string ScanMethodDescription { get; set; }
         bool ScanSuccessful { get; set; }
         bool IsWin2000 { get; set; }
+        WmiInfo WmiInfo { get; set; }
+        bool Is64Bit { get; set; }
+        bool PartOfDomain { get; set; }
+        bool IsVistaOrLater { get; set; }
+        bool IsPreWindowsVista { get; }
+        string OldIpAddress { get; set; }
         KeyRing Credentials { get; set; }
         string FtpHeader { get; set; }
         string HttpServer { get; set; }

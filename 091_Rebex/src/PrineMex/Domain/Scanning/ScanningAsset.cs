@@ -7,7 +7,7 @@ using PrineMex.Utilities.MacAddresses;
 
 namespace PrineMex.Domain.Scanning
 {
-    public class ScanningAsset : ILinux
+    public partial class ScanningAsset : ILinux
     {
         public string AssetID { get; set; }
         public int AssetIdNumeric => int.TryParse(AssetID, out var id) ? id : 0;
@@ -41,6 +41,13 @@ namespace PrineMex.Domain.Scanning
         /// </summary>
         public bool ScanOnIP { get; set; }
         public bool IsWin2000 { get; set; }
+        public WmiInfo WmiInfo { get; set; } = new WmiInfo();
+        public bool Is64Bit { get; set; }
+        public bool PartOfDomain { get; set; }
+        public bool IsVistaOrLater { get; set; }
+        public bool IsPreWindowsVista => !IsVistaOrLater;
+        /// <summary>The address the asset had before this scan (the stored one), for its credential mappings.</summary>
+        public string OldIpAddress { get; set; }
         public KeyRing Credentials { get; set; } = new KeyRing();
         public string FtpHeader { get; set; }
         public string HttpServer { get; set; }

@@ -4,7 +4,7 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.Domain.Sccm
 {
     [ComVisible(false)]
-    public class SccmAsset
+    public partial class SccmAsset
     {
         public int Id { get; set; }
         public int SccmSiteId { get; set; }

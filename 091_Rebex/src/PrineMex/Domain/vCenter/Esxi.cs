@@ -30,6 +30,8 @@ namespace PrineMex.Domain.vCenter
         public int? DatacenterId { get; set; }
         
         public int? EsxiClusterId { get; set; }
+
+        public EsxiCluster Cluster { get; set; }
         
         public string InternalKey { get; set; }
         

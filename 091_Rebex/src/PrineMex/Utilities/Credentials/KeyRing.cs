@@ -31,6 +31,14 @@ namespace PrineMex.Utilities.Credentials
             Add((IEnumerable<ICredential>)keyRing);
         }
 
+        /// <summary>
+        /// Drops the LAPS credentials (the per-asset passwords read from a LAPS server) once the work they were fetched for is done.
+        /// </summary>
+        public void DisposeLapsCredentials()
+        {
+            _credentials.RemoveAll(c => !string.IsNullOrEmpty(c.LapsServer));
+        }
+
         public void ClearAll()
         {
             _credentials.Clear();

@@ -10,5 +10,10 @@ namespace PrineMex.Utilities.License
         bool HasAccessToFeatures();
 
         LicenseStatus Status { get; }
+
+        /// <summary>
+        /// The kind of licence (the report mailing's export rules tell trials and Lite licences apart by it).
+        /// </summary>
+        LicenseType Type { get; }
     }
 }

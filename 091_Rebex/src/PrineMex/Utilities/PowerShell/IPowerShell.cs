@@ -12,5 +12,6 @@ namespace PrineMex.Utilities.PowerShell
         PSCommand Commands { get; }
         Runspace Runspace { get; }
         void Create();
+        Collection<PSObject> InvokeAsync(int timeoutSeconds, string timeoutMessage);
     }
 }

@@ -8,7 +8,7 @@ namespace PrineMex.Utilities.PowerShell
     /// Thin wrapper over a single PowerShell pipeline so callers depend on IPowerShell; Dispose
     /// releases the pipeline.
     /// </summary>
-    public class PowerShell : IPowerShell
+    public partial class PowerShell : IPowerShell
     {
         private readonly System.Management.Automation.PowerShell _powerShell;
 

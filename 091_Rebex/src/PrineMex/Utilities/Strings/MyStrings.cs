@@ -6,7 +6,7 @@ namespace PrineMex.Utilities.Strings
     /// <summary>
     /// String helpers in the old VB style; null is read as an empty string.
     /// </summary>
-    public static class MyStrings
+    public static partial class MyStrings
     {
         public const string VbLf = "\n";
 
@@ -106,6 +106,19 @@ namespace PrineMex.Utilities.Strings
         public static bool IsNullOrEmpty(this SecureString value)
         {
             return value == null || value.Length == 0;
+        }
+
+        /// <summary>
+        /// The text as a file name: each character a file name can't hold becomes "_" (the mailed reports are saved
+        /// under their title).
+        /// </summary>
+        public static string FixFilename(string text)
+        {
+            if (text == null)
+                return null;
+
+            var invalid = System.IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToHashSet();
+            return new string(text.Select(c => invalid.Contains(c) ? '_' : c).ToArray()).Trim();
         }
     }
 }

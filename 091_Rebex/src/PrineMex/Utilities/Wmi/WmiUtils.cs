@@ -6,7 +6,7 @@ namespace PrineMex.Utilities.Wmi
     /// <summary>
     /// WMI helpers over System.Management (they work on Windows only).
     /// </summary>
-    public static class WmiUtils
+    public static partial class WmiUtils
     {
         private const uint HKEY_LOCAL_MACHINE = 0x80000002;
 

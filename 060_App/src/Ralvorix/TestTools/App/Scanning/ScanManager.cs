@@ -596,7 +596,7 @@ namespace Ralvorix.TestTools.App.Scanning
             try
             {
                 VCenter vCenter =
-                    new VCenterClient(_dateTimeService).ScanVCenter(parameters[1].Value, parameters[2].Value,
+                    new VCenterV2Client(_dateTimeService).ScanVCenter(parameters[1].Value, parameters[2].Value,
                         parameters[0].Value);
 
                 result.Result = JsonConvert.SerializeObject(vCenter);
@@ -620,7 +620,7 @@ namespace Ralvorix.TestTools.App.Scanning
             {
                 var citrixClient = new CitrixClient();
                 var blacklistFilter = new MacAddressBlackListFilter(
-                    new FileLogger(LogSection.Generic),
+                    new PrineMex.Utilities.Logging.FileLogger(LogSection.Generic),
                     new TsysMacBlacklistCache());
                 CitrixPool citrixPool =
                     citrixClient.ScanCitrix(parameters[0].Value, parameters[1].Value, parameters[2].Value,
@@ -655,7 +655,7 @@ namespace Ralvorix.TestTools.App.Scanning
                 string user = parameters[0].Value;
                 string pw = parameters[1].Value;
 
-                var o365Client = new Office365Client(_dateTimeService, new ClientProxySettingsProvider());
+                var o365Client = new Office365Client(_dateTimeService, new ClientProxySettingsProvider(), _httpClientFactory);
 
                 o365Client.PerformPrerequisites();
                 Office365ScanResult scanResult = o365Client.ScanOffice365(new List<SystemCredential>
@@ -888,7 +888,7 @@ namespace Ralvorix.TestTools.App.Scanning
                 }
                 
                 X509Certificate2 certificate = string.IsNullOrEmpty(certificateThumbPrint)
-                    ? null : this._msCloudServiceHelper.RetrieveCert(certificateThumbPrint);
+                    ? null : this._msCloudServiceHelper.RetrieveCert(certificateThumbPrint, LogSection.AzureAd);
                 var azureAdAgent = new AzureAdAgent(_httpClientFactory);
 
                 AzureAdScanningProperties scanningProperties = new AzureAdScanningProperties()
@@ -930,12 +930,12 @@ namespace Ralvorix.TestTools.App.Scanning
                 else if (validCredentials == CredentialCheckResult.Error)
                 {
                     result.Error = "Could not connect to Microsoft Graph API.";
-                    Logger.LogSection(LogSection.AzureAdAgent, LogLevel.Error, "Could not connect to Microsoft Graph API");
+                    Logger.LogSection(LogSection.AzureAd, LogLevel.Error, "Could not connect to Microsoft Graph API");
                 }
                 else
                 {
                     result.Error = validCredentials.GetDescription();
-                    Logger.LogSection(LogSection.AzureAdAgent, LogLevel.Error, validCredentials.GetDescription());
+                    Logger.LogSection(LogSection.AzureAd, LogLevel.Error, validCredentials.GetDescription());
                 }
             }
             catch (Exception ex)
@@ -1118,7 +1118,7 @@ namespace Ralvorix.TestTools.App.Scanning
                 }
                 
                 X509Certificate2 certificate = string.IsNullOrEmpty(certificateThumbPrint)
-                    ? null : this._msCloudServiceHelper.RetrieveCert(certificateThumbPrint);
+                    ? null : this._msCloudServiceHelper.RetrieveCert(certificateThumbPrint, LogSection.IntuneV2);
                 
                 var intuneAgentV2 = new IntuneV2Agent(_httpClientFactory, _dateTimeService);
 
@@ -1142,12 +1142,12 @@ namespace Ralvorix.TestTools.App.Scanning
                 else if (validCredentials == CredentialCheckResult.Error)
                 {
                     result.Error = "Could not connect to Microsoft Graph API.";
-                    Logger.LogSection(LogSection.IntuneAgentV2, LogLevel.Error, "Could not connect to Microsoft Graph API");
+                    Logger.LogSection(LogSection.IntuneV2, LogLevel.Error, "Could not connect to Microsoft Graph API");
                 }
                 else
                 {
                     result.Error = validCredentials.GetDescription();
-                    Logger.LogSection(LogSection.IntuneAgentV2, LogLevel.Error, validCredentials.GetDescription());
+                    Logger.LogSection(LogSection.IntuneV2, LogLevel.Error, validCredentials.GetDescription());
                 }
             }
             catch (Exception ex)
@@ -1194,7 +1194,7 @@ namespace Ralvorix.TestTools.App.Scanning
 
                 var clientProxySettingsProvider = new ClientProxySettingsProvider();
                 var chromeOsServiceAgent =
-                    new ChromeOsServiceAgent(new ProxySupportedHttpClientFactory(clientProxySettingsProvider),
+                    new ChromeOsServiceAgent(new HttpClientFactory(clientProxySettingsProvider),
                         clientProxySettingsProvider);
                 var cresult = chromeOsServiceAgent.IsValidCredential(new SystemCredential
                 {
@@ -1372,7 +1372,7 @@ namespace Ralvorix.TestTools.App.Scanning
                     new SystemCredential(parameters[1].Value, parameters[1].Value, parameters[2].Value)
                 };
                 var scanItems = bool.Parse(parameters[3].Value)
-                    ? new List<SccmScanItem> { SccmScanItem.ScanItemSoftwareSccm }
+                    ? new List<SccmScanItem> { SccmScanItem.Software }
                     : null;
 
                 var sccmScanResult = sccm.Scan(parameters[0].Value, credentials, scanItems);
@@ -1491,7 +1491,7 @@ namespace Ralvorix.TestTools.App.Scanning
             var runner = new PsRunner();
             var credentials = new SecureCredentials(CommonFunctions.CreateSecureString(userName), CommonFunctions.CreateSecureString(password));
             var resultInfo = runner.CanConnect(target, credentials);
-            if (resultInfo != PsTaskStatus.OK)
+            if (resultInfo != PsTaskStatus.Success)
             {
                 info.Add($"{Enum.GetName(typeof(PsTaskStatus), resultInfo)}: Powershell connection to " + target +
                          $" failed{(isLaps ? RetrievedFromLaps : string.Empty)}." +
@@ -1600,7 +1600,7 @@ namespace Ralvorix.TestTools.App.Scanning
                 
                 string[] keys = customKey.Split(new[]{'\\'}, 2);
                 RegHive regHive = Regconvertor.ConvertRoot(keys[0]);
-                if (regHive == RegHive.Unknown)
+                if (regHive == RegHive.HKEY_UNKNOWN)
                 {
                     info.Add($"Could not get data for {customKey}: RegHive not recognized.");
                     return;

@@ -19,7 +19,7 @@ namespace Ralvorix.TestTools.App.Scanning
         public ScanResultCache()
         {
             var dateTimeService = new DummyDateTimeService();
-            var httpClientFactory = new ProxySupportedHttpClientFactory(new ClientProxySettingsProvider());
+            var httpClientFactory = new HttpClientFactory(new ClientProxySettingsProvider());
             _scanManager = new ScanManager(dateTimeService, new IntuneAgent(httpClientFactory, dateTimeService),
                 new AirWatchServiceAgent(httpClientFactory), httpClientFactory, new MsCloudServiceHelper());
         }

@@ -1,0 +1,16 @@
+namespace PrineMex.Utilities.ResourceApi
+{
+    /// <summary>
+    /// Where the resource service's settings and the extended-display (monitor) resource file lie: the service's
+    /// appSettings ResourceApiSettingsFile and MonitorFilePath (told nowhere else; null when unset). Written from
+    /// ResourceManagerSettings, its caller.
+    /// </summary>
+    public static class ApiResourceMonitor
+    {
+        public static void ApiResourceSettingsMonitor(out string settingsFilePath, out string compositeMonitorFilePath)
+        {
+            settingsFilePath = SettingsHelper.AppSettings.GetSetting<string>("ResourceApiSettingsFile", null);
+            compositeMonitorFilePath = SettingsHelper.AppSettings.GetSetting<string>("MonitorFilePath", null);
+        }
+    }
+}

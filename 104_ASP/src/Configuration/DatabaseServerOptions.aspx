@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" Inherits="configuration_databaseoptions_options_aspx" %>
