@@ -15997,6 +15997,29 @@ VALUES (N'admin', N'RALVORIX', N'admin', 1, 1, 1, 0);
 GO
 INSERT INTO tsysRoles (Name) VALUES (N'Administrator');
 GO
+-- The permissions the roles grant (dbo.Permissions, the service's Permission: tsysRolePermissions.PermissionID is its key)
+-- are the console's LS.Enums.Permission, under their descriptions; a new one takes the next id.
+SET IDENTITY_INSERT [dbo].[Permissions] ON;
+INSERT INTO [dbo].[Permissions] (ID, Name) VALUES
+    (0, N'Website Access'),(1, N'Access Asset Management'),(2, N'Access Scanning Targets'),
+    (3, N'Access Scanning Credentials'),(4, N'Access Data Selection'),(5, N'Access Configuration'),
+    (6, N'View Database Tables'),(7, N'Edit Asset Data'),(8, N'View And Use Basic Actions'),
+    (9, N'View And Use Advanced Actions'),(10, N'Wake On Lan'),(11, N'Rescan Computers'),(12, N'Add Asset Comments'),
+    (13, N'Add Asset Docs'),(14, N'Edit License Compliance'),(15, N'Edit Reports'),(16, N'Share Dashboard Tabs'),
+    (17, N'Access Deployment'),(18, N'Allow full access to all tickets regardless of team or type'),
+    (19, N'Assign To Self When Creating Ticket'),(20, N'Assign Tickets To Other Agents / Unassign Other Agents'),
+    (21, N'Edit User Notes'),(22, N'Edit Other Agent''s Notes'),(23, N'Create Internal Notes'),
+    (24, N'Create Public Notes'),(26, N'Alter Knowledgebase Articles'),(27, N'Access Calendar'),
+    (28, N'Alter Calendar Events'),(29, N'Perform Ticket Actions'),(30, N'Alter State'),
+    (31, N'Alter Other Agent''s Ticket State'),(32, N'Alter Priority'),(33, N'Alter Type'),(34, N'Alter Teams'),
+    (35, N'Alter SLA'),(36, N'Merge Tickets'),(37, N'Alter User'),(38, N'Alter Follow Up'),(39, N'Alter Subscribers'),
+    (40, N'Duplicate Ticket'),(41, N'Ignore Tickets'),(42, N'Set Personal'),
+    (43, N'View Reports Containing Helpdesk Tables'),(44, N'View License Keys'),(45, N'Delete Tickets'),
+    (46, N'Edit ticket description/subject'),(47, N'Access Uptime Information'),(48, N'Delete attachments'),
+    (49, N'Edit templates'),(53, N'View License Compliance'),(54, N'Edit License Key Settings'),
+    (55, N'Echo Configuration');
+SET IDENTITY_INSERT [dbo].[Permissions] OFF;
+GO
 INSERT INTO tsysRoleMembers (RoleID, Member) SELECT RoleID, N'RALVORIX\admin' FROM tsysRoles WHERE Name = N'Administrator';
 GO
 INSERT INTO tsysRolePermissions (RoleID, PermissionID)

@@ -349,7 +349,9 @@ namespace Enterprise.Tests
         {
             string name = "console-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             // The service's asset (its software's) and the console's (the asset master's) under one id.
-            int assetRow = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, 11, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", name));
+            // (an id of its own, as the other tests take, since tblAssets numbers its rows apart from ASSETS)
+            int assetRow = new Random().Next(100000, 1000000);
+            _site.Sql("SET IDENTITY_INSERT ASSETS ON; INSERT INTO ASSETS (AssetID, AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p1, @p0, 11, @p0, 1, 0, GETDATE(), 'test', 0); SET IDENTITY_INSERT ASSETS OFF", name, assetRow);
             int asset = assetRow;
             _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Firstseen, Lastseen) VALUES (@p0, 'LINUX-CONSOLE', 11, 'RALVORIX', GETDATE(), GETDATE())", asset);
             _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmiDecodeError) VALUES (@p0, 1, GETDATE(), 0)", asset);
