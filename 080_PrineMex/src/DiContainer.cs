@@ -28,6 +28,8 @@ namespace PrineMex
             var jobTypes = new Container().GetTypesToRegister(typeof(JobDefinition), assemblies)
                 .Where(type => !type.GetConstructors().Any(ctor => ctor.GetParameters().Any(parameter => typeof(Delegate).IsAssignableFrom(parameter.ParameterType))))
                 .ToList();
+            // A job that stands in two generations (the deployment jobs' V1 and V2) runs once: as its newest, licence-gated V2.
+            jobTypes.RemoveAll(type => type.Name.EndsWith("V1") && jobTypes.Any(other => other.Name == type.Name[..^2] + "V2"));
 
             // A first container with transient registrations tells which jobs can be built: building
             // their expression resolves every dependency without creating anything.

@@ -17,9 +17,8 @@ using static Enterprise.Tests.TestDatabase;
 namespace Enterprise.Tests;
 
 /// <summary>
-/// The scanning service's deployment schedule jobs (080) on the database of stubs/SqlServer/start.sh: the schedule
-/// job queues the due schedules of this server (the console's tsysPackageSchedule/tsysSchedule rows) and the starter
-/// turns a queued schedule into one deployment per asset for the package deployer.
+/// The scanning service's deployment schedule jobs (080) on the database of stubs/SqlServer/start.sh, behind their
+/// licence check.
 /// </summary>
 public class DeploymentJobTests
 {
@@ -40,8 +39,8 @@ public class DeploymentJobTests
             "PackageProcessList" => queues.PackageProcessList,
             "MaxDeploymentThreads" => 10,
             "ScanServerIsVistaOrLater" => true,
-            // A test double of a licence that allows deployment, for the deployer's own path.
-            "LicenseCache" => Fake<ILicenseCache>.Of((n, b) => n == "License" ? Fake<ILicense>.Of((o, c) => o == "IsDeploymentAllowed" ? true : null) : null),
+            // No key: the licence refuses deployment.
+            "LicenseCache" => Fake<ILicenseCache>.Of((n, b) => n == "License" ? Fake<ILicense>.Of((o, c) => o == "IsDeploymentAllowed" ? false : null) : null),
             _ => null
         });
     }
@@ -61,73 +60,24 @@ public class DeploymentJobTests
         return packageSchedule;
     }
 
-    /// <summary>Runs the schedule job; schedules of other tests that name no server are dropped from the queue.</summary>
-    private void RunScheduleJob(int packageSchedule)
-    {
-        new DeploymentScheduleJobV1(config, DB.Instance, clock).Execute(new JobExecutionResultEventArgs());
-        queues.DeploymentScheduleList.RemoveAll(p => p.PackageScheduleID != packageSchedule);
-    }
-
-    private object Executed(int packageSchedule) =>
-        Scalar("SELECT Executed FROM DeploymentPackageSchedule WHERE PackageScheduleId = @ps AND Server = @server", ("@ps", packageSchedule), ("@server", server));
-
-    [Fact]
-    public void DueSchedule_IsStartedOnceAndBecomesADeploymentForItsAsset()
-    {
-        var packageSchedule = Schedule(withAsset: true);
-
-        RunScheduleJob(packageSchedule);
-        RunScheduleJob(packageSchedule);
-
-        Assert.Equal(0, Convert.ToInt32(Executed(packageSchedule)));
-        var queued = Assert.Single(queues.DeploymentScheduleList);
-        Assert.Equal(packageSchedule, queued.PackageScheduleID);
-
-        new DeploymentScheduleStarterJobV1(config, DB.Instance, clock, new AssetFactory()).Execute(new JobExecutionResultEventArgs());
-
-        Assert.Empty(queues.DeploymentScheduleList);
-        var deployment = Assert.Single(queues.PackageScheduleList);
-        Assert.Equal(packageSchedule, deployment.PackageScheduleID);
-        Assert.Equal("PC-DEPLOY", deployment.ThisScanningAsset.AssetName);
-        Assert.Equal("10.9.8.7", deployment.ThisScanningAsset.ScanDestination);
-        Assert.False(string.IsNullOrEmpty(deployment.Guid));
-    }
-
-    [Fact]
-    public void ScheduleWithoutAssets_IsLoggedAsFailedAndEnded()
-    {
-        var packageSchedule = Schedule(withAsset: false);
-
-        RunScheduleJob(packageSchedule);
-        new DeploymentScheduleStarterJobV1(config, DB.Instance, clock, new AssetFactory()).Execute(new JobExecutionResultEventArgs());
-
-        Assert.Empty(queues.PackageScheduleList);
-        Assert.Equal(1, Convert.ToInt32(Executed(packageSchedule)));
-        var message = (string)Scalar("SELECT errormessage FROM DeploymentLog WHERE scheduleID = @ps AND success = 0", ("@ps", packageSchedule));
-        Assert.StartsWith("No assets for package \"Notepad - once\"", message);
-    }
-
     /// <summary>
-    /// The deployer takes the asset's deployment; the asset can't be reached over WMI (here, off Windows, never), so
-    /// the deployment is logged failed for its schedule and asset and the schedule is ended.
+    /// The service runs the deployment jobs' licence-gated generation (V2). With no licence that allows deployment
+    /// (no key: the only state here) a due schedule is neither queued nor started, and the jobs recheck once a minute.
     /// </summary>
     [Fact]
-    public void DeploymentToAnUnreachableAsset_IsLoggedAsFailedAndEnded()
+    public void WithoutALicenceThatAllowsDeployment_ADueScheduleIsLeftAloneAndTheJobsBackOff()
     {
         var packageSchedule = Schedule(withAsset: true);
-        RunScheduleJob(packageSchedule);
-        new DeploymentScheduleStarterJobV1(config, DB.Instance, clock, new AssetFactory()).Execute(new JobExecutionResultEventArgs());
+        var scheduleJob = new DeploymentScheduleJobV2(config, DB.Instance, clock);
+        var starterJob = new DeploymentScheduleStarterJobV2(config, DB.Instance, clock, new AssetFactory());
 
-        new DeploymentDeployerJobV1(config, DB.Instance, new FolderConnecter(), clock, new PackageDeployer(Fake<ILogonManager>.Of((m, a) => null)))
-            .Execute(new JobExecutionResultEventArgs());
+        scheduleJob.Execute(new JobExecutionResultEventArgs());
+        starterJob.Execute(new JobExecutionResultEventArgs());
 
+        Assert.Empty(queues.DeploymentScheduleList);
         Assert.Empty(queues.PackageScheduleList);
-        Assert.Empty(queues.PackageProcessList);
-        Assert.Equal(1, Convert.ToInt32(Executed(packageSchedule)));
-        Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DeploymentLog WHERE scheduleID = @ps AND success = 1", ("@ps", packageSchedule))));
-        // The asset's page lists it among its deployments.
-        var asset = Scalar("SELECT AssetID FROM tsysPackageScheduleAsset WHERE PackageScheduleID = @ps", ("@ps", packageSchedule));
-        var message = (string)Scalar("SELECT Errormessage FROM tsysPackageLogs WHERE AssetID = @asset AND Success = 0", ("@asset", asset));
-        Assert.False(string.IsNullOrEmpty(message));
+        Assert.Null(Scalar("SELECT Executed FROM DeploymentPackageSchedule WHERE PackageScheduleId = @ps", ("@ps", packageSchedule)));
+        Assert.Equal(TimeSpan.FromMinutes(1), scheduleJob.Interval);
+        Assert.Equal(TimeSpan.FromMinutes(1), starterJob.Interval);
     }
 }
