@@ -9926,7 +9926,8 @@ GO
 CREATE TABLE [dbo].[tblADComputers] (
     [AdcomputerID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [ADObjectID] int NULL,
-    [AssetID] int NULL
+    [AssetID] int NULL,
+    [IsEnabled] bit NULL
 );
 GO
 

@@ -12,7 +12,7 @@ public static partial class AssetMapper
             // Typing the lambda parameter as object keeps the call and Select statically bound, so
             // Items gets an IEnumerable of the message type. A null or non-enumerable entities
             // throws here, and the query runs while Add copies it.
-            result.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToAzureNetworkSecurityGroup(e)));
+            result.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToAzureNetworkSecurityGroup(e)));
         
             return result;
         }
@@ -20,7 +20,7 @@ public static partial class AssetMapper
         private static AzureSecurityRuleList DynamicToAzureSecurityRuleList(dynamic entities)
         {
             var result = new AzureSecurityRuleList();
-            result.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToAzureSecurityRule(e)));
+            result.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToAzureSecurityRule(e)));
         
             return result;
         }
@@ -28,7 +28,7 @@ public static partial class AssetMapper
         private static AzureVirtualMachineExtensionList DynamicToAzureVirtualMachineExtensionList(dynamic entities)
         {
             var result = new AzureVirtualMachineExtensionList();
-            result.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToAzureVirtualMachineExtension(e)));
+            result.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToAzureVirtualMachineExtension(e)));
         
             return result;
         }
@@ -38,7 +38,7 @@ public static partial class AssetMapper
         {
             var result = new AzureVirtualMachineDataDiskList();
             // Every disk gets the same installKey; an empty source yields an empty list, not null.
-            result.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) =>
+            result.Items.Add(((IEnumerable<object>)entities).Select((object e) =>
                 DynamicToAzureVirtualMachineDataDisk(e, installKey)));
 
             return result;

@@ -47,7 +47,7 @@ namespace PrineMex.Syncer.EntityMappers
             IntuneDeviceApplicationList list = new();
             // The cast lets LINQ run over the dynamic input; each item is mapped in its original
             // order, and an empty input yields an empty list.
-            list.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToIntuneDeviceApplication(e)));
+            list.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToIntuneDeviceApplication(e)));
             return list;
         }
         
@@ -56,7 +56,7 @@ namespace PrineMex.Syncer.EntityMappers
             IntuneDeviceActionResultList list = new();
             // Mirrors the application list mapping: one result per input item, order kept, empty
             // input gives an empty list.
-            list.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToIntuneDeviceActionResult(e)));
+            list.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToIntuneDeviceActionResult(e)));
             return list;
         }
     }

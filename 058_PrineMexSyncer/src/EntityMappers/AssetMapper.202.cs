@@ -17,7 +17,7 @@ namespace PrineMex.Syncer.EntityMappers
 			Ralvorix.Asset.GRPC.MacDiscBurningList temp = new Ralvorix.Asset.GRPC.MacDiscBurningList();
 			// The repeated field's Add enumerates the sequence once, in source order, so each item
 			// mapper runs exactly here. An empty input leaves Items empty rather than null.
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacDiscBurning(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacDiscBurning(e)));
 			return temp;
 		}
 
@@ -30,7 +30,7 @@ namespace PrineMex.Syncer.EntityMappers
 		/// </summary>
 		private static Ralvorix.Asset.GRPC.MacDisplayList DynamicToMacDisplayList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacDisplayList temp = new Ralvorix.Asset.GRPC.MacDisplayList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacDisplay(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacDisplay(e)));
 			return temp;
 		}
 
@@ -40,7 +40,7 @@ namespace PrineMex.Syncer.EntityMappers
 
 		private static Ralvorix.Asset.GRPC.MacFirewireList DynamicToMacFirewireList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacFirewireList temp = new Ralvorix.Asset.GRPC.MacFirewireList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacFirewire(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacFirewire(e)));
 			return temp;
 		}
 
@@ -54,7 +54,7 @@ namespace PrineMex.Syncer.EntityMappers
 		/// </summary>
 		private static Ralvorix.Asset.GRPC.MacHwOverviewList DynamicToMacHwOverviewList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacHwOverviewList temp = new Ralvorix.Asset.GRPC.MacHwOverviewList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacHwOverview(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacHwOverview(e)));
 			return temp;
 		}
 
@@ -64,7 +64,7 @@ namespace PrineMex.Syncer.EntityMappers
 
 		private static Ralvorix.Asset.GRPC.MacMemoryList DynamicToMacMemoryList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacMemoryList temp = new Ralvorix.Asset.GRPC.MacMemoryList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacMemory(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacMemory(e)));
 			return temp;
 		}
 
@@ -74,7 +74,7 @@ namespace PrineMex.Syncer.EntityMappers
 
 		private static Ralvorix.Asset.GRPC.MacNetworkList DynamicToMacNetworkList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacNetworkList temp = new Ralvorix.Asset.GRPC.MacNetworkList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacNetwork(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacNetwork(e)));
 			return temp;
 		}
 
@@ -84,7 +84,7 @@ namespace PrineMex.Syncer.EntityMappers
 
 		private static Ralvorix.Asset.GRPC.MacNetworkVolumeList DynamicToMacNetworkVolumeList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacNetworkVolumeList temp = new Ralvorix.Asset.GRPC.MacNetworkVolumeList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacNetworkVolume(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacNetworkVolume(e)));
 			return temp;
 		}
 
@@ -97,7 +97,7 @@ namespace PrineMex.Syncer.EntityMappers
 		/// </summary>
 		private static Ralvorix.Asset.GRPC.MacPartitionList DynamicToMacPartitionList(dynamic entities) {
 			Ralvorix.Asset.GRPC.MacPartitionList temp = new Ralvorix.Asset.GRPC.MacPartitionList();
-			temp.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToMacPartition(e)));
+			temp.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToMacPartition(e)));
 			return temp;
 		}
 

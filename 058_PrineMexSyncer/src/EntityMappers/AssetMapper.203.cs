@@ -420,8 +420,8 @@ public static partial class AssetMapper
                 key.O365ActiveSyncDeviceId.Data,
                 "O365ActiveSyncDevice",
                 installKey,
-                tableInstance: null,
-                siteId: null)
+                null,
+                null)
         };
         
         // Set the reference key for OrganizationId
@@ -438,8 +438,8 @@ public static partial class AssetMapper
                 key.OrganizationId.Data,
                     "O365Organization",
                     installKey,
-                    tableInstance: null,
-                    siteId: null)
+                    null,
+                    null)
             };
         }
         

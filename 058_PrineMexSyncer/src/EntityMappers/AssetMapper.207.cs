@@ -97,7 +97,7 @@ if (TypesMapper.CheckFieldExists(entity, "availabilityStatus"))
     // and dereferencing its Data fails here; the ID check above does not guard this line.
     message.O365DomainKey = new Stream.GRPC.NullableString()
     {
-        Data = KeyMapper.BuildKey(message.O365DomainId.Data, "O365Domain", installKey, subSource: null, sourceId: null)
+        Data = KeyMapper.BuildKey(message.O365DomainId.Data, "O365Domain", installKey, null, null)
     };
     // The organisation key is built only when the organisation ID field was present in the record;
     // otherwise O365OrganizationKey stays unset rather than holding a key built from no ID.
@@ -107,7 +107,7 @@ if (TypesMapper.CheckFieldExists(entity, "availabilityStatus"))
         // equal IDs get different keys.
         message.O365OrganizationKey = new Stream.GRPC.NullableString()
         {
-            Data = KeyMapper.BuildKey(message.O365OrganizationId.Data, "O365Organization", installKey, subSource: null, sourceId: null)
+            Data = KeyMapper.BuildKey(message.O365OrganizationId.Data, "O365Organization", installKey, null, null)
         };
     }
 

@@ -24,7 +24,7 @@ public static partial class AssetMapper
             Standard = CheckFieldExists(entity, "standard") ? new NullableBool { Data = GetDefaultProperty(entity, "standard", false) } : null,
             ReverseName = CheckFieldExists(entity, "reverseName") ? new NullableString { Data = GetStringProperty(entity, "reverseName") } : null,
             AssetRelationTypeKey = CheckFieldExists(entity, "assetRelationTypeKey") ? new NullableString { Data = GetStringProperty(entity, "assetRelationTypeKey") } : null,
-            Origin = string.IsNullOrEmpty(cloudId) ? Origin.OriginClient : Origin.OriginServer
+            Origin = string.IsNullOrEmpty(cloudId) ? Origin.Onprem : Origin.Cloud
         };
 
         // The key read from the record is always replaced by a composed key built from the id,

@@ -43,7 +43,7 @@ namespace PrineMex.Syncer.EntityMappers
             // a dynamic receiver. It fails if datastores is not enumerable, and null input throws
             // inside Select. The collection initializer adds every element at once, and a null
             // mapped item is rejected by RepeatedField.
-            return new AssetGrpcVmwareDatastoreList { Items = { ((IEnumerable<dynamic>)datastores).Select((object e) => DynamicToVmwareDatastore(e)) } };
+            return new AssetGrpcVmwareDatastoreList { Items = { ((IEnumerable<object>)datastores).Select((object e) => DynamicToVmwareDatastore(e)) } };
         }
     }
 }

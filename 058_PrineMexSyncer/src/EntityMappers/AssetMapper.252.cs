@@ -19,9 +19,9 @@ namespace PrineMex.Syncer.EntityMappers
         static VmwareNetworkList DynamicToVmwareNetworkList(dynamic networks)
         {
             var vmwareNetworkList = new VmwareNetworkList();
-            // The cast to IEnumerable<dynamic> is needed because extension methods like Select
+            // The cast to IEnumerable<object> is needed because extension methods like Select
             // cannot bind on a dynamic receiver.
-            vmwareNetworkList.Items.Add(((IEnumerable<dynamic>)networks).Select(e => DynamicToVmwareNetwork(e)));
+            vmwareNetworkList.Items.Add(((IEnumerable<object>)networks).Select(e => DynamicToVmwareNetwork(e)));
             return vmwareNetworkList;
         }
     }

@@ -25,10 +25,10 @@ public static partial class AssetMapper
         DynamicToDeprecatedAirWatchApplicationList(dynamic entities)
     {
         var list = new Asset.GRPC.AirWatchApplicationList();
-        // The cast to IEnumerable<dynamic> is required because Select cannot bind through a
+        // The cast to IEnumerable<object> is required because Select cannot bind through a
         // dynamic receiver; a non-enumerable input throws at runtime.
         list.Items.Add(
-            ((IEnumerable<dynamic>)entities)
+            ((IEnumerable<object>)entities)
             .Select(e => DynamicToDeprecatedAirWatchApplication(e))
         );
 

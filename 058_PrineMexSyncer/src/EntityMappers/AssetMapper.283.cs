@@ -27,10 +27,10 @@ namespace PrineMex.Syncer.EntityMappers
         private static CitrixGuestExtraInfoList DynamicToDeprecatedCitrixGuestExtraInfoList(dynamic entities)
         {
             CitrixGuestExtraInfoList ret = new();
-            // The cast to IEnumerable<dynamic> is needed because LINQ extension methods cannot
+            // The cast to IEnumerable<object> is needed because LINQ extension methods cannot
             // bind on a dynamic receiver. A null input throws here, and an empty sequence yields
             // an empty list. Items keep the order of the source sequence.
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixGuestExtraInfo(e)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixGuestExtraInfo(e)));
             return ret;
         }
 
@@ -39,42 +39,42 @@ namespace PrineMex.Syncer.EntityMappers
             CitrixGuestVirtualInterfaceList ret = new();
             // The same installKey is passed to every interface in the list, so all items share one
             // value.
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixGuestVirtualInterface(e, installKey)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixGuestVirtualInterface(e, installKey)));
             return ret;
         }
 
         private static CitrixVirtualBlockDeviceList DynamicToDeprecatedCitrixVirtualBlockDeviceList(dynamic entities)
         {
             CitrixVirtualBlockDeviceList ret = new();
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixVirtualBlockDevice(e)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixVirtualBlockDevice(e)));
             return ret;
         }
 
         private static CitrixHostCrashDumpList DynamicToDeprecatedCitrixHostCrashDumpList(dynamic entities)
         {
             CitrixHostCrashDumpList ret = new();
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixHostCrashDump(e)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixHostCrashDump(e)));
             return ret;
         }
 
         private static CitrixHostExtraInfoList DynamicToDeprecatedCitrixHostExtraInfoList(dynamic entities)
         {
             CitrixHostExtraInfoList ret = new();
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixHostExtraInfo(e)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixHostExtraInfo(e)));
             return ret;
         }
 
         private static CitrixHostPatchList DynamicToDeprecatedCitrixHostPatchList(dynamic entities)
         {
             CitrixHostPatchList ret = new();
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixHostPatch(e)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixHostPatch(e)));
             return ret;
         }
 
         private static CitrixHostPhysicalCpuList DynamicToDeprecatedCitrixHostPhysicalCpuList(dynamic entities)
         {
             CitrixHostPhysicalCpuList ret = new();
-            ret.Items.Add(((IEnumerable<dynamic>)entities).Select(e => DynamicToDeprecatedCitrixHostPhysicalCpu(e)));
+            ret.Items.Add(((IEnumerable<object>)entities).Select(e => DynamicToDeprecatedCitrixHostPhysicalCpu(e)));
             return ret;
         }
     }

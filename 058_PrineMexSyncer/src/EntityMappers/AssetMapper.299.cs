@@ -46,7 +46,7 @@ namespace PrineMex.Syncer.EntityMappers
             SqlDatabaseList mappedEntities = new SqlDatabaseList();
 
             //iterate through list
-            mappedEntities.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToDeprecatedSqlDatabase(e)));
+            mappedEntities.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToDeprecatedSqlDatabase(e)));
 
             return mappedEntities;
 
@@ -57,7 +57,7 @@ namespace PrineMex.Syncer.EntityMappers
             SqlServerServiceList mappedEntities = new SqlServerServiceList();
 
             //iterate through list
-            mappedEntities.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToDeprecatedSqlServerService(e)));
+            mappedEntities.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToDeprecatedSqlServerService(e)));
 
             return mappedEntities;
 
@@ -68,7 +68,7 @@ namespace PrineMex.Syncer.EntityMappers
             SqlServerClusterNodeList mappedEntities = new SqlServerClusterNodeList();
 
             //iterate through list
-            mappedEntities.Items.Add(((IEnumerable<dynamic>)entities).Select((object e) => DynamicToDeprecatedSqlServerClusterNode(e)));
+            mappedEntities.Items.Add(((IEnumerable<object>)entities).Select((object e) => DynamicToDeprecatedSqlServerClusterNode(e)));
 
             return mappedEntities;
 

@@ -28,7 +28,7 @@ public static partial class AssetMapper
         // Every record becomes one item, in source order; an empty collection yields an empty
         // list.
         grpcAdGroups.Items.Add(
-            ((IEnumerable<dynamic>)entities).Select((object e) =>
+            ((IEnumerable<object>)entities).Select((object e) =>
                 DynamicToAdGroup(e, headersData, newModel)
             )
         );

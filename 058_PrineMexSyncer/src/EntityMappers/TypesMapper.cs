@@ -140,4 +140,13 @@ namespace PrineMex.Syncer.EntityMappers
             return Uuid5.Create(Guid.Parse(installKey ?? clientKey), $"{id}-{entityName}").ToString();
         }
     }
+
+    /// <summary>
+    /// The entity names a mapper hands to KeyMapper.BuildKey by nameof (the members the mappers name).
+    /// </summary>
+    public enum KeyType
+    {
+        ExchangeGroup,
+        ExchangeGroupMember
+    }
 }
