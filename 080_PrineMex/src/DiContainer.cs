@@ -35,16 +35,17 @@ namespace PrineMex
             // their expression resolves every dependency without creating anything.
             // A class of a collection (e.g. a LEC message handler) that can't be built is left out of its
             // collection, so that the others are still handed on.
-            var members = new List<Type>();
+            var services = Services(assemblies);
+            var members = services.Where(pair => pair.Count() > 1).SelectMany(pair => pair.Select(p => p.type)).Distinct();
             var leftOut = new HashSet<Type>();
-            using (var trial = Create(assemblies, new List<Type>(), Lifestyle.Transient, leftOut, members))
+            using (var trial = Create(assemblies, services, new List<Type>(), Lifestyle.Transient, leftOut))
                 leftOut.UnionWith(members.Where(type => !CanBuild(trial, type, "Collection member")));
             if (leftOut.Count > 0)
                 log.Info($"{leftOut.Count} classes left out of their collections (they can't be built): {string.Join(", ", leftOut.Select(type => type.Name))}");
-            using (var trial = Create(assemblies, jobTypes, Lifestyle.Transient, leftOut, new List<Type>()))
+            using (var trial = Create(assemblies, services, jobTypes, Lifestyle.Transient, leftOut))
                 jobTypes = jobTypes.Where(type => CanBuild(trial, type)).ToList();
 
-            _container = Create(assemblies, jobTypes, Lifestyle.Singleton, leftOut, new List<Type>());
+            _container = Create(assemblies, services, jobTypes, Lifestyle.Singleton, leftOut);
             log.Info($"{jobTypes.Count} jobs registered: {string.Join(", ", jobTypes.Select(type => type.Name))}");
         }
 
@@ -56,7 +57,18 @@ namespace PrineMex
             _container = null;
         }
 
-        private static Container Create(Assembly[] assemblies, List<Type> jobTypes, Lifestyle lifestyle, ISet<Type> leftOut, List<Type> members)
+        /// <summary>Each interface of the service's own assemblies with the classes that implement it.</summary>
+        private static List<IGrouping<Type, (Type service, Type type)>> Services(Assembly[] assemblies)
+        {
+            var classes = assemblies.SelectMany(ExportedTypes)
+                .Where(type => type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters && !typeof(JobDefinition).IsAssignableFrom(type));
+            return classes.SelectMany(type => type.GetInterfaces(), (type, service) => (service, type))
+                .Where(pair => IsOwn(pair.service.Assembly) && !pair.service.ContainsGenericParameters)
+                .GroupBy(pair => pair.service)
+                .ToList();
+        }
+
+        private static Container Create(Assembly[] assemblies, List<IGrouping<Type, (Type service, Type type)>> pairs, List<Type> jobTypes, Lifestyle lifestyle, ISet<Type> leftOut)
         {
             var container = new Container();
             container.Options.DefaultLifestyle = lifestyle;
@@ -65,11 +77,6 @@ namespace PrineMex
             container.Options.ResolveUnregisteredConcreteTypes = true;
             container.Options.AllowOverridingRegistrations = true;
 
-            var classes = assemblies.SelectMany(ExportedTypes)
-                .Where(type => type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters && !typeof(JobDefinition).IsAssignableFrom(type));
-            var pairs = classes.SelectMany(type => type.GetInterfaces(), (type, service) => (service, type))
-                .Where(pair => IsOwn(pair.service.Assembly) && !pair.service.ContainsGenericParameters)
-                .GroupBy(pair => pair.service);
             foreach (var pair in pairs)
             {
                 try
@@ -77,10 +84,7 @@ namespace PrineMex
                     // An interface of several classes is handed on as their collection (e.g. the LEC message
                     // handler factory takes every IMessageHandler); alone it is not registered.
                     if (pair.Count() > 1)
-                    {
-                        members.AddRange(pair.Select(p => p.type).Where(type => !members.Contains(type)));
                         container.Collection.Register(pair.Key, pair.Select(p => p.type).Where(type => !leftOut.Contains(type)));
-                    }
                     else
                         container.Register(pair.Key, pair.Single().type);
                 }

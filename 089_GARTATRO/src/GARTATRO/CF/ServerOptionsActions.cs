@@ -27,12 +27,7 @@ namespace LS.CF
         {
             HttpContext context = HttpContext.Current;
             action = (context.Request["action"] ?? "").ToLowerInvariant();
-            scanServers = DB.ExecuteDataset("SELECT Servername, IsAutoUpdateFetcher, enableWarrantyScanning FROM tsysASServers ORDER BY Servername").Rows.Cast<DataRow>()
-                .Select(r => new ScanServer
-                {
-                    ServerName = r["Servername"].ToString(), IsAutoUpdateFetcher = Utils.FixDbNull<bool>(r["IsAutoUpdateFetcher"]),
-                    EnableWarrantyScanning = Utils.FixDbNull<bool>(r["enableWarrantyScanning"])
-                }).ToList();
+            scanServers = new Controllers.ScanServerController().GetScanServers().OrderBy(s => s.ServerName, StringComparer.InvariantCultureIgnoreCase).ToList();
             fetchers = scanServers;
             scanServerCount = scanServers.Count;
             currentServerName = context.Request["server"] ?? context.Request["servername"] ?? "";
@@ -130,10 +125,16 @@ namespace LS.CF
         /// <summary>The server's maintenance hours, else the installation's (AutoUpdateConfig's start, an hour long).</summary>
         private static DateRange MaintenanceWindow(string server)
         {
+            return StoredMaintenanceWindow(server) ?? DefaultMaintenanceWindow();
+        }
+
+        /// <summary>The server's own maintenance hours (an hour long when no end is set), or null when it has none.</summary>
+        internal static DateRange StoredMaintenanceWindow(string server)
+        {
             DataTable window = DB.ExecuteDataset("SELECT AvailableUpdateInstallationTimeFrameStart, AvailableUpdateInstallationTimeFrameEnd FROM tblAssets_ServerConfig WHERE Servername = @p1",
                 DB.NewDBParameter("@p1", server));
             if (window.Rows.Count == 0 || window.Rows[0][0] == DBNull.Value)
-                return DefaultMaintenanceWindow();
+                return null;
             var start = (DateTime)window.Rows[0][0];
             return new DateRange(start, window.Rows[0][1] == DBNull.Value ? start.AddHours(1) : (DateTime)window.Rows[0][1]);
         }

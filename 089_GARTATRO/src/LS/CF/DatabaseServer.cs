@@ -24,12 +24,7 @@ namespace LS.CF
             HttpContext context = HttpContext.Current;
             var page = (Page)context.Handler;
 
-            servers = DB.ExecuteDataset("SELECT Servername, EnableAssetRecognition, enableWarrantyScanning FROM tsysASServers ORDER BY Servername").Rows.Cast<DataRow>()
-                .Select(r => new ScanServer
-                {
-                    ServerName = r["Servername"].ToString(), EnableAssetRecognition = Utils.FixDbNull<bool>(r["EnableAssetRecognition"]),
-                    EnableWarrantyScanning = Utils.FixDbNull<bool>(r["enableWarrantyScanning"])
-                }).ToList();
+            servers = new Controllers.ScanServerController().GetScanServers().OrderBy(s => s.ServerName, StringComparer.InvariantCultureIgnoreCase).ToList();
             string requested = context.Request["server"];
             ScanServer server = servers.FirstOrDefault(s => string.Equals(s.ServerName, requested, StringComparison.InvariantCultureIgnoreCase)) ?? servers.FirstOrDefault();
             serverName = server?.ServerName ?? "";
@@ -39,13 +34,7 @@ namespace LS.CF
             // The service's AutoUpdateType: Normal 1 and FullInstall 3 install updates.
             int type = Convert.ToInt32(DB.ExecuteScalar("SELECT COALESCE(MAX(AutoUpdateType), 0) FROM AutoUpdateConfig"));
             areAutoUpdatesEnabled = type == 1 || type == 3;
-            DataTable window = DB.ExecuteDataset("SELECT AvailableUpdateInstallationTimeFrameStart, AvailableUpdateInstallationTimeFrameEnd FROM tblAssets_ServerConfig WHERE Servername = @p1",
-                DB.NewDBParameter("@p1", serverName));
-            if (window.Rows.Count > 0 && window.Rows[0][0] != DBNull.Value)
-            {
-                var start = (DateTime)window.Rows[0][0];
-                autoUpdateMaintenancePeriod = new DateRange(start, window.Rows[0][1] == DBNull.Value ? start.AddHours(1) : (DateTime)window.Rows[0][1]);
-            }
+            autoUpdateMaintenancePeriod = ServerOptionsActions.StoredMaintenanceWindow(serverName) ?? autoUpdateMaintenancePeriod;
             autoUpdateHistoryCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM glidr.ls_as_autoupdater_history"));
             hasCloudConfiguration = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysCloudConfiguration")) > 0;
 
