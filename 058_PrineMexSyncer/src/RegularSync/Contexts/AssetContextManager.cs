@@ -4,7 +4,6 @@ using static Ralvorix.Asset.GRPC.SyncAsset;
 using Ralvorix.Model.Asset;
 using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.EntityMappers;
-using PrineMex.Syncer.Extensions;
 using PrineMex.Syncer.GrpcSender;
 using PrineMex.Syncer.RegularSync.ChangeTracking;
 using PrineMex.Syncer.RegularSync.SendPolicies.Factory;
@@ -32,7 +31,7 @@ namespace PrineMex.Syncer.RegularSync.Contexts
         /// </summary>
         protected override IEnumerable<IGrouping<string, ChangeTrackingEntity>> OrderEntities(IEnumerable<IGrouping<string, ChangeTrackingEntity>> entitiesInContext)
         {
-            return entitiesInContext.OrderWithOrderList(_rootEntitiesInOrder, defaultValue: -1);
+            return entitiesInContext.OrderBy(g => _rootEntitiesInOrder.IndexOf(g.Key));
         }
 
         protected override object ParseEntity(object entity, string entityName, GrpcHeadersData headers)
