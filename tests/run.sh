@@ -7,5 +7,7 @@ eval "$(tests/mail/start-dovecot.sh)"
 eval "$(tests/snmp/start-snmpd.sh)"
 eval "$(stubs/SqlServer/start.sh)"
 trap 'kill "$(cat "$ENTERPRISE_SSHD_PIDFILE")" "$(cat "$ENTERPRISE_MAIL_PIDFILE")" "$(cat "$ENTERPRISE_SNMPD_PIDFILE")" 2>/dev/null || true; stubs/SqlServer/start.sh stop >/dev/null 2>&1 || true' EXIT
-dotnet build Enterprise.slnx
-dotnet test Enterprise.slnx --no-build
+dotnet build Enterprise.slnx -nodeReuse:false
+dotnet build-server shutdown >/dev/null 2>&1 || true   # the build's compiler servers are not needed by the tests
+# --blame: a test host that crashes names the test that was running.
+dotnet test Enterprise.slnx --no-build --blame
