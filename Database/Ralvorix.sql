@@ -1332,6 +1332,7 @@ CREATE TABLE [Recognition].[DeviceFingerPrint] (
     [Data] VARCHAR(20) NOT NULL,
     [IsDirty] bit NOT NULL,
     [LastChanged] DATETIME2(0) NOT NULL,
+    [DeviceId] uniqueidentifier NULL,
     CONSTRAINT [PK_DeviceFingerPrint] PRIMARY KEY ([Id])
 );
 GO
@@ -3644,7 +3645,7 @@ CREATE TABLE [dbo].[LinuxMemoryDevice] (
     [Speed] nvarchar(20) NULL,
     [Manufacturer] nvarchar(40) NULL,
     [SerialNumber] nvarchar(20) NULL,
-    [LastChanged] varbinary(max) NOT NULL,
+    [LastChanged] datetime NOT NULL,
     [DeviceName] nvarchar(max) NULL,
     CONSTRAINT [PK_LinuxMemoryDevice] PRIMARY KEY ([ID]),
     CONSTRAINT [FK_LinuxMemoryDevice_ASSETS_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE
@@ -8250,7 +8251,8 @@ CREATE TABLE [dbo].[CloudConfiguration] (
     [TdsConnectionString] nvarchar(max) NULL,
     [UserDomain] nvarchar(max) NULL,
     [UserName] nvarchar(max) NULL,
-    [UseSplittedCloudPushJob] nvarchar(max) NULL
+    [UseSplittedCloudPushJob] nvarchar(max) NULL,
+    [RefreshLicenseTokenStatus] int NULL
 );
 GO
 
@@ -14485,21 +14487,34 @@ CREATE TABLE [dbo].[TsysConfig] (
 );
 GO
 
+-- The console writes the credentials (the application ids as GUIDs); the service's credential cache reads every
+-- column (SELECT *): the secret columns (JsonKey, ApiKey, CertificateThumbprint) encoded under KeyHash like Password,
+-- the SNMPv3 digest/privacy numbers, the SSH sub type and an AWS credential's region (none: any region).
 CREATE TABLE [dbo].[tsysCredentials] (
     [ApiURL] nvarchar(max) NULL,
-    [AzureApplicationID] int NULL,
+    [AzureApplicationID] uniqueidentifier NULL,
     [Blank] bit NULL,
     [CredID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Credname] nvarchar(max) NULL,
     [Credtype] int NULL,
     [Flags] tinyint NULL,
     [GlobalKey] bit NULL,
-    [IntuneApplicationID] int NULL,
+    [IntuneApplicationID] uniqueidentifier NULL,
     [KeyHash] int NULL,
     [Password] nvarchar(max) NULL,
     [Password2] nvarchar(max) NULL,
     [SSHKey] nvarchar(max) NULL,
-    [Username] nvarchar(max) NULL
+    [Username] nvarchar(max) NULL,
+    [IsCredentialComplete] bit NULL,
+    [AuthenticationDigest] int NOT NULL DEFAULT 0,
+    [PrivacyProtocol] int NOT NULL DEFAULT 0,
+    [JsonKey] nvarchar(max) NULL,
+    [ApiKey] nvarchar(max) NULL,
+    [Context] nvarchar(max) NULL,
+    [CloudId] nvarchar(max) NULL,
+    [CertificateThumbprint] nvarchar(max) NULL,
+    [SshSubType] int NULL,
+    [AwsRegionCode] nvarchar(50) NULL
 );
 GO
 
@@ -15085,7 +15100,14 @@ CREATE TABLE [dbo].[tsysPackages] (
     [ShutdownOption] int NULL,
     [ShutdownTime] int NULL,
     [Timeout] int NULL,
-    [Rescan] bit NULL
+    [Rescan] bit NULL,
+    -- The package editor's (deployment/DeploymentActions.aspx) further columns, as the service's SYSTEMPACKAGES has them.
+    [Description] nvarchar(max) NULL,
+    [RunMode] int NULL,
+    [Createdby] nvarchar(100) NULL,
+    [ChangedBy] nvarchar(100) NULL,
+    [Created] datetime NULL,
+    [Lastchanged] datetime NULL
 );
 GO
 
@@ -15128,7 +15150,10 @@ CREATE TABLE [dbo].[tsysPackageSteps] (
     [Parameters] nvarchar(max) NULL,
     [MSIParameters] nvarchar(max) NULL,
     [MSIName] nvarchar(max) NULL,
-    [MSIVersion] nvarchar(max) NULL
+    [MSIVersion] nvarchar(max) NULL,
+    -- The package editor's step name and its "Edit mode" (the command line edited by hand).
+    [StepName] nvarchar(max) NULL,
+    [EditMode] bit NULL
 );
 GO
 
@@ -16031,6 +16056,8 @@ WHERE r.Name = N'Administrator';
 GO
 -- Asset states: the code counts State = 1 as active.
 INSERT INTO tblState (State, Statename) VALUES (1, N'Active');
+-- Offline (2): the state the JSON import gives an imported Exchange server's new asset (told nowhere: the next free number).
+INSERT INTO tblState (State, Statename) VALUES (2, N'Offline');
 GO
 -- The dashboard widgets WebUser puts on a new user's tabs (their names and pages are told nowhere: placeholders, loaded lazily
 -- from a page that does not exist).
@@ -16156,7 +16183,24 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (211, N'BlackBox', N'', N'', N''),
 (212, N'XenCenter', N'', N'', N''),
 (213, N'HyperVHost', N'', N'', N''),
-(214, N'Device', N'', N'', N'');
+(214, N'Device', N'', N'', N''),
+(215, N'Windows Server', N'', N'', N''),
+(216, N'HoloLens', N'', N'', N''),
+(217, N'Tablet', N'', N'', N''),
+(218, N'iMac', N'', N'', N''),
+(219, N'Apple Mac Virtual Machine', N'', N'', N''),
+(220, N'Raspberry Pi', N'', N'', N''),
+(221, N'PLC', N'', N'', N''),
+(222, N'HVAC System', N'', N'', N''),
+(223, N'Telephone Phone Set', N'', N'', N''),
+(224, N'Beamer', N'', N'', N''),
+(225, N'Desktop', N'', N'', N''),
+(226, N'DVR', N'', N'', N''),
+(227, N'HVAC Thermostat', N'', N'', N''),
+(228, N'Media Sharing Device', N'', N'', N''),
+(229, N'Digital Billboard', N'', N'', N''),
+(230, N'Manager Group', N'', N'', N''),
+(231, N'Management Pack Device', N'', N'', N'');
 GO
 
 -- The package shares the deployers read (DeploymentConfig.GetShareName): an asset's is the share of the IP range location

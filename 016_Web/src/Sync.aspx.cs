@@ -9,6 +9,8 @@ using LS.Models;
 using LS.Utility;
 using LS.Controllers;
 using LS.Models.Cloud;
+// LS.Constants (the markup's constants) derives from LS.Utility.Constants; both namespaces are imported here.
+using Constants = LS.Utility.Constants;
 
 // ReSharper disable once CheckNamespace
 public partial class configuration_LinkWithCloudSite_Sync : LS.NoViewStatePage

@@ -58,7 +58,7 @@ namespace PrineMex.IBL
         /// <param name="ipAddress">ip address, in some cases such as registry scan the device name is scanned for this value</param>
         /// <param name="scanReference">GUID on ScanProgress</param>
         /// <param name="dbAction">action to perform database add or delete</param>
-        void ProcessScanQueueDbOnly(ScanProgressType scanType, ScannedBy scanningType, string ipAddress, string scanReference, DbAction dbAction);
+        void ProcessScanQueueDbOnly(ScanProgressType scanType, ScannedBy scanningType, string ipAddress, string scanReference, DbAction dbAction = DbAction.Insert);
 
         /// <summary>
         /// Checks if the console scan type is busy with scanning

@@ -1,5 +1,5 @@
 using Ralvorix.EF.Toolkit;
-using Ralvorix.IpTools;
+using PrineMex.Utilities.IpAddresses;
 using PrineMex.Domain;
 using PrineMex.Domain.AzureScanning;
 using PrineMex.Domain.Enums;
@@ -150,7 +150,7 @@ public partial class AzureScanningManager : IAzureScanningManager
 		LogAzure($"Try get system credential for resourceGroup {resourceGroup.Name} with assetId {resourceGroup.AssetId}");
 		// The first Azure app credential by order is used, leaving out the default identity entry.
 		SystemCredential? systemCredential = (from c in scanConfig.CredentialManager.GetCredentialsForType(CredentialType.AzureApp).OrderBy((ICredential c) => c.Order)
-			select (SystemCredential)c into c
+			select new SystemCredential(c) into c
 			where !(c.Username == "AzureDefaultIdentity")
 			select c).FirstOrDefault();
 		if (systemCredential == null)
@@ -170,9 +170,9 @@ public partial class AzureScanningManager : IAzureScanningManager
 		}
 		List<string> list = new List<string>();
 		Exception? ex = null;
-		// Indirect scanning is switched on before saving, even if it is not active on this server;
-		// the result turns on hybrid state changes.
-		bool hybridMode = scanConfig.MakeActiveIndirect(ScannedBy.AzureVM, forceEvenIfNotActiveOnServer: true);
+		// This server's make-active-indirect setting (on while its row is not loaded); the result
+		// turns on hybrid state changes.
+		bool hybridMode = scanConfig.MakeActiveIndirect(ScannedBy.AzureVM, defaultActivation: true);
 		try
 		{
 			// The caller's context is passed in, so all groups and the later sub-item save share
@@ -529,7 +529,7 @@ public partial class AzureScanningManager : IAzureScanningManager
 					item.AssetId = assetId;
 					item.Asset = null;
 					indirectScanRepository.AddOrUpdateAndSave(assetId, ScannedBy.AzureVM, dbContext, now);
-					assetMacAddressRepository.MarkLastSeenByScanType(item.GetMacAddresses(), ScannedBy.AzureVM, wasSeen: true, dbContext);
+					assetMacAddressRepository.MarkLastSeenByScanType(item.GetMacAddresses(), ScannedBy.AzureVM, wasFound: true, dbContext);
 				}
 				// Agent-owned VMs keep their asset untouched; only the indirect scan and MAC
 				// last-seen marks are recorded.
@@ -556,7 +556,7 @@ public partial class AzureScanningManager : IAzureScanningManager
 				assetRepository.UpdateAndSave(asset, dbContext);
 			}
 			indirectScanRepository.AddOrUpdateAndSave(asset.Id, ScannedBy.AzureVM, dbContext, now);
-			assetMacAddressRepository.MarkLastSeenByScanType(item.GetMacAddresses(), ScannedBy.AzureVM, wasSeen: true, dbContext);
+			assetMacAddressRepository.MarkLastSeenByScanType(item.GetMacAddresses(), ScannedBy.AzureVM, wasFound: true, dbContext);
 			item.Asset = asset;
 		}
 	}
@@ -593,9 +593,8 @@ values(@assetId, 1, 4, 'A020', '', 'Scanned by Azure Scanner (Agentless)', getda
 	private Asset FindDuplicateAsset(Asset? duplicateCandidate, Func<Asset> getNewAsset, IDbContext c, bool hybridMode, DateTime now)
 	{
 		Asset newAsset = getNewAsset();
-		// Lookup order: matched previous asset, then the unique key, then a non-blank MAC, leaving
-		// out deleted assets.
-		Asset? asset = duplicateCandidate ?? assetRepository.GetAssetByAssetUnique(newAsset.AssetUnique, c) ?? ((!string.IsNullOrWhiteSpace(newAsset.Mac)) ? assetRepository.GetAssetByMacAddress(newAsset.Mac, c, includeDeleted: false) : null);
+		// Lookup order: matched previous asset, then the unique key, then a non-blank MAC.
+		Asset? asset = duplicateCandidate ?? assetRepository.GetAssetByAssetUnique(newAsset.AssetUnique, c) ?? ((!string.IsNullOrWhiteSpace(newAsset.Mac)) ? assetRepository.GetAssetByMacAddress(newAsset.Mac, c) : null);
 		if (asset != null)
 		{
 			// When a VM meets an existing Linux asset or one of type -1, its name, type and domain

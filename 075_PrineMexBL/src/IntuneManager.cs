@@ -24,7 +24,6 @@ using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.HttpClient;
 using PrineMex.Utilities.MacAddresses;
-using PrineMex.Utilities.Version;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -174,7 +173,7 @@ namespace PrineMex.BL
                             _assetMacAddressRepository.MarkLastSeenByScanType(
                                 new[] { device.WiFiMacAddress },
                                 ScannedBy.Intune,
-                                makeIndirect: true,
+                                wasFound: true,
                                 dbContext: dbContext);
                         }
 
@@ -209,7 +208,7 @@ namespace PrineMex.BL
                         _assetMacAddressRepository.MarkLastSeenByScanType(
                             new[] { device.WiFiMacAddress },
                             ScannedBy.Intune,
-                            makeIndirect: true,
+                            wasFound: true,
                             dbContext: dbContext);
                     }
                     else
@@ -233,9 +232,9 @@ namespace PrineMex.BL
                         _recognitionManager.UpdateDeviceData(
                             new CaptureDetailsData(
                                 CaptureProtocol.DeviceRecognitionInputData,
-                                source: 0,
+                                0,
                                 JsonConvert.SerializeObject(data),
-                                passiveModelRequired: true),
+                                true),
                             device.Asset.Mac,
                             dbContext);
                     }
@@ -585,7 +584,7 @@ namespace PrineMex.BL
 
             // Sorting by lowercased display name picks the same credential each time when several
             // share the application id.
-            var cred = creds?.Select(c => c.ToSystemCredential()).OrderBy(x => x.Display.ToLowerInvariant()).FirstOrDefault(x => x.IntuneApplicationId == appId);
+            var cred = creds?.Select(c => c.ToSystemCredential()).OrderBy(x => x.Name.ToLowerInvariant()).FirstOrDefault(x => x.IntuneApplicationId == appId);
 
             if (cred == null)
             {

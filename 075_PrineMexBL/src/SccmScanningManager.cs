@@ -33,7 +33,6 @@ using PrineMex.Utilities.Filters;
 using PrineMex.Utilities.HttpClient;
 using PrineMex.Utilities.MacAddresses;
 using PrineMex.Utilities.Strings;
-using Ralvorix.Scanning.Models;
 using System.Data.Common;
 using PrineMex.Utilities.Exceptions;
 using System.Diagnostics.CodeAnalysis;
@@ -644,7 +643,7 @@ namespace PrineMex.BL
                         break;
 
                     default:
-                        var cleanedSoftwareName = MyStrings.CleanSoftwareName(softwareFromWMI.DisplayName, softwareFromWMI.Version, null);
+                        var cleanedSoftwareName = MyStrings.CleanSoftwareName(softwareFromWMI.DisplayName, softwareFromWMI.Version);
                         currentSoftwareId = GetSoftwareUniId(cleanedSoftwareName, softwareFromWMI.Publisher, asset.Assettype);
                         break;
                 }
@@ -1135,7 +1134,7 @@ namespace PrineMex.BL
             // Asset types without a software history type get -1 without calling the software
             // manager.
             if (historyTypeFromAssettype != -1)
-                softwareId = _softwareUniManager.GetSoftwareUniId(itemName, assetType == AssetTypes.WindowNTPC ? publisher : null, historyTypeFromAssettype);
+                softwareId = _softwareUniManager.GetSoftwareUniId(itemName, assetType == AssetTypes.WindowNTPC ? publisher : null, historyTypeFromAssettype, null);
             return softwareId;
         }
 

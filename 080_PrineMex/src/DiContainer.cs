@@ -108,6 +108,8 @@ namespace PrineMex
             container.Register<IDateTimeService, DateTimeService>();
             container.Register<IDbContextFactory>(() => new DbContextFactory());
             container.Register<IDataEncryption>(() => new DataEncryption());
+            // The Linux scan's log (several classes implement IScanLogging: the Linux scanning client takes the scan logger).
+            container.Register<Ralvorix.Scanning.IScanLogging, Ralvorix.Scanning.ScanLogger>();
             container.Register<Ralvorix.WarrantyScanning.Interfaces.IDellWarrantyApiClient>(() => new Ralvorix.WarrantyScanning.Dell.DellWarrantyApiClient(container.GetInstance<Utilities.HttpClient.IHttpClientFactory>()));
             // Three classes give the encoded licence: the fullest (tsysconfig's key, as the console saves it) is used.
             container.Register<Utilities.License.LicenseFactories.IEncodedLicenseInformationSource, BL.Licenses.LicenseFactories.TsysConfigLicenseInformationSource>();
@@ -118,6 +120,8 @@ namespace PrineMex
             container.Register(() => new System.Collections.Concurrent.ConcurrentQueue<Utilities.BaseClasses.EventAlert>());
             // The named application locks on the service's database (the LEC credential and scan-option handlers take them).
             container.Register<Utilities.DistributedLocking.IDistributedLockProvider>(() => new Utilities.DistributedLocking.SqlDistributedLockProvider(DB.Instance.ConnectionString));
+            // The recognition service client's options: its user agent names the service's version.
+            container.Register(() => new SA.Recognition.RecognitionApiCommunicatorOptions(typeof(DiContainer).Assembly.GetName().Version?.ToString()));
 
             var jobs = new List<Registration>();
             foreach (var jobType in jobTypes.ToList())

@@ -27,5 +27,10 @@ namespace PrineMex.ISA
         /// Tells whether the region code is one this agent accepts.
         /// </summary>
         bool IsValidRegion(string regionCode);
+
+        /// <summary>
+        /// Tells whether a credential limited to credentialRegionCode (none: any region) may scan the region.
+        /// </summary>
+        bool IsValidRegionCredential(string regionCode, string credentialRegionCode);
     }
 }

@@ -288,6 +288,15 @@ namespace PrineMex.SA
         }
 
         /// <summary>
+        ///     Checks if a credential limited to a region (or to none) may scan the provided region
+        /// </summary>
+        public bool IsValidRegionCredential(string regionCode, string credentialRegionCode)
+        {
+            return IsValidRegion(regionCode)
+                   && (string.IsNullOrEmpty(credentialRegionCode) || string.Equals(regionCode, credentialRegionCode, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
         ///     Gets the AWS credentials from access & secret keys
         /// </summary>
         /// <param name="accessKey">Credential To identify AWS account </param>

@@ -173,11 +173,13 @@ public static class EdgeEndpoints
             EnvironmentName = "Live", ReleasedOn = DateTime.UtcNow.Date } });
 
         // OAuth client credentials (form or JSON): any client id and secret are taken unless --ClientId/--ClientSecret name one.
-        app.MapPost("/oauth/token", async (HttpRequest request, EdgeStore store, IConfiguration configuration) =>
+        app.MapPost("/oauth/token", async (HttpRequest request, EdgeStore store, IConfiguration configuration, DeviceSignInStore signIns) =>
         {
             var fields = request.HasFormContentType
                 ? (await request.ReadFormAsync()).ToDictionary(f => f.Key, f => (string)f.Value)
                 : JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(await new StreamReader(request.Body).ReadToEndAsync()).ToDictionary(f => f.Key, f => f.Value.ToString());
+            if (fields.TryGetValue("grant_type", out var grant) && grant == DeviceSignInEndpoints.DeviceCodeGrant)
+                return DeviceSignInEndpoints.Token(fields, signIns, store);
             fields.TryGetValue("client_id", out var clientId);
             fields.TryGetValue("client_secret", out var clientSecret);
             if (string.IsNullOrEmpty(clientId) || string.IsNullOrEmpty(clientSecret)

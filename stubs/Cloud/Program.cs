@@ -4,7 +4,7 @@
 // certificate is self-signed, made at start, so the service runs with LecSkipCertificates.
 // GET /received[?service=Asset|AsServer|Scanning|AssetCommon|Configuration|InstallationData|ScanningQueue], /syncs, /errors and /pending show
 // what it holds. Edge.cs adds what the cloud-link agent (LEC) calls. Start: dotnet Cloud.dll [--Port 5443]
-// [--EdgeCommands commands.json] [--ClientId id --ClientSecret secret] [--MinimumServiceVersion 1.0.0.0]
+// [--EdgeCommands commands.json] [--ClientId id --ClientSecret secret] [--MinimumServiceVersion 1.0.0.0] [--HttpPort 5480]
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -18,10 +18,14 @@ builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, p
     listen.Protocols = HttpProtocols.Http1AndHttp2;
     listen.UseHttps(SelfSignedCertificate());
 }));
+// The user sign-in (DeviceSignIn.cs) for the web console on Mono, which doesn't trust the self-signed certificate.
+if (builder.Configuration.GetValue<int?>("HttpPort") is int httpPort)
+    builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, httpPort));
 builder.Services.AddGrpc();
 builder.Services.AddSingleton<CloudStore>();
 builder.Services.AddSingleton<EdgeStore>();
 builder.Services.AddSingleton<InstallationState>();
+builder.Services.AddSingleton<DeviceSignInStore>();
 
 var app = builder.Build();
 app.MapGrpcService<SyncService>();
@@ -33,6 +37,7 @@ app.MapGrpcService<ConfigurationService>();
 app.MapGrpcService<InstallationDataStatusService>();
 app.MapGrpcService<ScanningQueueStatusService>();
 app.MapEdge();
+app.MapDeviceSignIn();
 app.MapGet("/received", (CloudStore store, string service) =>
     store.Entities(service).Select(e => new { e.Service, e.EntityName, e.EntityKey, e.Action, e.SyncType, data = Convert.ToBase64String(e.Data) }));
 app.MapGet("/syncs", (CloudStore store) => store.Syncs());

@@ -29,7 +29,7 @@ namespace Enterprise.Tests
     /// </summary>
     public class LinuxOrchestratorTests
     {
-        private static LinuxScanningClient Client()
+        internal static LinuxScanningClient Client()
         {
             var common = new CommonCommandsValidator();
             var pci = new PciCardParsersCommon();

@@ -6,7 +6,7 @@
     /// <summary>
     /// configuration_linkwithcloudsite_linkwithcloudsiteactions_aspx
     /// </summary>
-    public class configuration_linkwithcloudsite_linkwithcloudsiteactions_aspx : global::configuration_LinkWithCloudSite_LinkWithCloudSiteActions, System.Web.IHttpHandler {
+    public class configuration_linkwithcloudsite_linkwithcloudsiteactions_aspx : global::configuration_LinkWithCloudSite_LinkWithCloudSiteActions, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         #pragma warning disable 0414
 

@@ -4,7 +4,7 @@ using PrineMex.IDL.Base;
 
 namespace PrineMex.IDL.ScanningTargets
 {
-    public interface IAzureScanningTargetRepository : IRepositoryBase<AzureScanningTarget>
+    public interface IAzureScanningTargetRepository : IScanningTargetRepository<AzureScanningTarget>
     {
         List<AzureScanningTarget> GetByServerName(string serverName, IDbContext context);
     }

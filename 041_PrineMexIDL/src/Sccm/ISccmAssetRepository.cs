@@ -7,8 +7,8 @@ namespace PrineMex.IDL.Sccm
 {
     public interface ISccmAssetRepository : IRepositoryBase<SccmAsset>
     {
-        SccmAsset FindByAssetId(int id, IDbContext context);
-        List<SccmAsset> GetAssetsByServer(int sccmServerId, IDbContext context);
+        SccmAsset FindByAssetId(int id, IDbContext context = null);
+        List<SccmAsset> GetAssetsByServer(int sccmServerId, IDbContext context = null);
         /// <summary>
         /// Loads the children of the given asset into the instance passed in, rather than returning
         /// a new one.

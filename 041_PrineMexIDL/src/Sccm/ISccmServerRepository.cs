@@ -10,6 +10,6 @@ namespace PrineMex.IDL.Sccm
         /// <summary>
         /// FetchType sets how much related data gets loaded with the server.
         /// </summary>
-        SccmServer GetByNameAndDomain(string name, string domain, FetchType fetchType, IDbContext context);
+        SccmServer GetByNameAndDomain(string name, string domain, FetchType fetchType, IDbContext context = null);
     }
 }

@@ -10,6 +10,6 @@ namespace PrineMex.IDL.Sccm
         /// <summary>
         /// Returns every site belonging to one server.
         /// </summary>
-        List<SccmSite> GetSitesByServer(int sccmServerId, IDbContext context);
+        List<SccmSite> GetSitesByServer(int sccmServerId, IDbContext context = null);
     }
 }

@@ -38,5 +38,8 @@ public enum CaptureProtocol
 	LinuxSSH = 1 << 26,
 	Esxi = 1 << 27,
 	VCenter = 1 << 28,
-	GreTunneled = 1 << 29
+	GreTunneled = 1 << 29,
+	// The Intune V2 scan's name for Intune's bit; the older Intune scan's device data (told nowhere: the next free bit).
+	MsIntune = Intune,
+	DeviceRecognitionInputData = 1 << 30
 }

@@ -29,5 +29,9 @@ namespace PrineMex.IBL.Azure
         /// Stops scanning for the given scan server.
         /// </summary>
         void Interrupt(string scanServer, IAzureScanningTargetRepository azureScanningTargetRepository, IDbContextFactory dbContextFactory);
+        /// <summary>
+        /// Saves resource groups scanned elsewhere (a scan file the import hands in), as a scan's are saved.
+        /// </summary>
+        void HandleScanResult(List<ResourceGroup> resourceGroups, bool scanFromTimeConstraint, bool scanRequestedByUser);
     }
 }

@@ -135,5 +135,7 @@ public enum RecognitionQueuePriority
     // The names RecognitionQueueManager queues under: new items first, then changed ones, then expired ones.
     VeryHigh = New,
     High = IsDirty,
+    // RecognitionManager's name for a fingerprint saved new or changed.
+    Normal = IsDirty,
     Low = Rescan
 }

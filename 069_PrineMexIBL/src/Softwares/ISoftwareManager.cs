@@ -41,7 +41,7 @@ namespace PrineMex.IBL.Softwares
         /// Gets all of the <see cref="SysAntivirus"/> from the database
         /// </summary>
         /// <param name="context">the database connection</param>
-        IList<SysAntivirus> GetAntivirusList(IDbContext context);
+        IList<SysAntivirus> GetAntivirusList(IDbContext context = null);
 
         /// <summary>
         /// Checks a software name against an antivirus signature

@@ -69,7 +69,7 @@ namespace PrineMex.DL.Infrastructure
         void UpdateAsServersUpdateDate(IDB db, IDbConnection connection);
         void ClearQueueForServer(IDB db, IDbConnection connection, string server);
         object GetSadduserColumn(IDB db, IDbConnection connection);
-        DataTable GetAdUserByEmail(IDB db, string email);
+        DataTable GetAdUserByEmail(IDatabase db, string email);
         void AddMissingTSysASServersDisabledADColumns(IDB db, IDbConnection connection);
         void InsertMissingDefaultGroups(IDB db, IDbConnection connection);
         void InsertMissingTblAssetCustom(IDB db, IDbConnection connection);

@@ -329,7 +329,7 @@ namespace PrineMex.DL.Infrastructure
 			return db.ExecuteScalar(connection, "SELECT lastangenttime FROM tblassets");
 		}
 
-		public virtual DataTable GetAdUserByEmail(IDB db, string email)
+		public virtual DataTable GetAdUserByEmail(IDatabase db, string email)
 		{
 			// When several users share an address, the one with the lowest userid wins. The same
 			// lowercase rule as the count above applies to the parameter.

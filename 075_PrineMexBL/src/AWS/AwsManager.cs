@@ -619,7 +619,7 @@ public partial class AwsManager : IAwsManager {
          // wins, so the choice is stable between runs.
          var awsCredential = credentials
             .Union(standardCredentials)
-            .Select(c => (SystemCredential)c)
+            .Select(c => c.ToSystemCredential())
             .OrderBy(x => x.Id)
             .FirstOrDefault(x => awsServiceAgent.IsValidRegionCredential(container.RegionCode, x.AwsRegionCode));
 
@@ -638,8 +638,8 @@ public partial class AwsManager : IAwsManager {
       // Throws when a scanned container has a null Instances list.
       var scannedInstances = scannedContainers.SelectMany(x => x.Instances).ToList();
       var assetUniquesInScan = new List<string>();
-      assetUniquesInScan.AddRange(scannedInstances.Select(x => x.AwsAssetUnique));
-      assetUniquesInScan.AddRange(scannedContainers.Select(x => x.AwsAssetUnique));
+      assetUniquesInScan.AddRange(scannedInstances.Select(AwsInstanceAssetUnique));
+      assetUniquesInScan.AddRange(scannedContainers.Select(AwsContainerAssetUnique));
 
       foreach (var asset in assets) {
          // Key comparison ignores case.
@@ -846,11 +846,11 @@ public partial class AwsManager : IAwsManager {
    private static void AssociateExistingAmiWithInstanceOrAddNewAmi(IEnumerable<Ami> amis, IList<Ami> dbAmis, Instance item) {
       // Only images found in this scan are linked; an instance whose image is absent keeps
       // whatever Ami it had.
-      var existingAmi = amis.FirstOrDefault(x => x.AwsAmiId == item.AmiId);
+      var existingAmi = amis.FirstOrDefault(x => x.ImageId == item.ImageId);
       if (existingAmi == null) {
          return;
       }
-      Ami firstOrDefault = dbAmis.FirstOrDefault(x => x.AwsAmiId == existingAmi.AwsAmiId);
+      Ami firstOrDefault = dbAmis.FirstOrDefault(x => x.ImageId == existingAmi.ImageId);
       if (firstOrDefault == null) {
          // New images go into the shared list so later instances reuse the same object and no
          // duplicate is inserted.
@@ -885,9 +885,9 @@ public partial class AwsManager : IAwsManager {
    }
 
    private static void AssociateExistingHostWithInstanceOrAddNewHost(List<Host> hosts, IList<Host> dbHosts, Instance item) {
-      // Host ids are compared ignoring case here but exactly against stored hosts below; a null
-      // Placement throws.
-      var detectedAwsHost = hosts.FirstOrDefault(x => x.HostId.Equals(item.Placement.HostId, StringComparison.OrdinalIgnoreCase));
+      // The scanned host is the one that lists the instance (instance ids compared ignoring case); host ids are
+      // compared exactly against stored hosts below.
+      var detectedAwsHost = hosts.FirstOrDefault(x => x.InstanceIds.Contains(item.InstanceId, StringComparer.OrdinalIgnoreCase));
       if (detectedAwsHost == null) {
          return;
       }

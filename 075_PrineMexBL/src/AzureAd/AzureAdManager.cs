@@ -25,6 +25,8 @@ using PrineMex.Utilities.HttpClient;
 using PrineMex.Utilities.Strings;
 using Microsoft.EntityFrameworkCore;
 using OperatingSystem = PrineMex.Domain.OperatingSystem;
+using IContext = Ralvorix.EF.Toolkit.IDbContext;
+using Ralvorix.Scanning;
 
 namespace PrineMex.BL.AzureAd
 {
@@ -519,7 +521,7 @@ namespace PrineMex.BL.AzureAd
         private void SaveContainerRelations(AzureAdContainer dbContainer, AzureAdContainer newContainer, IDbContext context)
         {
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "SaveContainerRelations start", LoggingType.Internal);
-            List<IEnumerable<AzureAdObject>> azureAdObjects = Utils.Chunk(newContainer.AzureAdObjects, 100).ToList();
+            List<List<AzureAdObject>> azureAdObjects = Utils.Chunk(newContainer.AzureAdObjects, 100).ToList();
             int count = azureAdObjects.Count;
             // Progress is logged about ten times per run. For example, 250 chunks give log = 25,
             // so a line is written at chunks 25, 50, and so on up to 250. With fewer than 10
@@ -613,7 +615,7 @@ namespace PrineMex.BL.AzureAd
         void BulkInsertAndSaveAzureAdDevices(List<AzureAdDevice> devices, IDbContext context)
         {
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "BulkInsertAndSaveAzureAdDevices start", LoggingType.Internal);
-            List<IEnumerable<AzureAdDevice>> devicesChunks = Utils.Chunk(devices, 100).ToList();
+            List<List<AzureAdDevice>> devicesChunks = Utils.Chunk(devices, 100).ToList();
             int count = devicesChunks.Count;
             int log = count / 10;
             if (log < 1)
@@ -634,7 +636,7 @@ namespace PrineMex.BL.AzureAd
         void BulkInsertAndSaveAzureAdGroups(List<AzureAdGroup> groups, IDbContext context)
         {
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "BulkInsertAndSaveAzureAdGroups start", LoggingType.Internal);
-            List<IEnumerable<AzureAdGroup>> groupChunks = Utils.Chunk(groups, 100).ToList();
+            List<List<AzureAdGroup>> groupChunks = Utils.Chunk(groups, 100).ToList();
             int count = groupChunks.Count;
             int log = count / 10;
             if (log < 1)
@@ -655,7 +657,7 @@ namespace PrineMex.BL.AzureAd
         void BulkInsertAndSaveAzureAdUsers(List<AzureAdUser> users, IDbContext context)
         {
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "BulkInsertAndSaveAzureAdUsers start", LoggingType.Internal);
-            List<IEnumerable<AzureAdUser>> userChunks = Utils.Chunk(users, 100).ToList();
+            List<List<AzureAdUser>> userChunks = Utils.Chunk(users, 100).ToList();
             int count = userChunks.Count;
             int log = count / 10;
             if (log < 1)
@@ -742,7 +744,7 @@ namespace PrineMex.BL.AzureAd
         private void SaveAdGroupMemberships(AzureAdContainer dbContainer, AzureAdContainer newContainer)
         {
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "SaveAdGroupMemberships", LoggingType.Internal);
-            List<IEnumerable<AzureAdGroupMembership>> chunks = Utils.Chunk(newContainer.AzureAdGroupMemberships, 100).ToList();
+            List<List<AzureAdGroupMembership>> chunks = Utils.Chunk(newContainer.AzureAdGroupMemberships, 100).ToList();
             int count = chunks.Count;
             int log = count / 10;
             if (log < 1)
@@ -801,7 +803,7 @@ namespace PrineMex.BL.AzureAd
                     azureAdDevice.AssetId = azureAdDevice.Asset.Id;
                     // Operating-system rows are pointed at the asset id at once. For a new asset
                     // the id is still 0 at this point, and it is set again after the insert.
-                    azureAdDevice.Asset.Operatingsystems?.ForEach(o => o.AssetID = azureAdDevice.Asset.Id);
+                    azureAdDevice.Asset.Operatingsystems?.ForEach(o => o.AssetId = azureAdDevice.Asset.Id);
                 }
 
                 UpdateAsset(databaseDateTime, azureAdDevice);
@@ -810,14 +812,14 @@ namespace PrineMex.BL.AzureAd
                 // is inserted, and the id it receives is copied to the device and its OS rows.
                 if (azureAdDevice.Asset.Id > 0)
                 {
-                    azureAdDevice.Asset.Operatingsystems?.ForEach(o => o.AssetID = azureAdDevice.Asset.Id);
+                    azureAdDevice.Asset.Operatingsystems?.ForEach(o => o.AssetId = azureAdDevice.Asset.Id);
                     azureAdDevice.AssetId = azureAdDevice.Asset.Id;
                     _assetRepository.UpdateAndSave(azureAdDevice.Asset, context);
                 }
                 else
                 {
                     Asset asset = _assetRepository.AddAndSave(azureAdDevice.Asset, context);
-                    azureAdDevice.Asset.Operatingsystems?.ForEach(os => os.AssetID = asset.Id);
+                    azureAdDevice.Asset.Operatingsystems?.ForEach(os => os.AssetId = asset.Id);
                     azureAdDevice.AssetId = asset.Id;
                 }
             }
@@ -1330,7 +1332,7 @@ namespace PrineMex.BL.AzureAd
             {
                 using (IDbContext context = _dbContextFactory.Create())
                 {
-                    List<AzureAdObject> deviceObjects = _azureAdObjectRepository.GetAllAdObjectsDevices(context).Where(o => assetIds.Contains(o.AzureAdDevice.AssetId)).ToList();
+                    List<AzureAdObject> deviceObjects = _azureAdObjectRepository.GetAllAdObjectsDevices(context).Where(o => o.AzureAdDevice.AssetId is int assetId && assetIds.Contains(assetId)).ToList();
                     RemoveObjects(deviceObjects);
                 }
             }

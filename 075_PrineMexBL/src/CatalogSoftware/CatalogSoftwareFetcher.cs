@@ -35,12 +35,12 @@ namespace PrineMex.BL.CatalogSoftware
         private readonly int defaultLinuxNumberOfAssetsToProcessInOneBatch;
         private readonly IDbContextFactory dbContextFactory;
         private readonly IRecognitionApiCommunicator recognitionApiCommunicator;
-        private readonly IDatabase db;
+        private readonly IDB db;
         private readonly ICatalogSoftwareRepository catalogSoftwareRepository;
 
         private readonly IDateTimeService dateTimeService;
 
-        public CatalogSoftwareFetcher(IDateTimeService dateTimeService, IDbContextFactory dbContextFactory, IRecognitionApiCommunicator recognitionApiCommunicator, IDatabase db, ICatalogSoftwareRepository catalogSoftwareRepository)
+        public CatalogSoftwareFetcher(IDateTimeService dateTimeService, IDbContextFactory dbContextFactory, IRecognitionApiCommunicator recognitionApiCommunicator, IDB db, ICatalogSoftwareRepository catalogSoftwareRepository)
         {
             this.dateTimeService = dateTimeService ?? throw new ArgumentNullException(nameof(dateTimeService));
             this.dbContextFactory = dbContextFactory ?? throw new ArgumentNullException(nameof(dbContextFactory));
@@ -57,7 +57,7 @@ namespace PrineMex.BL.CatalogSoftware
         {
             // Every id must parse as an int. A FormatException is thrown here, before the method's
             // try block, so it reaches the caller.
-            return NormalizeSoftwareMarkedForRescanAsync(recognitionConfiguration, windowsAssetIds.Select(int.Parse).ToList(), GetRawWindowsSoftwareDataToNormalizeAsync, SaveCatalogSoftwareIdForWindowsSoftware, AssetTypes.All);
+            return NormalizeSoftwareMarkedForRescanAsync(recognitionConfiguration, windowsAssetIds.Select(int.Parse).ToList(), GetRawWindowsSoftwareDataToNormalizeAsync, SaveCatalogSoftwareIdForWindowsSoftware, AssetTypes.Windows);
         }
 
         public Task NormalizeLinuxSoftwareMarkedForRescan(List<string> linuxAssetIds, RecognitionConfiguration recognitionConfiguration)
@@ -80,16 +80,16 @@ namespace PrineMex.BL.CatalogSoftware
         public Task AddWindowsCatalogSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return NormalizeNewSoftwareAsync(recognitionConfiguration,
-                () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<Software>(), 
+                () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<SoftwareInlineInventory>(), 
                 (softwareIds, configuration) => GetWindowsSoftwareDataToNormalizeAsync(softwareIds, configuration, false),
-                SaveCatalogSoftwareIdForWindowsSoftware, AssetTypes.All);
+                SaveCatalogSoftwareIdForWindowsSoftware, AssetTypes.Windows);
         }
 
         private Task RecognizeRecentUpdatedWindowsSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return RecognizeRecentUpdatedSoftwareAsync<CatalogSoftware>(recognitionConfiguration, 72,
-                (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<Software>(daysToCheck),
-                (softwareIds, configuration) => GetWindowsSoftwareDataToNormalizeAsync(softwareIds, configuration, true), AssetTypes.All);
+                (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<SoftwareInlineInventory>(daysToCheck),
+                (softwareIds, configuration) => GetWindowsSoftwareDataToNormalizeAsync(softwareIds, configuration, true), AssetTypes.Windows);
         }
 
         public async Task AddAndUpdateLinuxCatalogSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
@@ -101,7 +101,7 @@ namespace PrineMex.BL.CatalogSoftware
         public Task AddLinuxCatalogSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return NormalizeNewSoftwareAsync(recognitionConfiguration,
-                () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<LinuxSoftware>(),
+                () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<SoftwareLinuxInventory>(),
                 (softwareIds, configuration) => GetLinuxSoftwareDataToNormalizeAsync(softwareIds, configuration, false),
                 SaveCatalogSoftwareIdForLinuxSoftware, AssetTypes.Linux);
         }
@@ -109,7 +109,7 @@ namespace PrineMex.BL.CatalogSoftware
         private Task RecognizeRecentUpdatedLinuxSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return RecognizeRecentUpdatedSoftwareAsync<CatalogSoftware>(recognitionConfiguration, 72,
-                (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<LinuxSoftware>(daysToCheck),
+                (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<SoftwareLinuxInventory>(daysToCheck),
                 (softwareIds, configuration) => GetLinuxSoftwareDataToNormalizeAsync(softwareIds, configuration, true), AssetTypes.Linux);
         }
 
@@ -122,7 +122,7 @@ namespace PrineMex.BL.CatalogSoftware
         public Task AddMacOsCatalogSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return NormalizeNewSoftwareAsync(recognitionConfiguration,
-                () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<MacApplication>(),
+                () => catalogSoftwareRepository.GetNewSoftwareIdsToNormalize<SoftwareMacOsInventory>(),
                 (softwareIds, configuration) => GetMacOsSoftwareDataToNormalizeAsync(softwareIds, configuration, false),
                 SaveCatalogSoftwareIdForMacOsSoftware, AssetTypes.Macintosh);
         }
@@ -130,7 +130,7 @@ namespace PrineMex.BL.CatalogSoftware
         private Task RecognizeRecentUpdatedMacOsSoftwareAsync(RecognitionConfiguration recognitionConfiguration)
         {
             return RecognizeRecentUpdatedSoftwareAsync<CatalogSoftware>(recognitionConfiguration, 72,
-                (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<MacApplication>(daysToCheck),
+                (daysToCheck) => catalogSoftwareRepository.GetExistingSoftwareIdsToNormalize<SoftwareMacOsInventory>(daysToCheck),
                 (softwareIds, configuration) => GetMacOsSoftwareDataToNormalizeAsync(softwareIds, configuration, true), AssetTypes.Macintosh);
         }
 
@@ -387,7 +387,7 @@ namespace PrineMex.BL.CatalogSoftware
                     // Arguments follow the same previous-then-new order used when relinking above.
                     // Links go from the id found in the map to the id remembered before
                     // reinsertion.
-                    catalogSoftwareRepository.ChangeCatalogSoftwareIdOnSoftware(db, software.AssetType, idCatalogSoftware, missingIdCatalogSoftware);
+                    catalogSoftwareRepository.ChangeCatalogSoftwareIdOnSoftware(db, (AssetTypes)software.AssetType, idCatalogSoftware, missingIdCatalogSoftware);
                     softwareInUse.Add(idCatalogSoftware);
                 }
             }
@@ -433,7 +433,7 @@ namespace PrineMex.BL.CatalogSoftware
             // software id.
             var allWindowsSoftwareLookup = catalogSoftwareRepository.GetRawWindowsSoftwareDataToNormalize(db, null, false, previousNormalizedWindowsSoftwareIds);
 
-            return recognitionApiCommunicator.GetCatalogSoftware(allWindowsSoftwareLookup, recognitionConfiguration, AssetTypes.All);
+            return recognitionApiCommunicator.GetCatalogSoftware(allWindowsSoftwareLookup, recognitionConfiguration, AssetTypes.Windows);
         }
 
         private void SaveCatalogSoftwareIdForWindowsSoftware(IList<CatalogSoftware> softwareCatalogs)
@@ -470,15 +470,15 @@ namespace PrineMex.BL.CatalogSoftware
             var windowsSoftwareLookup = catalogSoftwareRepository.GetRawWindowsSoftwareDataToNormalize(db, softwareIds, forceSendSoftwareData, null);
             // Timestamps are updated before the service call, so these ids are stamped even if the
             // call later fails.
-            catalogSoftwareRepository.UpdateTimestamps<Software>(db, softwareIds);
+            catalogSoftwareRepository.UpdateTimestamps<SoftwareInlineInventory>(db, softwareIds);
 
-            return recognitionApiCommunicator.GetCatalogSoftware(windowsSoftwareLookup, recognitionConfiguration, AssetTypes.All);
+            return recognitionApiCommunicator.GetCatalogSoftware(windowsSoftwareLookup, recognitionConfiguration, AssetTypes.Windows);
         }
 
         private Task<IList<CatalogSoftware>> GetLinuxSoftwareDataToNormalizeAsync(IList<int> softwareIds, RecognitionConfiguration recognitionConfiguration, bool forceSendSoftwareData)
         {
             var linuxSoftwareLookup = catalogSoftwareRepository.GetRawLinuxSoftwareDataToNormalize(db, softwareIds, forceSendSoftwareData, null);
-            catalogSoftwareRepository.UpdateTimestamps<LinuxSoftware>(db, softwareIds);
+            catalogSoftwareRepository.UpdateTimestamps<SoftwareLinuxInventory>(db, softwareIds);
 
             return recognitionApiCommunicator.GetCatalogSoftware(linuxSoftwareLookup, recognitionConfiguration, AssetTypes.Linux);
         }
@@ -486,7 +486,7 @@ namespace PrineMex.BL.CatalogSoftware
         private Task<IList<CatalogSoftware>> GetMacOsSoftwareDataToNormalizeAsync(IList<int> softwareIds, RecognitionConfiguration recognitionConfiguration, bool forceSendSoftwareData)
         {
             var macOsSoftwareLookup = catalogSoftwareRepository.GetRawMacOsSoftwareDataToNormalize(db, softwareIds, forceSendSoftwareData, null);
-            catalogSoftwareRepository.UpdateTimestamps<MacApplication>(db, softwareIds);
+            catalogSoftwareRepository.UpdateTimestamps<SoftwareMacOsInventory>(db, softwareIds);
 
             return recognitionApiCommunicator.GetCatalogSoftware(macOsSoftwareLookup, recognitionConfiguration, AssetTypes.Macintosh);
         }

@@ -11,7 +11,7 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.BL.CatalogSoftware;
 
 [CLSCompliant(false)]
-public class CatalogSoftwareManager : ICatalogSoftwareManager
+public partial class CatalogSoftwareManager : ICatalogSoftwareManager
 {
     private readonly IDateTimeService _dateTimeService;
     private readonly IRecognitionConfigurationManager _recognitionConfigurationManager;
@@ -40,9 +40,11 @@ public class CatalogSoftwareManager : ICatalogSoftwareManager
 
     public async Task NormalizeNewSoftware()
     {
-        RecognitionConfiguration recognitionConfiguration = await _recognitionConfigurationManager.GetOnlineCloudRecognitionConfiguration();
+        RecognitionConfiguration recognitionConfiguration = await _recognitionConfigurationManager.GetRecognitionConfigurationIfEnabled(_environment, null);
 
-        await _catalogSoftwareFetcher.NormalizeNewAttributes(recognitionConfiguration);
+        await _catalogSoftwareFetcher.AddWindowsCatalogSoftwareAsync(recognitionConfiguration);
+        await _catalogSoftwareFetcher.AddLinuxCatalogSoftwareAsync(recognitionConfiguration);
+        await _catalogSoftwareFetcher.AddMacOsCatalogSoftwareAsync(recognitionConfiguration);
     }
 
     public void MarkAssetSoftwareForRescan(string assetId, AssetTypes assetType)
@@ -55,7 +57,7 @@ public class CatalogSoftwareManager : ICatalogSoftwareManager
             // case matches and the call does nothing.
             switch (assetType,assetId)
             {
-                case (AssetTypes.Asset,_) when !_assetsToRescanCatalogSoftware.Contains(assetId):
+                case (AssetTypes.Windows,_) when !_assetsToRescanCatalogSoftware.Contains(assetId):
                     _assetsToRescanCatalogSoftware.Add(assetId);
                     break;
                 case (AssetTypes.Networkdevice, _) when !_networkDevicesToRescanCatalogSoftware.Contains(assetId):

@@ -18,31 +18,32 @@ namespace PrineMex.BL.Credentials
 		/// Credential class used to store credential information
 		/// </summary>
 		public Credential(DataRow row, ICredentialEncryptionManager credentialEncryptionManager, bool renameWorkgroupCredential)
-			: this(Utils.FixDbNullInt(row["Disc_CredentialsID"]),
-				   (CredentialType)row["Disc_CredentialsID_Type"],
-				   row["Disc_Username"].ToString(),
-				   credentialEncryptionManager.TryDecodePassword(row["Disc_Password"].ToString(), Utils.FixDbNullNullableInt(row["Disc_EncryptionKeyId"])).StringToSecureString(),
-				   credentialEncryptionManager.TryDecodePassword(row["Disc_Password2"].ToString(), Utils.FixDbNullNullableInt(row["Disc_EncryptionKeyId"])).StringToSecureString(),
-				   row["Disc_Displayname"].ToString(),
-				   credentialEncryptionManager.TryDecodePassword(row["Disc_SSH_Key"].ToString(), Utils.FixDbNullNullableInt(row["Disc_EncryptionKeyId"])).StringToSecureString(),
+			: this(Utils.FixDbNullInt(row["CredID"]),
+				   (CredentialType)row["Credtype"],
+				   row["Username"].ToString(),
+				   credentialEncryptionManager.TryDecodePassword(row["Password"].ToString(), Utils.FixDbNullNullableInt(row["KeyHash"])).StringToSecureString(),
+				   credentialEncryptionManager.TryDecodePassword(row["Password2"].ToString(), Utils.FixDbNullNullableInt(row["KeyHash"])).StringToSecureString(),
+				   row["Credname"].ToString(),
+				   credentialEncryptionManager.TryDecodePassword(row["SSHKey"].ToString(), Utils.FixDbNullNullableInt(row["KeyHash"])).StringToSecureString(),
 				   renameWorkgroupCredential,
-				   Utils.FixDbNull<bool>(row["Disc_IsCredentialComplete"]),
-				   Utils.FixDbNull<Guid?>(row["Disc_AzureApplicationId"]),
-				   Utils.FixDbNull<Guid?>(row["Disc_IntuneApplicationId"]),
-				   Utils.FixDbNull<string>(row["Disc_APIurl"]),
-				   row["Disc_Flags"] is DBNull ? (byte)0 : byte.Parse(row["Disc_Flags"].ToString()),
-				   (AuthenticationDigests)((int)row["Disc_Authentication_Digest"]),
-				   (PrivacyProtocols)((int)row["Disc_Privacy_Protocol"]),
-				   Utils.FixDbNull<bool>(row["Disc_Credentials_IsGlobal"]),
-				   credentialEncryptionManager.TryDecodePassword(row["Disc_JSON_key"].ToString(), Utils.FixDbNullNullableInt(row["Disc_EncryptionKeyId"])).StringToSecureString(),
-				   credentialEncryptionManager.TryDecodePassword(row["Disc_API_Key"].ToString(), Utils.FixDbNullNullableInt(row["Disc_EncryptionKeyId"])).StringToSecureString(),
-				   row["Disc_Context"].ToString(),
-				   row["Disc_CloudId"].ToString(),
-				   credentialEncryptionManager.TryDecodePassword(row["Disc_Cert_Thumbprint"].ToString(), Utils.FixDbNullNullableInt(row["Disc_EncryptionKeyId"])).StringToSecureString(),
-				   row["Disc_Sub_Type"] != DBNull.Value ? (SshCredentialSubType)row["Disc_Sub_Type"] : SshCredentialSubType.Default,
+				   Utils.FixDbNull<bool>(row["IsCredentialComplete"]),
+				   Utils.FixDbNull<Guid?>(row["AzureApplicationID"]),
+				   Utils.FixDbNull<Guid?>(row["IntuneApplicationID"]),
+				   Utils.FixDbNull<string>(row["ApiURL"]),
+				   row["Flags"] is DBNull ? (byte)0 : byte.Parse(row["Flags"].ToString()),
+				   (AuthenticationDigests)((int)row["AuthenticationDigest"]),
+				   (PrivacyProtocols)((int)row["PrivacyProtocol"]),
+				   Utils.FixDbNull<bool>(row["GlobalKey"]),
+				   credentialEncryptionManager.TryDecodePassword(row["JsonKey"].ToString(), Utils.FixDbNullNullableInt(row["KeyHash"])).StringToSecureString(),
+				   credentialEncryptionManager.TryDecodePassword(row["ApiKey"].ToString(), Utils.FixDbNullNullableInt(row["KeyHash"])).StringToSecureString(),
+				   row["Context"].ToString(),
+				   row["CloudId"].ToString(),
+				   credentialEncryptionManager.TryDecodePassword(row["CertificateThumbprint"].ToString(), Utils.FixDbNullNullableInt(row["KeyHash"])).StringToSecureString(),
+				   row["SshSubType"] != DBNull.Value ? (SshCredentialSubType)row["SshSubType"] : SshCredentialSubType.Default,
 				   Utils.FixDbNull<string>(Utils.TryGetValue(row, "Disc_Server")),
 				   Utils.FixDbNull<string>(Utils.TryGetValue(row, "Disc_gpo")))
 		{
+			AwsRegionCode = Utils.FixDbNull<string>(row["AwsRegionCode"]);
 		}
 		/// <summary>
 		/// Credential class used to store credential information
@@ -133,6 +134,9 @@ namespace PrineMex.BL.Credentials
 		public string LapsGpo { get; set; }
 
 		public bool IsCreatedViaLaps { get; init; }
+		public bool NeedsDispose => IsCreatedViaLaps;
+
+		public string AwsRegionCode { get; set; }
 
 		/// <summary>
 		/// Fields are compared in a fixed priority: type, SSH sub type, global flag, display name,

@@ -272,7 +272,7 @@ namespace PrineMex.BL.Credentials
         {
             // This returns a lazy query, so the credential data is filtered again each time the
             // result is enumerated.
-            return m_scanConfiguration.TsysCredentials.GetData().Where(c => c.CredType == type);
+            return m_scanConfiguration.TsysCredentials.GetData().Where(c => c.Type == type);
         }
 
         private IEnumerable<ICredential> GetIpRangeCredentials(string? address, LogSection logSection, string logBaseMsg)
@@ -283,7 +283,7 @@ namespace PrineMex.BL.Credentials
 
             var credentials = new List<ICredential>();
 
-            var ranges = m_scanConfiguration.TsysIpScanRanges.GetData().Where(r => r.IsInRange(address)).Select(r => r.ID).ToList();
+            var ranges = m_scanConfiguration.TsysIpScanRanges.GetData().Where(r => r.InRange(address)).Select(r => r.Id).ToList();
 
             // A credential linked to several matching ranges is added once per range; this method
             // does not remove duplicates.

@@ -1,3 +1,4 @@
+using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Utilities.Caching;
 
@@ -6,7 +7,8 @@ namespace PrineMex.BL.DatabaseCache
     /// <summary>
     /// One row of tsysWaitTime: how many minutes must pass before a scanned item is scanned again.
     /// </summary>
-    public class TsysWaitTimeCachedRow : ICachedData<int>
+    /// <summary>A tsysWaitTime row: a scanned item's interval (the Linux scan keys them by CODE and SCAN_PRIO).</summary>
+    public class TsysWaitTimeCachedRow : ScannedItemInterval, ICachedData<int>
     {
         public TsysWaitTimeCachedRow(int id, string name, int minutes, bool allowDifference, ScanItemMode scanItemMode)
         {
@@ -15,10 +17,9 @@ namespace PrineMex.BL.DatabaseCache
             Minutes = minutes;
             AllowDifference = allowDifference;
             ScanItemMode = scanItemMode;
+            Mode = scanItemMode;
         }
 
-        public int Id { get; }
-        public string Name { get; }
         public int Minutes { get; }
         public bool AllowDifference { get; }
         public ScanItemMode ScanItemMode { get; }

@@ -38,6 +38,7 @@ using PrineMex.Utilities.BaseClasses;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Error = PrineMex.Domain.Error;
+using ScanningErrorType = Ralvorix.Scanning.ScanningErrorType;
 
 namespace PrineMex.BL.Intune
 {
@@ -672,7 +673,7 @@ namespace PrineMex.BL.Intune
             // Reads every stored device-to-application mapping in the table, not only this
             // container's. Any row whose (device IntuneId, application IntuneId) pair is not in
             // the current device list is deleted below.
-            var storedMappings = Utils.DataTableToList<DataRowRecord>(db.ExecuteDataset(
+            var storedMappings = DataTableListExtensions.DataTableToListAndKeepNullValue<DataRowRecord>(db.ExecuteDataset(
                 "SELECT m.Id, d.IntuneId AS IntuneDeviceId, a.IntuneId AS IntuneApplicationId " +
                 "FROM tblIntuneDeviceApplications m " +
                 "INNER JOIN tblIntuneDevices d ON d.Id = m.IntuneDeviceId " +
@@ -949,7 +950,7 @@ namespace PrineMex.BL.Intune
 
                     if (device.IsDalteLorExclusive)
                     {
-                        indirectScanRepository.AddOrUpdateAndSave(device.AssetId, ScannedBy.MsIntune, context, utcTimeStampOfIndirectScanning: now);
+                        indirectScanRepository.AddOrUpdateAndSave(device.AssetId, ScannedBy.MsIntune, context, dateTime: now);
 
                         // Guards against adding the same asset Id twice to the bag.
                         if (!scannedAssets.Contains(device.AssetId))
@@ -968,7 +969,7 @@ namespace PrineMex.BL.Intune
 
                             UpdateRecognitionData(device, device.Asset.Mac, context);
 
-                            indirectScanRepository.AddOrUpdateAndSave(device.Asset.Id, ScannedBy.MsIntune, context, utcTimeStampOfIndirectScanning: now);
+                            indirectScanRepository.AddOrUpdateAndSave(device.Asset.Id, ScannedBy.MsIntune, context, dateTime: now);
 
                             if (!scannedAssets.Contains(device.Asset.Id))
                             {
@@ -1331,9 +1332,9 @@ namespace PrineMex.BL.Intune
                 }
 
                 Utils.DoIfNoValueOrFalse(existingAssetCustom.ManufacturerLock, () => { existingAssetCustom.Manufacturer = incomingAssetCustom.Manufacturer; });
-                Utils.DoIfNoValueOrFalse(existingAssetCustom.LockSystemSku, () => { existingAssetCustom.SystemSKU = incomingAssetCustom.SystemSKU; });
+                Utils.DoIfNoValueOrFalse(existingAssetCustom.LockSystemSku, () => { existingAssetCustom.SystemSku = incomingAssetCustom.SystemSku; });
                 Utils.DoIfNoValueOrFalse(existingAssetCustom.PurchaseDateLock, () => { existingAssetCustom.PurchaseDate = incomingAssetCustom.PurchaseDate; });
-                Utils.DoIfNoValueOrFalse(existingAssetCustom.WarrantyDateLock, () => { existingAssetCustom.WarrantyDate = incomingAssetCustom.WarrantyDate; });
+                Utils.DoIfNoValueOrFalse(existingAssetCustom.WarrantyDateLock, () => { existingAssetCustom.Warrantydate = incomingAssetCustom.Warrantydate; });
                 Utils.DoIfNoValueOrFalse(existingAssetCustom.ContactLock, () => { existingAssetCustom.Contact = incomingAssetCustom.Contact; });
                 Utils.DoIfNoValueOrFalse(existingAssetCustom.LocationLock, () => { existingAssetCustom.Location = incomingAssetCustom.Location; });
                 Utils.DoIfNoValueOrFalse(existingAssetCustom.SerialnumberLock, () => { existingAssetCustom.Serialnumber = incomingAssetCustom.Serialnumber; });
@@ -1509,8 +1510,8 @@ namespace PrineMex.BL.Intune
                 return;
             }
 
-            // Only targets with AllTargetsBool set are candidates.
-            intuneServiceClientAppTargetSet = intuneServiceClientAppTargetSet.Where(x => x.AllTargetsBool).ToList();
+            // Only enabled targets are candidates.
+            intuneServiceClientAppTargetSet = intuneServiceClientAppTargetSet.Where(x => x.Enabled).ToList();
 
             if (intuneServiceClientAppTargetSet.Count == 0)
             {

@@ -140,7 +140,7 @@ namespace PrineMex.BL.Jobs
                 {
                     // The queue row inserted under this guid is deleted in the finally block, so a
                     // failing scan still leaves no queue entry behind.
-                    _scanProgress.ProcessScanQueueDbOnly(ScanProgressType.AD_SCANNING, Domain.Enums.ScannedBy.AZURE_AD_SCAN, null, guid, Domain.Enums.DbAction.insert);
+                    _scanProgress.ProcessScanQueueDbOnly(Domain.Enums.ScanProgressType.AD_SCANNING, Domain.Enums.ScannedBy.AZURE_AD_SCAN, null, guid, Domain.Enums.DbAction.insert);
 
                     target.ScanTriggered(DateTimeServiceHelper.GetDatabaseDateTime());
 
@@ -149,7 +149,7 @@ namespace PrineMex.BL.Jobs
                 }
                 finally
                 {
-                    _scanProgress.ProcessScanQueueDbOnly(ScanProgressType.AD_SCANNING, Domain.Enums.ScannedBy.AZURE_AD_SCAN, null, guid, Domain.Enums.DbAction.delete);
+                    _scanProgress.ProcessScanQueueDbOnly(Domain.Enums.ScanProgressType.AD_SCANNING, Domain.Enums.ScannedBy.AZURE_AD_SCAN, null, guid, Domain.Enums.DbAction.delete);
                 }
             }
 

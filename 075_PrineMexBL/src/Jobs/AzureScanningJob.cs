@@ -191,7 +191,7 @@ namespace PrineMex.BL.Jobs
         internal void ScanTargetWithCredentials(AzureScanningTarget target, List<ICredential> credentials)
         {
             //Do scanning:
-            var filter = target.FiltersAsObject.FirstOrDefault(x => x.Type == FilterType.SUBSCRIPTION);
+            var filter = target.FiltersAsObject.FirstOrDefault(x => x.Type == AzureFilterType.Subscription);
             // Cleared first so the text left after this call reflects only this attempt.
             target.ErrorText = string.Empty;
 
@@ -257,7 +257,7 @@ namespace PrineMex.BL.Jobs
 
                 try
                 {
-                    _scanProgress.ProcessScanQueueDbOnly(Domain.ScanProgressType.AD_SCANNING, ScannedBy.AZURE_SCAN, null, guid, Domain.Enums.DbAction.insert);
+                    _scanProgress.ProcessScanQueueDbOnly(Domain.Enums.ScanProgressType.AD_SCANNING, ScannedBy.AZURE_SCAN, null, guid, Domain.Enums.DbAction.insert);
 
                     //Get Data
                     var resourceGroups = _azureScanningManager.ScanTarget(systemCredential.Username, systemCredential.AzureApplicationId!.Value.ToString(), systemCredential.Password, target.FiltersAsObject);
@@ -287,7 +287,7 @@ namespace PrineMex.BL.Jobs
                 {
                     // Runs on every path, including continue and break, so each queue row under
                     // this guid is removed.
-                    _scanProgress.ProcessScanQueueDbOnly(Domain.ScanProgressType.AD_SCANNING, ScannedBy.AZURE_SCAN, null, guid, Domain.Enums.DbAction.delete);
+                    _scanProgress.ProcessScanQueueDbOnly(Domain.Enums.ScanProgressType.AD_SCANNING, ScannedBy.AZURE_SCAN, null, guid, Domain.Enums.DbAction.delete);
                 }
             }
             // Only when nothing was saved and no earlier step set a specific error does the

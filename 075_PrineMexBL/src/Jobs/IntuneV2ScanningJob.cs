@@ -102,12 +102,9 @@ public class IntuneV2ScanningJob : JobDefinition
             try
             {
                 _scanProgress.ProcessScanQueueDbOnly(ScanProgressType.Cloud, ScannedBy.MsgGraph, null, scanId, DbAction.Insert);
-                // Credentials are converted without any completeness check or application id. An
-                // empty list is still passed to the manager.
-                var credentials = _scanConfig.CredentialManager.GetCredentialsForIntuneV2Target(target.Id).Select(x => new SystemCredential(
-                    x.DisplayName ?? string.Empty,
-                    x.Username,
-                    x.Password.SecureStringToString() ?? string.Empty)).ToList();
+                // Credentials are converted without any completeness check, with their application id (the manager's
+                // Graph credential is made from it). An empty list is still passed to the manager.
+                var credentials = _scanConfig.CredentialManager.GetCredentialsForIntuneV2Target(target.Id).Select(x => new SystemCredential(x)).ToList();
                 // There is no catch here, so an exception from the manager skips the remaining
                 // targets and the cache refresh. It propagates to the job runner after the finally
                 // has run.

@@ -124,7 +124,7 @@ namespace PrineMex.BL.Jobs
                 if (_scanConfig.TsysAsServersCache.ThisServer.Is64BitServer == false)
                     return;
 
-                var office365Targets = _scanningTargets.Where(x => x.IsEnabled).ToList();
+                var office365Targets = _scanningTargets.Where(x => x.Enabled).ToList();
                 if (!office365Targets.Any())
                     return;
 
@@ -141,7 +141,7 @@ namespace PrineMex.BL.Jobs
                         var credentials = _scanConfig.CredentialManager.GetCredentialsForOffice365Target(scanningTarget.Id).Select(x => new PrineMex.Domain.SystemCredential(x)).ToList();
                         var scanResult = _office365Manager.ScanOffice365(credentials);
 
-                        using var dbContext = new Service.DL.DatabaseContext();
+                        using var dbContext = new PrineMex.DL.DatabaseContext();
                         _office365Manager.Save(scanResult, scanningTarget.Id, dbContext);
                     }
                     finally

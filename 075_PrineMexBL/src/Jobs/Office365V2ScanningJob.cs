@@ -100,7 +100,8 @@ namespace PrineMex.BL.Jobs
                 return;
             }
 
-            var uncroppedTargets = targets.Where(x => x.IsItOutOfCrop == false).ToList();
+            // A target is due when its scan-now flag is set (the console's scan now or its schedule); the manager resets it.
+            var uncroppedTargets = targets.Where(x => x.ScanNow).ToList();
             if (uncroppedTargets.Count == 0)
             {
                 return;

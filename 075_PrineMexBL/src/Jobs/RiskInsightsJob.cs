@@ -95,11 +95,11 @@ public class RiskInsightsJob : JobDefinition
                 // asset.
                 DateTime lastSyncDateOfApplication = riskInsightDataInformation == null
                     ? DateTime.MinValue
-                    : riskInsightDataInformation.LastSyncedUtc.AddMinutes(dbAndUtcTimeDifferenceInMinutes);
+                    : riskInsightDataInformation.LastSyncedUtc.UtcDateTime.AddMinutes(dbAndUtcTimeDifferenceInMinutes);
                 
                 var assets = this._assetRepository
                     .GetDbSet(dbContext)
-                    .Where(asset => asset.Assettype == -1 && asset.LastChanged >= lastSyncDateOfApplication)
+                    .Where(asset => asset.Assettype == PrineMex.Utilities.BaseClasses.AssetTypes.Windows && asset.LastChanged >= lastSyncDateOfApplication)
                     .ToList();
                 
                 this._recognitionManager.GetAndSaveRiskInsightResults(assets, recognitionConfiguration, syncStart,dbContext);

@@ -133,7 +133,7 @@ namespace PrineMex.BL.Jobs
             try
             {
                 var recognitionConfiguration = await _recognitionConfigurationManager
-                    .GetRecognitionConfigurationIfEnabled(_configurationEnvironment);
+                    .GetRecognitionConfigurationIfEnabled(_configurationEnvironment, null);
 
                 // Both a missing configuration (recognition disabled) and a configuration without
                 // Internet access end the run without touching the timestamp, so the next hourly
@@ -330,7 +330,7 @@ namespace PrineMex.BL.Jobs
 
         private IList<long> GetNewBrandIds()
         {
-            var list = _catalogBrandRepository.GetNewBrandIds()?.ToList();
+            var list = _catalogBrandRepository.GetNewBrandIds(null)?.ToList();
             return list;
         }
 
@@ -346,7 +346,7 @@ namespace PrineMex.BL.Jobs
 
         private IList<long> GetNewModelIds()
         {
-            var list = _catalogModelRepository.GetNewModelIds()?.ToList();
+            var list = _catalogModelRepository.GetNewModelIds(null)?.ToList();
             return list;
         }
 
@@ -362,7 +362,7 @@ namespace PrineMex.BL.Jobs
 
         private IList<long> GetNewOsIds()
         {
-            var list = _catalogOsRepository.GetNewOsIds()?.ToList();
+            var list = _catalogOsRepository.GetNewOsIds(null)?.ToList();
             return list;
         }
 
@@ -378,7 +378,7 @@ namespace PrineMex.BL.Jobs
         
         private IList<long> GetOldBrandIds(DateTime datetimeThreshold)
         {
-            return _catalogBrandRepository.GetOldBrandIds(datetimeThreshold);
+            return _catalogBrandRepository.GetOldBrandIds(datetimeThreshold, null);
         }
 
         private Task<IList<CatalogBrand>> GetOldCatalogBrands(IList<long> idList,
@@ -389,7 +389,7 @@ namespace PrineMex.BL.Jobs
 
         private IList<long> GetOldModelIds(DateTime datetimeThreshold)
         {
-            return _catalogModelRepository.GetOldModelIds(datetimeThreshold);
+            return _catalogModelRepository.GetOldModelIds(datetimeThreshold, null);
         }
 
         private Task<IList<CatalogModel>> GetOldCatalogModels(IList<long> idList,
@@ -400,7 +400,7 @@ namespace PrineMex.BL.Jobs
 
         private IList<long> GetOldOsIds(DateTime datetimeThreshold)
         {
-            return _catalogOsRepository.GetOldOsIds(datetimeThreshold);
+            return _catalogOsRepository.GetOldOsIds(datetimeThreshold, null);
         }
 
         private Task<IList<CatalogOs>> GetOldCatalogOses(IList<long> idList,

@@ -36,7 +36,7 @@ public partial class LinuxScanningManager : ILinuxScanningManager
             if (string.IsNullOrWhiteSpace(software.SoftwareUni.SoftwareName))
                 continue;
 
-            if (software.SoftwareUni.OSType != OsType.None && software.SoftwareUni.OSType != OsType.Linux)
+            if (software.SoftwareUni.OSType != (int)OsType.None && software.SoftwareUni.OSType != (int)OsType.Linux)
                 continue;
 
             // The lookup key always uses OsType.Linux, so a scanned entry tagged OsType.None still
@@ -47,7 +47,7 @@ public partial class LinuxScanningManager : ILinuxScanningManager
                     SoftwareName = software.SoftwareUni.SoftwareName,
                     SoftwarePublisher = software.SoftwareUni.SoftwarePublisher,
                     ApplicationId = software.SoftwareUni.ApplicationId,
-                    OSType = OsType.Linux
+                    OSType = (int)OsType.Linux
                 },
                 out var retrievedSoftwareUni
             );
@@ -140,7 +140,7 @@ public partial class LinuxScanningManager : ILinuxScanningManager
                 if (string.IsNullOrWhiteSpace(software.SoftwareUni.SoftwareName))
                     continue;
 
-                if (software.SoftwareUni.OSType != OsType.None && software.SoftwareUni.OSType != OsType.Linux)
+                if (software.SoftwareUni.OSType != (int)OsType.None && software.SoftwareUni.OSType != (int)OsType.Linux)
                     continue;
 
                 softwareUnis.TryGetValue(
@@ -149,7 +149,7 @@ public partial class LinuxScanningManager : ILinuxScanningManager
                         SoftwareName = software.SoftwareUni.SoftwareName,
                         SoftwarePublisher = software.SoftwareUni.SoftwarePublisher,
                         ApplicationId = software.SoftwareUni.ApplicationId,
-                        OSType = OsType.Linux
+                        OSType = (int)OsType.Linux
                     },
                     out var retrievedSoftwareUni
                 );
@@ -162,7 +162,7 @@ public partial class LinuxScanningManager : ILinuxScanningManager
                 {
                     Added = lastChange,
                     Approved = 0,
-                    OSType = OsType.Linux,
+                    OSType = (int)OsType.Linux,
                     SoftwareName = software.SoftwareUni.SoftwareName,
                     SoftwarePublisher = software.SoftwareUni.SoftwarePublisher,
                     ApplicationId = software.SoftwareUni.ApplicationId,

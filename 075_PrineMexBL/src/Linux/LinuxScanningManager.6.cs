@@ -28,7 +28,7 @@ namespace PrineMex.BL.Linux
             // A scan that did not cover this section returns before anything is touched, so stored
             // volumes stay as they were. A covered section with no volumes clears them further
             // down.
-            if (!IsSectionScanned(linuxScanResult.SectionInfos.FirstOrDefault(x => x.Section == "BLOCK_DEVICES"), LinuxSection.Volumes))
+            if (!IsSectionScanned(linuxScanResult.SectionInfos.FirstOrDefault(x => x.Section == LinuxSection.Volumes), LinuxSection.Volumes))
                 return;
 
             if (!linuxScanResult.Volumes.IsNullOrEmpty())
@@ -119,7 +119,7 @@ namespace PrineMex.BL.Linux
         {
             Logger.LogSection(LogSection.Linux, LogLevel.Debug, "Processing volumes groups", LoggingType.Diagnostic);
 
-            if (!IsSectionScanned(linuxScanResult.SectionInfos.FirstOrDefault(x => x.Section == "LVM"), LinuxSection.VolumeGroups))
+            if (!IsSectionScanned(linuxScanResult.SectionInfos.FirstOrDefault(x => x.Section == LinuxSection.VolumeGroups), LinuxSection.VolumeGroups))
                 return;
 
             if (!linuxScanResult.VolumeGroups.IsNullOrEmpty())
@@ -308,7 +308,7 @@ namespace PrineMex.BL.Linux
         {
             Logger.LogSection(LogSection.Linux, LogLevel.Debug, "Processing file infos", LoggingType.Diagnostic);
 
-            if (!IsSectionScanned(linuxScanResult.SectionInfos.FirstOrDefault(x => x.Section == "FILESYSTEM_CHANGEDATE"), LinuxSection.FileInfos))
+            if (!IsSectionScanned(linuxScanResult.SectionInfos.FirstOrDefault(x => x.Section == LinuxSection.FileInfos), LinuxSection.FileInfos))
                 return;
 
             if (!linuxScanResult.FileInfos.IsNullOrEmpty())

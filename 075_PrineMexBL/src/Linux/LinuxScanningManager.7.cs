@@ -144,9 +144,9 @@ namespace PrineMex.BL.Linux
                     var privateGroupDictionary = new HashSet<int>();
                     linuxScanResult.Users.ForEach(x =>
                     {
-                        if (!x.PrimaryGroup.IsNullOrEmpty())
+                        if (x.PrimaryGroup.HasValue)
                         {
-                            privateGroupDictionary.Add(x.PrimaryGroup);
+                            privateGroupDictionary.Add(x.PrimaryGroup.Value);
                         }
                     });
                     var groupsToUpdate = new List<LinuxGroup>();

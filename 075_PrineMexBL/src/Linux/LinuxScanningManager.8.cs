@@ -60,7 +60,7 @@ namespace PrineMex.BL.Linux
                 {
                     if (!group.UserNames.IsNullOrEmpty())
                     {
-                        foreach (var memberUserId in group.UserNames.Select(userName => userOwnerGroupIdToUserIdMap[userName]).ToList())
+                        foreach (var memberUserId in group.UserNames.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(userName => userOwnerGroupIdToUserIdMap[userName]).ToList())
                         {
                             var linuxUserGroupMembership = new LinuxUserGroupMembership
                             {

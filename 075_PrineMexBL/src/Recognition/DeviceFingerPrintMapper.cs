@@ -1,5 +1,6 @@
 using PrineMex.Domain.Recognition;
 using PrineMex.Utilities;
+using PassiveScanning = Ralvorix.PassiveScanning;
 
 namespace PrineMex.BL.Recognition
 {

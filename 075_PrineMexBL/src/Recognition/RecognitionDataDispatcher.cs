@@ -14,6 +14,7 @@ using PrineMex.IBL.Configuration;
 using PrineMex.IBL.Recognition;
 using PrineMex.Logging;
 using PrineMex.SA.Recognition;
+using PrineMex.Utilities.Exceptions;
 
 namespace PrineMex.BL.Recognition
 {
@@ -73,7 +74,7 @@ namespace PrineMex.BL.Recognition
 
             try
             {
-                if (_recognitionConfigurationManager.IsInOfflineCooldown())
+                if (_recognitionConfigurationManager.IsInOfflineCooldown(null))
                 {
                     Logger.LogSection(LogSection.RecRequestSchedule, LogLevel.Debug,
                         "Not sending the queue items to RecommendedChanges: RC is in offline cooldown after a previous failure, will retry once the cooldown expires.");
@@ -152,7 +153,7 @@ namespace PrineMex.BL.Recognition
                 {
                     // Removing the configuration makes later runs get null from
                     // GetConfigurationIfReachableAsync and return early.
-                    _recognitionConfigurationManager.RemoveRecognitionConfiguration(config);
+                    _recognitionConfigurationManager.RemoveRecognitionConfiguration(config, null);
                 }
                 catch (Exception exception)
                 {

@@ -6,14 +6,11 @@ using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.PassiveScanning.Domain;
-using PrineMex.BL.Base;
 using PrineMex.Domain;
 using PrineMex.Domain.Configuration;
 using PrineMex.Domain.Recognition;
 using PrineMex.Domain.Scanning;
 using PrineMex.Domain.Softwares;
-using PrineMex.DL.Recognition;
-using PrineMex.DL.Softwares;
 using PrineMex.IBL.Helper;
 using PrineMex.IBL.QuickFixes;
 using PrineMex.IBL.Recognition;
@@ -30,6 +27,7 @@ using PrineMex.Utilities.JSON;
 using PrineMex.Utilities.Strings;
 using PrineMex.Utilities.Logging;
 using Newtonsoft.Json;
+using DeviceRecognition = PrineMex.Domain.Recognition.DeviceRecognition;
 
 namespace PrineMex.BL.Recognition;
 
@@ -118,13 +116,13 @@ public partial class RecognitionManager : IRecognitionManager
     /// <inheritdoc />
     public DeviceRecognition GetRecognizedDevice(string mac)
     {
-        return _deviceRecognitionRepository.FindByMacAddress(mac);
+        return _deviceRecognitionRepository.FindByMacAddress(mac, null);
     }
 
     /// <inheritdoc />
     public AssetRecognition GetRecognizedAsset(int assetId)
     {
-        return _assetRecognitionRepository.GetByAssetId(assetId);
+        return _assetRecognitionRepository.GetByAssetId(assetId, null);
     }
 
     /// <inheritdoc />
@@ -253,7 +251,7 @@ public partial class RecognitionManager : IRecognitionManager
         if (!netbiosData.IsEmpty())
         {
             fingerPrint.Data = JsonSerializers.SerializeObjectWithoutNullValues(netbiosData);
-            fingerPrint.Protocol = (int)(CaptureProtocol.Nbs);
+            fingerPrint.Protocol = (int)(CaptureProtocol.Netbios);
         }
 
         return fingerPrint;
@@ -763,8 +761,8 @@ public partial class RecognitionManager : IRecognitionManager
     private async Task<IReadOnlyCollection<string>> RecognizeDevices(ContextManager dbcontextManager, RecognitionConfiguration config, IEnumerable<SystemRecognitionQueue> queueItems)
     {
         var macAddresses = queueItems
-            .Where(x => x.Mac != null)
-            .Select(x => x.Mac)
+            .Where(x => x.MacAddress != null)
+            .Select(x => x.MacAddress)
             .ToList();
 
         if (macAddresses.Count == 0)
@@ -1156,7 +1154,7 @@ public partial class RecognitionManager : IRecognitionManager
             }
 
             // Existing CVE to id map; keys are the stored, encrypted CVE values.
-            var dictionary = this._riskInsightRepository.GetDbSet(context).ToDictionary(x => x.CVE, x => x.Id);
+            var dictionary = this._riskInsightRepository.GetDbSet(context).ToDictionary(x => x.CVE, x => x.RiskInsightId);
 
             SendAndSaveRiskInsightRequests(riskInsightsToSend, cpeInformations, assetOsInformations, startUtc, dictionary, context);
 
@@ -1250,21 +1248,22 @@ public partial class RecognitionManager : IRecognitionManager
     /// </summary>
     private void UpdateRecognitionRiskInsight(DateTime startUtc, IDbContext context)
     {
+        int firmware = _riskInsightRepository.GetCountByType(CpeType.Firmware, context);
+        int hardware = _riskInsightRepository.GetCountByType(CpeType.Hardware, context);
+        int operatingSystem = _riskInsightRepository.GetCountByType(CpeType.OperatingSystem, context);
+        int software = _riskInsightRepository.GetCountByType(CpeType.Software, context);
+        // The table keeps the four counts as text.
         var riskInsightDataInformation = new RiskInsightDataInformation()
         {
-            FirmwareRiskInsights = _riskInsightRepository.GetCountByType(CpeType.Firmware, context),
-            HardwareRiskInsights = _riskInsightRepository.GetCountByType(CpeType.Hardware, context),
-            OperatingSystemRiskInsights = _riskInsightRepository.GetCountByType(CpeType.OperatingSystem, context),
-            SoftwareRiskInsights = _riskInsightRepository.GetCountByType(CpeType.Software, context),
+            FirmwareRiskInsights = firmware.ToString(),
+            HardwareRiskInsights = hardware.ToString(),
+            OperatingSystemRiskInsights = operatingSystem.ToString(),
+            SoftwareRiskInsights = software.ToString(),
             LastSyncedUtc = startUtc
         };
         // Total is the sum of the four type counts; for example 3 firmware, 5 hardware, 10 OS and
         // 20 software give 40.
-        riskInsightDataInformation.TotalRiskInsights =
-            riskInsightDataInformation.FirmwareRiskInsights +
-            riskInsightDataInformation.HardwareRiskInsights +
-            riskInsightDataInformation.OperatingSystemRiskInsights +
-            riskInsightDataInformation.SoftwareRiskInsights;
+        riskInsightDataInformation.TotalRiskInsights = firmware + hardware + operatingSystem + software;
 
         var dataInDatabase = _riskInsightDataInformationRepository.FirstOrDefault(context);
 
@@ -1295,7 +1294,7 @@ public partial class RecognitionManager : IRecognitionManager
         // management pack devices and SNMP printers, so the loop below needs no query per asset.
         var assetsNeedingDomainInfo = assetsToCheck
             .Where(asset => asset.IsWindows
-               && asset.Assettype.Not().IsAnyOf(AssetTypeList.ManagerGroup, AssetTypeList.ManagementPackDevice, AssetTypeList.SnmpPrinter));
+               && !asset.Assettype.IsAnyOf(AssetTypeList.ManagerGroup, AssetTypeList.ManagementPackDevice, AssetTypeList.SnmpPrinter));
 
         var domainRoleInfo = _computersystemRepository.GetDomainRoleByAssetIds(assetsNeedingDomainInfo.Select(x => x.Id), context);
 
@@ -1383,9 +1382,9 @@ public partial class RecognitionManager : IRecognitionManager
             {
                 AttackComplexity = vulnerabilityResult.AttackComplexity,
                 AttackVector = vulnerabilityResult.AttackVector,
-                Severity = vulnerabilityResult.Severity,
+                Severity = (int)vulnerabilityResult.Severity,
                 CVE = cveId,
-                CPEType = cpes.First().CPEType
+                CPEType = (int)cpes.First().CPEType
             });
         }
 
@@ -1395,7 +1394,7 @@ public partial class RecognitionManager : IRecognitionManager
         _riskInsightRepository.BulkInsertAndSave(newRiskInsightDictionary.Select(MapRecognitionOnRiskInsightWhenNecessary), context);
         // The map is reloaded from the database after the insert so newly stored rows get their
         // generated ids before links to devices are built.
-        riskInsightDictionary = _riskInsightRepository.GetDbSet(context).ToDictionary(x => x.CVE, x => x.Id);
+        riskInsightDictionary = _riskInsightRepository.GetDbSet(context).ToDictionary(x => x.CVE, x => x.RiskInsightId);
 
         var riskInsightDevices = CreateRiskInsightDevices(vulnerabilities, cpeInformations, allAssetIdsWithOsInformation, riskInsightDictionary, startUtc);
         return riskInsightDevices;
@@ -1458,7 +1457,7 @@ public partial class RecognitionManager : IRecognitionManager
         {
             // When no MAC of the checked assets matches, FirstOrDefault yields asset id 0 and the
             // CPEs are still added under that id.
-            int assetId = allAssetMacAddresses.Where(x => string.Equals(x.Mac, deviceRecognition.MacAddress, StringComparison.OrdinalIgnoreCase)).Select(x => x.AssetId).FirstOrDefault();
+            int assetId = allAssetMacAddresses.Where(x => string.Equals(x.Mac, deviceRecognition.MacAddress, StringComparison.OrdinalIgnoreCase)).Select(x => x.AssetID).FirstOrDefault();
 
             if (deviceRecognition.HwCpe != null)
             {

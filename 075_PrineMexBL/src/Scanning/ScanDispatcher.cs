@@ -14,6 +14,8 @@ using PrineMex.Logging;
 using PrineMex.Queue;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Data;
+using PrineMex.Utilities.Credentials;
+using PrineMex.Utilities.Strings;
 
 namespace PrineMex.BL.Scanning;
 
@@ -169,8 +171,12 @@ public class ScanProgress : IScanProgress
 /// banner (unless the range says no SSH) and records the answering address in tblAssets (new assets by their
 /// IP address, of type Unknown); an address that does not answer only gets its Lasttried set.
 /// Computers from AD are scanned on the address their name resolves to.
+/// A target that answers SSH is logged in to with the SSH credentials its address has (ICredentialManager: the
+/// address's and its IP range's credentials, the global ones) and scanned by the Linux scan (ILinuxScanningManager),
+/// whose sections are stored for the asset (ASSETS, added when the scan matched none).
 /// </summary>
-public class IpAddressScanner(IScanConfig scanConfig, IDatabase db, IDateTimeService dateTimeService)
+public class IpAddressScanner(IScanConfig scanConfig, IDatabase db, IDateTimeService dateTimeService,
+    Ralvorix.Scanning.ICredentialManager credentialManager = null, IBL.Linux.ILinuxScanningManager linuxScanningManager = null)
 {
     public virtual void Scan(IpAddressToScan target)
     {
@@ -179,6 +185,8 @@ public class IpAddressScanner(IScanConfig scanConfig, IDatabase db, IDateTimeSer
         if (alive && !target.NoSsh)
             asset.SSHServer = ReadBanner(target.IPToPing, target.SshPort > 0 ? target.SshPort : 22);
         Save(asset, alive);
+        if (asset.SSHServer != null)
+            ScanOverSsh(asset, target.SshPort > 0 ? target.SshPort : 22);
     }
 
     public virtual void Scan(ScanningAsset asset)
@@ -199,6 +207,54 @@ public class IpAddressScanner(IScanConfig scanConfig, IDatabase db, IDateTimeSer
         if (alive)
             asset.SSHServer = ReadBanner(asset.IpAddress, 22);
         Save(asset, alive);
+        if (asset.SSHServer != null)
+            ScanOverSsh(asset, 22);
+    }
+
+    /// <summary>
+    /// Logs in over SSH with the first of the address's SSH credentials that the server takes and hands the session
+    /// to the Linux scan; its result is saved for the asset. No credential taken: the asset keeps its banner only.
+    /// </summary>
+    private void ScanOverSsh(ScanningAsset asset, int port)
+    {
+        if (credentialManager == null || linuxScanningManager == null)
+            return;
+        var credentials = credentialManager.GetAllCredentialsForIp(asset.IpAddress, LogSection.LinuxScanning)
+            .Where(credential => credential.Type is CredentialType.SSH or CredentialType.SSHKey).ToList();
+        foreach (var credential in credentials)
+        {
+            using var ssh = new Rebex.Net.Ssh { Timeout = 30000 };
+            try
+            {
+                ssh.Connect(asset.IpAddress, port);
+                var password = credential.Password?.SecureStringToString();
+                var key = credential.SSHKey?.SecureStringToString();
+                if (!string.IsNullOrEmpty(key))
+                    ssh.Login(credential.Username, new Rebex.Net.SshPrivateKey(Encoding.UTF8.GetBytes(key), password));
+                else
+                    ssh.Login(credential.Username, password);
+            }
+            catch (Exception ex) when (ex is Rebex.Net.SshException or SocketException or IOException)
+            {
+                Logger.LogSection(LogSection.LinuxScanning, LogLevel.Info, $"{asset.IpAddress}: SSH login as {credential.Username} failed: {ex.Message}");
+                continue;
+            }
+
+            asset.ScanMethod = asset.ScanMethod == ScanMethod.Unknown ? ScanMethod.IpRange : asset.ScanMethod;
+            linuxScanningManager.ProcessLinuxScan(credential.Username == "root" ? "" : "sudo", ssh, asset, scanConfig.ThisServer);
+            using var conn = db.NewDbConnection();
+            if (asset.AssetIdNumeric == 0)
+                asset.AssetID = Convert.ToString(db.ExecuteScalar(conn,
+                    "INSERT INTO ASSETS (AssetUnique, AssetName, Domain, FQDN, IPAddress, Mac, Scanserver, Assettype, Firstseen, Lastseen, Lasttried, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) " +
+                    "VALUES (@unique, @name, @domain, @fqdn, @ip, @mac, @server, @type, @now, @now, @now, 0, 0, @now, @server, 0); SELECT SCOPE_IDENTITY()",
+                    db.NewDBParameter("@unique", asset.AssetUnique ?? asset.AssetName), db.NewDBParameter("@name", asset.AssetName ?? asset.IpAddress),
+                    db.NewDBParameter("@domain", asset.Domain), db.NewDBParameter("@fqdn", asset.FQDN), db.NewDBParameter("@ip", asset.IpAddress),
+                    db.NewDBParameter("@mac", asset.Mac), db.NewDBParameter("@server", scanConfig.ThisServer ?? Environment.MachineName),
+                    db.NewDBParameter("@type", (int)AssetTypes.Linux), db.NewDBParameter("@now", dateTimeService.GetDatabaseDateTime())));
+            linuxScanningManager.SaveLinuxInfo(asset, conn);
+            Logger.LogSection(LogSection.LinuxScanning, LogLevel.Info, $"{asset.IpAddress}: Linux scan as {credential.Username} stored for asset {asset.AssetID} ({asset.AssetName})");
+            return;
+        }
     }
 
     private static bool Ping(string address, int timeout)

@@ -3,7 +3,7 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.ISA.Recognition
 {
     /// <summary>
-    /// Turns a textual asset type into the AssetTypes enum used by recognition matching.
+    /// Maps the type name the recognition service answers to an asset type.
     /// </summary>
     public interface IAssetTypeMapper
     {

@@ -16,10 +16,12 @@ using PrineMex.SA.Recognition.Dtos;
 using PrineMex.SA.Recognition.Dtos.RiskInsight;
 using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.Exceptions;
 using PrineMex.Utilities.HttpClient;
 using PrineMex.Utilities.JSON;
 using PrineMex.Utilities.Logging;
 using Newtonsoft.Json;
+using PassiveScanning = Ralvorix.PassiveScanning;
 
 namespace PrineMex.SA.Recognition
 {
@@ -399,7 +401,7 @@ namespace PrineMex.SA.Recognition
                     Rank = device.Recognition?.Rank,
                     RecogType = device.Recognition?.RecogType,
                     TypeGroupName = device.Recognition?.TypeGroupName,
-                    Type = _assetTypeMapper.MapStringToAssetType(device.Recognition?.Type),
+                    Type = _assetTypeMapper.MapStringToAssetType(device.Recognition?.Type).ToString(),
                     TypeName = device.Recognition?.TypeName,
                     OsBuild = device.Recognition?.OsBuild,
                     OsName = device.Recognition?.OsName,
@@ -425,7 +427,7 @@ namespace PrineMex.SA.Recognition
                     Rank = device.Recognition?.Rank,
                     RecogType = device.Recognition?.RecogType,
                     TypeGroupName = device.Recognition?.TypeGroupName,
-                    Type = _assetTypeMapper.MapStringToAssetType(device.Recognition?.Type),
+                    Type = _assetTypeMapper.MapStringToAssetType(device.Recognition?.Type).ToString(),
                     TypeName = device.Recognition?.TypeName,
                     OsBuild = device.Recognition?.OsBuild,
                     OsName = device.Recognition?.OsName,
@@ -441,7 +443,7 @@ namespace PrineMex.SA.Recognition
                     SpecificType = device.Recognition?.SpecificType,
                     SpecificTypeName = device.Recognition?.SpecificTypeName,
                     OperationModes = device.Recognition?.OperationModes?.Select(x => (Domain.Recognition.OperationMode)x).ToList(),
-                    DeviceId = Guid.TryParse(device.DeviceId, out var guid) ? guid : null
+                    DeviceId = device.DeviceId == Guid.Empty ? null : device.DeviceId
                 },
                 _ => throw new ArgumentOutOfRangeException(nameof(targetType), targetType, @"The target type is not defined in the recognition service"),
             };
@@ -491,12 +493,17 @@ namespace PrineMex.SA.Recognition
 
         private IList<CatalogSoftware> GetSoftwareCatalogData(SoftwareNormalizationLookupResult result, AssetTypes assetType)
         {
-            return result?.Inventories?.SelectMany(assetResult => assetResult.CatalogSoftwares).Select(cs => new CatalogSoftware {
-                Vendor = cs.Vendor != null ? cs.Vendor.ToDomain() : new CatalogVendor(),
-                Product = cs.Product?.ToDomain() ?? new CatalogProduct(),
-                Category = cs.Category?.ToDomain()
+            // One catalog entry per raw hash, gathering the ids of every software it stands for.
+            return result?.Inventories?.SelectMany(assetResult => assetResult.CatalogSoftwares).GroupBy(cs => cs.RawHash).Select(group =>
+            {
+                var catalogSoftware = new CatalogSoftware { AssetType = (int)assetType, LastOnlineUpdateTimeUtc = _dateTimeService.GetUtcDateTime() };
+                foreach (var cs in group)
+                {
+                    cs.CopyTo(catalogSoftware);
+                }
 
-            }).GroupBy(cs => cs.Wid).Select(cs => cs.First()).ToList() ?? new List<CatalogSoftware>(0);
+                return catalogSoftware;
+            }).ToList() ?? new List<CatalogSoftware>(0);
         }
 
         private async Task<string> GetRawResponseFromApi(HttpMethod method, string cpe, RecognitionConfiguration config, string url, Guid operationGuid, LogSection logSection)
@@ -1311,7 +1318,7 @@ namespace PrineMex.SA.Recognition
                     .OrderByDescending(fp => fp?.LastActivityUtcTimestamp).Take(20).Select(
                         o => new HttpUserAgent()
                         {
-                            Value = o.Data
+                            UserAgent = o.Data
                         }).ToList();
             }
             catch(Exception ex)

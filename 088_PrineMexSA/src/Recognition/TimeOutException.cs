@@ -11,4 +11,12 @@ public class TimeOutException : Exception
         : base("Time out when communicating with " + url + ". The catalog's most recent version will be applied.")
     {
     }
+
+    /// <summary>
+    /// With the failure that ended the last try; a message, when given, is put after the url's.
+    /// </summary>
+    public TimeOutException(string url, Exception innerException, string message)
+        : base("Time out when communicating with " + url + "." + (string.IsNullOrEmpty(message) ? string.Empty : " " + message), innerException)
+    {
+    }
 }

@@ -25,5 +25,7 @@ namespace LS
     {
         /// <summary>The licence notice whose links read "View license" and "Upgrade"; its title is lost.</summary>
         public static readonly LocalInstallationNotification AssetLimitAlmostReached = new LocalInstallationNotification { Title = "[lost: asset limit almost reached]" };
+        /// <summary>The notice that the first push to the cloud completed (the cloud link page removes it while unlinking); its title is lost.</summary>
+        public static readonly Models.Notification AdpInitialPushComplete = new Models.Notification { Title = "[lost: cloud initial push complete]" };
     }
 }

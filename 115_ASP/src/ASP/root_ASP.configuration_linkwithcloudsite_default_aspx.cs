@@ -18,7 +18,7 @@ namespace ASP
     /// HasNoConfigOrHasSingleScanServer come from there. Both content areas are written directly to
     /// the response through render delegates, not built as child controls.
     /// </summary>
-    public class configuration_linkwithcloudsite_default_aspx : global::configuration_LinkWithCloudSite_Default, System.Web.IHttpHandler {
+    public class configuration_linkwithcloudsite_default_aspx : global::configuration_LinkWithCloudSite_Default, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="configuration_LinkWithCloudSite_Scanservers" EnableViewState="false" EnableSessionState="False" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="configuration_LinkWithCloudSite_Scanservers" EnableViewState="false" %>
 <% if (CloudConfig != null) { %>
     <style type="text/css">
         #tblscanservers tbody tr:nth-child(2n) {

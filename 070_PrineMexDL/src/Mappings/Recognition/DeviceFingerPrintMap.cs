@@ -24,6 +24,7 @@ namespace PrineMex.DL.Mappings.Recognition
             // DataInternal, which avoids two properties claiming one column.
             builder.Ignore(p => p.Data);
             builder.Property(p => p.IsDirty).IsRequired();
+            builder.Property(p => p.DeviceId);
             // DATETIME2(0) keeps whole seconds, so sub-second parts of LastChanged are not stored.
             builder.Property(p => p.LastChanged).HasColumnType("DATETIME2(0)").IsRequired();
         }

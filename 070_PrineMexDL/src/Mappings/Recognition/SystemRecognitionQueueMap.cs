@@ -17,6 +17,7 @@ namespace PrineMex.DL.Mappings.Recognition
             builder.HasKey(q => q.Id);
             builder.Property(q => q.Id).ValueGeneratedOnAdd();
             builder.Property(q => q.MacAddress).HasMaxLength(50);
+            builder.Ignore(q => q.IsFromInventoryList);
             builder.Property(q => q.DateAdded).HasColumnType("datetime");
         }
     }

@@ -48,6 +48,10 @@ namespace PrineMex.DL.Mappings.ScanningTargets
 			builder.Ignore((AzureScanningTarget w) => w.Filters);
 			// The schedule is reached through ScanSchedule; Schedule is the older copy used by Clone and IsScanNow.
 			builder.Ignore((AzureScanningTarget w) => w.Schedule);
+			// Lastscanned and Servername are the older generation's names of LastScanned and ServerName (the same
+			// columns): mapped twice, every update would set each column twice.
+			builder.Ignore((AzureScanningTarget w) => w.Lastscanned);
+			builder.Ignore((AzureScanningTarget w) => w.Servername);
 		}
 	}
 }

@@ -24,11 +24,11 @@ namespace PrineMex.DL.Repositories.Intune
             using (var contextManager = new ContextManager(DbContextFactory, context, null))
             {
                 // AppId is stored as text, so the Guid is compared in its default hyphenated
-                // string form; returns null when no container matches.
+                // string form; returns null when no container matches. (A container has no customer: no
+                // entity, table or column holds one, so none is loaded.)
                 return
                     GetDbSet(contextManager.Context)
-                    .Include(i => i.IntuneApplication)
-                    .Include(i => i.Customer)
+                    .Include(i => i.IntuneApplications)
                     .Include(i => i.IntuneDevices)
                     .FirstOrDefault(i=> i.AppId==appId.ToString());
             }

@@ -259,9 +259,9 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
 
     protected override AzureScanningTargetDto ConvertUtcToDatabaseTime(AzureScanningTargetDto target)
     {
-        // The key is built from member names, for example "ScanSchedule.DayTimes.Time", so it
-        // follows any rename of those members.
-        const string timeZoneKeyName = $"{nameof(ScanSchedule)}.{nameof(ScanSchedule.DayTimes)}.{nameof(DayOfWeekTime.Time)}";
+        // The key names the schedule's day times, "ScanSchedule.DayTimes.Time" (the schedule generation whose
+        // DayTimes/DayOfWeekTime it was built from with nameof stands nowhere).
+        const string timeZoneKeyName = "ScanSchedule.DayTimes.Time";
         target.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(target.ScanSchedule, timeZoneKeyName);
         return target;
     }

@@ -14,7 +14,7 @@ namespace LS.CF
     using LS.WS.Exclude;
     using Newtonsoft.Json;
 
-    public class CloudOptions
+    public partial class CloudOptions
     {
         private static readonly CloudConfigurationController CloudConfigurationController= new CloudConfigurationController(new CloudConfigurationRepository());
         private static System.Web.UI.Page _page;

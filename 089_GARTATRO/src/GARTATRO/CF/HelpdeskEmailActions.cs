@@ -9,7 +9,7 @@ namespace LS.CF
     /// code, which writes each account's last incoming and outgoing error (its EmailError numbers) to
     /// zp.helpdeskEmailAccounts; the console tests an account by what the service last met.
     /// </summary>
-    public static class HelpdeskEmailActions
+    public static partial class HelpdeskEmailActions
     {
         /// <summary>The service's EmailError numbers that mean the account's credentials were refused.</summary>
         private static readonly int[] CredentialErrors = { 6, 15, 22 };

@@ -6,7 +6,7 @@ using LS.Models;
 
 namespace LS.Controllers
 {
-    public class ScanServerController
+    public partial class ScanServerController
     {
         private readonly  ScanServerRepository _scanServerRepository;
 

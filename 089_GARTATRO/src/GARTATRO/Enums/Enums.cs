@@ -89,7 +89,15 @@ namespace LS.Enums
 		Computer = 210,
 		BlackBox = 211,
 		XenCenter = 212,
-		HyperVHost = 213
+		HyperVHost = 213,
+		// The service's AssetTypes.WindowsServer (the Azure AD scan's; told nowhere: the next free number).
+		WindowsServer = 215,
+		// The service's AssetTypes of the Intune scans (told nowhere: the next free numbers).
+		HoloLens = 216,
+		Tablet = 217,
+		ImacDesktop = 218,
+		AppleMacVirtualMachine = 219,
+		RaspberryPi = 220
 	}
 
 	public enum AzureFilterType
@@ -98,6 +106,8 @@ namespace LS.Enums
 		None = 0,
 		Subscription = 1,
 		ResourceGroupName = 2,
+		// The service's SubscriptionInclude (the cloud link's subscription filter; told nowhere: the next free number).
+		SubscriptionInclude = 3,
 		// The IP range schedule dialog's name for ResourceGroupName.
 		ResourceGroup = ResourceGroupName
 	}

@@ -16,6 +16,10 @@ namespace LS.Models
         public bool EnableWarrantyScanning { get; set; }
         /// <summary>Whether the server fetches the updates for the others (tsysASServers.IsAutoUpdateFetcher).</summary>
         public bool IsAutoUpdateFetcher { get; set; }
+        /// <summary>When the server's service last polled the database (tsysASServers.Servicelastpolled).</summary>
+        public System.DateTime ServiceLastPolled { get; set; }
+        /// <summary>The server's service version (tsysASServers.Version).</summary>
+        public string Version { get; set; }
     }
 
     /// <summary>

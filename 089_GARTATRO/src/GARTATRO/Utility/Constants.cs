@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace LS.Utility
 {
-    public class Constants
+    public partial class Constants
     {
         /// <summary>The cloud link's page under Configuration/ and its menu text.</summary>
         public const string CloudPlatformPage = "LinkWithCloudSite";

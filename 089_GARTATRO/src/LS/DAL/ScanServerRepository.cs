@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace LS.DAL
 {
-    public class ScanServerRepository
+    public partial class ScanServerRepository
     {
         public ScanServerRepository()
         {

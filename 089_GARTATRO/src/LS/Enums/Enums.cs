@@ -372,6 +372,9 @@ namespace LS.Enums
     // The e-mail alerts' actions page (019) checks by this name.
     [System.ComponentModel.Description("Access Configuration")]
     AdminSettings = EditConfiguration,
+    // The helpdesk e-mail actions (066) and the cloud link pages (016) check by this name.
+    [System.ComponentModel.Description("Access Configuration")]
+    Admin = EditConfiguration,
     // DalteLor is the newer name of Echo.
     [System.ComponentModel.Description("Echo Configuration")]
     DalteLor = EchoConfiguration,
@@ -556,6 +559,11 @@ namespace LS.Enums
     // The cloud link's overview and database pages (configuration/LinkWithCloudSite).
     [System.ComponentModel.Description("Access Configuration")]
     configUpdate = EditConfiguration,
+    // The cloud link's pages (configuration/LinkWithCloudSite: Default, Sync, Scanservers).
+    [System.ComponentModel.Description("Access Configuration")]
+    Site = EditConfiguration,
+    [System.ComponentModel.Description("Access Configuration")]
+    EditDefaults = EditConfiguration,
     // The asset groups configuration (configuration/Assetgroups).
     [System.ComponentModel.Description("Access Configuration")]
     ManageAssets = EditConfiguration,

@@ -11,7 +11,7 @@ namespace PrineMex.Domain {
     /// Represents a single asset
     /// </summary>
     [ComVisible(false)]
-    public class Asset : ICloud {
+    public partial class Asset : ICloud {
         /// <summary>
         /// WindowsClusterNodes is also set in its initializer, but AssetCustom is left null, so the
         /// instance CreateAssetUnique throws until it is assigned.
@@ -109,10 +109,16 @@ namespace PrineMex.Domain {
             public string Uuid { get; set; } = "";
             public string Region { get; set; } = "";
             public HostType HostType { get; set; } = Enums.HostType.Unknown;
+            /// <summary>
+            /// The id the device's directory (Azure AD, Intune) gives it; it stands for the random key.
+            /// </summary>
+            public Guid? DeviceGuid { get; set; }
         }
 
         public static string CreateAssetUnique(CreateAssetUniqueModel model) {
-            return CreateAssetUnique(model.AssetType, model.Domain, model.AssetName, model.Mac, model.Ip, model.Manufacturer, model.SerialNumber, model.Uuid, model.Region, model.HostType);
+            string unique = CreateAssetUnique(model.AssetType, model.Domain, model.AssetName, model.Mac, model.Ip, model.Manufacturer, model.SerialNumber, model.Uuid, model.Region, model.HostType);
+            // A key that came out as a GUID (no name, address or uuid rule matched) is the device's own id when it has one.
+            return model.DeviceGuid is Guid deviceGuid && deviceGuid != Guid.Empty && Guid.TryParse(unique, out _) ? deviceGuid.ToString() : unique;
         }
 
         public static string CreateAssetUnique(AssetTypes type, string domain, string assetname, string mac = "", string ip = "", string manufacturer = "", string serialnumber = "", string uuid = "", string region = "", HostType hostType = Enums.HostType.Unknown) {

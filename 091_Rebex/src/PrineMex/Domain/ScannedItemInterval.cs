@@ -5,7 +5,7 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.Domain
 {
     [ComVisible(false)]
-    public class ScannedItemInterval : PrineMex.Utilities.Caching.ICachedData<int>
+    public partial class ScannedItemInterval : PrineMex.Utilities.Caching.ICachedData<int>
     {
         public int Id { get; set; }
         public int WaitDays { get; set; }

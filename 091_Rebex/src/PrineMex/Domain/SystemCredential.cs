@@ -9,7 +9,7 @@ namespace PrineMex.Domain
   /// secrets.
   /// </summary>
   [ComVisible(false)]
-  public class SystemCredential : IEntity, IEquatable<SystemCredential>, ICloud
+  public partial class SystemCredential : IEntity, IEquatable<SystemCredential>, ICloud
   {
     public int Id { get; set; }
     public string Name { get; set; }

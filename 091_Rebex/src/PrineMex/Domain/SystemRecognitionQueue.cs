@@ -10,5 +10,10 @@ namespace PrineMex.Domain
         public string MacAddress { get; set; }
         public int Priority { get; set; }
         public DateTime DateAdded { get; set; }
+
+        /// <summary>
+        /// Queued from the inventory list of a fresh install; not stored (the map ignores it).
+        /// </summary>
+        public bool IsFromInventoryList { get; set; }
     }
 }

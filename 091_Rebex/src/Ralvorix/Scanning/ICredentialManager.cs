@@ -1,3 +1,5 @@
+using PrineMex.Domain.Scanning;
+using PrineMex.Logging;
 using PrineMex.Utilities.Credentials;
 using System.Collections.Generic;
 
@@ -13,16 +15,21 @@ namespace Ralvorix.Scanning
         /// Both overloads take the previous IP address as well as the current one;
         /// notOnlyServiceCred is false when omitted.
         /// </summary>
-        KeyRing GetAllCredentialsForAsset(IAsset myAsset, string oldIpAddress, bool notOnlyServiceCred = false);
-        KeyRing GetAllCredentialsForAsset(string assetName, string assetUnique, string domain, string ipAddress, string oldIpAddress, bool notOnlyServiceCred = false);
-        KeyRing GetAllCredentialsForDomain(string netBiosDomain);
-        KeyRing GetAllCredentialsForIp(string ip, string mac = null);
+        KeyRing GetAllCredentialsForAsset(IScanningAsset myScanningAsset, string oldIpAddress, bool notOnlyServiceCred = false, LogSection logSection = LogSection.Socket);
+        KeyRing GetAllCredentialsForAsset(string assetName, string assetUnique, string domain, string ipAddress, string oldIpAddress, bool notOnlyServiceCred = false, LogSection logSection = LogSection.Socket);
+        KeyRing GetAllCredentialsForDomain(string netBiosDomain, LogSection? logSection = null);
+        KeyRing GetAllCredentialsForIp(string ip, LogSection logSection, string mac = null);
         IEnumerable<ICredential> GetCredentialsForType(CredentialType type);
-        IEnumerable<ICredential> GetCredentialsForOffice365Target(string targetId);
-        IEnumerable<ICredential> GetCredentialsForAzureTarget(string targetId);
-        IEnumerable<ICredential> GetCredentialsForIntuneTarget(string targetId);
-        IEnumerable<ICredential> GetCredentialsForAwsScanningRegion(string scanningRegionId);
-        IEnumerable<ICredential> GetCredentialsForChromeOsTarget(string targetId);
+        IEnumerable<ICredential> GetCredentialsForOffice365Target(int targetId);
+        IEnumerable<ICredential> GetCredentialsForOffice365V2Target(int targetId);
+        IEnumerable<ICredential> GetCredentialsForAzureTarget(int targetId);
+        IEnumerable<ICredential> GetCredentialsForAzureAdTarget(int targetId);
+        IEnumerable<ICredential> GetCredentialsForIntuneTarget(int targetId);
+        IEnumerable<ICredential> GetCredentialsForIntuneV2Target(int targetId);
+        IEnumerable<ICredential> GetCredentialsForAwsScanningRegion(int scanningRegionId);
+        IEnumerable<ICredential> GetCredentialsForChromeOsTarget(int targetId);
+        IEnumerable<ICredential> GetCredentialsForSccmTarget(int targetId);
+        IEnumerable<ICredential> GetCredentialsForAirWatchTarget(int targetId);
 
         /// <summary>
         /// Each setter stores one credential id per CredentialFamily, keyed by asset unique, by IP

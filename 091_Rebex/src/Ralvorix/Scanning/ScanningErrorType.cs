@@ -22,11 +22,15 @@ namespace Ralvorix.Scanning
         ErGeneralError = 11,
         Er0365Scanning = 22,
         ErExchangeScanning = 23,
+        // The Intune V2 scan's errors (an Entra ID service client app that could not be scanned; told nowhere: the next free number).
+        IntuneEntraIdServiceClientApp = 24,
         // The names the Office 365 clients give these errors.
         UnknownError = ErGeneralError,
         AuthenticationError = ErCredentials,
         AddingMailboxInformationWentWrong = Er0365Scanning,
         // The name the event alert mailing logs its failures under: a mailing error.
         EventAlert = ErMailing,
+        // The name the Azure AD scan records its errors under (a tenant that could not be scanned): a general error.
+        AddError = ErGeneralError,
     }
 }

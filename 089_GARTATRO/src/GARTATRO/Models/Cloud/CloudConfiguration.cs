@@ -24,10 +24,5 @@ namespace LS.Models.Cloud
         public String UserDomain { get; set; }
         public String FeedbackMessage { get; set; }
         public CloudConfigurationStatus Status { get; set; }
-        /// <summary>
-        /// Always derived from Status, and assignments are ignored, so it exists only to expose the
-        /// status name as text.
-        /// </summary>
-        public String StatusText { get { return Status.ToString(); } set { } }
     }
 }

@@ -33,27 +33,13 @@ namespace LS.DAL
 {
     public partial class CloudConfigurationRepository
     {
-        /// <summary>The service's cloud link of the scan server (the latest when none is named), or null without a link.</summary>
+        /// <summary>The service's cloud link of the scan server (the latest when none is named), or null without a link; a link
+        /// being unlinked (IsDeleted) is returned until the service removes it, as the pages show it as unlinking.</summary>
         public CloudConfiguration GetConfiguration(string serverName)
         {
-            DataTable table = DB.ExecuteDataset(@"SELECT TOP 1 CloudConfigurationID, ClientName, InstallationName, ScanningServerName, Status, FeedbackMessage, LastSyncedDateTime
-                FROM CloudConfiguration WHERE ISNULL(IsDeleted, 0) = 0" + (string.IsNullOrEmpty(serverName) ? "" : " AND ScanningServerName = @serverName") + " ORDER BY CloudConfigurationID DESC",
+            DataTable table = DB.ExecuteDataset(@"SELECT TOP 1 * FROM CloudConfiguration" + (string.IsNullOrEmpty(serverName) ? "" : " WHERE ScanningServerName = @serverName") + " ORDER BY CloudConfigurationID DESC",
                 DB.NewDBParameter("@serverName", serverName ?? ""));
-            if (table.Rows.Count == 0)
-                return null;
-            DataRow row = table.Rows[0];
-            // The service stores its CloudConfigurationStatus by number.
-            int.TryParse(row["Status"].ToString(), out int status);
-            return new CloudConfiguration
-            {
-                CloudConfigurationId = (int)row["CloudConfigurationID"],
-                ClientName = row["ClientName"].ToString(),
-                InstallationName = row["InstallationName"].ToString(),
-                ScanningServerName = row["ScanningServerName"].ToString(),
-                Status = (CloudConfigurationStatus)status,
-                FeedbackMessage = row["FeedbackMessage"].ToString(),
-                LastSyncedDateTime = row["LastSyncedDateTime"] as DateTime?
-            };
+            return table.Rows.Count == 0 ? null : CloudConfiguration.FromRow(table.Rows[0]);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.ActiveDirectory
 {
     [ComVisible(false)]
-    public class AdUser
+    public partial class AdUser
     {
         public int Id { get; set; }
         public int? AdObjectId { get; set; }

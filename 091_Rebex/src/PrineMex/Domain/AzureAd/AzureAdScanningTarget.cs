@@ -5,7 +5,7 @@ using PrineMex.Domain.ScanningTargets;
 namespace PrineMex.Domain.AzureAd
 {
     [ComVisible(false)]
-    public class AzureAdScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId, IClonable<AzureAdScanningTarget>
+    public partial class AzureAdScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId, IClonable<AzureAdScanningTarget>
     {
         public int ScheduleId { get; set; }
         public string Name { get; set; }

@@ -14,6 +14,10 @@ namespace PrineMex.Domain.AzureScanning
         /// </summary>
         None = 0,
         Subscription = 1,
-        ResourceGroupName = 2
+        ResourceGroupName = 2,
+        /// <summary>
+        /// The subscription a cloud-made target scans whole (the cloud link adds it; told nowhere: the next free number).
+        /// </summary>
+        SubscriptionInclude = 3
     }
 }

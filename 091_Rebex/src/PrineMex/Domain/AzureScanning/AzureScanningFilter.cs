@@ -6,7 +6,7 @@ namespace PrineMex.Domain.AzureScanning
     /// Filter rule belonging to one Azure scanning target through ScanningTargetId.
     /// </summary>
     [ComVisible(false)]
-    public class AzureScanningFilter : IEntity
+    public partial class AzureScanningFilter : IEntity
     {
         #region Properties
 

@@ -8,11 +8,12 @@ using PrineMex.Domain.AzureScanning;
 namespace PrineMex.Domain.ScanningTargets
 {
     /// <summary>
-    /// Azure scan target; Schedule must be set before Clone or IsScanNow, and Filters is never null
-    /// after construction.
+    /// Azure scan target; Schedule must be set before IsScanNow, and Filters is never null
+    /// after construction. The members every scanning target has (Id, ScanNow, Enabled, ServerName, CloudId,
+    /// LastScanned, ErrorText, ScanSchedule) are ScanningTarget's, as the cloud link's target handlers take it.
     /// </summary>
     [ComVisible(false)]
-    public class AzureScanningTarget : IEntity, IClonable<AzureScanningTarget>, ICloud
+    public class AzureScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IClonable<AzureScanningTarget>
     {
         public AzureScanningTarget()
         {
@@ -23,21 +24,11 @@ namespace PrineMex.Domain.ScanningTargets
 
         #region Properties
 
-        public int Id { get; set; }
-
         public int ScheduleId { get; set; }
 
         public ScanSchedule Schedule { get; set; }
 
-        public bool Enabled { get; set; }
-
         public DateTime? Lastscanned { get; set; }
-
-        public bool? ScanNow { get; set; }
-
-        public string Description { get; set; }
-
-        public string ErrorText { get; set; }
 
         public string Servername { get; set; }
 
@@ -52,8 +43,8 @@ namespace PrineMex.Domain.ScanningTargets
         #region Methods
 
         /// <summary>
-        /// Deep copy: Schedule and each filter are cloned, so changes to the copy do not reach the
-        /// source; throws if Schedule or Filters is null.
+        /// Deep copy: Schedule (when set) and each filter are cloned, so changes to the copy do not
+        /// reach the source; throws if Filters is null.
         /// </summary>
         public AzureScanningTarget Clone()
         {
@@ -61,7 +52,7 @@ namespace PrineMex.Domain.ScanningTargets
             {
                 Id = Id,
                 ScheduleId = ScheduleId,
-                Schedule = Schedule.Clone(),
+                Schedule = Schedule?.Clone(),
                 Enabled = Enabled,
                 Lastscanned = Lastscanned,
                 ScanNow = ScanNow,
@@ -70,7 +61,14 @@ namespace PrineMex.Domain.ScanningTargets
                 Servername = Servername,
                 Name = Name,
                 LastUpdate = LastUpdate,
-                Filters = Filters.Select(x => x.Clone()).ToList()
+                Filters = Filters.Select(x => x.Clone()).ToList(),
+                // The stored generation's members (the map reads these; Schedule/Filters are not loaded).
+                CloudId = CloudId,
+                FiltersAsObject = FiltersAsObject?.Select(x => x.Clone()).ToList(),
+                LastScanned = LastScanned,
+                ScanSchedule = ScanSchedule,
+                Credentials = Credentials,
+                ServerName = ServerName
             };
 
             return ost;
@@ -83,17 +81,13 @@ namespace PrineMex.Domain.ScanningTargets
         public bool IsScanNow()
         {
             return Enabled &&
-                   (!Lastscanned.HasValue || (ScanNow.HasValue && ScanNow.Value) ||
+                   (!Lastscanned.HasValue || ScanNow ||
                     Schedule.IsScheduledNow(Lastscanned));
         }
 
         #endregion Methods    
 
-        public string CloudId { get; set; }
         public List<AzureScanningFilter> FiltersAsObject { get; set; } = new List<AzureScanningFilter>();
-        public DateTime? LastScanned { get; set; }
-        public ScanSchedules.ScanSchedule ScanSchedule { get; set; }
         public List<ScanningTargetCredentials.AzureScanningTargetCredential> Credentials { get; set; }
-        public string ServerName { get; set; }
     }
 }

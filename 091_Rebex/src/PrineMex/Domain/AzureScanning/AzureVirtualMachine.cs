@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.AzureScanning
 {
     [ComVisible(false)]
-    public class AzureVirtualMachine : AzureBaseType, IHasResourceGroup
+    public partial class AzureVirtualMachine : AzureBaseType, IHasResourceGroup
     {
         public int AssetId { get; set; }
         public int ResourceGroupId { get; set; }

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.AzureScanning
     /// Interface of a single VM; AzureVirtualMachineId is null when it is not attached to one.
     /// </summary>
     [ComVisible(false)]
-    public class NetworkInterface : NetworkInterfaceBase
+    public partial class NetworkInterface : NetworkInterfaceBase
     {
         public NetworkInterface()
         {

@@ -30,6 +30,8 @@ namespace PrineMex.Domain.Enums
         Extended,
         Basic,
         BasicAssetAndRelationships,
-        SubCollections
+        SubCollections,
+        // The SCCM save's name for loading the server alone (the repository's Lean).
+        NOTHING = Lean
     }
 }

@@ -13,6 +13,25 @@ namespace PrineMex.Domain.Enums
         VmWare = 2,
         Azure = 3,
         Aws = 4,
-        Intune = 5
+        Intune = 5,
+        // Numbers told nowhere (no console copy has them): the next free ones. The cloud scanners
+        // mark their machines VM; the Azure AD scan marks its devices Workstation and replaces the
+        // four kinds an asset may hold before it is inventoried.
+        VM = 6,
+        Workstation = 7,
+        Printer = 8,
+        TCPIPDevice = 9,
+        NotInventoried = 10,
+        TypeNotDetectedYet = 11,
+        // The Intune scans' names: the Intune V2 scan marks its devices MsIntune (Intune's number), the
+        // other kinds a device may hold before are told nowhere (next free numbers); Virtual is VM.
+        MsIntune = Intune,
+        Virtual = VM,
+        NonDefinedAsset = 12,
+        Device = 13,
+        AzureAd = 14,
+        AzureAdStillManaged = 15,
+        ActiveDirectory = 16,
+        MsGraph = 17
     }
 }

@@ -1,12 +1,12 @@
 namespace PrineMex.Domain.Enums
 {
     /// <summary>
-    /// Names as the callers use them; names differing only in case share a value.
+    /// tblSoftwareUni.OSType: the service stamps a Windows (store) application 1 and a Linux package 3.
     /// </summary>
     public enum OsType
     {
         None = 0,
-        Linux = 1,
-        Windows = 2
+        Windows = 1,
+        Linux = 3
     }
 }

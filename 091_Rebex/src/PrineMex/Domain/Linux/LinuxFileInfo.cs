@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Linux
 {
     [ComVisible(false)]
-    public class LinuxFileInfo
+    public partial class LinuxFileInfo
     {
         public int Id { get; set; }
         public int AssetId { get; set; }

@@ -19,7 +19,7 @@ namespace PrineMex.Domain.Linux
         public string Speed { get; set; }
         public string Manufacturer { get; set; }
         public string SerialNumber { get; set; }
-        public byte[] LastChanged { get; set; }
+        public DateTime LastChanged { get; set; }
         public Asset Asset { get; set; }
         public string DeviceName { get; set; }
     }

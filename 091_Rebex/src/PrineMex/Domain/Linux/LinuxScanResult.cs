@@ -30,5 +30,9 @@ namespace PrineMex.Domain.Linux
         public List<LinuxGroup> Groups { get; set; } = new List<LinuxGroup>();
         public List<LinuxUserLogon> UserLogons { get; set; } = new List<LinuxUserLogon>();
         public List<LinuxFileInfo> FileInfos { get; set; } = new List<LinuxFileInfo>();
+        /// <summary>The time each wait-time item took (tsysLastscan).</summary>
+        public List<LinuxLastScanInfo> LastScanInfos { get; set; } = new List<LinuxLastScanInfo>();
+        /// <summary>Whether the default gateway was read: only then is a stored interface's gateway replaced.</summary>
+        public bool DefaultGatewayScanned { get; set; }
     }
 }

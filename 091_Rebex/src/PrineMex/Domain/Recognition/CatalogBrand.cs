@@ -3,9 +3,10 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Recognition
 {
     [ComVisible(false)]
-    public class CatalogBrand
+    public class CatalogBrand : Interfaces.IBigEntity
     {
         public int Id { get; set; }
+        long Interfaces.IBigEntity.Id => Id;
         public string Name { get; set; }
         public string CountryCode { get; set; }
         public string Classes { get; set; }

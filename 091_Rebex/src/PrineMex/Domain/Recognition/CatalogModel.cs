@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Recognition
 {
     [ComVisible(false)]
-    public class CatalogModel
+    public class CatalogModel : Interfaces.IBigEntity
     {
         public long Id { get; set; }
         public string Name { get; set; }

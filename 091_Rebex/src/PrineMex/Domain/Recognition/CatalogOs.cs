@@ -3,9 +3,10 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Recognition
 {
     [ComVisible(false)]
-    public class CatalogOs
+    public class CatalogOs : Interfaces.IBigEntity
     {
         public int Id { get; set; }
+        long Interfaces.IBigEntity.Id => Id;
         public string Name { get; set; }
         public string Version { get; set; }
         public string Build { get; set; }

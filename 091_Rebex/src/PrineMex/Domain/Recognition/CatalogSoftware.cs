@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Recognition
 {
     [ComVisible(false)]
-    public class CatalogSoftware
+    public class CatalogSoftware : Interfaces.ICatalogSoftwareEntity
     {
-        public int Id { get; set; }
+        public long Id { get; set; }
         public string RawHash { get; set; }
         public string NreHash { get; set; }
         public string Type { get; set; }
@@ -23,5 +23,8 @@ namespace PrineMex.Domain.Recognition
         public int AssetType { get; set; }
         public DateTime LastOnlineUpdateTimeUtc { get; set; }
         public List<int> SoftwareIds { get; set; } = new List<int>();
+
+        /// <summary>When the service gave this entry (its last online update, UTC); default until then.</summary>
+        public DateTimeOffset timestamp => LastOnlineUpdateTimeUtc == default ? default : new DateTimeOffset(DateTime.SpecifyKind(LastOnlineUpdateTimeUtc, DateTimeKind.Utc));
     }
 }

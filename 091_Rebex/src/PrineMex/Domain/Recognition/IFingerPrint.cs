@@ -13,5 +13,12 @@ namespace PrineMex.Domain.Recognition
         string Data { get; set; }
         bool IsDirty { get; set; }
         DateTime LastChanged { get; set; }
+
+        /// <summary>The kind of data held: the protocol, an ESXi scan counted as vCenter.</summary>
+        long Category => Protocol == (int)AgentlessType.Esxi ? (long)FingerprintCategory.CSVCenter : Protocol;
+
+        DateTime LastActivityUtcTimestamp => LastChanged;
+
+        string CreateLoggingMessage(string message) => $"{message} (fingerprint of {MacAddress}, protocol {Protocol})";
     }
 }

@@ -26,5 +26,7 @@ namespace PrineMex.Domain.Recognition
         string SpecificType { get; set; }
         string SpecificTypeName { get; set; }
         List<OperationMode> OperationModes { get; set; }
+        DateTime RecognitionDate { get; set; }
+        string TypeGroupName { get; set; }
     }
 }

@@ -59,5 +59,7 @@ namespace PrineMex.Domain.Scanning
         string SSHServer { get; set; }
         List<AixVitalProductData> AixVitalProductDatas { get; set; }
         Dictionary<int, LastScannedField> SectionLastScannedTimes { get; set; }
+        /// <summary>This server's wait-time items by their code, as the Linux scan loads them.</summary>
+        Dictionary<string, ScannedItemInterval> TblWaitTime { get; set; }
     }
 }

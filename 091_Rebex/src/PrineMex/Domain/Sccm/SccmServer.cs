@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Sccm
 {
     [ComVisible(false)]
-    public class SccmServer
+    public partial class SccmServer
     {
         public int Id { get; set; }
         public int? AssetId { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Sccm
 {
     [ComVisible(false)]
-    public class SccmSite
+    public partial class SccmSite
     {
         public int Id { get; set; }
         public int SccmServerId { get; set; }

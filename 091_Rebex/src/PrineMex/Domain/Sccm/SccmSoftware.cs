@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.Sccm
 {
     [ComVisible(false)]
-    public class SccmSoftware
+    public partial class SccmSoftware
     {
         public int Id { get; set; }
         public int SccmAssetId { get; set; }

@@ -66,7 +66,67 @@ namespace PrineMex.Utilities.BaseClasses
         /// <summary>
         /// A device known only by its address and MAC (told nowhere: the next number free on both sides, after the console's 209-213).
         /// </summary>
-        Device = 214
+        Device = 214,
+        /// <summary>
+        /// A Windows server as the Azure AD scan types it (told nowhere: the next number free on both sides).
+        /// </summary>
+        WindowsServer = 215,
+        /// <summary>
+        /// The kinds the Intune scans type devices by (told nowhere: the next numbers free on both sides).
+        /// </summary>
+        HoloLens = 216,
+        Tablet = 217,
+        ImacDesktop = 218,
+        AppleMacVirtualMachine = 219,
+        RaspberryPi = 220,
+        /// <summary>
+        /// The kinds the recognition service's type names map to (AssetTypeMapper; told nowhere: the next
+        /// numbers free on both sides, tsysAssetTypes holds them too).
+        /// </summary>
+        PLC = 221,
+        HVACSystem = 222,
+        TelephonePhoneSet = 223,
+        Beamer = 224,
+        Desktop = 225,
+        DVR = 226,
+        HVACThermostat = 227,
+        MediaSharingDevice = 228,
+        DigitalBillboard = 229,
+        // The kinds the risk insight leaves out of its Windows domain-role lookup (RecognitionManager's
+        // AssetTypeList; told nowhere: the next numbers free on both sides).
+        ManagerGroup = 230,
+        ManagementPackDevice = 231,
+        // The recognition mapper's name for a type it can't map.
+        Other = Unknown,
+        // The names the Azure and Azure AD scanners use for the members above.
+        WINDOWS = Windows,
+        ASSET_UNKNOWN = Unknown,
+        LINUX = Linux,
+        AZURERESOURCEGROUP = AzureResourceGroup,
+        AZUREVM = AzureVM,
+        ANDROID_PHONE = Android,
+        APPLE_IPAD = iPad,
+        APPLE_IPHONE = iPhone,
+        WINDOWS_SERVER = WindowsServer,
+        // The names the AWS scan uses: a VPC, an instance, and the container of instances outside any VPC (EC2-Classic).
+        AWS_EC2_VIRTUAL_PRIVATE_CLOUD = AwsEc2Vpc,
+        AWS_EC2_INSTANCE = AwsEc2Instance,
+        AWS_ASSET = AwsEc2Classic,
+        // The names the Intune scans use for the members above.
+        IPad = iPad,
+        IPhone = iPhone,
+        IPod = iPod,
+        ChromeOS = ChromeOs,
+        Apple = Macintosh,
+        GameConsole = GameDevice,
+        Phone = CellPhone,
+        Mobile = CellPhone,
+        // The SCCM scan's names (by the operating system SCCM reports).
+        WindowNTPC = Windows,
+        SoftwareLinux = Linux,
+        MacOSX = Macintosh,
+        // The JSON import's name for Unknown.
+        unknown = Unknown
         
 
 

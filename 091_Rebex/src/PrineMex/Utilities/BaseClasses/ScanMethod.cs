@@ -23,6 +23,11 @@ namespace PrineMex.Utilities.BaseClasses
         LsFallBack,
         DalteLor,
         PerformanceCounters,
-        ChromeOs
+        ChromeOs,
+        // Told nowhere (the Linux scan's save checks them): the next free numbers.
+        SemiDeep,
+        VTManagerFix,
+        // The SCCM (WMI data) scan the scan history records: told nowhere, the next free number.
+        SCCM
     }
 }

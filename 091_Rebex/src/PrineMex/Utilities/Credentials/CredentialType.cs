@@ -14,9 +14,20 @@ namespace PrineMex.Utilities.Credentials
         VCenter,
         Citrix,
         Aws = 10,
+        // The AWS scan's name for the AWS (IAM access key) credential.
+        AwsIam = Aws,
         Azure,
         Office365,
         Intune,
-        ChromeOs
+        ChromeOs,
+        // The Azure scanner's names for the Azure app registration credential (the console's Azure, 11).
+        AzureApp = Azure,
+        ENTRA_ID = Azure,
+        // The Intune scan's name for the Graph application credential (the console's Intune, 13, its MicrosoftGraphApi).
+        SsoGraph = Intune,
+        // The SCCM (configuration manager) credential: told nowhere, the next number free on both sides (the console's
+        // CredentialType takes 15-19); CorpScan is the SCCM rescan's name of it.
+        SCCM = 20,
+        CorpScan = SCCM
     }
 }

@@ -30,6 +30,20 @@ namespace PrineMex.Utilities.Credentials
         SshCredentialSubType SshSubType { get; }
         string LapsServer { get; }
         string LapsGpo { get; }
+        /// <summary>
+        /// The AWS region an AWS IAM credential is limited to; null or empty when it may scan any region.
+        /// </summary>
+        string AwsRegionCode { get; }
+        /// <summary>
+        /// For MS cloud credentials the user name carries the tenant id; null when it is no GUID.
+        /// </summary>
+        Guid? TenantId => Guid.TryParse(Username, out var tenantId) ? tenantId : null;
+        /// <summary>
+        /// True for a credential made for one scan (a LAPS password read for the asset), which its user disposes after
+        /// the scan; the cached credentials are shared and stay.
+        /// </summary>
+        bool NeedsDispose => false;
+        void Dispose() => (this as IDisposable)?.Dispose();
 
     }
 }

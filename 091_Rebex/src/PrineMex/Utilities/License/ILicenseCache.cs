@@ -14,5 +14,21 @@ namespace PrineMex.Utilities.License
         LicenseStatus LicenseStatus { get; }
         string LicenseKey { get; }
         void RefreshLicense(DateTime? lastUpdate, IDbConnection conn, int installStatus, string whitelist);
+
+        /// <summary>
+        /// Hands the licence to the action while no refresh can swap it; without a licence the action
+        /// is not run.
+        /// </summary>
+        void SafeAccess(Action<ILicense> access)
+        {
+            lock (this)
+            {
+                var license = License;
+                if (license != null)
+                {
+                    access(license);
+                }
+            }
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace PrineMex.Utilities.Strings
     /// String helpers the scanners call on PrineMex.Utilities.Strings.StringHelpers (075's VMware
     /// managers call RemoveJunk as well).
     /// </summary>
-    public static class StringHelpers
+    public static partial class StringHelpers
     {
         /// <summary>
         /// Matches a text made of digits only (at least one), e.g. "20378" but not "20L7" or "".

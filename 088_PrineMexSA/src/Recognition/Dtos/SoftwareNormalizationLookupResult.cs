@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace PrineMex.SA.Recognition.Dtos;
+
+/// <summary>
+/// Answer of the software normalization service: per inventory sent, the catalog entries found.
+/// The JSON names are the request's ("sw-inventories") and a guess for the entries.
+/// </summary>
+public class SoftwareNormalizationLookupResult
+{
+    [JsonProperty("sw-inventories")]
+    public List<SoftwareNormalizationInventoryResult>? Inventories { get; set; }
+}
+
+public class SoftwareNormalizationInventoryResult
+{
+    [JsonProperty("catalog-software")]
+    public List<CatalogSoftwareDto> CatalogSoftwares { get; set; } = new List<CatalogSoftwareDto>();
+}

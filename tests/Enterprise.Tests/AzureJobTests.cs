@@ -1,0 +1,154 @@
+using System;
+using System.Threading.Tasks;
+using PrineMex.BL;
+using PrineMex.BL.AzureAd;
+using PrineMex.BL.Credentials;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.BL.Jobs;
+using PrineMex.DL.Infrastructure;
+using PrineMex.BL.Helper;
+using PrineMex.DL.Repositories;
+using PrineMex.DL.Repositories.ActiveDirectory;
+using PrineMex.DL.Repositories.Azure;
+using PrineMex.DL.Repositories.AzureAd;
+using PrineMex.DL.Repositories.Intune;
+using PrineMex.DL.Repositories.ScanningTargets;
+using PrineMex.DL.Toolkit;
+using PrineMex.IBL.DatabaseCache;
+using PrineMex.IBL.Helper;
+using PrineMex.SA;
+using PrineMex.SA.AzureAd;
+using PrineMex.Utilities;
+using PrineMex.Utilities.Credentials;
+using PrineMex.Utilities.HttpClient;
+using PrineMex.Utilities.Jobs;
+using PrineMex.Utilities.License;
+using PrineMex.Utilities.Strings;
+using Ralvorix.Scanning;
+using Xunit;
+
+using static Enterprise.Tests.TestDatabase;
+
+namespace Enterprise.Tests;
+
+/// <summary>
+/// The Azure and Azure AD scanning jobs, on the database of stubs/SqlServer/start.sh. Azure can't be reached here:
+/// a scan's first run gets as far as its Azure call and records the failure the way the code does.
+/// </summary>
+public class AzureJobTests
+{
+    // The Azure target table's hidden schema, table and key names, as the DL's map and Ralvorix.sql name them.
+    private const string AzureTargets = "[[string -2003549132]]].[[string -2003507411]]]";
+    private const string AzureTargetId = "[[string -2003516783]]]";
+
+    public AzureJobTests() => DB.Instance.ConnectionString = Connection;
+
+    /// <summary>
+    /// A due Azure target with its app registration credential is scanned by the job through the Azure scanning
+    /// manager and agent: the resource manager can't be reached, so the credential's scan fails; the target gets
+    /// "credential: failure" as its error, its last scan time and its scan-now flag cleared, and the scan is listed
+    /// in the scan progress while it runs.
+    /// </summary>
+    [Fact]
+    public void AzureJob_ScansADueTarget_AndRecordsTheOfflineAzureFailure()
+    {
+        var server = "srv-" + Guid.NewGuid().ToString("N");
+        var schedule = Convert.ToInt32(Scalar("INSERT INTO lsweservice.ScanSchedules (Day1, Day1Time, Day2, Day2Time, Day3, Day3Time, Day4, Day4Time, Day5, Day5Time, " +
+            "Day6, Day6Time, Day7, Day7Time, Recurring, Waittime, Minutes) VALUES (0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)",
+            ("@t", new DateTime(2026, 1, 1))));
+        var target = Convert.ToInt32(Scalar($"INSERT INTO {AzureTargets} (ScheduleId, Enabled, ScanNow, Servername, Name) " +
+            "VALUES (@schedule, 1, 1, @server, N'Subscription'); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
+        try
+        {
+            var factory = new DbContextFactory();
+            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
+            var credential = new Credential(1, CredentialType.Azure, Guid.NewGuid().ToString(), "secret".StringToSecureString(), null, "Azure app", null, false, true,
+                azureApplicationId: Guid.NewGuid());
+            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForAzureTarget" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
+            var license = Fake<ILicenseCache>.Of((m, a) => Fake<ILicense>.Of((n, b) => n == "HasAccessToFeatures" ? true : null));
+            var servers = Fake<ITsysASServersCache>.Of((m, a) => m == "ThisServer" ? Fake<ITsysASServersCachedRow>.Of((n, b) => null) : null);
+            var repository = new AzureScanningTargetRepository(factory);
+            AzureScanningTargetCache targets = null;
+            IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
+            {
+                "ThisServer" => server, "LicenseCache" => license, "CredentialManager" => credentials, "TsysAsServersCache" => servers,
+                "AzureScanningTargetCache" => targets, _ => null
+            });
+            targets = new AzureScanningTargetCache(factory, repository, config);
+            targets.ForceUpdate();
+            var manager = new AzureScanningManager(new AzureServiceAgent(), new ResourceGroupRepository(factory), new AssetRepository(factory),
+                new AssetMacAddressRepository(factory), config, factory, DB.Instance, clock, new IndirectScanRepository(factory, clock),
+                Fake<PrineMex.IBL.Echo.IEchoGroupManager>.Of((m, a) => null));
+            var progress = Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null);
+            var job = new AzureScanningJob(config, manager, repository, factory, clock, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), progress);
+
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.Equal(false, Scalar($"SELECT ScanNow FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target)));
+            Assert.NotNull(Scalar($"SELECT Lastscanned FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target)));
+            Assert.Equal("Azure app: There was a problem connecting to Azure while scanning.",
+                Scalar($"SELECT ErrorText FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target)));
+            // The scan is listed in the scan progress while it runs: inserted, then deleted.
+            Assert.Equal(new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
+        }
+        finally
+        {
+            Execute($"DELETE FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target));
+            Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
+        }
+    }
+
+    /// <summary>
+    /// A due Azure AD target with its Graph app credential is scanned by the job through the Azure AD manager and
+    /// agent: the credential check can't reach Microsoft Graph, so no credential of the tenant is valid; the target
+    /// gets that error, its last scan time and its scan-now flag cleared, and the error goes to Error.
+    /// </summary>
+    [Fact]
+    public void AzureAdJob_ScansADueTarget_AndRecordsTheOfflineGraphFailure()
+    {
+        var server = "srv-" + Guid.NewGuid().ToString("N");
+        var tenant = Guid.NewGuid().ToString();
+        var schedule = Convert.ToInt32(Scalar("INSERT INTO lsweservice.ScanSchedules (Day1, Day1Time, Day2, Day2Time, Day3, Day3Time, Day4, Day4Time, Day5, Day5Time, " +
+            "Day6, Day6Time, Day7, Day7Time, Recurring, Waittime, Minutes) VALUES (0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)",
+            ("@t", new DateTime(2026, 1, 1))));
+        var target = Convert.ToInt32(Scalar("INSERT INTO Ralvorix.AzureAdScanningTargets (ScheduleId, Name, ScanNow, Enabled, ServerName) " +
+            "VALUES (@schedule, N'Tenant', 1, 1, @server); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
+        try
+        {
+            var factory = new DbContextFactory();
+            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
+            var credential = new Credential(1, CredentialType.Azure, tenant, "secret".StringToSecureString(), null, "Graph app", null, false, true, azureApplicationId: Guid.NewGuid());
+            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForAzureAdTarget" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
+            var license = Fake<ILicenseCache>.Of((m, a) => Fake<ILicense>.Of((n, b) => n == "HasAccessToFeatures" ? true : null));
+            var repository = new AzureAdScanningTargetRepository(factory);
+            AzureAdScanningTargetCache targets = null;
+            IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
+            {
+                "ThisServer" => server, "LicenseCache" => license, "CredentialManager" => credentials, "AzureAdScanningTargetCache" => targets, _ => null
+            });
+            targets = new AzureAdScanningTargetCache(repository, factory, config);
+            targets.ForceUpdate();
+            var manager = new AzureAdManager(new AzureAdAgent(new HttpClientFactory(null)), new AzureAdContainerRepository(factory), repository,
+                new AzureAdObjectRepository(factory), new AzureAdGroupMembershipRepository(factory), new AssetRepository(factory), new AssetGroupRepository(factory),
+                new ErrorRepository(factory), factory, config, clock, new MsCloudServiceHelper(), new AdComputerRepository(factory), new IntuneDeviceRepository(factory),
+                new AzureAdOrganizationRepository(factory), new AzureAdDeviceRepository(factory), new AzureAdGroupRepository(factory), new AzureAdUserRepository(factory));
+            var progress = Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null);
+            var job = new AzureAdScanningJob(config, manager, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), progress);
+
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.Equal(false, Scalar("SELECT ScanNow FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target)));
+            Assert.NotNull(Scalar("SELECT LastScanned FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target)));
+            Assert.Equal("No valid credentials found to scan Azure AD tenant: " + tenant,
+                Scalar("SELECT ErrorText FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target)));
+            Assert.Equal((int)ScanningErrorType.AddError, Scalar("SELECT ErrorType FROM Error WHERE Scanserver = @server", ("@server", server)));
+            Assert.Equal(new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
+        }
+        finally
+        {
+            Execute("DELETE FROM Error WHERE Scanserver = @server", ("@server", server));
+            Execute("DELETE FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target));
+            Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
+        }
+    }
+}

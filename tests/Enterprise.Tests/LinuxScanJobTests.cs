@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using PrineMex.BL;
+using PrineMex.BL.Credentials;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.BL.Linux;
+using PrineMex.BL.Scanning;
+using PrineMex.DL.Infrastructure;
+using PrineMex.DL.Repositories;
+using PrineMex.DL.Repositories.Linux;
+using PrineMex.DL.Repositories.Softwares;
+using PrineMex.DL.Toolkit;
+using PrineMex.IBL;
+using PrineMex.ISA;
+using PrineMex.Utilities;
+using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.Credentials;
+using PrineMex.Utilities.Data;
+using PrineMex.Utilities.DateSources;
+using Ralvorix.EF.Toolkit;
+using SimpleInjector;
+using Xunit;
+
+using static Enterprise.Tests.TestDatabase;
+
+namespace Enterprise.Tests;
+
+/// <summary>
+/// The scan dispatcher's Linux targets: an address whose SSH server (tests/ssh/start-sshd.sh) takes its IP range's
+/// SSH credential (tsysCredentials) is scanned by LinuxScanningManager, and the host's sections are stored for it.
+/// </summary>
+public class LinuxScanJobTests
+{
+    public LinuxScanJobTests() { DB.Instance.ConnectionString = Connection; log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly)); } // DEBUG
+
+    [Fact]
+    public void Dispatcher_LogsInWithTheRangesSshCredential_AndStoresTheHostsLinuxScan()
+    {
+        var port = int.Parse(Environment.GetEnvironmentVariable("ENTERPRISE_SSH_PORT") ?? "2222");
+        var server = "srv-" + Guid.NewGuid().ToString("N");
+        var rangeId = new Random().Next(1_000_000, int.MaxValue);
+        var encryption = new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion);
+        var credentialId = Convert.ToInt32(Scalar(
+            "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password, KeyHash, GlobalKey) VALUES (@name, @type, @user, @password, @hash, 0); SELECT SCOPE_IDENTITY()",
+            ("@name", server), ("@type", (int)CredentialType.SSH), ("@user", Environment.GetEnvironmentVariable("ENTERPRISE_SSH_USER")),
+            ("@password", encryption.CredentialEncryption.EncodePassword(Environment.GetEnvironmentVariable("ENTERPRISE_SSH_PASSWORD"))),
+            ("@hash", (object)encryption.CredentialEncryption.KeyHash ?? DBNull.Value)));
+        Execute("INSERT INTO tsysIPScanRange (ID, Server, Enabled, Startrange, Endrange, ScanNow, DontPing, NoSSH, SshPort, PingTimeout, Severy, SeveryMinute, Shourly) " +
+                "VALUES (@id, @server, 0, '127.0.0.1', '127.0.0.1', 0, 1, 0, @port, 1000, 0, 0, 0)", ("@id", rangeId), ("@server", server), ("@port", port));
+        Execute("INSERT INTO tsysIPRangeCredentials (CredID, IPrangeID, Priority) VALUES (@cred, @range, 1)", ("@cred", credentialId), ("@range", rangeId));
+        object assetId = null;
+        try
+        {
+            IScanConfig config = null;
+            var caches = new Dictionary<string, object>
+            {
+                ["TsysConfig"] = new TsysConfigCache(), ["TsysIpScanRanges"] = new TsysIPScanRangesCache(Fake<IScanConfig>.Of((m, a) => server)), ["TsysIPRangeCredentials"] = new TsysIPRangeCredentialsCache(),
+                ["TsysCredentials"] = new TsysCredentialsCache(Fake<IScanConfig>.Of((m, a) => m == "CredentialEncryptionManager" ? encryption : config.TsysConfig)),
+                ["TsysWaitTime"] = new TsysWaitTimeCache(), ["TsysDomainCredentials"] = new TsysDomainCredentialsCache(),
+                ["TsysUniqueIpCredentials"] = new TsysUniqueIPCredentialsCache(), ["TsysUniqueWindowsCredentials"] = new TsysUniqueWindowsCredentialsCache()
+            };
+            config = Fake<IScanConfig>.Of((m, a) => m == "ThisServer" ? server : caches.GetValueOrDefault(m));
+            using (var conn = DB.Instance.NewDbConnection())
+                foreach (var cache in caches.Values)
+                    cache.GetType().GetMethod("Update", new[] { typeof(IDbConnection) })!.Invoke(cache, new object[] { conn });
+
+            var scanner = new IpAddressScanner(config, DB.Instance, new DummyDateTimeService(),
+                new CredentialManager(config, Fake<ILapsCredentialManager>.Of((m, a) => null)), LinuxScanningManager(config));
+            scanner.Scan(new IpAddressToScan { IPToPing = "127.0.0.1", Dontping = true, SshPort = port, ScanMethod = ScanMethod.IpRange });
+
+            var hostName = System.Net.Dns.GetHostName();
+            assetId = Scalar("SELECT MAX(AssetID) FROM ASSETS WHERE AssetName = @name AND Assettype = @type AND Scanserver = @server",
+                ("@name", hostName), ("@type", (int)AssetTypes.Linux), ("@server", server));
+            Assert.IsType<int>(assetId);
+            Assert.Equal("Linux", Scalar("SELECT KernelName FROM Lsx_Linux WHERE AssetId = @id", ("@id", assetId)));
+            Assert.StartsWith(hostName, Convert.ToString(Scalar("SELECT NetworkNodeHostname FROM Lsx_Linux WHERE AssetId = @id", ("@id", assetId))));
+            Assert.True(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM LinuxSoftware WHERE AssetId = @id", ("@id", assetId))) > 0);
+        }
+        finally
+        {
+            if (assetId is int id)
+                Execute("DELETE FROM ASSETS WHERE AssetID = @id", ("@id", id));
+            Execute("DELETE FROM tsysIPRangeCredentials WHERE IPrangeID = @range", ("@range", rangeId));
+            Execute("DELETE FROM tsysIPScanRange WHERE ID = @id", ("@id", rangeId));
+            Execute("DELETE FROM tsysCredentials WHERE CredID = @id", ("@id", credentialId));
+            Execute("DELETE FROM tblAssets WHERE IPAddress = '127.0.0.1' AND AssetName = '127.0.0.1'");
+        }
+    }
+
+    /// <summary>The Linux scan's manager with the DL's repositories, as the service's container joins them.</summary>
+    private static LinuxScanningManager LinuxScanningManager(IScanConfig config)
+    {
+        var container = new Container();
+        container.Options.ResolveUnregisteredConcreteTypes = true;
+        var repositories = typeof(LinuxSystemRepository).Assembly.GetExportedTypes()
+            .Where(type => type.Namespace == typeof(LinuxSystemRepository).Namespace || type == typeof(LastScanRepository) ||
+                           type == typeof(AssetRepository) || type == typeof(SoftwareUniRepository));
+        foreach (var type in repositories.Where(type => type.IsClass && !type.IsAbstract))
+            foreach (var service in type.GetInterfaces().Where(service => !service.IsGenericType && service.Namespace.StartsWith("PrineMex.IDL")))
+                container.Register(service, type);
+        container.RegisterInstance<IScanConfig>(config);
+        container.RegisterInstance<IDatabase>(DB.Instance);
+        container.RegisterInstance<IDateTimeService>(new DummyDateTimeService());
+        container.Register<IDbContextFactory>(() => new DbContextFactory());
+        container.RegisterInstance<ILinuxScanningClient>(LinuxOrchestratorTests.Client());
+        container.RegisterInstance(Fake<IAssetManager>.Of((m, a) => new Dictionary<int, LastScannedField>()));
+        return container.GetInstance<LinuxScanningManager>();
+    }
+}
