@@ -321,7 +321,7 @@ CREATE TABLE [lsarchive].[_warehouseIomtDeviceCatalog] (
 GO
 
 CREATE TABLE [[ApplicationDlErrors.LspDlErrorRECOGNITIONLOOKUP]]].[[ApplicationDlErrors.LspDlErrorCATALOGOS]]] (
-    [Id] int NOT NULL,
+    [Id] bigint NOT NULL,
     [Name] nvarchar(128) NULL,
     [Version] nvarchar(128) NULL,
     [Build] nvarchar(128) NULL,
@@ -977,7 +977,7 @@ CREATE TABLE [ASSETS] (
     [lastWorkgroupScan] datetime NULL,
     [LocationID] int NOT NULL,
     [ManualMAC] bit NOT NULL,
-    [LastChanged] datetime NOT NULL,
+    [LastChanged] datetime NOT NULL DEFAULT GETDATE(),
     [LastLsFallBack] datetime NULL,
     [BuildNumber] nvarchar(20) NULL,
     [Version] nvarchar(20) NULL,
@@ -3595,6 +3595,7 @@ CREATE TABLE [dbo].[LinuxGraphicsCard] (
     [LastChanged] datetime NOT NULL,
     [SubsystemName] nvarchar(200) NULL,
     [SubsystemManufacturer] nvarchar(200) NULL,
+    [PciSlot] nvarchar(200) NULL,
     CONSTRAINT [PK_LinuxGraphicsCard] PRIMARY KEY ([GraphicCardId]),
     CONSTRAINT [FK_LinuxGraphicsCard_ASSETS_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE
 );
@@ -3713,7 +3714,7 @@ CREATE TABLE [dtProperties].[MAC_ADDRESS] (
     [MacID] bigint NOT NULL IDENTITY,
     [AssetID] int NOT NULL,
     [Mac] nvarchar(50) NOT NULL,
-    [LastChanged] datetime NOT NULL,
+    [LastChanged] datetime NOT NULL DEFAULT GETDATE(),
     [FoundByLastScanTypeBitmask] int NOT NULL,
     [IsSvi] bit NOT NULL,
     CONSTRAINT [PK_MAC_ADDRESS] PRIMARY KEY ([MacID]),
@@ -14841,18 +14842,17 @@ CREATE TABLE [dbo].[tsysIPLocations] (
 );
 GO
 
-CREATE TABLE [dbo].[tsysIPRangeCredentialMap] (
-    [IPRangeID] int NULL,
-    [CredID] int NULL
-);
-GO
-
 CREATE TABLE [dbo].[tsysIPRangeCredentials] (
     [CredID] int NULL,
     [ipRangeCredentialsId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [IPrangeID] int NULL,
     [Priority] int NULL
 );
+GO
+
+-- The IP ranges' credentials as the service's credential cache reads them: the console maps them in tsysIPRangeCredentials.
+CREATE VIEW [dbo].[tsysIPRangeCredentialMap] AS
+SELECT [IPrangeID] AS [IPRangeID], [CredID] FROM [dbo].[tsysIPRangeCredentials];
 GO
 
 CREATE TABLE [dbo].[tsysIPScanRange] (
@@ -16200,7 +16200,9 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (228, N'Media Sharing Device', N'', N'', N''),
 (229, N'Digital Billboard', N'', N'', N''),
 (230, N'Manager Group', N'', N'', N''),
-(231, N'Management Pack Device', N'', N'', N'');
+(231, N'Management Pack Device', N'', N'', N''),
+(232, N'Medical Protocols', N'', N'', N''),
+(233, N'Laptop', N'', N'', N'');
 GO
 
 -- The package shares the deployers read (DeploymentConfig.GetShareName): an asset's is the share of the IP range location

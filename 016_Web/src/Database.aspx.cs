@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
 using LS.Utility;
-using LS.General;
+using static LS.General; // General is a static class of LS
 using LS.Models;
 using LS.Enums;
 using LS.Controllers;

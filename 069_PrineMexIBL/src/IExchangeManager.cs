@@ -45,6 +45,11 @@ public interface IExchangeManager
     void Save(ExchangeScanResult scanResult, IDbContext dbContext);
 
     /// <summary>
+    /// Saves an imported scan result (a scan file) in a context of its own, replacing the server's stored data.
+    /// </summary>
+    void UpdateOrInsertScanResult(ExchangeScanResult scanResult);
+
+    /// <summary>
     /// WaitTime is the minimum gap since the last Exchange scan, together with the scan mode.
     /// </summary>
     bool IsScanNow(int assetId, int waitTime, ScanItemMode mode, IDbContext dbContext);

@@ -34,7 +34,7 @@ namespace PrineMex.BL
     /// tries the credentials in order until one scans the server, saves each kind of data
     /// separately, and records the errors and the last-scan time.
     /// </summary>
-    public class ExchangeManager : IExchangeManager
+    public partial class ExchangeManager : IExchangeManager
     {
         private readonly IExchangeServerRepository exchangeServerRepository;
         private readonly IExchangeMailboxRepository exchangeMailboxRepository;

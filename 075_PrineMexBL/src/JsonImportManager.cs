@@ -144,12 +144,12 @@ namespace PrineMex.BL
 
         public void ImportChromeOsFile(string filePath)
         {
-            var chromeOsList = JsonConvert.DeserializeObject<List<ChromeOs>>(File.ReadAllText(filePath));
+            var chromeOsList = JsonConvert.DeserializeObject<List<Domain.ChromeOs.ChromeOs>>(File.ReadAllText(filePath));
 
             if(chromeOsList != null)
             {
                 // Wrapped as a single batch because the manager takes a list of batches.
-                _chromeOsManager.SaveChromeOsDevices(new List<List<ChromeOs>> { chromeOsList });
+                _chromeOsManager.SaveChromeOsDevices(new List<List<Domain.ChromeOs.ChromeOs>> { chromeOsList });
                 Logger.LogSection(LogSection.ImportChromeOs, LogLevel.Debug, $"File {Path.GetFileName(filePath)} imported successfully", Logging.LoggingType.Console);
             }
             else

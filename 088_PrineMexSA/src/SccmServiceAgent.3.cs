@@ -12,7 +12,7 @@ namespace PrineMex.SA;
 [SupportedOSPlatform("windows")]
 public partial class SccmServiceAgent: ISccmServiceAgent
 {
-    private static readonly ObjectQuery SccmSiteQuery =
+    private static ObjectQuery SccmSiteQuery =>
         new("SELECT SiteCode FROM SMS_ProviderLocation WHERE ProviderForLocalSite = True");
 
     public IEnumerable<string> GetSiteNames()

@@ -25,7 +25,9 @@ namespace PrineMex.SA
     [System.Runtime.Versioning.SupportedOSPlatform(@"windows")]
     public partial class SccmServiceAgent : ISccmServiceAgent
     {
-        private static readonly ObjectQuery PcManufacturerAndModelNumberOfProcessorsQuery = new ObjectQuery(@"SELECT * FROM Win32_ComputerSystem");
+        // The WMI queries are made on use (here and in .3): off Windows System.Management throws, and as static fields
+        // they made the agent's type fail to load, so the service could not construct it.
+        private static ObjectQuery PcManufacturerAndModelNumberOfProcessorsQuery => new ObjectQuery(@"SELECT * FROM Win32_ComputerSystem");
 
         /// <summary>
         /// Finds the first group of four dot-separated runs of one to three digits. Only the shape

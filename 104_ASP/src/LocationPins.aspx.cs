@@ -17,7 +17,9 @@ public class Asset_Location_LocationPins : Page
     protected void Page_Load(object sender, EventArgs e)
     {
         LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.AccessAssetManagement);
-        pins = LS.WS.AssetPageActions.LocationPins(int.Parse(Request["AssetID"]));
+        // A new location (Map.aspx?new=1) has no asset id yet, so no pins.
+        if (int.TryParse(Request["AssetID"], out int assetId))
+            pins = LS.WS.AssetPageActions.LocationPins(assetId);
     }
 
     protected override void Render(HtmlTextWriter writer)

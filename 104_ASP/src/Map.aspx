@@ -624,6 +624,7 @@
 
 
 <asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" Runat="Server">
+<div id="idError" runat="server" style="display: none;"></div>
 <% if(assetdata.Rows.Count > 0 || Request["new"] == "1") { %>
     <table width="100%" border="0" cellspacing="0" cellpadding="0">
       <tr>

@@ -5,7 +5,7 @@ namespace Enterprise.Tests
 {
     /// <summary>
     /// The cloud link's pages (configuration/LinkWithCloudSite: the actions page on LS.CF.CloudOptions.LoadActions, the
-    /// sync status and the scan servers) on the console site against the SQL Server stand-in.
+    /// sync status and the scan servers) and the location map (Map.aspx) on the console site against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class CloudLinkActionsTests
@@ -106,6 +106,23 @@ namespace Enterprise.Tests
             {
                 _site.Sql("DELETE FROM CloudConfiguration WHERE CloudConfigurationID = @p0", id);
                 _site.Sql("DELETE FROM tsysASServers WHERE Servername IN (@p0, @p1)", sync, down);
+            }
+        }
+
+        [Fact]
+        public void TheLocationMapOpensALocationAndANewOne()
+        {
+            int location = new Random().Next(100000, 1000000);
+            string name = "Floor " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql("INSERT INTO tblAssets (AssetID, AssetName, Assettype, Domain, Firstseen, Lastseen) VALUES (@p0, @p1, 66, 'RALVORIX', GETDATE(), GETDATE())", location, name);
+            try
+            {
+                Assert.Matches("<title>" + name + "</title>", _site.Fetch("/Map.aspx?AssetID=" + location));
+                Assert.Contains("<title>Ralvorix | New location</title>", _site.Fetch("/Map.aspx?new=1"));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblAssets WHERE AssetID = @p0", location);
             }
         }
     }

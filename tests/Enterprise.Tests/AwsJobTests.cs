@@ -84,7 +84,8 @@ public class AwsJobTests
         var credential = Convert.ToInt32(Scalar("INSERT INTO tsysCredentials (Credname, Username, Password, Blank, GlobalKey, Credtype, KeyHash) VALUES (@name, @user, @password, 0, 0, @type, @hash); SELECT CAST(SCOPE_IDENTITY() AS int)",
             ("@name", credentialName), ("@user", accessKey), ("@password", config.CredentialEncryption.EncodePassword(secretKey)), ("@type", (int)CredentialType.Aws), ("@hash", config.CredentialEncryptionHash)));
         Execute("INSERT INTO tsysAwsScanningRegionCredentialRel (AwsScanningRegionID, AwsCredentialID) VALUES (@region, @credential)", ("@region", scanningRegion), ("@credential", credential));
-        config.Refresh(DB.Instance, new DateTimeService(DB.Instance));
+        using var dateTimeService = new DateTimeService(DB.Instance);
+        config.Refresh(DB.Instance, dateTimeService);
         return scanningRegion;
     }
 

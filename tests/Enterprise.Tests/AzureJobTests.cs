@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using PrineMex.BL;
 using PrineMex.BL.AzureAd;
 using PrineMex.BL.Credentials;
@@ -12,10 +14,14 @@ using PrineMex.DL.Repositories.ActiveDirectory;
 using PrineMex.DL.Repositories.Azure;
 using PrineMex.DL.Repositories.AzureAd;
 using PrineMex.DL.Repositories.Intune;
+using PrineMex.DL.Repositories.Lec;
 using PrineMex.DL.Repositories.ScanningTargets;
 using PrineMex.DL.Toolkit;
 using PrineMex.IBL.DatabaseCache;
 using PrineMex.IBL.Helper;
+using PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets;
+using PrineMex.LECServiceAgent.Domain.LecListener;
+using PrineMex.Logging;
 using PrineMex.SA;
 using PrineMex.SA.AzureAd;
 using PrineMex.Utilities;
@@ -149,6 +155,43 @@ public class AzureJobTests
             Execute("DELETE FROM Error WHERE Scanserver = @server", ("@server", server));
             Execute("DELETE FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target));
             Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
+        }
+    }
+
+    /// <summary>
+    /// The cloud's command for a new Azure target reaches the Azure target handler through the command manager: the
+    /// target is stored under the cloud's id with its subscription as its name and as its subscription filter, and
+    /// the cloud gets a successful acknowledgement.
+    /// </summary>
+    [Fact]
+    public void NewAzureTargetCommand_IsWrittenWithItsSubscriptionFilter_AndAcknowledged()
+    {
+        var cloudId = Guid.NewGuid().ToString();
+        var subscription = Guid.NewGuid().ToString();
+        var (manager, typeName, sent) = LecTests.CommandManager((contexts, dates, executors, scanConfig) => new AzureScanningTargetMessageHandler(
+            new AzureScanningTargetRepository(contexts), new AzureScanningFilterRepository(contexts), new ScanScheduleRepository(contexts), contexts,
+            new SystemUpdateRepository(dates, contexts), dates, new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
+        var schedule = Enumerable.Range(1, 7).SelectMany(day => new[] { new JProperty($"Day{day}", false), new JProperty($"Day{day}Time", "2000-01-01T08:00:00Z") });
+        try
+        {
+            manager.HandleMessage(new LecCommand
+            {
+                Action = "CREATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+                Payload = new JObject(new JProperty("CloudId", cloudId), new JProperty("SubscriptionId", subscription), new JProperty("Enabled", true),
+                    new JProperty("ServerName", "lec-server"), new JProperty("ScanSchedule", new JObject(schedule.Append(new JProperty("Waittime", 60)))))
+            }, "lec-server");
+
+            Assert.Equal(subscription, Scalar($"SELECT Name FROM {AzureTargets} WHERE CloudId = @cloudId", ("@cloudId", cloudId)));
+            Assert.Equal((int)PrineMex.Domain.AzureScanning.AzureFilterType.SubscriptionInclude, Scalar(
+                $"SELECT f.AsFil_type FROM dtsl_AzureScanningFilter f JOIN {AzureTargets} t ON t.{AzureTargetId} = f.ScanningTargetId WHERE t.CloudId = @cloudId AND f.Filter = @subscription",
+                ("@cloudId", cloudId), ("@subscription", subscription)));
+            var ack = Assert.Single(sent);
+            Assert.Equal(cloudId, ack.Target);
+            Assert.True(ack.FinishedStatus, ack.PushEntityJson);
+        }
+        finally
+        {
+            Execute($"DELETE FROM {AzureTargets} WHERE CloudId = @cloudId", ("@cloudId", cloudId));
         }
     }
 }

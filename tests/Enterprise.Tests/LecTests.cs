@@ -162,7 +162,7 @@ public class LecTests
             new SystemUpdateRepository(dates, contexts), dates, new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
 
     /// <summary>The command manager over one handler made on the database, keeping the acknowledgements it sends.</summary>
-    private static (LecCommandManager, string, List<RoundtripEntity>) CommandManager(
+    internal static (LecCommandManager, string, List<RoundtripEntity>) CommandManager(
         Func<DbContextFactory, DateTimeService, IRoundTripJobExecutorFactory, IScanConfig, IMessageHandler> create)
     {
         DB.Instance.ConnectionString = Connection;

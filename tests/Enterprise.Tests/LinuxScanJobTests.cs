@@ -33,7 +33,7 @@ namespace Enterprise.Tests;
 /// </summary>
 public class LinuxScanJobTests
 {
-    public LinuxScanJobTests() { DB.Instance.ConnectionString = Connection; log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly)); } // DEBUG
+    public LinuxScanJobTests() => DB.Instance.ConnectionString = Connection;
 
     [Fact]
     public void Dispatcher_LogsInWithTheRangesSshCredential_AndStoresTheHostsLinuxScan()
@@ -48,7 +48,7 @@ public class LinuxScanJobTests
             ("@password", encryption.CredentialEncryption.EncodePassword(Environment.GetEnvironmentVariable("ENTERPRISE_SSH_PASSWORD"))),
             ("@hash", (object)encryption.CredentialEncryption.KeyHash ?? DBNull.Value)));
         Execute("INSERT INTO tsysIPScanRange (ID, Server, Enabled, Startrange, Endrange, ScanNow, DontPing, NoSSH, SshPort, PingTimeout, Severy, SeveryMinute, Shourly) " +
-                "VALUES (@id, @server, 0, '127.0.0.1', '127.0.0.1', 0, 1, 0, @port, 1000, 0, 0, 0)", ("@id", rangeId), ("@server", server), ("@port", port));
+                "VALUES (@id, @server, 1, '127.0.0.1', '127.0.0.1', 0, 1, 0, @port, 1000, 0, 0, 0)", ("@id", rangeId), ("@server", server), ("@port", port));
         Execute("INSERT INTO tsysIPRangeCredentials (CredID, IPrangeID, Priority) VALUES (@cred, @range, 1)", ("@cred", credentialId), ("@range", rangeId));
         object assetId = null;
         try
@@ -77,6 +77,8 @@ public class LinuxScanJobTests
             Assert.Equal("Linux", Scalar("SELECT KernelName FROM Lsx_Linux WHERE AssetId = @id", ("@id", assetId)));
             Assert.StartsWith(hostName, Convert.ToString(Scalar("SELECT NetworkNodeHostname FROM Lsx_Linux WHERE AssetId = @id", ("@id", assetId))));
             Assert.True(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM LinuxSoftware WHERE AssetId = @id", ("@id", assetId))) > 0);
+            // The scanning user belongs to its primary group.
+            Assert.True(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM LinuxUserGroupMemberships WHERE AssetId = @id", ("@id", assetId))) > 0);
         }
         finally
         {

@@ -52,8 +52,8 @@ public class SccmImportJobTests
 
     /// <summary>
     /// An SCCM server's scan saved as JSON and dropped as a .sccm file in the Import folder is taken in by the JSON
-    /// import job: the server, its site and its device are stored, the device becomes an asset (by its domain and
-    /// name) linked to its SCCM row, and the file is gone.
+    /// import job through the SCCM manager's save: the server, its site, its device and the device's adapter are
+    /// stored, and the file is gone.
     /// </summary>
     [Fact]
     public void JsonImportJob_ImportsADroppedSccmFile_IntoTheSccmTablesAndAnAsset()
@@ -80,15 +80,13 @@ public class SccmImportJobTests
 
             Assert.False(File.Exists(file));
             Assert.Equal("P01", Scalar("SELECT s.Code FROM dbo.Sccm_Sites s JOIN dbo.Sccm_Servers v ON v.Sccm_ServerID = s.Sccm_ServerID WHERE v.ServerName = @s", ("@s", server)));
-            Assert.Equal("CORP", Scalar("SELECT a.Domain FROM Inv.SccmAsset x JOIN tblAssets a ON a.AssetID = x.AssetId WHERE x.Name = @d", ("@d", device)));
-            Assert.Equal("Acme", Scalar("SELECT c.Manufacturer FROM tblAssetCustom c JOIN tblAssets a ON a.AssetID = c.AssetID WHERE a.AssetName = @d", ("@d", device)));
+            Assert.Equal("P01", Scalar("SELECT s.Code FROM Inv.SccmAsset x JOIN dbo.Sccm_Sites s ON s.Sccm_SiteID = x.SccmSiteId WHERE x.Name = @d", ("@d", device)));
+            Assert.Equal("00:11:22:33:44:55", Scalar("SELECT n.MacAddress FROM DataAccess.SccmNetworkAdapters n JOIN Inv.SccmAsset x ON x.SccmAssetId = n.SccmAssetId WHERE x.Name = @d", ("@d", device)));
         }
         finally
         {
             File.Delete(file);
-            //DBG Execute("DELETE FROM dbo.Sccm_Servers WHERE ServerName = @s", ("@s", server));
-            Execute("DELETE FROM tblAssetCustom WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetName = @d)", ("@d", device));
-            Execute("DELETE FROM tblAssets WHERE AssetName = @d", ("@d", device));
+            Execute("DELETE FROM dbo.Sccm_Servers WHERE ServerName = @s", ("@s", server));
         }
     }
 

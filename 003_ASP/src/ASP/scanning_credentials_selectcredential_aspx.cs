@@ -67,8 +67,8 @@ namespace ASP
         private static bool IsFeatureRestricted(CredentialType credentialType)
         {
             return credentialType == CredentialType.Citrix
-                || credentialType == CredentialType.Vmware
-                || credentialType == CredentialType.Aws
+                || credentialType == CredentialType.VMware
+                || credentialType == CredentialType.AWS
                 || credentialType == CredentialType.Office365
                 || credentialType == CredentialType.Azure;
         }
@@ -95,7 +95,7 @@ namespace ASP
                     // RenderPage compares against the same encoded values, so both sides must
                     // change together.
                     writer.Write("\r\n                <tr>\r\n                    <td>\r\n                        <div style=\"width: 160px;\">\r\n                            <label for=\"mtype\">Mapping type:</label>\r\n                        </div>\r\n                    </td>\r\n                    <td>\r\n                        <select id=\"mtype\" name=\"mtype\" class=\"selectp\">\r\n                            <option value=\"");
-                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.AwsRegion));
+                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.Aws));
                     writer.Write("\" data-content=\"<img width='16' height='16' align='absbottom' src='");
                     writer.Write(LS.General.PathPrefix());
                     writer.Write("images/cloud_aws16.png'>&nbsp;<span>AWS Region</span>\">AWS Region</option>\r\n                            <option value=\"");
@@ -115,11 +115,11 @@ namespace ASP
                         writer.Write("images/azureAd16.png'>&nbsp;<span>Azure Active Directory</span>\">Azure Active Directory</option>\r\n                            ");
                     }
                     writer.Write("\r\n                            <option value=\"");
-                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.IpAddress));
+                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.IPAddress));
                     writer.Write("\" data-content=\"<img width='16' height='16' align='absbottom' src='");
                     writer.Write(LS.General.PathPrefix());
                     writer.Write("images/network.png'>&nbsp;<span>IP Address</span>\">IP Address</option>\r\n                            <option value=\"");
-                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.IpRange));
+                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.IPRange));
                     writer.Write("\" data-content=\"<img width='16' height='16' align='absbottom' src='");
                     writer.Write(LS.General.PathPrefix());
                     writer.Write("images/network.gif' data-cy='select-mtype-iprange'>&nbsp;<span>IP Range</span>\">IP Range</option>\r\n                            <option value=\"");
@@ -142,7 +142,7 @@ namespace ASP
                     writer.Write("\" data-content=\"<img width='16' height='16' align='absbottom' src='");
                     writer.Write(LS.General.PathPrefix());
                     writer.Write("images/evsuccess.png'>&nbsp;<span>Windows Computer</span>\">Windows Computer</option>\r\n                            <option value=\"");
-                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.Domain));
+                    writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.WorkgroupOrDomain));
                     writer.Write("\" data-content=\"<img width='16' height='16' align='absbottom' src='");
                     writer.Write(LS.General.PathPrefix());
                     writer.Write("images/domain.gif'>&nbsp;<span>Workgroup or Domain</span>\">Workgroup or Domain</option>\r\n                        </select> \r\n                    </td>\r\n                </tr>\r\n            ");
@@ -400,7 +400,7 @@ namespace ASP
                 // Each tagged type needs at least one target of its own kind, else the row is
                 // written as not clickable. The client makeSelectable binds clicks only to
                 // li:not(.notclickable).
-                if (credentialType == CredentialType.Aws)
+                if (credentialType == CredentialType.AWS)
                 {
                     writer.Write(" awscredential ");
                     if (AwsScanningRegions.Count == 0)
@@ -483,7 +483,7 @@ namespace ASP
                         // Picks the FeatureError.aspx feature parameter for each credential type.
                         // Aws and Azure share one value; Citrix and Vmware fall through to the
                         // last one.
-                        int featureId = credentialType == CredentialType.Aws || credentialType == CredentialType.Azure ? 21
+                        int featureId = credentialType == CredentialType.AWS || credentialType == CredentialType.Azure ? 21
                             : credentialType == CredentialType.Office365 ? 26
                             : credentialType == CredentialType.MicrosoftCloudService ? 44
                             : credentialType == CredentialType.Intune ? 27
@@ -578,16 +578,16 @@ namespace ASP
             // The add-credential link is rebuilt on each mapping-type change so a credential added
             // from the empty state carries the current mtype.
             writer.Write("&mtype=\" + currentMappingType);\r\n\r\n         switch (currentMappingType) {\r\n             case '");
-            writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.Domain));
+            writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.WorkgroupOrDomain));
             // The case labels are the HTML-encoded mapping type values, placed inside
             // single-quoted JavaScript strings. They have to match the option values written in
             // RenderForm1.
             writer.Write("':\r\n                 $('.lbln').html('Domain or Workgroup:');\r\n                 $('#newID').attr('class', 'required netbios');\r\n                 $('#newID').parent().removeClass('hide');\r\n                 $('#iprangetd').addClass('hide');\r\n                 $('.popupselect li.windowscredential').removeClass('notclickable');\r\n                 makeSelectable();\r\n                 $('.popupselect li').not('.windowscredential').hide(); \r\n                 break;\r\n             case '");
             writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.WindowsComputer));
             writer.Write("':\r\n                 $('.lbln').html('\"Domain\\\\Computername\":');\r\n                 $('#newID').attr('class', 'required netbios uniquewindows');\r\n                 $('#newID').parent().removeClass('hide');\r\n                 $('#iprangetd').addClass('hide');\r\n                 $('.popupselect li.windowscredential').removeClass('notclickable');\r\n                 makeSelectable();\r\n                 $('.popupselect li').not('.windowscredential').hide();\r\n                 break;\r\n             case '");
-            writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.IpAddress));
+            writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.IPAddress));
             writer.Write("':\r\n                 $('.lbln').html('IP Address:');\r\n                 $('#newID').attr('class', 'required ipv4');\r\n                 $('#newID').parent().removeClass('hide');\r\n                 $('#iprangetd').addClass('hide');\r\n                 $('.popupselect li.windowscredential').removeClass('notclickable');\r\n                 makeSelectable();\r\n                 $('.popupselect li.awscredential').hide();\r\n                 $('.popupselect li.office365credential').hide();\r\n                 $('.popupselect li.azurecredential').hide();\r\n                 $('.popupselect li.intunecredential').hide();\r\n                 $('.popupselect li.chromeoscredential').hide();\r\n                 $('.popupselect li.airwatchcredential').hide();\r\n                 $('.popupselect li.mscCredential').hide();\r\n\r\n                 break;\r\n             case '");
-            writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.AwsRegion));
+            writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.Aws));
             writer.Write("':\r\n                 ResetNewId();\r\n                 $('.lbln').html('Region:');\r\n                 $('.popupselect li').not('.awscredential').hide();\r\n                 $('#awsregiontd').removeClass('hide');\r\n                 break;\r\n             case '");
             writer.Write(HttpUtility.HtmlEncode(CredentialMappingType.Office365));
             writer.Write("':\r\n                 ResetNewId();\r\n                 $('.lbln').html('Scanserver:');\r\n                 $('.popupselect li').not('.office365credential').hide();\r\n                 $('#office365td').removeClass('hide');\r\n                 break;\r\n             case '");
@@ -611,7 +611,7 @@ namespace ASP
             }
             // When editing an existing mapping, only credentials of its kind are shown. These
             // ready handlers run before the later one that triggers mtype.
-            if (MappingType == CredentialMappingType.WindowsComputer || MappingType == CredentialMappingType.Domain)
+            if (MappingType == CredentialMappingType.WindowsComputer || MappingType == CredentialMappingType.WorkgroupOrDomain)
             {
                 writer.Write("\r\n         $(document).ready(function(e) {\r\n             $('.popupselect li').not('.windowscredential').hide();\r\n         });\r\n     ");
             }
@@ -619,7 +619,7 @@ namespace ASP
             {
                 writer.Write("\r\n         $(document).ready(function(e) {\r\n             $('.popupselect li').not('.azurecredential').hide();\r\n         });\r\n     ");
             }
-            else if (MappingType == CredentialMappingType.AwsRegion)
+            else if (MappingType == CredentialMappingType.Aws)
             {
                 writer.Write("\r\n         $(document).ready(function(e) {\r\n             $('.popupselect li').not('.awscredential').hide();\r\n         });\r\n     ");
             }
@@ -631,7 +631,7 @@ namespace ASP
             // For single-credential kinds the current credential is preselected by simulating a
             // click on its li. This depends on makeSelectable having bound the handler, and does
             // nothing if that li is notclickable.
-            if (MappingType == CredentialMappingType.WindowsComputer || MappingType == CredentialMappingType.Azure || MappingType == CredentialMappingType.AwsRegion)
+            if (MappingType == CredentialMappingType.WindowsComputer || MappingType == CredentialMappingType.Azure || MappingType == CredentialMappingType.Aws)
             {
                 if (!string.IsNullOrEmpty(base.Request["currentCred"]))
                 {

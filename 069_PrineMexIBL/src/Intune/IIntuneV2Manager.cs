@@ -39,5 +39,10 @@ namespace PrineMex.IBL.Intune
         /// The set is built to pass straight into SaveIntuneContainerAndItsDevices.
         /// </summary>
         HashSet<string> GetExistingIntuneDeviceIds(bool alwaysIncludeAllRecords);
+
+        /// <summary>
+        /// Saves an imported scan's container (a scan file) as a scan's is saved.
+        /// </summary>
+        void HandleScanResult(IntuneContainer intuneContainer, bool scanFromTimeConstraint, bool scanRequestedByUser);
     }
 }

@@ -31,10 +31,11 @@ public class InsertQueryBuilder<T> : QueryBuilder<T> where T : class
         StringBuilder.Clear();
  
         StringBuilder.AppendLine(@"DECLARE @InsertedIds TABLE (Id INT);");
-        StringBuilder.AppendLine(@"INSERT INTO");
+        StringBuilder.AppendLine(@$"INSERT INTO {TableName} (");
         // The key column is written only when useIdProperty is set; this filter must match the one
-        // in AppendQuery and CompileQuery or values and columns go out of step.
-        StringBuilder.AppendLine(string.Join(", ", _filteredColumnMappings.Where(pm => (pm.PropertyName != _primaryKeyPropertyName || _useIdProperty) && !IgnoreColumns.Contains(pm.PropertyName)).Select(pm => @$"[{pm.ColumnName}]")));
+        // in AppendQuery or values and columns go out of step.
+        StringBuilder.AppendLine(string.Join(", ", _filteredColumnMappings.Where(pm => (pm.PropertyName != _primaryKeyPropertyName || _useIdProperty) && !IgnoreColumns.Contains(pm.PropertyName)).Select(pm => @$"[{pm.ColumnName}]")) + ")");
+        StringBuilder.AppendLine(@$"OUTPUT INSERTED.{_primaryKeyColumnName} INTO @InsertedIds");
         StringBuilder.AppendLine(@"VALUES ");
     }
 
@@ -83,17 +84,10 @@ public class InsertQueryBuilder<T> : QueryBuilder<T> where T : class
 
     protected override SqlCommand CompileQuery()
     {
-        // Ends the VALUES statement before the id-returning statement is added.
+        // Ends the VALUES statement; the ids its OUTPUT collected are the command's result.
         StringBuilder.AppendLine(@";");
-      
-        // For inserting into a database that already configured the primary key column as identity
-        // SHOW: https://stackoverflow.com/questions/7609381/insert-into-select-appears-to-use-only-one-row-to-generate-all-output-ids
-        StringBuilder.AppendLine(@$"INSERT INTO {TableName} ({string.Join(", ", _filteredColumnMappings.Where(pm => (pm.PropertyName != _primaryKeyPropertyName || _useIdProperty) && !IgnoreColumns.Contains(pm.PropertyName)).Select(pm => @$"[{pm.ColumnName}]"))})
-                                      OUTPUT INSERTED.{_primaryKeyColumnName} INTO @InsertedIds
-                                      SELECT * FROM {TableName} WHERE {string.Join(" AND ", _filteredColumnMappings.Where(pm => (pm.PropertyName != _primaryKeyPropertyName || _useIdProperty) && !IgnoreColumns.Contains(pm.PropertyName)).Select(pm => $@"[{pm.ColumnName}] = [{pm.ColumnName}]"))};
-                                      SELECT Id FROM @InsertedIds;
-                                      ");
-        
+        StringBuilder.AppendLine(@"SELECT Id FROM @InsertedIds;");
+
         return ToSqlCommand(StringBuilder.ToString(), Parameters);
     }
 }

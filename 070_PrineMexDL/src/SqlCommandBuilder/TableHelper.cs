@@ -25,7 +25,10 @@ public class TableHelper<T> : ITableHelper<T>
     public string GetTableName(ContextManager contextManager)
     {
         _cachedEntityType ??= GetEntityType(contextManager);
-        return _cachedEntityType.GetTableName()!;
+        // Schema-qualified and quoted, as EF writes it: a table outside the default schema (custom.SoftwareUni) is found.
+        var schema = _cachedEntityType.GetSchema();
+        var table = "[" + _cachedEntityType.GetTableName()!.Replace("]", "]]") + "]";
+        return schema == null ? table : "[" + schema.Replace("]", "]]") + "]." + table;
     }
 
     public string GetPrimaryKeyColumn(ContextManager contextManager)

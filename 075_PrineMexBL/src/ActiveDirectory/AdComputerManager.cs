@@ -2,7 +2,6 @@ using Ralvorix.EF.Toolkit;
 using Ralvorix.EF.Toolkit.Queryable;
 using PrineMex.Domain;
 using PrineMex.Domain.Constants;
-using PrineMex.Domain.Extension;
 using PrineMex.IBL.ActiveDirectory;
 using PrineMex.IDL;
 using PrineMex.Utilities;

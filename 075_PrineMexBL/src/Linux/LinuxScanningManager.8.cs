@@ -23,18 +23,18 @@ namespace PrineMex.BL.Linux
                 using var context = dbContextFactory.Create(sqlCon);
                 var users = userRepository.GetByAssetId(assetId, context, true);
                 var groups = groupRepository.GetByAssetId(assetId, context, true);
-                // Each group id maps to itself, so the lookup for a user's primary group throws
-                // when that group is not stored for the asset, which aborts the sync before
-                // anything is deleted or inserted.
-                var groupIdToGroupIdMap = groups.ToDictionary(g => g.Id, g => g.Id);
+                // A group's id on the host (GID) maps to its stored row's id, so the lookup for a
+                // user's primary group throws when that group is not stored for the asset, which
+                // aborts the sync before anything is deleted or inserted.
+                var groupIdToGroupIdMap = groups.ToDictionary(g => g.GroupId, g => g.Id);
                 var linuxUserGroupMemberships =
                     userGroupMembershipRepository.GetByAssetId(assetId, context, true)
                         .ToDictionary(m => $"{m.MemberGroupId}->{m.MemberUserId}",
                             m => new LinuxUserGroupMembership { MemberGroupId = m.MemberGroupId, MemberUserId = m.MemberUserId });
-                // This map is keyed by "groupId->userId", so a group's user names are looked up by
-                // that text; a name with no such key throws KeyNotFoundException and ends the
+                // A group's members are listed by user name: each is looked up here to the stored
+                // user's id; a name with no stored user throws KeyNotFoundException and ends the
                 // whole sync in the catch below.
-                var userOwnerGroupIdToUserIdMap = users.ToDictionary(u => $"{u.GroupId}->{u.Id}", u => u.Id);
+                var userOwnerGroupIdToUserIdMap = users.ToDictionary(u => u.UserName, u => u.Id);
 
                 Logger.LogSection(LogSection.LinuxScanning, LogLevel.Debug, $"In db: {users.Count} users, {groups.Count} groups", LoggingType.Scanning);
                 // Keys are compared ignoring case, while the stored-membership dictionary uses the
@@ -49,7 +49,7 @@ namespace PrineMex.BL.Linux
                         MemberUserId = user.Id,
                         AssetId = assetId
                     };
-                    var key = $"{user.GroupId}->{user.Id}";
+                    var key = $"{linuxUserGroupMembership.MemberGroupId}->{user.Id}";
                     // The flag records whether this membership is already stored; only entries
                     // with false are inserted, so existing rows are left untouched rather than
                     // deleted and added again.

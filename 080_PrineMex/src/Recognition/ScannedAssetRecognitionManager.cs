@@ -28,7 +28,7 @@ namespace PrineMex.Recognition
     /// <summary>
     /// Handles all recognition logic for assets scanned by the Service. 
     /// </summary>
-    public class ScannedAssetRecognitionManager : IScannedAssetRecognitionManager
+    public partial class ScannedAssetRecognitionManager : IScannedAssetRecognitionManager
     {
         private readonly IRecognitionManager recognitionManager;
         private readonly IDateTimeService dateTimeService;
@@ -83,7 +83,7 @@ namespace PrineMex.Recognition
                 Id = myDevice.AssetIdNumeric,
                 Domain = myDevice?.Domain,
                 AssetName = myDevice?.AssetName,
-                FQDN = myDevice?.DNSName,
+                FQDN = myDevice?.FQDN,
                 IPAddress = myDevice?.IpAddress,
                 Lastseen = dateTimeService.GetDatabaseDateTime(),
             };
@@ -95,7 +95,7 @@ namespace PrineMex.Recognition
 
             // The fingerprint is only added when none exists yet, so repeated scans do not
             // duplicate it.
-            recognitionManager.AddAssetAsFingerPrintIfNotExists(fingreprint);
+            recognitionManager.AddAssetAsFingerPrintIfNotExists(fingreprint, null);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace PrineMex.Recognition
                 fieldChanges = new Dictionary<AssetField, AssetChangeSource>();
             }
 
-            Asset asset = assetRepository.GetAssetByAssetUnique(myDevice.AssetUnique);
+            Asset asset = assetRepository.GetAssetByAssetUnique(myDevice.AssetUnique, null);
             int assetId = GetAssetId(myDevice, asset);
 
             //Get cached recognition info.
@@ -343,7 +343,7 @@ namespace PrineMex.Recognition
 
         private void ReplaceAssetTypeForAssetRadar(string mac, Asset asset, DeviceRecognition recognitionInfo, Dictionary<AssetField, AssetChangeSource> fieldChanges)
         {
-            if (!IsAllowedRecognitionType(recognitionInfo.Type))
+            if (!IsAllowedRecognitionType(RecognizedType(recognitionInfo)))
             {
                 return;
             }
@@ -361,7 +361,7 @@ namespace PrineMex.Recognition
             if (IsReplaceableAssetType(asset.Assettype) || IsUpdatedByRecognition(asset.Id, AssetField.AssetType))
             {
                 // It's a generic type or a type that was set by recognition before. We need to replace the type with the one from recognition data.
-                asset.Assettype = recognitionInfo.Type;
+                asset.Assettype = RecognizedType(recognitionInfo);
                 asset.LastChanged = dateTimeService.GetDatabaseDateTime();
             }
 
@@ -531,7 +531,7 @@ namespace PrineMex.Recognition
             fieldChanges[AssetField.AssetType] = AssetChangeSource.Recognition;
             // Logged and saved through the change tracker so the type change is attributed to
             // recognition and later recognition runs may replace it again.
-            assetChangeTracker.AddChangeLogForChangedAsset(asset.Id, AssetChangeSource.Recognition, () => assetRepository.UpdateAndSave(asset), fieldChanges);
+            assetChangeTracker.AddChangeLogForChangedAsset(asset.Id, AssetChangeSource.Recognition, () => assetRepository.UpdateAndSave(asset, null), fieldChanges);
             Logger.LogSection(LogSection.Recognition, LogLevel.Debugging, myDevice, $"Recognition switched type from '{previousType}' to '{asset.Assettype}' for asset being scanned '{asset.AssetUnique}'");
         }
 
@@ -564,7 +564,7 @@ namespace PrineMex.Recognition
 
             if (saveAssetChanges)
             {
-                assetChangeTracker.AddChangeLogForChangedAsset(asset.Id, AssetChangeSource.Recognition, () => assetRepository.UpdateAndSave(asset), fieldChanges);
+                assetChangeTracker.AddChangeLogForChangedAsset(asset.Id, AssetChangeSource.Recognition, () => assetRepository.UpdateAndSave(asset, null), fieldChanges);
             }
         }
 
@@ -713,7 +713,7 @@ namespace PrineMex.Recognition
                     {
                         // New ChromeOS rows get empty strings for DeviceId, SerialNumber and
                         // Status so those columns are never null on insert.
-                        var chromeOsInfo = chromeOsRepository.FirstOrDefault(x => x.AssetId == assetId, ctx) ?? new PrineMex.Domain.ChromeOs.ChromeOs() { AssetId = assetId.Value, DeviceId = string.Empty, SerialNumber = string.Empty, Status = string.Empty };
+                        var chromeOsInfo = chromeOsRepository.FirstOrDefault(x => x.AssetId == assetId, ctx) ?? new global::PrineMex.Domain.ChromeOs.ChromeOs() { AssetId = assetId.Value, DeviceId = string.Empty, SerialNumber = string.Empty, Status = string.Empty };
                         // The non-short-circuit | makes both replacements run even when the first
                         // reports a change, so version and model are both filled in one pass.
                         if (ReplaceChromeOsOsVersion(chromeOsInfo, osData, inProgressAssetInfo) | ReplaceChromeOsMakeModel(chromeOsInfo, osData, inProgressAssetInfo))
@@ -725,7 +725,7 @@ namespace PrineMex.Recognition
             }
         }
 
-        private bool ReplaceChromeOsOsVersion(PrineMex.Domain.ChromeOs.ChromeOs chromeOsInfo, IRecognitionData osData, IHasLoggingDescription inProgressAssetInfo)
+        private bool ReplaceChromeOsOsVersion(global::PrineMex.Domain.ChromeOs.ChromeOs chromeOsInfo, IRecognitionData osData, IHasLoggingDescription inProgressAssetInfo)
         {
             bool changes = false;
             if (string.IsNullOrEmpty(chromeOsInfo.OsVersion) && !string.IsNullOrEmpty(osData.OsVersion))
@@ -747,7 +747,7 @@ namespace PrineMex.Recognition
             return changes;
         }
 
-        private bool ReplaceChromeOsMakeModel(PrineMex.Domain.ChromeOs.ChromeOs chromeOsInfo, IRecognitionData osData, IHasLoggingDescription inProgressAssetInfo)
+        private bool ReplaceChromeOsMakeModel(global::PrineMex.Domain.ChromeOs.ChromeOs chromeOsInfo, IRecognitionData osData, IHasLoggingDescription inProgressAssetInfo)
         {
             bool changes = false;
             if (string.IsNullOrEmpty(chromeOsInfo.Model) && (!string.IsNullOrEmpty(osData.Brand) || !string.IsNullOrEmpty(osData.Model)))
@@ -902,7 +902,7 @@ namespace PrineMex.Recognition
 
         private void ReplaceAssetTypeWithRecognition(IScanningAsset myDevice, IRecognitionData recognitionInfo, int assetId, Dictionary<AssetField, AssetChangeSource> fieldChanges)
         {
-            if (!IsAllowedRecognitionType(recognitionInfo.Type))
+            if (!IsAllowedRecognitionType(RecognizedType(recognitionInfo)))
             {
                 return;
             }
@@ -915,7 +915,7 @@ namespace PrineMex.Recognition
             if (IsReplaceableAssetType(myDevice.AssetType) || IsUpdatedByRecognition(assetId, AssetField.AssetType))
             {
                 // It's a generic type or a type that was set by recognition before. We need to replace the type with the one from recognition data.
-                myDevice.AssetType = recognitionInfo.Type;
+                myDevice.AssetType = RecognizedType(recognitionInfo);
             }
 
             if (type != myDevice.AssetType)

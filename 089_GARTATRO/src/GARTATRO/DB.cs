@@ -17,7 +17,7 @@ namespace LS
     /// <summary>
     /// Preforms all the Database operations
     /// </summary>
-    public static class DB
+    public static partial class DB
     {
         /// <summary>
         /// CommandTimeout is in seconds, so 60*100 gives 6000 seconds (100 minutes). Only

@@ -61,6 +61,11 @@ namespace PrineMex.DL.Mappings.Linux
                 .IsRequired(false)
                 .HasMaxLength(200)
                 ;
+            // The card's PCI slot (lspci's Slot): the Linux scan's save matches stored cards by it.
+            builder.Property<string?>(p => p.PciSlot)
+                .IsRequired(false)
+                .HasMaxLength(200)
+                ;
         }
     }
 }

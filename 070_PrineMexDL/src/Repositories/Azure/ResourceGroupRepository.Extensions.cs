@@ -56,8 +56,11 @@ public static class ResourceGroupRepositoryExtensions
                     .Include(rg => rg.Networks)
                     .ThenInclude(n => n.Subnets)
                     .ThenInclude(s => s.SubnetIpConfigurations);
+            case FetchType.SubCollections:
+                // The Azure save's name: the sub-collections with their assets, i.e. both of the above.
+                return query.Include(FetchType.Metadata).Include(FetchType.Deep);
             default:
-                // Any value outside the three handled members throws, rather than silently
+                // Any value outside the handled members throws, rather than silently
                 // returning an unexpanded query.
                 throw new ArgumentOutOfRangeException(nameof(fetchType), fetchType, default);
         }

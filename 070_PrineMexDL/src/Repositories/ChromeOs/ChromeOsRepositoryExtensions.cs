@@ -26,14 +26,8 @@ public static class ChromeOsRepositoryExtensions
         {
             FetchType.Simple => query,
 
-            FetchType.FullDetails =>
-                query
-                    .Include(x => x.Asset)
-                    .ThenInclude(x => x.Domain)
-                    .Include(x => x.Asset)
-                    .ThenInclude(x => x.Location)
-                    .Include(x => x.Asset)
-                    .ThenInclude(x => x.Attributes),
+            // The asset's domain is a column of the asset; it has no location or attribute navigations.
+            FetchType.FullDetails => query.Include(x => x.Asset),
 
             FetchType.SimpleWithNetworks => query,
 

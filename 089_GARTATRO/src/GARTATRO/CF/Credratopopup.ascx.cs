@@ -40,7 +40,7 @@ namespace LS.CF
     /// HttpContext.Current and writes its JSON answer to the response. So they only work inside a
     /// page request, and the query string "action" picks which handler runs.
     /// </summary>
-    public static class Credentialsactions
+    public static partial class Credentialsactions
     {
 
         private static readonly ScanningTargetRepository _scanningTargetRepository = new ScanningTargetRepository();
@@ -1060,7 +1060,7 @@ namespace LS.CF
             var page = (Page)HttpContext.Current.Handler;
             var context = HttpContext.Current;
             var type = context.Request.QueryString["type"];
-            var mtype = context.Request["mtype"];
+            var mtype = SelectMappingCode(context.Request["mtype"]);
             var ret = new WS.Exclude.JsReturnObject();
 
             var dt = new DataTable();
@@ -1142,7 +1142,7 @@ namespace LS.CF
                         var js = new JavaScriptSerializer();
                         // "selected" is a JSON array of CredID strings. Each element is cast to
                         // string below, so numeric JSON values would fail the cast.
-                        var values = (Array)js.Deserialize(context.Request["selected"], Type.GetType("Array"));
+                        var values = (Array)js.Deserialize(context.Request["selected"], typeof(object[]));
                         var newid = context.Request.QueryString["id"];
                         // New mappings start at priority 500 and go up by one for each selected
                         // credential. Three selections get 500, 501 and 502, so they sort after

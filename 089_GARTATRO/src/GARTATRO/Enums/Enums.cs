@@ -97,7 +97,22 @@ namespace LS.Enums
 		Tablet = 217,
 		ImacDesktop = 218,
 		AppleMacVirtualMachine = 219,
-		RaspberryPi = 220
+		RaspberryPi = 220,
+		// The recognition's types (told nowhere: the next free numbers, as the service's AssetTypes).
+		PLC = 221,
+		HVACSystem = 222,
+		TelephonePhoneSet = 223,
+		Beamer = 224,
+		Desktop = 225,
+		DVR = 226,
+		HVACThermostat = 227,
+		MediaSharingDevice = 228,
+		DigitalBillboard = 229,
+		ManagerGroup = 230,
+		ManagementPackDevice = 231,
+		MedicalProtocols = 232,
+		// The service's AssetTypes.CommonLaptop (a Chromebook the Chrome OS scan stores; told nowhere: the next free number).
+		CommonLaptop = 233
 	}
 
 	public enum AzureFilterType
@@ -215,7 +230,14 @@ namespace LS.Enums
 		Intune = 8,
 		// Numbers told by no file (the next free ones): the mappings page's AD and Computers kinds.
 		AD = 9,
-		Computers = 10
+		Computers = 10,
+		// The credential picker's Microsoft cloud targets (told nowhere: the next free numbers).
+		[Description("Azure Active Directory")]
+		AzureAd = 11,
+		[Description("Microsoft 365")]
+		Office365V2 = 12,
+		[Description("Intune v2")]
+		IntuneV2 = 13
 	}
 
 	public enum CredentialStatus
@@ -268,7 +290,17 @@ namespace LS.Enums
 		VMWareHost = 16,
 		Regadmin = 17,
 		AnyToRead = 18,
-		AnyToWrite = 19
+		AnyToWrite = 19,
+		// The service's number (PrineMex.Utilities.Credentials.CredentialType.ChromeOs).
+		[Description("Chrome OS")]
+		ChromeOs = 14,
+		// The credential picker's kinds, told nowhere: the next numbers free on both sides (the service's SCCM is 20).
+		[Description("AirWatch")]
+		AirWatch = 21,
+		[Description("Meraki")]
+		Meraki = 22,
+		[Description("Microsoft Cloud Service")]
+		MicrosoftCloudService = 23
 	}
 
 	/// <summary>

@@ -45,6 +45,17 @@ namespace LS.CF
                 context.Response.End();
                 return;
             }
+            if (request.HttpMethod == "POST" && request.QueryString["action"] == "changeStepNr")
+            {
+                // The step list's arrows swap two steps' numbers: the moved step takes the other's and the other its own.
+                DB.ExecuteNonQuery(@"UPDATE tsysPackageSteps SET StepNr = @swapnr WHERE PackageStepID = @step AND PackageID = @package;
+                    UPDATE tsysPackageSteps SET StepNr = @nr WHERE PackageStepID = @swap AND PackageID = @package",
+                    DB.NewDBParameter("@package", int.Parse(request.Form["packageID"])), DB.NewDBParameter("@step", int.Parse(request.Form["stepID"])),
+                    DB.NewDBParameter("@nr", int.Parse(request.Form["stepNr"])), DB.NewDBParameter("@swap", int.Parse(request.Form["swapID"])),
+                    DB.NewDBParameter("@swapnr", int.Parse(request.Form["swapNr"])));
+                context.Response.End();
+                return;
+            }
             if (request.HttpMethod == "POST" && SavePackageSetting(request))
             {
                 context.Response.End();

@@ -564,6 +564,9 @@ namespace LS.Enums
     Site = EditConfiguration,
     [System.ComponentModel.Description("Access Configuration")]
     EditDefaults = EditConfiguration,
+    // The location map page (Map.aspx): its location options and actions.
+    [System.ComponentModel.Description("Edit Asset Data")]
+    Location_Permissions = EditData,
     // The asset groups configuration (configuration/Assetgroups).
     [System.ComponentModel.Description("Access Configuration")]
     ManageAssets = EditConfiguration,

@@ -185,7 +185,8 @@ namespace PrineMex.Domain {
         public List<Antivirus> Antiviruses { get; set; } = new List<Antivirus>();
         public List<AssetUserRelation> AssetUserRelations { get; set; } = new List<AssetUserRelation>();
         public string CloudId { get; set; }
-        public string CreatedBy { get; set; }
+        // A required column (ASSETS.CreatedBy) that the scans creating assets (SCCM, Azure, Chrome OS, ...) leave unset: empty.
+        public string CreatedBy { get; set; } = string.Empty;
         public string DalteLorVersionDirect { get; set; }
         public string DalteLorVersionThroughRelay { get; set; }
         public List<IndirectScan> IndirectScans { get; set; } = new List<IndirectScan>();

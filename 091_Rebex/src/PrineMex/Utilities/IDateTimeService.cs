@@ -3,8 +3,11 @@ namespace PrineMex.Utilities
     /// <summary>
     /// Service, UTC and database clock, and conversions between database time and UTC.
     /// </summary>
-    public interface IDateTimeService
+    public interface IDateTimeService : DateSources.IDateSource
     {
+        /// <summary>The licence checks (trial and licence factories, agent trial checker) read the database clock.</summary>
+        DateTime DateSources.IDateSource.GetDate() => GetDatabaseDateTime();
+
         DateTime GetDbHour(bool includeMinutes = true, bool includeSeconds = true, int addHours = 0);
         double GetCurrentServiceAndUtcTimeDifference();
         double GetDatabaseAndUtcTimeDifference();

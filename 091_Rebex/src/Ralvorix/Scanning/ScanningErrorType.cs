@@ -24,6 +24,9 @@ namespace Ralvorix.Scanning
         ErExchangeScanning = 23,
         // The Intune V2 scan's errors (an Entra ID service client app that could not be scanned; told nowhere: the next free number).
         IntuneEntraIdServiceClientApp = 24,
+        // The AD scan's group policy and additional-field queries (AdMethods; told nowhere: the next free numbers).
+        GroupPolicyPolicies = 25,
+        AdditionalFields = 26,
         // The names the Office 365 clients give these errors.
         UnknownError = ErGeneralError,
         AuthenticationError = ErCredentials,

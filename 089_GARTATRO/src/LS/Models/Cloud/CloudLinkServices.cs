@@ -352,3 +352,48 @@ namespace LS.Controllers
         }
     }
 }
+
+namespace LS.Models
+{
+    /// <summary>The database's sizes as SQL Server's sp_spaceused tells them (its two result sets' first rows).</summary>
+    public class DatabaseSizeInfo
+    {
+        public string DatabaseName { get; set; }
+        public string DatabaseSize { get; set; }
+        public string UnallocatedSpace { get; set; }
+        public string Reserved { get; set; }
+        public string Data { get; set; }
+        public string IndexSize { get; set; }
+        public string Unused { get; set; }
+    }
+}
+
+namespace LS.Controllers
+{
+    /// <summary>The console's database server and the database's sizes (the cloud link's database page).</summary>
+    public class DatabaseInfoController
+    {
+        public string GetDatabaseServerName()
+        {
+            return Convert.ToString(DB.ExecuteScalar("SELECT SERVERPROPERTY('ServerName')"));
+        }
+
+        /// <param name="dirtyread">Read without waiting for other transactions' locks, as DB.ExecuteDataset's flag.</param>
+        public DatabaseSizeInfo GetDatabaseSizeInfo(bool dirtyread)
+        {
+            DataTable space = DB.ExecuteDataset("EXEC sp_spaceused", dirtyread);
+            DataRow row = space.Rows.Count > 0 ? space.Rows[0] : null;
+            string Text(string column) => row != null && space.Columns.Contains(column) ? row[column].ToString() : "";
+            return new DatabaseSizeInfo
+            {
+                DatabaseName = Text("database_name"),
+                DatabaseSize = Text("database_size"),
+                UnallocatedSpace = Text("unallocated space"),
+                Reserved = Text("reserved"),
+                Data = Text("data"),
+                IndexSize = Text("index_size"),
+                Unused = Text("unused")
+            };
+        }
+    }
+}

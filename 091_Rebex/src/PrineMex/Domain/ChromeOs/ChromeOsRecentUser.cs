@@ -7,7 +7,7 @@ namespace PrineMex.Domain.ChromeOs
     /// One recent user of a ChromeOs device, linked by ChromeOsId.
     /// </summary>
     [ComVisible(false)]
-    public class ChromeOsRecentUser : IEntity
+    public partial class ChromeOsRecentUser : IEntity
     {
         #region Properties
 

@@ -31,8 +31,7 @@ namespace PrineMex.Domain.Linux
 
     public partial class LinuxGraphicsCard : ILinuxPciCard
     {
-        /// <summary>The card's PCI slot, as the scan tells it (not stored).</summary>
-        [NotMapped]
+        /// <summary>The card's PCI slot, as the scan tells it (lspci's Slot): stored cards are matched by it.</summary>
         public string PciSlot { get; set; }
     }
 

@@ -5,8 +5,7 @@ namespace PrineMex.Domain.Recognition
     [ComVisible(false)]
     public class CatalogBrand : Interfaces.IBigEntity
     {
-        public int Id { get; set; }
-        long Interfaces.IBigEntity.Id => Id;
+        public long Id { get; set; }
         public string Name { get; set; }
         public string CountryCode { get; set; }
         public string Classes { get; set; }

@@ -5,8 +5,7 @@ namespace PrineMex.Domain.Recognition
     [ComVisible(false)]
     public class CatalogOs : Interfaces.IBigEntity
     {
-        public int Id { get; set; }
-        long Interfaces.IBigEntity.Id => Id;
+        public long Id { get; set; }
         public string Name { get; set; }
         public string Version { get; set; }
         public string Build { get; set; }

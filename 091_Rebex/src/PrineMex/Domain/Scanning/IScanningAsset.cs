@@ -32,6 +32,8 @@ namespace PrineMex.Domain.Scanning
         string NetbiosName { get; set; }
         string NetbiosDomain { get; set; }
         string FQDN { get; set; }
+        /// <summary>The scans that found the asset (its MAC address's FoundByLastScanTypeBitmask).</summary>
+        ScannedBy ScannedBy { get; set; }
         string Domain { get; set; }
         string UserDomain { get; set; }
         string UserName { get; set; }

@@ -64,6 +64,10 @@ namespace PrineMex.Utilities.BaseClasses
         iPhone,
         Monitor = 208,
         /// <summary>
+        /// A computer the directory (AD) names that no Windows scan reached: the console's AssetType.Computer (210).
+        /// </summary>
+        Computer = 210,
+        /// <summary>
         /// A device known only by its address and MAC (told nowhere: the next number free on both sides, after the console's 209-213).
         /// </summary>
         Device = 214,
@@ -96,6 +100,11 @@ namespace PrineMex.Utilities.BaseClasses
         // AssetTypeList; told nowhere: the next numbers free on both sides).
         ManagerGroup = 230,
         ManagementPackDevice = 231,
+        // The medical devices found by the medical protocol scans, whose type recognition leaves alone
+        // (ScannedAssetRecognitionManager; told nowhere: the next number free on both sides).
+        MedicalProtocols = 232,
+        // A laptop, as the Chrome OS save types a Chromebook (told nowhere: the next number free on both sides).
+        CommonLaptop = 233,
         // The recognition mapper's name for a type it can't map.
         Other = Unknown,
         // The names the Azure and Azure AD scanners use for the members above.

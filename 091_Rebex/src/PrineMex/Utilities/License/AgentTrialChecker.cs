@@ -22,9 +22,9 @@ namespace PrineMex.Utilities.License
     /// Returns null when no start is known or the date is outside that window, including a clock
     /// set before the start.
     /// </summary>
-    public DateTime? CheckIfAgentTrialVersion()
+    public DateTime? CheckIfAgentTrialVersion(System.Data.IDbConnection connection = null)
     {
-      var trialStart = _trialStart.GetTrialStart();
+      var trialStart = _trialStart.GetTrialStart(connection);
       if (!trialStart.HasValue) return null;
 
       var end = trialStart.Value.AddDays(_trialLengthDays);
@@ -37,9 +37,9 @@ namespace PrineMex.Utilities.License
     /// Unlike the check above, returns the end regardless of the current date. For example, a start
     /// of 1 March plus 30 days gives 31 March.
     /// </summary>
-    public DateTime? GetAgentTrialEndDate()
+    public DateTime? GetAgentTrialEndDate(System.Data.IDbConnection connection = null)
     {
-        var result = _trialStart.GetTrialStart();
+        var result = _trialStart.GetTrialStart(connection);
 
         result = result?.AddDays(_trialLengthDays);
         return result;

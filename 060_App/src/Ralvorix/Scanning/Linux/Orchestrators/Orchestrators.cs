@@ -140,6 +140,8 @@ namespace Ralvorix.Scanning.Linux.Orchestrators
         protected override bool Run(LinuxScanContext c)
         {
             if (!Fill(_commands.GetNetworkDetections(c.Source), c.Result.NetworkDetections)) return false;
+            // The default route is read with the interfaces: their gateways are told.
+            c.Result.DefaultGatewayScanned = true;
             LinuxNetworkDetection main = c.Result.NetworkDetections.FirstOrDefault(n => n.Ip4 == c.Device.IpAddress && n.Mac != null)
                                          ?? c.Result.NetworkDetections.FirstOrDefault(n => n.Ip4 != null && n.LinkEncap == "ether");
             if (main != null) c.Device.Mac = main.Mac.ToUpperInvariant();

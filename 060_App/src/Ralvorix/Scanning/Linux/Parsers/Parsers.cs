@@ -49,7 +49,8 @@ namespace Ralvorix.Scanning.Linux.Parsers
                     Type = _pci.Name(_pci.Get(r, "Class")),
                     DeviceId = _pci.DeviceId(r),
                     SubsystemName = _pci.Name(_pci.Get(r, "SDevice")),
-                    SubsystemManufacturer = _pci.Name(_pci.Get(r, "SVendor"))
+                    SubsystemManufacturer = _pci.Name(_pci.Get(r, "SVendor")),
+                    PciSlot = _pci.Get(r, "Slot")
                 }).ToList();
         }
 

@@ -2,7 +2,14 @@ namespace PrineMex.Utilities.License.LicenseFactories
 {
     public interface ILicenseInformationSource
     {
-        LicenseInformation GetLicenseInformation(LicenseStatus? trialStatus = null);
+        /// <summary>
+        /// Two generations implement this, as the encoded source below: the older sources read without a
+        /// connection (DummyLicenseInformationSource), the current decoder through the caller's; each form
+        /// falls back on the other.
+        /// </summary>
+        LicenseInformation GetLicenseInformation(LicenseStatus? trialStatus = null) => GetLicenseInformation((System.Data.IDbConnection)null, trialStatus);
+
+        LicenseInformation GetLicenseInformation(System.Data.IDbConnection connection, LicenseStatus? trialStatus = null) => GetLicenseInformation(trialStatus);
     }
 
     /// <summary>

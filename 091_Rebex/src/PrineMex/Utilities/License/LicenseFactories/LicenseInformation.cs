@@ -10,6 +10,10 @@ namespace PrineMex.Utilities.License.LicenseFactories
     public int AllowedServers { get; }
     public int AllowedAssets { get; }
     public bool Authorised { get; }
+    public string OrderedByEmail { get; }
+
+    /// <summary>Whether the key itself passed its own validation (EncodedLicenseInformation.Validated).</summary>
+    public bool Validated { get; } = true;
 
     /// <summary>
     /// The constructor takes assets before servers, the reverse of the property order. Both are
@@ -23,6 +27,16 @@ namespace PrineMex.Utilities.License.LicenseFactories
       AllowedAssets = allowedAssets;
       AllowedServers = allowedServers;
       Authorised = authorised;
+    }
+
+    /// <summary>
+    /// The decoder's form: the key's name field is its order reference; a key names no server count.
+    /// </summary>
+    public LicenseInformation(DateTime date, LicenseType type, string orderReference, string orderedByEmail, int allowedAssets, bool authorised, bool validated)
+      : this(date, type, orderReference, allowedAssets, 0, authorised)
+    {
+      OrderedByEmail = orderedByEmail;
+      Validated = validated;
     }
 
   }

@@ -22,6 +22,12 @@ namespace PrineMex.Utilities.License.LicenseFactories
       _currentDateSource = currentDateSource;
     }
 
+    /// <summary>The service's form: a licence names no scan server count.</summary>
+    public RalvorixLicenseFactory(ILicenseInformationSource licenseSource, IFilter<string> blacklistChecker, ICounter licensedAssetCounter, IDateSource currentDateSource)
+      : this(licenseSource, blacklistChecker, licensedAssetCounter, null, currentDateSource)
+    {
+    }
+
     /// <summary>
     /// Any exception while reading licence information or constructing the licence is swallowed.
     /// The fallback is an authorised unlicensed licence that expires one year from local now, with
@@ -35,9 +41,28 @@ namespace PrineMex.Utilities.License.LicenseFactories
       }
       catch
       {
-        // for backwards compatibility return a valid unlicensed license
-        return new RalvorixLicense(new LicenseInformation(DateTime.Now.AddYears(1), LicenseType.Unlicensed, "No License", -2, 1, true), _blacklistChecker, _licensedAssetCounter, _scanServerCounter, _currentDateSource);
+        return Unlicensed();
       }
     }
+
+    /// <summary>
+    /// The service's form: the key the source decodes over the caller's connection (trialStatus decides an
+    /// auto-generated key). The same fallback as above when it can't be read.
+    /// </summary>
+    public RalvorixLicense Build(System.Data.IDbConnection connection, bool isUpgrade, DateTime dateCreated, string whitelist, LicenseStatus? trialStatus)
+    {
+      try
+      {
+        return new RalvorixLicense(_licenseSource.GetLicenseInformation(connection, trialStatus), _blacklistChecker, _licensedAssetCounter, _currentDateSource, isUpgrade, dateCreated, whitelist);
+      }
+      catch
+      {
+        return Unlicensed();
+      }
+    }
+
+    // for backwards compatibility return a valid unlicensed license
+    private RalvorixLicense Unlicensed() =>
+      new RalvorixLicense(new LicenseInformation(DateTime.Now.AddYears(1), LicenseType.Unlicensed, "No License", -2, 1, true), _blacklistChecker, _licensedAssetCounter, _scanServerCounter, _currentDateSource);
   }
 }

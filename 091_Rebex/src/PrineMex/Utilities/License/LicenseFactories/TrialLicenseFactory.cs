@@ -22,14 +22,20 @@ namespace PrineMex.Utilities.License.LicenseFactories
       _scanServerCounter = scanServerCounter;
     }
 
+    /// <summary>The service's form: a trial names no scan server count.</summary>
+    public TrialLicenseFactory(ITrialStartLookup trialStart, IDateSource currentDateSource, int trialLengthDays, ICounter licensedAssetCounter)
+      : this(trialStart, currentDateSource, trialLengthDays, licensedAssetCounter, null)
+    {
+    }
+
     /// <summary>
     /// Uses the same window as AgentTrialChecker but always returns a licence. It is expired with a
     /// zero-tick date when no start is known, expired with the real end date when outside the
     /// window, and valid otherwise.
     /// </summary>
-    public TrialLicense Build()
+    public TrialLicense Build(System.Data.IDbConnection connection = null)
     {
-      var trialStart = _trialStart.GetTrialStart();
+      var trialStart = _trialStart.GetTrialStart(connection);
       if (!trialStart.HasValue)
         return new TrialLicense(LicenseStatus.ExpiredKey, new DateTime(0), _licensedAssetCounter, _scanServerCounter);
 

@@ -34,13 +34,15 @@ namespace PrineMex.Utilities.License.TrialStart
       _trialStarts = trialStarts;
     }
 
-    public DateTime? GetTrialStart()
+    public DateTime? GetTrialStart() => GetTrialStart(null);
+
+    public DateTime? GetTrialStart(System.Data.IDbConnection connection)
     {
       DateTime? result = null;
 
       foreach (var lookup in _trialStarts)
       {
-        var date = lookup.GetTrialStart();
+        var date = lookup.GetTrialStart(connection);
         if (date == null) continue;
 
           if (result == null || date.Value.Ticks < result.Value.Ticks)

@@ -1,0 +1,5 @@
+// The control of Map.aspx's markup that its code-behind sets (the error box; lost from the markup, written there plainly).
+public partial class Maps
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl idError;
+}
