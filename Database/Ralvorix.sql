@@ -10045,9 +10045,36 @@ CREATE TABLE [dbo].[tblAirWatchApplication] (
 );
 GO
 
+-- The AirWatch save's device columns (its DL map stores the whole scanned device).
 CREATE TABLE [dbo].[tblAirWatchDevice] (
     [AirWatchDeviceId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [AssetId] int NULL
+    [AssetId] int NULL,
+    [DeviceId] int NULL,
+    [OrganizationGroupId] int NULL,
+    [UserId] int NULL,
+    [AirWatchOrganizationGroupId] int NULL,
+    [AirWatchUserId] int NULL,
+    [Uuid] nvarchar(max) NULL,
+    [Udid] nvarchar(max) NULL,
+    [SerialNumber] nvarchar(max) NULL,
+    [MacAddress] nvarchar(max) NULL,
+    [Imei] nvarchar(max) NULL,
+    [AssetNumber] nvarchar(max) NULL,
+    [DeviceFriendlyName] nvarchar(max) NULL,
+    [LocationGroupName] nvarchar(max) NULL,
+    [UserName] nvarchar(max) NULL,
+    [UserEmailAddress] nvarchar(max) NULL,
+    [Ownership] nvarchar(max) NULL,
+    [Platform] nvarchar(max) NULL,
+    [Model] nvarchar(max) NULL,
+    [OsVersion] nvarchar(max) NULL,
+    [PhoneNumber] nvarchar(max) NULL,
+    [EnrollmentStatus] nvarchar(max) NULL,
+    [ComplianceStatus] nvarchar(max) NULL,
+    [CompromisedStatus] nvarchar(max) NULL,
+    [LastSeen] datetime NULL,
+    [LastEnrolledOn] datetime NULL,
+    [LastChanged] datetime NULL
 );
 GO
 
@@ -10095,7 +10122,10 @@ CREATE TABLE [dbo].[tblAirWatchUser] (
     [StagingMode] nvarchar(max) NULL,
     [Status] nvarchar(max) NULL,
     [UserName] nvarchar(max) NULL,
-    [Uuid] nvarchar(max) NULL
+    [Uuid] nvarchar(max) NULL,
+    [AirWatchId] int NULL,
+    [OrganizationGroupId] int NULL,
+    [OrganizationGroupUuid] nvarchar(max) NULL
 );
 GO
 
@@ -14466,7 +14496,7 @@ CREATE TABLE [dbo].[TsysConfig] (
     [LastBriviVelVersion] nvarchar(max) NULL,
     [LastDalteLorClientVersion] nvarchar(max) NULL,
     [LastUpdateCheck] datetime2 NULL,
-    [licensekey] int NULL,
+    [licensekey] nvarchar(max) NULL,
     [MassEditInfo] bit NULL,
     [MigrateToNetworkDiscovery] bit NULL,
     [RenameWorkgroupCredential] bit NULL,
@@ -16202,7 +16232,8 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (230, N'Manager Group', N'', N'', N''),
 (231, N'Management Pack Device', N'', N'', N''),
 (232, N'Medical Protocols', N'', N'', N''),
-(233, N'Laptop', N'', N'', N'');
+(233, N'Laptop', N'', N'', N''),
+(234, N'Print Server', N'', N'', N'');
 GO
 
 -- The package shares the deployers read (DeploymentConfig.GetShareName): an asset's is the share of the IP range location

@@ -147,9 +147,9 @@ namespace Ralvorix.Asset.GRPC
         /// <summary>Field number for the "origin" field.</summary>
         public const int OriginFieldNumber = 10;
         /// <summary>
-        /// Starts at Unknown, the value that is treated as not set.
+        /// Starts at Onprem (the zero value), the value that is treated as not set.
         /// </summary>
-        private global::Ralvorix.Stream.GRPC.Origin origin_ = global::Ralvorix.Stream.GRPC.Origin.Unknown;
+        private global::Ralvorix.Stream.GRPC.Origin origin_ = global::Ralvorix.Stream.GRPC.Origin.Onprem;
         /// <summary>
         /// Origin of asset relation type
         /// </summary>
@@ -193,7 +193,7 @@ namespace Ralvorix.Asset.GRPC
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
         public override int GetHashCode() {
-            // Unset fields and Origin equal to Unknown are skipped. This keeps the hash consistent
+            // Unset fields and Origin equal to Onprem (zero) are skipped. This keeps the hash consistent
             // with Equals, because equal messages then mix in the same values.
             int hash = 1;
             if (assetRelationTypeId_ != null) hash ^= AssetRelationTypeId.GetHashCode();
@@ -201,7 +201,7 @@ namespace Ralvorix.Asset.GRPC
             if (standard_ != null) hash ^= Standard.GetHashCode();
             if (assetRelationTypeKey_ != null) hash ^= AssetRelationTypeKey.GetHashCode();
             if (reverseName_ != null) hash ^= ReverseName.GetHashCode();
-            if (Origin != global::Ralvorix.Stream.GRPC.Origin.Unknown) hash ^= Origin.GetHashCode();
+            if (Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) hash ^= Origin.GetHashCode();
             if (_unknownFields != null) {
                 hash ^= _unknownFields.GetHashCode();
             }
@@ -248,9 +248,9 @@ namespace Ralvorix.Asset.GRPC
                 output.WriteRawTag(74);
                 output.WriteMessage(ReverseName);
             }
-            // Origin equal to Unknown is never written, so a message with Origin set to Unknown
+            // Origin equal to Onprem (zero) is never written, so a message with Origin set to Onprem
             // reads back the same as one that never set it.
-            if (Origin != global::Ralvorix.Stream.GRPC.Origin.Unknown) {
+            if (Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) {
                 output.WriteRawTag(80);
                 output.WriteEnum((int) Origin);
             }
@@ -282,7 +282,7 @@ namespace Ralvorix.Asset.GRPC
             if (reverseName_ != null) {
                 size += 1 + pb::CodedOutputStream.ComputeMessageSize(ReverseName);
             }
-            if (Origin != global::Ralvorix.Stream.GRPC.Origin.Unknown) {
+            if (Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) {
                 size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Origin);
             }
             if (_unknownFields != null) {
@@ -329,8 +329,8 @@ namespace Ralvorix.Asset.GRPC
                 }
                 ReverseName.MergeFrom(other.ReverseName);
             }
-            // Unknown in the source never overwrites a value here, so a merge cannot reset Origin.
-            if (other.Origin != global::Ralvorix.Stream.GRPC.Origin.Unknown) {
+            // Onprem (zero) in the source never overwrites a value here, so a merge cannot reset Origin.
+            if (other.Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) {
                 Origin = other.Origin;
             }
             // Unknown fields from both messages are combined.

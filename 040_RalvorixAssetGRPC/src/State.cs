@@ -9,7 +9,7 @@ namespace Ralvorix.Asset.GRPC {
 
   /// <summary>
   /// Wire message for one status entry. Fields 1 to 4 are optional nested messages that stay null
-  /// when absent, and field 5 is an enum that defaults to Unspecified.
+  /// when absent, and field 5 is an enum that defaults to Onprem (zero).
   /// </summary>
   public sealed class State : pb::IMessage<State>
       , pb::IBufferMessage
@@ -107,7 +107,7 @@ namespace Ralvorix.Asset.GRPC {
 
     /// <summary>Field number for the "Origin" field.</summary>
     public const int OriginFieldNumber = 5;
-    private global::Ralvorix.Stream.GRPC.Origin origin_ = global::Ralvorix.Stream.GRPC.Origin.Unspecified;
+    private global::Ralvorix.Stream.GRPC.Origin origin_ = global::Ralvorix.Stream.GRPC.Origin.Onprem;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public global::Ralvorix.Stream.GRPC.Origin Origin {
@@ -152,7 +152,7 @@ namespace Ralvorix.Asset.GRPC {
       if (stateKey_ != null) hash ^= StateKey.GetHashCode();
       // Skipping fields left at their defaults keeps equal messages at equal hashes, in step with
       // Equals.
-      if (Origin != global::Ralvorix.Stream.GRPC.Origin.Unspecified) hash ^= Origin.GetHashCode();
+      if (Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) hash ^= Origin.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -193,9 +193,9 @@ namespace Ralvorix.Asset.GRPC {
         output.WriteRawTag(34);
         output.WriteMessage(StateKey);
       }
-      // Unspecified is the zero default and is never written. A reader that finds no field 5 gets
-      // Unspecified back, so the round trip still holds.
-      if (Origin != global::Ralvorix.Stream.GRPC.Origin.Unspecified) {
+      // Onprem is the zero default and is never written. A reader that finds no field 5 gets
+      // Onprem back, so the round trip still holds.
+      if (Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) {
         // Tag 40 is field 5 with wire type 0, (5 << 3) | 0, so the enum is written as a varint.
         output.WriteRawTag(40);
         output.WriteEnum((int) Origin);
@@ -224,7 +224,7 @@ namespace Ralvorix.Asset.GRPC {
       if (stateKey_ != null) {
         size += 1 + pb::CodedOutputStream.ComputeMessageSize(StateKey);
       }
-      if (Origin != global::Ralvorix.Stream.GRPC.Origin.Unspecified) {
+      if (Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Origin);
       }
       if (_unknownFields != null) {
@@ -265,9 +265,9 @@ namespace Ralvorix.Asset.GRPC {
         }
         StateKey.MergeFrom(other.StateKey);
       }
-      // An Unspecified source cannot be told apart from an absent field, so it never clears a
+      // An Onprem (zero) source cannot be told apart from an absent field, so it never clears a
       // value already set here.
-      if (other.Origin != global::Ralvorix.Stream.GRPC.Origin.Unspecified) {
+      if (other.Origin != global::Ralvorix.Stream.GRPC.Origin.Onprem) {
         Origin = other.Origin;
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);

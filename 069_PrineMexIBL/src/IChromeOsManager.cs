@@ -23,6 +23,10 @@ namespace PrineMex.IBL
         /// ActionOnAsset, when given, runs for each saved asset with the context used to save it.
         /// </summary>
         bool SaveChromeOsDevices(IEnumerable<List<ChromeOs>> chromeOsDevices, System.Action<Asset, IDbContext> actionOnAsset = null);
+        /// <summary>
+        /// Saves scanned devices (an imported scan file) as one batch.
+        /// </summary>
+        bool HandleScanResult(List<ChromeOs> chromeOsDevices, bool scanFromTimeConstraint, bool scanRequestedByUser);
         bool RescanAsset(int assetId);
     }
 }

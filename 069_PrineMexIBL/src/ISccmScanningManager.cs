@@ -20,6 +20,11 @@ namespace PrineMex.IBL
         bool SaveScanResult(SccmScanResult scan);
 
         /// <summary>
+        /// Saves a scanned server (an imported scan file) as a scan's result.
+        /// </summary>
+        bool HandleScanResult(SccmServer sccmServer, bool scanRequestedByUser, bool scanFromTimeConstraint);
+
+        /// <summary>
         /// Checks one credential against one target name.
         /// </summary>
         CredentialCheckOutcome IsValidCredential(string targetName, SystemCredential credential);

@@ -7,7 +7,6 @@ using System.Text;
 
 using Ralvorix.EF.Toolkit;
 
-using PrineMex.BL.Utils;
 using PrineMex.Domain;
 using PrineMex.Domain.AirWatch;
 using PrineMex.Domain.Enums;
@@ -632,8 +631,8 @@ namespace PrineMex.BL
             savedAsset.Memory = savedAsset.Memory.GetValueToAssign(senderAsset.Memory, false, true);
             // Null OS lists become empty lists so AddRange cannot throw. The sender's systems are
             // appended without removing duplicates.
-            savedAsset.Operatingsystems = savedAsset.Operatingsystems ?? new List<Operatingsystem>();
-            senderAsset.Operatingsystems = senderAsset.Operatingsystems ?? new List<Operatingsystem>();
+            savedAsset.Operatingsystems = savedAsset.Operatingsystems ?? new List<Domain.OperatingSystem>();
+            senderAsset.Operatingsystems = senderAsset.Operatingsystems ?? new List<Domain.OperatingSystem>();
             savedAsset.Operatingsystems.AddRange(senderAsset.Operatingsystems);
 
             MergeAssetCustom(savedAsset, senderAsset, makeActive);

@@ -438,6 +438,9 @@ public class ScanConfig : IScanConfig
                     states[Convert.ToInt32(row["AssetStateID"])] = Convert.ToBoolean(row["PreserveOnRescanBIT"]);
             _preserveStateOnRescan = states;
         });
+        // The licence in force, read with the configuration: the cache rebuilds it when the console's licence date moved,
+        // else every 15 minutes (no whitelist is configured).
+        RefreshOne(() => (LicenseCache ?? BuildLicenseCache()).RefreshLicense(null, sqlConn, (int)TsysConfig.Config.InstallStatus, null));
     }
 
     private static void RefreshOne(Action refresh)

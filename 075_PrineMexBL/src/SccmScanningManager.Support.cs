@@ -11,6 +11,14 @@ namespace PrineMex.BL
     public partial class SccmScanningManager
     {
         /// <summary>
+        /// An imported server is saved as a scan's result; who asked for the scan changes nothing in the save.
+        /// </summary>
+        public bool HandleScanResult(SccmServer sccmServer, bool scanRequestedByUser, bool scanFromTimeConstraint)
+        {
+            return SaveScanResult(new SccmScanResult { SccmServer = sccmServer });
+        }
+
+        /// <summary>
         /// Whether an installed product is the antivirus product of a tsysantivirus row (its Like pattern, as the
         /// software manager matches it).
         /// </summary>

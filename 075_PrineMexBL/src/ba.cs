@@ -104,4 +104,7 @@ internal sealed class Resources2
     internal Resources2()
     {
     }
+
+    /// <summary>The embedded Resources2.resx (its licence blacklist is lost: it holds none).</summary>
+    internal static ResourceManager ResourceManager => resourceMan ??= new ResourceManager("PrineMex.BL.Resources2", typeof(Resources2).Assembly);
 }

@@ -110,9 +110,24 @@ namespace PrineMex
             container.Register<IDataEncryption>(() => new DataEncryption());
             // The Linux scan's log (several classes implement IScanLogging: the Linux scanning client takes the scan logger).
             container.Register<Ralvorix.Scanning.IScanLogging, Ralvorix.Scanning.ScanLogger>();
+            // The dispatcher's scanner of a queued address is the IP scanner (internal: ping, SSH and Linux, SNMP).
+            container.Register<BL.Scanning.IpAddressScanner, IpScanner>();
+            container.Register<IBL.IIpScan, IpScanner>();
             container.Register<Ralvorix.WarrantyScanning.Interfaces.IDellWarrantyApiClient>(() => new Ralvorix.WarrantyScanning.Dell.DellWarrantyApiClient(container.GetInstance<Utilities.HttpClient.IHttpClientFactory>()));
             // Three classes give the encoded licence: the fullest (tsysconfig's key, as the console saves it) is used.
             container.Register<Utilities.License.LicenseFactories.IEncodedLicenseInformationSource, BL.Licenses.LicenseFactories.TsysConfigLicenseInformationSource>();
+            // The licence information of the stored or a given key: the decoder (the dummy source is the tests'); the licence
+            // manager stores a key the cloud hands on only when it decodes (no whitelist is configured).
+            container.Register<Utilities.License.LicenseFactories.ILicenseInformationSource>(() =>
+                new BL.Licenses.LicenseFactories.LicenseInformationDecoder(container.GetInstance<Utilities.License.LicenseFactories.IEncodedLicenseInformationSource>(), new BL.Registry.RegistryManager()));
+            container.Register<Utilities.License.LicenseFactories.ILicenseManager>(() => new BL.Licenses.LicenseFactories.LicenseManager(string.Empty, container));
+            // The licence cache as LicenseCacheBuilder assembles it, for this server (ScanConfig.BuildLicenseCache takes it).
+            container.Register<Utilities.License.ILicenseCache>(() =>
+            {
+                var scanConfig = container.GetInstance<BL.IScanConfig>();
+                return BL.Licenses.LicenseCacheBuilder.BuildLicenseCache(scanConfig.StaticKeyEncryption, scanConfig.ThisServer, container.GetInstance<ISqlRepository>(),
+                    container.GetInstance<IDateTimeService>(), container.GetInstance<IBL.Privacy.IPrivacyManager>(), container.GetInstance<IDL.ISystemUpdateRepository>());
+            });
             container.Register<ICredentialEncryptionManager>(() => new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion));
             // The agent scan queue of the Echo agents' scans, unbounded as its constructor's default.
             container.Register<IBL.IAgentScanQueue>(() => new BL.AgentScanQueue.AgentScanQueue());

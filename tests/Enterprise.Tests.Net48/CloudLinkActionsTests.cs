@@ -1,4 +1,11 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -123,6 +130,68 @@ namespace Enterprise.Tests
             finally
             {
                 _site.Sql("DELETE FROM tblAssets WHERE AssetID = @p0", location);
+            }
+        }
+
+        /// <summary>stubs/Cloud (built with the solution) with its plain HTTP port 5480, the site's cloud settings.</summary>
+        private static Process StartCloud([CallerFilePath] string testFile = "")
+        {
+            string root = Environment.GetEnvironmentVariable("EnterpriseBuildRoot");
+            string dll = string.IsNullOrEmpty(root)
+                ? Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(testFile))), "stubs", "Cloud", "bin", "Debug", "net10.0", "Cloud.dll")
+                : Path.Combine(root, "bin", "Cloud", "Debug", "net10.0", "Cloud.dll");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int httpsPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var cloud = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --Port " + httpsPort + " --HttpPort 5480") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            cloud.BeginOutputReadLine();
+            cloud.BeginErrorReadLine();
+            for (DateTime until = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(250))
+            {
+                try
+                {
+                    using (var client = new WebClient()) client.DownloadString("http://127.0.0.1:5480/graphql");
+                    return cloud;
+                }
+                catch (WebException) when (DateTime.UtcNow < until && !cloud.HasExited) { }
+            }
+        }
+
+        [Fact]
+        public void ASignInAtTheCloudLinksTheInstallationToAChosenSite()
+        {
+            string server = NewServer(0, "10.5.2.1");
+            var session = new CookieContainer();
+            Process cloud = StartCloud();
+            try
+            {
+                string dialog = _site.Fetch(Actions + "?action=addcloudconfiguration&servername=" + server, null, session);
+                string userCode = Regex.Match(dialog, "id=\"cloudUserCode\">([^<]+)<").Groups[1].Value;
+                Assert.NotEqual("", userCode);
+                // Until the user confirms the code at the cloud, the dialog's poll waits (an error without a message).
+                Assert.Contains("\"Error\":true,\"Emsg\":\"\"", _site.Fetch(Actions + "?action=getloginverification", "", session));
+
+                using (var client = new WebClient())
+                {
+                    client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                    client.UploadString("http://127.0.0.1:5480/activate", "user_code=" + userCode);
+                }
+                string signedIn = _site.Fetch(Actions + "?action=getloginverification", "", session);
+                Match site = Regex.Match(signedIn, "\"Sites\":\\[\\{\"Id\":\"([^\"]+)\",\"Name\":\"([^\"]+)\"");
+                Assert.True(site.Success, signedIn);
+
+                string added = _site.Fetch(Actions + "?action=addcloudconfiguration&servername=" + server,
+                    "displayName=Head+office&description=Main&sites=" + site.Groups[1].Value, session);
+                Assert.Contains("\"Error\":false", added);
+                Assert.Equal(site.Groups[2].Value, _site.Sql("SELECT ClientName FROM CloudConfiguration WHERE ScanningServerName = @p0 AND InstallationName = 'Head office'", server));
+                Assert.Equal("6", _site.Sql("SELECT Status FROM CloudConfiguration WHERE ScanningServerName = @p0", server)); // SettingUpRelation
+            }
+            finally
+            {
+                cloud.Kill();
+                _site.Sql("DELETE FROM CloudConfiguration WHERE ScanningServerName = @p0", server);
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
             }
         }
     }

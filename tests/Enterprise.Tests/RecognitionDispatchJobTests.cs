@@ -63,7 +63,7 @@ public class RecognitionDispatchJobTests
             var request = Service.Value.Requests.Single(body => body.Contains(mac));
             Assert.Contains("pc7", request);
             Assert.Equal("Acme", Scalar("SELECT Brand FROM recognition.DEVICE_RECOGNITION WHERE MacAddress = @mac", ("@mac", mac)));
-            Assert.Equal("Printer", Scalar("SELECT Type FROM recognition.DEVICE_RECOGNITION WHERE MacAddress = @mac", ("@mac", mac)));
+            Assert.Equal(((int)PrineMex.Utilities.BaseClasses.AssetTypes.Printer).ToString(), Scalar("SELECT Type FROM recognition.DEVICE_RECOGNITION WHERE MacAddress = @mac", ("@mac", mac)));
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM SystemRecognitionQueue WHERE MacAddress = @mac", ("@mac", mac))));
             Assert.False((bool)Scalar("SELECT IsDirty FROM Recognition.DeviceFingerPrint WHERE MacAddress = @mac", ("@mac", mac)));
         });
@@ -94,14 +94,12 @@ public class RecognitionDispatchJobTests
         var brandId = 900000000 + new Random().Next(99999999);
         var mac = "02:" + string.Join(":", Guid.NewGuid().ToByteArray()[..5].Select(b => b.ToString("X2")));
         _ = Service.Value;
-        Execute("INSERT INTO recognition.DEVICE_RECOGNITION (MacAddress, RecognitionDate, Type, BrandId) VALUES (@mac, @now, 'Printer', @brand)", ("@mac", mac), ("@now", DateTime.Now), ("@brand", brandId));
+        Execute("INSERT INTO recognition.DEVICE_RECOGNITION (MacAddress, RecognitionDate, Type, BrandId) VALUES (@mac, @now, '16', @brand)", ("@mac", mac), ("@now", DateTime.Now), ("@brand", brandId));
         var token = Token();
         Execute("INSERT INTO PrineMex.recognitionConfiguration (Environment, Token, LastChanged, HasInternetAccess, LastInternetAccessCheck) VALUES (4, @token, @now, 1, @now)", ("@token", token), ("@now", DateTime.Now));
         try
         {
             var license = Fake<ILicenseCache>.Of((m, a) => Fake<ILicense>.Of((n, b) => n == "HasAccessToFeatures" ? true : null));
-
-            log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(System.Reflection.Assembly.GetExecutingAssembly()));/*DBG*/
             Container(Fake<IScanConfig>.Of((m, a) => m == "LicenseCache" ? license : null)).GetInstance<UpdateDeviceCatalogDataJob>().Execute(new JobExecutionResultEventArgs());
 
             Assert.Contains(Service.Value.Requests, body => body.Contains(brandId.ToString()));

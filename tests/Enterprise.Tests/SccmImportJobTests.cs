@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using PrineMex.BL;
 using PrineMex.BL.Jobs;
@@ -87,6 +88,90 @@ public class SccmImportJobTests
         {
             File.Delete(file);
             Execute("DELETE FROM dbo.Sccm_Servers WHERE ServerName = @s", ("@s", server));
+        }
+    }
+
+    /// <summary>
+    /// An AirWatch scan saved as JSON and dropped as an .airwatch file is taken in by the JSON import job through the
+    /// AirWatch manager: the organization group and its user are stored (tblAirWatchOrganizationGroup, tblAirWatchUser,
+    /// the user under its group) and the file is gone.
+    /// </summary>
+    [Fact]
+    public void JsonImportJob_ImportsADroppedAirWatchFile_IntoTheAirWatchTables()
+    {
+        var uuid = Guid.NewGuid().ToString();
+        var folder = Path.Combine(AppContext.BaseDirectory, "Import");
+        Directory.CreateDirectory(folder);
+        var file = Path.Combine(folder, uuid + ".airwatch");
+        File.WriteAllText(file, "[{\"OrganizationGroupId\":570,\"Uuid\":\"" + uuid + "\",\"Name\":\"Sales\",\"AirWatchUsers\":[" +
+            "{\"AirWatchId\":31,\"Uuid\":\"" + uuid + "-u\",\"UserName\":\"jdoe\",\"Email\":\"jdoe@example.invalid\",\"OrganizationGroupUuid\":\"" + uuid + "\"}]}]");
+        try
+        {
+            var config = Config();
+            var factory = new DbContextFactory();
+            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
+            var airWatch = new AirWatchManager(Fake<PrineMex.ISA.IAirWatchServiceAgent>.Of((m, a) => null),
+                new PrineMex.DL.Repositories.AirWatch.AirWatchOrganizationGroupRepository(factory), new PrineMex.DL.Repositories.AirWatch.AirWatchDeviceRepository(factory),
+                new PrineMex.DL.Repositories.AirWatch.AirWatchUserRepository(factory), new AssetRepository(factory), new AssetGroupRepository(factory), config,
+                new AssetMacAddressRepository(factory), factory, clock, new IndirectScanRepository(factory, clock));
+            var manager = new JsonImportManager(factory, clock, new AssetRepository(factory), SccmManager(config),
+                Fake<PrineMex.IBL.IExchangeManager>.Of((m, a) => null), Fake<PrineMex.IBL.IChromeOsManager>.Of((m, a) => null), airWatch);
+            var job = new JsonImportJob(config, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), manager);
+
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.False(File.Exists(file));
+            Assert.Equal("Sales", Scalar("SELECT Name FROM dbo.tblAirWatchOrganizationGroup WHERE Uuid = @u", ("@u", uuid)));
+            Assert.Equal("jdoe", Scalar("SELECT u.UserName FROM dbo.tblAirWatchUser u JOIN dbo.tblAirWatchOrganizationGroup g " +
+                "ON g.AirWatchOrganizationGroupId = u.AirWatchOrganizationGroupId WHERE g.Uuid = @u", ("@u", uuid)));
+        }
+        finally
+        {
+            File.Delete(file);
+            Execute("DELETE FROM dbo.tblAirWatchUser WHERE OrganizationGroupUuid = @u", ("@u", uuid));
+            Execute("DELETE FROM dbo.tblAirWatchOrganizationGroup WHERE Uuid = @u", ("@u", uuid));
+        }
+    }
+
+    /// <summary>
+    /// A Chrome OS scan dropped as a .chromeos file is taken in by the JSON import job through the Chrome OS manager's
+    /// save: the device is matched to the asset of its MAC address, stored under it (TablePrefix_ChromeOses) and the
+    /// asset takes the device's name.
+    /// </summary>
+    [Fact]
+    public void JsonImportJob_ImportsADroppedChromeOsFile_UnderTheAssetOfItsMac()
+    {
+        var mac = "02:00:" + string.Join(":", Guid.NewGuid().ToByteArray()[..4].Select(b => b.ToString("x2")));
+        var name = "CB-" + Guid.NewGuid().ToString("N")[..8];
+        var asset = Convert.ToInt32(Scalar("INSERT INTO ASSETS (AssetUnique, AssetName, Assettype, LocationID, ManualMAC, CreatedBy, ScannedBy, Mac) " +
+            "VALUES (@m, N'old name', 0, -1, 0, N'', 0, @m); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@m", mac)));
+        var folder = Path.Combine(AppContext.BaseDirectory, "Import");
+        Directory.CreateDirectory(folder);
+        var file = Path.Combine(folder, name + ".chromeos");
+        File.WriteAllText(file, "[{\"DeviceId\":\"" + name + "\",\"MacAddress\":\"" + mac + "\",\"SerialNumber\":\"SN1\",\"Model\":\"Chromebook 14\",\"AnnotatedAssetId\":\"" + name + "\"}]");
+        try
+        {
+            var config = Config();
+            var factory = new DbContextFactory();
+            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
+            var chromeOs = new PrineMex.BL.ChromeOs.ChromeOsManager(Fake<PrineMex.ISA.IChromeOsServiceAgent>.Of((m, a) => null),
+                new PrineMex.DL.Repositories.ChromeOs.ChromeOsRepository(factory), new AssetRepository(factory), new AssetGroupRepository(factory), config, factory,
+                DB.Instance, clock, new IndirectScanRepository(factory, clock), new AssetMacAddressRepository(factory), Fake<PrineMex.IBL.Echo.IEchoGroupManager>.Of((m, a) => null));
+            var manager = new JsonImportManager(factory, clock, new AssetRepository(factory), SccmManager(config),
+                Fake<PrineMex.IBL.IExchangeManager>.Of((m, a) => null), chromeOs, Fake<PrineMex.IBL.AirWatch.IAirWatchManager>.Of((m, a) => null));
+            var job = new JsonImportJob(config, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), manager);
+
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.False(File.Exists(file));
+            Assert.Equal("Chromebook 14", Scalar("SELECT Model FROM TablePrefix_ChromeOses WHERE AssetID = @a", ("@a", asset)));
+            Assert.Equal(name, Scalar("SELECT AssetName FROM ASSETS WHERE AssetID = @a", ("@a", asset)));
+        }
+        finally
+        {
+            File.Delete(file);
+            Execute("DELETE FROM TablePrefix_ChromeOses WHERE AssetID = @a", ("@a", asset));
+            Execute("DELETE FROM ASSETS WHERE AssetID = @a", ("@a", asset));
         }
     }
 

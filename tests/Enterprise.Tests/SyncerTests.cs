@@ -33,7 +33,7 @@ namespace Enterprise.Tests;
 /// as the README says): a full sync marks every entity for sending, the regular sync sends what is marked. One stand-in
 /// serves the class: the Syncer keeps the Sync client of the first channel it is given (TrackingService).
 /// </summary>
-public class SyncerTests : IClassFixture<SyncerTests.Cloud>
+public partial class SyncerTests : IClassFixture<SyncerTests.Cloud>
 {
     public sealed class Cloud : IDisposable
     {

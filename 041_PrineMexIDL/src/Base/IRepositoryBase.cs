@@ -67,7 +67,7 @@ namespace PrineMex.IDL.Base
 		/// <summary>
 		/// Deletes by predicate and returns an int count.
 		/// </summary>
-		int RemoveBy(Expression<Func<T, bool>> predicate, IDbContext context);
+		int RemoveBy(Expression<Func<T, bool>> predicate, IDbContext context = null);
 
         System.Threading.Tasks.Task<T> FirstOrDefaultAsync(Expression<Func<T, bool>> predicate, IDbContext context);
 

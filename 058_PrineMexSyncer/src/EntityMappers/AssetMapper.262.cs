@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 // using Citrix = Ralvorix.NetDbModel.Citrix; (no file holds this name)
 // using CitrixHostCrashDump = Ralvorix.NetDbModel.CitrixHostCrashDump; (no file holds this name)
 // using CitrixVdaCrashDump = Ralvorix.NetDbModel.CitrixVdaCrashDump; (no file holds this name)
-// using DeprecatedCitrixHostCrashDump = Ralvorix.Asset.GRPC.CitrixHostCrashDump; (no file holds this name)
+using DeprecatedCitrixHostCrashDump = Ralvorix.Asset.GRPC.CitrixHostCrashDump;
 // using DeprecatedCitrixVdaCrashDump = Ralvorix.Asset.GRPC.CitrixVdaCrashDump; (no file holds this name)
 // using DnsServerCache = Ralvorix.Scanning.GRPC.DnsServerCache; (no file holds this name)
 // using ExtendedInfo = Ralvorix.NetDbModel.ExtendedInfo; (no file holds this name)

@@ -2,7 +2,7 @@ using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Repositories.DTOs; (no file holds this name)
+using PrineMex.Syncer.Repositories.DTOs;
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -133,6 +133,9 @@ namespace PrineMex.Syncer.EntityMappers
                 case "CitrixPhysicalInterface":
                     request.CitrixPhysicalInterface = DynamicToCitrixPhysicalInterface(entity);
                     break;
+                case "CitrixPool":
+                    request.CitrixPool = DynamicToCitrixPool(entity, installKey);
+                    break;
                 case "AirWatchOrganizationGroup":
                     request.AirWatchOrganizationGroup = DynamicToAirWatchOrganizationGroup(entity, installKey);
                     break;
@@ -260,35 +263,38 @@ namespace PrineMex.Syncer.EntityMappers
             asset.AssetGroupLinks = TypesMapper.CheckFieldExists(entity, "assetGroupLink") ? new() { Data = new AssetGroupLinkList { Items = { ((IEnumerable<object>)entity.assetGroupLink).Select(e => (AssetGroupLink)DynamicToAssetGroupLink(e, installKey)) } } } : null;
             asset.Batteries = TypesMapper.CheckFieldExists(entity, "battery") ? new() { Data = new BatteryList { Items = { ((IEnumerable<object>)entity.battery).Select(e => (Battery)DynamicToBattery(e)) } } } : null;
             asset.Buses = TypesMapper.CheckFieldExists(entity, "bus") ? new() { Data = new BusList { Items = { ((IEnumerable<object>)entity.bus).Select(e => (Bus)DynamicToBus(e)) } } } : null;
-            asset.DesktopMonitors = TypesMapper.CheckFieldExists(entity, "desktopMonitor") ? new() { Data = new DesktopMonitorList { Items = { ((IEnumerable<object>)entity.desktopMonitor).Select(e => (DesktopMonitor)DynamicToDesktopMonitor(e)) } } } : null;
-            asset.DiskPartitions = TypesMapper.CheckFieldExists(entity, "diskPartition") ? new() { Data = new DiskPartitionList { Items = { ((IEnumerable<object>)entity.diskPartition).Select(e => (DiskPartition)DynamicToDiskPartition(e)) } } } : null;
-            asset.DisplayConfigurations = TypesMapper.CheckFieldExists(entity, "displayConfiguration") ? new() { Data = new DisplayConfigurationList { Items = { ((IEnumerable<object>)entity.displayConfiguration).Select(e => (DisplayConfiguration)DynamicToDisplayConfiguration(e)) } } } : null;
-            asset.DisplayControllerConfigurations = TypesMapper.CheckFieldExists(entity, "displayControllerConfiguration") ? new() { Data = new DisplayControllerConfigurationList { Items = { ((IEnumerable<object>)entity.displayControllerConfiguration).Select(e => (DisplayControllerConfiguration)DynamicToDisplayControllerConfiguration(e)) } } } : null;
-            asset.Errors = TypesMapper.CheckFieldExists(entity, "error") ? new() { Data = new ErrorList { Items = { ((IEnumerable<object>)entity.error).Select(e => (Error)DynamicToError(e)) } } } : null;
-            asset.IeActiveXes = TypesMapper.CheckFieldExists(entity, "ieActiveX") ? new() { Data = new IeActiveXList { Items = { ((IEnumerable<object>)entity.ieActiveX).Select(e => (IeActiveX)DynamicToIeActiveX(e)) } } } : null;
-            asset.IebHos = TypesMapper.CheckFieldExists(entity, "iebHo") ? new() { Data = new IebHoList { Items = { ((IEnumerable<object>)entity.iebHo).Select(e => (IebHo)DynamicToIebHo(e)) } } } : null;
-            asset.IeExtensions = TypesMapper.CheckFieldExists(entity, "ieExtension") ? new() { Data = new IeExtensionList { Items = { ((IEnumerable<object>)entity.ieExtension).Select(e => (IeExtension)DynamicToIeExtension(e)) } } } : null;
-            asset.LastScans = TypesMapper.CheckFieldExists(entity, "lastScan") ? new() { Data = new LastScanList { Items = { ((IEnumerable<object>)entity.lastScan).Select(e => (LastScan)DynamicToLastScan(e, installKey)) } } } : null;
+            asset.DesktopMonitors = TypesMapper.CheckFieldExists(entity, "desktopMonitor") ? new() { Data = DynamicToDesktopMonitorList(entity.desktopMonitor) } : null;
+            asset.DiskPartitions = TypesMapper.CheckFieldExists(entity, "diskPartition") ? new() { Data = DynamicToDiskPartitionList(entity.diskPartition) } : null;
+            asset.DisplayConfigurations = TypesMapper.CheckFieldExists(entity, "displayConfiguration") ? new() { Data = DynamicToDisplayConfigurationList(entity.displayConfiguration) } : null;
+            asset.DisplayControllerConfigurations = TypesMapper.CheckFieldExists(entity, "displayControllerConfiguration") ? new() { Data = DynamicToDisplayControllerConfigurationList(entity.displayControllerConfiguration) } : null;
+            asset.Errors = TypesMapper.CheckFieldExists(entity, "error") ? new() { Data = DynamicToErrorList(entity.error) } : null;
+            asset.IeActiveXes = TypesMapper.CheckFieldExists(entity, "ieActiveX") ? new() { Data = DynamicToIeActiveXList(entity.ieActiveX) } : null;
+            asset.IebHos = TypesMapper.CheckFieldExists(entity, "iebHo") ? new() { Data = DynamicToIebHoList(entity.iebHo) } : null;
+            asset.IeExtensions = TypesMapper.CheckFieldExists(entity, "ieExtension") ? new() { Data = DynamicToIeExtensionList(entity.ieExtension) } : null;
+            asset.LastScans = TypesMapper.CheckFieldExists(entity, "lastScan") ? new() { Data = DynamicToLastScanList(entity.lastScan, installKey) } : null;
             asset.LinuxMemoryModules = TypesMapper.CheckFieldExists(entity, "linuxMemoryModule") ? new() { Data = new LinuxMemoryModuleList { Items = { ((IEnumerable<object>)entity.linuxMemoryModule).Select(e => (LinuxMemoryModule)DynamicToLinuxMemoryModule(e)) } } } : null;
             asset.LinuxNetworkDetections = TypesMapper.CheckFieldExists(entity, "linuxNetworkDetection") ? new() { Data = new LinuxNetworkDetectionList { Items = { ((IEnumerable<object>)entity.linuxNetworkDetection).Select(e => (LinuxNetworkDetection)DynamicToLinuxNetworkDetection(e)) } } } : null;
             asset.LinuxSoundCards = TypesMapper.CheckFieldExists(entity, "linuxSoundCard") ? new() { Data = new LinuxSoundCardList { Items = { ((IEnumerable<object>)entity.linuxSoundCard).Select(e => (LinuxSoundCard)DynamicToLinuxSoundCard(e)) } } } : null;
             asset.LinuxVolumes = TypesMapper.CheckFieldExists(entity, "linuxVolume") ? new() { Data = new LinuxVolumeList { Items = { ((IEnumerable<object>)entity.linuxVolume).Select(e => (LinuxVolume)DynamicToLinuxVolume(e)) } } } : null;
-            asset.LogonInfos = TypesMapper.CheckFieldExists(entity, "logonInfo") ? new() { Data = new LogonInfoList { Items = { ((IEnumerable<object>)entity.logonInfo).Select(e => (LogonInfo)DynamicToLogonInfo(e)) } } } : null;
+            asset.LogonInfos = TypesMapper.CheckFieldExists(entity, "logonInfo") ? new() { Data = DynamicToLogonInfoList(entity.logonInfo) } : null;
             asset.MacDisplays = TypesMapper.CheckFieldExists(entity, "macDisplay") ? new() { Data = new MacDisplayList { Items = { ((IEnumerable<object>)entity.macDisplay).Select(e => (MacDisplay)DynamicToMacDisplay(e)) } } } : null;
             asset.MacFirewires = TypesMapper.CheckFieldExists(entity, "macFirewire") ? new() { Data = new MacFirewireList { Items = { ((IEnumerable<object>)entity.macFirewire).Select(e => (MacFirewire)DynamicToMacFirewire(e)) } } } : null;
             asset.MacHwOverviews = TypesMapper.CheckFieldExists(entity, "macHwOverview") ? new() { Data = new MacHwOverviewList { Items = { ((IEnumerable<object>)entity.macHwOverview).Select(e => (MacHwOverview)DynamicToMacHwOverview(e)) } } } : null;
             asset.MacMemories = TypesMapper.CheckFieldExists(entity, "macMemory") ? new() { Data = new MacMemoryList { Items = { ((IEnumerable<object>)entity.macMemory).Select(e => (MacMemory)DynamicToMacMemory(e)) } } } : null;
             asset.MacNetworkVolumes = TypesMapper.CheckFieldExists(entity, "macNetworkVolume") ? new() { Data = new MacNetworkVolumeList { Items = { ((IEnumerable<object>)entity.macNetworkVolume).Select(e => (MacNetworkVolume)DynamicToMacNetworkVolume(e)) } } } : null;
             asset.MacPartitions = TypesMapper.CheckFieldExists(entity, "macPartition") ? new() { Data = new MacPartitionList { Items = { ((IEnumerable<object>)entity.macPartition).Select(e => (MacPartition)DynamicToMacPartition(e)) } } } : null;
-            asset.Networks = TypesMapper.CheckFieldExists(entity, "network") ? new() { Data = new NetworkList { Items = { ((IEnumerable<object>)entity.network).Select(e => (Network)DynamicToNetwork(e)) } } } : null;
-            asset.PhysicalMemoryArrays = TypesMapper.CheckFieldExists(entity, "physicalMemoryArray") ? new() { Data = new PhysicalMemoryArrayList { Items = { ((IEnumerable<object>)entity.physicalMemoryArray).Select(e => (PhysicalMemoryArray)DynamicToPhysicalMemoryArray(e)) } } } : null;
-            asset.PortConnectors = TypesMapper.CheckFieldExists(entity, "portConnector") ? new() { Data = new PortConnectorList { Items = { ((IEnumerable<object>)entity.portConnector).Select(e => (PortConnector)DynamicToPortConnector(e)) } } } : null;
+            asset.Networks = TypesMapper.CheckFieldExists(entity, "network") ? new() { Data = DynamicToNetworkList(entity.network) } : null;
+            asset.PhysicalMemoryArrays = TypesMapper.CheckFieldExists(entity, "physicalMemoryArray") ? new() { Data = DynamicToPhysicalMemoryArrayList(entity.physicalMemoryArray) } : null;
+            asset.PortConnectors = TypesMapper.CheckFieldExists(entity, "portConnector") ? new() { Data = DynamicToPortConnectorList(entity.portConnector) } : null;
             asset.Registries = TypesMapper.CheckFieldExists(entity, "registry") ? new() { Data = new RegistryList { Items = { ((IEnumerable<object>)entity.registry).Select(e => (Registry)DynamicToRegistry(e)) } } } : null;
             asset.QuickFixEngineerings = TypesMapper.CheckFieldExists(entity, "quickFixEngineering") ? new() { Data = new QuickFixEngineeringList { Items = { ((IEnumerable<object>)entity.quickFixEngineering).Select(e => (QuickFixEngineering)DynamicToQuickFixEngineering(e)) } } } : null;
             asset.UserInGroups = TypesMapper.CheckFieldExists(entity, "userInGroup") ? new() { Data = new UserInGroupList { Items = { ((IEnumerable<object>)entity.userInGroup).Select(e => (UserInGroup)DynamicToUserInGroup(e)) } } } : null;
             asset.Users = TypesMapper.CheckFieldExists(entity, "user") ? new() { Data = new UserList { Items = { ((IEnumerable<object>)entity.user).Select(e => (User)DynamicToUser(e)) } } } : null;
             asset.SystemDrivers = TypesMapper.CheckFieldExists(entity, "systemDriver") ? new() { Data = new SystemDriverList { Items = { ((IEnumerable<object>)entity.systemDriver).Select(e => (SystemDriver)DynamicToSystemDriver(e)) } } } : null;
             asset.LinuxUsers = TypesMapper.CheckFieldExists(entity, "linuxUser") ? new() { Data = new LinuxUserList { Items = { ((IEnumerable<object>)entity.linuxUser).Select(e => (LinuxUser)DynamicToLinuxUser(e)) } } } : null;
+            asset.ComputerSystems = TypesMapper.CheckFieldExists(entity, "computerSystem") ? new() { Data = DynamicToComputerSystemList(entity.computerSystem) } : null;
+            asset.DiskDrives = TypesMapper.CheckFieldExists(entity, "diskDrive") ? new() { Data = DynamicToDiskDriveList(entity.diskDrive) } : null;
+            asset.OperatingSystems = TypesMapper.CheckFieldExists(entity, "operatingSystem") ? new() { Data = DynamicToOperatingSystemList(entity.operatingSystem) } : null;
             return asset;
         }
 

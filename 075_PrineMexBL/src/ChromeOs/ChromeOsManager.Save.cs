@@ -15,6 +15,14 @@ namespace PrineMex.BL.ChromeOs;
 /// </summary>
 public sealed partial class ChromeOsManager
 {
+    /// <summary>
+    /// Imported devices are saved as one batch of a scan; who asked for the scan changes nothing in the save.
+    /// </summary>
+    public bool HandleScanResult(List<Domain.ChromeOs.ChromeOs> chromeOsDevices, bool scanFromTimeConstraint, bool scanRequestedByUser)
+    {
+        return SaveChromeOsDevices(new[] { chromeOsDevices });
+    }
+
     public bool SaveChromeOsDevices(IEnumerable<List<Domain.ChromeOs.ChromeOs>> chromeOsDevices, Action<Asset, IDbContext> actionOnAsset = null)
     {
         try

@@ -249,7 +249,8 @@ namespace PrineMex.BL.Jobs
                                 // An item is added only when no row with its id exists, so a rerun
                                 // after a partial failure, or an id the service returns twice
                                 // across batches, never inserts a duplicate.
-                                var loadedEntity = contextManager.Context.Set<T>().Find(item.Id);
+                                // The key is looked up in the entity's own id type (a brand's is an int).
+                                var loadedEntity = contextManager.Context.Set<T>().Find(Convert.ChangeType(item.Id, typeof(T).GetProperty(nameof(IBigEntity.Id)).PropertyType));
                                 if (loadedEntity == null)
                                 {
                                     contextManager.Context.Set<T>().Add(item);

@@ -3,6 +3,9 @@ using PrineMex.Domain.Enums;
 using PrineMex.IBL.Privacy;
 using PrineMex.IDL;
 using PrineMex.Utilities.License;
+using PrineMex.Logging;
+using PrineMex.DL.Infrastructure;
+using Ralvorix.Scanning;
 
 namespace PrineMex.BL.Licenses;
 
@@ -187,8 +190,8 @@ public class LicenseCache : ILicenseCache
         LicenseStatus = license.Status;
         LicenseKey = license.ToString();
         // HasLicense also depends on the alpha date, and that check again rewrites the registry
-        // date.
-        HasLicense = (alphaTrialChecker.IsValidAlphaDate() && license.OrderReference != "VIEWER-NOT-USABLE-FOR-THIS-SERVICE");
+        // date. Without a key that decodes (InvalidKey) there is no licence.
+        HasLicense = (alphaTrialChecker.IsValidAlphaDate() && license.OrderReference != "VIEWER-NOT-USABLE-FOR-THIS-SERVICE" && license.Status != LicenseStatus.InvalidKey);
         LicenseEndDate = license.LicenseEndDate;
         IsTrialLicense = (license.Type == LicenseType.Trial);
         return license;

@@ -44,6 +44,7 @@ public class ScanProgress : IScanProgress
         _computerWaitQueue = computerWaitQueue ?? throw new ArgumentNullException(nameof(computerWaitQueue));
         _threads = threads ?? throw new ArgumentNullException(nameof(threads));
         _scanner = scanner ?? throw new ArgumentNullException(nameof(scanner));
+        PrineMex.ScanDispatcher.IpWaitQueue = ipWaitQueue;
     }
 
     public List<string> IpProcessList { get; } = new();

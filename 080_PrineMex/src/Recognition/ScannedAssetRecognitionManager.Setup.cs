@@ -89,7 +89,7 @@ namespace PrineMex.Recognition
             return fieldChanges;
         }
 
-        /// <summary>The asset type a recognition names (stored by its name); Unknown when it names none.</summary>
+        /// <summary>The asset type a recognition names (stored as its number); Unknown when it names none.</summary>
         private static AssetTypes RecognizedType(IRecognitionData recognition)
         {
             return Enum.TryParse(recognition?.Type, true, out AssetTypes type) ? type : AssetTypes.Unknown;

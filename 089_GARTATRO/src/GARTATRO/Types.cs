@@ -25,6 +25,8 @@ namespace LS
 		AzureAdStillManaged = 15,
 		ActiveDirectory = 16,
 		MsGraph = 17,
+		// The service's HostType.HX (the AirWatch save's; told nowhere: the next free number).
+		HX = 18,
 		// The name the hover pop-up reads it by (the service's HostType.Aws).
 		Aws = AWS
 	}

@@ -26,6 +26,9 @@ public static class ChromeOsRepositoryExtensions
         {
             FetchType.Simple => query,
 
+            // The Chrome OS manager's lookups load the device alone.
+            FetchType.None => query,
+
             // The asset's domain is a column of the asset; it has no location or attribute navigations.
             FetchType.FullDetails => query.Include(x => x.Asset),
 

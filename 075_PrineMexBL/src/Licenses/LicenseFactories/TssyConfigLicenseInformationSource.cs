@@ -23,5 +23,14 @@ namespace PrineMex.BL.Licenses.LicenseFactories
             return new EncodedLicenseInformation(value);
         }
 
+        /// <summary>Writes the key where GetInformation reads it.</summary>
+        public void UpdateLicense(string licensekey, System.Data.IDbConnection connection)
+        {
+            lock (this._lock)
+            {
+                DB.Instance.ExecuteNonQuery(connection, "UPDATE config SET license_blob = @licensekey", DB.Instance.NewDBParameter("@licensekey", licensekey));
+            }
+        }
+
     }
 }

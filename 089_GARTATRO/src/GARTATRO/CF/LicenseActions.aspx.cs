@@ -621,7 +621,7 @@ namespace LS.CF
                 var intid = int.Parse(context.Request["id"]);
 
                 var ser = new System.Web.Script.Serialization.JavaScriptSerializer();
-                var selected = (Array)ser.Deserialize(context.Request["selected"], Type.GetType("Array"));
+                var selected = (Array)ser.Deserialize(context.Request["selected"], typeof(object[]));
 
                 osresult = "";
                 os = 0;
@@ -1022,7 +1022,7 @@ namespace LS.CF
                 var intid = int.Parse(context.Request["id"]);
 
                 var ser = new System.Web.Script.Serialization.JavaScriptSerializer();
-                var selected = (Array)ser.Deserialize(context.Request["selected"], Type.GetType("Array"));
+                var selected = (Array)ser.Deserialize(context.Request["selected"], typeof(object[]));
 
                 var casing = new List<string>();
 
@@ -2356,7 +2356,7 @@ namespace LS.CF
                 int intid = int.Parse(context.Request["id"]);
 
                 var ser = new System.Web.Script.Serialization.JavaScriptSerializer();
-                var selected = (Array)ser.Deserialize(context.Request["selected"], Type.GetType("Array"));
+                var selected = (Array)ser.Deserialize(context.Request["selected"], typeof(object[]));
 
                 foreach (object[] add in selected)
                 {

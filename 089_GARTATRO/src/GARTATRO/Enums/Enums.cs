@@ -112,7 +112,9 @@ namespace LS.Enums
 		ManagementPackDevice = 231,
 		MedicalProtocols = 232,
 		// The service's AssetTypes.CommonLaptop (a Chromebook the Chrome OS scan stores; told nowhere: the next free number).
-		CommonLaptop = 233
+		CommonLaptop = 233,
+		// The service's AssetTypes.PrintServer (the IP scanner's Windows types; told nowhere: the next free number).
+		PrintServer = 234
 	}
 
 	public enum AzureFilterType

@@ -5,7 +5,7 @@ using LS.Enums;
 
 namespace LS.WS
 {
-    public static class Assets
+    public static partial class Assets
     {
         /// <summary>
         /// Loads the lookup lists and flags used by the asset list page.

@@ -256,7 +256,7 @@ namespace LS.CF
             int page = int.Parse(to.Split('_')[1]);
 
             JavaScriptSerializer jss = new JavaScriptSerializer();
-            System.Array selected = (System.Array)jss.Deserialize(context.Request["selected"], System.Type.GetType("Array"));
+            System.Array selected = (System.Array)jss.Deserialize(context.Request["selected"], typeof(object[]));
             List<string[]> ret = new List<string[]>();
             foreach (string s in selected)
             {

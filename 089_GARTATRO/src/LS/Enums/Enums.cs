@@ -570,7 +570,10 @@ namespace LS.Enums
     // The asset groups configuration (configuration/Assetgroups).
     [System.ComponentModel.Description("Access Configuration")]
     ManageAssets = EditConfiguration,
-    View = AccessAssetManagement
+    View = AccessAssetManagement,
+    // The all-assets page's (Assets.aspx) rescan button.
+    [System.ComponentModel.Description("Rescan Computers")]
+    RescanAssets = Rescan
   }
 
   /// <summary>

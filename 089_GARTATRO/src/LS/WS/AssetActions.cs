@@ -18,7 +18,7 @@ namespace LS.WS
     /// form's post (and the asset master's direct posts) is answered here with the JSON the dialogs' callbacks parse, and
     /// ends the response. The selected assets come in the form's hidden field "addingassets" (ids, comma-separated).
     /// </summary>
-    public static class AssetActions
+    public static partial class AssetActions
     {
         /// <summary>Session key of the assets the QR code dialogs chose; QRCodes.aspx draws them.</summary>
         public const string QRCodeAssetsKey = "qrcodeassets";
@@ -129,6 +129,43 @@ namespace LS.WS
                 case "bannershown":
                     // The main master shows the website's banner until the user accepted it in this session.
                     context.Session["bannershown"] = true;
+                    break;
+
+                case "getallassets":
+                    User.Current().CheckRoleRedirect(Permission.ViewAssets);
+                    Answer(AllAssets());
+                    break;
+
+                case "checkcdrscanninginprogress":
+                    Answer(new JsReturnObject { ReturnValue = Assets.CdrScanningInProgress() ? "1" : "0" });
+                    break;
+
+                case "checkcdrhasinternetaccess":
+                    Answer(new JsReturnObject { ReturnValue = Assets.CdrHasInternetAccess() ? "1" : "0" });
+                    break;
+
+                case "remove":
+                    User.Current().CheckRoleRedirect(Permission.EditAssets);
+                    Answer(RemoveAssets());
+                    break;
+
+                case "rescans":
+                    User.Current().CheckRoleRedirect(Permission.RescanAssets);
+                    Answer(QueueAssets(RescanQueueType));
+                    break;
+
+                case "wol":
+                    User.Current().CheckRoleRedirect(Permission.WakeOnLan);
+                    Answer(QueueAssets(WakeOnLanQueueType));
+                    break;
+
+                case "editcustomfield":
+                    User.Current().CheckRoleRedirect(Permission.EditAssets);
+                    Answer(EditField());
+                    break;
+
+                case "aboveassetlimit":
+                    Answer(new JsReturnObject { Error = AboveAssetLimit() });
                     break;
 
                 case "masseditinfo":

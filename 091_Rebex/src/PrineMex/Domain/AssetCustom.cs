@@ -5,7 +5,7 @@ using PrineMex.Domain.Enums;
 
 namespace PrineMex.Domain {
     [ComVisible(false)]
-    public class AssetCustom {
+    public partial class AssetCustom {
         /// <summary>
         /// Defaults: State 1, Lastchanged set to construction time, all custom fields empty rather
         /// than null, and both cleanup and dmidecode flags off.

@@ -27,6 +27,8 @@ namespace Ralvorix.Scanning
         // The AD scan's group policy and additional-field queries (AdMethods; told nowhere: the next free numbers).
         GroupPolicyPolicies = 25,
         AdditionalFields = 26,
+        // A licence refresh that failed (LicenseCache; told nowhere: the next free number).
+        License = 27,
         // The names the Office 365 clients give these errors.
         UnknownError = ErGeneralError,
         AuthenticationError = ErCredentials,

@@ -46,7 +46,7 @@ public class RegistryTrialStartLookup : ITrialStartLookup
         {
             if (string.IsNullOrWhiteSpace(hash))
                 return null;
-            var valid = DateTime.TryParseExact(_staticKeyDecoder.DecodePassword(hash), "yyyy-MM-dd",
+            var valid = DateTime.TryParseExact(_staticKeyDecoder.DecodePassword(hash, null), "yyyy-MM-dd",
                 CultureInfo.InvariantCulture,
                 DateTimeStyles.None, out DateTime converted);
             return valid ? converted : null;

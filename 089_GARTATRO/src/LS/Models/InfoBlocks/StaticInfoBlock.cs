@@ -12,6 +12,9 @@ namespace LS.Models.InfoBlocks
         /// <summary>The website settings' multi-factor sign-in notice, shown while the installation isn't linked to the cloud (id: the next free one).</summary>
         public static readonly StaticInfoBlock MultiFactorAuthentication = new StaticInfoBlock(2);
 
+        /// <summary>The all-assets page's banner while assets wait for recognition (id: the next free one).</summary>
+        public static readonly StaticInfoBlock CdrScanningInProgress = new StaticInfoBlock(3);
+
         public int InfoBlockId { get; }
 
         private StaticInfoBlock(int infoBlockId)

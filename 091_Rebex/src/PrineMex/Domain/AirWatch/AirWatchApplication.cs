@@ -7,7 +7,7 @@ namespace PrineMex.Domain.AirWatch
     /// An application installed on an AirWatch device (tblAirWatchApplication).
     /// </summary>
     [ComVisible(false)]
-    public class AirWatchApplication
+    public partial class AirWatchApplication
     {
         public AirWatchApplication()
         {

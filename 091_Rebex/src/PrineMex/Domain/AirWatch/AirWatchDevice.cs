@@ -7,7 +7,7 @@ namespace PrineMex.Domain.AirWatch
     /// A device an AirWatch scan found (tblAirWatchDevice) with its applications.
     /// </summary>
     [ComVisible(false)]
-    public class AirWatchDevice
+    public partial class AirWatchDevice
     {
         public AirWatchDevice()
         {

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.AirWatch
     /// An AirWatch organization group (tblAirWatchOrganizationGroup) with the devices and users the scan put in it.
     /// </summary>
     [ComVisible(false)]
-    public class AirWatchOrganizationGroup
+    public partial class AirWatchOrganizationGroup
     {
         public AirWatchOrganizationGroup()
         {

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.AirWatch
     /// A user of an AirWatch organization group (tblAirWatchUser) with the devices enrolled for them.
     /// </summary>
     [ComVisible(false)]
-    public class AirWatchUser
+    public partial class AirWatchUser
     {
         public AirWatchUser()
         {

@@ -32,6 +32,10 @@ namespace PrineMex.Domain.Enums
         AzureAd = 14,
         AzureAdStillManaged = 15,
         ActiveDirectory = 16,
-        MsGraph = 17
+        MsGraph = 17,
+        // The AirWatch save's names: Standard is a plain (physical) host; HX is told nowhere (the next free number,
+        // the same in LS HostType).
+        Standard = Physical,
+        HX = 18
     }
 }

@@ -5,7 +5,8 @@ namespace PrineMex.Domain.Recognition
     [ComVisible(false)]
     public class CatalogBrand : Interfaces.IBigEntity
     {
-        public long Id { get; set; }
+        public int Id { get; set; }
+        long Interfaces.IBigEntity.Id => Id;
         public string Name { get; set; }
         public string CountryCode { get; set; }
         public string Classes { get; set; }

@@ -63,5 +63,7 @@ namespace PrineMex.Domain.Scanning
         Dictionary<int, LastScannedField> SectionLastScannedTimes { get; set; }
         /// <summary>This server's wait-time items by their code, as the Linux scan loads them.</summary>
         Dictionary<string, ScannedItemInterval> TblWaitTime { get; set; }
+        /// <summary>The links to other assets the scan found (saved in tblAssetRelations).</summary>
+        List<Relation> Relations { get; set; }
     }
 }

@@ -105,6 +105,13 @@ namespace PrineMex.Utilities.BaseClasses
         MedicalProtocols = 232,
         // A laptop, as the Chrome OS save types a Chromebook (told nowhere: the next number free on both sides).
         CommonLaptop = 233,
+        // A print server, one of the types the IP scanner's sysObjectID check takes as Windows (told nowhere: the next
+        // number free on both sides).
+        PrintServer = 234,
+        // The IP scanner's names (IsWindowsSysObjectID) for the Windows types above.
+        NetworkedPc = Windows,
+        Server = WindowsServer,
+        NetworkPrinter = Printer,
         // The recognition mapper's name for a type it can't map.
         Other = Unknown,
         // The names the Azure and Azure AD scanners use for the members above.
@@ -135,7 +142,14 @@ namespace PrineMex.Utilities.BaseClasses
         SoftwareLinux = Linux,
         MacOSX = Macintosh,
         // The JSON import's name for Unknown.
-        unknown = Unknown
+        unknown = Unknown,
+        // The AirWatch save's names.
+        MOBILE_PHONE = CellPhone,
+        IPOD = iPod,
+        WINDOWS_WORKSTATION = Windows,
+        ANDROID_PDA = Android,
+        PC = Windows,
+        UNKNOWN = Unknown
         
 
 

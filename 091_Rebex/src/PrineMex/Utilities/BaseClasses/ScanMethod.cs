@@ -28,6 +28,8 @@ namespace PrineMex.Utilities.BaseClasses
         SemiDeep,
         VTManagerFix,
         // The SCCM (WMI data) scan the scan history records: told nowhere, the next free number.
-        SCCM
+        SCCM,
+        // The SNMP rescan of one address (Asset Radar's, IpRescanner): told nowhere, the next free number.
+        Snmp
     }
 }

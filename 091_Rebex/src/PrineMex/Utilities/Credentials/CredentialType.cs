@@ -28,6 +28,8 @@ namespace PrineMex.Utilities.Credentials
         // The SCCM (configuration manager) credential: told nowhere, the next number free on both sides (the console's
         // CredentialType takes 15-19); CorpScan is the SCCM rescan's name of it.
         SCCM = 20,
-        CorpScan = SCCM
+        CorpScan = SCCM,
+        // The AirWatch (Workspace ONE) API credential: told nowhere, the next number free on both sides.
+        AirWatch = 21
     }
 }

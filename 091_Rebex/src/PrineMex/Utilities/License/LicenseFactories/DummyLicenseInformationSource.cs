@@ -16,5 +16,10 @@ namespace PrineMex.Utilities.License.LicenseFactories
     {
       return _result;
     }
+
+    public LicenseInformation GetLicenseInformation(string licensekey)
+    {
+      return _result;
+    }
   }
 }

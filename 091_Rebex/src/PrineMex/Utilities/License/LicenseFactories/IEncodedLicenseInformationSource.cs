@@ -6,7 +6,7 @@ namespace PrineMex.Utilities.License.LicenseFactories
 {
   public class DummyEncodedLicenseInformationSource : IEncodedLicenseInformationSource
   {
-    private readonly EncodedLicenseInformation _result;
+    private EncodedLicenseInformation _result;
 
     public DummyEncodedLicenseInformationSource(EncodedLicenseInformation result)
     {
@@ -16,6 +16,11 @@ namespace PrineMex.Utilities.License.LicenseFactories
     EncodedLicenseInformation IEncodedLicenseInformationSource.GetInformation()
     {
       return _result;
+    }
+
+    public void UpdateLicense(string licensekey, System.Data.IDbConnection connection)
+    {
+      _result = new EncodedLicenseInformation(licensekey);
     }
   }
 

@@ -10,6 +10,9 @@ namespace PrineMex.Utilities.License.LicenseFactories
         LicenseInformation GetLicenseInformation(LicenseStatus? trialStatus = null) => GetLicenseInformation((System.Data.IDbConnection)null, trialStatus);
 
         LicenseInformation GetLicenseInformation(System.Data.IDbConnection connection, LicenseStatus? trialStatus = null) => GetLicenseInformation(trialStatus);
+
+        /// <summary>The information of a key given (the cloud's licence message), before it is stored.</summary>
+        LicenseInformation GetLicenseInformation(string licensekey);
     }
 
     /// <summary>
@@ -23,5 +26,8 @@ namespace PrineMex.Utilities.License.LicenseFactories
         EncodedLicenseInformation GetInformation() => GetInformation(null);
 
         EncodedLicenseInformation GetInformation(System.Data.IDbConnection connection) => GetInformation();
+
+        /// <summary>Stores the key given as the encoded licence the source reads.</summary>
+        void UpdateLicense(string licensekey, System.Data.IDbConnection connection);
     }
 }

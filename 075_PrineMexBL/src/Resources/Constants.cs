@@ -1,0 +1,11 @@
+namespace PrineMex.BL.Resources
+{
+    /// <summary>
+    /// The BL's constant resources (lost): the registry key the trial dates are kept under, as LicenseCacheBuilder and
+    /// AlphaTrialChecker name it.
+    /// </summary>
+    internal static class Constants
+    {
+        internal const string RegistryRoot = "SOFTWARE\\Ralvorix";
+    }
+}
