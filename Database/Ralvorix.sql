@@ -4113,7 +4113,6 @@ GO
 
 CREATE TABLE [dbo].[tblAssetCustom] (
     [AssetID] int NOT NULL,
-    [AssetID1] int NULL,
     [State] int NOT NULL,
     [PurchaseDate] datetime NULL,
     [Warrantydate] datetime NULL,
@@ -4200,7 +4199,6 @@ CREATE TABLE [dbo].[tblAssetCustom] (
     [remarks] nvarchar(max) NULL,
     [siteid] int NULL,
     CONSTRAINT [PK_tblAssetCustom] PRIMARY KEY ([AssetID]),
-    CONSTRAINT [FK_tblAssetCustom_ASSETS_AssetID1] FOREIGN KEY ([AssetID1]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE,
     CONSTRAINT [FK_tblAssetCustom_ExtendedDisplayUni_ExtendedDisplayUniId] FOREIGN KEY ([ExtendedDisplayUniId]) REFERENCES [po].[ExtendedDisplayUni] ([id])
 );
 GO
@@ -7926,7 +7924,6 @@ GO
 CREATE INDEX [IX_tblADLDAPConfigurationServer_LdapId] ON [dbo].[tblADLDAPConfigurationServer] ([LdapId]);
 GO
 
-CREATE INDEX [IX_tblAssetCustom_AssetID1] ON [dbo].[tblAssetCustom] ([AssetID1]);
 GO
 
 CREATE INDEX [IX_tblAssetCustom_ExtendedDisplayUniId] ON [dbo].[tblAssetCustom] ([ExtendedDisplayUniId]);
@@ -13938,10 +13935,18 @@ CREATE TABLE [dbo].[tsysAdsischedule] (
 );
 GO
 
+-- The AirWatch scanning targets: the console lists them by ScanningTargetId; the service's AirWatch scanning job reads and
+-- stamps them as the other scanning targets (its DL map).
 CREATE TABLE [dbo].[tsysAirWatchScanningTarget] (
     [Lastscanned] datetime2 NULL,
-    [ScanningTargetId] int NULL,
-    [Servername] nvarchar(max) NULL
+    [ScanningTargetId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Servername] nvarchar(max) NULL,
+    [ScheduleId] int NOT NULL,
+    [ScanNow] bit NOT NULL DEFAULT 0,
+    [Enabled] bit NOT NULL DEFAULT 1,
+    [Description] nvarchar(1000) NULL,
+    [CloudId] nvarchar(128) NULL,
+    [ErrorText] nvarchar(500) NULL
 );
 GO
 

@@ -301,6 +301,8 @@ public interface IScanConfig : IDataTranslator
     TsysChromeOsScanningTargetCredentialCache TsysChromeOsScanningTargetCredentials { get; }
 
     IScanningTargetCache<SccmScanningTarget> SccmScanningTargetCache { get; }
+    /// <summary>This server's AirWatch scanning targets (the AirWatch scanning job's).</summary>
+    IScanningTargetCache<AirWatchScanningTarget> AirWatchScanningTargetCache { get; }
 
     TsysSccmScanningTargetCredentialCache TsysSccmScanningTargetCredentials { get; }
 

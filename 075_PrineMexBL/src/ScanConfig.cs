@@ -362,6 +362,8 @@ public class ScanConfig : IScanConfig
     public TsysChromeOsScanningTargetCredentialCache TsysChromeOsScanningTargetCredentials { get; }
     public IScanningTargetCache<SccmScanningTarget> SccmScanningTargetCache => _sccmScanningTargetCache ??= new SccmScanningTargetCache(Get<IDbContextFactory>(), Get<ISccmScanningTargetRepository>(), this);
     private IScanningTargetCache<SccmScanningTarget> _sccmScanningTargetCache;
+    public IScanningTargetCache<AirWatchScanningTarget> AirWatchScanningTargetCache => _airWatchScanningTargetCache ??= new AirWatchScanningTargetCache(Get<IDbContextFactory>(), Get<IAirWatchScanningTargetRepository>(), this);
+    private IScanningTargetCache<AirWatchScanningTarget> _airWatchScanningTargetCache;
     public TsysSccmScanningTargetCredentialCache TsysSccmScanningTargetCredentials { get; }
     public VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache => _vMwareWorkspaceOneUemScanningTargetCache ??= new VMwareWorkspaceOneUemScanningTargetCache(Get<IDbContextFactory>(), Get<IVMwareWorkspaceOneUemScanningTargetRepository>(), this);
     private VMwareWorkspaceOneUemScanningTargetCache _vMwareWorkspaceOneUemScanningTargetCache;
@@ -426,6 +428,7 @@ public class ScanConfig : IScanConfig
         RefreshOne(() => AzureAdScanningTargetCache.Update(stamp, sqlConn));
         RefreshOne(() => ChromeOsScanningTargetCache.Update(stamp, sqlConn));
         RefreshOne(() => SccmScanningTargetCache.Update(stamp, sqlConn));
+        RefreshOne(() => AirWatchScanningTargetCache.Update(stamp, sqlConn));
         RefreshOne(() => VMwareWorkspaceOneUemScanningTargetCache.Update(stamp, sqlConn));
         RefreshOne(() => InitialNetworkInterfacesCache.Update(stamp, sqlConn));
         RefreshOne(() => LdapConfigurationCache.Update(sqlConn, stamp));

@@ -122,8 +122,11 @@ internal sealed partial class IpScanner : IpAddressScanner
             "", SnmpTimeout, port: SnmpPort)
         : new SnmpV1V2Provider(SnmpVersion.Ver2, ipAddress, credential.Password?.SecureStringToString(), SnmpTimeout, SnmpPort);
 
-    /// <summary>Fills the asset from the device's answers: its name, description, type, interfaces and UPS values.</summary>
-    private static List<(int Index, string Description, string Name, string Alias)> Read(ScanningAsset asset, SnmpProvider provider, Dictionary<Oid, AsnType> system, string objectId)
+    /// <summary>
+    /// Fills the asset from the device's answers: its name, description, type (the special-hardware checks last: a
+    /// UPS-MIB answer makes a UPS), interfaces and UPS values.
+    /// </summary>
+    private List<(int Index, string Description, string Name, string Alias)> Read(ScanningAsset asset, SnmpProvider provider, Dictionary<Oid, AsnType> system, string objectId)
     {
         asset.ObjectID = objectId;
         asset.AssetName = Text(system, SysName) ?? asset.AssetName;
@@ -139,6 +142,7 @@ internal sealed partial class IpScanner : IpAddressScanner
             foreach (var (member, oid) in UpsOids)
                 typeof(UpsSnmpInfo).GetProperty(member)!.SetValue(asset.UpsSnmpInfo, Text(ups, oid));
         }
+        PrineMex.IpScanning.Hardware.Hardware.CheckSpecialHardware(asset, _scanConfig, _dateTimeService);
         return provider.Walk(IfDescr).Keys.Select(oid => int.Parse(oid.ToString().Split('.').Last())).Distinct()
             .Select(index => (Index: index, Description: Text(provider.Get(IfDescr + "." + index)),
                 Name: Text(provider.Get(IfName + "." + index)), Alias: Text(provider.Get(IfAlias + "." + index))))

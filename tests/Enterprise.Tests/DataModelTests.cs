@@ -1,8 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using PrineMex.DL;
+using PrineMex.DL.Infrastructure;
+using PrineMex.DL.Repositories;
+using PrineMex.DL.Toolkit;
 using PrineMex.Domain;
 using Xunit;
 
@@ -30,5 +35,29 @@ public class DataModelTests
             .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEntityTypeConfiguration<>))
             .Select(i => i.GetGenericArguments()[0]);
         Assert.All(mappedTypes, t => Assert.NotNull(model.FindEntityType(t)));
+    }
+
+    /// <summary>
+    /// The cloud scans add an asset with its tblAssetCustom row through EF: the row's key is the new asset's AssetID (the
+    /// column the console inserts and joins on), found again by the asset's id.
+    /// </summary>
+    [Fact]
+    public void AnAssetAddedWithItsCustomRowStoresTheRowUnderTheAssetsId()
+    {
+        DB.Instance.ConnectionString = TestDatabase.Connection;
+        var factory = new DbContextFactory();
+        var asset = new Asset
+        {
+            AssetName = "EF-" + Guid.NewGuid().ToString("N").Substring(0, 8), Domain = "RALVORIX", AssetUnique = Guid.NewGuid().ToString("N"),
+            Firstseen = DateTime.Now, Lastseen = DateTime.Now, AssetCustom = new List<AssetCustom> { new AssetCustom { State = 1, Manufacturer = "Contoso" } }
+        };
+        using (var context = factory.Create())
+        {
+            context.Set<Asset>().Add(asset);
+            context.SaveChanges();
+        }
+
+        using (var context = factory.Create())
+            Assert.Equal("Contoso", new AssetCustomRepository(factory).GetByAssetId(asset.Id, context).Manufacturer);
     }
 }

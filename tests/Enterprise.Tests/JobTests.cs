@@ -15,7 +15,7 @@ namespace Enterprise.Tests
             private readonly Action<JobExecutionResultEventArgs> _run;
             public int Runs;
 
-            public CountingJob(string name, Action<JobExecutionResultEventArgs> run) : base(TimeSpan.FromMilliseconds(50), name)
+            public CountingJob(string name, Action<JobExecutionResultEventArgs> run, int intervalMs = 50) : base(TimeSpan.FromMilliseconds(intervalMs), name)
             {
                 _run = run;
             }
@@ -30,14 +30,17 @@ namespace Enterprise.Tests
         [Fact]
         public void Timer_StopsAfterRemoveStatus_AndGoesOnAfterAFailedRun()
         {
-            var removed = new CountingJob("removed", e => e.ReturnStatus = JobReturnStatus.RemoveThisJobAndDoNotRunAgain);
+            // A longer interval than its run takes: a second tick queued during the run would wait on the job's lock and run
+            // it again (JobDefinition lets it), which is not the rule under test.
+            var removed = new CountingJob("removed", e => e.ReturnStatus = JobReturnStatus.RemoveThisJobAndDoNotRunAgain, 250);
             var failing = new CountingJob("failing", e => throw new InvalidOperationException("job failed"));
             var runner = new JobRunner();
             runner.AddJob(removed);
             runner.AddJob(failing);
-            // At least 600 ms, and until the failing job has run again (a loaded machine may take longer for its first runs).
+            // Until both have run (the failing one twice; a loaded machine may take longer for its first runs), then more than
+            // two of the removed job's intervals: a timer that went on would run it again.
+            SpinWait.SpinUntil(() => failing.Runs > 1 && removed.Runs > 0, TimeSpan.FromSeconds(10));
             Thread.Sleep(600);
-            SpinWait.SpinUntil(() => failing.Runs > 1, TimeSpan.FromSeconds(10));
             runner.StopJobs();
 
             Assert.Equal(1, removed.Runs);

@@ -222,4 +222,54 @@ public class SccmImportJobTests
             Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
         }
     }
+
+    /// <summary>
+    /// An AirWatch target flagged to scan now, with its API credential, is scanned by the AirWatch job through the
+    /// AirWatch manager and agent: the API (a closed local port here) can't be reached, so no credential works; the
+    /// target gets "No valid credentials found", its last scan time and its scan-now flag cleared.
+    /// </summary>
+    [Fact]
+    public void AirWatchScanningJob_ScansATargetFlaggedNow_AndRecordsThatNoCredentialWorked()
+    {
+        var server = "srv-" + Guid.NewGuid().ToString("N");
+        var schedule = Convert.ToInt32(Scalar("INSERT INTO lsweservice.ScanSchedules (Day1, Day1Time, Day2, Day2Time, Day3, Day3Time, Day4, Day4Time, Day5, Day5Time, " +
+            "Day6, Day6Time, Day7, Day7Time, Recurring, Waittime, Minutes) VALUES (0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)",
+            ("@t", new DateTime(2026, 1, 1))));
+        var target = Convert.ToInt32(Scalar("INSERT INTO dbo.tsysAirWatchScanningTarget (Servername, ScheduleId, ScanNow, Enabled) " +
+            "VALUES (@server, @schedule, 1, 1); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
+        try
+        {
+            var factory = new DbContextFactory();
+            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
+            var credential = new PrineMex.BL.Credentials.Credential(1, CredentialType.AirWatch, "api-user", "secret".StringToSecureString(), null, "AirWatch API", null, false, true,
+                apiUrl: "http://127.0.0.1:1/API/", apiKey: "tenant-code".StringToSecureString());
+            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForAirWatchTarget" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
+            var repository = new PrineMex.DL.Repositories.ScanningTargets.AirWatchScanningTargetRepository(factory);
+            var baseConfig = Config(server);
+            PrineMex.BL.DatabaseCache.AirWatchScanningTargetCache targets = null;
+            IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
+            {
+                "CredentialManager" => credentials, "AirWatchScanningTargetCache" => targets, _ => typeof(IScanConfig).GetProperty(m)?.GetValue(baseConfig)
+            });
+            targets = new PrineMex.BL.DatabaseCache.AirWatchScanningTargetCache(factory, repository, config);
+            targets.ForceUpdate();
+            var agent = new PrineMex.SA.AirWatch.AirWatchServiceAgent(new PrineMex.Utilities.HttpClient.HttpClientFactory(new PrineMex.BL.HTTP.ClientProxySettingsProvider()));
+            var airWatch = new AirWatchManager(agent, new PrineMex.DL.Repositories.AirWatch.AirWatchOrganizationGroupRepository(factory),
+                new PrineMex.DL.Repositories.AirWatch.AirWatchDeviceRepository(factory), new PrineMex.DL.Repositories.AirWatch.AirWatchUserRepository(factory),
+                new AssetRepository(factory), new AssetGroupRepository(factory), config, new AssetMacAddressRepository(factory), factory, clock, new IndirectScanRepository(factory, clock));
+            var job = new PrineMex.Jobs.AirWatchScanningJob(config, factory, airWatch, repository, new ScanHistory(DB.Instance, config, clock), clock,
+                new PrineMex.Domain.Scanning.AssetFactory(), Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask));
+
+            job.Execute(new JobExecutionResultEventArgs());
+
+            Assert.Equal(false, Scalar("SELECT ScanNow FROM dbo.tsysAirWatchScanningTarget WHERE ScanningTargetId = @id", ("@id", target)));
+            Assert.NotNull(Scalar("SELECT Lastscanned FROM dbo.tsysAirWatchScanningTarget WHERE ScanningTargetId = @id", ("@id", target)));
+            Assert.Equal("No valid credentials found", Scalar("SELECT ErrorText FROM dbo.tsysAirWatchScanningTarget WHERE ScanningTargetId = @id", ("@id", target)));
+        }
+        finally
+        {
+            Execute("DELETE FROM dbo.tsysAirWatchScanningTarget WHERE ScanningTargetId = @id", ("@id", target));
+            Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
+        }
+    }
 }

@@ -54,6 +54,7 @@ public class SnmpScanJobTests
             {
                 ["TsysConfig"] = new TsysConfigCache(), ["TsysIpScanRanges"] = new TsysIPScanRangesCache(Fake<IScanConfig>.Of((m, a) => server)),
                 ["TsysIPRangeCredentials"] = new TsysIPRangeCredentialsCache(), ["TsysUniqueIpCredentials"] = new TsysUniqueIPCredentialsCache(),
+                ["TsysDomainCredentials"] = new TsysDomainCredentialsCache(), ["TsysUniqueWindowsCredentials"] = new TsysUniqueWindowsCredentialsCache(),
                 ["TsysCredentials"] = new TsysCredentialsCache(Fake<IScanConfig>.Of((m, a) => m == "CredentialEncryptionManager" ? encryption : config.TsysConfig)),
                 ["TsysOidLookup"] = new TsysOidLookupCache(), ["TsysAssetTypeExclude"] = new TsysAssetTypeExcludeCache(Fake<IScanConfig>.Of((m, a) => server))
             };
@@ -74,9 +75,6 @@ public class SnmpScanJobTests
             progress.ProcessScanQueue(out _);
             Assert.True(Assert.Single(threads.IpThreadList).TheThread.Join(TimeSpan.FromSeconds(30)));
 
-            var dbg = new CredentialManager(config, Fake<ILapsCredentialManager>.Of((m, a) => null)).GetAllCredentialsForIp(Address, PrineMex.Logging.LogSection.NETWORK);
-            Console.WriteLine("DBG creds: " + string.Join(",", System.Linq.Enumerable.Select(dbg, c => c.Type + ":" + c.Password?.Length)));
-            Console.WriteLine("DBG rows: " + Scalar("SELECT COUNT(*) FROM tblAssets WHERE IPAddress = @ip", ("@ip", Address)) + " " + Scalar("SELECT MAX(AssetName) FROM tblAssets WHERE IPAddress = @ip", ("@ip", Address)));
             assetId = Scalar("SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = @name AND IPAddress = @ip", ("@name", sysName), ("@ip", Address));
             Assert.IsType<int>(assetId);
             Assert.StartsWith("Linux", Convert.ToString(Scalar("SELECT Description FROM tblAssets WHERE AssetID = @id", ("@id", assetId))));

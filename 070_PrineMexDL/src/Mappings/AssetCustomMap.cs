@@ -16,16 +16,14 @@ namespace PrineMex.DL.Mappings
         {
             builder.ToTable("tblAssetCustom", "dbo");
 
-            builder.HasKey(p => p.Id);
-            // The key property Id maps to the AssetID column, while the separate AssetID property
-            // maps to a column of its own name. Renaming either one changes which column holds the
-            // key.
-            builder.Property(p => p.Id)
+            // The row's key is its asset's AssetID (the console inserts it so); Id is the same value under
+            // the entity's other name, so it is not mapped a second time.
+            builder.HasKey(p => p.AssetID);
+            builder.Ignore(p => p.Id);
+            builder.Property(p => p.AssetID)
                 .HasColumnName("AssetID")
                 .IsRequired()
-                .ValueGeneratedOnAdd();
-            builder.Property(p => p.AssetID)
-                .IsRequired();
+                .ValueGeneratedNever();
             builder.Property(p => p.State)
                 .IsRequired();
             // Date columns use the legacy datetime type, which cannot store dates before 1753 and

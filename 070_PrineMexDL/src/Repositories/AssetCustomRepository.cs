@@ -13,7 +13,7 @@ namespace PrineMex.DL.Repositories
     {
         public AssetCustom GetByAssetCustomId(int id, IDbContext context)
         {
-            return FirstOrDefault(asset => asset.Id == id, context);
+            return FirstOrDefault(asset => asset.AssetID == id, context);
         }
 
         public AssetCustom GetByAssetId(int assetId, IDbContext context)

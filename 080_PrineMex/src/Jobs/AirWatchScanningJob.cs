@@ -1,21 +1,18 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Text;
 using Ralvorix.EF.Toolkit;
-using Ralvorix.IScanning;
 using Ralvorix.Scanning;
 using PrineMex.BL;
 using PrineMex.BL.DatabaseCache;
 using PrineMex.Domain;
 using PrineMex.Domain.AirWatch;
-using PrineMex.Domain.ExtensionMethods;
 using PrineMex.Domain.Scanning;
 using PrineMex.Domain.ScanningTargets;
 using PrineMex.IBL;
 using PrineMex.IBL.AirWatch;
-using PrineMex.IBL.DTO.Scanning;
 using PrineMex.IBL.Helper;
 using PrineMex.IDL.ScanningTargets;
 using PrineMex.Logging;
@@ -216,7 +213,7 @@ namespace PrineMex.Jobs {
             // Uses the asset's Lasttried time, falling back to the current database time when it
             // is null.
             scanningAsset.LoggedOn = asset.Lasttried ?? _dateTimeService.GetDatabaseDateTime();
-            _scanHistory.LogScan(scanningAsset, ((DbContext)context).Database.Connection);
+            _scanHistory.LogScan(scanningAsset, context.Database.GetDbConnection());
         }
     }
 }

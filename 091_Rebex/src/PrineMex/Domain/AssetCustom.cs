@@ -38,7 +38,7 @@ namespace PrineMex.Domain {
             PreventCleanup = false;
             DmidecodeError = false;
         }
-        public int Id { get; set; }
+        public int Id { get => AssetID; set => AssetID = value; }
         public int AssetID { get; set; }
         public int State { get; set; }
         public DateTime? PurchaseDate { get; set; }

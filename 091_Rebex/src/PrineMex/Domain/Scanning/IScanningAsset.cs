@@ -65,5 +65,7 @@ namespace PrineMex.Domain.Scanning
         Dictionary<string, ScannedItemInterval> TblWaitTime { get; set; }
         /// <summary>The links to other assets the scan found (saved in tblAssetRelations).</summary>
         List<Relation> Relations { get; set; }
+        /// <summary>The web servers the device answered on, with their HTTPS certificates' issuers and subjects.</summary>
+        List<HttpData> HttpData { get; set; }
     }
 }

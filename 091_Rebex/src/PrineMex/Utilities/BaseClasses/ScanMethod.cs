@@ -30,6 +30,8 @@ namespace PrineMex.Utilities.BaseClasses
         // The SCCM (WMI data) scan the scan history records: told nowhere, the next free number.
         SCCM,
         // The SNMP rescan of one address (Asset Radar's, IpRescanner): told nowhere, the next free number.
-        Snmp
+        Snmp,
+        // The AirWatch scan the scan history records: told nowhere, the next free number.
+        AirWatch
     }
 }

@@ -61,7 +61,7 @@ namespace PrineMex.Utilities.License.LicenseFactories
       }
     }
 
-    // for backwards compatibility return a valid unlicensed license
+    // for backwards compatibility return an authorised unlicensed license (no key: RalvorixLicense grants it nothing)
     private RalvorixLicense Unlicensed() =>
       new RalvorixLicense(new LicenseInformation(DateTime.Now.AddYears(1), LicenseType.Unlicensed, "No License", -2, 1, true), _blacklistChecker, _licensedAssetCounter, _scanServerCounter, _currentDateSource);
   }
