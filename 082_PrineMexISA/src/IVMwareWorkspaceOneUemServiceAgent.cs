@@ -1,6 +1,7 @@
 using PrineMex.Domain;
 using PrineMex.Domain.VMwareWorkspaceOneUem;
 using PrineMex.Domain.VMwareWorkspaceOneUem.Dto;
+using Device = PrineMex.Domain.AirWatch.Dto.Device;
 using PrineMex.Utilities.HttpClient;
 using System;
 using System.Collections.Generic;

@@ -70,10 +70,14 @@ public class SnmpScanJobTests
             var queue = new IpWaitQueue();
             var threads = new ThreadListManager();
             var progress = new ScanProgress(config, DB.Instance, queue, new ComputerWaitQueue(), threads, scanner);
-            queue.Enqueue(new IpAddressToScan { IPToPing = Address, Dontping = true, NoSsh = true, ScanMethod = ScanMethod.Snmp, ScanMethodDescription = "Asset Radar" }, 1);
-
-            progress.ProcessScanQueue(out _);
-            Assert.True(Assert.Single(threads.IpThreadList).TheThread.Join(TimeSpan.FromSeconds(30)));
+            // Scanned twice: the second scan's interfaces are merged into the rows of the first.
+            for (var scan = 0; scan < 2; scan++)
+            {
+                queue.Enqueue(new IpAddressToScan { IPToPing = Address, Dontping = true, NoSsh = true, ScanMethod = ScanMethod.Snmp, ScanMethodDescription = "Asset Radar" }, 1);
+                progress.ProcessScanQueue(out _);
+                Assert.True(Assert.Single(threads.IpThreadList).TheThread.Join(TimeSpan.FromSeconds(30)));
+                threads.IpThreadList.Clear();
+            }
 
             assetId = Scalar("SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = @name AND IPAddress = @ip", ("@name", sysName), ("@ip", Address));
             Assert.IsType<int>(assetId);
@@ -81,6 +85,8 @@ public class SnmpScanJobTests
             // Net-SNMP's sysObjectID (its Linux agent) types the device as Linux.
             Assert.Equal((int)AssetTypes.Linux, Scalar("SELECT Assettype FROM tblAssets WHERE AssetID = @id", ("@id", assetId)));
             Assert.Equal("lo", Scalar("SELECT MIN(ifName) FROM tblSNMPInfo WHERE AssetID = @id AND IfDescription = 'lo'", ("@id", assetId)));
+            Assert.Equal(Scalar("SELECT COUNT(DISTINCT IfIndex) FROM tblSNMPInfo WHERE AssetID = @id", ("@id", assetId)),
+                Scalar("SELECT COUNT(*) FROM tblSNMPInfo WHERE AssetID = @id", ("@id", assetId)));
         }
         finally
         {

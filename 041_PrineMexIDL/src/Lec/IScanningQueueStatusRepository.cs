@@ -2,6 +2,7 @@ using PrineMex.Domain.Lec;
 using System.Collections.Generic;
 using Ralvorix.EF.Toolkit;
 using PrineMex.IDL.Base;
+using ScanningQueueMessage = Ralvorix.ServiceStatusAPI.GRPC.ScanningQueueMessage;
 
 namespace PrineMex.IDL.Lec;
 
