@@ -8985,7 +8985,7 @@ CREATE TABLE [dbo].[htblknowledgebase] (
     [attachementid] int NULL,
     [categoryid] int NULL,
     [createdby] nvarchar(max) NULL,
-    [kbid] int NULL,
+    [kbid] int NOT NULL IDENTITY,
     [message] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [sortorder] int NULL,
@@ -9004,7 +9004,7 @@ CREATE TABLE [dbo].[htblknowledgebaseattachments] (
 GO
 
 CREATE TABLE [dbo].[htblknowledgebasecategories] (
-    [categoryid] int NULL,
+    [categoryid] int NOT NULL IDENTITY,
     [color] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [sortorder] int NULL,
@@ -16238,7 +16238,8 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (231, N'Management Pack Device', N'', N'', N''),
 (232, N'Medical Protocols', N'', N'', N''),
 (233, N'Laptop', N'', N'', N''),
-(234, N'Print Server', N'', N'', N'');
+(234, N'Print Server', N'', N'', N''),
+(235, N'OT Module', N'', N'', N'');
 GO
 
 -- The package shares the deployers read (DeploymentConfig.GetShareName): an asset's is the share of the IP range location

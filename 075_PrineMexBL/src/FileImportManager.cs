@@ -128,7 +128,7 @@ namespace PrineMex.BL
 
         public void ImportChromeOsFile(string filePath)
         {
-            var chromeOsScanResult = JsonConvert.DeserializeObject<List<ChromeOs>>(File.ReadAllText(filePath));
+            var chromeOsScanResult = JsonConvert.DeserializeObject<List<Domain.ChromeOs.ChromeOs>>(File.ReadAllText(filePath));
             Import(filePath, "ChromeOS scan file", chromeOsScanResult, LogSection.AssetData, () =>
             {
                 this.chromeOsManager.HandleScanResult(
@@ -141,7 +141,7 @@ namespace PrineMex.BL
         public void ImportVMwareWorkspaceOneUemFile(string filePath)
         {
             var vmwareWorkspaceOneUemScanResult = JsonConvert.DeserializeObject<List<VMwareWorkspaceOneUemOrganizationGroup>>(File.ReadAllText(filePath));
-            Import(filePath, nameof(VMwareWorkspaceOneUem), vmwareWorkspaceOneUemScanResult, LogSection.TSYS, () =>
+            Import(filePath, nameof(Domain.VMwareWorkspaceOneUem), vmwareWorkspaceOneUemScanResult, LogSection.TSYS, () =>
             {
                 this.vmwareWorkspaceOneUemManager.HandleScanResult(
                         vmwareWorkspaceOneUemScanResult,

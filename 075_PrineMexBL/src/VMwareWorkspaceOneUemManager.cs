@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 using Ralvorix.EF.Toolkit;
-using Ralvorix.IpTools;
 using PrineMex.BL.VMwareWorkspaceOneUem;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
@@ -202,6 +201,15 @@ namespace PrineMex.BL
 		// ------------------------------------------------------
 		// Save devices and groups
 		// ------------------------------------------------------
+		/// <summary>
+		/// Saves the organization groups of a scan file (FileImportManager's call) as a scan's, in a context of its own.
+		/// </summary>
+		public void HandleScanResult(List<VMwareWorkspaceOneUemOrganizationGroup> organizationGroups, bool scanFromTimeConstraint, bool scanRequestedByUser)
+		{
+			using IDbContext context = this.dbContextFactory.Create();
+			SaveVMwareWorkspaceOneUemOrganizationGroups(organizationGroups, context);
+		}
+
 		public List<VMwareWorkspaceOneUemOrganizationGroup> SaveVMwareWorkspaceOneUemOrganizationGroups(List<VMwareWorkspaceOneUemOrganizationGroup> organizationGroups, IDbContext context)
 		{
 			try

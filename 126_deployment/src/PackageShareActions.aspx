@@ -1,4 +1,4 @@
-<%@ Page Language="C#" CodeFile="PackageShareActions.aspx.cs" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ValidateRequest="false" Debug="true" Inherits="deployment_PackageShareActions" codepage="65001" ResponseEncoding="UTF-8"%>
+<%@ Page Language="C#" CodeFile="PackageShareActions.aspx.cs" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ValidateRequest="false" Debug="true" Inherits="deployment_PackageShareActions" ResponseEncoding="UTF-8"%>
 <%if (Request["action"] == "editshare" && !IsPostBack)
       {
 %>

@@ -45,4 +45,9 @@ public interface IVMwareWorkspaceOneUemManager
     /// <param name="myAssetAssetIdNumeric">Asset Id of the asset.</param>
     /// <returns>True if restart is needed, false if not.</returns>
     bool RescanAsset(int myAssetAssetIdNumeric);
+
+    /// <summary>
+    /// Saves scanned (or imported) organization groups as a scan's result (FileImportManager's call).
+    /// </summary>
+    void HandleScanResult(List<VMwareWorkspaceOneUemOrganizationGroup> organizationGroups, bool scanFromTimeConstraint, bool scanRequestedByUser);
 }

@@ -12,5 +12,9 @@ namespace PrineMex.IBL.Vmware
         /// Returns an integer result from the save, the same shape as the ESXi save.
         /// </summary>
         int SaveOrUpdateData(VCenter vCenter, EF.Toolkit.IDbContext dbContext);
+        /// <summary>
+        /// Saves a scanned (or imported) vCenter as a scan's result (FileImportManager's call).
+        /// </summary>
+        void HandleScanResult(VCenter vCenter);
     }
 }

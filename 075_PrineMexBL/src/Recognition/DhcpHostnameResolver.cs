@@ -33,9 +33,9 @@ namespace PrineMex.BL.Recognition
         return null;
       }
 
-      // Only protocol 4 records are tried, newest Created first, so the first usable hostname wins
+      // Only protocol 4 records are tried, newest (LastChanged, the stamp a fingerprint gets when stored) first, so the first usable hostname wins
       // and older fingerprints are only a fallback.
-      foreach (var fp in fingerPrints.Where(fp => fp.Protocol == 4 /*v4*/).OrderByDescending(fp => fp.Created).ToList())
+      foreach (var fp in fingerPrints.Where(fp => fp.Protocol == 4 /*v4*/).OrderByDescending(fp => fp.LastChanged).ToList())
       {
         // Data that is missing, blank or not valid JSON yields null and moves on to the next
         // fingerprint rather than throwing.

@@ -4,6 +4,7 @@ using System.Linq;
 using PrineMex.Domain.VMwareWorkspaceOneUem;
 using PrineMex.Domain.VMwareWorkspaceOneUem.Dto;
 using PrineMex.IDL.VMwareWorkspaceOneUem;
+using Device = PrineMex.Domain.AirWatch.Dto.Device;
 
 namespace PrineMex.BL.VMwareWorkspaceOneUem;
 
@@ -34,7 +35,7 @@ public static class AirWatchDeltaPolicy
     {
         return devices
             .Where(d => NeedsApplicationRefetch(d, snapshot))
-            .Select(d => d.AirWatchDeviceId)
+            .Select(d => d.Id.Value)
             .ToHashSet();
     }
 

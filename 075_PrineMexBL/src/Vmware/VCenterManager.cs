@@ -89,6 +89,14 @@ namespace PrineMex.BL.Vmware
             return vCenter;
         }
 
+        /// <summary>
+        /// Saves a vCenter's scan file (FileImportManager's call) as a scan's, in a context of its own.
+        /// </summary>
+        public void HandleScanResult(VCenter vCenter)
+        {
+            SaveOrUpdateData(vCenter, null);
+        }
+
         /// <inheritdoc />
         public int SaveOrUpdateData(VCenter vCenter, IDbContext dbContext)
         {

@@ -1,5 +1,5 @@
 using PrineMex.Domain.vCenter;
-using Ralvorix.VCenterScanning.Domain;
+using PrineMex.Utilities.BaseClasses;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -14,9 +14,9 @@ namespace PrineMex.ISA.Vmware
 		/// The scan server's interface addresses and masks are optional; null means none are given.
 		/// </summary>
 		Task<VCenter> ScanVCenter(string username, string password, string ipAddress,
-			List<Ipv4AndMask> ipv4AndMasksOfScanServerInterfaces = null);
+			List<IPv4AndMask> ipv4AndMasksOfScanServerInterfaces = null);
 
 		Task<Esxi> ScanEsxi(string username, string password, string ipAddress,
-			List<Ipv4AndMask> ipv4AndMasksOfScanServerInterfaces = null);
+			List<IPv4AndMask> ipv4AndMasksOfScanServerInterfaces = null);
 	}
 }

@@ -21,7 +21,7 @@ using VirtualMachine = PrineMex.Domain.vCenter.VirtualMachine;
 
 namespace PrineMex.SA.Vmware
 {
-    public class VCenterV2Client : IVCenterV2Client
+    public partial class VCenterV2Client : IVCenterV2Client
     {
         private readonly IDateTimeService dateTimeService;
 

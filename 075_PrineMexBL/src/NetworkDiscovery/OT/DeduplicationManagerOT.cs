@@ -52,15 +52,15 @@ public class DeduplicationManagerOT : IDeduplicationManagerOT
 			if (byModuleId != null)
 			{
 				Asset asset;
-				// An AssetId of 0 means the record holds no asset id, so the asset is looked up by
+				// An AssetId of 0 (or none) means the record holds no asset id, so the asset is looked up by
 				// the module id's string form used as a UUID.
-				if (byModuleId.AssetId == 0)
+				if ((byModuleId.AssetId ?? 0) == 0)
 				{
 					asset = _assetRepository.GetAssetByUuid(module.Id.ToString(), context.Context);
 				}
 				else
 				{
-					asset = _assetRepository.GetAssetByIds(new List<int> { byModuleId.AssetId }, context.Context, loadSensitiveData: false).FirstOrDefault();
+					asset = _assetRepository.GetAssetByIds(new List<int> { byModuleId.AssetId.Value }, context.Context).FirstOrDefault();
 				}
 				return asset;
 			}

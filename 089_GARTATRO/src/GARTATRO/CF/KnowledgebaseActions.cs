@@ -15,7 +15,7 @@ using Microsoft.CSharp;
 using Enums = LS.Enums;
 using LS.Exceptions;
 namespace LS.CF {
-public class KnowledgebaseActions
+public partial class KnowledgebaseActions
 {
   public KnowledgebaseActions()
   {

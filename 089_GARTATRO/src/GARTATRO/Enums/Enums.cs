@@ -114,7 +114,9 @@ namespace LS.Enums
 		// The service's AssetTypes.CommonLaptop (a Chromebook the Chrome OS scan stores; told nowhere: the next free number).
 		CommonLaptop = 233,
 		// The service's AssetTypes.PrintServer (the IP scanner's Windows types; told nowhere: the next free number).
-		PrintServer = 234
+		PrintServer = 234,
+		// The service's AssetTypes.OtModule (an OT module; told nowhere: the next free number).
+		OtModule = 235
 	}
 
 	public enum AzureFilterType

@@ -108,6 +108,9 @@ namespace PrineMex.Utilities.BaseClasses
         // A print server, one of the types the IP scanner's sysObjectID check takes as Windows (told nowhere: the next
         // number free on both sides).
         PrintServer = 234,
+        // An OT module (a PLC's module found by network discovery), the one type whose stored data OT deduplication may
+        // keep (told nowhere: the next number free on both sides).
+        OtModule = 235,
         // The IP scanner's names (IsWindowsSysObjectID) for the Windows types above.
         NetworkedPc = Windows,
         Server = WindowsServer,
