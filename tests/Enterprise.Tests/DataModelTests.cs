@@ -57,7 +57,14 @@ public class DataModelTests
             context.SaveChanges();
         }
 
-        using (var context = factory.Create())
+        try
+        {
+            using var context = factory.Create();
             Assert.Equal("Contoso", new AssetCustomRepository(factory).GetByAssetId(asset.Id, context).Manufacturer);
+        }
+        finally
+        {
+            TestDatabase.Execute("DELETE FROM tblAssetCustom WHERE AssetID = @id; DELETE FROM ASSETS WHERE AssetID = @id", ("@id", asset.Id));
+        }
     }
 }

@@ -200,8 +200,11 @@ public partial class SyncerTests : IClassFixture<SyncerTests.Cloud>
     {
         using var connection = new SqlConnection(Connection);
         connection.Open();
-        using var command = new SqlCommand("INSERT INTO tblAssets (AssetName, AssetUnique, IPAddress, Memory, AssetNameLock, Lastseen) " +
-                                           "OUTPUT INSERTED.AssetID VALUES (@name, @unique, '10.1.2.3', 4096, 1, GETDATE())", connection);
+        // An id far above the ones the other tests' assets get (here and in the service's ASSETS), whose rows and deletes the
+        // change tracking would otherwise count for this asset too.
+        using var command = new SqlCommand("SET IDENTITY_INSERT tblAssets ON; INSERT INTO tblAssets (AssetID, AssetName, AssetUnique, IPAddress, Memory, AssetNameLock, Lastseen) " +
+                                           "OUTPUT INSERTED.AssetID VALUES (@id, @name, @unique, '10.1.2.3', 4096, 1, GETDATE()); SET IDENTITY_INSERT tblAssets OFF", connection);
+        command.Parameters.AddWithValue("@id", Random.Shared.Next(1_500_000_000, 2_000_000_000));
         command.Parameters.AddWithValue("@name", "pc-" + tag);
         command.Parameters.AddWithValue("@unique", "unique-" + tag);
         return Convert.ToInt32(command.ExecuteScalar());
