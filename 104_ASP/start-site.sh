@@ -3,13 +3,14 @@
 # fastcgi-mono-server4 behind nginx on http://127.0.0.1:$SITE_PORT/.   `start-site.sh stop` stops both.
 # Settings: SITE_PORT (8089; fastcgi uses SITE_PORT+1), SITE_DIR (site/ at the repository root),
 # SITE_CONNECTION (the "ralvorix" connection string: the console's SQL Server, by default stubs/SqlServer/start.sh's),
-# SITE_USER (DOMAIN\name: the Windows account the IIS Windows authentication stand-in signs requests in as).
+# SITE_USER (DOMAIN\name: the Windows account the IIS Windows authentication stand-in signs requests in as;
+# empty: none, as a site with anonymous authentication, whose pages send the user to login.aspx).
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 port="${SITE_PORT:-8089}"
 dir="${SITE_DIR:-$(dirname "$here")/site}"
 run="$dir/App_Data/host"   # nginx and fastcgi configuration, pid files and logs
-user="${SITE_USER:-RALVORIX\\admin}"
+user="${SITE_USER-RALVORIX\\admin}"
 connection="${SITE_CONNECTION:-Data Source=127.0.0.1,1433;Initial Catalog=ralvorix;Integrated Security=False;User ID=ralvorix;Password=ralvorix;Encrypt=False;Connect Timeout=5}"
 
 stop() {

@@ -6898,9 +6898,9 @@ CREATE TABLE [[PrineMex.DL.StringResources.Domains._02IPg]]].[[PrineMex.DL.Strin
     [DatastoreClusterDrsVmOverrideId] int NULL,
     [MacAddress] nvarchar(50) NULL,
     [AssetType] int NULL,
-    [[PrineMex.DL.StringResources.Domains._02MLB]]] bit NULL,
-    [ToolsStatusAsByte] bit NULL,
-    [ToolsVersionStatusAsByte] bit NULL,
+    [[PrineMex.DL.StringResources.Domains._02MLB]]] tinyint NULL,
+    [ToolsStatusAsByte] tinyint NULL,
+    [ToolsVersionStatusAsByte] tinyint NULL,
     CONSTRAINT [PK_[PrineMex.DL.StringResources.Domains._02AAf]]] PRIMARY KEY ([[PrineMex.DL.StringResources.Domains._02nMg]]]),
     CONSTRAINT [FK_[PrineMex.DL.StringResources.Domains._02AAf]]_ASSETS_AssetId] FOREIGN KEY ([AssetId]) REFERENCES [ASSETS] ([AssetID]) ON DELETE CASCADE,
     CONSTRAINT [FK_[PrineMex.DL.StringResources.Domains._02AAf]]_DatastoreClusterDrsVMOverrides_DatastoreClusterDrsVmOverrideId] FOREIGN KEY ([DatastoreClusterDrsVmOverrideId]) REFERENCES [CustomVmwareInventory].[DatastoreClusterDrsVMOverrides] ([Id]) ON DELETE NO ACTION,
@@ -8841,7 +8841,8 @@ GO
 
 CREATE TABLE [dbo].[htblemailsetup] (
     [emailprefix] nvarchar(max) NULL,
-    [interfacelinkhostname] nvarchar(max) NULL
+    [interfacelinkhostname] nvarchar(max) NULL,
+    [footer] nvarchar(max) NULL
 );
 GO
 
@@ -14534,7 +14535,7 @@ CREATE TABLE [dbo].[tsysCredentials] (
     [Credname] nvarchar(max) NULL,
     [Credtype] int NULL,
     [Flags] tinyint NULL,
-    [GlobalKey] bit NULL,
+    [GlobalKey] bit NOT NULL DEFAULT 0,
     [IntuneApplicationID] uniqueidentifier NULL,
     [KeyHash] int NULL,
     [Password] nvarchar(max) NULL,
@@ -15224,7 +15225,7 @@ GO
 CREATE TABLE [dbo].[TsysPerformanceCounterTarget] (
     [AssetGroupId] int NULL,
     [Enabled] bit NULL,
-    [Id] int NULL,
+    [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Interval] bigint NULL,
     [Name] nvarchar(max) NULL,
     [ReportQuery] nvarchar(max) NULL,
@@ -16052,6 +16053,10 @@ GO
 INSERT INTO htblsetup (disablehelpdesk, selectunrelated, selectsamelocation, kbenabled, kbagentonly, shortcuts, autoticketlink, showpriority)
 VALUES (0, 0, 0, 0, 0, 0, 0, 0);
 GO
+-- The helpdesk e-mail settings row (the notes' mail filter reads its emailprefix, the setup updates its host name):
+-- no prefix, host name or footer set.
+INSERT INTO htblemailsetup (emailprefix, interfacelinkhostname, footer) VALUES (N'', N'', N'');
+GO
 -- The site's user (SITE_USER, RALVORIX\admin) and a role holding every permission of LS.Enums.Permission.
 INSERT INTO htblusers (username, userdomain, name, language, firstdayofweek, calendarview, NoMailAsUser)
 VALUES (N'admin', N'RALVORIX', N'admin', 1, 1, 1, 0);
@@ -16239,7 +16244,14 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 (232, N'Medical Protocols', N'', N'', N''),
 (233, N'Laptop', N'', N'', N''),
 (234, N'Print Server', N'', N'', N''),
-(235, N'OT Module', N'', N'', N'');
+(235, N'OT Module', N'', N'', N''),
+(236, N'Palm OS', N'', N'', N''),
+(237, N'Import', N'', N'', N'');
+GO
+
+-- Asset group 0: the parent group the service's scans attach every asset they create to (GetAssetGroupById(0) in the
+-- VMware, Citrix, AirWatch, Chrome OS and OT saves). Its name is told nowhere: a placeholder.
+INSERT INTO [dbo].[AssetGroups] (AssetGroupId, Name, Builtin, CloudStatus) VALUES (0, N'[lost: asset group 0]', 1, N'');
 GO
 
 -- The package shares the deployers read (DeploymentConfig.GetShareName): an asset's is the share of the IP range location

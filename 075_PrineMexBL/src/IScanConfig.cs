@@ -123,7 +123,7 @@ public interface IScanConfig : IDataTranslator
 
     bool AssetIsExcluded(IScanningAsset myAsset);
 
-    bool AssetIsExcludedOnAssetType(AssetTypes assetType, string assetName);
+    bool AssetIsExcludedOnAssetType(AssetTypes assetType, string assetName = null);
 
     ICredentialManager CredentialManager { get; }
 

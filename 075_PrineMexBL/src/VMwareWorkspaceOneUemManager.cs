@@ -25,6 +25,7 @@ using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.ELinq;
 using PrineMex.Utilities.HttpClient;
+using PrineMex.Utilities.IpAddresses;
 using PrineMex.Utilities.MacAddresses;
 using PrineMex.Utilities.Strings;
 using Microsoft.EntityFrameworkCore;

@@ -24,7 +24,7 @@ using LogLevel = PrineMex.Logging.LogLevel;
 
 namespace PrineMex.SA;
 
-public class AzureServiceAgent : IAzureServiceAgent
+public partial class AzureServiceAgent : IAzureServiceAgent
 {
     public List<ResourceGroup> ScanDefaultSubscription(string tenantId, string appId, string secret, DateTime databaseTime, List<string> resourceGroupNames = null)
     {

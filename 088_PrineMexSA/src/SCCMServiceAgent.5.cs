@@ -1,12 +1,5 @@
 using Ralvorix.PowerShell;
-using Ralvorix.Scanning.Logging;
-using PrineMex.Domain.Networks;
-using PrineMex.Domain.Scan;
 using PrineMex.ISA;
-using PrineMex.ISA.DataSets;
-using PrineMex.ISA.DataSets.Sccm;
-using PrineMex.ISA.SA;
-using PrineMex.ISA.SA.Scanners;
 using PrineMex.Logging;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Wmi;
@@ -29,7 +22,7 @@ namespace PrineMex.SA
         /// </summary>
         private static IEnumerable<string> EnumerateSiteCodes(ManagementScope manScope)
         {
-            using (var mos = new ManagementObjectSearcher(manScope, SccmServiceAgent.SiteCodeQuery))
+            using (var mos = new ManagementObjectSearcher(manScope, SccmServiceAgent.SccmSiteQuery))
             {
                 foreach (var moi in mos.Get())
                 {

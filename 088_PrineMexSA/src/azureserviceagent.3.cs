@@ -3,14 +3,13 @@ using System.Linq;
 using Azure.ResourceManager.Compute;
 using PrineMex.Domain.AzureScanning;
 using PrineMex.ISA;
-using PrineMex.Utilities.Unopinionated.Retry;
 
 namespace PrineMex.SA
 {
     /// <summary>
     /// Provides functionality to interact with Azure services.
     /// </summary>
-    public class AzureServiceAgent : IAzureServiceAgent
+    public partial class AzureServiceAgent : IAzureServiceAgent
     {
         #region Private Members
 
@@ -31,7 +30,7 @@ namespace PrineMex.SA
 
             DataDisk osDisk = new DataDisk
             {
-                DiskType = DataDiskType.OsDisk.ToString(),
+                DiskType = DataDiskType.Os.ToString(),
                 CachingType = vm.Data.StorageProfile.OSDisk.Caching.ToString(),
                 IsDiskEncryptionEnabled = vm.Data.StorageProfile.OSDisk.EncryptionSettings?.Enabled ?? false,
                 VhdUri = vm.Data.StorageProfile.OSDisk.VhdUri?.ToString(),
@@ -67,7 +66,7 @@ namespace PrineMex.SA
                 // defaults.
                 DataDisk dataDisk = new DataDisk
                 {
-                    DiskType = DataDiskType.DataDisk.ToString(),
+                    DiskType = DataDiskType.Managed.ToString(),
                     Lun = 0,
                     VhdUri = null,
                     ImageUri = null,

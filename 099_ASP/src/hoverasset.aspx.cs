@@ -32,7 +32,7 @@ public partial class hoverasset : System.Web.UI.Page {
     protected override void FrameworkInitialize() {
         base.FrameworkInitialize();
         if (markupResource == null)
-            markupResource = ReadStringResource();
+            markupResource = ReadStringResource(typeof(hoverasset));
         SetStringResourcePointer(markupResource, 0);
         this.ContentType = "text/html";
         this.ResponseEncoding = "utf-8";

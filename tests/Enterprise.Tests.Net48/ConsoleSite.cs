@@ -20,9 +20,18 @@ namespace Enterprise.Tests
         public static readonly int Port = int.TryParse(Environment.GetEnvironmentVariable("CONSOLE_SITE_PORT"), out int port) ? port : 18195;
         public readonly string Connection = Environment.GetEnvironmentVariable("ENTERPRISE_SQLSERVER_CONNECTION");
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "site-console-test-" + Guid.NewGuid().ToString("N"));
+        private readonly int _port;
+        private readonly string _user;
 
-        public ConsoleSite()
+        public ConsoleSite() : this(Port, null)
         {
+        }
+
+        /// <summary>A site on another port; user is its SITE_USER ("": requests stay anonymous), null the default.</summary>
+        internal ConsoleSite(int port, string user)
+        {
+            _port = port;
+            _user = user;
             Assert.False(string.IsNullOrEmpty(Connection), "ENTERPRISE_SQLSERVER_CONNECTION: start stubs/SqlServer/start.sh first");
             Run("");
         }
@@ -36,7 +45,8 @@ namespace Enterprise.Tests
             {
                 UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
             };
-            start.EnvironmentVariables["SITE_PORT"] = Port.ToString();
+            start.EnvironmentVariables["SITE_PORT"] = _port.ToString();
+            if (_user != null) start.EnvironmentVariables["SITE_USER"] = _user;
             start.EnvironmentVariables["SITE_DIR"] = _dir;
             start.EnvironmentVariables["SITE_CONNECTION"] = Connection;
             foreach (var name in new[] { "MSBuildExtensionsPath", "MSBuildSDKsPath", "MSBUILD_EXE_PATH", "MSBuildLoadMicrosoftTargetsReadOnly" })
@@ -53,7 +63,7 @@ namespace Enterprise.Tests
         /// <summary>The page's body (a form posts it); a failing page shows its logged error as the message.</summary>
         public string Fetch(string path, string form = null, CookieContainer session = null)
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
+            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + _port + path);
             request.CookieContainer = session;
             request.Timeout = 120000;
             request.AllowAutoRedirect = false;

@@ -7,7 +7,7 @@ using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IDL.VMwareWorkspaceOneUem
 {
-    public interface IVMwareWorkspaceOneUemDeviceRepository : IRepositoryBase<VMwareWorkspaceOneUemDevice>
+    public partial interface IVMwareWorkspaceOneUemDeviceRepository : IRepositoryBase<VMwareWorkspaceOneUemDevice>
     {
         VMwareWorkspaceOneUemDevice FindByAssetId(int assetId, IDbContext context);
 

@@ -6,7 +6,7 @@ using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IDL.VMwareWorkspaceOneUem
 {
-    public interface IVMwareWorkspaceOneUemOrganizationGroupRepository : IRepositoryBase<VMwareWorkspaceOneUemOrganizationGroup>
+    public partial interface IVMwareWorkspaceOneUemOrganizationGroupRepository : IRepositoryBase<VMwareWorkspaceOneUemOrganizationGroup>
     {
         /// <summary>
         /// FetchType sets how much related data gets loaded for each group.

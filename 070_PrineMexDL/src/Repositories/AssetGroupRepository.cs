@@ -67,9 +67,9 @@ namespace PrineMex.DL.Repositories
 
         public void AddAssetsToDefaultGroup(IEnumerable<int> assetGroupLinksToCreate, IDbContext context)
         {
-            // Joins the ids with commas, e.g. 3, 7, 12 gives "3,7,12"; the trailing comma is
-            // trimmed.
-            var linkIds = assetGroupLinksToCreate.Aggregate(string.Empty, (current, i) => current + (i + ",")).TrimEnd(new[] { ',' });
+            // One row of the default group (0, the built-in group AssetGroupManager adds to) per id,
+            // e.g. 3, 7 gives "(0,3),(0,7)"; the trailing comma is trimmed.
+            var linkIds = assetGroupLinksToCreate.Aggregate(string.Empty, (current, i) => current + ("(0," + i + "),")).TrimEnd(new[] { ',' });
             // An empty sequence yields an empty string, and the method returns without touching
             // the database.
             if (string.IsNullOrWhiteSpace(linkIds))

@@ -80,7 +80,7 @@ public static class AirWatchDeltaPolicy
             return true;
         }
 
-        if (Normalize(cachedLastSeen) != Normalize(device.LastSeen))
+        if (Normalize(cachedLastSeen) != Normalize(device.LastSeen.Value))
         {
             return true;
         }

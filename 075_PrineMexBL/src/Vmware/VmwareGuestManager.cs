@@ -47,7 +47,7 @@ namespace PrineMex.BL.Vmware
         private static readonly Dictionary<string, byte> toolsVersionStatus = new()
         {
             {"guesttoolsblacklisted", 1},
-            {"guestToolsCurrent", 2},
+            {"guesttoolscurrent", 2},
             {"guesttoolsneedupgrade", 3},
             {"guesttoolsnotinstalled", 4},
             {"guesttoolssupportedmanaged", 5},
@@ -100,7 +100,7 @@ namespace PrineMex.BL.Vmware
                 else
                 {
                     var assetByIp = _assetRepository.GetAssetByAssetUnique(vm.GetIpAddress + Constants.Unique.IP,
-                        context, bypassCache: false);
+                        context, disableTracking: false);
                     if (assetByIp != null)
                     {
                         vm.AssetId = assetByIp.Id;
@@ -341,20 +341,20 @@ namespace PrineMex.BL.Vmware
         public void TranslateToolsFields(VirtualMachine guest)
         {
             guest.ToolsVersionStatusAsByte =
-                !string.IsNullOrEmpty(guest.ToolsVersionStatus) &&
-                toolsVersionStatus.TryGetValue(guest.ToolsVersionStatus.ToLowerInvariant(), out var translatedVersionStatus)
+                !string.IsNullOrEmpty(guest.ToolsVersionStatusText) &&
+                toolsVersionStatus.TryGetValue(guest.ToolsVersionStatusText.ToLowerInvariant(), out var translatedVersionStatus)
                     ? translatedVersionStatus
                     : (byte)0;
 
             guest.ToolsRunningStatusAsByte =
-                !string.IsNullOrEmpty(guest.ToolsRunningStatus) &&
-                toolsRunningStatus.TryGetValue(guest.ToolsRunningStatus.ToLowerInvariant(), out var translatedRunningStatus)
+                !string.IsNullOrEmpty(guest.ToolsRunningStatusText) &&
+                toolsRunningStatus.TryGetValue(guest.ToolsRunningStatusText.ToLowerInvariant(), out var translatedRunningStatus)
                     ? translatedRunningStatus
                     : (byte)0;
 
             guest.ToolsStatusAsByte =
-                !string.IsNullOrEmpty(guest.ToolsStatus) &&
-                toolsStatus.TryGetValue(guest.ToolsStatus.ToLowerInvariant(), out var translatedStatus)
+                !string.IsNullOrEmpty(guest.ToolsStatusText) &&
+                toolsStatus.TryGetValue(guest.ToolsStatusText.ToLowerInvariant(), out var translatedStatus)
                     ? translatedStatus
                     : (byte)0;
         }
@@ -367,12 +367,12 @@ namespace PrineMex.BL.Vmware
         {
             if (!string.IsNullOrWhiteSpace(macAddress))
             {
-                var candidate = _assetRepository.GetAssetByAssetUnique(macAddress, context, bypassCache: false);
+                var candidate = _assetRepository.GetAssetByAssetUnique(macAddress, context, disableTracking: false);
 
                 // For a non-empty MAC, an asset whose unique equals the MAC wins over one that
                 // merely lists the MAC, and UUID is only a fallback. With no MAC, only the UUID is
                 // tried.
-                return candidate ?? _assetRepository.GetAssetByMacAddress(macAddress, context, bypassCache: false) ??
+                return candidate ?? _assetRepository.GetAssetByMacAddress(macAddress, context, disableTracking: false) ??
                     _assetRepository.GetAssetByUuid(uuid, context);
             }
 

@@ -2,6 +2,7 @@ using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.VMwareWorkspaceOneUem;
 using PrineMex.Domain.VMwareWorkspaceOneUem.Dto;
+using Device = PrineMex.Domain.AirWatch.Dto.Device;
 using PrineMex.ISA;
 using PrineMex.IBL;
 using PrineMex.Logging;

@@ -479,6 +479,9 @@ namespace PrineMex.SA.Vmware
                 result.ToolsStatus = StatusMapper.SetToolsStatus(guest.ToolsStatus.ToString());
                 result.ToolsRunningStatus = StatusMapper.SetToolsRunningStatus(guest.ToolsRunningStatus);
                 result.ToolsVersionStatus = StatusMapper.SetToolsVersionStatus(guest.ToolsVersionStatus);
+                result.ToolsStatusText = guest.ToolsStatus?.ToString();
+                result.ToolsRunningStatusText = guest.ToolsRunningStatus;
+                result.ToolsVersionStatusText = guest.ToolsVersionStatus;
 
                 List<VmwareGuestNetwork> networks = GetVMGuestNetworks(guest);
                 SetMacAndIPForVirtualMachine(ipv4AndMasksOfScanServerInterfaces, result, networks);

@@ -1486,6 +1486,7 @@ protected override void FrameworkInitialize() {
 }
 
 
+#if REPORTJSON_COPY // the same page class as 073's reportjson_aspx.cs, which is built (the fuller copy: it also turns request validation off)
 /// <summary>
 /// Report data page. The code shown here only turns off caching; the response body comes from the
 /// Reportjson base class.
@@ -1566,4 +1567,5 @@ protected override void FrameworkInitialize() {
         base.ProcessRequest(context);
     }
 }
+#endif
 }

@@ -34,6 +34,8 @@ namespace ASP
             CacheController.SetCacheItem(CacheItem.IsSqlServer, isSqlServer);
             CacheController.SetCacheItem(CacheItem.WebVersion, version);
             CacheController.SetCacheItem(CacheItem.WebUsers, new Dictionary<string, WebUser>());
+            // The page each signed-out session asked for, by session id (SetLoginReturn), which the sign-in returns to.
+            CacheController.SetCacheItem(CacheItem.LoginReturn, new Dictionary<string, string>());
             // Lock objects that the code takes with lock(GetFromCache(..._lock)) and lock(Application["lock_..."]).
             foreach (CacheItem item in Enum.GetValues(typeof(CacheItem)))
                 if (item.ToString().EndsWith("_lock")) CacheController.SetCacheItem(item, new object());

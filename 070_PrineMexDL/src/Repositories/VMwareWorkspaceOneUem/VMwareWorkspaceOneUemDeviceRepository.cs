@@ -10,7 +10,7 @@ using Microsoft.Extensions.Logging;
 
 namespace PrineMex.DL.Repositories.VMwareWorkspaceOneUem;
 
-public class VMwareWorkspaceOneUemDeviceRepository : RepositoryBase<VMwareWorkspaceOneUemDevice>, IVMwareWorkspaceOneUemDeviceRepository
+public partial class VMwareWorkspaceOneUemDeviceRepository : RepositoryBase<VMwareWorkspaceOneUemDevice>, IVMwareWorkspaceOneUemDeviceRepository
 {
     public VMwareWorkspaceOneUemDeviceRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory) { }
 

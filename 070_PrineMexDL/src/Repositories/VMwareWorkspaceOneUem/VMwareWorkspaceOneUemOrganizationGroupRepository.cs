@@ -12,7 +12,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace PrineMex.DL.Repositories.VMwareWorkspaceOneUem;
 
-public class VMwareWorkspaceOneUemOrganizationGroupRepository : RepositoryBase<VMwareWorkspaceOneUemOrganizationGroup>,
+public partial class VMwareWorkspaceOneUemOrganizationGroupRepository : RepositoryBase<VMwareWorkspaceOneUemOrganizationGroup>,
     IVMwareWorkspaceOneUemOrganizationGroupRepository
 {
     public VMwareWorkspaceOneUemOrganizationGroupRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)

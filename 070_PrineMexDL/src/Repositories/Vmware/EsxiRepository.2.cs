@@ -35,7 +35,7 @@ namespace PrineMex.DL.Repositories.Vmware
 
         /// <summary>
         /// Deletes the hosts with their virtual machines (snapshots, network cards), datastores
-        /// (disks) and networks, children first; returns the ids of the machines and datastores.
+        /// (disks), networks and product info, children first; returns the ids of the machines and datastores.
         /// </summary>
         internal static (List<int> VmIds, List<int> DatastoreIds) DeleteEsxiSubtree(List<int> esxiIds, DbContext context)
         {
@@ -48,6 +48,7 @@ namespace PrineMex.DL.Repositories.Vmware
             context.Set<VmwareDisk>().Where(d => datastoreIds.Contains(d.DatastoreId)).ExecuteDelete();
             context.Set<Datastore>().Where(d => datastoreIds.Contains(d.Id)).ExecuteDelete();
             context.Set<VmwareNetwork>().Where(n => esxiIds.Contains(n.HostId)).ExecuteDelete();
+            context.Set<VmwareProductInfo>().Where(p => esxiIds.Contains(p.Esxi.Id)).ExecuteDelete();
             context.Set<Esxi>().Where(e => esxiIds.Contains(e.Id)).ExecuteDelete();
             return (vmIds, datastoreIds);
         }

@@ -168,15 +168,16 @@ namespace PrineMex.DL.Repositories.Vmware
         private IQueryable<Esxi> GetEsxiWithEsxiAssetByMacAddressAndUuidAndSerialQuery(string macAddress, string uuid, string serial, IDbContext dbContext)
         {
             // Lowercased here and compared against ToLower() on the columns, so MAC, UUID and
-            // serial match regardless of case; a null argument stays null and then matches no
-            // stored value.
+            // serial match regardless of case; a null argument matches no stored value (not even
+            // a null one).
             macAddress = macAddress?.ToLowerInvariant();
             uuid = uuid?.ToLowerInvariant();
             serial = serial?.ToLowerInvariant();
 
             return
                 IncludeAll(GetDbSet(dbContext)
-                    .Where(esxi => esxi.NetworkDevices.Any(net => net.NetworkType == NetworkType.Physical && net.Mac.ToLower() == macAddress) || esxi.Uuid.ToLower() == uuid || esxi.Serial.ToLower() == serial))
+                    .Where(esxi => (macAddress != null && esxi.NetworkDevices.Any(net => net.NetworkType == NetworkType.Physical && net.Mac.ToLower() == macAddress))
+                        || (uuid != null && esxi.Uuid.ToLower() == uuid) || (serial != null && esxi.Serial.ToLower() == serial)))
                     .Include(e => e.Asset)
                     .ThenInclude(a => a.AssetCustom)
                     .Include(e => e.Asset)

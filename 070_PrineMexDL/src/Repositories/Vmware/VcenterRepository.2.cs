@@ -45,10 +45,17 @@ namespace PrineMex.DL.Repositories.Vmware
                 .ExecuteUpdate(s => s.SetProperty(v => v.DatastoreClusterDrsVmOverrideId, (int?)null));
             context.Set<DatastoreClusterDrsVmOverride>().Where(o => overrideIds.Contains(o.Id)).ExecuteDelete();
             context.Set<DatastoreClusterDrsPodConfigRule>().Where(r => datastoreClusterIds.Contains(r.DatastoreClusterId)).ExecuteDelete();
-            context.Set<DatastoreClusterStorageDrs>().Where(s => datastoreClusterIds.Contains(s.Id)).ExecuteDelete();
-            context.Set<DatastoreCluster>().Where(c => datastoreClusterIds.Contains(c.Id)).ExecuteDelete();
+            if (datastoreClusterIds.Count > 0)
+            {
+                // A cluster and its storage DRS settings share one row (DatastoreClusterStorageDrsMap splits the table),
+                // which EF can't delete in bulk: they are removed through the context.
+                context.Set<DatastoreClusterStorageDrs>().RemoveRange(context.Set<DatastoreClusterStorageDrs>().Where(s => datastoreClusterIds.Contains(s.Id)).ToList());
+                context.Set<DatastoreCluster>().RemoveRange(context.Set<DatastoreCluster>().Where(c => datastoreClusterIds.Contains(c.Id)).ToList());
+                context.SaveChanges();
+            }
             context.Set<EsxiCluster>().Where(c => esxiClusterIds.Contains(c.Id)).ExecuteDelete();
             context.Set<DataCenter>().Where(d => datacenterIds.Contains(d.Id)).ExecuteDelete();
+            context.Set<VmwareProductInfo>().Where(p => p.VCenter.Id == vCenterId).ExecuteDelete();
             context.Set<VCenter>().Where(v => v.Id == vCenterId).ExecuteDelete();
             EsxiRepository.DeleteAssets(assetIds, context);
 

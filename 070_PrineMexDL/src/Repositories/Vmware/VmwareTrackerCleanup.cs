@@ -42,9 +42,9 @@ internal static class VmwareTrackerCleanup
         }
 
         var vCenterId = ids.VCenterId;
-        // VCenterId is a shadow property here, so it is read from the entry rather than from the
-        // entity.
-        Detach<VmwareProductInfo>(dbContext, e => GetShadowId(e, "VCenterId") == vCenterId);
+        // The vCenter's id is a shadow property here (named as VmwareProductInfoMap names it), so it is read from the
+        // entry rather than from the entity.
+        Detach<VmwareProductInfo>(dbContext, e => GetShadowId(e, Mappings.p.apl(-2003395948)) == vCenterId);
         Detach<VCenter>(dbContext, e => e.Entity.Id == vCenterId);
         DetachAssets(dbContext, ids.AssetIds);
     }
@@ -130,8 +130,8 @@ internal static class VmwareTrackerCleanup
         if (deletedEsxiIds.Count > 0)
         {
             Detach<VmwareNetwork>(dbContext, e => deletedEsxiIds.Contains(e.Entity.HostId));
-            // Rows whose EsxiId shadow value is null fail the pattern and stay tracked.
-            Detach<VmwareProductInfo>(dbContext, e => GetShadowId(e, "EsxiId") is int productEsxiId && deletedEsxiIds.Contains(productEsxiId));
+            // Rows whose host id shadow value (named as VmwareProductInfoMap names it) is null fail the pattern and stay tracked.
+            Detach<VmwareProductInfo>(dbContext, e => GetShadowId(e, Mappings.p.apl(-2003527709)) is int productEsxiId && deletedEsxiIds.Contains(productEsxiId));
             Detach<Esxi>(dbContext, e => deletedEsxiIds.Contains(e.Entity.Id));
         }
     }

@@ -116,7 +116,11 @@ namespace LS.Enums
 		// The service's AssetTypes.PrintServer (the IP scanner's Windows types; told nowhere: the next free number).
 		PrintServer = 234,
 		// The service's AssetTypes.OtModule (an OT module; told nowhere: the next free number).
-		OtModule = 235
+		OtModule = 235,
+		// The service's AssetTypes.PalmOS (a Windows (UWP) handheld the Workspace ONE save stores; told nowhere: the next free number).
+		PalmOS = 236,
+		// The service's AssetTypes.Import (an imported asset the VMware guest save keeps the unique of; told nowhere: the next free number).
+		Import = 237
 	}
 
 	public enum AzureFilterType

@@ -15,7 +15,7 @@ namespace LS.WS
     /// <summary>
     /// Code for Login.aspx
     /// </summary>
-    public class Login
+    public partial class Login
     {
         /// <summary>
         /// When login.aspx loads

@@ -119,7 +119,7 @@ namespace PrineMex.Domain {
     /// One row per MAC address of an asset, apart from the single Mac field on Asset.
     /// </summary>
     [ComVisible(false)]
-    public class AssetMacAddress {
+    public partial class AssetMacAddress {
         public long MacID { get; set; }
         public int AssetID { get; set; }
         public string Mac { get; set; }

@@ -32,6 +32,8 @@ namespace PrineMex.Domain.Enums
         BasicAssetAndRelationships,
         SubCollections,
         // The SCCM save's name for loading the server alone (the repository's Lean).
-        NOTHING = Lean
+        NOTHING = Lean,
+        // The Workspace ONE rescan's name for loading a device with its asset (the device repository's Base).
+        Asset = Base
     }
 }

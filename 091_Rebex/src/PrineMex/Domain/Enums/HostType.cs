@@ -36,6 +36,10 @@ namespace PrineMex.Domain.Enums
         // The AirWatch save's names: Standard is a plain (physical) host; HX is told nowhere (the next free number,
         // the same in LS HostType).
         Standard = Physical,
-        HX = 18
+        HX = 18,
+        // The Workspace ONE save's names: a device it stores is a plain (physical) host (as the AirWatch save's Standard);
+        // Other is the unknown kind.
+        Windows = Physical,
+        Other = Unknown
     }
 }

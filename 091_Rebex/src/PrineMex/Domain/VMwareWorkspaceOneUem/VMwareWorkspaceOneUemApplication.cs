@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.VMwareWorkspaceOneUem
 {
     [ComVisible(false)]
-    public class VMwareWorkspaceOneUemApplication
+    public partial class VMwareWorkspaceOneUemApplication
     {
         public int Id { get; set; }
         public int VMwareWorkspaceOneUemDeviceId { get; set; }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.VMwareWorkspaceOneUem
 {
     [ComVisible(false)]
-    public class VMwareWorkspaceOneUemDevice
+    public partial class VMwareWorkspaceOneUemDevice
     {
         public int Id { get; set; }
         public int VMwareWorkspaceOneUemOrganizationGroupId { get; set; }

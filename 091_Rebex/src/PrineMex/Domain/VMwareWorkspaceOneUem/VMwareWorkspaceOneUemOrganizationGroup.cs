@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.VMwareWorkspaceOneUem
 {
     [ComVisible(false)]
-    public class VMwareWorkspaceOneUemOrganizationGroup
+    public partial class VMwareWorkspaceOneUemOrganizationGroup
     {
         public int Id { get; set; }
         public string Name { get; set; }

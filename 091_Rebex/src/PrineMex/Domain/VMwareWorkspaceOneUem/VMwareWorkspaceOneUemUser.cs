@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace PrineMex.Domain.VMwareWorkspaceOneUem
 {
     [ComVisible(false)]
-    public class VMwareWorkspaceOneUemUser
+    public partial class VMwareWorkspaceOneUemUser
     {
         public int Id { get; set; }
         public string Uuid { get; set; }

@@ -10,7 +10,7 @@ namespace PrineMex.Domain.vCenter
     /// Hypervisor host with its VMs, networks and datastores; the three lists start empty.
     /// </summary>
     [ComVisible(false)]
-    public class Esxi : IEntity
+    public partial class Esxi : IEntity
     {
         public Esxi()
         {

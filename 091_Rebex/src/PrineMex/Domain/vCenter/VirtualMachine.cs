@@ -8,7 +8,7 @@ using PrineMex.Utilities.Strings;
 namespace PrineMex.Domain.vCenter
 {
     [ComVisible(false)]
-    public class VirtualMachine : IEntity
+    public partial class VirtualMachine : IEntity
     {
         private AssetTypes _assetType = AssetTypes.Unknown;
 
@@ -109,8 +109,8 @@ namespace PrineMex.Domain.vCenter
             return uniqueIdentifier;
         }
         public bool IsDalteLorExclusive { get; set; }
-        public bool? ToolsRunningStatusAsByte { get; set; }
-        public bool? ToolsStatusAsByte { get; set; }
-        public bool? ToolsVersionStatusAsByte { get; set; }
+        public byte? ToolsRunningStatusAsByte { get; set; }
+        public byte? ToolsStatusAsByte { get; set; }
+        public byte? ToolsVersionStatusAsByte { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace PrineMex.Domain.vCenter
     /// not reported.
     /// </summary>
     [ComVisible(false)]
-    public class VmwareGuestNetwork : IEntity
+    public partial class VmwareGuestNetwork : IEntity
     {
         public int Id { get; set; }
         

@@ -111,6 +111,15 @@ namespace PrineMex.Utilities.BaseClasses
         // An OT module (a PLC's module found by network discovery), the one type whose stored data OT deduplication may
         // keep (told nowhere: the next number free on both sides).
         OtModule = 235,
+        // A Windows (UWP) handheld as the Workspace ONE save types it (told nowhere: the next number free on both sides).
+        PalmOS = 236,
+        // An imported asset, whose unique the VMware guest save keeps when it matches it by name or IP (told nowhere: the
+        // next number free on both sides).
+        Import = 237,
+        // The VMware save's names for an ESXi host (the console's EsxHost = Vmwareserver).
+        VMwareESXi = Vmwareserver,
+        VmwareHost = Vmwareserver,
+        VmwareEsxi = Vmwareserver,
         // The IP scanner's names (IsWindowsSysObjectID) for the Windows types above.
         NetworkedPc = Windows,
         Server = WindowsServer,
@@ -152,7 +161,10 @@ namespace PrineMex.Utilities.BaseClasses
         WINDOWS_WORKSTATION = Windows,
         ANDROID_PDA = Android,
         PC = Windows,
-        UNKNOWN = Unknown
+        UNKNOWN = Unknown,
+        // The Workspace ONE save's names.
+        AndroidPhone = Android,
+        MacOSDevice = Macintosh
         
 
 

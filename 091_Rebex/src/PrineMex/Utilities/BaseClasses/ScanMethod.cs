@@ -32,6 +32,8 @@ namespace PrineMex.Utilities.BaseClasses
         // The SNMP rescan of one address (Asset Radar's, IpRescanner): told nowhere, the next free number.
         Snmp,
         // The AirWatch scan the scan history records: told nowhere, the next free number.
-        AirWatch
+        AirWatch,
+        // The Workspace ONE UEM scan (AirWatch's later name; the same scan).
+        VMWARE_WORKSPACE_ONE_UEM = AirWatch
     }
 }

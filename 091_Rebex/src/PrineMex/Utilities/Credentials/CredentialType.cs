@@ -30,6 +30,8 @@ namespace PrineMex.Utilities.Credentials
         SCCM = 20,
         CorpScan = SCCM,
         // The AirWatch (Workspace ONE) API credential: told nowhere, the next number free on both sides.
-        AirWatch = 21
+        AirWatch = 21,
+        // The Workspace ONE UEM save's name of it (Workspace ONE UEM is AirWatch's later name; the same API credential).
+        VMWARE_WORKSPACE_ONE_UEM = AirWatch
     }
 }

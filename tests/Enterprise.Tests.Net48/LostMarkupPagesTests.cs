@@ -1,0 +1,59 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// Pages whose code-behind was built but whose markup was lost, laid out from 104_ASP/src (markup.txt): the helpdesk
+    /// ticket's notes (010's helpdesk_TicketNotes on LS.WS.TicketNotes.Load) and the credentials page's edit dialog
+    /// (028's credentialsactions code-behind on LS.CF.Credentialsactions), against the SQL Server stand-in.
+    /// </summary>
+    [Collection(ConsoleSite.Collection)]
+    public class LostMarkupPagesTests
+    {
+        private readonly ConsoleSite _site;
+
+        public LostMarkupPagesTests(ConsoleSite site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void TheTicketNotesAndTheCredentialEditDialogShowTheStoredRowsAndTheDialogSavesItsForm()
+        {
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            int type = Convert.ToInt32(_site.Sql("INSERT INTO htbltickettypes (typename, timeworked) VALUES (@p0, '0'); SELECT SCOPE_IDENTITY()", "Type " + mark));
+            int ticket = Convert.ToInt32(_site.Sql("INSERT INTO htblticket (subject, ticketstateid, tickettypeid, priority, fromuserid, spam, updated, [date], histid, flagged, ispersonal, resolvecalc, flaggeddate) " +
+                "VALUES (@p0, 1, @p1, 1, 0, 0, GETDATE(), GETDATE(), 0, 0, 0, 0, '1900-01-01'); SELECT SCOPE_IDENTITY()", "Ticket " + mark, type));
+            int credential = Convert.ToInt32(_site.Sql("INSERT INTO tsysCredentials (Credname, Credtype, Username, Password, Blank, KeyHash) VALUES (@p0, 3, 'root', '', 1, 0); SELECT SCOPE_IDENTITY()", "Cred " + mark));
+            try
+            {
+                _site.Sql("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@p0, 1)", ticket);
+                int user = Convert.ToInt32(_site.Sql("SELECT MIN(userid) FROM htblusers"));
+                string insert = "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@p0, @p1, @p2, GETDATE(), @p3)";
+                _site.Sql(insert, ticket, user, "Description " + mark, 3);
+                _site.Sql(insert, ticket, user, "<p>Reply " + mark + "</p>", 1);
+
+                // The ticket's first page of notes: the reply with its writer, not the ticket's description (note type 3).
+                string notes = _site.Fetch("/helpdesk/TicketNotes.aspx?tid=" + ticket + "&p=1");
+                Assert.Contains("<p>Reply " + mark + "</p>", notes);
+                Assert.Contains("<span class=\"ticketnotename\">" + _site.Sql("SELECT name FROM htblusers WHERE userid = @p0", user), notes);
+                Assert.DoesNotContain("Description " + mark, notes);
+
+                // The edit dialog shows the stored credential; its form posts back to the page, which saves it.
+                string page = "/Scanning/Credentials/credentialsactions.aspx?action=editcred&id=" + credential;
+                string dialog = _site.Fetch(page);
+                Assert.Contains("id=\"frmEditCredentials\"", dialog);
+                Assert.Contains("value=\"Cred " + mark + "\"", dialog);
+                Assert.Contains("id=\"login\" name=\"login\" maxlength=\"500\" style=\"width: 270px;\" value=\"root\"", dialog);
+                Assert.Contains("\"Error\":false", _site.Fetch(page, "__VIEWSTATE=&credtype=3&global=&name=Cred+" + mark + "&login=admin&password=*****"));
+                Assert.Equal("admin", _site.Sql("SELECT Username FROM tsysCredentials WHERE CredID = @p0", credential));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM htblnotes WHERE ticketid = @p0; DELETE FROM htblticketteam WHERE ticketid = @p0; DELETE FROM htblticket WHERE ticketid = @p0", ticket);
+                _site.Sql("DELETE FROM htbltickettypes WHERE tickettypeid = @p0; DELETE FROM tsysCredentials WHERE CredID = @p1", type, credential);
+            }
+        }
+    }
+}
