@@ -15269,7 +15269,7 @@ CREATE TABLE [dbo].[tsysRemoteDatabases] (
 GO
 
 CREATE TABLE [dbo].[tsysreportpages] (
-    [homepageID] int NULL,
+    [homepageID] int NOT NULL IDENTITY,
     [HomepageQuery] nvarchar(max) NULL,
     [id] int NULL,
     [PageID] int NULL,

@@ -6,7 +6,8 @@ namespace Enterprise.Tests
     /// <summary>
     /// Pages whose code-behind was built but whose markup was lost, laid out from 104_ASP/src (markup.txt): the helpdesk
     /// ticket's notes (010's helpdesk_TicketNotes on LS.WS.TicketNotes.Load) and the credentials page's edit dialog
-    /// (028's credentialsactions code-behind on LS.CF.Credentialsactions), against the SQL Server stand-in.
+    /// (028's credentialsactions code-behind on LS.CF.Credentialsactions), and the report options' dialogs (061's
+    /// Dashboardactions on LS.CF.Dashboardactions), against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class LostMarkupPagesTests
@@ -53,6 +54,31 @@ namespace Enterprise.Tests
             {
                 _site.Sql("DELETE FROM htblnotes WHERE ticketid = @p0; DELETE FROM htblticketteam WHERE ticketid = @p0; DELETE FROM htblticket WHERE ticketid = @p0", ticket);
                 _site.Sql("DELETE FROM htbltickettypes WHERE tickettypeid = @p0; DELETE FROM tsysCredentials WHERE CredID = @p1", type, credential);
+            }
+        }
+
+        [Fact]
+        public void TheReportOptionsDialogsAddADashboardPageAndAReportThatThePageDetailsList()
+        {
+            // 061's dashboard configuration on configuration/Reports/ (its menu's "Report options"): the add-page dialog
+            // posts back the name and image with their checksum as the dialog's script makes it ("Test" + "x.png").
+            string actions = "/configuration/Reports/Dashboardactions.aspx?action=";
+            Assert.Contains("\"Error\":false", _site.Fetch(actions + "addpage", "__VIEWSTATE=&pagename=Test&pageimage=x.png&chksm=5606741007"));
+            int page = Convert.ToInt32(_site.Sql("SELECT MAX(PageID) FROM tsyspages WHERE Pagename = 'Test'"));
+            try
+            {
+                Assert.Contains("<td class=\"pagename\">Test</td>", _site.Fetch("/configuration/Reports/"));
+                string title = (string)_site.Sql("SELECT Reporttitle FROM tsysreports WHERE Reportquery = 'web40repallservers'");
+                Assert.Contains(title, _site.Fetch(actions + "addreport&id=" + page, "__VIEWSTATE=&to=prio2_" + page + "&selected=%5B%22web40repallservers%22%5D"));
+                // The page's details list the report under its stored row id, which its remove and order actions post.
+                int report = Convert.ToInt32(_site.Sql("SELECT homepageID FROM tsysreportpages WHERE PageID = @p0", page));
+                string details = _site.Fetch(actions + "showdashboarddetails&id=" + page);
+                Assert.Contains("<tr id=\"" + report + "\">", details);
+                Assert.Contains("<td>" + title + "</td>", details);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysreportpages WHERE PageID = @p0; DELETE FROM tsyspages WHERE PageID = @p0", page);
             }
         }
     }
