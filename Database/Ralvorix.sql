@@ -8981,11 +8981,11 @@ GO
 
 CREATE TABLE [dbo].[htblknowledgebase] (
     [added] datetime2 NULL,
-    [altered] nvarchar(max) NULL,
-    [alteredby] nvarchar(max) NULL,
+    [altered] datetime2 NULL,
+    [alteredby] int NULL,
     [attachementid] int NULL,
     [categoryid] int NULL,
-    [createdby] nvarchar(max) NULL,
+    [createdby] int NULL,
     [kbid] int NOT NULL IDENTITY,
     [message] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
@@ -9009,7 +9009,7 @@ CREATE TABLE [dbo].[htblknowledgebasecategories] (
     [color] nvarchar(max) NULL,
     [name] nvarchar(max) NULL,
     [sortorder] int NULL,
-    [useraccess] nvarchar(max) NULL
+    [useraccess] bit NULL
 );
 GO
 
@@ -9235,7 +9235,14 @@ CREATE TABLE [dbo].[htblsetup] (
     [shortcuts] bit NULL,
     [autoticketlink] bit NULL,
     [defaultsourceid] int NULL,
-    [showpriority] bit NULL
+    [showpriority] bit NULL,
+    [maxkbarticles] int NOT NULL DEFAULT 10,
+    [showkbembeddedimages] bit NOT NULL DEFAULT 0
+);
+GO
+-- The helpdesk's look and feel (configuration/HelpdeskLook; Application["hdlook"].Rows[0]: customheader).
+CREATE TABLE [dbo].[htbllook] (
+    [customheader] bit NOT NULL DEFAULT 0
 );
 GO
 
@@ -15274,7 +15281,7 @@ CREATE TABLE [dbo].[tsysreportpages] (
     [id] int NULL,
     [PageID] int NULL,
     [Priority] int NULL,
-    [Showcolor] nvarchar(max) NULL,
+    [Showcolor] bit NULL,
     [Sortorder] int NULL
 );
 GO
@@ -15305,7 +15312,8 @@ CREATE TABLE [dbo].[tsysreports] (
     [Month] int NULL,
     [Hour] int NULL,
     [Error] bit NULL,
-    [LastErrorMessage] nvarchar(max) NULL
+    [LastErrorMessage] nvarchar(max) NULL,
+    [Sendmail] bit NULL
 );
 GO
 
@@ -15398,6 +15406,13 @@ CREATE TABLE [dbo].[tsysSccmScanningTargetCredential] (
     [Priority] nvarchar(max) NULL,
     [ScanningTargetCredentialId] int NULL,
     [ScanningTargetId] int NULL
+);
+GO
+
+-- The e-mail alerts page's report schedules (LS.CF.EmailAlerts.Load joins them to tsysSchedule).
+CREATE TABLE [dbo].[tsysAlertSchedule] (
+    [AlertId] int NULL,
+    [ScheduleId] int NULL
 );
 GO
 
@@ -16025,10 +16040,11 @@ GO
 -- service reads a NULL one as 0; its number is told nowhere); the action tools' share (Actionpath, which the user and asset
 -- pages append the tools' names to) on this machine; Id '1' (the service's configuration cache keys its row by Id); the
 -- installation's id AssetState a new GUID (the installer's, which the service parses as a GUID).
+-- Config 'LSW': the row the report options' actions select (WHERE Config='LSW').
 INSERT INTO tsysConfig (adminlogin, WebsiteAccess, showrolechanges, showrolechange, LanguageUpdate, Firstrun, HideCloudTab, UpdateCheck,
     LastUpdateCheck, assetdashboard, DefaultLanguage, AssetState, UseFileEncryption, IsExtendedDisplayScanningEnabled, ForceHttps, Showbanner,
     DoNotShrinkLogFiles, InstallationMode, MassEditInfo, RenameWorkgroupCredential, WOLPort, Reportrefresh, AlertReportRefresh, ConfigurationId, Schemaversion, Config, Actionpath, Id)
-VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, CONVERT(nvarchar(64), NEWID()), 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0, 'Config', N'\\localhost\ralvorix$\actions\', N'1');
+VALUES (0, N'', 0, 0, 0, 0, 0, 0, GETDATE(), 0, 1, CONVERT(nvarchar(64), NEWID()), 0, 0, 0, 0, 0, 0, 0, 0, 9, 0, 0, CONVERT(nvarchar(64), NEWID()), 0, 'LSW', N'\\localhost\ralvorix$\actions\', N'1');
 GO
 -- The privacy configuration the metrics and notifications jobs read first (PrivacyManager: its one row; the table's
 -- hidden names stay the mapping's placeholders): no consent to metrics, the console on IIS (WebServer 1), no server yet
@@ -16056,6 +16072,9 @@ GO
 -- The helpdesk e-mail settings row (the notes' mail filter reads its emailprefix, the setup updates its host name):
 -- no prefix, host name or footer set.
 INSERT INTO htblemailsetup (emailprefix, interfacelinkhostname, footer) VALUES (N'', N'', N'');
+GO
+-- The helpdesk's look row (Application["hdlook"]): the default header.
+INSERT INTO htbllook (customheader) VALUES (0);
 GO
 -- The site's user (SITE_USER, RALVORIX\admin) and a role holding every permission of LS.Enums.Permission.
 INSERT INTO htblusers (username, userdomain, name, language, firstdayofweek, calendarview, NoMailAsUser)
@@ -16167,6 +16186,44 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
  N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = @devicetype ORDER BY tblAssets.AssetName'),
 (N'Web50getdomain', N'Web50getdomain',
  N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Domain = @domain ORDER BY tblAssets.AssetName');
+GO
+-- The asset's hover card (hoverasset.aspx?comp=<AssetID>, LS.WS.HoverAsset): the columns the card reads, from the tables
+-- that hold them (the XenServer host and pool of a guest, its ESXi host and that host's vCenter, its AWS dedicated host,
+-- the IP location, the user's display name, the Azure VM, Intune device and Exchange server rows). The Windows 10 OS list
+-- order (Sortorder) and its build and release (Build, Version) are stored in no table here, so they stay NULL.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50hover', N'web50hover',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName AS Assetname, tblAssets.Assettype, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16 AS AssettypeIcon16, tsysAssetTypes.AssetTypeIcon48 AS AssettypeIcon48,
+ tblAssetCustom.State AS state, tblState.Statename, tblAssets.FQDN AS fqdn, tblAssets.IPAddress AS [IP Address], tblAssets.Mac AS mac, tblAssets.Domain, tblAssets.Description, tblAssets.SP,
+ tblAssets.Username, tblAssets.Userdomain, tblAssets.Firstseen AS [first seen], tblAssets.Lastseen AS lastseen, tblAssets.Lasttried, tblAssets.HostTypeId, tblAssetCustom.Manufacturer, tblAssetCustom.Model,
+ (SELECT TOP 1 tblOperatingSystem.Caption FROM tblOperatingSystem WHERE tblOperatingSystem.AssetId = tblAssets.AssetID) AS OS,
+ (SELECT TOP 1 tblComputersystem.SystemType FROM tblComputersystem WHERE tblComputersystem.AssetID = tblAssets.AssetID) AS systemtype,
+ tsysOS.OSname AS OSName, CAST(NULL AS int) AS Sortorder, CAST(NULL AS nvarchar(50)) AS Build, CAST(NULL AS nvarchar(50)) AS Version,
+ (SELECT TOP 1 tblMacOSInfo.SystemVersion FROM tblMacOSInfo WHERE tblMacOSInfo.AssetID = tblAssets.AssetID) AS SystemVersion,
+ (SELECT TOP 1 Lsx_Linux.OsRelease FROM Lsx_Linux WHERE Lsx_Linux.AssetId = tblAssets.AssetID) AS OSRelease,
+ XenHost.Name AS HostName, XenHost.AssetID AS HostAssetID, tblCitrixPool.Name AS PoolName, tblCitrixPool.AssetID AS PoolAssetID,
+ (SELECT TOP 1 tblAWSHost.HostId FROM tblAWSInstance INNER JOIN tblAWSHost ON tblAWSHost.AwsHostId = tblAWSInstance.AWSHostId WHERE tblAWSInstance.AssetId = tblAssets.AssetID) AS HostId,
+ EsxiHost.HostName AS esxihostname, EsxiHost.AssetID AS esxihostassetid, Vcenter.AssetName AS vcentername, Vcenter.AssetID AS vcenterassetid,
+ (SELECT TOP 1 tsysIPLocations.IPLocation FROM tsysIPLocations WHERE tblAssets.IPNumeric BETWEEN tsysIPLocations.StartIP AND tsysIPLocations.EndIP) AS iplocation,
+ (SELECT TOP 1 tblADusers.Displayname FROM tblADusers WHERE tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain) AS Displayname,
+ (SELECT TOP 1 tblAzureVirtualMachine.Id FROM tblAzureVirtualMachine WHERE tblAzureVirtualMachine.AssetId = tblAssets.AssetID) AS AzureVmId,
+ (SELECT TOP 1 tblIntuneDevice.Id FROM tblIntuneDevice WHERE tblIntuneDevice.AssetId = tblAssets.AssetID) AS IntuneDeviceId,
+ CASE WHEN EXISTS (SELECT 1 FROM tblExchangeServer WHERE tblExchangeServer.AssetId = tblAssets.AssetID) THEN 1 ELSE 0 END AS exchangedata
+ FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
+ LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+ LEFT OUTER JOIN tblState ON tblState.State = tblAssetCustom.State
+ LEFT OUTER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
+ LEFT OUTER JOIN tblCitrixGuest ON tblCitrixGuest.AssetID = tblAssets.AssetID
+ LEFT OUTER JOIN tblCitrixHost XenHost ON XenHost.HostId = tblCitrixGuest.HostId
+ LEFT OUTER JOIN tblCitrixHost OwnXenHost ON OwnXenHost.AssetID = tblAssets.AssetID
+ LEFT OUTER JOIN tblCitrixPool ON tblCitrixPool.PoolId = COALESCE(XenHost.PoolId, OwnXenHost.PoolId)
+ LEFT OUTER JOIN tblVmwareGuest ON tblVmwareGuest.AssetID = tblAssets.AssetID
+ LEFT OUTER JOIN tblVmwareInfo EsxiHost ON EsxiHost.VmwareID = tblVmwareGuest.HostID
+ LEFT OUTER JOIN tblVmwareInfo OwnEsxiHost ON OwnEsxiHost.AssetID = tblAssets.AssetID
+ LEFT OUTER JOIN tblVmwareDatacenters ON tblVmwareDatacenters.DatacenterID = COALESCE(EsxiHost.DatacenterID, OwnEsxiHost.DatacenterID)
+ LEFT OUTER JOIN tblVmwareVcenters ON tblVmwareVcenters.VcenterID = tblVmwareDatacenters.VcenterID
+ LEFT OUTER JOIN tblAssets Vcenter ON Vcenter.AssetID = tblVmwareVcenters.AssetID
+ WHERE tblAssets.AssetID = @assetid');
 GO
 -- Asset types: LS.Enums.AssetType (the console's names), and the service's AssetTypes.Device (214).
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES

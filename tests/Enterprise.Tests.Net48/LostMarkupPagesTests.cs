@@ -7,7 +7,8 @@ namespace Enterprise.Tests
     /// Pages whose code-behind was built but whose markup was lost, laid out from 104_ASP/src (markup.txt): the helpdesk
     /// ticket's notes (010's helpdesk_TicketNotes on LS.WS.TicketNotes.Load) and the credentials page's edit dialog
     /// (028's credentialsactions code-behind on LS.CF.Credentialsactions), and the report options' dialogs (061's
-    /// Dashboardactions on LS.CF.Dashboardactions), against the SQL Server stand-in.
+    /// Dashboardactions on LS.CF.Dashboardactions), and the asset hover card's named query web50hover, against the SQL
+    /// Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class LostMarkupPagesTests
@@ -79,6 +80,29 @@ namespace Enterprise.Tests
             finally
             {
                 _site.Sql("DELETE FROM tsysreportpages WHERE PageID = @p0; DELETE FROM tsyspages WHERE PageID = @p0", page);
+            }
+        }
+
+        [Fact]
+        public void TheAssetHoverCardShowsTheAssetFromTheWeb50hoverQuery()
+        {
+            // hoverasset.aspx runs the named query web50hover (tsysDBObjects) for ?comp=<AssetID>.
+            string name = "HOVER-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype, Domain, IPAddress, Username, Userdomain, Firstseen, Lastseen) " +
+                "VALUES (@p0, @p0, -1, 'LAB', '10.1.2.3', 'jdoe', 'LAB', GETDATE(), GETDATE()); SELECT SCOPE_IDENTITY()", name));
+            try
+            {
+                _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmidecodeError, Manufacturer) VALUES (@p0, 1, GETDATE(), 0, 'Acme')", id);
+                _site.Sql("INSERT INTO tblADusers (Username, Userdomain, Displayname) VALUES ('jdoe', 'LAB', @p0)", "Jane " + name);
+                string card = _site.Fetch("/hoverasset.aspx?comp=" + id);
+                Assert.Contains(name.ToLowerInvariant(), card.ToLowerInvariant());
+                Assert.Contains("10.1.2.3 - LAB", card);
+                Assert.Contains("@manufacturer=Acme\">Acme</a>", card);
+                Assert.Contains("Jane " + name, card);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tblADusers WHERE Displayname = @p1; DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id, "Jane " + name);
             }
         }
     }

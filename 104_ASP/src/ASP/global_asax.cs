@@ -41,6 +41,9 @@ namespace ASP
                 if (item.ToString().EndsWith("_lock")) CacheController.SetCacheItem(item, new object());
             foreach (string name in new[] { "userpictures", "hduserpictures", "metropictures", "ticketmozaiek", "ticketSLAfinals", "ticketAssets", "ticketNotes", "ticketCCusers", "ClearIndexRecord" })
                 Application["lock_" + name] = new object();
+            // The thumbnails' picture caches (ThumbImage, Thumbnail.aspx), by user or asset and size.
+            foreach (string name in new[] { "userpictures", "hduserpictures", "metropictures", "assetpictures" })
+                Application[name] = new System.Collections.Hashtable();
             // The helpdesk: the signed-in users as the agents online (runningSessions), and the per-ticket caches its
             // grid and pages fill on demand.
             Application["runningSessions"] = CacheController.GetFromCache(CacheItem.WebUsers);
@@ -56,6 +59,7 @@ namespace ASP
             {
                 Application["CredentialEncryption"] = new CredentialEncryption();
                 Application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblsetup");
+                Application["hdlook"] = DB.ExecuteDataset("SELECT * FROM htbllook");
                 Application["showrolechange"] = (bool)DB.ExecuteScalar("SELECT showrolechanges FROM tsysconfig");
                 // The count of default-language changes, which the main master passes to ralvorix.js.aspx (TranslationController raises it).
                 Application["LanguageUpdate"] = Utils.FixDbNull<int>(DB.ExecuteDataset("SELECT LanguageUpdate FROM TsysConfig").Rows[0][0]);

@@ -68,7 +68,7 @@
             <td><%= report["PageID"] %></td>
             <td><%= report["Priority"] %></td>
             <td><%: report["Reporttitle"] %></td>
-            <td><input type="checkbox" class="showcolor" <%= "1".Equals(report["Showcolor"].ToString()) || "True".Equals(report["Showcolor"].ToString(), StringComparison.OrdinalIgnoreCase) ? "checked=\"checked\"" : "" %> /></td>
+            <td><input type="checkbox" class="showcolor" <%= report["Showcolor"] is bool && (bool)report["Showcolor"] ? "checked=\"checked\"" : "" %> /></td>
             <td><a href="#" class="removereport">Remove</a></td>
         </tr>
     <% } %>

@@ -1,0 +1,44 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// Pages whose code-behind and markup were lost, written over their surviving LS dispatchers (104_ASP/src): the
+    /// scanning targets page of a scanning server (Scanning/ScanningMethods/Default.aspx on LS.CF.ScanningMethods.Load
+    /// and LoadExclusions), against the SQL Server stand-in.
+    /// </summary>
+    [Collection(ConsoleSite.Collection)]
+    public class ScanServerPagesTests
+    {
+        private readonly ConsoleSite _site;
+
+        public ScanServerPagesTests(ConsoleSite site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void TheScanningTargetsPageShowsTheChosenServersFiltersAndExclusions()
+        {
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string server = Convert.ToString(_site.Sql("SELECT TOP 1 Servername FROM tsysASServers ORDER BY Servername"));
+            try
+            {
+                _site.Sql("INSERT INTO tsysASOU (Servername, OU, AsOUPath) VALUES (@p0, @p1, @p2)", server, "OU " + mark, "OU=" + mark + ",DC=example");
+                _site.Sql("INSERT INTO tsysIPExclude (Servername, IPaddress, Comment) VALUES (@p0, '10.1.2.3', @p1)", server, "Mine " + mark);
+                _site.Sql("INSERT INTO tsysIPExclude (Servername, IPaddress, Comment) VALUES (@p0, '10.1.2.4', @p1)", "other" + mark, "Other " + mark);
+
+                string page = _site.Fetch("/Scanning/ScanningMethods/Default.aspx?server=" + Uri.EscapeDataString(server));
+                Assert.Contains("<span id=\"scanserver\">" + server + "</span>", page);
+                Assert.Contains("<td>OU " + mark + "</td><td>OU=" + mark + ",DC=example</td>", page);
+                Assert.Contains("<td>10.1.2.3</td><td>Mine " + mark + "</td>", page);
+                Assert.DoesNotContain("Other " + mark, page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASOU WHERE OU = @p0; DELETE FROM tsysIPExclude WHERE Comment LIKE @p1", "OU " + mark, "% " + mark);
+            }
+        }
+    }
+}
