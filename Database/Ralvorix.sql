@@ -16225,6 +16225,34 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
  LEFT OUTER JOIN tblAssets Vcenter ON Vcenter.AssetID = tblVmwareVcenters.AssetID
  WHERE tblAssets.AssetID = @assetid');
 GO
+-- The asset detail pages' named queries: hardware.aspx (Web50hw<subdet> with no subdet: the computer system row; the
+-- shares and their permissions, whose trustee and rights tblSharePermissions does not hold, so they stay NULL), hardwarelinux.aspx
+-- (Web50hwlinux with no subdet: the Linux system of Lsx_Linux; a XenServer host's extra info of the service's
+-- Live.CITRIX_HEXTRAINFO), both pages' scan time header (the service's LastScans with its wait time; Enabled is false for
+-- the disabled wait time -1), softcomp.aspx (the Windows software of the service's Software table, whose Type is stored
+-- nowhere and stays NULL; the features; the licence keys) and the scan status widget's queue (tsysscanqueue).
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'Web50hw', N'Web50hw',
+ N'SELECT tblComputersystem.Manufacturer, tblComputersystem.Model, tblComputersystem.SystemType, tblComputersystem.Domainrole FROM tblComputersystem WHERE tblComputersystem.AssetID = @AssetID'),
+(N'Web50hwshares', N'Web50hwshares',
+ N'SELECT tblShares.Caption, tblShares.Name, tblShares.Path, tblShares.Type, tblShares.LastChanged FROM tblShares WHERE tblShares.AssetID = @AssetID ORDER BY tblShares.Name'),
+(N'Web50hwSharePermissions', N'Web50hwSharePermissions',
+ N'SELECT tblShares.Caption, tblShares.Name, tblShares.Path, CAST(NULL AS nvarchar(300)) AS Trustee, CAST(NULL AS bit) AS [Read], CAST(NULL AS bit) AS [Write], CAST(NULL AS bit) AS [Full access], CAST(NULL AS bit) AS [Deny] FROM tblSharePermissions INNER JOIN tblShares ON tblShares.ShareID = tblSharePermissions.ShareID WHERE tblShares.AssetID = @AssetID'),
+(N'Web50hwlinux', N'Web50hwlinux',
+ N'SELECT Lsx_Linux.Manufacturer, Lsx_Linux.Lsx_Model AS Model, Lsx_Linux.Version, Lsx_Linux.Serial, Lsx_Linux.Uuid, Lsx_Linux.SystemSku, Lsx_Linux.WakeupTime, Lsx_Linux.BootStatus, Lsx_Linux.NetworkNodeHostname AS Hostname, Lsx_Linux.OperatingSystem, Lsx_Linux.OsRelease, Lsx_Linux.KernelName, Lsx_Linux.KernelRelease, Lsx_Linux.KernelVersion, Lsx_Linux.MachineHardwareName, Lsx_Linux.ProcessorType, Lsx_Linux.HardwarePlatform, Lsx_Linux.LastChanged FROM Lsx_Linux WHERE Lsx_Linux.AssetId = @AssetID'),
+(N'Web50configcitrixhostExtraInfo', N'Web50configcitrixhostExtraInfo',
+ N'SELECT Live.CITRIX_HEXTRAINFO.[Key], Live.CITRIX_HEXTRAINFO.[Value] FROM Live.CITRIX_HEXTRAINFO WHERE Live.CITRIX_HEXTRAINFO.HostId = @hostId AND Live.CITRIX_HEXTRAINFO.InfoTypeId = @infoTypeId ORDER BY Live.CITRIX_HEXTRAINFO.[Key]'),
+(N'web50getScantime', N'web50getScantime',
+ N'SELECT LastScans.Lasttime, LastScans.Scantime, TsysWaittime.Waitdays, CAST(CASE WHEN TsysWaittime.Waitdays = -1 THEN 0 ELSE 1 END AS bit) AS Enabled FROM LastScans INNER JOIN TsysWaittime ON TsysWaittime.CFGCode = LastScans.CFGcode WHERE LastScans.AssetID = @comp AND TsysWaittime.CFGname = @CFGNAME'),
+(N'web50softwarescreen', N'web50softwarescreen',
+ N'SELECT u.SoftwareName AS Software, s.SoftwareVersion AS Version, CAST(NULL AS nvarchar(50)) AS Type, u.SoftwarePublisher AS Publisher, s.InstallDate AS [install date], u.Approved AS approved, s.MSI AS msi, s.MsStore, s.CurrentUser FROM Software s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId WHERE s.AssetId = @assetid ORDER BY u.SoftwareName, s.SoftwareVersion'),
+(N'web50hwfeatures', N'web50hwfeatures',
+ N'SELECT tblFeature.FeatureName AS featureName, tblFeature.FeatureCaption AS featureCaption FROM tblFeature WHERE tblFeature.AssetId = @assetid ORDER BY tblFeature.FeatureCaption'),
+(N'web50hwSerials', N'web50hwSerials',
+ N'SELECT tblSerialnumber.Product, tblSerialnumber.ProductIdentity AS ProductID, tblSerialnumber.ProductKey AS Productkey, tblSerialnumber.LastChanged AS lastchanged FROM tblSerialnumber WHERE tblSerialnumber.AssetID = @comp ORDER BY tblSerialnumber.Product'),
+(N'web50GetScanQueue', N'web50GetScanQueue',
+ N'SELECT tsysscanqueue.Scantarget, tsysscanqueue.Type, tsysscanqueue.Servername FROM tsysscanqueue ORDER BY tsysscanqueue.Servername, tsysscanqueue.Scantarget');
+GO
 -- Asset types: LS.Enums.AssetType (the console's names), and the service's AssetTypes.Device (214).
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES
 (-1, N'Windows', N'', N'', N''),

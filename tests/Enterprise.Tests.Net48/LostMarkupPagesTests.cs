@@ -105,5 +105,27 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM tblADusers WHERE Displayname = @p1; DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id, "Jane " + name);
             }
         }
+
+        [Fact]
+        public void TheHardwarePageShowsTheComputerSystemAndScanTimeFromItsNamedQueries()
+        {
+            // hardware.aspx runs Web50hw<subdet> (no subdet: the computer system) and web50getScantime (?cfgname=).
+            string name = "HW-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype) VALUES (@p0, @p0, -1); SELECT SCOPE_IDENTITY()", name));
+            try
+            {
+                _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmidecodeError) VALUES (@p0, 1, GETDATE(), 0)", id);
+                _site.Sql("INSERT INTO tblComputersystem (AssetID, SystemType, Manufacturer, Model) VALUES (@p0, 'x64-based PC', @p1, 'M1')", id, "Maker " + name);
+                _site.Sql("INSERT INTO TsysWaittime (CFGCode, CFGname, Waitdays) VALUES (@p0, @p1, 3); INSERT INTO LastScans (AssetID, CFGcode, Lasttime, Scantime) VALUES (@p0, @p0, GETDATE(), 4)", id, name);
+                string page = _site.Fetch("/hardware.aspx?AssetID=" + id + "&maindet=hardware&subdet=&cfgname=" + name);
+                Assert.Contains("Maker " + name, page);
+                Assert.Contains("waittime is 3 days.", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM LastScans WHERE AssetID = @p0; DELETE FROM TsysWaittime WHERE CFGname = @p1; DELETE FROM tblComputersystem WHERE AssetID = @p0; " +
+                    "DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id, name);
+            }
+        }
     }
 }
