@@ -10893,7 +10893,9 @@ GO
 
 CREATE TABLE [dbo].[tblCitrixHostExtraInfoTypes] (
     [ExtraInfoTypeIcon16] nvarchar(max) NULL,
-    [InfoTypeId] int NULL
+    [InfoTypeId] int NULL,
+    [Name] nvarchar(100) NULL,
+    [IsDictionary] bit NULL
 );
 GO
 
@@ -16160,7 +16162,7 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'web50HyperVguests', N'web50HyperVguests',
  N'SELECT tblHyperVGuest.* FROM tblHyperVGuest WHERE tblHyperVGuest.AssetID = @assetid'),
 (N'web50hwlinuxDiskpartition', N'web50hwlinuxDiskpartition',
- N'SELECT tblLinuxHardDisks.* FROM tblLinuxHardDisks WHERE tblLinuxHardDisks.AssetId = @AssetID'),
+ N'SELECT d.Filesystem, d.Type, d.Size, d.Used, d.Available, d.Percentage, d.MountedOn, d.LastChanged FROM tbl_Linux_HardDisk d WHERE d.AssetId = @AssetID ORDER BY d.MountedOn'),
 (N'web50scantime', N'web50scantime',
  N'SELECT tsysWaitTime.CFGname, tsysWaitTime.Waitdays, tsysLastscan.Lasttime FROM tsysLastscan INNER JOIN tsysWaitTime ON tsysWaitTime.CFGCode = tsysLastscan.CFGcode WHERE tsysLastscan.AssetID = @assetid ORDER BY tsysWaitTime.CFGname');
 GO
@@ -16225,6 +16227,78 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
  LEFT OUTER JOIN tblAssets Vcenter ON Vcenter.AssetID = tblVmwareVcenters.AssetID
  WHERE tblAssets.AssetID = @assetid');
 GO
+-- hardwarelinux.aspx's tabs (Web50hwlinux<subdet>, by @AssetID; the XenServer host's tabs by @hostId): the rows the
+-- service's Linux and XenServer scans save, in the tables its DL mappings name (the Bios, Baseboard, Sound, PCI card and
+-- optical drive tables keep the names the mappings give them, hidden strings included), without internal keys.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'Web50hwlinuxSystem', N'Web50hwlinuxSystem',
+ N'SELECT Lsx_Linux.Manufacturer, Lsx_Linux.Lsx_Model AS Model, Lsx_Linux.Version, Lsx_Linux.Serial, Lsx_Linux.Uuid, Lsx_Linux.SystemSku, Lsx_Linux.WakeupTime, Lsx_Linux.BootStatus, Lsx_Linux.NetworkNodeHostname AS Hostname, Lsx_Linux.OperatingSystem, Lsx_Linux.OsRelease, Lsx_Linux.KernelName, Lsx_Linux.KernelRelease, Lsx_Linux.KernelVersion, Lsx_Linux.MachineHardwareName, Lsx_Linux.ProcessorType, Lsx_Linux.HardwarePlatform, Lsx_Linux.LastChanged FROM Lsx_Linux WHERE Lsx_Linux.AssetId = @AssetID'),
+(N'Web50hwlinuxProcessor', N'Web50hwlinuxProcessor',
+ N'SELECT p.Socket, p.Type, p.Family, p.Manufacturer, p.ID, p.Version, p.Voltage, p.ExternalClock, p.MaxSpeed, p.CurrentSpeed, p.Status, p.SerialNumber, p.LastChanged FROM InstalledSoftware.C_LinuxProcessor p WHERE p.AssetId = @AssetID ORDER BY p.Socket'),
+(N'Web50hwlinuxPhysicalProcessor', N'Web50hwlinuxPhysicalProcessor',
+ N'SELECT p.ModelName, p.ModelType, p.Manufacturer, p.Family, p.Stepping, p.Architecture, p.OpModes, p.Sockets, p.NumberOfPhysicalCores, p.ThreadsPerPhysicalCore, p.NumberOfLogicalCores, p.CurrentClockSpeed, p.MinimumClockSpeed, p.MaximumClockSpeed, p.BogoMips, p.L1dCacheSize, p.L1iCacheSize, p.L2CacheSize, p.L3CacheSize, p.ByteOrder, p.AddressSizes, p.Virtualization, p.HypervisorVendor, p.LastChanged FROM linux_physical_processors p WHERE p.AssetId = @AssetID'),
+(N'Web50hwlinuxMemorydevices', N'Web50hwlinuxMemorydevices',
+ N'SELECT d.Locator, d.BankLocator, d.DeviceName, d.Size, d.Type, d.TypeDetail, d.Speed, d.FormFactor, d.TotalWidth, d.DataWidth, d.[Set], d.Manufacturer, d.SerialNumber, d.LastChanged FROM LinuxMemoryDevice d WHERE d.AssetId = @AssetID ORDER BY d.Locator'),
+(N'Web50hwlinuxMemorycontroller', N'Web50hwlinuxMemorycontroller',
+ N'SELECT c.NumberOfSlots, c.MaxMemoryModuleSize, c.MaxTotalMemorySize, c.SupportedSpeeds, c.SupportedMemTypes, c.MemoryModuleVoltage, c.SupportedInterleave, c.CurrentInterleave, c.LastChanged FROM LinuxMemoryController c WHERE c.AssetId = @AssetID'),
+(N'Web50hwlinuxMemorymodules', N'Web50hwlinuxMemorymodules',
+ N'SELECT m.Locator, m.Socket, m.BankConnections, m.Type, m.CurrentSpeed, m.InstalledSize, m.EnabledSize, m.ErrorStatus, m.Datelog AS LastChanged FROM tbl_AssetLinuxMemoryModule m WHERE m.AssetId = @AssetID ORDER BY m.Socket'),
+(N'Web50hwlinuxBios', N'Web50hwlinuxBios',
+ N'SELECT b.Vendor, b.Version, b.ReleaseDate, b.Address, b.RuntimeSize, b.RomSize, b.LastChanged FROM [[string -2003549132]]].[[string -2003456332]]] b WHERE b.AssetId = @AssetID'),
+(N'Web50hwlinuxBaseboard', N'Web50hwlinuxBaseboard',
+ N'SELECT b.Manufacturer, b.ProductName, b.Version, b.SerialNumber, b.LocationInChassis, b.Type, b.LastChanged FROM [[string -2003549132]]].[[string -2003456086]]] b WHERE b.AssetId = @AssetID'),
+(N'Web50hwlinuxSound', N'Web50hwlinuxSound',
+ N'SELECT s.[[string -2003454981]]], s.[[string -2003523271]]], s.Type, s.DeviceId, s.SubsystemName, s.SubsystemManufacturer, s.Parent, s.Handle, s.LastChanged FROM [[string -2003549132]]].[[string -2003455039]]] s WHERE s.AssetId = @AssetID'),
+(N'Web50hwlinuxpcicards', N'Web50hwlinuxpcicards',
+ N'SELECT c.Name, c.Manufacturer, c.Type, c.DeviceId, c.SubsystemName, c.SubsystemManufacturer, c.LastChanged FROM [[nameAssetSchema]]].[[nameLSADvTablePrefix]][nameTblAssetsLnxPciCards]]] c WHERE c.AssetId = @AssetID ORDER BY c.Name'),
+(N'Web50hwlinuxEnclosure', N'Web50hwlinuxEnclosure',
+ N'SELECT e.Manufacturer, e.ChassisTypes, e.Version, e.Serial, e.SmBiosAssetTag, e.LockPresent, e.SecurityStatus, e.LastChanged FROM linuxEnclosure_lsdata e WHERE e.AssetId = @AssetID'),
+(N'Web50hwlinuxVideo', N'Web50hwlinuxVideo',
+ N'SELECT g.Name, g.Manufacturer, g.Type, g.DeviceId, g.SubsystemName, g.SubsystemManufacturer, g.PciSlot, g.LastChanged FROM LinuxGraphicsCard g WHERE g.AssetId = @AssetID'),
+(N'Web50hwlinuxNetwork', N'Web50hwlinuxNetwork',
+ N'SELECT n.Name, n.Mac, n.IP4, n.IP6, n.Netmask, n.Broadcast, n.Gateway, n.Scope, n.LinkEncap, n.Mtu, n.QDisc, n.Master, n.[Group], n.State, n.LastChanged FROM tLnLinuxNetworkDetection n WHERE n.AssetId = @AssetID ORDER BY n.Name'),
+(N'Web50hwlinuxPhysicalHardDisks', N'Web50hwlinuxPhysicalHardDisks',
+ N'SELECT d.Name, d.Model, d.Vendor, d.Serial, d.Rev, d.Size, d.State, d.Hctl, d.MajMin, d.Hotplug, d.LastChanged FROM tblLinuxHardDisks d WHERE d.AssetId = @AssetID ORDER BY d.Name'),
+(N'Web50hwlinuxVolumes', N'Web50hwlinuxVolumes',
+ N'SELECT v.Label, v.Path, v.MountPoint, v.Type, v.Size, v.Mounted, v.LastChanged FROM [PUBLIC].LinuxVolumes v WHERE v.AssetId = @AssetID ORDER BY v.Path'),
+(N'Web50hwlinuxVolumeGroups', N'Web50hwlinuxVolumeGroups',
+ N'SELECT g.Name, g.Uuid, g.Size, g.Free, g.Access, g.Status, g.Format, g.LastChanged FROM [PUBLIC].LinuxVolumeGroups g WHERE g.AssetId = @AssetID ORDER BY g.Name'),
+(N'Web50hwlinuxLogicalVolumes', N'Web50hwlinuxLogicalVolumes',
+ N'SELECT l.Name, g.Name AS VolumeGroup, l.Uuid, l.DeviceMapperPath, l.BlockDevice, l.Size, l.CreationTime, l.LastChanged FROM tbl_Linux_LogicalVolume l INNER JOIN [PUBLIC].LinuxVolumeGroups g ON g.VolumeGroup_ID = l.VolumeGroupId WHERE g.AssetId = @AssetID ORDER BY g.Name, l.Name'),
+(N'Web50hwlinuxPhysicalVolumes', N'Web50hwlinuxPhysicalVolumes',
+ N'SELECT p.Name, g.Name AS VolumeGroup, p.Uuid, p.Size, p.Used, p.Free, p.InUse, p.LastChanged FROM tblAssetLinPhysicalVolume p INNER JOIN [PUBLIC].LinuxVolumeGroups g ON g.VolumeGroup_ID = p.VolumeGroupId WHERE g.AssetId = @AssetID ORDER BY g.Name, p.Name'),
+(N'Web50hwlinuxCdrom', N'Web50hwlinuxCdrom',
+ N'SELECT o.Vendor, o.Product, o.Path, o.Mount, o.Bus, o.BusType, o.LastChanged FROM [[nameAssetSchema]]].[[nameLSADvTablePrefix]][nameTblAssetsLnxOpticalDrives]]] o WHERE o.AssetId = @AssetID'),
+(N'Web50hwlinuxLinuxUsers', N'Web50hwlinuxLinuxUsers',
+ N'SELECT u.UserName, u.UserId, u.GroupId, u.Type, u.Comment, u.HomeDirectory, u.LoginShell, u.LastChanged FROM [[IDCNames.AssetsSchema]]].[[IDCNames.LinuxUsersTable]]] u WHERE u.AssetId = @AssetID ORDER BY u.UserName'),
+(N'Web50hwlinuxLinuxGroups', N'Web50hwlinuxLinuxGroups',
+ N'SELECT g.Name, g.GroupId, g.Type, g.UserNames, g.LastChanged FROM LinuxGroup g WHERE g.AssetId = @AssetID ORDER BY g.Name'),
+(N'Web50hwlinuxLinuxUsersInGroups', N'Web50hwlinuxLinuxUsersInGroups',
+ N'SELECT u.UserName, g.Name AS GroupName, g.Type FROM LinuxUserGroupMemberships m INNER JOIN [[IDCNames.AssetsSchema]]].[[IDCNames.LinuxUsersTable]]] u ON u.Id = m.MemberUserId INNER JOIN LinuxGroup g ON g.Id = m.MemberGroupId WHERE m.AssetId = @AssetID ORDER BY u.UserName, g.Name'),
+(N'Web50hwlinuxLinuxUserLogons', N'Web50hwlinuxLinuxUserLogons',
+ N'SELECT COALESCE(l.UserName, u.UserName) AS UserName, l.Port, l.IpAddress, l.LogonTime, l.LastChanged AS ScanTime FROM LinuxUserLogons l INNER JOIN [[IDCNames.AssetsSchema]]].[[IDCNames.LinuxUsersTable]]] u ON u.Id = l.Id WHERE u.AssetId = @AssetID ORDER BY l.LogonTime DESC'),
+(N'Web50hwlinuxFileInfo', N'Web50hwlinuxFileInfo',
+ N'SELECT f.FilePath, f.Type, f.Owner, f.Size, f.Found, f.LastModified, f.LastAccessed, f.LastChanged FROM linuxFileInfo_lsdata f WHERE f.AssetId = @AssetID ORDER BY f.FilePath'),
+(N'Web50hwlinuxHost', N'Web50hwlinuxHost',
+ N'SELECT h.Name, h.Hostname, h.Description, h.Address, h.IsMaster, h.Enabled, h.Live, h.Edition, h.PowerOnMode, h.SchedulerPolicy, h.ExternalAuthenticationType, h.ExternalAuthenticationServiceName, h.SslLegacy, h.Tags, h.Display, h.MemoryOverhead, h.MemoryTotal, h.MemoryFree, h.LastUpdated FROM XA_Host h WHERE h.HostId = @hostId'),
+(N'Web50hwlinuxPCIs', N'Web50hwlinuxPCIs',
+ N'SELECT p.ClassName, p.DeviceName, p.VendorName, p.SubsystemDeviceName, p.SubsystemVendorName FROM [[Constants.ObjectNamespace]]].CitrixPci p WHERE p.HostId = @hostId ORDER BY p.ClassName, p.DeviceName'),
+(N'Web50hwlinuxPhysicalCPUs', N'Web50hwlinuxPhysicalCPUs',
+ N'SELECT c.ModelName, c.Vendor, c.Family, c.Model, c.Stepping, c.Speed, c.NumberOfCpus, c.Features, c.Flags FROM Inventory.CitrixHostPhysicalCpu c WHERE c.HostId = @hostId'),
+(N'Web50hwlinuxCrashDumps', N'Web50hwlinuxCrashDumps',
+ N'SELECT d.[Timestamp], d.Size FROM Live.CITRIX_HCRASHDUMP d WHERE d.HostId = @hostId ORDER BY d.[Timestamp] DESC'),
+(N'Web50hwlinuxPatches', N'Web50hwlinuxPatches',
+ N'SELECT p.Name, p.Description, p.Version, p.Size, p.Applied FROM Inventory.CitrixHostPatch p WHERE p.HostId = @hostId ORDER BY p.Name');
+GO
+-- The XenServer host's extra info types (hardwarelinux.aspx's Extra Info tab opens the first; its menu lists them all):
+-- the service's CitrixHostExtraInfoType, key-value lists except Capability, SupportedBootloaders and
+-- VirtualHardwarePlatformVersions (the page hides their key column).
+INSERT INTO tblCitrixHostExtraInfoTypes (InfoTypeId, Name, IsDictionary, ExtraInfoTypeIcon16) VALUES
+(1, N'BiosString', 1, N'ExtraInfo.png'), (2, N'Capability', 0, N'ExtraInfo.png'), (3, N'ChipsetInfo', 1, N'ExtraInfo.png'),
+(4, N'CpuInfo', 1, N'ExtraInfo.png'), (5, N'LicenseParameter', 1, N'ExtraInfo.png'), (6, N'LicenseServer', 1, N'ExtraInfo.png'),
+(7, N'OtherConfiguration', 1, N'ExtraInfo.png'), (8, N'SoftwareVersion', 1, N'ExtraInfo.png'), (9, N'SupportedBootloaders', 0, N'ExtraInfo.png'),
+(10, N'VirtualHardwarePlatformVersions', 0, N'ExtraInfo.png');
+GO
 -- The asset detail pages' named queries: hardware.aspx (Web50hw<subdet> with no subdet: the computer system row; the
 -- shares and their permissions, whose trustee and rights tblSharePermissions does not hold, so they stay NULL), hardwarelinux.aspx
 -- (Web50hwlinux with no subdet: the Linux system of Lsx_Linux; a XenServer host's extra info of the service's
@@ -16252,6 +16326,168 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
  N'SELECT tblSerialnumber.Product, tblSerialnumber.ProductIdentity AS ProductID, tblSerialnumber.ProductKey AS Productkey, tblSerialnumber.LastChanged AS lastchanged FROM tblSerialnumber WHERE tblSerialnumber.AssetID = @comp ORDER BY tblSerialnumber.Product'),
 (N'web50GetScanQueue', N'web50GetScanQueue',
  N'SELECT tsysscanqueue.Scantarget, tsysscanqueue.Type, tsysscanqueue.Servername FROM tsysscanqueue ORDER BY tsysscanqueue.Servername, tsysscanqueue.Scantarget');
+GO
+-- The Windows hardware tabs of hardware.aspx (Web50hw<subdet>, @AssetID; the subdets of its menus and HardwareConfigMenu's
+-- NetworkDetail): each tab's rows from the table of its hardware class, every column but the internal keys. The tables the
+-- syncer's change tracking left with their keys only get the columns of the service's asset message for that class
+-- (asset_types.proto, which the syncer sends from them); the Harddisk tab's tblDiskdrives has none told anywhere.
+ALTER TABLE [dbo].[tblComputerSystemProduct] ADD [Uuid] nvarchar(max) NULL, [Version] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblPointingDevice] ADD [Caption] nvarchar(max) NULL, [DeviceInterface] nvarchar(max) NULL, [DoubleSpeedThreshold] nvarchar(max) NULL, [HandedNess] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [NumberOfbuttons] nvarchar(max) NULL, [PointingType] nvarchar(max) NULL, [QuadSpeedThreshold] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblKeyboard] ADD [ConfigManagerErrorCode] nvarchar(max) NULL, [ConfigManagerUserConfig] nvarchar(max) NULL, [Description] nvarchar(max) NULL, [Layout] nvarchar(max) NULL, [NumberOfFunctionKeys] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblPrinters] ADD [Caption] nvarchar(max) NULL, [Comment] nvarchar(max) NULL, [EnableBidi] nvarchar(max) NULL, [Local] nvarchar(max) NULL, [Location] nvarchar(max) NULL, [Network] nvarchar(max) NULL, [PortName] nvarchar(max) NULL, [ShareName] nvarchar(max) NULL, [Status] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [CapabilityDescription] nvarchar(max) NULL, [HorizontalResolution] nvarchar(max) NULL, [PrintJobDataType] nvarchar(max) NULL, [PrintProcessor] nvarchar(max) NULL, [VerticalResolution] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblPOTSModem] ADD [AttachedTo] nvarchar(max) NULL, [Caption] nvarchar(max) NULL, [Countryselected] nvarchar(max) NULL, [DeviceType] nvarchar(max) NULL, [MaxBaudRateToPhone] nvarchar(max) NULL, [MaxBaudRateToSerialPort] nvarchar(max) NULL, [ProviderName] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblVideoController] ADD [VideoMemoryType] nvarchar(max) NULL, [VideoModeDescription] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [AdapterCompatibility] nvarchar(max) NULL, [AdapterRam] nvarchar(max) NULL, [Caption] nvarchar(max) NULL, [CurrentBitsPerPixel] nvarchar(max) NULL, [CurrentHorizontalResolution] nvarchar(max) NULL, [CurrentNumberOfColors] nvarchar(max) NULL, [CurrentRefreshRate] nvarchar(max) NULL, [CurrentScanMode] nvarchar(max) NULL, [CurrentVerticalResolution] nvarchar(max) NULL, [DeviceId] nvarchar(max) NULL, [DeviceSpecificPens] nvarchar(max) NULL, [DriverVersion] nvarchar(max) NULL, [MaxRefreshRate] nvarchar(max) NULL, [MinRefreshRate] nvarchar(max) NULL, [Monochrome] nvarchar(max) NULL, [NumberOfColorPlanes] nvarchar(max) NULL, [VideoArchitecture] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblDesktop] ADD [GridGranularity] nvarchar(max) NULL, [IconsPacing] nvarchar(max) NULL, [IconTitleFaceName] nvarchar(max) NULL, [IconTitleSize] nvarchar(max) NULL, [IconTitleWrap] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [Pattern] nvarchar(max) NULL, [ScreenSaverActive] nvarchar(max) NULL, [ScreenSaverExecutable] nvarchar(max) NULL, [ScreenSaverSecure] nvarchar(max) NULL, [BorderWidth] nvarchar(max) NULL, [ScreenSaverTimeout] nvarchar(max) NULL, [Wallpaper] nvarchar(max) NULL, [WallpaperStretched] nvarchar(max) NULL, [WallpaperTiled] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [CoolSwitch] nvarchar(max) NULL, [CursorBlinkRate] nvarchar(max) NULL, [DragFullWindows] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblNetworkAdapter] ADD [MacAddress] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [NetEnabled] nvarchar(max) NULL, [Speed] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblDiskPartition] ADD [BlockSize] nvarchar(max) NULL, [Bootable] nvarchar(max) NULL, [BootPartition] nvarchar(max) NULL, [DiskIndex] nvarchar(max) NULL, [Index] nvarchar(max) NULL, [NumberOfBlocks] nvarchar(max) NULL, [PrimaryPartition] nvarchar(max) NULL, [Size] nvarchar(max) NULL, [StartingOffset] nvarchar(max) NULL, [Type] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblCDROMDrive] ADD [Capability] nvarchar(max) NULL, [Caption] nvarchar(max) NULL, [Drive] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [ScsiBus] nvarchar(max) NULL, [ScsiLogicalUnit] nvarchar(max) NULL, [ScsiPort] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblUsers] ADD [AccountType] nvarchar(max) NULL, [Disabled] nvarchar(max) NULL, [FullName] nvarchar(max) NULL, [Lockout] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [PasswordChangeable] nvarchar(max) NULL, [PasswordExpires] nvarchar(max) NULL, [PasswordRequired] nvarchar(max) NULL, [Status] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [BuildInAdmin] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblProcessor] ADD [L2CacheSpeed] nvarchar(max) NULL, [Level] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [MaxClockSpeed] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [NumberOfCores] nvarchar(max) NULL, [NumberOfLogicalProcessors] nvarchar(max) NULL, [ProcessorInformation] nvarchar(max) NULL, [ProcessorType] nvarchar(max) NULL, [Revision] nvarchar(max) NULL, [SocketDesignation] nvarchar(max) NULL, [Stepping] nvarchar(max) NULL, [UpgradeMethod] nvarchar(max) NULL, [Version] nvarchar(max) NULL, [VoltageCaps] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [AddressWidth] nvarchar(max) NULL, [Architecture] nvarchar(max) NULL, [Caption] nvarchar(max) NULL, [CpuStatus] nvarchar(max) NULL, [DataWidth] nvarchar(max) NULL, [DeviceId] nvarchar(max) NULL, [ExtClock] nvarchar(max) NULL, [Family] nvarchar(max) NULL, [L2CacheSize] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblBaseBoard] ADD [HostingBoard] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [Product] nvarchar(max) NULL, [SerialNumber] nvarchar(max) NULL, [Version] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblPortableBattery] ADD [CapacityMultiPlier] nvarchar(max) NULL, [ChemisTry] nvarchar(max) NULL, [DesignCapacity] nvarchar(max) NULL, [DesignVoltage] nvarchar(max) NULL, [DeviceId] nvarchar(max) NULL, [Location] nvarchar(max) NULL, [ManufactureDate] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [MaxBatteryError] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [SmartBatteryVersion] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblUSBController] ADD [Caption] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblQuickFixEngineering] ADD [InstalledOn] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [Description] nvarchar(max) NULL, [FixComment] nvarchar(max) NULL, [HotFixId] nvarchar(max) NULL, [ServicePackInEffect] nvarchar(max) NULL, [InstalledBy] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblEnvironment] ADD [Caption] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [SystemVariable] nvarchar(max) NULL, [UserName] nvarchar(max) NULL, [VariableValue] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblCOMApplication] ADD [Caption] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblServices] ADD [AcceptPause] nvarchar(max) NULL, [AcceptStop] nvarchar(max) NULL, [DesktopInteract] nvarchar(max) NULL, [Started] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL, [Caption] nvarchar(max) NULL, [Name] nvarchar(max) NULL, [PathName] nvarchar(max) NULL, [StartName] nvarchar(max) NULL, [StartMode] nvarchar(max) NULL, [State] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblMappedDrives] ADD [UserName] nvarchar(max) NULL, [DriveLetter] nvarchar(max) NULL, [RemotePath] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+ALTER TABLE [dbo].[tblEncryptableVolume] ADD [DriveLetter] nvarchar(max) NULL, [ProtectionStatus] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
+GO
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'Web50hwOS', N'Web50hwOS',
+ N'SELECT [Caption], [BuildType], [Codeset], [Countrycode], [Currenttimezone], [DataExecutionPrevention_32BitApplications], [DataExecutionPrevention_Available], [DataExecutionPrevention_Drivers], [DataExecutionPrevention_SupportPolicy], [Debug], [EncryptionLevel], [ForegroundApplicationBoost], [InstallDate], [LargeSystemCache], [MaxProcessMemorySize], [NumberOfLicensedUsers], [Organization], [OsLanguage], [OsProductSuite], [OsType], [OtherTypeDescription], [PlusProductId], [PlusVersionNumber], [ProductType], [RegisteredUser], [SerialNumber], [ServicePackMajorVersion], [ServicePackMinorVersion], [SizeStoredInPagingFiles], [Suitemask], [SystemDevice], [SystemDrive], [TotalVirtualMemorysize], [TotalVisibleMemorySize], [Version], [WindowsDirectory], [Lastchanged] FROM tblOperatingSystem WHERE tblOperatingSystem.AssetId = @AssetID'),
+(N'Web50hwSystemProduct', N'Web50hwSystemProduct',
+ N'SELECT [Uuid], [Version], [LastChanged] FROM tblComputerSystemProduct WHERE tblComputerSystemProduct.AssetID = @AssetID'),
+(N'Web50hwPointing', N'Web50hwPointing',
+ N'SELECT [Caption], [DeviceInterface], [DoubleSpeedThreshold], [HandedNess], [Manufacturer], [NumberOfbuttons], [PointingType], [QuadSpeedThreshold], [LastChanged] FROM tblPointingDevice WHERE tblPointingDevice.AssetID = @AssetID'),
+(N'Web50hwKeyboard', N'Web50hwKeyboard',
+ N'SELECT [ConfigManagerErrorCode], [ConfigManagerUserConfig], [Description], [Layout], [NumberOfFunctionKeys], [LastChanged] FROM tblKeyboard WHERE tblKeyboard.AssetID = @AssetID'),
+(N'Web50hwPrinters', N'Web50hwPrinters',
+ N'SELECT [Caption], [Comment], [EnableBidi], [Local], [Location], [Network], [PortName], [ShareName], [Status], [CapabilityDescription], [HorizontalResolution], [PrintJobDataType], [PrintProcessor], [VerticalResolution], [LastChanged] FROM tblPrinters WHERE tblPrinters.AssetID = @AssetID ORDER BY Caption'),
+(N'Web50hwTape', N'Web50hwTape',
+ N'SELECT [Caption], [AvailabilityId], [Capability], [Compression], [DefaultBlockSize], [Manufacturer], [MaxBlockSize], [MaxMediaSize], [MaxPartitionCount], [MediaType], [MinBlockSize], [NeedsCleaning], [NumberOfMediaSupported], [Padding], [LastChanged] FROM tblTapeDrive WHERE tblTapeDrive.AssetID = @AssetID'),
+(N'Web50hwModem', N'Web50hwModem',
+ N'SELECT [Caption], [AttachedTo], [Countryselected], [DeviceType], [MaxBaudRateToPhone], [MaxBaudRateToSerialPort], [ProviderName], [LastChanged] FROM tblPOTSModem WHERE tblPOTSModem.AssetID = @AssetID'),
+(N'Web50hwFile', N'Web50hwFile',
+ N'SELECT [CompanyName], [CreationDate], [FilePathfull], [FileSize], [FileVersion], [Found], [LastAccessed], [LastModified], [X], [LastChanged] FROM tblFileVersions WHERE tblFileVersions.AssetID = @AssetID'),
+(N'Web50hwRegistry', N'Web50hwRegistry',
+ N'SELECT [RegistryPath], [Value], [ValueName], [LastChanged] FROM tblRegistry WHERE tblRegistry.AssetID = @AssetID'),
+(N'Web50hwDesktopmonitor', N'Web50hwDesktopmonitor',
+ N'SELECT [Caption], [AvailabilityID], [DeviceId], [MonitorManufacturer], [PixelsPerXLogicalInch], [PixelsPerYLogicalInch], [PnpDeviceId], [ScreenHeight], [ScreenWidth], [LastChanged] FROM tblDesktopMonitor WHERE tblDesktopMonitor.AssetID = @AssetID'),
+(N'Web50hwDisplay', N'Web50hwDisplay',
+ N'SELECT [Caption], [BitsPerPel], [DisplayFlags], [DisplayFrequency], [DriverVersion], [LogPixels], [PelsHeight], [PelsWidth], [SpecificationVersion], [LastChanged] FROM tblDisplayConfiguration WHERE tblDisplayConfiguration.AssetID = @AssetID'),
+(N'Web50hwVideo', N'Web50hwVideo',
+ N'SELECT [Caption], [VideoMemoryType], [VideoModeDescription], [AdapterCompatibility], [AdapterRam], [CurrentBitsPerPixel], [CurrentHorizontalResolution], [CurrentNumberOfColors], [CurrentRefreshRate], [CurrentScanMode], [CurrentVerticalResolution], [DeviceId], [DeviceSpecificPens], [DriverVersion], [MaxRefreshRate], [MinRefreshRate], [Monochrome], [NumberOfColorPlanes], [VideoArchitecture], [LastChanged] FROM tblVideoController WHERE tblVideoController.AssetID = @AssetID'),
+(N'Web50hwDisplaycontroller', N'Web50hwDisplaycontroller',
+ N'SELECT [Caption], [BitsPerPixel], [ColorPlanes], [DeviceEntriesInAColorTable], [DeviceSpecificPens], [HorizontalResolution], [RefreshRate], [VerticalResolution], [VideoMode], [LastChanged] FROM tblDisplayControllerConfiguration WHERE tblDisplayControllerConfiguration.AssetID = @AssetID'),
+(N'Web50hwDesktop', N'Web50hwDesktop',
+ N'SELECT [Name], [GridGranularity], [IconsPacing], [IconTitleFaceName], [IconTitleSize], [IconTitleWrap], [Pattern], [ScreenSaverActive], [ScreenSaverExecutable], [ScreenSaverSecure], [BorderWidth], [ScreenSaverTimeout], [Wallpaper], [WallpaperStretched], [WallpaperTiled], [CoolSwitch], [CursorBlinkRate], [DragFullWindows], [LastChanged] FROM tblDesktop WHERE tblDesktop.AssetID = @AssetID'),
+(N'Web50hwNetwork', N'Web50hwNetwork',
+ N'SELECT [DatabasePath], [DefaultIpGateway], [Description], [DhcpEnabled], [DhcpServer], [DnsDomain], [DnsDomainSuffixSearchOrder], [DnsEnabledForWinsResolution], [DnsHostName], [DnsServerSearchOrder], [DomainDnsRegistrationEnabled], [FullDnsRegistrationEnabled], [GatewayCostMetric], [Index], [IpAddress], [IpConnectionMetric], [IpEnabled], [IpFilterSecurityEnabled], [IpPortSecurityEnabled], [IpSecPermitIpProtocols], [IpSecPermitTcpPorts], [IpSubnet], [MacAddress], [ServiceName], [TcpipNetbiosOptions], [WinsEnableLmHostsLookUp], [WinsPrimaryserver], [WinsscopeId], [WinsSecondaryServer], [LastChanged] FROM tblNetwork WHERE tblNetwork.AssetID = @AssetID'),
+(N'Web50hwNetworkDetail', N'Web50hwNetworkDetail',
+ N'SELECT [Name], [MacAddress], [Manufacturer], [NetEnabled], [Speed], [LastChanged] FROM tblNetworkAdapter WHERE tblNetworkAdapter.AssetID = @AssetID'),
+(N'Web50hwnetworkclient', N'Web50hwnetworkclient',
+ N'SELECT [Caption], [Name], [Manufacturer], [LastChanged] FROM tblNetworkClient WHERE tblNetworkClient.AssetID = @AssetID'),
+(N'Web50hwDrives', N'Web50hwDrives',
+ N'SELECT diskID AS Disk FROM tblDiskdrives WHERE tblDiskdrives.AssetID = @AssetID'),
+(N'Web50hwDiskpartition', N'Web50hwDiskpartition',
+ N'SELECT [BlockSize], [Bootable], [BootPartition], [DiskIndex], [Index], [NumberOfBlocks], [PrimaryPartition], [Size], [StartingOffset], [Type], [LastChanged] FROM tblDiskPartition WHERE tblDiskPartition.AssetID = @AssetID'),
+(N'Web50hwVolume', N'Web50hwVolume',
+ N'SELECT [Name], [Automount], [BlockSize], [Capacity], [Compressed], [DeviceId], [DirtyBitSet], [DriveLetter], [DriveTypeId], [ErrorCleared], [ErrorDescription], [ErrorMethodology], [FileSystem], [FreeSpace], [IndexingEnabled], [Label], [PageFilePresent], [SupportsDiskQuotas], [SupportsFileBasedCompression], [LastChanged] FROM tblVolume WHERE tblVolume.AssetID = @AssetID'),
+(N'Web50hwIDE', N'Web50hwIDE',
+ N'SELECT [Caption], [Manufacturer], [ProtocolSupported], [LastChanged] FROM tblIDEController WHERE tblIDEController.AssetID = @AssetID'),
+(N'Web50hwFloppy', N'Web50hwFloppy',
+ N'SELECT [Name], [BytesPerSector], [FirmwareRevision], [InterfaceType], [Manufacturer], [Model], [Partitions], [SectorsPerTrack], [SerialNumber], [Size], [Status], [TotalCylinders], [TotalHeads], [TotalSectors], [TotalTracks], [TracksPerCylinder], [LastChanged] FROM tblFloppy WHERE tblFloppy.AssetID = @AssetID'),
+(N'Web50hwCdrom', N'Web50hwCdrom',
+ N'SELECT [Caption], [Capability], [Drive], [Manufacturer], [ScsiBus], [ScsiLogicalUnit], [ScsiPort], [LastChanged] FROM tblCDROMDrive WHERE tblCDROMDrive.AssetID = @AssetID'),
+(N'Web50hwlogoninfo', N'Web50hwlogoninfo',
+ N'SELECT [Domain], [IpAddress], [LogonTime], [UserName] FROM tblCPlogoninfo WHERE tblCPlogoninfo.AssetID = @AssetID ORDER BY LogonTime DESC'),
+(N'Web50hwusers', N'Web50hwusers',
+ N'SELECT [Name], [AccountType], [Disabled], [FullName], [Lockout], [PasswordChangeable], [PasswordExpires], [PasswordRequired], [Status], [BuildInAdmin], [LastChanged] FROM tblUsers WHERE tblUsers.AssetID = @AssetID ORDER BY Name'),
+(N'Web50hwgroups', N'Web50hwgroups',
+ N'SELECT [Name], [Sid], [LastChanged] FROM tblGroups WHERE tblGroups.AssetID = @AssetID ORDER BY Name'),
+(N'Web50hwuseringroups', N'Web50hwuseringroups',
+ N'SELECT [AccountType], [AdminGroup], [DomainName], [GroupName], [UserName], [LastChanged] FROM tblUsersInGroup WHERE tblUsersInGroup.AssetID = @AssetID ORDER BY GroupName, UserName'),
+(N'Web50hwactivex', N'Web50hwactivex',
+ N'SELECT [CodeBase], [InfFile], [OsdFile], [LastChanged] FROM tblIEActiveX WHERE tblIEActiveX.AssetID = @AssetID'),
+(N'Web50hwbars', N'Web50hwbars',
+ N'SELECT [Control], [LastChanged] FROM tblIEBars WHERE tblIEBars.AssetID = @AssetID'),
+(N'Web50hwbho', N'Web50hwbho',
+ N'SELECT [Control], [LastChanged] FROM tblIEBHO WHERE tblIEBHO.AssetID = @AssetID'),
+(N'Web50hwieextensions', N'Web50hwieextensions',
+ N'SELECT [ButtonText], [Clsid], [Control], [Executable], [Menutext], [LastChanged] FROM tblIEExtensions WHERE tblIEExtensions.AssetID = @AssetID'),
+(N'Web50hwProcessor', N'Web50hwProcessor',
+ N'SELECT [Name], [Caption], [L2CacheSpeed], [Level], [Manufacturer], [MaxClockSpeed], [NumberOfCores], [NumberOfLogicalProcessors], [ProcessorInformation], [ProcessorType], [Revision], [SocketDesignation], [Stepping], [UpgradeMethod], [Version], [VoltageCaps], [AddressWidth], [Architecture], [CpuStatus], [DataWidth], [DeviceId], [ExtClock], [Family], [L2CacheSize], [LastChanged] FROM tblProcessor WHERE tblProcessor.AssetID = @AssetID'),
+(N'Web50hwBaseboard', N'Web50hwBaseboard',
+ N'SELECT [HostingBoard], [Manufacturer], [Product], [SerialNumber], [Version], [LastChanged] FROM tblBaseBoard WHERE tblBaseBoard.AssetID = @AssetID'),
+(N'Web50hwScsi', N'Web50hwScsi',
+ N'SELECT [Caption], [AvailabilityId], [Manufacturer], [ProtocolSupported], [LastChanged] FROM tblScsiController WHERE tblScsiController.AssetID = @AssetID'),
+(N'Web50hwPcmcia', N'Web50hwPcmcia',
+ N'SELECT [Caption], [ConfigManagerErrorCode], [ConfigManagerUserConfig], [Manufacturer], [ProtocolSupported], [LastChanged] FROM tblPCMCIAController WHERE tblPCMCIAController.AssetID = @AssetID'),
+(N'Web50hwPortableBattery', N'Web50hwPortableBattery',
+ N'SELECT [Name], [CapacityMultiPlier], [ChemisTry], [DesignCapacity], [DesignVoltage], [DeviceId], [Location], [ManufactureDate], [Manufacturer], [MaxBatteryError], [SmartBatteryVersion], [LastChanged] FROM tblPortableBattery WHERE tblPortableBattery.AssetID = @AssetID'),
+(N'Web50hwSerialport', N'Web50hwSerialport',
+ N'SELECT [AvailabilityId], [DeviceId], [Isbinary], [MaxBaudRate], [MaximumInputBufferSize], [MaximumOutputBufferSize], [OsAutoDiscovered], [ProviderType], [LastChanged] FROM tblSerialPort WHERE tblSerialPort.AssetID = @AssetID'),
+(N'Web50hwBios', N'Web50hwBios',
+ N'SELECT [Caption], [BiosCharacteristic], [CurrentLanguage], [InstallableLanguage], [Manufacturer], [PrimaryBios], [ReleaseDate], [SerialNumber], [SmbiosBiosVersion], [SmbiosMajorVersion], [SmbiosMinorVersion], [SmbiosPresent], [Version], [LastChanged] FROM tblBIOS WHERE tblBIOS.AssetID = @AssetID'),
+(N'Web50hwMemory', N'Web50hwMemory',
+ N'SELECT [Capacity], [ConfiguredClockSpeed], [ConfiguredVoltage], [DataWidth], [DeviceLocator], [FormFactor], [InterleaveDatadepth], [InterleavePosition], [Manufacturer], [MemoryName], [MemoryType], [PartNumber], [PositionInRow], [SerialNumber], [Sku], [Speed], [TotalWidth], [TypeDetail], [LastChanged] FROM tblPhysicalMemory WHERE tblPhysicalMemory.AssetID = @AssetID'),
+(N'Web50hwChassis', N'Web50hwChassis',
+ N'SELECT [ChassisName], [ChassisTypeId], [LockPresent], [Manufacturer], [SecurityStatus], [SerialNumber], [SmbiosAssetTag], [Version], [LastChanged] FROM tblSystemEnclosure WHERE tblSystemEnclosure.AssetID = @AssetID'),
+(N'Web50hwOnboard', N'Web50hwOnboard',
+ N'SELECT [Description], [DeviceTypeId], [Enabled], [Tag], [LastChanged] FROM tblOnBoardDevice WHERE tblOnBoardDevice.AssetID = @AssetID'),
+(N'Web50hwSound', N'Web50hwSound',
+ N'SELECT [Caption], [Manufacturer], [LastChanged] FROM tblSoundDevice WHERE tblSoundDevice.AssetID = @AssetID'),
+(N'Web50hwUsb', N'Web50hwUsb',
+ N'SELECT [Caption], [Manufacturer], [LastChanged] FROM tblUSBController WHERE tblUSBController.AssetID = @AssetID'),
+(N'Web50hwInfrared', N'Web50hwInfrared',
+ N'SELECT [Caption], [AvailabilityId], [ConfigManagerErrorCode], [ConfigManagerUserConfig], [Manufacturer], [ProtocolSupported], [LastChanged] FROM tblInfraredDevice WHERE tblInfraredDevice.AssetID = @AssetID'),
+(N'Web50hwBattery', N'Web50hwBattery',
+ N'SELECT [Name], [Availability], [BatteryStatus], [ChemisTry], [DesignCapacity], [DeviceId], [PowerManagementCapabilities], [PowerManagementSupported], [SmartBatteryVersion], [LastChanged] FROM tblBattery WHERE tblBattery.AssetID = @AssetID'),
+(N'Web50hwParallelport', N'Web50hwParallelport',
+ N'SELECT [Caption], [AvailabilityId], [ConfigManagerErrorCode], [ConfigManagerUserConfig], [OsAutoDiscovered], [PowerManagementSupported], [ProtocolSupported], [LastChanged] FROM tblParallelPort WHERE tblParallelPort.AssetID = @AssetID'),
+(N'Web50hwBus', N'Web50hwBus',
+ N'SELECT [BusNum], [BusType], [DeviceId], [LastChanged] FROM tblBus WHERE tblBus.AssetID = @AssetID'),
+(N'Web50hwMemoryArray', N'Web50hwMemoryArray',
+ N'SELECT [Location], [MaxCapacity], [MemoryDevices], [MemoryErrorCorrectIon], [Tag], [Use], [LastChanged] FROM tblPhysicalMemoryArray WHERE tblPhysicalMemoryArray.AssetID = @AssetID'),
+(N'Web50hwtpm', N'Web50hwtpm',
+ N'SELECT [IsActivatedInitialValue], [IsEnabledInitialValue], [IsOwnedInitialValue], [ManufacturerId], [ManufacturerVersion], [ManufacturerVersionInfo], [PhysicalPresenceVersionInfo], [SpecVersion], [LastChanged] FROM tblTPM WHERE tblTPM.AssetId = @AssetID'),
+(N'Web50hwPortconnector', N'Web50hwPortconnector',
+ N'SELECT [ConnectOrType], [ExternalReferenceDesignator], [InternalReferenceDesignator], [PortType], [LastChanged] FROM tblPortConnector WHERE tblPortConnector.AssetID = @AssetID'),
+(N'Web50hwUSBDevices', N'Web50hwUSBDevices',
+ N'SELECT [Name], [DeviceId], [Manufacturer], [LastChanged] FROM tblUSBDevices WHERE tblUSBDevices.AssetID = @AssetID'),
+(N'Web50hwprocesses', N'Web50hwprocesses',
+ N'SELECT [Caption], [CommandLine], [ExecutablePath], [PriorityId], [ProcessID], [ThreadCount], [LastChanged] FROM tblProcesses WHERE tblProcesses.AssetID = @AssetID ORDER BY Caption'),
+(N'Web50hwquickfix', N'Web50hwquickfix',
+ N'SELECT [InstalledOn], [Description], [FixComment], [HotFixId], [ServicePackInEffect], [InstalledBy], [LastChanged] FROM tblQuickFixEngineering WHERE tblQuickFixEngineering.AssetID = @AssetID ORDER BY HotFixId'),
+(N'Web50hwautorun', N'Web50hwautorun',
+ N'SELECT [AutorunLocationId], [Command], [CommandName], [Location], [LastChanged] FROM tblAutorun WHERE tblAutorun.AssetID = @AssetID ORDER BY CommandName'),
+(N'Web50hwpagefile', N'Web50hwpagefile',
+ N'SELECT [Caption], [Archive], [CreationDate], [FileSize], [Hidden], [InitialSize], [InstallDate], [Maximumsize], [Path], [Readable], [System], [Writeable], [LastChanged] FROM tblPageFile WHERE tblPageFile.AssetID = @AssetID'),
+(N'Web50hwRecovery', N'Web50hwRecovery',
+ N'SELECT [AutoReboot], [DebugFilepath], [DebugInfoType], [KernelDumpOnly], [MiniDumpDirectory], [OverwriteExistingDebugFile], [SendAdminAlert], [WriteDebugInfo], [WriteToSystemlog], [LastChanged] FROM tblOSRecoveryConfiguration WHERE tblOSRecoveryConfiguration.AssetID = @AssetID'),
+(N'Web50hwPerformanceinfo', N'Web50hwPerformanceinfo',
+ N'SELECT CpuScore AS CPUScore, [MemoryScore], [GraphicsScore], [D3DScore], [DiskScore], WinSprLevel AS WinSPRLevel, [WinSatAssessmentState], [LastChanged] FROM tblWinSAT WHERE tblWinSAT.AssetId = @AssetID'),
+(N'Web50hwenvironment', N'Web50hwenvironment',
+ N'SELECT [Caption], [Name], [SystemVariable], [UserName], [VariableValue], [LastChanged] FROM tblEnvironment WHERE tblEnvironment.AssetId = @AssetID ORDER BY Name'),
+(N'Web50hwCom', N'Web50hwCom',
+ N'SELECT [Caption], [LastChanged] FROM tblCOMApplication WHERE tblCOMApplication.AssetID = @AssetID'),
+(N'Web50hwSystem', N'Web50hwSystem',
+ N'SELECT [SystemType], [Domainrole], [Manufacturer], [Model] FROM tblComputersystem WHERE tblComputersystem.AssetID = @AssetID'),
+(N'Web50hwservices', N'Web50hwservices',
+ N'SELECT [Caption], [Name], [AcceptPause], [AcceptStop], [DesktopInteract], [Started], [PathName], [StartName], [StartMode], [State], [LastChanged] FROM tblServices WHERE tblServices.AssetID = @AssetID ORDER BY Caption'),
+(N'Web50hwcodecs', N'Web50hwcodecs',
+ N'SELECT [Caption], [Archive], [CodecFileClass], [Compressed], [CompressionMethod], [Description], [Drive], [Encrypted], [EncryptionMethod], [Extension], [FileName], [FileSize], [FileType], [FsName], [Hidden], [InstallDate], [Manufacturer], [Status], [System], [Version], [LastChanged] FROM tblCodecFile WHERE tblCodecFile.AssetID = @AssetID'),
+(N'Web50hwBoot', N'Web50hwBoot',
+ N'SELECT [Caption], [BootDirectory], [ConfigurationPath], [Hash], [ScratchDirectory], [TempDirectory], [LastChanged] FROM tblBootConfiguration WHERE tblBootConfiguration.AssetID = @AssetID'),
+(N'Web50hwmappeddrives', N'Web50hwmappeddrives',
+ N'SELECT [DriveID], [UserName], [DriveLetter], [RemotePath], [LastChanged] FROM tblMappedDrives WHERE tblMappedDrives.AssetID = @AssetID'),
+(N'Web50hwencryptablevolumes', N'Web50hwencryptablevolumes',
+ N'SELECT [DriveLetter], [ProtectionStatus], [LastChanged] FROM tblEncryptableVolume WHERE tblEncryptableVolume.AssetId = @AssetID'),
+(N'Web50hwcomponentcategory', N'Web50hwcomponentcategory',
+ N'SELECT [Caption], [CategoryId], [LastChanged] FROM tblComponentCategory WHERE tblComponentCategory.AssetID = @AssetID'),
+(N'Web50hwdcom', N'Web50hwdcom',
+ N'SELECT [Caption], [LastChanged] FROM tblDCOMApplication WHERE tblDCOMApplication.AssetID = @AssetID');
 GO
 -- Asset types: LS.Enums.AssetType (the console's names), and the service's AssetTypes.Device (214).
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES

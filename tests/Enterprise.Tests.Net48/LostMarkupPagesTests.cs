@@ -127,5 +127,28 @@ namespace Enterprise.Tests
                     "DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id, name);
             }
         }
+
+        [Fact]
+        public void TheLinuxUserLogonsTabShowsTheLogonsOfTheAssetsUsers()
+        {
+            // hardwarelinux.aspx runs Web50hwlinux<subdet>; a logon row holds no asset: it is its Linux user's (same Id).
+            string name = "LX-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype) VALUES (@p0, @p0, 11); SELECT SCOPE_IDENTITY()", name));
+            try
+            {
+                _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmidecodeError) VALUES (@p0, 1, GETDATE(), 0); " +
+                    "INSERT INTO ASSETS (AssetID, Assettype, AssetName, LocationID, ManualMAC, CreatedBy, ScannedBy) VALUES (@p0, 11, @p1, 0, 0, N'test', 0)", id, name);
+                int user = Convert.ToInt32(_site.Sql("INSERT INTO [[IDCNames.AssetsSchema]]].[[IDCNames.LinuxUsersTable]]] (AssetId, UserId, GroupId, Type, UserName, LastChanged) " +
+                    "VALUES (@p0, 1000, 1000, N'Primary', @p1, GETDATE()); SELECT SCOPE_IDENTITY()", id, "u" + name));
+                _site.Sql("INSERT INTO LinuxUserLogons (Id, Port, IpAddress, LogonTime, LastChanged) VALUES (@p0, 'pts/7', '10.9.8.7', GETDATE(), GETDATE())", user);
+                string page = _site.Fetch("/hardwarelinux.aspx?AssetID=" + id + "&maindet=linuxUserInfo&subdet=LinuxUserLogons&long=0");
+                Assert.Contains("u" + name, page);
+                Assert.Contains("10.9.8.7", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0; DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id);
+            }
+        }
     }
 }
