@@ -4,7 +4,7 @@ namespace PrineMex.Utilities.MacAddresses
     {
         /// <summary>
         /// True for a missing MAC or an all-zero one in any notation ("000000000000", "00:00:00:00:00:00", "00-00-..."):
-        /// the Workspace ONE save stores no MAC row for either.
+        /// the scan saves that call it store no MAC row for either.
         /// </summary>
         public static bool IsZeroMac(this string mac)
         {
