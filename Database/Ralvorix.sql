@@ -8912,6 +8912,105 @@ CREATE TABLE [dbo].[htblemailverification] (
 );
 GO
 
+-- The helpdesk mail page's page methods (066's HelpdeskEmailActions.2.aspx.cs and the helpdesk mail logic in
+-- 104_ASP/src/HelpdeskEmailApi): the SMTP/IMAP configurations (one row per protocol, `incoming` set for IMAP) with the
+-- IMAP defaults and conditions, the mail rules, the notification templates and the automatic close rules. The page's
+-- SQL compares with `true`/`false`: the columns [true] and [false] hold those values.
+CREATE TABLE [dbo].[emailaccount] (
+    [id] int NOT NULL IDENTITY PRIMARY KEY,
+    [incoming] bit NOT NULL DEFAULT 0,
+    [order_] int NOT NULL DEFAULT 0,
+    [deleted] bit NOT NULL DEFAULT 0,
+    [true] bit NOT NULL DEFAULT 1,
+    [false] bit NOT NULL DEFAULT 0,
+    [ssl] int NULL, [validate] int NULL, [protocol] int NULL, [auth] nvarchar(max) NULL, [username] nvarchar(max) NULL,
+    [accesstoken] nvarchar(max) NULL, [refreshtoken] nvarchar(max) NULL, [password] nvarchar(max) NULL,
+    [passwordkeyhash] int NULL, [mailserver] nvarchar(max) NULL, [port] int NULL,
+    [emailname] nvarchar(max) NULL, [email] nvarchar(max) NULL, [signature] nvarchar(max) NULL, [footer] nvarchar(max) NULL,
+    [alias] nvarchar(max) NULL, [recipientteam] int NULL, [recipientcustomfield] nvarchar(max) NULL, [teams] nvarchar(max) NULL,
+    [usehtml] nvarchar(max) NULL, [authentication] nvarchar(max) NULL, [clientid] nvarchar(max) NULL,
+    [clientsecret] nvarchar(max) NULL, [tenantid] nvarchar(max) NULL, [authtype] int NULL, [fromemail] nvarchar(max) NULL,
+    [disablesendingoauth] bit NULL, [defaultlicgroup] bit NULL, [sendasemail] nvarchar(max) NULL, [sendasname] nvarchar(max) NULL,
+    [onlyaccept] int NULL, [active] nvarchar(max) NULL, [maxemailage] int NULL, [move] nvarchar(max) NULL,
+    [optional] nvarchar(max) NULL, [movetype] int NULL, [movemailbox] nvarchar(max) NULL, [workingmovemailbox] int NULL,
+    [unreadmessages] int NULL, [updateticket] int NULL, [inboxfolder] nvarchar(max) NULL, [disablereceivingoauth] bit NULL,
+    [servicepassword] nvarchar(max) NULL, [priority] int NULL, [skipreceivelimit] int NULL, [startdate] nvarchar(max) NULL,
+    [disablemsgraphimap] bit NULL, [conditions] nvarchar(max) NULL,
+    [lastchangedby] int NULL,
+    [lastchanged] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[emailaccountdefaults] (
+    [emailaccountid] int NOT NULL,
+    [defaultkey] nvarchar(450) NOT NULL,
+    [value] nvarchar(max) NULL,
+    [types] nvarchar(max) NULL,
+    [states] nvarchar(max) NULL,
+    [priorities] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [dbo].[emailrule] (
+    [id] int NOT NULL IDENTITY PRIMARY KEY,
+    [ruledata] nvarchar(max) NULL,
+    [order_] int NOT NULL DEFAULT 0,
+    [deleted] bit NOT NULL DEFAULT 0,
+    [lastchangedby] int NULL,
+    [lastchanged] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[template] (
+    [id] int NOT NULL IDENTITY PRIMARY KEY,
+    [name] nvarchar(max) NULL,
+    [description] nvarchar(max) NULL,
+    [art] int NOT NULL,
+    [templatetext] nvarchar(max) NULL,
+    [defaulttemplate] int NOT NULL DEFAULT 0,
+    [nostates] nvarchar(450) NULL,
+    [notypes] nvarchar(450) NULL,
+    [nopriorities] nvarchar(450) NULL,
+    [sendtocustomer] bit NULL,
+    [sendtoassignedfromteam] bit NULL,
+    [createccforcustomer] nvarchar(max) NULL, [createccforteams] nvarchar(max) NULL, [createccforcustomfield] nvarchar(max) NULL,
+    [updateccforcustomer] nvarchar(max) NULL, [updateccforteams] nvarchar(max) NULL, [updateccforcustomfield] nvarchar(max) NULL,
+    [closeccforcustomer] nvarchar(max) NULL, [closeccforteams] nvarchar(max) NULL, [closeccforcustomfield] nvarchar(max) NULL,
+    [assignccforagent] nvarchar(max) NULL, [assignccforteams] nvarchar(max) NULL, [assignccforcustomfield] nvarchar(max) NULL,
+    [order_] int NOT NULL DEFAULT 0,
+    [succeeded] bit NULL DEFAULT 1,
+    [deleted] bit NOT NULL DEFAULT 0,
+    [archived] bit NOT NULL DEFAULT 0,
+    [true] bit NOT NULL DEFAULT 1,
+    [false] bit NOT NULL DEFAULT 0,
+    [lastchangedby] int NULL,
+    [lastchanged] datetime NULL
+);
+GO
+
+CREATE TABLE [dbo].[emailautomaticclose] (
+    [id] int NOT NULL IDENTITY PRIMARY KEY,
+    [nrofdays] int NOT NULL,
+    [actiononunfilled] int NOT NULL,
+    [showtobeclosedtag] nvarchar(max) NULL,
+    [closetickettag] nvarchar(max) NULL,
+    [message1] nvarchar(max) NULL,
+    [message2] nvarchar(max) NULL,
+    [htmlmessage1] bit NULL,
+    [htmlmessage2] bit NULL,
+    [nostates] nvarchar(max) NULL,
+    [notypes] nvarchar(max) NULL,
+    [types] nvarchar(max) NULL,
+    [order_] int NOT NULL DEFAULT 0,
+    [succeeded] bit NULL DEFAULT 1,
+    [deleted] bit NOT NULL DEFAULT 0,
+    [true] bit NOT NULL DEFAULT 1,
+    [false] bit NOT NULL DEFAULT 0,
+    [lastchangedby] int NULL,
+    [lastchanged] datetime NULL
+);
+GO
+
 CREATE TABLE [dbo].[htbleventinfochecks] (
     [AgentID] int NULL,
     [InfoID] int NULL
@@ -9589,6 +9688,8 @@ CREATE TABLE [dbo].[htblticketuserrelation] (
 GO
 
 CREATE TABLE [dbo].[htblusers] (
+    -- userid first: WebUser finds the signed-in user by its row's first column (Rows[0][0] not empty).
+    [userid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [address] nvarchar(max) NULL,
     [addressLock] bit NULL,
     [calendarview] int NULL DEFAULT 1,
@@ -9627,7 +9728,6 @@ CREATE TABLE [dbo].[htblusers] (
     [uem] nvarchar(max) NULL,
     [upn] nvarchar(450) NULL,
     [userdomain] nvarchar(max) NULL,
-    [userid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [username] nvarchar(max) NULL,
     [Zip] nvarchar(max) NULL
 );
@@ -16128,6 +16228,11 @@ FROM (VALUES (1),(2),(4),(5),(6),(7),(8),(9),(10),(11),(12),(13),(14),(15),(16),
 GO
 -- Control 1 is the dashboard widget (its state is the SelectPage of LS.Widgets.DashBoard), at its page Widgets/DashBoard.aspx.
 UPDATE tsysWebControls SET Path = N'Widgets/DashBoard.aspx' WHERE ControlID = 1;
+GO
+-- The widgets' areas (LS.Enums.WidgetCategory flags: AssetManagement 1, Helpdesk 2; the dashboards' pickers list their area's
+-- and both-area widgets), after the tabs WebUser puts them on: only the helpdesk tab's (SetHelpdeskTab) 2, on both that and
+-- the asset dashboard's tabs 3, the others 1.
+UPDATE tsysWebControls SET Category = CASE WHEN ControlID IN (32, 36, 37, 39) THEN 2 WHEN ControlID IN (21, 31, 33, 34) THEN 3 ELSE 1 END;
 GO
 -- The built-in dashboard report pages 1-7 that WebUser's dashboard widgets select (configuration/Dashboard deletes only
 -- those above 7); their names are told nowhere.

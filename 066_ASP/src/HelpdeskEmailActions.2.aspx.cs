@@ -33,7 +33,6 @@ public partial class configuration_HelpdeskEmail_HelpdeskEmailActions
                 clientSecret, tenantId, authType, fromEmail, disableSendingOauth, false,"","");
     }
 
-    [WebMethod]
     public static string ConfigureIMAP(int id, int ssl, int validate, int protocol, string Auth, string username, string accessToken, string refreshToken, string password, string mailserver, int port, int onlyaccept, string active, int maxemailage, string move, string optional, int movetype, string movemailbox, int workingmovemailbox, int unreadmessages, int updateticket, string inboxFolder, bool disableReceivingOauth, string servicePassword, int priority, int skipreceivelimit, string startDate)
     {
         return ConfigureIMAP(id, ssl, validate, protocol, Auth, username, accessToken, refreshToken, password, mailserver, port, onlyaccept, active, maxemailage, move, optional, movetype,

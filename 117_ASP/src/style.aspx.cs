@@ -3,6 +3,8 @@ using System.Web;
 using System.Web.UI;
 using LS.Utility;
 
+namespace ASP
+{
 /// <summary>
 /// Serves the console's shared stylesheet from a page instead of a static file, so a few rules can
 /// follow the interface-look setting and some icon URLs can carry the site's path prefix.
@@ -5382,4 +5384,5 @@ padding-left: 15px;
 }
 ");
     }
+}
 }

@@ -112,9 +112,11 @@ namespace Enterprise.Tests
             int state = new Random().Next(100000, 900000);
             _site.Sql("INSERT INTO htblhistory (histid, typeid, userid, ticketstateid) VALUES (@p0, 1, 0, @p0)", state);
             string insert = "INSERT INTO htblticket (subject, ticketstateid, tickettypeid, priority, fromuserid, spam, updated, [date], histid, flagged, ispersonal, resolvecalc, flaggeddate) " +
-                "VALUES (@p0, @p1, 1, 1, 0, 0, @p2, @p2, @p1, 0, 0, 0, '1900-01-01'); SELECT SCOPE_IDENTITY()";
-            int older = Convert.ToInt32(_site.Sql(insert, "Older grid ticket " + state, state, DateTime.Now.AddDays(-2)));
-            int newer = Convert.ToInt32(_site.Sql(insert, "Newer grid ticket " + state, state, DateTime.Now.AddDays(-1)));
+                "VALUES (@p0, @p1, 1, 1, @p3, 0, @p2, @p2, @p1, 0, 0, 0, '1900-01-01'); SELECT SCOPE_IDENTITY()";
+            // The site's user's tickets: a user who is no agent sees only its own.
+            object user = _site.Sql("SELECT userid FROM htblusers WHERE username = 'admin' AND userdomain = 'RALVORIX'");
+            int older = Convert.ToInt32(_site.Sql(insert, "Older grid ticket " + state, state, DateTime.Now.AddDays(-2), user));
+            int newer = Convert.ToInt32(_site.Sql(insert, "Newer grid ticket " + state, state, DateTime.Now.AddDays(-1), user));
             _site.Sql("INSERT INTO htblticketteam (ticketid, teamid) SELECT ticketid, 1 FROM htblticket WHERE ticketstateid = @p0", state);
             try
             {

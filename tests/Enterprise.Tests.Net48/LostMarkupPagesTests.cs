@@ -6,7 +6,8 @@ namespace Enterprise.Tests
     /// <summary>
     /// Pages whose code-behind was built but whose markup was lost, laid out from 104_ASP/src (markup.txt): the helpdesk
     /// ticket's notes (010's helpdesk_TicketNotes on LS.WS.TicketNotes.Load) and the credentials page's edit dialog
-    /// (028's credentialsactions code-behind on LS.CF.Credentialsactions), and the report options' dialogs (061's
+    /// (028's credentialsactions code-behind on LS.CF.Credentialsactions; it and the credentials page are precompiled classes
+    /// written in 104_ASP/src/ASP), and the report options' dialogs (061's
     /// Dashboardactions on LS.CF.Dashboardactions), and the asset hover card's named query web50hover, against the SQL
     /// Server stand-in.
     /// </summary>
@@ -149,6 +150,16 @@ namespace Enterprise.Tests
             {
                 _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0; DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id);
             }
+        }
+
+        [Fact]
+        public void TheCredentialsPageShowsItsListsAndDialogsInTheScanningMenu()
+        {
+            // The folder's page, 028's precompiled class in the scanning master: it loads the two lists and opens the dialogs.
+            string page = _site.Fetch("/Scanning/Credentials/");
+            Assert.Contains("<a href=\"/Scanning/Credentials/\" id=\"credentials\">", page);
+            Assert.Contains("$('#currentcredentials').load('/Scanning/Credentials/CurrentCredentials.aspx');", page);
+            Assert.Contains("var credentialsActions = '/Scanning/Credentials/credentialsactions.aspx';", page);
         }
     }
 }

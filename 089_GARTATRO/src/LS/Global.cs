@@ -20,6 +20,9 @@ namespace LS
             WebUser webUser = userdomain == null && username == null ? new WebUser() : new WebUser(userdomain, username, pass);
             context.Session["Webuser"] = webUser;
             ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[context.Session.SessionID] = webUser;
+            // The knowledge base categories the user may read (Session["kbcategories"]), which the helpdesk start page and
+            // the knowledge base pages read.
+            CF.KnowledgebaseActions.SetKBAccess();
         }
 
         /// <summary>Forgets the session's user; loggedOut is false when the session ended without an explicit log-out.</summary>

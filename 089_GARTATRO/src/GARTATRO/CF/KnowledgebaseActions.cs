@@ -581,7 +581,7 @@ public partial class KnowledgebaseActions
   /// when it is open to all users or the user holds EditConfiguration. Otherwise an agent sees it
   /// only if one of their teams has a TeamAccess entry that is true.
   /// </summary>
-  private static void SetKBAccess()
+  internal static void SetKBAccess()
   {
     bool access;
     Dictionary<int, bool> accessDict = new Dictionary<int, bool>();

@@ -54,8 +54,11 @@ namespace LS.WS.Exclude
 
         public bool BuildingIndex { get; set; }
 
-        /// <summary>Moment of the last refresh; notifications newer than it are added on the next one.</summary>
-        public DateTime LastUpdate { get; private set; } = DateTime.MinValue;
+        /// <summary>Moment of the last refresh; notifications newer than it are added on the next one (before the first:
+        /// 1900-01-01, the console's "no date", which a SQL Server datetime parameter takes where DateTime.MinValue overflows).</summary>
+        public DateTime LastUpdate { get; private set; } = NoDate;
+
+        private static readonly DateTime NoDate = new DateTime(1900, 1, 1);
 
         /// <summary>Reads what is new since the last refresh (everything when full) for the session's user.</summary>
         public JsHelpdeskCache RefreshCache(string sessionId, bool full)
@@ -67,7 +70,7 @@ namespace LS.WS.Exclude
                 {
                     if (full)
                         Notifications.Clear();
-                    foreach (var notification in NotificationController.GetNewAgentNotifications(User, full ? DateTime.MinValue : LastUpdate))
+                    foreach (var notification in NotificationController.GetNewAgentNotifications(User, full ? NoDate : LastUpdate))
                         Notifications[notification.Key] = notification.Value;
                     Unassigned = UnassignedNotificationController.GetUnassignedNotifications(User);
                 }
