@@ -9021,7 +9021,8 @@ CREATE TABLE [dbo].[htbleventreminders] (
     [AgentID] int NULL,
     [Checked] bit NULL,
     [eventid] int NULL,
-    [NextReminder] datetime NULL
+    [NextReminder] datetime NULL,
+    [EventReminderID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
 );
 GO
 
@@ -9275,9 +9276,12 @@ GO
 
 CREATE TABLE [dbo].[htblscheduleinfo] (
     [agentid] int NULL,
-    [infotype] nvarchar(max) NULL,
+    [infotype] int NULL,
     [scheduleid] int NULL,
-    [userid] int NULL
+    [userid] int NULL,
+    [infoid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [title] nvarchar(max) NULL,
+    [datechanged] datetime NOT NULL DEFAULT GETDATE()
 );
 GO
 
@@ -9336,7 +9340,8 @@ CREATE TABLE [dbo].[htblsetup] (
     [defaultsourceid] int NULL,
     [showpriority] bit NULL,
     [maxkbarticles] int NOT NULL DEFAULT 10,
-    [showkbembeddedimages] bit NOT NULL DEFAULT 0
+    [showkbembeddedimages] bit NOT NULL DEFAULT 0,
+    [pasteventsdeletion] int NOT NULL DEFAULT 180
 );
 GO
 -- The helpdesk's look and feel (configuration/HelpdeskLook; Application["hdlook"].Rows[0]: customheader).
@@ -11483,7 +11488,8 @@ GO
 
 CREATE TABLE [dbo].[tblExchangeGroup] (
     [GroupId] int NULL,
-    [Name] nvarchar(max) NULL
+    [Name] nvarchar(max) NULL,
+    [ServerId] int NULL
 );
 GO
 
@@ -11542,7 +11548,6 @@ CREATE TABLE [dbo].[tblExchangeServer] (
     [Name] nvarchar(max) NULL,
     [ServerId] int NULL,
     [ServerRole] nvarchar(max) NULL,
-    [UnitLabel] nvarchar(max) NULL,
     [users] nvarchar(max) NULL,
     [WhenChangedUTC] datetime2 NULL,
     [WhenCreatedUTC] datetime2 NULL
@@ -11551,7 +11556,8 @@ GO
 
 CREATE TABLE [dbo].[tblExchangeUser] (
     [UserId] int NULL,
-    [UserPrincipalName] nvarchar(max) NULL
+    [UserPrincipalName] nvarchar(max) NULL,
+    [ServerId] int NULL
 );
 GO
 
@@ -16229,10 +16235,51 @@ GO
 -- Control 1 is the dashboard widget (its state is the SelectPage of LS.Widgets.DashBoard), at its page Widgets/DashBoard.aspx.
 UPDATE tsysWebControls SET Path = N'Widgets/DashBoard.aspx' WHERE ControlID = 1;
 GO
+-- Widget pages (widgetsA): the asset dashboard's widgets at their pages, after the state keys of the default states WebUser
+-- writes: 21 the chart (chartreport/charttype), 20 one report (report/reporttitle/height), 25 the event filter
+-- (days/title/top/filters), 15 the event summary (domain/domainrole/days), 22 the bookmarks (bookmarks; a control no
+-- seed row had); the stateless ones at the empty-state controls of the tab they fit (guessed): the main page's 9 scan
+-- status, 10 all reports, 11 web page (Iframe); the Active Directory tab's 7 Exchange overview, 8 fullest mailboxes, 2 recent
+-- ActiveSync devices; the hardware tab's 5 vCenter overview, 6 Citrix overview, 16 AWS overview.
+UPDATE tsysWebControls SET Path = N'Widgets/Chart.aspx' WHERE ControlID = 21;
+UPDATE tsysWebControls SET Path = N'Widgets/OneReport.aspx' WHERE ControlID = 20;
+UPDATE tsysWebControls SET Path = N'Widgets/Eventfilter.aspx' WHERE ControlID = 25;
+UPDATE tsysWebControls SET Path = N'Widgets/EventSummary.aspx' WHERE ControlID = 15;
+UPDATE tsysWebControls SET Path = N'Widgets/ScanStatus.aspx' WHERE ControlID = 9;
+UPDATE tsysWebControls SET Path = N'Widgets/AllReports.aspx' WHERE ControlID = 10;
+UPDATE tsysWebControls SET Path = N'Widgets/Iframe.aspx' WHERE ControlID = 11;
+UPDATE tsysWebControls SET Path = N'Widgets/ExchangeOverview.aspx' WHERE ControlID = 7;
+UPDATE tsysWebControls SET Path = N'Widgets/ExchangeFullestMailboxes.aspx' WHERE ControlID = 8;
+UPDATE tsysWebControls SET Path = N'Widgets/ExchangeRecentActiveSync.aspx' WHERE ControlID = 2;
+UPDATE tsysWebControls SET Path = N'Widgets/VCenterOverview.aspx' WHERE ControlID = 5;
+UPDATE tsysWebControls SET Path = N'Widgets/CitrixOverview.aspx' WHERE ControlID = 6;
+UPDATE tsysWebControls SET Path = N'Widgets/AwsOverview.aspx' WHERE ControlID = 16;
+INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category)
+VALUES (22, N'[widget 22]', N'Widgets/Bookmarks.aspx', N'', 0, 0, 1, 0);
+-- The helpdesk widgets no default tab holds, at the next free numbers from 46 (their names are told nowhere): 46 the
+-- gauges, 47 the time chart (its reports are the helpdesk's time chart queries).
+INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category) VALUES
+(46, N'[widget 46]', N'Widgets/Gauges.aspx', N'', 0, 0, 0, 2),
+(47, N'[widget 47]', N'Widgets/TimeChart.aspx', N'', 0, 0, 0, 2);
+GO
+-- Widget pages (widgetsB): the helpdesk tab's widgets (SetHelpdeskTab) at their pages: 39 the state summary and 37 the
+-- helpdesk report (their default states), 31-34 and 36 after the tabs they land on (guessed).
+UPDATE tsysWebControls SET Path = N'Widgets/StateSummary.aspx' WHERE ControlID = 39;
+UPDATE tsysWebControls SET Path = N'Widgets/HelpdeskReport.aspx' WHERE ControlID = 37;
+UPDATE tsysWebControls SET Path = N'Widgets/Tickets.aspx' WHERE ControlID = 31;
+UPDATE tsysWebControls SET Path = N'Widgets/Unresolved.aspx' WHERE ControlID = 32;
+UPDATE tsysWebControls SET Path = N'Widgets/TicketUpdates.aspx' WHERE ControlID = 33;
+UPDATE tsysWebControls SET Path = N'Widgets/FollowUp.aspx' WHERE ControlID = 34;
+UPDATE tsysWebControls SET Path = N'Widgets/TicketsSummary.aspx' WHERE ControlID = 36;
+-- The helpdesk widgets no default tab holds, at the next free numbers (their names are told nowhere).
+INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category) VALUES
+(60, N'[widget 60]', N'Widgets/MonthlyTickets.aspx', N'', 0, 0, 0, 2),
+(61, N'[widget 61]', N'Widgets/AgentTracker.aspx', N'', 0, 0, 0, 2);
+GO
 -- The widgets' areas (LS.Enums.WidgetCategory flags: AssetManagement 1, Helpdesk 2; the dashboards' pickers list their area's
--- and both-area widgets), after the tabs WebUser puts them on: only the helpdesk tab's (SetHelpdeskTab) 2, on both that and
--- the asset dashboard's tabs 3, the others 1.
-UPDATE tsysWebControls SET Category = CASE WHEN ControlID IN (32, 36, 37, 39) THEN 2 WHEN ControlID IN (21, 31, 33, 34) THEN 3 ELSE 1 END;
+-- and both-area widgets), after the tabs WebUser puts them on: only the helpdesk tab's (SetHelpdeskTab) and the helpdesk
+-- widgets 46, 47, 60 and 61 2, on both that and the asset dashboard's tabs 3, the others 1.
+UPDATE tsysWebControls SET Category = CASE WHEN ControlID IN (32, 36, 37, 39, 46, 47, 60, 61) THEN 2 WHEN ControlID IN (21, 31, 33, 34) THEN 3 ELSE 1 END;
 GO
 -- The built-in dashboard report pages 1-7 that WebUser's dashboard widgets select (configuration/Dashboard deletes only
 -- those above 7); their names are told nowhere.

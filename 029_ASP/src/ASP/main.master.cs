@@ -354,7 +354,6 @@ namespace ASP {
                     case 1:
                         writer.Write("window.location = '" + prefix + "Default.aspx';");
                         break;
-#if HELPDESK_PREV_TABS // needs LS.WS.HelpdeskActions2.GetPrevTabs (the user's previous helpdesk tabs), which nobody holds and can't be told
                     case 2:
                         writer.Write("window.location = '" + prefix + "helpdesk/Tickets.aspx?fid=");
                         // GetPrevTabs must return at least one tab, and its first entry becomes
@@ -362,7 +361,6 @@ namespace ASP {
                         writer.Write(LS.WS.HelpdeskActions2.GetPrevTabs()[0]);
                         writer.Write("';");
                         break;
-#endif
                     case 3:
                         // When the role check fails, the if block stays empty and the key does
                         // nothing. Case 4 behaves the same way when the knowledgebase is off or

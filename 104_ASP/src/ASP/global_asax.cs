@@ -52,6 +52,8 @@ namespace ASP
             Application["ticketNotes"] = new Dictionary<int, Dictionary<int, int>>();
             Application["ticketSLAfinals"] = new Dictionary<int, string[]>();
             Application["ticketmozaiek"] = new Dictionary<int, string[]>();
+            // The tickets' search index is not in memory yet (HelpdeskActions.RefreshData builds it; TicketSearch reads it).
+            Application["HdLuceneRamReady"] = 0;
             CacheController.SetCacheItem(CacheItem.TicketCustomField, new System.Runtime.Caching.MemoryCache("TicketCustomField"));
 
             // Settings kept in the database: without it they stay unset and the failure is logged.

@@ -150,15 +150,23 @@ namespace SqlServerStandIn.Engine
                 while (k < kids.Count && kids[k].FirstTokenIndex < i) k++;
                 if (k < kids.Count && kids[k].FirstTokenIndex == i && kids[k] != f)
                 {
-                    sb.Append(Emit(kids[k]));
+                    Append(sb, Emit(kids[k]));
                     i = kids[k].LastTokenIndex + 1;
                     k++;
                     continue;
                 }
-                sb.Append(Token(toks[i]));
+                Append(sb, Token(toks[i]));
                 i++;
             }
             return sb.ToString();
+        }
+
+        // T-SQL ends a number where a letter follows (`spam <> 1AND ...`); PostgreSQL wants them apart.
+        private static void Append(StringBuilder sb, string piece)
+        {
+            if (sb.Length > 0 && char.IsDigit(sb[sb.Length - 1]) && piece.Length > 0 && (char.IsLetter(piece[0]) || piece[0] == '_'))
+                sb.Append(' ');
+            sb.Append(piece);
         }
 
         private string Token(TSqlParserToken t)

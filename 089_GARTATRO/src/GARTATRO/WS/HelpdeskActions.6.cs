@@ -503,8 +503,11 @@ namespace LS.WS
                 {
                     if (ADDomainsUpdated.AddHours(24) < DateTime.Now)
                     {
-                        SetADDomains();
                         ADDomainsUpdated = DateTime.Now;
+                        // SetADDomains catches its own errors, but not a missing directory library (Mono has no
+                        // AccountManagement): that throws as it is called, so it is logged here and the pass goes on.
+                        try { SetADDomains(); }
+                        catch (System.Exception ex) { ErrorLogging.LogToFile(ex, "SetADDomains"); }
                     }
                     UpdateLicense();
                     RefreshMailServers();

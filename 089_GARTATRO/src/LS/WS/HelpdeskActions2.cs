@@ -11,7 +11,7 @@ namespace LS.WS
     /// (AllTickets) and GetCustomFilterInternal read them. Nothing reads the tabs back from a table: they live with the
     /// signed-in user.
     /// </summary>
-    public static class HelpdeskActions2
+    public static partial class HelpdeskActions2
     {
         /// <summary>
         /// A tab row from its values; the flag columns the tickets' WHERE builder reads as "1" take 0/1. Null filters

@@ -15,7 +15,7 @@ namespace LS.WS.Exclude
     /// <summary>
     /// What the helpdesk shows one signed-in user without asking the database each time: the
     /// agent's notifications (by history id), the unassigned tickets (by ticket id), the due
-    /// event reminders and event news (by reminder or info id), and the server state the master
+    /// event reminders and event news (by event or info id), and the server state the master
     /// page adds (mail server errors, scan servers, index building).
     /// </summary>
     public class JsHelpdeskCache
@@ -53,6 +53,9 @@ namespace LS.WS.Exclude
         public List<Notification> ScanServerNotifications { get; set; } = new List<Notification>();
 
         public bool BuildingIndex { get; set; }
+
+        /// <summary>The tickets of each of the user's filter tabs (tab id -> count); set by the heartbeat (LS.WS.RefreshCache).</summary>
+        public Dictionary<string, int> TabTicketCount { get; set; } = new Dictionary<string, int>();
 
         /// <summary>Moment of the last refresh; notifications newer than it are added on the next one (before the first:
         /// 1900-01-01, the console's "no date", which a SQL Server datetime parameter takes where DateTime.MinValue overflows).</summary>
@@ -93,7 +96,7 @@ namespace LS.WS.Exclude
                 foreach (Event evt in EventController.GetCachedEvents().Values)
                 {
                     if (evt.ReminderPerAgent.TryGetValue(User.AgentID, out EventReminder reminder) && reminder != null && !reminder.Dismissed && reminder.NextReminder <= DateTime.Now)
-                        Reminders[reminder.ReminderID] = new EventNotification(reminder.ReminderID, evt, EventInfoType.Reminder, client, reminder.NextReminder);
+                        Reminders[evt.EventID] = new EventNotification(reminder.ReminderID, evt, EventInfoType.Reminder, client, reminder.NextReminder);
                     foreach (EventInfo info in evt.EventInfo.Where(x => x.Agent != null && x.Agent.AgentID == User.AgentID))
                         EventInfos[info.InfoID] = EventReminderController.CreatEventInfoNotification(info);
                 }
@@ -127,10 +130,12 @@ namespace LS.WS.Exclude
                 Unassigned.Remove(ticketId);
         }
 
-        public void RemoveEventReminder(int reminderId)
+        /// <summary>Drops the event's due reminder (the reminders are kept by event id: EventReminderController's dismiss
+        /// and snooze name the event).</summary>
+        public void RemoveEventReminder(int eventId)
         {
             lock (sync)
-                Reminders.Remove(reminderId);
+                Reminders.Remove(eventId);
         }
 
         public void RemoveEventInfo(int infoId)

@@ -1,0 +1,40 @@
+using System;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The asset dashboard's widget pages (lost, written over their surviving LS.Widgets dispatchers): the bookmarks widget
+    /// at its control's Path saves the posted rows as its state (a row without a link dropped) and lists them.
+    /// </summary>
+    [Collection(ConsoleSite.Collection)]
+    public class DashboardWidgetsTests
+    {
+        private readonly ConsoleSite _site;
+
+        public DashboardWidgetsTests(ConsoleSite site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void TheBookmarksWidgetSavesAndListsThePostedLinks()
+        {
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string path = "/" + _site.Sql("SELECT Path FROM tsysWebControls WHERE ControlID = 22");
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, state) VALUES (0, 22, 1, 1, ''); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                _site.Fetch(path + "?TabControlID=" + id + "&SaveState=1", "nrBookmarks=2&title1=Site+" + mark + "&link1=http%3A%2F%2Fsite.example%2F" + mark + "&title2=Gone+" + mark);
+                string page = _site.Fetch(path + "?TabControlID=" + id);
+                Assert.Contains("<a href=\"http://site.example/" + mark + "\" target=\"_blank\">Site " + mark + "</a>", page);
+                Assert.DoesNotContain("Gone " + mark, page);
+                Assert.Contains("name=\"nrBookmarks\" value=\"1\"", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0", id);
+            }
+        }
+    }
+}
