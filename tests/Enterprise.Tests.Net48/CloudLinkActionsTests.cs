@@ -144,7 +144,11 @@ namespace Enterprise.Tests
             listener.Start();
             int httpsPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var cloud = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --Port " + httpsPort + " --HttpPort 5480") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var cloud = new Process { StartInfo = new ProcessStartInfo("dotnet", "\"" + dll + "\" --Port " + httpsPort + " --HttpPort 5480") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true } };
+            var output = new System.Text.StringBuilder();
+            cloud.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            cloud.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            cloud.Start();
             cloud.BeginOutputReadLine();
             cloud.BeginErrorReadLine();
             for (DateTime until = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(250))
@@ -155,6 +159,11 @@ namespace Enterprise.Tests
                     return cloud;
                 }
                 catch (WebException) when (DateTime.UtcNow < until && !cloud.HasExited) { }
+                catch (WebException e) when (cloud.HasExited)
+                {
+                    cloud.WaitForExit();
+                    lock (output) throw new InvalidOperationException("the cloud stand-in exited (" + cloud.ExitCode + "): " + output, e);
+                }
             }
         }
 
