@@ -362,10 +362,12 @@ namespace SqlServerStandIn.Engine
             _conn = conn;
         }
 
-        /// <summary>After inserts with IDENTITY_INSERT ON: the identity continues after the highest value.</summary>
+        /// <summary>After inserts with IDENTITY_INSERT ON: the identity continues after the highest value, and never goes back
+        /// (as in SQL Server: an explicit value below the current one leaves it; ids of deleted rows are not handed out again).</summary>
         private void FixIdentity(string table)
         {
-            Sql($"SELECT setval(pg_get_serial_sequence({Translator.Lit(table)}, a.attname), greatest(coalesce((SELECT max(x) FROM (SELECT (to_jsonb(t) ->> a.attname::text)::bigint AS x FROM {table} t) m), 0), 1)) " +
+            Sql($"SELECT setval(pg_get_serial_sequence({Translator.Lit(table)}, a.attname), greatest(coalesce((SELECT max(x) FROM (SELECT (to_jsonb(t) ->> a.attname::text)::bigint AS x FROM {table} t) m), 0), " +
+                $"coalesce(pg_sequence_last_value(pg_get_serial_sequence({Translator.Lit(table)}, a.attname)::regclass), 0), 1)) " +
                 $"FROM pg_attribute a WHERE a.attrelid = to_regclass({Translator.Lit(table)}) AND a.attidentity <> ''");
         }
 
