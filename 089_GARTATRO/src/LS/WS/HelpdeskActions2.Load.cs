@@ -41,14 +41,14 @@ namespace LS.WS
                 case "snoozeevent":
                     if (User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsAgent())
                     {
-                        EventAction(() => EventReminderController.SnoozeReminder(int.Parse(current.Request["eid"]), User.Current().AgentID, int.Parse(current.Request["min"])));
+                        Answer(ret => EventReminderController.SnoozeReminder(int.Parse(current.Request["eid"]), User.Current().AgentID, int.Parse(current.Request["min"])));
                     }
                     return;
 
                 case "checkevent":
                     if (User.Current().IsInRole(Permission.AccessCalendar) && User.Current().IsAgent())
                     {
-                        EventAction(() => EventReminderController.DismissEventInfo(int.Parse(current.Request["eid"]), User.Current().AgentID));
+                        Answer(ret => EventReminderController.DismissEventInfo(int.Parse(current.Request["eid"]), User.Current().AgentID));
                     }
                     return;
 
@@ -77,10 +77,9 @@ namespace LS.WS
         /// </summary>
         private static void CheckNotifications(string ids, bool count)
         {
-            JsReturnObject ret = new JsReturnObject();
-            WebUser user = User.Current();
-            try
+            Answer(ret =>
             {
+                WebUser user = User.Current();
                 foreach (string id in (ids ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     int histid = int.Parse(id.Trim());
@@ -92,22 +91,16 @@ namespace LS.WS
                 }
                 if (count)
                     ret.AddedRows.Add(new[] { (user.Cache != null ? user.Cache.Notifications.Count : 0).ToString() });
-            }
-            catch (Exception ex)
-            {
-                ErrorLogging.LogToFile(ex);
-                ret.Error = true;
-                ret.Emsg = ex.Message;
-            }
-            HttpContext.Current.Response.Write(ret.GetJson());
+            });
         }
 
-        private static void EventAction(Action action)
+        /// <summary>Does the action's work and answers its JsReturnObject; an error is logged and answered with its message.</summary>
+        private static void Answer(Action<JsReturnObject> work)
         {
             JsReturnObject ret = new JsReturnObject();
             try
             {
-                action();
+                work(ret);
             }
             catch (Exception ex)
             {
@@ -190,21 +183,13 @@ namespace LS.WS
         /// </summary>
         private static void AskSubmitEmail(string email)
         {
-            JsReturnObject ret = new JsReturnObject();
-            try
+            Answer(ret =>
             {
                 int userid = User.Current().UserID;
                 DB.ExecuteNonQuery("DELETE FROM htblemailverification WHERE userid = @userid", DB.NewDBParameter("@userid", userid));
                 DB.ExecuteNonQuery("INSERT INTO htblemailverification (email, userid) VALUES (@email, @userid)",
                     DB.NewDBParameter("@email", email), DB.NewDBParameter("@userid", userid));
-            }
-            catch (Exception ex)
-            {
-                ErrorLogging.LogToFile(ex);
-                ret.Error = true;
-                ret.Emsg = ex.Message;
-            }
-            HttpContext.Current.Response.Write(ret.GetJson());
+            });
         }
 
         /// <summary>The user's filter tabs in their order (at least tab 0): the first is the tab the helpdesk shortcut opens.</summary>
@@ -213,7 +198,7 @@ namespace LS.WS
             WebUser user = User.Current();
             lock (user.TabsLock)
             {
-                List<int> tabs = user.Tabs.OrderBy(t => t.Value["sortorder"] == DBNull.Value ? 0 : (int)t.Value["sortorder"]).ThenBy(t => t.Key).Select(t => t.Key).ToList();
+                List<int> tabs = InOrder(user.Tabs).Select(t => t.Key).ToList();
                 return tabs.Count > 0 ? tabs : new List<int> { 0 };
             }
         }

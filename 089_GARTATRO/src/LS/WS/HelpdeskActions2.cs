@@ -66,11 +66,17 @@ namespace LS.WS
             WebUser user = User.Current();
             tabs = tabs ?? user.Tabs;
             int sortorder = 0;
-            foreach (DataRow tab in tabs.OrderBy(t => t.Value["sortorder"] == DBNull.Value ? 0 : (int)t.Value["sortorder"]).ThenBy(t => t.Key).Select(t => t.Value))
+            foreach (DataRow tab in InOrder(tabs).Select(t => t.Value).ToList())
             {
                 tab["sortorder"] = sortorder++;
             }
             user.Tabs = tabs;
+        }
+
+        /// <summary>The tabs by their sortorder (none: 0), then by id.</summary>
+        private static IEnumerable<KeyValuePair<int, DataRow>> InOrder(Dictionary<int, DataRow> tabs)
+        {
+            return tabs.OrderBy(t => t.Value["sortorder"] == DBNull.Value ? 0 : (int)t.Value["sortorder"]).ThenBy(t => t.Key);
         }
     }
 }
