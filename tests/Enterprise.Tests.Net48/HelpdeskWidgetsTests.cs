@@ -6,7 +6,8 @@ namespace Enterprise.Tests
 {
     /// <summary>
     /// The helpdesk tab's widget pages (lost, written over their surviving LS.Widgets dispatchers): the tickets widget at
-    /// its control's Path saves the posted type (all tickets) and counts the open tickets of each state.
+    /// its control's Path saves the posted type (all tickets) and counts the open tickets of each state; the gauges widget
+    /// counts the tickets past their SLA among those with one or none.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class HelpdeskWidgetsTests
@@ -42,6 +43,34 @@ namespace Enterprise.Tests
             {
                 _site.Sql("DELETE FROM htblticket WHERE ticketstateid = @p0; DELETE FROM htblticketstates WHERE ticketstateid IN (@p0, @p2); " +
                     "DELETE FROM tsysWebTabControls WHERE TabControlID = @p1", state, id, other);
+            }
+        }
+
+        [Fact]
+        public void TheGaugesWidgetCountsTheTicketsPastTheirSla()
+        {
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string path = "/" + _site.Sql("SELECT Path FROM tsysWebControls WHERE ControlID = 46");
+            var violated = new Regex(@"SLA violated\] (\d+) / (\d+)");
+            Match before = violated.Match(_site.Fetch(path));
+            int type = Convert.ToInt32(_site.Sql("INSERT INTO htbltickettypes (typename) VALUES (@p0); SELECT SCOPE_IDENTITY()", "Type " + mark));
+            // Past its first-response time, and one without an SLA (its '' reads as 1900-01-01: in time).
+            string ticket = "INSERT INTO htblticket (subject, ticketstateid, tickettypeid, spam, resolvecalc, slaname, slainitial) " +
+                "VALUES (@p0, 2, @p1, 0, 0, @p2, DATEADD(hour, -5, GETDATE())); INSERT INTO htblticketteam (teamid, ticketid) VALUES (-7, SCOPE_IDENTITY())";
+            _site.Sql(ticket, "Late " + mark, type, "Gold");
+            _site.Sql(ticket, "None " + mark, type, "");
+            _site.Sql("INSERT INTO htblagentteam (agentid, teamid) VALUES (-7, -7)");
+            try
+            {
+                Match after = violated.Match(_site.Fetch(path));
+                Assert.True(before.Success && after.Success);
+                Assert.Equal(int.Parse(before.Groups[1].Value) + 1, int.Parse(after.Groups[1].Value));
+                Assert.Equal(int.Parse(before.Groups[2].Value) + 2, int.Parse(after.Groups[2].Value));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM htblticketteam WHERE teamid = -7; DELETE FROM htblagentteam WHERE teamid = -7; " +
+                    "DELETE FROM htblticket WHERE tickettypeid = @p0; DELETE FROM htbltickettypes WHERE tickettypeid = @p0", type);
             }
         }
     }

@@ -735,12 +735,29 @@ namespace SqlServerStandIn.Engine
                     Recover(e);
                     foreach (var p in ps.Where(p => p.NpgsqlDbType == NpgsqlDbType.Unknown)) p.NpgsqlDbType = NpgsqlDbType.Citext;
                 }
+                catch (PostgresException e) when (EmptyLiteral(sql, e) is string converted)
+                {
+                    Recover(e);
+                    sql = converted;
+                }
                 catch (PostgresException e)
                 {
                     Recover(e);
                     throw Map(e);
                 }
             }
+        }
+
+        /// <summary>The SQL again with the literal '' that PostgreSQL failed to read as a number or date given as SQL Server
+        /// converts it (0, 1900-01-01); null when the error is another one.</summary>
+        private static string EmptyLiteral(string sql, PostgresException e)
+        {
+            int at = e.Position - 1;
+            if (e.SqlState != "22P02" && e.SqlState != "22007" || !e.MessageText.EndsWith(": \"\"") || at < 0
+                || string.CompareOrdinal(sql, at, "''", 0, 2) != 0 || at + 2 < sql.Length && sql[at + 2] == '\'') return null;
+            var value = Regex.IsMatch(e.MessageText, "type (timestamp|date)") ? "'1900-01-01'"
+                : Regex.IsMatch(e.MessageText, "type (integer|bigint|smallint|real|double precision)") ? "'0'" : null;
+            return value == null ? null : sql.Substring(0, at) + value + sql.Substring(at + 2);
         }
 
         /// <summary>In a transaction every query runs after a savepoint, so that a failed one leaves the transaction usable.</summary>

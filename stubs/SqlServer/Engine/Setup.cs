@@ -5,7 +5,7 @@ namespace SqlServerStandIn.Engine
 {
     internal static class Setup
     {
-        public const int Version = 18;
+        public const int Version = 19;
 
         public const string Sql = """
 SET LOCAL check_function_bodies = off;
@@ -37,6 +37,9 @@ DO $$ BEGIN CREATE OPERATOR tsql.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = 
 DO $$ BEGIN CREATE OPERATOR tsql.+ (LEFTARG = citext, RIGHTARG = citext, FUNCTION = tsql.concat2); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
 DO $$ BEGIN CREATE OPERATOR tsql.+ (LEFTARG = timestamp, RIGHTARG = numeric, FUNCTION = tsql.adddays); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
 DO $$ BEGIN CREATE OPERATOR tsql.- (LEFTARG = timestamp, RIGHTARG = numeric, FUNCTION = tsql.subdays); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
+-- datetime - datetime is a datetime: the difference counted from 1900-01-01.
+CREATE OR REPLACE FUNCTION tsql.subdt(timestamp, timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT timestamp '1900-01-01' + ($1 OPERATOR(pg_catalog.-) $2) $$;
+DO $$ BEGIN CREATE OPERATOR tsql.- (LEFTARG = timestamp, RIGHTARG = timestamp, FUNCTION = tsql.subdt); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
 DO $$ BEGIN CREATE AGGREGATE tsql.max(boolean) (SFUNC = boolor_statefunc, STYPE = boolean); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
 DO $$ BEGIN CREATE AGGREGATE tsql.min(boolean) (SFUNC = booland_statefunc, STYPE = boolean); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
 DO $$ BEGIN CREATE AGGREGATE tsql.sum(int4) (SFUNC = int4pl, STYPE = int4); EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
