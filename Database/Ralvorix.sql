@@ -15470,7 +15470,9 @@ CREATE TABLE [dbo].[tsysScanningTargets_SCCM_Credentials] (
 );
 GO
 
+-- ScanId: the queue id the console's rescan reads back (SCOPE_IDENTITY), named as the service's scan queue names it.
 CREATE TABLE [dbo].[tsysscanqueue] (
+    [ScanId] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Scantarget] nvarchar(max) NULL,
     [Servername] nvarchar(max) NULL,
     [Type] nvarchar(max) NULL

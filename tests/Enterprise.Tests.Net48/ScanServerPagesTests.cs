@@ -6,7 +6,7 @@ namespace Enterprise.Tests
     /// <summary>
     /// Pages whose code-behind and markup were lost, written over their surviving LS dispatchers (104_ASP/src): the
     /// scanning targets page of a scanning server (Scanning/ScanningMethods/Default.aspx on LS.CF.ScanningMethods.Load
-    /// and LoadExclusions), against the SQL Server stand-in.
+    /// and LoadExclusions), against the SQL Server stand-in; a scanning target's rescan answers the queue row it added.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class ScanServerPagesTests
@@ -38,6 +38,22 @@ namespace Enterprise.Tests
             finally
             {
                 _site.Sql("DELETE FROM tsysASOU WHERE OU = @p0; DELETE FROM tsysIPExclude WHERE Comment LIKE @p1", "OU " + mark, "% " + mark);
+            }
+        }
+
+        [Fact]
+        public void ARescanOfAScanningTargetAnswersItsQueueRow()
+        {
+            string target = "10.9." + new Random().Next(1, 250) + ".1";
+            try
+            {
+                string answer = _site.Fetch("/rescan.aspx?type=5&scanserver=SCANNER1&scantarget=" + target);
+                object id = _site.Sql("SELECT ScanId FROM tsysscanqueue WHERE Scantarget = @p0", target);
+                Assert.Contains("\"AddedRows\":[[\"" + id + "\",\"" + target + "\",\"5\",\"SCANNER1\"]]", answer);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysscanqueue WHERE Scantarget = @p0", target);
             }
         }
     }
