@@ -44,7 +44,7 @@ namespace Enterprise.Tests
         [Fact]
         public void ARescanOfAScanningTargetAnswersItsQueueRow()
         {
-            string target = "10.9." + new Random().Next(1, 250) + ".1";
+            string target = "target-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             try
             {
                 string answer = _site.Fetch("/rescan.aspx?type=5&scanserver=SCANNER1&scantarget=" + target);
