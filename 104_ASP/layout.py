@@ -22,7 +22,7 @@ os.makedirs(os.path.join(site, 'customdata'))
 os.makedirs(os.path.join(site, 'WidgetsCustom', 'images'))
 for f in glob.glob(os.path.join(out, '*.dll')):
     shutil.copy(f, os.path.join(site, 'bin'))
-# The lost icons the code names, as blank placeholder files.
+# The icons the code names, as blank images.
 shutil.copytree(os.path.join(here, 'images'), os.path.join(site, 'images'))
 
 # [ASP.]<class> -> "~/path" : the AppRelativeVirtualPath its constructor sets, else the first virtual path literal
@@ -69,7 +69,7 @@ for line in open(os.path.join(here, 'markup.txt')):
     text = re.sub(r'Assembly="Workstation,[^"]*"', 'Assembly="LS"', text)
     open(dest, 'w', encoding='utf-8').write(text)
 
-# A master page whose markup is lost gets the precompiler's marker file: the page parser looks for the file
+# A master page without a markup file gets the precompiler's marker file: the page parser looks for the file
 # before it takes the master's class from bin/. Markup that names a master in another case (IIS ignores case)
 # gets the file and a bin/ entry under that name too, unless MONO_IOMAP makes Mono ignore case itself (it then
 # keys the entries by the lower-cased path, and a second entry for the same master stops every request).

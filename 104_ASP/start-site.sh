@@ -33,6 +33,37 @@ mapfile -t sources < <(dotnet msbuild "$proj" -nologo -getItem:Compile | python3
   'import json,sys; [print(i["FullPath"]) for i in json.load(sys.stdin)["Items"]["Compile"]]')
 python3 "$here/layout.py" "$dir" "$out" "$connection" "$user" "${sources[@]}"
 
+# The third-party client libraries the pages include (104_ASP/client/package.json): installed with npm once into
+# 104_ASP/client/node_modules (again when package.json changes), then each file of its "layout" copied to its path
+# under the site (nginx serves those at a .aspx path as the script files they are).
+client="$here/client"
+mkdir -p "$client/node_modules"
+(
+  flock 9
+  if ! cmp -s "$client/package.json" "$client/node_modules/.installed-package.json"; then
+    command -v npm >/dev/null || { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y npm; }
+    (cd "$client" && npm install --no-audit --no-fund --no-package-lock --ignore-scripts --legacy-peer-deps >&2)
+    cp "$client/package.json" "$client/node_modules/.installed-package.json"
+  fi
+) 9> "$client/node_modules/.install.lock"
+libraries="$(python3 - "$client" "$dir" <<'PY'
+import json, os, shutil, sys
+client, site = sys.argv[1:]
+for path, source in json.load(open(os.path.join(client, 'package.json')))['layout'].items():
+    source, target = os.path.join(client, 'node_modules', source), os.path.join(site, path)
+    if os.path.isdir(source):
+        shutil.copytree(source, target, dirs_exist_ok=True)
+        continue
+    os.makedirs(os.path.dirname(target), exist_ok=True)
+    text = open(source, encoding='utf-8', newline='').read()
+    # npm's jQuery UI 1.10 starts with a CommonJS require of jQuery, which a page has not: it takes the page's jQuery.
+    text = text.replace("var jQuery = require('jquery');\n", '', 1)
+    open(target, 'w', encoding='utf-8', newline='').write(text)
+    if path.endswith('.aspx'):
+        print('    location = /%s { types { } default_type application/javascript; }' % path)
+PY
+)"
+
 # IIS ignores the case of a page's path and the console's links rely on it (e.g. the performance menu's memory.aspx):
 # nginx maps each page's path in any case to the page.
 rewrites="$(python3 - "$dir" <<'PY'
@@ -66,9 +97,12 @@ http {
     listen 127.0.0.1:$port;
     absolute_redirect off;
     root $dir;
+$libraries
     location / {
 $rewrites
       include /etc/nginx/fastcgi_params;
+      # the Host with its port (Debian's fastcgi_params give it without), which the application's redirects keep
+      fastcgi_param HTTP_HOST \$host:\$server_port;
       fastcgi_param PATH_INFO "";
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_pass 127.0.0.1:$((port + 1));

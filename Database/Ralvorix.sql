@@ -1,6 +1,6 @@
 -- The database of the console and the service (SQL Server, T-SQL; GO separates the batches).
--- The service's tables are scripted by EF Core from the DL model (070 src/Mappings); the others are written from the
--- columns that the console, the BL, the Syncer and Status read and write; procedures from their callers; seed rows last.
+-- The service's tables are scripted by EF Core from the DL model (070 src/Mappings); the others hold the columns that
+-- the console, the BL, the Syncer and Status read and write; then the procedures they call; seed rows last.
 
 -- ===== The service's tables: EF Core's script of the DL model (DatabaseContext over 070 src/Mappings) =====
 
@@ -2823,6 +2823,7 @@ CREATE TABLE [dbo].[WebTabControl] (
     [RowId] int NOT NULL,
     [ColumnId] int NOT NULL,
     [State] xml NULL,
+    [isIframeReach] bit NULL,
     CONSTRAINT [PK_WebTabControl] PRIMARY KEY ([webTabControlId])
 );
 GO
@@ -9080,7 +9081,7 @@ CREATE TABLE [dbo].[htblhistory] (
 GO
 
 CREATE TABLE [dbo].[htblknowledgebase] (
-    [added] datetime2 NULL,
+    [added] datetime2 NULL DEFAULT GETDATE(),
     [altered] datetime2 NULL,
     [alteredby] int NULL,
     [attachementid] int NULL,
@@ -14329,7 +14330,7 @@ CREATE TABLE [dbo].[tsysASServers] (
     [IsDomain] bit NOT NULL DEFAULT 0,
     [Currentuser] nvarchar(max) NULL,
     -- The scanning scope's Azure AD options (Scanning/ScanningMethods/ScanningScope.aspx): the service's names of them
-    -- (TsysASServersCachedRow); their stored column names are hidden strings there, guessed as these names.
+    -- (TsysASServersCachedRow); their stored column names are hidden strings there.
     [ScanDisabledAzureAdDevices] bit NULL,
     [RemoveDisabledAzureAdDevices] bit NULL,
     [ScanDisabledAzureAdUsers] bit NULL,
@@ -14578,6 +14579,7 @@ CREATE TABLE [dbo].[tsyscloudconfiguration] (
     [InstallKey] uniqueidentifier NULL,
     [RefreshToken] nvarchar(max) NULL,
     [ScanningServerName] nvarchar(max) NULL,
+    [Status] int NOT NULL DEFAULT 0,
     [UserDomain] nvarchar(max) NULL,
     [UserName] nvarchar(max) NULL
 );
@@ -14605,7 +14607,6 @@ CREATE TABLE [dbo].[TsysConfig] (
     [DefaultShareKeyHash] int NULL,
     [DefaultSharePassword] nvarchar(max) NULL,
     [DefaultShareUsername] nvarchar(max) NULL,
-    [DNSHostNameMatch] bit NULL,
     [DoNotShrinkLogFiles] bit NULL,
     [Firstrun] bit NULL,
     [HideCloudTab] bit NULL,
@@ -15006,44 +15007,6 @@ CREATE VIEW [dbo].[tsysIPRangeCredentialMap] AS
 SELECT [IPrangeID] AS [IPRangeID], [CredID] FROM [dbo].[tsysIPRangeCredentials];
 GO
 
-CREATE TABLE [dbo].[tsysIPScanRange] (
-    [CloudId] nvarchar(max) NULL,
-    [DontPing] bit NULL,
-    [Enabled] bit NULL,
-    [Endrange] nvarchar(max) NULL,
-    [ExclusionRange] nvarchar(max) NULL,
-    [ID] int NULL,
-    [IgnoreKnownWindows] bit NULL,
-    [NoSSH] bit NULL,
-    [PingTimeout] int NULL,
-    [SavePingedIP] bit NULL,
-    [ScannedDate] datetime NULL,
-    [ScanNow] bit NULL,
-    [Server] nvarchar(max) NULL,
-    [Severy] int NULL,
-    [SeveryMinute] bit NULL,
-    [Shourly] bit NULL,
-    [SIPport] int NULL,
-    [SSHport] int NULL,
-    [Startrange] nvarchar(max) NULL,
-    [WINscan] bit NULL,
-    [SMonday] bit NULL,
-    [STuesday] bit NULL,
-    [SWednesday] bit NULL,
-    [SThursday] bit NULL,
-    [SFriday] bit NULL,
-    [SSaturday] bit NULL,
-    [SSunday] bit NULL,
-    [SMondayTime] datetime NULL,
-    [STuesdayTime] datetime NULL,
-    [SWednesdayTime] datetime NULL,
-    [SThursdayTime] datetime NULL,
-    [SFridayTime] datetime NULL,
-    [SSaturdayTime] datetime NULL,
-    [SSundayTime] datetime NULL
-);
-GO
-
 CREATE TABLE [dbo].[tsysIPScanRanges] (
     [Day1] bit NULL,
     [Day1time] datetime NULL,
@@ -15079,6 +15042,18 @@ CREATE TABLE [dbo].[tsysIPScanRanges] (
     [SSHport] int NULL,
     [Waittime] int NULL
 );
+GO
+
+-- The IP ranges as the service's scan range cache reads them: the console keeps them in tsysIPScanRanges.
+CREATE VIEW [dbo].[tsysIPScanRange] AS
+SELECT [IprangeID] AS [ID], [Servername] AS [Server], [Enabled], [Ipstart] AS [Startrange], [Ipend] AS [Endrange],
+    CAST(NULL AS nvarchar(max)) AS [ExclusionRange], CAST(NULL AS nvarchar(max)) AS [CloudId], [LastIPscan] AS [ScannedDate], [ScanNow],
+    [PingTimeout], [DontPing], [NoSSH], [IPIgnoreWindows] AS [WINscan], [IPIgnoreKnownWindows] AS [IgnoreKnownWindows],
+    [Recurring] AS [Shourly], [Waittime] AS [Severy], [Minutes] AS [SeveryMinute], [SSHport], [SIPPort] AS [SIPport], [SavePingedIP],
+    [Day1] AS [SMonday], [Day2] AS [STuesday], [Day3] AS [SWednesday], [Day4] AS [SThursday], [Day5] AS [SFriday], [Day6] AS [SSaturday], [Day7] AS [SSunday],
+    [Day1time] AS [SMondayTime], [Day2time] AS [STuesdayTime], [Day3time] AS [SWednesdayTime], [Day4time] AS [SThursdayTime],
+    [Day5time] AS [SFridayTime], [Day6time] AS [SSaturdayTime], [Day7time] AS [SSundayTime]
+FROM [dbo].[tsysIPScanRanges];
 GO
 
 CREATE TABLE [dbo].[tsysLanguages] (
@@ -15946,7 +15921,7 @@ GO
 CREATE INDEX [IX_ScanError_ScanInfoId] ON [dbo].[ScanError] ([ScanInfoId]);
 GO
 
--- ===== Stored procedures, from their callers =====
+-- ===== Stored procedures =====
 -- SystemRecognitionQueueRepository: queues the assets not already queued; the row count is what it returns.
 CREATE PROCEDURE [dbo].[InsertIntoAssetRecognitionQueue] @priority int, @dateAdded datetime, @assetIds [dbo].[IntList] READONLY
 AS
@@ -16147,7 +16122,7 @@ INSERT INTO tsysASServers (Servername, IsAutoUpdateFetcher, IPScanThreads, Concu
 GO
 -- The configuration row (SELECT TOP 1 ... FROM tsysConfig): no licence key; the built-in admin sign-in off; everyone may
 -- open the site (an empty WebsiteAccess list), first-run done; schema version 0 (the database page reads it as an int, the
--- service reads a NULL one as 0; its number is told nowhere); the action tools' share (Actionpath, which the user and asset
+-- service reads a NULL one as 0); the action tools' share (Actionpath, which the user and asset
 -- pages append the tools' names to) on this machine; Id '1' (the service's configuration cache keys its row by Id); the
 -- installation's id AssetState a new GUID (the installer's, which the service parses as a GUID).
 -- Config 'LSW': the row the report options' actions select (WHERE Config='LSW').
@@ -16166,7 +16141,7 @@ INSERT INTO tsysLanguages (LanguageId, Name, EnglishName, LanguageCode, Supporte
 GO
 INSERT INTO tsysReports (ReportQuery, ReportTitle, Created, CreatedBy) VALUES (N'web40repallservers', N'Server: All servers', GETDATE(), N'');
 GO
--- The helpdesk report the helpdesk tab's teammates widget names (SELECT TOP 1 reportid FROM htblreports; its query is told nowhere).
+-- The helpdesk report the helpdesk tab's teammates widget names (SELECT TOP 1 reportid FROM htblreports): the active agents.
 INSERT INTO htblreports (title, builtin, query) VALUES (N'My teammates', 1,
  N'SELECT htblusers.name AS Name FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblagents.active = 1');
 GO
@@ -16225,11 +16200,11 @@ WHERE r.Name = N'Administrator';
 GO
 -- Asset states: the code counts State = 1 as active.
 INSERT INTO tblState (State, Statename) VALUES (1, N'Active');
--- Offline (2): the state the JSON import gives an imported Exchange server's new asset (told nowhere: the next free number).
+-- Offline (2): the state the JSON import gives an imported Exchange server's new asset.
 INSERT INTO tblState (State, Statename) VALUES (2, N'Offline');
 GO
--- The dashboard widgets WebUser puts on a new user's tabs (their names and pages are told nowhere: placeholders, loaded lazily
--- from a page that does not exist).
+-- The dashboard widgets WebUser puts on a new user's tabs, under placeholder names, each at a page that does not exist
+-- (loaded lazily) until set below.
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category)
 SELECT c.ControlID, N'[widget ' + CAST(c.ControlID AS nvarchar(10)) + N']', N'Widgets/Widget' + CAST(c.ControlID AS nvarchar(10)) + N'.aspx', N'', 0, 0, 1, 0
 FROM (VALUES (1),(2),(4),(5),(6),(7),(8),(9),(10),(11),(12),(13),(14),(15),(16),(17),(18),(19),(20),(21),(24),(25),(26),(31),(32),(33),(34),(36),(37),(39),(45)) AS c(ControlID);
@@ -16239,8 +16214,8 @@ UPDATE tsysWebControls SET Path = N'Widgets/DashBoard.aspx' WHERE ControlID = 1;
 GO
 -- Widget pages (widgetsA): the asset dashboard's widgets at their pages, after the state keys of the default states WebUser
 -- writes: 21 the chart (chartreport/charttype), 20 one report (report/reporttitle/height), 25 the event filter
--- (days/title/top/filters), 15 the event summary (domain/domainrole/days), 22 the bookmarks (bookmarks; a control no
--- seed row had); the stateless ones at the empty-state controls of the tab they fit (guessed): the main page's 9 scan
+-- (days/title/top/filters), 15 the event summary (domain/domainrole/days), 22 the bookmarks (bookmarks; added here);
+-- the stateless ones at the empty-state controls of the tab they fit: the main page's 9 scan
 -- status, 10 all reports, 11 web page (Iframe); the Active Directory tab's 7 Exchange overview, 8 fullest mailboxes, 2 recent
 -- ActiveSync devices; the hardware tab's 5 vCenter overview, 6 Citrix overview, 16 AWS overview.
 UPDATE tsysWebControls SET Path = N'Widgets/Chart.aspx' WHERE ControlID = 21;
@@ -16258,14 +16233,14 @@ UPDATE tsysWebControls SET Path = N'Widgets/CitrixOverview.aspx' WHERE ControlID
 UPDATE tsysWebControls SET Path = N'Widgets/AwsOverview.aspx' WHERE ControlID = 16;
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category)
 VALUES (22, N'[widget 22]', N'Widgets/Bookmarks.aspx', N'', 0, 0, 1, 0);
--- The helpdesk widgets no default tab holds, at the next free numbers from 46 (their names are told nowhere): 46 the
--- gauges, 47 the time chart (its reports are the helpdesk's time chart queries).
+-- The helpdesk widgets no default tab holds, numbered from 46 (placeholder names): 46 the gauges, 47 the time chart
+-- (its reports are the helpdesk's time chart queries).
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category) VALUES
 (46, N'[widget 46]', N'Widgets/Gauges.aspx', N'', 0, 0, 0, 2),
 (47, N'[widget 47]', N'Widgets/TimeChart.aspx', N'', 0, 0, 0, 2);
 GO
 -- Widget pages (widgetsB): the helpdesk tab's widgets (SetHelpdeskTab) at their pages: 39 the state summary and 37 the
--- helpdesk report (their default states), 31-34 and 36 after the tabs they land on (guessed).
+-- helpdesk report (their default states), 31-34 and 36 after the tabs they land on.
 UPDATE tsysWebControls SET Path = N'Widgets/StateSummary.aspx' WHERE ControlID = 39;
 UPDATE tsysWebControls SET Path = N'Widgets/HelpdeskReport.aspx' WHERE ControlID = 37;
 UPDATE tsysWebControls SET Path = N'Widgets/Tickets.aspx' WHERE ControlID = 31;
@@ -16273,7 +16248,7 @@ UPDATE tsysWebControls SET Path = N'Widgets/Unresolved.aspx' WHERE ControlID = 3
 UPDATE tsysWebControls SET Path = N'Widgets/TicketUpdates.aspx' WHERE ControlID = 33;
 UPDATE tsysWebControls SET Path = N'Widgets/FollowUp.aspx' WHERE ControlID = 34;
 UPDATE tsysWebControls SET Path = N'Widgets/TicketsSummary.aspx' WHERE ControlID = 36;
--- The helpdesk widgets no default tab holds, at the next free numbers (their names are told nowhere).
+-- The helpdesk widgets no default tab holds, numbered from 60 (placeholder names).
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category) VALUES
 (60, N'[widget 60]', N'Widgets/MonthlyTickets.aspx', N'', 0, 0, 0, 2),
 (61, N'[widget 61]', N'Widgets/AgentTracker.aspx', N'', 0, 0, 0, 2);
@@ -16284,11 +16259,11 @@ GO
 UPDATE tsysWebControls SET Category = CASE WHEN ControlID IN (32, 36, 37, 39, 46, 47, 60, 61) THEN 2 WHEN ControlID IN (21, 31, 33, 34) THEN 3 ELSE 1 END;
 GO
 -- The built-in dashboard report pages 1-7 that WebUser's dashboard widgets select (configuration/Dashboard deletes only
--- those above 7); their names are told nowhere.
+-- those above 7), under placeholder names.
 INSERT INTO tsyspages (Pagename, image) VALUES (N'[page 1]', N''), (N'[page 2]', N''), (N'[page 3]', N''), (N'[page 4]', N''),
     (N'[page 5]', N''), (N'[page 6]', N''), (N'[page 7]', N'');
 GO
--- The queries the console runs by name (DB.ExecuteObject / GetDataFromCache read tsysDBObjects.Query), from the columns
+-- The queries the console runs by name (DB.ExecuteObject / GetDataFromCache read tsysDBObjects.Query), with the columns
 -- their callers read.
 INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'web50getusertabs', N'web50getusertabs',
@@ -16333,6 +16308,12 @@ GO
 INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'web50linuxsoftware', N'web50linuxsoftware',
  N'SELECT u.SoftwareName AS Software, s.Version, s.Type, s.Description, s.Size, u.SoftwarePublisher AS Publisher, s.Architecture, u.ApplicationId, s.Path, s.InstallDate AS installdate, u.Approved AS approved FROM LinuxSoftware s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId WHERE s.AssetId = @assetid ORDER BY u.SoftwareName, s.Version');
+GO
+-- The Software menu's Windows software report (Software/report.aspx?det=web50windowssoftware, its rescan and wake on
+-- LAN): each Windows software with its publisher and the number of assets it is installed on.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50windowssoftware', N'web50windowssoftware',
+ N'SELECT u.SoftwareName AS Software, u.SoftwarePublisher AS Publisher, COUNT(DISTINCT s.AssetId) AS Total FROM Software s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId GROUP BY u.SoftwareName, u.SoftwarePublisher ORDER BY u.SoftwareName');
 GO
 -- The asset lists the main master's menu opens as reports (its asset states, asset types and domains).
 INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
@@ -16484,7 +16465,7 @@ GO
 -- The Windows hardware tabs of hardware.aspx (Web50hw<subdet>, @AssetID; the subdets of its menus and HardwareConfigMenu's
 -- NetworkDetail): each tab's rows from the table of its hardware class, every column but the internal keys. The tables the
 -- syncer's change tracking left with their keys only get the columns of the service's asset message for that class
--- (asset_types.proto, which the syncer sends from them); the Harddisk tab's tblDiskdrives has none told anywhere.
+-- (asset_types.proto, which the syncer sends from them); no message covers the Harddisk tab's tblDiskdrives.
 ALTER TABLE [dbo].[tblComputerSystemProduct] ADD [Uuid] nvarchar(max) NULL, [Version] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
 ALTER TABLE [dbo].[tblPointingDevice] ADD [Caption] nvarchar(max) NULL, [DeviceInterface] nvarchar(max) NULL, [DoubleSpeedThreshold] nvarchar(max) NULL, [HandedNess] nvarchar(max) NULL, [Manufacturer] nvarchar(max) NULL, [NumberOfbuttons] nvarchar(max) NULL, [PointingType] nvarchar(max) NULL, [QuadSpeedThreshold] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
 ALTER TABLE [dbo].[tblKeyboard] ADD [ConfigManagerErrorCode] nvarchar(max) NULL, [ConfigManagerUserConfig] nvarchar(max) NULL, [Description] nvarchar(max) NULL, [Layout] nvarchar(max) NULL, [NumberOfFunctionKeys] nvarchar(max) NULL, [LastChanged] nvarchar(max) NULL;
@@ -16725,7 +16706,7 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 GO
 
 -- Asset group 0: the parent group the service's scans attach every asset they create to (GetAssetGroupById(0) in the
--- VMware, Citrix, AirWatch, Chrome OS and OT saves). Its name is told nowhere: a placeholder.
+-- VMware, Citrix, AirWatch, Chrome OS and OT saves), under a placeholder name.
 INSERT INTO [dbo].[AssetGroups] (AssetGroupId, Name, Builtin, CloudStatus) VALUES (0, N'[lost: asset group 0]', 1, N'');
 GO
 

@@ -12,8 +12,8 @@ using LS.Controllers.Office365;
 using LS.Enums;
 
 /// <summary>
-/// Code-behind of the credential picker (Scanning/Credentials/SelectCredential.aspx, 003's precompiled page; this file is
-/// lost and is written from what the page reads): the credentials to pick (LS.CF.SelectCredential) and, for a new
+/// Code-behind of the credential picker (Scanning/Credentials/SelectCredential.aspx): the credentials to pick
+/// (LS.CF.SelectCredential) and, for a new
 /// mapping (<c>new=1</c>), the targets of each kind the page's selects offer. <c>type</c> is the dialog's kind, <c>mtype</c>
 /// the mapping's kind (a CredentialMappingType, by name or number), <c>id</c> the target, <c>currentCred</c> the target's
 /// current credential. Posted back, it maps the selected credentials (LS.CF.Credentialsactions.SelectLoad).

@@ -22,7 +22,7 @@ public class EditReportViewModel
 }
 
 /// <summary>
-/// Code-behind of Report/editreport.aspx (lost; the precompiled page is 017's): opens the report of "det" (a report of
+/// Code-behind of Report/editreport.aspx: opens the report of "det" (a report of
 /// tsysreports, or another of the console's queries, which has no title) or a new report in the query builder, on
 /// a builder session id of the user's AqbIdStore. Saving, testing and freeing the session are EditReportActions'.
 /// </summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" CodeFile="Emailactions.aspx.cs" Inherits="Configuration_Emailalerts_Emailactions" %>
-<%-- Lost markup, written plainly with the controls the code-behind declares: the mail group dialog (the groups in Result),
-     the event log alert dialog and its filter dialog. Their save scripts are lost. --%>
+<%-- The controls the code-behind declares: the mail group dialog (the groups in Result), the event log alert dialog
+     and its filter dialog. --%>
 <form id="frmaddmailreport" runat="server">
     <table>
         <tr><td>Mail group</td><td><asp:TextBox ID="Mailgroup" runat="server" /></td></tr>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="Servers.aspx.cs" Inherits="Scanning_AssetRadar_Servers" %>
-<%-- Lost markup, written plainly: the scanning servers' Asset Radar state (Servers, from tsysASServers); without a licence
-     that opens the features the licence notice (a lost text) is shown instead. --%>
+<%-- The scanning servers' Asset Radar state (Servers, from tsysASServers); without a licence that opens the features
+     the licence notice is shown instead. --%>
 <% if (Licence == null || !Licence.HasAccessToFeatures()) { %>
 <div class="licensewarning">[lost: Asset Radar licence notice]</div>
 <% } else { %>

@@ -6,7 +6,7 @@ using LS.Controllers;
 using LS.Enums;
 
 /// <summary>
-/// Code-behind of configuration/WebUsers/Default.aspx (lost; the precompiled page is 100's): the website settings.
+/// Code-behind of configuration/WebUsers/Default.aspx: the website settings.
 /// The markup reads the configuration row (built-in admin, forced HTTPS, banner, website access), the sign-in page's
 /// layout (TsysCustomLayout, as the sign-in page reads it), the protocol the console is reached over, whether the
 /// installation is linked to the cloud (the multi-factor notice is shown otherwise) and the signed-in users' sessions.

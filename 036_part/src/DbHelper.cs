@@ -125,7 +125,7 @@ public sealed class DbHelper
     }
 
     /// <summary>
-    /// The save dialog's filter is its lost caption, this and a lost tail; the separator comes with the pattern so
+    /// The save dialog's filter is its caption, this and a tail (hidden strings); the separator comes with the pattern so
     /// that the filter stays valid around placeholder captions.
     /// </summary>
     public string GetBackupExtension()

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 /// <summary>
-/// The state display of the two maintenance tabs. Their captions are among the lost strings, so a state shows its
+/// The state display of the two maintenance tabs. Their captions are hidden strings, so a state shows its
 /// own name. Checking and Busy lock every action; NotReady (the data file is not in the default folder) leaves
 /// the check and the read-only tabs.
 /// </summary>

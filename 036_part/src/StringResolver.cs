@@ -1,4 +1,4 @@
-// The tool's strings are stored encrypted and resolved by number; they are not recovered here, so each one stands as a
+// The tool's strings are stored encrypted and resolved by number; each one yields a
 // placeholder that names its number (every SQL statement, XPath and caption that reads one is left without its text).
 internal static class StringResolver
 {

@@ -479,7 +479,7 @@ namespace PrineMex.IDL
 
     /// <summary>
     /// The asset cloud-status write that only the cloud link's asset handler (071 AssetMessageHandler) calls, on its
-    /// IAssetRepository; AssetRepository keeps the status in tblAssetCloudStatus (its table told nowhere else).
+    /// IAssetRepository; AssetRepository keeps the status in tblAssetCloudStatus.
     /// </summary>
     public interface IAssetCloudStatusRepository
     {

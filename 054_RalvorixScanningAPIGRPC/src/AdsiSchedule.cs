@@ -32,9 +32,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 4 is this message's position among the message types of the schema file. It must
+      // Index 7 is this message's position among the message types of the schema file. It must
       // follow the declaration order there, or reflection will describe a different message.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[4]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[7]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -335,9 +335,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
     /// Presence is given by null rather than by a default value. A null field is left out of the
     /// wire and of the hash.
     /// </summary>
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString lastScanned_;
+    private global::Ralvorix.Stream.GRPC.NullableString lastScanned_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString LastScanned {
+    public global::Ralvorix.Stream.GRPC.NullableString LastScanned {
       get { return lastScanned_; }
       set {
         lastScanned_ = value;
@@ -346,9 +346,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "Description" field.</summary>
     public const int DescriptionFieldNumber = 23;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+    private global::Ralvorix.Stream.GRPC.NullableString description_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+    public global::Ralvorix.Stream.GRPC.NullableString Description {
       get { return description_; }
       set {
         description_ = value;
@@ -357,9 +357,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "ErrorText" field.</summary>
     public const int ErrorTextFieldNumber = 24;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString errorText_;
+    private global::Ralvorix.Stream.GRPC.NullableString errorText_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString ErrorText {
+    public global::Ralvorix.Stream.GRPC.NullableString ErrorText {
       get { return errorText_; }
       set {
         errorText_ = value;
@@ -368,9 +368,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "CloudId" field.</summary>
     public const int CloudIdFieldNumber = 25;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString CloudId {
       get { return cloudId_; }
       set {
         cloudId_ = value;
@@ -749,25 +749,25 @@ namespace Ralvorix.ScanningAPI.GRPC {
       // instance is made first if none is present.
       if (other.lastScanned_ != null) {
         if (lastScanned_ == null) {
-          LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         LastScanned.MergeFrom(other.LastScanned);
       }
       if (other.description_ != null) {
         if (description_ == null) {
-          Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          Description = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         Description.MergeFrom(other.Description);
       }
       if (other.errorText_ != null) {
         if (errorText_ == null) {
-          ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         ErrorText.MergeFrom(other.ErrorText);
       }
       if (other.cloudId_ != null) {
         if (cloudId_ == null) {
-          CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         CloudId.MergeFrom(other.CloudId);
       }
@@ -886,28 +886,28 @@ namespace Ralvorix.ScanningAPI.GRPC {
           // replacing it.
           case 178: {
             if (lastScanned_ == null) {
-              LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(LastScanned);
             break;
           }
           case 186: {
             if (description_ == null) {
-              Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              Description = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(Description);
             break;
           }
           case 194: {
             if (errorText_ == null) {
-              ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(ErrorText);
             break;
           }
           case 202: {
             if (cloudId_ == null) {
-              CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(CloudId);
             break;

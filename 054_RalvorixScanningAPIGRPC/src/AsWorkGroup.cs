@@ -26,8 +26,8 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 12 must match this message's position among the file descriptor's message types.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[12]; }
+      // Index 17 must match this message's position among the file descriptor's message types.
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[17]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -91,9 +91,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
     /// A null wrapper means the value is absent. It is omitted on the wire and is distinct from an
     /// empty wrapper.
     /// </summary>
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+    private global::Ralvorix.Stream.GRPC.NullableString description_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+    public global::Ralvorix.Stream.GRPC.NullableString Description {
       get { return description_; }
       set {
         description_ = value;
@@ -113,9 +113,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "LastScanned" field.</summary>
     public const int LastScannedFieldNumber = 5;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString lastScanned_;
+    private global::Ralvorix.Stream.GRPC.NullableString lastScanned_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString LastScanned {
+    public global::Ralvorix.Stream.GRPC.NullableString LastScanned {
       get { return lastScanned_; }
       set {
         lastScanned_ = value;
@@ -135,9 +135,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "ErrorText" field.</summary>
     public const int ErrorTextFieldNumber = 7;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString errorText_;
+    private global::Ralvorix.Stream.GRPC.NullableString errorText_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString ErrorText {
+    public global::Ralvorix.Stream.GRPC.NullableString ErrorText {
       get { return errorText_; }
       set {
         errorText_ = value;
@@ -157,9 +157,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "CloudId" field.</summary>
     public const int CloudIdFieldNumber = 9;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString CloudId {
       get { return cloudId_; }
       set {
         cloudId_ = value;
@@ -327,7 +327,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         // A wrapper field is merged field by field into any existing instance. It is created only
         // when this side has none.
         if (description_ == null) {
-          Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          Description = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         Description.MergeFrom(other.Description);
       }
@@ -336,7 +336,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
       }
       if (other.lastScanned_ != null) {
         if (lastScanned_ == null) {
-          LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         LastScanned.MergeFrom(other.LastScanned);
       }
@@ -345,7 +345,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
       }
       if (other.errorText_ != null) {
         if (errorText_ == null) {
-          ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         ErrorText.MergeFrom(other.ErrorText);
       }
@@ -354,7 +354,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
       }
       if (other.cloudId_ != null) {
         if (cloudId_ == null) {
-          CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         CloudId.MergeFrom(other.CloudId);
       }
@@ -391,7 +391,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
             // If a message field appears more than once, each occurrence is merged into the
             // existing instance rather than replacing it.
             if (description_ == null) {
-              Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              Description = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(Description);
             break;
@@ -402,7 +402,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
           }
           case 42: {
             if (lastScanned_ == null) {
-              LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(LastScanned);
             break;
@@ -413,7 +413,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
           }
           case 58: {
             if (errorText_ == null) {
-              ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(ErrorText);
             break;
@@ -424,7 +424,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
           }
           case 74: {
             if (cloudId_ == null) {
-              CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(CloudId);
             break;

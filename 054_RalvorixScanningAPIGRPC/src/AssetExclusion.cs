@@ -25,10 +25,10 @@ namespace Ralvorix.ScanningAPI.GRPC {
 		public static Google.Protobuf.MessageParser<AssetExclusion> Parser { get { return _parser; } }
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public static global::Google.Protobuf.Reflection.MessageDescriptor Descriptor {
-			// Index 9 must stay matched to this message's position in
+			// Index 14 must stay matched to this message's position in
 			// ScanningReflection.Descriptor.MessageTypes, or reflection and JSON formatting would
 			// use another message's field layout.
-			get { return ScanningReflection.Descriptor.MessageTypes[9]; }
+			get { return ScanningReflection.Descriptor.MessageTypes[14]; }
 		}
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		global::Google.Protobuf.Reflection.MessageDescriptor Google.Protobuf.IMessage.Descriptor {

@@ -26,10 +26,10 @@ namespace Ralvorix.ScanningAPI.GRPC {
 		public static Google.Protobuf.MessageParser<AssetTypeExclusion> Parser { get { return _parser; } }
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		public static global::Google.Protobuf.Reflection.MessageDescriptor Descriptor {
-			// Index 10 must stay matched to this message's position in
+			// Index 15 must stay matched to this message's position in
 			// ScanningReflection.Descriptor.MessageTypes, or reflection and JSON formatting would
 			// use another message's field layout.
-			get { return ScanningReflection.Descriptor.MessageTypes[10]; }
+			get { return ScanningReflection.Descriptor.MessageTypes[15]; }
 		}
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute]
 		global::Google.Protobuf.Reflection.MessageDescriptor Google.Protobuf.IMessage.Descriptor {

@@ -5,6 +5,7 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
+using NullableString = global::Ralvorix.Stream.GRPC.NullableString;
 namespace Ralvorix.ScanningAPI.GRPC {
   /// <summary>
   /// A domain-to-credential assignment. The scalar fields follow proto3 rules: zero, empty and
@@ -22,7 +23,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
     public static pbr::MessageDescriptor Descriptor {
       // Index into the schema's message list. It must match this message's position there, or
       // reflection and JSON formatting will describe the wrong type.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[22]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[27]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -5,6 +5,7 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
+using NullableString = global::Ralvorix.Stream.GRPC.NullableString;
 namespace Ralvorix.ScanningAPI.GRPC {
   /// <summary>
   /// A domain excluded from scanning. AssetExclusionReasonId, Comment and CloudId are sub-messages,
@@ -21,7 +22,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
     public static pbr::MessageDescriptor Descriptor {
       // Must match this message's position in the schema's message list. Shifting it makes
       // reflection, JSON output and descriptor lookups refer to another type.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[23]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[28]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

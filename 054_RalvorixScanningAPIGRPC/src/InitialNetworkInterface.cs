@@ -21,9 +21,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public static pbr::MessageDescriptor Descriptor {
-    // Index 24 is this message's position among the top-level messages of the scanning descriptor.
+    // Index 29 is this message's position among the top-level messages of the scanning descriptor.
     // Adding or reordering messages in the schema shifts it.
-    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[24]; }
+    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[29]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -74,9 +74,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Name" field.</summary>
   public const int NameFieldNumber = 2;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString name_;
+  private global::Ralvorix.Stream.GRPC.NullableString name_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString Name {
+  public global::Ralvorix.Stream.GRPC.NullableString Name {
     get { return name_; }
     set {
       name_ = value;
@@ -85,9 +85,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Description" field.</summary>
   public const int DescriptionFieldNumber = 3;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+  private global::Ralvorix.Stream.GRPC.NullableString description_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+  public global::Ralvorix.Stream.GRPC.NullableString Description {
     get { return description_; }
     set {
       description_ = value;
@@ -96,9 +96,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Ip_start" field.</summary>
   public const int IpStartFieldNumber = 4;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString ipStart_;
+  private global::Ralvorix.Stream.GRPC.NullableString ipStart_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString IpStart {
+  public global::Ralvorix.Stream.GRPC.NullableString IpStart {
     get { return ipStart_; }
     set {
       ipStart_ = value;
@@ -107,9 +107,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Ip_end" field.</summary>
   public const int IpEndFieldNumber = 5;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString ipEnd_;
+  private global::Ralvorix.Stream.GRPC.NullableString ipEnd_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString IpEnd {
+  public global::Ralvorix.Stream.GRPC.NullableString IpEnd {
     get { return ipEnd_; }
     set {
       ipEnd_ = value;
@@ -118,9 +118,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Ip_subnet" field.</summary>
   public const int IpSubnetFieldNumber = 6;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString ipSubnet_;
+  private global::Ralvorix.Stream.GRPC.NullableString ipSubnet_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString IpSubnet {
+  public global::Ralvorix.Stream.GRPC.NullableString IpSubnet {
     get { return ipSubnet_; }
     set {
       ipSubnet_ = value;
@@ -129,9 +129,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Ip_machine" field.</summary>
   public const int IpMachineFieldNumber = 7;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString ipMachine_;
+  private global::Ralvorix.Stream.GRPC.NullableString ipMachine_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString IpMachine {
+  public global::Ralvorix.Stream.GRPC.NullableString IpMachine {
     get { return ipMachine_; }
     set {
       ipMachine_ = value;
@@ -140,9 +140,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "SystemInterfaceId" field.</summary>
   public const int SystemInterfaceIdFieldNumber = 8;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString systemInterfaceId_;
+  private global::Ralvorix.Stream.GRPC.NullableString systemInterfaceId_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString SystemInterfaceId {
+  public global::Ralvorix.Stream.GRPC.NullableString SystemInterfaceId {
     get { return systemInterfaceId_; }
     set {
       systemInterfaceId_ = value;
@@ -151,9 +151,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "MacAddress" field.</summary>
   public const int MacAddressFieldNumber = 9;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString macAddress_;
+  private global::Ralvorix.Stream.GRPC.NullableString macAddress_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString MacAddress {
+  public global::Ralvorix.Stream.GRPC.NullableString MacAddress {
     get { return macAddress_; }
     set {
       macAddress_ = value;
@@ -189,9 +189,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "Scanserver" field.</summary>
   public const int ScanserverFieldNumber = 12;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString scanserver_;
+  private global::Ralvorix.Stream.GRPC.NullableString scanserver_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString Scanserver {
+  public global::Ralvorix.Stream.GRPC.NullableString Scanserver {
     get { return scanserver_; }
     set {
       scanserver_ = value;
@@ -200,9 +200,9 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
 
   /// <summary>Field number for the "CloudId" field.</summary>
   public const int CloudIdFieldNumber = 13;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString CloudId {
     get { return cloudId_; }
     set {
       cloudId_ = value;
@@ -414,49 +414,49 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
     // kept.
     if (other.name_ != null) {
       if (name_ == null) {
-        Name = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Name = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Name.MergeFrom(other.Name);
     }
     if (other.description_ != null) {
       if (description_ == null) {
-        Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Description = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Description.MergeFrom(other.Description);
     }
     if (other.ipStart_ != null) {
       if (ipStart_ == null) {
-        IpStart = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        IpStart = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       IpStart.MergeFrom(other.IpStart);
     }
     if (other.ipEnd_ != null) {
       if (ipEnd_ == null) {
-        IpEnd = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        IpEnd = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       IpEnd.MergeFrom(other.IpEnd);
     }
     if (other.ipSubnet_ != null) {
       if (ipSubnet_ == null) {
-        IpSubnet = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        IpSubnet = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       IpSubnet.MergeFrom(other.IpSubnet);
     }
     if (other.ipMachine_ != null) {
       if (ipMachine_ == null) {
-        IpMachine = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        IpMachine = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       IpMachine.MergeFrom(other.IpMachine);
     }
     if (other.systemInterfaceId_ != null) {
       if (systemInterfaceId_ == null) {
-        SystemInterfaceId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        SystemInterfaceId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       SystemInterfaceId.MergeFrom(other.SystemInterfaceId);
     }
     if (other.macAddress_ != null) {
       if (macAddress_ == null) {
-        MacAddress = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        MacAddress = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       MacAddress.MergeFrom(other.MacAddress);
     }
@@ -468,13 +468,13 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
     }
     if (other.scanserver_ != null) {
       if (scanserver_ == null) {
-        Scanserver = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Scanserver = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Scanserver.MergeFrom(other.Scanserver);
     }
     if (other.cloudId_ != null) {
       if (cloudId_ == null) {
-        CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       CloudId.MergeFrom(other.CloudId);
     }
@@ -510,56 +510,56 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
         // instance. It is merged field by field, not replaced.
         case 18: {
           if (name_ == null) {
-            Name = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Name = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Name);
           break;
         }
         case 26: {
           if (description_ == null) {
-            Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Description = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Description);
           break;
         }
         case 34: {
           if (ipStart_ == null) {
-            IpStart = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            IpStart = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(IpStart);
           break;
         }
         case 42: {
           if (ipEnd_ == null) {
-            IpEnd = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            IpEnd = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(IpEnd);
           break;
         }
         case 50: {
           if (ipSubnet_ == null) {
-            IpSubnet = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            IpSubnet = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(IpSubnet);
           break;
         }
         case 58: {
           if (ipMachine_ == null) {
-            IpMachine = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            IpMachine = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(IpMachine);
           break;
         }
         case 66: {
           if (systemInterfaceId_ == null) {
-            SystemInterfaceId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            SystemInterfaceId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(SystemInterfaceId);
           break;
         }
         case 74: {
           if (macAddress_ == null) {
-            MacAddress = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            MacAddress = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(MacAddress);
           break;
@@ -576,7 +576,7 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
         }
         case 98: {
           if (scanserver_ == null) {
-            Scanserver = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Scanserver = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Scanserver);
           break;
@@ -584,7 +584,7 @@ public sealed class InitialNetworkInterface : pb::IMessage<InitialNetworkInterfa
         // 106 = (13 << 3) | 2.
         case 106: {
           if (cloudId_ == null) {
-            CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(CloudId);
           break;

@@ -30,9 +30,9 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pbr::MessageDescriptor Descriptor {
-    // Index 25 picks this type out of the file descriptor's message list and has to stay in step
+    // Index 30 picks this type out of the file descriptor's message list and has to stay in step
     // with it.
-    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[25]; }
+    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[30]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -131,12 +131,12 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
   /// Null means absent. A set NullableString is written even when its own content is empty, so null
   /// and empty stay distinct on the wire.
   /// </summary>
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString lastscanned_;
+  private global::Ralvorix.Stream.GRPC.NullableString lastscanned_;
   /// <summary>
   /// Last time this target was scanned.
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString Lastscanned {
+  public global::Ralvorix.Stream.GRPC.NullableString Lastscanned {
     get { return lastscanned_; }
     set {
       lastscanned_ = value;
@@ -159,12 +159,12 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
 
   /// <summary>Field number for the "Description" field.</summary>
   public const int DescriptionFieldNumber = 7;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+  private global::Ralvorix.Stream.GRPC.NullableString description_;
   /// <summary>
   /// friendly name of the target
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+  public global::Ralvorix.Stream.GRPC.NullableString Description {
     get { return description_; }
     set {
       description_ = value;
@@ -173,12 +173,12 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
 
   /// <summary>Field number for the "ErrorText" field.</summary>
   public const int ErrorTextFieldNumber = 8;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString errorText_;
+  private global::Ralvorix.Stream.GRPC.NullableString errorText_;
   /// <summary>
   /// last error in contacting the target, null if no error (and thus target valid)
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString ErrorText {
+  public global::Ralvorix.Stream.GRPC.NullableString ErrorText {
     get { return errorText_; }
     set {
       errorText_ = value;
@@ -187,12 +187,12 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
 
   /// <summary>Field number for the "CloudId" field.</summary>
   public const int CloudIdFieldNumber = 9;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
   /// <summary>
   /// cloudId on the azure side
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString CloudId {
     get { return cloudId_; }
     set {
       cloudId_ = value;
@@ -370,7 +370,7 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
     // The existing sub-message is merged into field by field, not replaced.
     if (other.lastscanned_ != null) {
       if (lastscanned_ == null) {
-        Lastscanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Lastscanned = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Lastscanned.MergeFrom(other.Lastscanned);
     }
@@ -379,19 +379,19 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
     }
     if (other.description_ != null) {
       if (description_ == null) {
-        Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Description = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Description.MergeFrom(other.Description);
     }
     if (other.errorText_ != null) {
       if (errorText_ == null) {
-        ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       ErrorText.MergeFrom(other.ErrorText);
     }
     if (other.cloudId_ != null) {
       if (cloudId_ == null) {
-        CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       CloudId.MergeFrom(other.CloudId);
     }
@@ -435,7 +435,7 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
           // A repeated occurrence of a sub-message field merges into the earlier one rather than
           // replacing it.
           if (lastscanned_ == null) {
-            Lastscanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Lastscanned = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Lastscanned);
           break;
@@ -446,21 +446,21 @@ public sealed class IntuneScanningTarget : pb::IMessage<IntuneScanningTarget>
         }
         case 58: {
           if (description_ == null) {
-            Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Description = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Description);
           break;
         }
         case 66: {
           if (errorText_ == null) {
-            ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(ErrorText);
           break;
         }
         case 74: {
           if (cloudId_ == null) {
-            CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(CloudId);
           break;

@@ -28,9 +28,9 @@ public sealed class IntuneScanningTargetCredential : pb::IMessage<IntuneScanning
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pbr::MessageDescriptor Descriptor {
-    // Index 26 picks this type out of the file descriptor's message list and must stay in step
+    // Index 31 picks this type out of the file descriptor's message list and must stay in step
     // with it.
-    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[26]; }
+    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[31]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -124,12 +124,12 @@ public sealed class IntuneScanningTargetCredential : pb::IMessage<IntuneScanning
   /// <summary>
   /// Null means absent. A present but empty NullableString still goes on the wire.
   /// </summary>
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString scanningTargetCloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString scanningTargetCloudId_;
   /// <summary>
   /// The azure cloud id for the scanning target
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString ScanningTargetCloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString ScanningTargetCloudId {
     get { return scanningTargetCloudId_; }
     set {
       scanningTargetCloudId_ = value;
@@ -138,12 +138,12 @@ public sealed class IntuneScanningTargetCredential : pb::IMessage<IntuneScanning
 
   /// <summary>Field number for the "CredentialCloudId" field.</summary>
   public const int CredentialCloudIdFieldNumber = 6;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString credentialCloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString credentialCloudId_;
   /// <summary>
   /// The azure cloud id for the credential
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString CredentialCloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString CredentialCloudId {
     get { return credentialCloudId_; }
     set {
       credentialCloudId_ = value;
@@ -285,13 +285,13 @@ public sealed class IntuneScanningTargetCredential : pb::IMessage<IntuneScanning
     // The existing cloud id is merged into, not swapped out.
     if (other.scanningTargetCloudId_ != null) {
       if (scanningTargetCloudId_ == null) {
-        ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       ScanningTargetCloudId.MergeFrom(other.ScanningTargetCloudId);
     }
     if (other.credentialCloudId_ != null) {
       if (credentialCloudId_ == null) {
-        CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       CredentialCloudId.MergeFrom(other.CredentialCloudId);
     }
@@ -333,14 +333,14 @@ public sealed class IntuneScanningTargetCredential : pb::IMessage<IntuneScanning
         case 42: {
           // A repeated ScanningTargetCloudId merges into the one already read.
           if (scanningTargetCloudId_ == null) {
-            ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(ScanningTargetCloudId);
           break;
         }
         case 50: {
           if (credentialCloudId_ == null) {
-            CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(CredentialCloudId);
           break;

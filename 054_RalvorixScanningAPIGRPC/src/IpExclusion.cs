@@ -18,9 +18,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 27 is this message's position among the file's message types, so reordering the
+      // Index 32 is this message's position among the file's message types, so reordering the
       // schema changes it.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[27]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[32]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -87,9 +87,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "comment" field.</summary>
     public const int CommentFieldNumber = 4;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString comment_;
+    private global::Ralvorix.Stream.GRPC.NullableString comment_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString Comment {
+    public global::Ralvorix.Stream.GRPC.NullableString Comment {
       get { return comment_; }
       set {
         comment_ = value;
@@ -112,9 +112,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "cloudId" field.</summary>
     public const int CloudIdFieldNumber = 6;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString CloudId {
       get { return cloudId_; }
       set {
         cloudId_ = value;
@@ -260,7 +260,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
       }
       if (other.comment_ != null) {
         if (comment_ == null) {
-          Comment = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          Comment = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         Comment.MergeFrom(other.Comment);
       }
@@ -269,7 +269,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
       }
       if (other.cloudId_ != null) {
         if (cloudId_ == null) {
-          CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         CloudId.MergeFrom(other.CloudId);
       }
@@ -310,7 +310,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
           }
           case 34: {
             if (comment_ == null) {
-              Comment = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              Comment = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(Comment);
             break;
@@ -321,7 +321,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
           }
           case 50: {
             if (cloudId_ == null) {
-              CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(CloudId);
             break;

@@ -28,9 +28,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 31 must be this message's position among the message types of the scanning
+      // Index 36 must be this message's position among the message types of the scanning
       // descriptor. A wrong index hands reflection and JSON formatting another message's schema.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[31]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[36]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -110,9 +110,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
     /// Null means the field is absent. An absent id is not written and not hashed, and Equals
     /// treats it as different from a present but empty one.
     /// </summary>
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString scanningTargetCloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString scanningTargetCloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString ScanningTargetCloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString ScanningTargetCloudId {
       get { return scanningTargetCloudId_; }
       set {
         scanningTargetCloudId_ = value;
@@ -121,9 +121,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "CredentialCloudId" field.</summary>
     public const int CredentialCloudIdFieldNumber = 6;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString credentialCloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString credentialCloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString CredentialCloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString CredentialCloudId {
       get { return credentialCloudId_; }
       set {
         credentialCloudId_ = value;
@@ -273,13 +273,13 @@ namespace Ralvorix.ScanningAPI.GRPC {
       // is created first if none exists.
       if (other.scanningTargetCloudId_ != null) {
         if (scanningTargetCloudId_ == null) {
-          ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         ScanningTargetCloudId.MergeFrom(other.ScanningTargetCloudId);
       }
       if (other.credentialCloudId_ != null) {
         if (credentialCloudId_ == null) {
-          CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         CredentialCloudId.MergeFrom(other.CredentialCloudId);
       }
@@ -324,14 +324,14 @@ namespace Ralvorix.ScanningAPI.GRPC {
             // A repeated occurrence of field 5 is merged into the one already read, not swapped
             // for it.
             if (scanningTargetCloudId_ == null) {
-              ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(ScanningTargetCloudId);
             break;
           }
           case 50: {
             if (credentialCloudId_ == null) {
-              CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(CredentialCloudId);
             break;
@@ -357,8 +357,8 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 32 must be this message's position in the same descriptor's message types.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[32]; }
+      // Index 37 must be this message's position in the same descriptor's message types.
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[37]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -18,9 +18,9 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pbr::MessageDescriptor Descriptor {
-    // Index 35 is this message's position in ScanningReflection's message list. It must match the
+    // Index 40 is this message's position in ScanningReflection's message list. It must match the
     // declaration order there, or reflection and JSON formatting use the wrong descriptor.
-    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[35]; }
+    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[40]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -117,9 +117,9 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
 
   /// <summary>Field number for the "LastScanned" field.</summary>
   public const int LastScannedFieldNumber = 6;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString lastScanned_;
+  private global::Ralvorix.Stream.GRPC.NullableString lastScanned_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString LastScanned {
+  public global::Ralvorix.Stream.GRPC.NullableString LastScanned {
     get { return lastScanned_; }
     set {
       // Null is accepted and means the field is absent. InternalWriteTo and CalculateSize skip it,
@@ -141,9 +141,9 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
 
   /// <summary>Field number for the "Description" field.</summary>
   public const int DescriptionFieldNumber = 8;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+  private global::Ralvorix.Stream.GRPC.NullableString description_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+  public global::Ralvorix.Stream.GRPC.NullableString Description {
     get { return description_; }
     set {
       description_ = value;
@@ -152,9 +152,9 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
 
   /// <summary>Field number for the "ErrorText" field.</summary>
   public const int ErrorTextFieldNumber = 9;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString errorText_;
+  private global::Ralvorix.Stream.GRPC.NullableString errorText_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString ErrorText {
+  public global::Ralvorix.Stream.GRPC.NullableString ErrorText {
     get { return errorText_; }
     set {
       errorText_ = value;
@@ -163,9 +163,9 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
 
   /// <summary>Field number for the "CloudId" field.</summary>
   public const int CloudIdFieldNumber = 10;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString CloudId {
     get { return cloudId_; }
     set {
       cloudId_ = value;
@@ -356,7 +356,7 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
       // A nested field is merged into the existing instance, never replaced. A null on the other
       // side leaves this side untouched.
       if (lastScanned_ == null) {
-        LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       LastScanned.MergeFrom(other.LastScanned);
     }
@@ -365,19 +365,19 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
     }
     if (other.description_ != null) {
       if (description_ == null) {
-        Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Description = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Description.MergeFrom(other.Description);
     }
     if (other.errorText_ != null) {
       if (errorText_ == null) {
-        ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       ErrorText.MergeFrom(other.ErrorText);
     }
     if (other.cloudId_ != null) {
       if (cloudId_ == null) {
-        CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       CloudId.MergeFrom(other.CloudId);
     }
@@ -427,7 +427,7 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
           // A nested message is created only when first seen. A second occurrence of field 6
           // merges into the existing instance instead of replacing it.
           if (lastScanned_ == null) {
-            LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(LastScanned);
           break;
@@ -438,21 +438,21 @@ public sealed partial class O365V2ScanningTarget : pb::IMessage<O365V2ScanningTa
         }
         case 66: {
           if (description_ == null) {
-            Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Description = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Description);
           break;
         }
         case 74: {
           if (errorText_ == null) {
-            ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(ErrorText);
           break;
         }
         case 82: {
           if (cloudId_ == null) {
-            CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(CloudId);
           break;
@@ -474,9 +474,9 @@ public sealed partial class O365V2ScanningTargetCredential : pb::IMessage<O365V2
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pbr::MessageDescriptor Descriptor {
-    // Index 36 is this message's position in ScanningReflection's message list and must match the
+    // Index 41 is this message's position in ScanningReflection's message list and must match the
     // declaration order there.
-    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[36]; }
+    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[41]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -554,9 +554,9 @@ public sealed partial class O365V2ScanningTargetCredential : pb::IMessage<O365V2
 
   /// <summary>Field number for the "ScanningTargetCloudId" field.</summary>
   public const int ScanningTargetCloudIdFieldNumber = 5;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString scanningTargetCloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString scanningTargetCloudId_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString ScanningTargetCloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString ScanningTargetCloudId {
     get { return scanningTargetCloudId_; }
     set {
       scanningTargetCloudId_ = value;
@@ -565,9 +565,9 @@ public sealed partial class O365V2ScanningTargetCredential : pb::IMessage<O365V2
 
   /// <summary>Field number for the "CredentialCloudId" field.</summary>
   public const int CredentialCloudIdFieldNumber = 6;
-  private global::Ralvorix.ScanningAPI.GRPC.NullableString credentialCloudId_;
+  private global::Ralvorix.Stream.GRPC.NullableString credentialCloudId_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::Ralvorix.ScanningAPI.GRPC.NullableString CredentialCloudId {
+  public global::Ralvorix.Stream.GRPC.NullableString CredentialCloudId {
     get { return credentialCloudId_; }
     set {
       credentialCloudId_ = value;
@@ -709,13 +709,13 @@ public sealed partial class O365V2ScanningTargetCredential : pb::IMessage<O365V2
       // The nested cloud ids merge into the existing instance. A null on the other side leaves
       // this side as it is.
       if (scanningTargetCloudId_ == null) {
-        ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       ScanningTargetCloudId.MergeFrom(other.ScanningTargetCloudId);
     }
     if (other.credentialCloudId_ != null) {
       if (credentialCloudId_ == null) {
-        CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       CredentialCloudId.MergeFrom(other.CredentialCloudId);
     }
@@ -755,14 +755,14 @@ public sealed partial class O365V2ScanningTargetCredential : pb::IMessage<O365V2
         case 42: {
           // A repeated field 5 on the wire merges into the same instance instead of replacing it.
           if (scanningTargetCloudId_ == null) {
-            ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(ScanningTargetCloudId);
           break;
         }
         case 50: {
           if (credentialCloudId_ == null) {
-            CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(CredentialCloudId);
           break;

@@ -25,17 +25,17 @@ namespace Ralvorix.ScanningAPI.GRPC {
         public const int EnabledFieldNumber = 3;
         private bool enabled_;
         public const int LastscannedFieldNumber = 4;
-        private global::Ralvorix.ScanningAPI.GRPC.NullableString lastscanned_;
+        private global::Ralvorix.Stream.GRPC.NullableString lastscanned_;
         public const int ScanNowFieldNumber = 5;
         private bool scanNow_;
         public const int DescriptionFieldNumber = 6;
-        private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+        private global::Ralvorix.Stream.GRPC.NullableString description_;
         public const int ErrorTextFieldNumber = 7;
-        private global::Ralvorix.ScanningAPI.GRPC.NullableString errorText_;
+        private global::Ralvorix.Stream.GRPC.NullableString errorText_;
         public const int ServernameFieldNumber = 8;
         private string servername_ = "";
         public const int CloudIdFieldNumber = 9;
-        private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+        private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
 
         /// <summary>
         /// One parser is shared by all callers, and its factory builds a fresh empty message for
@@ -49,7 +49,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         public static pbr::MessageDescriptor Descriptor {
             // The index is this message's position among the message types in the scanning
             // descriptor, so it must follow any change to that order.
-            get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[5]; }
+            get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[8]; }
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -110,7 +110,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         /// Null means the value was not sent, and only a non-null instance is written to the wire.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public global::Ralvorix.ScanningAPI.GRPC.NullableString Lastscanned {
+        public global::Ralvorix.Stream.GRPC.NullableString Lastscanned {
             get { return lastscanned_; }
             set {
                 lastscanned_ = value;
@@ -126,7 +126,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+        public global::Ralvorix.Stream.GRPC.NullableString Description {
             get { return description_; }
             set {
                 description_ = value;
@@ -134,7 +134,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public global::Ralvorix.ScanningAPI.GRPC.NullableString ErrorText {
+        public global::Ralvorix.Stream.GRPC.NullableString ErrorText {
             get { return errorText_; }
             set {
                 errorText_ = value;
@@ -152,7 +152,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+        public global::Ralvorix.Stream.GRPC.NullableString CloudId {
             get { return cloudId_; }
             set {
                 cloudId_ = value;
@@ -332,7 +332,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
             // instance is created first so that the source object is never shared with this one.
             if (other.lastscanned_ != null) {
                 if (lastscanned_ == null) {
-                    Lastscanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                    Lastscanned = new global::Ralvorix.Stream.GRPC.NullableString();
                 }
                 Lastscanned.MergeFrom(other.Lastscanned);
             }
@@ -341,13 +341,13 @@ namespace Ralvorix.ScanningAPI.GRPC {
             }
             if (other.description_ != null) {
                 if (description_ == null) {
-                    Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                    Description = new global::Ralvorix.Stream.GRPC.NullableString();
                 }
                 Description.MergeFrom(other.Description);
             }
             if (other.errorText_ != null) {
                 if (errorText_ == null) {
-                    ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                    ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
                 }
                 ErrorText.MergeFrom(other.ErrorText);
             }
@@ -356,7 +356,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
             }
             if (other.cloudId_ != null) {
                 if (cloudId_ == null) {
-                    CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                    CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
                 }
                 CloudId.MergeFrom(other.CloudId);
             }
@@ -406,7 +406,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
                     // merged into the first instead of replacing it. Scalar fields simply take the
                     // last value read.
                     if (lastscanned_ == null) {
-                        Lastscanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                        Lastscanned = new global::Ralvorix.Stream.GRPC.NullableString();
                     }
                     input.ReadMessage(Lastscanned);
                     break;
@@ -417,14 +417,14 @@ namespace Ralvorix.ScanningAPI.GRPC {
                 }
                 case 50: {
                     if (description_ == null) {
-                        Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                        Description = new global::Ralvorix.Stream.GRPC.NullableString();
                     }
                     input.ReadMessage(Description);
                     break;
                 }
                 case 58: {
                     if (errorText_ == null) {
-                        ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                        ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
                     }
                     input.ReadMessage(ErrorText);
                     break;
@@ -436,7 +436,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
                 }
                 case 74: {
                     if (cloudId_ == null) {
-                        CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                        CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
                     }
                     input.ReadMessage(CloudId);
                     break;
@@ -465,9 +465,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
         public const int PriorityFieldNumber = 4;
         private int priority_;
         public const int ScanningTargetCloudIdFieldNumber = 5;
-        private global::Ralvorix.ScanningAPI.GRPC.NullableString scanningTargetCloudId_;
+        private global::Ralvorix.Stream.GRPC.NullableString scanningTargetCloudId_;
         public const int CredentialCloudIdFieldNumber = 6;
-        private global::Ralvorix.ScanningAPI.GRPC.NullableString credentialCloudId_;
+        private global::Ralvorix.Stream.GRPC.NullableString credentialCloudId_;
 
         private static readonly pb::MessageParser<AirWatchScanningTargetCredential> _parser = new pb::MessageParser<AirWatchScanningTargetCredential>(() => new AirWatchScanningTargetCredential());
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -475,9 +475,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         public static pbr::MessageDescriptor Descriptor {
-            // Index 6 is this message's position in the descriptor's message list, and it must
+            // Index 9 is this message's position in the descriptor's message list, and it must
             // track any reordering there.
-            get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[6]; }
+            get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[9]; }
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -540,7 +540,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public global::Ralvorix.ScanningAPI.GRPC.NullableString ScanningTargetCloudId {
+        public global::Ralvorix.Stream.GRPC.NullableString ScanningTargetCloudId {
             get { return scanningTargetCloudId_; }
             set {
                 scanningTargetCloudId_ = value;
@@ -548,7 +548,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public global::Ralvorix.ScanningAPI.GRPC.NullableString CredentialCloudId {
+        public global::Ralvorix.Stream.GRPC.NullableString CredentialCloudId {
             get { return credentialCloudId_; }
             set {
                 credentialCloudId_ = value;
@@ -691,13 +691,13 @@ namespace Ralvorix.ScanningAPI.GRPC {
             }
             if (other.scanningTargetCloudId_ != null) {
                 if (scanningTargetCloudId_ == null) {
-                    ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                    ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
                 }
                 ScanningTargetCloudId.MergeFrom(other.ScanningTargetCloudId);
             }
             if (other.credentialCloudId_ != null) {
                 if (credentialCloudId_ == null) {
-                    CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                    CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
                 }
                 CredentialCloudId.MergeFrom(other.CredentialCloudId);
             }
@@ -739,14 +739,14 @@ namespace Ralvorix.ScanningAPI.GRPC {
                     // A repeated occurrence of this field merges into the value already read
                     // rather than replacing it.
                     if (scanningTargetCloudId_ == null) {
-                        ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                        ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
                     }
                     input.ReadMessage(ScanningTargetCloudId);
                     break;
                 }
                 case 50: {
                     if (credentialCloudId_ == null) {
-                        CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+                        CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
                     }
                     input.ReadMessage(CredentialCloudId);
                     break;

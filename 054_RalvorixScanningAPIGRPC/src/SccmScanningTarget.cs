@@ -21,9 +21,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 33 is this message's position in the message list of the scanning file descriptor,
+      // Index 38 is this message's position in the message list of the scanning file descriptor,
       // so it must change if messages there are reordered.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[33]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[38]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -129,9 +129,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
     /// Presence is the reference itself. Null means absent and nothing is written. An empty
     /// instance is still written, as a tag followed by a zero length.
     /// </summary>
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString lastScanned_;
+    private global::Ralvorix.Stream.GRPC.NullableString lastScanned_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString LastScanned {
+    public global::Ralvorix.Stream.GRPC.NullableString LastScanned {
       get { return lastScanned_; }
       set {
         lastScanned_ = value;
@@ -151,9 +151,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "description" field.</summary>
     public const int DescriptionFieldNumber = 8;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString description_;
+    private global::Ralvorix.Stream.GRPC.NullableString description_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString Description {
+    public global::Ralvorix.Stream.GRPC.NullableString Description {
       get { return description_; }
       set {
         description_ = value;
@@ -162,9 +162,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "error_text" field.</summary>
     public const int ErrorTextFieldNumber = 9;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString errorText_;
+    private global::Ralvorix.Stream.GRPC.NullableString errorText_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString ErrorText {
+    public global::Ralvorix.Stream.GRPC.NullableString ErrorText {
       get { return errorText_; }
       set {
         errorText_ = value;
@@ -173,9 +173,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "cloud_id" field.</summary>
     public const int CloudIdFieldNumber = 10;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString cloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString cloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString CloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString CloudId {
       get { return cloudId_; }
       set {
         cloudId_ = value;
@@ -367,7 +367,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
       // it. An instance is created only when this side is null.
       if (other.lastScanned_ != null) {
         if (lastScanned_ == null) {
-          LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         LastScanned.MergeFrom(other.LastScanned);
       }
@@ -376,19 +376,19 @@ namespace Ralvorix.ScanningAPI.GRPC {
       }
       if (other.description_ != null) {
         if (description_ == null) {
-          Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          Description = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         Description.MergeFrom(other.Description);
       }
       if (other.errorText_ != null) {
         if (errorText_ == null) {
-          ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         ErrorText.MergeFrom(other.ErrorText);
       }
       if (other.cloudId_ != null) {
         if (cloudId_ == null) {
-          CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         CloudId.MergeFrom(other.CloudId);
       }
@@ -437,7 +437,7 @@ namespace Ralvorix.ScanningAPI.GRPC {
             // The instance is created only when null, so a second occurrence of field 6 merges
             // into the first.
             if (lastScanned_ == null) {
-              LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(LastScanned);
             break;
@@ -448,21 +448,21 @@ namespace Ralvorix.ScanningAPI.GRPC {
           }
           case 66: {
             if (description_ == null) {
-              Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              Description = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(Description);
             break;
           }
           case 74: {
             if (errorText_ == null) {
-              ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(ErrorText);
             break;
           }
           case 82: {
             if (cloudId_ == null) {
-              CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(CloudId);
             break;

@@ -20,9 +20,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static pbr::MessageDescriptor Descriptor {
-      // Index 34 is this message's position in the scanning file descriptor's message list, so it
+      // Index 39 is this message's position in the scanning file descriptor's message list, so it
       // must follow any reordering there.
-      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[34]; }
+      get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[39]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -108,9 +108,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
     /// Null means absent and is not written. An empty instance is written as a tag with zero
     /// length.
     /// </summary>
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString scanningTargetCloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString scanningTargetCloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString ScanningTargetCloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString ScanningTargetCloudId {
       get { return scanningTargetCloudId_; }
       set {
         scanningTargetCloudId_ = value;
@@ -119,9 +119,9 @@ namespace Ralvorix.ScanningAPI.GRPC {
 
     /// <summary>Field number for the "credential_cloud_id" field.</summary>
     public const int CredentialCloudIdFieldNumber = 6;
-    private global::Ralvorix.ScanningAPI.GRPC.NullableString credentialCloudId_;
+    private global::Ralvorix.Stream.GRPC.NullableString credentialCloudId_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::Ralvorix.ScanningAPI.GRPC.NullableString CredentialCloudId {
+    public global::Ralvorix.Stream.GRPC.NullableString CredentialCloudId {
       get { return credentialCloudId_; }
       set {
         credentialCloudId_ = value;
@@ -269,13 +269,13 @@ namespace Ralvorix.ScanningAPI.GRPC {
       // rather than being replaced.
       if (other.scanningTargetCloudId_ != null) {
         if (scanningTargetCloudId_ == null) {
-          ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         ScanningTargetCloudId.MergeFrom(other.ScanningTargetCloudId);
       }
       if (other.credentialCloudId_ != null) {
         if (credentialCloudId_ == null) {
-          CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+          CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
         }
         CredentialCloudId.MergeFrom(other.CredentialCloudId);
       }
@@ -319,14 +319,14 @@ namespace Ralvorix.ScanningAPI.GRPC {
           case 42: {
             // Reusing an existing instance makes a second field 5 merge into the first.
             if (scanningTargetCloudId_ == null) {
-              ScanningTargetCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              ScanningTargetCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(ScanningTargetCloudId);
             break;
           }
           case 50: {
             if (credentialCloudId_ == null) {
-              CredentialCloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+              CredentialCloudId = new global::Ralvorix.Stream.GRPC.NullableString();
             }
             input.ReadMessage(CredentialCloudId);
             break;

@@ -5,6 +5,7 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
+using NullableString = global::Ralvorix.Stream.GRPC.NullableString;
 namespace Ralvorix.ScanningAPI.GRPC {
 #region Messages
 /// <summary>
@@ -114,9 +115,9 @@ public sealed class UserSchedule : pb::IMessage<UserSchedule>, pb::IBufferMessag
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pbr::MessageDescriptor Descriptor {
-    // Index 41 is this message's position among the message types of the reflection descriptor and
+    // Index 46 is this message's position among the message types of the reflection descriptor and
     // has to stay in step with it.
-    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[41]; }
+    get { return global::Ralvorix.ScanningAPI.GRPC.ScanningReflection.Descriptor.MessageTypes[46]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -721,25 +722,25 @@ public sealed class UserSchedule : pb::IMessage<UserSchedule>, pb::IBufferMessag
       // A wrapper present on both sides is merged field by field into the existing instance rather
       // than replaced; a new one is created only when this side has none.
       if (lastScanned_ == null) {
-        LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       LastScanned.MergeFrom(other.LastScanned);
     }
     if (other.description_ != null) {
       if (description_ == null) {
-        Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        Description = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       Description.MergeFrom(other.Description);
     }
     if (other.errorText_ != null) {
       if (errorText_ == null) {
-        ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       ErrorText.MergeFrom(other.ErrorText);
     }
     if (other.cloudId_ != null) {
       if (cloudId_ == null) {
-        CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+        CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
       }
       CloudId.MergeFrom(other.CloudId);
     }
@@ -850,28 +851,28 @@ public sealed class UserSchedule : pb::IMessage<UserSchedule>, pb::IBufferMessag
           // A repeated occurrence of a wrapper field merges into the instance already read rather
           // than replacing it.
           if (lastScanned_ == null) {
-            LastScanned = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            LastScanned = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(LastScanned);
           break;
         }
         case 178: {
           if (description_ == null) {
-            Description = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            Description = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(Description);
           break;
         }
         case 186: {
           if (errorText_ == null) {
-            ErrorText = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            ErrorText = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(ErrorText);
           break;
         }
         case 194: {
           if (cloudId_ == null) {
-            CloudId = new global::Ralvorix.ScanningAPI.GRPC.NullableString();
+            CloudId = new global::Ralvorix.Stream.GRPC.NullableString();
           }
           input.ReadMessage(CloudId);
           break;

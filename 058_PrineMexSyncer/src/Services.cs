@@ -1,4 +1,4 @@
-// Lost from the first commit: the interfaces of the Syncer's services, from their implementations and callers.
+// The interfaces of the Syncer's services.
 using Grpc.Net.Client;
 using PrineMex.Logging;
 using PrineMex.Syncer.Configuration;

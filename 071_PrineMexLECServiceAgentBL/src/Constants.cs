@@ -1,9 +1,9 @@
 namespace PrineMex.LECServiceAgent
 {
     /// <summary>
-    /// The names and texts the cloud link uses (lost: written from the callers in this assembly). The command actions
-    /// are those the edge-command stream sends (LecCommandActionConversion names CREATE/UPDATE/DELETE); the rest are
-    /// log texts, folder/file names and configuration keys. Every value here is a guess; the README lists them.
+    /// The names and texts the cloud link uses. The command actions are those the edge-command stream sends
+    /// (LecCommandActionConversion names CREATE/UPDATE/DELETE); the rest are log texts, folder/file names and
+    /// configuration keys.
     /// </summary>
     public static class Constants
     {

@@ -3,8 +3,8 @@ using PrineMex.Logging;
 namespace PrineMex.LECServiceAgent.BL
 {
     /// <summary>
-    /// The rest of LecCommandManager (lost: written from its caller): the log callback that FolderManager.SafelyCreateFolder
-    /// gets when it creates (or fails to create) the local folder of the sent commands.
+    /// The rest of LecCommandManager: the log callback that FolderManager.SafelyCreateFolder gets when it creates (or
+    /// fails to create) the local folder of the sent commands.
     /// </summary>
     public partial class LecCommandManager
     {

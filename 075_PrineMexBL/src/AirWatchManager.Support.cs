@@ -4,9 +4,8 @@ using PrineMex.Utilities.IpAddresses;
 namespace PrineMex.BL
 {
     /// <summary>
-    /// The value helpers the AirWatch save calls as extensions (its using of PrineMex.BL.Utils named them; a namespace
-    /// of that name would hide the Utils class from the BL, so they stand here): Utils.GetValueToAssign in extension
-    /// form, and text checks of a value and of an address.
+    /// The value helpers the AirWatch save calls as extensions: Utils.GetValueToAssign in extension form, and text
+    /// checks of a value and of an address.
     /// </summary>
     internal static class AirWatchValueExtensions
     {

@@ -1,5 +1,5 @@
-// ICleanup (069) had no class: written from its one caller, 071's AssetMessageHandler (the cloud's delete of an
-// asset, and an update that asks for it: "related data is removed through cleanup before the asset row itself is
+// The clean-up of ICleanup (069), which 071's AssetMessageHandler calls (the cloud's delete of an asset, and an
+// update that asks for it: "related data is removed through cleanup before the asset row itself is
 // removed"). DeleteAssetList removes each asset's rows from every table that holds an AssetID column (the asset's
 // linked data); DeleteByAssetUnique does the same for the asset of that AssetUnique and then removes it.
 // RemoveMachinesNotInAd/RemoveMachinesDisabledInAd remove (server flags RMADCOMP/RMDICOMP) the assets whose AD computer

@@ -9,10 +9,9 @@ using PrineMex.Utilities.Strings;
 namespace PrineMex.BL;
 
 /// <summary>
-/// The client of the vendor's metrics service (written from IMetricsCloudCommunicator and PrivacyManager, its
-/// caller): each request is posted as JSON, through the server's proxy, to the service's address (the appSettings
-/// MetricsApiUrl, told nowhere else) and its answer read back. Without an address nothing is sent and the answer is
-/// null, which the privacy manager takes as no answer.
+/// The client of the vendor's metrics service, which PrivacyManager calls: each request is posted as JSON, through
+/// the server's proxy, to the service's address (the appSettings MetricsApiUrl) and its answer read back. Without an
+/// address nothing is sent and the answer is null, which the privacy manager takes as no answer.
 /// </summary>
 public class MetricsCloudCommunicator : IMetricsCloudCommunicator
 {

@@ -19,7 +19,7 @@ using PrineMex.Utilities.Data;
 namespace PrineMex.BL
 {
     /// <summary>
-    /// The intake of pushed scans (written from its jobs and the agent scan queue it empties): PushIt takes the
+    /// The intake of pushed scans: PushIt takes the
     /// scans the Echo handler and the BriviVel import queued (AgentScans/&lt;asset id&gt;.scan.gz, gzip of the agent's
     /// XML or, from Linux and Mac agents, JSON; &lt;computer unique&gt;.xml) and writes each computer to tblAssets. A
     /// scan whose &lt;Fallback&gt; is 1 could not be taken on the computer itself: its computer goes on the fallback

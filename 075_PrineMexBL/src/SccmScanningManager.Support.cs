@@ -5,7 +5,7 @@ using PrineMex.IBL.DatabaseCache;
 namespace PrineMex.BL
 {
     /// <summary>
-    /// The parts of SccmScanningManager its file uses and no file holds: the software identity a Linux package name is
+    /// The parts of SccmScanningManager its file uses: the software identity a Linux package name is
     /// parsed into, the antivirus match and the workgroup label.
     /// </summary>
     public partial class SccmScanningManager

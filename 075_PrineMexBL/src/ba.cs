@@ -105,6 +105,6 @@ internal sealed class Resources2
     {
     }
 
-    /// <summary>The embedded Resources2.resx (its licence blacklist is lost: it holds none).</summary>
+    /// <summary>The embedded Resources2.resx (it holds no licence blacklist).</summary>
     internal static ResourceManager ResourceManager => resourceMan ??= new ResourceManager("PrineMex.BL.Resources2", typeof(Resources2).Assembly);
 }

@@ -58,7 +58,8 @@ public sealed class MainForm : Form
                 this.buttonModoOscuroModoClaro.Location = this.buttonReestablecerRolesUsuarios.Location;
                 this.buttonReestablecerRolesUsuarios.Location = this.buttonInformarRolesUsuarios.Location;
             }
-            this.modoOscuro = this.IsDarkMode();
+            // The mode is read back from State, where the mode button stores it ('Dark', NULL for light).
+            this.modoOscuro = this.HasState();
             this.UpdateModeButtonText();
             // The delete-column button is offered only while State holds a non-empty value.
             if (!this.HasState())

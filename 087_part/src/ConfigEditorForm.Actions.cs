@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 /// <summary>
-/// The editor's lost actions: loading the component's config into the grids, saving it back (the file's XML, the
+/// The editor's actions: loading the component's config into the grids, saving it back (the file's XML, the
 /// connection string rebuilt from its grid, then protected), Run (save, restart the service, say what else needs
 /// a restart), export and import of the XML, and the message boxes.
 /// </summary>

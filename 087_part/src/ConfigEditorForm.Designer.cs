@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// The lost designer part, written plainly from the controls the form declares: a tool strip, three tabs (the first
+/// The designer part, with the controls the form declares: a tool strip, three tabs (the first
 /// component, the second component, and the full-access page), each with key/value grids and their add/edit/delete
 /// buttons, and the Run/Export/Service/Close/Cancel buttons below. Tab names are the ones the code looks up.
 /// </summary>

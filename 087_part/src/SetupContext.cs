@@ -69,7 +69,7 @@ public sealed class ServerProfile
     public string brr() => key;
 }
 
-/// <summary>The editor's texts are stored encrypted; they are not recovered, so each stands as a placeholder naming its id.</summary>
+/// <summary>The editor's texts are stored encrypted; each stands as a placeholder naming its id.</summary>
 internal static class ResourceLookup
 {
     public static string csv(int id) => "[string " + id + "]";

@@ -1,4 +1,4 @@
-// The rest of VixDiskLibWrapper, which the first commit lacks: library start, connection, disk
+// The rest of VixDiskLibWrapper: library start, connection, disk
 // open, sector read and write, and the vMotion guard around a machine's disk access.
 global using VixDiskLib;
 global using static VixDiskLib.Api;

@@ -4,7 +4,7 @@ using VMware.Vim;
 
 namespace GarraLia.VMwareLib
 {
-    // The two VmClient operations VmWareHost calls that the first commit lacks.
+    // The two VmClient operations VmWareHost calls: registering a machine from its .vmx file and creating datastore folders.
     internal partial class VmClient
     {
         /// <summary>

@@ -5,7 +5,7 @@ using System;
 using System.Data;
 
 /// <summary>
-/// The lost half of hoverasset: the fields its render half reads, filled by LS.WS.HoverAsset.Load
+/// The load half of hoverasset: the fields its render half reads, filled by LS.WS.HoverAsset.Load
 /// from the request's "comp".
 /// </summary>
 public partial class hoverasset {

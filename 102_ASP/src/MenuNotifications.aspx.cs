@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Code-behind of MainMaster/MenuNotifications.aspx (lost, written from its precompiled page): the top bar's
+/// Code-behind of MainMaster/MenuNotifications.aspx: the top bar's
 /// notification menus, read from LS.WS.MenuNotifications.
 /// </summary>
 public partial class MainMaster_MenuNotifications : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="AdGroups.aspx.cs" Inherits="Asset_AdGroups" %>
-<%-- Lost markup, written plainly as the Bitlocker tab beside it: the Active Directory groups of the asset's computer. --%>
+<%-- Laid out as the Bitlocker tab beside it: the Active Directory groups of the asset's computer. --%>
     <tr>
         <td>
             <% if (AdGroups.Count > 0) { %>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="AddTabs" CodeFile="AddTabs.aspx.cs" %>
-<%-- The add-tab page's markup is lost: written plainly with the controls its code-behind declares. The post carries the
+<%-- The add-tab page, with the controls its code-behind declares. The post carries the
      name's checksum as the pages' setChksm() makes it; the answer is the new tab's id, which the dashboard opens. --%>
 <% if (!IsPostBack) { %>
 <!DOCTYPE html>

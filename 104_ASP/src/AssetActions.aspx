@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="AssetActions" CodeFile="assetactions.aspx.cs" %>
-<%-- Lost markup, written plainly: the dialog form of the requested action with the controls the code-behind declares.
+<%-- The dialog form of the requested action with the controls the code-behind declares.
      A form's post is answered by LS.WS.AssetActions (JSON for the dialogs' callbacks); the selected assets travel in
-     the hidden "addingassets". Its labels are lost texts and show the field names. --%>
+     the hidden "addingassets". Its labels show the field names. --%>
 <script runat="server">
     // The assets the dialog was opened for (posted by the dialog, or the asset page's own).
     string assets { get { return Request.Form["addingassets"] ?? Request["assetid"] ?? ""; } }

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="BrowserUpgrade" CodeFile="BrowserUpgrade.aspx.cs" %>
-<%-- Lost markup, written plainly: main.master.js's "browser not supported" popup, whose close sets the browsercheck
+<%-- The "browser not supported" popup of main.master.js, whose close sets the browsercheck
      cookie when #chkbrowserupgrade is ticked. --%>
 <div class="browserupgradepopup">
     <p>[lost: browser upgrade notice]</p>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" Inherits="configuration_LinkWithCloudSite_CloudOverview" CodeFile="CloudOverview.aspx.cs" %>
-<%-- Lost markup, written plainly: the cloud link's overview fragment (a tab of the cloud link page, as Sync.aspx is):
+<%-- The cloud link's overview fragment (a tab of the cloud link page, as Sync.aspx is):
      the site, the installation's name, the syncing scan server with its state and the sync status; nothing without a link. --%>
 <% if (CloudConfigOverView != null) { %>
 <table class="configtable" id="cloudoverviewtable">

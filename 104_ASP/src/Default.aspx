@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="_Default" CodeFile="Default.aspx.cs" %>
-<%-- The dashboard's markup is lost: written plainly with the controls its code-behind (ViewPage) declares. The layout
+<%-- The dashboard, with the controls its code-behind (ViewPage) declares. The layout
      choices are the eight templates LS.WS.Default builds (column widths in %). --%>
 <asp:Content ID="ContentHead" ContentPlaceHolderID="HeadContent" runat="Server">
 </asp:Content>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 
 /// <summary>
-/// The console's start page, the dashboard (Default.aspx, lost with its markup and written in its plainest form): the
+/// The console's start page, the dashboard (Default.aspx): the
 /// user's tab from the query string's tabid, else the first of the tabs the main master lists, with its widgets in the
 /// columns of the tab's template, as LS.WS.Default builds them.
 /// </summary>

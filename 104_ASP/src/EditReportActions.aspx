@@ -1,2 +1,2 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="Report_EditReportActions" CodeFile="EditReportActions.aspx.cs" %>
-<%-- Lost markup, written plainly: the report editor's actions answer in JSON from the code-behind (LS.WS.EditReportActions). --%>
+<%-- The report editor's actions answer in JSON from the code-behind (LS.WS.EditReportActions). --%>

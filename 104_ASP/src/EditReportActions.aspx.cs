@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Report/EditReportActions.aspx (its code-behind and markup are lost): the actions the report editor posts
+/// Report/EditReportActions.aspx: the actions the report editor posts
 /// (LS.WS.EditReportActions).
 /// </summary>
 public partial class Report_EditReportActions : LS.NoViewStatePage

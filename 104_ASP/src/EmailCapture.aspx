@@ -1,5 +1,5 @@
 <%@ Page Language="C#" EnableViewState="false" %>
 <%-- The e-mail capture overlay: the main master runs this page at the top of every page, and the first-run
      wizard shows #emailCaptureOverlay at its Unlock step (FirstRun.js clicks its #btnSubmitKey on Next).
-     Its form and texts are told by no file, so the overlay stands here hidden and empty. --%>
+     The overlay is hidden and empty. --%>
 <div id="emailCaptureOverlay" style="display: none;"></div>

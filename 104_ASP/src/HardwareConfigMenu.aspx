@@ -1,2 +1,2 @@
 <%@ Page Language="C#" Inherits="hardwareconfigmenu" %>
-<%-- Lost markup, written plainly: the page is its class (111's hardwareconfigmenu renders the asset's configuration menu); hardwarelinux.aspx executes it. --%>
+<%-- The page is its class (111's hardwareconfigmenu renders the asset's configuration menu); hardwarelinux.aspx executes it. --%>

@@ -1,3 +1,3 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="helpdesk_HelpdeskActions" CodeFile="HelpdeskActions.aspx.cs" %>
-<%-- Lost markup, written plainly: the helpdesk's actions answer from the code-behind (LS.WS.HelpdeskActions); an action that
+<%-- The helpdesk's actions answer from the code-behind (LS.WS.HelpdeskActions); an action that
      gives the page a note to show leaves it in strdata. --%><%= strdata %>

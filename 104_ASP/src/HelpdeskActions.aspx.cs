@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// helpdesk/HelpdeskActions.aspx (its precompiled page and markup are lost): the helpdesk's actions (LS.WS.HelpdeskActions);
+/// helpdesk/HelpdeskActions.aspx: the helpdesk's actions (LS.WS.HelpdeskActions);
 /// strdata is what an action gives the page to show (a note being edited).
 /// </summary>
 public partial class helpdesk_HelpdeskActions : LS.NoViewStatePage

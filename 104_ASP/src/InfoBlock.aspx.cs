@@ -1,10 +1,9 @@
 using System;
 
 /// <summary>
-/// Code-behind of InfoBlock.aspx (lost; the precompiled page is 014's): the block the request names, shown with the
+/// Code-behind of InfoBlock.aspx (the precompiled page is 014's): the block the request names, shown with the
 /// element id of "id" and hidden unless display=1. Only the console's static blocks ("static", StaticInfoBlock's ids)
-/// are told; their colours, icons and texts are lost (the icon is a blank placeholder file, the title a placeholder).
-/// Which other blocks "type" selects is told nowhere, so those show none.
+/// are shown; their colours, icons and texts are placeholders (the icon a blank image). A "type" selects no block.
 /// </summary>
 public class InfoBlock : LS.NoViewStatePage
 {

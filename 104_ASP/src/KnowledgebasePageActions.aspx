@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="Knowledgebase_KnowledgebasePageActions" CodeFile="KnowledgebasePageActions.aspx.cs" %>
-<%-- Lost markup, written plainly: the main menu's knowledge base item (action=kbmenuli), with the search field, its
-     message and preview that main.master.js names; its label and icon are lost. The other actions answer from LS. --%>
+<%-- The main menu's knowledge base item (action=kbmenuli), with the search field, its
+     message and preview that main.master.js names; its label is a placeholder. The other actions answer from LS. --%>
 <% if (Request["action"] == "kbmenuli") { %>
 <a href="<%= LS.General.PathPrefix() %>Knowledgebase/Default.aspx"><span class="wspan"><img src="<%= LS.General.PathPrefix() %>images/wh-knowledgebase.png" width="12" height="12" border="0" style="margin-right:4px;vertical-align: middle;"/>[lost: knowledge base menu]</span></a>
 <div class="menubox">

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Knowledgebase/KnowledgebasePageActions.aspx (its code-behind and markup are lost): the knowledge base's actions
+/// Knowledgebase/KnowledgebasePageActions.aspx: the knowledge base's actions
 /// (LS.WS.KnowledgebasePageActions), and the main menu's knowledge base item that every main-master page runs.
 /// </summary>
 public partial class Knowledgebase_KnowledgebasePageActions : LS.NoViewStatePage

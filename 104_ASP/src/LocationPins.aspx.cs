@@ -5,7 +5,7 @@ using System.Web.UI;
 using LS;
 
 /// <summary>
-/// Asset/Location/LocationPins.aspx (lost; the location tab and Map.aspx run it): the pins of the assets placed on the
+/// Asset/Location/LocationPins.aspx (the location tab and Map.aspx run it): the pins of the assets placed on the
 /// location AssetID, at their stored position, in the markup the map's scripts give a newly placed pin (data-relation,
 /// data-left/top, the last user and the related users). deletable=1 adds each pin's delete link; the pin of ChildAssetID
 /// is marked as the map marks the asset being placed (positionedasset).

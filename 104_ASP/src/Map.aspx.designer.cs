@@ -1,4 +1,4 @@
-// The control of Map.aspx's markup that its code-behind sets (the error box; lost from the markup, written there plainly).
+// The control of Map.aspx's markup that its code-behind sets (the error box).
 public partial class Maps
 {
     protected global::System.Web.UI.HtmlControls.HtmlGenericControl idError;

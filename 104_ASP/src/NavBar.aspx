@@ -1,3 +1,3 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="NavBar.ascx.cs" Inherits="MainMaster_NavBar" EnableViewState="false" %>
-<%-- Lost markup, written plainly: the navigation bar that the top bar runs (MainMaster/TopBar.aspx); its code-behind
+<%-- The navigation bar that the top bar runs (MainMaster/TopBar.aspx); its code-behind
      (102's MainMaster_NavBar) writes the whole menu in its Render. --%>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 
 /// <summary>
-/// The lost code-behind of configuration/DatabaseOptions/Options.aspx, whose precompiled page is 007's
+/// The code-behind of configuration/DatabaseOptions/Options.aspx, whose precompiled page is 007's
 /// configuration_databaseoptions_options_aspx: what its render reads (DsTableSpace or Size for action=getsizes,
 /// litData for action=assetimports) and the server options form it fills and saves (LS.CF.DatabaseOptions). Posted SQL
 /// (sqltext) is not run: the database page sends SQL to DatabaseMaintenance.exe, so grdresult stays empty.

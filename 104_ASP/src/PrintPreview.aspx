@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="PrintPreview" CodeFile="PrintPreview.aspx.cs" %>
-<%-- Lost markup, written plainly: the asset menu's print of a location (?type=location&assetid=, &basic=1 for the
+<%-- The asset menu's print of a location (?type=location&assetid=, &basic=1 for the
      list without the map): the location's heading and the assets placed on it with their users; the map places
      each asset at its posX/posY. --%>
 <!DOCTYPE html>

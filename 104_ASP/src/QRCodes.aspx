@@ -1,2 +1,2 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" Inherits="LS.QRCodes" CodeFile="QRCodes.aspx.cs" %>
-<%-- Lost markup, written plainly: the page answers with the QR codes' image, zip or PDF (LS.General.QRCodes/QRCodesSingle). --%>
+<%-- The page answers with the QR codes' image, zip or PDF (LS.General.QRCodes/QRCodesSingle). --%>

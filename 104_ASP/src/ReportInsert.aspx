@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" CodeFile="ReportInsert.aspx.cs" Inherits="ReportInsert" %>
-<%-- Lost markup, written plainly: a report shown inside another page's frame (the Office 365 organization tabs'
+<%-- A report shown inside another page's frame (the Office 365 organization tabs'
      ReportInsert.aspx?det=<report>&@<parameter>=...&title=): its title and its rows, which the page's script fetches
      from ReportJson.aspx as report.aspx does (det, the parameters, top and page; the answer's Columns and AddedRows). --%>
 <!DOCTYPE html>

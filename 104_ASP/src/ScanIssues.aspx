@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="ScanIssues.aspx.cs" Inherits="Asset_ScanIssues" %>
-<%-- Lost markup, written plainly from the style sheet's scanIssues/scanIssuesPopup blocks: the asset's scan issues,
+<%-- As the style sheet's scanIssues/scanIssuesPopup blocks lay it out: the asset's scan issues,
      each with its type and text, the date it was last seen in the corner. --%>
 <% if (ViewModel.Issues.Rows.Count > 0) { %>
 <div class="<%= ViewModel.IsPopup ? "scanIssuesPopup" : "scanIssues" %>">

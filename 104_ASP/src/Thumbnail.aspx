@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" Inherits="Thumbnail" CodeFile="Thumbnail.aspx.cs" %><%-- Lost markup, written plainly: the page answers with the picture LS.WS.Thumbnailaspx.Load writes (no text of its own, so none follows the image). --%>
+<%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" Inherits="Thumbnail" CodeFile="Thumbnail.aspx.cs" %><%-- The page answers with the picture LS.WS.Thumbnailaspx.Load writes (no text of its own, so none follows the image). --%>

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Thumbnail.aspx (its code-behind and markup are lost): a user's or an asset's picture
+/// Thumbnail.aspx: a user's or an asset's picture
 /// (?user=&amp;domain=&amp;size=, ?uid=, ?assetid=), which LS.WS.Thumbnailaspx.Load writes as a JPEG.
 /// </summary>
 public partial class Thumbnail : LS.NoViewStatePage

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="Upgrade" CodeFile="Upgrade.aspx.cs" %>
-<%-- Lost markup, written plainly: main.master.js's "update detected" popup (?action=upgrade with the installed
+<%-- The "update detected" popup of main.master.js (?action=upgrade with the installed
      website version w, the services s and the versions found, nw and ns); ?action=lastupdatecheck only stamps the
      check in the code-behind. --%>
 <% if (Request["action"] == "upgrade") { %>

@@ -1,2 +1,2 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="configuration_WebUsers_WebUserActions" CodeFile="WebUserActions.aspx.cs" %>
-<%-- Lost markup, written plainly: the website settings' actions answer in JSON from the code-behind (LS.CF.WebUserActions). --%>
+<%-- The website settings' actions answer in JSON from the code-behind (LS.CF.WebUserActions). --%>

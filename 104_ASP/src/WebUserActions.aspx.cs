@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// configuration/WebUsers/WebUserActions.aspx (its code-behind and markup are lost): the actions the website settings
+/// configuration/WebUsers/WebUserActions.aspx: the actions the website settings
 /// page posts (LS.CF.WebUserActions).
 /// </summary>
 public partial class configuration_WebUsers_WebUserActions : LS.NoViewStatePage

@@ -1,2 +1,2 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="api" CodeFile="api.aspx.cs" %>
-<%-- Lost markup, written plainly: the ticket API (the address the Ticket API page gives); LS.WS.Api.Load answers. --%>
+<%-- The ticket API (the address the Ticket API page gives); LS.WS.Api.Load answers. --%>

@@ -37,10 +37,9 @@ public partial class assetmaster : System.Web.UI.MasterPage
     public List<OIDKey> OIDKeys = new List<OIDKey>();
     /// <summary>The asset's tabs before the location tab: its summary, configuration, software and performance pages.</summary>
     public List<AssetMenuItem> MenuItems = new List<AssetMenuItem>();
-    /// <summary>The asset's custom page tab (Icon, Title): no part holds CustomAssetPage.aspx or tells where it is
-    /// configured, so there is none.</summary>
+    /// <summary>The asset's custom page tab (Icon, Title): none, as the site has no CustomAssetPage.aspx.</summary>
     public dynamic CustomAssetPage;
-    /// <summary>The warning of an asset on the do-not-scan list (TsysDonotscan); its text is lost.</summary>
+    /// <summary>The warning of an asset on the do-not-scan list (TsysDonotscan); its text is a placeholder.</summary>
     public string DoNotScanWarning;
     public LS.License license;
     /// <summary>The page's class name (asp.location_aspx, ...), which the menus compare.</summary>

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// goto.aspx (its precompiled page and markup are lost): the top bar's search form (t, s, q) posts here;
+/// goto.aspx: the top bar's search form (t, s, q) posts here;
 /// LS.WS.Goto redirects to the page of what the query names.
 /// </summary>
 public partial class Goto : System.Web.UI.Page

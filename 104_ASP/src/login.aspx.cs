@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Code-behind of login.aspx (lost; the precompiled page is 099's login_aspx): the sign-in form of a site whose
+/// Code-behind of login.aspx (the precompiled page is 099's login_aspx): the sign-in form of a site whose
 /// requests are not signed in by Windows authentication. LS.WS.Login loads the page (the sign-in layout of
 /// TsysCustomLayout, admin login, the domain) and signs in with the form; the admin row's default-user button signs in
 /// as the virtual admin, whose name the row shows from the session.

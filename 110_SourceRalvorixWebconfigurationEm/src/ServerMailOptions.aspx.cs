@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 using LS.Models.ViewModels;
 
 /// <summary>
-/// A scan server's mail options (the lost code-behind of ServerMailOptions.aspx, written from its markup): the controls
+/// A scan server's mail options (the code-behind of ServerMailOptions.aspx): the controls
 /// show the server's tsysMailConfig row, the rows the chosen protocol uses are shown as the page's script shows them,
 /// and the posted actions are LS.CF.ServerMailOptions'.
 /// </summary>
@@ -23,7 +23,7 @@ public partial class Configuration_Emailalerts_ServerMailOptions : LS.NoViewStat
 
     public ServerMailOptionsViewModel ViewModel;
 
-    /// <summary>The Microsoft Graph protocol's tooltip: a lost text.</summary>
+    /// <summary>The Microsoft Graph protocol's tooltip: a placeholder.</summary>
     public string GraphTooltipContent = "[lost: Microsoft Graph mail tooltip]";
 
     protected void Page_Load(object sender, EventArgs e)

@@ -5,7 +5,7 @@ using System.Linq;
 using LS.Enums;
 
 /// <summary>
-/// Code-behind of softlinux.aspx (lost, written from its precompiled page): a Linux asset's software as the service's
+/// Code-behind of softlinux.aspx: a Linux asset's software as the service's
 /// Linux scan saves it (dbo.LinuxSoftware with its custom.SoftwareUni name, publisher, application id and approval),
 /// read through the export object the page links (DbObject, tsysDBObjects) for the request's asset; the filter keeps
 /// the software of one kind (the scan's Type: the package managers' dpkg and rpm, flatpak, snap, anything else

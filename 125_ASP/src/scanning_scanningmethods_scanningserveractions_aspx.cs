@@ -5,11 +5,8 @@ using System.Linq;
 using System.Web;
 using LS;
 using LS.Models;
-// LS.Models.Tenant and LS.Models.Scanning: namespaces no part holds, and nothing here uses them.
-//using LS.Models.Tenant;
 using LS.Extensions;
 using System.IO;
-//using LS.Models.Scanning;
 using Newtonsoft.Json;
 
 namespace ASP
@@ -238,9 +235,19 @@ namespace ASP
         private void __Renderaddscanningtargetfrm(global::System.Web.UI.HtmlTextWriter __w, global::System.Web.UI.Control parameterContainer)
         {
             {
-                this.WriteUTF8ResourceString(__w, 8701, 270, true);
+                __w.Write(@"
+        <table style=""width:470px; table-layout: fixed"">
+            <tr>
+                <td style=""width:175px;"">
+                    <span style=""margin-bottom: 10px;"">[string 8701]
+                        <img class=""unlimitedassetswarning hide"" alt="""" src=""");
                 __w.Write(global::LS.General.PathPrefix());
-                this.WriteUTF8ResourceString(__w, 8971, 348, true);
+                __w.Write(@"images/Warning16.png"" width=""16"" height=""16"" align=""right""/>
+                    </span>
+                </td>
+                <td>
+                    <select name=""ScanningTarget"" id=""ScanningTarget"" style=""width: 250px;"" class=""selectp"">
+                        <option value=""8"" data-content=""<img width='16' height='16' align='absbottom' src='");
                 __w.Write(global::LS.General.PathPrefix());
                 // Each option value is a ScanningTargetType number, and client script keys the
                 // visible rows on it. Changing a value here also changes which rows show. The
@@ -295,9 +302,21 @@ namespace ASP
                 __w.Write(@"images/event.png'>&nbsp;<span>Windows Computer (Eventlog only)</span>"">Windows Computer (Eventlog only)</option>
                         <option value=""2"" data-content=""<img width='16' height='16' align='absbottom' src='");
                 __w.Write(global::LS.General.PathPrefix());
-                this.WriteUTF8ResourceString(__w, 9319, 986, true);
+                __w.Write(@"images/workgroup.png'>&nbsp;<span>[string 9319]</span>"">[string 9319]</option>
+                    </select>
+                </td>
+            </tr>
+            <tr class=""office365error"">
+                <td colspan=""2"">
+                    <img src=""");
                 __w.Write(global::LS.General.PathPrefix());
-                this.WriteUTF8ResourceString(__w, 10305, 528, true);
+                __w.Write(@"images/Error32.png"" alt=""error""/>
+                    <span>[string 10305]</span>
+                </td>
+            </tr>
+            <tr class=""Target"">
+                <td><label>[string 10305]</label></td>
+                <td>");
                 parameterContainer.Controls[0].RenderControl(__w);
                 __w.Write(@"</td>
                 </tr>
@@ -311,7 +330,11 @@ namespace ASP
                     <td><label >Adsi Path: </label></td>
                     <td>");
                 parameterContainer.Controls[2].RenderControl(__w);
-                this.WriteUTF8ResourceString(__w, 10833, 389, true);
+                __w.Write(@"</td>
+                </tr>
+                <tr class=""DomainNetbios"">
+                    <td><label>[string 10833]</label></td>
+                    <td>");
                 parameterContainer.Controls[3].RenderControl(__w);
                 __w.Write(@"</td>
                 </tr>
@@ -319,7 +342,12 @@ namespace ASP
                     <td><label >Workgroup: </label></td>
                     <td>");
                 parameterContainer.Controls[4].RenderControl(__w);
-                this.WriteUTF8ResourceString(__w, 11222, 537, true);
+                __w.Write(@"</td>
+                </tr>
+                <tr class=""assetGroup"">
+                    <td><label>[string 11222]</label></td>
+                    <td>
+                        <select id=""assetGroupSelect"" name=""assetGroupSelect"" style=""width: 250px;"" class=""selectp"">");
 
                 // Asset groups fill the group select; the value posted is AssetGroupID.
                 foreach (System.Data.DataRow dr in assetGroups.Rows)
@@ -333,7 +361,13 @@ namespace ASP
                                ");
                 }
 
-                this.WriteUTF8ResourceString(__w, 11759, 557, true);
+                __w.Write(@"
+                        </select>
+                    </td>
+                </tr>
+                <tr class=""assetType"">
+                    <td><label>[string 11759]</label></td>
+                    <td><select id=""assetType"" name=""assetType"" style=""width: 250px;"" class=""selectp"">");
                 foreach (System.Data.DataRow dr in AssetTypes.Rows)
                 {
                     __w.Write(@"
@@ -351,7 +385,14 @@ namespace ASP
                     __w.Write(@"</option>
                         ");
                 }
-                this.WriteUTF8ResourceString(__w, 12316, 560, true);
+                __w.Write(@"
+                        </select>
+                    </td>
+                </tr>
+                <tr class=""assetReport"">
+                    <td><label>[string 12316]</label></td>
+                    <td>
+                        <select id=""report"" name=""report"" style=""width: 250px;"" class=""selectp"">");
                 // For reports the option value is the report query itself, not an id.
                 foreach (System.Data.DataRow dr in Reports.Rows)
                 {
@@ -363,7 +404,14 @@ namespace ASP
                     __w.Write(@"</option>
                             ");
                 }
-                this.WriteUTF8ResourceString(__w, 12876, 275, true);
+                __w.Write(@"
+                        </select>
+                    </td>
+                </tr>
+                <tr class=""awsinfo"">
+                    <td style=""vertical-align:top;""><label>[string 12876]</label></td>
+                    <td>
+                        <table>");
                 // An empty AwsRegions list shows a notice instead of checkboxes. The loop below
                 // then writes nothing.
                 if (AwsRegions.Count == 0)
@@ -406,7 +454,35 @@ namespace ASP
 
                 // From here on, each RenderControl index must match its position in the build
                 // order. Adding a control to the form shifts every later index.
-                this.WriteUTF8ResourceString(__w, 13151, 2288, true);
+                __w.Write(@"
+                        </table>
+                        <input type=""hidden"" value="""" id=""awsregions"" name=""awsregions""/>
+                    </td>
+                </tr>
+                <tr class=""office365info intuneinfo"">
+                    <td><label>[string 13151]</label></td>
+                    <td><input type=""text"" id=""credname"" name=""credname"" style=""width: 250px;"" class=""required"" maxlength=""100""/></td>
+                </tr>
+                <tr class=""office365info intuneinfo"">
+                    <td><label>[string 13151]</label></td>
+                    <td><input type=""text"" id=""username"" name=""username"" style=""width: 250px;"" class=""required""/></td>
+                </tr>
+                <tr class=""office365info intuneinfo"">
+                    <td><label>[string 13151]</label></td>
+                    <td><input type=""password"" id=""password"" name=""password"" style=""width: 250px;"" class=""required"" autocomplete=""off""/></td>
+                </tr>
+                <tr class=""intuneinfo"">
+                    <td><label>[string 13151]</label></td>
+                    <td><input type=""text"" id=""applicationId"" name=""applicationId"" style=""width: 250px;"" class=""required""/></td>
+                </tr>
+                <tr class=""azureResourceGroup"">
+                    <td><label>[string 13151]</label></td>
+                    <td><input type=""text"" id=""ResourceGroupFilter"" name=""ResourceGroupFilter"" style=""width: 250px;"" class=""nospecialsigns""/></td>
+                </tr>
+            <tr style=""position:relative;""><td>&nbsp;</td><td><div id=""scanTime""></div></td></tr>
+            <tr class=""IPAddress"">
+                <td><label>[string 13151]</label></td>
+                <td>");
                 parameterContainer.Controls[5].RenderControl(__w);
                 __w.Write(@"</td>
             </tr>    
@@ -451,7 +527,11 @@ namespace ASP
                 <td width=""90"">&nbsp;</td>
                 <td>");
                 parameterContainer.Controls[12].RenderControl(__w);
-                this.WriteUTF8ResourceString(__w, 15439, 545, true);
+                __w.Write(@"</td>
+                </tr>
+                <tr class=""IPAddress"">
+                    <td><label style=""width:90px;"">[string 15439]</label></td>
+                    <td>");
                 parameterContainer.Controls[13].RenderControl(__w);
                 __w.Write(@"</td>
                 </tr>
@@ -459,7 +539,22 @@ namespace ASP
                     <td><label style=""width:90px;"">SIP port: </label></td>
                     <td>");
                 parameterContainer.Controls[14].RenderControl(__w);
-                this.WriteUTF8ResourceString(__w, 15984, 2210, true);
+                __w.Write(@"</td>
+                </tr>
+                <tr class=""Description"">
+                    <td style=""vertical-align: top"">[string 15984]</td>
+                    <td><textarea id=""description"" name=""Description"" style=""width: 250px;height: 100px;"" class=""nospecialsigns"" maxlength=""1000""></textarea></td>
+                </tr>
+                <tr class=""DomainAS""><td><a title=""OU filter"" class=""btn AddForm AddOUFilter"">[string 15984]</a></td></tr>
+                <tr class=""DomainAS""><td><a title=""Site filter"" class=""btn AddForm AddSiteFilter"">[string 15984]</a></td></tr>
+                <tr class=""dummy"" axis=""ouvalues""><td><input type=""text"" name=""ous"" /></td></tr>
+                <tr class=""dummy"" axis=""sitevalues""><td><input type=""text"" name=""sites"" /></td></tr>
+            </table>
+
+            <table border=""0"" cellspacing=""0"" cellpadding=""0"" class=""Schedule"">
+                <tr><td>[string 15984]</td></tr>
+                <tr>
+                    <td class=""scheduleDay"" width=""100"">");
                 parameterContainer.Controls[15].RenderControl(__w);
                 // The time boxes are plain inputs with a 12:00 default. Only the day checkboxes
                 // are server controls.
@@ -501,9 +596,30 @@ namespace ASP
                 <tr>
                     <td class=""scheduleDay"">");
                 parameterContainer.Controls[21].RenderControl(__w);
-                this.WriteUTF8ResourceString(__w, 18194, 489, true);
+                __w.Write(@"</td>
+                    <td><input type=""text"" id=""txtSun"" name=""txtSun"" class=""time"" value=""12:00"" style=""width: 60px;""/></td>
+                </tr>
+            </table>
+
+            <table style="" margin-top: 5px;"" class=""Recurring"">
+                <tr>
+                    <td style=""width: 300px;"">
+                        <input type=""checkbox"" id=""chRecurring"" name=""chRecurring""/>
+                        <label for=""chRecurring"">[string 18194]</label>
+                        ");
                 parameterContainer.Controls[22].RenderControl(__w);
-                this.WriteUTF8ResourceString(__w, 18683, 523, true);
+                __w.Write(@"
+                        <select style=""float: left; width: 77px; margin-left: 10px;"" id=""minhourip"" name=""minhourip"">
+                            <option value=""Minutes"">Minutes</option>
+                            <option value=""Hour"">Hour</option>
+                        </select>
+                    </td>
+                </tr>
+            </table>
+
+            <table style=""margin-left: -6px; margin-top: 5px;"" class=""checkboxedend"">
+                <tr class=""assetCollection"">
+                    <td>");
                 parameterContainer.Controls[23].RenderControl(__w);
                 __w.Write(@"</td>
                     <td>&nbsp;</td>
@@ -1706,7 +1822,10 @@ namespace ASP
                     __w.Write(txtIpStart.ClientID);
                     __w.Write(", #");
                     __w.Write(txtIpend.ClientID);
-                    this.WriteUTF8ResourceString(__w, 49650, 2175, true);
+                    __w.Write(@""");
+    // [string 49650]
+</script>
+");
                     parameterContainer.Controls[4].RenderControl(__w);
                     __w.Write("\n");
                     return;

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" CodeFile="ScheduleActions.aspx.cs" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ValidateRequest="false" Inherits="deployment_ScheduleActions"%>
-<%-- The deployment schedules; this page's markup is lost and is written plainly from the fields its code-behind fills:
-     the schedules with their package, time configuration, targets and last runs per server, and the form that saves one
-     (posted back with "action": saveschedule, deleteschedule, runnow). --%>
+<%-- The deployment schedules, from the fields its code-behind fills: the schedules with their package, time
+     configuration, targets and last runs per server, and the form that saves one (posted back with "action":
+     saveschedule, deleteschedule, runnow). --%>
 <% if (!IsPostBack) { %>
 <table id="deploymentSchedules" class="Table">
     <tr><th>Package</th><th>Schedule</th><th>Start</th><th>Interval (ticks)</th><th>Week days</th><th>Month days</th><th>Targets</th><th>Server</th><th>Run mode</th><th>Enabled</th><th>Last runs</th></tr>

@@ -1,8 +1,8 @@
 namespace GarraLia.Localization
 {
     /// <summary>
-    /// The user interface texts by key, for code and for bindings ({Binding [Key], Source=...}). The
-    /// texts' resources are lost: each key yields a placeholder "[Key]".
+    /// The user interface texts by key, for code and for bindings ({Binding [Key], Source=...}). Each
+    /// key yields a placeholder "[Key]".
     /// </summary>
     public class LocalizedStrings
     {

@@ -1,7 +1,7 @@
 // Stand-in for ActiveQueryBuilder's WebForms controls (not served on NuGet). The builder holds the query's SQL text,
 // the tables and columns of the database's catalog (INFORMATION_SCHEMA.COLUMNS of the connection it is given) and the
 // tables and columns the SQL names; its views (object tree, canvas, grid, SQL editor, status bar) render these as plain
-// HTML with the class names the page's script and styles select. The client-side builder (window.AQB) is not rebuilt.
+// HTML with the class names the page's script and styles select. The client-side builder (window.AQB) is not served.
 using System;
 using System.Collections.Generic;
 using System.Data;

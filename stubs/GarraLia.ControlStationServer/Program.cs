@@ -1,5 +1,5 @@
-// Stand-in for the GarraLia control station, the server that commands the backup agents (not
-// rebuilt): it serves, on this machine, what GarraLia.ServiceCommon's HttpProtocolProvider asks
+// Stand-in for the GarraLia control station, the server that commands the backup agents: it
+// serves, on this machine, what GarraLia.ServiceCommon's HttpProtocolProvider asks
 // under /computers/{computerId}/: the queued actions one by one (each handed out once, in order),
 // their status updates, the user info, the account configuration and its version, and the backup
 // sets. Its state is a JSON file: {"actions":[{"Id":1,"Action":"RUN_BACKUP","JsonParams":"{...}"}],

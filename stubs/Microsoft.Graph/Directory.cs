@@ -27,9 +27,6 @@ namespace Microsoft.Graph
         [JsonPropertyName("deviceId")]
         public string DeviceId { get; set; }
 
-        [JsonPropertyName("deviceOwnership")]
-        public string DeviceOwnership { get; set; }
-
         [JsonPropertyName("displayName")]
         public string DisplayName { get; set; }
 
@@ -191,9 +188,6 @@ namespace Microsoft.Graph
     /// <summary>A sign-in of the audit log (/auditLogs/signIns).</summary>
     public class SignIn : Entity
     {
-        [JsonPropertyName("appDisplayName")]
-        public string AppDisplayName { get; set; }
-
         [JsonPropertyName("createdDateTime")]
         public System.DateTimeOffset? CreatedDateTime { get; set; }
 

@@ -67,9 +67,6 @@ namespace Microsoft.Graph
     /// <summary>A license assigned to a user.</summary>
     public class AssignedLicense
     {
-        [JsonPropertyName("disabledPlans")]
-        public List<System.Guid> DisabledPlans { get; set; }
-
         [JsonPropertyName("skuId")]
         public System.Guid? SkuId { get; set; }
     }

@@ -1,5 +1,5 @@
 // Stand-in for VMware.Vim: the members the service's vCenter/ESXi scan (PrineMex.SA.Vmware.VCenterV2Client) reads.
-// vCenter is a server that commands other machines and is not rebuilt: these types only carry what the client reads;
+// No vCenter server (which commands other machines) runs here: these types only carry what the client reads;
 // the local "host" of Views.cs fills the few it knows (its datastores, machines and the folder they sit in), the rest
 // stays unset as on a host that doesn't report it.
 using System;

@@ -1,7 +1,7 @@
 // Stand-in for the HtmlSanitizer class of Vereyon.Web.HtmlSanitizer, which NuGet does not serve
 // (the "HtmlSanitizer" package there is another library with another API). The LS library keeps the
 // package's enums (SanitizerOperation, HtmlSanitizerCheckType) in its own source; this file is
-// compiled into LS next to them. Written from the callers: a whitelist sanitizer on HtmlAgilityPack.
+// compiled into LS next to them. A whitelist sanitizer on HtmlAgilityPack.
 using System;
 using System.Collections.Generic;
 using System.Linq;

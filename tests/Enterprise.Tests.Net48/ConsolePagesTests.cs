@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -10,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The website settings (configuration/WebUsers: 100's page on its written code-behind, and the actions its scripts
+    /// The website settings (configuration/WebUsers: 100's page on its code-behind, and the actions its scripts
     /// post) and the server options' auto-update tables against the SQL Server stand-in (tests/run.sh starts it and sets ENTERPRISE_SQLSERVER_CONNECTION), on a
     /// site started as the README does.
     /// </summary>
@@ -163,64 +164,6 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void TheAssetsAdGroupsTabListsTheGroupsItsComputerIsAMemberOf()
-        {
-            int asset = new Random().Next(100000, 900000);
-            string group = "Console group " + asset;
-            int computer = Convert.ToInt32(_site.Sql("INSERT INTO tblADObjects (sAMAccountName) VALUES ('PC$'); SELECT SCOPE_IDENTITY()"));
-            int groupObject = Convert.ToInt32(_site.Sql("INSERT INTO tblADObjects (sAMAccountName) VALUES (@p0); SELECT SCOPE_IDENTITY()", group));
-            try
-            {
-                _site.Sql("INSERT INTO tblADComputers (ADObjectID, AssetID) VALUES (@p0, @p1)", computer, asset);
-                _site.Sql("INSERT INTO tblADGroups (ADObjectID, name, Description) VALUES (@p0, @p1, 'Console test')", groupObject, group);
-                _site.Sql("INSERT INTO tblADMembership (ChildAdObjectID, ParentAdObjectID) VALUES (@p0, @p1)", computer, groupObject);
-                Assert.Matches("<td>" + group + "</td>\\s*<td>Console test</td>", _site.Fetch("/Asset/AdGroups.aspx?assetId=" + asset));
-            }
-            finally
-            {
-                _site.Sql("DELETE FROM tblADMembership WHERE ChildAdObjectID = @p0", computer);
-                _site.Sql("DELETE FROM tblADGroups WHERE ADObjectID = @p0", groupObject);
-                _site.Sql("DELETE FROM tblADComputers WHERE ADObjectID = @p0", computer);
-                _site.Sql("DELETE FROM tblADObjects WHERE ADObjectID IN (@p0, @p1)", computer, groupObject);
-            }
-        }
-
-        [Fact]
-        public void TheAssetsScanIssuesPopupListsTheIssuesTheScanWroteForIt()
-        {
-            int asset = new Random().Next(100000, 900000);
-            string issue = "Console issue " + asset;
-            _site.Sql("INSERT INTO tblErrors (AssetID, ErrorType, ErrorText, Lastchanged) VALUES (@p0, 3, @p1, GETDATE())", asset, issue);
-            try
-            {
-                Assert.Matches("class=\"scanIssuesPopup\"[\\s\\S]*<td>" + issue + "</td>", _site.Fetch("/Asset/ScanIssues.aspx?popup=1&assetid=" + asset));
-            }
-            finally
-            {
-                _site.Sql("DELETE FROM tblErrors WHERE AssetID = @p0", asset);
-            }
-        }
-
-        [Fact]
-        public void TheAssetsDriversTabListsTheDriversTheDriverScannerSaved()
-        {
-            string device = "Console device " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            int asset = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, -1, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", device));
-            int uni = Convert.ToInt32(_site.Sql("INSERT INTO [[string -2003549132]]].[[string -2003433684]]] (DeviceName, DeviceClass, DriverProviderName, CreationDate) VALUES (@p0, 'SYSTEM', 'Console provider', GETDATE()); SELECT SCOPE_IDENTITY()", device));
-            try
-            {
-                _site.Sql("INSERT INTO Relations.PnpSignedDriver (AssetId, DriverUniId, DeviceId, FriendlyName, DriverVersion, IsSigned, LastChanged) VALUES (@p0, @p1, 'PCI\\CONSOLE', 'Console friendly', '1.2.3', 1, GETDATE())", asset, uni);
-                Assert.Matches("<td[^>]*>\\s*" + device + "\\s*</td>[\\s\\S]*Console friendly[\\s\\S]*Console provider[\\s\\S]*1\\.2\\.3", _site.Fetch("/Asset/Drivers.aspx?AssetID=" + asset));
-            }
-            finally
-            {
-                _site.Sql("DELETE FROM Relations.PnpSignedDriver WHERE AssetId = @p0", asset);
-                _site.Sql("DELETE FROM [[string -2003549132]]].[[string -2003433684]]] WHERE [[string -2003433490]]] = @p0", uni);
-                _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0", asset);
-            }
-        }
-
-        [Fact]
         public void TheServerMailOptionsSaveThePostedMailServerForTheScanServer()
         {
             string server = "CONSOLEMAIL" + new Random().Next(100000, 900000);
@@ -239,23 +182,49 @@ namespace Enterprise.Tests
             }
         }
 
-        [Fact]
-        public void TheSccmSoftwareSectionListsTheProgramsTheSccmSiteReportedForTheAsset()
+        /// <summary>
+        /// An asset's tab lists the rows written for the asset: the AD groups its computer is a member of, the scan issues
+        /// the scan wrote for it, the drivers the driver scanner saved, the programs the SCCM site reported. Each row's
+        /// statements get the asset as @p0, the row's name as @p1 and, from @p2 on, the ids the statements before them
+        /// return; the page must match the pattern ({0} the name).
+        /// </summary>
+        [Theory]
+        [InlineData("/Asset/AdGroups.aspx?assetId=", "<td>{0}</td>\\s*<td>Console test</td>",
+            new[] { "INSERT INTO tblADObjects (sAMAccountName) VALUES ('PC$'); SELECT SCOPE_IDENTITY()", "INSERT INTO tblADObjects (sAMAccountName) VALUES (@p1); SELECT SCOPE_IDENTITY()",
+                "INSERT INTO tblADComputers (ADObjectID, AssetID) VALUES (@p2, @p0)", "INSERT INTO tblADGroups (ADObjectID, name, Description) VALUES (@p3, @p1, 'Console test')",
+                "INSERT INTO tblADMembership (ChildAdObjectID, ParentAdObjectID) VALUES (@p2, @p3)" },
+            new[] { "DELETE FROM tblADMembership WHERE ChildAdObjectID = @p2", "DELETE FROM tblADGroups WHERE ADObjectID = @p3", "DELETE FROM tblADComputers WHERE ADObjectID = @p2",
+                "DELETE FROM tblADObjects WHERE ADObjectID IN (@p2, @p3)" })]
+        [InlineData("/Asset/ScanIssues.aspx?popup=1&assetid=", "class=\"scanIssuesPopup\"[\\s\\S]*<td>{0}</td>",
+            new[] { "INSERT INTO tblErrors (AssetID, ErrorType, ErrorText, Lastchanged) VALUES (@p0, 3, @p1, GETDATE())" },
+            new[] { "DELETE FROM tblErrors WHERE AssetID = @p0" })]
+        [InlineData("/Asset/Drivers.aspx?AssetID=", "<td[^>]*>\\s*{0}\\s*</td>[\\s\\S]*Console friendly[\\s\\S]*Console provider[\\s\\S]*1\\.2\\.3",
+            new[] { "INSERT INTO [[string -2003549132]]].[[string -2003433684]]] (DeviceName, DeviceClass, DriverProviderName, CreationDate) VALUES (@p1, 'SYSTEM', 'Console provider', GETDATE()); SELECT SCOPE_IDENTITY()",
+                "INSERT INTO Relations.PnpSignedDriver (AssetId, DriverUniId, DeviceId, FriendlyName, DriverVersion, IsSigned, LastChanged) VALUES (@p0, @p2, 'PCI\\CONSOLE', 'Console friendly', '1.2.3', 1, GETDATE())" },
+            new[] { "DELETE FROM Relations.PnpSignedDriver WHERE AssetId = @p0", "DELETE FROM [[string -2003549132]]].[[string -2003433684]]] WHERE [[string -2003433490]]] = @p2" })]
+        [InlineData("/Asset/SCCM/SummarySections/sccmsoftware.aspx?assetid=", "<span>{0}</span></td>\\s*<td[^>]*><span>1.2.3</span>",
+            new[] { "INSERT INTO Sccm_Servers (ServerName, Domain) VALUES ('SCCM1', 'RALVORIX'); SELECT SCOPE_IDENTITY()",
+                "INSERT INTO Sccm_Sites (Sccm_ServerID, Code, Name, Status) VALUES (@p2, 'S01', 'Site', 'Active'); SELECT SCOPE_IDENTITY()",
+                "INSERT INTO Inv.SccmAsset (SccmSiteId, AssetId, ResourceId, Name, LastScanDate, SccmAssetTypeId, HasClient) VALUES (@p3, @p0, 1, 'PC1', GETDATE(), 1, 1); SELECT SCOPE_IDENTITY()",
+                "INSERT INTO [[string -2003549132]]].[[string -2003426917]]] ([[string -2003426753]]], [[string -2003538415]]], [[string -2003545053]]], [[string -2003426772]]]) VALUES (@p4, @p1, '1.2.3', 'True')" },
+            new[] { "DELETE FROM Sccm_Servers WHERE Sccm_ServerID = @p2" })]
+        public void TheAssetsTabListsTheRowsWrittenForTheAsset(string page, string pattern, string[] rows, string[] cleanup)
         {
-            string program = "Console program " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            int asset = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, -1, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", program));
-            int server = Convert.ToInt32(_site.Sql("INSERT INTO Sccm_Servers (ServerName, Domain) VALUES ('SCCM1', 'RALVORIX'); SELECT SCOPE_IDENTITY()"));
+            string name = "Console row " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int asset = Convert.ToInt32(_site.Sql("INSERT INTO ASSETS (AssetUnique, Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy) VALUES (@p0, -1, @p0, 1, 0, GETDATE(), 'test', 0); SELECT SCOPE_IDENTITY()", name));
+            var values = new List<object> { asset, name };
             try
             {
-                int site = Convert.ToInt32(_site.Sql("INSERT INTO Sccm_Sites (Sccm_ServerID, Code, Name, Status) VALUES (@p0, 'S01', 'Site', 'Active'); SELECT SCOPE_IDENTITY()", server));
-                int sccmAsset = Convert.ToInt32(_site.Sql("INSERT INTO Inv.SccmAsset (SccmSiteId, AssetId, ResourceId, Name, LastScanDate, SccmAssetTypeId, HasClient) VALUES (@p0, @p1, 1, 'PC1', GETDATE(), 1, 1); SELECT SCOPE_IDENTITY()", site, asset));
-                _site.Sql("INSERT INTO [[string -2003549132]]].[[string -2003426917]]] ([[string -2003426753]]], [[string -2003538415]]], [[string -2003545053]]], [[string -2003426772]]]) VALUES (@p0, @p1, '1.2.3', 'True')", sccmAsset, program);
-                string page = _site.Fetch("/Asset/SCCM/SummarySections/sccmsoftware.aspx?assetid=" + asset);
-                Assert.Matches("<span>" + program + "</span></td>\\s*<td[^>]*><span>1.2.3</span>", page);
+                foreach (string row in rows)
+                {
+                    object id = _site.Sql(row, values.ToArray());
+                    if (id != null) values.Add(Convert.ToInt32(id));
+                }
+                Assert.Matches(string.Format(pattern, name), _site.Fetch(page + asset));
             }
             finally
             {
-                _site.Sql("DELETE FROM Sccm_Servers WHERE Sccm_ServerID = @p0", server);
+                foreach (string row in cleanup) _site.Sql(row, values.ToArray());
                 _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0", asset);
             }
         }
@@ -289,10 +258,10 @@ namespace Enterprise.Tests
             {
                 string page = _site.Fetch("/user.aspx?username=" + name + "&userdomain=RALVORIX");
                 Assert.Contains("Display " + name, page);
-                // The header's marker and the audit tab's state (026's page on its written code-behind).
+                // The header's marker and the audit tab's state (026's page on its code-behind).
                 Assert.Matches("Disabled in AD</span>", page);
                 Assert.Contains("@enabled=0\">Disabled in AD</a>", page);
-                // The written tabs: the address and the extension attributes.
+                // The address tab and the extension attributes tab.
                 Assert.Matches("<strong>City:</strong>&nbsp;</td><td align=\"left\" class=\"stippel\">City " + name + "</td>", page);
                 Assert.Contains(">Attribute " + name + "<", page);
             }

@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The credential picker (Scanning/Credentials/SelectCredential.aspx: 003's precompiled page on its written
+    /// The credential picker (Scanning/Credentials/SelectCredential.aspx: 003's precompiled page on its
     /// code-behind and LS.CF.SelectCredential) and the first-run wizard's actions (Firstrun/FirstRunActions.aspx,
     /// LS.CF.FirstRunActions) against the SQL Server stand-in.
     /// </summary>

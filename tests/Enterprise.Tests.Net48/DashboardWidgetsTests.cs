@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The asset dashboard's widget pages (lost, written over their surviving LS.Widgets dispatchers): the bookmarks widget
+    /// The asset dashboard's widget pages (on their LS.Widgets dispatchers): the bookmarks widget
     /// at its control's Path saves the posted rows as its state (a row without a link dropped) and lists them.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

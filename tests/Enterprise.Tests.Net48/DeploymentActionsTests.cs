@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The deployment package editor (deployment/DeploymentActions.aspx: 126's markup on its written code-behind and
+    /// The deployment package editor (deployment/DeploymentActions.aspx: 126's markup on its code-behind and
     /// LS.CF.DeploymentActions.Load, which the deployment master runs too) against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

@@ -96,8 +96,9 @@ namespace Enterprise.Tests
         }
 
         /// <summary>
-        /// 076 reads its switches from its CostosWeb table (076_part/CostosWeb.sql): the report button, the dark mode
-        /// (UseFormulaInData = 1) and the State the delete-column button depends on.
+        /// 076 reads its switches from its CostosWeb table (076_part/CostosWeb.sql): the report button, and the dark mode
+        /// from State, where its mode button stores 'Dark' (the start reads it back with HasState, on which the
+        /// delete-column button depends too).
         /// </summary>
         [Fact]
         public void RolesToolReadsItsSwitchesFromItsTable()
@@ -108,14 +109,13 @@ namespace Enterprise.Tests
                 Execute(connection, "DROP TABLE IF EXISTS AspNetRolesWebApplications, AspNetCostosWebUserInRoles");
                 foreach (string batch in File.ReadAllText(RepoFile("076_part/CostosWeb.sql")).Split(new[] { "\nGO" }, StringSplitOptions.RemoveEmptyEntries).Where(b => b.Trim().Length > 0))
                     Execute(connection, batch);
-                Execute(connection, "UPDATE AspNetRolesWebApplications SET UseFormulaInData = 1");
+                Execute(connection, "UPDATE AspNetRolesWebApplications SET State = 'Dark'");
             }
             var form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
             form.ConnectionString = Connection();
 
             Assert.True((bool)Call(typeof(MainForm), form, "IsReportEnabled"));
-            Assert.True((bool)Call(typeof(MainForm), form, "IsDarkMode"));
-            Assert.False((bool)Call(typeof(MainForm), form, "HasState"));
+            Assert.True((bool)Call(typeof(MainForm), form, "HasState"));
         }
 
         /// <summary>076's password rules: ten characters or more with a digit, an upper- and a lower-case letter.</summary>
@@ -172,6 +172,18 @@ namespace Enterprise.Tests
             Call(typeof(ConfigEditorForm), null, "RemoveXmlChildByAttribute", destinations, "Primary");
 
             Assert.Equal("<Destination><add key=\"Keep\" value=\"1\" /></Destination>", destinations.OuterXml);
+        }
+
+        /// <summary>
+        /// 087 opens the README's sample config (087_part/example/Agent.exe.config) as its load and Reload do: its sections
+        /// are declared, so the connection string that Reload lists in the grid is read.
+        /// </summary>
+        [Fact]
+        public void ConfigEditorOpensTheSampleConfig()
+        {
+            var config = (System.Configuration.Configuration)Call(typeof(ConfigEditorForm), null, "OpenConfiguration", RepoFile("087_part/example/Agent.exe.config"));
+
+            Assert.Equal("Agent", new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["[string -572536254]"].ConnectionString).InitialCatalog);
         }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// helpdesk/HelpdeskActions2.aspx (the lost page written over LS.WS.HelpdeskActions2): the top bar's tick on a
+    /// helpdesk/HelpdeskActions2.aspx (on LS.WS.HelpdeskActions2): the top bar's tick on a
     /// notification, posted by an agent, marks the history entry seen for the user, against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

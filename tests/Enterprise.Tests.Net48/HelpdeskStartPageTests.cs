@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The helpdesk's start page (helpdesk/, the lost page written over LS.CF.HelpdeskDefault) for the site's user, who is
+    /// The helpdesk's start page (helpdesk/, on LS.CF.HelpdeskDefault) for the site's user, who is
     /// no agent on the fresh database: the ticket types with the user's tickets of each, against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

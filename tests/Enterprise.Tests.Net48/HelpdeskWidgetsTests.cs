@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The helpdesk tab's widget pages (lost, written over their surviving LS.Widgets dispatchers): the tickets widget at
+    /// The helpdesk tab's widget pages (on their LS.Widgets dispatchers): the tickets widget at
     /// its control's Path saves the posted type (all tickets) and counts the open tickets of each state; the gauges widget
     /// counts the tickets past their SLA among those with one or none.
     /// </summary>

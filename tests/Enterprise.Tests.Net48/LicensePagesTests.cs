@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// A lost page written over its surviving dispatcher: the software section's purchased licenses
+    /// The software section's purchased licenses
     /// (Software/licenses/SoftwareLicenses.aspx on LS.CF.LicenseTracking.LoadSoftwareLicences), against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

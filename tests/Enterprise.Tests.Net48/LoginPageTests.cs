@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The sign-in page (login.aspx: 099's precompiled page on its written code-behind and LS.WS.Login) of a site whose
+    /// The sign-in page (login.aspx: 099's precompiled page on its code-behind and LS.WS.Login) of a site whose
     /// requests stay anonymous (SITE_USER empty), started beside the console site of the collection.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

@@ -4,9 +4,8 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Pages whose code-behind and markup were lost, written over their surviving LS dispatchers (104_ASP/src): the
-    /// scanning targets page of a scanning server (Scanning/ScanningMethods/Default.aspx on LS.CF.ScanningMethods.Load
-    /// and LoadExclusions), against the SQL Server stand-in; a scanning target's rescan answers the queue row it added.
+    /// The scanning targets page of a scanning server (Scanning/ScanningMethods/Default.aspx on its LS dispatchers
+    /// LS.CF.ScanningMethods.Load and LoadExclusions), against the SQL Server stand-in; a scanning target's rescan answers the queue row it added.
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class ScanServerPagesTests

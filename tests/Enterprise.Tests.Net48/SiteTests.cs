@@ -79,6 +79,16 @@ namespace Enterprise.Tests
             // Written by the page from the site's path prefix.
             Assert.Contains("url(\"/images/delete.png\")", sheet);
 
+            // A folder asked for without its slash: the redirect keeps the site's host and port.
+            using (var folder = Get("/configuration/Api"))
+                Assert.Equal("http://127.0.0.1:" + Port + "/configuration/Api/", folder.Headers["Location"]);
+
+            // The third-party client libraries at the paths the pages include them from (104_ASP/client/package.json).
+            Assert.Contains("jQuery v1.9.1", Body(Get("/js/jquery-1.9.1.min.js")));
+            var validate = Get("/js/jquery.validate_1-11-1.js.aspx");
+            Assert.StartsWith("application/javascript", validate.ContentType);
+            Assert.Contains("jQuery Validation Plugin", Body(validate));
+
             // The page signs the user in first, which reads the database: it can't be reached, so the console logs
             // the provider's error and sends the browser to its error page.
             var page = Get("/Scanning/Itemwaittime/ItemwaitTimeActions.aspx");

@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The helpdesk's ticket print page (helpdesk/PrintPreview.aspx, the lost page written over LS.WS.PrintPreview.Load)
+    /// The helpdesk's ticket print page (helpdesk/PrintPreview.aspx, on LS.WS.PrintPreview.Load)
     /// for a ticket of the site's user, against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

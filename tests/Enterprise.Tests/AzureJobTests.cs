@@ -50,110 +50,82 @@ public class AzureJobTests
     public AzureJobTests() => DB.Instance.ConnectionString = Connection;
 
     /// <summary>
-    /// A due Azure target with its app registration credential is scanned by the job through the Azure scanning
-    /// manager and agent: the resource manager can't be reached, so the credential's scan fails; the target gets
-    /// "credential: failure" as its error, its last scan time and its scan-now flag cleared, and the scan is listed
-    /// in the scan progress while it runs.
+    /// A due Azure or Azure AD target with its app credential is scanned by its job through the job's manager and agent:
+    /// Azure's resource manager can't be reached, so the credential's scan fails ("credential: failure"), and Microsoft
+    /// Graph can't be reached, so no credential of the Azure AD tenant is valid; the target gets that error, its last
+    /// scan time and its scan-now flag cleared, Azure AD's error also goes to Error, and the scan is listed in the scan
+    /// progress while it runs.
     /// </summary>
-    [Fact]
-    public void AzureJob_ScansADueTarget_AndRecordsTheOfflineAzureFailure()
+    [Theory]
+    [InlineData("Azure", AzureTargets, AzureTargetId)]
+    [InlineData("AzureAd", "Ralvorix.AzureAdScanningTargets", "AzureAdScanningTargetId")]
+    public void Job_ScansADueTarget_AndRecordsTheOfflineFailure(string job, string table, string key)
     {
-        var server = "srv-" + Guid.NewGuid().ToString("N");
-        var schedule = Convert.ToInt32(Scalar("INSERT INTO lsweservice.ScanSchedules (Day1, Day1Time, Day2, Day2Time, Day3, Day3Time, Day4, Day4Time, Day5, Day5Time, " +
-            "Day6, Day6Time, Day7, Day7Time, Recurring, Waittime, Minutes) VALUES (0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)",
-            ("@t", new DateTime(2026, 1, 1))));
-        var target = Convert.ToInt32(Scalar($"INSERT INTO {AzureTargets} (ScheduleId, Enabled, ScanNow, Servername, Name) " +
-            "VALUES (@schedule, 1, 1, @server, N'Subscription'); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
-        try
-        {
-            var factory = new DbContextFactory();
-            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
-            var credential = new Credential(1, CredentialType.Azure, Guid.NewGuid().ToString(), "secret".StringToSecureString(), null, "Azure app", null, false, true,
-                azureApplicationId: Guid.NewGuid());
-            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForAzureTarget" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
-            var license = Fake<ILicenseCache>.Of((m, a) => Fake<ILicense>.Of((n, b) => n == "HasAccessToFeatures" ? true : null));
-            var servers = Fake<ITsysASServersCache>.Of((m, a) => m == "ThisServer" ? Fake<ITsysASServersCachedRow>.Of((n, b) => null) : null);
-            var repository = new AzureScanningTargetRepository(factory);
-            AzureScanningTargetCache targets = null;
-            IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
-            {
-                "ThisServer" => server, "LicenseCache" => license, "CredentialManager" => credentials, "TsysAsServersCache" => servers,
-                "AzureScanningTargetCache" => targets, _ => null
-            });
-            targets = new AzureScanningTargetCache(factory, repository, config);
-            targets.ForceUpdate();
-            var manager = new AzureScanningManager(new AzureServiceAgent(), new ResourceGroupRepository(factory), new AssetRepository(factory),
-                new AssetMacAddressRepository(factory), config, factory, DB.Instance, clock, new IndirectScanRepository(factory, clock),
-                Fake<PrineMex.IBL.Echo.IEchoGroupManager>.Of((m, a) => null));
-            var progress = Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null);
-            var job = new AzureScanningJob(config, manager, repository, factory, clock, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), progress);
-
-            job.Execute(new JobExecutionResultEventArgs());
-
-            Assert.Equal(false, Scalar($"SELECT ScanNow FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target)));
-            Assert.NotNull(Scalar($"SELECT Lastscanned FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target)));
-            Assert.Equal("Azure app: There was a problem connecting to Azure while scanning.",
-                Scalar($"SELECT ErrorText FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target)));
-            // The scan is listed in the scan progress while it runs: inserted, then deleted.
-            Assert.Equal(new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
-        }
-        finally
-        {
-            Execute($"DELETE FROM {AzureTargets} WHERE {AzureTargetId} = @id", ("@id", target));
-            Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
-        }
-    }
-
-    /// <summary>
-    /// A due Azure AD target with its Graph app credential is scanned by the job through the Azure AD manager and
-    /// agent: the credential check can't reach Microsoft Graph, so no credential of the tenant is valid; the target
-    /// gets that error, its last scan time and its scan-now flag cleared, and the error goes to Error.
-    /// </summary>
-    [Fact]
-    public void AzureAdJob_ScansADueTarget_AndRecordsTheOfflineGraphFailure()
-    {
+        var azure = job == "Azure";
         var server = "srv-" + Guid.NewGuid().ToString("N");
         var tenant = Guid.NewGuid().ToString();
         var schedule = Convert.ToInt32(Scalar("INSERT INTO lsweservice.ScanSchedules (Day1, Day1Time, Day2, Day2Time, Day3, Day3Time, Day4, Day4Time, Day5, Day5Time, " +
             "Day6, Day6Time, Day7, Day7Time, Recurring, Waittime, Minutes) VALUES (0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, @t, 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)",
             ("@t", new DateTime(2026, 1, 1))));
-        var target = Convert.ToInt32(Scalar("INSERT INTO Ralvorix.AzureAdScanningTargets (ScheduleId, Name, ScanNow, Enabled, ServerName) " +
-            "VALUES (@schedule, N'Tenant', 1, 1, @server); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
+        var target = Convert.ToInt32(Scalar($"INSERT INTO {table} (ScheduleId, Name, ScanNow, Enabled, ServerName) " +
+            "VALUES (@schedule, N'Target', 1, 1, @server); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
         try
         {
             var factory = new DbContextFactory();
             var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
-            var credential = new Credential(1, CredentialType.Azure, tenant, "secret".StringToSecureString(), null, "Graph app", null, false, true, azureApplicationId: Guid.NewGuid());
-            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForAzureAdTarget" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
+            var credential = new Credential(1, CredentialType.Azure, tenant, "secret".StringToSecureString(), null, "Azure app", null, false, true, azureApplicationId: Guid.NewGuid());
+            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsFor" + job + "Target" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
             var license = Fake<ILicenseCache>.Of((m, a) => Fake<ILicense>.Of((n, b) => n == "HasAccessToFeatures" ? true : null));
-            var repository = new AzureAdScanningTargetRepository(factory);
-            AzureAdScanningTargetCache targets = null;
+            var servers = Fake<ITsysASServersCache>.Of((m, a) => m == "ThisServer" ? Fake<ITsysASServersCachedRow>.Of((n, b) => null) : null);
+            object targets = null;
             IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
             {
-                "ThisServer" => server, "LicenseCache" => license, "CredentialManager" => credentials, "AzureAdScanningTargetCache" => targets, _ => null
+                "ThisServer" => server, "LicenseCache" => license, "CredentialManager" => credentials, "TsysAsServersCache" => servers,
+                _ => m == job + "ScanningTargetCache" ? targets : null
             });
-            targets = new AzureAdScanningTargetCache(repository, factory, config);
-            targets.ForceUpdate();
-            var manager = new AzureAdManager(new AzureAdAgent(new HttpClientFactory(null)), new AzureAdContainerRepository(factory), repository,
-                new AzureAdObjectRepository(factory), new AzureAdGroupMembershipRepository(factory), new AssetRepository(factory), new AssetGroupRepository(factory),
-                new ErrorRepository(factory), factory, config, clock, new MsCloudServiceHelper(), new AdComputerRepository(factory), new IntuneDeviceRepository(factory),
-                new AzureAdOrganizationRepository(factory), new AzureAdDeviceRepository(factory), new AzureAdGroupRepository(factory), new AzureAdUserRepository(factory));
             var progress = Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null);
-            var job = new AzureAdScanningJob(config, manager, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), progress);
+            var firstRun = Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask);
+            JobDefinition scan;
+            if (azure)
+            {
+                var repository = new AzureScanningTargetRepository(factory);
+                var cache = new AzureScanningTargetCache(factory, repository, config);
+                targets = cache;
+                cache.ForceUpdate();
+                var manager = new AzureScanningManager(new AzureServiceAgent(), new ResourceGroupRepository(factory), new AssetRepository(factory),
+                    new AssetMacAddressRepository(factory), config, factory, DB.Instance, clock, new IndirectScanRepository(factory, clock),
+                    Fake<PrineMex.IBL.Echo.IEchoGroupManager>.Of((m, a) => null));
+                scan = new AzureScanningJob(config, manager, repository, factory, clock, firstRun, progress);
+            }
+            else
+            {
+                var repository = new AzureAdScanningTargetRepository(factory);
+                var cache = new AzureAdScanningTargetCache(repository, factory, config);
+                targets = cache;
+                cache.ForceUpdate();
+                var manager = new AzureAdManager(new AzureAdAgent(new HttpClientFactory(null)), new AzureAdContainerRepository(factory), repository,
+                    new AzureAdObjectRepository(factory), new AzureAdGroupMembershipRepository(factory), new AssetRepository(factory), new AssetGroupRepository(factory),
+                    new ErrorRepository(factory), factory, config, clock, new MsCloudServiceHelper(), new AdComputerRepository(factory), new IntuneDeviceRepository(factory),
+                    new AzureAdOrganizationRepository(factory), new AzureAdDeviceRepository(factory), new AzureAdGroupRepository(factory), new AzureAdUserRepository(factory));
+                scan = new AzureAdScanningJob(config, manager, firstRun, progress);
+            }
 
-            job.Execute(new JobExecutionResultEventArgs());
+            scan.Execute(new JobExecutionResultEventArgs());
 
-            Assert.Equal(false, Scalar("SELECT ScanNow FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target)));
-            Assert.NotNull(Scalar("SELECT LastScanned FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target)));
-            Assert.Equal("No valid credentials found to scan Azure AD tenant: " + tenant,
-                Scalar("SELECT ErrorText FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target)));
-            Assert.Equal((int)ScanningErrorType.AddError, Scalar("SELECT ErrorType FROM Error WHERE Scanserver = @server", ("@server", server)));
+            var error = azure ? "Azure app: There was a problem connecting to Azure while scanning." : "No valid credentials found to scan Azure AD tenant: " + tenant;
+            Assert.Equal(false, Scalar($"SELECT ScanNow FROM {table} WHERE {key} = @id", ("@id", target)));
+            Assert.NotNull(Scalar($"SELECT LastScanned FROM {table} WHERE {key} = @id", ("@id", target)));
+            Assert.Equal(error, Scalar($"SELECT ErrorText FROM {table} WHERE {key} = @id", ("@id", target)));
+            // The Azure scan keeps its failure on the target alone.
+            Assert.Equal(azure ? null : error, Scalar("SELECT Errormsg FROM Error WHERE Scanserver = @server", ("@server", server)));
+            Assert.Equal(azure ? null : (int)ScanningErrorType.AddError, Scalar("SELECT ErrorType FROM Error WHERE Scanserver = @server", ("@server", server)));
+            // The scan is listed in the scan progress while it runs: inserted, then deleted.
             Assert.Equal(new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
         }
         finally
         {
             Execute("DELETE FROM Error WHERE Scanserver = @server", ("@server", server));
-            Execute("DELETE FROM Ralvorix.AzureAdScanningTargets WHERE AzureAdScanningTargetId = @id", ("@id", target));
+            Execute($"DELETE FROM {table} WHERE {key} = @id", ("@id", target));
             Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
         }
     }

@@ -42,99 +42,77 @@ public class IntuneJobTests
     public IntuneJobTests() => DB.Instance.ConnectionString = Connection;
 
     /// <summary>
-    /// A due Intune V2 target (its Entra ID app credential in the credential manager) is scanned by the V2 job through
-    /// the Intune V2 manager and Graph agent: the credential check can't reach Graph, so no credential is valid;
-    /// the target gets that error, its last scan time and its scan-now flag cleared, and the error goes to Error.
+    /// A due Intune V2 or Office 365 V2 target (its Entra ID app credential in the credential manager) is scanned by its
+    /// V2 job through the job's manager and Graph agent: the credential check can't reach Graph, so the tenant has no
+    /// valid credential; the target gets that error, its last scan time and its scan-now flag cleared, the error goes to
+    /// Error, and the scan is listed in the scan progress while it runs.
     /// </summary>
-    [Fact]
-    public void IntuneV2Job_ScansADueTarget_AndRecordsTheOfflineGraphFailure()
+    [Theory]
+    [InlineData("IntuneV2", "IntuneV2ScanningTargets", "Id")]
+    [InlineData("Office365V2", "ScanningTarget.Office365V2", "ScanningTargetID")]
+    public void V2Job_ScansADueTarget_AndRecordsTheOfflineGraphFailure(string job, string table, string key)
     {
+        var intune = job == "IntuneV2";
         var server = "srv-" + Guid.NewGuid().ToString("N");
         var tenant = Guid.NewGuid().ToString();
         var schedule = Schedule();
-        var target = Convert.ToInt32(Scalar("INSERT INTO IntuneV2ScanningTargets (ScheduleId, Name, AlwaysIncludeAllIntuneRecords, ScanNow, Enabled, ServerName) " +
-            "VALUES (@schedule, N'Tenant', 0, 1, 1, @server); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
+        var target = Convert.ToInt32(Scalar($"INSERT INTO {table} (ScheduleId, Name, ScanNow, Enabled, ServerName{(intune ? ", AlwaysIncludeAllIntuneRecords" : "")}) " +
+            $"VALUES (@schedule, N'Tenant', 1, 1, @server{(intune ? ", 0" : "")}); SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
         try
         {
             var factory = new DbContextFactory();
             var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
-            var credential = new Credential(1, CredentialType.Intune, tenant, "secret".StringToSecureString(), null, "Graph app", null, false, true, azureApplicationId: Guid.NewGuid());
-            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForIntuneV2Target" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
-            IntuneV2ScanningTargetCache targets = null;
+            var credential = new Credential(1, intune ? CredentialType.Intune : CredentialType.Office365, tenant, "secret".StringToSecureString(), null, "Graph app", null,
+                false, true, azureApplicationId: Guid.NewGuid());
+            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsFor" + job + "Target" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
+            // This server's row, which the stand-in's tsysASServers cache can't read (see the README).
+            var servers = Fake<ITsysASServersCache>.Of((m, a) => Fake<ITsysASServersCachedRow>.Of((n, b) => n == "Is64BitServer" ? true : null));
+            object targets = null;
             IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
             {
-                "ThisServer" => server, "LicenseCache" => Licensed(), "CredentialManager" => credentials, "IntuneV2ScanningTargetCache" => targets, _ => null
+                "ThisServer" => server, "LicenseCache" => Licensed(), "CredentialManager" => credentials, "TsysAsServersCache" => servers,
+                _ => m == job + "ScanningTargetCache" ? targets : null
             });
-            targets = new IntuneV2ScanningTargetCache(new IntuneV2ScanningTargetRepository(factory), factory, config);
-            // Loaded as the configuration refresh loads it.
-            targets.ForceUpdate();
-            var services = Services(factory, config, clock);
             var progress = Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null);
-            var job = new IntuneV2ScanningJob(config, new IntuneV2Manager(services, factory), Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), progress);
+            var firstRun = Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask);
+            JobDefinition scan;
+            if (intune)
+            {
+                var cache = new IntuneV2ScanningTargetCache(new IntuneV2ScanningTargetRepository(factory), factory, config);
+                targets = cache;
+                // Loaded as the configuration refresh loads it.
+                cache.ForceUpdate();
+                scan = new IntuneV2ScanningJob(config, new IntuneV2Manager(Services(factory, config, clock), factory), firstRun, progress);
+            }
+            else
+            {
+                var cache = new Office365V2ScanningTargetCache(new Office365V2ScanningTargetRepository(factory), factory, config);
+                targets = cache;
+                cache.ForceUpdate();
+                var scanning = new Office365V2ScanningManager(new Office365V2Agent(new HttpClientFactory(null)), new PrineMex.SA.Office365V2Client(), new MsCloudServiceHelper(), clock);
+                var manager = new Office365V2Manager(scanning, new ErrorRepository(factory), new Office365OrganizationRepository(factory), new Office365V2ScanningTargetRepository(factory),
+                    config, factory, clock, new Office365ActiveSyncDeviceRepository(factory), new Office365AssignedPlanRepository(factory), new Office365ContactRepository(factory),
+                    new Office365DomainRepository(factory), new Office365GroupRepository(factory), new Office365LicenseRepository(factory), new Office365MailboxRepository(factory),
+                    new Office365UserRepository(factory), new Office365ServicePlanRepository(factory));
+                scan = new Office365V2ScanningJob(config, manager, firstRun, progress);
+            }
 
-            job.Execute(new JobExecutionResultEventArgs());
+            scan.Execute(new JobExecutionResultEventArgs());
 
-            Assert.Equal(false, Scalar("SELECT ScanNow FROM IntuneV2ScanningTargets WHERE Id = @id", ("@id", target)));
-            Assert.NotNull(Scalar("SELECT LastScanned FROM IntuneV2ScanningTargets WHERE Id = @id", ("@id", target)));
-            Assert.Equal("[NoValidCredentialsFoundForScanningTarget] " + tenant + ".", Scalar("SELECT ErrorText FROM IntuneV2ScanningTargets WHERE Id = @id", ("@id", target)));
-            Assert.Equal((int)ScanningErrorType.IntuneEntraIdServiceClientApp, Scalar("SELECT ErrorType FROM Error WHERE Scanserver = @server", ("@server", server)));
+            var error = intune ? "[NoValidCredentialsFoundForScanningTarget] " + tenant + "." : "No valid credentials available for tenant " + tenant;
+            Assert.Equal(false, Scalar($"SELECT ScanNow FROM {table} WHERE {key} = @id", ("@id", target)));
+            Assert.NotNull(Scalar($"SELECT LastScanned FROM {table} WHERE {key} = @id", ("@id", target)));
+            Assert.Equal(error, Scalar($"SELECT ErrorText FROM {table} WHERE {key} = @id", ("@id", target)));
+            Assert.Equal(error, Scalar("SELECT Errormsg FROM Error WHERE Scanserver = @server", ("@server", server)));
+            Assert.Equal((int)(intune ? ScanningErrorType.IntuneEntraIdServiceClientApp : ScanningErrorType.ErGeneralError),
+                Scalar("SELECT ErrorType FROM Error WHERE Scanserver = @server", ("@server", server)));
             // The scan is listed in the scan progress while it runs: added, then updated when it is done.
             Assert.Equal(new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
         }
         finally
         {
             Execute("DELETE FROM Error WHERE Scanserver = @server", ("@server", server));
-            Execute("DELETE FROM IntuneV2ScanningTargets WHERE Id = @id", ("@id", target));
-            Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
-        }
-    }
-
-    /// <summary>
-    /// A due Office 365 target is scanned by the V2 job through the Office 365 V2 managers and Graph agent: the
-    /// credential check can't reach Graph, so the tenant has no valid credential; that error goes to Error and to the
-    /// target, whose scan-now flag is cleared.
-    /// </summary>
-    [Fact]
-    public void Office365V2Job_ScansADueTarget_AndRecordsTheOfflineGraphFailure()
-    {
-        var server = "srv-" + Guid.NewGuid().ToString("N");
-        var tenant = Guid.NewGuid().ToString();
-        var schedule = Schedule();
-        var target = Convert.ToInt32(Scalar("INSERT INTO ScanningTarget.Office365V2 (ScheduleId, Name, ScanNow, Enabled, ServerName) VALUES (@schedule, N'Tenant', 1, 1, @server); " +
-            "SELECT CAST(SCOPE_IDENTITY() AS int)", ("@schedule", schedule), ("@server", server)));
-        try
-        {
-            var factory = new DbContextFactory();
-            var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
-            var credential = new Credential(1, CredentialType.Office365, tenant, "secret".StringToSecureString(), null, "Graph app", null, false, true, azureApplicationId: Guid.NewGuid());
-            var credentials = Fake<ICredentialManager>.Of((m, a) => m == "GetCredentialsForOffice365V2Target" && (int)a[0] == target ? new ICredential[] { credential } : Array.Empty<ICredential>());
-            // This server's row, which the stand-in's tsysASServers cache can't read (see the README).
-            var servers = Fake<ITsysASServersCache>.Of((m, a) => Fake<ITsysASServersCachedRow>.Of((n, b) => n == "Is64BitServer" ? true : null));
-            Office365V2ScanningTargetCache targets = null;
-            IScanConfig config = Fake<IScanConfig>.Of((m, a) => m switch
-            {
-                "ThisServer" => server, "LicenseCache" => Licensed(), "CredentialManager" => credentials, "Office365V2ScanningTargetCache" => targets,
-                "TsysAsServersCache" => servers, _ => null
-            });
-            targets = new Office365V2ScanningTargetCache(new Office365V2ScanningTargetRepository(factory), factory, config);
-            targets.ForceUpdate();
-            var scanning = new Office365V2ScanningManager(new Office365V2Agent(new HttpClientFactory(null)), new PrineMex.SA.Office365V2Client(), new MsCloudServiceHelper(), clock);
-            var manager = new Office365V2Manager(scanning, new ErrorRepository(factory), new Office365OrganizationRepository(factory), new Office365V2ScanningTargetRepository(factory),
-                config, factory, clock, new Office365ActiveSyncDeviceRepository(factory), new Office365AssignedPlanRepository(factory), new Office365ContactRepository(factory),
-                new Office365DomainRepository(factory), new Office365GroupRepository(factory), new Office365LicenseRepository(factory), new Office365MailboxRepository(factory),
-                new Office365UserRepository(factory), new Office365ServicePlanRepository(factory));
-            var job = new Office365V2ScanningJob(config, manager, Fake<IFirstRunHelper>.Of((m, a) => Task.CompletedTask), Fake<PrineMex.IBL.IScanProgress>.Of((m, a) => null));
-
-            job.Execute(new JobExecutionResultEventArgs());
-
-            Assert.Equal(false, Scalar("SELECT ScanNow FROM ScanningTarget.Office365V2 WHERE ScanningTargetID = @id", ("@id", target)));
-            Assert.Equal("No valid credentials available for tenant " + tenant, Scalar("SELECT ErrorText FROM ScanningTarget.Office365V2 WHERE ScanningTargetID = @id", ("@id", target)));
-            Assert.Equal("No valid credentials available for tenant " + tenant, Scalar("SELECT Errormsg FROM Error WHERE Scanserver = @server", ("@server", server)));
-        }
-        finally
-        {
-            Execute("DELETE FROM Error WHERE Scanserver = @server", ("@server", server));
-            Execute("DELETE FROM ScanningTarget.Office365V2 WHERE ScanningTargetID = @id", ("@id", target));
+            Execute($"DELETE FROM {table} WHERE {key} = @id", ("@id", target));
             Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", schedule));
         }
     }

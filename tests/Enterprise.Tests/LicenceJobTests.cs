@@ -68,7 +68,7 @@ public class LicenceJobTests
     }
 
     /// <summary>
-    /// A key the console stored that doesn't decode is refused: the rebuilt licence is no valid licence. A key the cloud
+    /// A key the console stored that doesn't decode is refused: the licence read from it is no valid licence. A key the cloud
     /// hands the licence manager that doesn't decode is not stored.
     /// </summary>
     [Fact]

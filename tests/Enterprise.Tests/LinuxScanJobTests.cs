@@ -40,15 +40,14 @@ public class LinuxScanJobTests
     {
         var port = int.Parse(Environment.GetEnvironmentVariable("ENTERPRISE_SSH_PORT") ?? "2222");
         var server = "srv-" + Guid.NewGuid().ToString("N");
-        var rangeId = new Random().Next(1_000_000, int.MaxValue);
         var encryption = new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion);
         var credentialId = Convert.ToInt32(Scalar(
             "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password, KeyHash, GlobalKey) VALUES (@name, @type, @user, @password, @hash, 0); SELECT SCOPE_IDENTITY()",
             ("@name", server), ("@type", (int)CredentialType.SSH), ("@user", Environment.GetEnvironmentVariable("ENTERPRISE_SSH_USER")),
             ("@password", encryption.CredentialEncryption.EncodePassword(Environment.GetEnvironmentVariable("ENTERPRISE_SSH_PASSWORD"))),
             ("@hash", (object)encryption.CredentialEncryption.KeyHash ?? DBNull.Value)));
-        Execute("INSERT INTO tsysIPScanRange (ID, Server, Enabled, Startrange, Endrange, ScanNow, DontPing, NoSSH, SshPort, PingTimeout, Severy, SeveryMinute, Shourly) " +
-                "VALUES (@id, @server, 1, '127.0.0.1', '127.0.0.1', 0, 1, 0, @port, 1000, 0, 0, 0)", ("@id", rangeId), ("@server", server), ("@port", port));
+        var rangeId = Convert.ToInt32(Scalar("INSERT INTO tsysIPScanRanges (Servername, Enabled, Ipstart, Ipend, ScanNow, DontPing, NoSSH, SSHport, PingTimeout, Waittime, Minutes, Recurring) " +
+                "VALUES (@server, 1, '127.0.0.1', '127.0.0.1', 0, 1, 0, @port, 1000, 0, 0, 0); SELECT SCOPE_IDENTITY()", ("@server", server), ("@port", port)));
         Execute("INSERT INTO tsysIPRangeCredentials (CredID, IPrangeID, Priority) VALUES (@cred, @range, 1)", ("@cred", credentialId), ("@range", rangeId));
         object assetId = null;
         try
@@ -85,7 +84,7 @@ public class LinuxScanJobTests
             if (assetId is int id)
                 Execute("DELETE FROM ASSETS WHERE AssetID = @id", ("@id", id));
             Execute("DELETE FROM tsysIPRangeCredentials WHERE IPrangeID = @range", ("@range", rangeId));
-            Execute("DELETE FROM tsysIPScanRange WHERE ID = @id", ("@id", rangeId));
+            Execute("DELETE FROM tsysIPScanRanges WHERE IprangeID = @id", ("@id", rangeId));
             Execute("DELETE FROM tsysCredentials WHERE CredID = @id", ("@id", credentialId));
             Execute("DELETE FROM tblAssets WHERE IPAddress = '127.0.0.1' AND AssetName = '127.0.0.1'");
         }

@@ -91,10 +91,9 @@ public class ServiceJobTests
         var last = random.Next(2, 255);
         // A range of two addresses, the first of them excluded.
         var (excluded, address) = (prefix + (last - 1), prefix + last);
-        var rangeId = random.Next(1_000_000, int.MaxValue);
-        Execute("INSERT INTO tsysIPScanRange (ID, Server, Enabled, Startrange, Endrange, ScanNow, DontPing, NoSSH, PingTimeout, Severy, SeveryMinute, Shourly) " +
-                "VALUES (@id, @server, 1, @start, @end, 1, 0, 1, 1000, 0, 0, 0)",
-            ("@id", rangeId), ("@server", server), ("@start", excluded), ("@end", address));
+        var rangeId = Convert.ToInt32(Scalar("INSERT INTO tsysIPScanRanges (Servername, Enabled, Ipstart, Ipend, ScanNow, DontPing, NoSSH, PingTimeout, Waittime, Minutes, Recurring) " +
+                "VALUES (@server, 1, @start, @end, 1, 0, 1, 1000, 0, 0, 0); SELECT SCOPE_IDENTITY()",
+            ("@server", server), ("@start", excluded), ("@end", address)));
         Execute("INSERT INTO tsysIPExclude (Value, Server) VALUES (@ip, @server)", ("@ip", excluded), ("@server", server));
         try
         {
@@ -123,7 +122,7 @@ public class ServiceJobTests
         }
         finally
         {
-            Execute("DELETE FROM tsysIPScanRange WHERE ID = @id", ("@id", rangeId));
+            Execute("DELETE FROM tsysIPScanRanges WHERE IprangeID = @id", ("@id", rangeId));
             Execute("DELETE FROM tsysIPExclude WHERE Server = @server", ("@server", server));
             Execute("DELETE FROM tblAssets WHERE IPAddress = @ip", ("@ip", address));
         }

@@ -35,7 +35,6 @@ public class SnmpScanJobTests
         var sysName = Environment.GetEnvironmentVariable("ENTERPRISE_SNMP_SYSNAME");
         Assert.False(string.IsNullOrEmpty(sysName), "run tests/snmp/start-snmpd.sh first");
         var server = "srv-" + Guid.NewGuid().ToString("N");
-        var rangeId = new Random().Next(1_000_000, int.MaxValue);
         var encryption = new CredentialEncryptionManager(useFixedPepper: true, CredentialEncryptionManager.LatestVersion);
         var credentialId = Convert.ToInt32(Scalar(
             "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password, KeyHash, GlobalKey) VALUES (@name, @type, '', @password, @hash, 0); SELECT SCOPE_IDENTITY()",
@@ -43,8 +42,8 @@ public class SnmpScanJobTests
             ("@password", encryption.CredentialEncryption.EncodePassword(Environment.GetEnvironmentVariable("ENTERPRISE_SNMP_COMMUNITY"))),
             ("@hash", (object)encryption.CredentialEncryption.KeyHash ?? DBNull.Value)));
         // The range only maps the credential to the address (not enabled: nothing else scans it).
-        Execute("INSERT INTO tsysIPScanRange (ID, Server, Enabled, Startrange, Endrange, ScanNow, DontPing, NoSSH, PingTimeout, Severy, SeveryMinute, Shourly) " +
-                "VALUES (@id, @server, 0, @ip, @ip, 0, 1, 1, 1000, 0, 0, 0)", ("@id", rangeId), ("@server", server), ("@ip", Address));
+        var rangeId = Convert.ToInt32(Scalar("INSERT INTO tsysIPScanRanges (Servername, Enabled, Ipstart, Ipend, ScanNow, DontPing, NoSSH, PingTimeout, Waittime, Minutes, Recurring) " +
+                "VALUES (@server, 0, @ip, @ip, 0, 1, 1, 1000, 0, 0, 0); SELECT SCOPE_IDENTITY()", ("@server", server), ("@ip", Address)));
         Execute("INSERT INTO tsysIPRangeCredentials (CredID, IPrangeID, Priority) VALUES (@cred, @range, 1)", ("@cred", credentialId), ("@range", rangeId));
         object assetId = null;
         try
@@ -96,7 +95,7 @@ public class SnmpScanJobTests
                 Execute("DELETE FROM tblAssets WHERE AssetID = @id", ("@id", id));
             }
             Execute("DELETE FROM tsysIPRangeCredentials WHERE IPrangeID = @range", ("@range", rangeId));
-            Execute("DELETE FROM tsysIPScanRange WHERE ID = @id", ("@id", rangeId));
+            Execute("DELETE FROM tsysIPScanRanges WHERE IprangeID = @id", ("@id", rangeId));
             Execute("DELETE FROM tsysCredentials WHERE CredID = @id", ("@id", credentialId));
         }
     }

@@ -8,7 +8,7 @@ using static Enterprise.Tests.TestDatabase;
 
 namespace Enterprise.Tests;
 
-/// <summary>The asset's child collections that reach the cloud through the item mappers written for them.</summary>
+/// <summary>The asset's child collections that reach the cloud through their item mappers.</summary>
 public partial class SyncerTests
 {
     [Fact]

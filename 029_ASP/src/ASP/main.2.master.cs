@@ -159,7 +159,6 @@ namespace ASP
        
         ");
             Server.Execute(LS.General.PathPrefix() + "MainMaster/WarningsFeaturesInfo.aspx");
-#if SCAN_SERVER_NOTIFICATIONS // needs the scan-server notifications: what fills hdcache.ScanServerNotifications (MainMaster.Init keeps the scan servers as string[] rows), the notification model (Category, Criticality, Icon, Title, FullDescription, KbUrl, MenuUrl, Tracking), LS.ScanServerNotifications.SyncServerDown and the category headings are told nowhere; only LicensePlatform = 3, CloudPlatform = 4 and the error statuses 5, 8, 9 are (main.master.js)
             if (LS.User.Current().IsInRole(LS.Enums.Permission.Server_Configuration))
             {
                 int totalIssues = hdcache.ScanServerNotifications.Count;
@@ -209,13 +208,13 @@ namespace ASP
                 ");
                     foreach (LS.Enums.Notification.Category category in Enum.GetValues(typeof(LS.Enums.Notification.Category)))
                     {
-                        if ((category == LS.Enums.Notification.Category.LicensePlatform && license.AboveAssetLimit(assetCount)) || hdcache.ScanServerNotifications.Where(x => x.Category == category).Count() > 0)
+                        if ((category == LS.Enums.Notification.Category.License && license.AboveAssetLimit(assetCount)) || hdcache.ScanServerNotifications.Where(x => x.Category == category).Count() > 0)
                         {
                             __w.Write("\r\n                          <p style=\"background-color: #ffffff\">");
                             __w.Write(HttpUtility.HtmlEncode(category.GetDescription()));
                             __w.Write("</p>   \r\n                         ");
                         }
-                        if (category == LS.Enums.Notification.Category.LicensePlatform && license.AboveAssetLimit(assetCount))
+                        if (category == LS.Enums.Notification.Category.License && license.AboveAssetLimit(assetCount))
                         {
                             __w.Write(@"
                     <article>
@@ -354,7 +353,7 @@ namespace ASP
                 </article>
                     ");
                         }
-                        if (category == LS.Enums.Notification.Category.CloudPlatform && DsCloudConfig.Rows.Count > 0 && DsCloudConfig.Rows[0] != null && CloudConfigurationErrorStatuses.Contains((CloudConfigurationStatus)DsCloudConfig.Rows[0]["Status"]))
+                        if (category == LS.Enums.Notification.Category.CloudConfig && DsCloudConfig.Rows.Count > 0 && DsCloudConfig.Rows[0] != null && CloudConfigurationErrorStatuses.Contains((CloudConfigurationStatus)DsCloudConfig.Rows[0]["Status"]))
                         {
                             __w.Write("\r\n                                <p style=\"background-color: #ffffff\">");
                             __w.Write(HttpUtility.HtmlEncode(category.GetDescription()));
@@ -418,7 +417,6 @@ namespace ASP
                     __w.Write("\r\n                     </div>\r\n            </div>\r\n                ");
                 }
             }
-#endif
 
             if (LS.User.Current().IsAgent())
             {

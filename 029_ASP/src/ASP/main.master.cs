@@ -300,7 +300,6 @@ namespace ASP {
                 }
             }
 
-#if HELPDESK_TAB_COUNTS // needs the ticket count per filter tab (JsHelpdeskCache.TabTicketCount), which nobody fills and can't be told
             if (currentUser.IsAgent()) {
                 foreach (KeyValuePair<string, int> tab in hdcache.TabTicketCount) {
                     string selector = "#filtertab" + tab.Key;
@@ -318,7 +317,6 @@ namespace ASP {
                     writer.Write("\r\n                    }\r\n                }\r\n                ");
                 }
             }
-#endif
             writer.Write("\r\n            }\r\n\r\n            ");
 
             if (bool.Parse(hdSettings.Rows[0]["shortcuts"].ToString())) {

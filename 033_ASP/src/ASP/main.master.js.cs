@@ -687,7 +687,6 @@ namespace ASP {
                             "                    }\r\n" +
                             "                    ");
                 }
-#if SCAN_SERVER_NOTIFICATIONS // the scan-server notifications: needs LS.Enums.Notification (their categories and criticalities), which exists nowhere and can't be told
                 if (Request["agent"] == "1" || Request["canconfigure"] == "1") {
                     @__w.Write("\r\n" +
                             "                        /* scanserver errors */\r\n" +
@@ -991,7 +990,6 @@ namespace ASP {
                             "                        var userwidth = $('#userdetails').prev().width();\r\n" +
                             "                    ");
                 }
-#endif
                 @__w.Write("\r\n\r\n" +
                         "                    if (data.BuildingIndex) \r\n" +
                         "                    {\r\n" +

@@ -1,5 +1,5 @@
-// Lost from the first commit: written from its callers (the Syncer's services and senders, and 071's
-// SyncConfigurationFactory, RegularSyncManager and InitialPushManager, which build them).
+// The configuration of one sync run, which 071's SyncConfigurationFactory, RegularSyncManager and InitialPushManager
+// build and the Syncer's services and senders read.
 using PrineMex.Syncer.RegularSync.SendPolicies;
 
 namespace PrineMex.Syncer.Configuration;

@@ -1,5 +1,5 @@
-// Lost from the first commit: the schema-driven query service, written from its callers (the context managers,
-// TrackingService, the entities groups) and the schema classes (Schema, Property, Metadata) it reads.
+// The schema-driven query service of the context managers, TrackingService and the entities groups: it reads the
+// schema classes (Schema, Property, Metadata).
 using System.Collections.Concurrent;
 using Microsoft.Data.SqlClient;
 using PrineMex.Syncer.Configuration;

@@ -1,4 +1,4 @@
-// Lost from the first commit: the mapping of the AsServer entity that DynamicToEntityRequest calls, field by field of
+// The mapping of the AsServer entity that DynamicToEntityRequest calls, field by field of
 // the AsServer message, each read from the record under the name the AsServer schema (Ralvorix.Model.AsServer's
 // Content.json) gives its property, when the record holds it.
 using Ralvorix.AsServer.GRPC;

@@ -1,6 +1,6 @@
-// Lost from the first commit (AssetCommonStage and the AssetCommon context call it): the mapper of the AssetCommon
-// context, written like ScanningMapper: the request with the headers (AssetMapper's) and the one entity its name
-// chooses, each field from the schema property of the same name (Ralvorix.Model.AssetCommon).
+// The mapper of the AssetCommon context (AssetCommonStage and the AssetCommon context call it), as ScanningMapper is:
+// the request with the headers (AssetMapper's) and the one entity its name chooses, each field from the schema
+// property of the same name (Ralvorix.Model.AssetCommon).
 using PrineMex.Syncer.GrpcSender;
 using Ralvorix.AssetCommon.GRPC;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;

@@ -1,10 +1,5 @@
 using System.Linq.Expressions;
 using Ralvorix.Asset.GRPC;
-// using static PrineMex.Syncer.EntityMappers.MasterCommonconfigurationSnmpmapMapper; (no file holds this name)
-// using static PrineMex.Syncer.EntityMappers.MasterCoreMachineroleMapper; (no file holds this name)
-// using static PrineMex.Syncer.EntityMappers.MasterCoreMasterproductMapper; (no file holds this name)
-// using static PrineMex.Syncer.EntityMappers.MasterCoreMastertypeMapper; (no file holds this name)
-// using static PrineMex.Syncer.EntityMappers.ScanningCommonMapper; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

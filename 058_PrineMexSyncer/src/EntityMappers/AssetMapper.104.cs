@@ -1,15 +1,7 @@
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.GRPC.Services; (no file holds this name)
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Configuration.GRPC.Services; (no file holds this name)
-// using PrineMex.Scanning.GRPC.Services; (no file holds this name)
-// using PrineMex.Syncer.Controller; (no file holds this name)
-// using PrineMex.Syncer.EntityProviders.Interface; (no file holds this name)
-// using PrineMex.Syncer.Utils; (no file holds this name)
-// using Ralvorix.Sync.Gateway.SyncerTokenServices; (no file holds this name)
-// using Ralvorix.Utils.Logger; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

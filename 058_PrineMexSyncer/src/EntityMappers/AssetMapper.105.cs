@@ -1,7 +1,5 @@
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Client; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using static PrineMex.Syncer.Client.TypesMapper; (no file holds this name)
 using static PrineMex.Syncer.EntityMappers.TypesMapper;
 
 namespace PrineMex.Syncer.EntityMappers;

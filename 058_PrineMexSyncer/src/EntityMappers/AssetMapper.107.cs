@@ -1,15 +1,7 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Productlicense.GRPC; (no file holds this name)
-// using Ralvorix.Site.GRPC; (no file holds this name)
 using Google.Protobuf.WellKnownTypes;
-// using PrineMex.Logging.Extensions; (no file holds this name)
-// using PrineMex.Syncer.Mappers; (no file holds this name)
-// using Ralvorix.Utilities; (no file holds this name)
 using static PrineMex.Syncer.EntityMappers.TypesMapper;
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Field.GRPC; (no file holds this name)
-// using PrineMex.Reporting; (no file holds this name)
-// using AssetDataRepeatedField = Google.Protobuf.Collections.RepeatedField<Ralvorix.Asset.GRPC.AssetData>; (no file holds this name)
 using Ralvorix.AsServer.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

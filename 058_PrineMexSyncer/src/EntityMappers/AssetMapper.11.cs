@@ -3,8 +3,6 @@ using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.Asset;
 using Ralvorix.Stream.GRPC;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
-// using NullableEpoch = Ralvorix.Asset.GRPC.NullableEpoch; (no file holds this name)
-// using NullableInt32 = Ralvorix.Asset.GRPC.NullableInt32; (no file holds this name)
 using NullableInt64 = Ralvorix.Asset.GRPC.NullableInt64;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using AntiVirus = Ralvorix.Asset.GRPC.AntiVirus;

@@ -3,58 +3,10 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
 using PrineMex.Logging;
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Utility; (no file holds this name)
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
 using System.Security.Cryptography;
-// using static Ralvorix.Asset.GRPC.AssetAssembly.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsCluster.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsEc2.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsElb.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsRds.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsS3.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsSecurityGroup.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.AwsVpc.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.EntraIDUser.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.Monitor.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.MonitorComputer.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.NetworkWebsite.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.Openstack.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackFlavor.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackHost.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackImage.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackNetwork.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackOrgUnit.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackPort.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackProject.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackRole.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackSecurityGroup.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackServer.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackSubnet.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackUser.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.OpenstackVolume.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VhdHistoryEvent.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VhdLumDevice.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VhdType.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenter.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterComputer.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterHost.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterResourcePool.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterScaleUnit.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterScaleUnitStamp.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterSubscription.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterTenant.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualMachine.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualMachineSnapshot.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterVirtualSwitch.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.VirtualDatacenterVolume.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.WmiEncryptableVolume.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.WmiLogonSession.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.WmiSql.Types; (no file holds this name)
-// using static Ralvorix.Asset.GRPC.Workspace.Types; (no file holds this name)
 using AssetService = Ralvorix.Asset.GRPC.Asset;
-// using DuplicateBehaviour = Ralvorix.Model.Asset.DuplicateBehaviour; (no file holds this name)
-// using Properties = Ralvorix.Asset.GRPC.Asset.Types.Properties; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

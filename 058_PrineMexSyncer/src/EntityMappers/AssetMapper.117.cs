@@ -1,5 +1,4 @@
 using Ralvorix.Asset.GRPC;
-// using static Ralvorix.Asset.GRPC.AssetService; (no file holds this name)
 using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers

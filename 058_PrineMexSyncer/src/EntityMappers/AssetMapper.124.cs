@@ -1,7 +1,4 @@
-// using AssetQuery = Ralvorix.Model.Asset.Asset; (no file holds this name)
 using AzureSubnet = Ralvorix.Asset.GRPC.AzureSubnet;
-// using Entity = Ralvorix.Model.MasterData.Entity; (no file holds this name)
-// using Field = Ralvorix.Model.Asset.Field; (no file holds this name)
 using GRPC = Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,7 +1,5 @@
 using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Registration.Common; (no file holds this name)
-// using Ralvorix.Utility.Extensions; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,5 +1,4 @@
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.App; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using Asset = Ralvorix.Asset;
 

@@ -1,26 +1,9 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Model.Audit; (no file holds this name)
 using Ralvorix.Model.Configuration;
 using PrineMex.Syncer;
 using Ralvorix.Configuration.GRPC;
 using Ralvorix.Sync.GRPC;
-// using AuditEntry = Ralvorix.Model.Audit.AuditEntry; (no file holds this name)
-// using Category = Ralvorix.Model.MasterData.Category; (no file holds this name)
-// using Domain = Ralvorix.Model.MasterData.Domain; (no file holds this name)
-// using Expires = Ralvorix.Asset.GRPC.Expires; (no file holds this name)
-// using LOwnership = Ralvorix.Model.MasterData.Lease.Ownership; (no file holds this name)
-// using Manufacturer = Ralvorix.Model.MasterData.Manufacturer; (no file holds this name)
-// using Mobile = Ralvorix.Asset.GRPC.Mobile; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using OrganizationalUnit = Ralvorix.Model.MasterData.OrganizationalUnit; (no file holds this name)
-// using Priority = Ralvorix.Model.MasterData.Priority; (no file holds this name)
-// using ScanUser = Ralvorix.Model.Scanning.ScanUser; (no file holds this name)
-// using StateChange = Ralvorix.Model.Audit.StateChange; (no file holds this name)
-// using TextChange = Ralvorix.Model.Audit.TextChange; (no file holds this name)
-// using Ticket = Ralvorix.Model.Audit.Ticket; (no file holds this name)
-// using TimerRate = Ralvorix.Asset.GRPC.TimerRate; (no file holds this name)
-// using TrackingGroup = Ralvorix.Model.MasterData.TrackingGroup; (no file holds this name)
-// using LsUnit = Ralvorix.Model.Enums.LsUnit; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -11,18 +11,11 @@ using Ralvorix.Model.Configuration;
 using Ralvorix.Model.MasterData;
 using Ralvorix.Model.Scanning;
 using Ralvorix.Model.User;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.Syncer.Configuration.v12; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Google.Protobuf;
-// using Ralvorix.Model.Administration; (no file holds this name)
-// using Ralvorix.Model.ApplicationAsset; (no file holds this name)
-// using PrineMex.Syncer.Helpers; (no file holds this name)
-// using Ralvorix.Utilities; (no file holds this name)
 
 using Polly;
 using SqlKata.Compilers;
-// using SqlKata.Execution; (no file holds this name)
 
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,7 +1,5 @@
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
-// using PrineMex.Syncer.EntityMappers.Options; (no file holds this name)
-// using PrineMex.Syncer.Helper; (no file holds this name)
 using Newtonsoft.Json;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -2,8 +2,6 @@ using System.Dynamic;
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
-// using PrineMex.Syncer.GwtSQ.Models; (no file holds this name)
-// using PrineMex.Syncer.SyncData.Requests; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,6 +1,5 @@
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Models; (no file holds this name)
 using Timestamp = Google.Protobuf.WellKnownTypes.Timestamp;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 

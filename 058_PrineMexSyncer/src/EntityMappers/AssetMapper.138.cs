@@ -1,6 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Model.Asset;
-// using PrineMex.Syncer.Transformers; (no file holds this name)
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
 

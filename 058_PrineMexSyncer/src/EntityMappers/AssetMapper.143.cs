@@ -3,11 +3,9 @@
 
 using Google.Protobuf;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.GRPC.Conversions; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.User;
-// using Ralvorix.Shared.Extensions; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

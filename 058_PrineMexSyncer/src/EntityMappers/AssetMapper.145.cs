@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Constants; (no file holds this name)
 using PrineMex.Syncer.Entities;
 using Ralvorix.Stream.GRPC;
 

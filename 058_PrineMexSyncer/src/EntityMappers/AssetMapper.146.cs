@@ -1,17 +1,7 @@
 using Google.Protobuf.WellKnownTypes;
-// using Ralvorix.Utilities.GRPC; (no file holds this name)
-// using BoolNullableAsset = Ralvorix.Asset.GRPC.NullableBoolean; (no file holds this name)
-// using BoolNullableStream = Ralvorix.Stream.GRPC.NullableBoolean; (no file holds this name)
 using CitrixApplianceAsset = Ralvorix.Asset.GRPC.CitrixAppliance;
-// using CitrixApplianceUpsertDataStreamProduct = Ralvorix.Sync.GRPC.CitrixApplianceUpsertDataStreamProduct; (no file holds this name)
-// using IntNullableAsset = Ralvorix.Asset.GRPC.NullableUInt32; (no file holds this name)
 using IntNullableStream = Ralvorix.Stream.GRPC.NullableInt32;
-// using LongNullableAsset = Ralvorix.Asset.GRPC.NullableUInt64; (no file holds this name)
-// using StringNullableAsset = Ralvorix.Asset.GRPC.NullableString; (no file holds this name)
 using StringNullableStream = Ralvorix.Stream.GRPC.NullableString;
-// using TimestampNullableStream = Ralvorix.Stream.GRPC.NullableTimestamp; (no file holds this name)
-// using UInteger32NullableAsset = Ralvorix.Asset.GRPC.NullableUInt32; (no file holds this name)
-// using UInteger64NullableAsset = Ralvorix.Asset.GRPC.NullableUInt64; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -2,7 +2,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
 using Ralvorix.Stream.GRPC;
 using Google.Protobuf.WellKnownTypes;
-// using Value = Ralvorix.Asset.GRPC.Value; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -4,24 +4,13 @@ using Grpc.Core;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
-// using Ralvorix.Model.Asset.Constants; (no file holds this name)
-// using Ralvorix.Model.MasterData.Types; (no file holds this name)
-// using Ralvorix.Model.Scanning.Constants; (no file holds this name)
-// using Ralvorix.Model.Scanning.Enums; (no file holds this name)
-// using Ralvorix.Model.Scanning.Types; (no file holds this name)
 using Ralvorix.Model.User;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using PrineMex.Logging;
-// using PrineMex.Syncer.Constants; (no file holds this name)
 using PrineMex.Syncer.Extensions;
-// using PrineMex.Syncer.Models; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;
-// using Serilog; (no file holds this name)
 using SqlKata;
 using static PrineMex.Syncer.EntityMappers.TypesMapper;
-// using ILogger = Serilog.ILogger; (no file holds this name)
-// using LoggingSource = Ralvorix.Asset.GRPC.LoggingSource; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

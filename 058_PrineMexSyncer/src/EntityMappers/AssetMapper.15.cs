@@ -3,9 +3,7 @@ using Google.Protobuf.WellKnownTypes;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Model.AssetCommon;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Model.Asset;
-// using Ralvorix.Asset.GRPC.AssetCpusTables; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

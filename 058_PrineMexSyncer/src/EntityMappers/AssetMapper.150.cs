@@ -5,7 +5,6 @@ using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json;
 using System;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
-// using NullableDateTime = Ralvorix.Asset.GRPC.NullableDateTime; (no file holds this name)
 using NullableInt = Ralvorix.Asset.GRPC.NullableInt;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf.WellKnownTypes;
-// using PrineMex.Syncer.Models; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,7 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Configuration.Service.Syncer; (no file holds this name)
-// using Ralvorix.Model.Asset.Enums; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

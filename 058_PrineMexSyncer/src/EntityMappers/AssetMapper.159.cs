@@ -1,5 +1,4 @@
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Asset.GRPC;
 using Newtonsoft.Json;
 using Ralvorix.Stream.GRPC;

@@ -3,9 +3,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.AssetCommon;
-// using Ralvorix.Model.Exceptions; (no file holds this name)
-// using PrineMex.Syncer.Common; (no file holds this name)
-// using DailyUser = Ralvorix.Asset.GRPC.DailyUser; (no file holds this name)
 using ExchangeUserLicense = Ralvorix.Asset.GRPC.ExchangeUserLicense;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 

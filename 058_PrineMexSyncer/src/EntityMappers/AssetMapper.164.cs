@@ -1,7 +1,4 @@
 using Ralvorix.AssetCommon.GRPC;
-// using Ralvorix.AssetCommon.GRPC.Events; (no file holds this name)
-// using Ralvorix.Model.Common; (no file holds this name)
-// using Ralvorix.Model.InstallKeysInfo; (no file holds this name)
 using Ralvorix.Model.MasterData;
 using model = Ralvorix.Model.Asset;
 

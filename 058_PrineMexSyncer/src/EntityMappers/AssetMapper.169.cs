@@ -2,7 +2,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;
 using Stream = Ralvorix.Stream;

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-// using Ralvorix.AssetCommon.Models.Constants; (no file holds this name)
 using PrineMex.Logging;
 using Ralvorix.Stream.GRPC;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;

@@ -1,7 +1,5 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Model.Asset.Enum; (no file holds this name)
 using Ralvorix.Model.AssetCommon;
-// using PrineMex.Syncer.Common; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Microsoft.CSharp.RuntimeBinder;
 using System;

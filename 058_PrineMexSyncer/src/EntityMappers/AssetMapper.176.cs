@@ -1,9 +1,3 @@
-// using LsCompat.Infrastructure.Auth; (no file holds this name)
-// using SyncService.Asset; (no file holds this name)
-// using SyncService.AssetCommon; (no file holds this name)
-// using SyncService.Extensions; (no file holds this name)
-// using SyncService.MasterData; (no file holds this name)
-// using SyncService.Scanning; (no file holds this name)
 using GrpcAssetCore = Ralvorix.Asset.GRPC;
 using GrpcAssetCommmon = Ralvorix.AssetCommon.GRPC;
 using GrpcStream = Ralvorix.Stream.GRPC;

@@ -1,6 +1,5 @@
 using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Newtonsoft.Json;
 using System.Dynamic;
 using Ralvorix.Sync.GRPC;

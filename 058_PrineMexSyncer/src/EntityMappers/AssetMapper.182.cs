@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using PrineMex.Logging;
 using Ralvorix.Sync.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-// using Ralvorix.Utilities; (no file holds this name)
-// using Ralvorix.Utilities.Configuration; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

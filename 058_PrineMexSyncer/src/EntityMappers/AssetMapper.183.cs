@@ -2,7 +2,6 @@ using Google.Protobuf;
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Configuration.GRPC;
 using System.Runtime.CompilerServices;
-// using static Ralvorix.Configuration.GRPC.MacRangesKeys; (no file holds this name)
 using ASGRPC = Ralvorix.Asset.GRPC;
 using CSGRPC = Ralvorix.Configuration.GRPC;
 using Stream = Ralvorix.Stream;

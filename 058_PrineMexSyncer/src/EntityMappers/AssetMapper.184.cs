@@ -1,11 +1,9 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Mapper; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Ralvorix.Stream.GRPC;
 
-// using NullableInt32 = Ralvorix.Configuration.GRPC.NullableInt32; (no file holds this name)
 using NullableInt64 = Ralvorix.Asset.GRPC.NullableInt64;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 

@@ -4,7 +4,6 @@ using PrineMex.Logging;
 using Microsoft.CSharp.RuntimeBinder;
 using System;
 using System.Threading.Channels;
-// using PrineMex.Syncer.Session; (no file holds this name)
 using static System.Net.Mime.MediaTypeNames;
 
 namespace PrineMex.Syncer.EntityMappers

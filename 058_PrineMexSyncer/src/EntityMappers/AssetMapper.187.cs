@@ -1,6 +1,5 @@
 using Grpc.Core;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json.Linq;
 using System;

@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.EntityServices; (no file holds this name)
 using Newtonsoft.Json;
 
 namespace PrineMex.Syncer.EntityMappers

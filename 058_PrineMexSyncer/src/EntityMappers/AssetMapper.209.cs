@@ -1,10 +1,8 @@
 using System.Text.Json.Nodes;
-// using PrineMex.Syncer.OldRepository; (no file holds this name)
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
 using PrineMex.Syncer.Extensions;
 using Ralvorix.Stream.GRPC;
-// using O365Sharepointsite = Ralvorix.Asset.GRPC.O365Sharepointsite; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -5,15 +5,9 @@ namespace PrineMex.Syncer.EntityMappers
     using System.Linq.Expressions;
     using Ralvorix.AssetCommon.GRPC;
     using Ralvorix.AsServer.GRPC;
-    // using PrineMex.Syncer.Controller; (no file holds this name)
     using Ralvorix.Stream.GRPC;
     using Microsoft.Data.SqlClient;
 
-    // using DataComparator = Ralvorix.AsServer.GRPC.DataComparator; (no file holds this name)
-    // using LocationCode = AsServer.GRPC.LocationCode; (no file holds this name)
-    // using SQLDmlBehavior = AsServer.GRPC.SQLDmlBehavior; (no file holds this name)
-    // using SuccessOptions = AssetCommon.GRPC.SuccessOptions; (no file holds this name)
-    // using Vendor = AssetCommon.GRPC.Vendor; (no file holds this name)
 
     public static partial class AssetMapper
     {

@@ -3,8 +3,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Sync.Syncer.EntityMappers; (no file holds this name)
-// using Ralvorix.Sync.Syncer.Helpers; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

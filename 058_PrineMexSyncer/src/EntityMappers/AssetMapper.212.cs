@@ -1,7 +1,6 @@
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Resolvers; (no file holds this name)
 using Microsoft.Extensions.DependencyInjection;
 using SqlKata;
 using System.Collections.Concurrent;

@@ -1,6 +1,5 @@
 using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json;
 

@@ -1,9 +1,5 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.Model.View; (no file holds this name)
-// using PrineMex.Syncer.Client; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using static Ralvorix.Stream.Model.Asset.AssetEnum; (no file holds this name)
-// using static Ralvorix.Stream.Model.Asset.O365SkuEnum; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,18 +1,13 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
-// using PrineMex.Syncer.SyncModels; (no file holds this name)
 using A = Ralvorix.Asset.GRPC;
 using PrineMex.Logging;
-// using static Ralvorix.Stream.GRPC.ModifiedUser.Types; (no file holds this name)
-// using static Ralvorix.Model.Configuration.ConfigurationParameters; (no file holds this name)
-// using static TypesMapper; (no file holds this name)
 using Newtonsoft.Json;
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
 using Ralvorix.Configuration.GRPC;
 using Microsoft.IdentityModel.Tokens;
-// using Ralvorix.AssetCommon.GRPC.Types; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,15 +1,8 @@
 using System;
 using System.Linq.Expressions;
-// using Common.Core.Enums.MasterData; (no file holds this name)
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Common.Base; (no file holds this name)
-// using PrineMex.Syncer.Core.Enums.Errors; (no file holds this name)
-// using PrineMex.Syncer.Core.Exceptions; (no file holds this name)
-// using PrineMex.Syncer.Core.Check; (no file holds this name)
 using PrineMex.Syncer.Extensions;
-// using PrineMex.Syncer.Extensions.Base; (no file holds this name)
-// using PrineMex.Syncer.Models.Stream; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using StreamGRPC = Ralvorix.Stream.GRPC;
 using AssetGRPC = Ralvorix.Asset.GRPC;

@@ -2,7 +2,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.Asset;
 
-// using Type = Ralvorix.Asset.GRPC.Type; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

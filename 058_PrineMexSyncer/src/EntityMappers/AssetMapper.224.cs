@@ -1,6 +1,5 @@
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
-// using Ralvorix.Utilities; (no file holds this name)
 using System.Dynamic;
 using PrineMex.Syncer;
 

@@ -2,13 +2,11 @@ using GAssetCommon = Ralvorix.AssetCommon.GRPC;
 using MAsset = Ralvorix.Model.Asset;
 using GAsset = Ralvorix.Asset.GRPC;
 using GStream = Ralvorix.Stream.GRPC;
-// using GSqLService = Ralvorix.SqlService.GRPC; (no file holds this name)
 
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 
 using PrineMex.Logging;
-// using PrineMex.Syncer.Helpers; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,7 +1,6 @@
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Helpers; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

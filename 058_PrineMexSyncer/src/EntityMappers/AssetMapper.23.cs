@@ -4,12 +4,7 @@ using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json;
 using Exception = System.Exception;
-// using CreateReviewRequest = Ralvorix.Asset.GRPC.CreateReviewRequest; (no file holds this name)
 using Asset = Ralvorix.Asset.GRPC.Asset;
-// using AssetType = Ralvorix.Asset.GRPC.AssetType; (no file holds this name)
-// using CustomField = Ralvorix.Asset.GRPC.CustomField; (no file holds this name)
-// using File = Ralvorix.Asset.GRPC.File; (no file holds this name)
-// using KeyValue = Ralvorix.Asset.GRPC.KeyValue; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

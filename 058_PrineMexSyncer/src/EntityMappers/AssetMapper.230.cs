@@ -3,7 +3,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json;
-// using AssetType = Ralvorix.Model.Asset.Enums.AssetType; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -9,19 +9,7 @@ using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.Configuration;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Model.Sql.Entities; (no file holds this name)
-// using Ralvorix.Model.Sql.Entities.Configuration; (no file holds this name)
-// using Ralvorix.Model.Sql.SearchCriteria; (no file holds this name)
 using PrineMex.Logging;
-// using PrineMex.Syncer.EntityConfigurations; (no file holds this name)
-// using PrineMex.Syncer.EntityMappers.Enums; (no file holds this name)
-// using PrineMex.Syncer.EntityMappers.Sql.Entities; (no file holds this name)
-// using PrineMex.Syncer.RalvorixGRPCService; (no file holds this name)
-// using PrineMex.Syncer.ModelMappers.Enums; (no file holds this name)
-// using PrineMex.Syncer.Sync; (no file holds this name)
-// using PrineMex.Syncer.Sync.Enums; (no file holds this name)
-// using Ralvorix.Sync.SolrIntegration.Models; (no file holds this name)
-// using Ralvorix.WorkQueuProtocol; (no file holds this name)
 using SqlKata;
 using System;
 using System.Collections.Concurrent;
@@ -29,35 +17,10 @@ using System.Dynamic;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using System.Security.Cryptography.X509Certificates;
-// using AuthenticationMethod = Ralvorix.Model.Configuration.AuthenticationMethod; (no file holds this name)
-// using Client = Ralvorix.Model.Configuration.Client; (no file holds this name)
-// using Credentials = Ralvorix.Model.Scanning.Credentials; (no file holds this name)
-// using CustomField = Ralvorix.Model.Configuration.CustomField; (no file holds this name)
-// using DataType = PrineMex.Syncer.Sync.Enums.DataType; (no file holds this name)
-// using Deployment = Ralvorix.Model.Configuration.Deployment; (no file holds this name)
 using Diagnostics = System.Diagnostics;
-// using Email = Ralvorix.Model.Sql.Entities.Configuration.Email; (no file holds this name)
-// using Environment = Ralvorix.Model.Configuration.Environment; (no file holds this name)
-// using File = Ralvorix.Model.Configuration.File; (no file holds this name)
-// using Image = Ralvorix.Model.Sql.Entities.Image; (no file holds this name)
-// using IPRange = Ralvorix.Model.Scanning.IPRange; (no file holds this name)
-// using Network = Ralvorix.Model.Configuration.Network; (no file holds this name)
-// using NmapProfile = Ralvorix.Model.Scanning.NmapProfile; (no file holds this name)
-// using NtpServer = Ralvorix.Model.Scanning.NtpServer; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using Object = Ralvorix.Model.Scanning.Object; (no file holds this name)
-// using Port = Ralvorix.Model.Scanning.Port; (no file holds this name)
-// using PortRange = Ralvorix.Model.Scanning.PortRange; (no file holds this name)
-// using Report = Ralvorix.Model.Configuration.Report; (no file holds this name)
-// using ReportResult = Ralvorix.Model.Sql.Entities.ReportResult; (no file holds this name)
-// using ScanTask = Ralvorix.Model.Configuration.ScanTask; (no file holds this name)
 using Security = System.Security;
-// using SnmpCredential = Ralvorix.Model.Scanning.SnmpCredential; (no file holds this name)
 using Software = Ralvorix.Asset.GRPC.Software;
-// using SoftwareSource = Ralvorix.Model.AssetCommon.SoftwareSource; (no file holds this name)
-// using Trusting = Ralvorix.Model.Configuration.Trusting; (no file holds this name)
-// using Type = Ralvorix.Model.Configuration.Type; (no file holds this name)
-// using Vulnerability = Ralvorix.Sync.SolrIntegration.Models.Vulnerability; (no file holds this name)
 using NullableInt64 = Ralvorix.Asset.GRPC.NullableInt64;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,7 +1,6 @@
 #nullable enable
 using Google.Protobuf.WellKnownTypes;
 using PrineMex.Logging;
-// using PrineMex.Syncer.GRPCServices; (no file holds this name)
 using SqlKata;
 using System.Collections.Concurrent;
 using System.Dynamic;

@@ -1,8 +1,6 @@
 using Google.Protobuf.WellKnownTypes;
 using AssetGrpc = Ralvorix.Asset.GRPC;
 using StreamGrpc = Ralvorix.Stream.GRPC;
-// using Type = Ralvorix.Scanning.GRPC.Type; (no file holds this name)
-// using Task = Ralvorix.Scanning.GRPC.Task; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,13 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
-// using Ralvorix.Asset.DTO; (no file holds this name)
-// using Ralvorix.AssetCommon.DTO; (no file holds this name)
-// using Ralvorix.Common.Helpers; (no file holds this name)
-// using Ralvorix.Dto.Asset; (no file holds this name)
-// using Ralvorix.Dto.AssetCommon; (no file holds this name)
-// using Ralvorix.Dto.Configuration; (no file holds this name)
-// using Ralvorix.Model.Asset.Fields.MicrosoftWindows; (no file holds this name)
 using Newtonsoft.Json;
-// using static Ralvorix.Sync.DTO.InventoryMessage.Types; (no file holds this name)
 
 
 namespace PrineMex.Syncer.EntityMappers

@@ -10,7 +10,6 @@ using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.Configuration;
 using Ralvorix.Model.MasterData;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;

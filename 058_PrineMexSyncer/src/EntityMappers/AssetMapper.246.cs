@@ -1,11 +1,7 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using PrineMex.Syncer.Exceptions;
-// using Compatibility = Ralvorix.Stream.GRPC.Compatibility; (no file holds this name)
-// using ErrorInfo = Ralvorix.Stream.GRPC.ErrorInfo; (no file holds this name)
-// using NetworkInterfacesData = Ralvorix.Stream.GRPC.NetworkInterfacesData; (no file holds this name)
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
-// using NullableInt = Ralvorix.Stream.GRPC.NullableInt; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers;

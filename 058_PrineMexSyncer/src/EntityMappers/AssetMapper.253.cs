@@ -1,4 +1,3 @@
-// using Asset.Common.Model.Entities; (no file holds this name)
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
 using System.Runtime.CompilerServices;

@@ -7,17 +7,11 @@ using Ralvorix.Model.Asset;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.Scanning;
 using Ralvorix.Model.User;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using PrineMex.Logging;
 using Ralvorix.Stream.GRPC;
 using Polly.Timeout;
 using System;
 using System.Dynamic;
-// using ProtoSite = Ralvorix.Asset.GRPC.Site; (no file holds this name)
-// using ProtoAssetType = Ralvorix.Stream.GRPC.AssetType; (no file holds this name)
-// using ProtoActiveDirectoryInfo = Ralvorix.Asset.GRPC.ActiveDirectoryInfo; (no file holds this name)
-// using ProtoDominoInfo = Ralvorix.Asset.GRPC.DominoInfo; (no file holds this name)
-// using ProtoLdapInfo = Ralvorix.Asset.GRPC.LdapInfo; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

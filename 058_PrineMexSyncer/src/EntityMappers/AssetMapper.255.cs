@@ -8,19 +8,8 @@ using Ralvorix.Sync.GRPC;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
-// using PrineMex.Syncer.Model.Entities; (no file holds this name)
-// using PrineMex.Syncer.Services; (no file holds this name)
 using Ralvorix.Model.Asset;
-// using Ralvorix.Model.Asset.Creation; (no file holds this name)
-// using Ralvorix.Model.Asset.Enums; (no file holds this name)
-// using static Ralvorix.Sync.GRPC.Configuration.Types; (no file holds this name)
-// using Ralvorix.Sync.GRPC.Utils; (no file holds this name)
 using System.Collections.Concurrent;
-// using Ralvorix.Asset.GRPC.Enums; (no file holds this name)
-// using PrineMex.Syncer.Services.General; (no file holds this name)
-// using Ralvorix.Sync.GRPC.Logging; (no file holds this name)
-// using Ralvorix.Model.AssetCommon.ExtStates; (no file holds this name)
-// using Ralvorix.Model.Enums; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,7 +1,4 @@
 using System;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.ElasticSearch; (no file holds this name)
-// using PrineMex.Syncer.Helpers; (no file holds this name)
 using LsAssetGrpc = Ralvorix.Asset.GRPC;
 using LsCommonGrpc = Ralvorix.AssetCommon.GRPC;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;

@@ -7,7 +7,6 @@ using Google.Protobuf;
 using Google.Protobuf.Collections;
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Model.Asset;
-// using PrineMex.Syncer.Protos; (no file holds this name)
 using Newtonsoft.Json;
 using Enum = System.Enum;
 using Asset = Ralvorix.Asset;

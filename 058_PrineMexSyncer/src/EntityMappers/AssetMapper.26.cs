@@ -1,21 +1,11 @@
 using Google.Protobuf.WellKnownTypes;
-// using ContactHistory = Ralvorix.Asset.GRPC.ContactHistory; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.Syncer.Repository; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;
-// using JobPoint = Ralvorix.Scanning.GRPC.JobPoint; (no file holds this name)
-// using Recommendation = Ralvorix.Scanning.GRPC.Recommendation; (no file holds this name)
-// using Resource = Ralvorix.Scanning.GRPC.Resource; (no file holds this name)
-// using Scan = Ralvorix.Scanning.GRPC.Scan; (no file holds this name)
-// using StoreBatch = Ralvorix.Sync.GRPC.StoreBatch; (no file holds this name)
-// using ToolResult = Ralvorix.Asset.GRPC.ToolResult; (no file holds this name)
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-// using PrineMex.Syncer.Helpers; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -2,8 +2,6 @@
 
 using System.Dynamic;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Mappers; (no file holds this name)
-// using PrineMex.Syncer.Models.Detail; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 #endregion

@@ -1,25 +1,11 @@
 using Google.Protobuf.WellKnownTypes;
-// using Ralvorix.AbContract.Modules.Services.Protocols; (no file holds this name)
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Model.AbModule; (no file holds this name)
-// using Ralvorix.NetDbModel; (no file holds this name)
 using Microsoft.IdentityModel.Tokens;
 using System.Linq.Expressions;
-// using Citrix = Ralvorix.NetDbModel.Citrix; (no file holds this name)
-// using CitrixHostCrashDump = Ralvorix.NetDbModel.CitrixHostCrashDump; (no file holds this name)
-// using CitrixVdaCrashDump = Ralvorix.NetDbModel.CitrixVdaCrashDump; (no file holds this name)
 using DeprecatedCitrixHostCrashDump = Ralvorix.Asset.GRPC.CitrixHostCrashDump;
-// using DeprecatedCitrixVdaCrashDump = Ralvorix.Asset.GRPC.CitrixVdaCrashDump; (no file holds this name)
-// using DnsServerCache = Ralvorix.Scanning.GRPC.DnsServerCache; (no file holds this name)
-// using ExtendedInfo = Ralvorix.NetDbModel.ExtendedInfo; (no file holds this name)
-// using Finding = Ralvorix.AsServer.GRPC.Finding; (no file holds this name)
-// using Link = Ralvorix.AssetCommon.GRPC.Link; (no file holds this name)
-// using License = Ralvorix.AssetCommon.GRPC.License; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using Shared = Ralvorix.AssetCommon.GRPC.Shared; (no file holds this name)
-// using UserInfo = Ralvorix.Asset.GRPC.UserInfo; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

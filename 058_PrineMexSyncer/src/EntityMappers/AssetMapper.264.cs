@@ -6,10 +6,6 @@ using AssetCommon = Ralvorix.AssetCommon.GRPC;
 using AssetModel = Ralvorix.Model.Asset;
 using CommonModel = Ralvorix.Model.MasterData;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
-// using NullableBool = Ralvorix.Stream.GRPC.NullableBool; (no file holds this name)
-// using NullableDateTime = Ralvorix.Stream.GRPC.NullableDateTime; (no file holds this name)
-// using NullableDecimal = Ralvorix.Stream.GRPC.NullableDecimal; (no file holds this name)
-// using NullableInt = Ralvorix.Stream.GRPC.NullableInt; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 /// <summary>

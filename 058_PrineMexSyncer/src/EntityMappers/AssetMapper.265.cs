@@ -1,23 +1,10 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.Model; (no file holds this name)
 using Ralvorix.AssetCommon.GRPC;
-// using Ralvorix.AssetCommon.Model; (no file holds this name)
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Model.Configuration;
-// using NullableLong = Ralvorix.AssetCommon.GRPC.NullableLong; (no file holds this name)
-// using NullableString = Ralvorix.AssetCommon.GRPC.NullableString; (no file holds this name)
-// using NullableLong2 = Ralvorix.Stream.GRPC.NullableLong; (no file holds this name)
 using NullableString2 = Ralvorix.Stream.GRPC.NullableString;
-// using NullableDateTime = Ralvorix.Stream.GRPC.NullableDateTime; (no file holds this name)
-// using NullableBool = Ralvorix.Stream.GRPC.NullableBool; (no file holds this name)
-// using NullableShort = Ralvorix.Stream.GRPC.NullableShort; (no file holds this name)
-// using NullableByte = Ralvorix.Stream.GRPC.NullableByte; (no file holds this name)
-// using NullableInt = Ralvorix.Stream.GRPC.NullableInt; (no file holds this name)
-// using NullableDecimal = Ralvorix.Stream.GRPC.NullableDecimal; (no file holds this name)
-// using NullableDateTime2 = Ralvorix.Stream.GRPC.NullableDateTime; (no file holds this name)
-// using NullableBinary = Ralvorix.Stream.GRPC.NullableBinary; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

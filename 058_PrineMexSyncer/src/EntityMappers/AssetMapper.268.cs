@@ -1,28 +1,8 @@
 using System;
-// using Ralvorix.Asset.Gql.ModelGql; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using AssetAssetByAgentType = Ralvorix.Asset.GRPC.AssetByAgentType; (no file holds this name)
-// using AssetAssetByAssetTypeId = Ralvorix.Asset.GRPC.AssetByAssetTypeId; (no file holds this name)
 using AssetDisk = Ralvorix.Asset.GRPC.Disk;
-// using AssetFixedPort = Ralvorix.Asset.GRPC.FixedPort; (no file holds this name)
-// using AssetIpAddress = Ralvorix.Asset.GRPC.IpAddress; (no file holds this name)
-// using AssetDiscoveredLicense = Ralvorix.Asset.GRPC.ApplicationLicense; (no file holds this name)
-// using AssetUninstallKey = Ralvorix.Asset.GRPC.UninstallKey; (no file holds this name)
-// using AssetPrinterCartridge = Ralvorix.Asset.GRPC.PrinterCartridge; (no file holds this name)
-// using AssetPrinterInformation = Ralvorix.Asset.GRPC.PrinterInformation; (no file holds this name)
-// using AssetDevice = Ralvorix.Asset.GRPC.Device; (no file holds this name)
-// using AssetLocalGroup = Ralvorix.Asset.GRPC.Group; (no file holds this name)
-// using AssetLocalMemberGroup = Ralvorix.Asset.GRPC.MemberGroup; (no file holds this name)
-// using AssetSoftware = Ralvorix.Asset.GRPC.Application; (no file holds this name)
-// using AssetInstalledSoftware = Ralvorix.Asset.GRPC.ApplicationInstallation; (no file holds this name)
 using AssetSoftwareShare = Ralvorix.Asset.GRPC.Share;
-// using AssetAntivirusProductStatus = Ralvorix.Asset.GRPC.AntivirusProductStatus; (no file holds this name)
-// using AssetRemoteShare = Ralvorix.Asset.GRPC.RemoteShare; (no file holds this name)
-// using AssetPhysicalSection = Ralvorix.Asset.GRPC.PhysicalSection; (no file holds this name)
 using AssetLocalUser = Ralvorix.Asset.GRPC.User;
-// using AssetLocalMemberUser = Ralvorix.Asset.GRPC.MemberUser; (no file holds this name)
-// using AssetLocalUserPassword = Ralvorix.Asset.GRPC.LocalUserPassword; (no file holds this name)
-// using AssetPort = Ralvorix.Asset.GRPC.Port; (no file holds this name)
 using AssetScsiController = Ralvorix.Asset.GRPC.ScsiController;
 using Asset = Ralvorix.Asset;
 

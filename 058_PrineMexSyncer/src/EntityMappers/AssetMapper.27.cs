@@ -4,17 +4,8 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Data.Cache.InMemoryCache; (no file holds this name)
-// using Ralvorix.Model.DAL.Repository; (no file holds this name)
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.Configuration; (no file holds this name)
-// using PrineMex.Configuration.AssetsFields; (no file holds this name)
 using PrineMex.Logging;
-// using PrineMex.Scanning.Domain.Internal; (no file holds this name)
-// using Ralvorix.SharedKernel.Exceptions; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using Edge = Ralvorix.Stream.GRPC.Edge; (no file holds this name)
-// using Cache = Ralvorix.Data.Cache.InMemoryCache; (no file holds this name)
 
 // ReSharper disable UseNameOfInsteadOfTypeOf
 

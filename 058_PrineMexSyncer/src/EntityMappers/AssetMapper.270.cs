@@ -3,7 +3,6 @@ using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json.Linq;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using static Ralvorix.Asset.GRPC.AssetService; (no file holds this name)
 namespace PrineMex.Syncer.EntityMappers;
 
 public static partial class AssetMapper {

@@ -1,7 +1,6 @@
 using System.Dynamic;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
-// using Types = Ralvorix.Model.AssetCommon.Models.Types; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Configuration.GRPC;
 using Ralvorix.Sync.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using PrineMex.Logging;
 using PrineMex.Syncer;
 using Ralvorix.Stream.GRPC;

@@ -1,18 +1,12 @@
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.AssetCommon;
-// using PrineMex.Syncer.Controller.Enums; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Google.Protobuf.WellKnownTypes;
-// using Ralvorix.Utilities; (no file holds this name)
-// using Timestamp = Ralvorix.Stream.GRPC.Timestamp; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.Scanning;
-// using PrineMex.Syncer.Common.Enums; (no file holds this name)
-// using PrineMex.Syncer.Common.Interfaces; (no file holds this name)
 using Ralvorix.Model.MasterData;
-// using Network = Ralvorix.Model.Asset.Network; (no file holds this name)
 using Ralvorix.Sync.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

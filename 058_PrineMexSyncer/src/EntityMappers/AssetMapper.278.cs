@@ -1,4 +1,3 @@
-// using Ralvorix.Utility.Extentions; (no file holds this name)
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
 

@@ -1,13 +1,7 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Utilities; (no file holds this name)
-// using Ralvorix.Utilities.NetCore; (no file holds this name)
-// using RalvoRix.Model.Common; (no file holds this name)
-// using Permission = Ralvorix.Asset.GRPC.Permission; (no file holds this name)
 using System.Dynamic;
-// using EolStatus = global::Ralvorix.Asset.GRPC.EolStatus; (no file holds this name)
-// using TrusteeRight = global::Ralvorix.Asset.GRPC.TrusteeRight; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

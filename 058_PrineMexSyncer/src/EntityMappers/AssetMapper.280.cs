@@ -3,14 +3,9 @@ using Google.Protobuf.Collections;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Model.Asset.Model; (no file holds this name)
-// using Ralvorix.Model.AssetCommon.Model; (no file holds this name)
-// using Ralvorix.Model.MasterData.Model; (no file holds this name)
-// using Ralvorix.Model.User.Model; (no file holds this name)
 using Ralvorix.Sync.GRPC;
 using Ralvorix.Stream.GRPC;
 using Newtonsoft.Json;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 namespace PrineMex.Syncer.EntityMappers
 {
     public static partial class AssetMapper

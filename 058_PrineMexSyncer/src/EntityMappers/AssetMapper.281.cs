@@ -1,7 +1,5 @@
 using System.IO;
 using System.Runtime.CompilerServices;
-// using Mapper; (no file holds this name)
-// using EntityMapper; (no file holds this name)
 using Google.Protobuf.WellKnownTypes;
 
 namespace PrineMex.Syncer.EntityMappers

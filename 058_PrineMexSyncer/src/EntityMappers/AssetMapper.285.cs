@@ -1,29 +1,19 @@
 using System;
-// using PrineMex.Syncer.Entities.Asset; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Query.Exceptions; (no file holds this name)
 using Ralvorix.Sync.GRPC;
 using Ralvorix.Model.Configuration;
 using Ralvorix.Configuration.GRPC;
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Model.Scanning;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-// using Ralvorix.Scanning.GRPC.QueryBlueprint; (no file holds this name)
-// using Ralvorix.Model.Property; (no file holds this name)
-// using V = Ralvorix.Scanning.GRPC.Value; (no file holds this name)
-// using P = Ralvorix.Scanning.GRPC.Property; (no file holds this name)
 using J = Newtonsoft.Json.Linq;
-// using Ralvorix.Model.Shared; (no file holds this name)
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model;
-// using PrineMex.Syncer.Entities.SyncerGroups; (no file holds this name)
-// using PrineMex.Syncer.Entities.AssetLinks; (no file holds this name)
 
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,23 +1,11 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-// using Ralvorix.Asset.Xsd; (no file holds this name)
-// using Ralvorix.AssetCommon.Xsd; (no file holds this name)
 using PrineMex.Syncer.Extensions;
 using Ralvorix.Stream.GRPC;
-// using Group = Ralvorix.Stream.GRPC.Group; (no file holds this name)
-// using LicenseShare = Ralvorix.Asset.GRPC.LicenseShare; (no file holds this name)
 using Module = Ralvorix.Asset.GRPC.Module;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
 using NullableDouble = Ralvorix.Asset.GRPC.NullableDouble;
-// using NullableInt = Ralvorix.Stream.GRPC.NullableInt; (no file holds this name)
-// using NullableLong = Ralvorix.Stream.GRPC.NullableLong; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using NullableUnsignedInt = Ralvorix.Stream.GRPC.NullableUnsignedInt; (no file holds this name)
-// using NullableUnsignedLongInt = Ralvorix.Stream.GRPC.NullableUnsignedLongInt; (no file holds this name)
-// using QueryResult = Ralvorix.Asset.GRPC.QueryResult; (no file holds this name)
-// using QueryRow = Ralvorix.Asset.GRPC.QueryRow; (no file holds this name)
-// using ServiceStatus = Ralvorix.Asset.GRPC.ServiceStatus; (no file holds this name)
-// using State = Ralvorix.AssetCommon.Xsd.State; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Configuration.GRPC.DocumentTypes; (no file holds this name)
 using PrineMex.Syncer.Extensions;
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;

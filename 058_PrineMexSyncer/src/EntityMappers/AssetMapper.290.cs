@@ -1,5 +1,4 @@
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Models; (no file holds this name)
 using Ralvorix.Model.Asset;
 using MasterData = Ralvorix.Model.MasterData;
 using Ralvorix.Model.Scanning;

@@ -1,24 +1,4 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.GRPC.AzureAccount; (no file holds this name)
-// using Ralvorix.Asset.GRPC.AzureSite; (no file holds this name)
-// using Ralvorix.Asset.GRPC.AzureTenant; (no file holds this name)
-// using Ralvorix.Asset.GRPC.EC2; (no file holds this name)
-// using Ralvorix.Asset.GRPC.ElasticSearchCluster; (no file holds this name)
-// using Ralvorix.Asset.GRPC.ElevenM; (no file holds this name)
-// using Ralvorix.Asset.GRPC.Hardware; (no file holds this name)
-// using Ralvorix.Asset.GRPC.KubernetesCluster; (no file holds this name)
-// using Ralvorix.Asset.GRPC.MultiOSInfo; (no file holds this name)
-// using Ralvorix.Asset.GRPC.OperatingSystem; (no file holds this name)
-// using Ralvorix.Asset.GRPC.PSARM; (no file holds this name)
-// using Ralvorix.Asset.GRPC.ScannedIp; (no file holds this name)
-// using Ralvorix.Asset.GRPC.SmartSleepSetting; (no file holds this name)
-// using Ralvorix.Asset.GRPC.Software; (no file holds this name)
-// using Ralvorix.Asset.GRPC.Windows; (no file holds this name)
-// using Ralvorix.Asset.GRPC.WindowsInstallation; (no file holds this name)
-// using Ralvorix.Asset.GRPC.WindowsUpdate; (no file holds this name)
-// using Ralvorix.Asset.GRPC.WindowsUpgrade; (no file holds this name)
-// using Ralvorix.Asset.GRPC.Xenapp; (no file holds this name)
-// using Ralvorix.Common.GRPC.Conversion; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Microsoft.Data.SqlClient;
 

@@ -1,6 +1,3 @@
-// using PrineMex.Syncer.Classes; (no file holds this name)
-// using PrineMex.Syncer.Models; (no file holds this name)
-// using PrineMex.Syncer.Static; (no file holds this name)
 using System.Collections.Concurrent;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,8 +1,5 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.Syncer.DTO; (no file holds this name)
-// using PrineMex.Syncer.Grpc; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,13 +1,7 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.GRPC.ServicePort; (no file holds this name)
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Configuration.GRPC.InstallKeysPort; (no file holds this name)
-// using Ralvorix.Configuration.GRPC.TenantClients; (no file holds this name)
 using Ralvorix.Model.Configuration;
-// using Ralvorix.Model.Configuration.TenantClient; (no file holds this name)
 using PrineMex.Logging;
-// using PrineMex.Syncer.ProcessorTasks; (no file holds this name)
-// using Ralvorix.Stream.GRPC.ServicePort; (no file holds this name)
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
 using System.Linq;

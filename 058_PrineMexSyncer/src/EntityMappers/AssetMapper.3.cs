@@ -5,7 +5,6 @@ using Ralvorix.Configuration.GRPC;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.Configuration;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using PrineMex.Syncer.GrpcSender;
 using Ralvorix.Sync.GRPC;
 

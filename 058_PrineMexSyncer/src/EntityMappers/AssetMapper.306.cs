@@ -1,8 +1,5 @@
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Model.Asset.Entities; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Utility; (no file holds this name)
-// using StrongMapper; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

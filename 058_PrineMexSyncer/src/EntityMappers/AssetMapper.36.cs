@@ -1,6 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Scanning.Service.Utils; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Stream = Ralvorix.Stream;
 

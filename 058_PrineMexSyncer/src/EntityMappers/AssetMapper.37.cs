@@ -1,7 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
-// using Ralvorix.Model.Asset.Util; (no file holds this name)
-// using Ralvorix.Model.Scanning.Logging; (no file holds this name)
 using Ralvorix.Model.User;
 using Ralvorix.Sync.GRPC;
 using Ralvorix.Asset.GRPC;

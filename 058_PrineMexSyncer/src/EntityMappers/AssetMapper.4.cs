@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-// using GrpcServiceAsset = Ralvorix.Asset.GRPC.AssetService.AssetService; (no file holds this name)
 using Ralvorix.Asset.GRPC;
 using PrineMex.Syncer.GrpcSender;
 using PrineMex.Logging;

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Model.Asset.Entities; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -9,8 +9,6 @@ using Ralvorix.Model.Configuration;
 using Ralvorix.Model.Scanning;
 using Ralvorix.Model.User;
 using Ralvorix.Model.MasterData;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.Syncer.Helpers; (no file holds this name)
 using Microsoft.Data.SqlClient;
 using Ralvorix.Asset.GRPC;
 using LocalUserGroup = Ralvorix.Asset.GRPC.LocalUserGroup;

@@ -1,13 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using Assets = Ralvorix.Asset.GRPC;
-// using InstalledSoftware = Ralvorix.AssetCommon.GRPC.InstalledSoftware; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using NullableBool = Ralvorix.Stream.GRPC.NullableBool; (no file holds this name)
-// using NullableUInt32 = Ralvorix.Stream.GRPC.NullableUInt32; (no file holds this name)
-// using NullableDateTime = Ralvorix.Stream.GRPC.NullableDateTime; (no file holds this name)
-// using NullableDecimal = Ralvorix.Stream.GRPC.NullableDecimal; (no file holds this name)
-// using NullableChar = Ralvorix.Stream.GRPC.NullableChar; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,8 +1,4 @@
-// using Ralvorix.AsServer.Enums; (no file holds this name)
-// using Ralvorix.AsServer.Models; (no file holds this name)
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Asset.Models; (no file holds this name)
-// using Ralvorix.AssetCommon.Models; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -2,7 +2,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Grpc.Core;
-// using Ralvorix.Model.Asset.Enums; (no file holds this name)
 using PrineMex.Syncer.Extensions;
 using Ralvorix.Sync.GRPC;
 using static PrineMex.Syncer.EntityMappers.TypesMapper;

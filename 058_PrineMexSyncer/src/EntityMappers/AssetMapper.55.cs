@@ -2,7 +2,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Sync.GRPC;
-// using DeviceIdentifier = Ralvorix.Asset.GRPC.DeviceIdentifier; (no file holds this name)
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using OnBoardDevice = Ralvorix.Asset.GRPC.OnBoardDevice;

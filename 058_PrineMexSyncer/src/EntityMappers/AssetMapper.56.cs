@@ -1,5 +1,4 @@
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.Entity; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

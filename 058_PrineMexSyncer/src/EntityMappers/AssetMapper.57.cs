@@ -1,18 +1,11 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Google.Protobuf;
-// using Ralvorix.Asset.GRPC.AppScoring; (no file holds this name)
-// using Ralvorix.Asset.GRPC.Types; (no file holds this name)
-// using Ralvorix.Asset.GRPC.Extensions; (no file holds this name)
-// using Ralvorix.Asset.GRPC.ExtendedAttributes; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
 using NullableFloat = Ralvorix.Asset.GRPC.NullableFloat;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using Unit = Ralvorix.Asset.GRPC.Unit; (no file holds this name)
 using NullableInt = Ralvorix.Asset.GRPC.NullableInt;
-// using PageFolder = Ralvorix.Asset.GRPC.PageFolder; (no file holds this name)
-// using MemoryType = Ralvorix.Asset.GRPC.MemoryType; (no file holds this name)
 using NameValueCollection = System.Collections.Specialized.NameValueCollection;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -2,13 +2,11 @@ using Google.Protobuf;
 using Google.Protobuf.Collections;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
-// using NullableEnum = Ralvorix.Asset.GRPC.NullableEnum; (no file holds this name)
 using NullableInt = Ralvorix.Asset.GRPC.NullableInt;
 using NullableFloat = Ralvorix.Asset.GRPC.NullableFloat;
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using ParallelPort = Ralvorix.Asset.GRPC.ParallelPort;
-// using EntityRow = Ralvorix.Model.Asset.EntityRow; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

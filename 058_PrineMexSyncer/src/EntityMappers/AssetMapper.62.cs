@@ -1,13 +1,9 @@
 using Stream = Ralvorix.Stream;
 using Asset = Ralvorix.Asset;
 using Ralvorix.Model.Asset;
-// using Ls.Commons.Utils.Extensions; (no file holds this name)
 using Grpc.Core;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using Enumeration = Ls.Commons.Utils.Enumeration; (no file holds this name)
-// using Ralvorix.AssetCommon.Abstractions.Extensions; (no file holds this name)
 using Newtonsoft.Json;
 
 namespace PrineMex.Syncer.EntityMappers;

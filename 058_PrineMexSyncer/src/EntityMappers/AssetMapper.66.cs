@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.SDK; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Asset = Ralvorix.Asset;
 

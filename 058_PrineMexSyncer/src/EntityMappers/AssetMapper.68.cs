@@ -2,26 +2,9 @@ using Stream = Ralvorix.Stream;
 using System;
 using System.Dynamic;
 using System.Linq.Expressions;
-// using Ralvorix.PagedResponse.GRPC; (no file holds this name)
-// using Ralvorix.Utility.Http.Extensions; (no file holds this name)
-// using Agent = Ralvorix.Asset.GRPC.Agent; (no file holds this name)
 using Asset = Ralvorix.Asset.GRPC.Asset;
-// using AssetProduct = Ralvorix.Asset.GRPC.AssetProduct; (no file holds this name)
-// using AssetResource = Ralvorix.Asset.GRPC.AssetResource; (no file holds this name)
-// using CustomField = Ralvorix.Asset.GRPC.CustomField; (no file holds this name)
-// using CustomRow = Ralvorix.Asset.GRPC.CustomRow; (no file holds this name)
-// using CustomTable = Ralvorix.Asset.GRPC.CustomTable; (no file holds this name)
-// using CustomTableDefinition = Ralvorix.Asset.GRPC.CustomTableDefinition; (no file holds this name)
-// using CustomTableIndexDefinition = Ralvorix.Asset.GRPC.CustomTableIndexDefinition; (no file holds this name)
-// using DnsZone = Ralvorix.Asset.GRPC.DnsZone; (no file holds this name)
-// using Firewall = Ralvorix.Asset.GRPC.Firewall; (no file holds this name)
-// using FriendlyName = Ralvorix.Asset.GRPC.FriendlyName; (no file holds this name)
-// using Ipmi = Ralvorix.Asset.GRPC.Ipmi; (no file holds this name)
 using PrinterDriver = Ralvorix.Asset.GRPC.PrinterDriver;
-// using Route = Ralvorix.Asset.GRPC.Route; (no file holds this name)
 using User = Ralvorix.Asset.GRPC.User;
-// using VirtualMachine = Ralvorix.Asset.GRPC.VirtualMachine; (no file holds this name)
-// using VirtualResource = Ralvorix.Asset.GRPC.VirtualResource; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,6 +1,5 @@
 using Stream = Ralvorix.Stream;
 using Ralvorix.Asset.GRPC;
-// using PrineMex.Syncer.CustomException; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,7 +1,6 @@
 #region
 
 using PrineMex.Syncer.Extensions;
-// using Asset = Ralvorix.Model.Asset.Asset; (no file holds this name)
 using RecognitionInfo = Ralvorix.Asset.GRPC.RecognitionInfo;
 
 #endregion

@@ -1,7 +1,5 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
-// using Ralvorix.Model.Asset.Ralvorix; (no file holds this name)
-// using Ralvorix.Model.AssetCommon.Software; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using System.Dynamic;
 using Google.Protobuf.WellKnownTypes;

@@ -3,7 +3,6 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.AssetCommon;
@@ -12,7 +11,6 @@ using Ralvorix.Model.Scanning;
 using PrineMex.Logging;
 using Ralvorix.Stream.GRPC;
 using Timestamp = Google.Protobuf.WellKnownTypes.Timestamp;
-// using NavigationLinkInfo = Ralvorix.Asset.GRPC.NavigationLinkInfo; (no file holds this name)
 
 
 

@@ -1,8 +1,5 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-// using PrineMex.Syncer.CustomAssetTypeValues; (no file holds this name)
-// using PrineMex.Syncer.Helpers; (no file holds this name)
-// using PrineMex.Syncer.Mappers.Object; (no file holds this name)
 using Ralvorix.Sync.GRPC;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 

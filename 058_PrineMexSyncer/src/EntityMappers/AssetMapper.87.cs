@@ -1,14 +1,8 @@
 using Google.Protobuf.Collections;
 using Ralvorix.Model.Asset;
-// using IP = Ralvorix.Asset.GRPC.IPAddress; (no file holds this name)
-// using Keys = Google.Protobuf.Collections.RepeatedField<Ralvorix.Stream.GRPC.TableKeyData>; (no file holds this name)
 using NullableFloat = Ralvorix.Asset.GRPC.NullableFloat;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using Peripheral = Ralvorix.Asset.GRPC.AssetPeripheral; (no file holds this name)
-// using Software = Ralvorix.Asset.GRPC.AssetSoftware; (no file holds this name)
-// using ThreatMalware = Ralvorix.Asset.GRPC.ThreatMalware; (no file holds this name)
 using TonerInformation = Ralvorix.Asset.GRPC.TonerInformation;
-// using Value = Ralvorix.Stream.GRPC.TableDataValue; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

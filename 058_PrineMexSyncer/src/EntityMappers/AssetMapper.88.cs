@@ -2,10 +2,7 @@ using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.MasterData;
-// using PrineMex.Syncer.Helpers; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using SupportedPlatform = Ralvorix.Model.Asset.SupportedPlatform; (no file holds this name)
-// using SupportedPlatformType = Ralvorix.Model.Asset.SupportedPlatformType; (no file holds this name)
 using TypesMapper = PrineMex.Syncer.EntityMappers.TypesMapper;
 
 namespace PrineMex.Syncer.EntityMappers

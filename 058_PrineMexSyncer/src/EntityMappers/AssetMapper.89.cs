@@ -10,7 +10,6 @@ using Ralvorix.Stream.GRPC;
 
 using NullableBool = Ralvorix.Asset.GRPC.NullableBool;
 using NullableFloat = Ralvorix.Asset.GRPC.NullableFloat;
-// using NullableInt32 = Ralvorix.Asset.GRPC.NullableInt32; (no file holds this name)
 using NullableInt64 = Ralvorix.Asset.GRPC.NullableInt64;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 

@@ -1,6 +1,5 @@
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
-// using static PrineMex.Syncer.AssetFieldChangesService; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

@@ -1,6 +1,5 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Model.Asset.Lite; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 

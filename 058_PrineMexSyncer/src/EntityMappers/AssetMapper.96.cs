@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Utilities; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,10 +1,6 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
-// using Ralvorix.Model.Asset.Entities; (no file holds this name)
-// using AssetDetail = Ralvorix.Asset.GRPC.AssetDetail; (no file holds this name)
-// using CredentialUsedForAssetDiscovery = Ralvorix.Asset.GRPC.CredentialUsedForAssetDiscovery; (no file holds this name)
-// using ExtensionInfo = Ralvorix.Asset.GRPC.ExtensionInfo; (no file holds this name)
 using WarrantyDetail = Ralvorix.Asset.GRPC.WarrantyDetail;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -7,13 +7,7 @@ using Ralvorix.Model.Configuration;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Model.Main.Asset; (no file holds this name)
-// using Ralvorix.Model.Main.Asset.AssetItems; (no file holds this name)
-// using Ralvorix.Model.Main.Asset.Scanning; (no file holds this name)
-// using PrineMex.Log.Logging; (no file holds this name)
-// using PrineMex.Syncer.Conversion; (no file holds this name)
 using Ralvorix.Sync.GRPC;
-// using AssetState = Ralvorix.Model.Main.Asset.AssetState; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
 using NullableFloat = Ralvorix.Asset.GRPC.NullableFloat;
 using WinSat = Ralvorix.Asset.GRPC.WinSat;

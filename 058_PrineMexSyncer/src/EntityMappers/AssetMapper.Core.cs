@@ -1,4 +1,4 @@
-// Lost from the first commit: the entry points of AssetMapper that the context managers and stages call, and the
+// The entry points of AssetMapper that the context managers and stages call, and the
 // mapping of the Asset root (its fields from the Asset message and the Asset schema's properties).
 using Google.Protobuf;
 using PrineMex.Syncer.GrpcSender;

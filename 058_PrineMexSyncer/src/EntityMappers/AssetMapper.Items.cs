@@ -1,8 +1,8 @@
-// Lost from the first commit: the item mappers AssetMapper.9 (DynamicToComputerSystemList, DynamicToDiskDriveList) and
-// AssetMapper.10 (DynamicToOperatingSystemList) call, written as their neighbours are (AssetMapper.26, 56): each field
-// of the message from the record's property of the same name, set only when the record has it. The operating system's
-// fields are the first-commit OperatingSystem message's (the Asset schema's properties); the computer system's those
-// of PrineMex.Domain's ComputerSystem; the disk drive's message holds only its id (no file tells more of it).
+// The item mappers AssetMapper.9 (DynamicToComputerSystemList, DynamicToDiskDriveList) and AssetMapper.10
+// (DynamicToOperatingSystemList) call, as their neighbours are (AssetMapper.26, 56): each field of the message from
+// the record's property of the same name, set only when the record has it. The operating system's fields are the
+// OperatingSystem message's (the Asset schema's properties); the computer system's those of PrineMex.Domain's
+// ComputerSystem; the disk drive's message holds only its id.
 using Ralvorix.Asset.GRPC;
 using Ralvorix.Stream.GRPC;
 

@@ -1,5 +1,5 @@
-// Lost from the first commit: the list builders the mapper pieces call (AssetMapper.22, 80, 96, 113, 123, 235, 291) whose
-// item mappers the pieces hold; written as the pieces' own list builders are (see AssetMapper.100.cs). The SQL Server
+// The list builders the mapper pieces call (AssetMapper.22, 80, 96, 113, 123, 235, 291) whose item mappers the
+// pieces hold, built as the pieces' own list builders are (see AssetMapper.100.cs). The SQL Server
 // cluster of AssetMapper.235's generation is built as the older one (AssetMapper.299) is, from this generation's node
 // mapper; with no installKey in this generation it gets no key.
 using System.Collections.Generic;

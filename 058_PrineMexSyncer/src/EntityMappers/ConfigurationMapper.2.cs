@@ -1,28 +1,13 @@
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
-// using Ralvorix.AsService.Sync.Common.Messages; (no file holds this name)
-// using Ralvorix.AsService.Sync.Common.Types; (no file holds this name)
-// using Ralvorix.Common.Asset; (no file holds this name)
 using Ralvorix.Configuration.GRPC;
-// using Ralvorix.Logging.Common; (no file holds this name)
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.Configuration;
-// using Ralvorix.Model.Enums; (no file holds this name)
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
-// using PrineMex.Common; (no file holds this name)
 using PrineMex.Syncer.GrpcSender;
 using Microsoft.Extensions.DependencyInjection;
-// using static Ralvorix.Serializer.PropertyNameMapping.AssetPropertyNameMapping; (no file holds this name)
-// using PrineMex.Common.PropertiesExtractors; (no file holds this name)
-// using PrineMex.Syncer.RefreshSender; (no file holds this name)
 using Ralvorix.Asset.GRPC;
-// using Ralvorix.Scanning.Grpc; (no file holds this name)
-// using Ralvorix.Exceptions; (no file holds this name)
-// using Ralvorix.Serializer.PropertyNameMapping; (no file holds this name)
-// using PrineMex.Syncer.RetryHolder; (no file holds this name)
-// using Signals = PrineMex.Syncer.EntityMappers.SignalMappers; (no file holds this name)
 using MasterData = Ralvorix.Model.MasterData;
 using Stream = Ralvorix.Stream;
 using Types = PrineMex.Syncer;

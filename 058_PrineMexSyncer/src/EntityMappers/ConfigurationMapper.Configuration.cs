@@ -1,5 +1,5 @@
-// Lost from the first commit (ConfigurationMapper.DynamicToEntityRequest calls it): the configuration row as the Sync
-// service's Configuration message, which SyncMapper already fills from the same tsysConfig row for StartSync.
+// The configuration row as the Sync service's Configuration message (ConfigurationMapper.DynamicToEntityRequest calls
+// it), which SyncMapper also fills from the same tsysConfig row for StartSync.
 
 namespace PrineMex.Syncer.EntityMappers
 {

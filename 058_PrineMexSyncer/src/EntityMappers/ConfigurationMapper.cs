@@ -2,7 +2,6 @@ using PrineMex.Syncer.GrpcSender;
 using System;
 using GrpcReqRes = Ralvorix.Configuration.GRPC;
 using GrpcTypes = Ralvorix.Asset.GRPC;
-// using Mapper = PrineMex.Syncer.EntityMappers.MapperTypes; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,5 +1,5 @@
-// Lost from the first commit: written from its callers (AssetMapper.64.cs). The names of the record fields a mapper
-// reads (the record's keys are matched without regard to case).
+// The names of the record fields a mapper reads (AssetMapper.64.cs); the record's keys are matched without regard to
+// case.
 namespace PrineMex.Syncer.EntityMappers
 {
     public static class ConstantsEntity

@@ -1,6 +1,4 @@
 using PrineMex.Syncer.EntityMappers;
-// using PrineMex.Syncer.Utils; (no file holds this name)
-// using Ralvorix.SyncAPI.GRPC; (no file holds this name)
 using Ralvorix.Model.Scanning;
 
 namespace PrineMex.Syncer.EntityMappers

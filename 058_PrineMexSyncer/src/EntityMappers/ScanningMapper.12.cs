@@ -1,19 +1,13 @@
 using Ralvorix.Model;
 using Ralvorix.Model.Configuration;
-// using Ralvorix.Model.Delta; (no file holds this name)
-// using Ralvorix.Model.Enums; (no file holds this name)
 using Ralvorix.Model.MasterData;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.ScanningAPI.Helpers; (no file holds this name)
-// using PrineMex.EntityMappers; (no file holds this name)
 using PrineMex.Logging;
-// using Ralvorix.Utilities; (no file holds this name)
 using ScanningAPIGRPC = Ralvorix.ScanningAPI.GRPC;
 using Newtonsoft.Json;
 using Microsoft.Data.SqlClient;
 using Ralvorix.Model.AssetCommon;
 using Google.Protobuf.WellKnownTypes;
-// using Ralvorix.Stream.Enums; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

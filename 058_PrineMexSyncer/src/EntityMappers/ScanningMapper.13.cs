@@ -1,16 +1,11 @@
 using Google.Protobuf;
 using Ralvorix.ScanningAPI.GRPC;
-// using PrineMex.Syncer.Application; (no file holds this name)
-// using PrineMex.Syncer.Model; (no file holds this name)
-// using PrineMex.Syncer.Model.Asset; (no file holds this name)
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.Asset;
 using Ralvorix.Model.Scanning;
-// using PrineMex.Syncer.Model.Scanning; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using Ralvorix.Sync.GRPC;
-// using Ralvorix.User.GRPC; (no file holds this name)
 using Ralvorix.AssetCommon.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -1,5 +1,4 @@
 using Ralvorix.ScanningAPI.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

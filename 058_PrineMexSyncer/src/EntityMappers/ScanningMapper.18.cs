@@ -1,7 +1,5 @@
 using Ralvorix.ScanningAPI.GRPC;
 using PrineMex.Syncer.Extensions;
-// using Ralvorix.Sync.Contract.Scanning; (no file holds this name)
-// using Configuration = Ralvorix.ScanningAPI.GRPC.Configuration; (no file holds this name)
 using Credential = Ralvorix.ScanningAPI.GRPC.Credential;
 using DomainCredential = Ralvorix.ScanningAPI.GRPC.DomainCredential;
 using NullableInt32 = Ralvorix.Stream.GRPC.NullableInt32;

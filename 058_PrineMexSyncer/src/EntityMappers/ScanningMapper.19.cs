@@ -1,10 +1,8 @@
 using Ralvorix.ScanningAPI.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using System.Runtime.CompilerServices;
 using SimpleInjector;
 using System.Net.Http;
 using Grpc.Core;
-// using Ralvorix.Scanning.Shared.Common; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,5 +1,3 @@
-// using PrineMex.Stream; (no file holds this name)
-// using PrineMex.Syncer.Asset; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 using ScanningAPI = Ralvorix.ScanningAPI;
 

@@ -1,17 +1,8 @@
 using Google.Protobuf;
-// using Github; (no file holds this name)
-// using Ralvorix.Cloud.GRPC; (no file holds this name)
-// using Ralvorix.MasterData.GRPC; (no file holds this name)
-// using Ralvorix.Model.Asset.Base; (no file holds this name)
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.Configuration;
-// using Ralvorix.Model.Sites; (no file holds this name)
 using Ralvorix.ScanningAPI.GRPC;
 using Ralvorix.Sync.GRPC;
-// using Ralvorix.Sync.GRPC.MasterData; (no file holds this name)
-// using Ralvorix.Sync.GRPC.Scanning_V2; (no file holds this name)
-// using Ralvorix.Sync.GRPC.Sites; (no file holds this name)
-// using ValidationStatus = Ralvorix.AssetAPI.GRPC.ValidationStatus; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -6,7 +6,6 @@ using Ralvorix.Model.Asset;
 using Ralvorix.Model.AsServer;
 using Ralvorix.Model.MasterData;
 using Ralvorix.Model.User;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Sync.GRPC;
 
 using Ralvorix.Configuration.GRPC;

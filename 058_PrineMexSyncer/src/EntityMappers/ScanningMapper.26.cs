@@ -1,8 +1,6 @@
 using Ralvorix.Model.Scanning;
 using Ralvorix.ScanningAPI.GRPC;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.Stream.GRPC;
-// using Ralvorix.Utilities.Helpers; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers;
 

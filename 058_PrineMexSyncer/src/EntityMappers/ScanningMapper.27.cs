@@ -13,7 +13,6 @@ using Ralvorix.Model.AsServer;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.Configuration;
 using Ralvorix.Model.Scanning;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,5 +1,4 @@
 using Ralvorix.Stream.GRPC;
-// using PrineMex.Syncer.DataSource; (no file holds this name)
 using ScanningAPI = Ralvorix.ScanningAPI;
 
 namespace PrineMex.Syncer.EntityMappers

@@ -1,7 +1,6 @@
 using Google.Protobuf.WellKnownTypes;
 using Ralvorix.Model.Scanning;
 using Ralvorix.ScanningAPI.GRPC;
-// using Ralvorix.Utilities; (no file holds this name)
 using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers

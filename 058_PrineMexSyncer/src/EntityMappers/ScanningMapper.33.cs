@@ -5,13 +5,8 @@ using Ralvorix.Model.AsServer;
 using Ralvorix.Model.AssetCommon;
 using Ralvorix.Model.Configuration;
 using Ralvorix.Model.Scanning;
-// using PrineMex.Syncer.EntityMappers.System; (no file holds this name)
 using Ralvorix.ScanningAPI.GRPC;
-// using EncryptedString = Ralvorix.ScanningAPI.GRPC.EncryptedString; (no file holds this name)
-// using FileEntry = Ralvorix.AsServer.GRPC.FileEntry; (no file holds this name)
 using NullableString = Ralvorix.Stream.GRPC.NullableString;
-// using SupportedOSsFlags = Ralvorix.AssetCommon.GRPC.SupportedOSsFlags; (no file holds this name)
-// using UserlessScanStatus = Ralvorix.ScanningAPI.GRPC.UserlessScanStatus; (no file holds this name)
 
 namespace PrineMex.Syncer.EntityMappers
 {

@@ -1,8 +1,4 @@
-// using Ralvorix.EntityFramework; (no file holds this name)
-// using Ralvorix.QueryProcess; (no file holds this name)
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.ScanningAPI.GRPC;
-// using PrineMex.Syncer.Storage.Models; (no file holds this name)
 using Ralvorix.Stream.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers;

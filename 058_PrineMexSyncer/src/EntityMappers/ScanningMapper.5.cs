@@ -1,5 +1,4 @@
 using Ralvorix.ScanningAPI.GRPC;
-// using PrineMex.MasterData.Entities.Scanning; (no file holds this name)
 using Stream = Ralvorix.Stream;
 
 namespace PrineMex.Syncer.EntityMappers;

@@ -5,11 +5,7 @@ using Ralvorix.Asset.GRPC;
 using Ralvorix.AssetCommon.GRPC;
 using Ralvorix.AsServer.GRPC;
 using Ralvorix.Model.AssetCommon;
-// using Ralvorix.Scanning.GRPC; (no file holds this name)
 using Ralvorix.ScanningAPI.GRPC;
-// using PrineMex.Logging.Log; (no file holds this name)
-// using PrineMex.Syncer.Helpers; (no file holds this name)
-// using PrineMex.Syncer.Models; (no file holds this name)
 using Microsoft.Data.SqlClient;
 using Nullable = Ralvorix.Stream.GRPC.NullableInt32;
 using NullableString = Ralvorix.Stream.GRPC.NullableString;

@@ -1,5 +1,5 @@
-// Lost from the first commit (ScanningMapper.DynamicToEntityRequest calls it): the ScanSchedule mapping, written like
-// its neighbours (ScanningMapper.2.cs) from the message's fields, each from the schema property of the same name.
+// The ScanSchedule mapping ScanningMapper.DynamicToEntityRequest calls, as its neighbours' (ScanningMapper.2.cs): each
+// field of the message from the schema property of the same name.
 using Ralvorix.ScanningAPI.GRPC;
 
 namespace PrineMex.Syncer.EntityMappers

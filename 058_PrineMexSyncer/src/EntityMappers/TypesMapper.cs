@@ -1,4 +1,4 @@
-// Lost from the first commit: written from the mappers' calls. A mapper passes either the record (a SyncObject) and a
+// The value conversions of the mappers. A mapper passes either the record (a SyncObject) and a
 // property name, or the property's value itself and its name.
 using System.Globalization;
 using System.Net;

@@ -43,7 +43,6 @@ public static class ContainerExtension
 
         // Register services
         container.Collection.Register<IEntityLimitCalculator>(typeof(AssetLimitCalculator).Assembly);
-        // AssetGroupFilterStrategy (no file holds it) only named the strategies' assembly: its neighbour names it now.
         container.Collection.Register<IFilterStrategy>(typeof(AdGroupFilterStrategy).Assembly);
         // The stages of the staged full sync (src/ContainerExtension.cs, a copy of this class, registers them so).
         container.Collection.Register<IStage>(typeof(AssetStage).Assembly);

@@ -1,4 +1,4 @@
-// Lost from the first commit: the interface BaseGrpcSender implements.
+// The interface BaseGrpcSender implements.
 using Grpc.Net.Client;
 
 namespace PrineMex.Syncer.GrpcSender;

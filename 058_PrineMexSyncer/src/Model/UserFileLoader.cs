@@ -1,6 +1,5 @@
-// Lost from the first commit (no part folder holds Ralvorix.Model.User): the loader of the User context's entity
-// schema, as the other Ralvorix.Model loaders (037-050) are written; its Content.json is written as theirs are (see
-// the README), its roots from TriggerInfo's "User" context.
+// The loader of the User context's entity schema, as the other Ralvorix.Model loaders (037-050) are; its Content.json
+// holds the roots of TriggerInfo's "User" context.
 using System.IO;
 using System.Reflection;
 

@@ -1,5 +1,5 @@
-// Lost from the first commit (ContainerExtension registers it; PendingChangesGroup, the entities groups and the Sync
-// service's PendingChanges call are its parts): after a regular sync, tells the cloud what is still waiting to be sent.
+// After a regular sync, tells the cloud what is still waiting to be sent (through PendingChangesGroup, the entities
+// groups and the Sync service's PendingChanges call); ContainerExtension registers it.
 using Grpc.Net.Client;
 using PrineMex.Syncer.Configuration;
 using PrineMex.Syncer.Extensions;

@@ -1,4 +1,4 @@
-// Lost from the first commit: written from BasePolicyContextManager and 071's RegularSyncManager.
+// The counts of a regular sync that BasePolicyContextManager keeps and 071's RegularSyncManager reads.
 namespace PrineMex.Syncer.RegularSync;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// Lost from the first commit (ContainerExtension registers it; 071's RegularSyncManager calls it): one regular sync run.
+// One regular sync run (ContainerExtension registers it; 071's RegularSyncManager calls it).
 using Grpc.Net.Client;
 using PrineMex.Logging;
 using PrineMex.Syncer.Configuration;

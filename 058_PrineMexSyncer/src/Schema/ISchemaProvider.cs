@@ -1,4 +1,4 @@
-// Lost from the first commit: the interface JsonSchemaProvider implements.
+// The interface JsonSchemaProvider implements.
 using Newtonsoft.Json.Linq;
 
 namespace PrineMex.Syncer.Schema;

@@ -1,5 +1,5 @@
-// Lost from the first commit: the interfaces of the trigger creators (written from TriggerCreator and its factory)
-// and of the table they are built for (071's SyncerTableInfo implements it).
+// The interfaces of the trigger creators (TriggerCreator and its factory) and of the table they are built for (071's
+// SyncerTableInfo implements it).
 namespace PrineMex.Syncer.Triggers
 {
     public interface ITableInfo

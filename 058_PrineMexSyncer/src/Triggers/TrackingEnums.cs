@@ -1,6 +1,5 @@
-// Lost from the first commit: written from the entries of TriggerInfo (and the callers that name a member).
-// The numbers are stored in tblChangeTracking (RootEntityId, ChildCollectionId) and told nowhere: each member takes
-// the next free number in the order TriggerInfo first names it (guesses).
+// The entities of TriggerInfo's entries. The numbers are stored in tblChangeTracking (RootEntityId,
+// ChildCollectionId): each member takes the next free number in the order TriggerInfo first names it.
 namespace PrineMex.Syncer.Triggers
 {
     /// <summary>

@@ -1,8 +1,8 @@
 namespace PrineMex.LECServiceAgent.Domain.Enums
 {
     /// <summary>
-    /// The installation's status as the cloud reports it (lost: written from CloudSyncStatusManager, which compares the
-    /// cloud's status text with the member's name, ignoring case).
+    /// The installation's status as the cloud reports it. CloudSyncStatusManager compares the cloud's status text
+    /// with the member's name, ignoring case.
     /// </summary>
     public enum CloudInstallationStatus
     {

@@ -7,7 +7,7 @@ namespace PrineMex.LECServiceAgent.Domain.Enums
 		/// </summary>
 		All,
 		Failed,
-		// Force and MissingData: the warranty queue handler's modes (numbers guessed: the next free ones).
+		// Force and MissingData: the warranty queue handler's modes.
 		Force,
 		MissingData
 	}

@@ -39,7 +39,7 @@ public enum CaptureProtocol
 	Esxi = 1 << 27,
 	VCenter = 1 << 28,
 	GreTunneled = 1 << 29,
-	// The Intune V2 scan's name for Intune's bit; the older Intune scan's device data (told nowhere: the next free bit).
+	// The Intune V2 scan's name for Intune's bit; the older Intune scan's device data.
 	MsIntune = Intune,
 	DeviceRecognitionInputData = 1 << 30
 }

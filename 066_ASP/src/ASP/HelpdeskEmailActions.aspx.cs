@@ -5,10 +5,10 @@ namespace ASP {
     using System.Web.UI.WebControls;
 
     /// <summary>
-    /// The rest of the precompiled page whose account dialog is in HelpdeskEmailActions.htm.cs; this part is lost and is
-    /// written plainly: the control tree with the forms and fields the code-behind declares, the account dialog
-    /// (addemailaccountfrm, its fields in the order its render method takes them) and, for the other forms, whose
-    /// content is lost, empty forms. A GET of the add or edit account action shows the dialog; the other actions answer
+    /// The rest of the precompiled page whose account dialog is in HelpdeskEmailActions.htm.cs: the control tree with
+    /// the forms and fields the code-behind declares, the account dialog (addemailaccountfrm, its fields in the order
+    /// its render method takes them) and, for the other forms, empty forms. A GET of the add or edit account action
+    /// shows the dialog; the other actions answer
     /// from LS.CF.HelpdeskEmailActions.Load.
     /// </summary>
     public partial class configuration_helpdeskemail_helpdeskemailactions_aspx : System.Web.SessionState.IRequiresSessionState {
@@ -55,7 +55,7 @@ namespace ASP {
             return @__ctrl;
         }
 
-        /// <summary>Form2's content is lost: it renders nothing.</summary>
+        /// <summary>Form2 is empty: it renders nothing.</summary>
         private void @__RenderForm2(HtmlTextWriter @__w, Control parameterContainer) {
         }
 

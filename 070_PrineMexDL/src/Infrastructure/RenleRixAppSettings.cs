@@ -1,10 +1,9 @@
 namespace RenleRix.Lib.Unopinionated
 {
     /// <summary>
-    /// The logging settings that DbLogging reads (a library the project lacks; written from DbLogging, its only
-    /// reader): errors are written to the installation's own database (the two texts DbLogging hands to
-    /// NewDbConnection only name the caller): the service's errors into tsyserrors, which the console's server log
-    /// lists, an asset's scan errors into tblErrors.
+    /// The logging settings that DbLogging, their only reader, reads: errors are written to the installation's own
+    /// database (the two texts DbLogging hands to NewDbConnection only name the caller): the service's errors into
+    /// tsyserrors, which the console's server log lists, an asset's scan errors into tblErrors.
     /// </summary>
     public static class AppSettings
     {

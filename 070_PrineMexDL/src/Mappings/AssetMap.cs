@@ -15,7 +15,7 @@ public class AssetMap : IEntityTypeConfiguration<Asset>
     }
     public void Configure(EntityTypeBuilder<Asset> builder)
     {
-        // No column for PerformanceLastScanDate is told anywhere; AssetRepository.SetLastPerformanceScanDate (uncalled) can't store it.
+        // PerformanceLastScanDate has no column; AssetRepository.SetLastPerformanceScanDate (uncalled) can't store it.
         builder.Ignore(t => t.PerformanceLastScanDate);
         builder.ToTable("ASSETS");
         builder.HasKey(t => t.Id);

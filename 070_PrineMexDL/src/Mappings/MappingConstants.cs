@@ -1,4 +1,4 @@
-// Constant holders the mappings name but no file defines. Names, tables and schemas are hidden
+// Constant holders the mappings name. Names, tables and schemas are hidden
 // behind these holders: each such member yields a placeholder built from its own name (or id), never
 // the real text. Only members that name a SQL Server column type carry that type.
 

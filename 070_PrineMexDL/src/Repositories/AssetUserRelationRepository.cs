@@ -8,8 +8,8 @@ using PrineMex.IDL;
 namespace PrineMex.DL.Repositories
 {
     /// <summary>
-    /// Written from IAssetUserRelationRepository and AssetUserRelationMap (no file held the class): removing by user
-    /// removes that user's relations to every asset.
+    /// The relations of assets and users (AssetUserRelationMap): removing by user removes that user's relations to
+    /// every asset.
     /// </summary>
     public class AssetUserRelationRepository : RepositoryBase<AssetUserRelation>, IAssetUserRelationRepository
     {

@@ -3,9 +3,8 @@ using Newtonsoft.Json.Linq;
 namespace PrineMex.LECServiceAgent.Converters
 {
     /// <summary>
-    /// Reads the installation's identifiers the cloud keeps (lost: written from CloudSiteInstallationsManager, which
-    /// takes a site installation's Fqdn from them). They come as a JSON object; no identifiers, or none named fqdn,
-    /// give no Fqdn.
+    /// Reads the installation's identifiers the cloud keeps (CloudSiteInstallationsManager takes a site installation's
+    /// Fqdn from them). They come as a JSON object; no identifiers, or none named fqdn, give no Fqdn.
     /// </summary>
     public static class PropertyIdentifierConverter
     {

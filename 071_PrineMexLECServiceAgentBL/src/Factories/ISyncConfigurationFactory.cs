@@ -5,8 +5,8 @@ using PrineMex.Domain.Lec;
 using PrineMex.Syncer.Configuration;
 
 /// <summary>
-/// Makes the Syncer's configuration of one sync for the linked installation (lost: written from its callers, the
-/// initial push and regular sync managers, and SyncConfigurationFactory).
+/// Makes the Syncer's configuration of one sync for the linked installation (for the initial push and regular sync
+/// managers).
 /// </summary>
 public interface ISyncConfigurationFactory
 {

@@ -7,9 +7,8 @@ using PrineMex.Domain.Lec;
 using global::PrineMex.Syncer.Configuration;
 
 /// <summary>
-/// The rest of SyncConfigurationFactory (lost: written from its callers and SyncConfiguration's members): the
-/// installation's keys and token, this service's version, the database's UTC offset, whether asset recognition runs
-/// here and the sync-message logging of LecSettings. A fresh token is fetched through the authentication manager.
+/// The rest of SyncConfigurationFactory: the installation's keys and token, this service's version, the database's
+/// UTC offset, whether asset recognition runs here and the sync-message logging of LecSettings. A fresh token is fetched through the authentication manager.
 /// </summary>
 public partial class SyncConfigurationFactory
 {

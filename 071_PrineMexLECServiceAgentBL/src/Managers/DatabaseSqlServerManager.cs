@@ -1,7 +1,7 @@
-// Lost from the first commit: the implementation of 065's IDatabaseSqlServerManager, written from its callers
-// (CloudJobStatusManager, InitialPushManager, AssetJournalManager). The change-tracking triggers are the Syncer's
-// (TriggerCreationFactory over SyncerTableInfo, writing tblChangeTracking); the backup is taken and restored as a copy
-// as 075's DatabaseSqlServerManager.MakeBackup does it.
+// The implementation of 065's IDatabaseSqlServerManager (CloudJobStatusManager, InitialPushManager and
+// AssetJournalManager call it). The change-tracking triggers are the Syncer's (TriggerCreationFactory over
+// SyncerTableInfo, writing tblChangeTracking); the backup is taken and restored as a copy as 075's
+// DatabaseSqlServerManager.MakeBackup does it.
 using System;
 using System.Collections.Generic;
 using System.Data;

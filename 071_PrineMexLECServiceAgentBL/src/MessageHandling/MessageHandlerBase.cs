@@ -11,7 +11,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
     public abstract class MessageHandlerBase
     {
         /// <summary>
-        /// The result message of a failed acknowledgement that carries no exception of its own (lost text: a placeholder).
+        /// The result message of a failed acknowledgement that carries no exception of its own (a placeholder).
         /// </summary>
         protected const string ExceptionMessage = "[ExceptionMessage]";
 

@@ -1,6 +1,6 @@
 namespace PrineMex.BL.ActiveDirectory
 {
-    /// <summary>The texts AdMethods logs and reports: their texts are lost, so each stays a placeholder.</summary>
+    /// <summary>The texts AdMethods logs and reports: each is a placeholder.</summary>
     internal static class GlobalStrings
     {
         public const string Scanning_Query_NoContexts = "[lost: GlobalStrings.Scanning_Query_NoContexts]";

@@ -1,7 +1,7 @@
 namespace PrineMex.Domain.Licenses
 {
     /// <summary>
-    /// Whether the licence allows exports and mailed reports (written from AlertMailingManager, its caller): allowed
+    /// Whether the licence allows exports and mailed reports (AlertMailingManager asks it): allowed
     /// unless made with false and the reason, which is stored as the report's error.
     /// </summary>
     public class AllowExportResponse

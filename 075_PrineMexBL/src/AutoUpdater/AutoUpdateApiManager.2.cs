@@ -4,7 +4,7 @@ using PrineMex.Utilities;
 namespace PrineMex.BL.AutoUpdater;
 
 /// <summary>
-/// The part of the update service's client that holds its addresses (lost; written from AutoUpdateApiManager).
+/// The part of the update service's client that holds its addresses.
 /// The update service is the vendor's: each base address is the appSettings key of its field's name
 /// (AutoUpdateApi.baseUrl, .baseUrlSt, .baseUrlTest and the V2 ones); unset, the calls fail and are logged.
 /// </summary>

@@ -2,8 +2,8 @@ using PrineMex.Utilities;
 
 namespace PrineMex.BL.AutoUpdater;
 
-// The two configuration sections AutoUpdateSettings reads (their section names are told nowhere): the service's
-// appSettings AutoUpdateMaxAttempts and AutoUpdaterEnvironment.
+// The two configuration sections AutoUpdateSettings reads: the service's appSettings AutoUpdateMaxAttempts and
+// AutoUpdaterEnvironment.
 
 /// <summary>How many failed tries of one update version are made before it needs a manual installation.</summary>
 public class AutoUpdateMaxAttemptsConfiguration

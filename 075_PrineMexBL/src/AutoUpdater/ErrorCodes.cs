@@ -1,8 +1,8 @@
 namespace PrineMex.BL.AutoUpdater;
 
 /// <summary>
-/// The feedback codes the auto-update managers store for a server (texts shared with the installer, told nowhere):
-/// placeholders built from their names.
+/// The feedback codes the auto-update managers store for a server (texts shared with the installer): placeholders
+/// built from their names.
 /// </summary>
 internal static class ErrorCodes
 {

@@ -5,7 +5,7 @@ namespace PrineMex.BL.AutoUpdater;
 /// <summary>The service's own names the auto-update job manager uses.</summary>
 internal static class Constants
 {
-    /// <summary>The name the scanning service is installed under (told nowhere): a placeholder.</summary>
+    /// <summary>The name the scanning service is installed under: a placeholder.</summary>
     internal const string ServiceName = "[Constants.ServiceName]";
 }
 

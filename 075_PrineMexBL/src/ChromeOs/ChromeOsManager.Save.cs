@@ -8,8 +8,8 @@ using PrineMex.Utilities.Strings;
 namespace PrineMex.BL.ChromeOs;
 
 /// <summary>
-/// The part of ChromeOsManager that stores scanned devices (its callers: the rescan, the JSON and file imports). Written
-/// from the helpers of ChromeOsManager.cs: each device is matched to an asset (by its stored device id, else its MAC
+/// The part of ChromeOsManager that stores scanned devices (its callers: the rescan, the JSON and file imports), with
+/// the helpers of ChromeOsManager.cs: each device is matched to an asset (by its stored device id, else its MAC
 /// addresses), the asset is created or updated, takes its user from the latest recent user's e-mail and the Chrome OS
 /// scan's marks, and the device's row replaces the one stored for it.
 /// </summary>

@@ -6,8 +6,8 @@ using PrineMex.Domain.Enums;
 namespace PrineMex.Utilities.Cryptography
 {
     /// <summary>
-    /// The accessor of the program's encrypted data strings (written from RecognitionPrerequisitesJob, which reads
-    /// its test endpoints per environment from one). The strings are hidden and are not decoded here: each
+    /// The accessor of the program's encrypted data strings (RecognitionPrerequisitesJob reads its test endpoints per
+    /// environment from one). The strings are hidden and are not decoded here: each
     /// environment's value is the placeholder "[string &lt;data&gt;]".
     /// </summary>
     public class Aliored

@@ -139,9 +139,7 @@ public class TsysASServersCache : CaseInsensitiveSimpleDataCache<ITsysASServersC
                             TsysASServers.ShouldCleanAssetServiceUnis, TsysASServers.ShouldCleanBootConfigurationUnis, TsysASServers.ShouldCleanExtendedDisplayUnis, TsysASServers.ShouldCleanFeatureUnis,
                             TsysASServers.ShouldCleanGroupUnis, TsysASServers.ShouldCleanQuickFixEngineeringUnis, TsysASServers.ShouldCleanShareUnis, TsysASServers.ShouldCleanSoftwareUnis,
                             TsysASServers.ShouldCleanAutorunUnis, TsysASServers.ShouldCleanDriverUnis, TsysASServers.SkipCrossDomainADRelations, TsysASServers.SkipUnknownDomainADRelations,
-                            TsysASServers.IomtCleanup, TsysASServers.IomtCleanupDays, TsysASServers.SetLastSeenForIndirectScans,
-                            TsysASServers.AutoUpdateType, TsysASServers.IsAutoUpdateFetcher, TsysASServers.IsAutoUpdateTriggeredByUser,
-                            CASE WHEN TsysASServers.Servicelastpolled >= DATEADD(s, -90, GETDATE()) THEN 1 ELSE 0 END AS OnlineStatus
+                            TsysASServers.IomtCleanup, TsysASServers.IomtCleanupDays, TsysASServers.SetLastSeenForIndirectScans
 						 FROM TsysASServers (NOLOCK)");
     }
 
@@ -174,9 +172,6 @@ public class TsysASServersCache : CaseInsensitiveSimpleDataCache<ITsysASServersC
         // needs an entry here as well as in the query.
         return new AsServer {
             Servername = asServerCachedData.Id,
-            AutoUpdateType = asServerCachedData.AutoUpdateType,
-            IsAutoUpdateFetcher = asServerCachedData.IsAutoUpdateFetcher,
-            IsAutoUpdateTriggeredByUser = asServerCachedData.IsAutoUpdateTriggeredByUser,
             ActiveScanning = asServerCachedData.activescanning,
             Listenport = asServerCachedData.Listenport,
             ConcurrentThreads = asServerCachedData.ConcurrentThreads,

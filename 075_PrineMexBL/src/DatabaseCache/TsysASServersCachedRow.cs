@@ -122,10 +122,6 @@ namespace PrineMex.BL.DatabaseCache
             this.DelAssetRadarCompUnknownOnlyDays = Convert.ToInt32(data["sysASSCHDelAssetRadarCompUnknownOnlyDays"].FixDbNull<int>());
             this.DelAssetRadarLogDays = Convert.ToInt32(data["sysASSCHDelAssetRadarLogDays"].FixDbNull<int>());
             this.SupportDhcpRelay = data["sysASSCHSupportDhcpRelay"].FixDbNull<bool>();
-            this.AutoUpdateType = (PrineMex.Domain.Enums.AutoUpdateType)data["AutoUpdateType"].FixDbNull<int>();
-            this.IsAutoUpdateFetcher = data["IsAutoUpdateFetcher"].FixDbNull<bool>();
-            this.IsAutoUpdateTriggeredByUser = data["IsAutoUpdateTriggeredByUser"].FixDbNull<bool>();
-            this.OnlineStatus = Convert.ToInt32(data["OnlineStatus"].FixDbNull<int>()) == 1;
             this.SupportErspan = data["sysASSCHSupportErspan"].FixDbNull<bool>();
             this.SupportUdpTunnel = data["sysASSCHSupportUdpTunnel"].FixDbNull<bool>();
             this.CreateAssetsFromForwardedPackets = data["sysASSCHCreateAssetsFromForwardedPackets"].FixDbNull<bool>();

@@ -25,9 +25,9 @@ public class TsysConfigCache : CaseInsensitiveSimpleDataCache<ITsysConfigCachedR
 	/// </summary>
 	protected override DataTable LoadData(IDbConnection conn) => DB.Instance.ExecuteDataset(
 		conn,
-		"SELECT ID, DNSHostNameMatch, DoNotShrinkLogFiles, WolPort, LastBriviVelVersion, LastDalteLorClientVersion, RenameWorkgroupCredential" +
+		"SELECT ID, DoNotShrinkLogFiles, WolPort, LastBriviVelVersion, LastDalteLorClientVersion, RenameWorkgroupCredential" +
 		(FeatureTogglesProvider.IsMigrateToCloudEnabled ? ", MigrateToNetworkDiscovery" : string.Empty) +
-		", Firstrun, AssetState, SchemaVersion, InstallationMode, InstallStatus, BlockInOnPrem, IsExtendedDisplayScanningEnabled" +
+		", Firstrun, AssetState, SchemaVersion, InstallationMode, InstallStatus, BlockInOnPrem" +
 		" FROM tsysConfig");
 
 	protected override ITsysConfigCachedRow CreateData(DataRow data)
@@ -66,10 +66,7 @@ public class TsysConfigCache : CaseInsensitiveSimpleDataCache<ITsysConfigCachedR
 			installationMode,
 			installStatus,
 			migrateToNetworkDiscovery,
-			blockInOnPrem)
-		{
-			IsExtendedDisplayScanningEnabled = Utils.FixDbNull<bool>(data["IsExtendedDisplayScanningEnabled"])
-		};
+			blockInOnPrem);
 	}
 }
 

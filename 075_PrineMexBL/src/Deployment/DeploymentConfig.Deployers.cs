@@ -13,7 +13,7 @@ namespace PrineMex.BL.Deployment
     {
         /// <summary>
         /// The step types of tsysPackageSteps.StepType the deployers treat apart: a step whose conditions
-        /// (tsysPackageStepConditions) go to the deployer with it. The number is told nowhere (see the README's guesses).
+        /// (tsysPackageStepConditions) go to the deployer with it.
         /// </summary>
         public enum StepType
         {

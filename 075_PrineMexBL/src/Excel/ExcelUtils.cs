@@ -4,7 +4,7 @@ using ClosedXML.Excel;
 namespace PrineMex.Utilities.Excel
 {
     /// <summary>
-    /// Writes a table as an Excel workbook (written from AlertMailingManager, which mails reports exported with it), on
+    /// Writes a table as an Excel workbook (AlertMailingManager mails reports exported with it), on
     /// ClosedXML: one sheet of the given name, the table's column names in its first row.
     /// </summary>
     public class ExcelUtils

@@ -15,7 +15,7 @@ namespace PrineMex.BL.Helpdesk;
 
 /// <summary>
 /// The send status of a ticket history entry (TkHistory.StatusCode): the console's
-/// <c>LS.Enums.HistoryStatus</c> numbers (New 1; DateSent and SendingFailed the next free, added there too).
+/// <c>LS.Enums.HistoryStatus</c> numbers.
 /// </summary>
 public enum HistoryStatus
 {

@@ -57,7 +57,7 @@ public partial class HelpdeskManager : IHelpdeskManager
             // other type builds a Ticket from the TData row and goes through HistoryManager.
             if (type != NoteType.FILE)
             {
-                using var TData = DB.Instance.ExecuteDataset(@"SELECT TeamId, TicketState, TicketTypeId, Priority, AgentId FROM tblHelpdeskTicket WHERE Id=@Id",
+                using var TData = DB.Instance.ExecuteDataset(@"SELECT tblUser.Name,tblUser.LastName,tblUser.Picture,tblUser.FromEmail,tblUser.FromEmailPath,tblUser.FromEmailPassword,tblUser.AccountId,tblUser.FromPublicFolder,tblUser.FromAutodiscover,tblUser.LastUpdateHour, tblUser.SMTPServerAddress,tblUser.SMTPServerPort,tblUser.UseSMTP, tblUser.SMTPEncryptedMethod, tblUser.SMTPAuthenticationType , tblUser.OAuthAccessToken, tblUser.OAuthExpiresOnUtc FROM tblUser WHERE tblUser.Id=(SELECT FromUserId FROM tblHelpdeskTicket WHERE Id=@Id)",
                     DB.Instance.NewDBParameter("@Id", parentId));
 
                 if (type == NoteType.CLIENT_REPLY)

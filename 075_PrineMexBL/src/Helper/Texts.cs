@@ -1,7 +1,7 @@
 namespace PrineMex.BL.Helper;
 
 /// <summary>
-/// The texts the internet access helper logs and the TLS 1.2 registry key it reads (hidden texts, told nowhere):
+/// The texts the internet access helper logs and the TLS 1.2 registry key it reads (hidden texts):
 /// placeholders built from their names.
 /// </summary>
 internal static class Texts

@@ -1,10 +1,10 @@
 namespace PrineMex.BL.Jobs
 {
     /// <summary>
-    /// Where FileImportJob looks for scan files and which handler takes which file (written from the job and from
-    /// FileImportManager's handlers): the folder PrivateImport beside the service; a file is matched by its extension,
-    /// named as JsonImportJob names its own (.sccm, .exchange, .chromeos) and, for the others, after the scan they hold;
-    /// an agent's scan is &lt;asset id&gt;.scan.xml, as ImportDalteLor reads the id from it.
+    /// Where FileImportJob looks for scan files and which of FileImportManager's handlers takes which file: the
+    /// folder PrivateImport beside the service; a file is matched by its extension, named as JsonImportJob names its
+    /// own (.sccm, .exchange, .chromeos) and, for the others, after the scan they hold; an agent's scan is
+    /// &lt;asset id&gt;.scan.xml, as ImportDalteLor reads the id from it.
     /// </summary>
     internal static class FileImportConstants
     {

@@ -1,8 +1,7 @@
 namespace PrineMex.BL.Jobs
 {
     /// <summary>
-    /// The texts of CreateDefaultPerformanceScanningTargetJob (written from it): the default target's name is lost
-    /// and stays a placeholder.
+    /// The texts of CreateDefaultPerformanceScanningTargetJob: the default target's name is a placeholder.
     /// </summary>
     internal static class Labels
     {
@@ -10,7 +9,7 @@ namespace PrineMex.BL.Jobs
     }
 
     /// <summary>
-    /// The SQL of CreateDefaultPerformanceScanningTargetJob (written from it): the time the performance scanning
+    /// The SQL of CreateDefaultPerformanceScanningTargetJob: the time the performance scanning
     /// targets last changed, in tsysUpdate's column that the console sets for them (UpdateItem
     /// PerformanceScanningTargets); the current date's SQL follows it.
     /// </summary>

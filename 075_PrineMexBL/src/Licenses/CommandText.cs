@@ -1,8 +1,8 @@
 namespace PrineMex.BL.Licenses;
 
 /// <summary>
-/// The licence cache's updates of the agent trial (lost: written from LicenseCache.DeleteExpiredTrialKey and the
-/// console, which reads tsysconfig AgentsTrialMode = 1 and AgentsTrialDateTo as the agent trial in force).
+/// The licence cache's updates of the agent trial (LicenseCache.DeleteExpiredTrialKey runs them; the console reads
+/// tsysconfig AgentsTrialMode = 1 and AgentsTrialDateTo as the agent trial in force).
 /// </summary>
 internal static class CommandText
 {

@@ -6,7 +6,7 @@ using PrineMex.Domain.Softwares;
 
 namespace PrineMex.BL.Linux;
 
-/// <summary>The log texts of the Linux scan's save: their texts are lost, so each stays a placeholder.</summary>
+/// <summary>The log texts of the Linux scan's save: each is a placeholder.</summary>
 internal static class Translate
 {
     public const string TimeProcessMemoryDevicesInfo = "[lost: Translate.TimeProcessMemoryDevicesInfo]";

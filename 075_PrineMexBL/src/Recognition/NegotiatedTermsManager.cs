@@ -8,7 +8,7 @@ using PrineMex.IBL.Recognition;
 namespace PrineMex.BL.Recognition
 {
     /// <summary>
-    /// The negotiated terms of recognition (written from RecognitionFillQueueJob and RecognitionManager, its callers):
+    /// The negotiated terms of recognition (RecognitionFillQueueJob and RecognitionManager ask them):
     /// they stand in tsysConfig's NegotiatedTerms; an installation under such terms has device recognition off on
     /// every scan server (tsysASServers.EnableAssetRecognition).
     /// </summary>

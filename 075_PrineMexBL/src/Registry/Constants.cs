@@ -1,7 +1,7 @@
 namespace PrineMex.BL.Registry;
 
 /// <summary>
-/// The registry key paths and value names the registry manager reads and writes (hidden texts, told nowhere):
+/// The registry key paths and value names the registry manager reads and writes (hidden texts):
 /// placeholders built from their names.
 /// </summary>
 internal static class Constants

@@ -4,7 +4,7 @@ using PrineMex.Utilities;
 namespace PrineMex.BL.ResourceApi
 {
     /// <summary>
-    /// The resource service's settings (lost part; written from ResourceApiManager and ResourceApiJob): the service is
+    /// The resource service's settings (ResourceApiManager and ResourceApiJob read them): the service is
     /// the vendor's, so its environment, addresses and the job's cycle are the appSettings ResourceManagerEnvironment
     /// (a ConfigurationEnvironment name, Production when unset), ResourceApiStagingUrl, ResourceApiProductionUrl
     /// (unset: the job finds no internet access and says so) and ResourceApiJobCycleInHours (24 when unset). The access

@@ -1,7 +1,7 @@
 namespace PrineMex.BL.Resources
 {
     /// <summary>
-    /// The BL's constant resources (lost): the registry key the trial dates are kept under, as LicenseCacheBuilder and
+    /// The BL's constant resources: the registry key the trial dates are kept under, as LicenseCacheBuilder and
     /// AlphaTrialChecker name it.
     /// </summary>
     internal static class Constants

@@ -1,7 +1,7 @@
 namespace PrineMex.BL.Resources
 {
     /// <summary>
-    /// The BL's log-message resources (lost): each text is a placeholder that keeps its format argument.
+    /// The BL's log-message resources: each text is a placeholder that keeps its format argument.
     /// </summary>
     internal static class LogMessages
     {

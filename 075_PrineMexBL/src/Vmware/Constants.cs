@@ -11,7 +11,7 @@ namespace PrineMex.BL.Vmware
         /// <summary>The scanner a MAC address found by VMware carries (AssetMacAddress.Scannedby).</summary>
         internal const ScannedBy Vmware = ScannedBy.Vmware;
 
-        /// <summary>The configuration name a guest is stored under when the scan gave none (lost text: a placeholder).</summary>
+        /// <summary>The configuration name a guest is stored under when the scan gave none (a placeholder).</summary>
         internal const string ErrorString = "[Constants.ErrorString]";
 
         internal static class Unique

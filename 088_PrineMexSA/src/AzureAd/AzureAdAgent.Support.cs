@@ -32,7 +32,7 @@ internal static class ConfiguredSettings
 }
 
 /// <summary>
-/// The Azure AD agent's log texts (a resource that is lost): each yields a placeholder named after it.
+/// The Azure AD agent's log texts: each yields a placeholder named after it.
 /// </summary>
 internal static class Messages
 {

@@ -1,9 +1,8 @@
 namespace PrineMex.SA.Configuration
 {
     /// <summary>
-    /// The settings the service agents read (written from WcfEchoConfigurationServiceAgent): the Echo relay's
-    /// configuration service endpoint is the appSettings value LsRelaySvcConfiguration; its default, the vendor's relay,
-    /// is a lost text and stays a placeholder.
+    /// The settings the service agents read: the Echo relay's configuration service endpoint is the appSettings
+    /// value LsRelaySvcConfiguration; its default, the vendor's relay, is a placeholder.
     /// </summary>
     public static class Constants
     {

@@ -10,8 +10,8 @@ using Newtonsoft.Json.Linq;
 namespace PrineMex.SA.OAuthToken;
 
 /// <summary>
-/// Gets a machine-to-machine token by the OAuth client-credentials grant (lost: written from its caller, the cloud
-/// link's LecAuthenticationManager). A refused client (the cloud knows no installation with these credentials) ends
+/// Gets a machine-to-machine token by the OAuth client-credentials grant, for the cloud link's
+/// LecAuthenticationManager. A refused client (the cloud knows no installation with these credentials) ends
 /// in InstallationNotFoundException; any other failure in the HTTP error.
 /// </summary>
 public class OAuthTokenServiceAgent : IOAuthTokenServiceAgent

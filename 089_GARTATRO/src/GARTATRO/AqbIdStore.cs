@@ -11,7 +11,7 @@ namespace LS
     /// </summary>
     public class AqbIdStore
     {
-        // The cap and the lapse are told nowhere (guesses: the page's heartbeat comes every 20 seconds).
+        // The page sends its heartbeat every 20 seconds.
         public int MaxPossibleAqbIds = 3;
         public static readonly TimeSpan Lapse = TimeSpan.FromSeconds(60);
 

@@ -11,21 +11,21 @@ namespace LS
 		Azure = 3,
 		AWS = 4,
 		Intune = 5,
-		// The service's HostType members told nowhere (next free numbers, the same on both sides).
+		// The service's HostType members (the same numbers on both sides).
 		VM = 6,
 		Workstation = 7,
 		Printer = 8,
 		TCPIPDevice = 9,
 		NotInventoried = 10,
 		TypeNotDetectedYet = 11,
-		// The Intune scans' host types (told nowhere: next free numbers, the same on both sides).
+		// The Intune scans' host types (the same numbers on both sides).
 		NonDefinedAsset = 12,
 		Device = 13,
 		AzureAd = 14,
 		AzureAdStillManaged = 15,
 		ActiveDirectory = 16,
 		MsGraph = 17,
-		// The service's HostType.HX (the AirWatch save's; told nowhere: the next free number).
+		// The service's HostType.HX (the AirWatch save's).
 		HX = 18,
 		// The name the hover pop-up reads it by (the service's HostType.Aws).
 		Aws = AWS

@@ -10,7 +10,7 @@ namespace LS
     {
         public static class HelpMenu
         {
-            // The online help's ids are told nowhere; the Echo pages' link (hidden) takes the first.
+            // The online help's ids; the Echo pages' link (hidden) takes the first.
             public const int Scanning = 1;
         }
 

@@ -6,11 +6,11 @@ namespace LS
     public static partial class General
     {
         /// <summary>
-        /// The top bar's search (goto.aspx, LS.WS.Goto): where the query q leads. The autosuggest that would name the
-        /// kind of a picked item (t) is lost, so the query is looked up as the pages that show one item name it: an asset
+        /// The top bar's search (goto.aspx, LS.WS.Goto): where the query q leads. The query is looked up as the pages
+        /// that show one item name it: an asset
         /// by its name, an AD user by user name or display name, a ticket by its number (helpdesk agents only); category
         /// "asset", "user" or "ticket" limits the lookup to that kind. The first match is opened; with none the asset list
-        /// answers (as the search's own page is lost). The subcategory is passed on by the form and unused here.
+        /// answers. The kind of a picked item (t) and the subcategory are passed on by the form and unused here.
         /// </summary>
         public static string ProcessSearch(string category, string subcategory, string query)
         {

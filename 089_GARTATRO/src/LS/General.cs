@@ -158,8 +158,8 @@ namespace LS
         }
 
         /// <summary>
-        /// The icon of a file by its extension ("images/filetypes/<extension>.png", lost: blank placeholder files for the
-        /// extensions the helpdesk's attachments commonly have), else the plain file icon.
+        /// The icon of a file by its extension ("images/filetypes/<extension>.png", blank images for the extensions
+        /// the helpdesk's attachments commonly have), else the plain file icon.
         /// </summary>
         public static string GetIcon(string filename)
         {

@@ -23,9 +23,9 @@ namespace LS
     /// <summary>The notices the console itself names.</summary>
     public static class LocalInstallationNotifications
     {
-        /// <summary>The licence notice whose links read "View license" and "Upgrade"; its title is lost.</summary>
+        /// <summary>The licence notice whose links read "View license" and "Upgrade"; its title is a placeholder.</summary>
         public static readonly LocalInstallationNotification AssetLimitAlmostReached = new LocalInstallationNotification { Title = "[lost: asset limit almost reached]" };
-        /// <summary>The notice that the first push to the cloud completed (the cloud link page removes it while unlinking); its title is lost.</summary>
+        /// <summary>The notice that the first push to the cloud completed (the cloud link page removes it while unlinking); its title is a placeholder.</summary>
         public static readonly Models.Notification AdpInitialPushComplete = new Models.Notification { Title = "[lost: cloud initial push complete]" };
     }
 }

@@ -12,7 +12,7 @@ namespace LS
     /// server that is offline or holds another credential key, or { "", code, code } for a stored password (2
     /// credentials, 3 location shares, 4 mail accounts, 5 SMTP, 6 proxy, 7 default share, 8 attachment folder) that
     /// the current key didn't encrypt). The notification of an offline server reads as the first-run wizard's; the
-    /// other titles are lost texts.
+    /// other titles are placeholders.
     /// </summary>
     public static class ScanServerNotifications
     {

@@ -9,7 +9,7 @@ namespace Ralvorix.OT.BL
     using System.Linq;
 
     /// <summary>
-    /// The assets' part of Save (lost; written from Save, SaveSensor and the repositories' lookups): each asset is
+    /// The assets' part of Save: each asset is
     /// found by its IP, each of its scan records by its Mac, and stored under the sensor that reported them; a scan
     /// record's errors and extended information are replaced by the ones of this scan.
     /// </summary>

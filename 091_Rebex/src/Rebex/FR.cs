@@ -7,7 +7,7 @@ namespace Rebex
 {
 	/// <summary>
 	/// Manager of one file operation over a path mask (its orders are DQ, the managers' list XR).
-	/// Written from its callers: Z matches a local path against the mask.
+	/// Z matches a local path against the mask.
 	/// </summary>
 	internal class FR
 	{

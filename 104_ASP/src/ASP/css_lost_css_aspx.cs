@@ -5,8 +5,8 @@ using System.Web.UI;
 namespace ASP
 {
     /// <summary>
-    /// A stylesheet page that 117's object factory creates and whose precompiled page is lost: served as the other
-    /// stylesheet pages are (css, cached a week), its style text a placeholder.
+    /// A stylesheet page that 117's object factory creates, served as the other stylesheet pages are (css, cached a
+    /// week), its style text a placeholder.
     /// </summary>
     public abstract class LostStylesheetPage : Page, IReadOnlySessionState, IRequiresSessionState, IHttpHandler
     {

@@ -6,9 +6,9 @@ using System.Web.UI;
 namespace ASP
 {
     /// <summary>
-    /// helpdesk/HelpdeskActions2.aspx, the helpdesk's second actions page (010's object factory creates it; its
-    /// precompiled page, code-behind and markup are lost), which the masters' scripts post to: its load dispatches the
-    /// request's action to LS.WS.HelpdeskActions2.Load, which writes the answer.
+    /// helpdesk/HelpdeskActions2.aspx, the helpdesk's second actions page (010's object factory creates it), which the
+    /// masters' scripts post to: its load dispatches the request's action to LS.WS.HelpdeskActions2.Load, which writes
+    /// the answer.
     /// </summary>
     public class helpdesk_helpdeskactions2_aspx : Page, IRequiresSessionState, IHttpHandler
     {

@@ -7,8 +7,8 @@ using LS;
 namespace ASP
 {
     /// <summary>
-    /// helpdesk/PrintPreview.aspx?tid=, the printable ticket (010's object factory creates it; its precompiled page and
-    /// markup are lost), written plainly on the code-behind's fields: the helpdesk header and logo, the ticket's details
+    /// helpdesk/PrintPreview.aspx?tid=, the printable ticket (010's object factory creates it), on the
+    /// code-behind's fields: the helpdesk header and logo, the ticket's details
     /// and description, the requester, the notes in order (with their attachments), CC users, assets, custom fields,
     /// files and schedule. A user without access to the ticket gets the refusal only.
     /// </summary>

@@ -5,8 +5,8 @@ using System.Web.UI;
 namespace ASP
 {
     /// <summary>
-    /// helpdesk/RefreshCache.aspx, the console's heartbeat (010's object factory creates it; its precompiled page and
-    /// code-behind are lost), which every console page's script asks each minute for agents and configurers
+    /// helpdesk/RefreshCache.aspx, the console's heartbeat (010's object factory creates it),
+    /// which every console page's script asks each minute for agents and configurers
     /// (main.master.js, Client.master.js): it answers the JSON of LS.WS.RefreshCache.Load, uncached.
     /// </summary>
     public class helpdesk_refreshcache_aspx : Page, IRequiresSessionState, IHttpHandler

@@ -8,9 +8,9 @@ using System.Web.UI.WebControls;
 namespace ASP
 {
     /// <summary>
-    /// Scanning/Credentials/credentialsactions.aspx, the credentials page's dialogs (028's object factory creates it, its
-    /// precompiled page and markup are lost), written plainly on 028's code-behind, one dialog a request (?action=): the
-    /// edit form (frmEditCredentials, on the Credentials row the code-behind loads), the add form (addcredfrm, with the
+    /// Scanning/Credentials/credentialsactions.aspx, the credentials page's dialogs (028's object factory creates it),
+    /// on 028's code-behind, one dialog a request (?action=): the edit form (frmEditCredentials, on the Credentials row
+    /// the code-behind loads), the add form (addcredfrm, with the
     /// ScanSSHLink password toggle) and the import form (importForm with FileText, posting to a hidden iframe). Each form
     /// posts back to its own address; LS.CF.Credentialsactions.Load saves and answers JSON. The fields are the ones Load
     /// reads (Savecred, Addcred, ImportCredentials). The other actions (delcred, delMapping, ...) write their answer from

@@ -5,8 +5,8 @@ namespace ASP
 {
     /// <summary>
     /// Scanning/Credentials/Default.aspx, the scanning credentials page of the Scanning menu (#navigationLeft
-    /// a#credentials; 028's object factory creates it, its precompiled page and markup are lost), written plainly on
-    /// 028's code-behind: it loads the credentials list (CurrentCredentials.aspx) and the mappings
+    /// a#credentials; 028's object factory creates it), on 028's
+    /// code-behind: it loads the credentials list (CurrentCredentials.aspx) and the mappings
     /// (CredentialsMappings.aspx), both precompiled pages, and opens credentialsactions.aspx's dialogs (addcred, editcred,
     /// loadimportcredentials); the list's links carry no id, its rows do (the row id is the CredID).
     /// </summary>

@@ -1,8 +1,8 @@
 <%@ Page Language="C#" CodeFile="AdminCredentials.aspx.cs" Inherits="Firstrun_AdminCredentials" %>
-<%-- Lost markup, written plainly: the wizard's "Configure login" step, the overlay FirstRun.js shows
+<%-- The wizard's "Configure login" step, the overlay FirstRun.js shows
      (#builtInCredentialsOverlay, focusing #adminAccountUsername) with the fields and messages its style sheet
      (css/firstrun-admincredentials.css.aspx) lays out, and the button the wizard's Next clicks
-     (#builtInCredentialsModal #btnAdminCredentialSubmitKey), whose script is lost. --%>
+     (#builtInCredentialsModal #btnAdminCredentialSubmitKey). --%>
 <div id="builtInCredentialsOverlay" style="display: none;">
     <div id="builtInCredentialsModal">
         <div class="builtInCredentialsHeader"><span>Configure login</span></div>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" CodeFile="FirstRunScan.aspx.cs" Inherits="Firstrun_FirstRunScan" EnableViewState="false" %>
-<%-- Lost markup, written plainly: the wizard's "Scan" step (#firstrunScan, which FirstRun.js shows after saving the
+<%-- The wizard's "Scan" step (#firstrunScan, which FirstRun.js shows after saving the
      wizard) with the elements its poll (this page's action=getdata, which answers the scan server's JSON) fills,
      and the count-down to the asset list. --%>
 <% if (Request["action"] != "getdata") { %>

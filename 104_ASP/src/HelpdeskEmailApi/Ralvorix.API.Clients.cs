@@ -1,5 +1,5 @@
 // The helpdesk mail "API client" that 066's HelpdeskEmailActions.2.aspx.cs (the helpdesk mail page's page methods)
-// calls and no file holds, written from that caller: its requests are the console's own logic, done here as
+// calls: its requests are the console's own logic, done here as
 // parameterised statements on the console's tables (template, emailautomaticclose; Database/Ralvorix.sql), no HTTP.
 using System;
 using System.Data;

@@ -1,5 +1,5 @@
-// The site helpers that 066's HelpdeskEmailActions.2.aspx.cs (the helpdesk mail page's page methods) calls and no file
-// holds, written from that caller: the SQL runner on the console's database (LS.DB), the lookup lists of the rule
+// The site helpers that 066's HelpdeskEmailActions.2.aspx.cs (the helpdesk mail page's page methods) calls: the
+// SQL runner on the console's database (LS.DB), the lookup lists of the rule
 // conditions, the script-string clean-up and the translation entries.
 using System;
 using System.Data;
@@ -67,7 +67,7 @@ namespace Ralvorix.Misc
         }
     }
 
-    /// <summary>The page's messages, whose texts are lost (placeholders).</summary>
+    /// <summary>The page's messages (placeholders).</summary>
     public static class objs
     {
         public const string DoubleDefaultText = "[lost: objs.DoubleDefaultText] ";

@@ -1,6 +1,6 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="Knowledgebase_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <%@ Import Namespace="System.Linq" %>
-<%-- Lost markup, written plainly: the knowledge base that HelpdeskKnowledgebase.Load fills: the categories the user may
+<%-- The knowledge base that HelpdeskKnowledgebase.Load fills: the categories the user may
      read (with their article counts), then a category's articles (?catid=, at most maxkbarticles of them), the session's
      search results (?srch=1, which main.master.js's menu search opens after KnowledgebasePageActions' setkbsearch), or one
      article (?kbid=) with its attachments through KnowledgebasePageActions' getattachment. --%>

@@ -4,7 +4,7 @@ using System.Data;
 using LS.Models;
 
 /// <summary>
-/// Knowledgebase/Default.aspx (its code-behind and markup are lost): the knowledge base the user may read
+/// Knowledgebase/Default.aspx: the knowledge base the user may read
 /// (?catid= a category's articles, ?kbid= one article with its attachments, ?srch=1 the session's search), as
 /// LS.WS.HelpdeskKnowledgebase.Load fills it.
 /// </summary>

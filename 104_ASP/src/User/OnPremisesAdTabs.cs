@@ -7,10 +7,9 @@ using LS.Models;
 
 /// <summary>
 /// The user page's on-premises AD tabs (User/Tabs/OnPremisesAd/*.aspx, which the user page runs with the user's
-/// username and userdomain). Their markup and code-behinds are lost but for the audit tab's precompiled page (026);
-/// the others are written plainly: each shows the user's tblADusers fields of its kind, as the audit tab lays out
-/// its fields (the tab's block under the user page's data-parent-id/data-id, a heading with the last change, a table
-/// of the fields that hold a value).
+/// username and userdomain). The audit tab's page is 026's precompiled one; each of the others shows the user's
+/// tblADusers fields of its kind, as the audit tab lays out its fields (the tab's block under the user page's
+/// data-parent-id/data-id, a heading with the last change, a table of the fields that hold a value).
 /// </summary>
 public abstract class User_Tabs_OnPremisesAdTab : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {

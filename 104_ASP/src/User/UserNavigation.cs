@@ -6,8 +6,8 @@ using System.Web.UI.HtmlControls;
 using LS.Enums;
 
 /// <summary>
-/// The user page's lost navigation column (User/Navigation.aspx, run with the user's username and userdomain and
-/// existsindatabase, islocaluser and hduserid), written plainly from the user page's scripts and the tables the user
+/// The user page's navigation column (User/Navigation.aspx, run with the user's username and userdomain and
+/// existsindatabase, islocaluser and hduserid), built on the user page's scripts and the tables the user
 /// page's table form (LS.WS.Useraspx.Load) fills for it: the user's picture (#userPicture, which the edit mode's
 /// upload dialog replaces), the edit, save (#saveUserChanges), delete (#deleteuser) and make-helpdesk-user
 /// (#makehduser) buttons the scripts handle, and the user's AD groups, the computers it logged on to and its assets.
@@ -71,7 +71,7 @@ public class User_Navigation : LS.NoViewStatePage, System.Web.SessionState.IRequ
 }
 
 /// <summary>
-/// The user page's lost helpdesk tab (User/Tabs/Helpdesk/General.aspx), written plainly: the tickets the user page's
+/// The user page's helpdesk tab (User/Tabs/Helpdesk/General.aspx): the tickets the user page's
 /// table form finds for the user's helpdesk account, in the columns the user page's script heads #ticketstable with
 /// (icon, created, ID, subject, type, state).
 /// </summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_AgentTracker" CodeFile="AgentTracker.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form
+<%-- The widget, with the controls its code-behind declares; the edit panel's form
      saves the team or agents, the report (0 none, 1 notes per closed ticket, 2 closed tickets per type), the chart, the
      range (a preset or the dates), the report's limits and whether to show the agents' statistics. --%>
 <div class="editpanel" style="display: none">

@@ -5,9 +5,9 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/AgentTracker.aspx (lost, written plainly): the agent tracker widget (control 61, the next free number): per
+/// Widgets/AgentTracker.aspx: the agent tracker widget (control 61): per
 /// chosen agent (or each agent of the chosen team) the closed and all tickets, work and response times and the chosen
-/// report over the range, as LS.Widgets.AgentTracker loads them; the chart script that drew chartdata is lost.
+/// report over the range, as LS.Widgets.AgentTracker loads them; chartdata (the chart's series) is not drawn.
 /// </summary>
 public partial class Widgets_AgentTracker : LS.BaseControl
 {

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_AllReports" CodeFile="AllReports.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the fields LS.Widgets.AllReports saves
+<%-- The widget; the edit panel's form posts the fields LS.Widgets.AllReports saves
      (allReportsHeight, allReportsNoEmpty: "on" shows the reports without results too). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

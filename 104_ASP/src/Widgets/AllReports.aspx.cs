@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
-/// Widgets/AllReports.aspx (lost, written plainly): the all-reports widget (state height/empty): every report with its
+/// Widgets/AllReports.aspx: the all-reports widget (state height/empty): every report with its
 /// total (or only those with results), in a box of the stored height, as LS.Widgets.AllReports lists them.
 /// </summary>
 public partial class Widgets_AllReports : LS.BaseControl

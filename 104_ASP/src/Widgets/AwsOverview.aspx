@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_AwsOverview" CodeFile="AwsOverview.aspx.cs" %>
 <%@ Import Namespace="System.Collections.Generic" %>
 <%@ Import Namespace="LS.Models.AWS" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the fields the widget saves (the show*
+<%-- The widget; the edit panel's form posts the fields the widget saves (the show*
      check boxes and defaultexpanded: "on"; awsheight). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

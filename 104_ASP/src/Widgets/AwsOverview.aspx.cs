@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using LS.Models.AWS;
 
 /// <summary>
-/// Widgets/AwsOverview.aspx (lost, written plainly): the AWS overview widget (state showavailabilityzones/showsubnets/
+/// Widgets/AwsOverview.aspx: the AWS overview widget (state showavailabilityzones/showsubnets/
 /// showinstances/showsecuritygroups/showvolumes/showelasticgpus/shownetworkinterfaces/defaultexpanded/height): the VPCs
 /// (AWS containers) with their subnets, instances and security groups, as LS.Widgets.AwsOverview loads them.
 /// </summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_Bookmarks" CodeFile="Bookmarks.aspx.cs" %>
 <%@ Import Namespace="System.Xml.Linq" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form posts
+<%-- The widget, with the controls its code-behind declares; the edit panel's form posts
      one title<i>/link<i> row per bookmark and nrBookmarks (a new row's number is nrBookmarks + 1). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

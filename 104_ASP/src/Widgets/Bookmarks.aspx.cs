@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 using System.Xml.Linq;
 
 /// <summary>
-/// Widgets/Bookmarks.aspx (lost, written plainly): the bookmarks widget (tsysWebControls ControlID 22, whose state WebUser
+/// Widgets/Bookmarks.aspx: the bookmarks widget (tsysWebControls ControlID 22, whose state WebUser
 /// writes as bookmarks/b/title+link): the stored links, and the edit panel posting them back (title/link + index,
 /// nrBookmarks), as LS.Widgets.Bookmarks loads and saves them.
 /// </summary>

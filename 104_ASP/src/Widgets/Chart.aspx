@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_Chart" CodeFile="Chart.aspx.cs" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form
+<%-- The widget, with the controls its code-behind declares; the edit panel's form
      posts the fields LS.Widgets.Chart saves (report, charttype, txtheight, txtshowtop, the two check boxes,
      drplegendposition). The chart is drawn with jqPlot when the page has it. --%>
 <div class="editpanel" style="display: none">

@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/Chart.aspx (lost, written plainly): the chart widget (tsysWebControls ControlID 21, whose state WebUser writes
+/// Widgets/Chart.aspx: the chart widget (tsysWebControls ControlID 21, whose state WebUser writes
 /// as chartreport/charttype/txtheight/txtshowtop/showdata/showlegend/legendposition): a chart report drawn with jqPlot
 /// from the series LS.Widgets.Chart builds, with the report's table below when showdata is set.
 /// </summary>

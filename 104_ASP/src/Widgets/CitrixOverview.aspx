@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_CitrixOverview" CodeFile="CitrixOverview.aspx.cs" %>
 <%@ Import Namespace="System.Collections.Generic" %>
 <%@ Import Namespace="LS.Models.Citrix" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the fields the widget saves (the show*
+<%-- The widget; the edit panel's form posts the fields the widget saves (the show*
      check boxes and defaultexpanded: "on"; citrixheight). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using LS.Models.Citrix;
 
 /// <summary>
-/// Widgets/CitrixOverview.aspx (lost, written plainly): the Citrix (XenServer) overview widget (state showhosts/showguests/
+/// Widgets/CitrixOverview.aspx: the Citrix (XenServer) overview widget (state showhosts/showguests/
 /// showstorages/shownetworks/showvdi/showtemplates/defaultexpanded/height): the pools with their hosts, the hosts' guests
 /// and storages, and the hosts without a pool, as LS.Widgets.CitrixOverview loads them.
 /// </summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_DashBoard" CodeFile="DashBoard.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form
+<%-- The widget, with the controls its code-behind declares; the edit panel's form
      saves the chosen report page (SaveState). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/DashBoard.aspx (lost, written plainly): the dashboard widget (tsysWebControls ControlID 1, whose state WebUser
+/// Widgets/DashBoard.aspx: the dashboard widget (tsysWebControls ControlID 1, whose state WebUser
 /// writes as SelectPage): the report totals of the chosen dashboard report page (tsyspages, configuration/Dashboard),
 /// as LS.Widgets.DashBoard loads them for the widget's TabControlID.
 /// </summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_EventSummary" CodeFile="EventSummary.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form posts
+<%-- The widget, with the controls its code-behind declares; the edit panel's form posts
      the fields LS.Widgets.EventSummary saves (txtdomain, domainrole, days). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

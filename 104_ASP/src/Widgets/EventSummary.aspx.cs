@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/EventSummary.aspx (lost, written plainly): the event summary widget (tsysWebControls ControlID 15, whose state
+/// Widgets/EventSummary.aspx: the event summary widget (tsysWebControls ControlID 15, whose state
 /// WebUser writes as domain/domainrole/days): the event sources with the most events of the last days, for a domain and
 /// servers or workstations, as LS.Widgets.EventSummary counts them.
 /// </summary>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_Eventfilter" CodeFile="Eventfilter.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
 <%@ Import Namespace="System.Xml.Linq" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form posts
+<%-- The widget, with the controls its code-behind declares; the edit panel's form posts
      the fields LS.Widgets.Eventfilter saves (txtdays, txttitle, txttop, txtheight, nrFilters and one filter<i>/oper<i>/selec<i>
      row per filter; a new row's number is nrFilters + 1). --%>
 <div class="editpanel" style="display: none">

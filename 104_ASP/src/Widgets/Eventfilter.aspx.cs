@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Xml.Linq;
 
 /// <summary>
-/// Widgets/Eventfilter.aspx (lost, written plainly): the event filter widget (tsysWebControls ControlID 25, whose state
+/// Widgets/Eventfilter.aspx: the event filter widget (tsysWebControls ControlID 25, whose state
 /// WebUser writes as days/title/top/height/filters): the recent event log entries LS.Widgets.Eventfilter selects with the
 /// stored filter rows, and the edit panel posting those rows back (filter/oper/selec + index, nrFilters).
 /// </summary>
@@ -31,7 +31,7 @@ public partial class Widgets_Eventfilter : LS.BaseControl
     /// <summary>The filter row's operators (LS.Widgets.Eventfilter's oper values 1-4).</summary>
     public static readonly string[] Operators = { "=", "!=", "Like", "Not Like" };
 
-    /// <summary>The filter row's fields (LS.Widgets.Eventfilter's selec values 1-9); their names are lost texts.</summary>
+    /// <summary>The filter row's fields (LS.Widgets.Eventfilter's selec values 1-9); their names are placeholders.</summary>
     public static readonly string[] Selectors = { "[lost: Asset name]", "[lost: Event code]", "[lost: Event type]", "[lost: Log file]",
         "[lost: Source]", "[lost: User]", "[lost: Domain]", "[lost: Message]", "[lost: Domain role]" };
 

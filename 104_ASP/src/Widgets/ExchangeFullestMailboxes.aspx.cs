@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using LS.Models.Exchange;
 
 /// <summary>
-/// Widgets/ExchangeFullestMailboxes.aspx (lost, written plainly): the Exchange widget of the largest mailboxes (state
+/// Widgets/ExchangeFullestMailboxes.aspx: the Exchange widget of the largest mailboxes (state
 /// domainfilter/topmailboxes), as LS.Widgets.ExchangeFullestMailboxes loads them.
 /// </summary>
 public partial class Widgets_ExchangeFullestMailboxes : LS.BaseControl

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_ExchangeOverview" CodeFile="ExchangeOverview.aspx.cs" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the field the widget saves (domainfilter). --%>
+<%-- The widget; the edit panel's form posts the field the widget saves (domainfilter). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">
     <table>

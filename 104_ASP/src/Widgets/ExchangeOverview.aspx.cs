@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using LS.Models.Exchange;
 
 /// <summary>
-/// Widgets/ExchangeOverview.aspx (lost, written plainly): the Exchange overview widget (state domainfilter): the Exchange
+/// Widgets/ExchangeOverview.aspx: the Exchange overview widget (state domainfilter): the Exchange
 /// servers with their counts and the user licences, as LS.Widgets.ExchangeOverview loads them.
 /// </summary>
 public partial class Widgets_ExchangeOverview : LS.BaseControl

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_ExchangeRecentActiveSync" CodeFile="ExchangeRecentActiveSync.aspx.cs" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the fields the widget saves
+<%-- The widget; the edit panel's form posts the fields the widget saves
      (domainfilter, topdevices). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using LS.Models.Exchange;
 
 /// <summary>
-/// Widgets/ExchangeRecentActiveSync.aspx (lost, written plainly): the Exchange widget of the devices that synced last
+/// Widgets/ExchangeRecentActiveSync.aspx: the Exchange widget of the devices that synced last
 /// (state domainfilter/topdevices), as LS.Widgets.ExchangeRecentActiveSync loads them.
 /// </summary>
 public partial class Widgets_ExchangeRecentActiveSync : LS.BaseControl

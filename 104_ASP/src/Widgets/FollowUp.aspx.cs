@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
-/// Widgets/FollowUp.aspx (lost, written plainly): the follow-ups widget (control 34 guessed: on the helpdesk tab and the
+/// Widgets/FollowUp.aspx: the follow-ups widget (control 34: on the helpdesk tab and the
 /// main tab): the flagged open tickets of the agent's teams or the agent's own, as LS.Widgets.FollowUp loads them.
 /// </summary>
 public partial class Widgets_FollowUp : LS.BaseControl

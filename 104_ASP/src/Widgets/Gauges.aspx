@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_Gauges" CodeFile="Gauges.aspx.cs" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the shown gauges (comma-separated) in
+<%-- The widget; the edit panel's form posts the shown gauges (comma-separated) in
      hfShowGauges and this widget's id in widgetId. A gauge's needle turns from 0 to 180 degrees. --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server" onsubmit="var g = []; $(this).find('input.gauge:checked').each(function () { g.push(this.value); }); $(this).find('input[name=hfShowGauges]').val(g.join(','));">

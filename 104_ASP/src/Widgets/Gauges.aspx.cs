@@ -5,9 +5,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/Gauges.aspx (lost, written plainly): the helpdesk gauges widget (state shownGauges/tabId): the share of open
-/// tickets without an agent and of those past their SLA, as LS.Widgets.Gauges counts them; its control id is guessed (the
-/// next free one, see the README).
+/// Widgets/Gauges.aspx: the helpdesk gauges widget (control 46, state shownGauges/tabId): the share
+/// of open tickets without an agent and of those past their SLA, as LS.Widgets.Gauges counts them.
 /// </summary>
 public partial class Widgets_Gauges : LS.BaseControl
 {

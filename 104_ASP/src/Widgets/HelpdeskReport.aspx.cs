@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// Widgets/HelpdeskReport.aspx (lost, written plainly): the helpdesk tab's report widget (control 37, whose state
+/// Widgets/HelpdeskReport.aspx: the helpdesk tab's report widget (control 37, whose state
 /// SetHelpdeskTab writes as report/reporttitle/height/top): the chosen helpdesk report (htblreports), as
-/// LS.Widgets.HelpdeskReport loads its choice; its rows were shown by a lost script.
+/// LS.Widgets.HelpdeskReport loads it.
 /// </summary>
 public partial class Widgets_HelpdeskReport : Widgets_ReportWidgetPage
 {

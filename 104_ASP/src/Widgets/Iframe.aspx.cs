@@ -2,7 +2,7 @@ using System;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
-/// Widgets/Iframe.aspx (lost, written plainly): the web page widget (state url/height/title/daily/urls): a frame showing
+/// Widgets/Iframe.aspx: the web page widget (state url/height/title/daily/urls): a frame showing
 /// the stored address, or with daily set the address of the day of the week, as LS.Widgets.Iframe loads them.
 /// </summary>
 public partial class Widgets_Iframe : LS.BaseControl

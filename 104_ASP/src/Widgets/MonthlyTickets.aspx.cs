@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/MonthlyTickets.aspx (lost, written plainly): the monthly tickets widget (control 60, the next free number):
+/// Widgets/MonthlyTickets.aspx: the monthly tickets widget (control 60):
 /// the tickets of the chosen year counted per month and priority, type or source, as LS.Widgets.MonthlyTickets loads
 /// them (the year defaults to the current one).
 /// </summary>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_OneReport" CodeFile="OneReport.aspx.cs" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form posts
+<%-- The widget, with the controls its code-behind declares; the edit panel's form posts
      the fields LS.Widgets.OneReport saves (report, txtheight, txttop). The report's rows come from Reportjson.aspx. --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

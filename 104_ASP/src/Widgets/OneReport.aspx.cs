@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Widgets/OneReport.aspx (lost, written plainly): the one-report widget (tsysWebControls ControlID 20, whose state WebUser
+/// Widgets/OneReport.aspx: the one-report widget (tsysWebControls ControlID 20, whose state WebUser
 /// writes as report/reporttitle/height): the chosen report's first rows (top), fetched from Reportjson.aspx, in a box of
 /// the stored height, as LS.Widgets.OneReport loads them (the fields of Widgets_ReportWidgetPage).
 /// </summary>

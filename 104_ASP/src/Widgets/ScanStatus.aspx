@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_ScanStatus" CodeFile="ScanStatus.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly with the fields its code-behind declares (no settings of its own). --%>
+<%-- The widget, with the fields its code-behind declares (no settings of its own). --%>
 <% if (serverdown) { %>
 <div class="widgeterror">[lost: Scan server unavailable]</div>
 <% } %>

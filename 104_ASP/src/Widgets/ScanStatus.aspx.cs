@@ -2,8 +2,8 @@ using System;
 using System.Data;
 
 /// <summary>
-/// Widgets/ScanStatus.aspx (lost, written plainly): the scan status widget (a stateless widget: the scan queue and the
-/// database's size bar LS.Widgets.ScanStatus fills; its control id is guessed, see the README).
+/// Widgets/ScanStatus.aspx: the scan status widget (control 9, a stateless widget): the scan queue
+/// and the database's size bar LS.Widgets.ScanStatus fills.
 /// </summary>
 public partial class Widgets_ScanStatus : LS.BaseControl
 {

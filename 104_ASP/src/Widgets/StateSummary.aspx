@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_StateSummary" CodeFile="StateSummary.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form
+<%-- The widget, with the controls its code-behind declares; the edit panel's form
      saves the report and the excluded states (the ids in excludestates, comma separated). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

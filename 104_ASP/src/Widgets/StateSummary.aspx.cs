@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/StateSummary.aspx (lost, written plainly): the helpdesk tab's ticket-states widget (control 39, whose state
+/// Widgets/StateSummary.aspx: the helpdesk tab's ticket-states widget (control 39, whose state
 /// SetHelpdeskTab writes as report/reporttitle/excludestates): the tickets counted per agent, priority, type or source
 /// and state, as LS.Widgets.StateSummary loads them.
 /// </summary>

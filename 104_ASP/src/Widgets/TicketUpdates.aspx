@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_TicketUpdates" CodeFile="TicketUpdates.aspx.cs" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form
-     saves the changes to list and how many; the script listing the changes is lost. --%>
+<%-- The widget, with the controls its code-behind declares; the edit panel's form
+     saves the changes to list and how many. --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">
     <asp:DropDownList ID="ticketschangerep" runat="server">

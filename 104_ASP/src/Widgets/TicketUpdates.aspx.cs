@@ -3,9 +3,9 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// Widgets/TicketUpdates.aspx (lost, written plainly): the ticket changes widget (control 33 guessed: on the helpdesk tab
+/// Widgets/TicketUpdates.aspx: the ticket changes widget (control 33: on the helpdesk tab
 /// and the main tab): the choice of changes (2 my assigned tickets and my tickets, else my teams') and how many to list,
-/// as LS.Widgets.TicketUpdates loads them. The script that listed the changes is lost.
+/// as LS.Widgets.TicketUpdates loads them. The changes show as a placeholder.
 /// </summary>
 public partial class Widgets_TicketUpdates : LS.BaseControl
 {

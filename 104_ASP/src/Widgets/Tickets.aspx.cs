@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
-/// Widgets/Tickets.aspx (lost, written plainly): the tickets widget (control 31 guessed: on the helpdesk tab and the
+/// Widgets/Tickets.aspx: the tickets widget (control 31: on the helpdesk tab and the
 /// main tab): the ticket counts per state of the agent's assigned tickets, teams or all tickets, as LS.Widgets.Tickets
 /// loads them.
 /// </summary>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_TicketsSummary" CodeFile="TicketsSummary.aspx.cs" %>
 <%@ Import Namespace="System.Data" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form
+<%-- The widget, with the controls its code-behind declares; the edit panel's form
      saves the chosen types, teams and agents (check boxes widget<TabControlID>type|team|agent<id>), the range (a
      preset or the dates) and the height. --%>
 <div class="editpanel" style="display: none">

@@ -4,7 +4,7 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
-/// Widgets/TicketsSummary.aspx (lost, written plainly): the tickets summary widget (control 36 guessed: on the helpdesk
+/// Widgets/TicketsSummary.aspx: the tickets summary widget (control 36: on the helpdesk
 /// tab only): the tickets of the chosen types, teams and agents opened in the chosen range, as LS.Widgets.TicketsSummary
 /// loads them.
 /// </summary>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_TimeChart" CodeFile="TimeChart.aspx.cs" %>
 <%@ Import Namespace="System.Linq" %>
 <%@ Import Namespace="System.Web.Script.Serialization" %>
-<%-- The widget's markup is lost: written plainly with the controls its code-behind declares; the edit panel's form posts
+<%-- The widget, with the controls its code-behind declares; the edit panel's form posts
      the fields LS.Widgets.TimeChart saves (report, charttype, txtheight, standardTimeRange with startdate/enddate in the
      user's date format for Custom (0), the three check boxes, drplegendposition). --%>
 <div class="editpanel" style="display: none">

@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using TimeRange = LS.Widgets.TimeChart.TimeRange;
 
 /// <summary>
-/// Widgets/TimeChart.aspx (lost, written plainly): the time chart widget (state chartreport/charttype/txtheight/startdate/
+/// Widgets/TimeChart.aspx: the time chart widget (state chartreport/charttype/txtheight/startdate/
 /// enddate/timerange/showlegend/average/totals/legendposition): a helpdesk time chart report's series over the chosen time
 /// range, as LS.Widgets.TimeChart builds them (one value per label and series), drawn with jqPlot where the page has it.
 /// </summary>

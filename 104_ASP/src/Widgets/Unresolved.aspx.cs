@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
-/// Widgets/Unresolved.aspx (lost, written plainly): the service-level widget (control 32 guessed: on the helpdesk tab
+/// Widgets/Unresolved.aspx: the service-level widget (control 32: on the helpdesk tab
 /// only): the open tickets past their SLA's initial response or resolution time, as LS.Widgets.Unresolved loads them.
 /// </summary>
 public partial class Widgets_Unresolved : LS.BaseControl

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="Widgets_VCenterOverview" CodeFile="VCenterOverview.aspx.cs" %>
 <%@ Import Namespace="LS.Models.vCenter" %>
-<%-- The widget's markup is lost: written plainly; the edit panel's form posts the fields the widget saves (showhosts,
+<%-- The widget; the edit panel's form posts the fields the widget saves (showhosts,
      showguests, showstorages, shownetworks, defaultexpanded: "on"; vcenterheight). --%>
 <div class="editpanel" style="display: none">
 <form id="WidgetForm" runat="server">

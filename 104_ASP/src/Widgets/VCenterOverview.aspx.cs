@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using LS.Models.vCenter;
 
 /// <summary>
-/// Widgets/VCenterOverview.aspx (lost, written plainly): the vCenter overview widget (state showhosts/showguests/
+/// Widgets/VCenterOverview.aspx: the vCenter overview widget (state showhosts/showguests/
 /// showstorages/shownetworks/defaultexpanded/height): each vCenter's datacenters with their hosts (in their clusters),
 /// the hosts' guests, datastores and networks, as LS.Widgets.VCenterOverview loads them.
 /// </summary>

@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/deployment/Deployment.master" AutoEventWireup="true" CodeFile="deploymentSchedules.aspx.cs" Inherits="deployment_deploymentSchedules" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly from the fields LS.CF.DeploymentSchedules.Load fills: the deployment schedules, each
+<%-- From the fields LS.CF.DeploymentSchedules.Load fills: the deployment schedules, each
      opening its edit form (ScheduleActions.aspx?id=...) in a dialog. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Scheduled deployments | Deployment</title>

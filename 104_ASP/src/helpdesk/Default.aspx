@@ -1,6 +1,6 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" Inherits="helpdesk_Default" CodeFile="Default.aspx.cs" %>
 <%@ Import Namespace="System.Linq" %>
-<%-- The helpdesk start page's markup is lost: written plainly with what LS.CF.HelpdeskDefault.Load fills. Agents: the
+<%-- The helpdesk start page, with what LS.CF.HelpdeskDefault.Load fills. Agents: the
      user's helpdesk tabs, the tab's template choice (the eight templates of BuildTemplate), the widgets they may add and
      the tab's widgets (mainWidgets, lazily loaded by Loadertext). End users: their tickets (open, closed), the recent
      changes of their tickets, the ticket types to open a ticket of (with their counts) and the latest knowledge base

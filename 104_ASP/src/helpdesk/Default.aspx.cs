@@ -5,7 +5,7 @@ using LS.Models;
 using LS.WS.Exclude;
 
 /// <summary>
-/// The helpdesk's start page (helpdesk/Default.aspx, lost with its markup and written in its plainest form), as
+/// The helpdesk's start page (helpdesk/Default.aspx), as
 /// LS.CF.HelpdeskDefault builds it: agents get the helpdesk tab's widget dashboard (the tab from the query string's
 /// tabID, else the first of the user's helpdesk tabs), end users their tickets, recent changes, ticket types and the
 /// latest knowledge base articles.

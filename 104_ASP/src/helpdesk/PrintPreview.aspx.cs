@@ -4,7 +4,7 @@ using System.Web.SessionState;
 using LS;
 
 /// <summary>
-/// The helpdesk's ticket print page (helpdesk/PrintPreview.aspx?tid=, lost with its markup): the fields
+/// The helpdesk's ticket print page (helpdesk/PrintPreview.aspx?tid=): the fields
 /// LS.WS.PrintPreview.Load fills for the ticket, which ASP.helpdesk_printpreview_aspx prints.
 /// </summary>
 public class helpdesk_PrintPreview : NoViewStatePage, IRequiresSessionState

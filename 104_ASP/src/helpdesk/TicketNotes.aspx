@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" Inherits="helpdesk_TicketNotes" CodeFile="TicketNotes.aspx.cs" %>
-<%-- Lost markup, written plainly: one page (?p=, maxnotesperpage a page) of the ticket's notes (?tid=) as
+<%-- One page (?p=, maxnotesperpage a page) of the ticket's notes (?tid=) as
      LS.WS.TicketNotes.Load leaves them: the writer, the date, the note (already filtered), its calendar invites,
      its attachments (through HelpdeskActions.aspx's getattachement, as the note's inline images are) and the
      last edit line. --%>

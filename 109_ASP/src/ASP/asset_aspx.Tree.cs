@@ -5,10 +5,10 @@ namespace ASP {
     using System.Web;
 
     /// <summary>
-    /// The control tree of asset.aspx, which the precompiled piece (asset_aspx.cs) lacks: the page sits in asset.master and
-    /// fills its two placeholders. The render method of the detail content (the asset summary) is lost and is written in
-    /// its plainest form: the asset's own data beside the header's, then each table the code-behind loaded
-    /// (LS.WS.AssetPageActions.Load) that holds rows, with its columns as the query names them.
+    /// The control tree of asset.aspx (beside the precompiled piece, asset_aspx.cs): the page sits in asset.master and
+    /// fills its two placeholders. The detail content (the asset summary) renders the asset's own data beside the
+    /// header's, then each table the code-behind loaded (LS.WS.AssetPageActions.Load) that holds rows, with its
+    /// columns as the query names them.
     /// </summary>
     public partial class asset_aspx {
 

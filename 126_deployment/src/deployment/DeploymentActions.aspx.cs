@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 
 /// <summary>
-/// The package editor's code-behind (deployment/DeploymentActions.aspx), which is lost: written plainly, the fields its
+/// The package editor's code-behind (deployment/DeploymentActions.aspx): the fields its
 /// markup reads, filled as the deployment master's are (LS.CF.DeploymentActions.Load), after the same permission check,
 /// and the packages list's count and page size, as the current packages list (CurrentPackages.aspx) has them.
 /// </summary>

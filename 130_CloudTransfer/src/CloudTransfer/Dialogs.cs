@@ -1,5 +1,5 @@
-// The application's dialogs, whose markup and code the first commit lacks: written plainly in
-// code, with the controls and results their callers use. Their texts are lost: placeholders.
+// The application's dialogs, built in code with the controls and results their callers use.
+// Their texts are placeholders.
 using System;
 using System.IO;
 using System.Windows;
@@ -53,7 +53,7 @@ namespace CloudTransfer
             return box;
         }
 
-        // The dialogs' texts are lost: each is a placeholder key, translated when a language file has it.
+        // Each of the dialogs' texts is a placeholder key, translated when a language file has it.
         protected static string Text(string key)
         {
             return Translator.GetTrad(key);

@@ -1,4 +1,4 @@
-// Helpers of the application that the first commit lacks, written from their callers.
+// Helpers of the application.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // The parts of the obfuscator's runtime the application calls: its hidden strings and its
-// virtual machine, which runs methods stored encrypted in a resource that the first commit lacks.
+// virtual machine, which runs methods stored encrypted in a resource that the project lacks.
 using System;
 using System.IO;
 
@@ -22,7 +22,7 @@ internal static class StringLookup
 /// </summary>
 internal sealed class ObjectInvoker
 {
-    // The manifest resource the methods are stored in (its name is lost with it).
+    // The manifest resource the methods are stored in.
     private const string ResourceName = "CloudTransfer.VirtualizedMethods";
     private static ObjectInvoker _instance;
 

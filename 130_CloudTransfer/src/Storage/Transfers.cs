@@ -1,5 +1,5 @@
-// Upload helpers of the Azure provider: a stream that reports progress and a block uploader that
-// signs its own requests (Shared Key), as the provider uses them.
+// Transfer helpers of the Azure provider: a stream that reports progress, a block uploader that
+// signs its own requests (Shared Key) and the state an asynchronous download carries, as the provider uses them.
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -220,4 +220,16 @@ public sealed class BlockUploader
         int slash = remotePath.IndexOf('/');
         return _client.GetContainerReference(remotePath.Substring(0, slash)).GetBlockBlobReference(remotePath.Substring(slash + 1));
     }
+}
+
+/// <summary>
+/// What an asynchronous download carries to its completion: the blob, the target stream and the transfer.
+/// </summary>
+public sealed class TransferState
+{
+    public BlobDownloader Blob { get; set; }
+    public Stream Stream { get; set; }
+    public transferDetails Transfer { get; set; }
+
+    public bool IsAborted => Transfer?.aborted == true;
 }

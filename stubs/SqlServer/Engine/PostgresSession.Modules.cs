@@ -152,20 +152,10 @@ namespace SqlServerStandIn.Engine
                     return 0;
                 case "sp_reset_connection": Reset(); return null;
                 case "sp_getapplock": case "sp_releaseapplock": return AppLock(lname == "sp_getapplock", args);
-                case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_addrolemember": return 0;
                 case "sp_addsrvrolemember":
                     // sysadmin is PostgreSQL's superuser; the other server roles have no counterpart here.
                     if (string.Equals(Str(args.FirstOrDefault(a => string.Equals(a.Name, "@rolename", StringComparison.OrdinalIgnoreCase))?.Value ?? (args.Count > 1 ? args[1].Value : null)), "sysadmin", StringComparison.OrdinalIgnoreCase))
                         Sql($"ALTER ROLE {Translator.Q(Str(args.FirstOrDefault(a => string.Equals(a.Name, "@loginame", StringComparison.OrdinalIgnoreCase))?.Value ?? args[0].Value))} SUPERUSER");
-                    return 0;
-                case "sp_rename":
-                    var from = Str(args[0].Value).Replace("[", "").Replace("]", "").Split('.');
-                    var to = Str(args[1].Value);
-                    var q = from.Length > 1 ? $"ALTER TABLE {Translator.Q(from[from.Length - 2])} RENAME COLUMN {Translator.Q(from[from.Length - 1])} TO {Translator.Q(to)}"
-                        : $"ALTER TABLE {Translator.Q(from[0])} RENAME TO {Translator.Q(to)}";
-                    Sql(q);
-                    if (from.Length > 1) Sql($"UPDATE tsql_cat.columns SET attname = lower({Translator.Lit(to)}), origname = {Translator.Lit(to)} WHERE relid = to_regclass({Translator.Lit(Translator.Q(from[from.Length - 2]))}) AND attname = lower({Translator.Lit(from[from.Length - 1])})");
-                    _engine.Invalidate(Db);
                     return 0;
             }
             var proc = Module(name, "P") as ProcedureStatementBodyBase

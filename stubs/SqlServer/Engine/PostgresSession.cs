@@ -740,6 +740,12 @@ namespace SqlServerStandIn.Engine
                     Recover(e);
                     sql = converted;
                 }
+                catch (PostgresException e) when (TimeOnly(e) is string time && ps.Any(p => p.Value as string == time))
+                {
+                    // A string of a time alone read as a datetime is that time on 1900-01-01, as SQL Server reads it.
+                    Recover(e);
+                    foreach (var p in ps.Where(p => p.Value as string == time)) p.Value = "1900-01-01 " + time;
+                }
                 catch (PostgresException e)
                 {
                     Recover(e);
@@ -758,6 +764,13 @@ namespace SqlServerStandIn.Engine
             var value = Regex.IsMatch(e.MessageText, "type (timestamp|date)") ? "'1900-01-01'"
                 : Regex.IsMatch(e.MessageText, "type (integer|bigint|smallint|real|double precision)") ? "'0'" : null;
             return value == null ? null : sql.Substring(0, at) + value + sql.Substring(at + 2);
+        }
+
+        /// <summary>The value of a time alone (e.g. 12:00) that PostgreSQL failed to read as a datetime; null when the error is another one.</summary>
+        private static string TimeOnly(PostgresException e)
+        {
+            var m = Regex.Match(e.MessageText, "^invalid input syntax for type timestamp: \"(\\s*\\d{1,2}:\\d{2}(:\\d{2}(\\.\\d+)?)?\\s*([AaPp][Mm])?\\s*)\"$");
+            return e.SqlState == "22007" && m.Success ? m.Groups[1].Value : null;
         }
 
         /// <summary>In a transaction every query runs after a savepoint, so that a failed one leaves the transaction usable.</summary>

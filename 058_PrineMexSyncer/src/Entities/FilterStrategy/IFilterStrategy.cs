@@ -1,4 +1,4 @@
-// Lost from the first commit: the interface its strategies implement.
+// The interface the filter strategies implement.
 using SqlKata;
 
 namespace PrineMex.Syncer.Entities.FilterStrategy;

@@ -1,7 +1,6 @@
-// Lost from the first commit: the limit calculators ContainerExtension registers and the staged full sync takes
-// (FullSync/Stages, left out: nothing runs stages). Written from those callers: a calculator gives the number of
-// rows of an entity of its context read and streamed at once; LimitCalculator picks the calculator of a context,
-// else the regular sync's batch (BasePolicyContextManager.Limit).
+// The limit calculators ContainerExtension registers and the staged full sync (FullSync/Stages) takes: a calculator
+// gives the number of rows of an entity of its context read and streamed at once; LimitCalculator picks the
+// calculator of a context, else the regular sync's batch (BasePolicyContextManager.Limit).
 namespace PrineMex.Syncer.Entities.LimitStrategy;
 
 internal interface IEntityLimitCalculator

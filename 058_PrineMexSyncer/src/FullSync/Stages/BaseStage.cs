@@ -1,8 +1,8 @@
-// Lost from the first commit: the stage interface and base class of the staged full sync, which the stages
-// (AssetStage, AsServerStage, AssetCommonStage, UserStage) derive from and src/ContainerExtension.cs registers as a
-// collection. Written from those callers: a stage reads every row of each root entity of its schema, in the order the
-// stage gives, and streams them in batches of its LimitCalculator limit, counting them in the push's FullSyncStatus
-// (an entity already completed is skipped; a resumed one continues after the rows it had counted).
+// The stage interface and base class of the staged full sync, which the stages (AssetStage, AsServerStage,
+// AssetCommonStage, UserStage) derive from and src/ContainerExtension.cs registers as a collection. A stage reads
+// every row of each root entity of its schema, in the order the stage gives, and streams them in batches of its
+// LimitCalculator limit, counting them in the push's FullSyncStatus (an entity already completed is skipped; a
+// resumed one continues after the rows it had counted).
 using Grpc.Core;
 using Grpc.Net.Client;
 using PrineMex.Syncer.Configuration;

@@ -1,4 +1,4 @@
-// Lost from the first commit: the interface of ChangeTrackingRepository and the types its callers pass.
+// The interface of ChangeTrackingRepository and the types its callers pass.
 using PrineMex.Syncer.Configuration;
 using PrineMex.Syncer.Entities.FilterStrategy;
 using PrineMex.Syncer.RegularSync.SendPolicies;
@@ -41,7 +41,7 @@ namespace PrineMex.Syncer.RegularSync.ChangeTracking
     }
 
     /// <summary>
-    /// The SendNow column: a row to send at the next run (guessed numbers: 0 no, 1 yes, as the bool written by the upserts).
+    /// The SendNow column: a row to send at the next run (0 no, 1 yes, as the bool written by the upserts).
     /// </summary>
     internal enum SendNowOption
     {

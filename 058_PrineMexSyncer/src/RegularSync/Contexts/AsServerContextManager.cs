@@ -1,5 +1,5 @@
-// Lost from the first commit: the context manager of the AsServer context (TriggerInfo's "Asserver" roots), written
-// like its neighbours from what it hands on: the AsServer schema, AsServerGrpcSender and AsServerSyncMapper.
+// The context manager of the AsServer context (TriggerInfo's "Asserver" roots), as its neighbours are: it hands on
+// the AsServer schema, AsServerGrpcSender and AsServerSyncMapper.
 using Ralvorix.AsServer.GRPC;
 using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.EntityMappers;

@@ -1,5 +1,5 @@
-// Lost from the first commit: the context manager of the AssetCommon context (TriggerInfo's "AssetCommon" roots), written
-// like its neighbours from what it hands on: the AssetCommon schema, AssetCommonGrpcSender and AssetCommonMapper.
+// The context manager of the AssetCommon context (TriggerInfo's "AssetCommon" roots), as its neighbours are: it hands
+// on the AssetCommon schema, AssetCommonGrpcSender and AssetCommonMapper.
 using Ralvorix.AssetCommon.GRPC;
 using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.EntityMappers;

@@ -1,5 +1,4 @@
-// Lost from the first commit (ContainerExtension registers it): the context manager of the "Asset" context, written
-// as UserContextManager is.
+// The context manager of the "Asset" context, as UserContextManager is; ContainerExtension registers it.
 using static Ralvorix.Asset.GRPC.SyncAsset;
 using Ralvorix.Model.Asset;
 using PrineMex.Syncer.Entities;

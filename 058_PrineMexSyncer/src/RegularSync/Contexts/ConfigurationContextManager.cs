@@ -1,5 +1,5 @@
-// Lost from the first commit: the context manager of the Configuration context (TriggerInfo's "Configuration" root, tsysConfig), written
-// like its neighbours from what it hands on: the Configuration schema, ConfigurationGrpcSender and ConfigurationMapper.
+// The context manager of the Configuration context (TriggerInfo's "Configuration" root, tsysConfig), as its
+// neighbours are: it hands on the Configuration schema, ConfigurationGrpcSender and ConfigurationMapper.
 using Ralvorix.Configuration.GRPC;
 using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.EntityMappers;

@@ -1,5 +1,5 @@
-// Lost from the first commit: the context manager of the Scanning context (TriggerInfo's "Scanning" roots), written
-// like its neighbours from what it hands on: the Scanning schema, ScanningGrpcSender and ScanningMapper.
+// The context manager of the Scanning context (TriggerInfo's "Scanning" roots), as its neighbours are: it hands on
+// the Scanning schema, ScanningGrpcSender and ScanningMapper.
 using Ralvorix.ScanningAPI.GRPC;
 using PrineMex.Syncer.Entities;
 using PrineMex.Syncer.EntityMappers;

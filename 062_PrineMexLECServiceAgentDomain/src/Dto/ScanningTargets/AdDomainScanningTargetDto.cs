@@ -4,9 +4,9 @@ using PrineMex.Domain.ActiveDirectory;
 namespace PrineMex.LECServiceAgent.Domain.Dto.ScanningTargets
 {
     /// <summary>
-    /// An Active Directory domain target as the cloud sends it, with its OUs and sites (lost: written from
-    /// AdDomainScanningTargetMessageHandler, which copies these fields onto AdDomainScanningTarget and stores the OUs
-    /// and sites under the domain's id).
+    /// An Active Directory domain target as the cloud sends it, with its OUs and sites.
+    /// AdDomainScanningTargetMessageHandler copies these fields onto AdDomainScanningTarget and stores the OUs and
+    /// sites under the domain's id.
     /// </summary>
     public class AdDomainScanningTargetDto : ScanningTargetDto
     {

@@ -4,9 +4,9 @@ using PrineMex.Domain.AirWatch;
 
 namespace PrineMex.DL.Mappings.AirWatch
 {
-    // The AirWatch scan's entities on the tblAirWatch* tables of Ralvorix.sql (070 had no AirWatch mapping; written from
-    // the AirWatch save, which stores organization groups with their devices (each with its applications and asset) and
-    // users). The tables' existing text columns keep their type: a date, flag or size is stored as its text.
+    // The AirWatch scan's entities on the tblAirWatch* tables of Ralvorix.sql: the AirWatch save stores organization
+    // groups with their devices (each with its applications and asset) and users. The tables' existing text columns
+    // keep their type: a date, flag or size is stored as its text.
 
     public class AirWatchOrganizationGroupMap : IEntityTypeConfiguration<AirWatchOrganizationGroup>
     {

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 namespace PrineMex.DL.Mappings.AssetChangeLog
 {
     /// <summary>
-    /// One change of an asset field. No file names its table: it takes the entity's name in dbo.
+    /// One change of an asset field. Its table takes the entity's name in dbo.
     /// </summary>
     public class AssetChangeLogMap : IEntityTypeConfiguration<Domain.AssetChangeLog.AssetChangeLog>
     {

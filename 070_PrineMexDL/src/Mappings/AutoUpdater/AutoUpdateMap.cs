@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 namespace PrineMex.DL.Mappings.AutoUpdater
 {
     /// <summary>
-    /// The service versions and their packages. No file names the table: it stands beside the other
+    /// The service versions and their packages. The table stands beside the other
     /// auto-updater tables (glidr.ls_as_autoupdater*), its columns named as theirs are.
     /// </summary>
     public class AutoUpdateMap : IEntityTypeConfiguration<Domain.AutoUpdater.AutoUpdate>

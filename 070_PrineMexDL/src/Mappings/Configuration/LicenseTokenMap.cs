@@ -24,7 +24,7 @@ namespace PrineMex.DL.Mappings.Configuration
             builder.HasKey(x => x.Id);
             // Ids come from the database on insert, so new tokens should leave Id unset.
             builder.Property(x => x.Id).HasColumnName("Id").IsRequired().ValueGeneratedOnAdd();
-            // Stored by name: the numbers of these enums are told nowhere.
+            // Stored by name.
             builder.Property(x => x.Environment).HasConversion<string>().IsRequired();
             builder.Property(x => x.TokenType).HasConversion<string>().IsRequired();
             // The explicit column type sets the database column, while the 4000 limit stays in the

@@ -5,8 +5,8 @@ using PrineMex.Domain.Notifications;
 namespace PrineMex.DL.Mappings.Notifications
 {
     /// <summary>
-    /// The cloud notifications, their categories and the users each is shown to. No file names their tables:
-    /// they take the entities' names in dbo, as LocalInstallationNotification does.
+    /// The cloud notifications, their categories and the users each is shown to. Their tables take the entities' names
+    /// in dbo, as LocalInstallationNotification does.
     /// </summary>
     public class NotificationMap : IEntityTypeConfiguration<Notification>
     {

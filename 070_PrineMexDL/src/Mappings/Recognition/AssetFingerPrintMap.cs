@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 namespace PrineMex.DL.Mappings.Recognition
 {
     /// <summary>
-    /// The passive fingerprints linked to an asset (written for SystemRecognitionQueueRepository, which queries them):
+    /// The passive fingerprints linked to an asset, which SystemRecognitionQueueRepository queries:
     /// the table the compiled model names (dbo.AssetFingerPrint), its columns in the form of the devices' DeviceFingerPrint.
     /// </summary>
     public class AssetFingerPrintMap : IEntityTypeConfiguration<AssetFingerPrint>

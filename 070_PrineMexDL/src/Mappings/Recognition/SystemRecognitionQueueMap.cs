@@ -5,8 +5,8 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 namespace PrineMex.DL.Mappings.Recognition
 {
     /// <summary>
-    /// The recognition queue (written for SystemRecognitionQueueRepository, which queries it): no mapping of the first
-    /// commit names its table, so it stands under EF's convention name, as the database script and its procedures
+    /// The recognition queue, which SystemRecognitionQueueRepository queries. Its table stands under EF's convention
+    /// name, as the database script and its procedures
     /// InsertIntoAssetRecognitionQueue/InsertIntoAssetRecognitionMacQueue have it.
     /// </summary>
     public class SystemRecognitionQueueMap : IEntityTypeConfiguration<SystemRecognitionQueue>

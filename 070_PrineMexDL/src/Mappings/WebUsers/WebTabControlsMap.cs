@@ -31,6 +31,8 @@ namespace PrineMex.DL.Mappings.WebUsers
 			builder.Property(x => x.RowId).IsRequired();
 			builder.Property(x => x.ColumnId).IsRequired();
 			builder.Property(x => x.State).HasColumnType("xml").IsRequired(false);
+			// Marks the controls that show an iframe (GetIFrameControls).
+			builder.Property(x => x.isIframeReach).IsRequired(false);
 			// StateAsXElement is not mapped to any column; only the State string is stored, in an
 			// xml column.
 			builder.Ignore(x => x.StateAsXElement);

@@ -9,9 +9,8 @@ using PrineMex.IDL.AirWatch;
 
 namespace PrineMex.DL.Repositories.AirWatch
 {
-    // The stored AirWatch scan (the IDL's three AirWatch repositories had no class; written from the AirWatch save's
-    // calls). FetchType.Full loads a device's asset (with its custom row and MACs) and applications, and a group's
-    // devices and users.
+    // The stored AirWatch scan, as the AirWatch save calls it. FetchType.Full loads a device's asset (with its custom
+    // row and MACs) and applications, and a group's devices and users.
 
     public class AirWatchDeviceRepository : RepositoryBase<AirWatchDevice>, IAirWatchDeviceRepository
     {

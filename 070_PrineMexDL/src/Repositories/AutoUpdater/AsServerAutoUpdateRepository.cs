@@ -7,7 +7,7 @@ namespace PrineMex.DL.Repositories.AutoUpdater
 {
     /// <summary>
     /// Each scanning server's state of an update (glidr.ls_as_autoupdater), which the auto-update managers read and
-    /// set through the base repository's calls; written from IAsServerAutoUpdateRepository, which nothing implemented.
+    /// set through the base repository's calls.
     /// </summary>
     public class AsServerAutoUpdateRepository : RepositoryBase<AsServerAutoUpdate>, IAsServerAutoUpdateRepository
     {

@@ -10,8 +10,8 @@ using PrineMex.IDL.Configuration;
 namespace PrineMex.DL.Repositories.Configuration
 {
     /// <summary>
-    /// Written from IRemoteConfigurationRepository and RemoteConfigurationMap (no file held the class): the settings the
-    /// cloud hands out, one row a key per category and environment (the environment stored by its name).
+    /// The settings the cloud hands out (RemoteConfigurationMap), one row a key per category and environment (the
+    /// environment stored by its name).
     /// </summary>
     public class RemoteConfigurationRepository : RepositoryBase<RemoteConfiguration>, IRemoteConfigurationRepository
     {

@@ -7,8 +7,8 @@ using PrineMex.IDL.Lec;
 namespace PrineMex.DL.Repositories.Lec
 {
     /// <summary>
-    /// Written from ICloudSiteInstallationRepository and CloudSiteInstallationMap (no file held the class): the site's
-    /// other installations as the cloud lists them. An OT installation is one whose Type is "OT".
+    /// The site's other installations as the cloud lists them (CloudSiteInstallationMap). An OT installation is one
+    /// whose Type is "OT".
     /// </summary>
     public class CloudSiteInstallationRepository : RepositoryBase<CloudSiteInstallation>, ICloudSiteInstallationRepository
     {

@@ -10,7 +10,7 @@ using PrineMex.Domain.Recognition;
 namespace PrineMex.DL.Repositories.Recognition
 {
     /// <summary>
-    /// The queue's selections that RecognitionQueueManager calls and the first commit lacks (written from its calls):
+    /// The queue's selections that RecognitionQueueManager calls:
     /// devices are the MAC addresses of the passive fingerprints (DeviceFingerPrint), recognized in DeviceRecognition;
     /// assets those of AssetFingerPrint, recognized in AssetRecognition. Dirty means a fingerprint marked IsDirty since
     /// a recognition older than the cooldown; expired, a recognition older than the reference date. A device

@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace PrineMex.DL.Repositories.ScanningTargets
 {
-    // Written from IAdDomainScanningTargetRepository and AdDomainScanningTargetMap (no file held the class).
+    // The AD domain scanning targets (AdDomainScanningTargetMap).
     public class AdDomainScanningTargetRepository : RepositoryBase<AdDomainScanningTarget>, IAdDomainScanningTargetRepository
     {
         public AdDomainScanningTargetRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)

@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace PrineMex.DL.Repositories.ScanningTargets
 {
-    // Written from IAdUserPathScanningTargetRepository and AdUserPathScanningTargetMap (no file held the class).
+    // The AD user path scanning targets (AdUserPathScanningTargetMap).
     public class AdUserPathScanningTargetRepository : RepositoryBase<AdUserPathScanningTarget>, IAdUserPathScanningTargetRepository
     {
         public AdUserPathScanningTargetRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)

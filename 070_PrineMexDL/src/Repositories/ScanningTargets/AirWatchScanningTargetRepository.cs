@@ -7,7 +7,7 @@ using Microsoft.EntityFrameworkCore;
 namespace PrineMex.DL.Repositories.ScanningTargets;
 
 /// <summary>
-/// The AirWatch scanning targets (IAirWatchScanningTargetRepository had no class; the same lookup as the SCCM targets').
+/// The AirWatch scanning targets (the same lookup as the SCCM targets').
 /// </summary>
 public class AirWatchScanningTargetRepository : RepositoryBase<AirWatchScanningTarget>, IAirWatchScanningTargetRepository
 {

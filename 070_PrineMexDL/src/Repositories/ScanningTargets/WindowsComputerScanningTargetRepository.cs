@@ -8,8 +8,8 @@ using Microsoft.EntityFrameworkCore;
 
 namespace PrineMex.DL.Repositories.ScanningTargets
 {
-    // Written from IWindowsComputerScanningTargetRepository and WindowsComputerBaseScanningTargetMap (no file held the
-    // class). The entity keeps its scan type as text: the number is compared in that form.
+    // The Windows computer scanning targets (WindowsComputerBaseScanningTargetMap). The entity keeps its scan type as
+    // text: the number is compared in that form.
     public class WindowsComputerScanningTargetRepository : RepositoryBase<WindowsComputerBaseScanningTarget>, IWindowsComputerScanningTargetRepository
     {
         public WindowsComputerScanningTargetRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)

@@ -9,8 +9,8 @@ namespace PrineMex.DL.Repositories.Sccm
     using PrineMex.IDL.Sccm;
 
     /// <summary>
-    /// The stored SCCM servers (ISccmServerRepository had no class; written from SccmScanningManager, which finds the
-    /// server a scan came from by its name and domain, and from SccmServerRepositoryExtensions' fetch types).
+    /// The stored SCCM servers: SccmScanningManager finds the server a scan came from by its name and domain;
+    /// SccmServerRepositoryExtensions gives the fetch types.
     /// </summary>
     public class SccmServerRepository : RepositoryBase<SccmServer>, ISccmServerRepository
     {

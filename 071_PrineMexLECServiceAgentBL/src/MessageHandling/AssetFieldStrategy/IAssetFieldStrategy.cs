@@ -3,9 +3,9 @@ using Ralvorix.EF.Toolkit;
 namespace PrineMex.LECServiceAgent.BL.MessageHandling.AssetFieldStrategy
 {
     /// <summary>
-    /// A field of a mass-edited asset that is not copied as it is (lost: written from its implementations, the asset
-    /// type and state strategies, and AssetMassEditMessageHandler): ShouldApply says whether the strategy takes the
-    /// field, GetValue turns the sent value into the value stored.
+    /// A field of a mass-edited asset that is not copied as it is (the asset type and state strategies, which
+    /// AssetMassEditMessageHandler applies): ShouldApply says whether the strategy takes the field, GetValue turns the
+    /// sent value into the value stored.
     /// </summary>
     public interface IAssetFieldStrategy
     {

@@ -1,8 +1,8 @@
 namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargetCredentialMapping
 {
     /// <summary>
-    /// The target names the credential mapping handlers put in their error messages (lost: written from the SCCM and
-    /// Office 365 V2 handlers; the other handlers pass their target's name as a literal).
+    /// The target names the SCCM and Office 365 V2 credential mapping handlers put in their error messages (the other
+    /// handlers pass their target's name as a literal).
     /// </summary>
     public static class ScanConstants
     {

@@ -259,8 +259,7 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
 
     protected override AzureScanningTargetDto ConvertUtcToDatabaseTime(AzureScanningTargetDto target)
     {
-        // The key names the schedule's day times, "ScanSchedule.DayTimes.Time" (the schedule generation whose
-        // DayTimes/DayOfWeekTime it was built from with nameof stands nowhere).
+        // The key names the schedule's day times.
         const string timeZoneKeyName = "ScanSchedule.DayTimes.Time";
         target.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(target.ScanSchedule, timeZoneKeyName);
         return target;

@@ -4,7 +4,7 @@ using PrineMex.Domain.OT;
 namespace PrineMex.BL.NetworkDiscovery.OT;
 
 /// <summary>
-/// What DeduplicationManagerOT orders a module's scanned-by records by (the member stands in no file).
+/// What DeduplicationManagerOT orders a module's scanned-by records by.
 /// </summary>
 public static class OTScannedByExtensions
 {

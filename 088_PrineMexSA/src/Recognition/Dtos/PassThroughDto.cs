@@ -5,8 +5,8 @@ using Newtonsoft.Json.Linq;
 namespace PrineMex.SA.Recognition.Dtos
 {
     /// <summary>
-    /// A part of the recognition request that the communicator reads whole from a fingerprint's JSON: no file
-    /// names its fields, so each one is kept as it was read and sent on unchanged.
+    /// A part of the recognition request that the communicator reads whole from a fingerprint's JSON: each of its
+    /// fields is kept as it was read and sent on unchanged.
     /// </summary>
     public abstract class PassThroughDto
     {

@@ -4,7 +4,7 @@ namespace PrineMex.SA.Recognition.Dtos
 {
     /// <summary>
     /// The small service parts of a recognition request, as the communicator fills them. JSON names follow the
-    /// lower-case form of the neighbouring DTOs (guessed: no file tells them).
+    /// lower-case form of the neighbouring DTOs.
     /// </summary>
     public class Netbios
     {

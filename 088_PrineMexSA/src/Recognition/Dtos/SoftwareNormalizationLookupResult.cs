@@ -5,7 +5,7 @@ namespace PrineMex.SA.Recognition.Dtos;
 
 /// <summary>
 /// Answer of the software normalization service: per inventory sent, the catalog entries found.
-/// The JSON names are the request's ("sw-inventories") and a guess for the entries.
+/// The inventories come under the request's JSON name ("sw-inventories").
 /// </summary>
 public class SoftwareNormalizationLookupResult
 {

@@ -17,7 +17,7 @@ namespace LS.CF
         /// <summary>
         /// One row per account (all for accountId "-1", else that account; only the failing ones when onlyErrors):
         /// name | incoming server (encoded) | outgoing server (encoded) | account id | error count | errors (encoded) |
-        /// "1" when a password was refused. The errors' texts are lost: each shows its number.
+        /// "1" when a password was refused. Each error shows as a placeholder with its number.
         /// </summary>
         public static JsReturnObject TestEmailAccounts(bool onlyErrors, string accountId)
         {

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI;
 
 namespace LS.CF {
-// The form fields of KnowledgebaseActions.aspx (its markup's forms are lost): for the action the page was opened with,
+// The form fields of KnowledgebaseActions.aspx: for the action the page was opened with,
 // the fields its postback handlers in Load read, and the title checksum they check (computed as AddTabs.aspx does).
 public partial class KnowledgebaseActions
 {

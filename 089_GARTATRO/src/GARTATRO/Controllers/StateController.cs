@@ -13,7 +13,7 @@ namespace LS.Controllers
         internal static DataTable LoadAllStates()
         {
             return DB.ExecuteDataset(@"SELECT DISTINCT htblticketstates.ticketstateid, htblticketstates.color, htblticketstates.description, htblticketstates.sortorder, 
-                                                htblticketstates.[default], htblticketstates.trackaswork, htblticketstates.replacementid, htblticketstates.statename, htblticketstates.ispublic
+                                                htblticketstates.[default], htblticketstates.trackaswork, htblticketstates.replacementid, htblticketstates.statename
                                                 FROM htblticketstates 
                                                 ORDER BY htblticketstates.sortorder ASC");
         }
@@ -44,7 +44,7 @@ namespace LS.Controllers
             }
 
             return new State(Utils.FixDbNull<int>(data["ticketstateid"]), Utils.FixDbNull<string>(data["statename"]), Utils.FixDbNull<string>(data["color"]), Utils.FixDbNull<string>(data["description"]),
-                Utils.FixDbNull<int>(data["replacementid"]), Utils.FixDbNull<bool>(data["default"]), nameTranslations) { IsPublic = Utils.FixDbNull<bool>(data["ispublic"]) };
+                Utils.FixDbNull<int>(data["replacementid"]), Utils.FixDbNull<bool>(data["default"]), nameTranslations);
         }
 
         /// <summary>

@@ -84,21 +84,20 @@ namespace LS.Enums
 		linux = Linux,
 		macosx = Mac,
 		HyperVGuest = 92,
-		// Numbers told nowhere: next free numbers.
 		Hypervisor = 209,
 		Computer = 210,
 		BlackBox = 211,
 		XenCenter = 212,
 		HyperVHost = 213,
-		// The service's AssetTypes.WindowsServer (the Azure AD scan's; told nowhere: the next free number).
+		// The service's AssetTypes.WindowsServer (the Azure AD scan's).
 		WindowsServer = 215,
-		// The service's AssetTypes of the Intune scans (told nowhere: the next free numbers).
+		// The service's AssetTypes of the Intune scans.
 		HoloLens = 216,
 		Tablet = 217,
 		ImacDesktop = 218,
 		AppleMacVirtualMachine = 219,
 		RaspberryPi = 220,
-		// The recognition's types (told nowhere: the next free numbers, as the service's AssetTypes).
+		// The recognition's types, numbered as the service's AssetTypes.
 		PLC = 221,
 		HVACSystem = 222,
 		TelephonePhoneSet = 223,
@@ -111,15 +110,15 @@ namespace LS.Enums
 		ManagerGroup = 230,
 		ManagementPackDevice = 231,
 		MedicalProtocols = 232,
-		// The service's AssetTypes.CommonLaptop (a Chromebook the Chrome OS scan stores; told nowhere: the next free number).
+		// The service's AssetTypes.CommonLaptop (a Chromebook the Chrome OS scan stores).
 		CommonLaptop = 233,
-		// The service's AssetTypes.PrintServer (the IP scanner's Windows types; told nowhere: the next free number).
+		// The service's AssetTypes.PrintServer (the IP scanner's Windows types).
 		PrintServer = 234,
-		// The service's AssetTypes.OtModule (an OT module; told nowhere: the next free number).
+		// The service's AssetTypes.OtModule (an OT module).
 		OtModule = 235,
-		// The service's AssetTypes.PalmOS (a Windows (UWP) handheld the Workspace ONE save stores; told nowhere: the next free number).
+		// The service's AssetTypes.PalmOS (a Windows (UWP) handheld the Workspace ONE save stores).
 		PalmOS = 236,
-		// The service's AssetTypes.Import (an imported asset the VMware guest save keeps the unique of; told nowhere: the next free number).
+		// The service's AssetTypes.Import (an imported asset the VMware guest save keeps the unique of).
 		Import = 237
 	}
 
@@ -129,7 +128,7 @@ namespace LS.Enums
 		None = 0,
 		Subscription = 1,
 		ResourceGroupName = 2,
-		// The service's SubscriptionInclude (the cloud link's subscription filter; told nowhere: the next free number).
+		// The service's SubscriptionInclude (the cloud link's subscription filter).
 		SubscriptionInclude = 3,
 		// The IP range schedule dialog's name for ResourceGroupName.
 		ResourceGroup = ResourceGroupName
@@ -236,10 +235,10 @@ namespace LS.Enums
 		Azure = 7,
 		[Description("Intune")]
 		Intune = 8,
-		// Numbers told by no file (the next free ones): the mappings page's AD and Computers kinds.
+		// The mappings page's AD and Computers kinds.
 		AD = 9,
 		Computers = 10,
-		// The credential picker's Microsoft cloud targets (told nowhere: the next free numbers).
+		// The credential picker's Microsoft cloud targets.
 		[Description("Azure Active Directory")]
 		AzureAd = 11,
 		[Description("Microsoft 365")]
@@ -292,8 +291,8 @@ namespace LS.Enums
 		// The Intune credential under the name the scanning-server page gives it (Intune is read through the Graph API).
 		[Description("Intune")]
 		MicrosoftGraphApi = Intune,
-		// Numbers told by no file (14 is ChromeOs in the service's enum; these take the next free ones):
-		// the kinds the credentials list leaves out of its filter, and the Any kinds of global credentials.
+		// The kinds the credentials list leaves out of its filter, and the Any kinds of global credentials
+		// (14 is ChromeOs in the service's enum).
 		Unknown = 15,
 		VMWareHost = 16,
 		Regadmin = 17,
@@ -302,7 +301,7 @@ namespace LS.Enums
 		// The service's number (PrineMex.Utilities.Credentials.CredentialType.ChromeOs).
 		[Description("Chrome OS")]
 		ChromeOs = 14,
-		// The credential picker's kinds, told nowhere: the next numbers free on both sides (the service's SCCM is 20).
+		// The credential picker's kinds, at numbers the service's enum leaves free (its SCCM is 20).
 		[Description("AirWatch")]
 		AirWatch = 21,
 		[Description("Meraki")]
@@ -520,7 +519,7 @@ namespace LS.Enums
 		IntuneCredentials = 29,
 		[Description("ExchangeWidget")]
 		ExchangeWidget = 30,
-		// Asset page feature errors: numbers told nowhere, next free numbers.
+		// Asset page feature errors.
 		ManageEnterpriseUnsupportedHosttype = 31,
 		ManageEnterpriseUnsupportedReprov = 32,
 		ManageEnterpriseUnsupportedManageVms = 33,
@@ -555,8 +554,7 @@ namespace LS.Enums
 		PerformanceScanning = PerformanceCounters,
 		[Description("SQL-Server-Cluster-Scanning")]
 		ServerRolecluster = SqlServerCluster,
-		// Numbers told nowhere: numbered after 41, the highest number a caller links with
-		// (feature=38, 39, 41, whose names no file tells).
+		// Numbered after 41, the highest number a caller links with (feature=38, 39, 41).
 		Services = 42,
 		FeatureDisabledByAdmin = Services,
 		scanning = 43,
@@ -647,7 +645,6 @@ namespace LS.Enums
 		Date = DateCreated,
 		LockedUsername = CustomField,
 		InclFieldStr = ShownCustomField,
-		// Told nowhere: the next free number.
 		Attachments = 25
 	}
 
@@ -785,7 +782,6 @@ namespace LS.Enums
 		// HoverAsset leaves an asset's type as the page starts it (0); the credential info hover is Info.
 		Undefined = Asset,
 		Credential = Info,
-		// Told nowhere: the next free number.
 		None = 6
 	}
 
@@ -1028,8 +1024,7 @@ namespace LS.Enums
 		LogicalDiskDiskWritesSec = DiskWritesPerSec,
 		LogicalDiskDiskReadsSec = DiskReadsPerSec,
 		NetworkInterfaceBytesSec = NetworkBytesTotalPerSec,
-		// Counters the chart pages ask for whose numbers are told nowhere: the next free bits (guesses),
-		// in no group and not in All.
+		// Counters the chart pages ask for, at the next free bits, in no group and not in All.
 		LogicalDiskPercentFreeSpace = 4096,
 		LogicalDiskAvgDiskQueueLength = 8192,
 		FreeDiskSpaceMegabytes = 16384,

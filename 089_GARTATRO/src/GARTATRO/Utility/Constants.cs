@@ -7,9 +7,9 @@ namespace LS.Utility
         /// <summary>The cloud link's page under Configuration/ and its menu text.</summary>
         public const string CloudPlatformPage = "LinkWithCloudSite";
         public const string CloudPlatformMenuItem = "Link With Cloud Site";
-        /// <summary>The top bar's menu text once the installation is linked (a lost text).</summary>
-        /// <summary>The name of the credential-free asset recognition the server options show (a lost text).</summary>
+        /// <summary>The name of the credential-free asset recognition the server options show (a placeholder).</summary>
         public const string AssetRecognition = "[lost: asset recognition]";
+        /// <summary>The top bar's menu text once the installation is linked (a placeholder).</summary>
         public const string CloudPlatformMenuOverviewItem = "[lost: cloud platform overview menu item]";
 
         /// <summary>

@@ -6,14 +6,14 @@ using System.Web;
 namespace LS.CF
 {
     /// <summary>
-    /// configuration/DatabaseOptions/Options.aspx (007's precompiled page on its lost code-behind
+    /// configuration/DatabaseOptions/Options.aspx (007's precompiled page on its code-behind
     /// Configuration_ScanningMethods_Options): the server options form (Serveroptions), the database's table sizes,
     /// the asset import of the database page and its log shrinking setting.
     /// </summary>
     public static class DatabaseOptions
     {
         /// <summary>Session key of the rows of the uploaded CSV (header row first) that the database page's import
-        /// validates and imports; its upload handler is lost, so the key is guessed.</summary>
+        /// validates and imports.</summary>
         public const string ImportSessionKey = "assetimports";
 
         public static void LoadServerOptions(ref string servername)

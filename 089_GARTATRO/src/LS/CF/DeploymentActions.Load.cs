@@ -23,7 +23,7 @@ namespace LS.CF
         /// What the deployment master and the package editor (deployment/DeploymentActions.aspx) read: the step types, the
         /// package of the request (id or packageID: tsysPackages) with its steps (tsysPackageSteps, their type by name, keyed
         /// by PackageStepID), the requested step (stepId) with its conditions (tsysPackageStepConditions), the condition types
-        /// (DeploymentConditionType) and the names of each (told nowhere: none), the operating systems an OS condition
+        /// (DeploymentConditionType) with an empty name list for each, the operating systems an OS condition
         /// takes (tsysOS, as the service's deployers read the value), the scan servers and the licensed assets. The MSI
         /// uninstaller's software list (action getsoftwarelist) is answered here as its server-side table asks, and so are
         /// the posts of the add-package dialog and of the package's settings.

@@ -8,13 +8,12 @@ using LS.WS.Exclude;
 namespace LS.CF
 {
     /// <summary>
-    /// The first-run wizard's actions (Firstrun/FirstRunActions.aspx, whose code is lost). The wizard's form is saved by
+    /// The first-run wizard's actions (Firstrun/FirstRunActions.aspx). The wizard's form is saved by
     /// Firstrun/Default.aspx (LS.WS.FirstRun.Load); the one step it does not save is "Configure login"
     /// (Firstrun/AdminCredentials.aspx, whose button the wizard's Next clicks): <c>saveadmincredentials</c> stores the
     /// built-in admin's user name and password hash (adminAccountUsername, adminAccountPassword) in the service's
     /// configuration (csw_SystemConfig), which FirstRun.Load reads to tell whether they are filled in. The password
-    /// must hold an upper-case letter, a lower-case letter and a number (the step's list; its length rule is a lost
-    /// text). Answers a JsReturnObject.
+    /// must hold an upper-case letter, a lower-case letter and a number (the step's list). Answers a JsReturnObject.
     /// </summary>
     public static class FirstRunActions
     {

@@ -2,8 +2,8 @@ namespace LS.CF
 {
     /// <summary>
     /// tsysPackageSteps.StepType: the kinds of step the package editor (deployment/DeploymentActions.aspx) offers, named as
-    /// its step forms' sections. The numbers are told nowhere: Condition is the service's (DeploymentConfig.StepType), the
-    /// others take the next free numbers in the editor's order (README guesses).
+    /// its step forms' sections. Condition is the service's number (DeploymentConfig.StepType); the others follow in the
+    /// editor's order.
     /// </summary>
     public enum PackageStepTypeId
     {

@@ -1,7 +1,7 @@
 namespace LS.CF
 {
-    /// <summary>The SQL Server licence dialog (its markup is lost): the licence types its LicenseTypeSQL field posts and
-    /// tblSqlLicenses.LicenseType stores. Their numbers are told nowhere: the first free ones.</summary>
+    /// <summary>The SQL Server licence dialog: the licence types its LicenseTypeSQL field posts and
+    /// tblSqlLicenses.LicenseType stores.</summary>
     public static class PopupSQL
     {
         public enum LicenseTypes

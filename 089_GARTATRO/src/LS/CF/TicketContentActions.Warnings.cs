@@ -6,8 +6,8 @@ namespace LS.CF
     /// <summary>
     /// The removal prechecks' warnings (TicketContentActions.cs/.2.cs): one per kind of object that still uses the item,
     /// shaped as TeamRemovalPrecheck builds its ticket types warning (Image, Title, Data: id → name, Link to the page
-    /// that lists them). The icons, titles and anchors are told nowhere: the team check's icon and the helpdesk
-    /// configuration pages' names, guessed.
+    /// that lists them). Each has the team check's icon, the helpdesk configuration page's name as its title, and a
+    /// link to that page's table.
     /// </summary>
     public static partial class TicketContentActions
     {

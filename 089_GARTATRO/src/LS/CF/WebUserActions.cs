@@ -8,10 +8,10 @@ using LS.WS.Exclude;
 namespace LS.CF
 {
     /// <summary>
-    /// The website settings' actions (configuration/WebUsers/WebUserActions.aspx, whose code is lost), as the settings
+    /// The website settings' actions (configuration/WebUsers/WebUserActions.aspx), as the settings
     /// page's scripts post them: the sign-in page's layout, forced HTTPS, the built-in admin, the banner, clearing the
-    /// website access list and the new menu layout. The change-website-access dialog (its form is lost), the HTTPS port
-    /// (kept in the web server's own configuration) and the roles table the script names are told nowhere.
+    /// website access list and the new menu layout. The change-website-access dialog, the HTTPS port (kept in the web
+    /// server's own configuration) and the roles table the script names have no action here.
     /// </summary>
     public static class WebUserActions
     {

@@ -14,7 +14,7 @@ namespace LS.Controllers
         {
             return DB.ExecuteDataset(@"SELECT DISTINCT htbltickettypes.tickettypeid, htbltickettypes.icon, htbltickettypes.agentid, CASE WHEN htbltickettypes.replacementid = htbltickettypes.tickettypeid THEN NULL ELSE htbltickettypes.replacementid END AS replacementid, htbltickettypes.timeworked,
                                 CASE WHEN htbltickettypeteams.teamid IS NULL THEN 'false' ELSE htbltickettypes.enabled END AS enabled, htbltickettypes.ignoredefaultstate, htbltickettypes.typename,
-                                htbltickettypes.initialdescription, htbltickettypes.extraticketoptions, htbltickettypes.initialpriority, htbltickettypes.addccusers, htbltickettypes.agenttype
+                                htbltickettypes.initialdescription, htbltickettypes.extraticketoptions, htbltickettypes.initialpriority, htbltickettypes.addccusers
                                 FROM htbltickettypes 
                                 LEFT JOIN htbltickettypeteams ON htbltickettypeteams.tickettypeid = htbltickettypes.tickettypeid
                                 ORDER BY typename");
@@ -44,7 +44,7 @@ namespace LS.Controllers
             }
 
             Dictionary<int, HDCustomField> customFields = HDCustomFieldController.getTypeCustomFields(typeID);
-            return new TicketType(typeID, Utils.FixDbNull<string>(data["typename"]), Utils.FixDbNull<string>(color), Utils.FixDbNull<string>(data["icon"]), Utils.FixDbNull<int>(data["agentid"]), Utils.FixDbNull<int>(data["replacementid"]), Utils.FixDbNull<bool>(data["enabled"]), Utils.FixDbNull<bool>(data["ignoredefaultstate"]), customFields, Utils.FixDbNull<int>(data["initialdescription"]), Utils.FixDbNull<int>(data["extraticketoptions"]), Utils.FixDbNull<bool>(data["timeworked"]), Utils.FixDbNull<bool>(data["initialpriority"]), Utils.FixDbNull<bool>(data["addccusers"]), nameTranslations) { AgentType = Utils.FixDbNull<bool>(data["agenttype"]) };
+            return new TicketType(typeID, Utils.FixDbNull<string>(data["typename"]), Utils.FixDbNull<string>(color), Utils.FixDbNull<string>(data["icon"]), Utils.FixDbNull<int>(data["agentid"]), Utils.FixDbNull<int>(data["replacementid"]), Utils.FixDbNull<bool>(data["enabled"]), Utils.FixDbNull<bool>(data["ignoredefaultstate"]), customFields, Utils.FixDbNull<int>(data["initialdescription"]), Utils.FixDbNull<int>(data["extraticketoptions"]), Utils.FixDbNull<bool>(data["timeworked"]), Utils.FixDbNull<bool>(data["initialpriority"]), Utils.FixDbNull<bool>(data["addccusers"]), nameTranslations);
         }
 
         internal static Dictionary<int, TicketType> GetTicketTypes()

@@ -25,7 +25,7 @@ namespace LS.CustomControls
         }
     }
 
-    /// <summary>A page's error box: a hint of what the user may try, at a top margin, of a width; its texts are lost.</summary>
+    /// <summary>A page's error box: a hint of what the user may try, at a top margin, of a width; its texts are placeholders.</summary>
     public class Error
     {
         public enum Hint

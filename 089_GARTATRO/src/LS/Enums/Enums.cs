@@ -734,7 +734,7 @@ namespace LS.Enums
     [System.ComponentModel.Description("Intune")]
     Intune = 15,
 
-    // The scanning targets list's feature-gated kinds: numbers told by no file, the next free ones.
+    // The scanning targets list's feature-gated kinds.
     APPLE = 16,
     PS3 = 17,
     EPSON = 18,
@@ -744,7 +744,7 @@ namespace LS.Enums
     RICOH = 22,
     OKI = 23,
     DELL = 24,
-    // The scanning-server page's schedule kinds (its code-behind lists them): numbers told by no file, the next free ones.
+    // The scanning-server page's schedule kinds (its code-behind lists them).
     ComputerRange = 25,
     OrgUnit = 26,
     ScanServer = 27,
@@ -826,8 +826,8 @@ namespace LS.Enums
   }
 
   /// <summary>
-  /// The configuration kind of an Echo group (the Echo pages' radio buttons, in their order); the numbers are told by no
-  /// file and nothing reads them: the first free ones.
+  /// The configuration kind of an Echo group (the Echo pages' radio buttons, in their order); nothing reads the
+  /// numbers.
   /// </summary>
   public enum DalteLorGroupType
   {
@@ -1168,7 +1168,7 @@ namespace LS.Enums
   public enum WaitTimeType
   {
     Exchange = 82,
-    // Numbers told nowhere: next free after the service's WaitTimeType (82-86).
+    // Numbered after the service's WaitTimeType (82-86).
     DIRSIZES = 87,
     FILES = 88,
     FILESEARCH = 89

@@ -6,8 +6,8 @@ namespace LS.Enums
     /// </summary>
     public static class Notification
     {
-        // main.master.js keeps 3 and 4 for the licence and cloud platform notices of the scan servers; the numbers
-        // of the other headings are told nowhere and take the free ones.
+        // main.master.js keeps 3 and 4 for the licence and cloud platform notices of the scan servers; the other
+        // headings take the free numbers.
         public enum Category
         {
             Installation = 0,

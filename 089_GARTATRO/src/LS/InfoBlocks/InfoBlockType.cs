@@ -1,6 +1,6 @@
 namespace LS.InfoBlocks
 {
-    /// <summary>The kind of info block InfoBlock.aspx shows ("type=" in its address); the number is told nowhere.</summary>
+    /// <summary>The kind of info block InfoBlock.aspx shows ("type=" in its address).</summary>
     public enum InfoBlockType
     {
         LifecycleData

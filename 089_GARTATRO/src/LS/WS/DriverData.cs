@@ -8,7 +8,7 @@ namespace LS.WS
     /// scanner saved for an asset, with each scan item's last scan and wait time.</summary>
     public static class DriverData
     {
-        // The scan items' tsysWaittime names (told nowhere; the page's tab ids).
+        // The scan items' tsysWaittime names (the page's tab ids).
         private const string SystemDriverItem = "SystemDrivers";
         private const string PnpSignedDriverItem = "PnpSignedDrivers";
         private const string PrinterDriverItem = "PrinterDrivers";

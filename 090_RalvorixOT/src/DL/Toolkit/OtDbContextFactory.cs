@@ -5,7 +5,7 @@ using Ralvorix.OT.DL.Interfaces;
 namespace Ralvorix.OT.DL.Toolkit
 {
     /// <summary>
-    /// Creates the OT contexts (lost; written from its interface and the context's constructors): on the configured
+    /// Creates the OT contexts: on the configured
     /// ralvorix database, or over a connection the caller holds.
     /// </summary>
     internal class OtDbContextFactory : IOtDbContextFactory

@@ -12,7 +12,7 @@ using RefactorThis.GraphDiff;
 namespace Ralvorix.OT.DL.Toolkit
 {
     /// <summary>
-    /// The OT repositories' base (lost; written from IOtGenericRepository and its callers). The queries and writes
+    /// The OT repositories' base. The queries and writes
     /// are the toolkit's GenericRepository over the OT contexts: a null context means a context of the repository's
     /// own, saved and disposed at the end of the call. UpdateGraph always saves.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace PrineMex.Domain
 {
     /// <summary>
-    /// The server's Asset Radar state and counters as the cloud reports them (lost: written from the cloud link's
-    /// AssetRadarMessageHandler, which sets and clears them; columns of the same names in tblAssets_ServerConfig).
+    /// The server's Asset Radar state and counters as the cloud reports them (the cloud link's
+    /// AssetRadarMessageHandler sets and clears them; columns of the same names in tblAssets_ServerConfig).
     /// </summary>
     public partial class AsServer
     {

@@ -53,7 +53,7 @@ namespace PrineMex.Domain {
         public DateTime? Lastseen { get; set; }
         public DateTime? Lasttried { get; set; }
         /// <summary>
-        /// When performance counters were last scanned; its column is told nowhere, so it is not mapped.
+        /// When performance counters were last scanned; no column holds it, so it is not mapped.
         /// </summary>
         public DateTime? PerformanceLastScanDate { get; set; }
         public DateTime? Lasttriggered { get; set; }

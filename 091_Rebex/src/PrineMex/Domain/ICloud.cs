@@ -1,8 +1,8 @@
 namespace PrineMex.Domain
 {
     /// <summary>
-    /// An entity the cloud link keeps in step with the cloud: CloudId is its id there (lost: written from its callers,
-    /// the cloud message handlers, which look entities up by it).
+    /// An entity the cloud link keeps in step with the cloud: CloudId is its id there, by which the cloud message
+    /// handlers look entities up.
     /// </summary>
     public interface ICloud
     {

@@ -1,8 +1,7 @@
 namespace PrineMex.Domain
 {
     /// <summary>
-    /// Texts of the migration to the cloud. The feature's display name the Office 365 V2 job logs is lost text:
-    /// a placeholder.
+    /// Texts of the migration to the cloud. The feature's display name the Office 365 V2 job logs is a placeholder.
     /// </summary>
     public static class MigrationToCloudStringConstants
     {

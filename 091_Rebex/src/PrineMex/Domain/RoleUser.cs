@@ -1,8 +1,8 @@
 namespace PrineMex.Domain
 {
     /// <summary>
-    /// A console user (htblusers) that a role holds: the role's member whose domain\name is the user's. Written from
-    /// PermissionRepository, which reads a permission's users through its roles.
+    /// A console user (htblusers) that a role holds: the role's member whose domain\name is the user's.
+    /// PermissionRepository reads a permission's users through its roles.
     /// </summary>
     public class RoleUser
     {

@@ -98,8 +98,7 @@ namespace PrineMex.Domain
     public DateTime? LastChanged { get; set; }
     public string SccmServer { get; set; }
     public SshCredentialSubType? SshSubType { get; set; }
-    // The SNMPv3/certificate members the cloud link's credential handler writes (lost: written from it; columns of the
-    // same names).
+    // The SNMPv3/certificate members the cloud link's credential handler writes (columns of the same names).
     public string CertificateThumbprint { get; set; }
     public int PrivacyProtocol { get; set; }
     public int AuthenticationDigest { get; set; }

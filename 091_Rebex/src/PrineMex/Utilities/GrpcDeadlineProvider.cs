@@ -1,8 +1,8 @@
 namespace PrineMex.Utilities
 {
     /// <summary>
-    /// The deadline given to a single gRPC call to the cloud (lost: written from its caller, the cloud
-    /// prerequisites job's health check): the call fails once it has run for CallTimeout.
+    /// The deadline given to a single gRPC call to the cloud (the cloud prerequisites job's health check): the call
+    /// fails once it has run for CallTimeout.
     /// </summary>
     public static class GrpcDeadlineProvider
     {

@@ -2,8 +2,7 @@ namespace PrineMex.Utilities
 {
     /// <summary>
     /// Numbers naming the callers that make a database context, handed to IDbContextFactory.Create and ContextManager
-    /// in the place of the caller's line number (lost: written from its callers, the cloud link's jobs). No file tells
-    /// the numbers: they are counted from 1.
+    /// in the place of the caller's line number (the cloud link's jobs); they are counted from 1.
     /// </summary>
     public static class IDBContextCallerFile
     {

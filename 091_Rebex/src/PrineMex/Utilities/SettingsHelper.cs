@@ -5,7 +5,7 @@ using System.Globalization;
 namespace PrineMex.Utilities
 {
     /// <summary>
-    /// Typed reads of the service's app.config appSettings (lost: written from its callers, e.g. LecSettings).
+    /// Typed reads of the service's app.config appSettings (e.g. for LecSettings).
     /// A missing or unreadable value gives the default.
     /// </summary>
     public class SettingsHelper

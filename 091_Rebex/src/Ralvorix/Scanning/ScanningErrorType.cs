@@ -22,12 +22,12 @@ namespace Ralvorix.Scanning
         ErGeneralError = 11,
         Er0365Scanning = 22,
         ErExchangeScanning = 23,
-        // The Intune V2 scan's errors (an Entra ID service client app that could not be scanned; told nowhere: the next free number).
+        // The Intune V2 scan's errors (an Entra ID service client app that could not be scanned).
         IntuneEntraIdServiceClientApp = 24,
-        // The AD scan's group policy and additional-field queries (AdMethods; told nowhere: the next free numbers).
+        // The AD scan's group policy and additional-field queries (AdMethods).
         GroupPolicyPolicies = 25,
         AdditionalFields = 26,
-        // A licence refresh that failed (LicenseCache; told nowhere: the next free number).
+        // A licence refresh that failed (LicenseCache).
         License = 27,
         // The names the Office 365 clients give these errors.
         UnknownError = ErGeneralError,

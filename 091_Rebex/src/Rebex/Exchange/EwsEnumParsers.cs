@@ -522,7 +522,7 @@ namespace Rebex.Exchange
 	}
 
 	/// <summary>
-	/// Parses UnindexedFieldURIType text ("item:Subject"), through the first commit's UnindexedFieldUriParser.
+	/// Parses UnindexedFieldURIType text ("item:Subject"), through UnindexedFieldUriParser.
 	/// </summary>
 	internal static class SEC
 	{

@@ -3,8 +3,8 @@ using System.Xml;
 namespace Rebex.Exchange
 {
 	/// <summary>
-	/// The Association and Master parts of RBY (read by HLC, written by WZW). Their content is told by no file, so
-	/// each part is kept as the XML element it came in and written back as it was. Written from HLC and WZW.
+	/// The Association and Master parts of RBY (read by HLC, written by WZW): each part is kept as the XML element it
+	/// came in and written back as it was.
 	/// </summary>
 	internal class KeptXmlElement
 	{

@@ -676,8 +676,8 @@ namespace Rebex.Exchange {
 
     // Readers of the UM and call-record requests, on the built reader base (BE, FQC for the request base part) and
     // data classes: LZY (GetUMSubscriberCallAnsweringData: Timeout), GZY (the field-less Basic/SimpleRequest), SZY/VZY
-    // (InitUMMailbox/ResetUMMailbox: PinInfo A read by SS, UserUMMailboxPolicyGuid T; the two have one shape and which is
-    // which can't be told from the files), ZZY (DisableUMMailbox: KeepProperties J), PZY (GetUMCallSummary), IZY
+    // (InitUMMailbox/ResetUMMailbox: PinInfo A read by SS, UserUMMailboxPolicyGuid T; the two have one
+    // shape), ZZY (DisableUMMailbox: KeepProperties J), PZY (GetUMCallSummary), IZY
     // (GetUMCallDataRecords), as their writers JNW, KNW, UNW, GNW, NNW, ENW write them; GetClientIntentReader reads NZY
     // (GlobalObjectId C, StateDefinition O as the QSY that PJC reads).
     // Not built (EWS_READERS_3_UNCONVERTED is never defined): BaseRequestReader repeats FQC.

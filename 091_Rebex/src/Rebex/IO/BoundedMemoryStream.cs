@@ -5,7 +5,6 @@ namespace Rebex.IO
 {
 	/// <summary>
 	/// A memory stream that refuses to grow past a limit (CngEllipticCurveAlgorithm caps a repacked key with it).
-	/// Written from its caller.
 	/// </summary>
 	internal class BoundedMemoryStream : MemoryStream
 	{

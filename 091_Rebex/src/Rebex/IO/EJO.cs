@@ -8,7 +8,7 @@ namespace Rebex.IO
 	/// <summary>
 	/// Compound file reader (MS-CFB, version 3 and 4): reads the header, the MSAT/SAT and the
 	/// mini SAT, and the directory, and gives each stream entry's data (NJO.FC).
-	/// Written from its callers: Ole2MessageExtractor and the CompoundFileStorage base.
+	/// Ole2MessageExtractor reads the .msg streams through it.
 	/// </summary>
 	internal class EJO : CompoundFileStorage
 	{

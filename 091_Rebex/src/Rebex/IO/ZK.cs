@@ -7,7 +7,7 @@ namespace Rebex.IO
 	/// <summary>
 	/// Big-endian binary buffer of the key blobs and TLS messages: written to (new ZK(), then Q()) or read from
 	/// (new ZK(data)) with the SSH string and mpint forms of RFC 4251 section 5.
-	/// Written from its callers (the OpenSSH key blobs, the CNG key blobs, ServerKeyExchange, SK).
+	/// Used by the OpenSSH key blobs, the CNG key blobs, ServerKeyExchange and SK.
 	/// </summary>
 	internal class ZK
 	{

@@ -1,4 +1,4 @@
-// The settings SystemSmtpClientSender sends with, written from what it reads: the server and login for
+// The settings SystemSmtpClientSender sends with: the server and login for
 // delivery over the network, or the pickup directory the message file is written to.
 using Rebex.Net;
 using Rebex.Security.Certificates;

@@ -7,7 +7,6 @@ namespace Rebex.Net
 
 	/// <summary>
 	/// The values an asynchronous operation completed with (WaitHandleStateObject.NotifyOnCompletion).
-	/// Written from WaitHandleStateObject.
 	/// </summary>
 	internal class AsyncOperationResult
 	{

@@ -6,7 +6,7 @@ namespace Rebex.Net
 {
 	/// <summary>
 	/// The hash a TLS handshake signature is made over: the named hash, or for MD5SHA1 (before TLS 1.2, RFC 4346
-	/// 7.4.3) the MD5 and the SHA-1 digests one after the other. Written from its caller UZO.
+	/// 7.4.3) the MD5 and the SHA-1 digests one after the other. Its caller is UZO.
 	/// </summary>
 	internal class FLO : IHashTransform
 	{

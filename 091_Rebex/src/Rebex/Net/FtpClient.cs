@@ -5,7 +5,7 @@ using System.Net.Sockets;
 namespace Rebex.Net
 {
 	/// <summary>
-	/// Base of the FTP socket clients (written from FtpSslClient, its one subclass): the log writer and
+	/// Base of the FTP socket clients (FtpSslClient is its one subclass): the log writer and
 	/// timeout of the connections it opens, the connection itself (made by the subclass: plain or TLS)
 	/// and which errors of a connection end an aborted operation.
 	/// </summary>

@@ -2,7 +2,7 @@ namespace Rebex.Net
 {
 	/// <summary>
 	/// Base of the flagged and unflagged variants (FlaggedVariant, UnflaggedVariant): it keeps which of the two it is,
-	/// all its subclasses tell of it. Written from them.
+	/// all its subclasses tell of it.
 	/// </summary>
 	internal abstract class GNO
 	{

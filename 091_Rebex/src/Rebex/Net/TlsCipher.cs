@@ -2,7 +2,7 @@ namespace Rebex.Net
 {
 	/// <summary>
 	/// The negotiated cipher as the handshake messages read it: its key exchange and whether it is an export
-	/// suite. Written from its caller, the ServerKeyExchange message UZO.
+	/// suite. Its caller is the ServerKeyExchange message UZO.
 	/// </summary>
 	internal partial class TlsCipher
 	{

@@ -6,7 +6,7 @@ using Rebex.IO;
 namespace Rebex.OutlookMessages
 {
 	/// <summary>
-	/// Written from the .msg collections (TQO, JQO, RecipientCollection) and MS-OXMSG: the Outlook message
+	/// The Outlook message (MS-OXMSG) as the .msg collections (TQO, JQO, RecipientCollection) read it: the message
 	/// (TKO), its attachments (RQO), recipients (GKO) and MAPI properties (KKO, MessagePropertyCollection),
 	/// read from the compound file (EJO) streams "__properties_version1.0" and "__substg1.0_TTTTTTTT".
 	/// </summary>

@@ -57,7 +57,6 @@ namespace Rebex.Security
 
 	/// <summary>
 	/// A distinguished name as VT reads it (RFC 5280 4.1.2.4): SEQUENCE OF relative distinguished names KJ.
-	/// QJ, KJ, UJ and AO were written from VT.
 	/// </summary>
 	internal class QJ : NodeList<KJ>
 	{

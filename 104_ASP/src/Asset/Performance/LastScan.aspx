@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" CodeFile="LastScan.aspx.cs" Inherits="Asset_Performance_LastScan" %>
-<%-- Lost markup, written plainly: the line the performance tabs (Disks, Memory, Network, CPU) execute above their
+<%-- The line the performance tabs (Disks, Memory, Network, CPU) execute above their
      charts: the asset's last performance scan and its scan interval. --%>
 <table width="100%" border="0" cellpadding="0" cellspacing="0" class="performanceLastScan">
     <tr>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" CodeFile="PerformanceActions.aspx.cs" Inherits="Asset_Performance_PerformanceActions" %>
-<%-- Lost markup, written plainly: the performance charts' interval (POST ?action=SetChartInterval with the chart's
+<%-- The performance charts' interval (POST ?action=SetChartInterval with the chart's
      MetricType number and its chartInterval; PageBase answers the POST with its JSON). --%>
 <form method="post" action="PerformanceActions.aspx?action=SetChartInterval">
     <select name="MetricType">

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" CodeFile="PerformanceChart.aspx.cs" Inherits="Asset_Performance_PerformanceChart" %>
-<%-- Lost markup, written plainly: one chart of a performance tab (?assetId=&performanceMetricType=), executed once a
+<%-- One chart of a performance tab (?assetId=&performanceMetricType=), executed once a
      metric: its name, a canvas for the page's chart script (js/performanceChart.js with Chart.js) and the chart's
      data (scans by identifier, the statistics and settings) in window.performanceCharts under the metric's number. --%>
 <% if (Chart != null && Chart.Settings != null) { %>

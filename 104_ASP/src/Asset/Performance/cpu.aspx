@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/asset.master" AutoEventWireup="true" CodeFile="CPU.aspx.cs" Inherits="Asset_Performance_CPU" EnableEventValidation="true" EnableViewState="false"  %>
-<%-- Lost markup, written plainly as its sibling tab Memory.aspx (105): the CPU usage chart of the asset's performance menu. --%>
+<%-- Laid out as its sibling tab Memory.aspx (105): the CPU usage chart of the asset's performance menu. --%>
 
 <asp:Content ContentPlaceHolderID="assetHead" runat="server">
     <script type="text/javascript" src="<%=LS.General.PathPrefix()%>js/Chart.min.js"></script>

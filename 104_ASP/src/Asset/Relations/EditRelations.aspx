@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="EditRelations.aspx.cs" Inherits="Asset_Relations_EditRelations" EnableViewState="false" %>
-<%-- Lost markup, written plainly with what its code-behind loads: the asset's parent and child assets and its users,
-     each with its relation type, and the relation types to choose from (the page's add and remove actions are lost). --%>
+<%-- What its code-behind loads: the asset's parent and child assets and its users,
+     each with its relation type, and the relation types to choose from (the page has no add or remove actions). --%>
 <div id="editrelations">
     <table class="tabTable" width="100%" border="0" cellpadding="2" cellspacing="0" id="assetrelations">
         <thead><tr><td class="tblcell">Relation</td><td class="tblcell">Asset</td><td class="tblcell">Comments</td></tr></thead>

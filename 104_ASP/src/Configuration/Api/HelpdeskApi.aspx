@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeFile="HelpdeskApi.aspx.cs" Inherits="configuration_Api_HelpdeskApi" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly: the configuration menu's "Ticket API" page (#navigationLeft a#hdapi): the API keys
+<%-- The configuration menu's "Ticket API" page (#navigationLeft a#hdapi): the API keys
      (tsysApiKeys) that api.aspx accepts as its "key" value, and the address of that API. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Ticket API | Configuration</title>

@@ -1,6 +1,6 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="configuration_Assetgroups_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <%@ Import Namespace="System.Data" %>
-<%-- Lost markup, written plainly from the fields LS.CF.AssetGroups.Load fills: the asset groups (static, dynamic,
+<%-- From the fields LS.CF.AssetGroups.Load fills: the asset groups (static, dynamic,
      built-in) with their asset counts, a static group's add-assets form (AssetgroupsJson.aspx?action=addassets), and the IP range locations. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Asset groups | Configuration</title>

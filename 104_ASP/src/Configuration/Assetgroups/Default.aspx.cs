@@ -5,10 +5,10 @@ using LS.CF;
 using LS.Enums;
 
 /// <summary>
-/// Code-behind of configuration/Assetgroups/Default.aspx (lost; the configuration menu's "Asset Groups", linked as
+/// Code-behind of configuration/Assetgroups/Default.aspx (the configuration menu's "Asset Groups", linked as
 /// configuration/AssetGroups/): LS.CF.AssetGroups.Load fills the IP range locations, the static, dynamic and built-in
 /// asset groups with their asset counts, and the first scanning server's name. The groups' edits are
-/// AssetgroupsJson.aspx's and AssetgroupsActions.aspx's (whose dispatcher is lost).
+/// AssetgroupsJson.aspx's and AssetgroupsActions.aspx's.
 /// </summary>
 public class configuration_Assetgroups_Default : NoViewStatePage
 {

@@ -1,6 +1,6 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="Configuration_Emailalerts_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <%@ Import Namespace="System.Data" %>
-<%-- Lost markup, written plainly from the fields LS.CF.EmailAlerts.Load fills: the chosen scanning server's mail settings
+<%-- From the fields LS.CF.EmailAlerts.Load fills: the chosen scanning server's mail settings
      (whose form is ServerMailOptions.aspx), the mailed reports with their schedules, the mail groups and the event log
      alerts (whose dialogs are Emailactions.aspx's). --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">

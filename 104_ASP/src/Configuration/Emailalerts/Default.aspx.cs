@@ -5,7 +5,7 @@ using LS.CF;
 using LS.Enums;
 
 /// <summary>
-/// Code-behind of Configuration/Emailalerts/Default.aspx (lost; the configuration menu's "E-mail Alerts", and its popup's
+/// Code-behind of Configuration/Emailalerts/Default.aspx (the configuration menu's "E-mail Alerts", and its popup's
 /// Default.aspx?server=... per scanning server): LS.CF.EmailAlerts.Load fills the event log alerts, the reports mailed
 /// out and their schedules, the mail groups and the chosen server's mail settings (a tsysMailConfig row it adds for each
 /// server that has none). Load takes the server name non-null (it throws otherwise) and sets it from the request.

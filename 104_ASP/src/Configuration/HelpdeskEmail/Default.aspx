@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="configuration_HelpdeskSetup_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly: the configuration menu's helpdesk "E-mail settings" page (#navigationLeft a#hdemail;
+<%-- The configuration menu's helpdesk "E-mail settings" page (#navigationLeft a#hdemail;
      004's code-behind on LS.WS.HelpdeskEmail.Load): the mail accounts, whose dialog, test and delete are
      HelpdeskEmailActions.aspx's actions, the mail settings with the footer, the scan servers that fetch mail, the mail filters, the templates
      (#tbltemplates, which the ticket content warnings link to), the special rules and the automatic closing rules. --%>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="Dashboardactions.aspx.cs" Inherits="configuration_Dashboard_Dashboardactions" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly: the report options' dialogs. ?action=addpage: the new page's name and image
+<%-- The report options' dialogs. ?action=addpage: the new page's name and image
      (pagename, pageimage) with the checksum of both, posted back; ?action=addreport: the reports (Results) to put on a
      page at a priority ("to" is prio<priority>_<PageID>, "selected" the report queries), posted back;
      ?action=showdashboarddetails&id=: the page's reports (Results) in their order, which saveprior stores. The other

@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="configuration_Dashboard_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly: the configuration menu's "Report options" page (#navigationLeft a#dashboardrep, at
+<%-- The configuration menu's "Report options" page (#navigationLeft a#dashboardrep, at
      configuration/Reports/, where Dashboardactions' new page rows link): the report refresh settings (tsysConfig), the
      dashboard report pages (tsyspages) with their reports (tsysreportpages); every change is one of
      Dashboardactions.aspx's actions. --%>

@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeFile="Translations.aspx.cs" Inherits="configuration_Translations_Translations" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly from the fields its code-behind fills: the default language and the languages, each
+<%-- From the fields its code-behind fills: the default language and the languages, each
      enabled or not; choosing one loads its translations (getTranslation) from TranslationActions.aspx, which also saves a
      changed text (tblTranslations), enables a language (enableLanguage) and sets the default (updateDefaultLanguage). --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">

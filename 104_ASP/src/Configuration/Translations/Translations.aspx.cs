@@ -6,7 +6,7 @@ using LS.Enums;
 using LS.Models;
 
 /// <summary>
-/// Code-behind of configuration/Translations/Translations.aspx (lost; the configuration menu's "Translations"): the
+/// Code-behind of configuration/Translations/Translations.aspx (the configuration menu's "Translations"): the
 /// console's languages (TranslationController.GetAllLanguages: enabled first) and the default one. The page's edits go to
 /// TranslationActions.aspx, LS.CF.TranslationActions' page.
 /// </summary>
@@ -24,7 +24,7 @@ public class configuration_Translations_Translations : NoViewStatePage
 }
 
 /// <summary>
-/// Code-behind of configuration/Translations/TranslationActions.aspx (lost): the translations page's posts, which
+/// Code-behind of configuration/Translations/TranslationActions.aspx: the translations page's posts, which
 /// LS.CF.TranslationActions.Load answers by their "action" (getTranslation, tblTranslations, enableLanguage,
 /// getDefaultLanguage, updateDefaultLanguage).
 /// </summary>

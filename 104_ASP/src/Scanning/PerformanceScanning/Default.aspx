@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Scanning/Scanning.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="Scanning_PerformanceScanning" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
-<%-- Lost markup, written plainly: the Scanning menu's "Performance scanning" page (#navigationLeft a#PerformanceScanning):
+<%-- The Scanning menu's "Performance scanning" page (#navigationLeft a#PerformanceScanning):
      the performance targets, each with the cells PerformanceActions.aspx's add answer gives a new row (enabled box,
      name, target kind, target, interval, last scans, edit, delete); the add/edit dialog and the posts are
      PerformanceActions.aspx's actions (AddPerformanceTarget, EditPerformanceTarget&TargetId=, DeletePerformanceTarget,

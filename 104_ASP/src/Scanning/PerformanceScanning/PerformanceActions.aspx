@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" EnableEventValidation="false" ResponseEncoding="utf-8" CodeFile="PerformanceActions.aspx.cs" Inherits="Scanning_PerformanceScanning_PerformanceActions" %>
-<%-- Lost markup, written plainly: the performance target dialog (GET ?action=AddPerformanceTarget or
+<%-- The performance target dialog (GET ?action=AddPerformanceTarget or
      EditPerformanceTarget&TargetId=, which fill PerformanceTarget, Reports and AssetGroups); the form posts the fields
      FillPerformanceTarget reads to the matching action (PageBase answers the POST with its JSON). --%>
 <% if (PerformanceTarget != null) { %>

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" ResponseEncoding="utf-8" CodeFile="PerformanceLastScans.aspx.cs" Inherits="Scanning_PerformanceScanning_PerformanceLastScans" %>
-<%-- Lost markup, written plainly: a performance target's last scans (?id=), which its row's "Show last scans" opens:
+<%-- A performance target's last scans (?id=), which its row's "Show last scans" opens:
      each scan server's last scan and error. --%>
 <table class="lastScansTable">
 <% foreach (var scan in Scans) { %>

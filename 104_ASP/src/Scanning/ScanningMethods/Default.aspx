@@ -1,6 +1,6 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Scanning/Scanning.master" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="Scanning_ScanningMethods_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 <%@ Import Namespace="System.Data" %>
-<%-- Lost markup, written plainly from the fields LS.CF.ScanningMethods.Load and LoadExclusions fill: the chosen scanning
+<%-- From the fields LS.CF.ScanningMethods.Load and LoadExclusions fill: the chosen scanning
      server's settings, its Active Directory filters and domain controllers and its exclusions. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Scanning targets (<%: scanserver %>) | Scanning</title>

@@ -5,7 +5,7 @@ using LS.CF;
 using LS.Enums;
 
 /// <summary>
-/// Code-behind of Scanning/ScanningMethods/Default.aspx (lost; the Scanning menu's "Scanning Targets" link, and its popup's
+/// Code-behind of Scanning/ScanningMethods/Default.aspx (the Scanning menu's "Scanning Targets" link, and its popup's
 /// Default.aspx?server=... per scanning server): LS.CF.ScanningMethods.Load fills the chosen server's settings (its
 /// tsysASServers row, the OU and site filters, the domain controllers), the server list and the licensed asset count;
 /// LoadExclusions fills the server's exclusion lists (IP addresses, asset types, domains, assets not to scan, discarded

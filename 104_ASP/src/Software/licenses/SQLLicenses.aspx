@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Software/Software.master" AutoEventWireup="true" CodeFile="SQLLicenses.aspx.cs" Inherits="Software_licenses_SQLLicenses" ResponseEncoding="utf-8" EnableViewState="false" %>
-<%-- Lost markup, written plainly: the purchased SQL Server licenses that LicenseTracking.LoadSQLLicences loads
+<%-- The purchased SQL Server licenses that LicenseTracking.LoadSQLLicences loads
      (tblSqlLicenses), under the Software master's SQL servers frame. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Edit purchased licenses | Software</title>

@@ -4,7 +4,7 @@ using LS.CF;
 using LS.Enums;
 
 /// <summary>
-/// Software/licenses/SQLLicenses.aspx (its code-behind and markup are lost): the SQL servers frame's "Edit purchased
+/// Software/licenses/SQLLicenses.aspx: the SQL servers frame's "Edit purchased
 /// licenses", the purchased SQL Server licenses (tblSqlLicenses) that LS.CF.LicenseTracking loads.
 /// </summary>
 public partial class Software_licenses_SQLLicenses : System.Web.UI.Page

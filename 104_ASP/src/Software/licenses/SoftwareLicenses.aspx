@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Software/Software.master" AutoEventWireup="true" CodeFile="SoftwareLicenses.aspx.cs" Inherits="Software_licenses_SoftwareLicenses" ResponseEncoding="utf-8" EnableViewState="false" %>
-<%-- Lost markup, written plainly: the purchased software licenses that LicenseTracking.LoadSoftwareLicences loads
+<%-- The purchased software licenses that LicenseTracking.LoadSoftwareLicences loads
      (tblLicenses with their license type), under the Software master's Windows frame. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Edit purchased licenses | Software</title>

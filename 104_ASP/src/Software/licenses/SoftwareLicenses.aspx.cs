@@ -4,7 +4,7 @@ using LS.CF;
 using LS.Enums;
 
 /// <summary>
-/// Software/licenses/SoftwareLicenses.aspx (its code-behind and markup are lost): the Windows frame's "Edit purchased
+/// Software/licenses/SoftwareLicenses.aspx: the Windows frame's "Edit purchased
 /// licenses", the purchased software licenses (tblLicenses with their license type) that LS.CF.LicenseTracking loads.
 /// </summary>
 public partial class Software_licenses_SoftwareLicenses : System.Web.UI.Page

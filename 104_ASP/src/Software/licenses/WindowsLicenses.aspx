@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Software/Software.master" AutoEventWireup="true" CodeFile="WindowsLicenses.aspx.cs" Inherits="Software_licenses_WindowsLicenses" ResponseEncoding="utf-8" EnableViewState="false" %>
-<%-- Lost markup, written plainly: the purchased Windows licenses that LicenseTracking.LoadWindowsLicences loads
+<%-- The purchased Windows licenses that LicenseTracking.LoadWindowsLicences loads
      (tblOsLicenses), under the Software master's operating systems frame. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" runat="server">
 <title>Edit purchased licenses | Software</title>

@@ -4,7 +4,7 @@ using LS.CF;
 using LS.Enums;
 
 /// <summary>
-/// Software/licenses/WindowsLicenses.aspx (its code-behind and markup are lost): the operating systems frame's "Edit
+/// Software/licenses/WindowsLicenses.aspx: the operating systems frame's "Edit
 /// purchased licenses", the purchased Windows licenses (tblOsLicenses) that LS.CF.LicenseTracking loads.
 /// </summary>
 public partial class Software_licenses_WindowsLicenses : System.Web.UI.Page

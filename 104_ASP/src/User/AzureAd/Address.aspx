@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="Address.aspx.cs" Inherits="User_Tabs_AzureAd_Address" %>
 <%@ Import Namespace="LS.Enums" %>
-<%-- Lost markup, written plainly as the Organization and Audit tabs beside it: the Azure AD user's Address fields that
+<%-- Laid out as the Organization and Audit tabs beside it: the Azure AD user's Address fields that
      its code-behind's AzureAdUser holds (it holds none of
      them, so the table stays empty). --%>
 <div data-parent-id="<%: (int)UserDataType.AzureAd %>" data-id="<%: (int)AzureAdUserDataType.Address %>" class="userdataTab">

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="General.aspx.cs" Inherits="User_Tabs_AzureAd_General" %>
 <%@ Import Namespace="LS.Enums" %>
-<%-- Lost markup, written plainly as the Organization and Audit tabs beside it: the Azure AD user's General fields that
+<%-- Laid out as the Organization and Audit tabs beside it: the Azure AD user's General fields that
      its code-behind's AzureAdUser holds. --%>
 <div data-parent-id="<%: (int)UserDataType.AzureAd %>" data-id="<%: (int)AzureAdUserDataType.General %>" class="userdataTab">
     <div class="cbar" style="margin-left: 0px; margin-bottom: 0px; margin-top: -1px;">

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="General.aspx.cs" Inherits="User_Tabs_Exchange_General" %>
 <%@ Import Namespace="LS.Enums" %>
-<%-- Lost markup, written plainly as the user page's other tabs: the user's Exchange server, mailboxes, groups and
+<%-- Laid out as the user page's other tabs: the user's Exchange server, mailboxes, groups and
      licences that its code-behind loads (only while the licence gives access to the features). --%>
 <div data-parent-id="<%: (int)UserDataType.Exchange %>" data-id="<%: (int)ExchangeUserDataType.General %>" class="userdataTab">
     <div class="cbar" style="margin-left: 0px; margin-bottom: 0px; margin-top: -1px;">

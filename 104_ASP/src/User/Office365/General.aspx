@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="General.aspx.cs" Inherits="User_Tabs_Office365_General" %>
 <%@ Import Namespace="LS.Enums" %>
-<%-- Lost markup, written plainly as the user page's other tabs: the user's Office 365 account, its groups and licences. --%>
+<%-- Laid out as the user page's other tabs: the user's Office 365 account, its groups and licences. --%>
 <div data-parent-id="<%: (int)UserDataType.Office365 %>" data-id="<%: (int)Office365UserDataType.General %>" class="userdataTab">
     <div class="cbar" style="margin-left: 0px; margin-bottom: 0px; margin-top: -1px;">
         <img src="<%= LS.General.PathPrefix() %>images/<%: Office365UserDataTypeMethods.GetIcon(Office365UserDataType.General) %>" alt="" width="16" height="16" hspace="1" align="absbottom" />&nbsp;

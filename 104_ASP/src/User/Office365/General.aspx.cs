@@ -6,7 +6,7 @@ using LS.Enums;
 using LS.Models.Office365;
 
 /// <summary>
-/// Code-behind of the user page's Office 365 tab (User/Tabs/Office365/General.aspx?upn=; lost, written as its sibling,
+/// Code-behind of the user page's Office 365 tab (User/Tabs/Office365/General.aspx?upn=, like its sibling,
 /// the Exchange tab, 068): the user's Office 365 data by its UPN, for users who may see asset information, while the
 /// licence gives access to the features.
 /// </summary>

@@ -1,5 +1,5 @@
 // The Hyper-V backup service's contracts (svcutil leaves them out of Service_local.cs) and the
-// virtual machines the windows list, written from the proxy and its callers.
+// virtual machines the windows list, as the proxy and its callers use them.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.Serialization;

@@ -8,8 +8,8 @@ namespace PrineMex.LECServiceAgent.Domain.GraphQL.Common.Response
         public string Code { get; set; }
         public GraphQLAdditionalEntriesException Exception { get; set; }
         public GraphQLAdditionalEntriesDetails Details { get; set; }
-        // The error's kind and the id it names (lost: written from EnterpriseServiceAgent.GetErrorCode, which tells
-        // client errors, bad requests and a not unique id apart by them).
+        // The error's kind and the id it names: EnterpriseServiceAgent.GetErrorCode tells client errors, bad requests
+        // and a not unique id apart by them.
         public GraphQLAdditionalEntriesErrorType? ErrorType { get; set; }
         public System.Guid? ErrorAsGuid { get; set; }
     }

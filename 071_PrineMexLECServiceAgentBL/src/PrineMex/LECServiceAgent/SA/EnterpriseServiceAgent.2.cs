@@ -16,10 +16,10 @@ using PrineMex.LECServiceAgent.Interfaces.ISA;
 namespace PrineMex.LECServiceAgent.SA
 {
     /// <summary>
-    /// The GraphQL half of EnterpriseServiceAgent (lost: written from IEnterpriseServiceAgent's callers and the request
-    /// texts of GraphQlRequestContracts). Each call carries the installation's access token (a new machine token is
-    /// fetched first when it has none); a GraphQL error becomes a failed result through CreateErrorRequest, a transport
-    /// error one with the call's UnknownErrorMessage.
+    /// The GraphQL half of EnterpriseServiceAgent, over the request texts of GraphQlRequestContracts. Each call
+    /// carries the installation's access token (a new machine token is fetched first when it has none); a GraphQL
+    /// error becomes a failed result through CreateErrorRequest, a transport error one with the call's
+    /// UnknownErrorMessage.
     /// </summary>
     public partial class EnterpriseServiceAgent
     {

@@ -14,10 +14,10 @@ using PrineMex.LECServiceAgent.Interfaces.ISA;
 namespace PrineMex.LECServiceAgent.SA
 {
     /// <summary>
-    /// The GraphQL transport of the enterprise agent (lost: written from EnterpriseServiceAgent.CreateClient and
-    /// IGraphQLClient): each query or mutation is POSTed as JSON (query, operationName, variables) to the endpoint,
-    /// through the scanning server's proxy when one is set; a response that is not a success status throws
-    /// GraphQLHttpException, else its body is the GraphQLResponse.
+    /// The GraphQL transport of the enterprise agent (EnterpriseServiceAgent.CreateClient makes it): each query or
+    /// mutation is POSTed as JSON (query, operationName, variables) to the endpoint, through the scanning server's
+    /// proxy when one is set; a response that is not a success status throws GraphQLHttpException, else its body is
+    /// the GraphQLResponse.
     /// </summary>
     public sealed class GraphQLHttpClient : IGraphQLClient
     {

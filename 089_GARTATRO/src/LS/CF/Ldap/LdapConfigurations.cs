@@ -14,7 +14,7 @@ namespace LS.CF.Ldap
     /// <summary>
     /// Scanning/ScanningMethods/LdapConfigurations.aspx: the LDAP(S) configurations of the domains, with the statuses the
     /// scan server of the Server request value found. The column filters are read under their input ids, and the one that
-    /// had the focus under "selected" (the script that reloads the list is lost).
+    /// had the focus under "selected".
     /// </summary>
     public static class LdapConfigurations
     {

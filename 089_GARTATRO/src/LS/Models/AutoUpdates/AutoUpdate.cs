@@ -14,7 +14,7 @@ namespace LS.Models
         public DateTime Date { get; set; }
         public AutoUpdateStatus Status { get; set; }
         public string DateInUserFormat => Date.ToString(User.Current().DateTimeFormat);
-        /// <summary>The status texts are lost.</summary>
+        /// <summary>The status text: a placeholder naming the status.</summary>
         public string StatusText => "[lost: auto-update status " + Status + "]";
     }
 

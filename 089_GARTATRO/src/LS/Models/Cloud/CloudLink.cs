@@ -180,7 +180,7 @@ namespace LS.Enums.Cloud
     /// <summary>The texts of the prerequisite checks dialog.</summary>
     public static class ItAssetDataPlatformPrerequisite
     {
-        /// <summary>Shown under a check that did not run because one it needs failed (a lost text).</summary>
+        /// <summary>Shown under a check that did not run because one it needs failed (a placeholder).</summary>
         public const string DependencyFailureDescription = "[lost: prerequisite dependency failure]";
     }
 }

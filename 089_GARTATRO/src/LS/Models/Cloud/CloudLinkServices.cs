@@ -32,7 +32,7 @@ namespace LS.Utility
         public const string CloudPlatformPageUnlinkButton = "Unlink from Cloud site";
         public const string CloudPlatformPageUnlinkTitle = "Unlink from Cloud site";
         public const string UnableToSyncWithCloudPlatformMessage = "Unable to sync with the Cloud %reason%";
-        /// <summary>The notice shown when the browser runs no scripts (a lost text).</summary>
+        /// <summary>The notice shown when the browser runs no scripts (a placeholder).</summary>
         public const string NoScriptError = "[lost: no script error]";
 
         /// <summary>The cloud's addresses the internet checks reach: the sign-in service and the cloud's API (settings CloudLoginEndPoint, CloudApiUrl).</summary>

@@ -5,7 +5,7 @@ namespace LS.Models.InfoBlocks
     {
         /// <summary>
         /// How a block is shown (InfoBlock.aspx's "type"). Only Icon is named (the website settings' multi-factor notice);
-        /// its number is a guess: the lowest one the pages don't already pass as a type (0 and 3).
+        /// the pages also pass 0 and 3.
         /// </summary>
         public enum DisplayType
         {

@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace PrineMex.Domain.AirWatch
 {
-    // What the AirWatch save (075 AirWatchManager) reads and sets on the scanned entities, written from its calls: the
+    // What the AirWatch save (075 AirWatchManager) reads and sets on the scanned entities: the
     // stamps of a save, the asset a device is stored as, and the user and group a device belongs to.
 
     public partial class AirWatchDevice

@@ -1,8 +1,8 @@
 namespace PrineMex.Domain.AssetExclusion
 {
     /// <summary>
-    /// What every kind of asset exclusion has (lost: written from its caller, the cloud link's
-    /// DefaultExclusionMessageHandler, which finds, adds and removes exclusions by these members).
+    /// What every kind of asset exclusion has: the cloud link's DefaultExclusionMessageHandler finds, adds and
+    /// removes exclusions by these members.
     /// </summary>
     public abstract class AssetExclusion : ICloud
     {

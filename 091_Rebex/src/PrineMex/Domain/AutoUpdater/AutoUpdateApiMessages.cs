@@ -2,8 +2,8 @@ using PrineMex.Domain.Enums;
 
 namespace PrineMex.Domain.AutoUpdater
 {
-    // The JSON records of the update service's API (check for update, is alive, phone home), written from the
-    // AutoUpdateApiManager and the jobs that fill and read them.
+    // The JSON records of the update service's API (check for update, is alive, phone home) that the
+    // AutoUpdateApiManager and the jobs fill and read.
 
     /// <summary>What every answer of the update service carries.</summary>
     public class AutoUpdateApiResponse

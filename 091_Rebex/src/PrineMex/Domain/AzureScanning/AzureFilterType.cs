@@ -16,7 +16,7 @@ namespace PrineMex.Domain.AzureScanning
         Subscription = 1,
         ResourceGroupName = 2,
         /// <summary>
-        /// The subscription a cloud-made target scans whole (the cloud link adds it; told nowhere: the next free number).
+        /// The subscription a cloud-made target scans whole (the cloud link adds it).
         /// </summary>
         SubscriptionInclude = 3
     }

@@ -5,8 +5,8 @@ using Newtonsoft.Json.Linq;
 namespace PrineMex.Domain.Bonjour
 {
     /// <summary>
-    /// One service a device advertises over Bonjour, as stored in its Bonjour fingerprint. No file names the
-    /// fields of that fingerprint, so each one is kept as it was read and written back unchanged.
+    /// One service a device advertises over Bonjour, as stored in its Bonjour fingerprint. Each field of that
+    /// fingerprint is kept as it was read and written back unchanged.
     /// </summary>
     public class BonjourService
     {

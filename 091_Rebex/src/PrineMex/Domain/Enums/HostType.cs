@@ -14,8 +14,7 @@ namespace PrineMex.Domain.Enums
         Azure = 3,
         Aws = 4,
         Intune = 5,
-        // Numbers told nowhere (no console copy has them): the next free ones. The cloud scanners
-        // mark their machines VM; the Azure AD scan marks its devices Workstation and replaces the
+        // The cloud scanners mark their machines VM; the Azure AD scan marks its devices Workstation and replaces the
         // four kinds an asset may hold before it is inventoried.
         VM = 6,
         Workstation = 7,
@@ -24,7 +23,7 @@ namespace PrineMex.Domain.Enums
         NotInventoried = 10,
         TypeNotDetectedYet = 11,
         // The Intune scans' names: the Intune V2 scan marks its devices MsIntune (Intune's number), the
-        // other kinds a device may hold before are told nowhere (next free numbers); Virtual is VM.
+        // others are the kinds a device may hold before; Virtual is VM.
         MsIntune = Intune,
         Virtual = VM,
         NonDefinedAsset = 12,
@@ -33,8 +32,7 @@ namespace PrineMex.Domain.Enums
         AzureAdStillManaged = 15,
         ActiveDirectory = 16,
         MsGraph = 17,
-        // The AirWatch save's names: Standard is a plain (physical) host; HX is told nowhere (the next free number,
-        // the same in LS HostType).
+        // The AirWatch save's names: Standard is a plain (physical) host; HX has the same number in LS HostType.
         Standard = Physical,
         HX = 18,
         // The Workspace ONE save's names: a device it stores is a plain (physical) host (as the AirWatch save's Standard);

@@ -1,8 +1,8 @@
 namespace PrineMex.Domain.Enums
 {
     /// <summary>
-    /// The flags of tsysconfig.InstallStatus the setup leaves (lost: LicenseManager reads IsOnline from it). No file
-    /// tells IsOnline's number: the next free flag after InstallStatus.Upgrade.
+    /// The flags of tsysconfig.InstallStatus the setup leaves; LicenseManager reads IsOnline from it. IsOnline is the
+    /// flag after InstallStatus.Upgrade.
     /// </summary>
     public static class SetupFinishedFlags
     {

@@ -20,7 +20,7 @@ namespace PrineMex.Domain.Enums
         WindowsCluster = 84,
         HyperV = 85,
         HyperVLog = 86,
-        // Numbers told nowhere (the Linux scan's items): next free after LS's WaitTimeType (82-89).
+        // The Linux scan's items, after LS's WaitTimeType (82-89).
         WaitingForUnattendedRestart = 90,
         BLPhysicalProcessorScan = 91,
         LinuxScanningSettling = 92,

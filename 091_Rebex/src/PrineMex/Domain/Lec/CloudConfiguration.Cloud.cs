@@ -4,7 +4,7 @@ using PrineMex.Domain.Lec.Enums;
 namespace PrineMex.Domain.Lec
 {
     /// <summary>
-    /// The members the cloud-link jobs read from the configuration (lost: written from their callers).
+    /// The members the cloud-link jobs read from the configuration.
     /// </summary>
     public partial class CloudConfiguration
     {

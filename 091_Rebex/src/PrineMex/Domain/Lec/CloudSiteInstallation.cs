@@ -18,7 +18,7 @@ namespace PrineMex.Domain.Lec
         public string CloudId { get; set; }
         /// <summary>
         /// The installation's property identifiers as the cloud reads them out (a JSON object, e.g. its fqdn); not stored
-        /// (lost: written from CloudSiteInstallationsManager, which takes the Fqdn from them).
+        /// (CloudSiteInstallationsManager takes the Fqdn from them).
         /// </summary>
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public string PropertyIdentifiers { get; set; }

@@ -1,7 +1,7 @@
 namespace PrineMex.Domain.LocalInstallationNotifications
 {
     /// <summary>
-    /// The texts of these notifications are told nowhere: they stay placeholders (the high-memory one gets its
+    /// The texts of these notifications are placeholders (the high-memory one gets its
     /// title and text from its caller). Criticality and category are stored by name, as the console's
     /// Notification enums name them.
     /// </summary>
@@ -19,7 +19,7 @@ namespace PrineMex.Domain.LocalInstallationNotifications
             _dateTimeService = dateTimeService;
         }
 
-        /// <summary>The first push of the installation's data to the cloud has ended (lost: written from InitialPushManager).</summary>
+        /// <summary>The first push of the installation's data to the cloud has ended (InitialPushManager).</summary>
         public LocalInstallationNotification AdpInitialPushComplete
         {
             get

@@ -2,7 +2,7 @@ namespace PrineMex.Domain.PhoneHome
 {
     /// <summary>
     /// What the phone-home job reports to the update service for one installed or failed update (the request body of
-    /// its phone-home call), written from AutoUpdatePhoneHomeJob.
+    /// AutoUpdatePhoneHomeJob's phone-home call).
     /// </summary>
     public class AutoUpdatePhoneHome
     {

@@ -1,7 +1,6 @@
-// Written from their callers (the DL's CatalogSoftwareRepository: the generic T of its normalization queries and the
-// entity names its GetTableName maps to CatalogSoftwareAssets, CatalogSoftwareMacOsSoftwareItems and
-// CatalogSoftwareLinuxPackages): the software rows linked to the software catalog, with the members of
-// ICatalogSoftwareRelation only.
+// The software rows linked to the software catalog, with the members of ICatalogSoftwareRelation only: the generic T
+// of the DL's CatalogSoftwareRepository's normalization queries and the entity names its GetTableName maps to
+// CatalogSoftwareAssets, CatalogSoftwareMacOsSoftwareItems and CatalogSoftwareLinuxPackages.
 using System;
 using PrineMex.Domain.Interfaces;
 

@@ -1,5 +1,5 @@
-// Written from its callers (the DL's CatalogSoftwareRepository fills it from the three raw inventory queries, the
-// recognition API communicator sends it to the normalization service): one member per column those queries name.
+// The DL's CatalogSoftwareRepository fills it from the three raw inventory queries, the recognition API communicator
+// sends it to the normalization service: one member per column those queries name.
 using System;
 using System.Collections.Generic;
 

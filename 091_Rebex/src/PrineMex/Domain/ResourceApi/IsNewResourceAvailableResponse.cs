@@ -2,7 +2,7 @@ namespace PrineMex.Domain.ResourceApi
 {
     /// <summary>
     /// The resource service's answer to "is there a newer file of this resource than the one with this hash" (JSON),
-    /// written from ResourceApiManager, which reads it.
+    /// as ResourceApiManager reads it.
     /// </summary>
     public class IsNewResourceAvailableResponse
     {

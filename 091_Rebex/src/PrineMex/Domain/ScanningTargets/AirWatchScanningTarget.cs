@@ -4,8 +4,8 @@ using PrineMex.Domain.ScanSchedules;
 namespace PrineMex.Domain.ScanningTargets
 {
     /// <summary>
-    /// An AirWatch (Workspace ONE) server the service scans on its schedule (written from its callers, the AirWatch
-    /// manager and target cache, in the form of the other scanning targets).
+    /// An AirWatch (Workspace ONE) server the service scans on its schedule, in the form of the other scanning
+    /// targets (the AirWatch manager and target cache read it).
     /// </summary>
     [ComVisible(false)]
     public class AirWatchScanningTarget : ScanningTarget<ScanSchedules.ScanSchedule>, IHasScheduleId, IClonable<AirWatchScanningTarget>

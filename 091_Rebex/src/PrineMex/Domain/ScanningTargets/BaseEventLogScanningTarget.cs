@@ -14,8 +14,8 @@ namespace PrineMex.Domain.ScanningTargets
         public AsServer ScanningServer { get; set; }
 
         /// <summary>
-        /// Keeps a recurring schedule in the target's own form (lost: written from the cloud link's event-log target
-        /// handlers; the form is the one TsysLogScheduleCachedRow reads): every Waittime hours ("H"), or minutes ("M")
+        /// Keeps a recurring schedule in the target's own form (for the cloud link's event-log target handlers; the
+        /// form is the one TsysLogScheduleCachedRow reads): every Waittime hours ("H"), or minutes ("M")
         /// when Minutes is set; a schedule that does not recur runs every day ("D").
         /// </summary>
         public void SetScanSchedule(RecurringScanSchedule schedule)

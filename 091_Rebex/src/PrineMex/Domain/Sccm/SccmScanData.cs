@@ -4,7 +4,7 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.Domain.Sccm
 {
     /// <summary>
-    /// What the SCCM save does with a scanned asset (written from SccmScanningManager): it copies the scanned values
+    /// What the SCCM save (SccmScanningManager) does with a scanned asset: it copies the scanned values
     /// onto the stored row, reads the asset's MAC addresses from its adapters and tells whether the asset names enough
     /// to become an asset of its own.
     /// </summary>

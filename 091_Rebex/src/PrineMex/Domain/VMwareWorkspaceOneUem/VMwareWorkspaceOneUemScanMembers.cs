@@ -5,7 +5,7 @@ using PrineMex.Domain.VMwareWorkspaceOneUem.Dto;
 namespace PrineMex.Domain.VMwareWorkspaceOneUem
 {
     // What the Workspace ONE agent (088) and the save (075 VMwareWorkspaceOneUemManager) build and set on the scanned
-    // entities, written from their calls: the entities made from the REST answers, the links between them and the
+    // entities: the entities made from the REST answers, the links between them and the
     // asset a device is stored as. The members without a column are not mapped.
 
     public partial class VMwareWorkspaceOneUemDevice

@@ -11,6 +11,7 @@ namespace PrineMex.Domain.WebUsers
         public int RowId { get; set; }
         public int ColumnId { get; set; }
         public string State { get; set; }
+        public bool? isIframeReach { get; set; }
         public string StateAsXElement { get; set; }
     }
 }

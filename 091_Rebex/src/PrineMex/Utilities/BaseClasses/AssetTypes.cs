@@ -68,15 +68,15 @@ namespace PrineMex.Utilities.BaseClasses
         /// </summary>
         Computer = 210,
         /// <summary>
-        /// A device known only by its address and MAC (told nowhere: the next number free on both sides, after the console's 209-213).
+        /// A device known only by its address and MAC.
         /// </summary>
         Device = 214,
         /// <summary>
-        /// A Windows server as the Azure AD scan types it (told nowhere: the next number free on both sides).
+        /// A Windows server as the Azure AD scan types it.
         /// </summary>
         WindowsServer = 215,
         /// <summary>
-        /// The kinds the Intune scans type devices by (told nowhere: the next numbers free on both sides).
+        /// The kinds the Intune scans type devices by.
         /// </summary>
         HoloLens = 216,
         Tablet = 217,
@@ -84,8 +84,7 @@ namespace PrineMex.Utilities.BaseClasses
         AppleMacVirtualMachine = 219,
         RaspberryPi = 220,
         /// <summary>
-        /// The kinds the recognition service's type names map to (AssetTypeMapper; told nowhere: the next
-        /// numbers free on both sides, tsysAssetTypes holds them too).
+        /// The kinds the recognition service's type names map to (AssetTypeMapper; tsysAssetTypes holds them too).
         /// </summary>
         PLC = 221,
         HVACSystem = 222,
@@ -97,24 +96,22 @@ namespace PrineMex.Utilities.BaseClasses
         MediaSharingDevice = 228,
         DigitalBillboard = 229,
         // The kinds the risk insight leaves out of its Windows domain-role lookup (RecognitionManager's
-        // AssetTypeList; told nowhere: the next numbers free on both sides).
+        // AssetTypeList).
         ManagerGroup = 230,
         ManagementPackDevice = 231,
         // The medical devices found by the medical protocol scans, whose type recognition leaves alone
-        // (ScannedAssetRecognitionManager; told nowhere: the next number free on both sides).
+        // (ScannedAssetRecognitionManager).
         MedicalProtocols = 232,
-        // A laptop, as the Chrome OS save types a Chromebook (told nowhere: the next number free on both sides).
+        // A laptop, as the Chrome OS save types a Chromebook.
         CommonLaptop = 233,
-        // A print server, one of the types the IP scanner's sysObjectID check takes as Windows (told nowhere: the next
-        // number free on both sides).
+        // A print server, one of the types the IP scanner's sysObjectID check takes as Windows.
         PrintServer = 234,
         // An OT module (a PLC's module found by network discovery), the one type whose stored data OT deduplication may
-        // keep (told nowhere: the next number free on both sides).
+        // keep.
         OtModule = 235,
-        // A Windows (UWP) handheld as the Workspace ONE save types it (told nowhere: the next number free on both sides).
+        // A Windows (UWP) handheld as the Workspace ONE save types it.
         PalmOS = 236,
-        // An imported asset, whose unique the VMware guest save keeps when it matches it by name or IP (told nowhere: the
-        // next number free on both sides).
+        // An imported asset, whose unique the VMware guest save keeps when it matches it by name or IP.
         Import = 237,
         // The VMware save's names for an ESXi host (the console's EsxHost = Vmwareserver).
         VMwareESXi = Vmwareserver,

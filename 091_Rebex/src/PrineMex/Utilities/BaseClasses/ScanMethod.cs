@@ -24,14 +24,14 @@ namespace PrineMex.Utilities.BaseClasses
         DalteLor,
         PerformanceCounters,
         ChromeOs,
-        // Told nowhere (the Linux scan's save checks them): the next free numbers.
+        // The Linux scan's save checks them.
         SemiDeep,
         VTManagerFix,
-        // The SCCM (WMI data) scan the scan history records: told nowhere, the next free number.
+        // The SCCM (WMI data) scan the scan history records.
         SCCM,
-        // The SNMP rescan of one address (Asset Radar's, IpRescanner): told nowhere, the next free number.
+        // The SNMP rescan of one address (Asset Radar's, IpRescanner).
         Snmp,
-        // The AirWatch scan the scan history records: told nowhere, the next free number.
+        // The AirWatch scan the scan history records.
         AirWatch,
         // The Workspace ONE UEM scan (AirWatch's later name; the same scan).
         VMWARE_WORKSPACE_ONE_UEM = AirWatch

@@ -1,8 +1,8 @@
 namespace PrineMex.Utilities.Credentials
 {
     /// <summary>
-    /// What the scanning jobs ask of a credential before they test it on a target (written from SccmScanningJob and
-    /// SccmScanningManager.RescanAsset).
+    /// What the scanning jobs (SccmScanningJob, SccmScanningManager.RescanAsset) ask of a credential before they test
+    /// it on a target.
     /// </summary>
     public static class CredentialTestExtensions
     {

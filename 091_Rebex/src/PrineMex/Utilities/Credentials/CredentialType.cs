@@ -25,11 +25,11 @@ namespace PrineMex.Utilities.Credentials
         ENTRA_ID = Azure,
         // The Intune scan's name for the Graph application credential (the console's Intune, 13, its MicrosoftGraphApi).
         SsoGraph = Intune,
-        // The SCCM (configuration manager) credential: told nowhere, the next number free on both sides (the console's
-        // CredentialType takes 15-19); CorpScan is the SCCM rescan's name of it.
+        // The SCCM (configuration manager) credential (the console's CredentialType takes 15-19); CorpScan is the SCCM
+        // rescan's name of it.
         SCCM = 20,
         CorpScan = SCCM,
-        // The AirWatch (Workspace ONE) API credential: told nowhere, the next number free on both sides.
+        // The AirWatch (Workspace ONE) API credential.
         AirWatch = 21,
         // The Workspace ONE UEM save's name of it (Workspace ONE UEM is AirWatch's later name; the same API credential).
         VMWARE_WORKSPACE_ONE_UEM = AirWatch

@@ -1,4 +1,4 @@
-// Written from its callers (the DL's CatalogSoftwareRepository): rows of a DataTable as objects, one property per
+// Rows of a DataTable as objects (for the DL's CatalogSoftwareRepository), one property per
 // column of the same name; a NULL cell leaves the property null.
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using System.Data.Common;
 namespace PrineMex.Utilities.Data
 {
     /// <summary>
-    /// IDB.NewDbConnection in the form the cloud link calls it (lost: written from its caller): a connection whose
+    /// IDB.NewDbConnection in the form the cloud link calls it: a connection whose
     /// application name tells the module and the caller.
     /// </summary>
     public static class DbConnectionExtensions

@@ -3,7 +3,7 @@ namespace PrineMex.Utilities.FSM
     /// <summary>
     /// A state machine whose transitions each carry a condition: from its start state it moves, each time
     /// TryApplyTransitions is called, along the first transition (in the order added) out of the current state whose
-    /// condition holds, if any. Written from MetricsJob, which drives its polling states with it.
+    /// condition holds, if any. MetricsJob drives its polling states with it.
     /// </summary>
     public class ConditionalFSM<TState> where TState : struct
     {

@@ -3,7 +3,7 @@ using System.IO;
 namespace PrineMex.Utilities.IO
 {
     /// <summary>
-    /// Makes the local folders the cloud link writes its logs and statistics to (lost: written from its callers).
+    /// Makes the local folders the cloud link writes its logs and statistics to.
     /// </summary>
     public static class FolderManager
     {

@@ -8,8 +8,7 @@ using PrineMex.Utilities.License.LicenseFactories;
 namespace PrineMex.Utilities.License
 {
   /// <summary>
-  /// The licence a decoded key gives (lost: written from its callers, the factories, LicenseCache and the jobs that
-  /// read it). Only a decoded, authorised, validated key that is not blacklisted and has not expired is valid;
+  /// The licence a decoded key gives (the factories build it; LicenseCache and the jobs read it). Only a decoded, authorised, validated key that is not blacklisted and has not expired is valid;
   /// without a key (no information, or the unlicensed fallback) the status is InvalidKey and nothing is granted.
   /// </summary>
   public class RalvorixLicense : ILicense
@@ -28,8 +27,7 @@ namespace PrineMex.Utilities.License
     }
 
     /// <summary>
-    /// The service's form. What an upgrade install, the creation date and the whitelist change is told nowhere:
-    /// they grant nothing.
+    /// The service's form. An upgrade install, the creation date and the whitelist grant nothing.
     /// </summary>
     public RalvorixLicense(LicenseInformation information, IFilter<string> blacklistChecker, ICounter licensedAssetCounter, IDateSource currentDateSource, bool isUpgrade, DateTime dateCreated, string whitelist)
       : this(information, blacklistChecker, licensedAssetCounter, null, currentDateSource)

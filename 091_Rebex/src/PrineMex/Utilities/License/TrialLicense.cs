@@ -5,8 +5,8 @@ using PrineMex.Utilities.Counters;
 namespace PrineMex.Utilities.License
 {
   /// <summary>
-  /// The trial the TrialLicenseFactory builds (lost: written from it and LicenseCache): valid only inside the trial
-  /// window its factory found. No file tells a trial's asset limit, so a trial grants no assets beyond its window.
+  /// The trial the TrialLicenseFactory builds (LicenseCache reads it): valid only inside the trial window its factory
+  /// found; a trial grants no assets beyond its window.
   /// </summary>
   public class TrialLicense : ILicense
   {

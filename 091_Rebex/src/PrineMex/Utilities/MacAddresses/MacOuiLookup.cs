@@ -2,8 +2,8 @@ namespace Ralvorix.Lookups.MacOui
 {
     /// <summary>
     /// The vendor of a MAC address by its first three bytes (OUI), from the IEEE registry's oui.txt
-    /// ("XXXXXX     (base 16)		Vendor" lines) beside the program. The table the service shipped is lost and
-    /// none is shipped here: without the file no vendor is known.
+    /// ("XXXXXX     (base 16)		Vendor" lines) beside the program. No table is shipped: without the file no vendor
+    /// is known.
     /// </summary>
     public static class Lookup
     {

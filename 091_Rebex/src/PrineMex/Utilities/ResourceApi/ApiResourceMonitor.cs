@@ -2,8 +2,7 @@ namespace PrineMex.Utilities.ResourceApi
 {
     /// <summary>
     /// Where the resource service's settings and the extended-display (monitor) resource file lie: the service's
-    /// appSettings ResourceApiSettingsFile and MonitorFilePath (told nowhere else; null when unset). Written from
-    /// ResourceManagerSettings, its caller.
+    /// appSettings ResourceApiSettingsFile and MonitorFilePath (null when unset), which ResourceManagerSettings reads.
     /// </summary>
     public static class ApiResourceMonitor
     {

@@ -3,8 +3,7 @@ using System.Text;
 namespace PrineMex.Utilities.Strings
 {
     /// <summary>
-    /// Lost: written from its caller, the cloud link's LecMessageHelper, which ends a JSON batch that ends in "}," by
-    /// dropping the comma.
+    /// The cloud link's LecMessageHelper ends a JSON batch that ends in "}," by dropping the comma.
     /// </summary>
     public static class StringBuilderExtensions
     {

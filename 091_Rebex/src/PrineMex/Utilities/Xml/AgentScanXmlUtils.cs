@@ -3,8 +3,8 @@ using System.Xml.Linq;
 namespace PrineMex.Utilities
 {
     /// <summary>
-    /// Reads an agent scan's header (lost; written from its callers and PushScanning.ProcessScanXml, which reads the same
-    /// header): the elements under the root, each holding its value in a "value" attribute.
+    /// Reads an agent scan's header (as PushScanning.ProcessScanXml reads it): the elements under the root, each
+    /// holding its value in a "value" attribute.
     /// </summary>
     public static class AgentScanXmlUtils
     {

@@ -3,7 +3,7 @@ using System.IO.Compression;
 namespace PrineMex.Utilities.Zipping
 {
     /// <summary>
-    /// The agent files' compression (lost; written from their callers): a DalteLor scan file is handed to the agent
+    /// The agent files' compression: a DalteLor scan file is handed to the agent
     /// queue gzipped, and a BriviVel scan arrives gzipped, as the other agent scans (.scan.gz, Echo) do.
     /// </summary>
     public static partial class ZippingUtils

@@ -3,7 +3,7 @@ using System.IO.Compression;
 namespace PrineMex.Utilities.Zipping
 {
     /// <summary>
-    /// Compression helpers (lost; written from their callers). UnZip: the OT sensors' gzipped scan files.
+    /// Compression helpers. UnZip: the OT sensors' gzipped scan files.
     /// </summary>
     public static partial class ZippingUtils
     {

@@ -90,7 +90,7 @@ namespace Rebex.Security.Certificates
 
 		/// <summary>
 		/// Signs a hash with the certificate's private key (RSA with PKCS#1 v1.5 padding, or DSA).
-		/// Every caller passes true as the last argument; what false would change is told nowhere.
+		/// Every caller passes true as the last argument; it is not read.
 		/// </summary>
 		public byte[] SignHash(byte[] hash, SignatureHashAlgorithm hashAlgorithm, bool flag)
 		{

@@ -3,8 +3,8 @@ using System;
 namespace Rebex.Security.Certificates
 {
 	/// <summary>
-	/// Checks to leave out of certificate validation (CertificateValidationParameters.Options); the files name only
-	/// None. Written from CertificateValidationParameters and DefaultCertificateEngine.
+	/// Checks to leave out of certificate validation (CertificateValidationParameters.Options, read by
+	/// DefaultCertificateEngine); only None is named.
 	/// </summary>
 	[Flags]
 	public enum ValidationOptions
@@ -13,7 +13,7 @@ namespace Rebex.Security.Certificates
 	}
 
 	/// <summary>
-	/// Revocation mode of CertificateValidationParameters; O, the default, is the only one the files name.
+	/// Revocation mode of CertificateValidationParameters; O is the default and the only one.
 	/// </summary>
 	internal enum ER
 	{

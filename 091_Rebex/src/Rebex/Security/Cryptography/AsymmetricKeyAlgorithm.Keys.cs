@@ -25,7 +25,7 @@ namespace Rebex.Security.Cryptography
 	/// The key-class API the Windows CNG/BCrypt key classes (BCryptEllipticCurveAlgorithm, CngEllipticCurveAlgorithm)
 	/// override, added beside the RSA/DSA one: a key id, its usage and export policy, byte-array import and export
 	/// (PKCS#8 and SubjectPublicKeyInfo) through the protected virtual methods, data signatures, and the conversions
-	/// between those encodings and the BCrypt ECC key blobs. Written from those classes; the base's own methods run
+	/// between those encodings and the BCrypt ECC key blobs. The base's own methods run
 	/// over the .NET RSA/DSA key as the rest of this class does.
 	/// </summary>
 	public partial class AsymmetricKeyAlgorithm

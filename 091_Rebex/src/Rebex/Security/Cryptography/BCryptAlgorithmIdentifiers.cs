@@ -9,7 +9,6 @@ namespace Rebex.Security.Cryptography
 	/// The BCrypt (Windows CNG primitives, bcrypt.dll) algorithm ids of the elliptic-curve key class
 	/// BCryptEllipticCurveAlgorithm: one instance for each, Name the id string BCryptOpenAlgorithmProvider takes
 	/// (the class opens them through Rebex.cs's CngAlgorithmProvider and calls bcrypt.dll through CngNative).
-	/// Written from BCryptEllipticCurveAlgorithm.
 	/// </summary>
 	internal sealed class BCryptAlgorithmIdentifiers
 	{

@@ -18,7 +18,7 @@ namespace Rebex.Security.Cryptography
 
 	/// <summary>
 	/// One parameter of a CNG key derivation (BCryptBuffer): its type and value bytes (a string as null-terminated
-	/// UTF-16, a number as 4 bytes little-endian). Written from CngKeyMaterialDeriver.
+	/// UTF-16, a number as 4 bytes little-endian), as CngKeyMaterialDeriver passes it.
 	/// </summary>
 	internal class WO
 	{
@@ -92,7 +92,7 @@ namespace Rebex.Security.Cryptography
 	/// <summary>
 	/// The methods of a key object's type that AsymmetricKeyAlgorithmWrapper calls (Rebex.cs), found by their names
 	/// and parameters: N Dispose, A FromPublicKey, T FromPrivateKey, R GetPrivateKey, J GetPublicKey, Q SignHash,
-	/// U VerifyHash, L GetSharedSecret; null where the type has none. Written from the wrapper.
+	/// U VerifyHash, L GetSharedSecret; null where the type has none.
 	/// </summary>
 	internal sealed class CY
 	{

@@ -5,7 +5,7 @@ namespace Rebex.Security.Cryptography
 {
 	/// <summary>
 	/// Blowfish with the expensive key setup of bcrypt (EksBlowfishSetup of Provos and Mazieres, 1999), the cipher
-	/// BcryptCipher encrypts its magic text with. Written from BcryptCipher: RW sets it up, WW encrypts one block.
+	/// BcryptCipher encrypts its magic text with: RW sets it up, WW encrypts one block.
 	/// The initial P-array and S-boxes are the fraction digits of pi, computed here once.
 	/// </summary>
 	internal class TT

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="SccmSiteDetails.aspx.cs" Inherits="Asset_SCCM_SummarySections_SccmSiteDetails" %>
-<%-- Lost markup, written plainly as its sibling sections: an SCCM site (?sccmsiteid=, from SccmSites.aspx) and the
+<%-- Laid out as its sibling sections: an SCCM site (?sccmsiteid=, from SccmSites.aspx) and the
      assets it reported (Inv.SccmAsset), each linking to its asset page where the asset is known. --%>
 
 <table width="100%" border="0" cellpadding="1" cellspacing="0" id="sccmsitedetailstbl">

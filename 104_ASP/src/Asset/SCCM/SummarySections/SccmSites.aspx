@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="SccmSites.aspx.cs" Inherits="Asset_SCCM_SummarySections_SccmSites" %>
-<%-- Lost markup, written plainly as its sibling sections (GeneralSccmInfo, sccmsoftware): the SCCM server that the
+<%-- Laid out as its sibling sections (GeneralSccmInfo, sccmsoftware): the SCCM server that the
      asset (?assetid=) is, with its sites, each linking to SccmSiteDetails.aspx?sccmsiteid=. --%>
 
 <table width="100%" border="0" cellpadding="1" cellspacing="0" id="sccmsitestbl">

@@ -3,7 +3,7 @@ namespace PrineMex.Domain.Helpdesk.Enums
     /// <summary>
     /// Kinds of ticket history changes, stored as the History row's HistoryType. A name that means
     /// what a member of the console's HistoryType means takes its number (named beside it); the
-    /// others take the next free numbers from 51, which the console's enum carries too.
+    /// others take the numbers from 51, which the console's enum carries too.
     /// </summary>
     public enum HistoryType
     {

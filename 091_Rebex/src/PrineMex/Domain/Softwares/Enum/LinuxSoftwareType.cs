@@ -1,7 +1,7 @@
 namespace PrineMex.Domain.Softwares.Enum
 {
     /// <summary>
-    /// The Type a Linux software row stores (LinuxSoftware.Type, text). Its values are told nowhere; Default (what the
+    /// The Type a Linux software row stores (LinuxSoftware.Type, text). Default (what the
     /// SCCM save stores for a package it read) stores its own name.
     /// </summary>
     public static class LinuxSoftwareType

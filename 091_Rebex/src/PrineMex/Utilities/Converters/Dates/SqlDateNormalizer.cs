@@ -1,8 +1,8 @@
 namespace PrineMex.Utilities.Converters.Dates
 {
     /// <summary>
-    /// The bounds of the dates the database stores (written from the SCCM save, which drops install dates below
-    /// MinDate and writes Linux install dates as text in FORMAT).
+    /// The bounds of the dates the database stores (the SCCM save drops install dates below MinDate and writes Linux
+    /// install dates as text in FORMAT).
     /// </summary>
     public static class SqlDateNormalizer
     {

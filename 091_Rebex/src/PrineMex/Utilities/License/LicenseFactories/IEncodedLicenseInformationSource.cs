@@ -41,8 +41,8 @@ namespace PrineMex.Utilities.License.LicenseFactories
     public string EncryptedKey { get; }
 
     /// <summary>
-    /// False for a key that had to be a digital licence: that format and its check are lost, so such a key is
-    /// never validated (the licence built from it is refused).
+    /// False for a key that had to be a digital licence: that format is not read here, so such a key is never
+    /// validated (the licence built from it is refused).
     /// </summary>
     public bool Validated { get; } = true;
 

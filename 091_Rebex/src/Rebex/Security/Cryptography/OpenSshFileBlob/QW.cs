@@ -4,7 +4,7 @@ namespace Rebex.Security.Cryptography.OpenSshFileBlob
 {
 	/// <summary>
 	/// One key type of the OpenSSH private key blob: O reads its private fields into a PKCS#8 key, A writes a key
-	/// as its public and private blobs (KW: ECDSA, UW: DSA, GW: Ed25519, NW: RSA). Written from them.
+	/// as its public and private blobs (KW: ECDSA, UW: DSA, GW: Ed25519, NW: RSA).
 	/// </summary>
 	internal interface QW
 	{

@@ -6,7 +6,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 {
 	/// <summary>
 	/// A PKCS#8 private key (RFC 5208 5): SEQUENCE { version 0, algorithm D, privateKey OCTET STRING C }, as the
-	/// OpenSSH key blob readers (OpenSshFileBlob) give it. Written from them.
+	/// OpenSSH key blob readers (OpenSshFileBlob) give it.
 	/// </summary>
 	internal class SW : WW
 	{

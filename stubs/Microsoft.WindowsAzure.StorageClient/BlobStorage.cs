@@ -1,8 +1,7 @@
-// The blob storage client the Azure provider was written against (the storage client 1.x, whose
-// merged copy is not built), as thin adapters over the served WindowsAzure.Storage package.
+// Stand-in for the Windows Azure storage client 1.x (Microsoft.WindowsAzure.StorageClient) as CloudTransfer's Azure
+// provider calls it: thin adapters over the served WindowsAzure.Storage package. Only the members the provider calls.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -477,11 +476,6 @@ public sealed class BlobDownloader : CloudBlob
         Storage(() => Blob.DownloadToStream(target, null, null, Client.Context));
     }
 
-    public IAsyncResult BeginDownloadToStream(Stream target, AsyncCallback callback, object state)
-    {
-        return Blob.BeginDownloadToStream(target, null, null, Client.Context, callback, state);
-    }
-
     public void EndDownloadToStream(IAsyncResult result)
     {
         try
@@ -533,16 +527,4 @@ public class TransferException : Exception
     public TransferException(string message, Exception inner) : base(message, inner)
     {
     }
-}
-
-/// <summary>
-/// What an asynchronous download carries to its completion: the blob, the target stream and the transfer.
-/// </summary>
-public sealed class TransferState
-{
-    public BlobDownloader Blob { get; set; }
-    public Stream Stream { get; set; }
-    public CommonLogic.Objects.transferDetails Transfer { get; set; }
-
-    public bool IsAborted => Transfer?.aborted == true;
 }
