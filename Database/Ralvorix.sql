@@ -16315,6 +16315,130 @@ INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'web50windowssoftware', N'web50windowssoftware',
  N'SELECT u.SoftwareName AS Software, u.SoftwarePublisher AS Publisher, COUNT(DISTINCT s.AssetId) AS Total FROM Software s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId GROUP BY u.SoftwareName, u.SoftwarePublisher ORDER BY u.SoftwareName');
 GO
+-- The Software menu's other reports: the Linux and Mac software with the number of assets each is on, the scanned
+-- license keys, anti-virus products and Windows OSes with their number of assets, and the SQL Server versions and
+-- editions with their number of instances.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50linuxsoftwaretotal', N'web50linuxsoftwaretotal',
+ N'SELECT u.SoftwareName AS Software, u.SoftwarePublisher AS Publisher, COUNT(DISTINCT s.AssetId) AS Total FROM LinuxSoftware s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId GROUP BY u.SoftwareName, u.SoftwarePublisher ORDER BY u.SoftwareName'),
+(N'web50macsoftwaretotal', N'web50macsoftwaretotal',
+ N'SELECT u.SoftwareName AS Software, u.SoftwarePublisher AS Publisher, COUNT(DISTINCT m.AssetId) AS Total FROM MacApplications m INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = m.SoftwareUniMacAppId GROUP BY u.SoftwareName, u.SoftwarePublisher ORDER BY u.SoftwareName'),
+(N'web50scannedlicensekeys', N'web50scannedlicensekeys',
+ N'SELECT tblSerialnumber.Product, tblSerialnumber.ProductKey AS Productkey, COUNT(DISTINCT tblSerialnumber.AssetID) AS Total FROM tblSerialnumber GROUP BY tblSerialnumber.Product, tblSerialnumber.ProductKey ORDER BY tblSerialnumber.Product'),
+(N'web50scannedantivirus', N'web50scannedantivirus',
+ N'SELECT tblAntivirus.DisplayName AS Antivirus, COUNT(DISTINCT tblAntivirus.AssetID) AS Total FROM tblAntivirus GROUP BY tblAntivirus.DisplayName ORDER BY tblAntivirus.DisplayName'),
+(N'web50scannedos', N'web50scannedos',
+ N'SELECT tblOperatingSystem.Caption AS OS, COUNT(DISTINCT tblOperatingSystem.AssetID) AS Total FROM tblOperatingSystem GROUP BY tblOperatingSystem.Caption ORDER BY tblOperatingSystem.Caption'),
+(N'web50scannedqlservers', N'web50scannedqlservers',
+ N'SELECT tblSqlServers.DisplayVersion AS Version, tblSqlServers.SkuName AS Edition, COUNT(tblSqlServers.SqlServerId) AS Total FROM tblSqlServers GROUP BY tblSqlServers.DisplayVersion, tblSqlServers.SkuName ORDER BY tblSqlServers.DisplayVersion');
+GO
+-- The software tabs' links (softcomp.aspx, softlinux.aspx, @soft, @v, @publisher) and the features tab's (@feat: the
+-- feature's name or caption): the assets with that software or feature.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'Web50FindsoftwareFull', N'Web50FindsoftwareFull',
+ N'SELECT a.AssetID, a.AssetName, u.SoftwareName AS Software, s.SoftwareVersion AS Version, u.SoftwarePublisher AS Publisher FROM Software s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId INNER JOIN tblAssets a ON a.AssetID = s.AssetId WHERE u.SoftwareName = @soft ORDER BY a.AssetName'),
+(N'Web50FindsoftwareFullVersion', N'Web50FindsoftwareFullVersion',
+ N'SELECT a.AssetID, a.AssetName, u.SoftwareName AS Software, s.SoftwareVersion AS Version, u.SoftwarePublisher AS Publisher FROM Software s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId INNER JOIN tblAssets a ON a.AssetID = s.AssetId WHERE u.SoftwareName = @soft AND s.SoftwareVersion = @v ORDER BY a.AssetName'),
+(N'Web50FindSoftwareByPublisher', N'Web50FindSoftwareByPublisher',
+ N'SELECT a.AssetID, a.AssetName, u.SoftwareName AS Software, s.SoftwareVersion AS Version, u.SoftwarePublisher AS Publisher FROM Software s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId INNER JOIN tblAssets a ON a.AssetID = s.AssetId WHERE u.SoftwarePublisher = @publisher ORDER BY u.SoftwareName, a.AssetName'),
+(N'Web50FindsoftwareFullLinux', N'Web50FindsoftwareFullLinux',
+ N'SELECT a.AssetID, a.AssetName, u.SoftwareName AS Software, s.Version, u.SoftwarePublisher AS Publisher FROM LinuxSoftware s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId INNER JOIN tblAssets a ON a.AssetID = s.AssetId WHERE u.SoftwareName = @soft ORDER BY a.AssetName'),
+(N'Web50FindsoftwareFullLinuxVersion', N'Web50FindsoftwareFullLinuxVersion',
+ N'SELECT a.AssetID, a.AssetName, u.SoftwareName AS Software, s.Version, u.SoftwarePublisher AS Publisher FROM LinuxSoftware s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId INNER JOIN tblAssets a ON a.AssetID = s.AssetId WHERE u.SoftwareName = @soft AND s.Version = @v ORDER BY a.AssetName'),
+(N'Web50FindLinuxSoftwareByPublisher', N'Web50FindLinuxSoftwareByPublisher',
+ N'SELECT a.AssetID, a.AssetName, u.SoftwareName AS Software, s.Version, u.SoftwarePublisher AS Publisher FROM LinuxSoftware s INNER JOIN custom.SoftwareUni u ON u.SoftwareUniID = s.SoftwareUniId INNER JOIN tblAssets a ON a.AssetID = s.AssetId WHERE u.SoftwarePublisher = @publisher ORDER BY u.SoftwareName, a.AssetName'),
+(N'web50FeaturesRep', N'web50FeaturesRep',
+ N'SELECT a.AssetID, a.AssetName, f.FeatureName AS featureName, f.FeatureCaption AS featureCaption FROM tblFeature f INNER JOIN tblAssets a ON a.AssetID = f.AssetId WHERE f.FeatureName = @feat ORDER BY a.AssetName'),
+(N'web50FeaturesRepCapt', N'web50FeaturesRepCapt',
+ N'SELECT a.AssetID, a.AssetName, f.FeatureName AS featureName, f.FeatureCaption AS featureCaption FROM tblFeature f INNER JOIN tblAssets a ON a.AssetID = f.AssetId WHERE f.FeatureCaption = @feat ORDER BY a.AssetName');
+GO
+-- The active assets the menus, the all-assets grid's and the hover card's links list: seen in the last 7 days or 24
+-- hours, detected by Asset Radar, scanned through SCCM, in a static asset group (@assetgroupid), an IP location
+-- (@iplocation), of a scan server (@scanserver), a manufacturer (@vendor, @manufacturer), a model, an OS name (@os;
+-- @osname for Android, 200, and iOS, 68, 204, 206).
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50scannedinlast7days', N'web50scannedinlast7days',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Lastseen >= DATEADD(day, -7, GETDATE()) ORDER BY tblAssets.Lastseen DESC'),
+(N'web50scannedinlast24hours', N'web50scannedinlast24hours',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Lastseen >= DATEADD(hour, -24, GETDATE()) ORDER BY tblAssets.Lastseen DESC'),
+(N'web50repallassetsdetectedbyassetradar', N'web50repallassetsdetectedbyassetradar',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.LastAssetRadarScan IS NOT NULL ORDER BY tblAssets.AssetName'),
+(N'web50SccmAssets', N'web50SccmAssets',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.AssetID IN (SELECT tblSccmAsset.AssetId FROM tblSccmAsset) ORDER BY tblAssets.AssetName'),
+(N'web50getassetgroups', N'web50getassetgroups',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.AssetID IN (SELECT tblAssetGroupLink.AssetID FROM tblAssetGroupLink WHERE tblAssetGroupLink.AssetGroupID = @assetgroupid) ORDER BY tblAssets.AssetName'),
+(N'web50get1IPlocation', N'web50get1IPlocation',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype INNER JOIN tsysIPLocations ON tblAssets.IPNumeric BETWEEN tsysIPLocations.StartIP AND tsysIPLocations.EndIP WHERE tblAssetCustom.State = 1 AND tsysIPLocations.IPLocation = @iplocation ORDER BY tblAssets.AssetName'),
+(N'web50serverassets', N'web50serverassets',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssets.Scanserver = @scanserver ORDER BY tblAssets.AssetName'),
+(N'Web50findallbyvendor', N'Web50findallbyvendor',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssetCustom.Manufacturer = @vendor ORDER BY tblAssets.AssetName'),
+(N'web50getbymanufacturer', N'web50getbymanufacturer',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssetCustom.Manufacturer = @manufacturer ORDER BY tblAssets.AssetName'),
+(N'web50findbymodel', N'web50findbymodel',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 AND tblAssetCustom.Model = @model ORDER BY tblAssets.AssetName'),
+(N'Web50getdevicebyos', N'Web50getdevicebyos',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype INNER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode WHERE tblAssetCustom.State = 1 AND tsysOS.OSname = @os ORDER BY tblAssets.AssetName'),
+(N'Web50FindAndroidOsName', N'Web50FindAndroidOsName',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype INNER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype = 200 AND tsysOS.OSname = @osname ORDER BY tblAssets.AssetName'),
+(N'Web50FindIosName', N'Web50FindIosName',
+ N'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype INNER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode WHERE tblAssetCustom.State = 1 AND tblAssets.Assettype IN (68, 204, 206) AND tsysOS.OSname = @osname ORDER BY tblAssets.AssetName');
+GO
+-- The Asset Radar logs (@server: a scan server's; the all-servers log's @server is "All Scanservers") and a scan
+-- server's deployment logs (@Servername): the devices Asset Radar detected, and the package runs with their result.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50AssetRadarLogForServer', N'web50AssetRadarLogForServer',
+ N'SELECT d.DeviceName, d.MacAddress, d.IPv4Address, d.Manufacturer, d.ScanServer, d.FirstSeen, d.LastSeen FROM AssetRadar_Devices d WHERE d.ScanServer = @server ORDER BY d.LastSeen DESC'),
+(N'web50AssetRadarLogForAllServers', N'web50AssetRadarLogForAllServers',
+ N'SELECT d.DeviceName, d.MacAddress, d.IPv4Address, d.Manufacturer, d.ScanServer, d.FirstSeen, d.LastSeen FROM AssetRadar_Devices d ORDER BY d.LastSeen DESC'),
+(N'web50deploymentLogs', N'web50deploymentLogs',
+ N'SELECT pl.AssetID, a.AssetName, p.PackageName, pl.Success, pl.Errorcode, pl.Errormessage, pl.Added FROM tsysPackageLogs pl INNER JOIN tsysPackages p ON p.PackageID = pl.PackageID INNER JOIN tblAssets a ON a.AssetID = pl.AssetID WHERE pl.ServerName = @Servername ORDER BY pl.Added DESC');
+GO
+-- The custom scanning page's reports: the assets whose scanned file path is like @name, and those with the scanned
+-- registry value @vm of the key @regkey.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50singlefilereport', N'web50singlefilereport',
+ N'SELECT a.AssetID, a.AssetName, f.FilePathfull, f.FileVersion, f.FileSize, f.Found, f.LastChanged FROM tblFileVersions f INNER JOIN tblAssets a ON a.AssetID = f.AssetID WHERE f.FilePathfull LIKE @name ORDER BY a.AssetName'),
+(N'web50registrysinglekey', N'web50registrysinglekey',
+ N'SELECT a.AssetID, a.AssetName, r.RegistryPath, r.ValueName, r.Value, r.LastChanged FROM tblRegistry r INNER JOIN tblAssets a ON a.AssetID = r.AssetID WHERE r.RegistryPath = @regkey AND r.ValueName = @vm ORDER BY a.AssetName');
+GO
+-- The user pages' links: the AD users of a domain, an OU, an AD group (@id: the group's ADObjectID) and those enabled
+-- or disabled (@enabled 1 or 0); the Office 365 users of a group (@groupid) or a license (@id); the Exchange users of a
+-- group (@groupid) or a license (@id).
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50findusersbydomain', N'web50findusersbydomain',
+ N'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.Email, tblADusers.OU FROM tblADusers WHERE tblADusers.Userdomain = @domain ORDER BY tblADusers.Username'),
+(N'web50findusersbyOU', N'web50findusersbyOU',
+ N'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.Email, tblADusers.OU FROM tblADusers WHERE tblADusers.OU = @OU ORDER BY tblADusers.Username'),
+(N'web50usersbyadgroup', N'web50usersbyadgroup',
+ N'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.Email, tblADusers.OU FROM tblADusers WHERE tblADusers.ADObjectID IN (SELECT tblADMembership.ChildAdObjectID FROM tblADMembership WHERE tblADMembership.ParentAdObjectID = @id) ORDER BY tblADusers.Username'),
+(N'web50UsersDisabledEnabledInAd', N'web50UsersDisabledEnabledInAd',
+ N'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.Email, tblADusers.OU FROM tblADusers WHERE tblADusers.IsEnabled = @enabled ORDER BY tblADusers.Username'),
+(N'web50Office365Group', N'web50Office365Group',
+ N'SELECT u.DisplayName, u.UserPrincipalName, u.Mail FROM tblO365User u INNER JOIN tblO365GroupMember m ON m.UserId = u.UserId WHERE m.GroupId = @groupid ORDER BY u.DisplayName'),
+(N'web50Office365LicenseUsers', N'web50Office365LicenseUsers',
+ N'SELECT u.DisplayName, u.UserPrincipalName, u.Mail FROM tblO365User u INNER JOIN tblO365AssignedLicense l ON l.UserId = u.UserId WHERE l.LicenseId = @id ORDER BY u.DisplayName'),
+(N'web50ExchangeGroup', N'web50ExchangeGroup',
+ N'SELECT u.UserPrincipalName FROM tblExchangeUser u INNER JOIN tblExchangeGroupMember m ON m.UserId = u.UserId WHERE m.GroupId = @groupid ORDER BY u.UserPrincipalName'),
+(N'web50ExchangeLicense', N'web50ExchangeLicense',
+ N'SELECT u.UserPrincipalName FROM tblExchangeUser u INNER JOIN tblExchangeUserLicense l ON l.UserId = u.UserId WHERE l.LicenseId = @id ORDER BY u.UserPrincipalName');
+GO
+-- The Office 365 organization page's tabs (ReportInsert.aspx, @tenantid): the tenant's groups and licenses with their
+-- number of users, its users, mailboxes, contacts and ActiveSync devices.
+INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
+(N'web50Office365TenantGroups', N'web50Office365TenantGroups',
+ N'SELECT g.DisplayName, COUNT(DISTINCT m.UserId) AS Total FROM tblO365Group g INNER JOIN tblO365GroupMember m ON m.GroupId = g.GroupId INNER JOIN tblO365User u ON u.UserId = m.UserId INNER JOIN tblO365Organization o ON o.OrganizationId = u.OrganizationId WHERE o.TenantId = @tenantid GROUP BY g.GroupId, g.DisplayName ORDER BY g.DisplayName'),
+(N'web50Office365TenantLicenses', N'web50Office365TenantLicenses',
+ N'SELECT l.SkuPartNumber, COUNT(DISTINCT a.UserId) AS Total FROM tblO365License l INNER JOIN tblO365AssignedLicense a ON a.LicenseId = l.LicenseId INNER JOIN tblO365User u ON u.UserId = a.UserId INNER JOIN tblO365Organization o ON o.OrganizationId = u.OrganizationId WHERE o.TenantId = @tenantid GROUP BY l.LicenseId, l.SkuPartNumber ORDER BY l.SkuPartNumber'),
+(N'web50Office365TenantUsers', N'web50Office365TenantUsers',
+ N'SELECT u.DisplayName, u.UserPrincipalName, u.Mail, u.IsLicensed FROM tblO365User u INNER JOIN tblO365Organization o ON o.OrganizationId = u.OrganizationId WHERE o.TenantId = @tenantid ORDER BY u.DisplayName'),
+(N'web50Office365TenantMailboxes', N'web50Office365TenantMailboxes',
+ N'SELECT mb.DisplayName, mb.UserPrincipalName FROM tblO365Mailbox mb INNER JOIN tblO365User u ON u.UserPrincipalName = mb.UserPrincipalName INNER JOIN tblO365Organization o ON o.OrganizationId = u.OrganizationId WHERE o.TenantId = @tenantid ORDER BY mb.DisplayName'),
+(N'web50Office365TenantContacts', N'web50Office365TenantContacts',
+ N'SELECT c.DisplayName, c.Mail FROM tblO365Contact c INNER JOIN tblO365Organization o ON o.OrganizationId = c.O365OrganizationId WHERE o.TenantId = @tenantid ORDER BY c.DisplayName'),
+(N'web50Office365TenantActiveSyncDevices', N'web50Office365TenantActiveSyncDevices',
+ N'SELECT d.DeviceFriendlyName, d.DeviceModel, d.DeviceOS, d.Mailbox, d.LastSuccessSync FROM tblO365ActiveSyncDevice d INNER JOIN tblO365Organization o ON o.OrganizationId = d.OrganizationId WHERE o.TenantId = @tenantid ORDER BY d.DeviceFriendlyName');
+GO
 -- The asset lists the main master's menu opens as reports (its asset states, asset types and domains).
 INSERT INTO tsysDBObjects (DBobjName, Displayname, Query) VALUES
 (N'Web50getdevicebystate', N'Web50getdevicebystate',
