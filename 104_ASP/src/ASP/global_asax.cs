@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Reflection;
 using System.Web;
+using System.Web.SessionState;
 using LS;
 using LS.Controllers;
 using LS.Enums;
@@ -80,6 +82,11 @@ namespace ASP
         {
             // The main master offers the deprecated-browser notice until GlobalActions marks it shown for the session.
             Session["browserdeprecationshown"] = false;
+            // ASP.NET stores a new session that a page with read-only session state (ViewPage) starts, as the application
+            // handles Session_Start; Mono's session module stores none from such a page: there the new session is made writable.
+            object container = Session.IsReadOnly ? typeof(HttpSessionState).GetField("container", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(Session) : null;
+            if (container is HttpSessionStateContainer)
+                typeof(HttpSessionStateContainer).GetField("isReadOnly", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(container, false);
         }
 
         protected void Application_Error(object sender, EventArgs e)
