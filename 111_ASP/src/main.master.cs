@@ -45,8 +45,8 @@ public class main : System.Web.UI.MasterPage
     public List<LS.Models.Office365.Office365Organization> Office365Organizations = new List<LS.Models.Office365.Office365Organization>();
     public List<LS.Models.Exchange.ExchangeServer> ExchangeServers = new List<LS.Models.Exchange.ExchangeServer>();
     public DataTable DsCloudConfig;
-    // The cloud configuration states the scan-server menu shows as errors (main.master.js: CloudConfigurationErrorStatuses = [5, 8, 9]).
-    public List<LS.Models.Cloud.CloudConfigurationStatus> CloudConfigurationErrorStatuses = new List<LS.Models.Cloud.CloudConfigurationStatus> { LS.Models.Cloud.CloudConfigurationStatus.Error, (LS.Models.Cloud.CloudConfigurationStatus)8, (LS.Models.Cloud.CloudConfigurationStatus)9 };
+    // The cloud configuration states the scan-server menu shows as errors.
+    public List<LS.Models.Cloud.CloudConfigurationStatus> CloudConfigurationErrorStatuses = LS.WS.MenuNotifications.CloudConfigurationErrorStatuses;
     public bool HideCloudTab;
 
     /// <summary>

@@ -236,10 +236,10 @@ namespace ASP
         {
             {
                 __w.Write(@"
-        <table style=""width:470px; table-layout: fixed"">
+        <table id=""scanningTargetsTable"" style=""width:470px; table-layout: fixed"">
             <tr>
                 <td style=""width:175px;"">
-                    <span style=""margin-bottom: 10px;"">[string 8701]
+                    <span style=""margin-bottom: 10px;"">Target Type:
                         <img class=""unlimitedassetswarning hide"" alt="""" src=""");
                 __w.Write(global::LS.General.PathPrefix());
                 __w.Write(@"images/Warning16.png"" width=""16"" height=""16"" align=""right""/>
@@ -302,20 +302,28 @@ namespace ASP
                 __w.Write(@"images/event.png'>&nbsp;<span>Windows Computer (Eventlog only)</span>"">Windows Computer (Eventlog only)</option>
                         <option value=""2"" data-content=""<img width='16' height='16' align='absbottom' src='");
                 __w.Write(global::LS.General.PathPrefix());
-                __w.Write(@"images/workgroup.png'>&nbsp;<span>[string 9319]</span>"">[string 9319]</option>
+                __w.Write(@"images/workgroup.png'>&nbsp;<span>Workgroup (Deprecated)</span>"">Workgroup (Deprecated)</option>
                     </select>
+                    &nbsp;<img align=""absbottom"" class=""ActiveScanning infoImageBalloon balloonoufilter"" style=""cursor: help; margin-bottom: 6px;margin-top:5px;"" src=""/images/unknown16.png"" width=""12"" height=""12"" rel=""LRalvorix will contact your domain controllers every X number of minutes for a list of newly logged on computers and scan those computers if they haven't been scanned in the last X number of hours/days. <br/>Previously scanned computers that do not report to a domain controller again will also be rescanned every X number of hours/days.<br/><br/>This scanning type will not scan Active Directory users or groups."">
                 </td>
             </tr>
-            <tr class=""office365error"">
-                <td colspan=""2"">
-                    <img src=""");
+            <tr><td> &nbsp;</td><td></td></tr>
+            
+                <!-- LAN-1897 -->
+                <tr class=""office365error"">
+                    <td colspan=""2"">
+                        <img src=""");
                 __w.Write(global::LS.General.PathPrefix());
                 __w.Write(@"images/Error32.png"" alt=""error""/>
-                    <span>[string 10305]</span>
-                </td>
-            </tr>
-            <tr class=""Target"">
-                <td><label>[string 10305]</label></td>
+                        <span>Office 365 scanning only works when your scanning server is installed on a 64-bit operating system.</span>
+                    </td>
+                </tr>
+
+                <tr class=""ActiveScanning""><td> &nbsp;</td><td></td></tr>
+            <tr class=""Target azureSubscription office365v2info intunev2info azureadinfo"">
+                <td class=""Target""><label>Target: </label></td>
+                <td class=""office365v2info intunev2info azureadinfo"" ><label>Target name: </label></td>
+                <td class=""azureSubscription""><label>Subscription ID: </label></td>
                 <td>");
                 parameterContainer.Controls[0].RenderControl(__w);
                 __w.Write(@"</td>
@@ -330,10 +338,10 @@ namespace ASP
                     <td><label >Adsi Path: </label></td>
                     <td>");
                 parameterContainer.Controls[2].RenderControl(__w);
-                __w.Write(@"</td>
+                __w.Write(@"&nbsp;&nbsp;<img align=""absmiddle"" class=""infoImageBalloon"" style=""cursor: help;"" src=""/images/unknown16.png"" width=""12"" height=""12"" rel=""<<strong>Example:</strong> OU=my organisational unit,dc=domain,dc=local""><br class=""clear"" /></td>
                 </tr>
                 <tr class=""DomainNetbios"">
-                    <td><label>[string 10833]</label></td>
+                    <td><label>Domain (Netbios): </label></td>
                     <td>");
                 parameterContainer.Controls[3].RenderControl(__w);
                 __w.Write(@"</td>
@@ -344,10 +352,11 @@ namespace ASP
                 parameterContainer.Controls[4].RenderControl(__w);
                 __w.Write(@"</td>
                 </tr>
-                <tr class=""assetGroup"">
-                    <td><label>[string 11222]</label></td>
+               <tr class=""assetGroup"">
+                    <td><label>Asset Group: &nbsp;&nbsp;<img align=""absmiddle"" class=""infoImageBalloon"" style=""cursor: help;"" src=""/images/unknown16.png"" width=""12"" height=""12"" rel=""PPlease keep in mind that only assets that <br/>are already in the group will be scanned ""></label></td>
                     <td>
-                        <select id=""assetGroupSelect"" name=""assetGroupSelect"" style=""width: 250px;"" class=""selectp"">");
+                        <select id=""assetGroupSelect"" name=""assetGroupSelect"" style=""width: 250px;"" class=""selectp"">
+                            ");
 
                 // Asset groups fill the group select; the value posted is AssetGroupID.
                 foreach (System.Data.DataRow dr in assetGroups.Rows)
@@ -366,8 +375,9 @@ namespace ASP
                     </td>
                 </tr>
                 <tr class=""assetType"">
-                    <td><label>[string 11759]</label></td>
-                    <td><select id=""assetType"" name=""assetType"" style=""width: 250px;"" class=""selectp"">");
+                    <td><label>Asset Type: &nbsp;&nbsp;<img align=""absmiddle"" class=""infoImageBalloon"" style=""cursor: help;"" src=""/images/unknown16.png"" width=""12"" height=""12"" rel=""PPlease keep in mind that assets will only be scanned if they have this type at the moment this scan is started""></label></td>
+                    <td><select id=""assetType"" name=""assetType"" style=""width: 250px;"" class=""selectp"">
+                        ");
                 foreach (System.Data.DataRow dr in AssetTypes.Rows)
                 {
                     __w.Write(@"
@@ -390,9 +400,10 @@ namespace ASP
                     </td>
                 </tr>
                 <tr class=""assetReport"">
-                    <td><label>[string 12316]</label></td>
+                    <td><label>Report: &nbsp;&nbsp;<img align=""absmiddle"" class=""infoImageBalloon"" style=""cursor: help;"" src=""/images/unknown16.png"" width=""12"" height=""12"" rel=""PPlease keep in mind that assets will only be <br/>scanned if they are already in this report""></label></td>
                     <td>
-                        <select id=""report"" name=""report"" style=""width: 250px;"" class=""selectp"">");
+                        <select id=""report"" name=""report"" style=""width: 250px;"" class=""selectp"">
+                            ");
                 // For reports the option value is the report query itself, not an id.
                 foreach (System.Data.DataRow dr in Reports.Rows)
                 {
@@ -408,10 +419,11 @@ namespace ASP
                         </select>
                     </td>
                 </tr>
-                <tr class=""awsinfo"">
-                    <td style=""vertical-align:top;""><label>[string 12876]</label></td>
-                    <td>
-                        <table>");
+                <tr class=""awsregions"">
+                    <td valign=""top"">AWS Region:</td>
+                    <td valign=""top"">
+                        <table>
+                            ");
                 // An empty AwsRegions list shows a notice instead of checkboxes. The loop below
                 // then writes nothing.
                 if (AwsRegions.Count == 0)
@@ -455,33 +467,59 @@ namespace ASP
                 // From here on, each RenderControl index must match its position in the build
                 // order. Adding a control to the form shifts every later index.
                 __w.Write(@"
-                        </table>
-                        <input type=""hidden"" value="""" id=""awsregions"" name=""awsregions""/>
-                    </td>
-                </tr>
-                <tr class=""office365info intuneinfo"">
-                    <td><label>[string 13151]</label></td>
-                    <td><input type=""text"" id=""credname"" name=""credname"" style=""width: 250px;"" class=""required"" maxlength=""100""/></td>
-                </tr>
-                <tr class=""office365info intuneinfo"">
-                    <td><label>[string 13151]</label></td>
-                    <td><input type=""text"" id=""username"" name=""username"" style=""width: 250px;"" class=""required""/></td>
-                </tr>
-                <tr class=""office365info intuneinfo"">
-                    <td><label>[string 13151]</label></td>
-                    <td><input type=""password"" id=""password"" name=""password"" style=""width: 250px;"" class=""required"" autocomplete=""off""/></td>
-                </tr>
-                <tr class=""intuneinfo"">
-                    <td><label>[string 13151]</label></td>
-                    <td><input type=""text"" id=""applicationId"" name=""applicationId"" style=""width: 250px;"" class=""required""/></td>
-                </tr>
+                    </table>
+                    <input type=""hidden"" value="""" id=""awsregions"" name=""awsregions""/>
+                </td>
+            </tr>
+            <tr class=""office365info intuneinfo chromeosinfo airwatchinfo sccminfo"">
+                <td><label>Credential:</label></td>
+            </tr>
+            <tr class=""office365info intuneinfo chromeosinfo airwatchinfo sccminfo"">
+                <td>
+                    <label for=""credname"" style=""margin-left: 15px;"">Name:</label>
+                </td>
+                <td>
+                    <input type=""text"" id=""credname"" name=""credname"" style=""width: 250px;"" class=""required"" maxlength=""100""/>
+                </td>
+            </tr>
+            <tr class=""office365info intuneinfo chromeosinfo airwatchinfo sccminfo"">
+                <td>
+                    <label for=""username"" style=""margin-left: 15px;"">Username:</label>
+                </td>
+                <td>
+                    <input type=""text"" id=""username"" name=""username"" style=""width: 250px;"" class=""required""/>
+                </td>
+            </tr>
+            <tr class=""office365info intuneinfo airwatchinfo sccminfo"">
+                <td>
+                    <label for=""password"" style=""margin-left: 15px;"">Password:</label>
+                </td>
+                <td>
+                    <input type=""password"" id=""password"" name=""password"" style=""width: 250px;"" class=""required"" autocomplete=""off""/>
+                </td>
+            </tr>
+            <tr class=""office365info intuneinfo airwatchinfo sccminfo"">
+                <td></td>
+                <td>
+                    <input type=""checkbox"" class=""togglepassword"" id=""togglepassword""/>
+                    <label for=""togglepassword"">Show password</label>
+                </td>
+            </tr>
+            <tr class=""intuneinfo"">
+                <td>
+                    <label for=""applicationId"">Application ID:</label>
+                </td>
+                <td>
+                    <input type=""text"" id=""applicationId"" name=""applicationId"" style=""width: 250px;"" class=""microsoftCloudServiceCredRequiredField""/>
+                </td>
+            </tr>
                 <tr class=""azureResourceGroup"">
                     <td><label>[string 13151]</label></td>
                     <td><input type=""text"" id=""ResourceGroupFilter"" name=""ResourceGroupFilter"" style=""width: 250px;"" class=""nospecialsigns""/></td>
                 </tr>
-            <tr style=""position:relative;""><td>&nbsp;</td><td><div id=""scanTime""></div></td></tr>
+            <tr style=""position:relative;""><td>&nbsp;</td><td><div style=""position: absolute; left:23px;margin-bottom:10px; margin-top: -15px;"" id=""scanTime""></div></td></tr>
             <tr class=""IPAddress"">
-                <td><label>[string 13151]</label></td>
+                <td><label>IP Start: </label></td>
                 <td>");
                 parameterContainer.Controls[5].RenderControl(__w);
                 __w.Write(@"</td>
@@ -528,9 +566,18 @@ namespace ASP
                 <td>");
                 parameterContainer.Controls[12].RenderControl(__w);
                 __w.Write(@"</td>
-                </tr>
+            </tr>
+            <tr class=""Description"">
+                <td style=""vertical-align: top"">Target description:</td>
+                <td><textarea id=""description"" name=""Description"" style=""width: 250px;height: 100px;"" class=""nospecialsigns"" maxlength=""1000""></textarea></td>
+            </tr>
+
+            <tr><td>&nbsp;</td><td>&nbsp;</td></tr>
+                <tr><td>&nbsp;</td><td>&nbsp;</td></tr>
+
+                <tr class=""IPAddress""><td>&nbsp;</td><td>&nbsp;</td></tr>
                 <tr class=""IPAddress"">
-                    <td><label style=""width:90px;"">[string 15439]</label></td>
+                    <td><label style=""width:90px;"">SSH port: </label></td>
                     <td>");
                 parameterContainer.Controls[13].RenderControl(__w);
                 __w.Write(@"</td>
@@ -541,18 +588,15 @@ namespace ASP
                 parameterContainer.Controls[14].RenderControl(__w);
                 __w.Write(@"</td>
                 </tr>
-                <tr class=""Description"">
-                    <td style=""vertical-align: top"">[string 15984]</td>
-                    <td><textarea id=""description"" name=""Description"" style=""width: 250px;height: 100px;"" class=""nospecialsigns"" maxlength=""1000""></textarea></td>
-                </tr>
-                <tr class=""DomainAS""><td><a title=""OU filter"" class=""btn AddForm AddOUFilter"">[string 15984]</a></td></tr>
-                <tr class=""DomainAS""><td><a title=""Site filter"" class=""btn AddForm AddSiteFilter"">[string 15984]</a></td></tr>
+                <tr class=""addbuttons""><td><a title=""OU filter"" class=""btn AddForm AddOUFilter""><img src=""../../images/plus.png"" width=""10"" height=""10"" style=""padding-top:2px"">&nbsp;Add OU Filter</a>&nbsp;<img align=""absbottom"" class=""infoImageBalloon balloonoufilter""  style=""cursor: help; margin-bottom: 5px;"" src=""/images/unknown16.png"" width=""12"" height=""12"" rel=""IIf you add OU filters, Ralvorix will only scan the specified OUs and any sub-OUs contained within. <br/> Format example: OU=windows,OU=vista,DC=ralvorix,DC=local""></td></tr>
+                <tr><td><a title=""Site filter"" class=""btn AddForm AddSiteFilter""><img src=""../../images/plus.png"" width=""10"" height=""10"" style=""padding-top:2px"">&nbsp;Add Site Filter</a></td></tr>
                 <tr class=""dummy"" axis=""ouvalues""><td><input type=""text"" name=""ous"" /></td></tr>
                 <tr class=""dummy"" axis=""sitevalues""><td><input type=""text"" name=""sites"" /></td></tr>
             </table>
 
             <table border=""0"" cellspacing=""0"" cellpadding=""0"" class=""Schedule"">
-                <tr><td>[string 15984]</td></tr>
+            <tr><td>Target schedule:</td></tr>
+                <tr><td>&nbsp;</td></tr>
                 <tr>
                     <td class=""scheduleDay"" width=""100"">");
                 parameterContainer.Controls[15].RenderControl(__w);
@@ -605,7 +649,7 @@ namespace ASP
                 <tr>
                     <td style=""width: 300px;"">
                         <input type=""checkbox"" id=""chRecurring"" name=""chRecurring""/>
-                        <label for=""chRecurring"">[string 18194]</label>
+                        <label for=""chRecurring"">Recurring every </label>
                         ");
                 parameterContainer.Controls[22].RenderControl(__w);
                 __w.Write(@"
@@ -618,6 +662,7 @@ namespace ASP
             </table>
 
             <table style=""margin-left: -6px; margin-top: 5px;"" class=""checkboxedend"">
+            
                 <tr class=""assetCollection"">
                     <td>");
                 parameterContainer.Controls[23].RenderControl(__w);

@@ -17,6 +17,9 @@ namespace LS.WS
     /// </summary>
     public static class MenuNotifications
     {
+        /// <summary>The cloud configuration states the scan-server menu shows as errors (main.master.js: CloudConfigurationErrorStatuses = [5, 8, 9]).</summary>
+        public static readonly List<CloudConfigurationStatus> CloudConfigurationErrorStatuses = new List<CloudConfigurationStatus> { CloudConfigurationStatus.Error, (CloudConfigurationStatus)8, (CloudConfigurationStatus)9 };
+
         public static MenuNotificationsViewModel Load()
         {
             HttpContext context = HttpContext.Current;
@@ -25,8 +28,7 @@ namespace LS.WS
             int.TryParse(DB.ExecuteScalar("SELECT COUNT(AssetID) FROM tblAssets WHERE Assettype <> 208").ToString(), out model.AssetCount);
             model.FeatureWarningQuerystring = MainMaster.FeatureWarningQuerystring(model.License);
             model.DsCloudConfig = new CloudConfigurationController(new CloudConfigurationRepository()).GetConfigurations();
-            // main.master.js: CloudConfigurationErrorStatuses = [5, 8, 9].
-            model.CloudConfigurationErrorStatuses = new List<CloudConfigurationStatus> { CloudConfigurationStatus.Error, (CloudConfigurationStatus)8, (CloudConfigurationStatus)9 };
+            model.CloudConfigurationErrorStatuses = CloudConfigurationErrorStatuses;
 
             model.HdCache = User.Current().Cache;
             var scanServers = (List<string[]>)context.Application["scanserverlist"] ?? new List<string[]>();
