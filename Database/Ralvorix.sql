@@ -14607,7 +14607,6 @@ CREATE TABLE [dbo].[TsysConfig] (
     [DefaultShareKeyHash] int NULL,
     [DefaultSharePassword] nvarchar(max) NULL,
     [DefaultShareUsername] nvarchar(max) NULL,
-    [DNSHostNameMatch] bit NULL,
     [DoNotShrinkLogFiles] bit NULL,
     [Firstrun] bit NULL,
     [HideCloudTab] bit NULL,

@@ -32,7 +32,7 @@ namespace Enterprise.Tests;
 /// <summary>
 /// The AWS scanning job (075) with the credential manager and AWS manager it is built with, on the database of
 /// stubs/SqlServer/start.sh; AWS itself can't be reached here. The job's licence check stays in force, so the tests
-/// run its step behind it: each enabled region of this server is checked for its credentials.
+/// run its step behind it: each enabled region of this server is tried with its credentials.
 /// </summary>
 public class AwsJobTests
 {
@@ -98,11 +98,11 @@ public class AwsJobTests
     }
 
     /// <summary>
-    /// The region's own credential is mapped to it, but the credential cache builds no credential while the configuration
-    /// row doesn't load (TsysConfigCache): the region is not tried, and its error is that it has no credential.
+    /// The region's own credential (from tsysCredentials, its secret decoded) is tried against the region's EC2
+    /// endpoint: the check fails offline, and the failure is the region's error text (the one the job saves).
     /// </summary>
     [Fact]
-    public void ARegionWithItsCredential_IsNotTried_AndItsErrorIsThatItHasNoCredential()
+    public void ARegionWithItsCredential_IsTriedAgainstAws_AndTheOfflineFailureIsItsError()
     {
         var id = RegionWithCredential("eu-west-1", "aws-" + server, "AKIAEXAMPLE" + server, "secret");
         try
@@ -111,7 +111,29 @@ public class AwsJobTests
 
             job.ValidateRegionCredentials([region]);
 
-            Assert.Equal(_BL_LogMessages.no_aws_credential, region.ErrorText);
+            // The AWS client's failure to reach the region's EC2 endpoint.
+            Assert.Contains("ec2.eu-west-1.amazonaws.com", region.ErrorText);
+        }
+        finally
+        {
+            Remove(id);
+        }
+    }
+
+    /// <summary>
+    /// A credential without its access key is not sent to AWS: the region's error names it and what it lacks.
+    /// </summary>
+    [Fact]
+    public void ACredentialWithoutItsAccessKey_IsSkipped_AndNamedInTheRegionsError()
+    {
+        var id = RegionWithCredential("eu-west-2", "aws-" + server, "", "secret");
+        try
+        {
+            var region = config.AwsScanningRegions.CachedItems.Single(r => r.Id == id);
+
+            job.ValidateRegionCredentials([region]);
+
+            Assert.Equal("aws-" + server + ": access key ID is missing", region.ErrorText);
         }
         finally
         {

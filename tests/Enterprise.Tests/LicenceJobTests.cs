@@ -35,7 +35,7 @@ public class LicenceJobTests
 
     /// <summary>
     /// Without a stored key the configuration refresh builds the container's licence cache into the scan configuration
-    /// with no valid licence; the Intune V2 job's first run then stops at its licence check and logs
+    /// with no valid licence and no agent trial; the Intune V2 job's first run then stops at its licence check and logs
     /// the refusal (before, it ended in a NullReferenceException).
     /// </summary>
     [Fact]
@@ -49,9 +49,7 @@ public class LicenceJobTests
         Assert.Equal(LicenseStatus.InvalidKey, config.LicenseCache.License.Status);
         Assert.False(config.LicenseCache.HasLicense);
         Assert.False(config.LicenseCache.License.HasAccessToFeatures());
-        // The refresh reads the licence with the configuration row's install status; that row doesn't load
-        // (TsysConfigCache), so the licence is never read and the agent trial is left on.
-        Assert.Equal(true, Scalar("SELECT AgentsTrialMode FROM tsysconfig"));
+        Assert.Equal(false, Scalar("SELECT AgentsTrialMode FROM tsysconfig"));
 
         var appender = new MemoryAppender();
         var root = ((Hierarchy)log4net.LogManager.GetRepository(typeof(PrineMex.Logging.Logger).Assembly)).Root;

@@ -29,15 +29,14 @@ namespace Enterprise.Tests;
 
 /// <summary>
 /// The scan dispatcher's Linux targets: an address whose SSH server (tests/ssh/start-sshd.sh) takes its IP range's
-/// SSH credential (tsysCredentials) is to be scanned by LinuxScanningManager; the SSH step fails while the configuration
-/// row doesn't load, and nothing is stored.
+/// SSH credential (tsysCredentials) is scanned by LinuxScanningManager, and the host's sections are stored for it.
 /// </summary>
 public class LinuxScanJobTests
 {
     public LinuxScanJobTests() => DB.Instance.ConnectionString = Connection;
 
     [Fact]
-    public void Dispatcher_StopsAtTheSshCredentialList_AndStoresNoLinuxScan()
+    public void Dispatcher_LogsInWithTheRangesSshCredential_AndStoresTheHostsLinuxScan()
     {
         var port = int.Parse(Environment.GetEnvironmentVariable("ENTERPRISE_SSH_PORT") ?? "2222");
         var server = "srv-" + Guid.NewGuid().ToString("N");
@@ -68,13 +67,17 @@ public class LinuxScanJobTests
 
             var scanner = new IpAddressScanner(config, DB.Instance, new DummyDateTimeService(),
                 new CredentialManager(config, Fake<ILapsCredentialManager>.Of((m, a) => null)), LinuxScanningManager(config));
-            // The configuration row doesn't load (TsysConfigCache): the SSH step's credential list reads it for the
-            // service's own credential and fails, and no Linux asset is stored.
-            Assert.Throws<NullReferenceException>(() => scanner.Scan(new IpAddressToScan { IPToPing = "127.0.0.1", Dontping = true, SshPort = port, ScanMethod = ScanMethod.IpRange }));
+            scanner.Scan(new IpAddressToScan { IPToPing = "127.0.0.1", Dontping = true, SshPort = port, ScanMethod = ScanMethod.IpRange });
 
+            var hostName = System.Net.Dns.GetHostName();
             assetId = Scalar("SELECT MAX(AssetID) FROM ASSETS WHERE AssetName = @name AND Assettype = @type AND Scanserver = @server",
-                ("@name", System.Net.Dns.GetHostName()), ("@type", (int)AssetTypes.Linux), ("@server", server));
-            Assert.Null(assetId);
+                ("@name", hostName), ("@type", (int)AssetTypes.Linux), ("@server", server));
+            Assert.IsType<int>(assetId);
+            Assert.Equal("Linux", Scalar("SELECT KernelName FROM Lsx_Linux WHERE AssetId = @id", ("@id", assetId)));
+            Assert.StartsWith(hostName, Convert.ToString(Scalar("SELECT NetworkNodeHostname FROM Lsx_Linux WHERE AssetId = @id", ("@id", assetId))));
+            Assert.True(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM LinuxSoftware WHERE AssetId = @id", ("@id", assetId))) > 0);
+            // The scanning user belongs to its primary group.
+            Assert.True(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM LinuxUserGroupMemberships WHERE AssetId = @id", ("@id", assetId))) > 0);
         }
         finally
         {

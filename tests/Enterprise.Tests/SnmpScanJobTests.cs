@@ -20,8 +20,8 @@ namespace Enterprise.Tests;
 
 /// <summary>
 /// The scan dispatcher's SNMP targets: an address whose agent (tests/snmp/start-snmpd.sh) takes its IP range's SNMP
-/// community (tsysCredentials) is queued to the IP scanner; while the configuration row doesn't load no credential is
-/// cached, so no asset or SNMP data is stored (tblAssets, tblSNMPInfo).
+/// community (tsysCredentials) is read by the IP scanner, and its system group and interfaces are stored for the
+/// asset the dispatcher recorded (tblAssets, tblSNMPInfo).
 /// </summary>
 public class SnmpScanJobTests
 {
@@ -30,7 +30,7 @@ public class SnmpScanJobTests
     public SnmpScanJobTests() => DB.Instance.ConnectionString = Connection;
 
     [Fact]
-    public void Dispatcher_FindsNoStoredCommunity_AndStoresNoSnmpData()
+    public void Dispatcher_ReadsTheAddressWithItsRangesCommunity_AndStoresItsSnmpData()
     {
         var sysName = Environment.GetEnvironmentVariable("ENTERPRISE_SNMP_SYSNAME");
         Assert.False(string.IsNullOrEmpty(sysName), "run tests/snmp/start-snmpd.sh first");
@@ -78,10 +78,14 @@ public class SnmpScanJobTests
                 threads.IpThreadList.Clear();
             }
 
-            // The credential cache builds no credential while the configuration row doesn't load (TsysConfigCache): the
-            // agent is never read with the range's community, and no asset is stored for it.
             assetId = Scalar("SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = @name AND IPAddress = @ip", ("@name", sysName), ("@ip", Address));
-            Assert.Null(assetId);
+            Assert.IsType<int>(assetId);
+            Assert.StartsWith("Linux", Convert.ToString(Scalar("SELECT Description FROM tblAssets WHERE AssetID = @id", ("@id", assetId))));
+            // Net-SNMP's sysObjectID (its Linux agent) types the device as Linux.
+            Assert.Equal((int)AssetTypes.Linux, Scalar("SELECT Assettype FROM tblAssets WHERE AssetID = @id", ("@id", assetId)));
+            Assert.Equal("lo", Scalar("SELECT MIN(ifName) FROM tblSNMPInfo WHERE AssetID = @id AND IfDescription = 'lo'", ("@id", assetId)));
+            Assert.Equal(Scalar("SELECT COUNT(DISTINCT IfIndex) FROM tblSNMPInfo WHERE AssetID = @id", ("@id", assetId)),
+                Scalar("SELECT COUNT(*) FROM tblSNMPInfo WHERE AssetID = @id", ("@id", assetId)));
         }
         finally
         {

@@ -25,7 +25,7 @@ public class TsysConfigCache : CaseInsensitiveSimpleDataCache<ITsysConfigCachedR
 	/// </summary>
 	protected override DataTable LoadData(IDbConnection conn) => DB.Instance.ExecuteDataset(
 		conn,
-		"SELECT ID, DNSHostNameMatch, WolPort, LastBriviVelVersion, LastDalteLorClientVersion, RenameWorkgroupCredential" +
+		"SELECT ID, DoNotShrinkLogFiles, WolPort, LastBriviVelVersion, LastDalteLorClientVersion, RenameWorkgroupCredential" +
 		(FeatureTogglesProvider.IsMigrateToCloudEnabled ? ", MigrateToNetworkDiscovery" : string.Empty) +
 		", Firstrun, AssetState, SchemaVersion, InstallationMode, InstallStatus, BlockInOnPrem" +
 		" FROM tsysConfig");
