@@ -46,5 +46,24 @@ namespace Enterprise.Tests
             Assert.Equal(1, removed.Runs);
             Assert.True(failing.Runs > 1, "a failed run stopped the job's timer");
         }
+
+        [Fact]
+        public void Timer_TakesTheIntervalAJobSetsWhileItGoesOn()
+        {
+            // As the unlicensed deployment jobs back off: a longer Interval, reported as SuccessProcessingShouldContinue.
+            CountingJob job = null;
+            job = new CountingJob("backing off", e =>
+            {
+                job.Interval = TimeSpan.FromSeconds(30);
+                e.ReturnStatus = JobReturnStatus.SuccessProcessingShouldContinue;
+            });
+            var runner = new JobRunner();
+            runner.AddJob(job);
+            SpinWait.SpinUntil(() => job.Runs > 0, TimeSpan.FromSeconds(10));
+            Thread.Sleep(500);
+            runner.StopJobs();
+
+            Assert.Equal(1, job.Runs);
+        }
     }
 }

@@ -46,6 +46,7 @@ namespace PrineMex.Utilities.Jobs
       JobLogger.Info(string.Format("Started job " + JobName.PadRight(50)));
 
       var result = new JobExecutionResultEventArgs();
+      var interval = Interval;
       var sw = Stopwatch.StartNew();
       try
       {
@@ -73,7 +74,7 @@ namespace PrineMex.Utilities.Jobs
       finally
       {
         // The job may have changed its Interval or asked never to run again.
-        if (timer != null && Interval > TimeSpan.Zero && result.ReturnStatus is JobReturnStatus.DefinitionModified or JobReturnStatus.IntervalChanged or JobReturnStatus.ChangedIntervalAndRescheduled)
+        if (timer != null && Interval > TimeSpan.Zero && Interval != interval)
           timer.Interval = Interval.TotalMilliseconds;
 
         // Restarting in finally means scheduling resumes even after a failed run.

@@ -7,7 +7,6 @@ namespace PrineMex.Utilities.Jobs
         Finished,
         ThreadFinished,
         SuccessProcessingShouldContinue,
-        /// <summary>The job changed its Interval: the timer takes the new one.</summary>
         DefinitionModified,
         IntervalChanged,
         ChangedIntervalAndRescheduled,
