@@ -58,6 +58,10 @@ for path, source in json.load(open(os.path.join(client, 'package.json')))['layou
     text = open(source, encoding='utf-8', newline='').read()
     # npm's jQuery UI 1.10 starts with a CommonJS require of jQuery, which a page has not: it takes the page's jQuery.
     text = text.replace("var jQuery = require('jquery');\n", '', 1)
+    # The site's own part of such a file (104_ASP/src/<path>: e.g. its validation methods) follows the library's text.
+    own = os.path.join(client, '..', 'src', path)
+    if os.path.exists(own):
+        text += open(own, encoding='utf-8', newline='').read()
     open(target, 'w', encoding='utf-8', newline='').write(text)
     if path.endswith('.aspx'):
         print('    location = /%s { types { } default_type application/javascript; }' % path)

@@ -12,5 +12,7 @@ public partial class Knowledgebase_Knowledgebase_KnowledgebaseActions : LS.NoVie
         LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Admin_Options);
 
         LS.CF.KnowledgebaseActions.Load(sender, e);
+        // A posted form is answered with the JSON alone, without the form the page renders after it.
+        if (IsPostBack) Response.End();
     }
 }

@@ -10,6 +10,8 @@
 <asp:Content ID="Content2" ContentPlaceHolderID="MainContent" runat="server">
 <% string kb = LS.General.PathPrefix() + "Knowledgebase/"; %>
 <h1>Knowledge base</h1>
+<a class="btn AddForm" href="<%= kb %>Knowledgebase/KnowledgebaseActions.aspx?action=addkbcategory" title="Add category" rel="kbcategories"><img src="<%= LS.General.PathPrefix() %>images/plus.png" width="10" height="10" />&nbsp;Add category</a>
+<a class="btn AddForm" href="<%= kb %>Knowledgebase/KnowledgebaseActions.aspx?action=addkbarticle" title="Add article" rel="kbarticles"><img src="<%= LS.General.PathPrefix() %>images/plus.png" width="10" height="10" />&nbsp;Add article</a>
 <table class="configtable" id="kbcategories">
     <% foreach (LS.Models.KBCategory category in kbcategories.Values.OrderBy(c => c.SortOrder)) { %>
     <tr id="<%= category.KBCatergoryID %>"><td><span class="kbcolor" style="background-color: <%: category.Color %>;">&nbsp;</span>
@@ -28,7 +30,7 @@
     <% } %>
     </ul>
 </div>
-<% } } else if (kbData.Count > 0) { %>
+<% } } else { %>
 <table class="configtable" id="kbarticles">
     <% foreach (LS.Models.KBArticle article in kbData.Values.OrderBy(a => a.SortOrder).Take(maxkbarticles)) { %>
     <tr id="<%= article.KBArticleID %>"><td><a href="<%= kb %>Default.aspx?kbid=<%= article.KBArticleID %>"><%: article.GetNameTranslation() %></a></td><td><%: article.Category.GetNameTranslation() %></td></tr>

@@ -1,0 +1,3 @@
+
+// The pages format dates with $.dateFormat.date(value, format).
+jQuery.dateFormat = jQuery.format;
