@@ -64,3 +64,14 @@ function MakeConfigtablesArray(selector, url, options, unused, callback) {
     });
     return tables;
 }
+
+// Adds the answer's AddedRows to the dataTable table as copies of its template row (tr.dummy, whose cells carry the
+// axes) and counts them in the table's newRowCount.
+function AddtoTable(table, answer) {
+    $.each(answer.AddedRows, function (i, values) {
+        var row = table.find("tbody tr.dummy").first().clone().removeClass("dummy");
+        row.children("td").each(function (j) { if (j < values.length) $(this).html(values[j]); });
+        table.api().row.add(row.get(0)).draw();
+        table.newRowCount++;
+    });
+}

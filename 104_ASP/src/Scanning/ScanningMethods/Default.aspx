@@ -8,12 +8,67 @@
     $(document).ready(function () {
         $("#navigationLeft a#scanningtargets").addClass("active");
         $("#scanningtargetstblleft a").filter(function () { return $(this).text() === '<%: scanserver %>'; }).first().addClass("active");
+        loadTargets();
+        $('#scanningtargetsdiv').on('change', '#enabled, #scanningfiltertype', function () {
+            targetsquery[this.id === 'enabled' ? 'f1' : 'f2'] = $(this).val();
+            targetsquery.page = 0;
+            loadTargets();
+        });
+        $('#scanningtargetsdiv').on('keyup', '.filtercol', function () {
+            targetsquery['f' + $(this).attr('rel')] = $(this).val();
+            targetsquery.sel = $(this).attr('rel');
+            targetsquery.page = 0;
+            clearTimeout(window.targetsfilter);
+            window.targetsfilter = setTimeout(loadTargets, 500);
+        });
+        $('.prevtargetpage, .nexttargettpage').click(function (e) {
+            e.preventDefault();
+            targetsquery.page += $(this).hasClass('prevtargetpage') ? -1 : 1;
+            loadTargets();
+        });
+        // An edit link opens its target's form in a dialog; Save posts the form as that target's edit (action
+        // editscantarget, the link's type as ScanningTarget, its UniqueInfo and Servername) and reloads the list; an
+        // error answer is shown.
+        $('#scanningtargetsdiv').on('click', 'a.actEditScanTarget', function (e) {
+            e.preventDefault();
+            var url = $(this).attr('href'), query = Ralvorix.Util.ParseQueryString(url);
+            var dialog = $('<div id="DialogLoader"/>').appendTo('body').load(url, function () {
+                dialog.dialog({
+                    title: 'Edit scanning target', modal: true, width: 'auto', close: function () { dialog.dialog('destroy').remove(); },
+                    buttons: {
+                        Save: function () {
+                            $.post(Ralvorix.Util.Replace(url, $.extend(query, { action: 'editscantarget', ScanningTarget: query.type })), dialog.find('form').serialize(), function (data) {
+                                data = JSON.parse(data);
+                                if (data.Error) CustomAlert(data.Emsg, 'Error', 'error');
+                                else { dialog.dialog('close'); loadTargets(); }
+                            }, 'text').fail(function (xhr) { CustomAlert(htmlEncode(xhr.status + ' ' + xhr.statusText), 'Error', 'error'); });
+                        },
+                        Cancel: function () { dialog.dialog('close'); }
+                    }
+                });
+            });
+        });
     });
+    // The chosen server's targets (ScanningTargets.aspx): its filters f1 (enabled), f2 (type), f3 (target),
+    // f4 (description), sel (the filter box typed in) and its page of 100.
+    var targetsquery = { server: '<%= HttpUtility.JavaScriptStringEncode(scanserver) %>', page: 0 };
+    function loadTargets() {
+        $('#scanningtargetsdiv').load('<%= LS.General.PathPrefix() %>Scanning/ScanningMethods/ScanningTargets.aspx?' + $.param(targetsquery));
+    }
 </script>
+<style type="text/css">
+    .notshown { visibility: hidden; }
+</style>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="MainContent" runat="server">
 <h1>Scanning targets: <span id="scanserver"><%: scanserver %></span></h1>
 <div id="licensedassets">[lost: licensed assets text] <%= licensedAssets %></div>
+<div>
+    <a class="prevtargetpage prevbtn notshown" href="#">Previous</a>
+    <span class="targetsshown"></span>
+    <a class="nexttargettpage nextbtn notshown" href="#">Next</a>
+</div>
+<div id="scanningtargetsdiv"></div>
 <% if (serverDetails.Rows.Count > 0) { DataRow server = serverDetails.Rows[0]; %>
 <table class="configtable" id="serverdetails">
     <% foreach (DataColumn column in serverDetails.Columns) { %>
