@@ -16206,7 +16206,7 @@ GO
 -- The dashboard widgets WebUser puts on a new user's tabs, under placeholder names, each at a page that does not exist
 -- (loaded lazily) until set below.
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category)
-SELECT c.ControlID, N'[widget ' + CAST(c.ControlID AS nvarchar(10)) + N']', N'Widgets/Widget' + CAST(c.ControlID AS nvarchar(10)) + N'.aspx', N'', 0, 0, 1, 0
+SELECT c.ControlID, N'[widget ' + CAST(c.ControlID AS nvarchar(10)) + N']', N'Widgets/Widget' + CAST(c.ControlID AS nvarchar(10)) + N'.aspx', N'images/w/widget' + CAST(c.ControlID AS nvarchar(10)) + N'.png', 0, 0, 1, 0
 FROM (VALUES (1),(2),(4),(5),(6),(7),(8),(9),(10),(11),(12),(13),(14),(15),(16),(17),(18),(19),(20),(21),(24),(25),(26),(31),(32),(33),(34),(36),(37),(39),(45)) AS c(ControlID);
 GO
 -- Control 1 is the dashboard widget (its state is the SelectPage of LS.Widgets.DashBoard), at its page Widgets/DashBoard.aspx.
@@ -16232,12 +16232,12 @@ UPDATE tsysWebControls SET Path = N'Widgets/VCenterOverview.aspx' WHERE ControlI
 UPDATE tsysWebControls SET Path = N'Widgets/CitrixOverview.aspx' WHERE ControlID = 6;
 UPDATE tsysWebControls SET Path = N'Widgets/AwsOverview.aspx' WHERE ControlID = 16;
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category)
-VALUES (22, N'[widget 22]', N'Widgets/Bookmarks.aspx', N'', 0, 0, 1, 0);
+VALUES (22, N'[widget 22]', N'Widgets/Bookmarks.aspx', N'images/w/widget22.png', 0, 0, 1, 0);
 -- The helpdesk widgets no default tab holds, numbered from 46 (placeholder names): 46 the gauges, 47 the time chart
 -- (its reports are the helpdesk's time chart queries).
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category) VALUES
-(46, N'[widget 46]', N'Widgets/Gauges.aspx', N'', 0, 0, 0, 2),
-(47, N'[widget 47]', N'Widgets/TimeChart.aspx', N'', 0, 0, 0, 2);
+(46, N'[widget 46]', N'Widgets/Gauges.aspx', N'images/w/widget46.png', 0, 0, 0, 2),
+(47, N'[widget 47]', N'Widgets/TimeChart.aspx', N'images/w/widget47.png', 0, 0, 0, 2);
 GO
 -- Widget pages (widgetsB): the helpdesk tab's widgets (SetHelpdeskTab) at their pages: 39 the state summary and 37 the
 -- helpdesk report (their default states), 31-34 and 36 after the tabs they land on.
@@ -16250,8 +16250,8 @@ UPDATE tsysWebControls SET Path = N'Widgets/FollowUp.aspx' WHERE ControlID = 34;
 UPDATE tsysWebControls SET Path = N'Widgets/TicketsSummary.aspx' WHERE ControlID = 36;
 -- The helpdesk widgets no default tab holds, numbered from 60 (placeholder names).
 INSERT INTO tsysWebControls (ControlID, ControlName, Path, Icon, CanEdit, Preload, IsDefault, Category) VALUES
-(60, N'[widget 60]', N'Widgets/MonthlyTickets.aspx', N'', 0, 0, 0, 2),
-(61, N'[widget 61]', N'Widgets/AgentTracker.aspx', N'', 0, 0, 0, 2);
+(60, N'[widget 60]', N'Widgets/MonthlyTickets.aspx', N'images/w/widget60.png', 0, 0, 0, 2),
+(61, N'[widget 61]', N'Widgets/AgentTracker.aspx', N'images/w/widget61.png', 0, 0, 0, 2);
 GO
 -- The widgets' areas (LS.Enums.WidgetCategory flags: AssetManagement 1, Helpdesk 2; the dashboards' pickers list their area's
 -- and both-area widgets), after the tabs WebUser puts them on: only the helpdesk tab's (SetHelpdeskTab) and the helpdesk

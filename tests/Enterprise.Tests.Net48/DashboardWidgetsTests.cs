@@ -5,7 +5,8 @@ namespace Enterprise.Tests
 {
     /// <summary>
     /// The asset dashboard's widget pages (on their LS.Widgets dispatchers): the bookmarks widget
-    /// at its control's Path saves the posted rows as its state (a row without a link dropped) and lists them.
+    /// at its control's Path saves the posted rows as its state (a row without a link dropped) and lists them. The
+    /// dashboard's script puts, moves and deletes a widget through WidgetHandler.aspx (rows of tsysWebTabControls).
     /// </summary>
     [Collection(ConsoleSite.Collection)]
     public class DashboardWidgetsTests
@@ -30,6 +31,26 @@ namespace Enterprise.Tests
                 Assert.Contains("<a href=\"http://site.example/" + mark + "\" target=\"_blank\">Site " + mark + "</a>", page);
                 Assert.DoesNotContain("Gone " + mark, page);
                 Assert.Contains("name=\"nrBookmarks\" value=\"1\"", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0", id);
+            }
+        }
+
+        [Fact]
+        public void TheDashboardPutsMovesAndDeletesAWidget()
+        {
+            string[] put = _site.Fetch("/WidgetHandler.aspx?action=GetWidgets&ID=22&tabID=0&column=2").Split('|');
+            int id = int.Parse(put[0]);
+            try
+            {
+                Assert.Equal("/Widgets/Bookmarks.aspx", put[4]);
+                Assert.Equal("22 2 1", _site.Sql("SELECT CONCAT(ControlID, ' ', ColumnID, ' ', RowID) FROM tsysWebTabControls WHERE TabControlID = @p0 AND TabID = 0", id));
+                _site.Fetch("/WidgetHandler.aspx?action=Sort&ID=" + id + "&row=3&column=1");
+                Assert.Equal("1 3", _site.Sql("SELECT CONCAT(ColumnID, ' ', RowID) FROM tsysWebTabControls WHERE TabControlID = @p0", id));
+                _site.Fetch("/WidgetHandler.aspx?action=DeleteWidgets&ID=" + id);
+                Assert.Null(_site.Sql("SELECT TabControlID FROM tsysWebTabControls WHERE TabControlID = @p0", id));
             }
             finally
             {

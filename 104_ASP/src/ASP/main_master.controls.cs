@@ -7,7 +7,8 @@ namespace ASP
     /// <summary>
     /// The controls of main.master that the page parser declares, and the body, whose child is the master's server form
     /// around the MainContent placeholder (__Render__control4 renders Controls[0] between the menus): the content pages'
-    /// server controls need it, and their scripts post it as #aspnetForm, the name ASP.NET gives a master's form.
+    /// server controls need it, and their scripts post it as #aspnetForm, the name ASP.NET gives a master's form. The
+    /// placeholder sits in #Maincontent, which the master's style sets below the fixed top bar.
     /// </summary>
     public partial class main_master
     {
@@ -25,7 +26,11 @@ namespace ASP
             // its id, so that is the name here.
             form.ID = "aspnetForm";
             form.ClientIDMode = ClientIDMode.Static;
-            ((IParserAccessor)form).AddParsedSubObject(__BuildControlMainContent());
+            HtmlGenericControl content = new HtmlGenericControl("div");
+            content.ID = "Maincontent";
+            content.ClientIDMode = ClientIDMode.Static;
+            ((IParserAccessor)content).AddParsedSubObject(__BuildControlMainContent());
+            ((IParserAccessor)form).AddParsedSubObject(content);
             ((IParserAccessor)body).AddParsedSubObject(form);
             body.SetRenderMethodDelegate(new RenderMethod(__Render__control4));
             return body;

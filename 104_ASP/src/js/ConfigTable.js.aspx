@@ -70,7 +70,7 @@ function MakeConfigtablesArray(selector, url, options, unused, callback) {
 function AddtoTable(table, answer) {
     $.each(answer.AddedRows, function (i, values) {
         var row = table.find("tbody tr.dummy").first().clone().removeClass("dummy");
-        row.children("td").each(function (j) { if (j < values.length) $(this).html(values[j]); });
+        row.children("td").each(function (j) { if (values.length > j) $(this).html(values[j]); });
         table.api().row.add(row.get(0)).draw();
         table.newRowCount++;
     });
