@@ -43,13 +43,15 @@ function MakeEditable(cells, url) {
 
 // Makes each table of selector a dataTable (options added to unpaged, unfiltered defaults) whose cells are editable
 // through url; a row's delete link (a.table-action-deletelink, its rel the action) posts the row to url and, unless the
-// answer is an Error, removes the row and gives the answer and "delete" to callback. Returns the dataTables by table id
+// answer is an Error, removes the row and gives the answer and "delete" to callback. The table keeps its dataTable,
+// callback and addOptions (preSubmitCheck) for the AddForm links whose rel is its id. Returns the dataTables by table id
 // (the fourth argument is not read).
-function MakeConfigtablesArray(selector, url, options, unused, callback) {
+function MakeConfigtablesArray(selector, url, options, unused, callback, addOptions) {
     var tables = {};
     $(selector).each(function () {
         var table = $(this);
         tables[table.attr("id")] = table.dataTable($.extend({ bPaginate: false, bFilter: false, bInfo: false, bAutoWidth: false }, options));
+        table.data("configtable", { table: tables[table.attr("id")], callback: callback, options: addOptions });
         MakeEditable(table.find("tbody td"), url);
         table.on("click", "a.table-action-deletelink", function (e) {
             e.preventDefault();

@@ -23,8 +23,9 @@ function CustomConfirmdialog(message, callback) {
 (function () {
     // Loads the form of url into dialog (in the page, so that the form's scripts run) and opens it; Save (or buttonText) runs the form's own submit handlers
     // (its validation and checksum), posts the form to url and gives the answer's text to callback, which keeps
-    // the dialog open by returning false. rows fills the form's "addingassets"; confirmText is asked first.
-    function formDialog(dialog, url, title, callback, buttonText, rows, confirmText, width) {
+    // the dialog open by returning false. rows fills the form's "addingassets"; confirmText is asked first; a
+    // preSubmitCheck that returns false keeps the form from being posted.
+    function formDialog(dialog, url, title, callback, buttonText, rows, confirmText, width, preSubmitCheck) {
         var buttons = {};
         buttons[buttonText || 'Save'] = function () { dialog.find('form').submit(); };
         buttons.Cancel = function () { dialog.dialog('close'); };
@@ -37,7 +38,7 @@ function CustomConfirmdialog(message, callback) {
                         .done(function (data) { if (callback(data) !== false) dialog.dialog('close'); })
                         .fail(function (xhr) { CustomAlert(htmlEncode(xhr.status + ' ' + xhr.statusText), 'Error', 'error'); });
                 };
-                if (!e.isDefaultPrevented()) {
+                if (!e.isDefaultPrevented() && (!preSubmitCheck || preSubmitCheck())) {
                     if (confirmText) CustomConfirmdialog(confirmText, function (yes) { if (yes) post(); });
                     else post();
                 }
@@ -47,9 +48,9 @@ function CustomConfirmdialog(message, callback) {
         });
     }
 
-    // The site's form dialog (#DialogLoader).
-    window.StandardDialog = function (url, title, callback, buttonText, rows, confirmText) {
-        formDialog($('<div id="DialogLoader"/>').appendTo('body'), url, title, callback, buttonText, rows, confirmText);
+    // The site's form dialog (#DialogLoader); options.preSubmitCheck runs before the post.
+    window.StandardDialog = function (url, title, callback, buttonText, rows, confirmText, options) {
+        formDialog($('<div id="DialogLoader"/>').appendTo('body'), url, title, callback, buttonText, rows, confirmText, undefined, (options || {}).preSubmitCheck);
     };
 
     // A form dialog over another dialog.
@@ -70,9 +71,11 @@ function Standardpopup(url, title, callback, width) {
 }
 
 // An AddForm link (<a class="AddForm" href="form" title="dialog title" rel="table id">) opens its form in a dialog;
-// the answer's AddedRows become rows of the table, an Error answer is shown and keeps the dialog open.
+// the answer's AddedRows become rows of the table, an Error answer is shown and keeps the dialog open. On a config table
+// (MakeConfigtablesArray) its preSubmitCheck runs before the post, the rows are added by AddtoTable and its callback
+// gets the answer and "insert" (this: the link).
 $(document).on('click', 'a.AddForm', function (e) {
-    var link = $(this), href = link.attr('href');
+    var link = $(this), href = link.attr('href'), config = $('#' + link.attr('rel')).data('configtable') || {};
     if (!href || href === '#') return;
     e.preventDefault();
     StandardDialog(href, link.attr('title'), function (data) {
@@ -81,8 +84,11 @@ $(document).on('click', 'a.AddForm', function (e) {
             CustomAlert(answer.Emsg, 'Error', 'error');
             return false;
         }
-        $.each(answer.AddedRows, function (i, row) { $('#' + link.attr('rel')).append('<tr><td>' + row.join('</td><td>') + '</td></tr>'); });
-    });
+        if (config.table) {
+            AddtoTable(config.table, answer);
+            if (config.callback) config.callback.call(link.get(0), answer, 'insert');
+        } else $.each(answer.AddedRows, function (i, row) { $('#' + link.attr('rel')).append('<tr><td>' + row.join('</td><td>') + '</td></tr>'); });
+    }, undefined, undefined, undefined, config.options);
 });
 
 function htmlEncode(value) {
