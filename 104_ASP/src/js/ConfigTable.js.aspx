@@ -48,6 +48,10 @@ function MakeEditable(cells, url) {
 // (the fourth argument is not read).
 function MakeConfigtablesArray(selector, url, options, unused, callback, addOptions) {
     var tables = {};
+    // A column definition's fnRender writes its column's cells from { aData: the row's values }.
+    $.each((options || {}).aoColumnDefs || [], function (i, def) {
+        if (def.fnRender) def.mRender = function (data, type, row) { return def.fnRender({ aData: row }); };
+    });
     $(selector).each(function () {
         var table = $(this);
         tables[table.attr("id")] = table.dataTable($.extend({ bPaginate: false, bFilter: false, bInfo: false, bAutoWidth: false }, options));
