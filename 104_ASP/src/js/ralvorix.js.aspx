@@ -23,10 +23,11 @@ function CustomConfirmdialog(message, callback) {
 (function () {
     // Loads the form of url into dialog (in the page, so that the form's scripts run) and opens it; Save (or buttonText) runs the form's own submit handlers
     // (its validation and checksum), posts the form to url and gives the answer's text to callback, which keeps
-    // the dialog open by returning false. rows fills the form's "addingassets"; confirmText is asked first; a
-    // preSubmitCheck that returns false keeps the form from being posted.
-    function formDialog(dialog, url, title, callback, buttonText, rows, confirmText, width, preSubmitCheck) {
+    // the dialog open by returning false. rows fills the form's "addingassets"; confirmText is asked first; an
+    // options.preSubmitCheck that returns false keeps the form from being posted; options.postUrl is posted to in url's place.
+    function formDialog(dialog, url, title, callback, buttonText, rows, confirmText, width, options) {
         var buttons = {};
+        options = options || {};
         buttons[buttonText || 'Save'] = function () { dialog.find('form').submit(); };
         buttons.Cancel = function () { dialog.dialog('close'); };
         dialog.load(url, function () {
@@ -34,11 +35,11 @@ function CustomConfirmdialog(message, callback) {
             if (rows) dialog.find('[name=addingassets]').val($.isArray(rows) ? rows.join(',') : $.map(rows, function (name, id) { return id; }).join(','));
             dialog.find('form').submit(function (e) {
                 var form = this, post = function () {
-                    $.ajax({ url: url, type: 'POST', data: new FormData(form), processData: false, contentType: false, dataType: 'text' })
+                    $.ajax({ url: options.postUrl || url, type: 'POST', data: new FormData(form), processData: false, contentType: false, dataType: 'text' })
                         .done(function (data) { if (callback(data) !== false) dialog.dialog('close'); })
                         .fail(function (xhr) { CustomAlert(htmlEncode(xhr.status + ' ' + xhr.statusText), 'Error', 'error'); });
                 };
-                if (!e.isDefaultPrevented() && (!preSubmitCheck || preSubmitCheck())) {
+                if (!e.isDefaultPrevented() && (!options.preSubmitCheck || options.preSubmitCheck())) {
                     if (confirmText) CustomConfirmdialog(confirmText, function (yes) { if (yes) post(); });
                     else post();
                 }
@@ -48,9 +49,9 @@ function CustomConfirmdialog(message, callback) {
         });
     }
 
-    // The site's form dialog (#DialogLoader); options.preSubmitCheck runs before the post.
+    // The site's form dialog (#DialogLoader); options as formDialog's.
     window.StandardDialog = function (url, title, callback, buttonText, rows, confirmText, options) {
-        formDialog($('<div id="DialogLoader"/>').appendTo('body'), url, title, callback, buttonText, rows, confirmText, undefined, (options || {}).preSubmitCheck);
+        formDialog($('<div id="DialogLoader"/>').appendTo('body'), url, title, callback, buttonText, rows, confirmText, undefined, options);
     };
 
     // A form dialog over another dialog.

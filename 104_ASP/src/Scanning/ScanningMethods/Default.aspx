@@ -32,21 +32,14 @@
         $('#scanningtargetsdiv').on('click', 'a.actEditScanTarget', function (e) {
             e.preventDefault();
             var url = $(this).attr('href'), query = Ralvorix.Util.ParseQueryString(url);
-            var dialog = $('<div id="DialogLoader"/>').appendTo('body').load(url, function () {
-                dialog.dialog({
-                    title: 'Edit scanning target', modal: true, width: 'auto', close: function () { dialog.dialog('destroy').remove(); },
-                    buttons: {
-                        Save: function () {
-                            $.post(Ralvorix.Util.Replace(url, $.extend(query, { action: 'editscantarget', ScanningTarget: query.type })), dialog.find('form').serialize(), function (data) {
-                                data = JSON.parse(data);
-                                if (data.Error) CustomAlert(data.Emsg, 'Error', 'error');
-                                else { dialog.dialog('close'); loadTargets(); }
-                            }, 'text').fail(function (xhr) { CustomAlert(htmlEncode(xhr.status + ' ' + xhr.statusText), 'Error', 'error'); });
-                        },
-                        Cancel: function () { dialog.dialog('close'); }
-                    }
-                });
-            });
+            StandardDialog(url, 'Edit scanning target', function (data) {
+                data = JSON.parse(data);
+                if (data.Error) {
+                    CustomAlert(data.Emsg, 'Error', 'error');
+                    return false;
+                }
+                loadTargets();
+            }, undefined, undefined, undefined, { postUrl: Ralvorix.Util.Replace(url, $.extend(query, { action: 'editscantarget', ScanningTarget: query.type })) });
         });
     });
     // The chosen server's targets (ScanningTargets.aspx): its filters f1 (enabled), f2 (type), f3 (target),
