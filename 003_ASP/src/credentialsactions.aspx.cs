@@ -753,12 +753,12 @@ public partial class configuration_Credentials_credentialsactions : System.Web.U
                     privacyType = 5;
                     break;
             }
-            // Works out the auth type again when privacy bits are set: an even value means SHA1
-            // and an odd one MD5. Exactly 16 is not above 16, so it keeps authType 0 (None) from
-            // the switch.
+            // Works out the auth type again when privacy bits are set: an exact multiple of 16
+            // means None, otherwise an even value means SHA1 and an odd one MD5. Exactly 16 is not
+            // above 16, so it keeps authType 0 (None) from the switch.
             if (flags > 16)
             {
-                authType = flags % 2 == 0 ? 2 : 1;
+                authType = flags % 16 == 0 ? 0 : flags % 2 == 0 ? 2 : 1;
             }
 
             // The privacy option values are the raw flag multiples (16–80), while the preselection
@@ -1608,7 +1608,7 @@ public partial class configuration_Credentials_credentialsactions : System.Web.U
         // because ToLowerInvariant is called on it directly.
         string mappingType = Request["mtype"].ToLowerInvariant();
         bool hasMappingType = Request["mtype"] != "";
-        List<string> microsoftCloudServiceMappingTypes = new List<string> { "intunev2", "office365v2", "azureAd" };
+        List<string> microsoftCloudServiceMappingTypes = new List<string> { "intunev2", "office365v2", "azuread" };
         bool isIpMapping = mappingType == "ipaddress" || mappingType == "iprange";
 
         if ((mappingType == "dom" || mappingType == "windows" || mappingType == "windowscomputer" || mappingType == "workgroupordomain") && credentialType != CredentialType.Windows)
