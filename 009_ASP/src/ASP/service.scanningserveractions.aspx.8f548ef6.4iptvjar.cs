@@ -801,16 +801,17 @@ namespace ASP {
             __w.Write("\" data-content=\"<span data-cy='");
             
             #line 531 "C:\GitRepos\Web\scanning\scanningmethods\service.scanningserveractions.aspx"
-            // CredName is used both as a test hook in data-cy and as the display text. It is
-            // encoded each time because it is stored user input.
-            __w.Write(System.Web.HttpUtility.HtmlEncode(row["CredName"]));
+            // CredName is used both as a test hook in data-cy and as the display text. Both sit in
+            // data-content, which the select widget shows as HTML once the attribute is decoded,
+            // so the stored name is encoded twice there.
+            __w.Write(System.Web.HttpUtility.HtmlEncode(System.Web.HttpUtility.HtmlEncode(row["CredName"])));
             
             #line default
             #line hidden
             __w.Write("'>");
             
             #line 531 "C:\GitRepos\Web\scanning\scanningmethods\service.scanningserveractions.aspx"
-            __w.Write(System.Web.HttpUtility.HtmlEncode(row["CredName"]));
+            __w.Write(System.Web.HttpUtility.HtmlEncode(System.Web.HttpUtility.HtmlEncode(row["CredName"])));
             
             #line default
             #line hidden
