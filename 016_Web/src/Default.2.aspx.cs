@@ -114,7 +114,7 @@ public partial class configuration_LinkWithCloudSite_Default : NoViewStatePage
         if (cloudConfig != null && cloudConfig.CloudConfigVersion != Constants.Version)
         {
             string versionMismatchTable = "You are connected to a different environment version (" + cloudConfig.CloudConfigVersion + "). A reconnect is recommended when this environment is lost.<br/>" +
-                "<button type=\"button\" class=\"btn-sync\" id=\"setretryinitialpushnowflag\" value=\" Reconnect to Ralvorix Cloud\" />";
+                "<button type=\"button\" class=\"btn-sync\" id=\"setretryinitialpushnowflag\" value=\" Reconnect to Ralvorix Cloud\"> Reconnect to Ralvorix Cloud</button>";
             LocalInstallationNotifications.CloudConfigVersionMismatch.ChangeOrAddForSingleInstallation(conn, versionMismatchTable);
         }
         else
