@@ -70,8 +70,8 @@ public partial class configuration_LinkWithCloudSite_Scanservers : LS.NoViewStat
         if (CloudConfig.JournalSyncInterval != null &&  CloudConfig.JournalSyncBatch != null)
         {
             // Example: 500 changes × 60 s interval / 100 per batch = 300 s, which prints "5m". A
-            // null change count makes the result null.
-            var value = (CloudConfig.NumberOfChangesForNextSync*CloudConfig.JournalSyncInterval)/CloudConfig.JournalSyncBatch;
+            // null change count counts as zero.
+            var value = (CloudConfig.NumberOfChangesForNextSync*CloudConfig.JournalSyncInterval)/CloudConfig.JournalSyncBatch ?? 0;
 
             var days = System.Math.Floor((decimal)(value / secondsInDay));
             var hours = System.Math.Floor((decimal)((value % secondsInDay) / secondsInHour));
