@@ -622,9 +622,9 @@ namespace ASP
         private void WriteCellValue(HtmlTextWriter writer, DataRow row, DataColumn column)
         {
             // DateTime columns are formatted with the user's own date format and are not
-            // HTML-encoded. All other values are HTML-encoded. A DBNull in a DateTime column would
-            // fail the cast.
-            if (column.DataType.ToString() == "System.DateTime")
+            // HTML-encoded. All other values are HTML-encoded. A DBNull in a DateTime column is
+            // written as empty text.
+            if (column.DataType.ToString() == "System.DateTime" && !(row[column.Caption] is DBNull))
             {
                 writer.Write(((DateTime)row[column.Caption]).ToString(LS.User.Current().DateTimeFormat));
             }
