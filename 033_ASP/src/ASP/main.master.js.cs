@@ -613,7 +613,7 @@ namespace ASP {
                             "                            }\r\n" +
                             "                            \r\n" +
                             "                            var reminderOrInfo = $.inArray(0, data.EventReminders[j].ReminderTypes) != -1 ? 'reminder' : 'eventInfo';\r\n" +
-                            "                            var event = '<tr title=\"' + data.EventReminders[j].Event.Title + '\" ';\r\n" +
+                            "                            var event = '<tr title=\"' + htmlEncode(data.EventReminders[j].Event.Title) + '\" ';\r\n" +
                             "                            if($.inArray(5, data.EventReminders[j].ReminderTypes) == -1 && $.inArray(4, data.EventReminders[j].ReminderTypes) == -1) event += 'class=\"popup eventRow '+reminderOrInfo+'\" data-id=\"' + data.EventReminders[j].Event.EventID + '\" rel=\"cal||' + data.EventReminders[j].Event.EventID + '\"';\r\n" +
                             "                            else event += 'class=\"removedevent eventRow '+reminderOrInfo+'\" style=\"cursor: default; background-color: #ffffff;\"';\r\n" +
                             "                            event += '><td valign=\"top\"><img src=\"");
@@ -626,7 +626,7 @@ namespace ASP {
                     @__w.Write("Calendar/Default.aspx?reid=' + data.EventReminders[j].Event.EventID + '&edit=1\">';\r\n" +
                             "                            if($.inArray(0, data.EventReminders[j].ReminderTypes) == -1) {\r\n" +
                             "                                event += '<div style=\"display: inline-block; max-width: 290px;width: 290px;vertical-align: middle\">';\r\n\r\n" +
-                            "                                event += '<div><b style=\"white-space: nowrap;text-overflow: ellipsis;max-width: 310px;overflow: hidden;display: inline-block;\">' + data.EventReminders[j].Event.Title + '</b></div>';\r\n" +
+                            "                                event += '<div><b style=\"white-space: nowrap;text-overflow: ellipsis;max-width: 310px;overflow: hidden;display: inline-block;\">' + htmlEncode(data.EventReminders[j].Event.Title) + '</b></div>';\r\n" +
                             "                                event += '<div style=\"max-width: 310px;\">' + (new moment(data.EventReminders[j].Event.Start).format(nextDateFormat) + (data.EventReminders[j].Event.IsAllDay ? (' (' + htmlEncode('");
                     @__w.Write(LS.Tr.Do("all day", LS.Tr.TranslationEncoding.JavaScript));
                     @__w.Write("') + ')') : '')) + (data.EventReminders[j].Event.Summary != '' && data.EventReminders[j].Event.Summary != null ? (', ' + data.EventReminders[j].Event.Summary) : '') + '</div>';\r\n" +
@@ -647,7 +647,7 @@ namespace ASP {
                             "                                event += '</div>';\r\n" +
                             "\t\t                    } else\r\n" +
                             "\t\t                    {\r\n" +
-                            "                                event += '<b style=\"white-space: nowrap;text-overflow: ellipsis;max-width: 300px;overflow: hidden;display: inline-block;\">' + data.EventReminders[j].Event.Title + '</b>';\r\n" +
+                            "                                event += '<b style=\"white-space: nowrap;text-overflow: ellipsis;max-width: 300px;overflow: hidden;display: inline-block;\">' + htmlEncode(data.EventReminders[j].Event.Title) + '</b>';\r\n" +
                             "                                event += '<div style=\"max-width: 300px;\">' + (new moment(data.EventReminders[j].Date).format(nextDateFormat) + (data.EventReminders[j].Event.IsAllDay ? ' (' + htmlEncode('");
                     @__w.Write(LS.Tr.Do("all day", LS.Tr.TranslationEncoding.JavaScript));
                     @__w.Write("') + ')' : '')) + (data.EventReminders[j].Event.Summary != '' && data.EventReminders[j].Event.Summary != null ? (', ' + data.EventReminders[j].Event.Summary) : '') + '</div>';\r\n" +
@@ -884,8 +884,8 @@ namespace ASP {
                         @__w.Write(System.Web.HttpUtility.HtmlEncode((int)category));
                         @__w.Write(" === 4 && data.DsCloudConfig != null && data.DsCloudConfig.length > 0 && data.DsCloudConfig[0] != null && CloudConfigurationErrorStatuses.includes(data.DsCloudConfig[0][\"Status\"]))\r\n" +
                                 "                               {\r\n" +
-                                "                                    var scanservernotificationstodisplay = [];\r\n" +
-                                "                                    scanservernotificationstodisplay.push(\"<p id=\\\"cloudConfigErrorNotificationHeader\\\" style=\\\"background-color: #ffffff\\\">");
+                                "                                    var scanservernotificationstodisplay = scanServerNotificationsToHandle.length > 0 ? scanservernotificationstodisplay : [];\r\n" +
+                                "                                    scanservernotificationstodisplay.push(scanServerNotificationsToHandle.length > 0 ? \"\" : \"<p id=\\\"cloudConfigErrorNotificationHeader\\\" style=\\\"background-color: #ffffff\\\">");
                         @__w.Write(System.Web.HttpUtility.HtmlEncode(LS.Extensions.EnumExtension.GetDescription(category)));
                         @__w.Write("</p>\",\r\n" +
                                 "                                                                    \"<article style=\\\"overflow-y: auto; overflow-x: hidden;\\\">\",\r\n" +
