@@ -204,9 +204,10 @@ public class DiskImageBackupCommand : FileBackupCommand
             // Folder exclusions are rebuilt from scratch, so exclusions not repeated on this
             // command line are dropped.
             DiskInfoSorter.ClearExcludeFolders(GetDefaultAccount.DiskInfo);
-            // Matches "Volume{GUID}\" at the start of a mount point; the GUID group is optional,
+            // Matches "Volume{GUID}\" at the start of a mount point, after an optional "\\?\" or "?\"
+            // prefix; the GUID group is optional,
             // so a match can still yield an empty GUID that TryParse rejects.
-            var rexSearch = "(?<Mountpoint>^(Volume\\{(?<VolumeGuid>[\\da-fA-F]{8}-[\\da-fA-F]{4}-[\\da-fA-F]{4}-[\\da-fA-F]{4}-[\\da-fA-F]{12})?\\})\\\\)(.*)";
+            var rexSearch = "(?<Mountpoint>^(?:\\\\\\\\\\?\\\\|\\?\\\\)?(Volume\\{(?<VolumeGuid>[\\da-fA-F]{8}-[\\da-fA-F]{4}-[\\da-fA-F]{4}-[\\da-fA-F]{4}-[\\da-fA-F]{12})?\\})\\\\)(.*)";
             // Paths are processed in sorted order so rules are added in a stable order regardless
             // of argument order.
             foreach (string path in FolderParameter.GetValues().OrderBy(v => v))
