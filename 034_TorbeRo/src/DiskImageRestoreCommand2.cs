@@ -129,10 +129,10 @@ internal class DiskImageRestoreCommand2 : PlanCommand
                   }
                   catch (Exception ex)
                   {
-                    // Other failures are logged and reported; retry keeps its last value, so after
-                    // a wrong-key prompt a later failure can loop again.
+                    // Other failures are logged and reported, and the loop ends for this version.
                     AppLog.LogError((object) ResourceStrings.StringTable.LookupString1111(), ex);
                     ConsoleWriter.WriteError(string.Format(ResourceStrings.StringTable.LookupString1112(), (object) ex.GetType(), (object) ex.Message), new string[0]);
+                    retry = false;
                   }
                 }
                 while (retry);
