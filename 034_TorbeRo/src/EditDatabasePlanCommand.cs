@@ -75,8 +75,8 @@ public class EditDatabasePlanCommand : DatabaseBackupPlanEditor {
     }
 
     protected override bool CheckMasterPassword() {
-        // Fails when an existing plan is given but no plan name is set.
-        if (!planNameField.IsSet() && existingPlanField.IsSet()) {
+        // Fails when both an existing plan and a plan name are given.
+        if (planNameField.IsSet() && existingPlanField.IsSet()) {
             ConsoleWriter.WriteError(StringTable.LookupString1491());
             return false;
         }
