@@ -19,10 +19,10 @@ public class EncryptionHeaderCommand : CommandBase
     protected override void PrepareRun()
     {
         manifestFile = new CommandParameter(StringTable.LoadString408(), Resources.strManifestFile);
-        ParameterList().Add(manifestFile);
+        ParameterList.Add(manifestFile);
 
         decryptedFile = new CommandParameter(StringTable.Text337(), Resources.strOutputFile);
-        ParameterList().Add(decryptedFile);
+        ParameterList.Add(decryptedFile);
 
         base.PrepareRun();
     }
