@@ -187,11 +187,10 @@ public class FileBackupPlanEditor : ScheduledPlanCommand
 
         if (StartPlanOption.IsParameterSetted)
         {
-            // The plan looked up is the one whose ID is the option value. That plan is only
-            // checked to exist; the new plan is the one that is started.
-            if (PlanManager.FindPlanById(StartPlanOption.GetParameter()) == null)
+            // The saved plan is looked up by its own ID before it is started.
+            if (PlanManager.FindPlanById(plan.ID.ToString()) == null)
             {
-                ConsoleWriter.WriteError(StringTable.LoadString388(), StartPlanOption.GetParameter());
+                ConsoleWriter.WriteError(StringTable.LoadString388(), plan.ID.ToString());
                 Finish(false);
                 return;
             }
