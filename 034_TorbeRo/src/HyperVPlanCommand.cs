@@ -124,8 +124,8 @@ public class HyperVPlanCommand : FileBackupCommand
             }
         }
         
-        // snapshotType and changeBlockTracking are created only when archive is supported; if it
-        // is not, these fields stay null here.
+        // snapshotType and changeBlockTracking are always created; without archive support they
+        // are not registered, so they have no value here.
         if (snapshotType.HasValue && !snapshotType.IsValid)
         {
             ConsoleWriter.WriteError(StringTable.LoadString475(), snapshotType.Name, snapshotType.ErrorText);
@@ -292,25 +292,25 @@ public class HyperVPlanCommand : FileBackupCommand
         selectedMachines.SubOptions.Add(StringTable.LoadString487());
         base.ParameterList().Add(selectedMachines);
 
-        // The snapshot, tracking, login and password options exist only where archive is
-        // supported; the other methods read these fields without a null check.
+        snapshotType = new CommandParameter(StringTable.LoadString488(), StringTable.LoadString489(), StringTable.LoadString395());
+        changeBlockTracking = new CommandParameter(StringTable.LoadString491(), StringTable.LoadString492());
+        login = new CommandParameter(StringTable.Text177(), StringTable.LoadString494());
+        password = new CommandParameter(StringTable.Text254(), StringTable.LoadString495());
+        // The snapshot, tracking, login and password options are always created, so the other
+        // methods can read them, but are registered only where archive is supported.
         if (IsArchiveSupported())
         {
-            snapshotType = new CommandParameter(StringTable.LoadString488(), StringTable.LoadString489(), StringTable.LoadString395());
             snapshotType.SubOptions.Add(StringTable.LoadString490());
             base.ParameterList().Add(snapshotType);
             AddDeferredOption(snapshotType, true);
 
-            changeBlockTracking = new CommandParameter(StringTable.LoadString491(), StringTable.LoadString492());
             changeBlockTracking.SubOptions.Add(StringTable.LoadString493());
             base.ParameterList().Add(changeBlockTracking);
             AddDeferredOption(changeBlockTracking, true);
 
-            login = new CommandParameter(StringTable.Text177(), StringTable.LoadString494());
             base.ParameterList().Add(login);
             AddDeferredOption(login, true);
 
-            password = new CommandParameter(StringTable.Text254(), StringTable.LoadString495());
             // The password is masked so it is not echoed back on the console.
             password.SetMasked(true);
             base.ParameterList().Add(password);
