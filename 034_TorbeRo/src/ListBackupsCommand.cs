@@ -366,7 +366,6 @@ public partial class ListBackupsCommand : CommandBase
         AppendSegment( NotHideArchiveGeneration, sb );
         AppendSegment( IsHyperVBackup, sb );
         AppendSegment( IsVMWareBackup, sb );
-        AppendSegment( NotHideArchiveGeneration, sb );
         AppendSegment( FullsOnly, sb );
         AppendSegment( ItemId, sb );
         AppendSegment( ItemName, sb );
