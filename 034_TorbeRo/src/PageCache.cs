@@ -67,8 +67,12 @@ public class PageCache : BackupPlanOptions
 
         try
         {
-            // Only an exception aborts the run here. The boolean result is not inspected.
-            GetDefaultAccount();
+            // An exception or a false result aborts the run here.
+            if (!GetDefaultAccount())
+            {
+                Finish(false);
+                return;
+            }
         }
         catch (Exception ex)
         {
