@@ -337,14 +337,14 @@ public class PlanStatusCommand : CommandBase
 		document.XmlResolver = null;
 		document.LoadXml(text);
 		XmlElement root = document.GetElementsByTagName(StringTable.RootElementName())[0] as XmlElement;
-		XmlNodeList nodes = root.GetElementsByTagName(StringTable.ErrorElementName());
+		XmlElement errorNode = root[StringTable.ErrorElementName()];
 		// An existing single error or errors element is dropped before the rebuilt ones are
 		// appended.
-		if (nodes.Count == 1)
+		if (errorNode != null)
 		{
-			root.RemoveChild(nodes[0]);
+			root.RemoveChild(errorNode);
 		}
-		nodes = root.GetElementsByTagName(StringTable.ErrorsElementName());
+		XmlNodeList nodes = root.GetElementsByTagName(StringTable.ErrorsElementName());
 		if (nodes.Count == 1)
 		{
 			root.RemoveChild(nodes[0]);
