@@ -293,8 +293,8 @@ internal class RemoteRestoreCommand : CommandBase {
                 SendStatusToMBS(status, client, planIdParam.GuidValue);
             }
             WriteLine2(StringTable.FinishPlanStatus());
-            // The method's result is true only for a cancelled plan; every other outcome returns
-            // false.
+            // From here the result is false only for a cancelled plan; every other outcome returns
+            // true.
             bool IsPlanWasCancelled = plan.Status != null && plan.Status.Mode == ExecutionStatus.Cancelled;
             if(!IsPlanWasCancelled
                 && plan.Status != null && plan.Status.Error == null) {
@@ -306,7 +306,7 @@ internal class RemoteRestoreCommand : CommandBase {
                 }
                 SendStatusToMBS((PlanStatus)plan.Status, client, planIdParam.GuidValue);
             }
-            return IsPlanWasCancelled;
+            return !IsPlanWasCancelled;
         }
         catch(Exception ex) {
             // The failure is reported to the server before the exception is rethrown; if this call
