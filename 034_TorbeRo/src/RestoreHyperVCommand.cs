@@ -209,15 +209,14 @@ public class RestoreHyperVCommand : RestorePageBase
 			ClusterCredentials credentials = new ClusterCredentials(null, null, null);
 			// The shared-volume check applies only when this machine is itself a cluster node;
 			// otherwise any target path is accepted here.
-			if (credentials.IsClusterNode(null))
+			if (TargetPathOption.IsPresent && credentials.IsClusterNode(null))
 			{
 				string[] volumes = credentials.GetSharedVolumes(null);
 				bool found = false;
 				foreach (string volume in volumes)
 				{
-					// Each path is compared as a prefix of a shared volume, ignoring case. A
-					// missing target path would make this call fail, since only the cluster option
-					// is checked before it.
+					// Each path is compared as a prefix of a shared volume, ignoring case. Without
+					// a target path this check is skipped, as there is no path to compare.
 					if (TargetPathOption.ParameterValue.StartsWith(volume, StringComparison.CurrentCultureIgnoreCase))
 					{
 						found = true;
@@ -366,10 +365,11 @@ public class RestoreHyperVCommand : RestorePageBase
 							string.Join(@"\", connection.ID, connection.BackupPath, BackupBrowserSource.InstalledIniName(),
 								((HistoryInfo)restorePointField).Name, machineName), Cancellation.None()).Cast<ArchiveItem>();
 						// Each requested machine name is matched by key against the archive
-						// entries for the host; names with no matching entry drop out of the join,
-						// and matches whose Child is null are only reported. The counter i still
-						// advances for every joined pair, so new names stay aligned by position.
-						var toRestore = VmNamesOption.ParameterValues.Join(machinesAndDates, s => s, item => ((IKeyedItem<ArchiveHostItem>)item).Key, (s, i1) => new {MachineName = s, Machine = ((INodeChildren<ArchiveMachineItem, ArchiveHostItem>)i1).Child});
+						// entries for the host; names with no matching entry keep a null machine,
+						// and those, like matches whose Child is null, are only reported. The counter i
+						// advances for every requested name, so new names stay aligned by position.
+						var toRestore = VmNamesOption.ParameterValues.GroupJoin(machinesAndDates, s => s, item => ((IKeyedItem<ArchiveHostItem>)item).Key, (s, items) => new {s, items})
+							.SelectMany(g => g.items.DefaultIfEmpty(), (g, i1) => new {MachineName = g.s, Machine = i1 == null ? null : ((INodeChildren<ArchiveMachineItem, ArchiveHostItem>)i1).Child});
 						foreach (var restoredVm in toRestore)
 						{
 							if (restoredVm.Machine != null)
