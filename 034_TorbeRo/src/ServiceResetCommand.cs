@@ -66,9 +66,9 @@ public class ServiceResetCommand : CommandBase
 			using (var sc = new ServiceController(serviceName))
 			{
 				sc.Stop();
-				// WaitForStatus throws System.ServiceProcess.TimeoutException if the service is
-				// not stopped within 1 second; only InvalidOperationException is caught below.
-				sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromMilliseconds(1000));
+				// WaitForStatus blocks until the service is stopped; only InvalidOperationException
+				// is caught below.
+				sc.WaitForStatus(ServiceControllerStatus.Stopped);
 			}
 		}
 		catch (InvalidOperationException e)
@@ -100,6 +100,10 @@ public class ServiceResetCommand : CommandBase
 			// Start failures are only logged, not thrown, so the reset goes on.
 			if (win32Exception == null || win32Exception.NativeErrorCode != 1056) // service was started before
 				AppLog.LogError(e);
+		}
+		catch (System.ServiceProcess.TimeoutException e)
+		{
+			AppLog.LogError(e);
 		}
 	}
 
