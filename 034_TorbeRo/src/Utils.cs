@@ -253,10 +253,10 @@ public static class MbsAccountHelper
             foreach (SGConnection sgConnection in MBSWebHelper.UpdateAccount((ICancelable)null, false, list, true).Connections)
             {
                 sgConnection.SGLogin = sid;
-                // Every connection returned here gets the SID as both its login and its password.
-                // The token is kept only in the credential store (the CredentialStore call after
-                // the try block) and is passed to ApplyDefaultEdition.
-                sgConnection.SGPassword = sid;
+                // Every connection returned here gets the SID as its login and the token as its
+                // password. The token is also kept in the credential store (the CredentialStore
+                // call after the try block) and is passed to ApplyDefaultEdition.
+                sgConnection.SGPassword = token;
             }
         }
         catch (ADBridgeLessHelper.ADBridgeLessException ex)
