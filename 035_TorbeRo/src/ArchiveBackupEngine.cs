@@ -669,7 +669,11 @@ internal abstract class ArchiveBackupEngine : BackupPlanRunner<ErrorReporter>
             // "plans/x".
             if (!string.IsNullOrEmpty(connection.Bucket))
             {
-                remotePath = remotePath.Replace(connection.Bucket + connection.Delimeter, string.Empty);
+                string bucketPrefix = connection.Bucket + connection.Delimeter;
+                if (remotePath.StartsWith(bucketPrefix, StringComparison.Ordinal))
+                {
+                    remotePath = remotePath.Substring(bucketPrefix.Length);
+                }
             }
             remover.A((Action<BackupCatalog>)null, new string[] { remotePath }, false);
 
@@ -1097,6 +1101,7 @@ internal abstract class ArchiveBackupEngine : BackupPlanRunner<ErrorReporter>
                     if (NeedsLegacyPurge())
                     {
                         long deletedBytes = 0L;
+                        bool legacyPurgeFailed = false;
                         // Legacy purge failures are logged and shown on the line but do not stop
                         // the retention deletions that follow.
                         try
@@ -1122,6 +1127,7 @@ internal abstract class ArchiveBackupEngine : BackupPlanRunner<ErrorReporter>
                         }
                         catch (Exception ex)
                         {
+                            legacyPurgeFailed = true;
                             planStatus.ProgressLines.A<aIb>(ProgressLineIds.CwP, line => ((IProgressLine)line).A(LineFailed));
                             CurrentStatus.SaveAlways(false);
                             Logger.B(StringTable.LookupString1081(), (object)ex);
@@ -1132,7 +1138,7 @@ internal abstract class ArchiveBackupEngine : BackupPlanRunner<ErrorReporter>
                             {
                                 line.a(deletedBytes);
                                 ((IProgressLine)line).CYr = LineFinished;
-                                ((IProgressLine)line).A(LineSucceeded);
+                                ((IProgressLine)line).A(legacyPurgeFailed ? LineFailed : LineSucceeded);
                                 ((IProgressLine)line).A(100);
                             });
                             CurrentStatus.SaveAlways(false);
@@ -2099,6 +2105,11 @@ internal abstract class ArchiveBackupEngine : BackupPlanRunner<ErrorReporter>
             // A resume with no point to continue falls back to creating a new restore point.
             if (restorePoint == null)
             {
+                if (resume)
+                {
+                    resume = false;
+                    SaveArchiveBlocks(encryption, compression, parametersHash);
+                }
                 restorePoint = CreateRestorePoint(startTime, sequence);
             }
 
@@ -2399,7 +2410,12 @@ internal abstract class ArchiveBackupEngine : BackupPlanRunner<ErrorReporter>
             {
                 return false;
             }
-            return ArchiveErrorContext.B(ex);
+            if (!ArchiveErrorContext.B(ex))
+            {
+                return false;
+            }
+            retriesLeft--;
+            return true;
         }
     }
 
