@@ -168,10 +168,18 @@ internal class Ec2DiskImageRestoreJob : RestoreRunner
 			}
 
 			// Cancellation is checked again after the sleep, so a cancel during the sleep takes
-			// effect without another status call, though the remote side is not stopped on this
-			// path.
+			// effect without another status call, and the remote side is stopped on this path
+			// too.
 			if (cancelState != null && ((CancelState)cancelState).Cancelled)
 			{
+				try
+				{
+					restoreService.StopRemoteExecution(executeParams);
+				}
+				catch (Exception ex)
+				{
+					Logger.Error(StringTable.GetString383(), ex);
+				}
 				return WaitResult.Cancelled;
 			}
 		}
