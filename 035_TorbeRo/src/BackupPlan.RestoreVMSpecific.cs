@@ -15,6 +15,7 @@ internal class AzureVmRestoreJob : VmRestoreJobBase
 {
     private readonly List<AzureVMUploadStreamParams> _uploadStreamParams = new List<AzureVMUploadStreamParams>();
     private readonly AzureProvider _azureProvider;
+    private RestoreToAzureArgs.AzureVmTypeEnum? _systemVmType;
 
     public AzureVmRestoreJob(RestoreVirtualMachinesToCloudPlan p)
         : base(p)
@@ -77,6 +78,12 @@ internal class AzureVmRestoreJob : VmRestoreJobBase
             _azureProvider.AzureArgs.AzureVmType = RestoreToAzureArgs.AzureVmTypeEnum.BIOS;
             Logger.Info(StringTable.GetString675());
         }
+
+        // Once a system disk has set the VM type, data disks keep that type.
+        if (isRestoringSystem)
+            _systemVmType = _azureProvider.AzureArgs.AzureVmType;
+        else if (_systemVmType.HasValue)
+            _azureProvider.AzureArgs.AzureVmType = _systemVmType.Value;
 
         Logger.Info(StringTable.GetString677());
         var vmStreamParams = new AzureVMUploadStreamParams(new DiskStreamSource(diffDisk.Content, diskPath, diffDisk.Geometry, disk.Buffers), _azureProvider, diagnostic, vmPlan.DiskPrepareOptions);
