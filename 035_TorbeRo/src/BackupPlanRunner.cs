@@ -297,7 +297,7 @@ internal abstract class BackupPlanRunner<T> : BackupEngine where T : ArchiveErro
                     // exceed 1000, the whole request is held back and the current batch is sent
                     // early, so a single request larger than 1000 items still forms a batch of its
                     // own.
-                    if (CommandCollection.Count + currentFilesCollection.Count <= 1000)
+                    if (CommandCollection.Count == 0 || CommandCollection.Count + currentFilesCollection.Count <= 1000)
                     {
                         CommandCollection.AddRange(currentFilesCollection);
                         fileCollection_list.Add(command);
@@ -399,9 +399,9 @@ internal abstract class BackupPlanRunner<T> : BackupEngine where T : ArchiveErro
 
     protected void ToWebActionInfo(string path)
     {
-        // Defragmentation only runs when Catalog.FileExists returns false for the path. The time
+        // Defragmentation only runs when Catalog.FileExists returns true for the path. The time
         // it took is logged as days, hours, minutes and seconds.
-        if (!Catalog.FileExists(path))
+        if (Catalog.FileExists(path))
         {
             var sw = Stopwatch.StartNew();
             Logger.Info("Defragment " + path + " file...", new object[0]);
