@@ -300,7 +300,7 @@ internal abstract class BackupTask : ErrorAwareBackupTask
         {
             foreach (BaseError error in GetRestoreBudget().i().GetListCurrentErrors())
             {
-                GetErrorCollector().AddError(error);
+                errors.Add(error);
             }
 
             if (GetRestoreBudget().H())
