@@ -92,12 +92,21 @@ internal class DiskImageBackupTask : ArchiveEntryBuilderBase
         mutex = MutexManager.a(StringTable.CX());
         if (!MutexManager.A(mutex, 0))
         {
+            mutex.Dispose();
             throw new PlanAlreadyRunningException(Resources.errorAnotherSystemImageBackupPlanIsRunning, Plan().ID);
         }
         // BackupDisks reports its own failures to the pending-bytes error context rather than
         // throwing. The second FillBackupData therefore still runs when a disk fails.
-        BackupDisks();
-        FillBackupData();
+        try
+        {
+            BackupDisks();
+            FillBackupData();
+        }
+        finally
+        {
+            mutex.ReleaseMutex();
+            mutex.Dispose();
+        }
     }
 
     protected override void StartSyntheticFull()
@@ -645,9 +654,9 @@ internal class DiskImageBackupTask : ArchiveEntryBuilderBase
             if (volumeInfoCommunication == null & matchByMountPoints)
             {
                 // All() returns true on an empty sequence, so a setting with no mount points
-                // matches any volume that reaches this fallback.
+                // is not used in this fallback.
                 volumeInfoCommunication = list2.FirstOrDefault(
-                    m => m.MountPoints.All(now.MoutedTo));
+                    m => m.MountPoints.Any() && m.MountPoints.All(now.MoutedTo));
             }
             // A volume with no match gets new default options rather than null, so later reads of
             // BackupOptions need no null check.
