@@ -157,14 +157,7 @@ internal abstract class DiskImageRestoreOperation : DiskImageRestoreTask2
 			strategy.AddProgressListener(delegate
 			{
 			});
-			Tuple<DiskImageSession, DiskImageBackupData> tuple = GetRestoreBudget();
-			DiskImageSession stream = tuple.Item1;
-			backupData = tuple.Item2;
-			if (!Plan().IsArchive)
-			{
-				((DiskImageRestoreStrategy)strategy).Plan(stream);
-			}
-			strategy.RemoveProgressListener(delegate(object s, RestorePrepareStrategyProgress e)
+			strategy.AddProgressListener(delegate(object s, RestorePrepareStrategyProgress e)
 			{
 				if (e.ColdStorageFileCount > 0)
 				{
@@ -185,6 +178,13 @@ internal abstract class DiskImageRestoreOperation : DiskImageRestoreTask2
 					});
 				}
 			});
+			Tuple<DiskImageSession, DiskImageBackupData> tuple = GetRestoreBudget();
+			DiskImageSession stream = tuple.Item1;
+			backupData = tuple.Item2;
+			if (!Plan().IsArchive)
+			{
+				((DiskImageRestoreStrategy)strategy).Plan(stream);
+			}
 			// If the line was shown but never marked finished, it is closed as finished with error
 			// so it does not stay open.
 			if (coldStorageLineShown)
@@ -462,7 +462,8 @@ internal abstract class DiskImageRestoreOperation : DiskImageRestoreTask2
 
 	protected override void SendSmtpNotification()
 	{
-		// Unlike the other notifications, this one uses backupData without a null fallback.
+		// Like the other notifications, this one falls back to default backupData values.
+		backupData = backupData ?? new DiskImageBackupData();
 		BuildReport().ReportSystemImage(backupData.CreateDateUTC.ToString(CultureInfo.CurrentCulture), TorbeRo.Backup.Engine.WebService.SystemImageBackupType.Source, ((CopyStatus)((BackupEngine)this).GetPlanStatus()).DataSize, DiskImagePlan.IsArchive ? ((CopyStatus)((BackupEngine)this).GetPlanStatus()).BytesSent : backupData.CompressedSize, backupData.Compressed, backupData.Encrypted, ((BackupEngine)this).GetPlanStatus().TotalUploadedFileCount);
 	}
 
