@@ -290,9 +290,9 @@ internal class DiskImageRestoreTask : DiskImageRestoreOperation {
 		BackupRestoreVerification backupRestoreVerification = new BackupRestoreVerification {
 			RestoreVerificationEnabled = true,
 			Duration = ((CopyStatus)base.GetPlanStatus()).ElapsedTime.Ticks,
-			Message = runRestoreVerification.CurrentResult().GetMessage(),
-			Picture = runRestoreVerification.CurrentResult().GetPicture(),
-			VerificationStatus = GetRestoreVerificationStatus(runRestoreVerification.CurrentResult().GetStatus())
+			Message = runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetMessage() : null,
+			Picture = runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetPicture() : null,
+			VerificationStatus = GetRestoreVerificationStatus(runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetStatus() : default(RunStatusEnum))
 		};
 		notification.RestoreVerification = backupRestoreVerification;
 		this.notification.BackupSystemImageNotification(notification);
@@ -371,10 +371,10 @@ internal class DiskImageRestoreTask : DiskImageRestoreOperation {
 		restoreNotification.SetSubject(backupPlan.Notification.Subject);
 		restoreNotification.SetUserEmail(IsEnabled());
 		//Restore Verification
-		restoreNotification.SetRestoreVerificationError(runRestoreVerification.CurrentResult().GetMessage());
+		restoreNotification.SetRestoreVerificationError(runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetMessage() : null);
 		restoreNotification.SetRestoreVerificationDuration(TordaFenLogger.TimeSpanToString(((CopyStatus)base.GetPlanStatus()).ElapsedTime));
-		restoreNotification.SetRestoreVerificationPicture(runRestoreVerification.CurrentResult().GetPicture());
-		restoreNotification.SetRestoreVerificationStatus(GetRestoreVerificationStatus(runRestoreVerification.CurrentResult().GetStatus()));
+		restoreNotification.SetRestoreVerificationPicture(runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetPicture() : null);
+		restoreNotification.SetRestoreVerificationStatus(GetRestoreVerificationStatus(runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetStatus() : default(RunStatusEnum)));
 		restoreNotification.SetRestoreVerificationEnabled(true);
 		// System Image Data
 		restoreNotification.SetSystemImageData(s3RestorePoint.GetRunOn().ToUniversalTime().ToString(), SystemImageBackupType.Disk, s3RestorePoint.GetOriginalSize(),
@@ -447,7 +447,7 @@ internal class DiskImageRestoreTask : DiskImageRestoreOperation {
 		notification.SendNotificationToEndUser = CheckSendNotification(backupPlan, s3RestorePoint.GetStatus());
 		notification.FinishDateUTC = DateTime.UtcNow;
 		notification.NextRunDateUTC = backupPlan.GetNextRunTime().ToUniversalTime();
-		notification.PrefixName = Connection2.BackupPath;
+		notification.PrefixName = Connection2 != null ? Connection2.BackupPath : null;
 		notification.SessionID = GetPlanStatus();
 		notification.StartDateUTC = GetHandlers();
 		// This replaces the storage provider set earlier from Connection2.
@@ -469,9 +469,9 @@ internal class DiskImageRestoreTask : DiskImageRestoreOperation {
 		// Restore Verification
 		Mbs.BackupNotificationRestoreVerification backupRestoreVerification = new Mbs.BackupNotificationRestoreVerification {
 			Duration = ((CopyStatus)base.GetPlanStatus()).ElapsedTime.Ticks,
-			Message = runRestoreVerification.CurrentResult().GetMessage(),
-			Picture = runRestoreVerification.CurrentResult().GetPicture(),
-			VerificationStatus = GetMbsRestoreVerificationStatus(runRestoreVerification.CurrentResult().GetStatus())
+			Message = runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetMessage() : null,
+			Picture = runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetPicture() : null,
+			VerificationStatus = GetMbsRestoreVerificationStatus(runRestoreVerification != null ? runRestoreVerification.CurrentResult().GetStatus() : default(RunStatusEnum))
 		};
 		notification.RestoreVerification = backupRestoreVerification;
 		notification.RestoreVerificationErrorList = GetErrorCollector().GetListCurrentErrors().SerializeToString(SerializeType.Json);
