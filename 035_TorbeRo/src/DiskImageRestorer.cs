@@ -260,9 +260,12 @@ internal class DiskImageRestorer : FileRestoreBase
             ReportWriter2.SaveResult();
         }
 
-        // This runs only when no exception escaped. It also runs after GetPendingBytes stops on a
-        // cancel, which overwrites the Cancelled status.
-        GetPlanStatus().Save(ExecutionStatus.Success);
+        // This runs only when no exception escaped. When GetPendingBytes stops on a cancel, the
+        // Cancelled status is kept.
+        if (InterruptReason == 0)
+        {
+            GetPlanStatus().Save(ExecutionStatus.Success);
+        }
     }
 
     /// <summary>
