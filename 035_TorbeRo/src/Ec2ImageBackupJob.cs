@@ -53,6 +53,8 @@ internal class Ec2ImageBackupJob : BackupEngineBase
         m_GlobalDiskImageMutex = MutexManager.GetDiskImageGlobalMutex(StringTable.DiskImageGlobalMutexName());
         if (!MutexManager.IsDiskImageGlobalMutexLocked(m_GlobalDiskImageMutex, 0))
         {
+            m_GlobalDiskImageMutex.Dispose();
+            m_GlobalDiskImageMutex = null;
             throw new PlanAlreadyRunningException(
                 TorbeRo.Backup.Engine.Properties.Resources.errorAnotherSystemImageBackupPlanIsRunning,
                 Plan().ID);
@@ -113,6 +115,13 @@ internal class Ec2ImageBackupJob : BackupEngineBase
         if (RestoreEngine != null)
         {
             RestoreEngine.Dispose();
+        }
+        // The global mutex taken by this run is released, so a later image run is not refused.
+        if (m_GlobalDiskImageMutex != null)
+        {
+            m_GlobalDiskImageMutex.ReleaseMutex();
+            m_GlobalDiskImageMutex.Dispose();
+            m_GlobalDiskImageMutex = null;
         }
     }
 
@@ -351,6 +360,8 @@ internal class Ec2ImageBackupJob : BackupEngineBase
             completed = stSnapshots.All(snapshot => snapshot.status == StringTable.TaskStatusCompleted());
             string status = string.Join(StringTable.SnapshotStatusSeparator(), m_NativeEC2Wrapper.DescribeSnapshots(m_EC2Service, snapshots.Select(snapshot => snapshot.SnapshotId).ToArray(), cancelState).Select(snapshot => snapshot.snapshotId + StringTable.SnapshotStatusJoiner() + snapshot.status).ToArray());
             Logger.Info(StringTable.MessageSnapshotStatusString(), status);
+            if (stSnapshots.Any(snapshot => snapshot.status == "error"))
+                throw new DiskImageFatalException(status);
 
             // Guards the average below against division by zero when no snapshots are described;
             // with three snapshots at 100, 50 and 0 percent the average is 150 / 3 = 50.
@@ -761,12 +772,12 @@ internal class Ec2ImageBackupJob : BackupEngineBase
                 var retentionCandidatesByTime = versions;
                 retentionCandidatesByTime = retentionCandidatesByTime.Where(IsRetentionCandidateByTime).ToList();
 
-                // When every version is old enough and the flag is set, the last entry, which is
-                // the oldest, is removed from the list, so one version is kept.
+                // When every version is old enough and the flag is set, the first entry, which is
+                // the newest, is removed from the list, so one version is kept.
                 if (m_DiskImageEC2Plan.AMIRetentionDeleteLastVersion && (retentionCandidatesByTime.Count > 0) &&
                     (retentionCandidatesByTime.Count == versions.Count))
                 {
-                    retentionCandidatesByTime.RemoveAt(retentionCandidatesByTime.Count - 1);
+                    retentionCandidatesByTime.RemoveAt(0);
                 }
                 foreach (var item in retentionCandidatesByTime)
                 {
@@ -897,7 +908,7 @@ internal class Ec2ImageBackupJob : BackupEngineBase
                 if (m_DiskImageEC2Plan.SnapshotsRetentionDeleteLastVersion && (retentionCandidatesByTime.Count > 0) &&
                     (retentionCandidatesByTime.Count == versions.Count))
                 {
-                    retentionCandidatesByTime.RemoveAt(retentionCandidatesByTime.Count - 1);
+                    retentionCandidatesByTime.RemoveAt(0);
                 }
                 foreach (var item in retentionCandidatesByTime)
                 {
