@@ -434,9 +434,9 @@ internal class ExchangeBackupEngine : BackupEngineBase
 								Logger.WarnFormat(StringTable.LookupString828(), localLogFolder);
 								filesOperations.SetComplete(true);
 								((BackupEngine)this).GetErrorCollector().AddError(ExchangeLogFolderNotFound.GetInstance());
-								continue;
 							}
-							filesOperations.SetFiles(GetExchangeFiles(localLogFolder, historyLogFolder));
+							else
+								filesOperations.SetFiles(GetExchangeFiles(localLogFolder, historyLogFolder));
 							metadataForStorageGroups[db.StorageGroupName] = filesOperations;
 						}
 						// Each database in the group gets copies of the group's log operations, so
