@@ -54,7 +54,9 @@ public class FileBackupState {
 	public long GetSize ()
 	{
 		if (this.trackedSize <= 0L) {
-			return checked (this.entries.Sum ((KeyValuePair<string, ThroughputEntry> d) => d.Value.TotalBytes ()) + this.baseSize);
+			lock (((System.Collections.ICollection)this.entries).SyncRoot) {
+				return checked (this.entries.Sum ((KeyValuePair<string, ThroughputEntry> d) => d.Value.TotalBytes ()) + this.baseSize);
+			}
 		}
 		return this.trackedSize;
 	}
