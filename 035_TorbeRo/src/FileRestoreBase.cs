@@ -328,9 +328,8 @@ internal abstract class FileRestoreBase : DiskImageRestoreTask2
     }
 
     /// <summary>
-    /// COM errors are caught here. A partly written file is deleted and the error is only logged,
-    /// so the caller still records the file as a success. Other exceptions reach the caller's
-    /// warning handling.
+    /// COM errors are caught here. A partly written file is deleted, the error is logged and then
+    /// rethrown, so it reaches the caller's warning handling like any other exception.
     /// </summary>
     private void HandleReparsePointDataRestoring(DiscFileInfo fileinfo, string itemPath, DateTime start, BuK.SparseRanges sparseRanges)
     {
@@ -370,6 +369,7 @@ internal abstract class FileRestoreBase : DiskImageRestoreTask2
             {
                 Logger.Error(StringTable.GetString446(), ex);
             }
+            throw;
         }
     }
 
