@@ -240,7 +240,7 @@ internal class ForwardIncrementalEngine
 	{
 		int[] array2 = (from l in GetConnection().GetStorageClassesProhibitedForSynthetic()
 			select l.A()).ToArray();
-		if (files.Any((abg l) => array2.Contains(l.C().A())))
+		if (files.Any((abg l) => l.C() != null && array2.Contains(l.C().A())))
 		{
 			string text = "Incremental forever backup is not supported with storage classes such as Glacier or Deep Archive in AWS, or Archive and Deep Archive in Azure.";
 			Logger.A("Forward Incremental error: " + text);
@@ -301,10 +301,10 @@ internal class ForwardIncrementalEngine
 
 	private IEnumerable<abg> GetFilesWithinFirstArchive(abg[] files2)
 	{
-		// Only the first generation's files can carry an early-deletion fee here. TakeWhile stops
-		// at the first file newer than that generation, so the list must be in date order.
+		// Only the first generation's files can carry an early-deletion fee here. Files newer
+		// than that generation are filtered out, so the list need not be in date order.
 		ArchiveContext firstArchive = CurrentArchive().n().First((ArchiveContext l) => l.c());
-		return files2.Where((abg l) => ((abf)l).b() && ((abf)l).B().C<aiW>()).TakeWhile((abg l) => ((abf)l).B().b<aiW>().a() <= firstArchive.H());
+		return files2.Where((abg l) => ((abf)l).b() && ((abf)l).B().C<aiW>()).Where((abg l) => ((abf)l).B().b<aiW>().a() <= firstArchive.H());
 	}
 
 	private ArchiveContext CreateArchive()
