@@ -79,7 +79,7 @@ public class GenerationHistoryWriter : BaseGenerationTask
       Logger.Trace("Apply usage md from start");
       // The daily usage index is dropped first so the replay below rebuilds it from empty.
       DirectoryHelper.DeleteIndexFile(this.DatabasesPath, "Usages_day.md", true);
-      // Generations are replayed oldest first, and only those newer than firstGenerationToUpdate.
+      // Generations are replayed oldest first, starting with firstGenerationToUpdate itself.
       foreach (ArchiveContext generation in this.Generation.GenerationId.GetAllGenerationsByTimeDesc().OrderBy(p => p.GetCreationTime()).Where(new Func<ArchiveContext, bool>(this.IsApplicableGeneration)))
       {
         Logger.Info("Processing {0}, creation date={1}, master id={2}", (object) generation.GetCreationTime(), (object) generation.GetId(), (object) generation.GetParent().Id);
@@ -98,8 +98,8 @@ public class GenerationHistoryWriter : BaseGenerationTask
 
     private bool IsApplicableGeneration(ArchiveContext generation)
     {
-      // A strict comparison, so firstGenerationToUpdate itself and anything as old are never
-      // replayed.
-      return generation.GetCreationTime() > this.generationStorage.GetCreationTime();
+      // An inclusive comparison, so firstGenerationToUpdate itself is replayed and anything older
+      // is not.
+      return generation.GetCreationTime() >= this.generationStorage.GetCreationTime();
     }
   }
