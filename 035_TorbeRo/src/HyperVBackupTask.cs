@@ -186,6 +186,7 @@ internal class HyperVBackupTask : VmBackupBase
 		}
 		finally
 		{
+			CloseVirtualDisks();
 			// The shadow-copy context is disposed in finally, so the snapshot is released even
 			// when the copy throws.
 			Logger.a((object)string.Format(StringTable.LA(), vm.xj()));
