@@ -42,9 +42,13 @@ internal class HyperVRestoreOperation : RestoreRunner
     private int m_vmsCount;
     /// <summary>
     /// Counts every machine whose restore threw. The success counts in the report and in the
-    /// notifications are the plan's machine count minus this value.
+    /// notifications are the number of attempted machines minus this value.
     /// </summary>
     private int m_vmsErrorsCount;
+    /// <summary>
+    /// Counts every machine whose restore was attempted.
+    /// </summary>
+    private int m_vmsAttemptedCount;
     private Exception m_backupBrowserException;
     /// <summary>
     /// Set when any machine fails with a decryption error. It turns into a single invalid-password
@@ -247,6 +251,7 @@ internal class HyperVRestoreOperation : RestoreRunner
     /// </summary>
     private void RestoreVmFromHistory(BackupJob vmList, RestoredVirtualMachine vm, String localHistoryPath)
     {
+        m_vmsAttemptedCount++;
         try
         {
             // The decryption password goes into the shared engine settings before any archive data
@@ -1173,22 +1178,22 @@ internal class HyperVRestoreOperation : RestoreRunner
     protected override string GetEventLogMessage()
     {
         return BackupReportBuilder3.BuildDeletionReport(m_plan, ((BackupEngine)this).GetPlanStatus(), Name(),
-                                                        ((IRestorePlanView)m_plan).GetVirtualMachines().Count - m_vmsErrorsCount,
+                                                        m_vmsAttemptedCount - m_vmsErrorsCount,
                                                         m_vmsErrorsCount, StringTable.LookupString969());
     }
 
     protected override void SendEmailNotification()
     {
-        // Every machine not counted as failed is reported as succeeded, including machines that
-        // GetRestoredVm skipped.
-        int succeededCount = ((IRestorePlanView)m_plan).GetVirtualMachines().Count - m_vmsErrorsCount;
+        // Every attempted machine not counted as failed is reported as succeeded. Machines that
+        // GetRestoredVm skipped are not counted.
+        int succeededCount = m_vmsAttemptedCount - m_vmsErrorsCount;
         int failedCount = m_vmsErrorsCount;
         BackupReportBuilder3.SendVMwareNotification(this, this.notification, ((IRestorePlanView)m_plan).GetServerName(), succeededCount, failedCount);
     }
 
     protected override void SendSmtpNotification()
     {
-        int succeededCount = ((IRestorePlanView)m_plan).GetVirtualMachines().Count - m_vmsErrorsCount;
+        int succeededCount = m_vmsAttemptedCount - m_vmsErrorsCount;
         int failedCount = m_vmsErrorsCount;
         BackupReportBuilder3.ReportVMwareStatus(this, ((IRestorePlanView)m_plan).GetServerName(), succeededCount, failedCount);
     }
