@@ -43,6 +43,7 @@ internal class PostgreSqlBackupJob : BackupEngineBase
 
     protected override void RunBackup()
     {
+        string markerFile = null;
         try
         {
             if (!PgHelper.DirectoryExists(GetRestoreBudget().DataDirectory))
@@ -118,6 +119,7 @@ internal class PostgreSqlBackupJob : BackupEngineBase
                 Logger.Error(StringTable.GetString645());
                 throw new Exception(StringTable.GetString646());
             }
+            markerFile = BackupLock.FileName;
 
             string xlogPath;
 
@@ -172,9 +174,10 @@ internal class PostgreSqlBackupJob : BackupEngineBase
             if (!IsServiceOn)
                 StartTransfer(xlogPath);
 
-            // The marker is removed only on the path that gets this far. Any exception thrown
-            // earlier leaves the marker file in place.
+            // The marker is removed here on the normal path. If an exception is thrown earlier,
+            // the finally block removes it.
             FileOps.DeleteFile(BackupLock.FileName);
+            markerFile = null;
             BackupLock = null;
 
             // cancel?
@@ -316,7 +319,7 @@ internal class PostgreSqlBackupJob : BackupEngineBase
                 ((BackupEngine)this).GetPlanStatus().Progress = 85;
                 BackupJob.LockForReading();
                 List<DeleteItem> toDelete = new List<DeleteItem>();
-                HistoryPurgeProcessor proc = new HistoryPurgeProcessor((RetentionPolicy)GetRestoreBudget(), Catalog, BackupJob, ((BackupEngine)this).GetInstanceMutex());
+                HistoryPurgeProcessor proc = new HistoryPurgeProcessor(((BaseBackupPlan)GetRestoreBudget()).GetRetentionPolicy(), Catalog, BackupJob, ((BackupEngine)this).GetInstanceMutex());
                 proc.CancelableProcess(cancelState);
                 toDelete.AddRange(proc.FilesToDelete);
                 ((BackupEngine)this).GetPlanStatus().FilesToDeleteCount = toDelete.Count;
@@ -334,6 +337,11 @@ internal class PostgreSqlBackupJob : BackupEngineBase
         }
         catch (OperationCanceledException)
         {
+        }
+        finally
+        {
+            if (markerFile != null && FileOps.FileExists(markerFile))
+                FileOps.DeleteFile(markerFile);
         }
     }
 
