@@ -190,9 +190,11 @@ class VMwareRestoreTask : DiskImageRestoreOperation
 
 			// Create VM
 			var env = (DiskRecord)accessor.GetEnvironmentBrowser(restoreArgs.RestoreToHost, cancelState);
-			// Find returns null when the datastore name does not match. The null is not caught
-			// until SetVmLocation.
+			// Find returns null when the datastore name does not match. The run stops then, before
+			// any existing VM is touched.
 			var ds = env.GetDataStores().Find(it => it.PathName == restoreArgs.Datastore);
+			if (ds == null)
+				throw new Exception(string.Format("Datastore {0} was not found on the target host.", restoreArgs.Datastore));
 
 			// find required guestOS
 			var guestId = String.IsNullOrEmpty(restoreArgs.GuestId) ? StringTable.DefaultGuestId() : restoreArgs.GuestId;
