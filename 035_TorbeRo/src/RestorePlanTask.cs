@@ -317,6 +317,7 @@ internal class RestorePlanTask : RestoreRunner
 						int num = 0;
 						long num2 = 0;
 						List<Tuple<ArchiveFileEntry, string>> fileInfosForRestore = new List<Tuple<ArchiveFileEntry, string>>();
+						int queuedCount = 0;
 						List<Tuple<ArchiveFile, string>> folders = null;
 						ArchiveDatabaseReader archiveReader = new ArchiveDatabaseReader(BackupJob, false);
 						// Only a single archive is opened. Items from a different archive are
@@ -591,13 +592,14 @@ internal class RestorePlanTask : RestoreRunner
 									}
 
 									// For archive formats below 3, one restore task is queued for
-									// each restore point group. fileInfosForRestore is never
-									// cleared, so each later task also receives the files of the
-									// earlier groups.
+									// each restore point group. Each task receives only the files
+									// added since the previous task was queued.
 									if (aRestoreArchiveFormat.InternalVersion.Major < 3)
 									{
-										if (fileInfosForRestore.Any() || (folders != null && folders.Any()))
+										if (fileInfosForRestore.Count > queuedCount || (folders != null && folders.Any()))
 										{
+											List<Tuple<ArchiveFileEntry, string>> groupFiles = fileInfosForRestore.GetRange(queuedCount, fileInfosForRestore.Count - queuedCount);
+											queuedCount = fileInfosForRestore.Count;
 											TorbeRo.Base.Encryption.EncryptionSettings encryptionSettings = archiveAccessor.ExecuteInBlind<TorbeRo.Backup.Engine.DBUtils.Archive.DBGenerationParameters>(
 												generationsByPoint[grouped.Key],
 												false,
@@ -612,7 +614,7 @@ internal class RestorePlanTask : RestoreRunner
 											{
 												limitForRestore = StorageLimits.RestoreLimit;
 											}
-											yZ restoreTask = new yZ(GetPlanStatus(), archiveReader, encryptionSettings, str, grouped.Key, fileInfosForRestore, new ArchiveFileInfo((BackupSession)archiveReader), GetRestoreBudget(), limitForRestore);
+											yZ restoreTask = new yZ(GetPlanStatus(), archiveReader, encryptionSettings, str, grouped.Key, groupFiles, new ArchiveFileInfo((BackupSession)archiveReader), GetRestoreBudget(), limitForRestore);
 											Restorer.A((IRestoreTask)restoreTask);
 										}
 									}
@@ -940,7 +942,10 @@ internal class RestorePlanTask : RestoreRunner
 		if (string.IsNullOrEmpty(databaseDestination))
 		{
 			databaseDestination = CurrentRestorePlan.Destination;
-			executionHistory.DedupDatabaseName = sqliteDbPointInTime.D();
+			if (executionHistory != null)
+			{
+				executionHistory.DedupDatabaseName = sqliteDbPointInTime.D();
+			}
 			Version version = sqliteDbPointInTime.c() ?? new Version(9, 3);
 			string[] strArrays = databaseDestination.Split(new char[] { System.IO.Path.DirectorySeparatorChar });
 			Version version1;
@@ -1251,8 +1256,8 @@ internal class RestorePlanTask : RestoreRunner
 		restoreReport.Duration = SizeFormatter.a(DateTime.Now.Subtract(GetLastStatusTime()));
 		restoreReport.Error = GetPlanStatus().Error == null ? string.Empty : GetPlanStatus().Error.ToString();
 		restoreReport.Result = GetPlanStatus().Mode.ToString();
-		restoreReport.DataCopied = GetPlanStatus().TotalDataSize;
-		restoreReport.DataToRestore = GetPlanStatus().TotalUploadedFileSize;
+		restoreReport.DataCopied = GetPlanStatus().TotalUploadedFileSize;
+		restoreReport.DataToRestore = GetPlanStatus().TotalDataSize;
 		restoreReport.FilesCopied = new List<ReportWriter.ReportInfoJson>();
 		restoreReport.FilesFailed = new List<ReportWriter.ReportInfoErrorJson>();
 		// Reads the records written since the last status time. Restore records with no message
