@@ -332,6 +332,7 @@ internal class RestoreVerificationRunner
         succeeded = ready;
         if (succeeded)
         {
+          SetSuccess();
           Logger.A(StringTable.LookupString1033());
         }
         var caption = string.Join(StringTable.GetString478(), new string[]
