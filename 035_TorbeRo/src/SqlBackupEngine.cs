@@ -892,8 +892,13 @@ internal class SqlBackupEngine : BackupEngineBase
     private void ProcessPendingFiles(bool verifyAfterUpload, bool isCopyOnlyPass = false)
     {
         List<FileBackupRecord> processedFiles = new List<FileBackupRecord>();
-        Logger.Debug(StringTable.LookupString874(), m_pendingFiles.Count, isCopyOnlyPass);
-        Parallel.ForEach(m_pendingFiles, file =>
+        List<FileBackupRecord> pendingSnapshot;
+        lock (m_pendingFiles)
+        {
+            pendingSnapshot = new List<FileBackupRecord>(m_pendingFiles);
+        }
+        Logger.Debug(StringTable.LookupString874(), pendingSnapshot.Count, isCopyOnlyPass);
+        Parallel.ForEach(pendingSnapshot, file =>
         {
             try
             {
@@ -912,9 +917,12 @@ internal class SqlBackupEngine : BackupEngineBase
             }
         });
         Logger.Debug(StringTable.LookupString875(), processedFiles.Count);
-        for (int i = 0; i < processedFiles.Count; i++)
+        lock (m_pendingFiles)
         {
-            m_pendingFiles.Remove(processedFiles[i]);
+            for (int i = 0; i < processedFiles.Count; i++)
+            {
+                m_pendingFiles.Remove(processedFiles[i]);
+            }
         }
     }
 
@@ -1004,7 +1012,7 @@ internal class SqlBackupEngine : BackupEngineBase
                 ServerInfo hybridServerInfo = ServerCatalog.Load(hybridConnection, true).GetServer(m_databasePlan.InstanceName);
                 int hybridDestinationId = Catalog.GetDestinationId(hybridConnection);
                 Catalog.SetDestinationId(hybridDestinationId);
-                List<FolderDeleteRequest> hybridRequests = CollectExpiredFiles(hybridServerInfo, m_backupDatabaseList, hybridConnection, (RetentionPolicy)m_databasePlan);
+                List<FolderDeleteRequest> hybridRequests = CollectExpiredFiles(hybridServerInfo, m_backupDatabaseList, hybridConnection, ((BaseBackupPlan)m_databasePlan).GetRetentionPolicy());
                 deleteRequests.AddRange(hybridRequests);
             }
             finally
@@ -1048,7 +1056,10 @@ internal class SqlBackupEngine : BackupEngineBase
             {
                 ((BackupItemWithPath)operation).SetBasePath(basePath);
             }
-            m_pendingFiles.Add(operation as FileBackupRecord);
+            lock (m_pendingFiles)
+            {
+                m_pendingFiles.Add(operation as FileBackupRecord);
+            }
         }
         base.SetItemPath(operation, isResumed);
     }
