@@ -39,6 +39,7 @@ internal class SystemImageBackupTask : BackupEngineBase {
     private ArchiveWriter archiveWriter;
     private System.Exception lastError;
     private Mutex mutex;
+    private bool mutexOwned;
     private SystemImageBackupData backupData = new SystemImageBackupData();
     private string lastProgressMessage = string.Empty;
 
@@ -95,11 +96,12 @@ internal class SystemImageBackupTask : BackupEngineBase {
         try {
             // The mutex is tried with a zero timeout, so a second system-image run fails at once
             // with PlanAlreadyRunningException rather than waiting. Dispose releases the mutex
-            // whenever it was created.
+            // when this run acquired it.
             this.mutex = MutexManager.CreateMutex(StringTable.LookupString804());
             if (!MutexManager.TryAcquire(this.mutex, 0)) {
                 throw new PlanAlreadyRunningException(Resources.errorAnotherSystemImageBackupPlanIsRunning, Plan().ID);
             }
+            this.mutexOwned = true;
             var cleanupOnly = false;
             var settingsChanged = false;
             if (!this.PrepareRun(ref cleanupOnly, ref settingsChanged)) {
@@ -357,7 +359,15 @@ internal class SystemImageBackupTask : BackupEngineBase {
         base.Dispose();
         ((BackupEngine)this).GetErrorTracker().Close();
         if (this.mutex != null) {
-            this.mutex.ReleaseMutex();
+            try {
+                if (this.mutexOwned) {
+                    this.mutexOwned = false;
+                    this.mutex.ReleaseMutex();
+                }
+            } finally {
+                this.mutex.Close();
+                this.mutex = null;
+            }
         }
         if (this.archiveWriter != null) {
             this.archiveWriter.Dispose();
