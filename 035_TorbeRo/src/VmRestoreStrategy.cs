@@ -149,7 +149,7 @@ internal class VmRestoreStrategy<T> : RestoreStrategyBase<T> where T : BaseResto
           {
             ArchiveFileInfo diskVersion = null;
             diskVersion = reader.a(diskIndex);
-            BlockLevelFile blockFile = ((BackupSession)backupJob).a().GetBlockLevel2File(version, BaseConnection.BlockLevel2FileType.DiskFile);
+            BlockLevelFile blockFile = ((BackupSession)backupJob).a().GetBlockLevel2File(diskVersion, BaseConnection.BlockLevel2FileType.DiskFile);
             list.Add(new RestoreFileItem
             {
               BlockFile = blockFile,
