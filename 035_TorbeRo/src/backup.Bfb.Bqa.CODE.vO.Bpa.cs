@@ -49,11 +49,10 @@ internal class CloudVmEc2RestoreTask : RestoreRunner {
             this.ec2Plan.RestoreToEC2.InstancePlanTag = this.ec2Plan.Name;
             this.ec2Plan.RestoreToEC2.InstanceNameTag = this.Plan().GetActualConnection().BackupPath + StringTable.DP();
         }
-        this.backupData = this.LoadBackupData();
         // The metadata and data are encrypted with the plan's password, so it has to be set before
-        // the metadata is loaded into the restorer... here it is set right after the load, before
-        // the image and volume steps.
+        // the metadata is loaded into the restorer.
         EngineConfiguration.A().a().AdvancedOptions.DecryptionPassword = this.RestorePlan.EncryptionPassword;
+        this.backupData = this.LoadBackupData();
         this.Restorer.G(true);
         // The Launch value maps to attaching to an existing instance, not to launching a new one.
         switch (this.ec2Plan.RestoreTypeEC2) {
@@ -116,8 +115,8 @@ internal class CloudVmEc2RestoreTask : RestoreRunner {
         var importImageResponse1 = (ImportImageResponse) null;
         if (blockDeviceMapping != null) {
             // Plain volumes are created only when the consistent path gave none, or was not used.
-            // If it ran and returned nothing, the list stays empty.
-            if (volumeIdList == null || !volumeIdList.Any() && !this.ec2Plan.IsConsistentVssSnapshot)
+            // If it ran and returned nothing, plain volumes are created instead.
+            if (volumeIdList == null || !volumeIdList.Any())
                 volumeIdList = this.CreateVolumes(snapshotDataList, blockDeviceMapping);
             if (snapshotData != null) {
                 var str = (string) null;
