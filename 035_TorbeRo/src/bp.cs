@@ -479,7 +479,7 @@ internal abstract class VirtualMachineBackupBase : BackupEngineBase
             BackupJob2 localJob = base.A(actualHybridConnection, this.BackupJob.A());
             int localNum = Catalog.a(actualHybridConnection);
             Catalog.a(localNum);
-            localScope = this.GetFilesToDelete(localJob, str, this.VmPlan());
+            localScope = this.GetFilesToDelete(localJob, str, this.VmPlan().GetRetentionPolicy());
             Logger.A(StringTable.GetString601(), localScope.Count);
         }
         finally
