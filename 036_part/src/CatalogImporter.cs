@@ -177,6 +177,13 @@ internal sealed partial class CatalogImporter
         typeMap.Clear();
         categoryMap.Clear();
         phoneTypeMap.Clear();
+        nameMap.Clear();
+        branchMap.Clear();
+        parentMap.Clear();
+        lock (FileLock)
+        {
+            filesByHash.Clear();
+        }
 
         hasErrors = false;
         progressBar.Minimum = 0;
@@ -306,9 +313,15 @@ internal sealed partial class CatalogImporter
                     foreach (XmlNode node in ContentItems)
                     {
                         // The job Id comes from a sibling element of the URL node. A malformed URL
-                        // throws in new Uri and ends the queuing, and it does so before any worker
-                        // has started.
-                        downloadQueue.Enqueue(new DownloadJob(node.ParentNode.SelectSingleNode(StringResolver.ResolveString(-1860481489)).InnerText, new Uri(node.InnerText), 0));
+                        // throws in new Uri; that item is reported and skipped, and queuing goes on.
+                        try
+                        {
+                            downloadQueue.Enqueue(new DownloadJob(node.ParentNode.SelectSingleNode(StringResolver.ResolveString(-1860481489)).InnerText, new Uri(node.InnerText), 0));
+                        }
+                        catch (Exception qe)
+                        {
+                            Reporter.Invoke(qe.Message, 0, StringResolver.ResolveString(-1860469901));
+                        }
                     }
                     for (int i = 0; i < workerCount; i++)
                     {
@@ -347,6 +360,7 @@ internal sealed partial class CatalogImporter
             catch (Exception ex)
             {
                 Reporter.Invoke(StringResolver.ResolveString(-1860481753) + ex.Message + StringResolver.ResolveString(-1860469893), 1, StringResolver.ResolveString(-1860469901));
+                hasErrors = true;
             }
 
             try
@@ -1163,9 +1177,12 @@ internal sealed partial class CatalogImporter
         DownloadJob upq;
         WebClient Use = new WebClient();
         // A resolved terminator is appended to the prefix if it is missing.
-        if (!prefix.EndsWith(StringResolver.ResolveString(-1860485767)))
+        lock (workerLock)
         {
-            prefix += StringResolver.ResolveString(-1860485767);
+            if (!prefix.EndsWith(StringResolver.ResolveString(-1860485767)))
+            {
+                prefix += StringResolver.ResolveString(-1860485767);
+            }
         }
         // The credential is the Base64 of the ASCII bytes of the prefix, a resolved separator and
         // the plain key. Encoding.ASCII turns any non-ASCII character into '?'. The header is
