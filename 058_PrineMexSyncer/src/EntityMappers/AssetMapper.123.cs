@@ -96,10 +96,13 @@ namespace PrineMex.Syncer.EntityMappers
                 azureNetwork = azureNetwork1;
             }
 
-            // Always overwrites any azureNetworkKey read from the record, so the derived key wins
-            // over the source value. It reads AzureNetworkId.Data without a null check, so a
-            // record lacking azureNetworkId fails here rather than getting a key.
-            azureNetwork.AzureNetworkKey = new NullableString { Data = KeyMapper.BuildKey(azureNetwork.AzureNetworkId.Data, "AzureNetwork", installKey) };
+            // When the record carried azureNetworkId, overwrites any azureNetworkKey read from the
+            // record, so the derived key wins over the source value. Otherwise any
+            // azureNetworkKey copied from the record is kept as is.
+            if (azureNetwork.AzureNetworkId != null)
+            {
+                azureNetwork.AzureNetworkKey = new NullableString { Data = KeyMapper.BuildKey(azureNetwork.AzureNetworkId.Data, "AzureNetwork", installKey) };
+            }
 
             // The resource group key is derived only when the record carried azureResourceGroupId.
             // Otherwise any azureResourceGroupKey copied from the record is kept as is.
