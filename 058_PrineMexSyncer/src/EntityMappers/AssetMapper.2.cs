@@ -25,9 +25,9 @@ namespace PrineMex.Syncer.EntityMappers
             // whatever newModel is for the group itself.
             adGroup.AdObject = TypesMapper.CheckFieldExists(entity, "adObject") ? new() { Data = DynamicToAdObject(entity.adObject, headersData, true) } : null;
             // The key depends on the install key and AdGroupId, so the same group in the same
-            // installation always gets the same key; this needs AdGroupId present and InstallKey a
-            // valid Guid string.
-            if (newModel)
+            // installation always gets the same key; it is set only when AdGroupId is present, and
+            // InstallKey must be a valid Guid string.
+            if (newModel && adGroup.AdGroupId != null)
                 adGroup.AdGroupKey = new() { Data = Uuid5.Create(new Guid(headersData.InstallKey), adGroup.AdGroupId.Data + "-AdGroup").ToString() };
             return adGroup;
         }
