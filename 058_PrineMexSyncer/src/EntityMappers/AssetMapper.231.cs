@@ -49,7 +49,7 @@ public static partial class AssetMapper
             foreach (var sccmAssetRef in entity.sccmAssetRef)
                 if (TypesMapper.CheckFieldExists(sccmAssetRef, "assetId"))
                 {
-                    sccmSite.SccmAssetRefs.Add(KeyMapper.BuildKey(TypesMapper.GetStringProperty(sccmAssetRef.assetId, "assetId"), "Asset", installKey, cloudId: sccmAssetRef.cloudId != null ? TypesMapper.GetStringProperty(sccmAssetRef.cloudId, "cloudId") : null));
+                    sccmSite.SccmAssetRefs.Add(KeyMapper.BuildKey(TypesMapper.GetStringProperty(sccmAssetRef.assetId, "assetId"), "Asset", installKey, cloudId: TypesMapper.CheckFieldExists(sccmAssetRef, "cloudId") && sccmAssetRef.cloudId != null ? TypesMapper.GetStringProperty(sccmAssetRef.cloudId, "cloudId") : null));
                 }
 
         return sccmSite;
