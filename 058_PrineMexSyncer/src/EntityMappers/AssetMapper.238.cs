@@ -20,8 +20,9 @@ public static partial class AssetMapper
         };
 
         // Runs after the initializer because the key is built from VmwareVCenterId.Data. When the
-        // entity has no vmwareVCenterId field, VmwareVCenterId is null and this line throws.
-        vmwareVCenter.VmwareVCenterKey = new Stream.GRPC.NullableString { Data = KeyMapper.BuildKey(vmwareVCenter.VmwareVCenterId.Data, "VmwareVCenter", installKey) };
+        // entity has no vmwareVCenterId field, VmwareVCenterId is null and the key is left unset.
+        if (vmwareVCenter.VmwareVCenterId != null)
+            vmwareVCenter.VmwareVCenterKey = new Stream.GRPC.NullableString { Data = KeyMapper.BuildKey(vmwareVCenter.VmwareVCenterId.Data, "VmwareVCenter", installKey) };
 
         return vmwareVCenter;
     }
