@@ -96,13 +96,16 @@ namespace PrineMex.Syncer.EntityMappers
                 };
 
             #region set foreign keys
-            // The interface key is always built, but it reads CitrixVirtualInterfaceId unguarded:
-            // when the entity lacks "citrixVirtualInterfaceId", that field is still null here and
-            // the dereference throws.
-            result.CitrixVirtualInterfaceKey = new AssetStream.NullableString
+            // The interface key is built only when the interface id was copied, so an entity
+            // without "citrixVirtualInterfaceId" leaves CitrixVirtualInterfaceKey unset instead
+            // of failing.
+            if (result.CitrixVirtualInterfaceId != null)
             {
-                Data = KeyMapper.BuildKey(result.CitrixVirtualInterfaceId.Data, "CitrixVirtualInterface", installKey)
-            };
+                result.CitrixVirtualInterfaceKey = new AssetStream.NullableString
+                {
+                    Data = KeyMapper.BuildKey(result.CitrixVirtualInterfaceId.Data, "CitrixVirtualInterface", installKey)
+                };
+            }
             // The pool key is built only when the pool id was copied, so an entity without
             // "citrixPoolId" leaves CitrixPoolKey unset instead of failing.
             if (result.CitrixPoolId != null)
