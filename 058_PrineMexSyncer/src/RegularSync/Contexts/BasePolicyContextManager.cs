@@ -156,6 +156,7 @@ namespace PrineMex.Syncer.RegularSync.Contexts
                 // nothing on each attempt. Without the clear, a retry would send and then mark
                 // every entity twice.
                 entitiesProcessed.Clear(); //In case a retry is made we want to reset the list
+                records.Clear();
 
                 foreach (IGrouping<string, ChangeTrackingEntity> group in OrderEntities(entitiesInContext)) //We need to check the dependencies for each kind of entity, in reverse order, so the children are processed first
                 {
@@ -167,8 +168,8 @@ namespace PrineMex.Syncer.RegularSync.Contexts
 
                     entitiesProcessed.AddRange(entities);
 
-                    // Records are never cleared between attempts, so after a retry the same group
-                    // is counted again in the summary that goes to syncInfo.
+                    // Records are cleared at the start of each attempt, so each group is counted
+                    // once in the summary that goes to syncInfo.
                     records.Add(CreateSyncRecord(group.Key, entities));
                 }
                 // Every entity is mapped before the stream opens, so a failure in sending makes
