@@ -84,6 +84,7 @@ namespace PrineMex.Syncer
 
         public IReadOnlyList<string> GetPropertiesChanged()
         {
+            if (_propertiesChangedList == null) return new List<string>().AsReadOnly();
             lock (_lockPropertiesChanged)
                 return _propertiesChangedList.AsReadOnly();
         }
