@@ -45,7 +45,7 @@ public class OnpremUsersTriggerCreator : TriggerCreator
         {
             sqlChangeTrackingSb.AppendLine("DELETE ct FROM [tblChangeTracking] ct");
             sqlChangeTrackingSb.AppendLine($"WHERE ct.RootEntityId = {(int)triggerInfo.RootEntity} AND ct.LastSent IS NULL {(HasCloudId ? " AND ct.CloudId IS NULL " : string.Empty)} ");
-            sqlChangeTrackingSb.AppendLine($"AND EXISTS(SELECT 1 FROM {triggerTable} T {triggerInfo.PartitionKeyJoins} WHERE  T.[Username] IS NOT NULL AND T.[Username] = ct.RootId);");
+            sqlChangeTrackingSb.AppendLine($"AND EXISTS(SELECT 1 FROM {triggerTable} T {triggerInfo.PartitionKeyJoins} WHERE  T.[Username] IS NOT NULL AND CONCAT(T.[userdomain], '\\', T.[username]) = ct.RootId);");
         }
 
         return sqlChangeTrackingSb.ToString();
