@@ -296,7 +296,7 @@ namespace PrineMex.Syncer.Triggers
                     OnPremId = "DatastoreID",
                     PartitionKey = "AssetID",
                     PartitionKeyJoins = "JOIN tblVmwareDatacenters DC WITH(NOLOCK) ON DC.DatacenterID=T.DatacenterID " +
-                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.DatacenterID ",
+                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.VCenterID ",
                     PartitionTableAlias = "J1",
                     RootEntity = RootEntity.Asset,
                     ChildCollection = ChildCollection.VmwareVCenter,
@@ -321,7 +321,7 @@ namespace PrineMex.Syncer.Triggers
                     OnPremId = "EsxiClusterID",
                     PartitionKey = "AssetID",
                     PartitionKeyJoins = "JOIN tblVmwareDatacenters DC WITH(NOLOCK) ON DC.DatacenterID=T.DatacenterID " +
-                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.DatacenterID ",
+                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.VCenterID ",
                     PartitionTableAlias = "J1",
                     RootEntity = RootEntity.Asset,
                     ChildCollection = ChildCollection.VmwareVCenter,
@@ -333,7 +333,7 @@ namespace PrineMex.Syncer.Triggers
                     OnPremId = "DatastoreClusterID",
                     PartitionKey = "AssetID",
                     PartitionKeyJoins = "JOIN tblVmwareDatacenters DC WITH(NOLOCK) ON DC.DatacenterID=T.DatacenterID " +
-                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.DatacenterID ",
+                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.VCenterID ",
                     PartitionTableAlias = "J1",
                     RootEntity = RootEntity.Asset,
                     ChildCollection = ChildCollection.VmwareVCenter,
@@ -346,7 +346,7 @@ namespace PrineMex.Syncer.Triggers
                     PartitionKey = "AssetID",
                     PartitionKeyJoins = "JOIN tblVmwareDatastoreClusters DS ON DS.DatastoreClusterID = T.DatastoreClusterID " +
                                         "JOIN tblVmwareDatacenters DC WITH(NOLOCK) ON DC.DatacenterID=DS.DatacenterID " +
-                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.DatacenterID ",
+                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.VCenterID ",
                     PartitionTableAlias = "J1",
                     RootEntity = RootEntity.Asset,
                     ChildCollection = ChildCollection.VmwareVCenter,
@@ -355,10 +355,11 @@ namespace PrineMex.Syncer.Triggers
                 new TriggerCreationInfo()
                 {
                     EntityName = "tblVmwareDatastoreClusterVmOverrides",
+                    OnPremId = "VmOverrideID",
                     PartitionKey = "AssetID",
                     PartitionKeyJoins = "JOIN tblVmwareDatastoreClusters DS ON DS.DatastoreClusterID = T.DatastoreClusterID " +
                                         "JOIN tblVmwareDatacenters DC WITH(NOLOCK) ON DC.DatacenterID=DS.DatacenterID " +
-                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.DatacenterID ",
+                                        "JOIN tblVmwareVcenters J1 on J1.VcenterID = DC.VCenterID ",
                     PartitionTableAlias = "J1",
                     RootEntity = RootEntity.Asset,
                     ChildCollection = ChildCollection.VmwareVCenter,
@@ -389,7 +390,7 @@ namespace PrineMex.Syncer.Triggers
                 new TriggerCreationInfo()
                 {
                     EntityName = "tblADMembership",
-                    OnPremId = "AdMembership",
+                    OnPremId = "AdMembershipId",
                     PartitionKey = "AssetID",
                     PartitionKeyJoins = "INNER JOIN tblADComputers J1 on J1.ADObjectID = T.ChildAdObjectID",
                     PartitionTableAlias = "J1",
