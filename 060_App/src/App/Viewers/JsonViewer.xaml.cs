@@ -169,6 +169,11 @@ namespace App.Viewers
         private void ExpandAllTreeviewItems(bool expand)
         {
             if (tvFlatView.Items.IsEmpty) return;
+            if (_expandCollapseTimer != null && _expandCollapseTimer.IsEnabled)
+            {
+                _expandCollapseTimer.Stop();
+                Cursor = (Cursor)_expandCollapseTimer.Tag;
+            }
             var originalCursor = Cursor;
             Cursor = Cursors.Wait;
 
@@ -180,6 +185,7 @@ namespace App.Viewers
                 Cursor = originalCursor;
             }, Application.Current.Dispatcher);
 
+            _expandCollapseTimer.Tag = originalCursor;
             _expandCollapseTimer.Start();
         }
 
