@@ -72,7 +72,7 @@ namespace App.Viewers
             // A value counts as true only if it has the same runtime type as TrueValue. Strings
             // are compared ignoring case, so "Visible" matches "visible". Everything else,
             // including FalseValue, maps to false.
-            if (value.GetType() == this.TrueValue.GetType())
+            if (this.TrueValue != null && value.GetType() == this.TrueValue.GetType())
             {
                 if (value is string)
                 {
