@@ -87,7 +87,7 @@ namespace Ralvorix.TestTools.App.Converters
             bool isMatch = false;
             // Runtime types must match exactly, so an int 1 against a TrueValue of long 1 gives
             // false.
-            if (value.GetType() == TrueValue.GetType())
+            if (TrueValue != null && value.GetType() == TrueValue.GetType())
             {
                 // Strings match ignoring case, so "YES" matches a TrueValue of "yes".
                 if (value is string)
