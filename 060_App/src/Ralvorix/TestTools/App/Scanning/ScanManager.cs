@@ -103,7 +103,7 @@ namespace Ralvorix.TestTools.App.Scanning
             ServicePointManager.ServerCertificateValidationCallback =
                 delegate (object d, X509Certificate e, X509Chain x, SslPolicyErrors @as)
                 {
-                    return true;
+                    return @as == SslPolicyErrors.None;
                 };
 
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls |
