@@ -252,11 +252,11 @@ namespace Ralvorix.PassiveScanning.Domain
         }
 
         /// <summary>
-        /// Drops the oldest dirty details above the cap.
+        /// Drops the oldest clean details above the cap.
         /// </summary>
         private void TrimDetailsData()
         {
-            // Only dirty details are removed, oldest Id first. If too few are dirty, the list
+            // Only clean details are removed, oldest Id first. If too few are clean, the list
             // stays above the cap.
             if (this.DetailsData.Count <= MaxDetailsPerDevice)
             {
@@ -265,7 +265,7 @@ namespace Ralvorix.PassiveScanning.Domain
 
             // ToList takes the selection before any removal, so the loop does not change the list
             // it is enumerating.
-            foreach (Ralvorix.PassiveScanning.Domain.CaptureDetailsData detail in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Take(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(this.DetailsData, d => d.IsDirty), d => d.Id), this.DetailsData.Count - MaxDetailsPerDevice)))
+            foreach (Ralvorix.PassiveScanning.Domain.CaptureDetailsData detail in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Take(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(this.DetailsData, d => !d.IsDirty), d => d.Id), this.DetailsData.Count - MaxDetailsPerDevice)))
             {
                 this.DetailsData.Remove(detail);
             }
@@ -276,7 +276,7 @@ namespace Ralvorix.PassiveScanning.Domain
             lock (this._detailsSyncRoot)
             {
                 // Trimming runs once after the whole range has been added, so a large batch can
-                // drop dirty details from that same batch.
+                // drop clean details from that same batch.
                 this.DetailsData.AddRange(details);
                 this.TrimDetailsData();
             }
