@@ -39,7 +39,7 @@ namespace Ralvorix.PassiveScanning.Domain
 				}
 				catch
 				{
-					result.Answer = true;
+					result.Answer = false;
 					return result;
 				}
 			}
