@@ -143,8 +143,8 @@ namespace Ralvorix.PassiveScanning.Domain.Parsers
 					((uint)packetBytes[erspanStart + 10] << 8) |
 					packetBytes[erspanStart + 11];
 
-				// Bits 22-26 of this word must all be 0 for the frames we accept.
-				if (((erspanSubHeaderWord >> 22) & 0x1F) != 0)
+				// Bits 10-14 of this word must all be 0 for the frames we accept.
+				if (((erspanSubHeaderWord >> 10) & 0x1F) != 0)
 				{
 					return null;
 				}
