@@ -92,10 +92,10 @@ public static class GreTunnelParser
 				return null;
 			}
 			// The 12 byte type 3 header is checked first. Its word at offset 8 carries the frame
-			// type in bits 22 to 26 and the subheader flag in bit 0.
+			// type in bits 10 to 14 and the subheader flag in bit 0.
 			int flagsOffset = innerOffset + 8;
 			uint erspanFlags = (uint)(packetBytes[flagsOffset] << 24) | (uint)(packetBytes[flagsOffset + 1] << 16) | (uint)(packetBytes[flagsOffset + 2] << 8) | packetBytes[flagsOffset + 3];
-			if (((erspanFlags >> 22) & 0x1Fu) != 0)
+			if (((erspanFlags >> 10) & 0x1Fu) != 0)
 			{
 				return null;
 			}
