@@ -33,6 +33,10 @@ namespace Ralvorix.PassiveScanning.Domain.Parsers
 			{
 				// IPAddress.Parse throws FormatException on text that is not an address, and the
 				// error travels to the caller of the deserializer.
+				if (reader.TokenType == JsonToken.Null)
+				{
+					return null;
+				}
 				return IPAddress.Parse(JToken.Load(reader).ToString());
 			}
 			if (objectType == typeof(List<IPAddress>))
