@@ -304,7 +304,7 @@ namespace Ralvorix.PassiveScanning
             _devicesContainer.Clear();
             _localIpAddresses = new Dictionary<string, string>();
             _hosts = new Dictionary<string, string>();
-            _networkAddresses = new Dictionary<string, string>();
+            _networkAddresses = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
             _networkMessagesList = new List<EntryTextColor>();
             _blacklistedMacDropCounts.Clear();
             _blacklistedMacCountOverflowLogged = 0;
@@ -393,7 +393,7 @@ namespace Ralvorix.PassiveScanning
             }
             // The adapter MAC is lowercase here; lookups still match uppercase MACs through the
             // case-insensitive comparer.
-            AddRangeToKnownIpAddresses(device.Interface.MacAddress.ToString().ToLowerInvariant());
+            AddRangeToKnownIpAddresses(FormatPlainMacAddress(device.Interface.MacAddress.ToString()).ToLowerInvariant());
             AddNewMessage(string.Empty, Color.Blue);
         }
 
