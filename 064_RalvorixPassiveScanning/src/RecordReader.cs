@@ -23,7 +23,7 @@ internal static partial class RecordReader
             // This second value is the body length; offset skips its two bytes plus the body, so a
             // record at 0 with length 5 leaves the next one at 9.
             short countIndex = BigEndianBitConverter.ToShort(computerClasses, offset);
-            offset += 2 + countIndex;
+            offset += 2 + (ushort)countIndex;
             // Values are produced lazily, one per enumeration step.
             yield return stringLength.ToString();
         }
