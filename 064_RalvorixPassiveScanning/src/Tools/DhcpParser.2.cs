@@ -23,13 +23,17 @@ internal static class DhcpParser
     {
         int index = 0;
         // Entries are read as a two-byte code, then a two-byte length, then that many value bytes.
-        // The loop stops only when the index reaches or passes the end of the data, so an empty
-        // array yields nothing.
-        while (index < data.Length)
+        // The loop stops when fewer than four bytes remain for an entry's code and length, so an
+        // empty array yields nothing.
+        while (index + (2 * sizeof(ushort)) <= data.Length)
         {
             short option = BigEndianBitConverter.ToShort(data, index);
             index += sizeof(ushort);
             short length = BigEndianBitConverter.ToShort(data, index);
+            if (length < 0)
+            {
+                yield break;
+            }
             // Skips the length field and the value bytes together, so the next entry starts at its
             // code. With length 3, the index advances by 5 beyond the code.
             index += sizeof(ushort) + length;
