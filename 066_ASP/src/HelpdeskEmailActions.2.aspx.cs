@@ -73,13 +73,16 @@ public partial class configuration_HelpdeskEmail_HelpdeskEmailActions
     [WebMethod]
     public static void DisableEmailProtocol(int id)
     {
-        SQL.RunQuery("update emailaccount set deleted=true where id=@emailId", new SqlParameter("emailId", id));
+        if (IsAdmin())
+        {
+            SQL.RunQuery("update emailaccount set deleted=true where id=@emailId", new SqlParameter("emailId", id));
+        }
     }
 
     [WebMethod]
     public static string MoveEmailProtocol(int id, int position1, int position2)
     {
-        int num = SQL.SelectScalarInt("select order_ from emailaccount where id=@emailId2", "order_", new SqlParameter("emailId2", id));
+        int num = SQL.SelectScalarInt("select id from emailaccount where order_=@position2", "id", new SqlParameter("position2", position2));
         SQL.RunQuery('\n'+ "update emailaccount set order_ = @position2 where id = @emailId1 "+ '\n'+ "        update emailaccount set order_ = @position1 where id = @emailId2", new SqlParameter("position2", position2), new SqlParameter("emailId1", id), new SqlParameter("position1", position1), new SqlParameter("emailId2", num));
         return null;
     }
