@@ -308,7 +308,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("Relational:TableName", "AdDomainScanningTargets");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
-            runtimeEntityType.AddAnnotation("Relational:ViewSqlQuery", false);
+            runtimeEntityType.AddAnnotation("Relational:ViewSqlQuery", null);
         }
     }
 }
