@@ -196,7 +196,7 @@ public class AdUserPathScanningTargetEntityType
             onDependent: true,
             typeof(AsServer),
             propertyInfo: typeof(AdUserPathScanningTarget).GetProperty("ScanPropertyType", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-            fieldInfo: typeof(AdUserPathScanningTarget).GetField("<AswServer>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+            fieldInfo: typeof(AdUserPathScanningTarget).GetField("<ScanPropertyType>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
             propertyAccessMode: PropertyAccessMode.PreferField);
 
         return runtimeForeignKey;
