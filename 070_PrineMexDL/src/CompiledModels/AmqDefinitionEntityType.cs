@@ -53,7 +53,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 valueGenerated: ValueGenerated.OnAdd,
-                sentinel: new Guid("1856650d-b65c-4f52-8f30-7e162e6206f1"));
+                sentinel: Guid.Empty);
             // Inserts leave this column out while the id still equals the sentinel above, so
             // newsequentialid() fills it in. Any other value set before saving is inserted as
             // given.
