@@ -46,7 +46,8 @@ namespace PrineMex.DL.CompiledModels
                 "LastUpdated",
                 typeof(DateTime?),
                 propertyInfo: typeof(AssetChangeLog).GetProperty("LastUpdated", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(AssetChangeLog).GetField("<LastUpdated>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(AssetChangeLog).GetField("<LastUpdated>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                nullable: true);
             LastUpdated.AddAnnotation("Relational:ColumnType", "datetime");
             LastUpdated.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
@@ -81,7 +82,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("IndexerPropertyInfo", "PrineMex.Domain.AssetChangeLog.AssetChangeLog");
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
             runtimeEntityType.AddAnnotation("Relational:IsTableExcludedFromMigrations", null);
-            runtimeEntityType.AddAnnotation("Relational:SqlQuery", false);
+            runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
         }
     }
 }
