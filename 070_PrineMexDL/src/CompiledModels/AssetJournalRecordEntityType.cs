@@ -98,11 +98,11 @@ public class AssetJournalRecordEntityType
 	public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
 	{
 		runtimeEntityType.AddAnnotation("Relational:ExceptionProcessor", null);
-		runtimeEntityType.AddAnnotation("Relational:FunctionName", "dbo");
+		runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
 		runtimeEntityType.AddAnnotation("Relational:GeneratedRoutineReturnValueName", null);
-		runtimeEntityType.AddAnnotation("Relational:IsTableExcludedFromMigrations", "AssetJournalRecord");
-		runtimeEntityType.AddAnnotation("Relational:Schema", null);
+		runtimeEntityType.AddAnnotation("Relational:IsTableExcludedFromMigrations", false);
+		runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
 		runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
-		runtimeEntityType.AddAnnotation("Relational:SqlQuery:PrimaryColumnName", false);
+		runtimeEntityType.AddAnnotation("Relational:TableName", "tblAssetJournal");
 	}
 }
