@@ -210,7 +210,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("Relational:TableName", "AssetRelations");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
-            runtimeEntityType.AddAnnotation("Relational:ViewDefinitionSql", false);
+            runtimeEntityType.AddAnnotation("Relational:ViewDefinitionSql", null);
         }
     }
 }
