@@ -50,7 +50,7 @@ namespace PrineMex.DL.CompiledModels
                 valueGenerated: ValueGenerated.OnAdd,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
-            id.AddAnnotation("Relational:ColumnName", "1, 1");
+            id.AddAnnotation("Relational:ColumnName", "Id");
             // IdentityColumn makes SQL Server produce the key. For that reason inserts must not
             // supply an explicit Id other than 0.
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
