@@ -150,6 +150,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(AutoUpdateConfig).GetProperty("SmartDeployIssuesLastFoundUTC", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AutoUpdateConfig).GetField("<SmartDeployIssuesLastFoundUTC>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
+                nullable: true,
                 valueGenerated: ValueGenerated.Never,
                 beforeSaveBehavior: PropertySaveBehavior.Save,
                 afterSaveBehavior: PropertySaveBehavior.Save);
