@@ -84,6 +84,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(PrineMex.Domain.Autorun.Autorun).GetProperty("loadDate", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Autorun.Autorun).GetField("<loadDate>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 afterSaveBehavior: PropertySaveBehavior.Save,
+                valueGenerated: ValueGenerated.OnAdd,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             // The default is evaluated by SQL Server at insert time. The stored time is therefore
             // the database server's local clock, not the caller's.
