@@ -87,7 +87,7 @@ namespace PrineMex.DL.CompiledModels
 
             var dateCreatedUTC = runtimeEntityType.AddProperty(
                 "dateCreatedUTC",
-                typeof(bool?),
+                typeof(DateTime?),
                 propertyInfo: typeof(AwsSubnet).GetProperty("dateCreatedUTC", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(AwsSubnet).GetField("<dateCreatedUTC>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
