@@ -13,15 +13,15 @@ namespace PrineMex.DL.CompiledModels
     public class AzureAdDeviceEntityType
     {
         /// <summary>
-        /// Builds the runtime metadata for AzureAdDevice: its properties, key and index.
+        /// Builds the runtime metadata for AzureAdDevice: its properties, key and indexes.
         /// Relationships are added separately by CreateForeignKey1 and CreateForeignKey2, after
         /// every entity type they reference has been created.
         /// </summary>
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {
             // These counts size the type's internal collections. They must stay equal to what this
-            // file adds: 17 properties, 2 navigations declared on this type, 2 foreign keys, 1
-            // unnamed index and 1 key. Adding a property or relationship without updating them
+            // file adds: 17 properties, 2 navigations declared on this type, 2 foreign keys, 2
+            // unnamed indexes and 1 key. Adding a property or relationship without updating them
             // leaves the counts out of step with the model.
             var runtimeEntityType = model.AddEntityType(
                 "PrineMex.Domain.AzureAd.AzureAdDevice",
@@ -30,7 +30,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyCount: 17,
                 navigationCount: 2,
                 foreignKeyCount: 2,
-                unnamedIndexCount: 1,
+                unnamedIndexCount: 2,
                 keyCount: 1);
 
             // AadDeviceId is both the primary key and the foreign key to the owning Asset, so its
@@ -240,10 +240,13 @@ namespace PrineMex.DL.CompiledModels
                 new[] { aadDeviceId });
             runtimeEntityType.SetPrimaryKey(key);
             // This is a non-unique index on the thumbnail attempt value, so many devices may share
-            // the same value. It is the only index declared here apart from the primary key.
+            // the same value. A unique index on AadObjectId follows it.
             runtimeEntityType.AddIndex(
                 new[] { aadEnumThumbnailPhotoBlobDateLastAttempted },
                 unique: false);
+            runtimeEntityType.AddIndex(
+                new[] { aadObjectId },
+                unique: true);
 
             return runtimeEntityType;
         }
@@ -292,6 +295,7 @@ namespace PrineMex.DL.CompiledModels
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AadObjectId")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict,
+                unique: true,
                 required: true);
 
             declaringEntityType.AddNavigation("AzureAdObject",
