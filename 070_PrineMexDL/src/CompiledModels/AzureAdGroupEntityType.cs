@@ -80,7 +80,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: PropertySaveBehavior.Save,
                 beforeSaveBehavior: PropertySaveBehavior.Save,
                 sentinel: new Guid("00000000-0000-0000-0000-000000000000"));
-            azureObjectID.AddAnnotation("Relational:ColumnType", "uuid");
+            azureObjectID.AddAnnotation("Relational:ColumnType", "uniqueidentifier");
             azureObjectID.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var dateCreated = runtimeEntityType.AddProperty(
