@@ -116,7 +116,7 @@ namespace PrineMex.DL.CompiledModels
             // Required with cascade delete: each row must point at an existing principal row, and
             // deleting that principal also deletes the rows that point at it.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ScanningTargetId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ScanningTargetCredentialId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true,
@@ -146,7 +146,7 @@ namespace PrineMex.DL.CompiledModels
             // column or the property breaks FindProperty here, which returns null and leaves the
             // key without a column.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ScanningTargetIDTemp0") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ScanningTargetCredentialId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true,
