@@ -45,12 +45,10 @@ namespace PrineMex.DL.CompiledModels
         }
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // The principal key is found by the property name "BootID", so the principal entity
-            // must declare a key on a property of exactly that name, or FindKey returns null and
-            // the null-forgiving operator hides it until use. The relationship is required with
-            // NoAction, so deleting an asset that still has scans is rejected by the database
-            // instead of cascading.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("Asset_Fk_BootID")! }, principalEntityType.FindKey(new[] { principalEntityType.FindProperty("BootID")! })!, principalEntityType, deleteBehavior: DeleteBehavior.NoAction, required: true);
+            // The principal key is the asset's Id. The relationship is required with NoAction, so
+            // deleting an asset that still has scans is rejected by the database instead of
+            // cascading.
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("Asset_Fk_BootID")! }, principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!, principalEntityType, deleteBehavior: DeleteBehavior.NoAction, required: true);
             // Navigation only on the dependent side; Asset has no collection back to its boot
             // configurations in this mapping.
             var asset = declaringEntityType.AddNavigation("Asset", runtimeForeignKey, onDependent: true, typeof(Asset), propertyInfo: typeof(BootConfiguration).GetProperty("Asset", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly), fieldInfo: typeof(BootConfiguration).GetField("<Asset>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
@@ -60,7 +58,7 @@ namespace PrineMex.DL.CompiledModels
         {
             // Same required, NoAction rule as the asset link, so a BootConfigurationUni cannot be
             // deleted while scans still reference it.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("Uni_Fk_BootID")! }, principalEntityType.FindKey(new[] { principalEntityType.FindProperty("BootID")! })!, principalEntityType, deleteBehavior: DeleteBehavior.NoAction, required: true);
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("Uni_Fk_BootID")! }, principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!, principalEntityType, deleteBehavior: DeleteBehavior.NoAction, required: true);
             var Uni = declaringEntityType.AddNavigation("Uni", runtimeForeignKey, onDependent: true, typeof(BootConfigurationUni), propertyInfo: typeof(BootConfiguration).GetProperty("Uni", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly), fieldInfo: typeof(BootConfiguration).GetField("_Uni", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
             // Inverse collection on BootConfigurationUni, populated through the backing field
             // _BootConfigurationList.
