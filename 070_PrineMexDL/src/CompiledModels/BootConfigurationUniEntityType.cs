@@ -50,7 +50,7 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: 0);
             // The CLR property is Id but the column is BootConfigurationUniV2Id. Queries and raw
             // SQL must use the column name, and renaming either side breaks the mapping.
-            id.AddAnnotation("Relational:Name", "BootConfigurationUniV2Id");
+            id.AddAnnotation("Relational:ColumnName", "BootConfigurationUniV2Id");
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
             // The nullable 500-character string columns all follow one pattern: the property
