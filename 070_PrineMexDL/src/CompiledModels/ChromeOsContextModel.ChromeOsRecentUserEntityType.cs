@@ -87,7 +87,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ChromeOsId")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("RecentUserId")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true,
