@@ -63,9 +63,8 @@ namespace PrineMex.DL.CompiledModels
                 maxLength: 128,
                 sentinel: null);
             name.AddAnnotation("Relational:ColumnName", "Name");
-            // The column type is set explicitly here, so the 128-character limit above is the
-            // model's limit and not one taken from the column type.
-            name.AddAnnotation("Relational:ColumnType", "text");
+            // The column type is set explicitly here and matches the 128-character limit above.
+            name.AddAnnotation("Relational:ColumnType", "nvarchar(128)");
             name.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Plain foreign key value with no generation; 0 is the sentinel for "unset".
