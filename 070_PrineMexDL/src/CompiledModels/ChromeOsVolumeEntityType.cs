@@ -54,6 +54,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(ChromeOsVolume).GetProperty("datecreated", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ChromeOsVolume).GetField("<datecreated>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: false,
+                valueGenerated: ValueGenerated.OnAdd,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             datecreated.AddAnnotation("Relational:ColumnName", "datecreated");
             datecreated.AddAnnotation("Relational:DefaultValueSql", "getdate()");
@@ -136,7 +137,7 @@ namespace PrineMex.DL.CompiledModels
             // Output clause is off for this table, so inserts read the identity value back by
             // another round trip instead of OUTPUT; a trigger on the table cannot then break saves
             // that use OUTPUT without INTO.
-            runtimeEntityType.AddAnnotation("Relational:UseSqlOutputClause", false);
+            runtimeEntityType.AddAnnotation("SqlServer:UseSqlOutputClause", false);
         }
     }
 }
