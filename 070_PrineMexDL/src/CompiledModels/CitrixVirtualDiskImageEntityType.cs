@@ -209,7 +209,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(global::PrineMex.Domain.Citrix.CitrixVirtualDiskImage).GetField("<ovfFile>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.Field,
                 nullable: true,
-                maxLength: 300);
+                maxLength: 150);
             ovfFile.AddAnnotation("Relational:ColumnType", "nvarchar(150)");
             ovfFile.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
