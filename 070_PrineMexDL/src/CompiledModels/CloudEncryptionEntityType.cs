@@ -86,7 +86,7 @@ namespace PrineMex.DL.CompiledModels
             // Turning off the OUTPUT clause makes SQL Server read the generated identity back
             // another way, so inserts still work on a table that has triggers, where OUTPUT
             // without INTO is rejected.
-            runtimeEntityType.AddAnnotation("Relational:UseSqlOutputClause", false);
+            runtimeEntityType.AddAnnotation("SqlServer:UseSqlOutputClause", false);
         }
     }
 }
