@@ -211,7 +211,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(string),
                 propertyInfo: typeof(CloudPrerequisitesCheck).GetProperty("RuleSetAssetMC", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(CloudPrerequisitesCheck).GetField("_ruleSetAssetMc", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                maxLength: 60);
+                maxLength: 50);
             // The column type is taken from this annotation, not from the maxLength above.
             ruleSetAssetMc.AddAnnotation("Relational:ColumnType", "nvarchar(50)");
             ruleSetAssetMc.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
