@@ -85,7 +85,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             created.AddAnnotation("Relational:ColumnName", "Created");
-            created.AddAnnotation("Relational:ColumnType", "GETDATE()");
+            created.AddAnnotation("Relational:DefaultValueSql", "GETDATE()");
             created.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var formFactor = runtimeEntityType.AddProperty(
@@ -160,7 +160,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetsContainerId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
