@@ -76,7 +76,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(DataCenter).GetProperty("Source", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 fieldInfo: typeof(DataCenter).GetField("<Source>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 maxLength: 255);
-            source.AddAnnotation("Relational:ColumnName", "Name");
+            source.AddAnnotation("Relational:ColumnName", "Source");
             source.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var vCenterId = runtimeEntityType.AddProperty(
@@ -105,7 +105,7 @@ namespace PrineMex.DL.CompiledModels
             // principal is refused while dependent data-center rows still point at it. Every data
             // center must carry a principal id.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("VcenterId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("DataCenterId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssetId") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict,
                 required: true);
