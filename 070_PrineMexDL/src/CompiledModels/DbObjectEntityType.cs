@@ -51,7 +51,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(global::PrineMex.Domain.DbObject).GetField("<LTSId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 300,
-                unicode: false,
+                unicode: true,
                 valueConverter: null);
             ltsId.AddAnnotation("Relational:ColumnType", "nvarchar(300)");
             ltsId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
