@@ -51,7 +51,7 @@ namespace PrineMex.DL.CompiledModels
 
             var DeletedAtUtc = runtimeEntityType.AddProperty(
                 "DeletedAtUtc",
-                typeof(Guid?),
+                typeof(DateTime?),
                 propertyInfo: typeof(global::PrineMex.Domain.Recognition.DeviceFingerPrint).GetProperty("DeletedAtUtc", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(global::PrineMex.Domain.Recognition.DeviceFingerPrint).GetField("DeletedAtUtc", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                 valueGenerated: ValueGenerated.Never,
