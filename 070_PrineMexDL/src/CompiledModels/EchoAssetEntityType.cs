@@ -99,7 +99,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetProperty("Deleted", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetField("<Deleted>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
-            deleted.AddAnnotation("Relational:ColumnName", "Created");
+            deleted.AddAnnotation("Relational:ColumnName", "Deleted");
             deleted.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var echoAssetGroupId = runtimeEntityType.AddProperty(
                 "EchoAssetGroupId",
@@ -108,7 +108,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetField("<EchoAssetGroupId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: new Guid("00000000-0000-0000-0000-000000000000"));
             echoAssetGroupId.AddAnnotation("Relational:JsonPropertyName", "EchoAssetGroupId");
-            echoAssetGroupId.AddAnnotation("Relational:ColumnName", "Id");
+            echoAssetGroupId.AddAnnotation("Relational:ColumnName", "EchoAssetGroupId");
             echoAssetGroupId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var modified = runtimeEntityType.AddProperty(
                 "Modified",
@@ -116,7 +116,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetProperty("Modified", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetField("<Modified>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
-            modified.AddAnnotation("Relational:ColumnName", "Created");
+            modified.AddAnnotation("Relational:ColumnName", "Modified");
             modified.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var status = runtimeEntityType.AddProperty(
                 "Status",
@@ -136,7 +136,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetProperty("UniqueId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Echo.EchoAsset).GetField("<UniqueId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
-            uniqueId.AddAnnotation("Relational:ColumnName", "CompatibleOsFamily");
+            uniqueId.AddAnnotation("Relational:ColumnName", "UniqueId");
             uniqueId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             var key = runtimeEntityType.AddKey(
                 new[] { id });
