@@ -181,7 +181,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("FK_ElasticGpu_Instance")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ElasticGpuId")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("RecId")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 unique: false,
