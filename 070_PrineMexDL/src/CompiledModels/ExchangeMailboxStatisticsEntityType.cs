@@ -293,15 +293,15 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // MailboxId is a non-nullable int, yet the relationship is declared optional with
-            // ClientSetNull. When a tracked parent mailbox is deleted, EF Core tries to null the
-            // dependents' MailboxId in memory, and that fails for an int column. Keep the delete
-            // behaviour and the property's nullability in step if either changes.
+            // MailboxId is a non-nullable int, so the relationship is required and deletes cascade.
+            // When a tracked parent mailbox is deleted, EF Core deletes its tracked statistics
+            // rows as well. Keep the delete behaviour and the property's nullability in step if
+            // either changes.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("MailboxId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
-                deleteBehavior: DeleteBehavior.ClientSetNull,
-                required: false);
+                deleteBehavior: DeleteBehavior.Cascade,
+                required: true);
 
             // The collection lives on the parent mailbox type, not on this one. onDependent false
             // means the principal side owns the list. The property and backing field are looked up
