@@ -525,7 +525,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
             runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
-            runtimeEntityType.AddAnnotation("Relational:Table", "ExchangeServers");
+            runtimeEntityType.AddAnnotation("Relational:TableName", "ExchangeServers");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
             // No temporal history table is kept, so earlier row values are lost when a row is
