@@ -162,15 +162,15 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(global::PrineMex.Domain.Features.Feature).GetField("<Plugin>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 eagerLoaded: true);
 
-            // Inverse collection on FeatureUni, eager-loaded like the dependent side. Loading a
-            // FeatureUni therefore pulls in all of its Feature rows.
+            // Inverse collection on FeatureUni, not eager-loaded, so loading a FeatureUni pulls in
+            // its Feature rows only when they are explicitly included.
             principalEntityType.AddNavigation("Features",
                 runtimeForeignKey,
                 onDependent: false,
                 typeof(global::System.Collections.Generic.List<global::PrineMex.Domain.Features.Feature>),
                 propertyInfo: typeof(global::PrineMex.Domain.Features.FeatureUni).GetProperty("Features", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Features.FeatureUni).GetField("<Features>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                eagerLoaded: true);
+                eagerLoaded: false);
 
             return runtimeForeignKey;
         }
