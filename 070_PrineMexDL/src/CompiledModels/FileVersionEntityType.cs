@@ -172,7 +172,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyAccessMode: PropertyAccessMode.Field,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified),
                 valueGenerated: ValueGenerated.Never);
-            lastSeen.AddAnnotation("Microsoft.EntityFrameworkCore.Metadata.EFValueComparer", new ValueComparer<DateTime?>(favorStructuralComparisons: false));
+            lastSeen.AddAnnotation("Microsoft.EntityFrameworkCore.Metadata.EFValueComparer", new ValueComparer<DateTime>(favorStructuralComparisons: false));
             lastSeen.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var modifyDate = runtimeEntityType.AddProperty(
