@@ -38,7 +38,7 @@ namespace PrineMex.DL.CompiledModels
                 "UniqueKey",
                 typeof(int),
                 propertyInfo: typeof(global::PrineMex.Domain.Groups.GroupUni).GetProperty("UniqueKey", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Groups.GroupUni).GetField("<UniqueKey>", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Groups.GroupUni).GetField("<UniqueKey>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: false,
                 concurrencyToken: false,
