@@ -95,9 +95,9 @@ namespace PrineMex.DL.CompiledModels
             lastSeenDateTime.AddAnnotation("Relational:DefaultValueSql", "getdate()");
             lastSeenDateTime.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-            var managementIpAddress = runtimeEntityType.AddProperty("ManagementIpAddress", typeof(DateTime?), typeof(Host).GetProperty("ManagementIpAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(Host).GetField("<ManagementIpAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: true, concurrencyToken: false, valueGenerated: ValueGenerated.Never, beforeSaveBehavior: PropertySaveBehavior.Save, afterSaveBehavior: PropertySaveBehavior.Save);
+            var managementIpAddress = runtimeEntityType.AddProperty("ManagementIpAddress", typeof(string), typeof(Host).GetProperty("ManagementIpAddress", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(Host).GetField("<ManagementIpAddress>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: true, concurrencyToken: false, valueGenerated: ValueGenerated.Never, beforeSaveBehavior: PropertySaveBehavior.Save, afterSaveBehavior: PropertySaveBehavior.Save);
             managementIpAddress.AddAnnotation("Relational:ColumnName", "ManagementIpAddress");
-            managementIpAddress.AddAnnotation("Relational:DefaultValueSql", "getdate()");
+            managementIpAddress.AddAnnotation("Relational:DefaultValueSql", null);
             managementIpAddress.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var memoryIdentifier = runtimeEntityType.AddProperty("MemoryIdentifier", typeof(int?), typeof(Host).GetProperty("MemoryIdentifier", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly), typeof(Host).GetField("<MemoryIdentifier>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly), PropertyAccessMode.PreferField, nullable: true, concurrencyToken: false, valueGenerated: ValueGenerated.Never, beforeSaveBehavior: PropertySaveBehavior.Save, afterSaveBehavior: PropertySaveBehavior.Save);
