@@ -175,7 +175,7 @@ namespace PrineMex.DL.CompiledModels
             // the connection's default schema applies.
             runtimeEntityType.AddAnnotation("Relational:ViewName", "HubLink");
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
-            runtimeEntityType.AddAnnotation("Relational:FunctionName", "dbo");
+            runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
             runtimeEntityType.AddAnnotation("Relational:Schema", null);
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
             // false keeps this entity within the scope of migrations.
