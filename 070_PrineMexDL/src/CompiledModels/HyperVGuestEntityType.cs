@@ -77,7 +77,7 @@ namespace PrineMex.DL.CompiledModels
                 nullable: true,
                 valueGenerated: ValueGenerated.Never,
                 propertyAccessMode: PropertyAccessMode.PreferField);
-            assetKVMLastSeenUTC.AddAnnotation("Relational:ColumnName", "int");
+            assetKVMLastSeenUTC.AddAnnotation("Relational:ColumnName", "AssetKVMLastSeenUTC");
             assetKVMLastSeenUTC.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             runtimeEntityType.AddProperty(
@@ -98,7 +98,7 @@ namespace PrineMex.DL.CompiledModels
                 nullable: true,
                 valueGenerated: ValueGenerated.Never,
                 propertyAccessMode: PropertyAccessMode.PreferField);
-            clr.AddAnnotation("Relational:ColumnName", "int");
+            clr.AddAnnotation("Relational:ColumnName", "CLR");
             clr.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // maxLength caps State at 50 characters for the store.
@@ -111,7 +111,7 @@ namespace PrineMex.DL.CompiledModels
                 maxLength: 50,
                 valueGenerated: ValueGenerated.Never,
                 propertyAccessMode: PropertyAccessMode.PreferField);
-            state.AddAnnotation("Relational:ColumnName", "nvarchar(50)");
+            state.AddAnnotation("Relational:ColumnName", "State");
             state.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // DateModified is non-nullable and never generated, so every insert writes the value
@@ -149,7 +149,7 @@ namespace PrineMex.DL.CompiledModels
                 maxLength: 255,
                 valueGenerated: ValueGenerated.Never,
                 propertyAccessMode: PropertyAccessMode.PreferField);
-            type.AddAnnotation("Relational:ColumnName", "nvarchar(50)");
+            type.AddAnnotation("Relational:ColumnName", "Type");
             type.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var key = runtimeEntityType.AddKey(
@@ -192,15 +192,15 @@ namespace PrineMex.DL.CompiledModels
         }
 
         /// <summary>
-        /// Maps the entity to table HW_cloud in dbo. The null entries leave the function, view, SQL
-        /// query and schema settings unset.
+        /// Maps the entity to table HW_cloud in dbo. The null entries leave the function, view and
+        /// SQL query settings unset.
         /// </summary>
         public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
         {
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
-            runtimeEntityType.AddAnnotation("Relational:Schema", null);
+            runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
-            runtimeEntityType.AddAnnotation("Relational:TableName", "dbo.HW_cloud");
+            runtimeEntityType.AddAnnotation("Relational:TableName", "HW_cloud");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
             runtimeEntityType.AddAnnotation("_ConstructorBindingFailedHandler", false);
