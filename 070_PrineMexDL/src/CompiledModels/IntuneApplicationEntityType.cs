@@ -149,7 +149,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
             runtimeEntityType.AddAnnotation("Relational:TableName", null);
-            runtimeEntityType.AddAnnotation("Relational:ViewName", false);
+            runtimeEntityType.AddAnnotation("Relational:ViewName", null);
         }
     }
 }
