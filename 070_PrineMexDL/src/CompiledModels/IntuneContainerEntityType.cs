@@ -60,7 +60,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneContainer).GetField("<Name>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 50);
-            intuneContainerNameLookup.AddAnnotation("Relational:TypeMapping", "SqlByteArray(50)");
+            intuneContainerNameLookup.AddAnnotation("Relational:ColumnType", "nvarchar(50)");
             intuneContainerNameLookup.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Optional and limited to 255 characters, so it can hold longer values than Name.
@@ -71,7 +71,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneContainer).GetField("<OriginalName>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 255);
-            intuneContainerName.AddAnnotation("Relational:TypeMapping", "SqlByteArray(50)");
+            intuneContainerName.AddAnnotation("Relational:ColumnType", "nvarchar(255)");
             intuneContainerName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Required, since no nullable flag is given. No ValueGenerated is set, so EF sends
@@ -82,7 +82,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(PrineMex.Domain.Intune.IntuneContainer).GetProperty("IntuneId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneContainer).GetField("<IntuneId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: new Guid("00000000-0000-0000-0000-000000000000"));
-            intuneContainerIntuneId.AddAnnotation("Relational:TypeMapping", "newid()");
+            intuneContainerIntuneId.AddAnnotation("Relational:DefaultValueSql", "newid()");
             intuneContainerIntuneId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The key covers only IntuneContainerId. IntuneId is not declared unique here.
