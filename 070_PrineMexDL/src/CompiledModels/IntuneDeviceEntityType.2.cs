@@ -466,7 +466,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneDevice).GetField("<PhysicalMemoryInBytes>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true);
-            physicalMemoryInBytes.AddAnnotation("Relational:ColumnType", "datetime");
+            physicalMemoryInBytes.AddAnnotation("Relational:ColumnType", "bigint");
             physicalMemoryInBytes.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Nullable bool properties get no column type annotation, so the provider's default
@@ -868,7 +868,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneDevice).GetField("<ConfigurationManagerClientHealthStateTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true);
-            configurationManagerClientHealthStateTime.AddAnnotation("Relational:ColumnType", "datetime");
+            configurationManagerClientHealthStateTime.AddAnnotation("Relational:ColumnType", "bigint");
             configurationManagerClientHealthStateTime.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var deviceHealthAttestationState_BitLockerStatus_bool = runtimeEntityType.AddProperty(
@@ -878,7 +878,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneDevice).GetField("<DeviceHealthAttestationState_BitLockerStatus_bool>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true);
-            deviceHealthAttestationState_BitLockerStatus_bool.AddAnnotation("Relational:ColumnType", "datetime");
+            deviceHealthAttestationState_BitLockerStatus_bool.AddAnnotation("Relational:ColumnType", "bigint");
             deviceHealthAttestationState_BitLockerStatus_bool.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var cellularTechnologyLowerCaseComputed = runtimeEntityType.AddProperty(
@@ -954,7 +954,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(PrineMex.Domain.Intune.IntuneDevice).GetField("<DeviceHealthAttestationState_HealthAttestationSupportedStatus_bool>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true);
-            deviceHealthAttestationState_HealthAttestationSupportedStatus_bool.AddAnnotation("Relational:ColumnType", "datetime");
+            deviceHealthAttestationState_HealthAttestationSupportedStatus_bool.AddAnnotation("Relational:ColumnType", "bigint");
             deviceHealthAttestationState_HealthAttestationSupportedStatus_bool.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var configurationCustomPolicy = runtimeEntityType.AddProperty(
