@@ -84,7 +84,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 maxLength: 64);
-            DevLocation.AddAnnotation("Relational:ColumnType", "text");
+            DevLocation.AddAnnotation("Relational:ColumnType", "nvarchar(64)");
             DevLocation.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Nullable bigint. Values past the int range, for example 5,000,000,000, fit here but
@@ -227,7 +227,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(IomtDevice).GetField("<assetRtlsDepartment>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
-                maxLength: 200);
+                maxLength: 64);
             assetRtlsDepartment.AddAnnotation("Relational:ColumnType", "nvarchar(64)");
             assetRtlsDepartment.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
