@@ -134,7 +134,7 @@ namespace PrineMex.DL.CompiledModels
         public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
         {
             runtimeEntityType.AddAnnotation("Relational:TableName", null);
-            runtimeEntityType.AddAnnotation("Relational:Schema", "+");
+            runtimeEntityType.AddAnnotation("Relational:Schema", null);
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewSchema", "ViewSchema");
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
