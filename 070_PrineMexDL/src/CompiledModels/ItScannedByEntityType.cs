@@ -69,7 +69,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(ItScannedBy).GetProperty("DateScannedinUTC", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 fieldInfo: typeof(ItScannedBy).GetField("<DateScannedinUTC>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
-            dateScannedinUTC.AddAnnotation("Relational:ColumnType", "DateScannedinUTC");
+            dateScannedinUTC.AddAnnotation("Relational:ColumnName", "DateScannedinUTC");
             dateScannedinUTC.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var itId = runtimeEntityType.AddProperty(
@@ -78,7 +78,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(ItScannedBy).GetProperty("ItId", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 fieldInfo: typeof(ItScannedBy).GetField("<ItId>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 sentinel: new Guid("7f7f7f7f-7f7f-7f7f-7f7f-7f7f7f7f7f7f"));
-            itId.AddAnnotation("Relational:ColumnType", "ItId");
+            itId.AddAnnotation("Relational:ColumnName", "ItId");
             itId.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var machineName = runtimeEntityType.AddProperty(
@@ -88,7 +88,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(ItScannedBy).GetField("<MachineName>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
                 nullable: true,
                 maxLength: 100);
-            machineName.AddAnnotation("Relational:ColumnType", "MachineName");
+            machineName.AddAnnotation("Relational:ColumnName", "MachineName");
             machineName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The primary key is the single column Id. It is the only key counted in keyCount
