@@ -98,7 +98,7 @@ namespace PrineMex.DL.CompiledModels
                 fieldInfo: typeof(LdapConfigurationServer).GetField("<SSLCertThumbprint>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 nullable: true,
                 maxLength: 4000);
-            sSLCertThumbprint.AddAnnotation("CosmosDB:PropertyName", "DNSHostName");
+            sSLCertThumbprint.AddAnnotation("CosmosDB:PropertyName", "SSLCertThumbprint");
             sSLCertThumbprint.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             runtimeEntityType.AddProperty(
@@ -117,7 +117,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(LdapConfigurationServer).GetProperty("SNMPCommunity", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(LdapConfigurationServer).GetField("<SNMPCommunity>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 maxLength: 60);
-            snmpCommunity.AddAnnotation("CosmosDB:PropertyName", "DNSHostName");
+            snmpCommunity.AddAnnotation("CosmosDB:PropertyName", "SNMPCommunity");
             snmpCommunity.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The primary key is ID alone. HeartbeatFailedSinceCount, heartbeatfailinfo and
