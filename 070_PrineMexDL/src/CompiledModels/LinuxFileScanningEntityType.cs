@@ -42,13 +42,13 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: false);
             filesContent.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
-            // No nullability is set here, so this reference-type column stays nullable under the
-            // disabled nullable context.
+            // The column is marked nullable, so a file-scanning record without a path saves NULL.
             var pathConfiguration = runtimeEntityType.AddProperty(
                 "PathConfiguration",
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxFileScanning).GetProperty("PathConfiguration", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxFileScanning).GetField("<PathConfiguration>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                nullable: true,
                 maxLength: 1000);
             // The column type fixes the database width at 1000 characters; maxLength must stay
             // equal to it or validation and the schema disagree.
