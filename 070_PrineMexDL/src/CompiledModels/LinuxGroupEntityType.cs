@@ -89,7 +89,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(string),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxGroup).GetProperty("Description", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxGroup).GetField("<Description>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                maxLength: 20);
+                maxLength: 50);
             description.AddAnnotation("Relational:ColumnType", "varchar(50)");
             description.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
