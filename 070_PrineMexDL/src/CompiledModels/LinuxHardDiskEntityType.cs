@@ -80,6 +80,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(global::System.DateTime),
                 propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxHardDisk).GetProperty("DateTimeAdded", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxHardDisk).GetField("<DateTimeAdded>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                valueGenerated: Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             // getdate() fills the timestamp from the server clock in local server time only when
             // the CLR value equals the sentinel, the default DateTime, so a value set in code
