@@ -180,12 +180,12 @@ namespace PrineMex.DL.CompiledModels
                 requiredDependent: false,
                 ownership: false);
 
-            var volumeGroupRalvorixId = declaringEntityType.AddNavigation("VolumeGroupRalvorixId",
+            var volumeGroup = declaringEntityType.AddNavigation("VolumeGroup",
                 runtimeForeignKey,
                 onDependent: true,
                 typeof(LinuxVolumeGroup),
-                propertyInfo: typeof(LinuxLogicalVolume).GetProperty("VolumeGroupRalvorixId", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxLogicalVolume).GetField("<VolumeGroupRalvorixId>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                propertyInfo: typeof(LinuxLogicalVolume).GetProperty("VolumeGroup", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(LinuxLogicalVolume).GetField("<VolumeGroup>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
 
             // This is the inverse collection on LinuxVolumeGroup. It is typed as
             // List<LinuxLogicalVolume>, so the group property must stay assignable to that type.
