@@ -310,12 +310,12 @@ namespace PrineMex.DL.CompiledModels
             // property name, the runtimeForeignKey and the backing field name must match the
             // domain class exactly, because reflection returns null on a mismatch.
             var linuxMemoryDevices = declaringEntityType.AddNavigation(
-                "LinuxMemoryDevices",
+                "Asset",
                 runtimeForeignKey,
                 true,
                 typeof(global::PrineMex.Domain.Asset),
-                propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetProperty("LinuxMemoryDevices", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetField("<LinuxMemoryDevices>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                propertyInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetProperty("Asset", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(global::PrineMex.Domain.Linux.LinuxMemoryDevice).GetField("<Asset>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 PropertyAccessMode.PreferField);
             return runtimeForeignKey;
         }
