@@ -268,7 +268,7 @@ namespace PrineMex.DL.CompiledModels
             // non-zero asset value in fkAssetID. The foreign key column is matched by its property
             // name, so renaming fkAssetID on the domain class must be mirrored here.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("fkAssetID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("pkLinuxNetworkDetectionID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
