@@ -147,7 +147,7 @@ namespace PrineMex.DL.CompiledModels
             // asset deletes its optical drive rows too, and a drive row cannot be saved without an
             // asset.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("LinuxOpticalDriveID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
