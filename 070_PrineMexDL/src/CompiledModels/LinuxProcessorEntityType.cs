@@ -227,7 +227,7 @@ namespace PrineMex.DL.CompiledModels
             // there. Otherwise FindProperty returns null and the ! operator only silences the
             // compiler warning.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("LinuxProcessorId")! })!,
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
