@@ -242,7 +242,7 @@ namespace PrineMex.DL.CompiledModels
             // card rows. Every sound card row must point to an existing principal. Cascade delete
             // removes the sound cards when their principal is deleted.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("SqlLinuxEquipmentID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("SqlSoundCardID") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 unique: false,
