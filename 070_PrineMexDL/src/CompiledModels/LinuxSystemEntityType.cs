@@ -46,10 +46,9 @@ namespace PrineMex.DL.CompiledModels
                 sentinel: 0,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 valueGenerated: ValueGenerated.OnAdd);
-            // The Id property is stored in a column whose name differs from the property name;
-            // queries and migrations use this column name, so renaming it here without renaming
-            // the column breaks every read and write.
-            id.AddAnnotation("Relational:ColumnName", "AssetsLinuxLinuxSystemHiLo");
+            // The hi-lo sequence name is only used under the SequenceHiLo strategy; the column
+            // keeps the property name.
+            id.AddAnnotation("SqlServer:HiLoSequenceName", "AssetsLinuxLinuxSystemHiLo");
             // Keys come from a SQL Server IDENTITY column, so the database assigns Id on insert.
             // The sentinel of 0 above marks a new entity: an Id of 0 is left out of the INSERT and
             // filled from the database afterwards, and setting Id once saved throws because of
