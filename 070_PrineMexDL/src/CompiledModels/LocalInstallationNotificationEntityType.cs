@@ -80,7 +80,7 @@ namespace PrineMex.DL.CompiledModels {
                 propertyInfo: typeof(LocalInstallationNotification).GetProperty("EventStartTime", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(LocalInstallationNotification).GetField("<EventStartTime>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
-            eventStartTime.AddAnnotation("Relational:ColumnType", "(dateadd(millisecond,(-datediff(millisecond,sysutcdatetime(),sysdatetime())),datefromparts((1970),(1),(1))))");
+            eventStartTime.AddAnnotation("Relational:DefaultValueSql", "(dateadd(millisecond,(-datediff(millisecond,sysutcdatetime(),sysdatetime())),datefromparts((1970),(1),(1))))");
             eventStartTime.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // No nullable argument is given, so Link is required on a reference type. Saving a
@@ -100,7 +100,7 @@ namespace PrineMex.DL.CompiledModels {
                 propertyInfo: typeof(LocalInstallationNotification).GetProperty("PublicationDate", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(LocalInstallationNotification).GetField("<PublicationDate>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true);
-            publicationDate.AddAnnotation("Relational:ColumnType", "(dateadd(millisecond,(-datediff(millisecond,sysutcdatetime(),sysdatetime())),datefromparts((1970),(1),(1))))");
+            publicationDate.AddAnnotation("Relational:DefaultValueSql", "(dateadd(millisecond,(-datediff(millisecond,sysutcdatetime(),sysdatetime())),datefromparts((1970),(1),(1))))");
             publicationDate.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var subject = runtimeEntityType.AddProperty(
