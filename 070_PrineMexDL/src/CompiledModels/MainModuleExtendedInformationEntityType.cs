@@ -107,11 +107,11 @@ namespace PrineMex.DL.CompiledModels
 
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // ModuleGuid is a Guid, yet it targets the principal's RowId key, so that key must
+            // ModuleGuid is a Guid and targets the principal's primary key, so that key must
             // also be a Guid; the principal type's own model defines it. Required plus cascade
             // means deleting a module deletes all of its details rows.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ModuleGuid") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("RowId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Key") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
