@@ -123,7 +123,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
             // Table and schema names here must match the database, because nothing rebuilds the
             // model at run time to catch a mismatch.
-            runtimeEntityType.AddAnnotation("Relational:Schema", "[dbo]");
+            runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
             runtimeEntityType.AddAnnotation("Relational:TableName", "ModuleFirmwareHistory");
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
