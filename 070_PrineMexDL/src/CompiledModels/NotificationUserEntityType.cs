@@ -96,6 +96,7 @@ namespace PrineMex.DL.CompiledModels
                 new[] { declaringEntityType.FindProperty("NotificationId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
+                deleteBehavior: DeleteBehavior.Cascade,
                 required: true,
                 ownership: true);
 
