@@ -390,7 +390,8 @@ namespace PrineMex.DL.CompiledModels
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("Office365OrganizationId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
-                deleteBehavior: DeleteBehavior.Cascade);
+                deleteBehavior: DeleteBehavior.Cascade,
+                required: true);
 
             // Exposes the organization's devices as a List collection navigation named
             // ActiveSyncDevices. Because eagerLoaded is true, every query for an organization also
