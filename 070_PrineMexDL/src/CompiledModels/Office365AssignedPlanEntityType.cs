@@ -73,9 +73,7 @@ namespace PrineMex.DL.CompiledModels
             OrganizationId.AddAnnotation("Relational:ColumnName", "OrganizationId");
             OrganizationId.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
-            // SkuPartNumber is a non-nullable int with sentinel 0. It also serves as the required
-            // foreign key to the organization, so 0 is stored only if a principal with key 0
-            // exists.
+            // SkuPartNumber is a non-nullable int with sentinel 0.
             var SkuPartNumber = runtimeEntityType.AddProperty(
                 "SkuPartNumber",
                 typeof(int),
@@ -126,26 +124,26 @@ namespace PrineMex.DL.CompiledModels
             var key = runtimeEntityType.AddKey(
                 new[] { AssignedPlanId });
             runtimeEntityType.SetPrimaryKey(key);
-            // This index covers the SkuPartNumber foreign key so that lookups and cascade deletes
+            // This index covers the OrganizationId foreign key so that lookups and cascade deletes
             // by organization do not scan the table.
             var index0 = runtimeEntityType.AddIndex(
-                new[] { SkuPartNumber });
+                new[] { OrganizationId });
 
-            // This index covers the NumberOfUsers foreign key, which serves the lookups by user.
+            // This index covers the UserId foreign key, which serves the lookups by user.
             var index1 = runtimeEntityType.AddIndex(
-                new[] { NumberOfUsers });
+                new[] { UserId });
 
             return runtimeEntityType;
         }
 
         public static global::Microsoft.EntityFrameworkCore.Metadata.RuntimeForeignKey CreateForeignKey1(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType declaringEntityType, global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType principalEntityType)
         {
-            // SkuPartNumber is the dependent column of this link, so its value must equal an
-            // existing AssignedPlanId key on the organization side. Because the link is required
+            // OrganizationId is the dependent column of this link, so its value must equal an
+            // existing Id key on the organization side. Because the link is required
             // and cascades, deleting that organization also deletes every plan row that points at
             // it.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("SkuPartNumber")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssignedPlanId")! })!,
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("OrganizationId")! },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!,
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true,
@@ -153,7 +151,7 @@ namespace PrineMex.DL.CompiledModels
                 unique: false);
 
             // This exposes the organization's AssignedPlans list as the inverse of the
-            // SkuPartNumber link. It is a List, so loaded plans are added to that collection on
+            // OrganizationId link. It is a List, so loaded plans are added to that collection on
             // the organization.
             var AssignedPlans = principalEntityType.AddNavigation("AssignedPlans",
                 runtimeForeignKey,
@@ -167,15 +165,14 @@ namespace PrineMex.DL.CompiledModels
 
         public static global::Microsoft.EntityFrameworkCore.Metadata.RuntimeForeignKey CreateForeignKey2(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType declaringEntityType, global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType principalEntityType)
         {
-            // NumberOfUsers is the dependent column of the user link and is matched against the
-            // user's AssignedPlanId key. Since the link is optional, a null NumberOfUsers means
-            // the plan is tied to no user.
-            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("NumberOfUsers")! },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AssignedPlanId")! })!,
+            // UserId is the dependent column of the user link and is matched against the
+            // user's AzureAdUserId key. The link is optional.
+            var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("UserId")! },
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AzureAdUserId")! })!,
                 principalEntityType,
                 required: false);
 
-            // This exposes the user's AssignedPlans list as the inverse of the NumberOfUsers link.
+            // This exposes the user's AssignedPlans list as the inverse of the UserId link.
             // The navigation name matches the organization's list, but it sits on a different
             // principal type.
             var AssignedPlans = principalEntityType.AddNavigation("AssignedPlans",
