@@ -32,12 +32,12 @@ namespace PrineMex.DL.CompiledModels {
             organizationIdProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             // The name may be null. A limit of 150 characters sets the column width.
             RuntimeProperty nameProperty = runtimeEntityType.AddProperty("Name", typeof(string), propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetProperty("Name", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly), fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetField("<Name>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly), propertyAccessMode: PropertyAccessMode.PreferField, nullable: true, valueGenerated: ValueGenerated.Never, maxLength: 150);
-            nameProperty.AddAnnotation("Relational:ColumnName", "organizationId");
+            nameProperty.AddAnnotation("Relational:ColumnName", "name");
             nameProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             // Type is the only string here that is not nullable, so it must be set before saving.
             // Its limit is 256 characters.
             RuntimeProperty typeProperty = runtimeEntityType.AddProperty("Type", typeof(string), propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetProperty("Type", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly), fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetField("<Type>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly), propertyAccessMode: PropertyAccessMode.PreferField, valueGenerated: ValueGenerated.Never, maxLength: 256);
-            typeProperty.AddAnnotation("Relational:ColumnName", "organizationId");
+            typeProperty.AddAnnotation("Relational:ColumnName", "type");
             typeProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             // These flags are nullable bools, so null stays distinct from false and reads as "not
             // recorded". Code reading them must handle all three states.
@@ -53,11 +53,11 @@ namespace PrineMex.DL.CompiledModels {
             office365OrganizationIdProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             // The subscription name is nullable with a limit of 256 characters.
             RuntimeProperty subscriptionNameProperty = runtimeEntityType.AddProperty("SubscriptionName", typeof(string), propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetProperty("SubscriptionName", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly), fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetField("<SubscriptionName>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly), propertyAccessMode: PropertyAccessMode.PreferField, nullable: true, valueGenerated: ValueGenerated.Never, maxLength: 256);
-            subscriptionNameProperty.AddAnnotation("Relational:ColumnName", "organizationId");
+            subscriptionNameProperty.AddAnnotation("Relational:ColumnName", "subscriptionName");
             subscriptionNameProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             // The tenant id is nullable and allows up to 512 characters.
             RuntimeProperty windowsTenantIdProperty = runtimeEntityType.AddProperty("WindowsTenantId", typeof(string), propertyInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetProperty("WindowsTenantId", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly), fieldInfo: typeof(global::PrineMex.Domain.Office365.Office365Domain).GetField("<WindowsTenantId>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly), propertyAccessMode: PropertyAccessMode.PreferField, nullable: true, valueGenerated: ValueGenerated.Never, maxLength: 512);
-            windowsTenantIdProperty.AddAnnotation("Relational:ColumnName", "organizationId");
+            windowsTenantIdProperty.AddAnnotation("Relational:ColumnName", "windowsTenantId");
             windowsTenantIdProperty.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
             RuntimeKey key = runtimeEntityType.AddKey(new RuntimeProperty[] {
                         idProperty});
