@@ -53,7 +53,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(ScanningTargetCredential<Office365ScanningTarget>).GetProperty("KeyHash", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(ScanningTargetCredential<Office365ScanningTarget>).GetField("<KeyHash>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 nullable: true,
-                maxLength: 128);
+                maxLength: 64);
             KeyHash.AddAnnotation("Relational:ColumnName", "KeyHash");
             // The column is stored as char(64), so shorter values are padded with spaces when read
             // back.
