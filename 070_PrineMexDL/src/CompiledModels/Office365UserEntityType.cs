@@ -514,7 +514,7 @@ namespace PrineMex.DL.CompiledModels
             // OrganizationUid is a non-nullable int, the value 0 is treated as unset, and saving a
             // user with it fails the constraint unless a principal with key 0 exists.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("OrganizationUid") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("AzureAdUserId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
