@@ -65,7 +65,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 maxLength: 1000);
-            description.AddAnnotation("Relational:ColumnType", "nvarchar(128)");
+            description.AddAnnotation("Relational:ColumnType", "nvarchar(1000)");
             description.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Sentinel false means a target left at false is treated as holding the default when
@@ -87,7 +87,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyAccessMode: PropertyAccessMode.PreferField,
                 nullable: true,
                 maxLength: 500);
-            latestScan.AddAnnotation("Relational:ColumnType", "nvarchar(128)");
+            latestScan.AddAnnotation("Relational:ColumnType", "nvarchar(500)");
             latestScan.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Nullable, so a target that was never scanned keeps NULL rather than a placeholder
@@ -207,7 +207,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("Relational:SqlQuery", "SELECT\r\n    [Id] AS [Id],\r\n    [AdditionalData] AS [AdditionalData],\r\n    [Assets] AS [Assets],\r\n    [DateAdded] AS [DateAdded],\r\n         N'Office365V2ScanningTarget.Assets#Office365V2AssetEntity.ScanningTargetId' AS [Discriminator],\r\n    [Name] AS [Name],\r\n    [Description] AS [Description],\r\n    [IsActive] AS [IsActive],\r\n    [LatestScan] AS [LatestScan],\r\n    [LatestScanTime] AS [LatestScanTime],\r\n    [TenantId] AS [TenantId],\r\n    [RequiresUpdate] AS [RequiresUpdate],\r\n    [ScanServerId] AS [ScanServerId],\r\n    [ScanServer] AS [ScanServer],\r\n    [VMManagersScheduleId] AS [VMManagersScheduleId],\r\n    [Type] AS [Type],\r\n    23 AS [DCT]\r\nFROM [ScanningTargets] AS [s]\r\nWHERE [s].[Type] IS NULL OR [s].[Type] = N'Office365_2'");
             runtimeEntityType.AddAnnotation("Relational:TableName", null);
             runtimeEntityType.AddAnnotation("Relational:ViewName", null);
-            runtimeEntityType.AddAnnotation("Relational:ViewSchema", false);
+            runtimeEntityType.AddAnnotation("Relational:ViewSchema", null);
         }
     }
 }
