@@ -66,8 +66,8 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 450);
-            // The string given here is passed to SQL Server as the column type exactly as written.
-            architecture.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            // The string given here is passed to SQL Server as the column collation exactly as written.
+            architecture.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             architecture.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var caption = runtimeEntityType.AddProperty("Caption", typeof(string),
@@ -78,7 +78,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 450);
-            caption.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            caption.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             caption.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // Capped at 50 characters. A longer value is rejected on save, not truncated by EF.
@@ -90,7 +90,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            codeSet.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            codeSet.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             codeSet.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var countryCode = runtimeEntityType.AddProperty("Countrycode", typeof(string),
@@ -101,7 +101,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            countryCode.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            countryCode.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             countryCode.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // numeric(18,0) keeps whole numbers only, up to 18 digits. A value such as 12.7 is
@@ -267,7 +267,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 450);
-            majorRelease.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            majorRelease.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             majorRelease.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var oscversion = runtimeEntityType.AddProperty("Oscversion", typeof(global::System.Nullable<decimal>),
@@ -314,7 +314,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            rpc.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            rpc.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             rpc.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // The backing field name is all lower case, so the field must keep exactly this name
@@ -327,7 +327,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            rpcTs.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            rpcTs.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             rpcTs.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var scrV2 = runtimeEntityType.AddProperty("ScrV2", typeof(string),
@@ -338,7 +338,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            scrV2.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            scrV2.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             scrV2.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var scrV3 = runtimeEntityType.AddProperty("ScrV3", typeof(global::System.Nullable<decimal>),
@@ -361,7 +361,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 450);
-            scrV5.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            scrV5.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             scrV5.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var scrV6 = runtimeEntityType.AddProperty("ScrV6", typeof(string),
@@ -372,7 +372,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            scrV6.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            scrV6.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             scrV6.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var servicePack = runtimeEntityType.AddProperty("ServicePack", typeof(global::System.Nullable<decimal>),
@@ -431,7 +431,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 450);
-            start.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            start.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             start.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var status = runtimeEntityType.AddProperty("Status", typeof(string),
@@ -442,7 +442,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            status.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            status.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             status.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var timeZone = runtimeEntityType.AddProperty("TimeZone", typeof(global::System.Nullable<decimal>),
@@ -477,7 +477,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 50);
-            updated.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            updated.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             updated.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // Capped at 300 characters, the only text column with this length.
@@ -489,7 +489,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 beforeSaveBehavior: global::Microsoft.EntityFrameworkCore.Metadata.PropertySaveBehavior.Save,
                 maxLength: 300);
-            versionMajor.AddAnnotation("Relational:ColumnType", "Turkish_CI_AS");
+            versionMajor.AddAnnotation("Relational:Collation", "Turkish_CI_AS");
             versionMajor.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // The primary key is AssetIdFk alone. Any two rows must differ in it, and the identity
