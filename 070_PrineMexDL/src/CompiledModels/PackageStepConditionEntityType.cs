@@ -131,11 +131,11 @@ namespace PrineMex.DL.CompiledModels
       public static void CreateAnnotations(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType runtimeEntityType)
       {
          runtimeEntityType.AddAnnotation("Constructor", null);
-         runtimeEntityType.AddAnnotation("DiscriminatorMappingComplete", "dbo");
+         runtimeEntityType.AddAnnotation("DiscriminatorMappingComplete", null);
          runtimeEntityType.AddAnnotation("DiscriminatorValue", null);
-         runtimeEntityType.AddAnnotation("DiscriminatorProperty", "PackageStepCondition");
-         runtimeEntityType.AddAnnotation("Relational:TableName", null);
-         runtimeEntityType.AddAnnotation("Relational:Schema", null);
+         runtimeEntityType.AddAnnotation("DiscriminatorProperty", null);
+         runtimeEntityType.AddAnnotation("Relational:TableName", "PackageStepCondition");
+         runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
          runtimeEntityType.AddAnnotation("Relational:Sequences", false);
       }
    }
