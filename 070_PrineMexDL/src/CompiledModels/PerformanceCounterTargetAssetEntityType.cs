@@ -111,7 +111,7 @@ namespace PrineMex.DL.CompiledModels
         public static RuntimeForeignKey CreateForeignKey2(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PCTargetId") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PCTargetAssetId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("PCTargetRowNumber") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 required: true);
