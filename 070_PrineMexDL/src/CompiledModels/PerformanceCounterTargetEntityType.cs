@@ -123,7 +123,7 @@ namespace PrineMex.DL.CompiledModels
                 nullable: true,
                 maxLength: 200,
                 propertyAccessMode: PropertyAccessMode.PreferField);
-            pCTargetName.AddAnnotation("Relational:ColumnName", "PCTargetCode");
+            pCTargetName.AddAnnotation("Relational:ColumnName", "PCTargetName");
             pCTargetName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var targetGroupType = runtimeEntityType.AddProperty(
