@@ -136,14 +136,13 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static global::Microsoft.EntityFrameworkCore.Metadata.RuntimeForeignKey CreateForeignKey1(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType declaringEntityType, global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType principalEntityType)
         {
-            // Device_Id is marked unique here, but the Device_Id index that Create adds is
-            // non-unique. So the model treats each device as linked to at most one result through
-            // this key, while the database index does not enforce it. Keep this relationship and
-            // that index in step if either changes.
+            // Device_Id is not unique here, matching the non-unique Device_Id index that Create
+            // adds, so one device can be linked to many results through this key. Keep this
+            // relationship and that index in step if either changes.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("Device_Id")! },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!, principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
-                unique: true,
+                unique: false,
                 required: true);
 
             // The Device navigation is loaded eagerly with every PowershellResult query, and lazy
@@ -166,13 +165,13 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static global::Microsoft.EntityFrameworkCore.Metadata.RuntimeForeignKey CreateForeignKey2(global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType declaringEntityType, global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType principalEntityType)
         {
-            // This is also unique and required, like the device key, so each column definition
-            // links to one result here, while its index in Create stays non-unique. Deleting a
+            // This is also required and not unique, like the device key, so each column definition
+            // can link to many results, matching its non-unique index in Create. Deleting a
             // column definition cascades and removes the results that reference it.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("PowershellColumnDefinition_Index")! },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Index")! })!, principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
-                unique: true,
+                unique: false,
                 required: true);
 
             var OutputDefinition = declaringEntityType.AddNavigation("OutputDefinition",
