@@ -81,7 +81,7 @@ namespace PrineMex.DL.CompiledModels
                 maxLength: 4000);
 
             value.AddAnnotation("Relational:ColumnName", "Value");
-            value.AddAnnotation("Relational:ColumnType", "varchar(50)");
+            value.AddAnnotation("Relational:ColumnType", "varchar(4000)");
             value.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             var environment = runtimeEntityType.AddProperty(
