@@ -824,10 +824,10 @@ namespace ASP {
                                                 { 
                                                     @__w.Write(LS.General.FormatMemory((val * 1024).ToString(System.Globalization.CultureInfo.InvariantCulture), true));
                                                     @__w.Write("\n                            ");
-                                                } else if (Request["subdet"].ToLower() == "patches" && (dc.Caption.ToLower() == "applied")) {										
+                                                } else if (Request["subdet"].ToLower() == "patches" && (dc.Caption.ToLower() == "applied") && !(dr[dc.Caption] is DBNull)) {										
                                                     // On the Patches tab the applied column is cast to
                                                     // DateTime and formatted with the current user's
-                                                    // date format, so the column must hold a date value.
+                                                    // date format; a DBNull one is written as empty text below.
                                                     @__w.Write(((DateTime)dr[dc.Caption]).ToString(LS.User.Current().DateTimeFormat));
                                                     @__w.Write("\n                                    \n                            ");
                                                 } else { 

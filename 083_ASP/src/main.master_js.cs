@@ -838,7 +838,7 @@ $(window).resize();
                             }
                             
                             var reminderOrInfo = $.inArray(0, data.EventReminders[j].ReminderTypes) != -1 ? 'reminder' : 'eventInfo';
-                            var event = '<tr title=""' + data.EventReminders[j].Event.Title + '"" ';
+                            var event = '<tr title=""' + htmlEncode(data.EventReminders[j].Event.Title) + '"" ';
                             if($.inArray(5, data.EventReminders[j].ReminderTypes) == -1 && $.inArray(4, data.EventReminders[j].ReminderTypes) == -1) event += 'class=""popup eventRow '+reminderOrInfo+'"" data-id=""' + data.EventReminders[j].Event.EventID + '"" rel=""cal||' + data.EventReminders[j].Event.EventID + '""';
                             else event += 'class=""removedevent eventRow '+reminderOrInfo+'"" style=""cursor: default; background-color: #ffffff;""';
                             event += '><td valign=""top""><img src=""");
@@ -853,7 +853,7 @@ $(window).resize();
 ") {\r\n                                event += \'<div style=\"display: inline-block; max-width" +
 ": 290px;width: 290px;vertical-align: middle\">\';\r\n\r\n                                event " +
 "+= \'<div><b style=\"white-space: nowrap;text-overflow: ellipsis;max-width: 310px;overflow:" +
-" hidden;display: inline-block;\">\' + data.EventReminders[j].Event.Title + \'</b></div>\';\r\n " +
+" hidden;display: inline-block;\">\' + htmlEncode(data.EventReminders[j].Event.Title) + \'</b></div>\';\r\n " +
 "                               event += \'<div style=\"max-width: 310px;\">\' + (new moment(da" +
 "ta.EventReminders[j].Event.Start).format(nextDateFormat) + (data.EventReminders[j].Event.I" +
 "sAllDay ? (\' (\' + htmlEncode(\'");
@@ -878,7 +878,7 @@ $(window).resize();
                     @__w.Write("images/tick.png\"/></b>';\r\n                                event += \'</div>\';\r\n\t\t                " +
 "    } else\r\n\t\t                    {\r\n                                event += \'<b style" +
 "=\"white-space: nowrap;text-overflow: ellipsis;max-width: 300px;overflow: hidden;display:" +
-" inline-block;\">\' + data.EventReminders[j].Event.Title + \'</b>\';\r\n                      " +
+" inline-block;\">\' + htmlEncode(data.EventReminders[j].Event.Title) + \'</b>\';\r\n                      " +
 "          event += \'<div style=\"max-width: 300px;\">\' + (new moment(data.EventReminders[j]" +
 ".Date).format(nextDateFormat) + (data.EventReminders[j].Event.IsAllDay ? \' (\' + htmlEncod" +
 "e(\'");
@@ -1093,7 +1093,7 @@ $(window).resize();
                         @__w.Write( System.Web.HttpUtility.HtmlEncode((int)category));
                         @__w.Write(" === 4 && data.DsCloudConfig != null && data.DsCloudConfig.length > 0 && data.DsCloudConfig[0] != null && CloudConfigurationErrorStatuses.includes(data.DsCloudConfig[0][\"Status\"]))\r\n        " +
 "                       {\r\n                                    var scanservernotificationstodis" +
-"play = [];\r\n                                    scanservernotificationstodisplay.push(\"<p i" +
+"play = scanServerNotificationsToHandle.length > 0 ? scanservernotificationstodisplay : [];\r\n                                    scanservernotificationstodisplay.push(scanServerNotificationsToHandle.length > 0 ? \"\" : \"<p i" +
 "d=\\\"cloudConfigErrorNotificationHeader\\\" style=\\\"background-color: #ffffff\\\">");
                         @__w.Write( System.Web.HttpUtility.HtmlEncode(category.GetDescription()));
                         @__w.Write("</p>\",\r\n                                                                    \"<article style=\\\"overflow-y: auto; overf" +

@@ -694,21 +694,22 @@ parameterContainer.Controls[7].RenderControl(__w);
 #line hidden
         __w.Write("\n                                    <option value=\"");
 #line 491 "..\..\..\Views\Scanning\ScanningMethods\ScanningServerActions.aspx"
-// The CredName is encoded twice, once into the data-cy attribute and once as visible text. A name
-// containing spaces or quotes is kept inside the attribute because of that encoding.
+// The CredName is written twice, into the data-cy attribute and as visible text. Both sit in
+// data-content, which the select widget shows as HTML once the attribute is decoded, so the name
+// is encoded twice each time.
 __w.Write(HttpUtility.HtmlEncode(cred.CredId));
 
 #line default
 #line hidden
         __w.Write("\" data-content=\"<span data-cy='select-credential-");
 #line 491 "..\..\..\Views\Scanning\ScanningMethods\ScanningServerActions.aspx"
-__w.Write(HttpUtility.HtmlEncode(cred.CredName));
+__w.Write(HttpUtility.HtmlEncode(HttpUtility.HtmlEncode(cred.CredName)));
 
 #line default
 #line hidden
         __w.Write("'>");
 #line 491 "..\..\..\Views\Scanning\ScanningMethods\ScanningServerActions.aspx"
-__w.Write(HttpUtility.HtmlEncode(cred.CredName));
+__w.Write(HttpUtility.HtmlEncode(HttpUtility.HtmlEncode(cred.CredName)));
 
 #line default
 #line hidden

@@ -2160,14 +2160,15 @@ namespace ASP {
             #line 475 "C:\inetpub\ALSAVEXInstall 5.5.4.0\AssetDetail\hardwarelinux.aspx"
                                 }
                                 else if (Request["subdet"].ToLower() == "patches" &&
-                                mycolumn.Caption.ToLower() == "applied")
+                                mycolumn.Caption.ToLower() == "applied" && !(row[mycolumn.Caption] is DBNull))
                                 {
             
             #line default
             #line hidden
             
             #line 478 "C:\inetpub\ALSAVEXInstall 5.5.4.0\AssetDetail\hardwarelinux.aspx"
-            // A patch's applied date is cast straight to DateTime, so a DBNull there throws.
+            // A patch's applied date is shown in the user's date format; a DBNull one is written
+            // by the branch below as empty text.
             @__w.Write(System.Web.HttpUtility.HtmlEncode(((DateTime)row[mycolumn.Caption]).ToString(LS.User.Current().DateTimeFormat)));
             
             #line default
