@@ -160,6 +160,16 @@ internal class SystemImageBackupTask2 : BackupEngineBase
 			ElapsedTimeHelper.LogElapsed(utcNow, (ICancelable)cancelState);
 			throw;
 		}
+		finally
+		{
+			// The mutex is released on every way out, so a later image run is not refused.
+			if (instanceMutex != null)
+			{
+				instanceMutex.ReleaseMutex();
+				instanceMutex.Close();
+				instanceMutex = null;
+			}
+		}
 	}
 
 	private void RunDiskBackup()
@@ -467,8 +477,8 @@ internal class SystemImageBackupTask2 : BackupEngineBase
 			if (volumeInfoCommunication == null && isVolumeExcludeForced)
 			{
 				// The fallback takes a plan volume whose every mount point this volume is mounted
-				// to; a plan volume with no mount points matches any volume.
-				volumeInfoCommunication = backupVolumes.FirstOrDefault(communication => communication.MountPoints.All(mountPoint => volume.MoutedTo(mountPoint)));
+				// to; a plan volume with no mount points is not used here.
+				volumeInfoCommunication = backupVolumes.FirstOrDefault(communication => communication.MountPoints.Any() && communication.MountPoints.All(mountPoint => volume.MoutedTo(mountPoint)));
 			}
 			volume.BackupOptions = ((volumeInfoCommunication == null || volumeInfoCommunication.BackupOptions == null) ? new VolumeInfoBackupOptions() : volumeInfoCommunication.BackupOptions);
 			if (!plan.ExcludeEnabled)
@@ -542,6 +552,8 @@ internal class SystemImageBackupTask2 : BackupEngineBase
 		instanceMutex = MutexManager.CreateMutex(StringTable.GetString254());
 		if (!MutexManager.TryAcquire(instanceMutex, 0))
 		{
+			instanceMutex.Close();
+			instanceMutex = null;
 			throw new PlanAlreadyRunningException(TorbeRo.Backup.Engine.Properties.Resources.errorAnotherSystemImageBackupPlanIsRunning, Plan().ID);
 		}
 		StartTimers();
