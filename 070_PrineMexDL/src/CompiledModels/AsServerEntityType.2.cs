@@ -20,7 +20,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("IndexerPropertyInfo", "PrineMex.Domain.AsServer");
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
             runtimeEntityType.AddAnnotation("Relational:IsTableExcludedFromMigrations", null);
-            runtimeEntityType.AddAnnotation("Relational:SqlQuery", false);
+            runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace PrineMex.DL.CompiledModels
             runtimeEntityType.AddAnnotation("IndexerPropertyInfo", "PrineMex.Domain.AssetComment");
             runtimeEntityType.AddAnnotation("Relational:FunctionName", null);
             runtimeEntityType.AddAnnotation("Relational:IsTableExcludedFromMigrations", null);
-            runtimeEntityType.AddAnnotation("Relational:SqlQuery", false);
+            runtimeEntityType.AddAnnotation("Relational:SqlQuery", null);
         }
     }
 }

@@ -107,6 +107,7 @@ public class CiscoAccessPointEntityType
             propertyInfo: typeof(PrineMex.Domain.CiscoAccessPoint).GetProperty("ClientCount", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             fieldInfo: typeof(PrineMex.Domain.CiscoAccessPoint).GetField("<ClientCount>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             propertyAccessMode: PropertyAccessMode.PreferField,
+            nullable: true,
             sentinel: null)
             .AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

@@ -876,6 +876,7 @@ namespace PrineMex.DL.CompiledModels
                 typeof(bool?),
                 propertyInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetProperty("UMEnabled", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Exchange.ExchangeMailbox).GetField("<UMEnabled>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                nullable: true,
                 sentinel: null);
             umEnabled.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

@@ -102,6 +102,6 @@ public class IntuneV2ScanningTargetEntityType
         // Saving rows in this table must not use an OUTPUT clause. SQL Server rejects OUTPUT
         // without INTO on a table that has triggers, so turning this back on can break inserts of
         // these targets.
-        runtimeEntityType.AddAnnotation("Relational:UseSqlOutputClause", false);
+        runtimeEntityType.AddAnnotation("SqlServer:UseSqlOutputClause", false);
     }
 }

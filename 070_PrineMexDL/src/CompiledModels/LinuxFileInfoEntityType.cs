@@ -218,7 +218,7 @@ namespace PrineMex.DL.CompiledModels
             // With the OUTPUT clause turned off, SQL Server reads back the generated Id by a
             // separate select instead of OUTPUT INSERTED, which still works when triggers exist on
             // the table.
-            runtimeEntityType.AddAnnotation("Relational:UseSqlOutputClause", false);
+            runtimeEntityType.AddAnnotation("SqlServer:UseSqlOutputClause", false);
         }
     }
 }

@@ -70,7 +70,8 @@ namespace PrineMex.DL.CompiledModels
                 "LogoffDateTime",
                 typeof(DateTime?),
                 propertyInfo: typeof(LinuxUserLogon).GetProperty("LogoffDateTime", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(LinuxUserLogon).GetField("<LogoffDateTime>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(LinuxUserLogon).GetField("<LogoffDateTime>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                nullable: true);
             logoffDateTime.AddAnnotation("Relational:ColumnType", "DATETIME");
             logoffDateTime.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

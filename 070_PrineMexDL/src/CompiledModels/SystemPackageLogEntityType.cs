@@ -57,7 +57,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(SystemPackageLog).GetProperty("Installed", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(SystemPackageLog).GetField("<Installed>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
-            installed.AddAnnotation("Relational:ColumnType", "GETUTCDATE()");
+            installed.AddAnnotation("Relational:DefaultValueSql", "GETUTCDATE()");
             // None keeps SQL Server from applying an identity or sequence strategy to this non-key
             // column.
             installed.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);

@@ -221,7 +221,7 @@ namespace PrineMex.DL.CompiledModels
             // With UseSqlOutputClause off, inserts and updates on this table do not use OUTPUT to
             // read back the generated Id, which keeps them working when the table has triggers
             // that forbid a plain OUTPUT clause.
-            runtimeEntityType.AddAnnotation("Relational:UseSqlOutputClause", false);
+            runtimeEntityType.AddAnnotation("SqlServer:UseSqlOutputClause", false);
         }
     }
 }

@@ -58,7 +58,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: PropertySaveBehavior.Ignore,
                 valueGenerated: ValueGenerated.OnAddOrUpdate,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
-            lastChecked.AddAnnotation("Relational:ColumnType", "getdate()");
+            lastChecked.AddAnnotation("Relational:DefaultValueSql", "getdate()");
             lastChecked.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // The enum is stored through its provider value. Status can change after save.

@@ -142,7 +142,7 @@ namespace PrineMex.DL.CompiledModels
             // Output clause is off, so after an insert the generated Id is read back by a separate
             // statement rather than OUTPUT; this keeps inserts working if the table has triggers,
             // at the cost of an extra round trip.
-            runtimeEntityType.AddAnnotation("Relational:UseSqlOutputClause", false);
+            runtimeEntityType.AddAnnotation("SqlServer:UseSqlOutputClause", false);
         }
     }
 }
