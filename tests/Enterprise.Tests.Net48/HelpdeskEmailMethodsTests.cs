@@ -91,5 +91,25 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM emailautomaticclose WHERE showtobeclosedtag = @p0", tag);
             }
         }
+
+        [Fact]
+        public void AMovedAccountTakesThePlaceOfTheAccountThereWhichTakesItsPlace()
+        {
+            string mark = "move-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@console.test";
+            int place = 700000000 + new Random().Next(1000000) * 2;
+            string insert = "INSERT INTO emailaccount (email, order_) VALUES (@p0, @p1); SELECT SCOPE_IDENTITY()";
+            int first = Convert.ToInt32(_site.Sql(insert, mark, place));
+            int second = Convert.ToInt32(_site.Sql(insert, mark, place + 1));
+            try
+            {
+                Call("MoveEmailProtocol", "{\"id\":" + first + ",\"position1\":" + place + ",\"position2\":" + (place + 1) + "}");
+                Assert.Equal(place + 1, _site.Sql("SELECT order_ FROM emailaccount WHERE id = @p0", first));
+                Assert.Equal(place, _site.Sql("SELECT order_ FROM emailaccount WHERE id = @p0", second));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM emailaccount WHERE email = @p0", mark);
+            }
+        }
     }
 }

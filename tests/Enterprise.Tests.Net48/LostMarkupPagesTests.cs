@@ -130,6 +130,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TheHardwarePagesTableShowsARecordWhoseDateIsEmpty()
+        {
+            // The OS tab (Web50hwOS) as a table: an operating system without an install date.
+            string name = "OS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tblAssets (AssetName, AssetUnique, Assettype) VALUES (@p0, @p0, -1); SELECT SCOPE_IDENTITY()", name));
+            try
+            {
+                _site.Sql("INSERT INTO tblAssetCustom (AssetID, State, Lastchanged, DmidecodeError) VALUES (@p0, 1, GETDATE(), 0); " +
+                    "INSERT INTO ASSETS (AssetID, Assettype, AssetName, LocationID, ManualMAC, CreatedBy, ScannedBy) VALUES (@p0, -1, @p1, 0, 0, N'test', 0); " +
+                    "INSERT INTO tblOperatingSystem (AssetId, Caption, InstallDate, Lastchanged) VALUES (@p0, @p2, NULL, GETDATE())", id, name, "Windows " + name);
+                string page = _site.Fetch("/hardware.aspx?AssetID=" + id + "&maindet=hardware&subdet=OS");
+                Assert.Contains("Windows " + name, page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM ASSETS WHERE AssetID = @p0; DELETE FROM tblAssetCustom WHERE AssetID = @p0; DELETE FROM tblAssets WHERE AssetID = @p0", id);
+            }
+        }
+
+        [Fact]
         public void TheLinuxUserLogonsTabShowsTheLogonsOfTheAssetsUsers()
         {
             // hardwarelinux.aspx runs Web50hwlinux<subdet>; a logon row holds no asset: it is its Linux user's (same Id).

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Net;
+using Ralvorix.PassiveScanning.Domain;
 using Ralvorix.PassiveScanning.Domain.Parsers;
 using Xunit;
 
@@ -59,6 +60,34 @@ namespace Enterprise.Tests
         {
             CdpData data = new CdpParser().Parse(new CdpPacket(Frame(V6, V4)));
             Assert.Equal(new[] { IPAddress.Parse("192.0.2.7") }, data.Addresses);
+        }
+
+        [Fact]
+        public void ErspanType3_WithSecurityGroupTag_GivesTheMirroredFrame()
+        {
+            byte[] inner = Frame(V4);
+            // Outer Ethernet, IPv4 (protocol 47), GRE with sequence (0x22EB), ERSPAN III: SGT 100, FT 0, O 0.
+            byte[] outer = new byte[] { 0, 0x11, 0x22, 0x33, 0x44, 0x66, 0, 0x11, 0x22, 0x33, 0x44, 0x77, 8, 0,
+                    0x45, 0, 0, 0, 0, 0, 0, 0, 64, 47, 0, 0, 192, 0, 2, 1, 192, 0, 2, 2,
+                    0x10, 0, 0x22, 0xEB, 0, 0, 0, 1,
+                    0x20, 0, 0, 1, 0, 0, 0, 0, 0, 100, 0, 0 }.Concat(inner).ToArray();
+
+            Assert.Equal(inner, GreTunnelParser.TryExtractInnerFrame(outer));
+            Assert.Equal(inner, GreErspanParser.TryExtractInnerFrame(outer));
+        }
+
+        [Fact]
+        public void DetailsAboveTheCap_DropTheOldestSyncedNotTheNewOne()
+        {
+            var details = new CaptureDetails(System.DateTime.Now);
+            for (int i = 1; i <= CaptureDetails.MaxDetailsPerDevice; i++)
+                details.AddDetail(new CaptureDetailsData(CaptureProtocol.Cdp, i, "SW1-AB", false) { Id = i });
+
+            details.AddDetail(new CaptureDetailsData(CaptureProtocol.Cdp, 99, "SW2-CD", true));
+
+            Assert.Equal(CaptureDetails.MaxDetailsPerDevice, details.GetDetailsCount());
+            Assert.Equal("SW2-CD", Assert.Single(details.GetDirtyOrNewDetails()).Data);
+            Assert.DoesNotContain(details.GetAllDetails(), d => d.Id == 1);
         }
     }
 }

@@ -10,6 +10,8 @@ using System.Threading.Tasks;
 using Grpc.Net.Client;
 using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.DependencyInjection;
+using PrineMex.Domain.Lec;
+using PrineMex.LECServiceAgent.BL;
 using PrineMex.Syncer.Extensions;
 using PrineMex.Syncer.Configuration;
 using PrineMex.Syncer.FullSync;
@@ -148,6 +150,56 @@ public partial class SyncerTests : IClassFixture<SyncerTests.Cloud>
             Execute("DELETE FROM tsysUniqueWindowsCredentials WHERE UniqueWindowsCredentialsId = @id", ("@id", id));
             Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id", ("@entity", (int)RootEntity.AssetGroup), ("@id", groupId.ToString()));
             Execute("DELETE FROM tblAssetGroups WHERE AssetGroupID = @id", ("@id", groupId));
+        }
+    }
+
+    [Fact]
+    public void ChangeTrackingTrigger_MarksTheVCentersAsset_WhenADatastoreOfItsDatacenterIsAdded()
+    {
+        int assetId = Random.Shared.Next(1_500_000_000, 2_000_000_000), vcenterId = assetId - 7, datacenterId = assetId - 3;
+        var creator = TriggerCreationFactory.Create(new SyncerTableInfo(new TableSchema("tblVmwareDatastores", "dbo")));
+        Execute(creator.GetInsertTrigger(false));
+        try
+        {
+            Execute("INSERT INTO tblVmwareVcenters (AssetID, VcenterID) VALUES (@asset, @vcenter); INSERT INTO tblVmwareDatacenters (DatacenterID, Name, VcenterID) VALUES (@dc, 'dc', @vcenter)",
+                ("@asset", assetId), ("@vcenter", vcenterId), ("@dc", datacenterId));
+            Execute("INSERT INTO tblVmwareDatastores (DatastoreID, DatacenterID) VALUES (@id, @dc)", ("@id", assetId), ("@dc", datacenterId));
+
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id AND ChildCollectionId = @child",
+                ("@entity", (int)RootEntity.Asset), ("@id", assetId.ToString()), ("@child", (int)ChildCollection.VmwareVCenter))));
+        }
+        finally
+        {
+            Execute("DROP TRIGGER IF EXISTS [dbo].[tblVmwareDatastores_I]");
+            Execute("DELETE FROM tblVmwareDatastores WHERE DatastoreID = @id; DELETE FROM tblVmwareDatacenters WHERE DatacenterID = @dc; DELETE FROM tblVmwareVcenters WHERE VcenterID = @vcenter",
+                ("@id", assetId), ("@dc", datacenterId), ("@vcenter", vcenterId));
+            Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @id", ("@entity", (int)RootEntity.Asset), ("@id", assetId.ToString()));
+        }
+    }
+
+    [Fact]
+    public void ChangeTrackingTrigger_DropsTheUnsentRowOfADeletedOnpremUser()
+    {
+        string user = "user-" + Guid.NewGuid().ToString("N"), rootId = "dom\\" + user;
+        var creator = TriggerCreationFactory.Create(new SyncerTableInfo(new TableSchema("htblusers", "dbo")));
+        Execute(creator.GetDeleteTrigger(false));
+        try
+        {
+            Execute("INSERT INTO htblusers (userdomain, username, email) VALUES ('dom', @user, 'user@example.com'); INSERT INTO tsysWebUsers (username) VALUES (@root)",
+                ("@user", user), ("@root", rootId));
+            Execute("INSERT INTO tblChangeTracking (RootEntityId, RootId, ChildCollectionId, LastUpdated, FirstUpdated, SendNow, Context) VALUES (@entity, @root, @child, GETUTCDATE(), GETUTCDATE(), 0, 'User')",
+                ("@entity", (int)RootEntity.OnpremUser), ("@root", rootId), ("@child", (int)ChildCollection.Root));
+
+            Execute("DELETE FROM htblusers WHERE username = @user", ("@user", user));
+
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @root",
+                ("@entity", (int)RootEntity.OnpremUser), ("@root", rootId))));
+        }
+        finally
+        {
+            Execute("DROP TRIGGER IF EXISTS [dbo].[htblusers_D]");
+            Execute("DELETE FROM htblusers WHERE username = @user; DELETE FROM tsysWebUsers WHERE username = @root", ("@user", user), ("@root", rootId));
+            Execute("DELETE FROM tblChangeTracking WHERE RootEntityId = @entity AND RootId = @root", ("@entity", (int)RootEntity.OnpremUser), ("@root", rootId));
         }
     }
 
