@@ -35,6 +35,7 @@
         </asp:DataList>
     </div>
     <div id="mainWidgets" runat="server" class="widgets"></div>
+    <script src="<%= LS.General.PathPrefix() %>js/widgets.js" type="text/javascript"></script>
     <script type="text/javascript">
         // A widget box whose page is not preloaded is filled by the loader below; its own scripts may wait for this event.
         function WidgetLoaded(tabControlID) {
@@ -42,6 +43,7 @@
         }
         $(document).ready(function () {
             <%= Loadertext %>
+            InitWidgets('<%= LS.General.PathPrefix() %>', <%= tabID %>);
         });
     </script>
 </div>
