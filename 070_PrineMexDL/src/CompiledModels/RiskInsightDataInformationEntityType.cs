@@ -80,6 +80,7 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsightDataInformation).GetProperty("CreatedOn", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.Recognition.RiskInsightDataInformation).GetField("_createdOn", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
+                valueGenerated: ValueGenerated.OnAdd,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             // The database fills CreatedOn with getdate() only when EF leaves the column out of
             // the INSERT. That happens while the field still holds the sentinel DateTime.MinValue.
