@@ -39,7 +39,7 @@ namespace PrineMex.DL.CompiledModels
                 afterSaveBehavior: PropertySaveBehavior.Throw,
                 sentinel: 0);
             // This column type annotation is applied to the integer Id as written.
-            id.AddAnnotation("Relational:ColumnType", "Name");
+            id.AddAnnotation("Relational:ColumnType", "int");
             id.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
             // maxLength 300 is kept in the model, while the column type given below is
