@@ -469,16 +469,16 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // This link to the general asset is declared both required and unique, so each general
-            // asset row can be claimed by at most one record of this table.
+            // This link to the general asset is optional and not unique, so many records of this
+            // table may point at the same general asset row, or at none.
             // DeleteBehavior.Restrict means the data layer will not cascade or null out these
             // records when the asset is deleted; the delete must deal with them first.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("AssetId") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict,
-                required: true,
-                unique: true);
+                required: false,
+                unique: false);
 
             declaringEntityType.AddNavigation("Asset",
                 runtimeForeignKey,
@@ -499,14 +499,14 @@ namespace PrineMex.DL.CompiledModels
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey2(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
         {
-            // The link to the managing site uses ClientSetNull. When a tracked site is deleted,
-            // the data layer clears CustomerOrSiteID on the tracked records in memory and leaves
-            // the database row untouched. CustomerOrSiteID is a non-nullable int, so clearing it
-            // puts it back to 0 rather than null.
+            // The link to the managing site is required and uses ClientSetNull, leaving the
+            // database rows untouched. CustomerOrSiteID is a non-nullable int, so tracked records
+            // must be removed or moved to another site before their tracked site is deleted.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("CustomerOrSiteID") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
-                deleteBehavior: DeleteBehavior.ClientSetNull);
+                deleteBehavior: DeleteBehavior.ClientSetNull,
+                required: true);
 
             declaringEntityType.AddNavigation("CustomerOrSite",
                 runtimeForeignKey,
