@@ -146,7 +146,7 @@ namespace PrineMex.DL.CompiledModels
             // Required and cascading: a site cannot be saved without a matching server, and
             // deleting a server also deletes its sites.
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ServerID") },
-                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("SiteId") }),
+                principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
                 unique: false,
