@@ -133,9 +133,9 @@ namespace PrineMex.DL.CompiledModels
                 propertyInfo: typeof(PrineMex.Domain.Softwares.SoftwareHistory).GetProperty("Version", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(PrineMex.Domain.Softwares.SoftwareHistory).GetField("_version", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 nullable: true);
-            // The store column type is given as nvarchar while the CLR type is int?. Keep the two
+            // The store column type is given as int to match the CLR type int?. Keep the two
             // in step if either one changes.
-            Version.AddAnnotation("Relational:ColumnType", "nvarchar");
+            Version.AddAnnotation("Relational:ColumnType", "int");
             Version.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             var Vendor = runtimeEntityType.AddProperty(
