@@ -87,7 +87,7 @@ public class SystemPackageEntityType
             nullable: true,
             maxLength: 255);
         ApplicationName.AddAnnotation("CosmosDB:PropertyName", "ApplicationName");
-        ApplicationName.AddAnnotation("Relational:ColumnName", "PackageName");
+        ApplicationName.AddAnnotation("Relational:ColumnName", "ApplicationName");
         ApplicationName.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         // This column allows up to 1000 characters, longer than the 255-character text fields, so
@@ -101,7 +101,7 @@ public class SystemPackageEntityType
             nullable: true,
             maxLength: 1000);
         UninstallString.AddAnnotation("CosmosDB:PropertyName", "UninstallString");
-        UninstallString.AddAnnotation("Relational:ColumnName", "PackageName");
+        UninstallString.AddAnnotation("Relational:ColumnName", "UninstallString");
         UninstallString.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         // IsSystem has no PropertyAccessMode, so EF Core's default access rules apply to it rather
@@ -126,7 +126,7 @@ public class SystemPackageEntityType
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             nullable: true);
         DateModified.AddAnnotation("CosmosDB:PropertyName", "DateModified");
-        DateModified.AddAnnotation("Relational:ColumnName", "DateCreated");
+        DateModified.AddAnnotation("Relational:ColumnName", "DateModified");
         DateModified.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         // No nullable flag is passed here, unlike the other strings. The maxLength of 255 still
@@ -139,7 +139,7 @@ public class SystemPackageEntityType
             propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.PreferField,
             maxLength: 255);
         ApplicationVersion.AddAnnotation("CosmosDB:PropertyName", "ApplicationVersion");
-        ApplicationVersion.AddAnnotation("Relational:ColumnName", "PackageName");
+        ApplicationVersion.AddAnnotation("Relational:ColumnName", "ApplicationVersion");
         ApplicationVersion.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
         // This is declared as bool, so only true or false can round-trip through this property.
