@@ -114,9 +114,9 @@ namespace PrineMex.DL.CompiledModels
         public static void CreateAnnotations(RuntimeEntityType runtimeEntityType)
         {
             runtimeEntityType.AddAnnotation("Constraints", null);
-            runtimeEntityType.AddAnnotation("DiscriminatorProperty", "dbo");
+            runtimeEntityType.AddAnnotation("Relational:Schema", "dbo");
             runtimeEntityType.AddAnnotation("DiscriminatorValue", null);
-            runtimeEntityType.AddAnnotation("EFCore.FullTextPropertyInfo", "SystemSerial");
+            runtimeEntityType.AddAnnotation("Relational:TableName", "SystemSerial");
             runtimeEntityType.AddAnnotation("Notify", null);
             runtimeEntityType.AddAnnotation("QueryFilter", null);
             // False keeps this table under migrations, so schema changes here produce migration
