@@ -110,7 +110,7 @@ public class TagEntityType
     public static RuntimeForeignKey CreateForeignKey1(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
     {
         var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("InstanceID")! },
-            principalEntityType.FindKey(new[] { principalEntityType.FindProperty("TagID")! })!,
+            principalEntityType.FindKey(new[] { principalEntityType.FindProperty("RecId")! })!,
             principalEntityType,
             deleteBehavior: DeleteBehavior.Cascade,
             required: true);
