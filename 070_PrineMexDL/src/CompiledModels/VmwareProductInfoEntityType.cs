@@ -217,7 +217,7 @@ namespace PrineMex.DL.CompiledModels
                 new[] { EsxiLSId },
                 name: null,
                 unique: true);
-            index.AddAnnotation("Relational:Filter", "([EsxiId]<>(0))");
+            index.AddAnnotation("Relational:Filter", "([EsxiLSId]<>(0))");
 
             // Unique index on the management server link, giving at most one product row per
             // server. Its SQL filter likewise limits which rows are checked.
@@ -225,7 +225,7 @@ namespace PrineMex.DL.CompiledModels
                 new[] { VCenterId },
                 name: null,
                 unique: true);
-            index0.AddAnnotation("Relational:Filter", "([VsanDELId]<>(0))");
+            index0.AddAnnotation("Relational:Filter", "([VCenterId]<>(0))");
 
             return runtimeEntityType;
         }
