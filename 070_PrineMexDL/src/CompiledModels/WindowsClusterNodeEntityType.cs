@@ -64,14 +64,16 @@ namespace PrineMex.DL.CompiledModels
             nodeName.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // Mapped as a computed column, so EF Core reads this value back from the database and
-            // never writes it on insert or update; ValueGenerated.Never is overridden by the
-            // computed-column annotation for save purposes.
+            // never writes it on insert or update; it is marked as generated on add and update and
+            // is ignored when saving.
             var ls_UpdatedInDB = runtimeEntityType.AddProperty(
                 "Ls_UpdatedInDB",
                 typeof(DateTime),
                 propertyInfo: typeof(global::PrineMex.Domain.WindowsCluster.WindowsClusterNode).GetProperty("Ls_UpdatedInDB", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::PrineMex.Domain.WindowsCluster.WindowsClusterNode).GetField("<Ls_UpdatedInDB>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                valueGenerated: ValueGenerated.Never,
+                valueGenerated: ValueGenerated.OnAddOrUpdate,
+                beforeSaveBehavior: PropertySaveBehavior.Ignore,
+                afterSaveBehavior: PropertySaveBehavior.Ignore,
                 sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
             // The expression wraps the column of the same name, so the stored value comes from the
             // table itself and edits to this property on the entity are not persisted.
