@@ -327,7 +327,7 @@ namespace PrineMex.DL.CompiledModels
                 global::Microsoft.EntityFrameworkCore.Metadata.RuntimeEntityType declaringType)
             {
                 // The CLR property comes from the generic base ScanningTarget<ScanScheduleBase>,
-                // but the backing field is looked up on the derived class. Both lookups must still
+                // and the backing field is looked up on that same base type. Both lookups must still
                 // resolve after any change to the class hierarchy. nullable false means
                 // ScanSchedule must not be null when an entity is saved. collection false means
                 // one schedule per target row.
@@ -338,7 +338,7 @@ namespace PrineMex.DL.CompiledModels
                     typeof(global::PrineMex.Domain.ScanSchedules.ScanScheduleBase),
                     collection: false,
                     propertyInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget<global::PrineMex.Domain.ScanSchedules.ScanScheduleBase>).GetProperty("ScanSchedule", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                    fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.WindowsComputerBaseScanningTarget).GetField("<ScanSchedule>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                    fieldInfo: typeof(global::PrineMex.Domain.ScanningTargets.ScanningTarget<global::PrineMex.Domain.ScanSchedules.ScanScheduleBase>).GetField("<ScanSchedule>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                     propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction,
                     nullable: false,
                     propertyCount: 14);
