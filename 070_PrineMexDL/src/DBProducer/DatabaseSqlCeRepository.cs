@@ -84,11 +84,11 @@ WHERE  OBJECTPROPERTY(OBJECT_ID(c.TABLE_NAME), 'IsUserTable') = 1
                             table.Columns.Add(new ColumnSchema
                             {
                                 ColumnName = reader.GetString(1),
-                                DefaultValue = reader.IsDBNull(3) ? null : StringHelpers.RemoveBrackets(reader.GetString(3)),
-                                IsNullable = reader.GetString(4) == "YES",
-                                ColumnType = reader.GetString(5),
-                                Length = reader.GetInt32(6),
-                                IsIdentity = reader.GetInt32(7) == 1
+                                DefaultValue = reader.IsDBNull(2) ? null : StringHelpers.RemoveBrackets(reader.GetString(2)),
+                                IsNullable = reader.GetString(3) == "YES",
+                                ColumnType = reader.GetString(4),
+                                Length = reader.IsDBNull(5) ? 0 : reader.GetInt32(5),
+                                IsIdentity = reader.GetInt32(6) == 1
                             });
                     }
                 }
@@ -96,7 +96,7 @@ WHERE  OBJECTPROPERTY(OBJECT_ID(c.TABLE_NAME), 'IsUserTable') = 1
 
             // SECOND PASS LOAD FOREIGN KEYS
             using (var cmd = _db.NewDbCommand(@"
-SELECT tc.CONSTRAINT_NAME, kcu.COLUMN_NAME, kcu2.TABLE_NAME FK_TABLE, kcu2.COLUMN_NAME FK_COLUMN, tc3.TABLE_NAME TABLE_NAME, kcu.COLUMN_NAME COLUMN_NAME , rc.DELETE_RULE
+SELECT tc.CONSTRAINT_NAME, kcu.COLUMN_NAME, kcu2.TABLE_NAME FK_TABLE, kcu2.COLUMN_NAME FK_COLUMN, tc.TABLE_NAME TABLE_NAME, kcu.COLUMN_NAME COLUMN_NAME , rc.DELETE_RULE
 FROM            INFORMATION_SCHEMA.TABLE_CONSTRAINTS AS tc INNER JOIN
                              INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS kcu ON tc.CONSTRAINT_CATALOG = kcu.CONSTRAINT_CATALOG AND tc.CONSTRAINT_SCHEMA = kcu.CONSTRAINT_SCHEMA AND tc.CONSTRAINT_NAME = kcu.CONSTRAINT_NAME LEFT OUTER JOIN
                              INFORMATION_SCHEMA.REFERENTIAL_CONSTRAINTS AS rc ON tc.CONSTRAINT_NAME = rc.CONSTRAINT_NAME LEFT OUTER JOIN
@@ -114,13 +114,13 @@ WHERE        (tc.CONSTRAINT_TYPE = 'FOREIGN KEY')
                         var table = result.FirstOrDefault(x => x.TableName == reader.GetString(4));
                         if (table != null)
                         {
-                            string columnName = reader.GetString(2);
+                            string columnName = reader.GetString(1);
                             // A key column not found among the first-pass columns is skipped, so
                             // no relation is recorded for it.
                             var constraint = table.Columns.FirstOrDefault(x => x.ColumnName == columnName);
                             if (constraint != null)
                             {
-                                string constraintName = reader.GetString(1);
+                                string constraintName = reader.GetString(0);
                                 // Rows sharing a constraint name are folded into one key, one
                                 // RelationSchema per row; cascade and foreign table come from the
                                 // first row seen.
@@ -130,8 +130,8 @@ WHERE        (tc.CONSTRAINT_TYPE = 'FOREIGN KEY')
                                     foreignKey = new ForeignKeySchema
                                     {
                                         Name = constraintName,
-                                        CascadeOnDelete = reader.GetString(7) == "CASCADE",
-                                        ForeignTableName = reader.GetString(3)
+                                        CascadeOnDelete = reader.GetString(6) == "CASCADE",
+                                        ForeignTableName = reader.GetString(2)
                                     };
                                     table.ForeignKeys.Add(foreignKey);
                                 }
@@ -140,7 +140,7 @@ WHERE        (tc.CONSTRAINT_TYPE = 'FOREIGN KEY')
                                 {
                                     ColumnName = constraint.ColumnName,
                                     IsNullable = constraint.IsNullable,
-                                    ForeignColumnName = reader.GetString(5)
+                                    ForeignColumnName = reader.GetString(3)
                                 });
                             }
                         }
@@ -163,7 +163,7 @@ WHERE        (tc.CONSTRAINT_TYPE = 'PRIMARY KEY')
                         var table = result.FirstOrDefault(x => x.TableName == reader.GetString(2));
                         if (table != null)
                         {
-                            string column = reader.GetString(2);
+                            string column = reader.GetString(1);
                             // Contains keeps the primary key list free of duplicates when the same
                             // column comes back more than once.
                             if (!table.PrimaryKey.Contains(column))
