@@ -73,8 +73,8 @@ namespace PrineMex.DL.DBProducer
                     while (reader.Read())
                     {
                         tables.Add(
-                            reader.GetInt32(2),
-                            new TableSchema(reader.GetString(1), reader.GetString(0))
+                            reader.GetInt32(0),
+                            new TableSchema(reader.GetString(1), reader.GetString(2))
                         );
                     }
             }
@@ -122,11 +122,11 @@ WHERE [table].type IN ('U', 'V')
                                 ColumnName = reader.GetString(2),
                                 IsNullable = reader.GetBoolean(3),
                                 IsIdentity = reader.GetBoolean(4),
-                                IsCaseSensitive = reader.GetInt32(7) == 1
+                                IsCaseSensitive = !reader.IsDBNull(7) && (reader.GetString(7).Contains("_CS_") || reader.GetString(7).Contains("_BIN"))
                             };
 
                             var typeName = reader.GetString(5)?.ToLowerInvariant();
-                            string defaultValue = reader.GetString(6);
+                            string defaultValue = reader.IsDBNull(8) ? "" : reader.GetString(8);
 
                             // Runs before the type mapping, so the check sees the source type
                             // name, not the target one.
@@ -137,7 +137,7 @@ WHERE [table].type IN ('U', 'V')
                             // datetime.
                             if (typeName == "char" || typeName == "xml" || typeName == "geometry" || typeName == "geography" || typeName == "hierarchyid")
                                 typeName = "nvarchar";
-                            else if (typeName == "float" || typeName == "real" || typeName == "int" || typeName == "numeric" || typeName == "decimal")
+                            else if (typeName == "float" || typeName == "real" || typeName == "numeric" || typeName == "decimal")
                                 typeName = "float";
                             else if (typeName == "date")
                                 typeName = "datetime";
@@ -177,7 +177,7 @@ WHERE [table].type IN ('U', 'V')
             // get the foreign keys
             using (var cmd = _db.NewDbCommand(@"
 SELECT
-    f.object_id
+    f.parent_object_id
     , f.name AS FK_NAME
     , delete_referential_action_desc AS CascadeOnDelete
     , parent_column_id
@@ -198,7 +198,7 @@ FROM
 
 UNION
 SELECT
-    fk.object_id
+    fk.parent_object_id
     , fk.name AS FK_NAME
     , delete_referential_action_desc AS CascadeOnDelete
     , NULL AS parent_column_id
@@ -265,7 +265,7 @@ WHERE i.is_primary_key = 1
                     while (reader.Read())
                         if (tables.TryGetValue(reader.GetInt32(0), out TableSchema table))
                         {
-                            int index = reader.GetInt32(1);
+                            int index = reader.GetInt32(1) - 1;
                             // Same bounds guard as for the foreign keys, so an out-of-range
                             // position is skipped.
                             if (table.Columns.Count <= index)
@@ -286,6 +286,23 @@ WHERE i.is_primary_key = 1
                 .OrderBy(x => x.Index)
                 .Select(x => x.Table)
                 .ToList();
+        }
+
+        private static bool IsWrappedInParenthesis(string s)
+        {
+            if (s.Length < 2 || s[0] != '(' || s[s.Length - 1] != ')')
+                return false;
+            int depth = 0;
+            for (int i = 0; i < s.Length - 1; i++)
+            {
+                if (s[i] == '(')
+                    depth++;
+                else if (s[i] == ')')
+                    depth--;
+                if (depth == 0)
+                    return false;
+            }
+            return true;
         }
 
         private static void CheckTypeName(string type)
@@ -315,19 +332,15 @@ WHERE i.is_primary_key = 1
             if (firstQuote != -1 && lastQuote > firstQuote)
                 return s.Substring(firstQuote, lastQuote - firstQuote + 1);
 
-            // Otherwise all parentheses are removed and one pair is put back, e.g. "((getdate()))"
-            // gives "(getdate)".
+            // Otherwise the enclosing parentheses are removed and one pair is put back, e.g.
+            // "((getdate()))" gives "(getdate())".
             var builder = new StringBuilder();
             bool hadParenthesis = false;
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] != '(' && s[i] != ')')
-                {
-                    builder.Append(s[i]);
-                    hadParenthesis = true;
-                }
-            }
-            // This flag is set for any non-parenthesis character, so a blank or parentheses-only
+            while (IsWrappedInParenthesis(s))
+                s = s.Substring(1, s.Length - 2).Trim();
+            builder.Append(s);
+            hadParenthesis = s.Length > 0;
+            // This flag is set when anything is left inside, so a blank or parentheses-only
             // value comes back without brackets.
             if (hadParenthesis)
                 return "(" + builder + ")";
