@@ -90,10 +90,15 @@ namespace PrineMex.DL.DBProducer
         }
 
         /// <summary>
-        /// Walks ReferencedBy recursively; a cycle of foreign keys between tables would recurse
-        /// until the stack overflows.
+        /// Walks ReferencedBy recursively; each table is visited at most once, so a cycle of
+        /// foreign keys between tables ends the walk.
         /// </summary>
         private bool RefOrSub(string name, TableInfo y)
+        {
+            return RefOrSub(name, y, new HashSet<string>());
+        }
+
+        private bool RefOrSub(string name, TableInfo y, HashSet<string> visited)
         {
             if (y.ReferencedBy.Count == 0)
                 return false;
@@ -105,7 +110,7 @@ namespace PrineMex.DL.DBProducer
                 {
                     // Every name in ReferencedBy must be a key in tablesList, or the indexer
                     // throws.
-                    if (RefOrSub(name, tablesList[n]))
+                    if (visited.Add(n) && RefOrSub(name, tablesList[n], visited))
                         return true;
                 }
             }
