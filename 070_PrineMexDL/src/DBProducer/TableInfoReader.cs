@@ -48,7 +48,7 @@ namespace PrineMex.DL.DBProducer
                     // i.e. foreign keys that point at this table.
                     foreach (DataRow refRow in row.GetChildRows(Constants.TABLES_REFTABLES))
                     {
-                        string refTable = refRow[Constants.TABLE_NAME].ToString();
+                        string refTable = refRow["TableName"].ToString();
 
                         // Self-references are skipped and duplicates from multi-column keys are
                         // added once.
