@@ -868,11 +868,9 @@ namespace PrineMex.DL.Infrastructure
 
             const string commandText = @"SELECT SUM(a.used_page_count)/128 FROM sys.dm_db_partition_stats a WHERE a.object_id = OBJECT_ID(@tablename)";
 
-            const ByteConversion.SizeUnits toUnits = ByteConversion.SizeUnits.Mb;
+            var tableSizeInMb = Convert.ToDecimal(ExecuteScalar(commandText, Instance.NewDBParameter("@tablename", tableName)));
 
-            var tableSizeInBytes = Convert.ToDecimal(ExecuteScalar(commandText, Instance.NewDBParameter("@tablename", tableName)));
-
-            return ByteConversion.ConvertByteToSize(tableSizeInBytes, toUnits);
+            return tableSizeInMb;
         }
 
         public int GetRowCount(string tableName)
@@ -976,6 +974,7 @@ namespace PrineMex.DL.Infrastructure
                             OpenConnBreakingNetwork(sqlConnection);
                         }
 
+                        dataTable.Clear();
                         sqlDa.Fill(dataTable);
 
                         completed = true;
@@ -985,6 +984,7 @@ namespace PrineMex.DL.Infrastructure
                 {
                     if (sqlConnection.State == ConnectionState.Open)
                     {
+                        completed = true;
                         _log.Error(ex.GetInnermostExceptionMessage("Error while dowload Database" + System.Environment.NewLine + "Failing sql statement: " + commandText), ex);
                     }
                     else
@@ -1045,6 +1045,7 @@ namespace PrineMex.DL.Infrastructure
                     if (sqlConnection.State == ConnectionState.Open)
                     {
                         result = -1;
+                        completed = true;
                         _log.Error(ex.GetInnermostExceptionMessage("Error in ExecuteNonQueryBreakingNetwork" + System.Environment.NewLine + "Failing sql statement: " + commandText), ex);
                     }
                     else
@@ -1264,7 +1265,7 @@ namespace PrineMex.DL.Infrastructure
             insertCommand += ";SELECT CAST(SCOPE_IDENTITY() as int)";
 
             int errorNumber;
-            returnValue = ExecuteScalarBreakingNetwork(sqlConnection, insertCommand, out errorNumber, false, parameterValues);
+            returnValue = ExecuteScalarBreakingNetwork(sqlConnection, insertCommand, out errorNumber, true, parameterValues);
 
             if (errorNumber == 2627)
             {
@@ -1331,6 +1332,7 @@ namespace PrineMex.DL.Infrastructure
                 {
                     if (sqlConnection.State == ConnectionState.Open)
                     {
+                        completed = true;
                         _log.Error(ex.GetInnermostExceptionMessage("Error in ExecuteInsertBreakingNetwork" + System.Environment.NewLine + "Failing sql statement: " + commandText), ex);
                     }
                     else
