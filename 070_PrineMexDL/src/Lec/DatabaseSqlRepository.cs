@@ -113,7 +113,7 @@ public class DatabaseSqlRepository(IDB db, ITableInfoReader tableInfoReader) : I
         }
 
         // set columns
-        const string sqlColumns = "SELECT [sc].[object_id] AS [TABLEID], [sc].[name] AS [COLUMNNAME], [isc].[ORDINAL_POSITION] AS [ORDINALPOSITION], CONVERT(BIT, [isc].[is_nullable]) AS [ISNULLABLE], CONVERT(BIT, [sc].[is_identity]) AS [ISIDENTITY], [sp].[name] AS [COLUMNTYPE], LOWER([isc].[DATA_TYPE]) AS [RAWCOLUMNTYPE], [sc].[is_case_sensitive] AS [ISCASESENSITIVE] FROM [sys].[columns] AS [sc] INNER JOIN [sys].[types] AS [sp] ON [sc].[system_type_id] = [sp].[system_type_id] INNER JOIN [sys].[tables] AS [t] ON [t].[object_id] = [sc].[object_id] INNER JOIN [INFORMATION_SCHEMA].[COLUMNS] AS [isc] ON [isc].[TABLE_NAME] = [t].[name] AND [isc].[COLUMN_NAME] = [sc].[name] WHERE [sp].[name] <> 'sysname'";
+        const string sqlColumns = "SELECT [sc].[object_id] AS [TABLEID], [sc].[name] AS [COLUMNNAME], [isc].[ORDINAL_POSITION] AS [ORDINALPOSITION], CONVERT(BIT, [sc].[is_nullable]) AS [ISNULLABLE], CONVERT(BIT, [sc].[is_identity]) AS [ISIDENTITY], [sp].[name] AS [COLUMNTYPE], [isc].[COLUMN_DEFAULT] AS [DEFAULTVALUE], [sc].[is_case_sensitive] AS [ISCASESENSITIVE] FROM [sys].[columns] AS [sc] INNER JOIN [sys].[types] AS [sp] ON [sc].[system_type_id] = [sp].[system_type_id] INNER JOIN [sys].[tables] AS [t] ON [t].[object_id] = [sc].[object_id] INNER JOIN [INFORMATION_SCHEMA].[COLUMNS] AS [isc] ON [isc].[TABLE_NAME] = [t].[name] AND [isc].[COLUMN_NAME] = [sc].[name] WHERE [sp].[name] <> 'sysname'";
 
         using (var command = db_.NewDbCommand(sqlColumns, connection))
         {
@@ -126,7 +126,7 @@ public class DatabaseSqlRepository(IDB db, ITableInfoReader tableInfoReader) : I
                 {
                     var column = new ColumnSchema
                     {
-                        ColumnName = reader.GetString(2),
+                        ColumnName = reader.GetString(1),
                         IsNullable = reader.GetBoolean(3),
                         IsIdentity = reader.GetBoolean(4),
                         IsCaseSensitive = reader.GetInt32(7) == 1
@@ -135,7 +135,7 @@ public class DatabaseSqlRepository(IDB db, ITableInfoReader tableInfoReader) : I
                     // Type names are compared in lower case from here on; CheckAllowedType rejects
                     // anything outside ArrayText.
                     var columnType = reader.GetString(5)?.ToLowerInvariant();
-                    var defaultValue = reader.GetString(6);
+                    var defaultValue = reader.IsDBNull(6) ? "" : reader.GetString(6);
 
                     CheckAllowedType(columnType);
 
@@ -233,9 +233,9 @@ public class DatabaseSqlRepository(IDB db, ITableInfoReader tableInfoReader) : I
             {
                 // The key set is filtered to identity or column-set columns; each name is added
                 // once per table.
-                if (tables.TryGetValue(reader.GetInt32(0), out var table))
+                if (tables.Values.FirstOrDefault(t => t.Name == reader.GetString(1)) is { } table)
                 {
-                    var columnName = reader.GetString(1);
+                    var columnName = reader.GetString(0);
                     if (!table.PrimaryKey.Contains(columnName))
                         table.PrimaryKey.Add(columnName);
                 }
