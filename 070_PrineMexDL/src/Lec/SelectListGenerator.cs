@@ -14,7 +14,7 @@ public class SelectListGenerator
         var columns = t.Columns.Where(c => c.ColumnType != "timestamp").Select(c => c.ColumnName).ToList();
         var selectList = "SELECT *";
         if (columns.Count > 0)
-            selectList = CreateSelectList(t, columns);
+            selectList = "SELECT " + CreateSelectList(t, columns);
         return selectList;
     }
 
