@@ -25,14 +25,14 @@ namespace PrineMex.DL.Mappings.Citrix
 			builder.Property(x => x.Family).HasColumnType("BIGINT").IsRequired();
 			// Features and Flags allow up to 300 characters; the other optional text columns allow
 			// 150.
-			builder.Property(x => x.Features).HasColumnType("NVARCHAR").IsRequired(false).HasMaxLength(300);
-			builder.Property(x => x.Flags).HasColumnType("NVARCHAR").IsRequired(false).HasMaxLength(300);
+			builder.Property(x => x.Features).HasColumnType("NVARCHAR(300)").IsRequired(false).HasMaxLength(300);
+			builder.Property(x => x.Flags).HasColumnType("NVARCHAR(300)").IsRequired(false).HasMaxLength(300);
 			builder.Property(x => x.Model).HasColumnType("BIGINT").IsRequired();
-			builder.Property(x => x.ModelName).HasColumnType("NVARCHAR").IsRequired(false).HasMaxLength(150);
+			builder.Property(x => x.ModelName).HasColumnType("NVARCHAR(150)").IsRequired(false).HasMaxLength(150);
 			builder.Property(x => x.NumberOfCpus).HasColumnType("BIGINT").IsRequired();
 			builder.Property(x => x.Speed).HasColumnType("BIGINT").IsRequired();
-			builder.Property(x => x.Stepping).HasColumnType("NVARCHAR").IsRequired(false).HasMaxLength(150);
-			builder.Property(x => x.Vendor).HasColumnType("NVARCHAR").IsRequired(false).HasMaxLength(150);
+			builder.Property(x => x.Stepping).HasColumnType("NVARCHAR(150)").IsRequired(false).HasMaxLength(150);
+			builder.Property(x => x.Vendor).HasColumnType("NVARCHAR(150)").IsRequired(false).HasMaxLength(150);
 		}
 	}
 }
