@@ -21,11 +21,11 @@ namespace PrineMex.DL.Mappings.Citrix
             builder.Property(x => x.HostId).IsRequired();
             // ClassName is the only required name on a PCI device. Vendor, device and subsystem
             // names may be NULL and are each capped at 150 characters.
-            builder.Property(x => x.ClassName).HasColumnType("nvarchar").IsRequired().HasMaxLength(150);
-            builder.Property(x => x.DeviceName).HasColumnType("nvarchar").IsRequired(false).HasMaxLength(150);
-            builder.Property(x => x.SubsystemDeviceName).HasColumnType("nvarchar").IsRequired(false).HasMaxLength(150);
-            builder.Property(x => x.SubsystemVendorName).HasColumnType("nvarchar").IsRequired(false).HasMaxLength(150);
-            builder.Property(x => x.VendorName).HasColumnType("nvarchar").IsRequired(false).HasMaxLength(150);
+            builder.Property(x => x.ClassName).HasColumnType("nvarchar(150)").IsRequired().HasMaxLength(150);
+            builder.Property(x => x.DeviceName).HasColumnType("nvarchar(150)").IsRequired(false).HasMaxLength(150);
+            builder.Property(x => x.SubsystemDeviceName).HasColumnType("nvarchar(150)").IsRequired(false).HasMaxLength(150);
+            builder.Property(x => x.SubsystemVendorName).HasColumnType("nvarchar(150)").IsRequired(false).HasMaxLength(150);
+            builder.Property(x => x.VendorName).HasColumnType("nvarchar(150)").IsRequired(false).HasMaxLength(150);
         }
     }
 }
