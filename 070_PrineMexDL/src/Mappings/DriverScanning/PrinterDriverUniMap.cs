@@ -16,15 +16,15 @@ public class PrinterDriverUniMap : IEntityTypeConfiguration<PrinterDriverUni>
         builder.HasKey(pdu => pdu.Id);
         // The database generates the key on insert, so new records should leave Id at its default.
         builder.Property(pdu => pdu.Id).HasColumnName("pdu_id").IsRequired().ValueGeneratedOnAdd();
-        builder.Property(pdu => pdu.Name).HasColumnType("pdu_name").IsRequired().HasMaxLength(200);
-        builder.Property(pdu => pdu.Manufacturer).HasColumnType("pdu_manufacturer").IsRequired(false)
+        builder.Property(pdu => pdu.Name).IsRequired().HasMaxLength(200);
+        builder.Property(pdu => pdu.Manufacturer).IsRequired(false)
             .HasMaxLength(200);
-        builder.Property(pdu => pdu.Provider).HasColumnType("pdu_provider").IsRequired(false)
+        builder.Property(pdu => pdu.Provider).IsRequired(false)
             .HasMaxLength(200);
-        builder.Property(pdu => pdu.SupportedPlatform).HasColumnType("pdu_supported_platform")
+        builder.Property(pdu => pdu.SupportedPlatform)
             .IsRequired(false)
             .HasMaxLength(40);
-        builder.Property(pdu => pdu.CreationDate).HasColumnType("pdu_creationdate").IsRequired();
+        builder.Property(pdu => pdu.CreationDate).IsRequired();
         // One universal record can be shared by many printer drivers; each driver points back
         // through DriverUniId, which serves as the foreign key instead of a shadow column.
         builder.HasMany(pdu => pdu.PrinterDrivers).WithOne(pd => pd.PrinterDriverUni)
