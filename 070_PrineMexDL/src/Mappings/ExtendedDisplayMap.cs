@@ -46,7 +46,7 @@ namespace PrineMex.DL.Mappings
             this.Property(t => t.SizeInInch)
                 .HasColumnName("SizeInInch")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             // Text longer than 20 characters is rejected by Entity Framework validation before it
@@ -66,7 +66,7 @@ namespace PrineMex.DL.Mappings
             this.Property(t => t.ResponseTimeInMs)
                 .HasColumnName("ResponseTimeInMs")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             // Descriptive text fields allow up to 50 characters; empty strings and nulls are both
@@ -88,7 +88,7 @@ namespace PrineMex.DL.Mappings
             this.Property(t => t.RefreshRate)
                 .HasColumnName("RefreshRate")
                 .IsRequired()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.Panel)
@@ -100,19 +100,19 @@ namespace PrineMex.DL.Mappings
             this.Property(t => t.HeightinCm)
                 .HasColumnName("HeightinCm")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.WidthInCm)
                 .HasColumnName("WidthInCm")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.DiagonalInCm)
                 .HasColumnName("DiagonalInCm")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             // Nullable bit columns keep three states: true, false, and null for not recorded.
@@ -194,37 +194,37 @@ namespace PrineMex.DL.Mappings
             this.Property(t => t.SDRPer1000u)
                 .HasColumnName("SDRPer1000u")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.AverageWattUsage)
                 .HasColumnName("AverageWattUsage")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.StandByWattUsage)
                 .HasColumnName("StandByWattUsage")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.MaxWattUsage)
                 .HasColumnName("MaxWattUsage")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.WattUsageWhenOff)
                 .HasColumnName("WattUsageWhenOff")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             this.Property(t => t.WattPowerSave)
                 .HasColumnName("WattPowerSave")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             // Voltage and frequency are kept as free text rather than numbers, so ranges or lists
@@ -246,7 +246,7 @@ namespace PrineMex.DL.Mappings
             this.Property(t => t.CurrentInA)
                 .HasColumnName("CurrentInA")
                 .IsOptional()
-                .HasColumnType("float") //decimal(9,1)
+                .HasColumnType("decimal") //decimal(9,1)
                 .HasPrecision(9,1); 
             
             // The column is SQL Server datetime, whose range starts in the year 1753, so an unset
