@@ -45,7 +45,7 @@ namespace PrineMex.DL.Mappings.Linux
             builder.Property(x => x.Manufacturer).HasColumnType("nvarchar").HasMaxLength(40).IsRequired(false);
             builder.Property(x => x.SerialNumber).HasColumnType("nvarchar").HasMaxLength(20).IsRequired(false);
 
-            builder.Property(x => x.LastChanged).HasColumnType("timestamp").IsRequired();
+            builder.Property(x => x.LastChanged).HasColumnType("datetime").IsRequired();
 
             // Asset has no collection of these modules, so WithMany() is left without a
             // navigation. Each module must point at an existing asset through AssetId.
