@@ -21,11 +21,11 @@ namespace PrineMex.DL.Mappings.Vmware
                 p.Id
             });
             builder.Property(p => p.Id).HasColumnName("Id").IsRequired().ValueGeneratedOnAdd();
-            builder.Property(p => p.InternalKey).HasColumnType("InternalKey").IsRequired(false).HasMaxLength(256);
+            builder.Property(p => p.InternalKey).HasColumnName("InternalKey").IsRequired(false).HasMaxLength(256);
             // Left to conventions, so whether the column is nullable follows the CLR type of
             // VcenterId.
             builder.Property(p => p.VcenterId);
-            builder.Property(p => p.Name).HasColumnType("Name").IsRequired().HasMaxLength(255);
+            builder.Property(p => p.Name).HasColumnName("Name").IsRequired().HasMaxLength(255);
             
             // Navigation properties
             builder.HasMany(p => p.Hosts);
