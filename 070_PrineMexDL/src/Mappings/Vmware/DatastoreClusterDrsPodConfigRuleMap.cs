@@ -24,7 +24,7 @@ namespace PrineMex.DL.Mappings.Vmware
             // Every rule must belong to a datastore cluster; inserting one without
             // DatastoreClusterId is rejected.
             builder.Property(p => p.DatastoreClusterId).IsRequired();
-            builder.Property(p => p.Name).HasColumnType("Name").IsRequired().HasMaxLength(255);
+            builder.Property(p => p.Name).HasColumnName("Name").IsRequired().HasMaxLength(255);
             // Type and Enabled map to nullable columns, so null means the value was not recorded.
             builder.Property(p => p.Type).IsRequired(false);
             builder.Property(p => p.Enabled).IsRequired(false);
