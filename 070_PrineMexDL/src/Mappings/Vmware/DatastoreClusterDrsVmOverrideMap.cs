@@ -21,9 +21,9 @@ namespace PrineMex.DL.Mappings.Vmware
             builder.Property(p => p.Id).HasColumnName("Id").IsRequired().ValueGeneratedOnAdd();
             builder.Property(p => p.DatastoreClusterId).IsRequired();
             builder.Property(p => p.Enabled).IsRequired(false);
-            builder.Property(p => p.Behaviour).HasColumnType("Name").IsRequired(false).HasMaxLength(100);
+            builder.Property(p => p.Behaviour).HasColumnName("Behaviour").IsRequired(false).HasMaxLength(100);
             builder.Property(p => p.IntraVmAffinity).IsRequired(false);
-            builder.Property(p => p.IntraVmAntiAffinity).HasColumnType("Name").IsRequired(false).HasMaxLength(100);
+            builder.Property(p => p.IntraVmAntiAffinity).HasColumnName("IntraVmAntiAffinity").IsRequired(false).HasMaxLength(100);
             
             // Relationship with VirtualMachine
             builder.HasMany(p => p.VirtualMachines)
