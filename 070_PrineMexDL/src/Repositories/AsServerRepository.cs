@@ -146,14 +146,14 @@ namespace PrineMex.DL.Repositories
 						// Max over nullable values skips nulls, so this is null when the reader
 						// gave no rows or every scan type has a null date.
 						serverData.LastScannedAt = scanTypeToLastScannedAt.Max(get => get.Value);
-						// Picks the scan type with the earliest date, not the latest. A null date
-						// counts as DateTime.MinValue here, so a type that never ran wins over any
-						// dated one.
+						// Picks the scan type with the latest date. A null date counts as
+						// DateTime.MinValue here, so any dated type wins over one that never
+						// ran.
 						serverData.LastScannedMessage =
 							scanTypeToLastScannedAt.Count == 0
 								? null
-								: scanTypeToLastScannedAt.Aggregate((min, scanToLastScanned) =>
-									scanToLastScanned.Value.GetValueOrDefault() < min.Value.GetValueOrDefault() ? scanToLastScanned : min).Key;
+								: scanTypeToLastScannedAt.Aggregate((max, scanToLastScanned) =>
+									scanToLastScanned.Value.GetValueOrDefault() > max.Value.GetValueOrDefault() ? scanToLastScanned : max).Key;
 					}
 				}
 			}
