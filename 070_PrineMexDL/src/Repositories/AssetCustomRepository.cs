@@ -64,12 +64,13 @@ namespace PrineMex.DL.Repositories
         public IEnumerable<int> GetAllDistinctExtendedDisplayUniIds(IDbContext context)
         {
             using ContextManager contextManager = new ContextManager(DbContextFactory, context, null);
-            // The query is returned unexecuted while the ContextManager is disposed on return, so
-            // enumerating it depends on the context still being usable afterwards.
+            // The query is executed before the ContextManager is disposed on return, so
+            // enumerating the result does not depend on the context afterwards.
             return GetDbSet(contextManager.Context)
                 .Where(x => x.ExtendedDisplayUniId.HasValue)
                 .Select(x => x.ExtendedDisplayUniId.Value)
-                .Distinct();
+                .Distinct()
+                .ToList();
         }
     }
 }
