@@ -60,8 +60,8 @@ namespace PrineMex.DL.Repositories
         {
             using (var contextManager = new ContextManager(DbContextFactory, context))
             {
-                const string sql = "SELECT TOP (1) [LinkID] FROM [AssetGroupLink] where [AssetGroupId] = @assetGroupId and [AssetID] = @assetId";
-                return ((DbContext)contextManager.Context).Database.SqlQueryRaw<long>(sql, new SqlParameter("assetId", assetId), new SqlParameter("assetGroupId", assetGroupId)).FirstOrDefault();
+                const string sql = "SELECT TOP (1) [LinkID] AS [Value] FROM [AssetGroupLink] where [AssetGroupId] = @assetGroupId and [AssetID] = @assetId";
+                return ((DbContext)contextManager.Context).Database.SqlQueryRaw<int>(sql, new SqlParameter("assetId", assetId), new SqlParameter("assetGroupId", assetGroupId)).FirstOrDefault();
             }
         }
 
