@@ -96,7 +96,8 @@ namespace PrineMex.DL.Repositories
             using (var scope = new ContextManager(base.DbContextFactory, context))
             {
                 return base.GetDbSet(scope.Context)
-                    .Where(a => (a.IPAddress == ipAddress) && (a.Mac.ToLower() == mac.ToLower()));
+                    .Where(a => (a.IPAddress == ipAddress) && (a.Mac.ToLower() == mac.ToLower()))
+                    .ToList();
             }
         }
 
@@ -108,7 +109,8 @@ namespace PrineMex.DL.Repositories
                     .AsSingleQuery()
                     .Include(x => x.AssetCustom)
                     .Where(x => x.AssetCustom.Any(c => c.Serialnumber.ToLower() == serial.ToLower())
-                                && (x.Mac.ToLower() == mac.ToLower()));
+                                && (x.Mac.ToLower() == mac.ToLower()))
+                    .ToList();
             }
         }
 
