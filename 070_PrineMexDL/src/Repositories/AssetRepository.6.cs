@@ -132,18 +132,21 @@ namespace PrineMex.DL.Repositories
         {
             // Assets appear once per AssetCustom row and matching DeviceRecognition row, so the
             // list can hold the same asset more than once.
-            return context.Set<Asset>().AsNoTracking()
-                .Join(context.Set<AssetCustom>(),
-                    a => a.Id,
-                    ac => ac.AssetID,
-                    (a, ac) => new { asset = a, assetCustom = ac })
-                .Join(context.Set<DeviceRecognition>(),
-                    ac => ac.asset.Mac,
-                    d => d.MacAddress,
-                    (ac, d) => ac.asset)
-                .AsSingleQuery()
-                .Include(a => a.AssetCustom)
-                .ToList();
+            using (var contextManager = new ContextManager(DbContextFactory, context))
+            {
+                return contextManager.Context.Set<Asset>().AsNoTracking()
+                    .Join(contextManager.Context.Set<AssetCustom>(),
+                        a => a.Id,
+                        ac => ac.AssetID,
+                        (a, ac) => new { asset = a, assetCustom = ac })
+                    .Join(contextManager.Context.Set<DeviceRecognition>(),
+                        ac => ac.asset.Mac,
+                        d => d.MacAddress,
+                        (ac, d) => ac.asset)
+                    .AsSingleQuery()
+                    .Include(a => a.AssetCustom)
+                    .ToList();
+            }
         }
 
         public void UpdateLastTriedforAsset(int assetId, DateTime lastTried, IDbConnection dbConnection = null)
