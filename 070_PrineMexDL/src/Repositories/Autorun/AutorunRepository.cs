@@ -17,14 +17,14 @@ namespace PrineMex.DL.Repositories.Autorun
         }
 
         /// <summary>
-        /// Distinct ids are computed by the database; the query stays deferred, so it runs only
-        /// when enumerated, after the using block has ended.
+        /// Distinct ids are computed by the database; the query is materialized before
+        /// the using block ends.
         /// </summary>
         public IEnumerable<int> GetAllDistinctAutorunUniIds(IDbContext context)
         {
             using (ContextManager contextManager = new ContextManager(DbContextFactory, context))
             {
-                return base.GetDbSet(contextManager.Context).Select(a => a.AutorunUniId).Distinct();
+                return base.GetDbSet(contextManager.Context).Select(a => a.AutorunUniId).Distinct().ToList();
             }
         }
     }
