@@ -14,7 +14,7 @@ namespace PrineMex.DL.Repositories.Autorun
         public AutorunUniRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory) { }
 
         /// <summary>
-        /// Returns records no Autorun row points at; the query runs lazily, so enumerate it before
+        /// Returns records no Autorun row points at; the results are read into memory before
         /// the context manager is disposed.
         /// </summary>
         public IEnumerable<AutorunUni> GetUnusedAutorunUnis(IDbContext dbContext)
@@ -22,7 +22,7 @@ namespace PrineMex.DL.Repositories.Autorun
             using var context = new ContextManager(DbContextFactory, dbContext);
             return GetDbSet(context.Context).
                 Where(e => !e.Autoruns.Any()).
-                AsEnumerable();
+                ToList();
         }
 
         public void RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)
