@@ -15,14 +15,14 @@ public class BootConfigurationRepository : RepositoryBase<BootConfiguration>, IB
     }
 
     /// <summary>
-    /// Returns an unmaterialized query, so it runs only when enumerated; the context behind it may
-    /// already be released by then unless the caller supplied it.
+    /// Returns the distinct ids, read into a list before the context behind them is released.
     /// </summary>
     public IEnumerable<int> GetAllDistinctBootConfigurationUniIds(IDbContext dbContext)
     {
         using var ctxManager = new ContextManager(DbContextFactory, dbContext);
         return GetDbSet(ctxManager.Context)
            .Select(bootConfig => bootConfig.BootConfigurationUniId)
-           .Distinct();
+           .Distinct()
+           .ToList();
     }
 }
