@@ -20,15 +20,15 @@ public class BootConfigurationUniRepository : RepositoryBase<BootConfigurationUn
     }
 
     /// <summary>
-    /// Unused means no boot configuration refers to the entry; the filter runs in the database but
-    /// results stream lazily after the context manager is disposed.
+    /// Unused means no boot configuration refers to the entry; the filter runs in the database and
+    /// results are loaded before the context manager is disposed.
     /// </summary>
     public IEnumerable<BootConfigurationUni> GetUnusedBootConfigurationUnis(IDbContext dbContext)
     {
         using var ctxManager = new ContextManager(DbContextFactory, dbContext);
         return GetDbSet(ctxManager.Context)
            .Where(bootConfig => !bootConfig.BootConfigurations.Any())
-           .AsEnumerable();
+           .ToList();
     }
 
     /// <summary>
