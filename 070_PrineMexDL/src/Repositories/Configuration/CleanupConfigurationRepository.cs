@@ -15,13 +15,13 @@ namespace PrineMex.DL.Repositories.Configuration
         }
 
         /// <summary>
-        /// The returned DbSet is lazy; enumerating it after the ContextManager is disposed may fail
-        /// if the manager created its own context.
+        /// The DbSet is materialized before the ContextManager is disposed, so enumerating the result
+        /// works even if the manager created its own context.
         /// </summary>
         public IEnumerable<CleanupConfiguration> GetAllCleanupConfigurations(IDbContext dbContext)
         {
             using var contextManager = new ContextManager(DbContextFactory, dbContext);
-            return GetDbSet(contextManager.Context);
+            return GetDbSet(contextManager.Context).ToList();
         }
 
         /// <summary>
