@@ -15,9 +15,9 @@ namespace PrineMex.DL.Repositories.DriverScanning
         public IEnumerable<int> GetAllDistinctPnpDriverUniIds(IDbContext dbContext)
         {
             using ContextManager contextManager = new (this.DbContextFactory, dbContext);
-            // The query is returned unmaterialized, so it runs when enumerated, after the context
+            // The query is materialized here, so it runs before the context
             // manager has been disposed.
-            return this.GetDbSet(contextManager.Context).Select(x => x.DriverUniId).Distinct();
+            return this.GetDbSet(contextManager.Context).Select(x => x.DriverUniId).Distinct().ToList();
         }
     }
 }
