@@ -25,9 +25,9 @@ namespace PrineMex.DL.Repositories.DriverScanning
         public IEnumerable<int> GetAllDistinctPrinterDriverUniIds(IDbContext dbContext)
         {
             using ContextManager contextManager = new(this.DbContextFactory, dbContext);
-            // The query is returned unmaterialized, so it runs when enumerated, after the context
-            // manager has been disposed.
-            return this.GetDbSet(contextManager.Context).Select(x => x.DriverUniId).Distinct();
+            // The query is materialized before the context
+            // manager is disposed.
+            return this.GetDbSet(contextManager.Context).Select(x => x.DriverUniId).Distinct().ToList();
         }
     }
 }
