@@ -61,13 +61,13 @@ public class PrinterDriverUniRepository(IDbContextFactory dbContextFactory) : Re
         using var context = new ContextManager(DbContextFactory, dbContext);
         
 
-        // The filter runs in memory after loading every driver uni with its printer drivers, so
-        // cost grows with the whole table.
+        // The filter runs in the database and the result is loaded before the context is
+        // released.
         return GetDbSet(context.Context)
             .AsSingleQuery()
             .Include(x => x.PrinterDrivers)
-            .AsEnumerable()
-            .Where(x => !x.PrinterDrivers.Any());
+            .Where(x => !x.PrinterDrivers.Any())
+            .ToList();
     }
 
     public int RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)
