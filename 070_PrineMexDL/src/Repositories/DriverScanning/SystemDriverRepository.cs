@@ -44,10 +44,10 @@ public class SystemDriverRepository(IDbContextFactory dbContextFactory) : Reposi
         using var ctx = new ContextManager(DbContextFactory, context);
         
 
-        // The query is returned unexecuted after the context manager is disposed; enumeration
-        // happens later.
+        // The ids are materialized before the context manager is disposed.
         return this.GetDbSet(ctx.Context)
             .Select(x => x.DriverUniId)
-            .Distinct();
+            .Distinct()
+            .ToList();
     }
 }
