@@ -56,12 +56,13 @@ namespace PrineMex.DL.Repositories.DriverScanning
             using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 // AsEnumerable moves the zero-usage filter to memory, so every record and its
-                // SystemDrivers are loaded first; the result is lazy and is enumerated after the
-                // context manager has been disposed.
+                // SystemDrivers are loaded first; the result is materialized before the
+                // context manager is disposed.
                 return GetDbSet(contextManager.Context).AsSingleQuery()
                     .Include(sd => sd.SystemDrivers)
                     .AsEnumerable()
-                    .Where(sdu => sdu.SystemDrivers.Count == 0);
+                    .Where(sdu => sdu.SystemDrivers.Count == 0)
+                    .ToList();
             }
         }
 
