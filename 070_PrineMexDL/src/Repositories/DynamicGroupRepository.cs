@@ -383,7 +383,7 @@ namespace PrineMex.DL.Repositories
                     // name follows it directly.
                     return Tuple.Create("Contains(", "like '%'+", "@" + teller.ToString(), "@" + teller.ToString());
                 case Operator.NotLike:
-                    return Tuple.Create("Contains(", "not like '%'", "@" + teller.ToString(), "@" + teller.ToString());
+                    return Tuple.Create("Contains(", "not like '%'+", "@" + teller.ToString(), "@" + teller.ToString());
                 case Operator.LargerOrEqual:
                     return Tuple.Create("Contains(", ">=", "@" + teller.ToString(), string.Empty);
                 case Operator.SmallerOrEqual:
@@ -574,9 +574,9 @@ namespace PrineMex.DL.Repositories
             var columnName = (Compare)assetIdTableRow["Compare"];
             var fieldName = GetTableFieldName(columnName);
 
-            // For NotEqual and NotLike, the text " AND <field> is null" is appended to the
+            // For NotEqual and NotLike, the text " OR <field> is null" is appended to the
             // condition.
-            var operatorToUse = comparator == Operator.NotLike || comparator == Operator.NotEqual ? " AND " + fieldName + " is null" : string.Empty;
+            var operatorToUse = comparator == Operator.NotLike || comparator == Operator.NotEqual ? " OR " + fieldName + " is null" : string.Empty;
 
             // This embeds counter + 1 as a literal, not as a parameter name. Example: counter 2
             // with empty ValueText gives " OR (3 is not null)".
