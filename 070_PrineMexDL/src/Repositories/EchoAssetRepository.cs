@@ -46,7 +46,7 @@ public class EchoAssetRepository : RepositoryBase<EchoAsset>, IEchoAssetReposito
 
     public EchoAsset? GetEchoAssetWithGroup(Guid groupId, IDbContext? context)
     {
-        return FirstOrDefault(x => x.Id == groupId, context);
+        return FirstOrDefault(x => x.EchoGroupID == groupId, context);
     }
 
     public List<EchoAsset> GetUpdatedAssets(Guid relayKey, DateTime lastSynced, IDbContext? context)
