@@ -67,7 +67,9 @@ namespace PrineMex.DL.Repositories
                     .Where(echoGroup => echoGroup.Id == groupId)
                     .Include(echoGroup => echoGroup.Schedule)
                     .Include(echoGroup => echoGroup.EchoGroupUrls)
-                    .ThenInclude(echoGroupUrl => echoGroupUrl.ScanServer);
+                    .ThenInclude(echoGroupUrl => echoGroupUrl.ScanServer)
+                    .ToList()
+                    .AsQueryable();
         }
 
         public void ResetLastChangedForGroupId(Guid groupId, IDbContext context)
