@@ -36,9 +36,8 @@ namespace PrineMex.DL.Repositories.Features
         {
             using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
-                // The query is returned unexecuted and runs only when enumerated, which happens
-                // after the context manager has been disposed.
-                return this.GetDbSet(contextManager.Context).Select(feature => feature.FeatureUniID).Distinct();
+                // The query is executed here, before the context manager is disposed.
+                return this.GetDbSet(contextManager.Context).Select(feature => feature.FeatureUniID).Distinct().ToList();
             }
         }
     }
