@@ -29,9 +29,8 @@ namespace PrineMex.DL.Repositories.Features
         {
             using (var contextManager = new ContextManager(DbContextFactory, context: dbContext))
             {
-                // AsEnumerable does not run the query, so enumeration happens after the using
-                // block has ended.
-                return this.GetDbSet(contextManager.Context).Where(funi => !funi.Features.Any()).AsEnumerable();
+                // ToList runs the query, so results are loaded before the using block ends.
+                return this.GetDbSet(contextManager.Context).Where(funi => !funi.Features.Any()).ToList();
             }
         }
 
