@@ -21,9 +21,9 @@ namespace PrineMex.DL.Repositories.Groups
         {
             using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
-                // Deferred query: Distinct runs in the database only when the caller enumerates
-                // the result, after the context manager has been disposed.
-                return this.GetDbSet(contextManager.Context).Select(group => group.GroupUniId).Distinct();
+                // Distinct runs in the database and the result is materialised before the
+                // context manager is disposed.
+                return this.GetDbSet(contextManager.Context).Select(group => group.GroupUniId).Distinct().ToList();
             }
         }
     }
