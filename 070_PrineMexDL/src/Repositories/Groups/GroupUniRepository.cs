@@ -24,9 +24,9 @@ namespace PrineMex.DL.Repositories.Groups
         {
             using (var contextManager = new ContextManager(DbContextFactory, context: dbContext))
             {
-                // The filter runs in SQL as a NOT EXISTS over groups. The result stays deferred
-                // past disposal of the context manager.
-                return this.GetDbSet(contextManager.Context).Where(guni => !guni.Groups.Any()).AsEnumerable();
+                // The filter runs in SQL as a NOT EXISTS over groups. The result is materialized
+                // before the context manager is disposed.
+                return this.GetDbSet(contextManager.Context).Where(guni => !guni.Groups.Any()).ToList();
             }
         }
 
