@@ -45,9 +45,10 @@ public class HyperVLogRepository : RepositoryBase<HyperVLog>, IHyperVLogReposito
     /// <returns>The last HyperV log of the specified event.</returns>
     public HyperVLog GetLastHyperVLogByEventMessageId(int eventMessageId, IDbContext context)
     {
-        // This returns the first match the query yields, with no ordering applied. So "last" holds
-        // only if the base query's order makes it so.
-        return this.FirstOrDefault(log => log.EventMessageId == eventMessageId, context);
+        using var contextManager = new ContextManager(this.DbContextFactory, context);
+
+        // The newest log is the one with the highest Id.
+        return this.GetDbSet(contextManager.Context).Where(log => log.EventMessageId == eventMessageId).OrderByDescending(log => log.Id).FirstOrDefault();
     }
 
     /// <summary>
@@ -167,15 +168,12 @@ public class HyperVLogRepository : RepositoryBase<HyperVLog>, IHyperVLogReposito
     {
         using var contextManager = new ContextManager(this.DbContextFactory, context);
 
-        // Only the first log linked to this guest is unlinked. Any further logs keep their
-        // HyperVGuestId.
-        var hyperVLog = this.FirstOrDefault(log => log.HyperVGuestId == hyperVGuestId, contextManager.Context);
-        if (hyperVLog == null)
+        // Every log linked to this guest is unlinked.
+        var hyperVLogs = this.GetDbSet(contextManager.Context).Where(log => log.HyperVGuestId == hyperVGuestId);
+        foreach (var hyperVLog in hyperVLogs.ToList())
         {
-            return;
+            hyperVLog.HyperVGuestId = null;
+            this.UpdateAndSave(hyperVLog, contextManager.Context);
         }
-
-        hyperVLog.HyperVGuestId = null;
-        this.UpdateAndSave(hyperVLog, contextManager.Context);
     }
 }
