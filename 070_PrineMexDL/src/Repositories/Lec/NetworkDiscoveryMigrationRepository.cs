@@ -17,8 +17,8 @@ namespace PrineMex.DL.Repositories.Lec
         public string GetNetworkDiscoveryMigration(IDbContext context)
         {
             var networkDiscoveryMigration = FirstOrDefault(context);
-            // No null check here, so a table with no rows throws instead of returning null.
-            return networkDiscoveryMigration.CloudLinkingToken;
+            // A table with no rows returns null.
+            return networkDiscoveryMigration?.CloudLinkingToken;
         }
     }
 }
