@@ -35,7 +35,7 @@ namespace PrineMex.DL.Repositories.Linux
         {
             using (var cm = new ContextManager(DbContextFactory, context))
             {
-                return GetDbSet(cm.Context).Select(o => o.SoftwareUniId).Distinct();
+                return GetDbSet(cm.Context).Select(o => o.SoftwareUniId).Distinct().ToList();
             }
         }
 
