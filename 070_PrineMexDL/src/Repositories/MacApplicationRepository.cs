@@ -57,7 +57,8 @@ namespace PrineMex.DL.Repositories
             {
                 return GetDbSet(contextManager.Context)
                     .Select(x => x.SoftwareUniId)
-                    .Distinct();
+                    .Distinct()
+                    .ToList();
             }
         }
 
