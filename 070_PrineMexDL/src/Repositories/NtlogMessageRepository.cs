@@ -18,7 +18,7 @@ namespace PrineMex.DL.Repositories
         /// </summary>
         public NtlogMessage GetMessageByHash(string hash, IDbContext context)
         {
-            using (var contextManager = new ContextManager(DbContextFactory))
+            using (var contextManager = new ContextManager(DbContextFactory, context))
             {
                 return GetDbSet(contextManager.Context).FirstOrDefault(x => x.Hash == hash);
             }
