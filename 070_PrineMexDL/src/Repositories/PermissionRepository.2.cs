@@ -6,7 +6,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace PrineMex.DL.Repositories;
 
-public class PermissionRepository(GenericDbContextFactory<SqlDataContext> dbContextFactory) : RepositoryBase<Permission>(dbContextFactory), IPermissionRepository
+public partial class PermissionRepository(GenericDbContextFactory<SqlDataContext> dbContextFactory) : RepositoryBase<Permission>(dbContextFactory), IPermissionRepository
 {
     /// <summary>
     /// Runs lazily as an iterator, so the query runs only when the caller enumerates, and the
