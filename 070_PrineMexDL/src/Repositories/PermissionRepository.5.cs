@@ -17,7 +17,7 @@ namespace PrineMex.DL.Repositories
         {
             using (var contextManager = new ContextManager(DbContextFactory, userContext))
             {
-                string query = "SELECT up.UserId, p.Name\r\n    FROM UserPermission up\r\n    INNER JOIN [Permission] p\r\n    ON up.PermissionId = p.Id";
+                string query = "SELECT up.UserId, up.PermissionId\r\n    FROM UserPermission up\r\n    INNER JOIN [Permission] p\r\n    ON up.PermissionId = p.Id";
                 // GroupBy runs in memory and reads every row before the first user is yielded.
                 var groups = contextManager.Context.Database.SqlQuery<PermissionRepository.UserPermissions>(query).GroupBy(permission => permission.UserId);
                 foreach (var group in groups)
