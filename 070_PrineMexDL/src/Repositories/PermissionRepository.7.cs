@@ -19,6 +19,7 @@ namespace PrineMex.DL.Repositories
                 // loaded first.
                 var groupedUserPermissionsResult = ((DatabaseContext) ctxManager.Context)
                     .Database.SqlQuery<UserPermissions>("sp_GetUserPermissions")
+                    .Where(up => up.UserID == userId)
                     .GroupBy(up => up.UserID);
 
                 // This is an iterator, so the context stays open until enumeration finishes or the
