@@ -7,7 +7,7 @@ using PrineMex.IDL;
 
 namespace PrineMex.DL.Repositories
 {
-    public class PermissionRepository : RepositoryBase<Permission>, IPermissionRepository
+    public partial class PermissionRepository : RepositoryBase<Permission>, IPermissionRepository
     {
         public PermissionRepository(IDbContextFactory dbContextFactory) : base(dbContextFactory)
         {
@@ -34,7 +34,7 @@ namespace PrineMex.DL.Repositories
 
             // Grouping runs in the query; flattening to pairs runs in memory. A permission granted
             // through two roles yields the pair twice.
-            return query.AsEnumerable().SelectMany(x => x.PermissionIds.Select(p => new UserPermissionInfo { UserId = x.UserId, PermissionId = p }));
+            return query.AsEnumerable().SelectMany(x => x.PermissionIds.Select(p => new UserPermissionInfo { UserId = x.UserId, PermissionId = p })).ToList();
         }
 
         public Permission GetByPermissionId(int permissionId, IDbContext context)
