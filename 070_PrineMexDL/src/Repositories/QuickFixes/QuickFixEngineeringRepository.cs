@@ -19,9 +19,9 @@ namespace PrineMex.DL.Repositories.QuickFixes
         {
             using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
-                // Returns a deferred query built on a context the using block may dispose, so the
-                // caller must enumerate it while that context is still alive.
-                return GetDbSet(contextManager.Context).Select(qfe => qfe.QuickFixEngineeringUniId).Distinct();
+                // Materialises the ids before the using block may dispose the context, so the
+                // caller can enumerate them after that context is gone.
+                return GetDbSet(contextManager.Context).Select(qfe => qfe.QuickFixEngineeringUniId).Distinct().ToList();
             }
         }
 
@@ -29,12 +29,13 @@ namespace PrineMex.DL.Repositories.QuickFixes
         {
             using (var contextManager = new ContextManager(DbContextFactory, dbContext))
             {
-                // Yields each hotfix id once, sorted ascending, for one asset; also deferred until
-                // enumerated.
+                // Yields each hotfix id once, sorted ascending, for one asset; also materialised
+                // before the context is released.
                 return GetDbSet(contextManager.Context)
                     .Where(qfe => qfe.AssetId == assetId)
                     .Select(qfe => qfe.QuickFixEngineeringUni.HotFixId).Distinct()
-                    .OrderBy(x => x);
+                    .OrderBy(x => x)
+                    .ToList();
             }
         }
     }
