@@ -23,9 +23,9 @@ namespace PrineMex.DL.Repositories.QuickFixes
 		{
 			using (var contextManager = new ContextManager(DbContextFactory, dbContext))
 			{
-				// Unused means no QuickFixEngineering row points at the entry. AsEnumerable still
-				// defers the query, so it runs when the caller enumerates it.
-				return GetDbSet(contextManager.Context).Where(i => !i.QuickFixEngineerings.Any()).AsEnumerable();
+				// Unused means no QuickFixEngineering row points at the entry. ToList runs
+				// the query here, while the context is still open.
+				return GetDbSet(contextManager.Context).Where(i => !i.QuickFixEngineerings.Any()).ToList();
 			}
 		}
 
