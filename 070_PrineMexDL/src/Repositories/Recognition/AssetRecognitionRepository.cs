@@ -46,11 +46,13 @@ public partial class AssetRecognitionRepository : RepositoryBase<AssetRecognitio
             .Where(r => assetIds.Contains(r.AssetId))
             .AsNoTracking();
 
-        // ToDictionary throws if two records share an AssetId. An empty id list gives an empty
+        // Only the newest record is kept for each AssetId. An empty id list gives an empty
         // dictionary.
         return recognitions
             .OrderByDescending(r => r.RecognitionDate)
-            .ToDictionary(a => a.AssetId, a => a);
+            .AsEnumerable()
+            .GroupBy(a => a.AssetId)
+            .ToDictionary(g => g.Key, g => g.First());
     }
 
     /// <inheritdoc />
