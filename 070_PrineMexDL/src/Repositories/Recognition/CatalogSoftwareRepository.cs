@@ -163,9 +163,12 @@ namespace PrineMex.DL.Repositories.Recognition
                 if (assetIds == null)
                 {
                     // When no asset ids are given, the inventory query is limited to assets that
-                    // have at least one matching rule. If none match, the list is empty and the
-                    // second query gets an empty IN list.
+                    // have at least one matching rule. If none match, an empty list is returned.
                     assetIds = lookup.Select(x => x.Key).ToList();
+                    if (assetIds.Count == 0)
+                    {
+                        return new List<SoftwareInventoryLookup>(0);
+                    }
                 }
 
                 var inventoryList = db.ExecuteDataset(connection, $"""
@@ -243,11 +246,16 @@ namespace PrineMex.DL.Repositories.Recognition
                     assetIds = lookup.Select(x => x.Key).ToList();
                 }
 
+                if (assetIds.Count == 0)
+                {
+                    return new List<SoftwareInventoryLookup>(0);
+                }
+
                 var inventoryList = db.ExecuteDataset(connection, $"""
                                                                 SELECT l.APK AS Id,
-                                                                    c.AssetId,
-                                                                    olpi.Name AS Description,
-                                                                    olpi.Name AS InstallDetails,
+                                                                    a.AssetId,
+                                                                    lpi.Name AS Description,
+                                                                    lpi.Name AS InstallDetails,
                                                                     p.Name as PackageName,
                                                                     p.Version as PackageVersion,
                                                                     p.Vendor as PackageVendor,
@@ -268,7 +276,7 @@ namespace PrineMex.DL.Repositories.Recognition
                                                                 LEFT JOIN Asset a ON a.Asset_Id = lp.Asset_id
                                                                 LEFT JOIN OperatingSystemLinuxPackageInstall lpi ON lpi.OperatingSystemLinuxPackageId = lp.OperatingSystemLinuxPackageId -- installed
                                                                 LEFT JOIN OperatingSystemLinuxPackageInstallItem lpii ON lpi.OperatingSystemLinuxPackageInstallId = lpii.OperatingSystemLinuxPackageInstallId
-                                                                WHERE c.AssetId IN ({JoinAssetIds(assetIds)})
+                                                                WHERE a.AssetId IN ({JoinAssetIds(assetIds)})
                                                             """)?.DataTableToListAndKeepNullValue<SoftwareInventoryLookup>() ?? new List<SoftwareInventoryLookup>(0);
 
                 foreach (var si in inventoryList)
@@ -314,6 +322,11 @@ namespace PrineMex.DL.Repositories.Recognition
                 {
                     // With no asset ids given, only assets returned by the rule query are loaded.
                     assetIds = lookup.Select(x => x.Key).ToList();
+                }
+
+                if (assetIds.Count == 0)
+                {
+                    return new List<SoftwareInventoryLookup>(0);
                 }
 
                 var inventoryList = db.ExecuteDataset(connection, $"""
