@@ -241,7 +241,7 @@ namespace PrineMex.DL.Repositories.Recognition
                 // laptops have MarketModel in Model field
                 if (!string.IsNullOrWhiteSpace(recognitionData.Make) && recognitionData.Make.ToLower() == "lenovo")
                 {
-                    if (!StringHelpers.DigitsOnlyRegex.IsMatch(marketModel))
+                    if (marketModel != null && !StringHelpers.DigitsOnlyRegex.IsMatch(marketModel))
                     {
                         recognitionData.Model = marketModel;
                         recognitionData.MarketModel = model;
