@@ -48,9 +48,9 @@ namespace PrineMex.DL.Repositories.Recognition
                 var result = queueEntries.ToList();
 
                 // ExecuteDelete runs at once against the database, outside SaveChanges. It removes
-                // the rows the same ordered Take query selects, so the same top rows that were
-                // just read are deleted.
-                queueEntries.ExecuteDelete();
+                // the rows by the Ids that were just read, so only those rows are deleted.
+                var ids = result.Select(x => x.Id).ToList();
+                ctx.Context.Set<SystemRecognitionQueue>().Where(x => ids.Contains(x.Id)).ExecuteDelete();
 
                 return result;
             }
