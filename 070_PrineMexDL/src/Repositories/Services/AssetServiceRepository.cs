@@ -55,7 +55,8 @@ namespace PrineMex.DL.Repositories.Services
                 // Each unified service id appears once however many assets use it.
                 return this.GetDbSet(contextManager.Context)
                     .Select(asu => asu.ServiceUniqueId)
-                    .Distinct();
+                    .Distinct()
+                    .ToList();
             }
         }
     }
