@@ -30,7 +30,7 @@ namespace PrineMex.DL.Repositories.Services
             {
                 return this.GetDbSet(contextManager.Context)
                     .Where(asu => !asu.Services.Any())
-                    .AsEnumerable();
+                    .ToList();
             }
         }
 
