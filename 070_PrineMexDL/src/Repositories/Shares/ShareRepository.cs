@@ -24,7 +24,8 @@ namespace PrineMex.DL.Repositories.Shares
             {
                 return this.GetDbSet(contextManager.Context)
                     .Select(s => s.ShareUniqueId)
-                    .Distinct();
+                    .Distinct()
+                    .ToList();
             }
         }
     }
