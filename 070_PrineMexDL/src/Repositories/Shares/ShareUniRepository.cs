@@ -30,7 +30,7 @@ namespace PrineMex.DL.Repositories.Shares
             {
                 return this.GetDbSet(contextManager.Context)
                     .Where(asu => !asu.Shares.Any())
-                    .AsEnumerable();
+                    .ToList();
             }
         }
 
