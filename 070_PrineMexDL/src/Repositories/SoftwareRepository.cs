@@ -54,11 +54,10 @@ namespace PrineMex.DL.Repositories
         /// <returns>Collection of distinct SoftwareUni IDs</returns>
         public IEnumerable<int> GetAllDistinctSoftwareUniIds(IDbContext context)
         {
-            // The query is returned without ToList, so it runs only when the caller enumerates it,
-            // after the using block has ended. Whether that still works depends on how
-            // ContextManager treats the context it was given.
+            // The query is materialized with ToList, so it runs while the context is still open,
+            // before the using block has ended.
             using (var cm = new ContextManager(DbContextFactory, context))
-                return GetDbSet(cm.Context).Select(x => x.SoftwareUniId).Distinct();
+                return GetDbSet(cm.Context).Select(x => x.SoftwareUniId).Distinct().ToList();
         }
 
         /// <summary>
