@@ -80,7 +80,8 @@ public class SoftwareRepository : RepositoryBase<Software>, ISoftwareRepository
         using var contextManager = new ContextManager(DbContextFactory, context);
         return GetDbSet(contextManager.Context)
             .Select(x => x.SoftwareUniId)
-            .Distinct();
+            .Distinct()
+            .ToList();
     }
 
     /// <summary>
