@@ -33,7 +33,7 @@ namespace PrineMex.DL.Repositories
         {
             using (var contextManager = new ContextManager(DbContextFactory, context))
             {
-                RemoveAndSaveMultiple(websiteClicks, context);
+                RemoveAndSaveMultiple(websiteClicks, contextManager.Context);
             }
         }
     }
