@@ -234,8 +234,9 @@ namespace PrineMex.DL.Repositories.vCenter
                 // This matches a host that has an Esxi-type network device with the given MAC, or
                 // a host with the given serial. Several hosts can match, and callers take only the
                 // first.
+                var hasSerial = !string.IsNullOrWhiteSpace(serial);
                 var query = GetDbSet(cm.Context).Where(x => (x.NetworkDevices.Any(m => m.NetworkType == VmwareNetworkType.Esxi && m.Mac == macAddress))
-                    || x.Serial == serial);
+                    || (hasSerial && x.Serial == serial));
                 return IncludeFullVmwareSchemaToEsxi(query, false);
             }
         }
@@ -253,9 +254,11 @@ namespace PrineMex.DL.Repositories.vCenter
             {
                 // A host qualifies if any one of MAC (on an Esxi-type network device), UUID or
                 // serial matches. It is an OR, so one matching identifier is enough.
+                var hasUuid = !string.IsNullOrWhiteSpace(uuid);
+                var hasSerial = !string.IsNullOrWhiteSpace(serial);
                 var query = GetDbSet(cm.Context)
-                    .Where(x => (x.NetworkDevices.Any(m => m.NetworkType == VmwareNetworkType.Esxi && m.Mac == macAddress)) || x.Uuid == uuid
-                    || x.Serial == serial);
+                    .Where(x => (x.NetworkDevices.Any(m => m.NetworkType == VmwareNetworkType.Esxi && m.Mac == macAddress)) || (hasUuid && x.Uuid == uuid)
+                    || (hasSerial && x.Serial == serial));
                 // The asset is included on top of the base schema, which was built with
                 // includeAsset false, so only "Asset" itself is added here.
                 return IncludeFullVmwareSchemaToEsxi(query, false).IncludeOptimizedByPath("Asset");
@@ -282,9 +285,8 @@ namespace PrineMex.DL.Repositories.vCenter
 
             if (includeAsset)
             {
-                // "Asset" is included separately from its nested path, so the asset is loaded even
-                // when the nested path brings nothing.
-                esxiQuery = esxiQuery.IncludeOptimizedByPath("Asset").IncludeOptimizedByPath("Asset.Virtual machine");
+                // The host's asset and the asset of each of its virtual machines.
+                esxiQuery = esxiQuery.IncludeOptimizedByPath("Asset").IncludeOptimizedByPath("VirtualMachines.Asset");
             }
 
             return esxiQuery;
