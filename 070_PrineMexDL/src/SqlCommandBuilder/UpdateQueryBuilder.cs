@@ -52,7 +52,7 @@ public class UpdateQueryBuilder<T> : QueryBuilder<T>
 
             Parameters.Add(paramName, propertyValue ?? DBNull.Value);
 
-            var singleColumnQuery = $"({columnName} = {paramName}),";
+            var singleColumnQuery = $"{columnName} = {paramName},";
 
             // The key column goes into the WHERE clause instead of the SET list, so the key is
             // never rewritten.
