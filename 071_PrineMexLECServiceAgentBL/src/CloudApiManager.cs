@@ -140,12 +140,12 @@ namespace PrineMex.LECServiceAgent.BL
                         lecLastChanged = enterpriseServiceAgent.NewDynamicCredentialsAvailable(graphQlClient, cloudConfig, cloudConfigLastChanged);
                         bool requestResult = false;
                         var settingsRemoteConfig = remoteConfigs.FirstOrDefault(rc => rc.ConfigurationKey == Constants.CloudConfigurationSettings);
-                        // Only the local row's lead over the cloud timestamp counts: a subtraction
+                        // Only the cloud timestamp's lead over the local row counts: a subtraction
                         // result over one minute means a download is needed, so a local copy that
-                        // is older or equal never triggers one. Example: local 10:05, cloud 10:02
-                        // gives three minutes, so new credentials are requested; local 10:00,
-                        // cloud 10:02 gives minus two minutes and none are.
-                        if (settingsRemoteConfig == null || (settingsRemoteConfig.LastChanged - lecLastChanged.SettingsLastChanged) > TimeSpan.FromMinutes(1))
+                        // is newer or equal never triggers one. Example: local 10:00, cloud 10:02
+                        // gives two minutes, so new credentials are requested; local 10:05,
+                        // cloud 10:02 gives minus three minutes and none are.
+                        if (settingsRemoteConfig == null || (lecLastChanged.SettingsLastChanged - settingsRemoteConfig.LastChanged) > TimeSpan.FromMinutes(1))
                         {
                             requestResult = true;
                         }
@@ -153,7 +153,7 @@ namespace PrineMex.LECServiceAgent.BL
                         // Same one-minute test for the public settings; either key on its own is
                         // enough to set the result to true, and a missing local row always counts
                         // as needing a download.
-                        if (publicSettingsRemoteConfig == null || (publicSettingsRemoteConfig.LastChanged - lecLastChanged.PublicSettingsLastChanged) > TimeSpan.FromMinutes(1))
+                        if (publicSettingsRemoteConfig == null || (lecLastChanged.PublicSettingsLastChanged - publicSettingsRemoteConfig.LastChanged) > TimeSpan.FromMinutes(1))
                         {
                             requestResult = true;
                         }
