@@ -82,6 +82,7 @@ public sealed class GrpcChannelFactory : IGrpcChannelFactory, IDisposable
             this.DisposeAsync().GetAwaiter().GetResult();
             // The URL is stored without a scheme, and HTTPS is always added here.
             this.channel = GrpcChannel.ForAddress("https://" + url, channelOptions);
+            this.healthClient = new Health.HealthClient(this.channel);
 
             this.EnsureOneMonitorTaskIsRunning();
         }
