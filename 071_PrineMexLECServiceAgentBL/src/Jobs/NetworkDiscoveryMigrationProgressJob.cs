@@ -115,14 +115,16 @@ namespace PrineMex.LECServiceAgent.BL.Jobs
         private NetworkDiscoveryMigration? GetLatestMigration(IDbContext context)
         {
             // Retrieve the latest migration record
-            var migration = _networkDiscoveryMigrationRepository
+            var migrations = _networkDiscoveryMigrationRepository
                 .GetDbSet(context)
                 .OrderByDescending(migration => migration.Started)
-                .ToList()
-                .FirstOrDefault(migration => HasUnreportedMigrationIfAny(migration.NetworkDiscoveryMigrationId, context));
+                .ToList();
+            var migration = migrations
+                .FirstOrDefault(migration => !HasUnreportedMigrationIfAny(migration.NetworkDiscoveryMigrationId, context))
+                ?? migrations.FirstOrDefault();
 
-            // Only migrations that already have a "Finished" history row qualify, newest start
-            // first; the whole table is loaded before filtering, one history query per row.
+            // Migrations without a "Finished" history row are preferred, newest start first, else
+            // the newest one; the whole table is loaded before filtering, one history query per row.
             return migration;
         }
 
