@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using PrineMex.Logging;
 using PrineMex.Utilities.Exceptions;
@@ -52,8 +53,8 @@ namespace PrineMex.LECServiceAgent.BL.Managers
 
                 // The job ID is quoted into the SQL text with single quotes doubled, so an
                 // apostrophe in the ID cannot end the literal. Status is written as the enum's
-                // name and the time as DateTime.ToString in the current culture.
-                string queryUpsertJobStatus = $"Exec Service_UpsertCloudJobStatus '{jobStatus.JobID?.Replace("'", "''")}','{jobStatus.Status}','{this.databaseDateTimeService.GetDatabaseDateTime()}';";
+                // name and the time in the culture-independent ISO 8601 format.
+                string queryUpsertJobStatus = $"Exec Service_UpsertCloudJobStatus '{jobStatus.JobID?.Replace("'", "''")}','{jobStatus.Status}','{this.databaseDateTimeService.GetDatabaseDateTime().ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)}';";
                 this.databaseSqlServerManager.ExecuteNonQuery(queryUpsertJobStatus);
                 // The cache is updated only after the call succeeds, so a failed write is retried
                 // the next time the same status arrives. A null JobID would throw here and be
