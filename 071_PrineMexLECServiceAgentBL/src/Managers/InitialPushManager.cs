@@ -121,16 +121,16 @@ public class InitialPushManager : IInitialPushManager
         try
         {
             LecDynamicCredentials lecDynamicCredentials = this.cloudApiManager.RequestNewDynamicCredentials(cloudConfiguration);
-            // A failed credential request is only logged here. The push still goes ahead if the
-            // flag and keys below are present.
-            if (!lecDynamicCredentials.RequestResult && lecDynamicCredentials.ErrorMessages.Any())
+            // A failed credential request is logged here, and the push below is then skipped.
+            bool credentialRequestFailed = !lecDynamicCredentials.RequestResult && lecDynamicCredentials.ErrorMessages.Any();
+            if (credentialRequestFailed)
             {
                 Logger.LogSection(LogSection.ScanData, LogLevel.Error, $"Error while requesting dynamic token from {Constants.CloudPlatform}. Cause: {ErrorMessageHelper.GenerateUserErrorMessagePart(lecDynamicCredentials)}");
             }
 
             // EnablePushToCloud is nullable, so null counts as disabled. Both keys must be
             // non-null before any data is cleared or sent.
-            if ((cloudConfiguration.EnablePushToCloud == true) && cloudConfiguration.InstallKey != null && cloudConfiguration.ClientKey != null)
+            if (!credentialRequestFailed && (cloudConfiguration.EnablePushToCloud == true) && cloudConfiguration.InstallKey != null && cloudConfiguration.ClientKey != null)
             {
                 // Exceptions thrown during the push, including the full sync, reach the catch
                 // below and mark the configuration SyncFailed.
