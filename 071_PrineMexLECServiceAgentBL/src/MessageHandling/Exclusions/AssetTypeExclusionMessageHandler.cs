@@ -206,7 +206,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions
     {
       // A null ServerNames list yields an empty list, so the upsert loop then sends no
       // acknowledgements at all.
-      return dtoObject.ServerNames?.Select(name => new AssetTypeExclude { ServerName = name }).ToList()
+      return dtoObject.ServerNames?.Select(name => new AssetTypeExclude { Id = dtoObject.Id, CloudId = dtoObject.CloudId, AssetTypeId = dtoObject.AssetTypeId, Comment = dtoObject.Comment, AssetExclusionReasonId = dtoObject.AssetExclusionReasonId, ServerName = name }).ToList()
              ?? new List<AssetTypeExclude>();
     }
 
@@ -237,8 +237,8 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.Exclusions
             InvalidateCache(context);
           }
 
-          // CloudId and Id come from the entity built from the server name, not from the DTO, so
-          // they hold whatever the repository call has set on it.
+          // CloudId and Id come from the entity, which starts with the DTO values, so they hold
+          // whatever the repository call has set on it.
           result.Add(CreateAcknowledgement(
             messageAction,
             assetTypeExclude.CloudId,
