@@ -307,6 +307,9 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
         {
             var item = new IpLocation
             {
+                // A missing IpLocationId maps to 0, which leaves the key to be set when the new row is
+                // saved.
+                Id = dto.IpLocationId ?? default,
                 CloudId = dto.CloudId
             };
 
@@ -317,9 +320,6 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
         private static void MapIpLocation(IpLocationDto dto, IpLocation domain)
         {
-            // A missing IpLocationId maps to 0, which leaves the key to be set when the new row is
-            // saved.
-            domain.Id = dto.IpLocationId ?? default;
             domain.IPLocation = dto.IpLocation;
             domain.RealStart = dto.RealStart;
             domain.RealEnd = dto.RealEnd;
