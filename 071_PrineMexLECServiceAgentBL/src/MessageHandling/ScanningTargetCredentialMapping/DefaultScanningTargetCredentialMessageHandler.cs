@@ -112,14 +112,14 @@ public abstract class DefaultScanningTargetCredentialMessageHandler<T, TInner, T
             var id = Repository.FindByAsNoTracking(x => x.CredId == systemCredentialMappingDto.CredId && x.ScanningTargetId == dtoObject.ScanningTargetId, context).FirstOrDefault()?.Id;
 
 
-            // When no row matches, the DTO's own id is used. That same id is then shared by every
-            // new mapping built from this message.
+            // When no row matches, the id is left at its default, so each new mapping built from
+            // this message gets its own key when it is saved.
             var scanningTargetCredential = new T
             {
                 CredId = systemCredentialMappingDto.CredId,
                 ScanningTargetId = dtoObject.ScanningTargetId,
                 Priority = systemCredentialMappingDto.Priority,
-                Id = id ?? dtoObject.Id,
+                Id = id ?? default,
                 CloudId = systemCredentialMappingDto.CloudId
             };
 
