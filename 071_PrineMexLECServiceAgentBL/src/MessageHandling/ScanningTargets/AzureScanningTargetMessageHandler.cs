@@ -68,15 +68,15 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
         var messages = new List<LecMessageResult>();
         try
         {
-            messages.AddRange(base.HandleDelete(azureScanningTargetDto, dbConnection));
-
-            // base.HandleDelete has already run by this point. Any exception here adds a failure
-            // acknowledgement after the messages the base produced, instead of replacing them.
+            // The schedule Id is resolved before base.HandleDelete removes the stored target. Any
+            // exception adds a failure acknowledgement to the messages list.
             int scanScheduleId = azureScanningTargetDto.ScheduleId;
             if (scanScheduleId == 0)
             {
                 scanScheduleId = GetScanScheduleId(dbConnection, azureScanningTargetDto.ScanningTargetId, azureScanningTargetDto.CloudId);
             }
+
+            messages.AddRange(base.HandleDelete(azureScanningTargetDto, dbConnection));
 
             using IDbContext context = DbContextFactory.Create(dbConnection);
             // When ScheduleId is 0 it is resolved from the stored target. If that lookup finds
@@ -111,6 +111,11 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
                     azureScanningFilter.ScanningTargetId = azureScanningTargetDto.ScanningTargetId;
                 }
 
+                if (!azureScanningTargetDto.Filters.Any(x => x.Type == AzureFilterType.SubscriptionInclude && x.Filter == azureScanningTargetDto.SubscriptionId))
+                {
+                    AddSubscriptionIdAsFilter(azureScanningTargetDto);
+                }
+
                 if (azureScanningTargetDto.ScheduleId == 0)
                 {
                     ResolveScanScheduleIdFromCloudId(azureScanningTargetDto, dbConnection);
@@ -122,8 +127,8 @@ public class AzureScanningTargetMessageHandler : ScanningTargetMessageHandler<Az
                 using IDbContext context1 = DbContextFactory.Create(dbConnection);
                 scanScheduleRepository.UpdateAndSave(azureScanningTargetDto.ScanSchedule, context1);
                 // Filters are replaced wholesale: every stored filter for this target is removed
-                // and the incoming list is re-added. An empty Filters list therefore leaves the
-                // target with no filters at all.
+                // and the incoming list is re-added, which always holds the SubscriptionId include
+                // filter.
                 azureScanningFilterRepository.RemoveBy(x => x.ScanningTargetId == azureScanningTargetDto.ScanningTargetId, context1);
                 // Filters arrive carrying the Ids they had before. Resetting each to 0 makes
                 // AddRangeAndSave insert them as new rows after the RemoveBy above, rather than
