@@ -141,17 +141,17 @@ namespace PrineMex.LECServiceAgent.SA
         {
             // Checked in a fixed order, so CLIENT_ERROR wins over BAD_REQUEST, and both win over a
             // Guid error when several errors come in one response.
-            if (extensions.Any(extension => extension.ErrorType == GraphQLAdditionalEntriesErrorType.CLIENT_ERROR))
+            if (extensions.Any(extension => extension?.ErrorType == GraphQLAdditionalEntriesErrorType.CLIENT_ERROR))
             {
                 return ErrorCode.ClientError;
             }
 
-            if (extensions.Any(extension => extension.ErrorType == GraphQLAdditionalEntriesErrorType.BAD_REQUEST))
+            if (extensions.Any(extension => extension?.ErrorType == GraphQLAdditionalEntriesErrorType.BAD_REQUEST))
             {
                 return ErrorCode.BadRequest;
             }
 
-            if (extensions.Any(extension => extension.ErrorAsGuid != null))
+            if (extensions.Any(extension => extension?.ErrorAsGuid != null))
             {
                 return ErrorCode.IdNotUnique;
             }
