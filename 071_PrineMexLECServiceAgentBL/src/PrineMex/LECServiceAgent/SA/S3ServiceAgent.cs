@@ -20,10 +20,10 @@ namespace PrineMex.LECServiceAgent.SA
     {
         private AmazonS3Client _s3Client;
         /// <summary>
-        /// This field is static, so every instance shares the most recently connected bucket name,
-        /// while each instance keeps its own client.
+        /// Each instance keeps its own connected bucket name,
+        /// alongside its own client.
         /// </summary>
-        private static string _bucketName;
+        private string _bucketName;
 
         public S3ServiceAgent()
         {
