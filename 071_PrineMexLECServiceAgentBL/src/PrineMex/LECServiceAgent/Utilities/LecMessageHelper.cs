@@ -37,7 +37,7 @@ public static class LecMessageHelper
 
             var middleItems = Regex.Split(
                     serializeObject.Substring(serializeObject.IndexOf("[", StringComparison.Ordinal) + 1, serializeObject.Length - tail.Length - head.Length),
-                    @"},{", RegexOptions.None, TimeSpan.FromMilliseconds(200))
+                    @"(?<=\}),(?=\{)", RegexOptions.None, TimeSpan.FromMilliseconds(200))
                 .Where(e => !string.IsNullOrEmpty(e)).ToArray();
 
             var sbInternal = new StringBuilder(tail);
@@ -48,7 +48,7 @@ public static class LecMessageHelper
             foreach (var item in middleItems)
             {
                 // Check if we have enough space to write all items in middleItems in one request, even closing for example a "]}"
-                if (sbInternal.Length + (item + "},").Length + head.Length >= 4000)
+                if (sbInternal.Length + (item + ",").Length + head.Length >= 4000)
                 {
                     // Remove the last character, that is a comma ",". Doesn't matter because this will be a valid json and the cloud will deserialize
                     // it not by comma but by what it's after this string ex:[{Date = "2025-08-26"}, {Date = "2025-08-26"}].
@@ -59,12 +59,12 @@ public static class LecMessageHelper
                     result.Add(sbInternal.Append(head).ToString());
                     sbInternal = new StringBuilder(tail);
 
-                    sbInternal.Append($"{item}" + @"},");
+                    sbInternal.Append($"{item}" + @",");
                 }
                 // If we have enough space, simple keep adding the items to the sbInternal string builder containing the first characters "{History:["
                 else
                 {
-                    sbInternal.Append($"{item}" + @"},");
+                    sbInternal.Append($"{item}" + @",");
                 }
             }
 
