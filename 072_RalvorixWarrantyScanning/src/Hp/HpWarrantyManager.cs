@@ -105,10 +105,10 @@ namespace Ralvorix.WarrantyScanning.Hp
         {
             if (assets.Any())
             {
-                // Throws when any asset has a null Sku, unlike the request builder, which treats
-                // null as empty; the check is skipped only when every asset is marked not
+                // A null Sku is treated as empty, as the request builder does; the check is skipped
+                // only when every asset is marked not
                 // applicable.
-                if (assets.All(asset => asset.Sku.Contains("Not Applicable", StringComparison.InvariantCultureIgnoreCase)))
+                if (assets.All(asset => (asset.Sku ?? string.Empty).Contains("Not Applicable", StringComparison.InvariantCultureIgnoreCase)))
                 {
                     result.ErrorMessage = "No HP assets with a valid SKU. Please enter a valid HP product number.";
                     callback(result.ErrorMessage, null);
