@@ -53,10 +53,10 @@ internal sealed partial class d
         table.Add(types.pm.aen(), new gq(types.pm, gp.bja ?? (gp.bja = new gs(bbt))));
         table.Add(types.pr.aen(), new gq(types.pr, gp.bll ?? (gp.bll = new gs(avq))));
         table.Add(types.lf.aen(), new gq(types.lf, gp.biz ?? (gp.biz = new gs(axb))));
-        // The key and the stored entry come from different members of types on this line. When
+        // The key and the stored entry come from the same member of types on this line. When
         // editing lines, check that both still match what is intended, because a lookup by this
         // key returns whatever the gq holds.
-        table.Add(types.pc.aen(), new gq(types.mc, gp.blr ?? (gp.blr = new gs(axu))));
+        table.Add(types.pc.aen(), new gq(types.pc, gp.blr ?? (gp.blr = new gs(axu))));
         table.Add(types.oc.aen(), new gq(types.oc, gp.bfq ?? (gp.bfq = new gs(bbb))));
         table.Add(types.lq.aen(), new gq(types.lq, gp.bki ?? (gp.bki = new gs(ays))));
         table.Add(types.jg.aen(), new gq(types.jg, gp.bjv ?? (gp.bjv = new gs(bco))));
@@ -107,9 +107,8 @@ internal sealed partial class d
         table.Add(types.jt.aen(), new gq(types.jt, gp.bhu ?? (gp.bhu = new gs(bcn))));
         table.Add(types.oy.aen(), new gq(types.oy, gp.bdy ?? (gp.bdy = new gs(bbu))));
         table.Add(types.ms.aen(), new gq(types.ms, gp.bhw ?? (gp.bhw = new gs(aww))));
-        // The value stored here uses the same types member as another line above, but it is under
-        // a different key and has a different gp handler field. Both rows stay, and each id maps
-        // to its own handler.
+        // The value stored here is under its own key and has its own gp handler field. Each id
+        // maps to its own handler.
         table.Add(types.mc.aen(), new gq(types.mc, gp.blq ?? (gp.blq = new gs(bao))));
         table.Add(types.kj.aen(), new gq(types.kj, gp.bje ?? (gp.bje = new gs(bdf))));
         table.Add(types.of.aen(), new gq(types.of, gp.bie ?? (gp.bie = new gs(awr))));
