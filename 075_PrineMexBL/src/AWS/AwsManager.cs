@@ -680,8 +680,8 @@ public partial class AwsManager : IAwsManager {
    }
 
    private Asset CreateAmiHostAsset(Instance item, DateTime dataAndTimeInUtcWithoutMilliseconds) {
-      // Empty MAC addresses are left out of the MAC list, but the primary Mac below reads the
-      // first interface directly and throws when there are no interfaces.
+      // Empty MAC addresses are left out of the MAC list; the primary Mac below is taken from the
+      // first interface, if there is one.
       var assetMacAddresses = item.NetworkInterfaces.Select(x => x.MacAddress).Where(x => !string.IsNullOrEmpty(x)).ToList().Select(
          mac => new AssetMacAddress {
             Mac = mac,
@@ -695,7 +695,7 @@ public partial class AwsManager : IAwsManager {
          IPNumeric = IpTools.IPtoIPnumeric(item.PrivateIpAddress),
          HostType = HostType.VM,
          ScannedBy = ScannedBy.AWS_VIA_LS2,
-         Mac = item.NetworkInterfaces[0].MacAddress,
+         Mac = item.NetworkInterfaces.FirstOrDefault()?.MacAddress,
          Description = string.Empty,
          AssetTypeLock = false,
          AssetCustom = new List<AssetCustom> {
@@ -713,7 +713,7 @@ public partial class AwsManager : IAwsManager {
       };
 
       // Last-seen dates are set only when the config allows it for indirect scans; otherwise they
-      // stay unset, and an update later copies those empty values onto existing assets.
+      // stay unset, and an update later leaves the existing dates on assets in place.
       if (scanConfig.SetLastSeenForIndirectScans(ScannedBy.AWS_VIA_LS2)) {
          newAsset.Lastseen = dataAndTimeInUtcWithoutMilliseconds;
          newAsset.Lasttried = dataAndTimeInUtcWithoutMilliseconds;
@@ -729,7 +729,8 @@ public partial class AwsManager : IAwsManager {
 
    /// <summary>
    /// Locked name, type and description fields are kept; every other field, including the unique
-   /// key and the seen dates, is overwritten with the scanned values.
+   /// key, is overwritten with the scanned values, and the seen dates only when the config sets
+   /// them for indirect scans.
    /// </summary>
    private void UpdateExistingAssetWithAmiHostAsset(Asset newAsset, Asset dbAsset, bool isActiveIndirect, DateTime currentDateAndTimeInUtcAsString) {
       if (dbAsset.AssetNameLock == null || !dbAsset.AssetNameLock.Value) {
@@ -749,8 +750,10 @@ public partial class AwsManager : IAwsManager {
       dbAsset.IPAddress = newAsset.IPAddress;
       dbAsset.IPNumeric = newAsset.IPNumeric;
       dbAsset.HostType = newAsset.HostType;
-      dbAsset.Lastseen = newAsset.Lastseen;
-      dbAsset.Lasttried = newAsset.Lasttried;
+      if (scanConfig.SetLastSeenForIndirectScans(ScannedBy.AWS_VIA_LS2)) {
+         dbAsset.Lastseen = newAsset.Lastseen;
+         dbAsset.Lasttried = newAsset.Lasttried;
+      }
       dbAsset.LastSaved = newAsset.LastSaved;
       dbAsset.LastChanged = newAsset.LastChanged;
       dbAsset.Scanserver = newAsset.Scanserver;
