@@ -64,13 +64,14 @@ namespace PrineMex.BL.ActiveDirectory
                     if (isSecure)
                     {
                         ldapConnection.SessionOptions.SecureSocketLayer = true;
-                        // The callback accepts the server only when the chain verifies; it records
+                        // The callback accepts the server only when the chain verifies and the
+                        // certificate names the requested domain; it records
                         // the certificate details into the result either way, so a rejected
                         // certificate still appears in the log.
                         ldapConnection.SessionOptions.VerifyServerCertificate = (_, certificate) =>
                         {
                             var serverCertificate = new X509Certificate2(certificate);
-                            var isVerified = serverCertificate.Verify();
+                            var isVerified = serverCertificate.Verify() && serverCertificate.MatchesHostname(domain);
 
                             SetCertificateInfo(result, serverCertificate, isVerified);
 
