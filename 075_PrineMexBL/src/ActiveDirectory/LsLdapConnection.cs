@@ -100,6 +100,7 @@ public class LsLdapConnection : IDisposable
 
                     _connection.Credential = successCredentialLocal;
 
+                    exception = null;
                     BindLdapConnection(domainDnsName, cred.DisplayName, logSection, ref exception, ref authenticationSuccessType, authTypeUsed);
                 }
                 else
