@@ -91,6 +91,8 @@ namespace PrineMex.BL.AlertMailing
                                     mailError = "The operation has timed out while sending mail, try using a different port (ie 25 for unsecure or 465 for SSL). Also check your SMTP server logs.";
                                 }
 
+                                _db.ExecuteNonQuery(dbConn, @" update tsysMailConfig set error = 0 ,lastmailtime = " + _scanConfig.SqlRepository.GetCurrentDateSql);
+
                                 _db.ExecuteNonQuery(dbConn, @"update tsysMailConfig
                                         set error = @error ,lastmailtime = " + _scanConfig.SqlRepository.GetCurrentDateSql +
                                                 " ,currentError= @currenterror" +
@@ -98,8 +100,6 @@ namespace PrineMex.BL.AlertMailing
                                     _db.NewDBParameter("@error", !testSucceeded ? 1 : 0),
                                     _db.NewDBParameter("@currenterror", testSucceeded ? string.Empty : mailError),
                                     _db.NewDBParameter("@thisServer", _scanConfig.ThisServer));
-
-                                _db.ExecuteNonQuery(dbConn, @" update tsysMailConfig set error = 0 ,lastmailtime = " + _scanConfig.SqlRepository.GetCurrentDateSql);
                             }
                             else
                             {
