@@ -87,11 +87,9 @@ public class AsServerAutoUpdateManager : IAsServerAutoUpdateManager
             else if (existingUpdates.Any(a => a.ScanServerName.Equals(scanServer.Id, StringComparison.InvariantCultureIgnoreCase))
                      && scanServerVersion < update.Version)
             {
-                // This lookup compares names with ordinal ==, while the check above ignores case;
-                // a record whose stored name differs only in case from scanServer.Id is found by
-                // the check but not here, so it lands in the warning branch below.
+                // Like the check above, this lookup ignores case.
                 var existingUpdate =
-                    existingUpdates.FirstOrDefault(a => a.ScanServerName == scanServer.Id);
+                    existingUpdates.FirstOrDefault(a => a.ScanServerName.Equals(scanServer.Id, StringComparison.InvariantCultureIgnoreCase));
 
                 if (existingUpdate is null)
                 {
@@ -137,7 +135,7 @@ public class AsServerAutoUpdateManager : IAsServerAutoUpdateManager
                 && scanServerVersion < update.Version)
             {
                 var existingUpdate =
-                    existingUpdates.FirstOrDefault(a => a.ScanServerName == scanServer.Id);
+                    existingUpdates.FirstOrDefault(a => a.ScanServerName.Equals(scanServer.Id, StringComparison.InvariantCultureIgnoreCase));
 
                 if (existingUpdate is null)
                 {
@@ -165,11 +163,10 @@ public class AsServerAutoUpdateManager : IAsServerAutoUpdateManager
 
         using var contextManager = new ContextManager(_contextFactory);
 
-        // Only the argument is lowered here, while the stored name is compared as is, so a record
-        // stored with upper-case letters does not match and existingUpdate comes back null.
+        // Both the argument and the stored name are lowered here, so the match ignores case.
         serverName = serverName.ToLowerInvariant();
         var existingUpdate =
-            _asServerAutoUpdateRepository.FirstOrDefault(a => a.ScanServerName == serverName
+            _asServerAutoUpdateRepository.FirstOrDefault(a => a.ScanServerName.ToLower() == serverName
                                                               && a.AutoUpdateId == update.Id,
                 contextManager.Context);
         // No null check: a missing record for this server and update throws when the status is
@@ -191,8 +188,7 @@ public class AsServerAutoUpdateManager : IAsServerAutoUpdateManager
 
         using var contextManager = new ContextManager(_contextFactory);
 
-        // Both sides are lowered here, so the match ignores case, unlike
-        // UpdateAndSaveAutoUpdateForServer.
+        // Both sides are lowered here, so the match ignores case.
         serverName = serverName.ToLowerInvariant();
         var existingUpdate =
             _asServerAutoUpdateRepository.FirstOrDefault(a => a.ScanServerName.ToLower() == serverName
