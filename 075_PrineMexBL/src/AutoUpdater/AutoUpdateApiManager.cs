@@ -286,8 +286,8 @@ public partial class AutoUpdateApiManager : IAutoUpdateApiManager
 
     /// <summary>
     /// Returns null when there is no response or stream to read; otherwise it returns the
-    /// ErrorMessage from the body, deserialized as T. A body that is not valid JSON throws out of
-    /// this method.
+    /// ErrorMessage from the body, deserialized as T. A body that is not valid JSON is logged and
+    /// returns null.
     /// </summary>
     private static string HandleWebException<T>(WebException ex) where T : AutoUpdateApiResponse
     {
@@ -317,7 +317,16 @@ public partial class AutoUpdateApiManager : IAutoUpdateApiManager
             using (var streamReader = new StreamReader(receiveStream))
             {
                 var streamResult = streamReader.ReadToEnd();
-                var result = JsonConvert.DeserializeObject<T>(streamResult);
+                T result;
+                try
+                {
+                    result = JsonConvert.DeserializeObject<T>(streamResult);
+                }
+                catch (JsonException)
+                {
+                    Logger.Error("Error parsing AutoUpdate error response. Error message: " + innerMostExceptionMessage + ". Response: " + streamResult, ex);
+                    return null;
+                }
 
                 errorMessage = result?.ErrorMessage;
                 Logger.Error(errorMessage, ex);
