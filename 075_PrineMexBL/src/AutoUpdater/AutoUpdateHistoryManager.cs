@@ -63,7 +63,7 @@ public class AutoUpdateHistoryManager : IAutoUpdateHistoryManager
         else
         {
             update.InstallationFeedbackMessage =
-                !update.InstallationFeedbackMessage.CaseInsensitiveEquals(ErrorCodes.AutoUpdateDownloadedFileExceededDownloadTime)
+                update.InstallationFeedbackMessage.CaseInsensitiveEquals(ErrorCodes.AutoUpdateDownloadedFileExceededDownloadTime)
                     ? $"""
                       The local server has been upgraded, but there was a notice that the downloaded update files had to be re-downloaded by the fetcher server: Please review the bandwidth and download time between this local server and the fetcher server '{scanServerName}'
                       """
