@@ -504,24 +504,25 @@ namespace PrineMex.BL.AzureAd
             SaveContainerRelations(dbContainer, container, context);
             SaveAdGroupMemberships(dbContainer, container);
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "Create Ralvorix asset for devices", LoggingType.Internal);
-            // Device ids here are the ADObject ids set in FillUpDevicesGroupsUsersLists. They are
+            // The ids passed here are the device AssetIds set in SaveAdObjects. They are
             // passed in chunks of 1000. For example, 2500 devices make three calls, with 1000,
             // 1000 and 500 ids.
             foreach (IEnumerable<AzureAdDevice> chunk in Utils.Chunk(container.AzureAdObjects.Where(o => o.AzureAdDevice != null).Select(o => o.AzureAdDevice), 1000))
             {
-                _assetGroupRepository.AddAssetsToDefaultGroup(chunk.Select(d => d.Id).ToList(), context);
+                _assetGroupRepository.AddAssetsToDefaultGroup(chunk.Select(d => d.AssetId.Value).ToList(), context);
             }
         }
 
         /// <summary>
-        /// Inserts the ADObject rows in chunks of 100 and gives the returned ids to the matching
+        /// Inserts the ADObject rows one at a time, as SCOPE_IDENTITY returns only the last id of
+        /// an insert, and gives the returned ids to the matching
         /// device, group or user. The type-specific rows are then bulk-inserted, and membership
         /// ends are resolved to the new ids.
         /// </summary>
         private void SaveContainerRelations(AzureAdContainer dbContainer, AzureAdContainer newContainer, IDbContext context)
         {
             Logger.LogSection(LogSection.AzureActiveDirectoryScanManager, LogLevel.Debug, "SaveContainerRelations start", LoggingType.Internal);
-            List<List<AzureAdObject>> azureAdObjects = Utils.Chunk(newContainer.AzureAdObjects, 100).ToList();
+            List<List<AzureAdObject>> azureAdObjects = Utils.Chunk(newContainer.AzureAdObjects, 1).ToList();
             int count = azureAdObjects.Count;
             // Progress is logged about ten times per run. For example, 250 chunks give log = 25,
             // so a line is written at chunks 25, 50, and so on up to 250. With fewer than 10
@@ -544,7 +545,7 @@ namespace PrineMex.BL.AzureAd
 
                 if (chunkOfAzureAdObjects.Any())
                 {
-                    // Builds one multi-row INSERT per chunk. Only integers are put into the text:
+                    // Builds one INSERT per chunk of one object. Only integers are put into the text:
                     // the container id and the object type as int.
                     StringBuilder sb = new StringBuilder("Insert into ADObject (ADcontainer_id, ADObjectType_ID )values");
                     foreach (AzureAdObject adObject in chunkOfAzureAdObjects)
@@ -1262,10 +1263,9 @@ namespace PrineMex.BL.AzureAd
                 }
 
                 List<AzureAdUser> scannedUsers = _azureAdAgent.ScanAllUsers(msGraphCredential, scanningProperties);
-                // adObjects holds users of all tenants, and each scan only covers one tenant. With
-                // more than one tenant, a user is checked against the scan of a tenant it does not
-                // belong to.
-                notFoundObjects.AddRange(GetAdObjectsNotFoundInScan(adObjects, scannedUsers));
+                // adObjects holds users of all tenants, and each scan only covers one tenant, so
+                // only the users of this tenant are checked against its scan.
+                notFoundObjects.AddRange(GetAdObjectsNotFoundInScan(adObjects.Where(a => a.AzureAdContainer.TenantId == tenantId).ToList(), scannedUsers));
             }
 
             RemoveObjects(notFoundObjects);
@@ -1298,7 +1298,7 @@ namespace PrineMex.BL.AzureAd
                 }
 
                 List<AzureAdGroup> scannedGroups = _azureAdAgent.ScanAllGroups(msGraphCredential);
-                notFoundObjects.AddRange(GetAdObjectsNotFoundInScan(adObjects, scannedGroups));
+                notFoundObjects.AddRange(GetAdObjectsNotFoundInScan(adObjects.Where(a => a.AzureAdContainer.TenantId == tenantId).ToList(), scannedGroups));
             }
 
             RemoveObjects(notFoundObjects);
