@@ -746,7 +746,7 @@ values(@assetId, 1, 4, 'A020', '', 'Scanned by Azure Scanner (Agentless)', getda
 		if (StringExtensions.CaseInsensitiveEquals(vm.OsType, "Windows"))
 		{
 			// Windows domain is the first non-blank DNS setting, or "unknown" when there is none.
-			asset.Domain = (from x in vm.NetworkInterfaces.Where((NetworkInterface x) => !string.IsNullOrWhiteSpace(x.DnsSettings)).Select((NetworkInterface x) => x.DnsSettings)
+			asset.Domain = (from x in (vm.NetworkInterfaces ?? Enumerable.Empty<NetworkInterface>()).Where((NetworkInterface x) => !string.IsNullOrWhiteSpace(x.DnsSettings)).Select((NetworkInterface x) => x.DnsSettings)
 				where !string.IsNullOrWhiteSpace(x)
 				select x).DefaultIfEmpty("unknown").FirstOrDefault();
 			Asset.CreateAssetUniqueModel model = new Asset.CreateAssetUniqueModel
