@@ -68,6 +68,8 @@ public class CertificateScanningManager : ICertificateScanningManager
         // call. A certificate that shows up twice in the scan then reuses its saved locations
         // instead of inserting them again.
         var newCertificateLocations = new Dictionary<string, Dictionary<string, long>>();
+        // Thumbprint and location key of every known-certificate location handled in this call.
+        var handledCertificateLocations = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         foreach (Certificate certificate in certificates)
         {
@@ -79,6 +81,11 @@ public class CertificateScanningManager : ICertificateScanningManager
                     // Add new locations for certificate
                     foreach (CertificateLocation certificateLocation in certificate.Locations)
                     {
+                        if (!handledCertificateLocations.Add($"{certificate.Thumbprint}|{ToLocationKey(certificateLocation)}"))
+                        {
+                            continue;
+                        }
+
                         if (!certificateLocationSet.Locations.ContainsKey(ToLocationKey(certificateLocation)))
                         {
                             certificateLocation.CertificateId = certificateLocationSet.CertificateId;
