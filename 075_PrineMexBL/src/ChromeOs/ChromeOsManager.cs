@@ -142,8 +142,8 @@ public sealed partial class ChromeOsManager : IChromeOsManager
         if (chromeOs.MacAddress != null)
         {
             // When both addresses are set, the MacAddress lookup runs last and its result wins,
-            // even when it is null and the ethernet lookup found an asset.
-            asset = assetRepository.GetAssetByMacAddress(chromeOs.MacAddress, context);
+            // unless it is null, in which case the ethernet lookup result is kept.
+            asset = assetRepository.GetAssetByMacAddress(chromeOs.MacAddress, context) ?? asset;
         }
 
         if (asset == null)
