@@ -379,7 +379,7 @@ namespace PrineMex.BL.Citrix
                         {
                             Asset guestAssetInDb = this.assetRepository.GetAsset(guest.AssetId, context);
 
-                            if (guestAssetInDb != null && newPool.Hosts.All(ch => ch.AssetId != guestAssetInDb.Id))
+                            if (guestAssetInDb != null && newPool.Hosts.SelectMany(ch => ch.Guests).All(g => g.AssetId != guestAssetInDb.Id))
                             {
                                 // Non-VM guests are re-linked to the pool but their asset fields
                                 // are left alone.
