@@ -112,16 +112,17 @@ namespace PrineMex.BL
         }
 
         /// <summary>
-        /// Inverse of ToXml for a UTF-8 string. Malformed XML throws InvalidOperationException from
+        /// Inverse of ToXml for the string of its bytes, which is read as text, so the UTF-16
+        /// declaration does not matter. Malformed XML throws InvalidOperationException from
         /// the serializer.
         /// </summary>
         public List<DalteLorConfigItem> FromXml(string xml)
         {
             var xmlSerializer = new XmlSerializer(typeof(List<DalteLorConfigItem>));
 
-            using (var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
+            using (var reader = new StringReader(xml))
             {
-                return (List<DalteLorConfigItem>)xmlSerializer.Deserialize(memoryStream);
+                return (List<DalteLorConfigItem>)xmlSerializer.Deserialize(reader);
             }
         }
 
