@@ -81,7 +81,7 @@ namespace PrineMex.BL.Credentials
 				// character, so "workgroup\admin" becomes "WMIGroupadmin". The rename applies only
 				// to WMI logins and only when the caller asks for it. The prefix test ignores
 				// case.
-				this.Username = "WMIGroup" + username[10..];
+				this.Username = "WMIGroup" + username[Math.Min(10, username.Length)..];
 			}
 
 			LapsServer = lapsServer;
@@ -265,13 +265,13 @@ namespace PrineMex.BL.Credentials
 			hashCode.Add(IsGlobal);
 			hashCode.Add(DisplayName);
 			hashCode.Add(Username);
-			hashCode.Add(Password);
-			hashCode.Add(Password2);
-			hashCode.Add(SSHKey);
+			hashCode.Add(Password?.SecureStringToString() ?? string.Empty);
+			hashCode.Add(Password2?.SecureStringToString() ?? string.Empty);
+			hashCode.Add(SSHKey?.SecureStringToString() ?? string.Empty);
 			hashCode.Add(AzureApplicationId);
 			hashCode.Add(IntuneApplicationId);
-			hashCode.Add(JsonKey);
-			hashCode.Add(ApiKey);
+			hashCode.Add(JsonKey?.SecureStringToString() ?? string.Empty);
+			hashCode.Add(ApiKey?.SecureStringToString() ?? string.Empty);
 			hashCode.Add(Context);
 			hashCode.Add(LapsServer);
 			hashCode.Add(LapsGpo);
