@@ -66,6 +66,12 @@ public sealed class DalteLorManager : IDalteLorManager
         RequestVariable requestVar = _echoManager.FillVariables(data, userHostAddress); //Fill variables, Parse posted request
         try
         {
+            if (requestVar.Action is RequestAction.Config or RequestAction.Update or RequestAction.ScanData)
+            {
+                using IDbContext dbContext = _dbContextFactory.Create();
+                assetStatus = _echoManager.GetEchoAssetStatus(requestVar.AssetKey, dbContext);
+            }
+
             result = requestVar.Action switch
             {
                 RequestAction.Hello => (Encoding.UTF8.GetBytes("Ralvorix Echo Service"), "text/plain",
