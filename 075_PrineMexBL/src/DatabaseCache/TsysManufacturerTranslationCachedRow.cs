@@ -18,13 +18,17 @@ namespace PrineMex.BL.DatabaseCache
       this.SetId(id);
       this.SetRegex(regex);
       // Matching ignores case, is compiled once per row, and gives up after 500 ms per match.
-      this.SetCompiledRegex(
-        new Regex(
-          regex,
-          RegexOptions.IgnoreCase | RegexOptions.Compiled,
-          TimeSpan.FromMilliseconds(500)
-        )
-      );
+      try {
+        this.SetCompiledRegex(
+          new Regex(
+            regex,
+            RegexOptions.IgnoreCase | RegexOptions.Compiled,
+            TimeSpan.FromMilliseconds(500)
+          )
+        );
+      } catch (ArgumentException) {
+        this.SetCompiledRegex(null);
+      }
       this.SetName(name);
     }
 
