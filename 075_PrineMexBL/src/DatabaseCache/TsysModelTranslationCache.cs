@@ -38,9 +38,9 @@ namespace PrineMex.BL.DatabaseCache
         {
             Id = id;
             Regex = regex;
-            // Built once per row with case-insensitive matching and a 500 ms timeout, so a slow
+            // Built once per row with a valid pattern, with case-insensitive matching and a 500 ms timeout, so a slow
             // pattern throws on timeout instead of stalling the scan.
-            CompiledRegex = new Regex(regex, RegexOptions.IgnoreCase | RegexOptions.Compiled, TimeSpan.FromMilliseconds(500));
+            CompiledRegex = Utils.IsRegexPatternValid(regex) ? new Regex(regex, RegexOptions.IgnoreCase | RegexOptions.Compiled, TimeSpan.FromMilliseconds(500)) : null!;
             Name = name;
         }
         public int Id { get; }
