@@ -132,12 +132,12 @@ public static partial class DeploymentConfig
         {
             var errorList = string.Empty;
 
-            // For link types other than 0 the message stays empty. The ToString call throws when
-            // the query returns null, and that is caught below.
+            // For link types other than 0 the message stays empty. A null query result is treated
+            // as no linked report.
             if (package.LinkType == 0)
             {
-                var retrievedXml = db.ExecuteScalar("SELECT [Xml] FROM [Report] WHERE [ReportID] = @ReportID",
-                  db.NewDBParameter("@ReportID", package.Reportquery)).ToString();
+                var retrievedXml = Utils.FixDbNull<string>(db.ExecuteScalar("SELECT [Xml] FROM [Report] WHERE [ReportID] = @ReportID",
+                  db.NewDBParameter("@ReportID", package.Reportquery)));
 
                 errorList = (string.IsNullOrWhiteSpace(retrievedXml) ? "No/invalid report linked" :
                   "Invalid package XML: " + retrievedXml) +
@@ -454,9 +454,9 @@ public static partial class DeploymentConfig
 
                 package.RegState = svc.Properties["State"].Value.ToString().Trim();
 
-                // StopService is invoked only when the reported state is not "running". The
+                // StopService is invoked only when the reported state is "running". The
                 // 2-second sleep gives the remote state change time to take effect.
-                if (!string.Equals(package.RegState, "running", StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(package.RegState, "running", StringComparison.InvariantCultureIgnoreCase))
                 {
                     svc.InvokeMethod("StopService", null);
 
@@ -529,7 +529,7 @@ public static partial class DeploymentConfig
 
                 package.ScheduleState = svc.Properties["State"].Value.ToString().Trim();
 
-                if (!string.Equals(package.ScheduleState, "running", StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(package.ScheduleState, "running", StringComparison.InvariantCultureIgnoreCase))
                 {
                     svc.InvokeMethod("StopService", null);
 
@@ -587,11 +587,11 @@ public static partial class DeploymentConfig
             using var searcher = new ManagementObjectDisposer();
             foreach (ManagementObject svc in searcher.Get(mgtObj, scope.Scope).OfType<ManagementObject>())
             {
-                // State is applied before StartMode. Starting a service that is still Disabled
+                // StartMode is applied before State. Starting a service that is still Disabled
                 // would fail, so the order matters here.
-                ApplyServiceState(svc, package.RegState);
-
                 ApplyRegistryStartMode(svc, package.RegStartMode);
+
+                ApplyServiceState(svc, package.RegState);
 
                 Thread.Sleep(2000);
             }
@@ -632,10 +632,10 @@ public static partial class DeploymentConfig
             Logger.LogSection(LogSection.D2, LogLevel.D4, package.ThisScanningAsset, "Service Status Check");
             foreach (ManagementObject svc in searcher.Get(mgtObj, scope.Scope).OfType<ManagementObject>())
             {
-                ApplyServiceState(svc, package.ScheduleState);
-
                 Logger.LogSection(LogSection.D2, LogLevel.D4, package.ThisScanningAsset, "Service Start Mode");
                 ApplyRegistryStartMode(svc, package.ScheduleStartMode);
+
+                ApplyServiceState(svc, package.ScheduleState);
                 Thread.Sleep(2000);
             }
         }
