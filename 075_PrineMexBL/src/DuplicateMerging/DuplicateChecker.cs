@@ -250,7 +250,6 @@ namespace PrineMex.BL.DuplicateMerging
             const string Query =
                 "select id from dbo.tblAssetCustom WITH (INDEX (NetbiosName)) where siteid=@siteid and NetbiosDomain=@NetbiosDomain and NetbiosName=@NetbiosName and AssetID not in (SELECT assetid FROM [dbo].[tblUnreachableIPs] where assetid = tblAssetCustom.id)";
             object? result = DB.Instance.ExecuteScalarNoErrorHandling(conn, Query,
-                DB.Instance.NewDBParameter("@siteid", -1),
                 DB.Instance.NewDBParameter("@NetbiosName", scanningAsset.NetbiosName),
                 DB.Instance.NewDBParameter("@NetbiosDomain", scanningAsset.NetbiosDomain),
                 DB.Instance.NewDBParameter("@siteid", siteId));
