@@ -307,7 +307,7 @@ public static class PrivateComm
         // A fresh GUID in each reply's boundary makes a clash with the payload content unlikely.
         var boundary = $"---RalvorixDataBoundary{Guid.NewGuid()}";
         var contentType = "multipart/form-data; boundary=" + boundary;
-        var data = Comm.GetMultiPartData(parameters, files, contentType);
+        var data = Comm.GetMultiPartData(parameters, files, boundary);
         response.ContentType = contentType;
         response.StatusCode = (int)typeOfReply;
         response.Body.Write(data, 0, data.Length);
