@@ -299,8 +299,6 @@ namespace PrineMex.BL.Echo
             relayConfig.RequestDisable = false;
             relayConfig.RequestOverride = false;
             relayConfig.RequestValidation = false;
-            // Flips Enabled rather than setting a fixed value, so each call toggles it.
-            relayConfig.Enabled = !relayConfig.Enabled;
             relayConfig.RelayErrorMessage = "Relay request was reset.";
             echoRelayConfigRepository.AddOrUpdate(relayConfig, dbContext);
             dbContext.SaveChanges();
