@@ -202,9 +202,9 @@ public partial class HelpdeskManager : IHelpdeskManager
 		try
 		{
 			TriState triState = this.helpdeskConfig.BlacklistFilters.Any((IMailFilter x) => (bool)x.IsMatch(mail));
-			// A message is turned into a ticket when any block filter or the combined sender
+			// A message is turned into a ticket when no block filter matches and the combined sender
 			// filter matches it; otherwise the default DeleteMail action stands.
-			if (triState || this.helpdeskConfig.CombinedEmailFilter.IsMatch(mail, (AddNewClientType)this.helpdeskConfig.AddNewClient, this.helpdeskConfig.DomainFilters))
+			if (!(triState ? true : false) && this.helpdeskConfig.CombinedEmailFilter.IsMatch(mail, (AddNewClientType)this.helpdeskConfig.AddNewClient, this.helpdeskConfig.DomainFilters))
 			{
 				// This flag turns false once the message has been handed to ticket processing and
 				// is returned that way even if processing throws afterwards.
