@@ -69,7 +69,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                         this.SendSmtpMail(mail, dateTimeService);
                         break;
                     case PrineMex.Domain.Helpdesk.Enums.OutgoingMailProtocol.SMTP:
-                        this.SendEwsMail(mail, dateTimeService);
+                        this.SendSmtpMail(mail, dateTimeService);
                         break;
                     case PrineMex.Domain.Helpdesk.Enums.OutgoingMailProtocol.MicrosoftGraph:
                         await this.ProcessTicketMailAsync(mail, dateTimeService);
