@@ -263,7 +263,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                         var num3 = dataRow7["rule_id"].FixDbNullInt();
                         if (dictionary.ContainsKey(num3))
                         {
-                            var item2 = new SpecialRuleAction(SpecialRuleActionType.AssignUser, dataRow7["rule_id"].FixDbNullInt());
+                            var item2 = new SpecialRuleAction(SpecialRuleActionType.AssignUser, dataRow7["user_id"].FixDbNullInt());
                             dictionary[dataRow7["rule_id"].FixDbNullInt()].Add(item2);
                         }
                     }
