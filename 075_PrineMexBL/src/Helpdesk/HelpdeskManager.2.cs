@@ -42,7 +42,6 @@ namespace PrineMex.BL.Helpdesk
 					{
 						using (DataTable dt = DB.Instance.ExecuteDataset("SELECT * FROM dt_userinfo_all WHERE teamid & ? > 0 AND active = ?",
 							DB.Instance.NewDBParameter("par0", emailInfo.TicketTeamId),
-							DB.Instance.NewDBParameter("par1", helpdeskConfig.BuildInAdminAgentId),
 							DB.Instance.NewDBParameter("par2", true)))
 						{
 							foreach (DataRow dr in dt.Rows)
