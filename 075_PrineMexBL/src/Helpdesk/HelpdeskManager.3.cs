@@ -318,7 +318,7 @@ namespace PrineMex.BL.Helpdesk
                     DataTable dtha = DB.Instance.ExecuteDataset("SELECT      l.TranslatedText, " +
                                     "CASE WHEN On_Behalf_of_Another_Agent = 0 THEN u.Email ELSE o.Email END Email FROM     tblHdTickets t LEFT JOIN tblHdOption_Agent o " +
                                     "ON       t.AgentId = o.AgentId INNER JOIN tblLanguages l ON			l.LanguageId = o.SignatureLanguageId LEFT JOIN	tblUsers u ON			u.UserId = t.AgentId WHERE    TicketId = @TicketId",
-                                    DB.Instance.NewDBParameter("@TicketId", msg.UpdaterUserId)
+                                    DB.Instance.NewDBParameter("@TicketId", msg.TicketId)
                                 );
 
                     try
@@ -349,7 +349,7 @@ namespace PrineMex.BL.Helpdesk
                     DataTable dth = DB.Instance.ExecuteDataset("SELECT      l.TranslatedText, " +
                                     "CASE WHEN On_Behalf_of_Another_Agent = 0 THEN u.Email ELSE o.Email END Email FROM     tblHdTickets t LEFT JOIN tblHdOption_Agent o " +
                                     "ON       t.AgentId = o.AgentId INNER JOIN tblLanguages l ON			l.LanguageId = o.SignatureLanguageId LEFT JOIN	tblUsers u ON			u.UserId = t.AgentId WHERE    TicketId = @TicketId",
-                        DB.Instance.NewDBParameter("@TicketId", msg.ClientUserId)
+                        DB.Instance.NewDBParameter("@TicketId", msg.TicketId)
                     );
 
                     try
