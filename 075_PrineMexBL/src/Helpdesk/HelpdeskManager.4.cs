@@ -151,7 +151,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     // first row does not append the previous sCc, and each later row puts its own
                     // text in front of the accumulated text.
                     sCc = subjectText + StringTable.bfa(1317139714) + ccHeaderText + StringTable.bfa(1317140038) + ccUpdateTime.ToString("G") + "<hr />" + noteBody +
-                          (skipFooter ? string.Empty : GetAgentFooter(CcSender, true, ei, ccUserType)) + "<br>" +
+                          (skipFooter ? string.Empty : GetAgentFooter(CcSender, true, ei, ei.TicketId)) + "<br>" +
                           (mailMessage ? string.Empty : sCc);
 
                     trimmedNote = noteText;
@@ -160,7 +160,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     // checks the next tag.
                     while (trimmedNote.Trim().StartsWith("<br />", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        trimmedNote = trimmedNote.Trim().Substring(4, trimmedNote.Trim().Length - 4);
+                        trimmedNote = trimmedNote.Trim().Substring(6, trimmedNote.Trim().Length - 6);
                     }
                     while (trimmedNote.Trim().StartsWith("<div>", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -172,7 +172,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     }
                     while (trimmedNote.Trim().EndsWith("<br />", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        trimmedNote = trimmedNote.Trim().Substring(0, trimmedNote.Trim().Length - 4);
+                        trimmedNote = trimmedNote.Trim().Substring(0, trimmedNote.Trim().Length - 6);
                     }
                     while (trimmedNote.Trim().EndsWith("<div>", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -184,7 +184,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     }
 
                     sBaseSubject = "<hr />" + subject.Trim() + StringTable.bfa(1317140206) + ccHeaderHtml + StringTable.bfa(1317140213) + ccUpdateTime.ToString("G") + "<hr />" + trimmedNote +
-                                   (skipFooter ? string.Empty : GetAgentFooter(CcSender, false, ei, ccUserType)) + "</div>" +
+                                   (skipFooter ? string.Empty : GetAgentFooter(CcSender, false, ei, ei.TicketId)) + "</div>" +
                                    (mailMessage ? string.Empty : "<hr />" + sBaseSubject);
                 }
             }
@@ -200,13 +200,13 @@ public partial class HelpdeskManager : IHelpdeskManager
                         headerPrefix = StringTable.bfa(1317139714) + ccHeaderText + StringTable.bfa(1317140038) + ccUpdateTime.ToString("G") + "<hr />";
                     }
                     sCc = headerPrefix + noteBody +
-                          (skipFooter || rowAgentId == 0 ? string.Empty : GetAgentFooter(CcSender, true, ei, ccUserType)) + "<br>" +
+                          (skipFooter || rowAgentId == 0 ? string.Empty : GetAgentFooter(CcSender, true, ei, ei.TicketId)) + "<br>" +
                           (mailMessage ? string.Empty : sCc);
 
                     trimmedNote = noteText;
                     while (trimmedNote.Trim().StartsWith("<br />", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        trimmedNote = trimmedNote.Trim().Substring(4, trimmedNote.Trim().Length - 4);
+                        trimmedNote = trimmedNote.Trim().Substring(6, trimmedNote.Trim().Length - 6);
                     }
                     while (trimmedNote.Trim().StartsWith("<div>", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -218,7 +218,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     }
                     while (trimmedNote.Trim().EndsWith("<br />", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        trimmedNote = trimmedNote.Trim().Substring(0, trimmedNote.Trim().Length - 4);
+                        trimmedNote = trimmedNote.Trim().Substring(0, trimmedNote.Trim().Length - 6);
                     }
                     while (trimmedNote.Trim().EndsWith("<div>", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -237,7 +237,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     // history reads newest first. For example, after rows A and B the result is
                     // "<hr/>B…<hr/>A…".
                     sBaseSubject = "<hr />" + headerPrefix + trimmedNote +
-                                   (skipFooter || rowAgentId == 0 ? string.Empty : GetAgentFooter(CcSender, false, ei, ccUserType)) +
+                                   (skipFooter || rowAgentId == 0 ? string.Empty : GetAgentFooter(CcSender, false, ei, ei.TicketId)) +
                                    (mailMessage ? string.Empty : StringTable.bfa(1317140455)) + StringTable.bfa(1317119773) + sBaseSubject;
                 }
             }
@@ -592,7 +592,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     /// <summary>
     /// Returns the footer for the agent who wrote a note, or an empty string if there is none or an
     /// error occurs. The fourth argument is placed into {TICKETID}, and BuildEmailContent passes
-    /// the CcUserType column here.
+    /// the ticket id here.
     /// </summary>
     private string GetAgentFooter(int agentId, bool plainText, EmailInfo emailInfo, int ticketId)
     {
@@ -647,12 +647,10 @@ public partial class HelpdeskManager : IHelpdeskManager
                 return "<hr />" + CleanMessageBody(ReplaceIdPlaceholders(footerTemp, emailInfo.TicketId, ticketId));
             }
 
-            // In the HTML branch, "<br />" is six characters but only four are removed, so " />"
-            // can be left behind. The loop then stops because the string no longer starts with the
-            // full tag.
+            // In the HTML branch, each pass removes one whole tag of the length it checked for.
             while (footerTemp.Trim().StartsWith("<br />", StringComparison.InvariantCultureIgnoreCase))
             {
-                footerTemp = footerTemp.Trim().Substring(4, footerTemp.Trim().Length - 4);
+                footerTemp = footerTemp.Trim().Substring(6, footerTemp.Trim().Length - 6);
             }
             while (footerTemp.Trim().StartsWith("<div>", StringComparison.InvariantCultureIgnoreCase))
             {
@@ -664,7 +662,7 @@ public partial class HelpdeskManager : IHelpdeskManager
             }
             while (footerTemp.Trim().EndsWith("<br />", StringComparison.InvariantCultureIgnoreCase))
             {
-                footerTemp = footerTemp.Trim().Substring(0, footerTemp.Trim().Length - 4);
+                footerTemp = footerTemp.Trim().Substring(0, footerTemp.Trim().Length - 6);
             }
             while (footerTemp.Trim().EndsWith("<div>", StringComparison.InvariantCultureIgnoreCase))
             {
