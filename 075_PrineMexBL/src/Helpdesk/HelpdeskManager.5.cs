@@ -95,8 +95,8 @@ public partial class HelpdeskManager
                 
                 //If we are ignoring this address, skipt it.
                 if(string.IsNullOrWhiteSpace(mailAddress)
-                || Regex.Replace(mailAddress.ToLowerInvariant(), "[^A-Z]", string.Empty, RegexOptions.None, TimeSpan.FromMilliseconds(200)) == StringTable.bfa(1317136985)
-                || Regex.Replace(displayName.ToLowerInvariant(), "[^A-Z]", string.Empty, RegexOptions.None, TimeSpan.FromMilliseconds(200)) == StringTable.bfa(1317136985)) continue;
+                || string.Equals(Regex.Replace(mailAddress.ToLowerInvariant(), "[^A-Z]", string.Empty, RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(200)), StringTable.bfa(1317136985), StringComparison.OrdinalIgnoreCase)
+                || string.Equals(Regex.Replace(displayName.ToLowerInvariant(), "[^A-Z]", string.Empty, RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(200)), StringTable.bfa(1317136985), StringComparison.OrdinalIgnoreCase)) continue;
                 
                 
                 // Addresses that belong to the helpdesk itself are never turned into users:
@@ -311,7 +311,7 @@ public partial class HelpdeskManager
 
             // A name equal to the content id, such as "img1@host", is cut to "img1". The suffix is
             // added again because the cut removes it.
-            if (attName.Contains('@') && null != att.ContentId && attName == att.ContentId.Id)
+            if (attName != null && attName.Contains('@') && null != att.ContentId && attName == att.ContentId.Id)
             {
                 attName = attName.Split('@')[0] + (forceUnindexed ? "-unindexed" : string.Empty);
             }
