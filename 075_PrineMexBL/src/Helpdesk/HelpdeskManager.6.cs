@@ -233,6 +233,8 @@ public partial class HelpdeskManager : IHelpdeskManager
                 // earlier working duration; for example, 3 hours open plus a base of 10:00 gives
                 // 13:00.
                 var difference = (DateTime)lastTicketClose.Rows[0]["dtClosedAt"] - (DateTime)lastTicketClose.Rows[0]["dtOpenedAt"];
+                var baseTime = bool.Parse(ticket.Rows[0]["TransitionToClosed"].ToString()) ? ticket.Rows[0]["dtLastCreatedAt"] : ticket.Rows[0]["dtLastClosedAt"];
+                if (baseTime is DBNull) return;
                 // Chooses the base time: last created when the ticket transitions to closed,
                 // otherwise last closed.
                 if (bool.Parse(ticket.Rows[0]["TransitionToClosed"].ToString()))
@@ -300,7 +302,7 @@ public partial class HelpdeskManager : IHelpdeskManager
     private void JiraChecking(int ticketId, int idState, bool jiraFound, List<int> internalHelpDeskStates, List<int> externalHelpDeskStates)
     {
         if (jiraFound is false)
-            foreach (var item in internalHelpDeskStates.Where(i => !externalHelpDeskStates.Contains(i)).ToArray())
+            foreach (var item in internalHelpDeskStates.Where(i => !externalHelpDeskStates.Contains(i)).Take(1).ToArray())
             {
                 DB.Instance.ExecuteNonQuery("UPDATE HelpDesk_Ticket SET idState = @idState WHERE idTicket = @idTicket", DB.Instance.NewDBParameter("@idTicket", ticketId), DB.Instance.NewDBParameter("@idState", item));
                 HistoryManager.InsertHistory(HistoryType.HISTORY_TICKET_STATE_CHANGED, ticketId, new Dictionary<HistoryItem, object?> { { HistoryItem.TICKET_STATE_REQUEST, item } }, null, idState);
