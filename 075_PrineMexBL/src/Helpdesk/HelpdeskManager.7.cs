@@ -136,7 +136,7 @@ public partial class HelpdeskManager : IHelpdeskManager
             else
             {
                 DB.Instance.ExecuteNonQuery("INSERT INTO tblHistoryTicket (Date,Type,TicketId) VALUES (@NoteTime,@Type,@Id)",
-                    DB.Instance.NewDBParameter("@Id", resultId),
+                    DB.Instance.NewDBParameter("@NoteId", resultId),
                     DB.Instance.NewDBParameter("@AssetUsed", assetused),
                     DB.Instance.NewDBParameter("@Type", HistoryType.TICKET_ADD_FROM_EMAIL),
                     DB.Instance.NewDBParameter("@NoteTime", noteTime),
@@ -158,7 +158,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                 if (string.IsNullOrWhiteSpace(subject))
                     DB.Instance.ExecuteNonQuery(@"UPDATE tblHistoryTicket SET NoteId=@NoteId,Body=@Body WHERE Id=@Id",
                         DB.Instance.NewDBParameter("@Id", historyId),
-                        DB.Instance.NewDBParameter("@NoteId", teamId),
+                        DB.Instance.NewDBParameter("@NoteId", resultId),
                         DB.Instance.NewDBParameter("@Body", parentId));
                 else
                 {
@@ -170,7 +170,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                     }
                     DB.Instance.ExecuteNonQuery(@"UPDATE tblHistoryTicket SET NoteId=@NoteId,Subject=@Subject,Body=@Body WHERE Id=@Id",
                         DB.Instance.NewDBParameter("@Id", historyId),
-                        DB.Instance.NewDBParameter("@NoteId", teamId),
+                        DB.Instance.NewDBParameter("@NoteId", resultId),
                         DB.Instance.NewDBParameter("@Subject", MyStrings.Left(subject, 500)),
                         DB.Instance.NewDBParameter("@Body", parentId));
                 }
@@ -321,7 +321,7 @@ public partial class HelpdeskManager : IHelpdeskManager
             DB.Instance.NewDBParameter("@WebsiteChange", ticket.WebsiteChange),
             DB.Instance.NewDBParameter("@FlaggedDate", ticket.FlaggedDate),
             DB.Instance.NewDBParameter("@IsPersonal", (ticket.IsPersonal)),
-            DB.Instance.NewDBParameter("@TeamId", fromUserId),
+            DB.Instance.NewDBParameter("@TeamId", ticket.TeamId),
             DB.Instance.NewDBParameter("@ExtraInformation", newTicketState),
             DB.Instance.NewDBParameter("@AliasEmail", ticket.AliasEmail));
 
