@@ -354,7 +354,7 @@ public partial class HelpdeskManager : IHelpdeskManager
         // not forced language 1.
         if (languageId != 1 & !replaceLanguageId_1)
         {
-            var rd1 =  DB.Instance.ExecuteDataset(Constants.Helpdesk.Queries.Rd1, DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.TicketTypeNameParameter, username), DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.Language, languageId));
+            var rd1 =  DB.Instance.ExecuteDataset(Constants.Helpdesk.Queries.Rd1, DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.TicketTypeNameParameter, tickettype), DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.Language, languageId));
             try
             {
                 if (rd1.Rows.Count > 0)
@@ -369,7 +369,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                 if (rd1 != null) ((IDisposable)rd1).Dispose();
             }
 
-            var rd2 =  DB.Instance.ExecuteDataset(Constants.Helpdesk.Queries.Rd2, DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.TicketStateTranslatedName, ticketemail), DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.Language, languageId));
+            var rd2 =  DB.Instance.ExecuteDataset(Constants.Helpdesk.Queries.Rd2, DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.TicketStateTranslatedName, ticketstate), DB.Instance.NewDBParameter(Constants.Helpdesk.QueryParameters.Language, languageId));
             try
             {
                 if (rd2.Rows.Count > 0)
