@@ -41,8 +41,8 @@ namespace PrineMex.BL.Helpdesk
       Logger.LogSection(LogSection.Helpdesk, LogLevel.Info, @"CheckForTicketClosingCondition()", LoggingType.General);
       // Declared outside the rule loop, so the same dictionary is shared by every rule. The send
       // loop empties it for each rule, but only when a default account is configured.
-      // Dictionary.Add throws if a ticket id is already in it. That happens if a ticket matches
-      // both queries, or stays in the dictionary from an earlier rule.
+      // Dictionary.Add throws if a ticket id is already in it. That could happen if a ticket stays
+      // in the dictionary from an earlier rule; a ticket matching both queries is stored once, by key.
       Dictionary <int, TicketClosingClass> autoCloseTicketIds = new Dictionary<int, TicketClosingClass>();
       foreach (DataRow item in DB.Instance.ExecuteDataset("SELECT TicketsAutoClose.*  FROM  TicketsAutoClose ").Rows)
       {
@@ -106,7 +106,7 @@ namespace PrineMex.BL.Helpdesk
             {
               var ticketId = Utils.FixDbNullInt(row["TicketId"]);
               DB.Instance.ExecuteNonQuery("UPDATE EmailCustomResponseDay SET EmailCustomResponseDay.Sent = @UpdateOperation WHERE EmailCustomResponseDay.TicketId = @TicketId", DB.Instance.NewDBParameter("@TicketId", ticketId), DB.Instance.NewDBParameter("@UpdateOperation", 2));
-              autoCloseTicketIds.Add(ticketId, new TicketClosingClass(2, Utils.FixDbNullInt(row["UserId"]), string.IsNullOrWhiteSpace(Utils.FixDbNull<string>(row["Email"])) ? Utils.FixDbNull<string>(row["EmailAddress"]) : Utils.FixDbNull<string>(row["Email"]), usecustomresponsenotedayemail));
+              autoCloseTicketIds[ticketId] = new TicketClosingClass(2, Utils.FixDbNullInt(row["UserId"]), string.IsNullOrWhiteSpace(Utils.FixDbNull<string>(row["Email"])) ? Utils.FixDbNull<string>(row["EmailAddress"]) : Utils.FixDbNull<string>(row["Email"]), usecustomresponsenotedayemail);
             }
           }
         }
