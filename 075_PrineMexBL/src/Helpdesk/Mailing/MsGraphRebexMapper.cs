@@ -51,13 +51,13 @@ public static class MsGraphRebexMapper
             Subject = mail.Subject
         };
 
-        // Both filters cast every matching attachment to FileAttachment, so an item attachment in
-        // the list makes the cast throw; IsInline of null counts as not inline here.
+        // Both filters keep only file attachments, so item attachments are left to the list below;
+        // IsInline of null counts as not inline here.
         List<FileAttachment> attachments = mail.Attachments?.Where(a => !a.IsInline == true)
-            .Select(a => (FileAttachment)a)
+            .OfType<FileAttachment>()
             .ToList();
         List<FileAttachment> inlineAttachments = mail.Attachments?.Where(a => a.IsInline == true)
-            .Select(a => (FileAttachment)a)
+            .OfType<FileAttachment>()
             .ToList();
         // Never null, unlike the two lists above, because the caller always receives it.
         List<ItemAttachment> linkedMails = mail.Attachments?.OfType<ItemAttachment>().ToList() ?? new(0);
