@@ -67,11 +67,14 @@ public class TraditionalMailing(IHelpdeskLogging helpdeskLogging, IHelpdeskConfi
             }
 
             // Missing folders are created and then selected. The trash folder is selected last and
-            // stays selected on the returned client. The boolean results are ignored, so a folder
-            // failure still returns a client that GetImapFolder has already disposed.
-            GetImapFolder(client, mailSettings.InboxFolders, EmailError.InboxFolderWasNotFound, mailSettings.AccountId);
-            GetImapFolder(client, [mailSettings.ArchiveFolder], EmailError.ArchiveFolderWasNotFound, mailSettings.AccountId);
-            GetImapFolder(client, [mailSettings.TrashFolder], EmailError.TrashFolderWasNotFound, mailSettings.AccountId);
+            // stays selected on the returned client. A folder failure returns null, since
+            // GetImapFolder has already disposed the client.
+            if (!GetImapFolder(client, mailSettings.InboxFolders, EmailError.InboxFolderWasNotFound, mailSettings.AccountId)
+                || !GetImapFolder(client, [mailSettings.ArchiveFolder], EmailError.ArchiveFolderWasNotFound, mailSettings.AccountId)
+                || !GetImapFolder(client, [mailSettings.TrashFolder], EmailError.TrashFolderWasNotFound, mailSettings.AccountId))
+            {
+                return null;
+            }
         }
         catch (Exception)
         {
