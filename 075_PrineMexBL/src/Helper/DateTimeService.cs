@@ -304,13 +304,13 @@ public class DateTimeService : IDateTimeService, IDisposable
         int  addHours       = 0)
     {
         // The reading is taken once so that all the parts below come from the same instant.
-        var currentDatabaseDateTime = GetDatabaseDateTime();
-        // Only the hour is shifted by addHours; the year, month and day are not. For example,
-        // 23:10 with addHours = 2 gives 01:10 on the same date, not on the next day.
+        var currentDatabaseDateTime = GetDatabaseDateTime().AddHours(addHours);
+        // The whole reading is shifted by addHours, including the date. For example,
+        // 23:10 with addHours = 2 gives 01:10 on the next day.
         return new DateTime(currentDatabaseDateTime.Year,
                             currentDatabaseDateTime.Month,
                             currentDatabaseDateTime.Day,
-                            currentDatabaseDateTime.AddHours(addHours).Hour,
+                            currentDatabaseDateTime.Hour,
                             includeMinutes ? currentDatabaseDateTime.Minute : 0,
                             includeSeconds ? currentDatabaseDateTime.Second : 0);
     }
