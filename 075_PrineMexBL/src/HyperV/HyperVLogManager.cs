@@ -129,7 +129,7 @@ namespace PrineMex.BL.HyperV
         // The FQDN is preferred as the connection target; the asset name is used only when the
         // FQDN is empty.
         HyperVLogScanResult hyperVLogScanResult = _hyperVLogClient.ScanHyperVLogs(string.IsNullOrEmpty(asset.FQDN) ? asset.AssetName : asset.FQDN, credentials, hyperVHostAsset, lastHyperVLogScanDateByHyperVHostScannedId, startCurrentHyperVLogsScan);
-        if (hyperVLogScanResult != null && hyperVLogScanResult.Logs.Count > 0)
+        if (hyperVLogScanResult != null)
         {
           SaveHyperVLogsOfAsset(hyperVLogScanResult, hyperVHostAsset.Id, startCurrentHyperVLogsScan, contextManager.Context);
         }
