@@ -282,6 +282,7 @@ namespace PrineMex.BL.Intune
                 catch (Exception e)
                 {
                     LogTrace("Error while saving IntuneContainer: " + e.GetInnermostExceptionMessage(string.Empty), e, LogLevel.Warn_2);
+                    scanResult.ScanningTargetErrors.Add("Error while saving IntuneContainer: " + e.GetInnermostExceptionMessage(string.Empty));
                 }
             }
         }
@@ -338,7 +339,9 @@ namespace PrineMex.BL.Intune
             }
             catch (Exception exception)
             {
-                LogTrace("Error while inserting the IntuneContainer: " + exception.GetInnermostExceptionMessage(string.Empty), exception, LogLevel.Warn_2);
+                Logger.LogSection(LogSection.IntuneV2, LogLevel.Warn_2, exception, "Error while inserting the IntuneContainer: " + exception.GetInnermostExceptionMessage(string.Empty), LoggingType.IntuneV2);
+
+                throw;
             }
         }
 
@@ -671,8 +674,8 @@ namespace PrineMex.BL.Intune
         private void SanitizeCollectedData(IntuneContainer intuneContainer)
         {
             // Reads every stored device-to-application mapping in the table, not only this
-            // container's. Any row whose (device IntuneId, application IntuneId) pair is not in
-            // the current device list is deleted below.
+            // container's. Only rows of this container's devices whose (device IntuneId,
+            // application IntuneId) pair is not in the current device list are deleted below.
             var storedMappings = DataTableListExtensions.DataTableToListAndKeepNullValue<DataRowRecord>(db.ExecuteDataset(
                 "SELECT m.Id, d.IntuneId AS IntuneDeviceId, a.IntuneId AS IntuneApplicationId " +
                 "FROM tblIntuneDeviceApplications m " +
@@ -681,8 +684,9 @@ namespace PrineMex.BL.Intune
 
             var deviceApplicationPairs = intuneContainer.IntuneDevices.SelectMany(device => device.IntuneApplications, (device, application) => new Tuple<string, string>(device.IntuneId, application.IntuneId)).ToList();
             var keyPairs = new HashSet<(string, string)>(deviceApplicationPairs.Select(x => (x.Item1, x.Item2)));
+            var containerDeviceIds = new HashSet<string>(intuneContainer.IntuneDevices.Select(x => x.IntuneId));
 
-            var staleMappingIds = storedMappings.Where(x => !keyPairs.Contains((x.IntuneDeviceId, x.IntuneApplicationId))).Select(x => x.Id).ToList();
+            var staleMappingIds = storedMappings.Where(x => containerDeviceIds.Contains(x.IntuneDeviceId) && !keyPairs.Contains((x.IntuneDeviceId, x.IntuneApplicationId))).Select(x => x.Id).ToList();
 
             foreach (var batch in Utils.Chunk(staleMappingIds, 200))
             {
@@ -747,6 +751,7 @@ namespace PrineMex.BL.Intune
                             .Where(x => incomingDevice.DeviceActionResults.All(y => y.ActionName != x.ActionName))
                             .ToList();
 
+                        incomingDevice.DeviceActionResults.ForEach(x => x.IntuneDeviceId = existingIntuneDevice.Id);
                         actionResults.AddRange(incomingDevice.DeviceActionResults.Where(x => actionResults.All(y => y.ActionName != x.ActionName)));
                     }
 
