@@ -507,10 +507,14 @@ namespace PrineMex.BL
             var cleaner = new MacAddressCleaner();
             var intuneMac = cleaner.Convert(wifiMac);
 
-            // An empty Intune MAC clears every MAC on the asset, not just the ones Intune found.
+            // An empty Intune MAC clears only the MACs Intune found on the asset.
             if (string.IsNullOrWhiteSpace(intuneMac))
             {
-                asset.AssetMacAddresses.Clear();
+                foreach (var ma in asset.AssetMacAddresses.Where(a => (a.FoundByLastScanTypeBitmask & ScannedBy.Intune) == ScannedBy.Intune).ToList())
+                {
+                    macAddressRepository.RemoveAndSave(ma, dbContext);
+                    asset.AssetMacAddresses.Remove(ma);
+                }
 
                 return;
             }
