@@ -24,7 +24,7 @@ namespace PrineMex.BL.Jobs
         private readonly IDateTimeService dateTimeService;
         private readonly IRecognitionConfigurationManager recognitionConfigurationManager;
         private readonly ICatalogSoftwareManager catalogSoftwareManager;
-        private readonly DateTime lastCatalogSoftwareUpdate;
+        private DateTime lastCatalogSoftwareUpdate;
 
         private bool executing = false;
         /// <summary>
@@ -60,8 +60,8 @@ namespace PrineMex.BL.Jobs
             // A missing setting falls back to Normal. A value that is not an integer makes
             // int.Parse throw, which aborts construction of the job.
             ConfigurationEnvironment configurationEnvironment = configurationEnvironmentString != null ? (ConfigurationEnvironment)int.Parse(configurationEnvironmentString) : ConfigurationEnvironment.Normal;
-            // Read once, here. Later runs compare against this value and never reload it, so the
-            // 24-hour window is measured from the timestamp held at construction.
+            // Read once, here. Later runs compare against this value, which is advanced after each
+            // refresh, so the 24-hour window is measured from the latest refresh.
             lastCatalogSoftwareUpdate = recognitionConfigurationManager.GetLastCatalogSoftwareUpdate(configurationEnvironment); 
             CatalogSoftwareJobWillNormalizeSoftwareMarkedForRescan = ShouldExecuteGeneral();
         }
@@ -88,6 +88,7 @@ namespace PrineMex.BL.Jobs
                 if (ShouldExecuteRefreshCatalogSoftware())
                 {
                     this.catalogSoftwareManager.RefreshCatalogSoftware(false);
+                    lastCatalogSoftwareUpdate = this.dateTimeService.GetServiceDateTime();
                 }
 
                 if(CatalogSoftwareJobWillNormalizeSoftwareMarkedForRescan)
