@@ -339,17 +339,15 @@ namespace PrineMex.BL.Linux
                 // removed in one save.
                 foreach (var retrievedDisk in retrievedHardDisks)
                 {
-                    if (existingHardDisks.Any(hardDrive =>
-                        hardDrive.Filesystem.Equals(retrievedDisk.Filesystem, StringComparison.OrdinalIgnoreCase)))
+                    var matchedHardDrive = existingHardDisksList.FirstOrDefault(hardDrive =>
+                        hardDrive.Filesystem.Equals(retrievedDisk.Filesystem, StringComparison.OrdinalIgnoreCase));
+                    if (matchedHardDrive != null)
                     {
                         // Taking the match out of the leftovers keeps it from being deleted.
-                        // Duplicate Filesystem values in the scan each remove one stored row, but
-                        // all of them update the first stored match.
-                        existingHardDisksList.Remove(existingHardDisksList.First(hardDrive =>
-                            hardDrive.Filesystem.Equals(retrievedDisk.Filesystem, StringComparison.OrdinalIgnoreCase)));
-                        var updatedHardDrive = MapHardDisk(existingHardDisks.First(hardDrive =>
-                                                                hardDrive.Filesystem.Equals(retrievedDisk.Filesystem,
-                                                                    StringComparison.OrdinalIgnoreCase)),
+                        // Duplicate Filesystem values in the scan each take and update their own
+                        // stored row; those without one left are added as new rows.
+                        existingHardDisksList.Remove(matchedHardDrive);
+                        var updatedHardDrive = MapHardDisk(matchedHardDrive,
                             retrievedDisk, assetId, lastChangeDateTime);
                         hardDiskRepository.UpdateNoSave(updatedHardDrive, dbContext);
                     }
