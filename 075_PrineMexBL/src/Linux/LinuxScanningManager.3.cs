@@ -354,10 +354,11 @@ public partial class LinuxScanningManager : ILinuxScanningManager
             foreach (var opticalDrive in opticalDrives)
             {
                 //check if existing, update if required
-                if (savedOpticalDrives.Any(x => string.Equals(x.Vendor, opticalDrive.Vendor, StringComparison.OrdinalIgnoreCase) && string.Equals(x.Product, opticalDrive.Product, StringComparison.OrdinalIgnoreCase)))
+                var savedOpticalDrive = extraOpticalDrives.FirstOrDefault(x => string.Equals(x.Vendor, opticalDrive.Vendor, StringComparison.OrdinalIgnoreCase) && string.Equals(x.Product, opticalDrive.Product, StringComparison.OrdinalIgnoreCase));
+                if (savedOpticalDrive is not null)
                 {
-                    extraOpticalDrives.Remove(extraOpticalDrives.First(x => string.Equals(x.Vendor, opticalDrive.Vendor, StringComparison.OrdinalIgnoreCase) && string.Equals(x.Product, opticalDrive.Product, StringComparison.OrdinalIgnoreCase)));
-                    var m = MapOpticalDrive(savedOpticalDrives.First(x => string.Equals(x.Vendor, opticalDrive.Vendor, StringComparison.OrdinalIgnoreCase) && string.Equals(x.Product, opticalDrive.Product, StringComparison.OrdinalIgnoreCase)), opticalDrive, assetId, lastChangeDateTime);
+                    extraOpticalDrives.Remove(savedOpticalDrive);
+                    var m = MapOpticalDrive(savedOpticalDrive, opticalDrive, assetId, lastChangeDateTime);
                     opticalDriveRepository.UpdateNoSave(m, context);
                 }
                 else
