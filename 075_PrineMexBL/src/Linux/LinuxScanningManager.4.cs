@@ -54,10 +54,9 @@ namespace PrineMex.BL.Linux
 					{
 						if (data.Any(x => x.EqualsAlias(scannedCard)))
 						{
-							// Assumes any saved card that matches by EqualsAlias also matches by
-							// EqualsExceptLastChanged. Otherwise First throws, and the catch below
-							// logs the exception and saves nothing for the whole section.
-							cardsToRemove.Remove(cardsToRemove.First(x => x.EqualsExceptLastChanged(scannedCard)));
+							// The saved card matched by EqualsAlias is kept and updated, so it is
+							// taken out of the cards to remove.
+							cardsToRemove.Remove(cardsToRemove.First(x => x.EqualsAlias(scannedCard)));
 							var card = MapPciCard(data.First(x => x.EqualsAlias(scannedCard)), scannedCard, assetId, lastChangeDateTime);
 							pciCardRepository.UpdateNoSave(card, dbContext);
 						}
@@ -248,10 +247,9 @@ namespace PrineMex.BL.Linux
 					{
 						if (data.Any(x => x.EqualsAlias(scannedProcessor)))
 						{
-							// Assumes the EqualsAlias match above also satisfies
-							// EqualsExceptLastChanged. If it does not, First throws and the whole
-							// save is abandoned.
-							processorsToRemove.Remove(processorsToRemove.First(x => x.EqualsExceptLastChanged(scannedProcessor)));
+							// The saved processor matched by EqualsAlias is kept and updated, so
+							// it is taken out of the processors to remove.
+							processorsToRemove.Remove(processorsToRemove.First(x => x.EqualsAlias(scannedProcessor)));
 							var processor = MapProcessor(data.First(x => x.EqualsAlias(scannedProcessor)), scannedProcessor, assetId, lastChangeDateTime);
 							processorRepository.UpdateNoSave(processor, dbContext);
 						}
