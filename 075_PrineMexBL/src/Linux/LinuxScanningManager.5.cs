@@ -500,9 +500,9 @@ public partial class LinuxScanningManager : ILinuxScanningManager
 
             // A result of 0 covers both a blank string and a real zero, and in either case the
             // stored memory is kept.
-            asset.Memory = ParseSizeToDecimal(scanResult.System.TotalMemory) == 0 ? asset.Memory : ParseSizeToDecimal(scanResult.System.TotalMemory);
+            asset.Memory = ParseSizeToDecimal(scanResult.System?.TotalMemory) == 0 ? asset.Memory : ParseSizeToDecimal(scanResult.System?.TotalMemory);
 
-            asset.NrProcessors = scanResult.PhysicalProcessors.FirstOrDefault()?.Sockets == 0
+            asset.NrProcessors = (scanResult.PhysicalProcessors.FirstOrDefault()?.Sockets ?? 0) == 0
                 ? asset.NrProcessors
                 : scanResult.PhysicalProcessors.FirstOrDefault()?.Sockets;
 
@@ -558,7 +558,7 @@ public partial class LinuxScanningManager : ILinuxScanningManager
             case "mib":
                 break;
             case "b":
-                numericValue *= 1024;
+                numericValue /= 1024 * 1024;
                 break;
             default:
                 numericValue /= 1024;
