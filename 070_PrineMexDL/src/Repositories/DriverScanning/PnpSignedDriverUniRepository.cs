@@ -65,7 +65,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
             // The Count filter runs in memory after loading every entity with its drivers, so cost
             // grows with the whole table.
             return this.GetDbSet(contextManager.Context).AsSingleQuery().Include(pnpSignedDriverUni => pnpSignedDriverUni.PnpSignedDrivers)
-                .AsEnumerable().Where(pnpSignedDriverUni => pnpSignedDriverUni.PnpSignedDrivers.Count == 0);
+                .AsEnumerable().Where(pnpSignedDriverUni => pnpSignedDriverUni.PnpSignedDrivers.Count == 0).ToList();
         }
 
         public int RemoveAndSaveMultipleOlderThanDays(int numberOfDays, IDbContext dbContext)

@@ -20,8 +20,7 @@ namespace PrineMex.DL.Repositories.Vmware
 
         public Esxi GetEsxiByMacAddressAndSerial(string macAddress, string serial, IDbContext context)
         {
-            // Returns null only when both are blank; if just one is given, the other still takes
-            // part in the OR filter.
+            // Returns null only when both are blank; a blank serial matches no host.
             if (string.IsNullOrWhiteSpace(macAddress) && string.IsNullOrWhiteSpace(serial))
             {
                 return null;
@@ -157,7 +156,7 @@ namespace PrineMex.DL.Repositories.Vmware
         {
             // Unlike the UUID lookup, this compares MAC and serial exactly as given, so case
             // differences cause a miss. Only physical network devices count toward the MAC match.
-            return IncludeAll(GetDbSet(dbContext).Where(esxi => esxi.NetworkDevices.Any(net => net.NetworkType == NetworkType.Physical && net.Mac == macAddress) || esxi.Serial == serial));
+            return IncludeAll(GetDbSet(dbContext).Where(esxi => esxi.NetworkDevices.Any(net => net.NetworkType == NetworkType.Physical && net.Mac == macAddress) || (!string.IsNullOrWhiteSpace(serial) && esxi.Serial == serial)));
         }
 
         private IQueryable<Esxi> GetEsxiByAssetIdOrEsxiIdQuery(int assetId, int esxiId, IDbContext dbContext)
