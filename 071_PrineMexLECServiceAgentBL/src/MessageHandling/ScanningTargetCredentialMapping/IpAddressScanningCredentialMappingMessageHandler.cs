@@ -84,7 +84,7 @@ public class IpAddressScanningCredentialMappingMessageHandler(
                 CredId = systemCredentialMappingDto.CredId,
                 IpAddress = dtoObject.IpAddress,
                 Priority = systemCredentialMappingDto.Priority,
-                Id = id ?? dtoObject.Id,
+                Id = id ?? default,
                 CloudId = systemCredentialMappingDto.CloudId
             };
 

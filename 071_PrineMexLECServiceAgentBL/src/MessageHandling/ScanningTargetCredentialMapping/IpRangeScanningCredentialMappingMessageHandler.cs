@@ -164,15 +164,15 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargetCredentialMa
             foreach (SystemCredentialMappingDto credential in dto.Credentials)
             {
                 // Reuses the id of an existing row for the same credential and target, so an
-                // update changes that row in place. When no row exists, the id falls back to the
-                // message id.
+                // update changes that row in place. When no row exists, the id is left at its
+                // default, so each new row gets its own key when it is saved.
                 long? id = credentialRepository.FindByAsNoTracking((IpRangeScanningTargetCredential m) => m.CredId == credential.CredId && m.ScanningTargetId == dto.ScanningTargetId, context).FirstOrDefault()?.Id;
                 list.Add(new IpRangeScanningTargetCredential
                 {
                     CredId = credential.CredId,
                     ScanningTargetId = dto.ScanningTargetId,
                     Priority = credential.Priority,
-                    Id = (id ?? dto.Id),
+                    Id = (id ?? default),
                     CloudId = credential.CloudId
                 });
             }

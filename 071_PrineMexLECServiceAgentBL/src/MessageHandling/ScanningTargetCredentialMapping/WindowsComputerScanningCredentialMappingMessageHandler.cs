@@ -70,7 +70,7 @@ public class WindowsComputerScanningCredentialMappingMessageHandler(
             {
                 CredId = credential.CredId,
                 AssetUnique = dtoObject.AssetUnique,
-                Id = id ?? dtoObject.Id,
+                Id = id ?? default,
                 CloudId = credential.CloudId,
             });
         }

@@ -114,7 +114,7 @@ public class WorkgroupDomainScanningCredentialMappingMessageHandler : MessageHan
             {
                 CredId = credential.CredId,
                 DomainName = dto.DomainName,
-                Id = Repository.FindByAsNoTracking(x => x.CredId == credential.CredId && x.DomainName == dto.DomainName, context).FirstOrDefault()?.Id ?? dto.Id,
+                Id = Repository.FindByAsNoTracking(x => x.CredId == credential.CredId && x.DomainName == dto.DomainName, context).FirstOrDefault()?.Id ?? default,
                 Priority = credential.Priority,
                 CloudId = credential.CloudId
             });
