@@ -18,9 +18,9 @@ namespace PrineMex.SA.DBProducer
 
         private AmazonS3Client _s3Client;
         /// <summary>
-        /// Static, so every instance uses the bucket passed to the most recent Connect call.
+        /// Each instance uses the bucket passed to its own Connect call.
         /// </summary>
-        private static string _bucketName;
+        private string _bucketName;
         private ILog _myLogger;
         private bool s3Logging;
 

@@ -10,8 +10,8 @@ namespace PrineMex.Utilities.DateSources
 
         public DateTime GetDbHour(bool includeMinutes = true, bool includeSeconds = true, int addHours = 0)
         {
-            var now = GetDatabaseDateTime();
-            return new DateTime(now.Year, now.Month, now.Day, now.AddHours(addHours).Hour, includeMinutes ? now.Minute : 0, includeSeconds ? now.Second : 0);
+            var now = GetDatabaseDateTime().AddHours(addHours);
+            return new DateTime(now.Year, now.Month, now.Day, now.Hour, includeMinutes ? now.Minute : 0, includeSeconds ? now.Second : 0);
         }
 
         public double GetCurrentServiceAndUtcTimeDifference() => TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours;
