@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
@@ -140,10 +141,7 @@ public class AzureJobTests
     {
         var cloudId = Guid.NewGuid().ToString();
         var subscription = Guid.NewGuid().ToString();
-        var (manager, typeName, sent) = LecTests.CommandManager((contexts, dates, executors, scanConfig) => new AzureScanningTargetMessageHandler(
-            new AzureScanningTargetRepository(contexts), new AzureScanningFilterRepository(contexts), new ScanScheduleRepository(contexts), contexts,
-            new SystemUpdateRepository(dates, contexts), dates, new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
-        var schedule = Enumerable.Range(1, 7).SelectMany(day => new[] { new JProperty($"Day{day}", false), new JProperty($"Day{day}Time", "2000-01-01T08:00:00Z") });
+        var (manager, typeName, sent, schedule) = AzureTargetCommands();
         try
         {
             manager.HandleMessage(new LecCommand
@@ -165,5 +163,53 @@ public class AzureJobTests
         {
             Execute($"DELETE FROM {AzureTargets} WHERE CloudId = @cloudId", ("@cloudId", cloudId));
         }
+    }
+
+    /// <summary>
+    /// The cloud updates an Azure target without listing its subscription filter, then deletes it by its cloud id: the
+    /// subscription filter stays through the update, and the delete removes the target and its schedule with a single
+    /// successful acknowledgement.
+    /// </summary>
+    [Fact]
+    public void AzureTargetUpdatedWithoutFilters_KeepsItsSubscriptionFilter_AndItsDeleteRemovesTheSchedule()
+    {
+        var cloudId = Guid.NewGuid().ToString();
+        var subscription = Guid.NewGuid().ToString();
+        var (manager, typeName, sent, schedule) = AzureTargetCommands();
+        JObject Payload() => new(new JProperty("CloudId", cloudId), new JProperty("SubscriptionId", subscription), new JProperty("Enabled", true),
+            new JProperty("ServerName", "lec-server"), new JProperty("ScanSchedule", new JObject(schedule.Append(new JProperty("Waittime", 60)))));
+        object scheduleId = null;
+        try
+        {
+            foreach (var action in new[] { "CREATE", "UPDATE" })
+                manager.HandleMessage(new LecCommand { Action = action, EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace", Payload = Payload() }, "lec-server");
+            scheduleId = Scalar($"SELECT ScheduleId FROM {AzureTargets} WHERE CloudId = @cloudId", ("@cloudId", cloudId));
+
+            Assert.Equal(1, Convert.ToInt32(Scalar(
+                $"SELECT COUNT(*) FROM dtsl_AzureScanningFilter f JOIN {AzureTargets} t ON t.{AzureTargetId} = f.ScanningTargetId WHERE t.CloudId = @cloudId AND f.Filter = @subscription",
+                ("@cloudId", cloudId), ("@subscription", subscription))));
+
+            sent.Clear();
+            manager.HandleMessage(new LecCommand { Action = "DELETE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+                Payload = new JObject(new JProperty("CloudId", cloudId), new JProperty("SubscriptionId", subscription)) }, "lec-server");
+
+            Assert.True(Assert.Single(sent).FinishedStatus);
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", scheduleId))));
+        }
+        finally
+        {
+            Execute($"DELETE FROM {AzureTargets} WHERE CloudId = @cloudId", ("@cloudId", cloudId));
+            if (scheduleId != null)
+                Execute("DELETE FROM lsweservice.ScanSchedules WHERE ScanScheduleID = @id", ("@id", scheduleId));
+        }
+    }
+
+    /// <summary>The command manager with the Azure target handler, and a weekly schedule with no day set.</summary>
+    private static (PrineMex.LECServiceAgent.BL.LecCommandManager, string, List<PrineMex.Roundtrip.RoundtripEntity>, IEnumerable<JProperty>) AzureTargetCommands()
+    {
+        var (manager, typeName, sent) = LecTests.CommandManager((contexts, dates, executors, scanConfig) => new AzureScanningTargetMessageHandler(
+            new AzureScanningTargetRepository(contexts), new AzureScanningFilterRepository(contexts), new ScanScheduleRepository(contexts), contexts,
+            new SystemUpdateRepository(dates, contexts), dates, new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
+        return (manager, typeName, sent, Enumerable.Range(1, 7).SelectMany(day => new[] { new JProperty($"Day{day}", false), new JProperty($"Day{day}Time", "2000-01-01T08:00:00Z") }));
     }
 }

@@ -43,6 +43,24 @@ public class DatabaseTests
     }
 
     [Fact]
+    public void ABulkUpdateWritesTheChangedColumnsOfTheEntity()
+    {
+        var repository = new LoginPopupRepository(new DbContextFactory());
+        var title = "popup " + Guid.NewGuid().ToString("N");
+        var shown = new DateTime(2026, 3, 1, 8, 30, 0);
+        var popup = repository.Add(new LoginPopup
+        {
+            Title = title, Description = "before the update", PermissionId = 4, Type = "Info",
+            WhenToShowUtc = shown, LastChangedUtc = shown
+        }, null);
+
+        popup.Description = "after the update";
+        repository.BulkUpdateAndSave(new[] { popup }, null, throwOnException: true);
+
+        Assert.Equal("after the update", Scalar("SELECT Description FROM dbo.LoginPopup WHERE LoginPopupId = @id", ("@id", popup.LoginPopupId)));
+    }
+
+    [Fact]
     public void AStatementTheDatabaseRejectsIsLoggedAsTheSqlServerErrorAndYieldsNoRows()
     {
         var appender = new MemoryAppender();

@@ -285,4 +285,94 @@ public class LecTests
         count.Parameters.AddWithValue("@id", assetId);
         Assert.Equal(0, Convert.ToInt32(count.ExecuteScalar()));
     }
+
+    /// <summary>
+    /// The cloud adds an asset to a group it is already in: the handler finds the existing link, acknowledges the add
+    /// and adds no second link.
+    /// </summary>
+    [Fact]
+    public void AddOfAnAssetToAGroupItIsIn_IsAcknowledgedWithTheExistingLink()
+    {
+        var (manager, typeName, sent) = CommandManager((contexts, dates, executors, scanConfig) => new PrineMex.LECServiceAgent.BL.MessageHandling.AssetGroupLinkMessageHandler(
+            new AssetGroupRepository(contexts), new AssetRepository(contexts), contexts, new SystemUpdateRepository(dates, contexts), dates,
+            new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
+        var assetId = Convert.ToInt32(Scalar(@"INSERT INTO ASSETS (Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy)
+            VALUES (-1, 'lec-group-link', 0, 0, GETDATE(), 'test', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+        Execute("INSERT INTO AssetGroupLink (AssetGroupId, AssetID, LinkID) VALUES (7, @id, 4711)", ("@id", assetId));
+        try
+        {
+            manager.HandleMessage(new LecCommand { Action = "CREATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+                Payload = new JObject(new JProperty("CloudId", Guid.NewGuid().ToString()), new JProperty("AssetId", assetId), new JProperty("AssetGroupId", 7)) }, "lec-server");
+
+            var ack = Assert.Single(sent);
+            Assert.True(ack.FinishedStatus, ack.PushEntityJson);
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM AssetGroupLink WHERE AssetID = @id", ("@id", assetId))));
+        }
+        finally
+        {
+            Execute("DELETE FROM AssetGroupLink WHERE AssetID = @id", ("@id", assetId));
+            Execute("DELETE FROM ASSETS WHERE AssetID = @id", ("@id", assetId));
+        }
+    }
+
+    /// <summary>
+    /// The cloud renames an IP location it names by its cloud id only: the stored location takes the new name (its own
+    /// range is no overlap), and the cloud gets a successful acknowledgement.
+    /// </summary>
+    [Fact]
+    public void IpLocationUpdateByCloudId_RenamesTheStoredLocation()
+    {
+        var cloudId = Guid.NewGuid().ToString();
+        var (manager, typeName, sent) = CommandManager((contexts, dates, executors, scanConfig) => new PrineMex.LECServiceAgent.BL.MessageHandling.IpLocationMessageHandler(
+            new PrineMex.DL.Repositories.IpLocation.IpLocationRepository(contexts), contexts, new SystemUpdateRepository(dates, contexts), dates,
+            new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging(), new AssetRepository(contexts)));
+        var net = $"10.{Random.Shared.Next(256)}.{Random.Shared.Next(256)}";
+        JObject Payload(string name) => new(new JProperty("CloudId", cloudId), new JProperty("IpLocation", name),
+            new JProperty("RealStart", net + ".1"), new JProperty("RealEnd", net + ".20"));
+        try
+        {
+            manager.HandleMessage(new LecCommand { Action = "CREATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace", Payload = Payload("lec-old") }, "lec-server");
+            manager.HandleMessage(new LecCommand { Action = "UPDATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace", Payload = Payload("lec-new") }, "lec-server");
+
+            Assert.Equal("lec-new", Scalar("SELECT IPLocation FROM IpLocation WHERE CloudId = @cloudId", ("@cloudId", cloudId)));
+            Assert.Equal(2, sent.Count);
+            Assert.All(sent, ack => Assert.True(ack.FinishedStatus, ack.PushEntityJson));
+        }
+        finally
+        {
+            Execute("DELETE FROM IpLocation WHERE CloudId = @cloudId", ("@cloudId", cloudId));
+        }
+    }
+
+    /// <summary>
+    /// The cloud updates an asset type exclusion the database holds under its cloud id: the stored row takes the new
+    /// comment and keeps its asset type, and the acknowledgement names the exclusion's cloud id.
+    /// </summary>
+    [Fact]
+    public void AssetTypeExclusionUpdate_ChangesTheStoredRow_AndIsAcknowledgedUnderItsCloudId()
+    {
+        var cloudId = Guid.NewGuid().ToString();
+        var typeId = 900000 + Random.Shared.Next(90000);
+        var (manager, typeName, sent) = CommandManager((contexts, dates, executors, scanConfig) => new AssetTypeExclusionMessageHandler(contexts, dates,
+            new AssetTypeExcludeRepository(contexts), new SystemUpdateRepository(dates, contexts), new CloudConfigurationRepository(contexts), executors, scanConfig, new DefaultLogging()));
+        Execute("INSERT INTO dtAssettypes (AssetTypeID, AssetTypename, LastChanged) VALUES (@type, 'lec-type', GETDATE())", ("@type", typeId));
+        try
+        {
+            Execute("INSERT INTO AssetExclusion (AssetTypeID, Servername, Comment, CloudID) VALUES (@type, 'lec-server', 'old', @cloudId)", ("@type", typeId), ("@cloudId", cloudId));
+
+            manager.HandleMessage(new LecCommand { Action = "UPDATE", EntityType = typeName, MessageId = Guid.NewGuid(), TraceId = "trace",
+                Payload = new JObject(new JProperty("CloudId", cloudId), new JProperty("AssetTypeId", typeId), new JProperty("ServerNames", new JArray("lec-server")),
+                    new JProperty("Comment", "new")) }, "lec-server");
+
+            var ack = Assert.Single(sent);
+            Assert.True(ack.FinishedStatus, ack.PushEntityJson);
+            Assert.Equal(cloudId, ack.Target);
+            Assert.Equal("new", Scalar("SELECT Comment FROM AssetExclusion WHERE CloudID = @cloudId AND AssetTypeID = @type", ("@cloudId", cloudId), ("@type", typeId)));
+        }
+        finally
+        {
+            Execute("DELETE FROM AssetExclusion WHERE AssetTypeID = @type", ("@type", typeId));
+            Execute("DELETE FROM dtAssettypes WHERE AssetTypeID = @type", ("@type", typeId));
+        }
+    }
 }

@@ -90,6 +90,64 @@ public class LinuxScanJobTests
         }
     }
 
+    /// <summary>A scanned memory device is stored for its asset with the scan's date (the datetime column LastChanged).</summary>
+    [Fact]
+    public void ProcessMemoryDevicesInfo_StoresTheScannedMemoryDevice()
+    {
+        var assetId = Convert.ToInt32(Scalar(@"INSERT INTO ASSETS (Assettype, AssetName, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy)
+            VALUES (-1, 'linux-memory', 0, 0, GETDATE(), 'test', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+        try
+        {
+            var scan = new PrineMex.Domain.Linux.LinuxScanResult
+            {
+                SectionInfos = { new PrineMex.Domain.Linux.LinuxSectionInfo { Section = PrineMex.Domain.Linux.Enums.LinuxSection.ls_MemoryDevice, SectionScanned = true } },
+                MemoryDevices = { new PrineMex.Domain.Linux.LinuxMemoryDevice { DeviceName = "DIMM 0", Size = "8 GB" } }
+            };
+            using (var conn = DB.Instance.NewDbConnection())
+                LinuxScanningManager(Fake<IScanConfig>.Of((m, a) => null)).ProcessMemoryDevicesInfo(scan, assetId, conn, DateTime.Now);
+
+            Assert.Equal("8 GB", Scalar("SELECT Size FROM LinuxMemoryDevice WHERE AssetId = @id AND DeviceName = 'DIMM 0'", ("@id", assetId)));
+        }
+        finally
+        {
+            Execute("DELETE FROM LinuxMemoryDevice WHERE AssetId = @id; DELETE FROM ASSETS WHERE AssetID = @id", ("@id", assetId));
+        }
+    }
+
+    /// <summary>
+    /// A host with two mounts of one filesystem name (tmpfs on /run and /dev/shm) keeps one row per mount: the stored
+    /// row takes one mount and the other is added.
+    /// </summary>
+    [Fact]
+    public void ProcessHardDisksInfo_KeepsEachMountOfASharedFilesystemName()
+    {
+        var assetId = Convert.ToInt32(Scalar(@"INSERT INTO ASSETS (Assettype, AssetName, Domain, LocationID, ManualMAC, LastChanged, CreatedBy, ScannedBy)
+            VALUES (-1, 'linux-mounts', 'LINUXDOM', 0, 0, GETDATE(), 'test', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+        try
+        {
+            Execute("INSERT INTO tbl_Linux_HardDisk (AssetId, Filesystem, MountedOn, LastChanged) VALUES (@id, 'tmpfs', '/run', GETDATE())", ("@id", assetId));
+            var scan = new PrineMex.Domain.Linux.LinuxScanResult
+            {
+                SectionInfos = { new PrineMex.Domain.Linux.LinuxSectionInfo { Section = PrineMex.Domain.Linux.Enums.LinuxSection.HardDisk, SectionScanned = true } },
+                HardDisks =
+                {
+                    new PrineMex.Domain.Linux.LinuxHardDisk { Filesystem = "tmpfs", MountedOn = "/run" },
+                    new PrineMex.Domain.Linux.LinuxHardDisk { Filesystem = "tmpfs", MountedOn = "/dev/shm" }
+                }
+            };
+
+            using (var conn = DB.Instance.NewDbConnection())
+                LinuxScanningManager(Fake<IScanConfig>.Of((m, a) => null)).ProcessHardDisksInfo(scan, assetId, conn, DateTime.Now);
+
+            using var mounts = DB.Instance.ExecuteDataset("SELECT MountedOn FROM tbl_Linux_HardDisk WHERE AssetId = @id ORDER BY MountedOn", DB.Instance.NewDBParameter("@id", assetId));
+            Assert.Equal(new[] { "/dev/shm", "/run" }, mounts.Rows.Cast<DataRow>().Select(row => (string)row["MountedOn"]));
+        }
+        finally
+        {
+            Execute("DELETE FROM ASSETS WHERE AssetID = @id", ("@id", assetId));
+        }
+    }
+
     /// <summary>The Linux scan's manager with the DL's repositories, as the service's container joins them.</summary>
     private static LinuxScanningManager LinuxScanningManager(IScanConfig config)
     {

@@ -84,4 +84,25 @@ public class RecognitionJobTests
             Execute("DELETE FROM PrineMex.recognitionPrerequisites WHERE ServerName = @s", ("@s", server));
         }
     }
+
+    /// <summary>
+    /// An asset with two stored recognitions is looked up by id: the newer one is returned.
+    /// </summary>
+    [Fact]
+    public void AssetRecognitionsByAssetIds_KeepTheNewestOfAnAssetsRecognitions()
+    {
+        var assetId = 900000 + new Random().Next(99999);
+        Execute("INSERT INTO tblAssetsRecognition (AssetId, RecognitionDate, Type, Model) VALUES (@id, @old, 'x', 'old'), (@id, @new, 'x', 'new')",
+            ("@id", assetId), ("@old", new DateTime(2026, 1, 1)), ("@new", new DateTime(2026, 2, 1)));
+        try
+        {
+            var recognitions = new AssetRecognitionRepository(new DbContextFactory()).GetByAssetIds(new() { assetId }, null);
+
+            Assert.Equal("new", recognitions[assetId].Model);
+        }
+        finally
+        {
+            Execute("DELETE FROM tblAssetsRecognition WHERE AssetId = @id", ("@id", assetId));
+        }
+    }
 }
