@@ -612,15 +612,14 @@ public class ScanConfig : IScanConfig
         Translate(systemSku, TsysSystemSkuTranslation.GetData().Select(row => (new Regex(row.Regex, RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(500)), row.Name)));
 
     /// <summary>
-    /// The name of the first translation whose pattern matches, else the value as scanned. A pattern that does not
-    /// compile matches nothing.
+    /// The name of the first translation whose pattern matches, else the value as scanned.
     /// </summary>
     private static string Translate(string value, IEnumerable<(Regex Regex, string Name)> translations)
     {
         if (string.IsNullOrEmpty(value))
             return value;
         foreach (var (regex, name) in translations)
-            if (regex?.IsMatch(value) == true)
+            if (regex.IsMatch(value))
                 return name;
         return value;
     }

@@ -4,7 +4,7 @@ using PrineMex.Utilities.Caching;
 namespace PrineMex.BL.DatabaseCache
 {
   /// <summary>
-  /// One hardware address exclusion pattern, kept in upper case.
+  /// One hardware address exclusion pattern.
   /// </summary>
   public class TsysMacBlacklistCachedRow
     : ITsysMacBlacklistCachedRow
@@ -15,23 +15,8 @@ namespace PrineMex.BL.DatabaseCache
 
     public TsysMacBlacklistCachedRow(int id, string regex) {
       this.SetId(id);
-      // The pattern's characters outside escapes are upper-cased so it matches upper-case addresses; a null regex throws here.
-      this.SetRegex(UpperCasePattern(regex));
-    }
-
-    private static string UpperCasePattern(string value) {
-      char[] chars=value.ToCharArray();
-      for (int i=0; i<chars.Length; i++) {
-        if (chars[i]=='\\' && i+1<chars.Length) {
-          i++;
-          if (chars[i]=='p' || chars[i]=='P') {
-            while (i+1<chars.Length && chars[i]!='}') { i++; }
-          }
-          continue;
-        }
-        chars[i]=char.ToUpperInvariant(chars[i]);
-      }
-      return new string(chars);
+      // The pattern is kept as given: the blacklist filter matches it ignoring case.
+      this.SetRegex(regex);
     }
 
     public int Id { get { return this.id; } }

@@ -1,3 +1,4 @@
+using PrineMex.Utilities;
 using PrineMex.Utilities.Caching;
 using System;
 using System.Text.RegularExpressions;
@@ -17,18 +18,13 @@ namespace PrineMex.BL.DatabaseCache
     public TsysManufacturerTranslationCachedRow(int id, string regex, string name) {
       this.SetId(id);
       this.SetRegex(regex);
-      // Matching ignores case, is compiled once per row, and gives up after 500 ms per match.
-      try {
-        this.SetCompiledRegex(
-          new Regex(
-            regex,
-            RegexOptions.IgnoreCase | RegexOptions.Compiled,
-            TimeSpan.FromMilliseconds(500)
-          )
-        );
-      } catch (ArgumentException) {
-        this.SetCompiledRegex(null);
-      }
+      // Matching ignores case, is compiled once per row, and gives up after 500 ms per match. An invalid
+      // pattern gets no compiled form; the cache's IsValid leaves its row out.
+      this.SetCompiledRegex(
+        Utils.IsRegexPatternValid(regex)
+          ? new Regex(regex, RegexOptions.IgnoreCase | RegexOptions.Compiled, TimeSpan.FromMilliseconds(500))
+          : null
+      );
       this.SetName(name);
     }
 
