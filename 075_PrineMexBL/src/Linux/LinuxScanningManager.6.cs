@@ -158,8 +158,10 @@ namespace PrineMex.BL.Linux
 
                             // The child lists are merged into the tracked group before it is
                             // marked updated, so their changes are saved with it.
-                            UpdateLogicalVolumes(currentVolumeGroup.LogicalVolumes, volumeGroup.LogicalVolumes, currentVolumeGroup.Id, t, context);
-                            UpdatePhysicalVolumes(currentVolumeGroup.PhysicalVolumes, volumeGroup.PhysicalVolumes, currentVolumeGroup.Id, t, context);
+                            if (volumeGroup.LogicalVolumes != null)
+                                UpdateLogicalVolumes(currentVolumeGroup.LogicalVolumes, volumeGroup.LogicalVolumes, currentVolumeGroup.Id, t, context);
+                            if (volumeGroup.PhysicalVolumes != null)
+                                UpdatePhysicalVolumes(currentVolumeGroup.PhysicalVolumes, volumeGroup.PhysicalVolumes, currentVolumeGroup.Id, t, context);
 
                             volumeGroupRepository.UpdateNoSave(updatedVolumeGroup, context);
                         }
