@@ -359,8 +359,7 @@ public sealed class LogonManager : ILogonManager
         IDB db)
     {
         var dbCommand = db.NewDbCommand();
-        // Unlike InsertLogonUser, this has no single-part case. A name with no backslash makes
-        // index 1 throw, and the outer catch only logs it.
+        // As in InsertLogonUser, a name with no backslash is stored with an empty domain.
         var splitDomainUsername = domainUsername.Split('\\');
         try
         {
@@ -371,6 +370,11 @@ public sealed class LogonManager : ILogonManager
             {
                 domain = splitDomainUsername[1];
                 userName = splitDomainUsername[2];
+            }
+            else if (splitDomainUsername.Length == 1)
+            {
+                domain = string.Empty;
+                userName = splitDomainUsername[0];
             }
             else
             {
