@@ -85,17 +85,24 @@ namespace PrineMex.BL.OT
             var decryptedPacket = hybridEncryption.DecryptToString(rsaKey, dataPackage.EncryptedPacket);
             var modules = DeserializeJson(decryptedPacket);
 
+            if (modules == null)
+            {
+                return;
+            }
+
             var moduleCount = modules.Count;
+            var index = -1;
 
             foreach (var module in modules)
             {
+                index++;
                 // A null entry is an element the converter could not read. It is logged and
                 // skipped so the other modules still get saved.
                 if (module == null)
                 {
-                    // The Id is read from the root of the whole decrypted packet, not from the
-                    // failed element.
-                    var id = this.GetJsonId(decryptedPacket);
+                    // The Id is read from the failed element when the packet is an array.
+                    var root = JsonDocument.Parse(decryptedPacket).RootElement;
+                    var id = this.GetJsonId(root.ValueKind == JsonValueKind.Array ? root[index].GetRawText() : decryptedPacket);
 
                     Logger.LogSection(LogSection.Hubs, LogLevel.Debug, "Module failed deserialization with id: " + id);
 
@@ -633,9 +640,12 @@ namespace PrineMex.BL.OT
         public string GetJsonId(string json)
         {
             JsonElement root = JsonDocument.Parse(json).RootElement;
-            JsonElement idProperty = root.GetProperty("Id");
+            if (root.ValueKind != JsonValueKind.Object || !root.TryGetProperty("Id", out JsonElement idProperty))
+            {
+                return null;
+            }
 
-            return idProperty.GetString();
+            return idProperty.ToString();
         }
 
         public Module SetModuleIds(Module module)
