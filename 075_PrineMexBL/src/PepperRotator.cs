@@ -17,6 +17,7 @@ public class PepperRotator : IPepperRotator
 
     private CredentialEncryptionManager? oldCem;
     private CredentialEncryptionManager? newCem;
+    private int oldBatchVersion;
 
     public PepperRotator()
     {
@@ -68,6 +69,7 @@ public class PepperRotator : IPepperRotator
 
             Logger.Info($"Pepper version {oldestBatchVersion} found in database. Rotating to version {TargetPepperVersion}");
 
+            oldBatchVersion = oldestBatchVersion;
             oldCem = new CredentialEncryptionManager(useFixedPepper: true, oldestBatchVersion);
             newCem = new CredentialEncryptionManager(useFixedPepper: true, TargetPepperVersion);
 
@@ -95,14 +97,10 @@ public class PepperRotator : IPepperRotator
                 new[] { "secret" },
                 "usercredentialsid", "pepperversion");
 
-            // These tables have no version column, so their UPDATE carries no WHERE clause.
+            // These tables have no version column, so their rows are taken to be at the oldest batch version.
             RotateTable(conn, db, "machinestatuses",
                 new[] { "statusinfo" },
                 "pairid", null);
-
-            RotateTable(conn, db, "globalVars",
-                new[] { "InstanceValue" },
-                "globalVarsID", null);
 
             RotateTable(conn, db, "globalVars",
                 new[] { "InstanceValue" },
@@ -162,9 +160,9 @@ public class PepperRotator : IPepperRotator
                     continue;
                 }
 
-                // The value returned by Rotate is written into the id column, and the row values
+                // The value returned by Rotate is written into the version column, and the row values
                 // are replaced in place with the new ciphertext before the parameters are built.
-                int? num2 = Rotate(columns, row, num);
+                int? num2 = Rotate(columns, row, (string.IsNullOrEmpty(versionColumn) ? null : row[versionColumn].FixDbNull<int?>()) ?? oldBatchVersion);
                 List<IDbDataParameter> list = new List<IDbDataParameter>();
                 string[] array = columns;
                 foreach (string parameter in array)
@@ -172,16 +170,17 @@ public class PepperRotator : IPepperRotator
                     list.Add(db.NewDBParameter("@" + parameter, row[parameter]));
                 }
 
-                list.Add(db.NewDBParameter("@" + idColumn, num2));
+                list.Add(db.NewDBParameter("@" + idColumn, num));
                 if (!string.IsNullOrEmpty(versionColumn))
                 {
-                    list.Add(db.NewDBParameter("@" + versionColumn, row[versionColumn]));
+                    list.Add(db.NewDBParameter("@" + versionColumn, num2));
                 }
 
                 array = columns;
-                // The WHERE matches on the version value read earlier, so if no row still has that
-                // value, zero rows change and the row is reported as not updated.
-                string updateQuery = $"UPDATE {table} SET {string.Join(",", array.Select((string c) => c + " = @" + c))}, {idColumn} = @{idColumn}" + ((!string.IsNullOrEmpty(versionColumn)) ? $" WHERE {versionColumn} = @{versionColumn}" : "");
+                // The WHERE matches on the row id read earlier, so if no row still has that
+                // id, zero rows change and the row is reported as not updated. A table without a
+                // version column gets no WHERE: each row's values are written to every row.
+                string updateQuery = $"UPDATE {table} SET {string.Join(",", array.Select((string c) => c + " = @" + c))}, " + ((!string.IsNullOrEmpty(versionColumn)) ? $"{versionColumn} = @{versionColumn} WHERE {idColumn} = @{idColumn}" : $"{idColumn} = @{idColumn}");
                 if (db.ExecuteNonQuery(conn, updateQuery, list.ToArray()) == 0)
                 {
                     Logger.Error($"Could not update row {table}, {versionColumn}={(string.IsNullOrEmpty(versionColumn) ? null : row[versionColumn])}");
