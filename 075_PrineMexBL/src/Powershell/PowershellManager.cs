@@ -361,11 +361,11 @@ namespace PrineMex.BL.Powershell
 		private static string FixPowershellScriptReference(string powershellScript)
 		{
 			string text = powershellScript;
-			// The path is built from the whole content text, and when no such file exists the
+			// The path is built from the content text after the marker, and when no such file exists the
 			// content is returned unchanged as script text.
 			if (text.Contains("PowershellScript:"))
 			{
-				string text2 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Windows\\PowershellScripts", text);
+				string text2 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Windows\\PowershellScripts", text.Substring(text.IndexOf("PowershellScript:") + "PowershellScript:".Length).Trim());
 				if (File.Exists(text2))
 				{
 					text = File.ReadAllText(text2);
@@ -392,11 +392,10 @@ namespace PrineMex.BL.Powershell
 
 		private void AddPowershellLogResults(int assetId, List<PSObject> powershellScriptOutputs, PowershellDefinition definition, IDbContext context)
 		{
+			// RowIndex counts output objects, so all values of one object share one index.
+			int num = 1;
 			foreach (PSObject powershellScriptOutput in powershellScriptOutputs)
 			{
-				// RowIndex counts columns within one output object and restarts at 1 for every
-				// object, so rows are told apart only by column and index.
-				int num = 1;
 				foreach (PowershellColumnDefinition col in definition.PowershellColumnDefinitions)
 				{
 					// With a single column the whole output object's text is stored, since there
@@ -413,8 +412,7 @@ namespace PrineMex.BL.Powershell
 						_powershellResultRepository.Add(entity, context);
 						continue;
 					}
-					// Objects missing a column's member get no row for that column, but the index
-					// still advances.
+					// Objects missing a column's member get no row for that column.
 					PSMemberInfo pSMemberInfo = powershellScriptOutput.Members.FirstOrDefault((PSMemberInfo member) => member.Name == col.ColumnName);
 					if (pSMemberInfo != null)
 					{
@@ -427,8 +425,8 @@ namespace PrineMex.BL.Powershell
 						};
 						_powershellResultRepository.Add(entity2, context);
 					}
-					num++;
 				}
+				num++;
 			}
 		}
 
@@ -469,6 +467,8 @@ namespace PrineMex.BL.Powershell
 					errors.Add(item.ToString());
 				}
 			}
+			powerShell.Streams.Error.Clear();
+			powerShell.Commands.Clear();
 			if (list != null)
 			{
 				Log("InvokePowershellScript: Output(count: " + list.Count + ")", null, LogLevel.Debug);
