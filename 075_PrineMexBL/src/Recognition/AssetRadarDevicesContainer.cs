@@ -227,7 +227,8 @@ public class AssetRadarDevicesContainer : IAssetRadarDevicesContainer
             // clean devices.
             int toRemove = _captureDetails.Count - maxCacheSize;
             foreach (KeyValuePair<string, CaptureDetails> kvp in _captureDetails
-                         .Where(kvp => kvp.Value.DeviceId != 0 && !kvp.Value.IsDirty)
+                         .Where(kvp => kvp.Value.DeviceId != 0 && !kvp.Value.IsDirty &&
+                                       !kvp.Value.HasAnyDirtyOrNewDetails())
                          .OrderBy(kvp => kvp.Value.LastSeen)
                          .Take(toRemove)
                          .ToList())
