@@ -359,11 +359,11 @@ namespace PrineMex.BL.Recognition
 
         private void RescanIfDetectedDuringFreshInstall(IList<SystemRecognitionQueue> queue)
         {
-            // Only rows from the inventory list that carry an asset id are rescanned. The text
-            // strings built here, not the ids, are what the radar manager receives.
+            // Only rows from the inventory list that carry an asset id are rescanned. Their MAC
+            // addresses are what the radar manager receives.
             var rescannableRows = queue
                 .Where(x => x.IsFromInventoryList && x.AssetId != null)
-                .Select(x => $"Rescan during fresh install for  assetId: {x.AssetId}")
+                .Select(x => x.MacAddress)
                 .ToList();
 
             if (rescannableRows.Any())
