@@ -1042,12 +1042,11 @@ public partial class RecognitionManager : IRecognitionManager
     }
 
     /// <summary>
-    /// The lookup uses exact string equality, while new rows store the MAC in upper case; a result
-    /// in lower case can miss an existing upper case row.
+    /// The lookup ignores case, while new rows store the MAC in upper case.
     /// </summary>
     private DeviceRecognition UpdateRecognitionIfNeeded(DeviceRecognition recognition, IList<DeviceRecognition> existingRecognitions)
     {
-        DeviceRecognition existing = existingRecognitions.FirstOrDefault(x => x.MacAddress == recognition.MacAddress);
+        DeviceRecognition existing = existingRecognitions.FirstOrDefault(x => string.Equals(x.MacAddress, recognition.MacAddress, StringComparison.OrdinalIgnoreCase));
 
         if (existing == null)
         {
@@ -1140,10 +1139,12 @@ public partial class RecognitionManager : IRecognitionManager
             {
                 if (riskInsightInformation != null)
                 {
-                    // Assets are matched to an OS group only by Windows build string, so two
-                    // distinct OS entries that share a build (for example differing only in
-                    // IsServer) both pick up the same asset ids.
-                    var assetIds = assetOsInformations.Where(x => x.RiskInsightOSInformation?.WindowsInformation?.Build == riskInsightInformation?.WindowsInformation?.Build).Select(x => x.AssetID).ToList();
+                    // Assets are matched to an OS group by the same (OperatingSystem, IsServer,
+                    // Build) tuple used to build the distinct groups.
+                    var assetIds = assetOsInformations.Where(x => x.RiskInsightOSInformation != null
+                        && Equals(x.RiskInsightOSInformation.OperatingSystem, riskInsightInformation.OperatingSystem)
+                        && x.RiskInsightOSInformation.WindowsInformation?.IsServer == riskInsightInformation.WindowsInformation?.IsServer
+                        && x.RiskInsightOSInformation.WindowsInformation?.Build == riskInsightInformation.WindowsInformation?.Build).Select(x => x.AssetID).ToList();
 
                     var cpesForAsset = cpeInformations.Where(x => assetIds.Contains(x.AssetId)).Select(x => x.CPE).Where(x => !string.IsNullOrEmpty(x)).ToList();
                     // The request task starts here and is only awaited later in
@@ -1356,7 +1357,7 @@ public partial class RecognitionManager : IRecognitionManager
             }
             // Known CVEs are skipped for insertion but still linked to assets below in
             // CreateRiskInsightDevices.
-            if (riskInsightDictionary.TryGetValue(cveId, out int _))
+            if (riskInsightDictionary.TryGetValue(riskInsightEncrypter.Encrypt(cveId), out int _))
             {
                 continue;
             }
@@ -1431,7 +1432,7 @@ public partial class RecognitionManager : IRecognitionManager
 
     private void AddRiskInsightDevice(string cveId, Dictionary<int, List<int>> assetIdsGroupedByRiskInsightId, List<AssetCpeInformation> cpes, Dictionary<string, int> riskInsightDictionary)
     {
-        if (cpes.Count == 0 || !riskInsightDictionary.TryGetValue(cveId, out int riskInsightId))
+        if (cpes.Count == 0 || !riskInsightDictionary.TryGetValue(riskInsightEncrypter.Encrypt(cveId), out int riskInsightId))
         {
             return;
         }
