@@ -149,9 +149,9 @@ namespace PrineMex.BL.Recognition
         {
             using var contextManager = new ContextManager(dbContextFactory, context);
 
-            // An id of 0 is treated as no asset. The existence check uses the caller's context,
-            // which may be null here, and not contextManager.Context.
-            if (assetId == 0 || QueueItemExistsForAsset(assetId, context))
+            // An id of 0 is treated as no asset. The existence check uses contextManager.Context,
+            // the same context as the insert.
+            if (assetId == 0 || QueueItemExistsForAsset(assetId, contextManager.Context))
             {
                 return false;
             }
