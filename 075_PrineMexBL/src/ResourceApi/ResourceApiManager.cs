@@ -173,7 +173,16 @@ public class ResourceApiManager : IResourceApiManager
         }
 
         using var responseReader = new StreamReader(responseStream);
-        var errorMessage = JsonConvert.DeserializeObject<T>(responseReader.ReadToEnd())?.ErrorMessage;
+        var responseBody = responseReader.ReadToEnd();
+        string errorMessage;
+        try
+        {
+            errorMessage = JsonConvert.DeserializeObject<T>(responseBody)?.ErrorMessage;
+        }
+        catch (JsonException)
+        {
+            errorMessage = responseBody;
+        }
         Logger.Error($"ResourceAPI web exception for method {method}: {innermostException} - {errorMessage}", ex);
     }
 
