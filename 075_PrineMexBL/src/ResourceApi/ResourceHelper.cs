@@ -10,7 +10,8 @@ namespace PrineMex.BL.ResourceApi;
 public static class ResourceHelper
 {
     /// <summary>
-    /// Buffers the whole response into an array sized from the Content-Length header. The
+    /// Buffers the whole response into an array sized from the Content-Length header when present,
+    /// otherwise into a growable stream. With a header value, the
     /// MemoryStream wraps that fixed array, so a body longer than the header value cannot be
     /// written past it.
     /// </summary>
@@ -22,9 +23,9 @@ public static class ResourceHelper
         using var httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
         using var stream = httpWebResponse.GetResponseStream();
         int read = 0;
-        // ContentLength is -1 when the header is absent, and a negative array size throws here.
-        var byteArray = new byte[httpWebResponse.ContentLength];
-        using var memoryStream = new MemoryStream(byteArray);
+        // ContentLength is -1 when the header is absent, so the stream grows as data arrives.
+        var byteArray = httpWebResponse.ContentLength >= 0 ? new byte[httpWebResponse.ContentLength] : null;
+        using var memoryStream = byteArray != null ? new MemoryStream(byteArray) : new MemoryStream();
         var buffer = new byte[16 * 1024];
 
         do
@@ -43,7 +44,7 @@ public static class ResourceHelper
         }
         while (read > 0);
 
-        return byteArray;
+        return byteArray ?? memoryStream.ToArray();
     }
 
     /// <summary>
