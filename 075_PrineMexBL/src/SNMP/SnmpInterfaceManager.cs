@@ -58,7 +58,7 @@ public class SnmpInterfaceManager : ISnmpInterfaceManager
     }
 
     /// <summary>
-    /// Compares only the first eight characters after normalising, which is the vendor prefix plus
+    /// Compares only the first nine characters after normalising, which is the vendor prefix plus
     /// its trailing colon.
     /// </summary>
     private bool IsGatewayRouterMacAddress(string connectedDevice)
@@ -71,18 +71,18 @@ public class SnmpInterfaceManager : ISnmpInterfaceManager
         // Space-separated forms are turned into colon form so both spellings hit the same prefix.
         // For example, "c8 5b 76 01 02 03" becomes "C8:5B:76:".
         string normalized = connectedDevice.Trim().Replace(' ', ':');
-        normalized = normalized.Left(8).ToUpperInvariant();
+        normalized = normalized.Left(9).ToUpperInvariant();
 
         //Only retain PC MACs (AA:BB:CC:DD:EE:FF)
-        return normalized != "C8:5B:76:" && // Cisco Meraki MR
-               normalized != "B8:27:EB:" && // Raspberry MR
-               normalized != "AC:17:C8:" && // Apple AirPort
-               normalized != "24:5A:4C:" && // Ubiquiti
-               normalized != "24:A4:3C:" && // Ubiquiti
-               normalized != "28:70:4E:" && // Ubiquity
-               normalized != "F0:9F:C2:" && // Ubiquiti
-               normalized != "FC:EC:DA:" && // Ubiquiti
-               normalized != "EA:F9:4F:"; // Cisco Systems
+        return normalized == "C8:5B:76:" || // Cisco Meraki MR
+               normalized == "B8:27:EB:" || // Raspberry MR
+               normalized == "AC:17:C8:" || // Apple AirPort
+               normalized == "24:5A:4C:" || // Ubiquiti
+               normalized == "24:A4:3C:" || // Ubiquiti
+               normalized == "28:70:4E:" || // Ubiquity
+               normalized == "F0:9F:C2:" || // Ubiquiti
+               normalized == "FC:EC:DA:" || // Ubiquiti
+               normalized == "EA:F9:4F:"; // Cisco Systems
     }
 
     private int NumberOfDevicesToSetInterfaceAsUplink(AsServer asServer)
@@ -127,14 +127,14 @@ public class SnmpInterfaceManager : ISnmpInterfaceManager
         foreach (InterfaceInfo interfaceInfo in interfaces)
         {
             List<string> discoveredMacsForInterface = PhysicalConnections(interfaceInfo).ToList();
-            // Indexes identifiedMacs directly, so every physical MAC on the interface is expected
-            // to have a resolved id.
-            if (discoveredMacsForInterface.Any(macAddress => deviceTypesAllowedToBehindSwitch.Contains(identifiedMacs[macAddress])))
+            // Looks up identifiedMacs per MAC; a physical MAC without a resolved id is not a
+            // candidate.
+            if (discoveredMacsForInterface.Any(macAddress => identifiedMacs.TryGetValue(macAddress, out int id) && deviceTypesAllowedToBehindSwitch.Contains(id)))
             {
                 // A device allowed behind switch is seen on this interface, suppress the other devices as connectedDevice
                 foreach (string macAddress in discoveredMacsForInterface)
                 {
-                    if (deviceTypesAllowedToBehindSwitch.Contains(identifiedMacs[macAddress]))
+                    if (identifiedMacs.TryGetValue(macAddress, out int assetId) && deviceTypesAllowedToBehindSwitch.Contains(assetId))
                     {
                         // Attach assets shouldn't be suppressed (f.ex. router/switch recognized as pc)
                         continue;
