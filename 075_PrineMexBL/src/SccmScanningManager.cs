@@ -188,10 +188,10 @@ namespace PrineMex.BL
                              ?? scanResult.SccmServer.Clone(false);
 
                     var antivirusList = _softwareManager.GetAntivirusList(contextManager.Context);
-                    // The blacklist filter is wrapped in InvertedFilter here, while SaveAssets
-                    // passes it directly, so the two paths filter MACs differently.
+                    // The blacklist filter is passed directly, as in SaveAssets, so both paths
+                    // filter MACs the same way.
                     var macChain = new ConverterChain<string>(new MacAddressConverter(),
-                        new FilteredChain<string>(new InvertedFilter<string>(_scanConfig.MacAddressBlackListFilter),
+                        new FilteredChain<string>(_scanConfig.MacAddressBlackListFilter,
                             new OrderedSetChain<string>()));
 
                     ProcessAssetScan(dbSccmServer, contextManager.Context, _dateTimeService.GetDatabaseDateTime(), makeActiveIndirect, dbAsset, scannedAsset, macChain, antivirusList, scanResult.SccmServer,
@@ -447,8 +447,8 @@ namespace PrineMex.BL
                     foreach (var scannedAsset in newSccmSite.SccmAssets)
                     {
                         // A new chain is built per asset because OrderedSetChain keeps the set of
-                        // MACs already seen; sharing it would drop MACs across assets. Unlike the
-                        // rescan path, the blacklist filter is not inverted here.
+                        // MACs already seen; sharing it would drop MACs across assets. As in the
+                        // rescan path, the blacklist filter is passed directly.
                         ConverterChain<string> macChain = new ConverterChain<string>(new MacAddressConverter(),
                             new FilteredChain<string>(_scanConfig.MacAddressBlackListFilter,
                                 new OrderedSetChain<string>()));
@@ -572,8 +572,8 @@ namespace PrineMex.BL
                     return;
                 }
 
-                // The fetcher just returns the data built above, so a null assetData with no
-                // linked asset makes this return null and the asset is left unprocessed.
+                // The fetcher just returns the data built above, so a null assetData makes this
+                // return null and the asset is left unprocessed.
                 Asset? asset = GetOrCreateAsset(dbAsset.Id, dbAsset.Asset, () => assetData, dbContext, makeActiveIndirect, now);
                 if (asset is null)
                     return;
@@ -834,9 +834,9 @@ namespace PrineMex.BL
         {
             Asset? assetData = assetDataFetcher.Invoke();
 
-            // Past this point assetData is dereferenced when existingAsset is null, so the null
-            // check here guards that path.
-            if (existingAsset is null && assetData is null)
+            // Past this point assetData is dereferenced on every path, so the null check here
+            // guards them.
+            if (assetData is null)
                 return null;
 
             // Lookup order: asset already linked to this SCCM row, then by AssetUnique, then by
