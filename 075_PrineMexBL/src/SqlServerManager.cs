@@ -60,8 +60,8 @@ public class SqlServerManager : ISqlServerManager
     {
         var scannedSqlServerInstances = wmiSqlServerManager.ScanSqlServerInfo(scope, connectionOptions);
 
-        // The context parameter is not forwarded; a null is passed instead.
-        SaveSqlServers(scannedSqlServerInstances, assetId, isSqlServerScanningAllowed, null);
+        // The context parameter is forwarded so the save joins the caller's unit of work.
+        SaveSqlServers(scannedSqlServerInstances, assetId, isSqlServerScanningAllowed, context);
     }
 
     public void SaveSqlServer(SqlServer sqlServer, int assetId, bool isSqlServerScanningAllowed = true, IDbContext context = null)
