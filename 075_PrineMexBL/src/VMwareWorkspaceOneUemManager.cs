@@ -320,12 +320,11 @@ namespace PrineMex.BL
 
 				// Speed up mapping users to devices
 				var devicesByUuid = devices 
-					.GroupBy(device => device.Uuid)
-					.ToDictionary(g => g.Key, g => g.First());
+					.ToLookup(device => device.VMwareWorkspaceOneUemUserUuid);
 				// Save users and map devices users as navigation objects.
 				users.ForEach(user =>
 				{
-					if (devicesByUuid.TryGetValue(user.Uuid, out var device))
+					foreach (var device in devicesByUuid[user.Uuid])
 					{
 						device.VMwareWorkspaceOneUemApplications.ForEach(d => d.VMwareWorkspaceOneUemUser = user);
 					}
@@ -1021,7 +1020,7 @@ namespace PrineMex.BL
 			if (StringExtensions.CaseInsensitiveEquals(platform, "MicrosoftUWPPlatform") ||
 			    StringExtensions.CaseInsensitiveEquals(platform, "Win32UWPPlatform") ||
 			    StringExtensions.CaseInsensitiveEquals(platform, "MicrosoftUWPSplit"))
-				return AssetTypes.PalmOS;
+				return AssetTypes.Computer;
 
 			if (StringExtensions.CaseInsensitiveEquals(platform, "MacOSXPlatform") ||
 			    StringExtensions.CaseInsensitiveEquals(platform, "AppleOSXPlatform"))
