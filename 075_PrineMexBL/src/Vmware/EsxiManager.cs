@@ -58,7 +58,7 @@ namespace PrineMex.BL.Vmware
         {
             var esxi = _vCenterClient.ScanEsxi(username, password, ipAddress, ipv4AndMasks).GetAwaiter().GetResult();
 
-            LogSection($"Esxi Scan: {ipAddress}, {esxi?.Asset?.AssetName}, {esxi?.ProductInfo.OsType}, {esxi?.ProductInfo.Build}", null, LogLevel.Debug);
+            LogSection($"Esxi Scan: {ipAddress}, {esxi?.Asset?.AssetName}, {esxi?.ProductInfo?.OsType}, {esxi?.ProductInfo?.Build}", null, LogLevel.Debug);
 
             return esxi;
         }
