@@ -821,11 +821,11 @@ namespace PrineMex.BL.Vmware
             {
                 var mac = esxi.GetMacAddress;
                 // Lookups go from most to least specific: asset-unique, then MAC, then UUID, then
-                // product name. ProductInfo must be non-null when no earlier lookup matches.
+                // host name.
                 existingAsset = assetRepository.GetAssetByAssetUnique(mac, context.Context)
                     ?? assetRepository.GetAssetByMacAddress(mac, context.Context)
                     ?? assetRepository.GetAssetByUuid(esxi.Uuid, context.Context)
-                    ?? assetRepository.GetAssetByName(esxi.ProductInfo.FullName, context.Context);
+                    ?? assetRepository.GetAssetByName(esxi.FullHostName, context.Context);
             }
 
             if (existingAsset == null)
