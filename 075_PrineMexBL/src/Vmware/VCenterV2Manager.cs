@@ -213,6 +213,11 @@ namespace PrineMex.BL.Vmware
                                                .Where(p => p != null)
                                                .ToList();
 
+                // Snapshot of each old host with its asset and copies of its network devices. It
+                // is taken before the hosts are detached and before RemoveVCenter, while these
+                // references are still reachable.
+                esxisInDatacenters = GetEsxisAndNetworkDevices(currentVCenter);
+
                 if (missingEsxisInDatacenters.Count > 0)
                 {
                     // Detaches the old hosts and their datastores from the stored tree before the
@@ -220,10 +225,6 @@ namespace PrineMex.BL.Vmware
                     // removal.
                     RemoveEsxiInDatacenteresFromContext(currentVCenter, missingEsxisInDatacenters);
                 }
-
-                // Snapshot of each old host with its asset and copies of its network devices. It
-                // is taken before RemoveVCenter, while these references are still reachable.
-                esxisInDatacenters = GetEsxisAndNetworkDevices(currentVCenter);
                 _vCenterRepository.RemoveVCenter(currentVCenter, context.Context);
             }
 
@@ -553,7 +554,7 @@ namespace PrineMex.BL.Vmware
                 asset = _assetRepository.GetAssetByAssetUnique(hostMacAddress, context.Context)
                      ?? _assetRepository.GetAssetByMacAddress(hostMacAddress, context.Context)
                      ?? _assetRepository.GetAssetByUuid(esxi.Uuid, context.Context)
-                     ?? _assetRepository.GetAssetByName(esxi.ProductInfo.FullName, context.Context);
+                     ?? _assetRepository.GetAssetByName(esxi.FullHostName, context.Context);
             }
 
             return asset;
@@ -798,7 +799,7 @@ namespace PrineMex.BL.Vmware
                 esxi.NetworkDevices = existingEsxi.NetworkDevices;
             }
 
-            if (!string.IsNullOrWhiteSpace(existingEsxi.IpAddress))
+            if (string.IsNullOrWhiteSpace(esxi.IpAddress) && !string.IsNullOrWhiteSpace(existingEsxi.IpAddress))
             {
                 esxi.IpAddress = existingEsxi.IpAddress;
             }
