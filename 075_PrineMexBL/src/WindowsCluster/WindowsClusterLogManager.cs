@@ -390,8 +390,8 @@ public class WindowsClusterLogManager : IWindowsClusterLogManager
             // skipped and the log is still kept.
             if (string.IsNullOrEmpty(sourceString) ||
                 (string.IsNullOrEmpty(sourceString) == false && sourceString != destinationString && sourceString != vmString))
-                saveLogMessage = SaveLogMessageAndResources(windowsClusterNode, windowsClusterLog, eventMessage, context, sourceString,
-                    destinationString, vmString, true);
+                saveLogMessage = SaveLogMessageAndResources(windowsClusterNode, windowsClusterLog, eventMessage, context, vmString,
+                    sourceString, destinationString, true);
         }
         catch (Exception ex)
         {
