@@ -106,7 +106,7 @@ namespace PrineMex.BL.WindowsCluster
             if (isHyperVScanningAllowed)
                 AddOrUpdateNodes(windowsClusterInDatabase, windowsCluster, domain, dbManager.Context);
             else
-                AddOrUpdateNode(windowsClusterNode, dbManager.Context, true);
+                AddOrUpdateNode(windowsClusterNode, dbManager.Context, false);
             
             windowsClusterNode.LastChanged = _DateTimeService.GetDatabaseDateTime();
             
