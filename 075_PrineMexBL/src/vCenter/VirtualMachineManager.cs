@@ -216,7 +216,7 @@ namespace PrineMex.BL.vCenter
 					{new AssetCustom{Manufacturer = vm.Version.Contains("vmware") ? "VMWare" : String.Empty}},
 				ManualMAC = false,
 				Mac = !string.IsNullOrWhiteSpace(vm.GetMacAddress) ? vm.GetMacAddress.ToUpperInvariant() : String.Empty,
-				AssetMacAddresses = vm.AssetMacAddresses,
+				AssetMacAddresses = vm.AssetMacAddresses.ToList(),
 			};
 			return asset;
 		}
