@@ -180,8 +180,8 @@ public sealed class RegistrationForm : Form
 		int securityLevel = GetSecurityLevel(connectionString);
 		CryptoSession session = new CryptoSession(true, securityLevel);
 		string hash = session.Payload.re(password);
-		// Level can be null; AddWithValue with a null value needs a non-null value to be sent, so
-		// a null here causes an error at execution.
+		// Level can be null; AddWithValue needs a non-null value to be sent, so a null level is
+		// passed as DBNull.
 		int? level = session.Level;
 		using (SqlConnection connection = new SqlConnection(connectionString))
 		{
@@ -190,7 +190,7 @@ public sealed class RegistrationForm : Form
 			{
 				command.Parameters.AddWithValue(StringTable.bfc(1552013854), hash);
 				command.Parameters.AddWithValue(StringTable.bfc(1552013867), userName);
-				command.Parameters.AddWithValue(StringTable.bfc(1552014016), level);
+				command.Parameters.AddWithValue(StringTable.bfc(1552014016), (object)level ?? DBNull.Value);
 				command.ExecuteNonQuery();
 			}
 			using (SqlCommand roleCommand = new SqlCommand(StringTable.bfc(1552014041), connection))
@@ -387,9 +387,8 @@ public sealed class RegistrationForm : Form
 			using (SqlCommand command = new SqlCommand(StringTable.bfc(1552007452), connection))
 			{
 				int level = 0;
-				// A null or non-numeric result counts as level 0; ExecuteScalar returning null
-				// throws here.
-				return int.TryParse(command.ExecuteScalar().ToString(), out level) ? level : 0;
+				// A null or non-numeric result counts as level 0.
+				return int.TryParse(Convert.ToString(command.ExecuteScalar()), out level) ? level : 0;
 			}
 		}
 	}
