@@ -316,7 +316,7 @@ namespace PrineMex.Deployment
                     try
                     {
                         var tempShare = deploymentPackage.SharePath.Split('\\');
-                        deploymentPackage.ShareUserName = deploymentPackage.ShareUserName.Replace(".", tempShare[2]);
+                        deploymentPackage.ShareUserName = tempShare[2] + deploymentPackage.ShareUserName.Substring(1);
                     }
                     catch (Exception)
                     {
