@@ -45,7 +45,7 @@ namespace PrineMex.Deployment
             {
                 const long threshold = 0;
 
-                while (TryGetDeploymentPackage(scanConfig.DeployerWaitQueue, out var deploymentPackage))
+                foreach (var deploymentPackage in scanConfig.DeployerWaitQueue.ToList())
                 {
                     scanConfig.DeployerWaitQueue.Remove(deploymentPackage);
 
