@@ -169,6 +169,10 @@ namespace PrineMex.Helper
             {
                 try
                 {
+                    if (remoteEndPoint.AddressFamily == AddressFamily.InterNetwork)
+                    {
+                        client.EnableBroadcast = true;
+                    }
                     // Connect only fixes the destination for UDP; nothing is sent until Send.
                     client.Connect(remoteEndPoint);
                     // Sent twice, once with fragmentation allowed and once with DontFragment set,
