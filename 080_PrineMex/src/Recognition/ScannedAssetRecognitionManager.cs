@@ -262,7 +262,7 @@ namespace PrineMex.Recognition
             }
             else
             {
-                Logger.LogSection(LogSection.Recognition, LogLevel.Debugging, $"Mismatch between detected OS from ralvorix ({ralvorixDeterminedOS}) and detected OS from Recognition data ({recognitionDeterminedOs}) for asset '{asset.AssetUnique}'");
+                Logger.LogSection(LogSection.Recognition, LogLevel.Debugging, $"Mismatch between detected OS from ralvorix ({ralvorixDeterminedOS}) and detected OS from Recognition data ({recognitionDeterminedOs}) for asset '{asset?.AssetUnique}'");
             }
         }
 
@@ -793,18 +793,18 @@ namespace PrineMex.Recognition
                 bool assetDataChanges = false;
                 if (IsOverridingAssetType(myDevice.AssetType))
                 {
-                    if (!assetCustom.ModelLock.GetValueOrDefault() && !string.IsNullOrWhiteSpace(recognitionInfo.Model))
+                    if (!(assetCustom?.ModelLock).GetValueOrDefault() && !string.IsNullOrWhiteSpace(recognitionInfo.Model))
                     {
                         myDevice.Model = recognitionInfo.Model;
-                        assetCustom.Model = recognitionInfo.Model;
+                        if (assetCustom != null) assetCustom.Model = recognitionInfo.Model;
                         fieldChanges[AssetField.Model] = AssetChangeSource.Recognition;
                         assetDataChanges = true;
                     }
 
-                    if (!assetCustom.ManufacturerLock.GetValueOrDefault() && !string.IsNullOrWhiteSpace(recognitionInfo.Brand))
+                    if (!(assetCustom?.ManufacturerLock).GetValueOrDefault() && !string.IsNullOrWhiteSpace(recognitionInfo.Brand))
                     {
                         myDevice.Manufacturer = recognitionInfo.Brand;
-                        assetCustom.Manufacturer = recognitionInfo.Brand;
+                        if (assetCustom != null) assetCustom.Manufacturer = recognitionInfo.Brand;
                         fieldChanges[AssetField.Manufacturer] = AssetChangeSource.Recognition;
                         assetDataChanges = true;
                     }
