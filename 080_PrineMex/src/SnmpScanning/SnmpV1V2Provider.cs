@@ -96,8 +96,8 @@ namespace PrineMex.SnmpScanning
                     // The next pass continues from the last OID returned, including one outside
                     // the root, so the walk keeps moving even when the filter removes everything.
                     bulkOid = found.Last().Key.ToString();
-                    // The filter is a substring match on the OID text, not a subtree prefix check.
-                    var bulk = found.Where(e => e.Key.ToString().Contains(root));
+                    // The filter keeps only the root itself and OIDs inside its subtree.
+                    var bulk = found.Where(e => e.Key.ToString() == root || e.Key.ToString().StartsWith(root + ".", StringComparison.Ordinal));
                     found = bulk.ToDictionary(e => e.Key, e => e.Value);
                     result.AddRange(found, true);
                 }
