@@ -57,7 +57,14 @@ namespace PrineMex.Vmware
 		{
 			if (_service != null)
 			{
-				_service.Logout(_sic.sessionManager);
+				try
+				{
+					_service.Logout(_sic.sessionManager);
+				}
+				catch (Exception e)
+				{
+					Logger.DBG(e, "VMware logout");
+				}
 				_service.Dispose();
 				_service = null;
 				_sic = null;
@@ -88,11 +95,12 @@ namespace PrineMex.Vmware
 
 			var rootentity = GetProperty(_rootFolder, "childEntity") as Vim25Api.ManagedObjectReference[];
 
-			if (rootentity != null)
+			if (rootentity != null && rootentity.Length > 0)
 			{
 				var childhostfolder = GetProperty(rootentity[0], "hostFolder") as Vim25Api.ManagedObjectReference;
-				var hostfolderchild = GetProperty(childhostfolder, "childEntity") as Vim25Api.ManagedObjectReference[];
-				var hosts = GetProperty(hostfolderchild[0], "host") as Vim25Api.ManagedObjectReference[];
+				var hostfolderchild = childhostfolder == null ? null : GetProperty(childhostfolder, "childEntity") as Vim25Api.ManagedObjectReference[];
+				var hosts = (hostfolderchild == null || hostfolderchild.Length == 0) ? null : GetProperty(hostfolderchild[0], "host") as Vim25Api.ManagedObjectReference[];
+				hosts = hosts ?? new Vim25Api.ManagedObjectReference[0];
 				_service.Timeout = 120000;
 				if (hosts.Length != 0)
 				{
