@@ -422,7 +422,7 @@ namespace ASP {
 "field).selectpicker(\'val\', value);\r\n                }else {\r\n                    $(field)." +
 "val(value);\r\n                }\r\n            }else if(type == customFieldTypes.Radiobuttons) {\r" +
 "\n                field = field.filter(\"input[value=\'\"+value+\"\']\");\r\n                field" +
-".prop(\"selected\",true);\r\n            }else if(type == customFieldTypes.MultiSelect) {\r\n      " +
+".prop(\"checked\",true);\r\n            }else if(type == customFieldTypes.MultiSelect) {\r\n      " +
 "          field.parent().find(\".multiselect td\").removeClass(\"checked\");\r\n                $" +
 ".each(value, function() {\r\n                    var dit = this;\r\n                    field.p" +
 "arent().find(\".multiselect td\").filter(function() { return $(this).text() == dit; }).addClass(" +
