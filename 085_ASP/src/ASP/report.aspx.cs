@@ -602,6 +602,19 @@ namespace ASP
                             $("".deploymentMenu"").show();
                         }
                     }
+                } else {
+                    for (var i = 0; i < data.Columns.length; i++) {
+                        if (data.Columns[i].toLowerCase().indexOf(""hyperlink_"") == 0 && data.Columns[i].toLowerCase().indexOf(""hyperlink_name_"") != 0) {
+                            columnsCounter.push(i);
+                        }
+                    }
+                    var arrayCounter = 0;
+                    for (var da = 0; da < data.AddedRows.length; da++) {
+                        for (var cc = 0; cc < columnsCounter.length; cc++) {
+                            allNewNames[arrayCounter] = data.AddedRows[da][columnsCounter[cc]+1];
+                            arrayCounter++;
+                        }
+                    }
                 }
 
                 //reset ping column
