@@ -3,6 +3,7 @@ namespace WelraRex
     using System;
     using System.ComponentModel;
     using System.Runtime.InteropServices;
+    using System.Security.Principal;
 
     /// <summary>
     /// Sequential layout matches the native structure, and Length must hold its size before
@@ -226,6 +227,7 @@ namespace WelraRex
                 pSid,
                 privileges,
                 1);
+            Marshal.FreeHGlobal(pSid);
 
             if (ret == 0)
             {
@@ -255,6 +257,7 @@ namespace WelraRex
                 true,
                 privileges,
                 1);
+            Marshal.FreeHGlobal(pSid);
 
             if (ret == 0)
             {
@@ -300,12 +303,17 @@ namespace WelraRex
             }
 
             lts2 = (LSA_TRANSLATED_SID2)Marshal.PtrToStructure(sidPtr, typeof(LSA_TRANSLATED_SID2));
+            SecurityIdentifier sid = new SecurityIdentifier(lts2.Sid);
+            byte[] sidBytes = new byte[sid.BinaryLength];
+            sid.GetBinaryForm(sidBytes, 0);
+            IntPtr sidCopy = Marshal.AllocHGlobal(sidBytes.Length);
+            Marshal.Copy(sidBytes, 0, sidCopy, sidBytes.Length);
 
             // LSA allocates both buffers; LsaFreeMemory is their matching release.
             Win32Sec.LsaFreeMemory(sidPtr);
             Win32Sec.LsaFreeMemory(tdPtr);
 
-            return lts2.Sid;
+            return sidCopy;
         }
 
         /// <summary>
