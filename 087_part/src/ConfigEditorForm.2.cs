@@ -276,6 +276,7 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
         catch (Exception ex)
         {
             ShowErrorMessage(ResourceLookup.csv(-572531988) + ex.Message);
+            e.Cancel = AskYesNoWarning(ResourceLookup.csv(-572531843)) != DialogResult.Yes;
         }
     }
 
