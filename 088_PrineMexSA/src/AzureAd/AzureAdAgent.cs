@@ -262,7 +262,7 @@ public partial class AzureAdAgent : MsGraphAgentBase, IAzureAdAgent
         // scan at 2024-03-05 17:40 requests sign-ins from 2024-03-05 onward. Without a previous
         // scan, the window starts one month before today.
         var requestUrl = string.Format("/v1.0/auditLogs/signIns?$filter=createdDateTime ge {0}", startDate.ToString("yyyy-MM-dd"));
-        var signIns = await GetDataWithNextLinkAsync<SignIn>(httpClient, requestUrl);
+        var signIns = await GetDataWithNextLinkAsync<SignIn>(httpClient, requestUrl).ConfigureAwait(false);
 
         Log($"Retrieved {signIns.Count} sign-ins", LogLevel.Verbose);
 
