@@ -38,7 +38,7 @@ namespace PrineMex.SA
                 VhdUri = virtualMachine.Data.StorageProfile.OSDisk.VhdUri?.ToString(),
                 ImageUri = virtualMachine.Data.StorageProfile.OSDisk.ImageUri?.ToString(),
                 IsWriteAcceleratorEnabled = virtualMachine.Data.StorageProfile.OSDisk.WriteAcceleratorEnabled ?? false,
-                Disk = listAzureDisks?.FirstOrDefault(disk => disk.Id == virtualMachine.Data.StorageProfile.OSDisk.ManagedDisk.Id)
+                Disk = virtualMachine.Data.StorageProfile.OSDisk.ManagedDisk is null ? null : listAzureDisks?.FirstOrDefault(disk => disk.Id == virtualMachine.Data.StorageProfile.OSDisk.ManagedDisk.Id)
             };
 
             if (dataDisk.Disk is not null)
