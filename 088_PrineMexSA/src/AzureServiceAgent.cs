@@ -86,8 +86,8 @@ public partial class AzureServiceAgent : IAzureServiceAgent
     }
 
     /// <summary>
-    /// Only construction of the client is attempted here, with no call to Azure. The exception
-    /// mapping below applies only to errors raised during that construction.
+    /// The client is built and the subscription is read from Azure. The exception mapping below
+    /// applies to errors raised during that construction and call.
     /// </summary>
     private static CredentialCheckResult CheckCredential(SystemCredential credential, string subscription)
     {
@@ -98,7 +98,8 @@ public partial class AzureServiceAgent : IAzureServiceAgent
 
         try
         {
-            InitializeArmClient(credential.Username, credential.AzureApplicationId.Value.ToString(), credential.Password);
+            ArmClient armClient = InitializeArmClient(credential.Username, credential.AzureApplicationId.Value.ToString(), credential.Password);
+            GetSubscriptionResource(armClient, subscription);
             return CredentialCheckResult.Valid;
         }
         catch (RequestFailedException exception)

@@ -52,10 +52,10 @@ public class AzureJobTests
 
     /// <summary>
     /// A due Azure or Azure AD target with its app credential is scanned by its job through the job's manager and agent:
-    /// Azure's resource manager can't be reached, so the credential's scan fails ("credential: failure"), and Microsoft
+    /// Azure can't be reached, so the credential's check fails ("credential: failure") and no scan starts, and Microsoft
     /// Graph can't be reached, so no credential of the Azure AD tenant is valid; the target gets that error, its last
-    /// scan time and its scan-now flag cleared, Azure AD's error also goes to Error, and the scan is listed in the scan
-    /// progress while it runs.
+    /// scan time and its scan-now flag cleared, Azure AD's error also goes to Error, and the Azure AD scan is listed in
+    /// the scan progress while it runs.
     /// </summary>
     [Theory]
     [InlineData("Azure", AzureTargets, AzureTargetId)]
@@ -113,15 +113,15 @@ public class AzureJobTests
 
             scan.Execute(new JobExecutionResultEventArgs());
 
-            var error = azure ? "Azure app: There was a problem connecting to Azure while scanning." : "No valid credentials found to scan Azure AD tenant: " + tenant;
+            var error = azure ? "Azure app: Failed" : "No valid credentials found to scan Azure AD tenant: " + tenant;
             Assert.Equal(false, Scalar($"SELECT ScanNow FROM {table} WHERE {key} = @id", ("@id", target)));
             Assert.NotNull(Scalar($"SELECT LastScanned FROM {table} WHERE {key} = @id", ("@id", target)));
             Assert.Equal(error, Scalar($"SELECT ErrorText FROM {table} WHERE {key} = @id", ("@id", target)));
             // The Azure scan keeps its failure on the target alone.
             Assert.Equal(azure ? null : error, Scalar("SELECT Errormsg FROM Error WHERE Scanserver = @server", ("@server", server)));
             Assert.Equal(azure ? null : (int)ScanningErrorType.AddError, Scalar("SELECT ErrorType FROM Error WHERE Scanserver = @server", ("@server", server)));
-            // The scan is listed in the scan progress while it runs: inserted, then deleted.
-            Assert.Equal(new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
+            // The scan is listed in the scan progress while it runs: inserted, then deleted (Azure's failed check starts none).
+            Assert.Equal(azure ? new string[0] : new[] { "ProcessScanQueueDbOnly", "ProcessScanQueueDbOnly" }, Fake<PrineMex.IBL.IScanProgress>.CallsOf(progress).ConvertAll(call => call.Member));
         }
         finally
         {
