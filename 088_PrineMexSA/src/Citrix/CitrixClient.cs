@@ -154,7 +154,7 @@ namespace PrineMex.SA.Citrix
                 {
                     // Awaited in the finally, so disposal completes before the tuple chosen above
                     // reaches the caller.
-                    await session.DisposeAsync();
+                    await session.DisposeAsync().ConfigureAwait(false);
                 }
             }
         }
