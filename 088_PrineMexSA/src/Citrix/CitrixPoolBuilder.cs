@@ -143,7 +143,7 @@ internal partial class CitrixPoolBuilder
 
                 HardwarePlatformVersion = vm.HardwarePlatformVersion,
                 Id = vm.OpaqueRef ?? string.Empty,
-                Ip = string.Empty,
+                Ip = Utilities.HostInventoryToDataTransform.FirstIpAddress(vm.IPs),
                 IPs = vm.IPs ?? new Dictionary<string, string>(),
                 IsAControlDomain = vm.IsAControlDomain,
                 IsASnapshot = vm.IsASnapshot,
