@@ -158,7 +158,7 @@ namespace PrineMex.SA.DBProducer
                     var uploadRequest = new TransferUtilityUploadRequest
                     {
                         BucketName = _bucketName,
-                        Key = "csd/" + clientKey + @"/" + installKey + @"/",
+                        Key = "csd/" + clientKey + @"/" + installKey + @"/" + System.IO.Path.GetFileName(backupFilePath),
                         FilePath = backupFilePath,
                         ServerSideEncryptionMethod = ServerSideEncryptionMethod.AES256
                     };
