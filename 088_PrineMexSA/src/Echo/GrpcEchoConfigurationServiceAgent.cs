@@ -166,14 +166,14 @@ namespace PrineMex.SA.Echo
                 RelayKey = relayKey.ToString(),
                 LicenseKey = licenseKey
             });
-            // Both Guid.Parse calls throw on an empty or malformed value. This can happen even
-            // when Success is false, because the flag is not checked first.
+            // Both Guid.Parse calls throw on an empty or malformed value. The keys are parsed
+            // only when Success is true.
             return new OverrideRelayAccessDto
             {
                 Message = response.Message,
-                OverriddenRelayKey = Guid.Parse(response.OverriddenRelayKey),
+                OverriddenRelayKey = response.IsSuccess ? Guid.Parse(response.OverriddenRelayKey) : Guid.Empty,
                 Success = response.IsSuccess,
-                AgentKey = Guid.Parse(response.AgentKey)
+                AgentKey = response.IsSuccess ? Guid.Parse(response.AgentKey) : Guid.Empty
             };
         }
 
