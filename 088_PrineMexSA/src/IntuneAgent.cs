@@ -226,8 +226,8 @@ public class IntuneAgent : IIntuneAgent
         }
         else
         {
-            // A failed username/password request leaves authResult null instead of throwing, so
-            // the method returns null.
+            // A failed username/password request is passed on to the caller, which maps its error
+            // code to a result.
             try
             {
                 // Acquire an AccessToken from Microsoft Identity to call Microsoft Graph with username/password
@@ -235,6 +235,7 @@ public class IntuneAgent : IIntuneAgent
             }
             catch (MsalException)
             {
+                throw;
             }
         }
 
@@ -338,6 +339,10 @@ public class IntuneAgent : IIntuneAgent
 
                 firstLoop = false;
                 var matchingObject = JObject.Parse(managedDevices);
+                if (matchingObject["error"] is not null)
+                {
+                    throw new CredentialCheckException("Got error response", CredentialCheckResult.InvalidCredential);
+                }
                 // The next link must be read before the page is converted. When it is absent, page
                 // becomes null and the loop ends after this pass.
                 page = matchingObject["@odata.nextLink"]?.Value<string>();
