@@ -140,9 +140,12 @@ namespace PrineMex.SA.MsGraph
                     throw;
 
                 // A 403 is rethrown at once without waiting and retrying, because repeating the
-                // request will not grant the missing permission. Every other failure is retried
-                // until the maximum retry count is passed.
+                // request will not grant the missing permission. Token acquisition failures are
+                // rethrown at once as well. Every other failure is retried until the maximum
+                // retry count is passed.
                 if (exception is HttpException { StatusCode: 403 })
+                    throw;
+                if (exception is Microsoft.Identity.Client.MsalServiceException or CredentialCheckException or AggregateException)
                     throw;
 
                 Log(
@@ -431,6 +434,13 @@ namespace PrineMex.SA.MsGraph
                 Logging.Logger.LogSection(LogSection, LogLevel.Error,
                     $"Message: Can't get an access token for {msGraphCredential.TenantId}.\r\nError code: 62345445652364.\r\nInner: {exception.GetInnermostExceptionMessage()}");
                 credentialCheckResult = exception.CredentialCheckResult;
+                return credentialCheckResult;
+            }
+            catch (HttpException exception) when (exception.StatusCode == 403)
+            {
+                Logging.Logger.LogSection(LogSection, LogLevel.Error,
+                    $"Message: Access to the validation path was denied for {msGraphCredential.TenantId}.\r\nInner: {exception.GetInnermostExceptionMessage()}");
+                credentialCheckResult = CredentialCheckResult.NoAdminConsent;
                 return credentialCheckResult;
             }
             catch (Exception exception)
