@@ -337,7 +337,7 @@ public class Office365Client : PowershellClient, IOffice365Client
             // were emptied, plans can appear twice.
             AssignAssignedPlansToTenant(organization);
         }
-        if (organization.Users.All(x => x is null))
+        if (!organization.Users.Any(x => x?.IsGlobalAdministrator == true))
         {
             Logger.LogSection(LogSection.Scanning, LogLevel.Debug, "Scanning Administrator Users");
             var users = organization.Users;
