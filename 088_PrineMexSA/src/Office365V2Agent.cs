@@ -339,6 +339,11 @@ namespace PrineMex.SA
             Log("Start getting Global Administrators", LogLevel.Debug);
 
             var globalAdministratorGroupId = await GetGlobalAdministratorRoleIdAsync(httpClient).ConfigureAwait(false);
+            if (string.IsNullOrEmpty(globalAdministratorGroupId))
+            {
+                Log("Global Administrator role not activated in tenant", LogLevel.Debug);
+                return;
+            }
 
             var globalAdministratorMembersGuids = await GetGlobalAdministratorMembersAsync(httpClient, globalAdministratorGroupId, groups).ConfigureAwait(false);
 
@@ -360,7 +365,7 @@ namespace PrineMex.SA
                 var response = await GetAsync(httpClient, query).ConfigureAwait(false);
 
                 var jsonResponse = JObject.Parse(response.Content);
-                var roleId = jsonResponse["value"]?[0]?["id"]?.ToString();
+                var roleId = jsonResponse["value"]?.FirstOrDefault()?["id"]?.ToString();
 
                 return roleId;
             }
