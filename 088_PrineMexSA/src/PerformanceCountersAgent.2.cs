@@ -39,23 +39,23 @@ public partial class PerformanceCountersAgent : IPerformanceCountersAgent
 
     private static IEnumerable<ScanMetric> GetNetwork(ManagementScope scope, PerformanceMetrics performanceMetrics)
     {
-        // Declared outside the loop, so the packet value is a running sum across interfaces. For
-        // example, interfaces reporting 10 and then 5 yield 10 and then 15.
+        // Declared outside the loop, but the packet value is set anew for each interface. For
+        // example, interfaces reporting 10 and then 5 yield 10 and then 5.
         int totalPackets = 0;
         using (var disposer = new ManagementObjectDisposer())
         {
             foreach (ManagementBaseObject queryOb in disposer.Get(networkQuery?.QueryString, scope, null))
             {
                 string? instanceName = CreateInstanceName(WmiUtils.GetPropertyValue<string>(queryOb, nameof(NetworkPerformanceProperties.Name)));
-                // An interface adds to the running sum only when packet counts were requested.
+                // An interface's packet count is read only when packet counts were requested.
                 if (performanceMetrics.HasFlag(PerformanceMetrics.TotalNetworkPackage))
                 {
-                    totalPackets += WmiUtils.GetPropertyValue<int>(queryOb, nameof(NetworkPerformanceProperties.PacketsPerSec));
+                    totalPackets = WmiUtils.GetPropertyValue<int>(queryOb, nameof(NetworkPerformanceProperties.PacketsPerSec));
                     yield return new ScanMetric(instanceName, PerformanceMetrics.TotalNetworkPackage, totalPackets);
                 }
                 if (performanceMetrics.HasFlag(PerformanceMetrics.NetworkBandWidth))
                 {
-                    // Unlike packets, bandwidth is reported for each interface alone, with no sum
+                    // Like packets, bandwidth is reported for each interface alone, with no sum
                     // across interfaces.
                     int totalBandwith = WmiUtils.GetPropertyValue<int>(queryOb, nameof(NetworkPerformanceProperties.CurrentBandwidth));
                     yield return new ScanMetric(instanceName, PerformanceMetrics.NetworkBandWidth, totalBandwith);
