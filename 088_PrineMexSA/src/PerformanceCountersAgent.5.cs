@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace PrineMex.SA
 {
-    public class PerformanceCountersAgent : IPerformanceCountersAgent
+    public partial class PerformanceCountersAgent : IPerformanceCountersAgent
     {
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace PrineMex.SA
                     }
                     if (metricFlags.HasFlag(PerformanceMetrics.NetworkBandwidth))
                     {
-                        yield return new ScanMetric(nName, PerformanceMetrics.NetworkBandwidth, Convert.ToUInt32(performanceCounter[NetworkPerformanceProperties.CurrentBandwidth.ToString()]));
+                        yield return new ScanMetric(nName, PerformanceMetrics.NetworkBandwidth, Convert.ToUInt64(performanceCounter[NetworkPerformanceProperties.CurrentBandwidth.ToString()]));
                     }
                 }
         }
