@@ -82,16 +82,16 @@ public class PerformanceCountersAgent : IPerformanceCountersAgent
     {
         _DefaultScope = @"\root\cimv2";
         _WmiScope = new ManagementPath($@"{ WmiClasses.root_cimv2 }");
-        cpuQuery = new ObjectQuery($@"SELECT % Processor Time FROM { WmiClasses.Win32_PerfFormattedData_Counters_ProcessorInformation } WHERE Name = '_Total'");
-        memoryQuery = new ObjectQuery($@"SELECT Available Mbytes FROM { WmiClasses.Win32_PerfFormattedData_PerfOS_Memory }");
+        cpuQuery = new ObjectQuery($@"SELECT { PerformanceProperties.PercentProcessorTime } FROM { WmiClasses.Win32_PerfFormattedData_Counters_ProcessorInformation } WHERE Name = '_Total'");
+        memoryQuery = new ObjectQuery($@"SELECT { PerformanceProperties.AvailableMBytes }, { PerformanceProperties.CommittedBytes } FROM { WmiClasses.Win32_PerfFormattedData_PerfOS_Memory }");
         diskQuery = new ObjectQuery("SELECT " +
-            "  [Disk Transfers/sec] AS DiskTransfersSec, " +
-            "  [Avg. Disk Sec/Transfer] AS AvgDiskSecTransfer, " +
-            "  [Disk Writes/sec] AS DiskWritesSec, " +
-            "  [Disk Reads/sec] AS DiskReadsSec " +
+            $"  { PerformanceProperties.DiskTransfersSec }, " +
+            "  AvgDiskSecPerTransfer, " +
+            $"  { PerformanceProperties.DiskWritesSec }, " +
+            $"  { PerformanceProperties.DiskReadsSec } " +
             $"FROM { WmiClasses.Win32_PerfFormattedData_PerfDisk_PhysicalDisk } " +
             "WHERE Name = '_Total'");
-        networkUtilizationQuery = new ObjectQuery($@"SELECT [Current Bandwidth], [Bytes Total/sec], [Bytes Received/sec], [Bytes Sent/sec] FROM { WmiClasses.Win32_PerfFormattedData_Tcpip_NetworkInterface } Where Name like '%wi%'  OR name like '%ten%' OR name like '%gig%' OR Name Like '%eth%'");
+        networkUtilizationQuery = new ObjectQuery($@"SELECT { PerformanceProperties.CurrentBandwidth }, BytesTotalPersec, { PerformanceProperties.BytesReceivedSec }, { PerformanceProperties.BytesSentSec } FROM { WmiClasses.Win32_PerfFormattedData_Tcpip_NetworkInterface } Where Name like '%wi%'  OR name like '%ten%' OR name like '%gig%' OR Name Like '%eth%'");
 
         // Carriage returns are stripped so a script saved with Windows line endings runs as a
         // plain Unix shell script over SSH.
@@ -262,13 +262,14 @@ public PerformanceCountersScan Scan(DataSource sshDataSource, PerformanceMetrics
         // df reports used bytes and a free percentage, so the total is derived from them. Example:
         // 50 GiB used at 75 given gives 50 GiB / 25 * 100 = 200 GiB, i.e. 204800 MB. When the
         // given percentage is 100 the divisor is zero and float division yields infinity.
-        var containerDiskSpaceAvailable = ((diskSpaceUsed / (100 - diskFreePercent)) * 100) / 1024 / 1024;
-        results.Metrics.Add(new ScanMetric("MB", PerformanceMetrics.DiskSpaceAvailable, (ulong)containerDiskSpaceAvailable));
+        var containerDiskSpaceTotal = ((diskSpaceUsed / (100 - diskFreePercent)) * 100) / 1024 / 1024;
 
-        // Example: 53687091200 used bytes become 51200 MB, and against 204800 MB the reported
-        // percent is 51200 * 100 / 204800 = 25.
+        // Example: 53687091200 used bytes become 51200 MB, so 204800 - 51200 = 153600 MB are
+        // available and the reported percent is 153600 * 100 / 204800 = 75.
         ulong containerUsageInMb = (ulong)(diskSpaceUsed / 1024 / 1024);
-        results.Metrics.Add(new ScanMetric("%", PerformanceMetrics.DiskSpaceAvailablePercent, ((containerUsageInMb * 100) / containerDiskSpaceAvailable)));
+        var containerDiskSpaceAvailable = containerDiskSpaceTotal - containerUsageInMb;
+        results.Metrics.Add(new ScanMetric("MB", PerformanceMetrics.DiskSpaceAvailable, (ulong)containerDiskSpaceAvailable));
+        results.Metrics.Add(new ScanMetric("%", PerformanceMetrics.DiskSpaceAvailablePercent, ((containerDiskSpaceAvailable * 100) / containerDiskSpaceTotal)));
     }
 
     if (((long)metricsToScan & (long)PerformanceMetrics.MemoryAll) > 0
@@ -289,12 +290,12 @@ public PerformanceCountersScan Scan(DataSource sshDataSource, PerformanceMetrics
 
         if (((long)metricsToScan & (long)PerformanceMetrics.MemoryAvailablePercent) > 0)
         {
-            results.Metrics.Add(new ScanMetric(PerformanceMetrics.MemoryAvailablePercent, (float)usedMemory));
+            results.Metrics.Add(new ScanMetric(PerformanceMetrics.MemoryAvailablePercent, (float)(100 - usedMemory)));
         }
 
         if (((long)metricsToScan & (long)PerformanceMetrics.MemoryUsedPercent) > 0)
         {
-            results.Metrics.Add(new ScanMetric(PerformanceMetrics.MemoryUsedPercent, (float)(100 - usedMemory)));
+            results.Metrics.Add(new ScanMetric(PerformanceMetrics.MemoryUsedPercent, (float)usedMemory));
         }
     }
 
@@ -381,11 +382,11 @@ public PerformanceCountersScan Scan(DataSource sshDataSource, PerformanceMetrics
             }
 
             using var availableManagementObject = availableMemoryEnumerator.Current;
-            var availableMemoryValue = availableManagementObject.Properties[PerformanceProperties.AvailableMBytes].Value as ulong? ?? ulong.Parse(managementObject.Properties[PerformanceProperties.AvailableMBytes].Value?.ToString() ?? "0");
+            var availableMemoryValue = availableManagementObject.Properties[PerformanceProperties.AvailableMBytes].Value as ulong? ?? ulong.Parse(availableManagementObject.Properties[PerformanceProperties.AvailableMBytes].Value?.ToString() ?? "0");
 
             // Both values are summed before scaling to megabytes; a zero total yields 0 percent
             // instead of dividing by zero.
-            totalMemorySize = (memoryUsedValue + availableMemoryValue) / 1024 / 1024;
+            totalMemorySize = (memoryUsedValue + availableMemoryValue * 1024 * 1024) / 1024 / 1024;
             usedMemory = totalMemorySize == 0 ? 0 : Math.Round((double)memoryUsedValue / 1024 / 1024 * 100 / totalMemorySize, 2);
         }
 
@@ -396,12 +397,12 @@ public PerformanceCountersScan Scan(DataSource sshDataSource, PerformanceMetrics
 
         if (((long)metricsToScan & (long)PerformanceMetrics.MemoryUsedPercent) > 0)
         {
-            yield return new ScanMetric(PerformanceMetrics.MemoryUsedPercent, (float)(100 - usedMemory));
+            yield return new ScanMetric(PerformanceMetrics.MemoryUsedPercent, (float)(usedMemory));
         }
 
         if (((long)metricsToScan & (long)PerformanceMetrics.MemoryAvailablePercent) > 0)
         {
-            yield return new ScanMetric(PerformanceMetrics.MemoryAvailablePercent, (float)(usedMemory));
+            yield return new ScanMetric(PerformanceMetrics.MemoryAvailablePercent, (float)(100 - usedMemory));
         }
     }
 
@@ -481,7 +482,7 @@ public PerformanceCountersScan Scan(DataSource sshDataSource, PerformanceMetrics
 
         if (((long)metricsToScan & (long)PerformanceMetrics.DiskSpaceAvailablePercent) > 0)
         {
-            yield return new ScanMetric("%", PerformanceMetrics.DiskSpaceAvailablePercent, (availableSpace * 100f) / ((totalSpace - availableSpace) / 1024 / 1024));
+            yield return new ScanMetric("%", PerformanceMetrics.DiskSpaceAvailablePercent, (availableSpace * 100f) / totalSpace);
         }
     }
 
@@ -516,13 +517,13 @@ public PerformanceCountersScan Scan(DataSource sshDataSource, PerformanceMetrics
                 }
 
                 if (((long)metricsToScan & (long)PerformanceMetrics.BytesReceivedSec) > 0
-                    && managementObject.Properties[PerformanceProperties.BytesReceivedSec].Value is uint bytesReceivedSec)
+                    && managementObject.Properties[PerformanceProperties.BytesReceivedSec].Value is ulong bytesReceivedSec)
                 {
                     yield return new ScanMetric("B", PerformanceMetrics.BytesReceivedSec, bytesReceivedSec);
                 }
 
                 if (((long)metricsToScan & (long)PerformanceMetrics.BytesSentSec) > 0
-                    && managementObject.Properties[PerformanceProperties.BytesSentSec].Value is uint bytesSentSec)
+                    && managementObject.Properties[PerformanceProperties.BytesSentSec].Value is ulong bytesSentSec)
                 {
                     yield return new ScanMetric("B", PerformanceMetrics.BytesSentSec, bytesSentSec);
                 }
