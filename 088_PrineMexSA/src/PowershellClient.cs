@@ -42,6 +42,7 @@ public abstract class PowershellClient
         powerShellInstance = AddScript(powerShellInstance, script);
         powerShellInstance.Invoke();
 
+        powerShellInstance.Commands.Clear();
         powerShellInstance.Commands.AddCommand(command);
         return powerShellInstance.Invoke().ToList();
     }
@@ -137,7 +138,7 @@ public abstract class PowershellClient
                                 pi.SetValue(obj, int.Parse(data.ToString()), null);
                             }
                         }
-                        else if (pi.PropertyType == typeof(long?))
+                        else if (pi.PropertyType == typeof(long) || pi.PropertyType == typeof(long?))
                         {
                             if (!string.IsNullOrEmpty(data.ToString()?.Trim()))
                             {
