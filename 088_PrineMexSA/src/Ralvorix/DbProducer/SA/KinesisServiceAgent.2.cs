@@ -117,7 +117,7 @@ namespace Ralvorix.DbProducer.SA
                 // Splices the metadata object into the front of the asset array: the metadata JSON
                 // loses its trailing "]" characters and the array loses its leading "[", giving
                 // {"Assets": [ {"__MetaData":...}, row, row ]}.
-                rtJson = "{\"Assets\": [" + MetaData.Trim().TrimEnd(']') + "," + rtJson.Trim().TrimStart('[');
+                rtJson = "{\"Assets\": [" + MetaData.Trim().TrimEnd(']') + (recordTable.Count > 0 ? "," : "") + rtJson.Trim().TrimStart('[') + "}";
                 
                 // Logging runs when the section is at Info, or whenever a log user name is
                 // supplied.
@@ -142,10 +142,11 @@ namespace Ralvorix.DbProducer.SA
         public IEnumerable<PutRecordsResponse> PutAssets(IEnumerable<List<RowData>> recordTables, long tableCount, string lsVersion, string logUserName, string action, string scanUserName)
         {
             // If the stream is unavailable the caller gets a single null, and enumeration then
-            // carries on sending anyway.
+            // ends without sending.
             if (!IsStreamAvailableAsync().Result)
             {
                 yield return null;
+                yield break;
             }
 
             var records = GetAssetsChunks(recordTables, tableCount, lsVersion, logUserName, action, scanUserName);
