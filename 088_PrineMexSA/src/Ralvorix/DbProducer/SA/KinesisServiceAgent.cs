@@ -291,15 +291,16 @@ namespace Ralvorix.DbProducer.SA
             // A null resolver stops the XML loader from fetching external resources.
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(xmlString);
-            foreach (System.Xml.XmlAttribute attribute in xmlDoc.FirstChild.Attributes)
+            foreach (System.Xml.XmlAttribute attribute in xmlDoc.DocumentElement.Attributes)
             {
-                // Each attribute of the first XML node becomes a JSON property; values are
+                // Each attribute of the root XML element becomes a JSON property; values are
                 // JSON-escaped and trailing NUL, CR and LF are stripped.
                 stringBuilder.Append($@"""{attribute.Name}"":" + JsonConvert.SerializeObject(attribute.Value?.TrimEnd('\0', '\r', '\n'), Formatting.None) + @",");
             }
-            // Removes the trailing comma; an element with no attributes would make this throw
-            // because the builder is empty.
-            stringBuilder.Remove(stringBuilder.Length - 1, 1);
+            // Removes the trailing comma; an element with no attributes leaves the builder empty
+            // and yields an empty object.
+            if (stringBuilder.Length > 0)
+                stringBuilder.Remove(stringBuilder.Length - 1, 1);
             return $@"{{{stringBuilder}}}";
         }
 
