@@ -694,7 +694,7 @@ namespace PrineMex.SA
             long resourceId = onResourceId;
             try
             {
-                var queryString = ConstructResourceQueryString("SELECT * FROM SMS_G_System_Computer_System{0}", onResourceId, null);
+                var queryString = ConstructResourceQueryString("SELECT * FROM SMS_G_System_PC_BIOS{0}", onResourceId, null);
 
                 using (var managementObjectDisposer = new ManagementObjectDisposer())
                 {
