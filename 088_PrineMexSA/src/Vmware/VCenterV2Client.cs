@@ -660,7 +660,7 @@ namespace PrineMex.SA.Vmware
         {
             if (network.DnsConfig != null)
             {
-                esxi.DnsAddresses = string.Join(".", network.DnsConfig.Address?.Select(address => address)?.ToArray() ?? new string[0]);
+                esxi.DnsAddresses = string.Join(",", network.DnsConfig.Address?.Select(address => address)?.ToArray() ?? new string[0]);
                 esxi.DomainName = network.DnsConfig.DomainName;
                 esxi.Dhcp = network.DnsConfig.Dhcp;
                 esxi.Hostname = network.DnsConfig.HostName;
