@@ -39,11 +39,10 @@ namespace PrineMex.SA
                 Disk = disks?.FirstOrDefault(d => d.Name == vm.Data.StorageProfile.OSDisk.Name)
             };
 
-            // The name is recorded only when a matching managed disk was found in disks, so an
-            // unmatched OS disk name is never skipped later.
-            if (osDisk.Disk is not null)
+            // The OS disk name is recorded even when no matching managed disk was found in disks.
+            if (vm.Data.StorageProfile.OSDisk.Name is not null)
             {
-                osDisksNames.Add(osDisk.Disk.Name);
+                osDisksNames.Add(vm.Data.StorageProfile.OSDisk.Name);
             }
 
             yield return osDisk;
