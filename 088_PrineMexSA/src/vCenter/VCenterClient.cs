@@ -79,7 +79,7 @@ namespace PrineMex.SA.vCenter
 
 				LogTrace("Retrieving esxi clusters");
 				// Clusters are built after hosts because GetEsxiCluster looks up its member hosts
-				// in the hosts dictionary and clears their EsxiClusterId.
+				// in the hosts dictionary and sets their Cluster.
 				var esxiClusters = GetEntities<ClusterComputeResource>(vimClient)
 						?.Select(x => GetEsxiCluster(x, esxis)).DistinctBy(y => y.InternalKey).ToDictionary(y => y.InternalKey, y => y, StringComparer.InvariantCultureIgnoreCase)
 					?? new Dictionary<string, EsxiCluster>(0);
@@ -311,9 +311,9 @@ namespace PrineMex.SA.vCenter
 				{
 					foreach (var childEntity in folder.ChildEntities)
 					{
-						if (!string.Equals(childEntity.Key, "computeResource", StringComparison.InvariantCultureIgnoreCase))
+						if (string.Equals(childEntity.Key, "computeResource", StringComparison.InvariantCultureIgnoreCase))
 						{
-							foreach (var entities in folder.ChildEntities.Values)
+							var entities = childEntity.Value;
 								foreach (var temp in esxis)
 									if (entities.Contains(temp.Value.ParentFolder))
 									{
@@ -426,7 +426,7 @@ namespace PrineMex.SA.vCenter
 				// IP stack whose route gateway equals its first DNS server address.
 				var hostname = guestInfo.HostName ??
 					guestInfo.IpStack?
-					.Where(x => x.IpRouteConfig?.IpRoute?.FirstOrDefault(y => y.Gateway?.IpAddress == x.DnsConfig?.IpAddress[0]) != null)
+					.Where(x => x.DnsConfig?.IpAddress?.Length > 0 && x.IpRouteConfig?.IpRoute?.FirstOrDefault(y => y.Gateway?.IpAddress == x.DnsConfig.IpAddress[0]) != null)
 					.Select(x => x.DnsConfig?.HostName)
 					.FirstOrDefault();
 
@@ -709,7 +709,7 @@ namespace PrineMex.SA.vCenter
 				var hosts = clusterComputeRsource.Host.Where(x => esxis.ContainsKey(x.Value)).Select(x => esxis[x.Value]).ToList();
 				// The linked host objects are shared with the hosts dictionary, so this change is
 				// seen everywhere those hosts are used.
-				hosts.ForEach(x => x.EsxiClusterId = null);
+				hosts.ForEach(x => x.Cluster = esxiCluster);
 				esxiCluster.Hosts = hosts;
 			}
 
@@ -749,7 +749,7 @@ namespace PrineMex.SA.vCenter
 			{
 				Name = storagePod.Name,
 				InternalKey = storagePod.MoRef?.Value ?? Guid.NewGuid().ToString(),
-				Datastores = storagePod.ChildEntity?.Where(x => availableDatastores.ContainsKey(x.Value)).Select(x => availableDatastores[x.Value]).ToList()
+				Datastores = storagePod.ChildEntity?.Where(x => availableDatastores.ContainsKey(x.Value)).Select(x => availableDatastores[x.Value]).ToList() ?? new List<Datastore>(0)
 			};
 
 			var storagePodSummary = storagePod.Summary;
