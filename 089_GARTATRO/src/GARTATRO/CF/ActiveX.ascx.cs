@@ -53,11 +53,14 @@ namespace LS.CF
 
             try
             {
-                string Remark = context.Request["Remark"] ?? context.Request["value"];
+                string Remark = context.Request["Remark"];
                 string oldguid = context.Request["guid"] ?? context.Request["originalvalue"];
                 string newguid = context.Request["guid"] ?? context.Request["value"];
 
-                DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2, Remark=@Remark WHERE guid=@p1", DB.NewDBParameter("@p1", oldguid), DB.NewDBParameter("@p2", newguid), DB.NewDBParameter("@Remark", Remark));
+                if (Remark == null)
+                    DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2 WHERE guid=@p1", DB.NewDBParameter("@p1", oldguid), DB.NewDBParameter("@p2", newguid));
+                else
+                    DB.ExecuteNonQuery("UPDATE tblSafeguids SET guid=@p2, Remark=@Remark WHERE guid=@p1", DB.NewDBParameter("@p1", oldguid), DB.NewDBParameter("@p2", newguid), DB.NewDBParameter("@Remark", Remark));
 
                 jsReturnObj.AddedRows.Add(new string[] 
                         {
