@@ -151,7 +151,7 @@ namespace LS.CF {
                 sbXML.Append("\"DT_RowId\":\"" + oRow["SoftID"] + "\",");
 
                 sbXML.Append("\"0\":\"" + GetType(oRow["OSType"].ToString()) + "\",");
-                sbXML.Append(string.Format("\"1\":{0},", JSONHelper.ToJSON("<a href='" + _Rooturl + "Report/report.aspx?det=Web50FindsoftwareFull&title=Software:" + HttpUtility.UrlEncode(_softwarename) + "&@soft=" + HttpUtility.UrlEncode(_softwarename) + "'target='_blank'>" + oRow["Softwarename"] + "</a>")));
+                sbXML.Append(string.Format("\"1\":{0},", JSONHelper.ToJSON("<a href='" + _Rooturl + "Report/report.aspx?det=Web50FindsoftwareFull&title=Software:" + HttpUtility.UrlEncode(_softwarename) + "&@soft=" + HttpUtility.UrlEncode(_softwarename) + "'target='_blank'>" + oContext.Server.HtmlEncode(_softwarename) + "</a>")));
                 sbXML.Append(string.Format("\"2\":{0},", JSONHelper.ToJSON(oContext.Server.HtmlEncode(oRow["SoftwarePublisher"].ToString()))));
                 sbXML.Append("\"3\":\"" + oRow["total"].ToString() + "\",");
 
