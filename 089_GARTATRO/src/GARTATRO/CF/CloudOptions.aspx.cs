@@ -17,7 +17,9 @@ namespace LS.CF
     public partial class CloudOptions
     {
         private static readonly CloudConfigurationController CloudConfigurationController= new CloudConfigurationController(new CloudConfigurationRepository());
+        [ThreadStatic]
         private static System.Web.UI.Page _page;
+        [ThreadStatic]
         private static HttpContext _context;
 
         public static void Load(object sender, EventArgs e, ref List<CloudConfiguration> cloudConfigs, ref List<ScanServer> scanServers, ref bool hideCloudTab, ref bool ralvorixuserHasDbCreatorRole, ref bool isSqlServer)
