@@ -839,10 +839,11 @@ namespace LS.CF
 
             if (password != "*****")
                 sql += ", Password=@password ";
-            // An empty password sets Blank=1. A later non-empty password does not clear the flag,
-            // because Blank is only ever written here when the password is empty.
+            // An empty password sets Blank=1. A new non-empty password clears the flag after the
+            // update below; the "*****" placeholder leaves Blank as it is.
             if (password == "")
                 sql += ", Blank=1 ";
+            var clearBlank = password != "" && password != "*****";
 
             if (credType == (int)CredentialType.SSHCertificate)
             {
@@ -966,6 +967,8 @@ namespace LS.CF
                     DB.NewDBParameter("@AzureApplicationID", String.IsNullOrWhiteSpace(applicationId) ? DBNull.Value : (Object)applicationId),
                     DB.NewDBParameter("@IntuneApplicationID", String.IsNullOrWhiteSpace(intuneApplicationId) ? DBNull.Value : (Object)intuneApplicationId)
                 });
+            if (clearBlank)
+                DB.ExecuteNonQuery("UPDATE tsyscredentials SET Blank=0 WHERE CredID=@id", new IDbDataParameter[] { DB.NewDBParameter("@id", id) });
 
             // Cached mappings that include this credential are refreshed, so they show the new
             // name and username.
@@ -1660,10 +1663,9 @@ namespace LS.CF
                                         }
                                         if (credType == CredentialType.SNMPv3)
                                         {
-                                            // Only the first character of the auth type column is
-                                            // passed on. The privacy type is passed whole and
-                                            // lower-cased.
-                                            var authType = row[4].ToLower()[0].ToString();
+                                            // The auth type and the privacy type are both passed
+                                            // whole and lower-cased.
+                                            var authType = row[4].ToLower();
                                             var privacyType = row[5].ToLower();
 
                                             var flags = GetSnmpv3Flags(authType, privacyType);
@@ -1806,7 +1808,7 @@ namespace LS.CF
 
                                 if (credType == CredentialType.SNMPv3)
                                 {
-                                    var authType = row[4].Trim().ToLower()[0].ToString();
+                                    var authType = row[4].Trim().ToLower();
                                     var privacyType = row[5].Trim().ToLower();
 
                                     flags = GetSnmpv3Flags(authType, privacyType);
