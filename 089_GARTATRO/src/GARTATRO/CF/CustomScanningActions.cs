@@ -541,7 +541,7 @@ namespace LS.CF
 
                 Controllers.UpdateController.Update(UpdateItem.Registry);
 
-                result.AddedRows.Add(new[] { context.Request["value"] });
+                result.AddedRows.Add(new[] { HttpUtility.HtmlEncode(context.Request["value"]) });
 
                 if (context.Request["regpath"] == null)
                 {
@@ -584,7 +584,7 @@ namespace LS.CF
 
                 Controllers.UpdateController.Update(UpdateItem.Files);
 
-                result.AddedRows.Add(new[] { context.Request["value"] });
+                result.AddedRows.Add(new[] { HttpUtility.HtmlEncode(context.Request["value"]) });
 
                 Controllers.LoggingController.InsertLogItem(LogAction.Changed,
                     "Altered file scan: '" + context.Request["originalvalue"] + "'. (File scanning)", User.Current());
