@@ -116,7 +116,8 @@ namespace LS.CF
                 // This counts the user's tickets per type, whether sent by the user or related to
                 // them, with a replaced type counted under its replacement id. The UNION adds a
                 // zero-count row for every type that has no replacement, so unused types are
-                // listed too. Results are ordered by total, highest first.
+                // listed too. Results are ordered by total, highest first, and the zero-count row of
+                // a type that also has a counted row is removed after the query.
                 clienttickettypes = DB.ExecuteDataset(@"SELECT DISTINCT CASE WHEN htbltickettypes.replacementid IS NULL THEN htbltickettypes.tickettypeid ELSE htbltickettypes.replacementid END AS tid, COUNT(htblticket.ticketid) AS total 
                                                         FROM htbltickettypes LEFT OUTER JOIN htblticket ON htblticket.tickettypeid = htbltickettypes.tickettypeid WHERE (htblticket.fromuserid = @p1 OR htblticket.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @p1))
                                                         GROUP BY CASE WHEN htbltickettypes.replacementid IS NULL THEN htbltickettypes.tickettypeid ELSE htbltickettypes.replacementid END
@@ -125,6 +126,12 @@ namespace LS.CF
                                                         htblticket ON htblticket.tickettypeid = htbltickettypes.tickettypeid WHERE htbltickettypes.replacementid IS NULL
                                                         GROUP BY CASE WHEN htbltickettypes.replacementid IS NULL THEN htbltickettypes.tickettypeid ELSE htbltickettypes.replacementid END
                                                         ORDER BY total DESC", true, DB.NewDBParameter("@p1", User.Current().UserID));
+                var listedTypes = new HashSet<string>();
+                foreach (DataRow type in clienttickettypes.Rows.Cast<DataRow>().ToList())
+                {
+                    if (!listedTypes.Add(type["tid"].ToString()))
+                        clienttickettypes.Rows.Remove(type);
+                }
 
                 tickettypeicons = DB.ExecuteDataset("SELECT DISTINCT icon FROM htbltickettypes WHERE replacementid IS NULL", true);
 
