@@ -600,7 +600,7 @@ namespace LS.CF
                                 DB.NewDBParameter("@p1", tempid),
                                 DB.NewDBParameter("@p2", (int)l),
                                 DB.NewDBParameter("@p3", (context.Request["lang" + (int)l]) ?? ""),
-                                DB.NewDBParameter("@p4", additionaltext[(int)(l) - 1]),
+                                DB.NewDBParameter("@p4", type == "news" ? Vereyon.Web.HtmlSanitizer.SanitizeHtml(additionaltext[(int)(l) - 1]) : additionaltext[(int)(l) - 1]),
                                 DB.NewDBParameter("@p5", type == "news" ? Vereyon.Web.HtmlSanitizer.SanitizeHtml(additionaltext2[l]) : additionaltext2[l]));
                         }
                     }
