@@ -1268,7 +1268,7 @@ namespace LS.CF
             var pagedcount = totalrecords;
             int paged = totalrecords;
 
-            foreach (DataRow row in dtresults.AsEnumerable().Skip(displayStart - 1).Take(displayLength))
+            foreach (DataRow row in dtresults.AsEnumerable().Skip(displayStart).Take(displayLength))
             {
                 results.Append('{');
                 results.Append(string.Format("\"DT_RowId\":{0},", JSONHelper.ToJSON(HttpUtility.HtmlEncode(row["softwareName"] + row["softwareVersion"].ToString()))));
@@ -1837,7 +1837,7 @@ namespace LS.CF
             int filteredrecords = totalrecords;
             int filteredTotal = totalrecords;
 
-            foreach (DataRow row in dtresults.AsEnumerable().Skip(displayStart - 1).Take(displayLength))
+            foreach (DataRow row in dtresults.AsEnumerable().Skip(displayStart).Take(displayLength))
             {
                 results.Append('{');
                 results.Append(string.Format("\"DT_RowId\":{0},", 0));
