@@ -192,7 +192,7 @@ namespace LS
 						CheckNTUser.TOKEN_GROUPS tOKENGROUP = (CheckNTUser.TOKEN_GROUPS)Marshal.PtrToStructure(intPtr2, typeof(CheckNTUser.TOKEN_GROUPS));
 						// Sub-authority 11 under NT authority gives the Authenticated Users SID
 						// that flag1 is matched against.
-						CheckNTUser.AllocateAndInitializeSid(ref sidIdentifierAuthority, 2, 11, 0, 0, 0, 0, 0, 0, 0, out intPtr);
+						CheckNTUser.AllocateAndInitializeSid(ref sidIdentifierAuthority, 1, 11, 0, 0, 0, 0, 0, 0, 0, out intPtr);
 						try
 						{
 							int num1 = Marshal.SizeOf(typeof(CheckNTUser.SID_AND_ATTRIBUTES));
@@ -208,7 +208,7 @@ namespace LS
 								string stringAuto = Marshal.PtrToStringAuto(intPtr4);
 								if (stringAuto != null)
 								{
-									if (CheckNTUser.EqualSid(intPtr, intPtr4))
+									if (CheckNTUser.EqualSid(intPtr, sIDANDATTRIBUTE.Sid))
 									{
 										flag1 = true;
 									}
