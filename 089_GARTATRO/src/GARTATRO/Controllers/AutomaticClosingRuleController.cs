@@ -172,13 +172,16 @@ namespace LS.Controllers
         /// <returns>Dictionary of Automatic Closing Rules</returns>
         public static Dictionary<int, AutomaticClosingRule> DeleteAutomaticClosingRule(int autocloseId)
         {
-            // Removes the rule from the live cached dictionary without taking the rules lock. When
+            // Removes the rule from the live cached dictionary under the rules lock. When
             // the cache is empty, the removal happens on a throwaway dictionary.
             Dictionary<int, AutomaticClosingRule> rulesDictionary = GetCachedAutomaticClosingRules();
 
-            if (rulesDictionary.ContainsKey(autocloseId))
+            lock (CacheController.GetFromCache(CacheItem.AutomaticClosingRules_lock))
             {
-                rulesDictionary.Remove(autocloseId);
+                if (rulesDictionary.ContainsKey(autocloseId))
+                {
+                    rulesDictionary.Remove(autocloseId);
+                }
             }
 
             return rulesDictionary;
@@ -192,7 +195,7 @@ namespace LS.Controllers
         public static AutomaticClosingRule UpdateAutomaticClosingRule(int autocloseId)
         {
             AutomaticClosingRule rule = null;
-            // The reloaded rule is written into the cached dictionary in place, without the lock.
+            // The reloaded rule is written into the cached dictionary in place, under the rules lock.
             // If the row no longer exists, the stale cache entry stays and null is returned.
             Dictionary<int, AutomaticClosingRule> rules = GetCachedAutomaticClosingRules();
 
@@ -204,7 +207,10 @@ namespace LS.Controllers
                 var states = LoadAutomaticClosingRulesTicketStates(autocloseId);
 
                 rule = CreateAutomaticClosingRule(ruleTable.Rows[0], types, states);
-                rules[autocloseId] = rule;
+                lock (CacheController.GetFromCache(CacheItem.AutomaticClosingRules_lock))
+                {
+                    rules[autocloseId] = rule;
+                }
             }
 
             return rule;
