@@ -103,13 +103,15 @@ namespace LS.Controllers.Aws
                 awsContainer.AwsRegion = _awsRepository.GetAwsRegionByRegionCode(awsContainer.RegionCode, full);
                 awsContainer.AwsSubnets = showAwsSubnets ? GetAwsSubnetsByContainerId(awsContainer.AwsContainerId, showAwsSubnets, showAwsInstances, showAwsSecurityGroups, showAwsElasticGpus, showAwsVolumes, showAwsNetworkInterfaces, showAwsProductCodes, showAwsIpAddresses, showAwsHost, showAwsAmi, full) : new List<AwsSubnet>();
 
-                // Each pass overwrites AwsInstances rather than appending, so the container ends
-                // up holding only the instances of its last subnet. With three subnets holding 2,
-                // 5 and 1 instances, the list has 1 entry.
+                // Each pass appends the instances of one subnet, so the container ends up holding
+                // the instances of all its subnets. With three subnets holding 2, 5 and 1
+                // instances, the list has 8 entries.
+                var subnetInstances = new List<AwsInstance>();
                 foreach (var awsSubnet in awsContainer.AwsSubnets)
                 {
-                    awsContainer.AwsInstances = showAwsInstances ? GetAwsInstancesAndExtrasByAwsSubnetId(awsSubnet.AwsSubnetId, showAwsSecurityGroups, showAwsElasticGpus, showAwsVolumes, showAwsNetworkInterfaces, showAwsProductCodes, showAwsIpAddresses, showAwsHost, showAwsAmi, full) : new List<AwsInstance>();
+                    subnetInstances.AddRange(showAwsInstances ? GetAwsInstancesAndExtrasByAwsSubnetId(awsSubnet.AwsSubnetId, showAwsSecurityGroups, showAwsElasticGpus, showAwsVolumes, showAwsNetworkInterfaces, showAwsProductCodes, showAwsIpAddresses, showAwsHost, showAwsAmi, full) : new List<AwsInstance>());
                 }
+                awsContainer.AwsInstances = subnetInstances;
 
                 // Containers without subnets fall back to loading instances by container id, so
                 // they are not left with an empty list.
