@@ -88,6 +88,11 @@ namespace LS.Controllers
             DB.ExecuteNonQuery("UPDATE htblschedule SET processed = 1");
         }
 
+        private static void SetProcessed(int scheduleID)
+        {
+            DB.ExecuteNonQuery("UPDATE htblschedule SET processed = 1 WHERE scheduleid=@scheduleid", DB.NewDBParameter("@scheduleid", scheduleID));
+        }
+
         public static void DeleteEvent(int id)
         {
             DB.ExecuteNonQuery("UPDATE htblschedule SET deleted=1 WHERE scheduleid=@id", DB.NewDBParameter("@id", id));
@@ -128,17 +133,20 @@ namespace LS.Controllers
         {
             // If the id is not cached, one refresh loads unprocessed rows from the database before
             // giving up and returning null.
-            var assets = GetCachedEvents();
-            if (assets.ContainsKey(id))
-                return assets[id];
-            else
+            lock (CacheController.GetFromCache(CacheItem.Events_lock))
             {
-                RefreshCachedEvents();
-                assets = GetCachedEvents();
+                var assets = GetCachedEvents();
                 if (assets.ContainsKey(id))
                     return assets[id];
                 else
-                    return null;
+                {
+                    RefreshCachedEvents();
+                    assets = GetCachedEvents();
+                    if (assets.ContainsKey(id))
+                        return assets[id];
+                    else
+                        return null;
+                }
             }
         }
 
@@ -699,7 +707,7 @@ namespace LS.Controllers
             // GetFirstOccurence.
             if (ev.Start.Day < ev.DayOfMonth)
             {
-                arrEvDate = new DateTime(ev.Start.Year, ev.Start.Month, ev.DayOfMonth, ev.Start.Hour, ev.Start.Minute, ev.Start.Second);
+                arrEvDate = new DateTime(ev.Start.Year, ev.Start.Month, Math.Min(ev.DayOfMonth, DateTime.DaysInMonth(ev.Start.Year, ev.Start.Month)), ev.Start.Hour, ev.Start.Minute, ev.Start.Second);
                 arrEvEndDate = arrEvDate.Add(tsEventSpan);
             }
             else if (ev.Start.Day > ev.DayOfMonth)
@@ -1056,7 +1064,7 @@ namespace LS.Controllers
                     {
                         if (ev.Start.Day < ev.DayOfMonth)
                         {
-                            firstDate = new DateTime(ev.Start.Year, ev.Start.Month, ev.DayOfMonth, ev.Start.Hour, ev.Start.Minute, ev.Start.Second);
+                            firstDate = new DateTime(ev.Start.Year, ev.Start.Month, Math.Min(ev.DayOfMonth, DateTime.DaysInMonth(ev.Start.Year, ev.Start.Month)), ev.Start.Hour, ev.Start.Minute, ev.Start.Second);
                         }
                         else if (ev.Start.Day > ev.DayOfMonth)
                         {
@@ -1148,6 +1156,7 @@ namespace LS.Controllers
                     var remindersPerAgent = EventReminderController.GetRemindersPerAgent((int)dr["scheduleid"]);
                     var eventInfoPerAgent = EventReminderController.GetEventInfo((int)dr["scheduleid"]);
                     events[(int)dr["scheduleid"]] = CreateEvent(dr, remindersPerAgent, eventInfoPerAgent);
+                    SetProcessed((int)dr["scheduleid"]);
                 }
             }
 
@@ -1158,11 +1167,11 @@ namespace LS.Controllers
                     var remindersPerAgent = EventReminderController.GetRemindersPerAgent((int)dr["scheduleid"]);
                     var eventInfoPerAgent = EventReminderController.GetEventInfo((int)dr["scheduleid"]);
                     events[(int)dr["scheduleid"]] = (CreateRepeatingEvent(dr, remindersPerAgent, eventInfoPerAgent));
+                    SetProcessed((int)dr["scheduleid"]);
                 }
             }
-            // Every row is marked processed after the reload. A row inserted between the loads and
-            // this update is marked processed without ever being cached.
-            SetAllProcessed();
+            // Each row is marked processed right after it is cached, so rows inserted meanwhile
+            // stay unprocessed for the next refresh.
         }
 
         public static void PrintCachedEvents()
