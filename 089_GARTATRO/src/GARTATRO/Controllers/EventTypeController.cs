@@ -141,7 +141,10 @@ namespace LS.Controllers
                 else
                 {
                     eventType = CreateEventType(etTable.Rows[0]);
-                    eventTypes[id] = eventType;
+                    lock (CacheController.GetFromCache(CacheItem.Eventtypes_lock))
+                    {
+                        eventTypes[id] = eventType;
+                    }
                 }
             }
 
@@ -156,8 +159,11 @@ namespace LS.Controllers
         {
 
             Dictionary<int, EventType> eventTypes = (Dictionary<int, EventType>)CacheController.GetFromCache(CacheItem.EventType);
-            if (eventTypes.ContainsKey(id))
-                eventTypes.Remove(id);
+            lock (CacheController.GetFromCache(CacheItem.Eventtypes_lock))
+            {
+                if (eventTypes.ContainsKey(id))
+                    eventTypes.Remove(id);
+            }
             return eventTypes;
         }
 
