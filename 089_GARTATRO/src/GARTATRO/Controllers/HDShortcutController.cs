@@ -158,7 +158,10 @@ namespace LS.Controllers.Helpdesk
                 else
                 {
                     shortcut = CreateShortcut(dataTable.Rows[0]);
-                    cachedShortcut[id] = shortcut;
+                    lock (CacheController.GetFromCache(CacheItem.HDShortcuts_lock))
+                    {
+                        cachedShortcut[id] = shortcut;
+                    }
                 }
             }
 
@@ -173,9 +176,12 @@ namespace LS.Controllers.Helpdesk
         {
             Dictionary<int, HDShortcut> cachedShortcuts = (Dictionary<int, HDShortcut>)CacheController.GetFromCache(CacheItem.HDShortcut);
 
-            if (cachedShortcuts.ContainsKey(id))
+            lock (CacheController.GetFromCache(CacheItem.HDShortcuts_lock))
             {
-                cachedShortcuts.Remove(id);
+                if (cachedShortcuts.ContainsKey(id))
+                {
+                    cachedShortcuts.Remove(id);
+                }
             }
             return cachedShortcuts;
         }
