@@ -162,7 +162,10 @@ namespace LS.Controllers
                 else
                 {
                     source = CreateSource(dataTable.Rows[0]);
-                    cachedSources[id] = source;
+                    lock (CacheController.GetFromCache(CacheItem.HDSource_lock))
+                    {
+                        cachedSources[id] = source;
+                    }
                 }
             }
 
@@ -177,9 +180,12 @@ namespace LS.Controllers
         {
             Dictionary<int, HDSource> cachedSources = GetCachedSources();
 
-            if (cachedSources.ContainsKey(id))
+            lock (CacheController.GetFromCache(CacheItem.HDSource_lock))
             {
-                cachedSources.Remove(id);
+                if (cachedSources.ContainsKey(id))
+                {
+                    cachedSources.Remove(id);
+                }
             }
             return cachedSources;
         }
