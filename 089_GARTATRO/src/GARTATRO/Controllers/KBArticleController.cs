@@ -222,12 +222,12 @@ namespace LS.Controllers
             
 
             var cachedArticles = GetCachedArticles();
+            var cacheLock = CacheController.GetFromCache(Enums.CacheItem.KBArticles_lock);
 
             if (data.Rows.Count > 0)
             {
                 // An existing cached instance is changed in place so that references already held
-                // elsewhere see the new values. Fields are set one by one without the lock, so a
-                // reader may see a partly updated article.
+                // elsewhere see the new values. Fields are set one by one under the shared lock.
                 if (cachedArticles.ContainsKey(id))
                 {
                     Dictionary<Enums.Language, string> nameTranslations = new Dictionary<Enums.Language, string>();
@@ -251,6 +251,8 @@ namespace LS.Controllers
 
                     var cat = KBCategoryController.GetCachedKbCategory(Utils.FixDbNull<int>(data.Rows[0]["categoryid"]));
 
+                    lock (cacheLock)
+                    {
                     kbarticle = cachedArticles[id];
                     kbarticle.Added = Utils.FixDbNull<DateTime>(data.Rows[0]["added"]);              
                     kbarticle.Altered = Utils.FixDbNull<DateTime>(data.Rows[0]["altered"]);              
@@ -264,13 +266,17 @@ namespace LS.Controllers
                     kbarticle.Name = Utils.FixDbNull<string>(data.Rows[0]["name"]);
                     kbarticle.NameTranslations = nameTranslations;
                     kbarticle.SortOrder = Utils.FixDbNull<int>(data.Rows[0]["sortorder"]);
+                    }
                 }
                 else
                 {
                     kbarticle = CreateKBArticle(data.Rows[0]);
                     // This writes to the live cache dictionary. When nothing is cached yet,
                     // GetCachedArticles returns a fresh dictionary and the new article is lost.
-                    cachedArticles[id] = kbarticle;
+                    lock (cacheLock)
+                    {
+                        cachedArticles[id] = kbarticle;
+                    }
                 }                    
             }
 
@@ -299,9 +305,12 @@ namespace LS.Controllers
         {
             var cachedArticles = (Dictionary<int, Models.KBArticle>)CacheController.GetFromCache(Enums.CacheItem.KBArticle);
 
-            if (cachedArticles.ContainsKey(id))
+            if (cachedArticles != null && cachedArticles.ContainsKey(id))
             {
-                cachedArticles.Remove(id);
+                lock (CacheController.GetFromCache(Enums.CacheItem.KBArticles_lock))
+                {
+                    cachedArticles.Remove(id);
+                }
             }
 
             return cachedArticles;
