@@ -191,21 +191,27 @@ namespace LS.Controllers
                         }
                     }
 
-                    cat = cachedCategories[id];
-                    // ArticleCount counts every article row that points at the category, with no
-                    // access filtering.
-                    cat.ArticleCount = Utils.FixDbNull<int>(data.Rows[0]["amount"]);
-                    cat.Color = Utils.FixDbNull<string>(data.Rows[0]["color"]);
-                    cat.Name = Utils.FixDbNull<string>(data.Rows[0]["name"]);
-                    cat.NameTranslations = nameTranslations;
-                    cat.SortOrder = Utils.FixDbNull<int>(data.Rows[0]["sortorder"]);
-                    cat.TeamAccess = teams;
-                    cat.UserAccess = Utils.FixDbNull<bool>(data.Rows[0]["useraccess"]);
+                    lock (CacheController.GetFromCache(Enums.CacheItem.KBCategories_lock))
+                    {
+                        cat = cachedCategories[id];
+                        // ArticleCount counts every article row that points at the category, with no
+                        // access filtering.
+                        cat.ArticleCount = Utils.FixDbNull<int>(data.Rows[0]["amount"]);
+                        cat.Color = Utils.FixDbNull<string>(data.Rows[0]["color"]);
+                        cat.Name = Utils.FixDbNull<string>(data.Rows[0]["name"]);
+                        cat.NameTranslations = nameTranslations;
+                        cat.SortOrder = Utils.FixDbNull<int>(data.Rows[0]["sortorder"]);
+                        cat.TeamAccess = teams;
+                        cat.UserAccess = Utils.FixDbNull<bool>(data.Rows[0]["useraccess"]);
+                    }
                 }
                 else
                 {
                     cat = CreateKBCategory(data.Rows[0]);
-                    cachedCategories[id] = cat;
+                    lock (CacheController.GetFromCache(Enums.CacheItem.KBCategories_lock))
+                    {
+                        cachedCategories[id] = cat;
+                    }
                 }
             }
 
@@ -234,9 +240,12 @@ namespace LS.Controllers
         {
             var cachedCategories = GetCachedKbCategories();
 
-            if (cachedCategories.ContainsKey(id))
+            lock (CacheController.GetFromCache(Enums.CacheItem.KBCategories_lock))
             {
-                cachedCategories.Remove(id);
+                if (cachedCategories.ContainsKey(id))
+                {
+                    cachedCategories.Remove(id);
+                }
             }
 
             return cachedCategories;
