@@ -153,21 +153,27 @@ namespace LS.Controllers
                         }
                     }
 
-                    result = cache[id];
-                    result.Description = Utils.FixDbNull<string>(data.Rows[0]["description"]);
-                    result.DescriptionTranslations = descriptions;
-                    result.Enabled = Utils.FixDbNull<bool>(data.Rows[0]["enabled"]);
-                    result.Text = Utils.FixDbNull<string>(data.Rows[0]["text"]);
-                    result.TextTranslations = texts;
-                    result.Type = Utils.FixDbNull<int>(data.Rows[0]["type"]);
-                    result.Sort = Utils.FixDbNull<int>(data.Rows[0]["sort"]);
+                    lock (CacheController.GetFromCache(CacheItem.News_lock))
+                    {
+                        result = cache[id];
+                        result.Description = Utils.FixDbNull<string>(data.Rows[0]["description"]);
+                        result.DescriptionTranslations = descriptions;
+                        result.Enabled = Utils.FixDbNull<bool>(data.Rows[0]["enabled"]);
+                        result.Text = Utils.FixDbNull<string>(data.Rows[0]["text"]);
+                        result.TextTranslations = texts;
+                        result.Type = Utils.FixDbNull<int>(data.Rows[0]["type"]);
+                        result.Sort = Utils.FixDbNull<int>(data.Rows[0]["sort"]);
+                    }
                 }
                 else
                 {
                     result = CreateNews(data.Rows[0]);
                     // When the cache is empty, GetCachedNews returns a detached dictionary, so
                     // this insert is then lost.
-                    cache[id] = result;
+                    lock (CacheController.GetFromCache(CacheItem.News_lock))
+                    {
+                        cache[id] = result;
+                    }
                 }
             }
             return result;
@@ -192,7 +198,10 @@ namespace LS.Controllers
             var cache = GetCachedNews();
             if (cache.ContainsKey(id))
             {
-                cache.Remove(id);
+                lock (CacheController.GetFromCache(CacheItem.News_lock))
+                {
+                    cache.Remove(id);
+                }
             }
             return cache;
         }
