@@ -57,7 +57,7 @@ namespace LS.Controllers
                                  HAVING NOT (MAX(htblhistory.histid) IN (SELECT histid FROM htblnotificationschecked WHERE (userid = @CurrentUserID)))
                                 ) AS MaxHistory
 							ON htblhistory.histid = MaxHistory.Maxhist 
-                            LEFT JOIN htblagents ON htblagents.agentid = htblhistory.agentid
+                            LEFT JOIN htblagents ON htblagents.agentid = @CurrentAgentID
                             JOIN htblticket ON htblhistory.ticketid = htblticket.ticketid
                             LEFT OUTER JOIN htblspecialrules ON htblspecialrules.ruleid = htblhistory.ruleid
                             WHERE (htblhistory.userid <> @CurrentUserID) 
