@@ -26,9 +26,8 @@ namespace LS.Controllers.Powershell
 
             foreach (var pd in list)
             {
-                // One extra query per definition. The filter is on the definition only, not on
-                // @assetId, so each list holds result rows of every asset that ran this
-                // definition.
+                // One extra query per definition. The query filters on the definition only, so
+                // the rows of other assets are dropped here and each list holds only this asset's.
                 pd.PowershellResults = Utils.DataTableToList<LS.Models.Powershell.PowershellResult>(DB.ExecuteDataset(
                                                         @"SELECT tblPowershellResult.PowershellResultId, tblPowershellResult.PowershellColumnDefinitionId, tblPowershellResult.AssetId,
                                             tblPowershellResult.RowIndex, tblPowershellResult.Value, tblPowershellColumnDefinition.PowershellDefinitionId, tblPowershellColumnDefinition.Name,
@@ -36,7 +35,7 @@ namespace LS.Controllers.Powershell
                                             INNER JOIN tblPowershellColumnDefinition ON tblPowershellColumnDefinition.PowershellColumnDefinitionId = tblPowershellResult.PowershellColumnDefinitionId
                                             WHERE tblPowershellColumnDefinition.PowershellDefinitionId = @powershellDefinitionId 
                                             ORDER BY tblPowershellResult.PowershellResultId, tblPowershellResult.RowIndex, tblPowershellColumnDefinition.Name",
-                        DB.NewDBParameter("@powershellDefinitionId", pd.PowershellDefinitionId)));
+                        DB.NewDBParameter("@powershellDefinitionId", pd.PowershellDefinitionId))).FindAll(r => r.AssetId == assetId);
             }
             return list;
         }
