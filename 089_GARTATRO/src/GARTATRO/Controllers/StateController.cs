@@ -143,18 +143,24 @@ namespace LS.Controllers
                         }
                     }
 
-                    d = states[id];
-                    d.NameTranslations = nameTranslations;
-                    d.Name = Utils.FixDbNull<string>(dare.Rows[0]["statename"]);
-                    d.Color = Utils.FixDbNull<string>(dare.Rows[0]["color"]);
-                    d.Description = Utils.FixDbNull<string>(dare.Rows[0]["description"]);
-                    d.IsDefault = Utils.FixDbNull<bool>(dare.Rows[0]["default"]);
-                    d.ReplacementID = Utils.FixDbNull<int>(dare.Rows[0]["replacementid"]);
+                    lock (CacheController.GetFromCache(CacheItem.TicketStates_lock) ?? states)
+                    {
+                        d = states[id];
+                        d.NameTranslations = nameTranslations;
+                        d.Name = Utils.FixDbNull<string>(dare.Rows[0]["statename"]);
+                        d.Color = Utils.FixDbNull<string>(dare.Rows[0]["color"]);
+                        d.Description = Utils.FixDbNull<string>(dare.Rows[0]["description"]);
+                        d.IsDefault = Utils.FixDbNull<bool>(dare.Rows[0]["default"]);
+                        d.ReplacementID = Utils.FixDbNull<int>(dare.Rows[0]["replacementid"]);
+                    }
                 }
                 else
                 {
                     d = CreateState(dare.Rows[0]);
-                    states[id] = d;
+                    lock (CacheController.GetFromCache(CacheItem.TicketStates_lock) ?? states)
+                    {
+                        states[id] = d;
+                    }
                 }
             }
             return d;
@@ -183,7 +189,10 @@ namespace LS.Controllers
 
             if (states.ContainsKey(id))
             {
-                states.Remove(id);
+                lock (CacheController.GetFromCache(CacheItem.TicketStates_lock) ?? states)
+                {
+                    states.Remove(id);
+                }
             }
             return states;
         }
