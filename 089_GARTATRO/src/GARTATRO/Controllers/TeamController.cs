@@ -88,8 +88,8 @@ namespace LS.Controllers
                 foreach (DataRow teamMember in teamMembers.Rows)
                 {
                     // An agent can appear on more than one row, so members is deduplicated by
-                    // agentid. The teamleads Add below has no such guard and throws on a repeated
-                    // lead row.
+                    // agentid. The teamleads entries below are assigned by key, so a repeated
+                    // lead row is harmless.
                     if (!members.ContainsKey((int)teamMember["agentid"]))
                     {
                         members.Add((int)teamMember["agentid"], AgentController.GetCachedAgent((int)teamMember["agentid"]));
@@ -98,7 +98,7 @@ namespace LS.Controllers
                     // members.
                     if ((int)teamMember["webroleid"] == 2)
                     {
-                        teamleads.Add((int)teamMember["agentid"], AgentController.GetCachedAgent((int)teamMember["agentid"]));
+                        teamleads[(int)teamMember["agentid"]] = AgentController.GetCachedAgent((int)teamMember["agentid"]);
                     }
                 }
             }
@@ -246,8 +246,8 @@ namespace LS.Controllers
                 // Update in lookup table
                 if (lookupTeams.ContainsKey(id))
                 {
-                    // Same member and team lead rules as CreateTeam, including the unguarded
-                    // teamleads Add.
+                    // Same member and team lead rules as CreateTeam, including the keyed
+                    // teamleads assignment.
                     DataTable members = LoadTeamMembers(id);
                     Dictionary<int, Agent> lookupMembers = new Dictionary<int, Agent>();
                     Dictionary<int, Agent> lookupTeamleads = new Dictionary<int, Agent>();
@@ -261,7 +261,7 @@ namespace LS.Controllers
                             }
                             if ((int)members_row["webroleid"] == 2)
                             {
-                                lookupTeamleads.Add((int)members_row["agentid"], AgentController.GetCachedAgent((int)members_row["agentid"]));
+                                lookupTeamleads[(int)members_row["agentid"]] = AgentController.GetCachedAgent((int)members_row["agentid"]);
                             }
                         }
                     }
