@@ -71,7 +71,7 @@ namespace LS.Controllers
         #region Cached lookup table retrieval.
 
         /// <summary>
-        /// Replaces or adds the entry in the live cached dictionary, not a copy, and takes no lock.
+        /// Replaces or adds the entry in the live cached dictionary, not a copy, under TemplateCategories_lock.
         /// A category deleted in the database stays cached. A missing cache entry makes the indexer
         /// throw.
         /// </summary>
@@ -81,7 +81,10 @@ namespace LS.Controllers
             DataRow newData = LoadTemplateCategory(id);
             if (newData != null)
             {
-                categories[id] = CreateTemplateCategory(newData);
+                lock (CacheController.GetFromCache(CacheItem.TemplateCategories_lock))
+                {
+                    categories[id] = CreateTemplateCategory(newData);
+                }
             }
             return categories;
         }
@@ -110,9 +113,12 @@ namespace LS.Controllers
         public static Dictionary<int, TemplateCategory> DeleteTemplateCategory(int id)
         {
             Dictionary<int, TemplateCategory> categories = (Dictionary<int, TemplateCategory>)CacheController.GetFromCache(CacheItem.TemplateCategory);
-            if (categories.ContainsKey(id))
+            lock (CacheController.GetFromCache(CacheItem.TemplateCategories_lock))
             {
-                categories.Remove(id);
+                if (categories.ContainsKey(id))
+                {
+                    categories.Remove(id);
+                }
             }
             return categories;
         }
