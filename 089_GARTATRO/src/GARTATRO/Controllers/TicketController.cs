@@ -62,13 +62,19 @@ namespace LS.Controllers
                 int j;
                 List<int> fieldIds = new List<int>();
 
-                // The cast to int throws when no custom field matches the name, because the scalar
-                // comes back null. Here the name is passed to LIKE without bracket escaping, so a
-                // name containing "[" or "%" is read as a pattern.
-                var id = (int)DB.ExecuteScalar("SELECT fieldid from htblcustomfields where name LIKE @name", true, DB.NewDBParameter("@name", namesArray[i]));
+                // A name that matches no custom field adds an error text and skips the value. On
+                // SQL Server "[" is written as "[[]" so it matches a literal bracket in LIKE.
+                var nameWithBrackets = App.IsSQLServer() ? namesArray[i].Replace("[", "[[]") : namesArray[i];
+                var idValue = DB.ExecuteScalar("SELECT fieldid from htblcustomfields where name LIKE @name", true, DB.NewDBParameter("@name", nameWithBrackets));
+                if (idValue == null || idValue == DBNull.Value)
+                {
+                    error += "Custom field " + namesArray[i] + " not found | ";
+                    continue;
+                }
+                var id = (int)idValue;
                 fieldIds.Add(id);
 
-                CustomFieldType type = (CustomFieldType)DB.ExecuteScalar("select type from htblcustomfields where name LIKE @name", true, DB.NewDBParameter("@name", namesArray[i]));
+                CustomFieldType type = (CustomFieldType)DB.ExecuteScalar("select type from htblcustomfields where name LIKE @name", true, DB.NewDBParameter("@name", nameWithBrackets));
                 switch (type)
                 {
                     case CustomFieldType.Date:
