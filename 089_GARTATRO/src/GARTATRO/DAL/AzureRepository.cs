@@ -45,15 +45,14 @@ namespace LS.DAL
         public List<NetworkInterface> GetNetworkInterfacesByResourceGroup(int resourceGroupId)
         {
             // Inner joins drop any interface with no security group, no virtual machine or no
-            // primary IP configuration. The filter is on the security group's resource group, not
-            // the interface's own, and the extra alias keeps the interface name apart from the
-            // joined Name columns.
+            // primary IP configuration. The filter is on the interface's own resource group, and
+            // the extra alias keeps the interface name apart from the joined Name columns.
             return Utils.DataTableToList<NetworkInterface>(DB.ExecuteDataset(@"SELECT *, tblAzureNetworkInterface.Name As InterfaceName
                                         FROM tblAzureNetworkInterface
                                         JOIN tblAzureNetworkSecurityGroup ON tblAzureNetworkSecurityGroup.Id = tblAzureNetworkInterface.AzureNetworkSecurityGroupId
                                         JOIN tblAzureVirtualMachine ON tblAzureVirtualMachine.Id = tblAzureNetworkInterface.AzureVirtualMachineId
                                         JOIN tblAzureIpConfiguration ON tblAzureIpConfiguration.AzureNetworkInterfaceId = tblAzureNetworkInterface.Id
-                                        WHERE tblAzureNetworkSecurityGroup.AzureResourceGroupId = @AzureResourceGroupId AND tblAzureIpConfiguration.IsPrimary = 1",
+                                        WHERE tblAzureNetworkInterface.AzureResourceGroupId = @AzureResourceGroupId AND tblAzureIpConfiguration.IsPrimary = 1",
                 DB.NewDBParameter("@AzureResourceGroupId", resourceGroupId)
                 ));
         }
