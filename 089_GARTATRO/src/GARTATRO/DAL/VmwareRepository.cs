@@ -197,7 +197,7 @@ namespace LS.DAL
         {
             // The column list is extended only when full is true. Order is by NetworkType and then
             // Name in both forms.
-            return Utils.DataTableToList<VmwareNetwork>(DB.ExecuteDataset(@"SELECT tblVmwareNetwork.NetworkID AS Id, tblVmwareNetwork.Name, tblVmwareNetwork.NetworkType" + (full ? ", tblVmwareNetwork.MAC, tblVmwareNetwork.IPAddress, tblVmwareNetwork.Subnet, tblVmwareNetwork.lastchanged, tblVmwareNetwork.IPv6Address, tblVmwareNetwork.Speed, tblVmwareNetwork.Mtu" : "") + @" FROM tblVmwareNetwork
+            return Utils.DataTableToList<VmwareNetwork>(DB.ExecuteDataset(@"SELECT tblVmwareNetwork.NetworkID AS Id, tblVmwareNetwork.Name, tblVmwareNetwork.NetworkType" + (full ? ", tblVmwareNetwork.MAC, tblVmwareNetwork.IPAddress, tblVmwareNetwork.Subnet, tblVmwareNetwork.lastchanged, tblVmwareNetwork.IPv6Addresses, tblVmwareNetwork.Speed, tblVmwareNetwork.Mtu" : "") + @" FROM tblVmwareNetwork
                                         WHERE tblVmwareNetwork.HostID = @HostID ORDER BY tblVmwareNetwork.NetworkType, tblVmwareNetwork.Name", DB.NewDBParameter("@HostID", hostId)));
         }
 
