@@ -72,7 +72,7 @@ namespace LS
         public static IDbCommand NewDbCommand(string strCommandText, IDbConnection theConnection, CommandType commandType)
         {
             if (IsSqlServer)
-                return new SqlCommand(strCommandText, (SqlConnection)theConnection) { CommandTimeout = TimeOut };
+                return new SqlCommand(strCommandText, (SqlConnection)theConnection) { CommandTimeout = TimeOut, CommandType = commandType };
             return new SqlCeCommand(strCommandText, (SqlCeConnection)theConnection) { CommandTimeout = 0 };
         }
 
@@ -233,11 +233,11 @@ namespace LS
             if (IsSqlServer)
             {
                 var parameter = new SqlParameter(parameterName, parameterValue);
-                ((SqlCommand)command).Parameters.Remove(parameter);
+                ((SqlCommand)command).Parameters.RemoveAt(parameter.ParameterName);
             }
             else
             {
-                ((SqlCeCommand)command).Parameters.Remove(new SqlCeParameter(parameterName, parameterValue));
+                ((SqlCeCommand)command).Parameters.RemoveAt(parameterName);
             }
         }
 
@@ -636,6 +636,7 @@ namespace LS
                     catch (Exception ex)
                     {
                         ErrorLogging.LogToFile(ex);
+                        throw;
                     }
                 }
             }
@@ -1241,9 +1242,9 @@ namespace LS
 
             // Every rule is checked in turn and the last one that matches sets the message. The
             // match is a plain substring test on the lowercased text, so any occurrence counts,
-            // including inside longer names or comments. The HDReportWidget request value lifts
-            // only the helpdesk rule.
-            if ((commandText.ToLowerInvariant().Contains("htbl")) && (!User.Current().IsInRole(Permission.ViewHelpdeskReports)) && (HttpContext.Current.Request["HDReportWidget"] != "true"))
+            // including inside longer names or comments. No request value lifts any of these
+            // rules.
+            if ((commandText.ToLowerInvariant().Contains("htbl")) && (!User.Current().IsInRole(Permission.ViewHelpdeskReports)))
             {
                 error = "Report not allowed. You need permission to view reports containing helpdesk tables";
             }
