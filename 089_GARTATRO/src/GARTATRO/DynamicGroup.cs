@@ -79,7 +79,7 @@ namespace LS
                     {
                         if (firstcompare == Filters["Compare"].ToString())
                         {
-                            if ((nextOp == Filters["Operator"].ToString()) && ((Filters["Operator"].ToString() == ((int)Operator.NotEqual).ToString()) || (Filters["Operator"].ToString() == ((int)Operator.NotLike).ToString())))
+                            if ((Filters["Operator"].ToString() == ((int)Operator.NotEqual).ToString()) || (Filters["Operator"].ToString() == ((int)Operator.NotLike).ToString()) || (Filters["Operator"].ToString() == ((int)Operator.LargerOrEqual).ToString()) || (Filters["Operator"].ToString() == ((int)Operator.SmallerOrEqual).ToString()))
                             {
                                 whereSoftwareWithoutproduct.Append(") And (");
                                 if (Filters["Compare"].ToString() == ((int)Compare.Software).ToString() && (Filters["Operator"].ToString() == ((int)Operator.Equal).ToString() || Filters["Operator"].ToString() == ((int)Operator.Like).ToString()))
