@@ -16,8 +16,8 @@ namespace LS.Extensions
             // Assumes T is an enum; for a value not matching any named field, GetField returns
             // null.
             var listItem = value.GetType().GetField(value.ToString())
-                   .GetCustomAttributes(typeof(DescriptionAttribute), false) as DescriptionAttribute[];
-            if (listItem.Length == 0)
+                   ?.GetCustomAttributes(typeof(DescriptionAttribute), false) as DescriptionAttribute[];
+            if (listItem == null || listItem.Length == 0)
             {
                 return value.ToString();
             }
