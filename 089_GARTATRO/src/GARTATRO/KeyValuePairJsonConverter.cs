@@ -7,8 +7,8 @@ namespace LS {
 
 
     /// <summary>
-    /// Maps only public instance fields, by exact field name. Properties are neither read nor
-    /// written.
+    /// Maps string-to-object dictionaries entry by entry; other types by public instance fields,
+    /// by exact field name. Properties are neither read nor written.
     /// </summary>
     public class KeyValuePairJsonConverter : JavaScriptConverter {
         #region Constructor(s)
@@ -20,6 +20,9 @@ namespace LS {
         #region Overridden Method(s)
 
         public override object Deserialize(IDictionary<string, object> deserializedJSObjectDictionary, Type targetType, JavaScriptSerializer javaScriptSerializer) {
+            if (targetType == typeof(Dictionary<string, object>)) {
+                return new Dictionary<string, object>(deserializedJSObjectDictionary);
+            }
             // The target type needs a public parameterless constructor.
             object objectToDeserialize = Activator.CreateInstance(targetType);
 
@@ -33,6 +36,10 @@ namespace LS {
         }
 
         public override IDictionary<string, object> Serialize(object objectToSerialize, JavaScriptSerializer javaScriptSerializer) {
+            IDictionary<string, object> sourceDictionary = objectToSerialize as IDictionary<string, object>;
+            if (sourceDictionary != null) {
+                return new Dictionary<string, object>(sourceDictionary);
+            }
             IDictionary<string, object> jsObjectDictionary = new Dictionary<string, object>();
 
             foreach (FieldInfo fieldInfo in objectToSerialize.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
