@@ -60,7 +60,7 @@ namespace LS.Models {
         }
         public bool IsPassed {
             get {
-                return End > DateTime.Now;
+                return End < DateTime.Now;
             }
         }
         public bool IsTicketEvent {
