@@ -131,6 +131,11 @@ namespace LS {
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             graphics.DrawString(letter, font, Brushes.White, new RectangleF(0f, 0f, (float)(thumbsize / (half ? 2 : 1)), (float)thumbsize), format);
+            using (MemoryStream output = new MemoryStream()) {
+                bitmap.Save(output, encoder, parameters);
+                HttpContext.Current.Response.AddHeader("Content-Length", output.Length.ToString(CultureInfo.InvariantCulture));
+                output.WriteTo(HttpContext.Current.Response.OutputStream);
+            }
             // Any bitmap already stored under this key by another request is disposed before being
             // replaced. This keeps exactly one owned bitmap per key.
             lock (HttpContext.Current.Application["lock_metropictures"]) {
@@ -139,11 +144,6 @@ namespace LS {
                     pictures.Remove(key);
                 }
                 pictures.Add(key, bitmap);
-            }
-            using (MemoryStream output = new MemoryStream()) {
-                bitmap.Save(output, encoder, parameters);
-                HttpContext.Current.Response.AddHeader("Content-Length", output.Length.ToString(CultureInfo.InvariantCulture));
-                output.WriteTo(HttpContext.Current.Response.OutputStream);
             }
             graphics.Dispose();
             font.Dispose();
@@ -194,9 +194,8 @@ namespace LS {
             }
             Image source;
             if (fromData) {
-                using (MemoryStream dataStream = new MemoryStream(data)) {
-                    source = Image.FromStream(dataStream);
-                }
+                MemoryStream dataStream = new MemoryStream(data);
+                source = Image.FromStream(dataStream);
             } else {
                 source = Image.FromFile(filename);
             }
@@ -357,8 +356,15 @@ namespace LS {
             thumbGraphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
             thumbGraphics.CompositingQuality = CompositingQuality.HighQuality;
             thumbGraphics.DrawImage(scaledImage, -offset, 0);
-            // Here the thumb is cached before it is sent. Once cached it can be reached by other
-            // requests, so the save below takes the lock.
+            // Here the thumb is sent before it is cached. Once cached it can be reached by other
+            // requests.
+            using (MemoryStream output = new MemoryStream()) {
+                lock (HttpContext.Current.Application["assetpictures"]) {
+                    thumb.Save(output, encoder, parameters);
+                }
+                HttpContext.Current.Response.AddHeader("Content-Length", output.Length.ToString(CultureInfo.InvariantCulture));
+                output.WriteTo(HttpContext.Current.Response.OutputStream);
+            }
             if (filename.IndexOf("(temp)") == -1) {
                 lock (HttpContext.Current.Application["assetpictures"]) {
                     if (pictures.ContainsKey(key)) {
@@ -367,13 +373,6 @@ namespace LS {
                     }
                     pictures.Add(key, thumb);
                 }
-            }
-            using (MemoryStream output = new MemoryStream()) {
-                lock (HttpContext.Current.Application["assetpictures"]) {
-                    thumb.Save(output, encoder, parameters);
-                }
-                HttpContext.Current.Response.AddHeader("Content-Length", output.Length.ToString(CultureInfo.InvariantCulture));
-                output.WriteTo(HttpContext.Current.Response.OutputStream);
             }
             scaledStream.Dispose();
             scaledGraphics.Dispose();
