@@ -18,7 +18,7 @@ namespace LS
             // cache no longer holds this session ID.
             if (HttpContext.Current.Session == null ||
                 HttpContext.Current.Session["Webuser"] == null ||
-                !((System.Collections.Generic.Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers)).ContainsKey(HttpContext.Current.Session.SessionID))
+                !IsCached(HttpContext.Current.Session.SessionID))
             {
                 if (HttpContext.Current.User.Identity.IsAuthenticated)
                 {
@@ -34,7 +34,8 @@ namespace LS
                     throw new LoggedOutException("You have been logged out.");
                 }
             }
-            return ((System.Collections.Generic.Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[HttpContext.Current.Session.SessionID];
+            var cachedUsers = (System.Collections.Generic.Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+            lock (cachedUsers) return cachedUsers[HttpContext.Current.Session.SessionID];
         }
 
         /// <summary>
@@ -46,7 +47,14 @@ namespace LS
             if (HttpContext.Current.Session["Webuser"] != null) return;
             var webUser = new WebUser();
             HttpContext.Current.Session["Webuser"] = webUser;
-            ((System.Collections.Generic.Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[HttpContext.Current.Session.SessionID] = webUser;
+            var webUsers = (System.Collections.Generic.Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+            lock (webUsers) webUsers[HttpContext.Current.Session.SessionID] = webUser;
+        }
+
+        private static bool IsCached(string sessionId)
+        {
+            var webUsers = (System.Collections.Generic.Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+            lock (webUsers) return webUsers.ContainsKey(sessionId);
         }
     }
 }
