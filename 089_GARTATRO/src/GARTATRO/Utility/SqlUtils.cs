@@ -111,6 +111,7 @@ namespace LS.Utility
                             if (parts[1].Length == 0)
                             {
                                 dateString = parts[0];
+                                break;
                             }
                             else
                             {
