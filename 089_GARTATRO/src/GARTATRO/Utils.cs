@@ -224,9 +224,9 @@ namespace LS
                         //this row is a duplicate!
                         if (remove)
                         {
-                            // The table name is joined into the SQL text, and the delete always
-                            // filters on RelationID whatever id names.
-                            DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE RelationID = @id",
+                            // The table name is joined into the SQL text, and the delete filters
+                            // on the column that id names.
+                            DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE " + id + " = @id",
                                                DB.NewDBParameter("@id", dt.Rows[i][id]));
                         }
                         continue;
