@@ -44,9 +44,11 @@ namespace LS.WS
                     }
                     break;
                 case "deleteapikey":
-                    // Delete has no postback check, so a GET with action=deleteapikey removes the
-                    // key.
-                    DeleteAPIKey();
+                    // Delete runs only on postback, like add and edit.
+                    if (page.IsPostBack)
+                    {
+                        DeleteAPIKey();
+                    }
                     break;
                 case "editapikey":
                     if (page.IsPostBack)
