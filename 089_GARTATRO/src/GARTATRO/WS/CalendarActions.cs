@@ -163,7 +163,7 @@ namespace LS.WS
                                 {
                                     if (ev.ByDayOfMonth)
                                     {
-                                        if (start.Day != ev.DayOfMonth)
+                                        if (start.Day == ev.DayOfMonth)
                                             events = EventController.GetMonthlyByMonthdayOccurences(start, end, ev);
                                     }
                                     else
@@ -1016,7 +1016,7 @@ namespace LS.WS
                     {
                         if (start.Day < monthday)
                         {
-                            dt = new DateTime(start.Year, start.Month, monthday, start.Hour, start.Minute,
+                            dt = new DateTime(start.Year, start.Month, Math.Min(monthday, DateTime.DaysInMonth(start.Year, start.Month)), start.Hour, start.Minute,
                                               start.Second);
                         }
                         else if (start.Day > monthday)
@@ -1274,7 +1274,7 @@ namespace LS.WS
                 DB.ExecuteInsert("INSERT INTO htblscheduleagents (scheduleid, agentid, nextreminder, editAllowed) VALUES (@scheduleid, @agentid, @nextreminder, @editAllowed)", out newagentid,
                     DB.NewDBParameter("@scheduleid", newscheduleid),
                     DB.NewDBParameter("@agentid", dr["AgentID"]),                    
-                    DB.NewDBParameter("@nextreminder", dw["date"]),
+                    DB.NewDBParameter("@nextreminder", dtend),
                     DB.NewDBParameter("@editAllowed", dr["editAllowed"]));
                 var newagentid2 = (int)dr["AgentID"];
                 var eventagent2 = new LS.Models.EventAgent(agents[newagentid2], Utils.FixDbNull<bool>(dr["editAllowed"]));
