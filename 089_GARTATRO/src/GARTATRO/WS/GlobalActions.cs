@@ -329,7 +329,7 @@ namespace LS.WS
                         }
                         else
                         {
-                            sb.Append(text.Substring(startIndex, fileIndex + ALT_SRC_LENGTH - startIndex + format.Length)); //add original raw html
+                            sb.Append(text.Substring(startIndex, endAlt + 1 - startIndex)); //add original raw html
                             startIndex = fileIndex + ALT_SRC_LENGTH + format.Length;
                         }
 
@@ -757,7 +757,7 @@ namespace LS.WS
             int endaltindex = ((text.Substring(nextindex + MINIMAL_LEGTH_START)).IndexOf(">") + nextindex + MINIMAL_LEGTH_START);
             int altindex = text.Substring(0, endaltindex).LastIndexOf("alt=\"");
             var _alt = altindex == -1 ? "" : text.Substring(altindex + 5, text.Substring(altindex + 5).IndexOf('"'));
-            _alt = System.Web.HttpUtility.HtmlDecode(Vereyon.Web.HtmlSanitizer.CustomHtmlSanitizer().Sanitize(_alt));
+            _alt = System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.HtmlDecode(Vereyon.Web.HtmlSanitizer.CustomHtmlSanitizer().Sanitize(_alt)));
             return _alt;
         }
 
@@ -974,7 +974,7 @@ namespace LS.WS
                             {
                                 filename = context.Request["inlineattachmentname" + i];
                                 fileId = SaveImage(inpstr);
-                                string contenttype = (context.Request["inlineattachment" + i].IndexOf("base64,", StringComparison.InvariantCulture) < 8 ? "application/octet-stream" : context.Request["inlineattachment" + i].Substring(5, context.Request["inlineattachment" + i].IndexOf("base64,", StringComparison.InvariantCulture) - 7));
+                                string contenttype = (context.Request["inlineattachment" + i].IndexOf("base64,", StringComparison.InvariantCulture) < 8 ? "application/octet-stream" : context.Request["inlineattachment" + i].Substring(5, context.Request["inlineattachment" + i].IndexOf("base64,", StringComparison.InvariantCulture) - 6));
 
                                 // Example cid info: image/png;2.png@2
 
