@@ -164,9 +164,10 @@ namespace LS.WS
                                                                 DB.NewDBParameter("@p2", User.Current().AgentID)).Rows.Count > 0)
                         continue;
 
-                    // With AlterTeams, any ticket passes. Without it, the agent must be in at
-                    // least one team the ticket belongs to.
-                    if (!User.Current().IsInRole(Permission.AlterTeams))
+                    // Without AlterTeams, the ticket is refused. With it, the agent must also hold
+                    // AccessAllTickets or be in at least one team the ticket belongs to.
+                    if (!User.Current().IsInRole(Permission.AlterTeams)) throw new CustomException("No permission to change team.");
+                    if (!User.Current().IsInRole(Permission.AccessAllTickets))
                     {
                         if (DB.ExecuteDataset("SELECT htblagentteam.webroleid FROM htblagentteam JOIN htblticketteam On htblticketteam.teamid = htblagentteam.teamid " +
                                                             "WHERE htblagentteam.agentid = @p2 AND htblticketteam.ticketid = @p3",
@@ -522,12 +523,12 @@ namespace LS.WS
                             break;
                     }
 
-                    // The client relies on this field order. Free text (name, reason, action,
-                    // subject) is HTML-encoded, while labels from the cache are sent as they are.
+                    // The client relies on this field order. Free text (name, action label, reason,
+                    // action, subject) is HTML-encoded, while other values from the cache are sent as they are.
                     ret.AddedRows.Add(new[] { dr["typeid"].ToString(),
                                               HttpUtility.HtmlEncode(dr["name"].ToString()),
                                               ((DateTime)dr["date"]).ToString(User.Current().DateTimeFormat, CultureInfo.InvariantCulture),
-                                              dr["actionname"].ToString(),
+                                              HttpUtility.HtmlEncode(dr["actionname"].ToString()),
                                               dr["iconcolor"].ToString(),
                                               HttpUtility.HtmlEncode(dr["reason"].ToString()),
                                               dr["status"].ToString(),
