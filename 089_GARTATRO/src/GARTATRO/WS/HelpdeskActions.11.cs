@@ -153,11 +153,13 @@ namespace LS.WS
 						HttpUtility.HtmlEncode(dr["iconcolor"].ToString()), 
 						HttpUtility.HtmlEncode(dr["reason"].ToString()), 
 						HttpUtility.HtmlEncode(dr["status"].ToString()), 
-						dr["typeid"].ToString() == "18" || dr["typeid"].ToString() == "17" || dr["typeid"].ToString() == "16" ? 
+						dr["typeid"].ToString() == "18" || dr["typeid"].ToString() == "17" ? 
 							dr["action"].ToString() : 
 							HttpUtility.HtmlEncode(dr["action"].ToString()), 
 						HttpUtility.HtmlEncode(dr["type"].ToString()), 
-						dr["newvalue"].ToString(), 
+						dr["typeid"].ToString() == "18" || dr["typeid"].ToString() == "16" ? 
+							dr["newvalue"].ToString() : 
+							HttpUtility.HtmlEncode(dr["newvalue"].ToString()), 
 						HttpUtility.HtmlEncode(dr["ruleName"].ToString()) 
 					});
 				}
@@ -226,6 +228,8 @@ namespace LS.WS
 						LEFT OUTER JOIN htblcustomfieldvalues ON htblcustomfields.fieldid = htblcustomfieldvalues.fieldid AND htblticketcustomfield.data = htblcustomfieldvalues.value
                                         WHERE (htblticketcustomfield.ticketid = @tid)",
 								   DB.NewDBParameter("@tid", tickid));
+				if (!TicketController.HasTicketAccess(tickid))
+					table2 = new DataTable();
 
 				foreach (DataRow dr in table.Rows)
 				{
@@ -406,7 +410,7 @@ namespace LS.WS
 							WHERE " + param + " ORDER BY htbltickettypecustomfield.orderindex ASC", sqlparams.ToArray());
 
 				table2 = new DataTable();
-				if (ticket != "" && ticket != "undefined")
+				if (ticket != "" && ticket != "undefined" && TicketController.HasTicketAccess(Int32.Parse(ticket)))
 				{
 					table2 = DB.ExecuteDataset("SELECT htbltickettypecustomfield.tickettypecustomfieldid, htblticketcustomfield.data, htblticketcustomfield.fieldid, htblcustomfields.type, htblcustomfieldvalues.color, htblcustomfieldvalues.color2, 0 AS sortorder FROM htblticketcustomfield \n" +
 						"\t\t\t\t\t\tJOIN htbltickettypecustomfield ON htbltickettypecustomfield.tickettypecustomfieldid = htblticketcustomfield.tickettypefieldid \n" +
@@ -418,6 +422,8 @@ namespace LS.WS
 
 				foreach (DataRow dr in table.Rows)
 				{
+					if (!User.Current().IsAgent() && bool.Parse(DB.ExecuteScalar("SELECT agentonly FROM htbltickettypecustomfield WHERE tickettypecustomfieldid = @id", DB.NewDBParameter("@id", dr["tickettypecustomfieldid"])).ToString()))
+						continue;
 					value = "";
 					foreach (DataRow dr2t in table2.Rows)
 					{
