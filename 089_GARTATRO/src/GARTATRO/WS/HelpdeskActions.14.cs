@@ -52,7 +52,7 @@ namespace LS.WS
                             // as 0, so it is shifted by one. For example, on a Wednesday dayofweek
                             // is 2, so t1 is Monday and t2 is Sunday at 00:00.
                             case 4:
-                                int dayofweek = Convert.ToInt32(today.DayOfWeek) - 1; //-1 om te beginnen met maandag
+                                int dayofweek = (Convert.ToInt32(today.DayOfWeek) + 6) % 7; //-1 om te beginnen met maandag
                                 t1 = today.AddDays(0 - dayofweek);
                                 t2 = today.AddDays(6 - dayofweek);
                                 break;
@@ -544,7 +544,7 @@ namespace LS.WS
                                     if (dt.Rows[i]["slaresolved"].ToString() != "")
                                     {
                                         TimeSpan tempsla = (DateTime)dt.Rows[i]["slaresolved"] - (DateTime)dt.Rows[i]["slainitial"];
-                                        if (tempsla.Seconds > 0)
+                                        if (tempsla.TotalSeconds > 0)
                                         {
                                             if (dt.Rows[i]["closeddate"].ToString() != "")
                                             {
