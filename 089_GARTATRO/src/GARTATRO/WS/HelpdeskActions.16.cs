@@ -314,19 +314,21 @@ namespace LS.WS
         {
             string[] result = new string[4];
             Dictionary<int, string[]> mozaiek;
-            // The shared dictionary is only fetched under the application lock. Reads and the
-            // ContainsKey check below then run outside the lock, while writers still lock before
-            // Remove and Add.
+            string[] cached = null;
+            // The shared dictionary is fetched and looked up under the application lock, the same
+            // lock writers take before Remove and Add.
             lock (HttpContext.Current.Application["lock_ticketmozaiek"])
             {
                 mozaiek = (Dictionary<int, string[]>)HttpContext.Current.Application["ticketmozaiek"];
+                if (!refresh)
+                    mozaiek.TryGetValue(ticketid, out cached);
             }
-            if (mozaiek.ContainsKey(ticketid) && !refresh)
+            if (cached != null && !refresh)
             {
                 // The cached array is copied into result so the placeholder replacement at the end
                 // never changes the cached entry. The cache keeps the unsized "[sizeX]" form for
                 // both views.
-                Array.Copy(mozaiek[ticketid], result, mozaiek[ticketid].Length);
+                Array.Copy(cached, result, cached.Length);
             }
             else
             {
