@@ -448,14 +448,16 @@ namespace LS.WS{
 
 			var slaInl = "";
 			var tsDict = new Dictionary<int, string[]>();
+			string[] cachedSla = null;
 			
 			lock (context.Application["lock_ticketSLAfinals"])
 			{
 				tsDict = (Dictionary<int, string[]>) context.Application["ticketSLAfinals"];
+				tsDict.TryGetValue(ticketid, out cachedSla);
 			}
-			if (tsDict.ContainsKey(ticketid) && tsDict[ticketid][0] == dt.ToString(CultureInfo.InvariantCulture))
+			if (cachedSla != null && cachedSla[0] == dt.ToString(CultureInfo.InvariantCulture))
 			{
-				slaInl = tsDict[ticketid][1];
+				slaInl = cachedSla[1];
 			}
 			else{
 				#region get and set
@@ -463,12 +465,12 @@ namespace LS.WS{
                         FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid INNER JOIN
                         htblnotes ON htblticket.ticketid = htblnotes.ticketid AND htblhistory.noteid = htblnotes.noteid AND htblticket.fromuserid <> htblnotes.userid
                         WHERE (htblhistory.ticketstateid <> 1) AND (htblhistory.typeid = 11 OR htblhistory.typeid = 30) AND (htblhistory.ticketid = @p1) AND
-                        (htblnotes.notetype = 1) AND (htblnotes.userid IN (SELECT userid FROM htblagents)) ORDER BY htblticket.date",
+                        (htblnotes.notetype = 1) AND (htblnotes.userid IN (SELECT userid FROM htblagents)) ORDER BY htblhistory.date",
 					DB.NewDBParameter("@p1", ticketid));
 				var ticketsRunning = DB.ExecuteDataset(@"SELECT TOP 1 htblhistory.date, htblticket.slainitial, htblticket.slaresolved, CASE WHEN htblticket.resolvecalc = 1 THEN 1 ELSE 0 END AS reso 
                         FROM htblticket INNER JOIN htblhistory ON htblticket.ticketid = htblhistory.ticketid
                         WHERE (htblhistory.ticketstateid = 1) AND (htblhistory.typeid = 1 OR htblhistory.typeid = 30) AND 
-                        htblhistory.ticketid = @p1 ORDER BY htblticket.date DESC", DB.NewDBParameter("@p1", ticketid));
+                        htblhistory.ticketid = @p1 ORDER BY htblhistory.date DESC", DB.NewDBParameter("@p1", ticketid));
 				if (ticketsDone.Rows.Count > 0 || ticketsRunning.Rows.Count > 0){
 					try{
 						slaInl = "<dl style=\"margin: 0px;\"><dd title=\"" + Tr.Do("Initial response" ) + "\"><img align=\"absbottom\" alt=\"\" src=\"" +
@@ -476,9 +478,9 @@ namespace LS.WS{
 						if (ticketsDone.Rows.Count > 0){
 							var diffInit = (DateTime)ticketsDone.Rows[0]["slainitial"] - (DateTime)ticketsDone.Rows[0]["date"];
 							slaInl += "<span style=\"color: #" + (diffInit < new TimeSpan(0) ? "ff0000" : "55aa55") + "\">" + (diffInit < new TimeSpan(0) ? "- " : " ");
-							var diffInitDays = (int)Math.Floor(diffInit.TotalDays);
-							var diffInitHours = (int)Math.Floor(diffInit.TotalHours) - diffInitDays * 24;
-							var diffInitMinutes = (int)Math.Floor(diffInit.TotalMinutes) - diffInitHours * 60 - diffInitDays * 24 * 60;
+							var diffInitDays = (int)Math.Floor(diffInit.Duration().TotalDays);
+							var diffInitHours = (int)Math.Floor(diffInit.Duration().TotalHours) - diffInitDays * 24;
+							var diffInitMinutes = (int)Math.Floor(diffInit.Duration().TotalMinutes) - diffInitHours * 60 - diffInitDays * 24 * 60;
 							slaInl += (diffInitDays > 0 ? diffInitDays + "d " : "") + (diffInitHours > 0 ? diffInitHours + "h " : "") +
 							          (diffInitMinutes > 0 ? diffInitMinutes + "m " : "") + "</span>";
 						}
@@ -493,9 +495,9 @@ namespace LS.WS{
 								                  : ((DateTime)ticketsRunning.Rows[0]["slainitial"]).Add((DateTime)ticketsRunning.Rows[0]["slaresolved"] - new DateTime(1900, 1, 1))) -
 							                 (DateTime)ticketsRunning.Rows[0]["date"]);
 							slaInl += "<span style=\"color: #" + (diffResol < new TimeSpan(0) ? "ff0000" : "55aa55") + "\">" + (diffResol < new TimeSpan(0) ? "- " : " ");
-							var diffResolDays = (int)Math.Floor(diffResol.TotalDays);
-							var diffResolHours = (int)Math.Floor(diffResol.TotalHours) - diffResolDays * 24;
-							var diffResolMinutes = (int)Math.Floor(diffResol.TotalMinutes) - diffResolHours * 60 - diffResolDays * 24 * 60;
+							var diffResolDays = (int)Math.Floor(diffResol.Duration().TotalDays);
+							var diffResolHours = (int)Math.Floor(diffResol.Duration().TotalHours) - diffResolDays * 24;
+							var diffResolMinutes = (int)Math.Floor(diffResol.Duration().TotalMinutes) - diffResolHours * 60 - diffResolDays * 24 * 60;
 							slaInl += (diffResolDays > 0 ? diffResolDays + "d " : "") + (diffResolHours > 0 ? diffResolHours + "h " : "") +
 							          (diffResolMinutes > 0 ? diffResolMinutes + "m " : "") + "</span>";
 						}
