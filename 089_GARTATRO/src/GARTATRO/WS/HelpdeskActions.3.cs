@@ -31,6 +31,7 @@ namespace LS.WS
                 int editWarningStartLimit =  int.Parse(((DataTable)context.Application["hdsetup"]).Rows[0]["editwarning"].ToString());
                 bool isEdited = false;
 
+                context.Application.Lock();
                 if (context.Application["edittickets"] == null)
                     context.Application["edittickets"] = new Dictionary<int, Dictionary<int, UserStamp>>();
                 if (!((Dictionary<int, Dictionary<int, UserStamp>>)context.Application["edittickets"]).ContainsKey(tid))
@@ -65,6 +66,7 @@ namespace LS.WS
                     else
                         ((Dictionary<int, Dictionary<int, UserStamp>>)context.Application["edittickets"])[tid].Add(int.Parse(User.Current().UserID.ToString()), new UserStamp(User.Current().Displayname, DateTime.Now));
                 }
+                context.Application.UnLock();
                 if (editWarningStartLimit != 1 && isEdited)
                 {
                     if (editWarningStartLimit == 2)
@@ -599,7 +601,7 @@ namespace LS.WS
                     {
                         if (!(dsstatus.Rows[0]["userdomain"].ToString() == ".." && dsstatus.Rows[0]["username"].ToString() == "Unauthenticated"))
                         {
-                            js.UpdateText += "<a class=\"popup\" rel=\"u||" + dsstatus.Rows[0]["userdomain"] + "||" + dsstatus.Rows[0]["username"] + "\" href=\"" + General.PathPrefix() + "user.aspx?username=" + dsstatus.Rows[0]["username"] + "&userdomain=" + dsstatus.Rows[0]["userdomain"] + "\">" + HttpUtility.HtmlEncode(dsstatus.Rows[0]["name"]) + "</a>";
+                            js.UpdateText += "<a class=\"popup\" rel=\"u||" + HttpUtility.HtmlEncode(dsstatus.Rows[0]["userdomain"].ToString()) + "||" + HttpUtility.HtmlEncode(dsstatus.Rows[0]["username"].ToString()) + "\" href=\"" + General.PathPrefix() + "user.aspx?username=" + HttpUtility.UrlEncode(dsstatus.Rows[0]["username"].ToString()) + "&userdomain=" + HttpUtility.UrlEncode(dsstatus.Rows[0]["userdomain"].ToString()) + "\">" + HttpUtility.HtmlEncode(dsstatus.Rows[0]["name"]) + "</a>";
                         }
                         else
                         {
