@@ -211,8 +211,7 @@ namespace LS.WS
 
 						string filterType = "";
 						// Scanning starts at i2, the count of rows already turned into conditions.
-						// This works only while row order and consumed rows stay aligned, since
-						// the public-type and public-state loops below also advance i2.
+						// This works only while row order and consumed rows stay aligned.
 						int j = i2;
 						while (j < dt2.Rows.Count)
 						{
@@ -338,11 +337,11 @@ namespace LS.WS
 												}
 												else
 												{
-													strF.Append("htblticket.ticketid IN (SELECT ticketid FROM htblticketcustomfield WHERE fieldid = @pf7" + pIndex +
-																					  " AND data LIKE @pf7" + (pIndex + 1) +
+													strF.Append("htblticket.ticketid IN (SELECT ticketid FROM htblticketcustomfield WHERE fieldid = @pfc7" + pIndex +
+																					  " AND data LIKE @pfc7" + (pIndex + 1) +
 																					  (isSqlServer ? "" : " ESCAPE '\\'") + ")");
-													prmsW.Add(DB.NewDBParameter("@pf7" + pIndex, customFieldID));
-													prmsW.Add(DB.NewDBParameter("@pf7" + (pIndex + 1),
+													prmsW.Add(DB.NewDBParameter("@pfc7" + pIndex, customFieldID));
+													prmsW.Add(DB.NewDBParameter("@pfc7" + (pIndex + 1),
 														"%" +
 														(val.Length > 0
 															? isSqlServer ? searchRegex.Replace(val, @"[$&]") : searchRegex.Replace(val, @"\$&")
@@ -368,7 +367,7 @@ namespace LS.WS
 								}
 								// Non-agents get every public ticket type or public state added
 								// with OR, next to their own selection. Each added value uses the
-								// next @pf name built from i2.
+								// next @pf name built from pIndex.
 								if (!user.IsAgent())
 								{
 									if (filterType == "1")
@@ -380,9 +379,9 @@ namespace LS.WS
 											{
 												strF.Append(" OR ");
 											}
-											strF.Append("htblticket.tickettypeid = @pf" + filterType + i2);
-											prmsW.Add(DB.NewDBParameter("@pf" + filterType + i2, tt.Value.TicketTypeID));
-											i2++;
+											strF.Append("htblticket.tickettypeid = @pf" + filterType + "p" + pIndex);
+											prmsW.Add(DB.NewDBParameter("@pf" + filterType + "p" + pIndex, tt.Value.TicketTypeID));
+											pIndex++;
 										}
 									}
 									if (filterType == "0")
@@ -394,10 +393,10 @@ namespace LS.WS
 											{
 												strF.Append(" OR ");
 											}
-											strF.Append("htblticket.ticketstateid = @pf" + filterType + i2);
+											strF.Append("htblticket.ticketstateid = @pf" + filterType + "p" + pIndex);
 
-											prmsW.Add(DB.NewDBParameter("@pf" + filterType + i2, s.Value.StateID));
-											i2++;
+											prmsW.Add(DB.NewDBParameter("@pf" + filterType + "p" + pIndex, s.Value.StateID));
+											pIndex++;
 										}
 									}
 								}
