@@ -144,10 +144,11 @@ namespace LS.WS
                         {
                             TimeSpan diffstop = stopDate - start;
 
-                            if (diffstop > totSpan)
+                            if (diffstop >= totSpan)
                             {
                                 start = start.Add(totSpan);
                                 totSpan = new TimeSpan(0);
+                                break;
                             }
                             else
                                 totSpan -= diffstop;
@@ -438,7 +439,7 @@ namespace LS.WS
                                 {
                                     TimeSpan diffstop = stopDate - start;
 
-                                    if (diffstop > s)
+                                    if (diffstop >= s)
                                     {
                                         start += s;
                                         s = new TimeSpan(0);
