@@ -77,6 +77,7 @@ namespace LS.WS{
                         AddKnowledgeByTicket();
                     break;
                 case "importarticles":
+                    User.Current().CheckOrRolesRedirect(Enums.Permission.AlterKnowledgebaseArticles, Enums.Permission.EditConfiguration);
                     ImportArticles();
                     break;
                 case "kbsearchpreview":
@@ -707,6 +708,8 @@ namespace LS.WS{
                                     attachmentHeader = importCSVArray[count][3];
                                     var categoryFound =
                                         rootCategories.First(x => x.Value.Name.ToLower() == categoryHeader.Trim().ToLower());
+                                    if (!((Dictionary<int, bool>)var_context.Session["kbcategories"]).ContainsKey(categoryFound.Value.KBCatergoryID) || ((Dictionary<int, bool>)var_context.Session["kbcategories"])[categoryFound.Value.KBCatergoryID] != true)
+                                        throw new Exception("You do not have edit rights for this knowledgebase category.");
 
                                     var files = attachmentHeader.Split(new string[1] { "|" },
                                         StringSplitOptions.RemoveEmptyEntries).ToList();
