@@ -201,7 +201,7 @@ namespace LS.WS
                 Controllers.LoggingController.InsertLogin((string)context.Session["loginerror"] == "", clientAddress, userdomain + "\\" + username);
             }
 
-            if (((string)context.Session["loginerror"]).Length > 2 && ((string)context.Session["loginerror"])[((string)context.Session["loginerror"]).Length - 1] != '.' && 
+            if (context.Session["loginerror"] != null && ((string)context.Session["loginerror"]).Length > 2 && ((string)context.Session["loginerror"])[((string)context.Session["loginerror"]).Length - 1] != '.' && 
                 ((string)context.Session["loginerror"])[((string)context.Session["loginerror"]).Length - 1] != '?' && ((string)context.Session["loginerror"])[((string)context.Session["loginerror"]).Length - 1] != '!')
             {
                 context.Session["loginerror"] = ((string)context.Session["loginerror"]) + '.';
