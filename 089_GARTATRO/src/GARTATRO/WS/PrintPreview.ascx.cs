@@ -195,8 +195,8 @@ namespace LS.WS
                     if (modified.Rows.Count > 0)
                     {
                         notes.Rows[i]["edited"] = true;
-                        // The casts throw when name or date is DBNull.
-                        String hname = (String)modified.Rows[0]["name"];
+                        // The date cast throws when date is DBNull; a DBNull name becomes "".
+                        String hname = modified.Rows[0]["name"].ToString();
                         DateTime htime = (DateTime)modified.Rows[0]["date"];
                         // The name and date are HTML-encoded because the appendage is emitted as
                         // markup.
