@@ -286,14 +286,14 @@ namespace LS.WS
                                 if (ex.Message.IndexOf("FK_tsysscanqueue_tsysASServers", StringComparison.OrdinalIgnoreCase) != -1)
                                     errors.Add(name, "Scanserver '" + HttpUtility.HtmlEncode(assetScanServer) + "' doesn't exist.");
                                 else
-                                    errors.Add(name, ex.Message);
+                                    errors.Add(name, HttpUtility.HtmlEncode(ex.Message));
                             }
                         }
 
                         string errorList = "";
                         foreach (KeyValuePair<string, string> error in errors)
                         {
-                            errorList += "<li>" + error.Key + ": " + error.Value + "</li>";
+                            errorList += "<li>" + HttpUtility.HtmlEncode(error.Key) + ": " + error.Value + "</li>";
                         }
                         jrObj.AddedRows.Add(new string[] { NumberOfAssetsAddedToTheQueue.ToString(), "Asset(s) Added", errorList == "" ? "" : "<ul>" + errorList + "</ul>" });
                     }
