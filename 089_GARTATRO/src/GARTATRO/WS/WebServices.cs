@@ -231,6 +231,10 @@ namespace LS.WS
                     }
                 }
                 kbData = KBArticleController.GetClonedCachedArticles().AsEnumerable().Where(row => row.Key == articleID).ToDictionary(row => row.Key, row => row.Value);
+                if (!kbData.ContainsKey(articleID) || !kbcategories.ContainsKey(kbData[articleID].Category.KBCatergoryID))
+                {
+                    context.Response.Redirect((General.PathPrefix()) + "Knowledgebase/Default.aspx");
+                }
             }
         }
     }
