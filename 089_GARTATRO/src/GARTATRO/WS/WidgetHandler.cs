@@ -39,7 +39,8 @@ namespace LS.WS {
 
         public static void DeleteWidgets(HttpContext context) {
             int tabControlID = int.Parse(context.Request.QueryString["ID"]);
-			if(DB.ExecuteDataset("SELECT wtc.TabID, GlobalTabs FROM tsysWebTabs wt JOIN tsysWebTabControls wtc ON wt.TabID = wtc.TabID WHERE GlobalTabs = 1 AND wtc.TabControlID = @p1", DB.NewDBParameter("@p1", tabControlID)).Rows.Count == 0 || User.Current().IsInRole(Permission.GlobalTabs))
+			if((DB.ExecuteDataset("SELECT wtc.TabID, GlobalTabs FROM tsysWebTabs wt JOIN tsysWebTabControls wtc ON wt.TabID = wtc.TabID WHERE GlobalTabs = 1 AND wtc.TabControlID = @p1", DB.NewDBParameter("@p1", tabControlID)).Rows.Count == 0 || User.Current().IsInRole(Permission.GlobalTabs))
+                && DB.ExecuteDataset("SELECT wtc.TabID FROM tsysWebTabs wt JOIN tsysWebTabControls wtc ON wt.TabID = wtc.TabID WHERE wtc.TabControlID = @p1 AND wt.PageID <> @p2 AND (wt.GlobalTabs IS NULL OR wt.GlobalTabs <> 1)", DB.NewDBParameter("@p1", tabControlID), DB.NewDBParameter("@p2", User.Current().PageID)).Rows.Count == 0)
                 DB.ExecuteNonQuery("delete from tsysWebTabControls where TabControlID=@TabControlID", DB.NewDBParameter("@TabControlID", tabControlID));
         }
 
