@@ -736,7 +736,7 @@ namespace LS
             }
             if (!role)
             {
-                    HttpContext.Current.Response.Redirect((General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + string.Join(", ", items)), false);
+                    HttpContext.Current.Response.Redirect((General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + string.Join(", ", items)), true);
             }
         }
 
