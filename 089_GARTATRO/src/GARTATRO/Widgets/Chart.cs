@@ -55,9 +55,9 @@ namespace LS.Widgets
                 control.State.Add(new XElement("chartreport", context.Request["report"]));
                 control.State.Add(new XElement("charttype", context.Request["charttype"]));
                 control.State.Add(new XElement("txtheight", context.Request["txtheight"]));
-                // int.Parse throws on an empty or non-numeric "show top" field, so this save
-                // aborts before SaveState runs.
-                control.State.Add(new XElement("txtshowtop", int.Parse(context.Request["txtshowtop"])));
+                // The "show top" text is stored as posted. ShowWidget falls back to 100 when it
+                // does not parse.
+                control.State.Add(new XElement("txtshowtop", context.Request["txtshowtop"]));
                 // The checkbox values come from the posted controls, while the other settings are
                 // read raw from the request by field name.
                 control.State.Add(new XElement("showdata", chkdatatable.Checked));
@@ -663,9 +663,9 @@ namespace LS.Widgets
                     catch (Exception) { tempfloat[d] = 0; }
 
                     // Tick labels come from column 0 and are filled only during the first series
-                    // pass. They are not HTML-encoded here, unlike the legend.
+                    // pass. They are HTML-encoded here, like the legend.
                     if (i == 1)
-                        stringarr[d] = row[0].ToString();
+                        stringarr[d] = HttpUtility.HtmlEncode(row[0].ToString());
 
                     d++;
                 }
