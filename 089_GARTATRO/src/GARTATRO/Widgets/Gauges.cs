@@ -85,9 +85,9 @@ namespace LS.Widgets
             
             foreach (DataRow row in dsTickets.Rows)
             {
-                // A row with an empty agentid adds to assigned, and any other row adds to
+                // A row with a non-empty agentid adds to assigned, and any other row adds to
                 // unassigned; the gauge angle below is computed from unassigned.
-                if (row["agentid"].ToString() == "")
+                if (row["agentid"].ToString() != "")
                     assigned = assigned + 1;
                 else
 					unassigned = unassigned + 1;
