@@ -15,7 +15,7 @@ namespace LS.Widgets.RSS
         /// Fallback format for dates that DateTime.TryParse rejects, such as "Tue Mar 05 14:30:00
         /// +0100 2013".
         /// </summary>
-        private readonly string[] dateFormats = new[] { "ddd MMM dd HH:mm:ss Z yyyy" };
+        private readonly string[] dateFormats = new[] { "ddd MMM dd HH:mm:ss zzz yyyy" };
 
         public LsXmlReader(Stream s)
             : base(s)
