@@ -65,11 +65,9 @@ namespace LS.Widgets
                 basePage.State.Add(new XElement("chartreport", context.Request["report"]));
                 basePage.State.Add(new XElement("charttype", context.Request["charttype"]));
                 basePage.State.Add(new XElement("txtheight", context.Request["txtheight"]));
-                // The dates are stored with the current culture's ToString, but they are read back
-                // with InvariantCulture. When the two formats differ, the read falls back to
-                // MinValue.
-                basePage.State.Add(new XElement("startdate", startdate.ToString()));
-                basePage.State.Add(new XElement("enddate", enddate.ToString()));
+                // The dates are stored and read back with InvariantCulture.
+                basePage.State.Add(new XElement("startdate", startdate.ToString(CultureInfo.InvariantCulture)));
+                basePage.State.Add(new XElement("enddate", enddate.ToString(CultureInfo.InvariantCulture)));
                 basePage.State.Add(new XElement("timerange", (int)timeRange));
                 basePage.State.Add(new XElement("showlegend", chkShowlegend.Checked));
                 basePage.State.Add(new XElement("average", chkAverages.Checked));
@@ -231,11 +229,11 @@ namespace LS.Widgets
                             break;
                         case TimeRange.ThisWeek:
                             // The day of the week is shifted so that Monday is 0 and Sunday is 6.
-                            // On a Sunday, startdate goes back 6 days. enddate is Sunday at
-                            // midnight, not the end of that day.
+                            // On a Sunday, startdate goes back 6 days. enddate is the last tick
+                            // of Sunday.
                             var currentDayOfWeek = (Convert.ToInt32(curdate.DayOfWeek) + 6) % 7;
                             startdate = curdate.AddDays(0 - currentDayOfWeek);
-                            enddate = curdate.AddDays(6 - currentDayOfWeek);
+                            enddate = curdate.AddDays(7 - currentDayOfWeek).AddTicks(-1);
                             break;
                         case TimeRange.Last7Days:
                             startdate = curdate.AddDays(-6);
@@ -316,7 +314,9 @@ namespace LS.Widgets
                             dataset = DB.ExecuteReport(query, out error, false);
                         }
 
-                        var datetest = enddate - startdate;
+                        // A span longer than 365 days that still ends within one year of its
+                        // start, such as a leap year, is treated as just under 365 days.
+                        var datetest = (enddate - startdate).Ticks > 315360000000000 && startdate.AddYears(1) > enddate ? new TimeSpan(315360000000000 - 1) : enddate - startdate;
                         //days devive the difference in ticks by 864000000000 to get amount of days.
                         sql = "";
                         // The column count of the report's own result picks the query shape. One
