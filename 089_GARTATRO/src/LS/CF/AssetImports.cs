@@ -1251,7 +1251,7 @@ namespace LS.CF
 					int parameterHit = ex.Message.IndexOf("@");
 					if (parameterHit != -1)
 					{
-						resultStr = "A database error occurred (row " + rowNr + "): <br/><b>" + Strings.UCaseFirst(ex.Message.Substring(parameterHit + 1, ex.Message.Substring(parameterHit).IndexOf(" ") + parameterHit - 1)) + ": value exceeds maximum length of 255.";
+						resultStr = "A database error occurred (row " + rowNr + "): <br/><b>" + Strings.UCaseFirst(ex.Message.Substring(parameterHit + 1, ex.Message.Substring(parameterHit).IndexOf(" ") - 1)) + ": value exceeds maximum length of 255.";
 					}
 				}
 				// Falls back to the full exception text when the message cannot be parsed.
