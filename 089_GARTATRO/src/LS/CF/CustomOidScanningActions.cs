@@ -40,7 +40,7 @@ public class CustomOidScanningActions {
         try {
             string action = c.Request["action"];
 
-            MethodInfo mi = typeof (CustomOidScanningActions).GetMethod(action, BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo mi = action == null ? null : typeof (CustomOidScanningActions).GetMethod(action, BindingFlags.NonPublic | BindingFlags.Instance);
 
             if (mi != null) {
                 js = (JsReturnObject) mi.Invoke(this, new object[] {
@@ -417,7 +417,7 @@ public class CustomOidScanningActions {
 
         string targetItemName = target.Target;
 
-        int targetItemId = target.TargetTypeID == (int)SnmpOidTargetType.All ? 0 : Convert.ToInt32(target.Target);
+        int targetItemId = target.TargetTypeID == (int)SnmpOidTargetType.All || target.TargetTypeID == (int)SnmpOidTargetType.Report ? 0 : Convert.ToInt32(target.Target);
 
         switch ((SnmpOidTargetType)target.TargetTypeID) {
             case SnmpOidTargetType.Asset:
