@@ -161,7 +161,7 @@ namespace LS.CF
                         ErrorLogging.LogToFile(ex, "");
                     returnvalue.Error = true;
                     returnvalue.Emsg = ex.Message;
-                    returnvalue.AddedRows.Add(new string[] { context.Request["originalvalue"]
+                    returnvalue.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["originalvalue"])
                     });
                 }
                 p.Response.Write(returnvalue.GetJson());
@@ -176,7 +176,7 @@ namespace LS.CF
             try
             {
                 int pageid = int.Parse(context.Request["PageID"]);
-                string image = context.Request["image"] ?? context.Request["value"];
+                string image = context.Request["image"] ?? Convert.ToString(DB.ExecuteScalar("SELECT image FROM tsyspages WHERE PageID=@PageID", DB.NewDBParameter("@PageID", pageid)));
                 string pagename = context.Request["Pagename"] ?? context.Request["value"];
                 DB.ExecuteNonQuery("UPDATE tsyspages SET Pagename=@Pagename,image=@image WHERE PageID=@PageID", DB.NewDBParameter("@PageID", pageid), DB.NewDBParameter("@Pagename", pagename), DB.NewDBParameter("@image", image));
                 string[] rows = { HttpUtility.HtmlEncode(context.Request["value"]) };
@@ -188,7 +188,7 @@ namespace LS.CF
                     ErrorLogging.LogToFile(ex, "");
                 returnvalue.Error = true;
                 returnvalue.Emsg = ex.Message;
-                returnvalue.AddedRows.Add(new string[] { context.Request["originalvalue"]
+                returnvalue.AddedRows.Add(new string[] { HttpUtility.HtmlEncode(context.Request["originalvalue"])
                     });
             }
             p.Response.Write(returnvalue.GetJson());
