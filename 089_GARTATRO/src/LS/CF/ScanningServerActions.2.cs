@@ -152,30 +152,27 @@ namespace LS.CF
                 {
                     int ipbegin = int.Parse(IpBegin[0]);
                     int ipendNum = int.Parse(IpEnd[0]);
-                    for (long n = ipbegin; n <= ipendNum; n++)
-                        ipCount = (16581375) + ipCount;
+                    ipCount = (long)(ipendNum - ipbegin) * 16777216 + ipCount;
                 }
                 if (IpBegin[1] != IpEnd[1])
                 {
                     int ipbegin = int.Parse(IpBegin[1]);
                     int ipendNum = int.Parse(IpEnd[1]);
-                    for (long n = ipbegin; n <= ipendNum; n++)
-                        ipCount = (65025) + ipCount;
+                    ipCount = (long)(ipendNum - ipbegin) * 65536 + ipCount;
                 }
                 if (IpBegin[2] != IpEnd[2])
                 {
                     int ipbegin = int.Parse(IpBegin[2]);
                     int ipendNum = int.Parse(IpEnd[2]);
-                    for (long n = ipbegin; n <= ipendNum; n++)
-                        ipCount = (255) + ipCount;
+                    ipCount = (long)(ipendNum - ipbegin) * 256 + ipCount;
                 }
                 if (IpBegin[3] != IpEnd[3])
                 {
                     int ipbegin = int.Parse(IpBegin[3]);
                     int ipendNum = int.Parse(IpEnd[3]);
-                    for (long n = ipbegin; n <= ipendNum; n++)
-                        ipCount = 1 + ipCount;
+                    ipCount = (ipendNum - ipbegin) + ipCount;
                 }
+                ipCount = 1 + ipCount;
             }
             catch
             {
