@@ -252,7 +252,7 @@ namespace LS.CF {
                     //AD
                     DB.ExecuteNonQuery("UPDATE tsysASDomains SET Enabled=@Enabled WHERE Domainname=@Domainname AND servername=@servername",
                         DB.NewDBParameter("@Enabled", enabled), DB.NewDBParameter("@Domainname", uniqueInfo.Split(new string[] { "|||" }, StringSplitOptions.None)[0]), DB.NewDBParameter("@servername", servername));
-                    LS.Controllers.UpdateController.Update(UpdateItem.EventsIgnore);
+                    LS.Controllers.UpdateController.Update(UpdateItem.AsDomains);
                     break;
                 case "Workgroup":
                     //Workgroup
@@ -412,7 +412,9 @@ namespace LS.CF {
                 UpdateItem.DomainUserScanning,
                 UpdateItem.LogSchedule,
                 UpdateItem.AzureScanningTargets,
-                UpdateItem.IntuneScanningTargets
+                UpdateItem.IntuneScanningTargets,
+                UpdateItem.AwsScanningRegions,
+                UpdateItem.Office365ScanningTargets
             });
         }
 
