@@ -504,7 +504,7 @@ namespace LS.Controllers
                         if (States.ContainsKey(parsedId)) {
                             switch (item) {
                                 case TranslationAttribute.Color:
-                                    if (!LoginUser.IsAgent() && States[parsedId].ReplacementID != 0) {
+                                    if ((LoginUser == null || !LoginUser.IsAgent()) && States[parsedId].ReplacementID != 0) {
                                         parsedId = States[parsedId].ReplacementID;
                                     }
                                     result = States[parsedId].Color;
@@ -513,7 +513,7 @@ namespace LS.Controllers
                                     result = States[parsedId].ReplacementID.ToString();
                                     break;
                                 case TranslationAttribute.Name:
-                                    if (!LoginUser.IsAgent() && States[parsedId].ReplacementID != 0) {
+                                    if ((LoginUser == null || !LoginUser.IsAgent()) && States[parsedId].ReplacementID != 0) {
                                         parsedId = States[parsedId].ReplacementID;
                                     }
                                     if (LoginUser != null) { result = States[parsedId].GetNameTranslation(LoginUser.Lang); } else { result = States[parsedId].Name; }
@@ -535,14 +535,14 @@ namespace LS.Controllers
                         if (TicketTypes.ContainsKey(parsedId)) {
                             switch (item) {
                                 case TranslationAttribute.Color:
-                                    if (!LoginUser.IsAgent() && TicketTypes[parsedId].ReplacementID != 0) {
+                                    if ((LoginUser == null || !LoginUser.IsAgent()) && TicketTypes[parsedId].ReplacementID != 0) {
                                         parsedId = TicketTypes[parsedId].ReplacementID;
                                     }
                                     result = TicketTypes[parsedId].Color;
                                     break;
 
                                 case TranslationAttribute.Icon:
-                                    if (!LoginUser.IsAgent() && TicketTypes[parsedId].ReplacementID != 0) {
+                                    if ((LoginUser == null || !LoginUser.IsAgent()) && TicketTypes[parsedId].ReplacementID != 0) {
                                         parsedId = TicketTypes[parsedId].ReplacementID;
                                     }
                                     result = TicketTypes[parsedId].Icon;
@@ -551,7 +551,7 @@ namespace LS.Controllers
                                     result = TicketTypes[parsedId].ReplacementID.ToString();
                                     break;
                                 case TranslationAttribute.Name:
-                                    if (!LoginUser.IsAgent() && TicketTypes[parsedId].ReplacementID != 0) {
+                                    if ((LoginUser == null || !LoginUser.IsAgent()) && TicketTypes[parsedId].ReplacementID != 0) {
                                         parsedId = TicketTypes[parsedId].ReplacementID;
                                     }
                                     if (LoginUser != null) { result = TicketTypes[parsedId].GetNameTranslation(LoginUser.Lang); } else { result = TicketTypes[parsedId].Name; }
