@@ -134,7 +134,7 @@ namespace LS.Controllers.Citrix
             return Utils.DataTableToList<CitrixStorage>(DB.ExecuteDataset(
                 @"SELECT DISTINCT Name, Description, PhysicalSize, PhysicalUtilization, Type, ContentType, [Clustered], IsToolsStorage, LocalCache, Shared, 
                                        Tags, VirtualAllocation FROM tblCitrixStorage
-                                       WHERE HostId IN (SELECT TOP(1) HostId FROM tblCitrixPool WHERE PoolId = @poolId ) 
+                                       WHERE HostId IN (SELECT TOP(1) HostId FROM tblCitrixHost WHERE PoolId = @poolId ) 
                                        AND Shared = 1", DB.NewDBParameter("@poolId", poolId)));
         }
 
