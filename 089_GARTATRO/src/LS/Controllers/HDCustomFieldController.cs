@@ -454,9 +454,11 @@ namespace LS.Controllers
 
                     thisCustomField = CreateCustomField(results.Rows[0], values);
 
-                    // This writes into the shared cached dictionary without taking the
-                    // custom-fields lock.
-                    fields[id] = thisCustomField;
+                    // This writes into the shared cached dictionary under the custom-fields lock.
+                    lock (CacheController.GetFromCache(Enums.CacheItem.HDCustomfields_lock))
+                    {
+                        fields[id] = thisCustomField;
+                    }
                 }
             }
             return thisCustomField;
@@ -813,7 +815,7 @@ namespace LS.Controllers
                                                 // defaulting to FFFFFF. The name inside data-content
                                                 // is attribute-encoded twice because that attribute
                                                 // is read as HTML by the client.
-                                                result += "<option data-content=\"<img style='margin-top:1px' height='16' width='16' align='absbottom' src='" + LS.General.PathPrefix() + "images/dynamic/" + (!string.IsNullOrWhiteSpace(syntaxElement.Color2) ? syntaxElement.Color2.Replace("#", "") : "FFFFFF") + ".png'> " + HttpUtility.HtmlAttributeEncode(HttpUtility.HtmlAttributeEncode(syntaxElement.Name)) + "\" data-color='" + HttpUtility.HtmlAttributeEncode(syntaxElement.Color1) + "' data-color2='" + HttpUtility.HtmlAttributeEncode(syntaxElement.Color2) + "' " + "data-fid='" + fidStr + "' value='" + HttpUtility.HtmlEncode(syntaxElement.Name) + "' data-fvid='" + syntaxElement.CustomFieldValueID + "' " + (syntaxElement.Name.ToLowerInvariant() == data.ToLowerInvariant() ? "selected='selected'" : "") + " align='absbottom'>" + HttpUtility.HtmlEncode(syntaxElement.Name) + "</option>";
+                                                result += "<option data-content=\"<img style='margin-top:1px' height='16' width='16' align='absbottom' src='" + LS.General.PathPrefix() + "images/dynamic/" + HttpUtility.HtmlAttributeEncode(HttpUtility.HtmlAttributeEncode(!string.IsNullOrWhiteSpace(syntaxElement.Color2) ? syntaxElement.Color2.Replace("#", "") : "FFFFFF")) + ".png'> " + HttpUtility.HtmlAttributeEncode(HttpUtility.HtmlAttributeEncode(syntaxElement.Name)) + "\" data-color='" + HttpUtility.HtmlAttributeEncode(syntaxElement.Color1) + "' data-color2='" + HttpUtility.HtmlAttributeEncode(syntaxElement.Color2) + "' " + "data-fid='" + fidStr + "' value='" + HttpUtility.HtmlEncode(syntaxElement.Name) + "' data-fvid='" + syntaxElement.CustomFieldValueID + "' " + (syntaxElement.Name.ToLowerInvariant() == data.ToLowerInvariant() ? "selected='selected'" : "") + " align='absbottom'>" + HttpUtility.HtmlEncode(syntaxElement.Name) + "</option>";
                                             }
 
                                         }
@@ -1056,16 +1058,19 @@ namespace LS.Controllers
         }
 
         /// <summary>
-        /// Removes the id from the shared cached dictionary directly, without the lock, and returns
-        /// that same dictionary.
+        /// Removes the id from the shared cached dictionary directly, under the custom-fields lock,
+        /// and returns that same dictionary.
         /// </summary>
         public static Dictionary<int, LS.Models.HDCustomField > DeleteCustomField(int id)
         {
             Dictionary<int, LS.Models.HDCustomField > initialFields = GetCachedCustomFields();
 
-            if (initialFields.ContainsKey(id))
+            lock (CacheController.GetFromCache(Enums.CacheItem.HDCustomfields_lock))
             {
-                initialFields.Remove(id);
+                if (initialFields.ContainsKey(id))
+                {
+                    initialFields.Remove(id);
+                }
             }
 
             return initialFields;
