@@ -125,26 +125,32 @@ namespace LS.Controllers
                     }
 
                     Dictionary<int, HDCustomField> customFields = HDCustomFieldController.getTypeCustomFields(id);
-                    newTicketType = ticketTypes[id];
-                    newTicketType.Addccusers = Utils.FixDbNull<bool>(data.Rows[0]["addccusers"]);
-                    newTicketType.AgentID = Utils.FixDbNull<int>(data.Rows[0]["agentid"]);
-                    newTicketType.Color = "#000000";
-                    newTicketType.CustomFields = customFields;
-                    newTicketType.Enabled = Utils.FixDbNull<bool>(data.Rows[0]["enabled"]);
-                    newTicketType.Extraticketoptions = Utils.FixDbNull<int>(data.Rows[0]["extraticketoptions"]);
-                    newTicketType.Icon = Utils.FixDbNull<string>(data.Rows[0]["icon"]);
-                    newTicketType.IgnoreDefaultState = Utils.FixDbNull<bool>(data.Rows[0]["ignoredefaultstate"]);
-                    newTicketType.Initialdescription = Utils.FixDbNull<int>(data.Rows[0]["initialdescription"]);
-                    newTicketType.Initialpriority = Utils.FixDbNull<bool>(data.Rows[0]["initialpriority"]);
-                    newTicketType.Name = Utils.FixDbNull<string>(data.Rows[0]["typename"]);
-                    newTicketType.NameTranslations = nameTranslations;
-                    newTicketType.ReplacementID = Utils.FixDbNull<int>(data.Rows[0]["replacementid"]);
-                    newTicketType.TimeWorked = (Utils.FixDbNull<bool>(data.Rows[0]["timeworked"]));
+                    lock (CacheController.GetFromCache(CacheItem.TicketTypes_lock))
+                    {
+                        newTicketType = ticketTypes[id];
+                        newTicketType.Addccusers = Utils.FixDbNull<bool>(data.Rows[0]["addccusers"]);
+                        newTicketType.AgentID = Utils.FixDbNull<int>(data.Rows[0]["agentid"]);
+                        newTicketType.Color = "#000000";
+                        newTicketType.CustomFields = customFields;
+                        newTicketType.Enabled = Utils.FixDbNull<bool>(data.Rows[0]["enabled"]);
+                        newTicketType.Extraticketoptions = Utils.FixDbNull<int>(data.Rows[0]["extraticketoptions"]);
+                        newTicketType.Icon = Utils.FixDbNull<string>(data.Rows[0]["icon"]);
+                        newTicketType.IgnoreDefaultState = Utils.FixDbNull<bool>(data.Rows[0]["ignoredefaultstate"]);
+                        newTicketType.Initialdescription = Utils.FixDbNull<int>(data.Rows[0]["initialdescription"]);
+                        newTicketType.Initialpriority = Utils.FixDbNull<bool>(data.Rows[0]["initialpriority"]);
+                        newTicketType.Name = Utils.FixDbNull<string>(data.Rows[0]["typename"]);
+                        newTicketType.NameTranslations = nameTranslations;
+                        newTicketType.ReplacementID = Utils.FixDbNull<int>(data.Rows[0]["replacementid"]);
+                        newTicketType.TimeWorked = (Utils.FixDbNull<bool>(data.Rows[0]["timeworked"]));
+                    }
                 }
                 else
                 {
                     newTicketType = CreateTicketType(data.Rows[0]);
-                    ticketTypes[id] = newTicketType;
+                    lock (CacheController.GetFromCache(CacheItem.TicketTypes_lock))
+                    {
+                        ticketTypes[id] = newTicketType;
+                    }
                 }
             }
 
@@ -162,9 +168,12 @@ namespace LS.Controllers
         public static Dictionary<int, TicketType> DeleteTicketType(int id)
         {
             Dictionary<int, TicketType> ticketTypes = GetCachedTicketTypes();
-            if (ticketTypes.ContainsKey(id))
+            lock (CacheController.GetFromCache(CacheItem.TicketTypes_lock))
             {
-                ticketTypes.Remove(id);
+                if (ticketTypes.ContainsKey(id))
+                {
+                    ticketTypes.Remove(id);
+                }
             }
 
             TeamController.UpdateAllTeams();
