@@ -189,15 +189,14 @@ namespace LS.DAL
                                 ReportQuery=@ReportQuery
                                 WHERE Id=@Id";
 
-            // Unlike the insert, null AssetGroupId and ReportQuery are passed without DBNull
-            // conversion.
+            // As in the insert, null AssetGroupId and ReportQuery are passed as DBNull.
             DB.ExecuteNonQuery(sqlTargetUpdate,
                 DB.NewDBParameter("@Id", performanceTarget.Id),
                 DB.NewDBParameter("@TargetGroupType", performanceTarget.TargetGroupType),
                 DB.NewDBParameter("@Interval", performanceTarget.Interval),
                 DB.NewDBParameter("@Name", performanceTarget.Name),
-                DB.NewDBParameter("@AssetGroupId", performanceTarget.AssetGroupId),
-                DB.NewDBParameter("@ReportQuery", performanceTarget.ReportQuery));
+                DB.NewDBParameter("@AssetGroupId", (object)performanceTarget.AssetGroupId ?? DBNull.Value),
+                DB.NewDBParameter("@ReportQuery", (object)performanceTarget.ReportQuery ?? DBNull.Value));
 
 
             // Asset links are replaced wholesale: all are deleted, then the current list is
