@@ -694,7 +694,7 @@ namespace LS.WS
         /// </summary>
         private static string BuildOrderBy(int sort, string order)
         {
-            string sortColumn = GroupOrderList.ContainsKey(sort) ? GroupOrderList[sort] : GroupOrderList[0];
+            string sortColumn = GroupOrderList.ContainsKey(sort) ? GroupOrderList[sort] : GroupOrderList[3];
             string direction = "ASC";
             switch ((order ?? "").Trim())
             {
