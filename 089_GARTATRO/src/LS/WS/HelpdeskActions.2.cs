@@ -217,7 +217,7 @@ namespace LS.WS {
 
 				DB.ExecuteNonQuery("UPDATE htblusers SET language = @language WHERE userid = @userID",
 					DB.NewDBParameter("@language", language),
-					DB.NewDBParameter("@userID", User.Current().PageID));
+					DB.NewDBParameter("@userID", User.Current().UserID));
 				User.Current().Lang = (Language)language;
 
 				ClientController.UpdateClient(User.Current().UserID);
@@ -291,7 +291,7 @@ namespace LS.WS {
 				string newRawText = HtmlSanitizer.SanitizeHtml(rawText);
 
 				Dictionary<TextAttachments, object> attachments = new Dictionary<TextAttachments, object> { { TextAttachments.Dragged, draggedInlineImages }, { TextAttachments.FromOtherNote, draggedInlineImagesFromOtherNotes } };
-				foreach (KeyValuePair<string, string> kvp in GlobalActions.SaveTextAttachments(default(TextType), attachments, noteId)) {
+				foreach (KeyValuePair<string, string> kvp in GlobalActions.SaveTextAttachments(TextType.Note, attachments, noteId)) {
 					newRawText = newRawText.Replace(Utils.CustomHtmlEncode(kvp.Key), kvp.Value);
 				}
 
