@@ -1,6 +1,6 @@
 // Stand-in for DDay.iCal (not on NuGet): reads iCalendar files (RFC 5545) into calendars with
 // their events, as the console shows an attached .ics: start, end, summary, description,
-// location, priority and attendees (with RSVP).
+// location, priority and attendees (with common name and RSVP).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,6 +24,7 @@ namespace DDay.iCal
     public interface IAttendee
     {
         ICalendarObject AssociatedObject { get; }
+        string CommonName { get; }
         Uri Value { get; }
         bool RSVP { get; }
     }
@@ -155,7 +156,7 @@ namespace DDay.iCal
                 case "LOCATION": Location = Unescape(value); break;
                 case "PRIORITY": Priority = int.TryParse(value, out int priority) ? priority : 0; break;
                 case "ATTENDEE":
-                    Attendees.Add(new Attendee(this, value, parameters.TryGetValue("RSVP", out string rsvp) && rsvp.Equals("TRUE", StringComparison.OrdinalIgnoreCase)));
+                    Attendees.Add(new Attendee(this, value, parameters.TryGetValue("CN", out string cn) ? cn : null, parameters.TryGetValue("RSVP", out string rsvp) && rsvp.Equals("TRUE", StringComparison.OrdinalIgnoreCase)));
                     break;
             }
         }
@@ -180,14 +181,16 @@ namespace DDay.iCal
 
     public class Attendee : IAttendee
     {
-        public Attendee(ICalendarObject owner, string address, bool rsvp)
+        public Attendee(ICalendarObject owner, string address, string commonName, bool rsvp)
         {
             AssociatedObject = owner;
+            CommonName = commonName;
             Value = Uri.TryCreate(address, UriKind.Absolute, out Uri uri) ? uri : new Uri("mailto:" + address.Replace("mailto:", "").Replace("MAILTO:", ""));
             RSVP = rsvp;
         }
 
         public ICalendarObject AssociatedObject { get; }
+        public string CommonName { get; }
         public Uri Value { get; }
         public bool RSVP { get; }
     }

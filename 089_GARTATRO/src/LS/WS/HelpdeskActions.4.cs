@@ -338,7 +338,7 @@ namespace LS.WS
                 if (Directory.Exists(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskTemplateFiles)))
                 {
                     DirectoryInfo d = new DirectoryInfo(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.HelpdeskTemplateFiles));
-                    foreach (FileInfo fi in d.GetFiles("*" + id + "_*"))
+                    foreach (FileInfo fi in d.GetFiles(id + "_*"))
                         fi.Delete();
                 }
                 TemplateController.DeleteTemplate(id);
@@ -545,7 +545,7 @@ namespace LS.WS
                         {
                             if (attend != "")
                                 attend += ", ";
-                            attend += attendees[h].AssociatedObject.Name + "---" + attendees[h].Value.AbsoluteUri + "---" + attendees[h].RSVP.ToString();
+                            attend += attendees[h].CommonName + "---" + attendees[h].Value.AbsoluteUri + "---" + attendees[h].RSVP.ToString();
                         }
 
                         t.AddedRows.Add(new String[] { evt.Start.ToString(User.Current().DateTimeFormat), evt.End.ToString(User.Current().DateTimeFormat), evt.Summary, evt.Description, evt.Location, evt.Priority.ToString(), attend });
