@@ -159,6 +159,10 @@ namespace LS.WS
                 tid = int.Parse(ctx.Request["tid"]);
                 string userid = ctx.Request["uid"];
 
+                if (TicketController.GetTicketAccess(tid, null, null) != TicketAccessType.AgentAccess) HttpContext.Current.Response.End();
+                if (!TicketController.HasEditRights(tid))
+                    throw new Exceptions.CustomException("You have no edit rights to ticket: #" + tid, "");
+
                 // Log History
                 var historyVal = new Dictionary<HistoryItem, object> { { HistoryItem.Status, 1 },
                                                                                 { HistoryItem.UserID3, userid }
@@ -314,6 +318,9 @@ namespace LS.WS
             {
                 tid = int.Parse(ctx.Request["tid"]);
                 int state = int.Parse(ctx.Request["state"]);
+
+                if (!TicketController.HasTicketAccess(tid))
+                    throw new Exceptions.CustomException("No Access", "");
 
                 if (state == 1 && User.Current().IsAgent())
                 {
