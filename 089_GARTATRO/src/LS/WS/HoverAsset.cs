@@ -300,8 +300,8 @@ namespace LS.WS
             else if (type == HoverType.User)
             {
                 var split = page.Request["comp"].Substring(3, page.Request["comp"].Length - 3).Split(new string[] { "||" }, StringSplitOptions.None);
-                string userdomain = HttpUtility.UrlDecode(split[0]);
-                string username = HttpUtility.UrlDecode(split[1]);
+                string userdomain = itemData.Rows.Count > 0 ? itemData.Rows[0]["Userdomain"].ToString() : HttpUtility.UrlDecode(split[0]);
+                string username = itemData.Rows.Count > 0 ? itemData.Rows[0]["Username"].ToString() : HttpUtility.UrlDecode(split[1]);
 
                 dsAssetRelations = DB.ExecuteDataset(@"SELECT TOP 100000 tblAssetUserRelations.Comments, tblAssetUserRelations.AssetID AS otherassetid, CASE WHEN LEN(tblAssets.AssetName) > 20 THEN (SUBSTRING(tblAssets.AssetName, 0, 20) + '...') ELSE tblAssets.AssetName END AS assetname, tblAssets.AssetName AS assetnamefull, tsysAssetTypes.AssetTypeIcon16 AS icon, tsysAssetRelationTypes.ReverseName AS Type, tsysAssetRelationTypes.RelationTypeIcon16 AS iconType FROM tsysAssetRelationTypes INNER JOIN tblAssetUserRelations INNER JOIN tblAssets INNER JOIN tsysAssetTypes ON tblAssets.Assettype = tsysAssetTypes.AssetType ON tblAssetUserRelations.AssetID = tblAssets.AssetID ON tsysAssetRelationTypes.RelationTypeID = tblAssetUserRelations.Type WHERE tblAssetUserRelations.Username=@username AND tblAssetUserRelations.Userdomain=@domain ORDER BY Type ASC, tblAssets.AssetName ASC", true, DB.NewDBParameter("@username", username), DB.NewDBParameter("@domain", userdomain));
 
