@@ -134,7 +134,8 @@ namespace LS.WS
                     }
                     catch { }
 
-                    customfields = new DataTable();
+                    if (customfields == null)
+                        customfields = new DataTable();
 
                     DataTable dt = DB.ExecuteDataset(@"SELECT COALESCE(name,userdomain +'\\'+ username) as agentname,htblschedule.createdby, htblschedule.description, htblschedule.title, htblschedule.date, 
                                                     htblschedule.allday, htblschedule.scheduleid, htblschedule.status, htblschedulerepeat.repeatid, htblschedulerepeat.ends, htblschedulerepeat.occurrences, 
@@ -362,7 +363,7 @@ namespace LS.WS
                                 string name = (string)edit.Rows[0]["name"];
                                 DateTime date = (DateTime)edit.Rows[0]["date"];
 
-                                appendage = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + name + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " + date.ToString(User.Current().DateTimeFormat) + "</div>";
+                                appendage = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + HttpUtility.HtmlEncode(name) + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " + date.ToString(User.Current().DateTimeFormat) + "</div>";
                             }
                             else
                             {
@@ -740,7 +741,7 @@ namespace LS.WS
                             string name = (string)edit.Rows[0]["name"];
                             DateTime date = (DateTime)edit.Rows[0]["changed"];
 
-                            descriptionedit = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + name + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " + date.ToString(User.Current().DateTimeFormat) + "</div>";
+                            descriptionedit = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + HttpUtility.HtmlEncode(name) + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " + date.ToString(User.Current().DateTimeFormat) + "</div>";
                         }
 
                         if (ticketdetails.Rows[0]["agentid"].ToString() != "")
