@@ -68,7 +68,7 @@ namespace LS.WS
                                 maxnotesperpage, true, DB.NewDBParameter("@tid", id));
 
             var noteisedited = DB.ExecuteDataset(@"SELECT DISTINCT noteid, status FROM htblhistory WHERE ticketid = @p1 AND noteid IS NOT NULL AND typeid IN (11, 12, 13, 30,31,50)", DB.NewDBParameter("@p1", id))
-                            .AsEnumerable().ToDictionary(row => row.Field<int>(0), row => row.Field<int>(1));
+                            .AsEnumerable().GroupBy(row => row.Field<int>(0)).ToDictionary(g => g.Key, g => g.Max(row => row.Field<int>(1)));
 
             foreach (DataRow r in notes.Rows)
             {
@@ -177,7 +177,7 @@ namespace LS.WS
                 if (edited.Rows.Count > 0)
                 {
                     notes.Rows[i]["edited"] = true;
-                    string name = (string)edited.Rows[0]["name"];
+                    string name = HttpUtility.HtmlEncode(edited.Rows[0]["name"].ToString());
                     DateTime date = (DateTime)edited.Rows[0]["date"];
                     el = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + name + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " +
                         date.ToString(User.Current().DateTimeFormat) + "</div>";
