@@ -84,7 +84,9 @@ namespace LS.Widgets
                 followupOptionsList.Add("DATEDIFF(day,GETDATE(),htblticket.flaggeddate) > 0");
 
             // When the first option is off, tickets with no flag date are excluded outright. If
-            // all three are off, the list is empty and the SQL is left with "AND ()".
+            // all three are off, no query runs and no tickets are shown.
+            if (followupOptionsList.Count == 0)
+                return;
             sqlQry = (options[0] == '0' ? " AND htblticket.flaggeddate IS NOT NULL AND " +
                     "(" : " AND (");
 
