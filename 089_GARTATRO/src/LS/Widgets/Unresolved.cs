@@ -124,8 +124,8 @@ namespace LS.Widgets
                   "htblticket INNER JOIN " +
                   "htblticketteam ON htblticketteam.ticketid = htblticket.ticketid INNER JOIN " +
                   "htblagentteam ON htblagentteam.teamid = htblticketteam.teamid WHERE (CASE WHEN resolvecalc = 1 THEN slaresolved ELSE slainitial END < GETDATE())" + 
-                  (initial.Checked && !solved.Checked ? " AND resolvecalc = 0" : "") + 
-                  (!initial.Checked && solved.Checked ? " AND resolvecalc = 1": "") + " AND (htblticket.ticketstateid <> 1) " +
+                  (initialchecked && !resolvedchecked ? " AND resolvecalc = 0" : "") + 
+                  (!initialchecked && resolvedchecked ? " AND resolvecalc = 1": "") + " AND (htblticket.ticketstateid <> 1) " +
                   "AND (htblticket.slaname IS NOT NULL) AND (htblticket.slaname <> '') AND (htblticket.spam <> 1) " + strwhere + " " +
                 "ORDER BY slatime ASC"
                 , true, parameters.ToArray());
