@@ -45,6 +45,18 @@ namespace LS.Widgets
         }
 
 
+        // Loopback, link-local, unspecified and multicast addresses: this host's own services
+        // and the link's metadata endpoints. Intranet (private) addresses stay allowed.
+        private static bool IsHostOrLinkAddress(IPAddress address)
+        {
+            if (address.IsIPv4MappedToIPv6) address = address.MapToIPv4();
+            if (IPAddress.IsLoopback(address) || address.IsIPv6LinkLocal || address.IsIPv6Multicast || address.Equals(IPAddress.IPv6Any)) return true;
+            byte[] b = address.GetAddressBytes();
+            if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
+                return false;
+            return b[0] == 0 || (b[0] == 169 && b[1] == 254) || b[0] >= 224;
+        }
+
         public static void ReadRSSFeed(string url)
         {
             HttpContext request = HttpContext.Current;
@@ -61,6 +73,10 @@ namespace LS.Widgets
                     if (!Uri.TryCreate(url, UriKind.Absolute, out feedUri)
                         || (feedUri.Scheme != Uri.UriSchemeHttp && feedUri.Scheme != Uri.UriSchemeHttps))
                         throw new ArgumentException("Feed URL must be an absolute http or https address.");
+
+                    foreach (IPAddress address in Dns.GetHostAddresses(feedUri.DnsSafeHost))
+                        if (IsHostOrLinkAddress(address))
+                            throw new ArgumentException("Feed URL must not point to this host or its link.");
 
                     XmlTextReader xmlTextReader = new XmlTextReader(feedUri.AbsoluteUri);
                     xmlTextReader.DtdProcessing = DtdProcessing.Ignore;
