@@ -1048,10 +1048,8 @@ namespace ae.a
     
     public override H hz5nznqpqdpvvznx7pp6hs2d5s4ehcl4LeoJhygSCIoylCP(H other)
     {
-      // c is copied from other before the check below runs. If the check fails, this object
-      // already holds the new c.
-      this.c = other.c;
-      int j = other.b;
+      // c is copied from other after Target and Index are set, so it writes to the new element.
+      int j = other.c;
       // Only another element reference (kind 3) can be copied. Any other kind throws
       // ArgumentOutOfRangeException.
       if (j != 3)
@@ -1061,6 +1059,7 @@ namespace ae.a
       ArrayElementReference source = (ArrayElementReference)other;
       this.Target = source.Target;
       this.Index = source.Index;
+      this.c = source.c;
       base.a = source.a;
       return this;
     }
