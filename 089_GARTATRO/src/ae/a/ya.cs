@@ -556,7 +556,7 @@ namespace ae.a
                 },
                 {
                     E.Lb.a,
-                    new g(E.Ta, new f(this.KH2NSQAa6PHA))
+                    new g(E.Lb, new f(this.KH2NSQAa6PHA))
                 },
                 {
                     E.Pa.a,
