@@ -64,6 +64,7 @@ namespace Ralvorix.OT.BL
             catch (Exception e)
             {
                 Logger.Error(userHostAddress + " " + e.GetInnermostExceptionMessage(), e);
+                response.StatusCode = (int)HttpStatusCode.InternalServerError;
             }
 
             return response;
