@@ -226,6 +226,7 @@ namespace LS.WS
                         return;
                     }
                     int key = int.Parse(current.Request["id"]);
+                    current.Application.Lock();
                     if (HttpContext.Current.Application["edittickets"] == null)
                     {
                         HttpContext.Current.Application["edittickets"] = new Dictionary<int, Dictionary<int, UserStamp>>();
@@ -237,9 +238,11 @@ namespace LS.WS
                     if (((Dictionary<int, Dictionary<int, UserStamp>>)current.Application["edittickets"])[key].ContainsKey(int.Parse(User.Current().UserID.ToString())))
                     {
                         ((Dictionary<int, Dictionary<int, UserStamp>>)current.Application["edittickets"])[key][int.Parse(User.Current().UserID.ToString())] = new UserStamp(User.Current().Displayname, DateTime.Now, null);
+                        current.Application.UnLock();
                         return;
                     }
                     ((Dictionary<int, Dictionary<int, UserStamp>>)current.Application["edittickets"])[key].Add(int.Parse(User.Current().UserID.ToString()), new UserStamp(User.Current().Displayname, DateTime.Now, null));
+                    current.Application.UnLock();
                     return;
 
                 case "gettickethistory":

@@ -755,10 +755,12 @@ namespace LS.WS
                         mayChangeState = TicketController.MayChangeState(tid, (int)ticketdetails.Rows[0]["fromuserid"], ticketdetails.Rows[0]["agentid"].ToString() != "" ? (int)ticketdetails.Rows[0]["agentid"] : 0);
 
                         bool editedentry = false;
+                        a.Lock();
                         if (a["edittickets"] == null)
                             a["edittickets"] = new Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>();
                         if (!((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)a["edittickets"]).ContainsKey(int.Parse(r["tid"])))
                             ((Dictionary<int, Dictionary<int, HelpdeskActions.UserStamp>>)a["edittickets"]).Add(int.Parse(r["tid"]), new Dictionary<int, HelpdeskActions.UserStamp>());
+                        a.UnLock();
 
                         try
                         {
