@@ -19,7 +19,8 @@ namespace LS
             HttpContext context = HttpContext.Current;
             WebUser webUser = userdomain == null && username == null ? new WebUser() : new WebUser(userdomain, username, pass);
             context.Session["Webuser"] = webUser;
-            ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[context.Session.SessionID] = webUser;
+            var webUsers = (Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+            lock (webUsers) webUsers[context.Session.SessionID] = webUser;
             // The knowledge base categories the user may read (Session["kbcategories"]), which the helpdesk start page and
             // the knowledge base pages read.
             CF.KnowledgebaseActions.SetKBAccess();
@@ -28,7 +29,8 @@ namespace LS
         /// <summary>Forgets the session's user; loggedOut is false when the session ended without an explicit log-out.</summary>
         public static void Session_End(object sender, EventArgs e, HttpSessionState session, HttpApplicationState application, bool loggedOut)
         {
-            (CacheController.GetFromCache(CacheItem.WebUsers) as Dictionary<string, WebUser>)?.Remove(session.SessionID);
+            var webUsers = CacheController.GetFromCache(CacheItem.WebUsers) as Dictionary<string, WebUser>;
+            if (webUsers != null) lock (webUsers) webUsers.Remove(session.SessionID);
         }
     }
 }

@@ -680,7 +680,8 @@ namespace LS.WS
             // The current user is stored in both the session and the shared web user cache under
             // the session ID, keeping the two in step.
             context.Session["Webuser"] = wu;
-            ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[context.Session.SessionID] = wu;
+            var webUsers = (Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+            lock (webUsers) webUsers[context.Session.SessionID] = wu;
 
             // Clearing Firstrun ends the first-run flow; later visits no longer send the analytics
             // call.

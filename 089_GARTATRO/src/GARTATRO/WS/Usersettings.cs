@@ -92,7 +92,8 @@ namespace LS.WS {
                         }
 
                         context.Session["Webuser"] = webuser;
-                        ((Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers))[context.Session.SessionID] = webuser;
+                        var webUsers = (Dictionary<string, WebUser>)CacheController.GetFromCache(CacheItem.WebUsers);
+                        lock (webUsers) webUsers[context.Session.SessionID] = webuser;
                         webuser.Cache.RefreshReminders();
                         break;
                 }
