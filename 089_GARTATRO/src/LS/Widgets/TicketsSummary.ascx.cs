@@ -232,9 +232,9 @@ namespace LS.Widgets
                         endDate = hoje.AddTicks(-1);
                         break;
                     case 4:
-                        // DayOfWeek counts from Sunday as 0, so subtracting 1 makes Monday the
-                        // first day of the week.
-                        int dayofweek = Convert.ToInt32(hoje.DayOfWeek) - 1;
+                        // DayOfWeek counts from Sunday as 0, so shifting it by 6 modulo 7 makes
+                        // Monday the first day of the week and Sunday the last.
+                        int dayofweek = (Convert.ToInt32(hoje.DayOfWeek) + 6) % 7;
                         startDate = hoje.AddDays(0 - dayofweek);
                         endDate = hoje.AddDays(6 - dayofweek);
                         break;
