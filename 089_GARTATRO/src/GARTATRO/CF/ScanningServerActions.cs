@@ -212,7 +212,6 @@ namespace LS.CF
             long ips = 0;
 
             string[] ip1, ip2;
-            long i, j, k, l;
             int iptotal = 0;
             total = 0;
             string rtn;
@@ -233,38 +232,27 @@ namespace LS.CF
                 {
                     int pb = int.Parse(ip1[0]);
                     int pe = int.Parse(ip2[0]);
-                    for (i = pb; i <= pe; i++)
-                    {
-                        ips = ips + 16581375;
-                    }
+                    ips = ips + (long)(pe - pb) * 16777216;
                 }
                 if (ip1[1] != ip2[1])
                 {
                     int pb = int.Parse(ip1[1]);
                     int pe = int.Parse(ip2[1]);
-                    for (j = pb; j <= pe; j++)
-                    {
-                        ips = ips + 65025;
-                    }
+                    ips = ips + (long)(pe - pb) * 65536;
                 }
                 if (ip1[2] != ip2[2])
                 {
                     int pb = int.Parse(ip1[2]);
                     int pe = int.Parse(ip2[2]);
-                    for (k = pb; k <= pe; k++)
-                    {
-                        ips = ips + 255;
-                    }
+                    ips = ips + (pe - pb) * 256;
                 }
                 if (ip1[3] != ip2[3])
                 {
                     int pb = int.Parse(ip1[3]);
                     int pe = int.Parse(ip2[3]);
-                    for (l = pb; l <= pe; l++)
-                    {
-                        ips = ips + 1;
-                    }
+                    ips = ips + (pe - pb);
                 }
+                ips = ips + 1;
             }
             catch { }
 
