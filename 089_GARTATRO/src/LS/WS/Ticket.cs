@@ -218,7 +218,7 @@ namespace LS.WS
                                                 ORDER BY htblnotes.date " + orderby, true, DB.NewDBParameter("@tid", tid));
 
                     Dictionary<int, int> noteStatus = DB.ExecuteDataset(@"SELECT DISTINCT noteid, status FROM htblhistory WHERE ticketid = @p1 AND noteid IS NOT NULL AND typeid IN (11, 12, 13, 30,31,50)",
-                        true, DB.NewDBParameter("@p1", tid)).AsEnumerable().ToDictionary(row => row.Field<int>(0), row => row.Field<int>(1));
+                        true, DB.NewDBParameter("@p1", tid)).AsEnumerable().GroupBy(row => row.Field<int>(0)).ToDictionary(g => g.Key, g => g.Max(row => row.Field<int>(1)));
 
                     foreach (DataRow dr in notes.Rows)
                     {
@@ -360,7 +360,7 @@ namespace LS.WS
                             {
                                 notes.Rows[i]["edited"] = true;
 
-                                string name = (string)edit.Rows[0]["name"];
+                                string name = edit.Rows[0]["name"].ToString();
                                 DateTime date = (DateTime)edit.Rows[0]["date"];
 
                                 appendage = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + HttpUtility.HtmlEncode(name) + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " + date.ToString(User.Current().DateTimeFormat) + "</div>";
@@ -738,7 +738,7 @@ namespace LS.WS
 
                         if (edit.Rows.Count > 0)
                         {
-                            string name = (string)edit.Rows[0]["name"];
+                            string name = edit.Rows[0]["name"].ToString();
                             DateTime date = (DateTime)edit.Rows[0]["changed"];
 
                             descriptionedit = "<div style=\"margin-top: 10px; margin-bottom: 0px;\"><b>" + Tr.Do("Last Edit By:", Tr.TranslationEncoding.Html) + " </b>" + HttpUtility.HtmlEncode(name) + " " + Tr.Do("on", Tr.TranslationEncoding.Html) + " " + date.ToString(User.Current().DateTimeFormat) + "</div>";
