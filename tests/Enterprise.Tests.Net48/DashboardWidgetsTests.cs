@@ -57,5 +57,21 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0", id);
             }
         }
+
+        [Fact]
+        public void TheChartWidgetSavesItsSettingsWithAnEmptyShowTop()
+        {
+            string path = "/" + _site.Sql("SELECT Path FROM tsysWebControls WHERE ControlID = 21");
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, state) VALUES (0, 21, 1, 1, ''); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                _site.Fetch(path + "?TabControlID=" + id + "&SaveState=1", "report=web50repChartAssetSum&charttype=Column&txtheight=auto&txtshowtop=&drplegendposition=e");
+                Assert.Contains("<chartreport>web50repChartAssetSum</chartreport>", Convert.ToString(_site.Sql("SELECT state FROM tsysWebTabControls WHERE TabControlID = @p0", id)));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0", id);
+            }
+        }
     }
 }

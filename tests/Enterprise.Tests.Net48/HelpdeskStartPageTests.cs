@@ -30,6 +30,8 @@ namespace Enterprise.Tests
             {
                 string page = _site.Fetch("/helpdesk/");
                 Assert.Matches(new Regex("<tr data-id=\"" + type + "\">[^\\n]*\\n(?:[^\\n]*\\n){2}\\s*<td class=\"amount\">1</td>"), page);
+                // The type is listed once, with its count, not also as a type without tickets.
+                Assert.Single(Regex.Matches(page, "<tr data-id=\"" + type + "\">"));
                 Assert.DoesNotContain("id=\"hdtabs\"", page);
             }
             finally

@@ -73,5 +73,50 @@ namespace Enterprise.Tests
                     "DELETE FROM htblticket WHERE tickettypeid = @p0; DELETE FROM htbltickettypes WHERE tickettypeid = @p0", type);
             }
         }
+
+        [Fact]
+        public void TheGaugesWidgetCountsTheTicketsWithoutAnAgentAsUnassigned()
+        {
+            string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string path = "/" + _site.Sql("SELECT Path FROM tsysWebControls WHERE ControlID = 46");
+            var unassigned = new Regex(@"Unassigned tickets\] (\d+) / (\d+)");
+            Match before = unassigned.Match(_site.Fetch(path));
+            int type = Convert.ToInt32(_site.Sql("INSERT INTO htbltickettypes (typename) VALUES (@p0); SELECT SCOPE_IDENTITY()", "Type " + mark));
+            // One open ticket with an agent, two without.
+            string ticket = "INSERT INTO htblticket (subject, ticketstateid, tickettypeid, spam, resolvecalc, slaname, agentid) VALUES (@p0, 2, @p1, 0, 0, '', @p2)";
+            _site.Sql(ticket, "Assigned " + mark, type, -7);
+            _site.Sql(ticket, "Open " + mark, type, DBNull.Value);
+            _site.Sql(ticket, "Other " + mark, type, DBNull.Value);
+            try
+            {
+                Match after = unassigned.Match(_site.Fetch(path));
+                Assert.True(before.Success && after.Success);
+                Assert.Equal(int.Parse(before.Groups[1].Value) + 2, int.Parse(after.Groups[1].Value));
+                Assert.Equal(int.Parse(before.Groups[2].Value) + 3, int.Parse(after.Groups[2].Value));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM htblticket WHERE tickettypeid = @p0; DELETE FROM htbltickettypes WHERE tickettypeid = @p0", type);
+            }
+        }
+
+        [Fact]
+        public void TheFollowUpWidgetWithEveryFlagDateUncheckedShowsNoTickets()
+        {
+            // The edit panel posted with none of its three check boxes ticked: the saved state shows nothing.
+            string path = "/" + _site.Sql("SELECT Path FROM tsysWebControls WHERE ControlID = 34");
+            int id = Convert.ToInt32(_site.Sql("INSERT INTO tsysWebTabControls (TabID, ControlID, RowID, ColumnID, state) VALUES (0, 34, 1, 1, ''); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                string page = _site.Fetch(path + "?TabControlID=" + id + "&SaveState=1", "whichfollowups=2&followupheight=150");
+                Assert.Contains("<div class=\"followups\"", page);
+                Assert.DoesNotContain("helpdesk/Ticket.aspx?tid=", page);
+                Assert.Contains("<show>000</show>", Convert.ToString(_site.Sql("SELECT state FROM tsysWebTabControls WHERE TabControlID = @p0", id)));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysWebTabControls WHERE TabControlID = @p0", id);
+            }
+        }
     }
 }

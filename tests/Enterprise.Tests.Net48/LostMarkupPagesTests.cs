@@ -85,6 +85,23 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void RenamingADashboardPageInPlaceKeepsItsImage()
+        {
+            // The pages table's in-place edit posts the new name as "value" (dashboardtable).
+            int page = Convert.ToInt32(_site.Sql("INSERT INTO tsyspages (Pagename, image) VALUES ('Old', 'x.png'); SELECT SCOPE_IDENTITY()"));
+            try
+            {
+                Assert.Contains("\"Error\":false", _site.Fetch("/configuration/Reports/Dashboardactions.aspx?action=dashboardtable", "PageID=" + page + "&value=Renamed"));
+                Assert.Equal("Renamed", _site.Sql("SELECT Pagename FROM tsyspages WHERE PageID = @p0", page));
+                Assert.Equal("x.png", _site.Sql("SELECT image FROM tsyspages WHERE PageID = @p0", page));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsyspages WHERE PageID = @p0", page);
+            }
+        }
+
+        [Fact]
         public void TheAssetHoverCardShowsTheAssetFromTheWeb50hoverQuery()
         {
             // hoverasset.aspx runs the named query web50hover (tsysDBObjects) for ?comp=<AssetID>.

@@ -55,5 +55,24 @@ namespace Enterprise.Tests
                 _site.Sql("DELETE FROM tsysscanqueue WHERE Scantarget = @p0", target);
             }
         }
+
+        [Fact]
+        public void TheScanTimeOfAnIpRangeCountsEachAddressOnce()
+        {
+            // 10.0.0.0-10.0.1.255 holds 512 addresses; with a timeout equal to the server's ping threads each
+            // address takes one second: 8 minutes 32 seconds.
+            string server = "scantime" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                _site.Sql("INSERT INTO tsysASServers (Servername, IPscanThreads) VALUES (@p0, 4)", server);
+                string answer = _site.Fetch("/Scanning/ScanningMethods/ScanningServerActions.aspx?action=getscantime",
+                    "ipstart=10.0.0.0&ipend=10.0.1.255&timeout=4&servername=" + server);
+                Assert.Contains("0 days 0 hours 8 minutes 32 second(s),#000,10.0.0.0-10.0.1.255", answer);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
+            }
+        }
     }
 }

@@ -42,6 +42,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Office365V2GlobalAdministrators_OfATenantWithoutTheActivatedRole_MarkNoUserAndAskNoMembers()
+        {
+            // A tenant where no one has signed in to Azure yet: Graph lists no Global Administrator directory role.
+            var http = new FakeHttp
+            {
+                Answer = uri => uri.Contains("/directoryRoles?") ? (HttpStatusCode.OK, "{\"value\": []}") : (HttpStatusCode.NotFound, "")
+            };
+            var user = new PrineMex.Domain.Office365.Office365User { ObjectId = System.Guid.NewGuid() };
+
+            new PrineMex.SA.Office365V2Agent(http).GetGlobalAdministratorsAsync(http.CreateClient(),
+                new System.Collections.Generic.List<PrineMex.Domain.Office365.Office365User> { user },
+                new System.Collections.Generic.List<PrineMex.Domain.Office365.Office365Group>()).GetAwaiter().GetResult();
+
+            Assert.NotEqual(true, user.IsGlobalAdministrator);
+            Assert.Single(http.Requests);
+        }
+
+        [Fact]
         public void EsxiScan_GivesTheHostTheDatastoresAndMachinesItHolds()
         {
             // The vSphere stand-in's host: each folder of VSPHERE_DATASTORES a datastore, each .vmx a machine.

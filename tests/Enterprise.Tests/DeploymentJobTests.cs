@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using PrineMex.BL;
 using PrineMex.BL.Deployment;
 using PrineMex.DL.Infrastructure;
@@ -10,6 +12,7 @@ using PrineMex.Utilities.Jobs;
 using PrineMex.Utilities.License;
 using PrineMex.Deployment;
 using PrineMex.IBL;
+using PrineMex.Domain.Deployment;
 using Xunit;
 
 using static Enterprise.Tests.TestDatabase;
@@ -79,5 +82,33 @@ public class DeploymentJobTests
         Assert.Null(Scalar("SELECT Executed FROM DeploymentPackageSchedule WHERE PackageScheduleId = @ps", ("@ps", packageSchedule)));
         Assert.Equal(TimeSpan.FromMinutes(1), scheduleJob.Interval);
         Assert.Equal(TimeSpan.FromMinutes(1), starterJob.Interval);
+    }
+
+    /// <summary>
+    /// With deployment allowed, the wait-for-deployer job (V2) moves a package whose time has come to the schedule
+    /// list and leaves one due in an hour in the wait queue, and its run returns.
+    /// </summary>
+    [Fact]
+    public void WaitForDeployerJob_KeepsAPackageNotYetDueInTheWaitQueueAndReturns()
+    {
+        var now = DateTime.Now;
+        var later = new DeploymentPackage();
+        var due = new DeploymentPackage();
+        var waitQueue = new List<KeyValuePair<long, DeploymentPackage>> { new(now.AddHours(1).Ticks, later), new(now.AddMinutes(-1).Ticks, due) };
+        var scheduleList = new List<DeploymentPackage>();
+        var allowed = Fake<IScanConfig>.Of((m, a) => m switch
+        {
+            "DeployerWaitQueue" => waitQueue,
+            "PackageScheduleList" => scheduleList,
+            "LicenseCache" => Fake<ILicenseCache>.Of((n, b) => n == "License" ? Fake<ILicense>.Of((o, c) => o == "IsDeploymentAllowed" ? true : null) : null),
+            _ => null
+        });
+        var job = new DeploymentWaitForDeployerJobV2(allowed, Fake<IDateTimeService>.Of((m, a) => now), new PackageDeployerV2(Fake<ILogonManager>.Of((m, a) => null)));
+
+        var run = Task.Run(() => job.Execute(new JobExecutionResultEventArgs()));
+
+        Assert.True(run.Wait(TimeSpan.FromSeconds(10)), "The job's run did not return.");
+        Assert.Same(due, Assert.Single(scheduleList));
+        Assert.Same(later, Assert.Single(waitQueue).Value);
     }
 }

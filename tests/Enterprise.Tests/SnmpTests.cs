@@ -45,6 +45,17 @@ namespace Enterprise.Tests
             Assert.Equal(Setting("ENTERPRISE_SNMP_SYSNAME"), bulk[new Oid(SysName)].ToString());
         }
 
+        /// <summary>A bulk read of the ifIndex column (1.3.6.1.2.1.2.2.1.1) keeps to it: ifInOctets (1.3.6.1.2.1.2.2.1.10) and the
+        /// columns after it are not part of it.</summary>
+        [Fact]
+        public void GetBulk_OfTheIfIndexColumn_ReturnsOnlyThatColumn()
+        {
+            const string IfIndex = "1.3.6.1.2.1.2.2.1.1";
+            var bulk = Provider(SnmpVersion.Ver2, Setting("ENTERPRISE_SNMP_COMMUNITY")).GetBulk(IfIndex, 100);
+            Assert.NotEmpty(bulk);
+            Assert.All(bulk.Keys, oid => Assert.StartsWith(IfIndex + ".", oid.ToString()));
+        }
+
         [Fact]
         public void Get_WithAWrongCommunity_ReturnsNull()
         {

@@ -92,6 +92,26 @@ public class VCenterImportTests
         }
     }
 
+    /// <summary>
+    /// A host that reports no product info is stored as its own VMware ESXi asset, named by its host name.
+    /// </summary>
+    [Fact]
+    public void ImportedHostWithoutProductInfo_IsStoredAsItsOwnAsset()
+    {
+        var (vCenter, host, _) = Scan();
+        host.ProductInfo = null;
+        try
+        {
+            Import(vCenter);
+
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ASSETS WHERE AssetName = @name AND Assettype = 18", ("@name", host.Hostname))));
+        }
+        finally
+        {
+            Remove(vCenter);
+        }
+    }
+
     /// <summary>A scanned vCenter: one datacenter with a connected host (one physical adapter) running one guest.</summary>
     private static (VCenter VCenter, Esxi Host, VirtualMachine Guest) Scan()
     {

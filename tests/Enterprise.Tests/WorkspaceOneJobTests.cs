@@ -20,15 +20,9 @@ public class WorkspaceOneJobTests
 {
     public WorkspaceOneJobTests() => DB.Instance.ConnectionString = Connection;
 
-    /// <summary>
-    /// A saved Workspace ONE scan (.workspaceone: its organization groups with their users, devices and the devices'
-    /// applications) is imported through the Workspace ONE manager: the device is stored as an asset of the default group,
-    /// typed by its platform, with its device, application, user and organization group rows.
-    /// </summary>
-    [Fact]
-    public void ImportedWorkspaceOneFile_StoresTheDeviceAsAnAsset_WithItsWorkspaceOneRows()
+    /// <summary>The file import manager with the Workspace ONE manager and repositories the service joins to it.</summary>
+    private static FileImportManager ImportManager()
     {
-        var id = Guid.NewGuid().ToString("N");
         var factory = new DbContextFactory();
         var clock = Fake<IDateTimeService>.Of((m, a) => DateTime.Now);
         var config = Fake<IScanConfig>.Of((m, a) => m switch
@@ -44,11 +38,23 @@ public class WorkspaceOneJobTests
             new VMwareWorkspaceOneUemUserRepository(factory), new VMwareWorkspaceOneUemApplicationRepository(factory), new AssetRepository(factory),
             new AssetGroupRepository(factory), config, new AssetMacAddressRepository(factory), factory, clock, new IndirectScanRepository(factory, clock),
             new ScanHistory(DB.Instance, config, clock), Fake<PrineMex.IBL.Echo.IEchoGroupManager>.Of((m, a) => null));
-        var manager = new FileImportManager(factory, clock, new AssetRepository(factory), Fake<PrineMex.IBL.ISccmScanningManager>.Of((m, a) => null),
+        return new FileImportManager(factory, clock, new AssetRepository(factory), Fake<PrineMex.IBL.ISccmScanningManager>.Of((m, a) => null),
             Fake<PrineMex.IBL.IExchangeManager>.Of((m, a) => null), Fake<PrineMex.IBL.IChromeOsManager>.Of((m, a) => null), workspaceOne,
             Fake<PrineMex.IBL.Intune.IIntuneV2Manager>.Of((m, a) => null), Fake<PrineMex.BL.Echo.IAgentScanQueueManager>.Of((m, a) => null),
             Fake<PrineMex.IBL.Azure.IAzureScanningManager>.Of((m, a) => null), Fake<PrineMex.IBL.Vmware.IVCenterManager>.Of((m, a) => null),
             Fake<PrineMex.IDL.Vmware.IVcenterRepository>.Of((m, a) => null));
+    }
+
+    /// <summary>
+    /// A saved Workspace ONE scan (.workspaceone: its organization groups with their users, devices and the devices'
+    /// applications) is imported through the Workspace ONE manager: the device is stored as an asset of the default group,
+    /// typed by its platform, with its device, application, user and organization group rows.
+    /// </summary>
+    [Fact]
+    public void ImportedWorkspaceOneFile_StoresTheDeviceAsAnAsset_WithItsWorkspaceOneRows()
+    {
+        var id = Guid.NewGuid().ToString("N");
+        var manager = ImportManager();
         var file = Path.Combine(Path.GetTempPath(), id + ".workspaceone");
         File.WriteAllText(file, "[{\"Name\":\"Sales\",\"OrganizationGroupId\":570,\"Uuid\":\"g" + id + "\",\"CreatedOn\":\"1/1/2026\",\"Users\":\"1\"," +
             "\"Admins\":\"0\",\"Devices\":\"1\",\"LgLevel\":2,\"VMwareWorkspaceOneUemUsers\":[{\"Uuid\":\"u" + id + "\"}]," +
@@ -70,6 +76,36 @@ public class WorkspaceOneJobTests
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM dbo.VMwareWorkspaceOneUemUser WHERE Uuid = @u", ("@u", "u" + id))));
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT l.AssetGroupId FROM dbo.AssetGroupLink l JOIN PrdInputLdb.VMwareWorkspaceOneUemDevice d " +
                 "ON d.AssetId = l.AssetID WHERE d.Uuid = @u", ("@u", "d" + id))));
+        }
+        finally
+        {
+            File.Delete(file);
+            Execute("DELETE FROM dbo.AssetGroupLink WHERE AssetID IN (SELECT AssetId FROM PrdInputLdb.VMwareWorkspaceOneUemDevice WHERE Uuid = @u)", ("@u", "d" + id));
+            Execute("DELETE FROM dbo.ASSETS WHERE AssetID IN (SELECT AssetId FROM PrdInputLdb.VMwareWorkspaceOneUemDevice WHERE Uuid = @u)", ("@u", "d" + id));
+            Execute("DELETE FROM [[DataConstants.Schema]]].VMwareWorkspaceOneUemOrganizationGroups WHERE Uuid = @u", ("@u", "g" + id));
+        }
+    }
+
+    /// <summary>
+    /// A Windows UWP device in a Workspace ONE scan is stored as a computer asset (type 210).
+    /// </summary>
+    [Fact]
+    public void ImportedWorkspaceOneUwpDevice_IsStoredAsAComputer()
+    {
+        var id = Guid.NewGuid().ToString("N");
+        var manager = ImportManager();
+        var file = Path.Combine(Path.GetTempPath(), id + ".workspaceone");
+        File.WriteAllText(file, "[{\"Name\":\"Sales\",\"OrganizationGroupId\":570,\"Uuid\":\"g" + id + "\",\"CreatedOn\":\"1/1/2026\",\"Users\":\"0\"," +
+            "\"Admins\":\"0\",\"Devices\":\"1\",\"LgLevel\":2,\"VMwareWorkspaceOneUemUsers\":[]," +
+            "\"VMwareWorkspaceOneUemDevices\":[{\"DeviceId\":43,\"Uuid\":\"d" + id + "\",\"AssetNumber\":\"A-43\",\"DeviceFriendlyName\":\"Laptop " + id + "\"," +
+            "\"Platform\":\"Win32UWPPlatform\",\"Model\":\"Surface\",\"SerialNumber\":\"SN-" + id + "\",\"IpAddress\":\"10.1.2.4\"," +
+            "\"VMwareWorkspaceOneUemApplications\":[]}]}]");
+        try
+        {
+            manager.ImportVMwareWorkspaceOneUemFile(file);
+
+            Assert.Equal(210, Convert.ToInt32(Scalar("SELECT a.Assettype FROM PrdInputLdb.VMwareWorkspaceOneUemDevice d JOIN dbo.ASSETS a ON a.AssetID = d.AssetId " +
+                "WHERE d.Uuid = @u", ("@u", "d" + id))));
         }
         finally
         {
