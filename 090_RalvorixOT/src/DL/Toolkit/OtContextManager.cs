@@ -96,6 +96,7 @@ namespace Ralvorix.OT.DL.Toolkit
                         dbEntityEntry.State = EntityState.Detached;
                         break;
                     case EntityState.Modified:
+                        dbEntityEntry.CurrentValues.SetValues(dbEntityEntry.OriginalValues);
                         dbEntityEntry.State = EntityState.Unchanged;
                         break;
                     case EntityState.Deleted:
