@@ -13,8 +13,8 @@ namespace PrineMex.Domain {
     [ComVisible(false)]
     public partial class Asset : ICloud {
         /// <summary>
-        /// WindowsClusterNodes is also set in its initializer, but AssetCustom is left null, so the
-        /// instance CreateAssetUnique throws until it is assigned.
+        /// WindowsClusterNodes is also set in its initializer, but AssetCustom is left null until
+        /// it is assigned.
         /// </summary>
         public Asset() {
             AssetMacAddresses = new List<AssetMacAddress>();
@@ -88,7 +88,7 @@ namespace PrineMex.Domain {
         public string CreateAssetUnique() {
             // Only the first custom record supplies manufacturer and serial; with none, empty
             // strings are passed.
-            var assetUnique = CreateAssetUnique(Assettype, Domain, AssetName, Mac, IPAddress, AssetCustom.Count > 0 ? AssetCustom[0].Manufacturer : "", AssetCustom.Count > 0 ? AssetCustom[0].Serialnumber : "");
+            var assetUnique = CreateAssetUnique(Assettype, Domain, AssetName, Mac, IPAddress, AssetCustom?.Count > 0 ? AssetCustom[0].Manufacturer : "", AssetCustom?.Count > 0 ? AssetCustom[0].Serialnumber : "");
             return assetUnique;
         }
         /// <summary>
