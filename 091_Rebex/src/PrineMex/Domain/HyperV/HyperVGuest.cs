@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
 using Ralvorix.Echo.Client.BL.Scanning.Model;
@@ -37,8 +38,8 @@ namespace PrineMex.Domain.HyperV
             sb.AppendLine("<name value=\"" + MyStrings.XmlEncode(Name) + "\"/>");
             sb.AppendLine($"<enabledState value=\"{EnabledState}\"/>");
             sb.AppendLine($"<healthState value=\"{HealthState}\"/>");
-            // Current-culture date text, so the format changes with machine locale.
-            sb.AppendLine("<lastChanged value=\"" + MyStrings.XmlEncode(LastChanged.ToString()) + "\"/>");
+            // Invariant-culture date text, so the format does not change with machine locale.
+            sb.AppendLine("<lastChanged value=\"" + MyStrings.XmlEncode(LastChanged.ToString(CultureInfo.InvariantCulture)) + "\"/>");
             // Instance id is trimmed before encoding.
             sb.AppendLine("<instanceId value=\"" + MyStrings.XmlEncode(MyStrings.Trim(InstanceId)) + "\"/>");
             sb.AppendLine("</GUEST>");
