@@ -63,19 +63,19 @@ namespace PrineMex.Domain {
                 var recurrenceExpanse = new TimeSpan(0, 0, Waittime * 60 * (Minutes ? 1 : 60));
                 if (lastscanned + recurrenceExpanse <= now) return true;
             } else {
-                // DayOfWeek is 0 for Sunday to 6 for Saturday, so Sunday looks up a "Day0"
-                // property that is absent and is never scheduled.
-                var day = GetType().GetProperty("Day" + (int)now.DayOfWeek)?.GetValue(this);
+                // DayOfWeek is 0 for Sunday to 6 for Saturday, so Sunday is mapped to "Day7".
+                var dayNumber = now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)now.DayOfWeek;
+                var day = GetType().GetProperty("Day" + dayNumber)?.GetValue(this);
                 var scheduleDay = day != null && bool.Parse(day.ToString());
                 if (scheduleDay) {
                     // Time of day value (set by user)
-                    var timeOfDay = GetType().GetProperty("Day" + (int)now.DayOfWeek + "Time")?.GetValue(this);
+                    var timeOfDay = GetType().GetProperty("Day" + dayNumber + "Time")?.GetValue(this);
                     // Set time of day value larger than current time of day to prevent false positives on first startup
                     if (timeOfDay != null && ((DateTime)timeOfDay).TimeOfDay < now.TimeOfDay) {
 
                         // Due when the last scan was before today, or earlier in the day than the
                         // set time, so one day fires at most once per set time.
-                        if (lastscanned < now.Date || lastscanned?.TimeOfDay < ((DateTime)timeOfDay).TimeOfDay) {
+                        if (lastscanned == null || lastscanned < now.Date || lastscanned?.TimeOfDay < ((DateTime)timeOfDay).TimeOfDay) {
                             //check if we havent actually already scanned this day at this time. a potential problem is when the agent crashes duing the scan
                             return true;
                         }
