@@ -29,8 +29,8 @@ namespace PrineMex.Domain.WindowsCluster
         #region Class Methods
 
         /// <summary>
-        /// Writes the cluster and then every node; node output includes this cluster again when the
-        /// node links back, which recurses.
+        /// Writes the cluster and then every node; a node written inside a node's cluster output
+        /// does not write the cluster again.
         /// </summary>
         public string ToXml()
         {

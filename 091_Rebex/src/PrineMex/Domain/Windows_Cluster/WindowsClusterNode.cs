@@ -30,6 +30,9 @@ namespace PrineMex.Domain.WindowsCluster
 
         #endregion
 
+        [ThreadStatic]
+        private static bool _writingClusterXml;
+
         #region Class Methods
         /// <summary>
         /// Writes this node as XML; each null list omits its whole wrapper element, while an empty
@@ -39,11 +42,19 @@ namespace PrineMex.Domain.WindowsCluster
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("<CLUSTERNODE>");
-            if (WindowsCluster != null)
+            if (WindowsCluster != null && !_writingClusterXml)
             {
-                // Cluster output nests its own nodes, so a node whose cluster lists it back would
-                // recurse without end.
-                sb.Append(WindowsCluster.ToXml());
+                // Cluster output nests its own nodes; while it is written, no node writes the
+                // cluster again, so the nesting ends there.
+                _writingClusterXml = true;
+                try
+                {
+                    sb.Append(WindowsCluster.ToXml());
+                }
+                finally
+                {
+                    _writingClusterXml = false;
+                }
             }
             if (WindowsClusterNodeScannedClusterLogs != null)
             {
