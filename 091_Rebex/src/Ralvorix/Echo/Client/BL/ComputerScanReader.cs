@@ -32,8 +32,8 @@ namespace Ralvorix.Echo.Client.BL
             scan.IsVistaOrHigher = windowsVersion >= WindowsScan.WindowsVersion.WinVista;
             scan.IsWin7OrHigher = windowsVersion >= WindowsScan.WindowsVersion.Win7;
             scan.IsWin10OrHigher = windowsVersion >= WindowsScan.WindowsVersion.Win10;
-            // This is true for any 64-bit process, not only a 32-bit process under WOW64.
-            scan.IsWOW64 = IntPtr.Size == 8;
+            // This is true only for a 32-bit process running under WOW64 on 64-bit Windows.
+            scan.IsWOW64 = Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess;
             scan.LastknownIP = ScanningUtils.GetLocalIPv4Addres();
 
             var os = Environment.OSVersion;
