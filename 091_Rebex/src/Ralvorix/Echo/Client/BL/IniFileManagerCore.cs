@@ -141,6 +141,8 @@ namespace Ralvorix.Echo.Client.BL
 
             Update("Server", _iniNode.Get("Server"));
             Update("Port", _iniNode.Get("Port"));
+            if (_iniNode.Get("Sudo") != null) Update("Sudo", _iniNode.Get("Sudo"));
+            if (_iniNode.Get("SudoPass") != null) Update("SudoPass", _iniNode.Get("SudoPass"));
             Update("AgentKey", settings.AgentKey != Guid.Empty ? settings.AgentKey.ToString() : "");
             Update("Enabled", settings.Enabled ? "1" : "0");
             Update("AssetId", settings.AssetId.ToString());
