@@ -83,7 +83,7 @@ namespace Ralvorix.Echo.Client.BL.OsDetection
                         switch (minorVersion)
                         {
                             case 0:
-                                if (osInfo.VersionString.Contains("2008"))
+                                if (IsServerEdition())
                                 {
                                     return BuildInOs.Win2008;
                                 }
@@ -92,7 +92,7 @@ namespace Ralvorix.Echo.Client.BL.OsDetection
                                     return BuildInOs.Vista;
                                 }
                             case 1:
-                                if (osInfo.VersionString.Contains("2008"))
+                                if (IsServerEdition())
                                 {
                                     return BuildInOs.Win2008R2;
                                 }
@@ -101,7 +101,7 @@ namespace Ralvorix.Echo.Client.BL.OsDetection
                                     return BuildInOs.Win7;
                                 }
                             case 2:
-                                if (osInfo.VersionString.Contains("2012"))
+                                if (IsServerEdition())
                                 {
                                     return BuildInOs.Win2012;
                                 }
@@ -110,7 +110,7 @@ namespace Ralvorix.Echo.Client.BL.OsDetection
                                     return BuildInOs.Win8;
                                 }
                             case 3:
-                                if (osInfo.VersionString.Contains("2012"))
+                                if (IsServerEdition())
                                 {
                                     return BuildInOs.Win2012R2;
                                 }
@@ -127,7 +127,7 @@ namespace Ralvorix.Echo.Client.BL.OsDetection
                         switch (minorVersion)
                         {
                             case 0:
-                                if (osInfo.VersionString.Contains("2016"))
+                                if (IsServerEdition())
                                 {
                                     return BuildInOs.Win2016;
                                 }
@@ -167,6 +167,33 @@ namespace Ralvorix.Echo.Client.BL.OsDetection
         private OperatingSystemVersion GetLinuxVersion()
         {
             return BuildInOs.Linux;
+        }
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct OsVersionInfoEx
+        {
+            public int dwOSVersionInfoSize;
+            public int dwMajorVersion;
+            public int dwMinorVersion;
+            public int dwBuildNumber;
+            public int dwPlatformId;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
+            public string szCSDVersion;
+            public ushort wServicePackMajor;
+            public ushort wServicePackMinor;
+            public ushort wSuiteMask;
+            public byte wProductType;
+            public byte wReserved;
+        }
+
+        [DllImport("ntdll.dll")]
+        private static extern int RtlGetVersion(ref OsVersionInfoEx versionInfo);
+
+        private static bool IsServerEdition()
+        {
+            var info = new OsVersionInfoEx();
+            info.dwOSVersionInfoSize = Marshal.SizeOf(typeof(OsVersionInfoEx));
+            return RtlGetVersion(ref info) == 0 && info.wProductType != 1;
         }
     }
 }
