@@ -27,9 +27,9 @@ namespace Ralvorix.Echo.Client.BL.Scanning.Model
 			// Found is written as 1 or 0, not through ToXmlString like the other flags.
 			stringBuilder.AppendLine("<Found value=\"" + ((!IsFound) ? "0" : "1") + "\"/>");
 			stringBuilder.AppendLine("<FilePathFull value=\"" + MyStrings.XMLEncode(MyStrings.Trim(FullPath)) + "\"/>");
-			// Version, size and the three dates are trimmed but not XML-encoded. They must not
+			// Size and the three dates are trimmed but not XML-encoded. They must not
 			// hold quotes, ampersands or angle brackets, or the fragment breaks.
-			stringBuilder.AppendLine("<FileVersion value=\"" + MyStrings.Trim(Version) + "\"/>");
+			stringBuilder.AppendLine("<FileVersion value=\"" + MyStrings.XMLEncode(MyStrings.Trim(Version)) + "\"/>");
 			stringBuilder.AppendLine("<CompanyName value=\"" + MyStrings.XMLEncode(MyStrings.Trim(CompanyName)) + "\"/>");
 			stringBuilder.AppendLine("<Filesize value=\"" + MyStrings.Trim(Filesize) + "\"/>");
 			stringBuilder.AppendLine("<CreationDate value=\"" + MyStrings.Trim(CreationDate) + "\"/>");
