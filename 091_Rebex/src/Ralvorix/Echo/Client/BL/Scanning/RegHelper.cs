@@ -163,9 +163,9 @@ namespace Ralvorix.Echo.Client.BL.Scanning
             if (key == null) return DateTime.ParseExact("1970-01-01 12:00:00", "yyyy-MM-dd hh:mm:ss", CultureInfo.InvariantCulture);
             try
             {
-                // The "hh" pattern is 12-hour with no AM/PM marker, so 00:30 and 12:30 both store
-                // as "12:30"; a missing value throws on ToString and falls to the fallback below.
-                return DateTime.ParseExact(key.GetValue(valueName).ToString(), "yyyy-MM-dd hh:mm:ss", CultureInfo.InvariantCulture);
+                // The "HH" pattern is 24-hour, so each hour of the day stores distinctly; a missing
+                // value throws on ToString and falls to the fallback below.
+                return DateTime.ParseExact(key.GetValue(valueName).ToString(), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -187,7 +187,7 @@ namespace Ralvorix.Echo.Client.BL.Scanning
             try
             {
                 if (key != null)
-                    key.SetValue(valueName, dateTime.ToString("yyyy-MM-dd hh:mm:ss", CultureInfo.InvariantCulture));
+                    key.SetValue(valueName, dateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             catch { }
             finally
