@@ -735,8 +735,8 @@ namespace Ralvorix.Echo.Client.BL.Scanning
                 : "000";
 
             if (Int32.Parse(relOffset) > 0) wmiTime = wmiTime + "+";
-            else if (relOffset.Substring(0) != "-") wmiTime = wmiTime + "-";
-            if (relOffset.Substring(0) == "+" || relOffset.Substring(0) == "-") relOffset = relOffset.Substring(1);
+            else wmiTime = wmiTime + "-";
+            if (relOffset.Substring(0, 1) == "+" || relOffset.Substring(0, 1) == "-") relOffset = relOffset.Substring(1);
             // This pads the offset with leading zeros up to three characters. For "5" it adds two
             // zeros and gives "005". Offsets of three or more characters get no padding.
             for (int i = relOffset.Length; i <= 2; i++)
