@@ -133,6 +133,11 @@ namespace Ralvorix.Echo.Client.SA.Wcf
         protected virtual ChannelFactory<T> GetFactory<T>(string endpointConfigurationName, string endpointAddress) where T : class
         {
             var hash = typeof(T).GetHashCode();
+            unchecked
+            {
+                hash = (hash * 397) ^ (endpointConfigurationName ?? string.Empty).GetHashCode();
+                hash = (hash * 397) ^ (endpointAddress ?? string.Empty).GetHashCode();
+            }
             lock (SyncRoot)
             {
                 ChannelFactory factory;
@@ -190,7 +195,7 @@ namespace Ralvorix.Echo.Client.SA.Wcf
             {
                 channel.Abort();
             }
-            throw new ApplicationException("Exc_ChannelFailure");
+            Logger.Warn("Exc_ChannelFailure");
         }
 
         private void FactoryFaulted(object sender, EventArgs args)
@@ -207,11 +212,15 @@ namespace Ralvorix.Echo.Client.SA.Wcf
             var genericArguments = factory.GetType().GetGenericArguments();
             if (genericArguments != null && (genericArguments.Length == 1))
             {
-                var hash = genericArguments[0].GetHashCode();
-                if (Factories.ContainsKey(hash))
-                    Factories.Remove(hash);
+                foreach (var entry in Factories)
+                {
+                    if (entry.Value != factory)
+                        continue;
+                    Factories.Remove(entry.Key);
+                    break;
+                }
             }
-            throw new ApplicationException("Exc_ChannelFactoryFailure");
+            Logger.Warn("Exc_ChannelFactoryFailure");
         }
 
         public void Dispose()
