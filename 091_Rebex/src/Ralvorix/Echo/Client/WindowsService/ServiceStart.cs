@@ -63,9 +63,9 @@ namespace Ralvorix.Echo.Client.WindowsService
             // The loop never checks the cancellation token, so Stop does not end it.
             while (true)
             {
-                // A fresh default is used each pass, so if GetConfig throws, the finally block
-                // saves this default.
-                var iniInfo = new EchoIniInfo();
+                // No settings are held until GetConfig succeeds, so if it throws, the finally
+                // block saves nothing.
+                EchoIniInfo iniInfo = null;
 
                 try
                 {
@@ -93,9 +93,12 @@ namespace Ralvorix.Echo.Client.WindowsService
                 }
                 finally
                 {
-                    // Settings are saved and the sleep happens on every pass, even after a
-                    // failure, so errors cannot make the loop spin.
-                    iniFileManager.SaveEchoSettings(iniInfo);
+                    // Settings are saved whenever they were read, and the sleep happens on every
+                    // pass, even after a failure, so errors cannot make the loop spin.
+                    if (iniInfo != null)
+                    {
+                        iniFileManager.SaveEchoSettings(iniInfo);
+                    }
                     Thread.Sleep(TimeSpan.FromMinutes(appClient.IntervalLimitInMinutes));
                 }
             }
