@@ -106,6 +106,7 @@ namespace Ralvorix.PowerShell
                     {
                         using (PowerShell localPowerShell = PowerShell.Create())
                         {
+                            psResult.Status = PsTaskStatus.Success;
                             ExecuteScripts(scripts, localPowerShell, shouldLog, ref psResult);
                         }
                     }
@@ -162,6 +163,8 @@ namespace Ralvorix.PowerShell
                 PSObject lastObject;
                 using (var asyncDataBuffer = new PowerShellAsyncBuffer(ConsumePowerShellDataCallback, scriptResult))
                 {
+                    ps.Commands.Clear();
+                    ps.Streams.Error.Clear();
                     ps.AddScript("$error.Clear()\r\n" + script, true);
 
                     if (shouldLog)
@@ -234,8 +237,8 @@ namespace Ralvorix.PowerShell
           
 
             if (target.ToLowerInvariant() == "localhost" || target.ToLowerInvariant() == "127.0.0.1" ||
-                target.ToLowerInvariant().Contains(entryHint.ToLowerInvariant()) ||
-                target.ToLowerInvariant().Contains(machineDomainName.ToLowerInvariant()))
+                target.ToLowerInvariant() == entryHint.ToLowerInvariant() ||
+                target.ToLowerInvariant() == machineDomainName.ToLowerInvariant())
             {
                 return true;
             }
