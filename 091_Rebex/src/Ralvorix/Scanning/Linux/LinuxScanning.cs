@@ -213,16 +213,15 @@ namespace Ralvorix.Scanning.Linux
 
 				if (!string.IsNullOrWhiteSpace(smbiosPath))
 				{
+					// The path found through the Solaris search still carries the newline from
+					// "which", so it is cleaned before being used as a command.
+					smbiosPath = smbiosPath.Trim();
 					string result = _source.RunCommand("which sudo", false);
 					bool useSudo = false;
 					// In Solaris we found that the which sudo command returned with exit code 126 instead of a 0 or 1. 
 					// We just want to make sure that 'which sudo' gets the path of the sudo util .. otherwise it will ignore sudo which could cause subsequent errors
 					if (!string.IsNullOrWhiteSpace(result) && result.Trim().EndsWith("/sudo"))
 					{
-						// The path is trimmed only here. The path found through the Solaris search
-						// still carries the newline from "which", so it is cleaned before being
-						// used as a command.
-						smbiosPath = smbiosPath.Trim();
 						useSudo = true;
 					}
 					arguments = _source.RunCommand(smbiosPath + arguments, useSudo);
@@ -665,37 +664,37 @@ namespace Ralvorix.Scanning.Linux
 
 				macaddresses = ErrorCheck(_source.RunCommand("/sbin/ifconfig -a | grep -E '([[:xdigit:]]{1,2}:){5}[[:xdigit:]]{1,2}'", false));
 				Logging.LogDebug(LogSection.LogLinuxNetwork.ToString(), asset, "Mac2: " + macaddresses);
-				strMac = macaddresses.Split(' ');
+				strMac = macaddresses.Split(new char[] { ' ', '\t', '\n' });
 				foreach (string strMacAddress in strMac)
 				{
-					if (!string.IsNullOrWhiteSpace(strMacAddress))
+					if (Regex.IsMatch(strMacAddress.Trim(), @"^([0-9a-fA-F]{1,2}[\.:]){5}[0-9a-fA-F]{1,2}$"))
 					{
-						mac = strMacAddress;
+						mac = strMacAddress.Trim();
 						return mac;
 					}
 				}
 
 				macaddresses = ErrorCheck(_source.RunCommand("netstat -ia | grep -E '([[:xdigit:]]{1,2}[\\.:]){5}[[:xdigit:]]{1,2}'", false));//egrep
 				Logging.LogDebug(LogSection.LogLinuxNetwork.ToString(), asset, "Mac3: " + macaddresses);
-				strMac = macaddresses.Split(' ');
+				strMac = macaddresses.Split(new char[] { ' ', '\t', '\n' });
 				macaddresses = "";
 				foreach (string strMacAddress in strMac)
 				{
-					if (!string.IsNullOrWhiteSpace(strMacAddress))
+					if (Regex.IsMatch(strMacAddress.Trim(), @"^([0-9a-fA-F]{1,2}[\.:]){5}[0-9a-fA-F]{1,2}$"))
 					{
-						mac = strMacAddress;
+						mac = strMacAddress.Trim();
 						return mac;
 					}
 				}
 
 				macaddresses = ErrorCheck(_source.RunCommand("/usr/sbin/arp " + ShellQuote(asset.IpAddress), false));
 				Logging.LogSection(LogSection.LogLinuxNetwork.ToString(), "Mac4: " + macaddresses);
-				strMac = macaddresses.Split(' ');
+				strMac = macaddresses.Split(new char[] { ' ', '\t', '\n' });
 				foreach (string strMacAddress in strMac)
 				{
-					if (!string.IsNullOrWhiteSpace(strMacAddress))
+					if (Regex.IsMatch(strMacAddress.Trim(), @"^([0-9a-fA-F]{1,2}[\.:]){5}[0-9a-fA-F]{1,2}$"))
 					{
-						mac = strMacAddress;
+						mac = strMacAddress.Trim();
 						return mac;
 					}
 				}
@@ -882,6 +881,7 @@ namespace Ralvorix.Scanning.Linux
 								XmlNode node = xmldoc.DocumentElement.ChildNodes[i];
 								if (node.Name == "ds")
 								{
+									j = 0;
 									while (!stoploop && (j < node.ChildNodes.Count))
 									{
 										XmlNode c = node.ChildNodes[j];
