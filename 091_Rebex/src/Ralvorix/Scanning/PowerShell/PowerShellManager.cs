@@ -49,7 +49,7 @@ namespace Ralvorix.Scanning.PowerShell
             string scriptToExecute  = $@"$IDS1 = 1069,1137,1155,1159,1205,1254,1641,2041,10690,10691,10692,10693,10694,10695,10696,10697,10698,10699;
             $IDS2 = 11370,11371,11372,11373,11374,11375,11376,11377,11378,11379,11550,11551,11552,11553,11554,11555,11556,11557,11558,11559;
             $IDS3 = 12050,12051,12052,12053,12054,12055,12056,12057,12058,12059,12540,12541,12542,12543,12544,12545,12546,12547,12548,12549;
-            $IDS4 = 13002,14094,14100,18304,20410,20411,20412,2041320414,20415,20416,20417,20418,20419,22052;
+            $IDS4 = 13002,14094,14100,18304,20410,20411,20412,20413,20414,20415,20416,20417,20418,20419,22052;
             $StartTime=[datetime]::ParseExact('LastHyperVLogScanDate','yyyyMMdd_HHmmss',$null);
             $Logs1 = ( Get-WinEvent -MaxEvents 1000 -FilterHashTable @{{ 
             LogName='Microsoft-Windows-Hyper-V-VMMS-Admin'
@@ -186,7 +186,7 @@ namespace Ralvorix.Scanning.PowerShell
             string scriptToExecute = @"$IDS1 = 1069,1137,1155,1159,1205,1254,1641,2041,10690,10691,10692,10693,10694,10695,10696,10697,10698,10699;
             $IDS2 = 11370,11371,11372,11373,11374,11375,11376,11377,11378,11379,11550,11551,11552,11553,11554,11555,11556,11557,11558,11559;
             $IDS3 = 12050,12051,12052,12053,12054,12055,12056,12057,12058,12059,12540,12541,12542,12543,12544,12545,12546,12547,12548,12549;
-            $IDS4 = 13002,14094,14100,18304,20410,20411,20412,2041320414,20415,20416,20417,20418,20419,22052;
+            $IDS4 = 13002,14094,14100,18304,20410,20411,20412,20413,20414,20415,20416,20417,20418,20419,22052;
             $StartTime=[datetime]::ParseExact('LastWindowsClusterLogScanDate','yyyyMMdd_HHmmss',$null);
             $Logs1 = ( Get-WinEvent -MaxEvents 1000 -FilterHashTable @{ 
             LogName='Microsoft-Windows-Hyper-V-VMMS-Admin','Microsoft-Windows-FailoverClustering/Operational'
@@ -291,6 +291,7 @@ namespace Ralvorix.Scanning.PowerShell
             switch (MyStrings.LCase(levelDisplayName))
             {
                 case "critical error":
+                case "critical":
                     return 2;
                 case "error":
                     return 3;
