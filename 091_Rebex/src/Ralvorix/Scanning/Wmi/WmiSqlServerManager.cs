@@ -326,12 +326,15 @@ namespace Ralvorix.Scanning.Wmi
                 sqlInstance.SpLevel = servicePack;
                 sqlInstance.SkuName = versionString[3].Remove(versionString[3].IndexOf('(')).Trim();
 
-                // This query is not filtered by server, so every instance receives all databases
-                // returned from the namespace.
+                // The query returns databases of all servers in the namespace; only those whose
+                // SQLServerName matches this instance are kept.
                 using (var resultsSqlInstanceDatabase = WmiUtils.GetObjectCollection("select Name, SQLServerName, Size from MSSQL_Database", sqlScope, false))
                 {
                   foreach (var resultSqlInstanceDatabase in resultsSqlInstanceDatabase)
                   {
+                    if (!string.Equals(resultSqlInstanceDatabase["SQLServerName"]?.ToString(), sqlInstance.ServiceName, StringComparison.InvariantCultureIgnoreCase))
+                      continue;
+
                     try
                     {
                       SqlServerDatabase dBase = new SqlServerDatabase
