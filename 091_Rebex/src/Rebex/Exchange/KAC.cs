@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace Rebex.Exchange
@@ -45,9 +46,9 @@ namespace Rebex.Exchange
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								// Convert.ToDateTime parses with the current culture. Any offset
+								// Convert.ToDateTime parses with the invariant culture. Any offset
 								// in the text is shifted into local time.
-								calendarEvent.D = Convert.ToDateTime(reader.Value);
+								calendarEvent.D = Convert.ToDateTime(reader.Value, CultureInfo.InvariantCulture);
 							}
 						}
 						else if (localName == "EndTime")
@@ -55,7 +56,7 @@ namespace Rebex.Exchange
 							if (!reader.IsEmptyElement)
 							{
 								reader.Read();
-								calendarEvent.C = Convert.ToDateTime(reader.Value);
+								calendarEvent.C = Convert.ToDateTime(reader.Value, CultureInfo.InvariantCulture);
 							}
 						}
 						else if (localName == "BusyType")
