@@ -62,7 +62,7 @@ namespace Rebex.Exchange
 									{
 										this.userIdSerializer = VDC.UE("UserId");
 										list.Add(this.userIdSerializer.WE(xmlReader.ReadSubtree()));
-										TE(reader, "UserId");
+										TE(xmlReader, "UserId");
 									}
 								}
 							}
