@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace Rebex.Exchange
@@ -44,9 +45,9 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							// Convert.ToDateTime uses the current culture, and VA marks that a
+							// Convert.ToDateTime uses the invariant culture, and VA marks that a
 							// begin time was supplied.
-							request.SA = Convert.ToDateTime(value);
+							request.SA = Convert.ToDateTime(value, CultureInfo.InvariantCulture);
 							request.VA = true;
 						}
 					}
@@ -56,7 +57,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							request.ZA = Convert.ToDateTime(value);
+							request.ZA = Convert.ToDateTime(value, CultureInfo.InvariantCulture);
 							request.HA = true;
 						}
 					}
