@@ -1269,6 +1269,16 @@ namespace Rebex.Exchange
                             break;
                         }
 
+                    case EXW.R:
+                        {
+                            if (this.N != null)
+                            {
+                                headers.Add(this.N);
+                            }
+
+                            break;
+                        }
+
                     case EXW.O:
                         {
                             if (this.Q != null)
