@@ -526,13 +526,13 @@ namespace Rebex.Exchange
 								List<TUY> notifications = new List<TUY>();
 								while (JE(notificationsReader))
 								{
-									if (reader.NodeType == XmlNodeType.Element)
+									if (notificationsReader.NodeType == XmlNodeType.Element)
 									{
 										if (notificationsReader.LocalName == "Notification")
 										{
 											this.notificationSerializer = VWC.UE("Notification");
 											notifications.Add(this.notificationSerializer.WE(notificationsReader.ReadSubtree()));
-											TE(reader, "Notification");
+											TE(notificationsReader, "Notification");
 										}
 									}
 									AE(notificationsReader);
