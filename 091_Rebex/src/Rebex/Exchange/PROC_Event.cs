@@ -241,8 +241,11 @@ namespace Rebex.Exchange
 							target.D = LVC.D(typeName);
 							break;
 						case "Value":
-							// Value has no empty-element check, so a self-closing Value reads the
-							// next node and stores that node's Value text.
+							// A self-closing Value has no text node and is kept as an empty string.
+							if (reader.IsEmptyElement) {
+								list.Add(string.Empty);
+								break;
+							}
 							reader.Read();
 							string text = reader.Value;
 							list.Add(text);
