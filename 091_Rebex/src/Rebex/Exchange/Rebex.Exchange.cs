@@ -311,10 +311,10 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string nmos = D.Value;
-                            // Convert.ToSingle parses with the current thread culture, so the
-                            // decimal and group separators depend on it. Empty text throws
-                            // FormatException.
-                            C.D = System.Convert.ToSingle(nmos);
+                            // Convert.ToSingle parses with the invariant culture, so the decimal
+                            // and group separators do not depend on the thread culture. Empty text
+                            // throws FormatException.
+                            C.D = System.Convert.ToSingle(nmos, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradation":
                             if (D.IsEmptyElement) {
@@ -322,7 +322,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string degradation = D.Value;
-                            C.C = System.Convert.ToSingle(degradation);
+                            C.C = System.Convert.ToSingle(degradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradationPacketLoss":
                             if (D.IsEmptyElement) {
@@ -330,7 +330,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string packetLossDegradation = D.Value;
-                            C.O = System.Convert.ToSingle(packetLossDegradation);
+                            C.O = System.Convert.ToSingle(packetLossDegradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "NMOSDegradationJitter":
                             if (D.IsEmptyElement) {
@@ -338,7 +338,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string jitterDegradation = D.Value;
-                            C.A = System.Convert.ToSingle(jitterDegradation);
+                            C.A = System.Convert.ToSingle(jitterDegradation, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "Jitter":
                             if (D.IsEmptyElement) {
@@ -346,7 +346,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string jitter = D.Value;
-                            C.T = System.Convert.ToSingle(jitter);
+                            C.T = System.Convert.ToSingle(jitter, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "PacketLoss":
                             if (D.IsEmptyElement) {
@@ -354,7 +354,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string packetLoss = D.Value;
-                            C.J = System.Convert.ToSingle(packetLoss);
+                            C.J = System.Convert.ToSingle(packetLoss, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "RoundTrip":
                             if (D.IsEmptyElement) {
@@ -362,7 +362,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string roundTrip = D.Value;
-                            C.R = System.Convert.ToSingle(roundTrip);
+                            C.R = System.Convert.ToSingle(roundTrip, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "BurstDensity":
                             if (D.IsEmptyElement) {
@@ -370,7 +370,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string burstDensity = D.Value;
-                            C.Q = System.Convert.ToSingle(burstDensity);
+                            C.Q = System.Convert.ToSingle(burstDensity, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "BurstDuration":
                             if (D.IsEmptyElement) {
@@ -378,7 +378,7 @@ namespace Rebex.Exchange {
                             }
                             D.Read();
                             string burstDuration = D.Value;
-                            C.U = System.Convert.ToSingle(burstDuration);
+                            C.U = System.Convert.ToSingle(burstDuration, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         case "AudioCodec":
                             if (D.IsEmptyElement) {
