@@ -96,7 +96,7 @@ namespace Rebex.Exchange
 										{
 											folderIdReader = KZ.UE("FolderId");
 											ids.Add((XDY)folderIdReader.WE(idsReader.ReadSubtree()));
-											TE(reader, "FolderId");
+											TE(idsReader, "FolderId");
 											break;
 										}
 
@@ -104,7 +104,7 @@ namespace Rebex.Exchange
 										{
 											distinguishedFolderIdReader = GZ.UE("DistinguishedFolderId");
 											ids.Add((XDY)distinguishedFolderIdReader.WE(idsReader.ReadSubtree()));
-											TE(reader, "DistinguishedFolderId");
+											TE(idsReader, "DistinguishedFolderId");
 											break;
 										}
 									}
