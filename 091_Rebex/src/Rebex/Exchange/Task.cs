@@ -331,7 +331,7 @@ namespace Rebex.Exchange
 							{
 								reader.Read();
 								string value = reader.Value;
-								target.DU = Convert.ToDouble(value);
+								target.DU = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
 								target.CU = true;
 							}
 							break;
