@@ -1227,7 +1227,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.D = Convert.ToDouble(value);
+							target.D = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 					else if (localName == "TotalCount")
@@ -1236,7 +1236,7 @@ namespace Rebex.Exchange
 						{
 							reader.Read();
 							string value = reader.Value;
-							target.C = Convert.ToDouble(value);
+							target.C = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 				}
