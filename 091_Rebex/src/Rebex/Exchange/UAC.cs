@@ -68,7 +68,7 @@ namespace Rebex.Exchange
 							List<MLY> list = new List<MLY>();
 							while (JE(xmlReader))
 							{
-								if (reader.NodeType == XmlNodeType.Element)
+								if (xmlReader.NodeType == XmlNodeType.Element)
 								{
 									string localName2 = xmlReader.LocalName;
 									if (localName2 != null)
@@ -77,7 +77,7 @@ namespace Rebex.Exchange
 										{
 											this.calendarEventParser = KAC.UE("CalendarEvent");
 											list.Add(this.calendarEventParser.WE(xmlReader.ReadSubtree()));
-											TE(reader, "CalendarEvent");
+											TE(xmlReader, "CalendarEvent");
 										}
 									}
 								}
