@@ -48,10 +48,17 @@ namespace Rebex.Exchange
 					// Other names are skipped with no fallback; only Value adds an entry.
 					if ((localName = reader.LocalName) != null && localName == "Value")
 					{
-						// Moves to the child text node; an empty Value yields the Value value of
-						// whatever node comes next.
-						reader.Read();
-						string value = reader.Value;
+						// Moves to the child text node; an empty Value yields an empty string.
+						string value;
+						if (reader.IsEmptyElement)
+						{
+							value = string.Empty;
+						}
+						else
+						{
+							reader.Read();
+							value = reader.Value;
+						}
 						list.Add(value);
 					}
 				}
