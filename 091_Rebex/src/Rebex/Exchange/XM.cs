@@ -63,9 +63,9 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value3 = reader.Value;
-                            // Convert.ToDateTime parses with the current culture and throws
+                            // Convert.ToDateTime parses with the invariant culture and throws
                             // FormatException on text it cannot parse.
-                            target.O = Convert.ToDateTime(value3);
+                            target.O = Convert.ToDateTime(value3, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         break;
                     case "StartDate":
@@ -73,7 +73,7 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value4 = reader.Value;
-                            target.A = Convert.ToDateTime(value4);
+                            target.A = Convert.ToDateTime(value4, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         break;
                     case "EndDate":
@@ -81,7 +81,7 @@ namespace Rebex.Exchange
                         {
                             reader.Read();
                             string value5 = reader.Value;
-                            target.T = Convert.ToDateTime(value5);
+                            target.T = Convert.ToDateTime(value5, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         break;
                     case "ItemId":
