@@ -64,31 +64,30 @@ namespace Rebex.Exchange
 						System.Collections.Generic.List<PVY> updates = new System.Collections.Generic.List<PVY>();
 						while (JE(updatesReader))
 						{
-							// This tests the outer reader, not updatesReader; a change here
-							// affects which updates are collected.
-							if (reader.NodeType == System.Xml.XmlNodeType.Element)
+							// This tests updatesReader; a change here affects which updates are
+							// collected.
+							if (updatesReader.NodeType == System.Xml.XmlNodeType.Element)
 							{
 								string updateName = updatesReader.LocalName;
 								if (updateName == "SetItemField")
 								{
 									setItemFieldReader = GQC.UE("SetItemField");
 									updates.Add((PVY)setItemFieldReader.WE(updatesReader.ReadSubtree()));
-									// TE is given the outer reader while the update came from
-									// updatesReader; keep this pairing if the advancing logic is
-									// changed.
-									TE(reader, "SetItemField");
+									// TE is given updatesReader, the same reader the update came
+									// from; keep this pairing if the advancing logic is changed.
+									TE(updatesReader, "SetItemField");
 								}
 								else if (updateName == "AppendToItemField")
 								{
 									appendToItemFieldReader = TQC.UE("AppendToItemField");
 									updates.Add((PVY)appendToItemFieldReader.WE(updatesReader.ReadSubtree()));
-									TE(reader, "AppendToItemField");
+									TE(updatesReader, "AppendToItemField");
 								}
 								else if (updateName == "DeleteItemField")
 								{
 									deleteItemFieldReader = UQC.UE("DeleteItemField");
 									updates.Add((PVY)deleteItemFieldReader.WE(updatesReader.ReadSubtree()));
-									TE(reader, "DeleteItemField");
+									TE(updatesReader, "DeleteItemField");
 								}
 							}
 							// Advances the subtree reader after each node so the JE loop moves
