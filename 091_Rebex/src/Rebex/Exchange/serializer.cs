@@ -361,9 +361,17 @@ namespace Rebex.Exchange {
 			bool more;
 			do
 			{
-				// Every node visited at this level becomes a separate element, so the loop relies
-				// on the reader being positioned on an element each time.
-				list.Add(this.elementSerializer.WE(reader));
+				// Every element visited at this level becomes a separate element; other nodes such
+				// as whitespace are passed over.
+				if (reader.NodeType == XmlNodeType.Element)
+				{
+					// Reading through a subtree leaves the outer reader on the element's end, so
+					// the advance below moves to the next sibling without skipping it.
+					XmlReader subtree = reader.ReadSubtree();
+					subtree.MoveToContent();
+					list.Add(this.elementSerializer.WE(subtree));
+					subtree.Close();
+				}
 				if (this.YE)
 				{
 					this.AE(reader);
@@ -371,8 +379,7 @@ namespace Rebex.Exchange {
 				more = this.RE(reader);
 			}
 			while (more);
-			// The array is rebuilt on each read; an element with no children still produces at
-			// least the one read attempted before the loop condition is checked.
+			// The array is rebuilt on each read; an element with no child elements adds nothing.
 			messageXml.D = list.ToArray();
 		}
 	}
