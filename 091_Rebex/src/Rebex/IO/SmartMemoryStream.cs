@@ -172,8 +172,8 @@ namespace Rebex.IO
 			}
 
 			_length = value;
-			if (Position > (Length - 1))
-				Position = Length == 0 ? 0 : Length - 1;
+			if (Position > Length)
+				Position = Length;
 		}
 
 		/// <summary>
@@ -328,6 +328,7 @@ namespace Rebex.IO
 			if (action == null)
 				throw new ArgumentNullException(nameof(action));
 
+			var savedPosition = _position;
 			ResetPosition();
 			// get local var as it can be changed with each write operation done by the delegate
 			var streamLen = Length;
@@ -342,6 +343,7 @@ namespace Rebex.IO
 				// decrement processed content
 				streamLen -= lenLeft;
 			}
+			_position = savedPosition;
 		}
 
 		/// <summary>

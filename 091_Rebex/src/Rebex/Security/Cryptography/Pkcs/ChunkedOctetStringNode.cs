@@ -102,7 +102,7 @@ namespace Rebex.Security.Cryptography.Pkcs
 		internal ChunkedOctetStringNode Clone() { return new ChunkedOctetStringNode(_content); }
 
 		/// <summary>
-		/// ReadAllChunks resets the stream position to zero.
+		/// ReadAllChunks leaves the stream position where it was.
 		/// </summary>
 		internal void ForEachChunk(Action<byte[], int> action) => _content.ReadAllChunks(action);
 
