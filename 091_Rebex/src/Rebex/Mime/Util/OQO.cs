@@ -52,7 +52,7 @@ namespace Rebex.Mime.Util
 					O--;
 				}
 			}
-			int start = 0;
+			int start = C;
 			// Stops two bytes short so that D[j + 2] stays inside the line.
 			int end = C + O - 2;
 			for (int j = C; j < end; j++)
