@@ -123,7 +123,10 @@ namespace Rebex.Net
 				}
 				// Reading one byte ahead lets IsEndOfStream turn true as soon as the last data has
 				// been returned.
-				this.lookahead = this.stream.ReadByte();
+				if (this.lookahead < 0)
+				{
+					this.lookahead = this.stream.ReadByte();
+				}
 				if (this.lookahead < 0)
 				{
 					this.endOfStream = true;
