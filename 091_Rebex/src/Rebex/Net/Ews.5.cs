@@ -38,7 +38,7 @@ namespace Rebex.Net
 		private EwsItemInfo GetItemInfoCore(EwsItemId itemId, EwsItemFields fields)
 		{
 			JE shape = YU(fields);
-			return ZU<AWY, EwsItemInfo>(itemId, shape, GetItemInfo, yy => new EwsItemInfo(yy));
+			return ZU<AWY, EwsItemInfo>(itemId, shape, GetItemInfo, yy => yy is TWY ? new EwsMessageInfo((TWY)yy) : new EwsItemInfo(yy));
 		}
 
 		/// <summary>
