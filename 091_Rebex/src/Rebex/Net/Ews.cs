@@ -366,7 +366,7 @@ namespace Rebex.Net
 						{
 							// dump the raw content to a stream
 							string mime = item.sV.D[0].B;
-							using (BinaryWriter writer = new BinaryWriter(output))
+							using (BinaryWriter writer = new BinaryWriter(output, Encoding.UTF8, true))
 							using (StringWriter text = new StringWriter())
 							{
 								text.Write(mime);
@@ -496,7 +496,7 @@ namespace Rebex.Net
 					{
 						// dump the raw content to a stream
 						string mime = msg.sV.D[0].B;
-						using (BinaryWriter writer = new BinaryWriter(output))
+						using (BinaryWriter writer = new BinaryWriter(output, Encoding.UTF8, true))
 						using (StringWriter text = new StringWriter())
 						{
 							text.Write(mime);
