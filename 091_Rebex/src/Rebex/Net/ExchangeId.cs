@@ -57,9 +57,9 @@ namespace Rebex.Net
 					changekeyBytes = Convert.FromBase64String(changeKey);
 
 				this.encodedId = string.Format("{0}-", Utils.EncodeBase64String(idBytes, Utils.Base64EncodingType.Url));
-				// With no change key the null bytes go to the encoder; the change key uses padded
+				// With no change key none is stored; the change key uses padded
 				// standard Base64, not URL-safe.
-				this.encodedChangeKey = string.Format("{0}-", Utils.EncodeBase64String(changekeyBytes, Utils.Base64EncodingType.StandardPadding));
+				this.encodedChangeKey = changekeyBytes != null ? string.Format("{0}-", Utils.EncodeBase64String(changekeyBytes, Utils.Base64EncodingType.StandardPadding)) : null;
 			}
 			else
 			{
@@ -67,9 +67,9 @@ namespace Rebex.Net
 				this.encodedChangeKey = changeKey;
 
 				// Strips the '-' marker before decoding; the ID is decoded with the
-				// StandardPadding setting.
+				// Url setting.
 				var tmpId = id.TrimEnd(new char[] { '-' });
-				var tmpIdBytes = Utils.DecodeBase64FromString(tmpId, Utils.Base64EncodingType.StandardPadding);
+				var tmpIdBytes = Utils.DecodeBase64FromString(tmpId, Utils.Base64EncodingType.Url);
 				this.originalEncodedId = Convert.ToBase64String(tmpIdBytes);
 
 				if (changeKey != null)
