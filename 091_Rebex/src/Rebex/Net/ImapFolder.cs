@@ -466,9 +466,9 @@ namespace Rebex.Net
                 case "EXPUNGE":
                 {
                     // An unparsable number becomes int.MaxValue, so nothing is subtracted; only
-                    // numbers below the current count lower it.
+                    // numbers up to the current count lower it.
                     int num = ImapProtocol.ParseInt(value, int.MaxValue);
-                    if (num < _existingCount)
+                    if (num <= _existingCount)
                     {
                         _existingCount--;
                     }
