@@ -41,7 +41,7 @@ namespace Rebex.Net
 			for (int i = 0; i < _list.Count; i++)
 			{
 				ImapFolder imapFolder = (ImapFolder)_list[i];
-				if (!_nameTable.Contains(imapFolder.Name))
+				if (imapFolder.Name != null && !_nameTable.Contains(imapFolder.Name))
 				{
 					_nameTable.Add(imapFolder.Name, imapFolder);
 				}
