@@ -108,9 +108,8 @@ namespace Rebex.Net
 
 		void ValidateItem(int index, ImapMessageInfo item)
 		{
-			// The lookup tables are filled before the item is added to _list. If a duplicate
-			// sequence number throws after the unique ID was already recorded, that unique ID
-			// stays in mf_uniqueids without a list entry.
+			// The lookup tables are filled only after both checks pass and the item is in _list,
+			// so a failed add leaves no lookup entry behind.
 			lock (_list)
 			{
 				// A null unique ID and a sequence number of 0 both mean "not set". Such items go
@@ -130,7 +129,6 @@ namespace Rebex.Net
 								"ImapMessageCollection already contains message with unique ID '{0}'.", item.UniqueId),
 							"item");
 					}
-					mf_uniqueids.Add(item.UniqueId, item);
 				}
 				// sequence number
 				if (item.SequenceNumber != 0)
@@ -144,13 +142,16 @@ namespace Rebex.Net
 								item.SequenceNumber),
 							"item");
 					}
-					mf_seqnumbers.Add(item.SequenceNumber, item);
 				}
 				// add
 				if (index >= 0)
 					_list.Insert(index, item);
 				else
 					_list.Add(item);
+				if (item.UniqueId != null)
+					mf_uniqueids.Add(item.UniqueId, item);
+				if (item.SequenceNumber != 0)
+					mf_seqnumbers.Add(item.SequenceNumber, item);
 			}
 		}
 
