@@ -93,7 +93,7 @@ namespace Rebex.Net
 			{
 				case ImapMessageInfoComparerType.From:
 					// String comparisons here use the current culture and are case-sensitive.
-					// Subject and the dates come from headers, so they may be null when a message
+					// The dates come from headers, so they may be null when a message
 					// had no envelope or headers, and that would throw.
 					return current.From.ToString().CompareTo(next.From.ToString());
 				case ImapMessageInfoComparerType.OriginationDate:
@@ -107,7 +107,7 @@ namespace Rebex.Net
 				case ImapMessageInfoComparerType.ReceivedDate:
 					return current.ReceivedDate.UniversalTime.CompareTo(next.ReceivedDate.UniversalTime);
 				case ImapMessageInfoComparerType.Subject:
-					return current.Subject.CompareTo(next.Subject);
+					return string.Compare(current.Subject, next.Subject);
 				case ImapMessageInfoComparerType.To:
 					return current.To.ToString().CompareTo(next.To.ToString());
 
