@@ -410,7 +410,7 @@ namespace Rebex.Net
 					{
 						ImapSearchParameter[] gr = new ImapSearchParameter[2];
 						gr[0] = Create("SINCE", since);
-						gr[1] = Create("BEFORE", before);
+						gr[1] = Create("BEFORE", before.AddDays(1));
 						return And(gr);
 					}
 					else
@@ -421,7 +421,7 @@ namespace Rebex.Net
 				else
 				{
 					if (before < MaxDate)
-						return Create("BEFORE", before);
+						return Create("BEFORE", before.AddDays(1));
 					else
 						return All;
 				}
@@ -471,7 +471,7 @@ namespace Rebex.Net
 					{
 						ImapSearchParameter[] gr = new ImapSearchParameter[2];
 						gr[0] = Create("SENTSINCE", since);
-						gr[1] = Create("SENTBEFORE", before);
+						gr[1] = Create("SENTBEFORE", before.AddDays(1));
 						return And(gr);
 					}
 					else
@@ -482,7 +482,7 @@ namespace Rebex.Net
 				else
 				{
 					if (before < MaxDate)
-						return Create("SENTBEFORE", before);
+						return Create("SENTBEFORE", before.AddDays(1));
 					else
 						return All;
 				}
