@@ -50,11 +50,11 @@ namespace Rebex.Net
 		public MTO Join(MTO value)
 		{
 			// Merges only when the argument starts inside this range or directly after it; the
-			// result keeps the argument's end, so callers should pass ranges sorted by start with
+			// result ends at the larger of the two ends, so callers should pass ranges sorted by start with
 			// the later one as the argument. Example: 3:5 joined with 6:9 gives 3:9, while 3:5
 			// joined with 8:9 gives null.
 			if (Contains(value._start) || _end == value._start - 1)
-				return new MTO(_start, value._end);
+				return new MTO(_start, Math.Max(_end, value._end));
 			else
 				return null;
 		}
