@@ -209,7 +209,6 @@ namespace Rebex.Net
 					{
 						throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Pop3MessageCollection already contains message with unique ID '{0}'.", item.UniqueId), "item");
 					}
-					_byUniqueId.Add(item.UniqueId, item);
 				}
 				if (item.SequenceNumber != 0)
 				{
@@ -217,7 +216,6 @@ namespace Rebex.Net
 					{
 						throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Pop3MessageCollection already contains message with sequence number '{0}'.", item.SequenceNumber), "item");
 					}
-					_bySequenceNumber.Add(item.SequenceNumber, item);
 				}
 				// A negative index means append; Add uses -1.
 				if (index >= 0)
@@ -227,6 +225,16 @@ namespace Rebex.Net
 				else
 				{
 					_list.Add(item);
+				}
+				// The indexes are filled only once the item is in the list, so a rejected item
+				// leaves no entry behind.
+				if (item.UniqueId != null)
+				{
+					_byUniqueId.Add(item.UniqueId, item);
+				}
+				if (item.SequenceNumber != 0)
+				{
+					_bySequenceNumber.Add(item.SequenceNumber, item);
 				}
 			}
 			finally
