@@ -449,9 +449,13 @@ namespace Rebex.Net
                         {
                                 result.AsyncWaitHandle.WaitOne();
                         }
+                        // Cleared before End, which may rethrow a stored error, so the next Begin
+                        // is allowed either way.
+                        if( pendingResult == result )
+                        {
+                                pendingResult = null;
+                        }
                         object value = result.End( methodName );
-                        // Cleared only after End returns, which makes room for the next Begin.
-                        pendingResult = null;
                         return value;
                 }
                 private void Abort()
