@@ -166,7 +166,7 @@ namespace Rebex.Net
 		public int? GetSslType(TlsParameters tlsSettings, TlsProtocol protocol)
 		{
 			byte[] cipherSpec = GetExtension(ExtensionType.EllipticCurves);
-			if (cipherSpec.Length < 2)
+			if (cipherSpec == null || cipherSpec.Length < 2)
 				return null;
 
 			int cplen = 2 + (cipherSpec[0] * 256 + cipherSpec[1]);
