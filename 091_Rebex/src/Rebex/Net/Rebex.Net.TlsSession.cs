@@ -120,10 +120,10 @@ namespace Rebex.Net
                 lastGC_ = gc_actual;
 
                 System.Collections.ArrayList expired = new System.Collections.ArrayList();
-                System.Collections.IEnumerator tlssessions = hotList_.Values.GetEnumerator();
+                System.Collections.IDictionaryEnumerator tlssessions = hotList_.GetEnumerator();
                 while (tlssessions.MoveNext())
                 {
-                    TlsSession tlssession = (TlsSession)tlssessions.Current;
+                    TlsSession tlssession = (TlsSession)tlssessions.Value;
                     int actual = gc_actual - tlssession.V;
                     // Entries never resumed, including placeholders from WC, expire after 5
                     // minutes idle; resumed ones after 1,800,000 ms idle, or 86,400,000 ms after
@@ -131,14 +131,14 @@ namespace Rebex.Net
                     if (tlssession.KC == 0) // temporary TlsSession in hotList_ to avoid next tls connection - is valid for 5 minutes only 
                     {
                            if (actual > 300000) // not used from last time (5 minutes)
-                               _ = expired.Add(tlssession.N);
+                               _ = expired.Add(tlssessions.Key);
                     } else if (actual > 30 * 60 * 1000) // not used for next half an hour maximally
-                        _ = expired.Add(tlssession.N);
+                        _ = expired.Add(tlssessions.Key);
                     else
                     {
                         int stay_time = gc_actual - tlssession.Z;
                         if (stay_time > 24 * 3600 * 1000) // too long in the cache already - 24 hours maximally
-                            expired.Add(tlssession.N);
+                            expired.Add(tlssessions.Key);
                     }
                 }
                 // Keys are collected first because removing from the Hashtable while enumerating
