@@ -151,7 +151,7 @@ namespace Rebex.Net
 			int position = offset + 4;
 			if (cipher.KeyExchangeAlgorithm == TlsKeyExchangeAlgorithm.ECDHE_RSA)
 			{
-				ZK reader = new ZK(buffer, length);
+				ZK reader = new ZK(buffer, offset + length);
 				int paramsStart = position;
 				reader.M(position);
 				byte curveType = reader.WC();
