@@ -292,6 +292,14 @@ namespace Rebex.TerminalEmulation
 				// parameter is not a number... so just return 1
 				return 1;
 			}
+			catch (OverflowException)
+			{
+				return 1;
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				return 1;
+			}
 		}
 
 		/// <summary>
@@ -335,6 +343,8 @@ namespace Rebex.TerminalEmulation
 			if (_state == DecoderState.AwaitingMore && _parametersLeft > 0)
 			{
 				_parametersLeft--;
+				if (_parametersLeft == 0)
+					_state = DecoderState.Data;
 				return true;
 			}
 
@@ -350,8 +360,10 @@ namespace Rebex.TerminalEmulation
 			// CAN and SUB breaks escape sequence processing
 			switch (c)
 			{
-				// NUL is always dropped, even in the middle of a sequence, without changing state.
+				// NUL is always dropped, even in the middle of a sequence; it only ends a wait for NUL.
 				case '\x0':
+					if (_state == DecoderState.AwaitingSpecial && _special == NUL)
+						_state = DecoderState.Data;
 					return true;
 				case CAN:
 				case SUB:
@@ -457,6 +469,9 @@ namespace Rebex.TerminalEmulation
 								_state=DecoderState.AwaitingControlFunction;
 								return ProcessControlFunction(c);
 							}
+						case DecoderState.AwaitingSpecial:
+							_state = DecoderState.Data;
+							return true;
 						default:
 							throw new TerminalException(TerminalExceptionStatus.InternalError, string.Format(CultureInfo.InvariantCulture, "Invalid decoder state ({0}).", 500));
 					}
@@ -473,8 +488,7 @@ namespace Rebex.TerminalEmulation
 				switch (ch) //two character parameters
 				{
 					case ETX:
-						// Waits for a NUL, but NUL is dropped before the state is checked, so this
-						// state is never left through that path.
+						// Waits for a NUL or one more character, which ends the sequence.
 						_special = '\x0'; // this will cause the decoder to wait for one more parameter
 						_state = DecoderState.AwaitingSpecial;
 						return true;
