@@ -98,7 +98,7 @@ namespace Rebex.TerminalEmulation
 
         /// <summary>
         /// Runs only once. Later calls return at once, even with disposing true. Nothing is
-        /// released when ownsGraphics is false.
+        /// released when ownsGraphics is false and no control is used.
         /// </summary>
         protected override void OC(bool disposing)
         {
@@ -108,13 +108,18 @@ namespace Rebex.TerminalEmulation
             }
 
             disposed = true;
-            if (!disposing || !ownsGraphics)
+            if (!disposing || (!ownsGraphics && this.control == null))
             {
                 return;
             }
 
             lock (syncRoot)
             {
+                if (this.control != null)
+                {
+                    this.control.SizeChanged -= OnControlSizeChanged;
+                }
+
                 this.graphics.Dispose();
                 if (buffer != null)
                 {
