@@ -528,7 +528,7 @@ namespace Rebex.TerminalEmulation
 			}
 			
 			// clean-up new empty lines (if any)
-			if (height > yMin && this.maxHistorySize > 0)
+			if (height > yMin)
 			{
 				offset = yMin;
 				for (; offset < height; offset++)
@@ -1792,9 +1792,9 @@ namespace Rebex.TerminalEmulation
 			lock (this.syncRoot)
 			{
 				int start = row * this.screenWidth + firstColumn;
-				// Copies from firstColumn to the end of the row and pads with spaces when the
+				// Copies up to length cells from firstColumn and pads with spaces when the
 				// requested length is longer than the remaining columns.
-				int columnCount = this.screenWidth - firstColumn;
+				int columnCount = Math.Min(this.screenWidth - firstColumn, length);
 				for (int i = 0; i < columnCount; i++)
 				{
 					output.Append(this.cells[start + i].Character);
@@ -1945,7 +1945,7 @@ namespace Rebex.TerminalEmulation
 						if (buffer == FDA.C)
 						{
 							// Entering the alternative buffer saves the main screen rows on top of
-							// the history. Leaving it removes exactly screenHeight entries again.
+							// the history. Leaving it removes up to screenHeight entries again.
 							// This relies on the history keeping those rows in between (see ZR and
 							// UpdateSize).
 							if (this.history.Count < this.maxHistorySize - 1)
@@ -1959,7 +1959,7 @@ namespace Rebex.TerminalEmulation
 						}
 						else
 						{
-							this.history.RemoveRange(0, this.screenHeight);
+							this.history.RemoveRange(0, Math.Min(this.screenHeight, this.history.Count));
 							if (this.history.Count < this.maxHistorySize - 1)
 							{
 								indicateOutput = true;
