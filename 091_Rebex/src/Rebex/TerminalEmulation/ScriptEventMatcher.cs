@@ -378,7 +378,7 @@ namespace Rebex.TerminalEmulation
             if (index >= 0)
             {
               match = true;
-              matchPosition = new System.Drawing.Point(index, Data.Position.Y + i);
+              matchPosition = new System.Drawing.Point(Data.Position.X + index, Data.Position.Y + i);
             }
           }
           firstScan = false;
@@ -390,7 +390,7 @@ namespace Rebex.TerminalEmulation
           int index = line.IndexOf(Data.Text);
           if (index < 0) break;
           match = true;
-          matchPosition = new System.Drawing.Point(index, LastRow);
+          matchPosition = new System.Drawing.Point(Data.Position.X + index, LastRow);
         }
         break;
         }
@@ -445,7 +445,7 @@ namespace Rebex.TerminalEmulation
     }
     private bool RegionFits()
     {
-      return this.consoleRegion.Contains(this.eventRegion) || this.eventRegion.Equals(this.eventRegion);
+      return this.consoleRegion.Contains(this.eventRegion) || this.eventRegion.Equals(this.consoleRegion);
     }
     private bool PositionInConsole()
     {
