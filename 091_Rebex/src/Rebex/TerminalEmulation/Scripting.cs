@@ -31,8 +31,8 @@ namespace Rebex.TerminalEmulation
         private bool _readingData;
         private StringBuilder _collectedReceivedData;
         /// <summary>
-        /// Snapshot of _collectedReceivedData, built on first read. Only ClearReceivedData sets it
-        /// back to null.
+        /// Snapshot of _collectedReceivedData, built on first read. ClearReceivedData and each
+        /// append set it back to null.
         /// </summary>
         private string _cachedReceivedData;
 
@@ -694,8 +694,8 @@ namespace Rebex.TerminalEmulation
                             {
                                 break;
                             }
-                            // Each call clears the received data first. In this mode ReceivedData
-                            // therefore holds only the most recent chunk.
+                            // Calls from this thread do not clear the received data, so
+                            // ReceivedData accumulates in this mode.
                             processingState = ProcessObjectInternal(100, null);
                         }
                         while (processingState != TerminalState.Disconnected);
@@ -884,12 +884,14 @@ namespace Rebex.TerminalEmulation
         }
 
         /// <summary>
-        /// Shared by Process and the background loop. The received data is cleared first, so each
-        /// call reports only what arrived during that call.
+        /// Shared by Process and the background loop. On a Process call the received data is
+        /// cleared first, so it reports only what arrived during that call. The background loop
+        /// keeps accumulating it and clears only the processor buffer.
         /// </summary>
         private TerminalState ProcessObjectInternal(int timeout, StringBuilder collected)
         {
-            ClearReceivedData();
+            if (Thread.CurrentThread != _autoProcessingThread) ClearReceivedData();
+            else _dataProcessor.Buffer.Clear();
 
             // A disposed terminal counts as disconnected without touching the channel.
             if (_terminal.IsDisposed)
@@ -916,6 +918,7 @@ namespace Rebex.TerminalEmulation
                     if (HoldReceivedData || _readingData)
                     {
                         _collectedReceivedData.Append(text);
+                        _cachedReceivedData = null;
                     }
                     if (collected != null)
                     {
@@ -1772,8 +1775,8 @@ namespace Rebex.TerminalEmulation
         }
 
         /// <summary>
-        /// Builds an X10-style report: ESC, '[', 'M', then a button byte, then the row and the
-        /// column, each offset by 33. Nothing is sent when no button is given, when tracking is
+        /// Builds an X10-style report: ESC, '[', 'M', then a button byte, then the column and the
+        /// row, each offset by 33. Nothing is sent when no button is given, when tracking is
         /// off, or in X10-compatible mode.
         /// </summary>
         internal void SendMouseStatus(int row, int col, MouseTrackingMode mode, MouseButtonFlags buttons,
@@ -1800,9 +1803,9 @@ namespace Rebex.TerminalEmulation
             _mouseReport[0] = (byte)'\x1b';
             _mouseReport[1] = (byte)'\x5b';
             _mouseReport[2] = (byte)'M';
-            // The row goes into byte 4 and the column into byte 5.
-            _mouseReport[4] = (byte)row;
-            _mouseReport[5] = (byte)col;
+            // The column goes into byte 4 and the row into byte 5.
+            _mouseReport[4] = (byte)col;
+            _mouseReport[5] = (byte)row;
 
             // Button byte base is 32. Shift adds 4, Alt adds 8 and Ctrl adds 16, and a drag adds
             // another 32. For example, a Ctrl-drag with the left button gives 32 + 16 + 32 = 80.
@@ -1889,6 +1892,7 @@ namespace Rebex.TerminalEmulation
                 string received = receivedData.ToString();
 
                 _collectedReceivedData.Append(received);
+                _cachedReceivedData = null;
             }
         }
         #endregion
