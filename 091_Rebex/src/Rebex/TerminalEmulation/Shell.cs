@@ -1045,7 +1045,7 @@ namespace Rebex.TerminalEmulation
                                 {
                                     break;
                                 }
-                                if (buffer[start + exitMarker.Length] != '$')
+                                if (start + exitMarker.Length >= buffer.Length || buffer[start + exitMarker.Length] != '$')
                                 {
                                     break;
                                 }
@@ -1202,8 +1202,8 @@ namespace Rebex.TerminalEmulation
                 }
                 responseEnd = -2;
             }
-            // holdMarker is passed as true only after MarkerHoldTime without data, when a partial
-            // marker in the buffer has had time to complete.
+            // holdMarker is passed as true only while data arrived within MarkerHoldTime, when a
+            // partial marker in the buffer may still complete.
             if (holdMarker)
             {
                 bool isMarker = true;
@@ -1302,7 +1302,7 @@ namespace Rebex.TerminalEmulation
                         int c;
                         if (mode != ShellMode.Prompt)
                         {
-                            c = TakeChar(Environment.TickCount - lastDataTick > MarkerHoldTime);
+                            c = TakeChar(exitMarker != null && Environment.TickCount - lastDataTick <= MarkerHoldTime);
                             if (c == -3)
                             {
                                 Thread.Sleep(1);
