@@ -932,6 +932,8 @@ namespace Rebex.TerminalEmulation
          }
          if (dirtyText.IsEmpty(graphics))
          {
+            this.invalidRegion.Dispose();
+            this.invalidRegion = null;
             return;
          }
          using (KXO canvas = KXO.AC(graphics, false))
