@@ -533,7 +533,15 @@ namespace Rebex.TerminalEmulation
 			{
 				case ' ':
 					HMO.RC(hdc, ref rect, background.R);
-					if ((style & (FontStyle.Underline | FontStyle.Strikeout)) != 0)
+					if (this.fontIsBitmap)
+					{
+						if ((style & FontStyle.Underline) != 0)
+						{
+							rect = new HMO.ZMO(x, y + cellHeight * 14 / 16, cellWidth, 1);
+							HMO.RC(hdc, ref rect, foreground.R);
+						}
+					}
+					else if ((style & (FontStyle.Underline | FontStyle.Strikeout)) != 0)
 					{
 						this.DrawText(hdc, c, x, y, style, foreground, background, rect);
 					}
