@@ -691,9 +691,8 @@ namespace Rebex.TerminalEmulation
 				}
 				if (consoleKey >= ConsoleKey.F1 && consoleKey <= ConsoleKey.F9)
 				{
-					// F1 to F9 become ESC followed by the control characters 0x01 to 0x09, not by
-					// digit characters.
-					return ESC + (char)(1 + (consoleKey - ConsoleKey.F1));
+					// F1 to F9 become ESC followed by the digit characters '1' to '9'.
+					return ESC + (char)('1' + (consoleKey - ConsoleKey.F1));
 				}
 			}
 			else
