@@ -796,6 +796,10 @@ namespace Rebex.TerminalEmulation
 			{
 				// calculates the remaining amount of time to wait
 				int waitTime = endTicks - Environment.TickCount;
+				if (waitTime < 0)
+				{
+					return Match.Empty;
+				}
 
 				// otherwise waits for a data block to be received
 				int operationResult = m_scriptingInterface.WaitForActivity(waitTime);
