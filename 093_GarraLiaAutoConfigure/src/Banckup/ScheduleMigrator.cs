@@ -59,8 +59,8 @@ namespace GarraLia.AutoConfigure.Banckup
                                     // throws.
                                     var hour = int.Parse(el.Value.Split(":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).First());
                                     // Example: 5 gives "H,4", 13 gives "H,12"; an hour of 0 or
-                                    // below matches no entry and First throws.
-                                    st.ScheduleSpan = String.Format("H,{0}",hTimes.First(p => p <= hour)); 
+                                    // below matches no entry and uses the smallest interval.
+                                    st.ScheduleSpan = String.Format("H,{0}",hTimes.Where(p => p <= hour).DefaultIfEmpty(hTimes.Last()).First()); 
                                     Program.Log.Info("\t\ttime : " + el.Value);
                                   continue;
                                 default:
