@@ -324,6 +324,7 @@ namespace GarraLia.ControlStation
                                     // On success this branch records its events inside
                                     // ConnectSynchro.
                                     ConnectSynchro(connectSynchroAction.ConnectSynchroId);
+                                    HttpProtocolProvider.UpdateControlStationAction(action.Id, JobStatus.SUCCESS);
                                     continue;
                                 }
                                 catch (Exception e)
@@ -550,7 +551,7 @@ namespace GarraLia.ControlStation
         /// Starts the browsing websocket if needed, then confirms the connection to the requester
         /// identified by `id`.
         /// </summary>
-        public async void ConnectSynchro(string id)
+        public void ConnectSynchro(string id)
         {
 
             IWebSocketServerEventListener<BreadMessage> webSocket = _webSocketServerListener;
@@ -566,7 +567,7 @@ namespace GarraLia.ControlStation
                 webSocket.MessageReceived += WebSocket_MessageReceived;
                 webSocket.ConnectionError += WebSocket_OnConnectionError;
 
-                await webSocket.StartAsync(_webSocketCancellationTokenSource.Token);
+                webSocket.StartAsync(_webSocketCancellationTokenSource.Token).GetAwaiter().GetResult();
                 RaiseCSSynchroConnected?.Invoke(true);
                 _logger.Info("Socket connect received");
             }
