@@ -66,11 +66,9 @@ namespace GarraLia.VMwareLib
         {
             var machine = GetObjectByName<VirtualMachine>(vm.Name, true);
             var dataCenter = GetDatacenter();
-            // The datastore is matched by comparing its name against the config path starting at
-            // index 1, which skips the opening bracket of a "[datastore] folder/file.vmx" path; a
-            // datastore whose name is a prefix of another can match first, and no match leaves
-            // DatastoreMoRef null.
-            var datastore = dataCenter.Datastore.Select(d => (Datastore) _client.GetView(d, null)).ToArray().FirstOrDefault(s => string.Compare(s.Name, 0, machine.Config.Files.VmPathName, 1, s.Name.Length, StringComparison.OrdinalIgnoreCase) == 0);
+            // The datastore is matched by its full bracketed name at the start of a
+            // "[datastore] folder/file.vmx" config path, and no match leaves DatastoreMoRef null.
+            var datastore = dataCenter.Datastore.Select(d => (Datastore) _client.GetView(d, null)).ToArray().FirstOrDefault(s => machine.Config.Files.VmPathName.StartsWith("[" + s.Name + "]", StringComparison.OrdinalIgnoreCase));
             var config = new VirtualMachineConfiguration
             {
                 DatacenterMoRef = dataCenter.MoRef.ToString(),
@@ -178,13 +176,15 @@ namespace GarraLia.VMwareLib
             var vm = GetObjectByName<VirtualMachine>(machine.Name, true);
             if (vm != null)
             {
-                // Reconfiguration only happens when tracking is known to be off; if it is already
-                // on, or the value is unknown, IsChangeBlockTrackingEnabled is left untouched. The
-                // spec always turns tracking on, whatever bEnable holds.
-                if (vm.Config.ChangeTrackingEnabled != null && !vm.Config.ChangeTrackingEnabled.Value)
+                // Reconfiguration only happens when the known state differs from bEnable; if the
+                // value is unknown, IsChangeBlockTrackingEnabled is left untouched.
+                if (vm.Config.ChangeTrackingEnabled != null)
                 {
-                    var configSpec = new VirtualMachineConfigSpec {ChangeTrackingEnabled = true}; 
-                    vm.ReconfigVM(configSpec);
+                    if (vm.Config.ChangeTrackingEnabled.Value != bEnable)
+                    {
+                        var configSpec = new VirtualMachineConfigSpec {ChangeTrackingEnabled = bEnable}; 
+                        vm.ReconfigVM(configSpec);
+                    }
                     machine.IsChangeBlockTrackingEnabled = bEnable;
                 }
             }
@@ -498,11 +498,11 @@ namespace GarraLia.VMwareLib
                 try
                 {
                     // A GET that succeeds means the file exists; any WebException, such as a 404
-                    // or an auth error, is read as absent. The response is not disposed.
+                    // or an auth error, is read as absent. The response is disposed at once.
                     var request = (HttpWebRequest) WebRequest.Create(VMWarePath.CreateHttpAccess(_connectionParams.Host, dsPath, dsFile, dsName, dataCenter.Name));
                     request.Method = "GET"; //download
                     request.Credentials = new NetworkCredential {UserName = _connectionParams.UserName, Password = _connectionParams.Password};
-                    request.GetResponse();
+                    request.GetResponse().Dispose();
                     return true;
                 }
                 catch (WebException)
@@ -529,7 +529,7 @@ namespace GarraLia.VMwareLib
                 {
                     stream.CopyTo(dest);
                 }
-                request.GetResponse();
+                request.GetResponse().Dispose();
             }
         }
 
@@ -538,9 +538,9 @@ namespace GarraLia.VMwareLib
             // The name is escaped and anchored so it matches whole names only and regex characters
             // in it are taken literally.
             var filter = new NameValueCollection {{"name", string.Concat("^", Regex.Escape(name), "$")}};
-            // Single throws when no entity or more than one entity has this exact name, so
-            // throwException only covers a result that is not of type T.
-            var view = _client.FindEntityViews(typeof(T), null, filter, null).Single() as T;
+            // SingleOrDefault throws when more than one entity has this exact name; no entity
+            // gives null, which throwException turns into an exception.
+            var view = _client.FindEntityViews(typeof(T), null, filter, null)?.SingleOrDefault() as T;
             if (throwException && view == null)
             {
                 throw new VMWareException(typeof(T).Name + $" with name '{name}' was not found");
@@ -832,9 +832,9 @@ namespace GarraLia.VMwareLib
         {
             var dataCenter = GetDatacenter();
             var datastoreList = dataCenter.Datastore.Select(d => (Datastore) _client.GetView(d, null)).ToArray();
-            // Same bracket-skipping name match as the config export; if no datastore matches,
+            // Same bracketed name match as the config export; if no datastore matches,
             // localds is null and the browser lookup throws.
-            var localds = datastoreList.FirstOrDefault(s => string.Compare(s.Name, 0, file, 1, s.Name.Length, StringComparison.OrdinalIgnoreCase) == 0);
+            var localds = datastoreList.FirstOrDefault(s => file.StartsWith("[" + s.Name + "]", StringComparison.OrdinalIgnoreCase));
 
             var searchSub = (HostDatastoreBrowser)_client.GetView(localds.Browser, null);
 
