@@ -555,7 +555,7 @@ namespace ASP {
             
             // The server named in the request is highlighted and pre-checked, so by default the
             // exclusion targets the server the page was opened for.
-            if (row["Servername"].ToString() == Request["Servername"].ToString()) {
+            if (row["Servername"].ToString() == Request["Servername"]) {
             
             __w.Write("style=\"background: lightblue;\"");
             
@@ -572,7 +572,7 @@ namespace ASP {
             
             __w.Write("\" style=\"margin-top: 2px;\" ");
             
-            if (row["Servername"].ToString() == Request["Servername"].ToString()) {
+            if (row["Servername"].ToString() == Request["Servername"]) {
             
             __w.Write("checked=\"checked\"");
             
