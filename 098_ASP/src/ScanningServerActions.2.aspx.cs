@@ -488,7 +488,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : PossibleAu
                                 {
                                     if (Request["scanningtargettype"] == "14" || Request["scanningtargettype"] == "20")
                                     {
-                                        var azureSubScan = scan as AzureSubscriptionScanning;
+                                        var azureSubScan = new ResourceGroupFilter(newScan, db);
                                         var resourceGroups = Request["ResourceGroupFilter"];
                                         if (!(resourceGroups == null))
                                         {
@@ -501,7 +501,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : PossibleAu
                                                 parameters.Add("@ScanTargetId", newScan);
                                                 parameters.Add("@Name", resourceGroup);
 
-                                                azureSubScan.ResourceGroupFilter.Add(parameters);
+                                                azureSubScan.Add(parameters);
                                             }
                                         }
                                     }
@@ -578,7 +578,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : PossibleAu
 
                             SChedule.DomainSchedule(Request["S1"], Request["T1"], Request["S2"], Request["T2"], Request["S3"], Request["T3"],
                                 Request["S4"], Request["T4"], Request["S5"], Request["T5"], Request["S6"], Request["T6"], Request["S7"], Request["T7"],
-                                Request["Recurring"], Request["WaitTime"], chRecurring, Request["minhourip"], Request["Enabled"] == "on", int.Parse(Request["scanningtargettype"]), Request["hiddenTarget"]);
+                                Request["Recurring"], Request["WaitTime"], chRecurring, Request["minhourip"], hasToEnableScanningTarget, int.Parse(Request["scanningtargettype"]), Request["hiddenTarget"]);
 
                             Response.Write("valid");
                         }
@@ -1199,7 +1199,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : PossibleAu
 
                             if (Request["scanningtargettype"] == "14" || Request["scanningtargettype"] == "20")
                             {
-                                var azureSubScan = scan as AzureSubscriptionScanning;
+                                var azureSubScan = new AzureSubscriptionScanning(id: int.Parse(Request["scantargetID"]));
 
                                 // Brings the stored resource group filters in line with the posted
                                 // list. Posted names that are not stored are added, stored names
