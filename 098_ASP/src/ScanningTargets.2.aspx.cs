@@ -446,7 +446,7 @@ public partial class Scanning_ScanningMethods_ScanningTargets : Page
 		WriteEnabledCell(writer, row, "checkenabled assetgroupscanningenabled");
 		WriteIconCell(writer, " ", "tag_green.png");
 		WriteTargetCells(writer, row, Html(row["stnm"].ToString()),
-			"<a class=\"groupLink\" id=\"groupLink" + Html(row["AssetGroupID"].ToString()) + "\" href=\"" + groupLink + "\">" + Html(row["AssetGroup"].ToString()) + "</a>", "");
+			"<a class=\"groupLink\" id=\"groupLink" + Html(row["AssetGroupID"].ToString()) + "\" href=\"" + Html(groupLink) + "\">" + Html(row["AssetGroup"].ToString()) + "</a>", "");
 		// Asset groups, asset types and asset reports share the tail of the row, which is keyed by
 		// AssetGroupScanID.
 		WriteAssetGroupCells(writer, row);
