@@ -419,7 +419,7 @@ public partial class MainMaster_NavBar
             new NavBarFrameLinkControl
             {
               Text = "Asset Radar logs",
-              Link = LS.General.PathPrefix() + "Scanning/report.aspx?det=web50AssetRadarLogForServer&title=Asset+Radar+Log+For+Server+" + HttpUtility.UrlEncode(ViewModel.ScanServers.Rows[0]["Servername"].ToString()) + "+&@server=" + HttpUtility.UrlEncode(ViewModel.ScanServers.Rows[0]["Servername"].ToString()),
+              Link = ViewModel.ScanServers.Rows.Count == 0 ? "" : LS.General.PathPrefix() + "Scanning/report.aspx?det=web50AssetRadarLogForServer&title=Asset+Radar+Log+For+Server+" + HttpUtility.UrlEncode(ViewModel.ScanServers.Rows[0]["Servername"].ToString()) + "+&@server=" + HttpUtility.UrlEncode(ViewModel.ScanServers.Rows[0]["Servername"].ToString()),
               Image = "report.png"
             }
           }
@@ -562,7 +562,7 @@ public partial class MainMaster_NavBar
             "lastViewedTickets",
             lastTicketIds.Select(x => new NavBarFrameLinkControl
             {
-              Text = "#" + x + ": " + ((string[])ViewModel.LastTickets[x])[1],
+              Text = "#" + x + ": " + HttpUtility.HtmlEncode(((string[])ViewModel.LastTickets[x])[1]),
               Link = LS.General.PathPrefix() + "helpdesk/ticket.aspx?tid=" + x,
               Image = "../helpdesk/icons/" + ((string[])ViewModel.LastTickets[x])[0]
             }).ToList()
@@ -646,7 +646,7 @@ public partial class MainMaster_NavBar
               new NavBarFrameLinkControl
               {
                 Text = "Deployment logs",
-                Link = LS.General.PathPrefix() + "Report/report.aspx?det=web50deploymentLogs&title=" + HttpUtility.UrlEncode("Deployment logs: " + ViewModel.ScanServers.Rows[0]["ServerName"]) + "&@Servername=" + HttpUtility.UrlEncode(ViewModel.ScanServers.Rows[0]["ServerName"].ToString()),
+                Link = ViewModel.ScanServers.Rows.Count == 0 ? "" : LS.General.PathPrefix() + "Report/report.aspx?det=web50deploymentLogs&title=" + HttpUtility.UrlEncode("Deployment logs: " + ViewModel.ScanServers.Rows[0]["ServerName"]) + "&@Servername=" + HttpUtility.UrlEncode(ViewModel.ScanServers.Rows[0]["ServerName"].ToString()),
                 Image = "serverlog.png",
                 SpecialRequirements = ViewModel.ScanServers.Rows.Count == 1
               }
