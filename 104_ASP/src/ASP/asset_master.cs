@@ -1012,9 +1012,9 @@ namespace ASP {
                                     __w.Write("images/neutral.png\" alt=\"\" width=\"10\" height=\"10\" id=\"pingimg\" title=\"Ping status\"/> \r\n                                                    ");
                                 }
                                 if ((LS.Utils.FixDbNull<int>(DsAsset.Rows[0]["Assettype"]) != -1)) {
-                                    // The IP address is written without encoding, unlike the MAC
+                                    // The IP address is HTML-encoded, like the MAC
                                     // next to it.
-                                    __w.Write(DsAsset.Rows[0]["IP Address"]);
+                                    __w.Write(System.Web.HttpUtility.HtmlEncode(DsAsset.Rows[0]["IP Address"]));
                                     __w.Write("\r\n                                                        ");
                                     if ((DsAsset.Rows[0]["mac"].ToString() != "")) {
                                         if ((DsAsset.Rows[0]["IP Address"].ToString() != "")) {
@@ -1025,7 +1025,7 @@ namespace ASP {
                                     }
                                 }
                                 else {
-                                    __w.Write(DsAsset.Rows[0]["IP Address"]);
+                                    __w.Write(System.Web.HttpUtility.HtmlEncode(DsAsset.Rows[0]["IP Address"]));
                                     __w.Write("\r\n                                                        ");
                                     if (((!string.IsNullOrEmpty(DsAsset.Rows[0]["IP Address"].ToString()) 
                                                 && !string.IsNullOrEmpty(DsAsset.Rows[0]["Domain"].ToString())))) {
