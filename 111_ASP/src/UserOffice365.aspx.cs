@@ -216,7 +216,7 @@ public partial class UserOffice365 : PageController
                 // HTML-encoded where it goes into the attribute and the text.
                 writer.Write("\n<a href=\"" + LS.General.PathPrefix() + "Report/report.aspx?det=web50Office365Department&title=Office365%20Department:%20"
                     + HttpUtility.UrlEncode(value.ToString())
-                    + "&@tenantid=" + HttpUtility.UrlEncode(Office365UserData.Organization.TenantId.ToString())
+                    + "&@tenantid=" + HttpUtility.UrlEncode(Office365UserData.Organization != null ? Office365UserData.Organization.TenantId.ToString() : "")
                     + "&@department=" + HttpUtility.UrlEncode(value.ToString())
                     + "\" title=\"" + HttpUtility.HtmlEncode(value) + "\">" + HttpUtility.HtmlEncode(value) + "</a>\n");
             }
