@@ -4253,7 +4253,7 @@ a.notifications, a.unassignedtickets, a.eventreminders, a.warningsFeaturesInfo, 
 
     ");
         // The two branches write complete #frmusersettings rules at the top level.
-        if (!ApplicationProperties.IsUiModernizationEnabled())
+        if (ApplicationProperties.IsUiModernizationEnabled())
         {
             // Complete rule, written at the top level.
             writer.Write(@"
