@@ -878,7 +878,7 @@ public class scanning_scanning_master : Scanning_Scanning
         navigationPopupControl1.Image = "magnifier.png";
         NavigationPopupControl navigationPopupControl2 = navigationPopupControl1;
         List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
-        list.Add(new KeyValuePair<string, string>("All scanservers", LS.General.PathPrefix() + "Configuration/AssetRadar/Default.aspx"));
+        list.Add(new KeyValuePair<string, string>("All scanservers", LS.General.PathPrefix() + "Scanning/AssetRadar/Default.aspx"));
         // The fixed "All scanservers" entry is placed first, then one entry per server. The same
         // key must not appear twice, so a server literally named "All scanservers" would make
         // ToDictionary throw. Dictionary enumeration order is not guaranteed by contract, so any
