@@ -248,7 +248,7 @@ public class softcomp_aspx : global::softcomp, System.Web.SessionState.IRequires
                             __w.Write("\" class=\"clicklink\">");
                             __w.Write(System.Web.HttpUtility.HtmlEncode(r3["Version"]));
                             __w.Write("</a></td>\r\n                <td class=\"lef\" style=\"white-space: nowrap\">");
-                            __w.Write(r3["Type"]);
+                            __w.Write(System.Web.HttpUtility.HtmlEncode(r3["Type"]));
                             __w.Write("</td>\r\n                <td class=\"lef\" style=\"white-space: nowrap\"><a href=\"");
                             __w.Write(LS.General.PathPrefix());
                             __w.Write("Report/report.aspx?det=Web50FindSoftwareByPublisher&amp;@publisher=");
