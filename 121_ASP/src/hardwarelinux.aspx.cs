@@ -161,22 +161,16 @@ public partial class hardwarelinux : Page
             }
         };
 
-        // This adds a second entry with MainDet "hardware" after the one above, so it ends up
-        // later in the list.
+        // This adds the processor sub-section to the existing "hardware" entry above, so the
+        // lookup in Page_Load finds it.
         if (FeatureTogglesProvider.IsNewLinuxScanningEnabled)
         {
-            hardwareLinuxSettings.Add(new HardwareSettings
-            {
-                MainDet = "hardware",
-                SubDetSettings = new List<HardwarePageSettings>
+            hardwareLinuxSettings.Find(x => x.MainDet == "hardware").SubDetSettings.Add(
+                new HardwarePageSettings
                 {
-                    new HardwarePageSettings
-                    {
-                        SubDet = "PhysicalProcessor",
-                        Title = "Processor"
-                    }
-                }
-            });
+                    SubDet = "PhysicalProcessor",
+                    Title = "Processor"
+                });
         }
 
         return hardwareLinuxSettings;
