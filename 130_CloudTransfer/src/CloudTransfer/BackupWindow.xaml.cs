@@ -651,6 +651,7 @@ namespace CloudTransfer
                     if (_loadedPassword.Length > 0)
                     {
                         RemotePassword = TntCryptoUtils.AES128_Decrypt(_loadedPassword, KeyCollector.RequestKey(KeyCollector.KeyType.C));
+                        _loadedPassword = RemotePassword;
                     }
                     UseCurrentCredentials = _loadedUseCurrentCredentials;
                     listFoldersCheckBox.IsChecked = _loadedListFolders;
@@ -1166,8 +1167,9 @@ namespace CloudTransfer
                     // Logger_StatusEvent filters on it.
                     _currentGUID = Logger.getUniqueID(StringLookup.GetString(-588355048));
                     backupVSS.UID = _currentGUID;
-                    // The handler is added again on every local run, so after several runs each
-                    // event reaches HandleStatus more than once.
+                    // The handler is removed before it is added again, so each event reaches
+                    // HandleStatus once.
+                    Logger.StatusEvent -= new EventHandler<Logger.StatusEventArgs>(Logger_StatusEvent);
                     Logger.StatusEvent += new EventHandler<Logger.StatusEventArgs>(Logger_StatusEvent);
                     _filesCopied = 0;
                     _bytesCopied = 0L;
@@ -1290,7 +1292,7 @@ namespace CloudTransfer
                             catch
                             {
                             }
-                            server = _connector.Connect(backupHostName, ServicePort.ToString(), new InstanceContext(this), 20);
+                            server = _connector.Connect(ServiceHostName, ServicePort.ToString(), new InstanceContext(this), 20);
                             server.Subscribe(_currentGUID);
                         }
                         Thread.Sleep(60000);
@@ -1311,6 +1313,16 @@ namespace CloudTransfer
                 if (token == StringLookup.GetString(-588354899) || token == StringLookup.GetString(-588336718))
                 {
                     Logger.message(StringLookup.GetString(-588354887) + token, ServiceEvent.undef, string.Empty);
+                    lock (Ping_lock)
+                    {
+                        Pinging = false;
+                    }
+                    if (updateUI)
+                    {
+                        Logger.error(Translator.GetTrad(StringLookup.GetString(-588354923)), ServiceEvent.undef, string.Empty);
+                        startBackupButton.Dispatcher.Invoke(new Action(() => { startBackupButton.IsEnabled = true; }));
+                        return;
+                    }
                     throw new Exception(Translator.GetTrad(StringLookup.GetString(-588354923)));
                 }
 
@@ -1508,7 +1520,7 @@ namespace CloudTransfer
                 catch
                 {
                 }
-                server = _connector.Connect(backupHostName, ServicePort.ToString(), new InstanceContext(this), 20);
+                server = _connector.Connect(ServiceHostName, ServicePort.ToString(), new InstanceContext(this), 20);
                 server.Subscribe(_currentGUID);
                 SingleVMFileInfo[] fileInfos = server.GetFileList(token, backupGuid);
                 if (fileInfos == null || fileInfos.Length == 0)
@@ -1536,7 +1548,11 @@ namespace CloudTransfer
                 catch
                 {
                 }
-                server = _connector.Connect(backupHostName, ServicePort.ToString(), ins, 1);
+                if (ins == null)
+                {
+                    ins = new InstanceContext(this);
+                }
+                server = _connector.Connect(ServiceHostName, ServicePort.ToString(), ins, 1);
                 server.Subscribe(_currentGUID);
                 ServiceFileStreamClient streamClient = _connector.CreateFileStreamClient(ServiceHostName, ServicePort);
                 // A path beginning with the VM name has its first separator replaced and is passed
@@ -1690,9 +1706,17 @@ namespace CloudTransfer
                             {
                                 try
                                 {
+                                    // -1 marks a buffer already written, so a retry reads before
+                                    // it writes.
+                                    if (bytesRead < 0)
+                                    {
+                                        bytesRead = progressStream.Read(buffer, 0, buffer.Length);
+                                        bytesReceived += bytesRead;
+                                    }
                                     while (bytesRead > 0)
                                     {
                                         localStream.Write(buffer, 0, bytesRead);
+                                        bytesRead = -1;
                                         bytesRead = progressStream.Read(buffer, 0, buffer.Length);
                                         bytesReceived += bytesRead;
                                         retries = 3;
@@ -1733,7 +1757,7 @@ namespace CloudTransfer
                                     {
                                         try
                                         {
-                                            server = _connector.Connect(backupHostName, ServicePort.ToString(), ins, 1);
+                                            server = _connector.Connect(ServiceHostName, ServicePort.ToString(), ins, 1);
                                             server.Subscribe(_currentGUID);
                                             Logger.message(StringLookup.GetString(-588355334), ServiceEvent.undef, string.Empty);
                                         }
@@ -2469,7 +2493,7 @@ namespace CloudTransfer
                         }
                         else
                         {
-                            backupStatusLabel.Content = Translator.GetTrad(e.ErrorText);
+                            backupStatusLabel.Dispatcher.Invoke(new Action(() => { backupStatusLabel.Content = Translator.GetTrad(e.ErrorText); }));
                         }
                         break;
                     case ServiceEvent.progress:
@@ -2480,7 +2504,7 @@ namespace CloudTransfer
                         }
                         else
                         {
-                            backupProgressBar.Value = (double)e.Progress;
+                            backupProgressBar.Dispatcher.Invoke(new Action(() => { backupProgressBar.Value = (double)e.Progress; }));
                         }
                         break;
                     // An error also ends the wait loop of a service-side backup.
