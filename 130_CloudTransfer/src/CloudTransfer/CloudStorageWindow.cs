@@ -830,7 +830,7 @@ namespace CloudTransfer
 
     private void KeyboardEventContainerListView(object sender, KeyEventArgs e)
     {
-      if (e.Key != Key.Delete)
+      if (e.Key != Key.Delete || containerList.SelectedValue == null)
         return;
 
       deleteSingleBucket(containerList.SelectedValue.ToString());
@@ -838,6 +838,9 @@ namespace CloudTransfer
 
     private void deleteBucket(object sender, RoutedEventArgs e)
     {
+      if (containerList.SelectedValue == null)
+        return;
+
       deleteSingleBucket(containerList.SelectedValue.ToString());
     }
 
@@ -1427,10 +1430,13 @@ namespace CloudTransfer
           // Every path below that does not start a worker must release it, or the pool shrinks for
           // good.
           downloadSemaphore.WaitOne();
-          // resumeEvent is auto-reset, so each Set in block_button_Click wakes only one waiting
-          // loop.
+          // resumeEvent is auto-reset, so each Set wakes only one waiting loop. A woken loop sets
+          // it again so that the other loop wakes too.
           if (transfersPaused)
+          {
             resumeEvent.WaitOne();
+            resumeEvent.Set();
+          }
 
           // When stopped, the transfer just taken is parked in stoppedTransfers instead of being
           // lost. getNextTransfer hands it out first after a restart.
@@ -1565,7 +1571,10 @@ namespace CloudTransfer
           transferDetails transfer = current;
           uploadSemaphore.WaitOne();
           if (transfersPaused)
+          {
             resumeEvent.WaitOne();
+            resumeEvent.Set();
+          }
 
           if (transfersStopped)
           {
@@ -1683,12 +1692,15 @@ namespace CloudTransfer
         // This blocks until the transfer finishes, fails or is aborted. Pause is handled inside
         // through transfer.pause and transfer.pauseSemaphore.
         transfer.cloudIstance.Download(transfer);
-        lock (runningTransfers)
-          runningTransfers.Remove(transfer);
       }
       catch (Exception ex)
       {
         Logger.error(StringLookup.GetString(-588379846) + ex.Message, ServiceEvent.Event, string.Empty);
+      }
+      finally
+      {
+        lock (runningTransfers)
+          runningTransfers.Remove(transfer);
       }
 
       try
@@ -1749,12 +1761,15 @@ namespace CloudTransfer
         lock (runningTransfers)
           runningTransfers.Add(transfer);
         transfer.cloudIstance.Upload(transfer);
-        lock (runningTransfers)
-          runningTransfers.Remove(transfer);
       }
       catch (Exception ex)
       {
         Logger.error(StringLookup.GetString(-588379711) + ex.Message, ServiceEvent.Event, string.Empty);
+      }
+      finally
+      {
+        lock (runningTransfers)
+          runningTransfers.Remove(transfer);
       }
 
       try
@@ -1876,7 +1891,7 @@ namespace CloudTransfer
     /// </summary>
     private void item_list_Drop(object sender, DragEventArgs e)
     {
-      if (addingTransfers)
+      if (addingTransfers || containerList.SelectedValue == null)
         return;
 
       startAddingTransfers();
@@ -2134,7 +2149,7 @@ namespace CloudTransfer
         {
           if (node.tranType == TransferType.DOWNLOAD)
             downloadItem(node.details, node.localPath);
-          else uploadFileOrFolder(node.localPath, node.remotePath);
+          else uploadFileOrFolder(node.localPath, node.remotePath.Substring(0, node.remotePath.Length - node.fileName.Length));
         }
 
         foreach (transferDetails delta in new ArrayList(failedList.SelectedItems))
@@ -2194,7 +2209,7 @@ namespace CloudTransfer
               catch { }
             }
 
-        // This wakes one dispatcher loop blocked after taking its permit.
+        // This wakes the dispatcher loops blocked after taking their permits.
         resumeEvent.Set();
 
         bool pendingDownloads = false;
@@ -2208,10 +2223,10 @@ namespace CloudTransfer
               pendingUploads = true;
           }
 
-        // The `&` evaluates both sides, and a loop is restarted only when its queue has entries
-        // and a parked transfer of that direction also exists. A dispatcher that is still alive is
+        // The `|` evaluates both sides, and a loop is restarted when its queue has entries or a
+        // parked transfer of that direction exists. A dispatcher that is still alive is
         // never duplicated.
-        if (transferDownload.Count > 0 & pendingDownloads)
+        if (transferDownload.Count > 0 | pendingDownloads)
         {
           if (downloadThread == null || !downloadThread.IsAlive)
           {
@@ -2222,7 +2237,7 @@ namespace CloudTransfer
           }
         }
 
-        if (transferUpload.Count > 0 & pendingUploads)
+        if (transferUpload.Count > 0 | pendingUploads)
         {
           if (uploadThread == null || !uploadThread.IsAlive)
           {
@@ -2244,6 +2259,7 @@ namespace CloudTransfer
             foreach (transferDetails running in runningTransfers)
               running.pause = true;
 
+        resumeEvent.Reset();
         resetInterface();
       }
 
