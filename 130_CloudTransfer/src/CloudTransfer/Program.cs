@@ -835,6 +835,12 @@ namespace CloudTransfer
                 Console.WriteLine(StringLookup.GetString(-588378734));
                 ActiveTransfer.aborted = true;
                 keepRunning = false;
+                // A paused loop is let go so that it can see the stop and end; a resume found in
+                // the same scan already releases it below.
+                if (ActiveTransfer.pause && !resumeRequested)
+                {
+                    ActiveTransfer.pauseSemaphore.Release();
+                }
             }
 
             if (pauseRequested)
