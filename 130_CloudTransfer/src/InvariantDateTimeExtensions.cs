@@ -6,6 +6,6 @@ internal static class InvariantDateTimeExtensions
 {
     internal static System.DateTime ParseInvariantDateTime(this string value)
     {
-        return System.DateTime.Parse(value, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.AdjustToUniversal);
+        return System.DateTime.Parse(value, System.Globalization.DateTimeFormatInfo.InvariantInfo, System.Globalization.DateTimeStyles.AssumeLocal | System.Globalization.DateTimeStyles.AdjustToUniversal);
     }
 }
