@@ -42,9 +42,12 @@ internal sealed class JsonObjectBuilder : ObjectBuilderBase
 
     protected override void BeginArray()
     {
-        // Arrays are always added to a parent, so an array cannot be the first container.
+        // A root array has no parent to join; nested arrays are added to their current container.
         object list = new List<object>();
-        this.AddToCurrent(list);
+        if (this.containers.Count > 0)
+        {
+            this.AddToCurrent(list);
+        }
         this.containers.Push(list);
     }
 
