@@ -137,18 +137,52 @@ internal sealed class OptionsClauseParser : OptionBase
 
         ParserContext.Advance();
         // The value is raw source text from the current position, not token text. For example, "a
-        // b;c" gives "a b". Without a ';', the rest of the input is taken.
+        // b;c" gives "a b". Without a ';', the value ends before the ')' closing the list.
         string value = ParserContext.GetText().Substring(ParserContext.GetPosition());
         value = value.Split(';').First();
 
-        // Skips the value's tokens and then the ';' itself, so each value must end with a
-        // semicolon.
-        while (ParserContext.PeekToken().Kind != TokenKind.SemiColon)
+        // Skips the value's tokens and then the ';' itself; the last value may instead end at the
+        // closing parenthesis of the list, which is left for the caller. Parentheses opened inside
+        // the value are skipped with it.
+        int depth = 0;
+        while (ParserContext.PeekToken().Kind != TokenKind.SemiColon
+            && (depth > 0 || ParserContext.PeekToken().Kind != TokenKind.CloseParen)
+            && ParserContext.PeekToken().Kind != TokenKind.End)
+        {
+            TokenKind kind = ParserContext.Advance().Kind;
+            if (kind == TokenKind.OpenParen)
+            {
+                depth++;
+            }
+            else if (kind == TokenKind.CloseParen)
+            {
+                depth--;
+            }
+        }
+
+        if (ParserContext.PeekToken().Kind == TokenKind.SemiColon)
         {
             ParserContext.Advance();
         }
-
-        ParserContext.Advance();
+        else
+        {
+            // The text is cut at the ')' that closes the list, not at one closing a nested '('.
+            int end = 0;
+            int open = 0;
+            while (end < value.Length && (value[end] != ')' || open > 0))
+            {
+                if (value[end] == '(')
+                {
+                    open++;
+                }
+                else if (value[end] == ')')
+                {
+                    open--;
+                }
+                end++;
+            }
+            value = value.Substring(0, end);
+        }
         return value;
     }
 }
