@@ -62,8 +62,9 @@ internal static class ResponseParser
     internal static NameValueCollection ReadXmlProperties(XmlReader reader)
     {
         NameValueCollection properties = new NameValueCollection();
-        // Read is called only until the first non-empty element is found. After that,
-        // ReadElementContentAsString moves the reader past each element it consumes.
+        // Read is called on every pass until the first non-empty element is found. After that,
+        // ReadElementContentAsString moves the reader past each element it consumes, and
+        // Read moves it past any other node.
         bool firstRead = true;
         while (true)
         {
@@ -87,6 +88,10 @@ internal static class ResponseParser
             else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == StringLookup.GetString(-588459356))
             {
                 break;
+            }
+            else if (!firstRead && !reader.Read())
+            {
+                return properties;
             }
         }
 
