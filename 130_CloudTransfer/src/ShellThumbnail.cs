@@ -107,7 +107,7 @@ public sealed class ShellThumbnail
         {
             // Uses the current requested size and format, so it changes whenever SetSize or
             // SetFormat is called.
-            return System.Drawing.Icon.FromHandle(this.GetBitmap().GetHicon());
+            return CreateIcon(this.GetBitmap());
         }
     }
 
@@ -125,7 +125,7 @@ public sealed class ShellThumbnail
 
     public System.Drawing.Icon GetSmallIcon()
     {
-        return System.Drawing.Icon.FromHandle(this.GetSmallBitmap().GetHicon());
+        return CreateIcon(this.GetSmallBitmap());
     }
 
     public Bitmap GetMediumBitmap()
@@ -140,7 +140,7 @@ public sealed class ShellThumbnail
 
     public System.Drawing.Icon GetMediumIcon()
     {
-        return System.Drawing.Icon.FromHandle(this.GetMediumBitmap().GetHicon());
+        return CreateIcon(this.GetMediumBitmap());
     }
 
     public Bitmap GetLargeBitmap()
@@ -155,7 +155,7 @@ public sealed class ShellThumbnail
 
     public System.Drawing.Icon GetLargeIcon()
     {
-        return System.Drawing.Icon.FromHandle(this.GetLargeBitmap().GetHicon());
+        return CreateIcon(this.GetLargeBitmap());
     }
 
     public Bitmap GetExtraLargeBitmap()
@@ -170,7 +170,7 @@ public sealed class ShellThumbnail
 
     public System.Drawing.Icon GetExtraLargeIcon()
     {
-        return System.Drawing.Icon.FromHandle(this.GetExtraLargeBitmap().GetHicon());
+        return CreateIcon(this.GetExtraLargeBitmap());
     }
 
     #endregion
@@ -222,6 +222,29 @@ public sealed class ShellThumbnail
     #endregion
 
     #region Private methods
+
+    [DllImport("user32.dll")]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    private static extern bool DestroyIcon(IntPtr hIcon);
+
+    private static System.Drawing.Icon CreateIcon(Bitmap bitmap)
+    {
+        using (bitmap)
+        {
+            IntPtr hicon = bitmap.GetHicon();
+            try
+            {
+                using (System.Drawing.Icon temp = System.Drawing.Icon.FromHandle(hicon))
+                {
+                    return (System.Drawing.Icon)temp.Clone();
+                }
+            }
+            finally
+            {
+                DestroyIcon(hicon);
+            }
+        }
+    }
 
     private ShellNativeMethods.ImageFactoryFlags GetFlags()
     {
