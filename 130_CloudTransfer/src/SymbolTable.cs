@@ -15,8 +15,8 @@ internal sealed class SymbolTable : ISymbolScope
     {
         this.SetScopeName(scopeName);
         this.SetContext(context);
-        // A null or empty symbol list leaves the dictionary null; the indexer tolerates that, but
-        // GetEntries would throw on it. Duplicate names make Add throw.
+        // A null or empty symbol list leaves the dictionary null; the indexer and GetEntries
+        // tolerate that. Duplicate names make Add throw.
         if (symbols != null && symbols.Count > 0)
         {
             this.entries = new Dictionary<string,  SymbolEntry>();
@@ -32,6 +32,10 @@ internal sealed class SymbolTable : ISymbolScope
     {
         // Only unreferenced entries are yielded, so the result shrinks as lookups through the
         // indexer mark entries.
+        if (this.entries == null)
+        {
+            yield break;
+        }
         foreach (SymbolEntry entry in this.entries.Values.Where(e => !e.IsReferenced()))
         {
             yield return entry;
