@@ -29,14 +29,14 @@ internal static class UriHelper2
     internal static Uri NormalizeUri(Uri absoluteUri)
     {
         // Returns the same instance when its escaped serialization equals the original string.
-        // Otherwise a new relative-kind Uri is built from the escaped form.
+        // Otherwise a new Uri is built from the escaped form.
         string relativeUriString = absoluteUri.GetComponents(UriComponents.SerializationInfoString, UriFormat.UriEscaped);
         if (String.CompareOrdinal(absoluteUri.OriginalString, relativeUriString) == 0)
         {
             return absoluteUri;
         }
 
-        return new Uri(relativeUriString, UriKind.Relative);
+        return new Uri(relativeUriString, UriKind.RelativeOrAbsolute);
     }
 
     /// <summary>
