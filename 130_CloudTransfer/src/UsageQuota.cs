@@ -43,9 +43,9 @@ internal sealed class UsageQuota
     {
         if (this.limit > 0)
         {
-            // Reading the count refills an exhausted quota: with a limit of 5 and 0 remaining,
-            // this returns 5 and resets the stored value.
-            this.remaining = this.remaining.GetValueOrDefault() == 0 ? this.limit : this.remaining;
+            // Reading the count leaves an exhausted quota at 0: with a limit of 5 and 0 remaining,
+            // this returns 0; the stored value is filled with the limit only when it is unset.
+            this.remaining = this.remaining ?? this.limit;
         }
         else
         {
