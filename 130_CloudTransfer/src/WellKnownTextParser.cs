@@ -296,6 +296,7 @@ internal sealed class WellKnownTextParser : ParserBase<TextReader>
 					this.builder.EndGeometry();
 					break;
 				case "COLLECTION":
+				case "GEOMETRYCOLLECTION":
 					this.builder.BeginGeometry(GeometryType.Collection);
 					this.ParseCollection();
 					this.builder.EndGeometry();
