@@ -20,9 +20,14 @@ internal sealed class DoubleVariant : DynamicValue
         _value = val;
     }
 
-    public override object Value()
+    public object Value()
     {
         return Amount2();
+    }
+
+    public override object GetValue()
+    {
+        return Value();
     }
 
     public override void SetValue(object val)
