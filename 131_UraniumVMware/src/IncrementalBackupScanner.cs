@@ -207,7 +207,7 @@ public sealed class IncrementalBackupScanner
                         // point are added to SkippedPaths.
                         foreach (IncrementalData l in datadirect)
                         {
-                            if (validDisk == null)
+                            if (validDisk == null && !noValidDisk)
                             {
                                 if (l.valid)
                                 {
@@ -358,7 +358,7 @@ public sealed class IncrementalBackupScanner
                                         }
                                         else
                                         {
-                                            string pathOfFileToBeCopied = Path.Combine(validDisk.path, dinfo.fileName);
+                                            string pathOfFileToBeCopied = File.Exists(Path.Combine(validDisk.path, dinfo.diskName) + Resource.FileFormat_DiskFile) ? Path.Combine(validDisk.path, dinfo.fileName) : Path.Combine(validDisk.path, dinfo.hash + Resource.FileFormat_Vmdk);
                                             if (!DiskSetLoader.Load(ref dinfo, pathOfFileToBeCopied, statusFileInfo))
                                             {
                                                 Logger2.Log("ThrowException" + Convert.ToString(201) + "in ApplyBackupPolicy" + pathToLastSaved);
