@@ -257,6 +257,7 @@ public sealed class Launcher
 			}
 			VmBackupJob job = CreateBackupJob(vmName, disks, useChangeTracking);
 			bool done = false;
+			bool retried = false;
 			while (!done)
 			{
 				try
@@ -281,12 +282,31 @@ public sealed class Launcher
 					errorMessage = ex.Message;
 					done = true;
 				}
-				catch (EmptyException)
+				catch (EmptyException ex)
 				{
-					done = false;
-					Session.Connection.ass();
-					job = CreateBackupJob(vmName, disks, useChangeTracking);
-					job.ResetTracking = true;
+					if (retried)
+					{
+						resultCode = Conversions.ToString(100);
+						errorMessage = ex.Message;
+						done = true;
+					}
+					else
+					{
+						retried = true;
+						done = false;
+						try
+						{
+							Session.Connection.ass();
+							job = CreateBackupJob(vmName, disks, useChangeTracking);
+							job.ResetTracking = true;
+						}
+						catch (Exception reconnectEx)
+						{
+							resultCode = Conversions.ToString(100);
+							errorMessage = reconnectEx.Message;
+							done = true;
+						}
+					}
 				}
 				catch (Exception ex)
 				{
