@@ -88,7 +88,7 @@ internal sealed class LongValue : DynamicValue
 			Value(((UShortVariant)source).Amount2());
 			break;
 		case 22:
-			Value((long)((UIntValue)source).GetValue());
+			Value((long)(uint)((UIntValue)source).GetValue());
 			break;
 		case 21:
 			Value(((LongValue)source).Value2());
@@ -110,7 +110,7 @@ internal sealed class LongValue : DynamicValue
 			Value((long)(ulong)((UIntPtrValue)source).amj());
 			break;
 		case 3:
-			Value((long)((FloatValue)source).GetValue());
+			Value((long)(float)((FloatValue)source).GetValue());
 			break;
 		case 9:
 			Value((long)((DoubleVariant)source).Amount2());
