@@ -420,7 +420,7 @@ internal sealed class MemoryBuffer : IDisposable
 		default:
 			throw new ArgumentException();
 		}
-		return position;
+		return position - origin;
 	}
 
 	public void SetLength(long value)
