@@ -424,6 +424,7 @@ public sealed class VirtualMachineSnapshot
         List<int> _lstdiskKeys = new List<int>();
         List<ThinDiskInfo> _lstVMDisks = new List<ThinDiskInfo>();
         List<ThinDiskInfo> _lstVMDisktoRback = new List<ThinDiskInfo>();
+        totalCapacityInKb = 0L;
         try
         {
             enumerator = ((IEnumerable)Launcher.Session.vo.asz(VmReference, StringTable.gw(201399758))).GetEnumerator();
@@ -508,7 +509,7 @@ public sealed class VirtualMachineSnapshot
                     if (_lstdiskKeys.Contains(virtualDevice.key))
                     {
                         // Overflow of the running total throws rather than wrapping; the total
-                        // accumulates on every call because it is never reset here.
+                        // is reset at the start of each call.
                         checked
                         {
                             totalCapacityInKb += ((VirtualDisk)virtualDevice).capacityInKB;
