@@ -143,7 +143,7 @@ public sealed class VimPropertyClient {
         propertyFilterSpec1.objectSet = new ObjectSpec[] { objectSpec1 };
         propertyFilterSpec1.propSet = new PropertySpec[] { propertySpec1 };
         // The filter must be destroyed afterwards, or it stays registered on the collector. It is
-        // destroyed only on the success path.
+        // destroyed on both the success and the error path.
         ManagedObjectReference filter = session.GetService().CreateFilter(propertyCollector, propertyFilterSpec1, true);
         string text1 = string.Empty;
         // The state starts as queued, so the loop keeps waiting until an update reports a state.
@@ -155,9 +155,18 @@ public sealed class VimPropertyClient {
             // the last version and block until something changes.
             updateSet = session.GetService().WaitForUpdates(propertyCollector, text1);
             text1 = updateSet.version;
-            // Only the first filter and object are read. This assumes the collector has no other
-            // active filters that could report first.
-            propertyChange2 = updateSet.filterSet[0].objectSet[0].changeSet;
+            // Only the update for this task's filter is read, and its first object. Updates from
+            // other filters on the collector are skipped.
+            PropertyFilterUpdate filterUpdate = null;
+            foreach (PropertyFilterUpdate candidate in updateSet.filterSet) {
+                if (candidate.filter != null && candidate.filter.Value == filter.Value) {
+                    filterUpdate = candidate;
+                }
+            }
+            if (filterUpdate == null) {
+                continue;
+            }
+            propertyChange2 = filterUpdate.objectSet[0].changeSet;
             for (index = 0; (index < (int)propertyChange2.Length); index++) {
                 PropertyChange change1 = propertyChange2[index];
                 text2 = change1.name;
@@ -178,6 +187,7 @@ public sealed class VimPropertyClient {
                 fault = (LocalizedMethodFault)change1.val;
             }
             if (taskInfoState1 == TaskInfoState.error) {
+                session.GetService().DestroyPropertyFilter(filter);
                 throw new Exception(fault.localizedMessage);
             }
             // A short pause between update rounds.
