@@ -409,7 +409,7 @@ public sealed partial class VmBackupJob
         }
         // Only one of disks and diskFiles is filled. The change-tracking path uses disks, the copy
         // path uses diskFiles.
-        if (this.UseChangeTracking)
+        if (this.UseChangeTracking | (this.generations > 0))
         {
             disks = (ThinDiskInfo[])vm.GetDisks(this.diskFilter, true);
         }
