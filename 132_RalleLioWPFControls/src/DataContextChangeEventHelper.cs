@@ -6,7 +6,7 @@ namespace RalleLio.WPF.Controls
 {
     /// <summary>
     /// Holds a copy of an element's DataContext and raises DataContextChanged whenever that copy is
-    /// set. After Bind, the element's context changes flow into it through a two-way binding.
+    /// set. After Bind, the element's context changes flow into it through its DataContextChanged event.
     /// </summary>
     public class DataContextChangeEventHelper
     {
@@ -72,10 +72,9 @@ namespace RalleLio.WPF.Controls
 
         public void Bind()
         {
-            // The element's DataContext is bound to this helper's DataContext, so later changes on
-            // the element reach the setter above and raise the event.
-            Binding binding = new Binding("DataContext") { Mode = BindingMode.TwoWay, Source = this };
-            FrameworkElement.SetBinding(FrameworkElement.DataContextProperty, binding);
+            // The element's DataContextChanged event is observed, so later changes on the element,
+            // including inherited ones, reach the setter above and raise the event.
+            FrameworkElement.DataContextChanged += (sender, e) => DataContext = e.NewValue;
         }
         #endregion
     }
