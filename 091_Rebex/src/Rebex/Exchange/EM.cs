@@ -41,9 +41,14 @@ namespace Rebex.Exchange
                     string localName;
                     if ((localName = reader.LocalName) != null && localName == "Value")
                     {
-                        // Read moves onto the text node; Value is its text.
-                        reader.Read();
-                        string value = reader.Value;
+                        // Read moves onto the text node; Value is its text. An empty Value adds an
+                        // empty string.
+                        string value = string.Empty;
+                        if (!reader.IsEmptyElement)
+                        {
+                            reader.Read();
+                            value = reader.Value;
+                        }
                         list.Add(value);
                     }
                 }

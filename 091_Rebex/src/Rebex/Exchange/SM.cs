@@ -40,8 +40,13 @@ namespace Rebex.Exchange
                     string localName;
                     if ((localName = reader.LocalName) != null && localName == "Value")
                     {
-                        reader.Read();
-                        string value = reader.Value;
+                        // An empty Value has no text node and adds an empty string.
+                        string value = string.Empty;
+                        if (!reader.IsEmptyElement)
+                        {
+                            reader.Read();
+                            value = reader.Value;
+                        }
                         list.Add(value);
                     }
                 }
