@@ -41,9 +41,17 @@ namespace Rebex.Exchange
             List<XmlElement> xmlElementList = ((target.D == null) ? new List<XmlElement>() : new List<XmlElement>(target.D));
             do
             {
-                // Every node the loop visits is passed to the element reader, not only elements,
-                // so what gets added depends on XE.
-                xmlElementList.Add(elementReader.WE(reader));
+                // Every element visited at this level is added; other nodes such as whitespace
+                // are passed over.
+                if (reader.NodeType == XmlNodeType.Element)
+                {
+                    // Reading through a subtree leaves the reader on the element's end, so the
+                    // advance below moves to the next sibling without skipping it.
+                    XmlReader subtree = reader.ReadSubtree();
+                    subtree.MoveToContent();
+                    xmlElementList.Add(elementReader.WE(subtree));
+                    subtree.Close();
+                }
                 if (YE)
                 {
                     AE(reader);
