@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
 using Ralvorix.Echo.Client.BL.Scanning.Model;
@@ -58,9 +59,8 @@ namespace PrineMex.Domain.WindowsCluster
             sb.AppendLine("<WINDOWSCLUSTERLOG>");
             // The action is written as its numeric enum value.
             sb.AppendLine($"<action value=\"{(int)Action}\"/>");
-            // Date text follows the current culture, unlike HyperVLog which uses the invariant
-            // culture.
-            sb.AppendLine("<eventTimeCreated value=\"" + MyStrings.XmlEncode(EventTimeCreated.ToString()) + "\"/>");
+            // Invariant culture keeps the date text the same on every machine locale.
+            sb.AppendLine("<eventTimeCreated value=\"" + MyStrings.XmlEncode(EventTimeCreated.ToString(CultureInfo.InvariantCulture)) + "\"/>");
             sb.AppendLine($"<eventId value=\"{EventId}\"/>");
             sb.AppendLine($"<eventLevelId value=\"{EventLevelId}\"/>");
             sb.AppendLine("<messageContent value=\"" + MyStrings.XmlEncode(NtlogMessage.Message) + "\"/>");
