@@ -177,10 +177,8 @@ namespace ASP
                     {
                         __w.Write(@"
                                 <tr ");
-                        // The Servername query value must be present here, because ToString on a
-                        // missing value throws. The server that opened the pop-up is highlighted
-                        // and pre-checked.
-                        if (dr["Servername"].ToString() == Request["Servername"].ToString())
+                        // The server that opened the pop-up is highlighted and pre-checked.
+                        if (dr["Servername"].ToString() == Request["Servername"])
                         {
                             __w.Write(@"style=""background: lightblue;""");
                         }
@@ -191,7 +189,7 @@ namespace ASP
                         __w.Write(@""" id=""server");
                         __w.Write(HttpUtility.HtmlEncode(dr["Servername"]));
                         __w.Write(@""" style=""margin-top: 2px;"" ");
-                        if (dr["Servername"].ToString() == Request["Servername"].ToString())
+                        if (dr["Servername"].ToString() == Request["Servername"])
                         {
                             __w.Write(@"checked=""checked""");
                         }
