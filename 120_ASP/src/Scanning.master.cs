@@ -413,12 +413,11 @@ public class scanning_scanning_master : Scanning_Scanning
       linkControl5.ID = "assetradarlogs";
       linkControl5.Image = "report.png";
       linkControl5.Text = "Asset Radar logs";
-      // With one server, Rows[0] supplies its name for the title and the @server parameter. This
-      // expression needs at least one row in ScanServers, because Rows[0] throws on an empty
-      // table. With more than one server, the link targets the all-servers report instead. For
+      // With exactly one server, Rows[0] supplies its name for the title and the @server
+      // parameter. With none or more than one, the link targets the all-servers report instead. For
       // example, a single server "SRV1" gives
       // det=web50AssetRadarLogForServer&title=Asset+Radar+log+for+server+SRV1+&@server=SRV1.
-      linkControl5.Link = LS.General.PathPrefix() + "Scanning/report.aspx?det=web50AssetRadarLogFor" + (((main) this.Master).ScanServers.Rows.Count > 1 ? "AllServers" : "Server") + "&title=Asset+Radar+log+for+" + (((main) this.Master).ScanServers.Rows.Count > 1 ? "all+servers" : "server+" + HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()) + "+") + "&@server=" + (((main) this.Master).ScanServers.Rows.Count > 1 ? "All+Scanservers" : HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()));
+      linkControl5.Link = LS.General.PathPrefix() + "Scanning/report.aspx?det=web50AssetRadarLogFor" + (((main) this.Master).ScanServers.Rows.Count != 1 ? "AllServers" : "Server") + "&title=Asset+Radar+log+for+" + (((main) this.Master).ScanServers.Rows.Count != 1 ? "all+servers" : "server+" + HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()) + "+") + "&@server=" + (((main) this.Master).ScanServers.Rows.Count != 1 ? "All+Scanservers" : HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()));
       // This id must match the "assetradarlogtblleft" popup rendered below.
       linkControl5.PopupId = ((main) this.Master).ScanServers.Rows.Count > 1 ? "assetradarlogtblleft" : string.Empty;
       linkControl5.CypressAttribute = "scanning-assetradarlogs";
@@ -702,16 +701,16 @@ public class scanning_scanning_master : Scanning_Scanning
         __w.Write("images/report.png\" width=\"16\" height=\"16\" alt=\"\"/></td>\r\n                                            <td class=\"stippel\"><a id=\"assetradarlogs\" href=\"");
         __w.Write(LS.General.PathPrefix());
         __w.Write("Scanning/report.aspx?det=web50AssetRadarLogFor");
-        // This selects the report variant: the all-servers log when there are several scan
-        // servers, otherwise the single-server log.
-        __w.Write(HttpUtility.HtmlEncode(((main) this.Master).ScanServers.Rows.Count > 1 ? "AllServers" : "Server"));
+        // This selects the report variant: the single-server log when there is exactly one scan
+        // server, otherwise the all-servers log.
+        __w.Write(HttpUtility.HtmlEncode(((main) this.Master).ScanServers.Rows.Count != 1 ? "AllServers" : "Server"));
         __w.Write("&title=Asset+Radar+Log+For+");
-        // This has the same rule as the modern link: with more than one server the report covers
-        // all of them, and with exactly one, Rows[0] supplies the name, so at least one row is
-        // required. The name is URL-encoded because it becomes part of the query string.
-        __w.Write(((main) this.Master).ScanServers.Rows.Count > 1 ? "All+Servers" : "Server+" + HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()) + "+");
+        // This has the same rule as the modern link: with exactly one server Rows[0] supplies the
+        // name, and otherwise the report covers all of them. The name is URL-encoded because it
+        // becomes part of the query string.
+        __w.Write(((main) this.Master).ScanServers.Rows.Count != 1 ? "All+Servers" : "Server+" + HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()) + "+");
         __w.Write("&@server=");
-        __w.Write(((main) this.Master).ScanServers.Rows.Count > 1 ? "All+Scanservers" : HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()));
+        __w.Write(((main) this.Master).ScanServers.Rows.Count != 1 ? "All+Scanservers" : HttpUtility.UrlEncode(((main) this.Master).ScanServers.Rows[0]["Servername"].ToString()));
         __w.Write("\" style=\"float:left\" data-cy=\"scanning-assetradarlogs\">Asset Radar Logs</a>");
         if (((main) this.Master).ScanServers.Rows.Count > 1)
         {

@@ -1792,11 +1792,11 @@ namespace ASP
                                                     <td><img src=""" + LS.General.PathPrefix() + @"images/report.png"" width=""16"" height=""16"" alt=""""/></td>
                                                     <td class=""stippel"">
                                                         <a href=""" + LS.General.PathPrefix() + "Scanning/report.aspx?det=web50AssetRadarLogFor");
-                __w.Write(HttpUtility.HtmlEncode(ScanServers.Rows.Count > 1 ? "AllServers" : "Server"));
+                __w.Write(HttpUtility.HtmlEncode(ScanServers.Rows.Count != 1 ? "AllServers" : "Server"));
                 __w.Write("&title=Asset+Radar+Log+For+");
-                __w.Write(ScanServers.Rows.Count > 1 ? "All+Servers" : "Server+" + HttpUtility.UrlEncode(ScanServers.Rows[0]["Servername"].ToString()) + "+");
+                __w.Write(ScanServers.Rows.Count != 1 ? "All+Servers" : "Server+" + HttpUtility.UrlEncode(ScanServers.Rows[0]["Servername"].ToString()) + "+");
                 __w.Write("&@server=");
-                __w.Write(ScanServers.Rows.Count > 1 ? "All+Scanservers" : HttpUtility.UrlEncode(ScanServers.Rows[0]["Servername"].ToString()));
+                __w.Write(ScanServers.Rows.Count != 1 ? "All+Scanservers" : HttpUtility.UrlEncode(ScanServers.Rows[0]["Servername"].ToString()));
                 __w.Write("\" style=\"float:left\">Asset Radar Logs</a>");
                 if (ScanServers.Rows.Count > 1)
                 {
