@@ -119,7 +119,7 @@ internal sealed class ByteValue : DynamicValue
 			SetByte((byte)((DoubleVariant)source).Amount2());
 			break;
 		case 3:
-			SetByte((byte)((FloatValue)source).GetValue());
+			SetByte((byte)(float)((FloatValue)source).GetValue());
 			break;
 		case 0:
 			SetByte((byte)(int)((IntPtrValue)source).Value2());
@@ -131,7 +131,7 @@ internal sealed class ByteValue : DynamicValue
 			SetByte((byte)((UShortVariant)source).Amount2());
 			break;
 		case 22:
-			SetByte((byte)((UIntValue)source).GetValue());
+			SetByte((byte)(uint)((UIntValue)source).GetValue());
 			break;
 		case 11:
 			SetByte((byte)((ULongValue)source).GetULong());

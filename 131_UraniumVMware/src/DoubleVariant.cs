@@ -61,7 +61,7 @@ internal sealed class DoubleVariant : DynamicValue
             case 9:
                 this.Amount2(((DoubleVariant)Element).Amount2()); break;
             case 3:
-                this.Amount2(((FloatValue)Element).GetValue()); break;
+                this.Amount2((float)((FloatValue)Element).GetValue()); break;
             case 14:
                 this.Amount2(((ByteValue)Element).GetByte()); break;
             case 12:
@@ -75,7 +75,7 @@ internal sealed class DoubleVariant : DynamicValue
             case 13:
                 this.Amount2(((UShortVariant)Element).Amount2()); break;
             case 22:
-                this.Amount2(((UIntValue)Element).GetValue()); break;
+                this.Amount2((uint)((UIntValue)Element).GetValue()); break;
             case 11:
                 this.Amount2(((ULongValue)Element).GetULong()); break;
             case 5:

@@ -71,7 +71,7 @@ internal sealed class IntPtrValue : DynamicValue
 		case 22:
 			// The value widens to long first, so a large uint keeps its size instead of turning
 			// negative.
-			Value(new IntPtr((long)((UIntValue)source).GetValue()));
+			Value(new IntPtr((long)(uint)((UIntValue)source).GetValue()));
 			break;
 		case 21:
 			Value(new IntPtr(((LongValue)source).Value2()));
@@ -84,7 +84,7 @@ internal sealed class IntPtrValue : DynamicValue
 			Value((IntPtr)((ObjectVariant)source).Value2());
 			break;
 		case 3:
-			Value(new IntPtr((long)((FloatValue)source).GetValue()));
+			Value(new IntPtr((long)(float)((FloatValue)source).GetValue()));
 			break;
 		case 15:
 			// The text is read as a long and then wrapped, so non-numeric text throws

@@ -127,7 +127,7 @@ internal sealed class IntValue : DynamicValue
 			break;
 		case 3:
 			// Fractions are cut toward zero, so 2.9 gives 2.
-			Value((int)((FloatValue)source).GetValue());
+			Value((int)(float)((FloatValue)source).GetValue());
 			break;
 		case 9:
 			Value((int)((DoubleVariant)source).Amount2());
@@ -136,7 +136,7 @@ internal sealed class IntValue : DynamicValue
 			Value((int)((ULongValue)source).GetULong());
 			break;
 		case 22:
-			Value((int)((UIntValue)source).GetValue());
+			Value((int)(uint)((UIntValue)source).GetValue());
 			break;
 		default:
 			throw new ArgumentOutOfRangeException();

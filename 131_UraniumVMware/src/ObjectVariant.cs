@@ -17,9 +17,14 @@ internal sealed class ObjectVariant : DynamicValue
         _value = val;
     }
 
-    public override object Value()
+    public object Value()
     {
         return Value2();
+    }
+
+    public override object GetValue()
+    {
+        return Value();
     }
 
     public override void SetValue(object val)

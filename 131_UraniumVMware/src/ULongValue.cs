@@ -99,7 +99,7 @@ internal sealed class ULongValue : DynamicValue
 			SetULong((ulong)((UShortVariant)source).Amount2());
 			break;
 		case 22:
-			SetULong((ulong)((UIntValue)source).GetValue());
+			SetULong((ulong)(uint)((UIntValue)source).GetValue());
 			break;
 		case 21:
 			SetULong((ulong)((LongValue)source).Value2());
@@ -120,7 +120,7 @@ internal sealed class ULongValue : DynamicValue
 			SetULong((ulong)((UIntPtrValue)source).amj());
 			break;
 		case 3:
-			SetULong((ulong)((FloatValue)source).GetValue());
+			SetULong((ulong)(float)((FloatValue)source).GetValue());
 			break;
 		case 9:
 			SetULong((ulong)((DoubleVariant)source).Amount2());

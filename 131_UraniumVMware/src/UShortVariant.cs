@@ -17,9 +17,14 @@ internal sealed class UShortVariant : DynamicValue
         _value = val;
     }
 
-    public override object Value()
+    public object Value()
     {
         return Amount2();
+    }
+
+    public override object GetValue()
+    {
+        return Value();
     }
 
     /// <summary>
@@ -105,7 +110,7 @@ internal sealed class UShortVariant : DynamicValue
             case 13:
                 this.Amount2(((UShortVariant)Element).Amount2()); break;
             case 22:
-                this.Amount2((ushort)((UIntValue)Element).GetValue()); break;
+                this.Amount2((ushort)(uint)((UIntValue)Element).GetValue()); break;
             case 21:
                 this.Amount2((ushort)((LongValue)Element).Value2()); break;
             case 11:
@@ -121,7 +126,7 @@ internal sealed class UShortVariant : DynamicValue
             case 23:
                 this.Amount2((ushort)(uint)((UIntPtrValue)Element).GetUIntPtr()); break;
             case 3:
-                this.Amount2((ushort)((FloatValue)Element).GetValue()); break;
+                this.Amount2((ushort)(float)((FloatValue)Element).GetValue()); break;
             case 9:
                 this.Amount2((ushort)((DoubleVariant)Element).Amount2()); break;
             default: throw new ArgumentOutOfRangeException();
