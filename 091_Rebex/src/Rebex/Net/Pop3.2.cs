@@ -359,7 +359,7 @@ namespace Rebex.Net
 					return xseq.CompareTo(yseq);
 
 				case Pop3MessageInfoComparerType.Subject:
-					return xinfo.Subject.CompareTo(yinfo.Subject);
+					return string.Compare(xinfo.Subject, yinfo.Subject);
 
 				case Pop3MessageInfoComparerType.To:
 					return xinfo.To.ToString().CompareTo(yinfo.To.ToString());
