@@ -69,6 +69,21 @@ namespace Enterprise.Tests.Net48
             Assert.Equal(TaskFrequency.Weekly, mail.ScheduleTasks.Single().Frequency);
             Assert.Equal("H,4", mail.ScheduleTasks.Single().ScheduleSpan);
         }
+
+        [Fact]
+        public void MigratesAnAutoScheduleOfLessThanAnHourAsHourly()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string export = Path.Combine(dir, "export.xml"), output = Path.Combine(dir, "config.json");
+            File.WriteAllText(export, "<banckup><job><name>Mail</name><historics>3</historics><schedule type='auto'><time>00:30:00</time></schedule>"
+                + "<repoList><repository type='remote' /></repoList></job></banckup>");
+
+            Assert.Equal(0, GarraLia.AutoConfigure.Program.Main(new[] { "Banckup", export, output }));
+
+            Configuration config = JsonConvert.DeserializeObject<Configuration>(File.ReadAllText(output));
+            Assert.Equal("H,1", config.SaveSetConfigurationList.Values.Single().ScheduleTasks.Single().ScheduleSpan);
+        }
     }
 }
 

@@ -140,6 +140,22 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TheScanningServerExclusionFormOpenedForNoServerListsTheServersUnchecked()
+        {
+            string server = "C3" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _site.Sql("INSERT INTO tsysASServers (Servername, ServiceLastPolled) VALUES (@p0, GETDATE())", server);
+            try
+            {
+                string page = _site.Fetch("/Scanning/ScanningMethods/ScanningServerActions.aspx?action=acteditexclusion");
+                Assert.Contains("name=\"server" + server + "\" id=\"server" + server + "\" style=\"margin-top: 2px;\" />", page);
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM tsysASServers WHERE Servername = @p0", server);
+            }
+        }
+
+        [Fact]
         public void TheScanningServerExclusionFormOffersTheTypesNotExcludedAndTheEventsWithTheirTypesIcons()
         {
             string server = "C3" + Guid.NewGuid().ToString("N").Substring(0, 8);

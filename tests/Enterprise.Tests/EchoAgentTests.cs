@@ -12,6 +12,7 @@ using PrineMex.BL.Echo.Comm;
 using PrineMex.BL.Echo.Enums;
 using PrineMex.Utilities.HttpMultipartParser;
 using Ralvorix.Echo.Client.BL;
+using Ralvorix.Echo.Client.BL.Scanning;
 using Ralvorix.Echo.Client.BL.Scanning.Windows;
 using Ralvorix.Echo.Client.IBL;
 using Ralvorix.Echo.Client.WindowsService;
@@ -73,6 +74,33 @@ namespace Enterprise.Tests
             Assert.Equal("1.0", (string)json["DalteLorVersion"]);
             Assert.Equal(result.DalteLorVersion, (string)json["DalteLorVersion"]);
             Assert.NotNull(ini.LastSent);
+        }
+
+        [Fact]
+        public void SaveEchoSettings_KeepsTheSudoCredentialsOfTheIniFile()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+            File.WriteAllText(path, "[default]\nServer=scanserver\nPort=9524\nSudo=scanuser\nSudoPass=scanpass\n");
+            try
+            {
+                var iniFileManager = new IniFileManagerCore(path);
+                iniFileManager.SaveEchoSettings(iniFileManager.GetConfig());
+
+                var saved = new IniFileManagerCore(path).GetConfig();
+                Assert.Equal("scanserver", saved.Server);
+                Assert.Equal("scanuser", saved.Sudo);
+                Assert.Equal("scanpass", saved.SudoPass);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void DateToWmiDateEventlog_WritesANegativeBiasWithOneSign()
+        {
+            Assert.Equal("20240305141500.000000-300", WindowsInventoryComputer.DateToWmiDateEventlog(new DateTime(2024, 3, 5, 14, 15, 0), "-300"));
         }
     }
 }

@@ -16,23 +16,41 @@ namespace Enterprise.Tests
             return value;
         }
 
+        private static Imap OpenInbox()
+        {
+            var imap = new Imap();
+            imap.Timeout = 30000;
+            imap.Settings.SslAcceptAllCertificates = true;
+            imap.Connect("127.0.0.1", int.Parse(Setting("ENTERPRISE_MAIL_IMAP_PORT")), SslMode.Explicit);
+            imap.Login(Setting("ENTERPRISE_MAIL_USER"), Setting("ENTERPRISE_MAIL_PASSWORD"));
+            imap.SelectFolder("INBOX");
+            return imap;
+        }
+
         [Fact]
         public void Imap_LoginSearchAndGet_ReadsMessageSubject()
         {
-            int port = int.Parse(Setting("ENTERPRISE_MAIL_IMAP_PORT"));
-
-            using (var imap = new Imap())
+            using (Imap imap = OpenInbox())
             {
-                imap.Timeout = 30000;
-                imap.Settings.SslAcceptAllCertificates = true;
-                imap.Connect("127.0.0.1", port, SslMode.Explicit);
-                imap.Login(Setting("ENTERPRISE_MAIL_USER"), Setting("ENTERPRISE_MAIL_PASSWORD"));
-                imap.SelectFolder("INBOX");
 
                 ImapMessageCollection found = imap.Search(ImapSearchParameter.HasFlagsNoneOf(ImapMessageFlags.Deleted));
                 Assert.Single(found);
                 Assert.Equal(Setting("ENTERPRISE_MAIL_SUBJECT"), found[0].Subject);
                 Assert.Equal(Setting("ENTERPRISE_MAIL_SUBJECT"), imap.GetMailMessage(found[0].UniqueId).Subject);
+                imap.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void Imap_SearchArrivedRange_IncludesUpperBoundDay()
+        {
+            using (Imap imap = OpenInbox())
+            {
+
+                // The test message arrived today: a range ending today must find it.
+                DateTime today = DateTime.Now.Date;
+                ImapMessageCollection found = imap.Search(ImapSearchParameter.Arrived(today.AddDays(-1), today));
+                Assert.Single(found);
                 imap.Disconnect();
             }
         }
