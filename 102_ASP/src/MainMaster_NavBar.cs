@@ -537,7 +537,7 @@ public partial class MainMaster_NavBar
             Text = LS.Tr.Do("Helpdesk", LS.Tr.TranslationEncoding.Html, new object[0]),
             Links = new List<NavBarFrameLinkControl>
             {
-              new NavBarFrameLinkControl { Text = TranslateMenuText("New Ticket"), Link = LS.General.PathPrefix() + "helpdesk/NewTicket.aspx?tid=" + (int)((Dictionary<string, object>)LS.User.Current().SessionObjects)["newticket"], Image = "startnew16.png" },
+              new NavBarFrameLinkControl { Text = TranslateMenuText("New Ticket"), Link = LS.General.PathPrefix() + "helpdesk/NewTicket.aspx?tid=" + (int)LS.User.Current().SessionObjects["newticket"], Image = "startnew16.png" },
               new NavBarFrameLinkControl { ID = "gototicket", Text = TranslateMenuText("Go To Ticket"), Image = "layout--arrow.png" }
             }
           },

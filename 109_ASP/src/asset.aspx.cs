@@ -56,9 +56,9 @@ public class asset : LS.NoViewStatePage
 	{
 		License = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 		featureGatingQuerystring = LS.WS.MainMaster.FeatureWarningQuerystring(License);
-		if (((global::assetmaster)Master).DsAsset.Rows.Count == 0)
+		if (Master.DsAsset.Rows.Count == 0)
 			return;
 		LS.WS.AssetPageActions.Load(sender, e, ref DsEvents, ref DsEvents1comp, ref DsGroups, out AssetDashboard, ref DsWhichVmwareHost, ref DsWhichHyperVHost,
-			ref DsSSHvolumes, ref DsMacPartition, ref DsHyperVGuest, ref DsWarranty, ref ((global::assetmaster)Master).DsAsset, ref DsUps, ref DsAntivirus, ref DsAntivirusSoftware);
+			ref DsSSHvolumes, ref DsMacPartition, ref DsHyperVGuest, ref DsWarranty, ref Master.DsAsset, ref DsUps, ref DsAntivirus, ref DsAntivirusSoftware);
 	}
 }

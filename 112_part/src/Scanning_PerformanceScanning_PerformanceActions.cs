@@ -28,7 +28,7 @@ public partial class Scanning_PerformanceScanning_PerformanceActions : PageBase
         _assetGroupController =  new AssetGroupController(new AssetGroupRepository());
         // The report source follows the cached connection state: SQL Server when connected to a
         // scanning server, SQL CE otherwise.
-        IReportRepository reportRepository = (bool)CacheController.GetFromCache(CacheItem.ConnectedToScanningServer) ? (IReportRepository)new ReportRepositorySqlServer() : new ReportRepositorySqlCe();
+        IReportRepository reportRepository = (bool)CacheController.GetFromCache(CacheItem.ConnectedToScanningServer) ? new ReportRepositorySqlServer() : new ReportRepositorySqlCe();
         _reportController = new ReportController(reportRepository);
         _performanceTargetController = new PerformanceTargetController(new PerformanceTargetRepository());
 
@@ -135,7 +135,7 @@ public partial class Scanning_PerformanceScanning_PerformanceActions : PageBase
             Name = Request["Name"],
             TargetGroupType = (TargetGroupType)(String.IsNullOrWhiteSpace(Request["targetGroupType"]) ? 1 : int.Parse(Request["targetGroupType"])),
             Interval = String.IsNullOrWhiteSpace(Request["IntervalMin"]) || String.IsNullOrWhiteSpace(Request["IntervalHours"]) ? 5 : int.Parse(Request["IntervalMin"]) + int.Parse(Request["IntervalHours"]) * 60,
-            AssetGroupId = !String.IsNullOrWhiteSpace(Request["assetGroup"]) ? (int?)int.Parse(Request["assetGroup"]) : null,
+            AssetGroupId = !String.IsNullOrWhiteSpace(Request["assetGroup"]) ? int.Parse(Request["assetGroup"]) : null,
             ReportQuery = Request["reportQuery"],
             Enabled = true
         };

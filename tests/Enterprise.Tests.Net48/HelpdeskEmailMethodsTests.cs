@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The helpdesk mail page's page methods (066's HelpdeskEmailActions.2.aspx.cs, posted as JSON to
+    /// The helpdesk mail page's page methods (066's HelpdeskEmailActions.aspx.PageMethods.cs, posted as JSON to
     /// HelpdeskEmailActions.aspx/&lt;Method&gt; and served by Mono's script module) against the SQL Server stand-in.
     /// </summary>
     [Collection(ConsoleSite.Collection)]

@@ -1,5 +1,5 @@
 // A member of 066's page class configuration_HelpdeskEmail_HelpdeskEmailActions that its page methods
-// (HelpdeskEmailActions.2.aspx.cs) call.
+// (HelpdeskEmailActions.aspx.PageMethods.cs) call.
 public partial class configuration_HelpdeskEmail_HelpdeskEmailActions
 {
 	/// <summary>Whether the signed-in user may change the helpdesk mail setup (the page's Admin permission, as Page_Load checks).</summary>

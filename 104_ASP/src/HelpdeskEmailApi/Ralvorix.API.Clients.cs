@@ -1,4 +1,4 @@
-// The helpdesk mail "API client" that 066's HelpdeskEmailActions.2.aspx.cs (the helpdesk mail page's page methods)
+// The helpdesk mail "API client" that 066's HelpdeskEmailActions.aspx.PageMethods.cs (the helpdesk mail page's page methods)
 // calls: its requests are the console's own logic, done here as
 // parameterised statements on the console's tables (template, emailautomaticclose; Database/Ralvorix.sql), no HTTP.
 using System;

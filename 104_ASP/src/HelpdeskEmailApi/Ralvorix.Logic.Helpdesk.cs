@@ -1,4 +1,4 @@
-// The helpdesk mail logic that 066's HelpdeskEmailActions.2.aspx.cs (the helpdesk mail page's page methods) calls: the
+// The helpdesk mail logic that 066's HelpdeskEmailActions.aspx.PageMethods.cs (the helpdesk mail page's page methods) calls: the
 // SMTP and IMAP configurations (table emailaccount, one row per protocol,
 // which the page's DisableEmailProtocol/MoveEmailProtocol delete and reorder), the IMAP defaults and conditions, and
 // the mail rules (emailrule); parameterised statements on the console's tables (Database/Ralvorix.sql).

@@ -1,4 +1,4 @@
-// The site helpers that 066's HelpdeskEmailActions.2.aspx.cs (the helpdesk mail page's page methods) calls: the
+// The site helpers that 066's HelpdeskEmailActions.aspx.PageMethods.cs (the helpdesk mail page's page methods) calls: the
 // SQL runner on the console's database (LS.DB), the lookup lists of the rule
 // conditions, the script-string clean-up and the translation entries.
 using System;

@@ -62,6 +62,6 @@ public partial class Widgets_AgentTracker : LS.BaseControl
     /// <summary>The i-th value of one of the per-agent lists, empty where the list stops short.</summary>
     protected static object At<T>(List<T> list, int i)
     {
-        return i < list.Count ? (object)list[i] : "";
+        return i < list.Count ? list[i] : "";
     }
 }

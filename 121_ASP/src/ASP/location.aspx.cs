@@ -299,7 +299,7 @@ namespace ASP
                 writer.Write(".jpg?ddd=");
                 // The random query value forces the browser to refetch the map after it is
                 // replaced.
-                writer.Write(HttpUtility.HtmlEncode((object)new Random().Next(0, 10000)));
+                writer.Write(HttpUtility.HtmlEncode(new Random().Next(0, 10000)));
             }
             else
             {

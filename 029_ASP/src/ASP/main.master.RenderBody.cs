@@ -2017,7 +2017,7 @@ namespace ASP
                                     <tr>
                                         <td width=""16""><img src=""" + LS.General.PathPrefix() + @"images/startnew16.png"" width=""16"" height=""16"" alt=""""/></td>
                                         <td class=""stippel""><a href=""" + LS.General.PathPrefix() + "helpdesk/NewTicket.aspx?tid=");
-                __w.Write(HttpUtility.HtmlEncode((int)((Dictionary<string, object>)LS.User.Current().SessionObjects)["newticket"]));
+                __w.Write(HttpUtility.HtmlEncode((int)LS.User.Current().SessionObjects["newticket"]));
                 __w.Write("\">");
                 __w.Write(LS.Tr.Do("New Ticket"));
                 __w.Write(@"</a></td>
