@@ -57,7 +57,7 @@ namespace Ralvorix.PassiveScanning.Domain.Parsers
 			}
 			else if (value.GetType() == typeof(List<IPAddress>))
 			{
-				JToken.FromObject(((IEnumerable<IPAddress>)(List<IPAddress>)value).Select((IPAddress t) => t.ToString()).ToList()).WriteTo(writer, Array.Empty<JsonConverter>());
+				JToken.FromObject(((List<IPAddress>)value).Select((IPAddress t) => t.ToString()).ToList()).WriteTo(writer, Array.Empty<JsonConverter>());
 			}
 			else
 				throw new NotImplementedException();

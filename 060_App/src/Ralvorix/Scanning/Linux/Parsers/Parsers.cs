@@ -260,7 +260,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                         Desired = status.Length > 0 ? status[0] : null,
                         Error = status.Length > 1 ? status[1] : null,
                         Status = status.Length > 2 ? status[2] : null,
-                        Size = long.TryParse(c[4], out long kib) ? kib * 1024 : (long?)null,
+                        Size = long.TryParse(c[4], out long kib) ? kib * 1024 : null,
                         Description = c[5],
                         Type = "dpkg",
                         LastChanged = _dateTimeService.GetUtcDateTime()
@@ -276,7 +276,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                 {
                     DateTime? installed = long.TryParse(c[4], out long epoch)
                         ? DateTimeOffset.FromUnixTimeSeconds(epoch).UtcDateTime
-                        : (DateTime?)null;
+                        : null;
                     return new LinuxSoftware
                     {
                         SoftwareUni = new SoftwareUni { SoftwareName = c[0] },
@@ -285,7 +285,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                         Architecture = c[3],
                         InstallDateUtc = installed,
                         InstallDate = installed?.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
-                        Size = long.TryParse(c[5], out long size) ? size : (long?)null,
+                        Size = long.TryParse(c[5], out long size) ? size : null,
                         Description = c[6],
                         Type = "rpm",
                         LastChanged = _dateTimeService.GetUtcDateTime()
@@ -310,7 +310,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                 FilePath = c[0],
                 Owner = c[1],
                 Type = c[2],
-                Size = long.TryParse(c[3], out long size) ? size : (long?)null,
+                Size = long.TryParse(c[3], out long size) ? size : null,
                 LastAccessed = Epoch(c[4]),
                 LastModified = Epoch(c[5]),
                 Found = true
@@ -319,7 +319,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
 
         private static DateTime? Epoch(string value)
         {
-            return long.TryParse(value, out long seconds) ? DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime : (DateTime?)null;
+            return long.TryParse(value, out long seconds) ? DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime : null;
         }
     }
 
@@ -398,7 +398,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                 var nic = new LinuxNetworkDetection
                 {
                     Name = parts[1].Trim().Split('@')[0],
-                    Mtu = int.TryParse(After(words, "mtu"), out int mtu) ? mtu : (int?)null,
+                    Mtu = int.TryParse(After(words, "mtu"), out int mtu) ? mtu : null,
                     QDisc = After(words, "qdisc"),
                     Master = After(words, "master"),
                     State = After(words, "state"),
@@ -487,7 +487,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                 ReleaseDateUtc = DateTime.TryParseExact(date, "MM/dd/yyyy", CultureInfo.InvariantCulture,
                     DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out DateTime released)
                     ? released
-                    : (DateTime?)null,
+                    : null,
                 LastChanged = _dateTimeService.GetUtcDateTime()
             };
         }
@@ -517,9 +517,9 @@ namespace Ralvorix.Scanning.Linux.Parsers
             {
                 Manufacturer = s.Get("Manufacturer"), Version = s.Get("Version"), Serial = s.Get("Serial Number"),
                 SmBiosAssetTag = s.Get("Asset Tag"),
-                ChassisTypes = chassis > 0 ? chassis : (decimal?)null,
-                SecurityStatus = security > 0 ? security : (decimal?)null,
-                LockPresent = s.Values.TryGetValue("Lock", out string lck) ? lck == "Present" : (bool?)null
+                ChassisTypes = chassis > 0 ? chassis : null,
+                SecurityStatus = security > 0 ? security : null,
+                LockPresent = s.Values.TryGetValue("Lock", out string lck) ? lck == "Present" : null
             };
         }
     }
@@ -594,7 +594,7 @@ namespace Ralvorix.Scanning.Linux.Parsers
                 .ToDictionary(g => g.Key, g => g.First().Value, StringComparer.OrdinalIgnoreCase);
             if (v.Count == 0) return null;
             string Get(string key) => v.TryGetValue(key, out string value) ? value : null;
-            int? Int(string key) => int.TryParse(Get(key), out int n) ? n : (int?)null;
+            int? Int(string key) => int.TryParse(Get(key), out int n) ? n : null;
             int? cores = Int("Core(s) per socket"), sockets = Int("Socket(s)");
             return new LinuxPhysicalProcessor
             {
