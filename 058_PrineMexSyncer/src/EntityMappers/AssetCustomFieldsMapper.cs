@@ -1,4 +1,4 @@
-// The custom field mapper AssetMapper.220 (DynamicToCustomName) calls. A custom field's
+// The custom field mapper AssetMapper.CustomName.cs (DynamicToCustomName) calls. A custom field's
 // type is stored as its number (tsysCustomNames.Type, as the console writes and reads it: 2 date, 3 yes/no, 7 decimal,
 // 8 integer, 9 time, ...); the cloud takes its name, the console's own (LS.Enums.CustomFieldType's descriptions).
 using System.Collections.Generic;

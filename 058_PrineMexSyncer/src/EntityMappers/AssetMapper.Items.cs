@@ -1,5 +1,6 @@
-// The item mappers AssetMapper.9 (DynamicToComputerSystemList, DynamicToDiskDriveList) and AssetMapper.10
-// (DynamicToOperatingSystemList) call, as their neighbours are (AssetMapper.26, 56): each field of the message from
+// The item mappers AssetMapper.ListsCToL.cs (DynamicToComputerSystemList, DynamicToDiskDriveList) and
+// AssetMapper.ListsLToP.cs (DynamicToOperatingSystemList) call, as their neighbours are (AssetMapper.ComputerSystemProduct.cs,
+// AssetMapper.OperatingSystemRecoveryConfiguration.cs): each field of the message from
 // the record's property of the same name, set only when the record has it. The operating system's fields are the
 // OperatingSystem message's (the Asset schema's properties); the computer system's those of PrineMex.Domain's
 // ComputerSystem; the disk drive's message holds only its id.

@@ -1,6 +1,7 @@
-// The list builders the mapper pieces call (AssetMapper.22, 80, 96, 113, 123, 235, 291) whose item mappers the
-// pieces hold, built as the pieces' own list builders are (see AssetMapper.100.cs). The SQL Server
-// cluster of AssetMapper.235's generation is built as the older one (AssetMapper.299) is, from this generation's node
+// The list builders the mapper pieces call (AssetMapper.CertificateLocation.cs, .Share.cs, .Warranty.cs,
+// .AwsSecurityGroup.cs, .AzureNetwork.cs, .Sqlserver.cs, .RootAdObject.cs) whose item mappers the
+// pieces hold, built as the pieces' own list builders are (see AssetMapper.AwsLists.cs). The SQL Server
+// cluster of AssetMapper.Sqlserver.cs's generation is built as the older one (AssetMapper.DeprecatedSqlServerCluster.cs) is, from this generation's node
 // mapper; with no installKey in this generation it gets no key.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The names of the record fields a mapper reads (AssetMapper.64.cs); the record's keys are matched without regard to
+// The names of the record fields a mapper reads (AssetMapper.PortableBattery.cs); the record's keys are matched without regard to
 // case.
 namespace PrineMex.Syncer.EntityMappers
 {

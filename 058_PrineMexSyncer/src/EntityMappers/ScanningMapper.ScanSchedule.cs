@@ -1,4 +1,4 @@
-// The ScanSchedule mapping ScanningMapper.DynamicToEntityRequest calls, as its neighbours' (ScanningMapper.2.cs): each
+// The ScanSchedule mapping ScanningMapper.DynamicToEntityRequest calls, as its neighbours' (ScanningMapper.AdsiSchedule.cs): each
 // field of the message from the schema property of the same name.
 using Ralvorix.ScanningAPI.GRPC;
 

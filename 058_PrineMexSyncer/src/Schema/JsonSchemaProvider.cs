@@ -180,7 +180,7 @@ public class JsonSchemaProvider : ISchemaProvider
                 formatedType = type.HasValues ? (string)type.Children().Last(): (string)type;
             }
 
-            properties.Add(new Property(formatedType, (string)prop.Value["onprem"], prop.Name, refRel: null, (int?)null, (bool?)prop.Value["required"], (bool?)prop.Value["isArray"], false));
+            properties.Add(new Property(formatedType, (string)prop.Value["onprem"], prop.Name, refRel: null, null, (bool?)prop.Value["required"], (bool?)prop.Value["isArray"], false));
         }
 
         return properties;

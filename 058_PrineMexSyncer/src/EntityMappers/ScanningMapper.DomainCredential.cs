@@ -32,7 +32,7 @@ namespace PrineMex.Syncer.EntityMappers
                 DomainCredentialsId = entity.domainCredentialsId,
                 DomainName = entity.domainName,
                 CredentialId = entity.credentialId,
-                Priority = TypesMapper.CheckFieldExists(entity, "priority") ? new NullableInt32 { Data = TypesMapper.GetDefaultProperty(entity.priority, "priority") } : (NullableInt32?)null,
+                Priority = TypesMapper.CheckFieldExists(entity, "priority") ? new NullableInt32 { Data = TypesMapper.GetDefaultProperty(entity.priority, "priority") } : null,
                 IsWorkGroup = entity.isWorkGroup,
                 CredentialCloudId = GetCredentialCloudId(entity)
             };

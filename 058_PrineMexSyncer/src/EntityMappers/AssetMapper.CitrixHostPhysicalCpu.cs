@@ -27,7 +27,7 @@ public static partial class AssetMapper
         // The existence check must come before touching entity.family: with dynamic binding,
         // reading a member the record lacks can throw at runtime instead of yielding null.
         if (!TypesMapper.CheckFieldExists(entity, "family"))
-            str1 = (NullableString) null;
+            str1 = null;
         else
             str1 = new NullableString()
             {
@@ -39,7 +39,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu3 = physicalCpu1;
         NullableString str2;
         if (!TypesMapper.CheckFieldExists(entity, "features"))
-            str2 = (NullableString) null;
+            str2 = null;
         else
             str2 = new NullableString()
             {
@@ -49,7 +49,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu4 = physicalCpu1;
         NullableString str3;
         if (!TypesMapper.CheckFieldExists(entity, "flags"))
-            str3 = (NullableString) null;
+            str3 = null;
         else
             str3 = new NullableString()
             {
@@ -59,7 +59,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu5 = physicalCpu1;
         NullableString str4;
         if (!TypesMapper.CheckFieldExists(entity, "model"))
-            str4 = (NullableString) null;
+            str4 = null;
         else
             str4 = new NullableString()
             {
@@ -69,7 +69,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu6 = physicalCpu1;
         NullableString str5;
         if (!TypesMapper.CheckFieldExists(entity, "modelName"))
-            str5 = (NullableString) null;
+            str5 = null;
         else
             str5 = new NullableString()
             {
@@ -81,7 +81,7 @@ public static partial class AssetMapper
         // numberOfCpus and speed are carried as text like the other fields, so non-string source
         // values depend on GetStringProperty to turn them into strings.
         if (!TypesMapper.CheckFieldExists(entity, "numberOfCpus"))
-            str6 = (NullableString) null;
+            str6 = null;
         else
             str6 = new NullableString()
             {
@@ -91,7 +91,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu8 = physicalCpu1;
         NullableString str7;
         if (!TypesMapper.CheckFieldExists(entity, "speed"))
-            str7 = (NullableString) null;
+            str7 = null;
         else
             str7 = new NullableString()
             {
@@ -101,7 +101,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu9 = physicalCpu1;
         NullableString str8;
         if (!TypesMapper.CheckFieldExists(entity, "stepping"))
-            str8 = (NullableString) null;
+            str8 = null;
         else
             str8 = new NullableString()
             {
@@ -111,7 +111,7 @@ public static partial class AssetMapper
         CitrixHostPhysicalCpu physicalCpu10 = physicalCpu1;
         NullableString str9;
         if (!TypesMapper.CheckFieldExists(entity, "vendor"))
-            str9 = (NullableString) null;
+            str9 = null;
         else
             str9 = new NullableString()
             {
