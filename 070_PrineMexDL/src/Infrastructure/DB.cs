@@ -249,7 +249,7 @@ namespace PrineMex.DL.Infrastructure
 
                 foreach (DbParameter selectItem in parameterValues)
                 {
-                    AddParamToCmd(sqlDa.SelectCommand, (IDbDataParameter)selectItem);
+                    AddParamToCmd(sqlDa.SelectCommand, selectItem);
                 }
 
                 OpenConn(sqlConn);

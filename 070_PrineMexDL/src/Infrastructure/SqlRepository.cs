@@ -371,7 +371,7 @@ namespace PrineMex.DL.Infrastructure
 		{
 			// Marks the server alive at database time and resets scan progress to 0. The count is
 			// sent as a double.
-			db.ExecuteNonQuery("UPDATE tsys_as_servers SET alive = " + GetCurrentDateSql + ", scanprogress = 0, totalprocessed = @totalProcessed WHERE server = @server", db.NewDBParameter("@server", server), db.NewDBParameter("@totalProcessed", (double)totalProcessed));
+			db.ExecuteNonQuery("UPDATE tsys_as_servers SET alive = " + GetCurrentDateSql + ", scanprogress = 0, totalprocessed = @totalProcessed WHERE server = @server", db.NewDBParameter("@server", server), db.NewDBParameter("@totalProcessed", totalProcessed));
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace PrineMex.DL.Mappings
             // on this table.
             builder.HasBaseType((System.Type)null);
             builder.ToTable(@"ScanSchedules", @"lsweservice");
-            builder.HasKey(x => (System.Int32)x.Id);
+            builder.HasKey(x => x.Id);
             // Keys are produced by the database on insert, so a new schedule needs no Id from the
             // caller.
             builder.Property<System.Int32>(x => x.Id).HasColumnName(@"ScanScheduleID").IsRequired().ValueGeneratedOnAdd();

@@ -15,7 +15,7 @@ namespace PrineMex.DL.Mappings
         public void Configure(EntityTypeBuilder<ScannedItemInterval> builder)
         {
             builder.ToTable(@"ScannedItemIntervals", @"lsweservice");
-            builder.HasKey(x => (System.Int32)x.Id);
+            builder.HasKey(x => x.Id);
             // The database never generates this key, so the caller must set Id before saving.
             builder.Property<System.Int32>(x => x.Id).HasColumnName(@"ScannedItemIntervalID").IsRequired().ValueGeneratedNever();
             builder.Property<System.Int32>(x => x.WaitDays).HasColumnType("int").IsRequired();
@@ -23,8 +23,8 @@ namespace PrineMex.DL.Mappings
             // Name, Trackchanges and ScannedItemIntervalType have no columns and are lost on a
             // database round trip.
             builder.Ignore(x => x.Name);
-            builder.Ignore(x => (System.Object)x.Trackchanges);
-            builder.Ignore(x => (System.Object)x.ScannedItemIntervalType);
+            builder.Ignore(x => x.Trackchanges);
+            builder.Ignore(x => x.ScannedItemIntervalType);
         }
     }
 }

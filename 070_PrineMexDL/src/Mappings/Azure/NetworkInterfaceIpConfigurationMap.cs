@@ -17,7 +17,7 @@ namespace PrineMex.DL.Mappings.Azure
 			builder.ToTable(nameof(PrineMex.Domain.AzureScanning.NetworkInterfaceIpConfiguration), "AzureScanning");
 			// The key lambda boxes Id to object; EF Core still resolves it to the single Id
 			// property, so this is a one-column key, not a composite.
-			builder.HasKey(x => (object)(x.Id));
+			builder.HasKey(x => x.Id);
 			// With ValueGeneratedOnAdd, EF Core lets the database assign Id on insert; a
 			// default-valued Id on a new entity is treated as unset.
 			builder.Property(x => x.Id)

@@ -27,10 +27,10 @@ public class BootConfigurationMap : IEntityTypeConfiguration<BootConfiguration>
 		// Asset has no collection back to these records, so WithMany takes null and the link is
 		// one-way.
 		builder.HasOne((BootConfiguration BootConfiguration) => BootConfiguration.Asset).WithMany((string)null)
-			.HasForeignKey((BootConfiguration BootConfiguration) => (object)BootConfiguration.AssetId);
+			.HasForeignKey((BootConfiguration BootConfiguration) => BootConfiguration.AssetId);
 		// The same relationship is configured again from the other side in
 		// BootConfigurationUniMap; both must name the same navigations and key, or EF Core builds
 		// two relationships.
-		builder.HasOne((BootConfiguration BootConfiguration) => BootConfiguration.BootConfigurationUni).WithMany((BootConfigurationUni BootConfigurationUni) => BootConfigurationUni.BootConfigurations).HasForeignKey((BootConfiguration BootConfiguration) => (object)BootConfiguration.BootConfigurationUniId);
+		builder.HasOne((BootConfiguration BootConfiguration) => BootConfiguration.BootConfigurationUni).WithMany((BootConfigurationUni BootConfigurationUni) => BootConfigurationUni.BootConfigurations).HasForeignKey((BootConfiguration BootConfiguration) => BootConfiguration.BootConfigurationUniId);
 	}
 }

@@ -33,6 +33,6 @@ public class BootConfigurationUniMap : IEntityTypeConfiguration<BootConfiguratio
 		// Mirrors the relationship in BootConfigurationMap; keep navigations and foreign key
 		// identical in both maps.
 		builder.HasMany((BootConfigurationUni t) => t.BootConfigurations).WithOne((BootConfiguration BootConfiguration) => BootConfiguration.BootConfigurationUni)
-			.HasForeignKey((BootConfiguration t) => (object)t.BootConfigurationUniId);
+			.HasForeignKey((BootConfiguration t) => t.BootConfigurationUniId);
 	}
 }

@@ -11,7 +11,7 @@ namespace PrineMex.DL.Mappings.ChromeOs {
 
         public void Configure(EntityTypeBuilder<ChromeOsRecentUser> builder) {
             builder.ToTable("ChromeOsRecentUsers", "dbo");
-            builder.HasKey(x => (object)x.Id);
+            builder.HasKey(x => x.Id);
 
             builder.Property(x => x.Id)
                    .HasColumnName("ID")

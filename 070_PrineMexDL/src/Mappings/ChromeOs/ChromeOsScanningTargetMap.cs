@@ -8,7 +8,7 @@ namespace PrineMex.DL.Mappings.ChromeOs {
 
         public void Configure(EntityTypeBuilder<ChromeOsScanningTarget> builder) {
             builder.ToTable("ChromeOsScanningTargets", "dbo");
-            builder.HasKey(x => (object)x.Id);
+            builder.HasKey(x => x.Id);
 
             builder.Property(x => x.Id)
                    .HasColumnName("ID")

@@ -15,7 +15,7 @@ namespace PrineMex.DL.Mappings.Citrix
             // The table takes its name from the class, so renaming CitrixNetwork also renames the
             // table.
             builder.ToTable(nameof(CitrixNetwork), Constants.ObjectNamespace);
-            builder.HasKey(p => (object)p.NetworkId);
+            builder.HasKey(p => p.NetworkId);
             builder.Property(x => x.NetworkId).IsRequired().ValueGeneratedOnAdd();
             // The column type carries the length, so the column comes out as
             // nvarchar(150). Name is the only required text column on a network.

@@ -14,7 +14,7 @@ namespace PrineMex.DL.Mappings.Citrix
         {
             // The table name comes from nameof, so renaming the class renames the table.
             builder.ToTable(nameof(CitrixPci), Constants.ObjectNamespace);
-            builder.HasKey(p => (object)p.PciId);
+            builder.HasKey(p => p.PciId);
             builder.Property(x => x.PciId).IsRequired().ValueGeneratedOnAdd();
             // HostId is required but has no relationship configured here, so it is kept as a plain
             // required column.

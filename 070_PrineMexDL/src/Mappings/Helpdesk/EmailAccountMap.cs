@@ -17,7 +17,7 @@ namespace PrineMex.DL.Mappings.Helpdesk
       // The key lambda is cast to object, so EF Core reads AccountId as a single-column key;
       // changing the key means changing this line and the required AccountId mapping below
       // together.
-      builder.HasKey((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => (object) p.AccountId));
+      builder.HasKey((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.AccountId));
       builder.Property<int>((System.Linq.Expressions.Expression<Func<EmailAccount, int>>) (p => p.AccountId)).IsRequired();
       // The property name differs from the column, so renaming ServerOutgoing in code keeps the
       // SMTPServer column; renaming the column needs a migration, not a property rename.
@@ -75,15 +75,15 @@ namespace PrineMex.DL.Mappings.Helpdesk
             builder.Property<int?>((System.Linq.Expressions.Expression<Func<EmailAccount, int?>>)(p => p.GraphEndpointOutgoing)).IsRequired(false);
             // These members are ignored so EF Core builds no columns for them; removing an Ignore
             // makes EF Core try to map the member, which needs a column and a migration.
-            builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>)(p => (object) p.AzureUserIdIncoming));
-      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => (object) p.AzureUserIdOutgoing));
+            builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>)(p => p.AzureUserIdIncoming));
+      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.AzureUserIdOutgoing));
       // UsernameOutgoingReal is ignored, so only UsernameOutgoing is stored; any value it returns
       // is not saved by this mapping.
       builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.UsernameOutgoingReal));
-      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => (object) p.Protocol));
-      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => (object) p.ProtocolOutgoing));
-      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => (object) p.LastOutgoingError));
-      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => (object) p.LastIncomingError));
+      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.Protocol));
+      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.ProtocolOutgoing));
+      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.LastOutgoingError));
+      builder.Ignore((System.Linq.Expressions.Expression<Func<EmailAccount, object>>) (p => p.LastIncomingError));
     }
   }
 }

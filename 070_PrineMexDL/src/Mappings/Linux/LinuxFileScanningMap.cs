@@ -13,7 +13,7 @@ namespace PrineMex.DL.Mappings.Linux
         public void Configure(EntityTypeBuilder<LinuxFileScanning> builder)
         {
             builder.ToTable("LinuxFileScanning", "dbo");
-            builder.HasKey(p => (object?)p.Id);
+            builder.HasKey(p => p.Id);
             builder.Property(p => p.Id)
                 .IsRequired(true)
                 .ValueGeneratedOnAdd()

@@ -14,7 +14,7 @@ namespace PrineMex.DL.Mappings.Linux
         public void Configure(EntityTypeBuilder<LinuxGraphicsCard> builder)
         {
             builder.ToTable("LinuxGraphicsCard", "dbo");
-            builder.HasKey(p => (object?)p.Id);
+            builder.HasKey(p => p.Id);
             // The key property is Id but its column is GraphicCardId, so renaming the property
             // leaves the column name unchanged.
             builder.Property(p => p.Id)
@@ -28,7 +28,7 @@ namespace PrineMex.DL.Mappings.Linux
             // Each card belongs to exactly one asset through the required AssetId. WithMany() is
             // empty, so the asset has no collection of cards.
             builder.HasOne(p => p.Asset).WithMany()
-                .HasForeignKey(p => (object?)p.AssetId)
+                .HasForeignKey(p => p.AssetId)
                 ;
             builder.Property<string?>(p => p.Name)
                 .IsRequired(false)

@@ -14,7 +14,7 @@ namespace PrineMex.DL.Mappings.Linux
         public void Configure(EntityTypeBuilder<LinuxGroup> builder)
         {
             builder.ToTable("LinuxGroup", "dbo");
-            builder.HasKey(p => (object?)p.Id);
+            builder.HasKey(p => p.Id);
             builder.Property(p => p.Id)
                 .IsRequired(true)
                 .ValueGeneratedOnAdd()
@@ -23,7 +23,7 @@ namespace PrineMex.DL.Mappings.Linux
                 .IsRequired(true)
                 ;
             builder.HasOne(p => p.Asset).WithMany()
-                .HasForeignKey(p => (object?)p.AssetId)
+                .HasForeignKey(p => p.AssetId)
                 ;
             // GroupId is a required column of its own, distinct from the generated key Id. Nothing
             // here makes it unique per asset.

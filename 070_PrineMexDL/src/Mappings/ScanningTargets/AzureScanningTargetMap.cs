@@ -19,7 +19,7 @@ namespace PrineMex.DL.Mappings.ScanningTargets
 		public void Configure(EntityTypeBuilder<AzureScanningTarget> builder)
 		{
 			builder.ToTable(p.apl(-2003507411), p.apl(-2003549132));
-			builder.HasKey((AzureScanningTarget w) => (object)w.Id);
+			builder.HasKey((AzureScanningTarget w) => w.Id);
 			builder.Property((AzureScanningTarget p) => p.Id).HasColumnName(p.apl(-2003516783)).IsRequired(true)
 				.ValueGeneratedOnAdd();
 			builder.Property((AzureScanningTarget w) => w.Enabled).IsRequired(true);
@@ -40,11 +40,11 @@ namespace PrineMex.DL.Mappings.ScanningTargets
 				.IsRequired(false);
 			// WithMany with no navigation means ScanSchedule holds no collection of targets;
 			// ScheduleId is required, so each target must point at an existing schedule.
-			builder.HasOne((AzureScanningTarget w) => w.ScanSchedule).WithMany((string)null).HasForeignKey((AzureScanningTarget w) => (object)w.ScheduleId);
-			builder.HasMany((AzureScanningTarget w) => w.FiltersAsObject).WithOne((string)null).HasForeignKey((AzureScanningFilter w) => (object)w.ScanningTargetId);
+			builder.HasOne((AzureScanningTarget w) => w.ScanSchedule).WithMany((string)null).HasForeignKey((AzureScanningTarget w) => w.ScheduleId);
+			builder.HasMany((AzureScanningTarget w) => w.FiltersAsObject).WithOne((string)null).HasForeignKey((AzureScanningFilter w) => w.ScanningTargetId);
 			// LastUpdate and Filters are kept out of the table; only FiltersAsObject is stored,
 			// through the filter table's ScanningTargetId.
-			builder.Ignore((AzureScanningTarget w) => (object)w.LastUpdate);
+			builder.Ignore((AzureScanningTarget w) => w.LastUpdate);
 			builder.Ignore((AzureScanningTarget w) => w.Filters);
 			// The schedule is reached through ScanSchedule; Schedule is the older copy used by Clone and IsScanNow.
 			builder.Ignore((AzureScanningTarget w) => w.Schedule);

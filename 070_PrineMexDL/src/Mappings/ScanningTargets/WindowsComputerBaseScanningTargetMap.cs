@@ -16,7 +16,7 @@ namespace PrineMex.DL.Mappings.ScanningTargets
             // Table and column names come from nameof, so renaming a class or property renames the
             // database object and needs a migration.
             builder.ToTable(nameof(WindowsComputerBaseScanningTarget), Entity.SchemaName);
-            builder.HasKey(t => (object)t.Id);
+            builder.HasKey(t => t.Id);
             builder.Property(t => t.Id).HasColumnName(nameof(ScanningTarget.Id)).IsRequired().ValueGeneratedOnAdd();
             builder.Property(t => t.ServerName).HasColumnName(nameof(ScanningTarget.ServerName)).IsRequired().HasMaxLength(60);
             builder.Property(t => t.Scantype).HasColumnName(nameof(WindowsComputerBaseScanningTarget.Scantype)).IsRequired();
@@ -35,7 +35,7 @@ namespace PrineMex.DL.Mappings.ScanningTargets
             // ServerName is both a required column and the foreign key to AsServer, so every
             // target row must name an existing scanning server; WithMany has no collection, so the
             // server side has no navigation back to its targets.
-            builder.HasOne<AsServer>(t => t.ScanningServer).WithMany().HasForeignKey(t => (object)t.ServerName);
+            builder.HasOne<AsServer>(t => t.ScanningServer).WithMany().HasForeignKey(t => t.ServerName);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace PrineMex.DL.Mappings.VMwareWorkspaceOneUem
 
             // The key and the foreign key go through object-typed lambdas; EF Core reads the
             // member from the expression, so Id and ScheduleId still map as plain properties.
-            builder.HasKey(x => (object)x.Id);
+            builder.HasKey(x => x.Id);
             builder.Property(x => x.Id).HasColumnName("ScanningTargetId").IsRequired().ValueGeneratedOnAdd();
 
             builder.Property(x => x.Enabled).IsRequired();
@@ -32,10 +32,10 @@ namespace PrineMex.DL.Mappings.VMwareWorkspaceOneUem
 
             // WithMany() without a navigation means schedules hold no list of targets; each target
             // must point at an existing schedule, since ScheduleId is required.
-            builder.HasOne<ScanSchedule>(x => x.ScanSchedule).WithMany().HasForeignKey((x => (object)x.ScheduleId));
+            builder.HasOne<ScanSchedule>(x => x.ScanSchedule).WithMany().HasForeignKey((x => x.ScheduleId));
 
             // LastUpdate stays in memory only, so the table has no column for it.
-            builder.Ignore(x => (object)x.LastUpdate);
+            builder.Ignore(x => x.LastUpdate);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace PrineMex.DL.Repositories.DriverScanning
             DbConnection connection = (contextManager.Context as DbContext)?.Database?.GetDbConnection();
             // A blank field is hashed as the literal N'_NULL' rather than bound, so blank and null
             // both hash alike and the hash matches rows stored the same way.
-            return (int)db.GetUniqueKey(
+            return db.GetUniqueKey(
                 connection,
                 $@"SELECT -- SQL-PARAMETERIZED -- PairHash -- (We are escaping NULLs in the SQL Query since HASHBYTES and CONCAT do not support NULLs) --
         [PnpSoftwareSignedDriverId] FROM [tP3rPnpSoftwareSignedDriverUni]

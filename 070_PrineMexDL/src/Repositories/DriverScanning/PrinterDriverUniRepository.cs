@@ -47,7 +47,7 @@ public class PrinterDriverUniRepository(IDbContextFactory dbContextFactory) : Re
         string query =
             $"SELECT id FROM PrinterDriverUni WITH (NOLOCK) WHERE name = @Name AND Manufacturer = @Manufacturer AND Provider = @Provider AND SupportedPlatform {supportedPlatform}";
 
-        return db.GetUniqueKey((IDbConnection)(context.Context as DbContext)?.Database?.GetDbConnection(), query, "PrinterDriverUni",
+        return db.GetUniqueKey((context.Context as DbContext)?.Database?.GetDbConnection(), query, "PrinterDriverUni",
         [
             db.NewDBParameter("@Name", printerDriverUni.Name),
             db.NewDBParameter("@Manufacturer", printerDriverUni.Manufacturer),

@@ -29,7 +29,7 @@ namespace PrineMex.DL.Repositories.Recognition
         public List<long> GetNewOsIds(IDbContext context)
         {
             using var cm = new ContextManager(this.DbContextFactory, context);
-            var cmOs = cm.Context.Set<CatalogOs>().Select(x => (long)x.Id);
+            var cmOs = cm.Context.Set<CatalogOs>().Select(x => x.Id);
             // Null and non-positive OsId values are dropped because they mean no operating system
             // was recognized, so they must never be reported as missing.
             var linkedOs = cm.Context.Set<DeviceRecognition>().Where(x => x.OsId != null && x.OsId > 0).Select(x => x.OsId.Value).Union(cm.Context.Set<AssetRecognition>().Where(x => x.OsId != null && x.OsId > 0).Select(x => x.OsId.Value));
@@ -50,7 +50,7 @@ namespace PrineMex.DL.Repositories.Recognition
             using var cm = new ContextManager(this.DbContextFactory, context);
             // The comparison is strict, so an entry updated exactly at referenceDateTime is not
             // returned.
-            var oldOs = cm.Context.Set<CatalogOs>().AsNoTracking().Where(x => x.LastOnlineUpdateTimeUtc < referenceDateTime).Select(x => (long)x.Id);
+            var oldOs = cm.Context.Set<CatalogOs>().AsNoTracking().Where(x => x.LastOnlineUpdateTimeUtc < referenceDateTime).Select(x => x.Id);
             return oldOs.ToList();
         }
     }

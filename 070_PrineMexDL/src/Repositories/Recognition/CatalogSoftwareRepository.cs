@@ -492,9 +492,9 @@ namespace PrineMex.DL.Repositories.Recognition
             {
                 return contextManager.Context.Set<CatalogSoftware>()
                     .Where(x =>
-                        (int)x.AssetType == (int)assetType
+                        x.AssetType == (int)assetType
 
-                    ).ToDictionary(k => k.RawHash, v => (long)v.Id);
+                    ).ToDictionary(k => k.RawHash, v => v.Id);
 
             }
         }

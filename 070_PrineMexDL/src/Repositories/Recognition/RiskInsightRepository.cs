@@ -23,7 +23,7 @@ public class RiskInsightRepository : RepositoryBase<RiskInsight>, IRiskInsightRe
     public int GetCountByType(CpeType type, IDbContext context) => GetDbSet(context)
         .AsSingleQuery()
         .Include(x => x.RiskInsightDevices)
-        .Where(x => (int)x.CPEType == (int)type)
+        .Where(x => x.CPEType == (int)type)
         .Select(x => x.RiskInsightDevices)
         .ToList()
         .Sum(x => x.Count);

@@ -87,7 +87,7 @@ namespace PrineMex.DL.Repositories.Recognition
 
                 var assetIdsToQueue =
                     from a in assetFingerPrintsWithoutRecognition
-                    join q0 in srqOuter on (int?)a.afp.AssetId equals q0.AssetId into srqOuter0
+                    join q0 in srqOuter on a.afp.AssetId equals q0.AssetId into srqOuter0
                     from q in srqOuter0.DefaultIfEmpty()
                     where a.ar0 == null && q == null
                     select a.afp.AssetId;
