@@ -284,8 +284,8 @@ namespace PrineMex.LECServiceAgent.BL.Managers
             {
                 { "NumberOfFailedAttempts", cloudConfiguration.NumberOfFailedAttempts},
                 { "LastSyncCompleted", regularSyncInfo.SyncedAt},
-                { "StatusDataUpdates", (int) regularSyncInfo.TotalEntitiesUpdated},
-                { "StatusPendingChanges", (int) regularSyncInfo.PendingChanges},
+                { "StatusDataUpdates", regularSyncInfo.TotalEntitiesUpdated},
+                { "StatusPendingChanges", regularSyncInfo.PendingChanges},
                 { "FeedbackMessage", Constants.CloudFeedbackMessage},
                 { "StatusCode", CloudConfigurationStatus.Idle},
                 { "LastSyncedDateTime", _dateTimeService.GetDatabaseDateTime()}

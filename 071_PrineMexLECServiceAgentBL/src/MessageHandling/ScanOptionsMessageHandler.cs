@@ -100,7 +100,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
                 // With no properties dictionary nothing is changed and an empty result list is
                 // returned, so no acknowledgement is sent.
-                if ((Dictionary<string, object>)serverDto.PropertiesToUpdate != null)
+                if (serverDto.PropertiesToUpdate != null)
                 {
                     var properties = new Dictionary<string, object>();
                     AddModifiedProperties(properties, serverDto);
@@ -274,7 +274,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
         private void AddModifiedProperties(IDictionary<string, object> properties, AsServerDto serverDto)
         {
-            foreach (var propertyToUpdate in (Dictionary<string, object>)serverDto.PropertiesToUpdate)
+            foreach (var propertyToUpdate in serverDto.PropertiesToUpdate)
             {
                 if (AllowedPropertiesToUpdate.TryGetValue(propertyToUpdate.Key, out var normalizedPropertyName))
                 {
@@ -310,7 +310,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
 
             // This key match is case-sensitive, unlike the allowed-list match. A missing key
             // yields a null value, which leaves the bit unchanged.
-            Object blockPortScannerValue = ((Dictionary<string, object>)serverDto.PropertiesToUpdate).FirstOrDefault(x => x.Key == "UsePortscanner").Value;
+            Object blockPortScannerValue = serverDto.PropertiesToUpdate.FirstOrDefault(x => x.Key == "UsePortscanner").Value;
 
             // Try string parse, handles the "True"/"False" strings
             if (blockPortScannerValue != null && bool.TryParse(blockPortScannerValue.ToString(), out var blockPortScanner))
@@ -325,7 +325,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling
                 }
             }
 
-            Object blockCredentialTestValue = ((Dictionary<string, object>)serverDto.PropertiesToUpdate).FirstOrDefault(x => x.Key == "BlockCred").Value;
+            Object blockCredentialTestValue = serverDto.PropertiesToUpdate.FirstOrDefault(x => x.Key == "BlockCred").Value;
 
             // Try string parse, handles the "True"/"False" strings
             if (blockCredentialTestValue != null && bool.TryParse(blockCredentialTestValue.ToString(), out var blockCredentialTest))

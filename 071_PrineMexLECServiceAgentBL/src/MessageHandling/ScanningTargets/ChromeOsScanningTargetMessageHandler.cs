@@ -76,7 +76,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
 
             // The cast assumes the converter hands back the same schedule type it was given; a
             // different type would throw here.
-            dtoObject.ScanSchedule = (ScanSchedule)ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
+            dtoObject.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
             return dtoObject;
         }
     }

@@ -77,7 +77,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
 
             // The cast to ScanSchedule fails at run time if the converter returns another schedule
             // type.
-            dtoObject.ScanSchedule = (ScanSchedule)ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
+            dtoObject.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
 
             return dtoObject;
         }

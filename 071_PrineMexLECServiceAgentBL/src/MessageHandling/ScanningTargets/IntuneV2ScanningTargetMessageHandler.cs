@@ -78,7 +78,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
 
             // The converter result is cast back to ScanSchedule; any other returned type throws
             // here.
-            dtoObject.ScanSchedule = (ScanSchedule)ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
+            dtoObject.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
 
             return dtoObject;
         }

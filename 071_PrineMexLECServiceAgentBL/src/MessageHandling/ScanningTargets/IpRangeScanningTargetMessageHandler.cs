@@ -85,7 +85,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
 
             // IP range targets use a recurring schedule, so the result is cast to
             // RecurringScanSchedule; any other type returned would throw here.
-            target.ScanSchedule = (RecurringScanSchedule)ConvertScanScheduleUtcToDatabaseTime(target.ScanSchedule, source);
+            target.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(target.ScanSchedule, source);
             return target;
         }
     }

@@ -81,7 +81,7 @@ namespace PrineMex.LECServiceAgent.BL.MessageHandling.ScanningTargets
             const string source = nameof(Office365ScanningTargetMessageHandler);
 
             // The cast to ScanSchedule throws if the converter returns a different schedule type.
-            dtoObject.ScanSchedule = (ScanSchedule)ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
+            dtoObject.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, source);
 
             return dtoObject;
         }

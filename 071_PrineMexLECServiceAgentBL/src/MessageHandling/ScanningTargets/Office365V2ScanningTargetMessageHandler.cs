@@ -77,7 +77,7 @@ public class Office365V2ScanningTargetMessageHandler : ScheduledScanningTargetMe
     {
         // The base conversion returns ScanScheduleBase, so the cast back to ScanSchedule is
         // needed; a null schedule passes through as null.
-        dtoObject.ScanSchedule = (PrineMex.Domain.ScanSchedules.ScanSchedule)ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, "Office365");
+        dtoObject.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(dtoObject.ScanSchedule, "Office365");
         return dtoObject;
     }
 }

@@ -70,7 +70,7 @@ public class ReportScanningTargetMessageHandler(IReportScanningTargetRepository 
     protected override ReportScanningTargetDto ConvertUtcToDatabaseTime(ReportScanningTargetDto target)
     {
         // Using "as" turns a schedule of any other type into null here rather than throwing.
-        target.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(target.ScanSchedule, "RecurScanInfo") as RecurringScanSchedule;
+        target.ScanSchedule = ConvertScanScheduleUtcToDatabaseTime(target.ScanSchedule, "RecurScanInfo");
         return target;
     }
 }

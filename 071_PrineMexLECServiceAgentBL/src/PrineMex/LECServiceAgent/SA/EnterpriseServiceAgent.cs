@@ -54,7 +54,7 @@ namespace PrineMex.LECServiceAgent.SA
         public LecPolicies GetPolicies(string url, CloudConfiguration cloudConfig, IScanConfig scanConfig)
         {
             using IGraphQLClient graphQlClient = CreateClient(url, scanConfig);
-            return bmi(graphQlClient, cloudConfig);
+            return GetPolicies(graphQlClient, cloudConfig);
         }
 
         private RemoteConfiguration CreateRemoteConfiguration(dynamic response, string configurationKey)

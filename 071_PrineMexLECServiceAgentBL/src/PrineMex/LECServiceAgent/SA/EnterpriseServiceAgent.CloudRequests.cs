@@ -35,7 +35,7 @@ namespace PrineMex.LECServiceAgent.SA
             Send<LecMode>(client, cloudConfig, GraphQlRequestContracts.SetDualMode(), true, nameof(SetDualMode), UnknownErrorMessage.ForReadInstallation,
                 (data, result) => result.Mode = (string)data["configureDualMode"]);
 
-        private LecPolicies bmi(IGraphQLClient client, CloudConfiguration cloudConfig) =>
+        private LecPolicies GetPolicies(IGraphQLClient client, CloudConfiguration cloudConfig) =>
             Send<LecPolicies>(client, cloudConfig, GraphQlRequestContracts.GetInstallationPolicies(), false, nameof(GetPolicies), UnknownErrorMessage.ForGetPolicies,
                 (data, result) => result.ContextPolicies = data["organizations"] is JArray ? PoliciesMap.MapToContextPolicies(data) : Enumerable.Empty<Domain.Dto.Policies.ContextPoliciesDto>());
 

@@ -42,7 +42,7 @@ public class JobExecutorFactory : IStatusJobExecutorFactory, IRoundTripJobExecut
     /// </summary>
     IStatusJobExecutor IStatusJobExecutorFactory.Create(PrineMex.Domain.Lec.CloudConfiguration cloudConfiguration) =>
         new StatusJobExecutor(
-            (IStatusServiceIntegrationConfiguration)serviceIntegrationConfigurationFactory.Create(cloudConfiguration),
+            serviceIntegrationConfigurationFactory.Create(cloudConfiguration),
             channelFactory.GetChannel()
             );
 
@@ -53,7 +53,7 @@ public class JobExecutorFactory : IStatusJobExecutorFactory, IRoundTripJobExecut
     /// </summary>
     IRoundtripJobExecutor IRoundTripJobExecutorFactory.Create(PrineMex.Domain.Lec.CloudConfiguration cloudConfiguration) =>
         new RoundtripJobExecutor(
-            (IRoundtripServiceIntegrationConfiguration)serviceIntegrationConfigurationFactory.Create(cloudConfiguration),
+            serviceIntegrationConfigurationFactory.Create(cloudConfiguration),
             channelFactory.GetChannel()
             );
 }
