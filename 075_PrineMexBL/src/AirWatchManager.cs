@@ -413,7 +413,7 @@ namespace PrineMex.BL
             asset.Scanserver = _scanConfig.ThisServer;
             asset.ServiceVersion = _scanConfig.ServiceVersion;
             // OR-ing keeps the flags of any other scanner that already found this asset.
-            asset.ScannedBy = (ScannedBy)asset.ScannedBy | ScannedBy.AIRWATCH;
+            asset.ScannedBy = asset.ScannedBy | ScannedBy.AIRWATCH;
 
             // Unknown, HX and missing host types become Standard. Other host types are left as
             // they are.

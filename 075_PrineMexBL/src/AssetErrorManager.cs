@@ -16,23 +16,23 @@ namespace PrineMex.BL
     /// </summary>
     public class AssetErrorManager : IAssetErrorManager
     {
-        private readonly IAssetErrorRepository bto;
+        private readonly IAssetErrorRepository assetErrorRepository;
 
         public AssetErrorManager(IAssetErrorRepository assetErrorRepository)
         {
             // The repository is required; a null one fails here at construction rather than on
             // first use.
-            this.bto = assetErrorRepository ?? throw new ArgumentNullException("assetErrorRepository");
+            this.assetErrorRepository = assetErrorRepository ?? throw new ArgumentNullException("assetErrorRepository");
         }
 
         public void Add(AssetError assetError, IDbContext context)
         {
-            this.bto.Add(assetError, context);
+            this.assetErrorRepository.Add(assetError, context);
         }
 
         public void RemoveErrorByAssetIdAndErrorType(int assetId, AssetErrorType type, IDbContext context)
         {
-            this.bto.RemoveErrorByAssetIdAndErrorType(assetId, type, context);
+            this.assetErrorRepository.RemoveErrorByAssetIdAndErrorType(assetId, type, context);
         }
 
         /// <summary>
@@ -41,17 +41,17 @@ namespace PrineMex.BL
         /// </summary>
         public void DeleteOldScanErrors(int assetId, IDB db, IDbConnection sqlCon)
         {
-            this.bto.DeleteOldScanErrors(assetId, db, sqlCon);
+            this.assetErrorRepository.DeleteOldScanErrors(assetId, db, sqlCon);
         }
 
         public IList<AssetError> GetErrorsByAssetIdAndErrorType(int assetId, AssetErrorType type, IDbContext context)
         {
-            return this.bto.GetErrorsByAssetIdAndErrorType(assetId, type, context);
+            return this.assetErrorRepository.GetErrorsByAssetIdAndErrorType(assetId, type, context);
         }
 
         public void RemoveAndSaveMultiple(IList<AssetError> oldErrors, IDbContext context)
         {
-            this.bto.RemoveAndSaveMultiple(oldErrors, context);
+            this.assetErrorRepository.RemoveAndSaveMultiple(oldErrors, context);
         }
     }
 }

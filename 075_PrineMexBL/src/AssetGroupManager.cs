@@ -11,21 +11,21 @@ namespace PrineMex.BL
     /// </summary>
     public class AssetGroupManager : IAssetGroupManager
     {
-        private readonly IAssetGroupRepository btr;
+        private readonly IAssetGroupRepository assetGroupRepository;
         public AssetGroupManager(IAssetGroupRepository assetGroupRepository)
         {
-            this.btr = assetGroupRepository ?? throw new ArgumentNullException("assetGroupRepository");
+            this.assetGroupRepository = assetGroupRepository ?? throw new ArgumentNullException("assetGroupRepository");
         }
 
         public void AddAssetToDefaultAssetGroup(Asset asset, IDbContext dbContext)
         {
             // Assumes group zero exists; a null result would throw on the next line.
-            AssetGroup assetGroupById = this.btr.GetAssetGroupById(0, dbContext);
+            AssetGroup assetGroupById = this.assetGroupRepository.GetAssetGroupById(0, dbContext);
 
             // Assets is expected to be loaded, otherwise the add goes to a missing collection.
             assetGroupById.Assets.Add(asset);
 
-            this.btr.Update(assetGroupById, dbContext);
+            this.assetGroupRepository.Update(assetGroupById, dbContext);
         }
     }
 }

@@ -20,18 +20,18 @@ namespace PrineMex.BL
     /// </summary>
     public class AssetMacAddressManager : IAssetMacAddressManager
     {
-        private readonly IAssetMacAddressRepository bts;
-        private readonly IDateTimeService btt;
+        private readonly IAssetMacAddressRepository assetMacAddressRepository;
+        private readonly IDateTimeService dateTimeService;
 
         public AssetMacAddressManager(IAssetMacAddressRepository assetMacAddressRepository, IDateTimeService dateTimeService)
         {
-            this.bts = assetMacAddressRepository ?? throw new ArgumentNullException("assetMacAddressRepository");
-            this.btt = dateTimeService ?? throw new ArgumentNullException("dateTimeService");
+            this.assetMacAddressRepository = assetMacAddressRepository ?? throw new ArgumentNullException("assetMacAddressRepository");
+            this.dateTimeService = dateTimeService ?? throw new ArgumentNullException("dateTimeService");
         }
 
         public List<int> GetAllAssetIdsByMacAddress(string macAddress, IDbContext context)
         {
-            return this.bts.GetAllAssetIdsByMacAddress(macAddress, context);
+            return this.assetMacAddressRepository.GetAllAssetIdsByMacAddress(macAddress, context);
         }
 
         public List<int> GetAllAssetIdsByMacAddresses(IMacAddressCollection macAddresses, IDbContext context, ITsysMacBlacklistCache tsysMacBlacklist = null)
@@ -75,7 +75,7 @@ namespace PrineMex.BL
 
         public AssetMacAddress CreateMacAddress(AssetMacAddress assetMacAddress, ScannedBy scannedBy, IDbContext context)
         {
-            return this.bts.CreateMacAddress(assetMacAddress, scannedBy, context);
+            return this.assetMacAddressRepository.CreateMacAddress(assetMacAddress, scannedBy, context);
         }
 
         public List<AssetMacAddress> FillMacAddressesWithNewMacAddress(string mac, IDbContext dbContext)
@@ -96,7 +96,7 @@ namespace PrineMex.BL
             // the row.
             AssetMacAddress assetMacAddress = new AssetMacAddress
             {
-                LastChanged = this.btt.GetDatabaseDateTime(),
+                LastChanged = this.dateTimeService.GetDatabaseDateTime(),
                 Mac = mac
             };
 
@@ -120,17 +120,17 @@ namespace PrineMex.BL
                 return;
             }
 
-            this.bts.BulkInsertAndSave(list, context);
+            this.assetMacAddressRepository.BulkInsertAndSave(list, context);
         }
 
         public void RemoveMacAddressesForAssetId(int assetId, IDbContext context)
         {
-            this.bts.RemoveBy((AssetMacAddress it) => it.AssetID == assetId, context);
+            this.assetMacAddressRepository.RemoveBy((AssetMacAddress it) => it.AssetID == assetId, context);
         }
 
         public void MarkLastSeenByScanType(List<string> macAddresses, ScannedBy scannedBy, bool wasFound, IDbContext dbContext)
         {
-            this.bts.MarkLastSeenByScanType(macAddresses, scannedBy, wasFound, dbContext);
+            this.assetMacAddressRepository.MarkLastSeenByScanType(macAddresses, scannedBy, wasFound, dbContext);
         }
     }
 

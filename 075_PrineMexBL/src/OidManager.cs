@@ -62,7 +62,7 @@ namespace PrineMex.BL
 
             // Covers every target that has data stored for this asset, including targets that no
             // longer match it.
-            var allOidTargets = _oidDataRepository.GetOidDataByAssetId(assetId, dbContext).Where(oidData => oidData.TargetId != null).Select(oidData => (int)oidData.TargetId).Distinct().ToList();
+            var allOidTargets = _oidDataRepository.GetOidDataByAssetId(assetId, dbContext).Where(oidData => oidData.TargetId != null).Select(oidData => oidData.TargetId).Distinct().ToList();
 
             var deleteOnRescanTargets = new List<int>();
             foreach (var oidTarget in allOidTargets)

@@ -126,7 +126,7 @@ public class PepperRotator : IPepperRotator
 
     private static int OldestBatchVersion(IDbConnection conn, IDatabase db)
     {
-        return ((object)db.ExecuteScalar(conn, "SELECT MIN(CemVersion) FROM Machines WITH (NOLOCK)")).FixDbNull<int>();
+        return db.ExecuteScalar(conn, "SELECT MIN(CemVersion) FROM Machines WITH (NOLOCK)").FixDbNull<int>();
     }
 
     private void RotateTable(IDbConnection conn, IDatabase db, string table, string[] columns, string idColumn, string? versionColumn)

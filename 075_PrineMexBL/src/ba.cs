@@ -26,7 +26,7 @@ internal sealed class DecimalConverter : DefaultTypeConverter
         {
             result = !string.IsNullOrWhiteSpace(text)
                 ? Convert.ToDecimal(text?.ToLower().Replace(StringLookup.Get(1317017206), string.Empty))
-                : (decimal?)null;
+                : null;
         }
         catch
         {

@@ -13,11 +13,11 @@ namespace PrineMex.BL.AssetExclusion
     /// </summary>
     public class AssetExclusionReasonManager : IAssetExclusionReasonManager
     {
-        private readonly IAssetExclusionReasonRepository btp;
+        private readonly IAssetExclusionReasonRepository assetExclusionReasonRepository;
 
         public AssetExclusionReasonManager(IAssetExclusionReasonRepository assetExclusionReasonRepository)
         {
-            this.btp = assetExclusionReasonRepository ?? throw new ArgumentNullException("assetExclusionReasonRepository");
+            this.assetExclusionReasonRepository = assetExclusionReasonRepository ?? throw new ArgumentNullException("assetExclusionReasonRepository");
         }
 
         public List<AssetExclusionReason> GetAll()
@@ -26,7 +26,7 @@ namespace PrineMex.BL.AssetExclusion
 
             // ToList materializes the set before the context is disposed at method exit, so
             // callers get a filled list rather than a deferred query.
-            return this.btp.GetDbSet(databaseContext).ToList();
+            return this.assetExclusionReasonRepository.GetDbSet(databaseContext).ToList();
         }
     }
 }

@@ -12,11 +12,11 @@ namespace PrineMex.BL.AssetExclusion
     /// </summary>
     public class AssetTypeExcludeManager : IAssetTypeExcludeManager
     {
-        private readonly IAssetTypeExcludeRepository btq;
+        private readonly IAssetTypeExcludeRepository assetTypeExcludeRepository;
 
         public AssetTypeExcludeManager(IAssetTypeExcludeRepository assetTypeExcludeRepository)
         {
-            this.btq = assetTypeExcludeRepository ?? throw new ArgumentNullException("assetTypeExcludeRepository");
+            this.assetTypeExcludeRepository = assetTypeExcludeRepository ?? throw new ArgumentNullException("assetTypeExcludeRepository");
         }
 
         public AssetTypeExclude GetAssetTypeExclude(int assetTypeExclusionId)
@@ -25,7 +25,7 @@ namespace PrineMex.BL.AssetExclusion
 
             // The entity is returned after its context is disposed, so lazy navigation on it
             // should not be relied on.
-            return this.btq.GetAssetTypeExclude(assetTypeExclusionId, databaseContext);
+            return this.assetTypeExcludeRepository.GetAssetTypeExclude(assetTypeExclusionId, databaseContext);
         }
 
         public void AddOrUpdateAndSave(AssetTypeExclude assetTypeExclude)
@@ -34,14 +34,14 @@ namespace PrineMex.BL.AssetExclusion
 
             // Add-or-update and save happen in this one context; nothing is shared with the
             // caller's other changes.
-            this.btq.AddOrUpdateAndSave(assetTypeExclude, databaseContext);
+            this.assetTypeExcludeRepository.AddOrUpdateAndSave(assetTypeExclude, databaseContext);
         }
 
         public void RemoveAndSave(AssetTypeExclude assetTypeExclude)
         {
             using var databaseContext = new DatabaseContext(36, "AssetTypeExcludeManager.cs", "DORRABEX.Service.BL.AssetExclusion");
 
-            this.btq.RemoveAndSave(assetTypeExclude, databaseContext);
+            this.assetTypeExcludeRepository.RemoveAndSave(assetTypeExclude, databaseContext);
         }
     }
 }

@@ -1384,7 +1384,7 @@ namespace PrineMex.BL.AzureAd
             foreach (AzureAdContainer azureAdContainer in _azureAdContainerRepository.GetEmptyAzureAdContainers(context))
             {
                 _azureAdContainerRepository.RemoveBy(t => t.Id == azureAdContainer.Id, context);
-                ((IContext)context).SaveChanges();
+                context.SaveChanges();
             }
         }
 
@@ -1404,7 +1404,7 @@ namespace PrineMex.BL.AzureAd
                 }
 
                 _azureAdObjectRepository.RemoveNoSave(currentObject, context);
-                ((IContext)context).SaveChanges();
+                context.SaveChanges();
             }
             catch (Exception ex)
             {

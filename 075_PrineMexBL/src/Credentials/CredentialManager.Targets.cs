@@ -68,9 +68,9 @@ namespace PrineMex.BL.Credentials
     /// Gathers the credentials found for an asset on their way into its key ring: the set collects them for
     /// the LAPS lookup, which asks for the local admin accounts of the mapped credentials.
     /// </summary>
-    internal static class hb
+    internal static class CredentialCollector
     {
-        internal static IEnumerable<ICredential> blo(IEnumerable<ICredential> credentials, HashSet<ICredential> uniqueIds)
+        internal static IEnumerable<ICredential> Collect(IEnumerable<ICredential> credentials, HashSet<ICredential> uniqueIds)
         {
             var list = credentials.ToList();
             uniqueIds.UnionWith(list);

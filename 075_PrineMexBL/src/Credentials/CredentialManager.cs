@@ -96,20 +96,20 @@ namespace PrineMex.BL.Credentials
 
                 string logBaseMsg = BuildLogBaseMessage(assetName, assetUnique, domain, ipAddress, oldIpAddress);
 
-                retval.Add(hb.blo(GetCredentialsForRelation(assetUnique, logSection, logBaseMsg), uniqueIds));
-                retval.Add(hb.blo(GetCredentialsForRelation(domain, logSection, logBaseMsg), uniqueIds));
+                retval.Add(CredentialCollector.Collect(GetCredentialsForRelation(assetUnique, logSection, logBaseMsg), uniqueIds));
+                retval.Add(CredentialCollector.Collect(GetCredentialsForRelation(domain, logSection, logBaseMsg), uniqueIds));
 
                 // The current IP is used when present and the old IP only as a fallback. Relation
                 // and range credentials are never gathered for both addresses.
                 if (!string.IsNullOrWhiteSpace(ipAddress))
                 {
-                    retval.Add(hb.blo(GetCredentialsForRelation(ipAddress, logSection, logBaseMsg), uniqueIds));
-                    retval.Add(hb.blo(GetIpRangeCredentials(ipAddress, logSection, logBaseMsg), uniqueIds));
+                    retval.Add(CredentialCollector.Collect(GetCredentialsForRelation(ipAddress, logSection, logBaseMsg), uniqueIds));
+                    retval.Add(CredentialCollector.Collect(GetIpRangeCredentials(ipAddress, logSection, logBaseMsg), uniqueIds));
                 }
                 else if (!string.IsNullOrWhiteSpace(oldIpAddress))
                 {
-                    retval.Add(hb.blo(GetCredentialsForRelation(oldIpAddress, logSection, logBaseMsg), uniqueIds));
-                    retval.Add(hb.blo(GetIpRangeCredentials(oldIpAddress, logSection, logBaseMsg), uniqueIds));
+                    retval.Add(CredentialCollector.Collect(GetCredentialsForRelation(oldIpAddress, logSection, logBaseMsg), uniqueIds));
+                    retval.Add(CredentialCollector.Collect(GetIpRangeCredentials(oldIpAddress, logSection, logBaseMsg), uniqueIds));
                 }
 
                 retval.Add(GetGlobalCredentials());

@@ -26,7 +26,7 @@ namespace PrineMex.BL.DatabaseCache
             }
             else
             {
-                return (int?)null;
+                return null;
             }
         }
     }

@@ -199,7 +199,7 @@ public static partial class DeploymentConfig
           db.NewDBParameter("@AssetID", deploymentLogging.AssetID),
           db.NewDBParameter("@Errorcode", deploymentLogging.Errorcode),
           db.NewDBParameter("@Errormessage", deploymentLogging.Errormessage),
-          db.NewDBParameter("@LastStepID", deploymentLogging.LastStepID == null || deploymentLogging.LastStepID.ToString() == string.Empty ? (object)DBNull.Value : deploymentLogging.LastStepID),
+          db.NewDBParameter("@LastStepID", deploymentLogging.LastStepID == null || deploymentLogging.LastStepID.ToString() == string.Empty ? DBNull.Value : deploymentLogging.LastStepID),
           db.NewDBParameter("@PackageID", deploymentLogging.PackageID),
           db.NewDBParameter("@TypeID", deploymentLogging.TypeID),
           db.NewDBParameter("@Success", deploymentLogging.Success),
@@ -222,10 +222,10 @@ public static partial class DeploymentConfig
 
         // assetid, errorcode, errormessage, laststepid, packageid, typeid, DateTimeCompleted, success, Servername , IPAddress, Guid, version, executor, scheduleID , destination, runMode
         db.ExecuteNonQuery("INSERT INTO [DeploymentLog] ([assetID], [errorcode], [errormessage], [laststepid], [packageid], [typeid], [DateTimeCompleted], [SM8SteptimeSpanMS], [success], [SM8Servername], [IPAddress], [version], [SM9Requester],[SM9Requestedby], [SM9RequestedbyEmail], [executor], [scheduleID], [Destination], [runMode], [GUID]) " + " VALUES (@AssetID, @Errorcode, @Errormessage, @LastStepID, @PackageID, @TypeID, @DateTimeCompleted,'0', @Success, @Servername, @Ipaddress, @Version, @Requester, @Requestby, @RequestByEmail, @Executor, @PackageScheduleID, @Destination, @RunMode, @Guid) ",
-          db.NewDBParameter("@AssetID", deploymentLogging.AssetID == -1 ? (object)DBNull.Value : deploymentLogging.AssetID),
+          db.NewDBParameter("@AssetID", deploymentLogging.AssetID == -1 ? DBNull.Value : deploymentLogging.AssetID),
           db.NewDBParameter("@Errorcode", deploymentLogging.Errorcode),
           db.NewDBParameter("@Errormessage", deploymentLogging.Errormessage),
-          db.NewDBParameter("@LastStepID", deploymentLogging.LastStepID == null || deploymentLogging.LastStepID.ToString() == string.Empty ? (object)DBNull.Value : deploymentLogging.LastStepID),
+          db.NewDBParameter("@LastStepID", deploymentLogging.LastStepID == null || deploymentLogging.LastStepID.ToString() == string.Empty ? DBNull.Value : deploymentLogging.LastStepID),
           db.NewDBParameter("@PackageID", deploymentLogging.PackageID),
           db.NewDBParameter("@TypeID", deploymentLogging.TypeID),
           db.NewDBParameter("@DateTimeCompleted", dateTimeService.GetDatabaseDateTime()),
@@ -239,7 +239,7 @@ public static partial class DeploymentConfig
           db.NewDBParameter("@RequestByEmail", DBNull.Value),
           db.NewDBParameter("@PackageScheduleID", deploymentLogging.PackageScheduleID),
           db.NewDBParameter("@Destination", deploymentLogging.Destination),
-          db.NewDBParameter("@RunMode", deploymentLogging.RunMode == -1 ? (object)DBNull.Value : deploymentLogging.RunMode),
+          db.NewDBParameter("@RunMode", deploymentLogging.RunMode == -1 ? DBNull.Value : deploymentLogging.RunMode),
           db.NewDBParameter("@Guid", deploymentLogging.Guid));
     }
 

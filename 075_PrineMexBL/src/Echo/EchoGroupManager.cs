@@ -82,7 +82,7 @@ namespace PrineMex.BL.Echo
             }
 
             var result = _echoGroupRepository.GetExclusiveMatches(assetUnique, ipAddress, macAddress, dbContext, out matchedAssetId);
-            if (result == (DalteLorExclusiveMatchField)0)
+            if (result == 0)
             {
                 matchReason = null;
                 matchedAssetId = null;

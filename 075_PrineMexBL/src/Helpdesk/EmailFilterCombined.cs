@@ -22,7 +22,7 @@ namespace PrineMex.BL.Helpdesk
             {
                 return TriState.Null;
             }
-            return IsMatch((IMessageInfoWrapper)new MailMessageInfo(info), addNewClientType, domainFilters);
+            return IsMatch(new MailMessageInfo(info), addNewClientType, domainFilters);
         }
     }
 }

@@ -139,7 +139,7 @@ namespace PrineMex.BL.Intune
             HashSet<string> existingIntuneDeviceIds = GetExistingIntuneDeviceIds(target.AlwaysIncludeAllIntuneRecords);
 
             // Save results.
-            SaveScanResult(result, ((ScanningTarget)target).Id, existingIntuneDeviceIds, target.AlwaysIncludeAllIntuneRecords);
+            SaveScanResult(result, target.Id, existingIntuneDeviceIds, target.AlwaysIncludeAllIntuneRecords);
         }
 
         internal IntuneV2ScanResult ScanCredentialGroups(List<List<SystemCredential>> credentialGroups, IntuneV2ScanningTarget scanningTarget)
@@ -1525,11 +1525,11 @@ namespace PrineMex.BL.Intune
 
             foreach (var intuneSct in intuneServiceClientAppTargetSet)
             {
-                var sctCredentials = scanConfig.CredentialManager.GetCredentialsForIntuneV2Target(((ScanningTarget)intuneSct).Id);
+                var sctCredentials = scanConfig.CredentialManager.GetCredentialsForIntuneV2Target(intuneSct.Id);
                 // A target matches when one of its credentials has the tenant id as its Username.
                 if (sctCredentials.Where(x => x.Username == intuneContainer.TenantId.ToString()).ToList().Any())
                 {
-                    ((ScanningTarget)intuneSct).ScanNow = true;
+                    intuneSct.ScanNow = true;
                     intuneScanningTargetRepository.UpdateAndSave(intuneSct, context);
                 }
             }

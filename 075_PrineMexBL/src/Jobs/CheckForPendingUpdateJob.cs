@@ -147,7 +147,7 @@ namespace PrineMex.BL.Jobs
                     if (asAutoUpdate.Severity == (int)UpdateSeverity.Normal || (thisASServer.AutoUpdateType & (AutoUpdateType.Normal | AutoUpdateType.FullInstall)) == (AutoUpdateType.Normal | AutoUpdateType.FullInstall))
                     {
                         //Check if time fits when normal update needed
-                        if(!IsInPendingUpdateInstallationWindow(thisASServer, databaseNow, ((UpdateSeverity)asAutoUpdate.Severity)))
+                        if(!IsInPendingUpdateInstallationWindow(thisASServer, databaseNow, asAutoUpdate.Severity))
                         {
                             // Outside the window nothing is reset, so the next cycle tries again
                             // while the update stays pending.

@@ -278,7 +278,7 @@ public sealed class IntuneScanningJob : JobDefinition
 
             // The cache is refreshed so the next tick sees the saved ScanNow=false. Without this,
             // every target would be rescanned.
-            _scanConfig.IntuneScanningTargetCache.ForceUpdate((IDbConnection)null);
+            _scanConfig.IntuneScanningTargetCache.ForceUpdate(null);
         }
         catch (Exception ex2)
         {
@@ -319,6 +319,6 @@ public sealed class IntuneScanningJob : JobDefinition
             }
         }
 
-        _scanConfig.IntuneScanningTargetCache.ForceUpdate((IDbConnection)null);
+        _scanConfig.IntuneScanningTargetCache.ForceUpdate(null);
     }
 }

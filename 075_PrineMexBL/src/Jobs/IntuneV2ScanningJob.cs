@@ -117,7 +117,7 @@ public class IntuneV2ScanningJob : JobDefinition
         }
 
         // The cache is refreshed so the next tick sees whatever ScanNow state the manager saved.
-        _scanConfig.IntuneV2ScanningTargetCache.ForceUpdate((System.Data.IDbConnection)null);
+        _scanConfig.IntuneV2ScanningTargetCache.ForceUpdate(null);
         Logger.LogSection(LogSection.Service_IntuneV2Scanner, LogLevel.Info, StringLookup.bfa(1317106064));
     }
 }

@@ -572,7 +572,7 @@ namespace PrineMex.BL.Vmware
             esxi.Hostname ??= esxi.IpAddress;
             // MemorySize is divided twice by 1024. For example, 68719476736 becomes 65536. Integer
             // division drops any remainder before the cast.
-            esxi.Asset.Memory = (decimal?)((esxi.MemorySize / 1024) / 1024);
+            esxi.Asset.Memory = (esxi.MemorySize / 1024) / 1024;
             esxi.Asset.Processor = esxi.CpuModel.RemoveJunk()?.Trim();
             // This counts the comma-separated package descriptions, so "a,b" gives 2. It is null
             // when no descriptions were reported.
@@ -604,7 +604,7 @@ namespace PrineMex.BL.Vmware
 
             esxi.Asset.BuildNumber = Utils.CleanBuildNumber(esxi.ProductInfo?.Build);
             esxi.Asset.Version = esxi.ProductInfo?.Version;
-            esxi.Asset.Uptime = (decimal?)esxi.UpTime;
+            esxi.Asset.Uptime = esxi.UpTime;
 
             esxi.Asset.ScannedBy |= ScannedBy.VMware;
 

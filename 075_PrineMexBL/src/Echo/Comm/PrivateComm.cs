@@ -272,7 +272,7 @@ public static class PrivateComm
         if (!row.EnableProxy) return null;
 
         var proxyFullName = row.ProxyName;
-        var port = (int)row.ProxyPort;
+        var port = row.ProxyPort;
         var decryptedProxyPassword = string.Empty;
         if (row.EnableProxyAuth)
         {

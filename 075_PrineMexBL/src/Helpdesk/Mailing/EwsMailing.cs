@@ -65,7 +65,7 @@ public class EwsMailing
             }
             catch (TlsException)
             {
-                _helpdeskLogging.LogEmailError((int)data.AccountId!, EmailError.OutgoingConnection_TlsException, false);
+                _helpdeskLogging.LogEmailError(data.AccountId!, EmailError.OutgoingConnection_TlsException, false);
                 result = false;
             }
             catch (EwsException ex)
@@ -80,21 +80,21 @@ public class EwsMailing
                     }
                     else
                     {
-                        _helpdeskLogging.LogEmailError((int)data.AccountId!, EmailError.OutgoingConnection_GenericFailure, false);
+                        _helpdeskLogging.LogEmailError(data.AccountId!, EmailError.OutgoingConnection_GenericFailure, false);
                         result = false;
                     }
                 }
                 catch (EwsException)
                 {
                     //has not worked either
-                    _helpdeskLogging.LogEmailError((int)data.AccountId!, EmailError.OutgoingConnection_GenericFailure, false);
+                    _helpdeskLogging.LogEmailError(data.AccountId!, EmailError.OutgoingConnection_GenericFailure, false);
                     result = false;
                 }
             }
             catch (Exception e)
             {
                 Logger.DBG(e, "Something went wrong when connecting to outgoing email server when checking connection.");
-                _helpdeskLogging.LogEmailError((int)data.AccountId!, EmailError.OutgoingConnection_GenericFailure, false);
+                _helpdeskLogging.LogEmailError(data.AccountId!, EmailError.OutgoingConnection_GenericFailure, false);
                 result = false;
             }
         }
@@ -139,7 +139,7 @@ public class EwsMailing
             }
             catch (Exception e)
             {
-                _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.IncomingConnection_GenericFailure, true);
+                _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.IncomingConnection_GenericFailure, true);
                 // Every failure path disposes the client before returning null, so no half-open
                 // connection is handed out.
                 ews.Dispose();
@@ -155,7 +155,7 @@ public class EwsMailing
             }
             catch (Exception e)
             {
-                _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.IncomingAuthentication_GenericFailure, true);
+                _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.IncomingAuthentication_GenericFailure, true);
                 ews.Dispose();
                 return null;
             }
@@ -180,7 +180,7 @@ public class EwsMailing
             }
             catch (Exception e)
             {
-                _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.IncomingInbox_NonExistingFolder, true);
+                _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.IncomingInbox_NonExistingFolder, true);
                 ews.Dispose();
                 return null;
             }
@@ -199,7 +199,7 @@ public class EwsMailing
             }
             catch (Exception e)
             {
-                _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.IncomingArchive_NonExistingFolder, true);
+                _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.IncomingArchive_NonExistingFolder, true);
                 ews.Dispose();
                 return null;
             }
@@ -218,17 +218,17 @@ public class EwsMailing
             }
             catch (Exception e)
             {
-                _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.IncomingTrash_NonExistingFolder, true);
+                _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.IncomingTrash_NonExistingFolder, true);
                 ews.Dispose();
                 return null;
             }
 
             // Logging NONE clears any earlier error for the account once every step has succeeded.
-            _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.NONE, true);
+            _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.NONE, true);
         }
         catch (Exception e)
         {
-            _helpdeskLogging.LogEmailError((int)mailSettings.AccountId!, EmailError.IncomingConnection_Unknown, true);
+            _helpdeskLogging.LogEmailError(mailSettings.AccountId!, EmailError.IncomingConnection_Unknown, true);
             ews.Dispose();
             return null;
         }

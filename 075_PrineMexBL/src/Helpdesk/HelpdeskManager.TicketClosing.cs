@@ -129,7 +129,7 @@ namespace PrineMex.BL.Helpdesk
           }
           if (monitorHasEmail)
           {
-            DB.Instance.ExecuteNonQuery("INSERT INTO TicketsLog (TicketId, Reason, Subject, UpdateOperation) values (@TicketId, @Reason, @Subject, @UpdateOperation)", DB.Instance.NewDBParameter("@TicketId", ticketId), DB.Instance.NewDBParameter("@Reason", -1), DB.Instance.NewDBParameter("@UserEmail", (string)null), DB.Instance.NewDBParameter("@Subject", "Auto ticket close"), DB.Instance.NewDBParameter("@UpdateOperation", 2));
+            DB.Instance.ExecuteNonQuery("INSERT INTO TicketsLog (TicketId, Reason, Subject, UpdateOperation) values (@TicketId, @Reason, @Subject, @UpdateOperation)", DB.Instance.NewDBParameter("@TicketId", ticketId), DB.Instance.NewDBParameter("@Reason", -1), DB.Instance.NewDBParameter("@UserEmail", null), DB.Instance.NewDBParameter("@Subject", "Auto ticket close"), DB.Instance.NewDBParameter("@UpdateOperation", 2));
           }
           // Rows[0] is read without a count check, so this assumes the history query returns at
           // least one row for the ticket.

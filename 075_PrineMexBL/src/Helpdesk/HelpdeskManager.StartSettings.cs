@@ -34,7 +34,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                 helpdeskConfig.AccountsAliasEmail.Clear();
                 helpdeskConfig.AccountsIncomingOutgoingEmail.Clear();
 
-                foreach (var account in ((AbstractDataCache<int, HtblEmailAccountsCachedRow>)scanConfig.HtblEmailAccounts).GetData())
+                foreach (var account in scanConfig.HtblEmailAccounts.GetData())
                 {
                     helpdeskLogging.IncomingErrors.TryGetValue(account.Id, out var incomingError);
                     helpdeskLogging.OutgoingErrors.TryGetValue(account.Id, out var outgoingError);
@@ -210,7 +210,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                 }
 
                 Logger.LogSection(LogSection.Rebex, LogLevel.Debug4, "Retrieving Email Filters...", LoggingType.Log);
-                var list3 = ((AbstractDataCache<int, CachedEmailFilter>)scanConfig.HtblEmailFilters).GetData().ToList();
+                var list3 = scanConfig.HtblEmailFilters.GetData().ToList();
                 Logger.LogSection(LogSection.Rebex, LogLevel.Debug3, "Retrieved: " + list3?.Count, LoggingType.Log);
                 foreach (var filter in list3!)
                 {
@@ -220,7 +220,7 @@ public partial class HelpdeskManager : IHelpdeskManager
                 helpdeskConfig.BlacklistFilters = list3.Where(f => f.Type == FilterType.Blacklist).Select(cachedEmailFilter => new MailFilterRegex(cachedEmailFilter.Filter!, FilterType.Blacklist));
                 helpdeskConfig.AttachmentFilters = list3.Where(f => f.Type == FilterType.AttachmentBlacklist).Select(cachedEmailFilter => new MailFilterRegex(cachedEmailFilter.Filter!, FilterType.AttachmentBlacklist));
 
-                var list4 = ((AbstractDataCache<int, CachedFooterAttachments>)scanConfig.HtblFooterAttachements).GetData().ToList();
+                var list4 = scanConfig.HtblFooterAttachements.GetData().ToList();
                 Logger.LogSection(LogSection.Rebex, LogLevel.Debug3, "Retrieved: " + list4?.Count, LoggingType.Log);
                 foreach (var filter in list4!)
                 {

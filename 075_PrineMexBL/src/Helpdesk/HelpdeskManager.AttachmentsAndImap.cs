@@ -320,7 +320,7 @@ public partial class HelpdeskManager
             DB.Instance.ExecuteNonQuery(StringTable.bfa(1317138156),
                 DB.Instance.NewDBParameter(StringTable.bfa(1317139899), ti),
                 DB.Instance.NewDBParameter(StringTable.bfa(1317138281), at),
-                DB.Instance.NewDBParameter(StringTable.bfa(1317138271), att.ContentId != null ? (object)att.ContentId.Id : DBNull.Value),
+                DB.Instance.NewDBParameter(StringTable.bfa(1317138271), att.ContentId != null ? att.ContentId.Id : DBNull.Value),
                 DB.Instance.NewDBParameter(StringTable.bfa(1317138254), att.ContentType.MediaType),
                 DB.Instance.NewDBParameter(StringTable.bfa(1317138226), attName));
         }
@@ -380,17 +380,17 @@ public partial class HelpdeskManager
         var tickets = new List<int>();
         using (var dt = DB.Instance.ExecuteDataset(StringTable.bfa(1317134395), DB.Instance.NewDBParameter(StringTable.bfa(1317059962), interval)))
         {
-            tickets.AddRange(dt.Rows.Cast<DataRow>().Select(dr => (int)dr.FixDbNullInt(StringTable.bfa(1317017296))));
+            tickets.AddRange(dt.Rows.Cast<DataRow>().Select(dr => dr.FixDbNullInt(StringTable.bfa(1317017296))));
         }
 
         using (var dt = DB.Instance.ExecuteDataset(StringTable.bfa(1317134549), DB.Instance.NewDBParameter(StringTable.bfa(1317059962), interval)))
         {
-            tickets.AddRange(dt.Rows.Cast<DataRow>().Select(dr => (int)dr.FixDbNullInt(StringTable.bfa(1317017296))));
+            tickets.AddRange(dt.Rows.Cast<DataRow>().Select(dr => dr.FixDbNullInt(StringTable.bfa(1317017296))));
         }
 
         using (var dt = DB.Instance.ExecuteDataset(StringTable.bfa(1317134665), DB.Instance.NewDBParameter(StringTable.bfa(1317120370), interval)))
         {
-            tickets.AddRange(dt.Rows.Cast<DataRow>().Select(dr => (int)dr.FixDbNullInt(StringTable.bfa(1317017296))));
+            tickets.AddRange(dt.Rows.Cast<DataRow>().Select(dr => dr.FixDbNullInt(StringTable.bfa(1317017296))));
         }
 
         return tickets;
@@ -410,12 +410,12 @@ public partial class HelpdeskManager
 
         using (var dt = DB.Instance.ExecuteDataset(StringTable.bfa(1317134602), DB.Instance.NewDBParameter(StringTable.bfa(1317120370), interval)))
         {
-            tickets.AddRange(from DataRow dr in dt.Rows select (int)dr.FixDbNullInt(StringTable.bfa(1317017296)));
+            tickets.AddRange(from DataRow dr in dt.Rows select dr.FixDbNullInt(StringTable.bfa(1317017296)));
         }
 
         using (var dt = DB.Instance.ExecuteDataset(StringTable.bfa(1317134959), DB.Instance.NewDBParameter(StringTable.bfa(1317120370), interval)))
         {
-            tickets.AddRange(from DataRow dr in dt.Rows select (int)dr.FixDbNullInt(StringTable.bfa(1317017296)));
+            tickets.AddRange(from DataRow dr in dt.Rows select dr.FixDbNullInt(StringTable.bfa(1317017296)));
         }
 
         return tickets;

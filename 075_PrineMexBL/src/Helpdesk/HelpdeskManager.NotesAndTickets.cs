@@ -215,12 +215,12 @@ public partial class HelpdeskManager : IHelpdeskManager
         foreach (MailAddress mailAddress in msg.To)
         {
             if (!addresses.Contains(mailAddress) && !string.IsNullOrWhiteSpace(mailAddress.Address))
-                addresses.Add((MailAddress)mailAddress);
+                addresses.Add(mailAddress);
         }
         foreach (MailAddress mailAddress in msg.CC)
         {
             if (!addresses.Contains(mailAddress) && !string.IsNullOrWhiteSpace(mailAddress.Address))
-                addresses.Add((MailAddress)mailAddress);
+                addresses.Add(mailAddress);
         }
 
         // Subjects over 500 characters are logged in full. Subject and ReplySubject keep only the

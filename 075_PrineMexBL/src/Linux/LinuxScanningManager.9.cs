@@ -1,7 +1,0 @@
-using PrineMex.IBL.Linux;
-
-namespace PrineMex.BL.Linux;
-
-public partial class LinuxScanningManager : ILinuxScanningManager
-{
-}
