@@ -46,7 +46,7 @@ internal sealed partial class IpScanner : IpAddressScanner
     };
 
     /// <summary>sysObjectIDs always taken as Windows: Microsoft's (enterprise 311) workstation, server and domain controller.</summary>
-    private static readonly HashSet<string> bwl = ["1.3.6.1.4.1.311.1.1.3.1.1", "1.3.6.1.4.1.311.1.1.3.1.2", "1.3.6.1.4.1.311.1.1.3.1.3"];
+    private static readonly HashSet<string> WindowsSysObjectIds = ["1.3.6.1.4.1.311.1.1.3.1.1", "1.3.6.1.4.1.311.1.1.3.1.2", "1.3.6.1.4.1.311.1.1.3.1.3"];
 
     /// <summary>The running scanner's OID lookup (tsysOIDLookup), for the static sysObjectID checks.</summary>
     private static TsysOidLookupCache TsysOidLookup;

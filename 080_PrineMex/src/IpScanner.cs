@@ -33,9 +33,9 @@ internal sealed partial class IpScanner : IIpScan
             return true;
         }
 
-        // The bwl set is checked before the OID lookup, so listed IDs match whatever asset type
+        // The WindowsSysObjectIds set is checked before the OID lookup, so listed IDs match whatever asset type
         // the lookup would return.
-        if (bwl.Contains(sysObjectID))
+        if (WindowsSysObjectIds.Contains(sysObjectID))
         {
             return true;
         }

@@ -460,7 +460,7 @@ namespace PrineMex.SA
 
                     if (!string.IsNullOrWhiteSpace(sccmAsset.IpAddress))
                     {
-                        sccmAsset.IpNumeric = (decimal?)IpTools.IPtoIPnumeric(sccmAsset.IpAddress);
+                        sccmAsset.IpNumeric = IpTools.IPtoIPnumeric(sccmAsset.IpAddress);
                     }
                 }
                 catch (Exception exception)

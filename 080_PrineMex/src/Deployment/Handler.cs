@@ -7,13 +7,13 @@ using PrineMex.Utilities.Data;
 namespace PrineMex
 {
     /// <summary>
-    /// The schedule start of the licensed schedule starter job: ga.bub on a worker thread.
+    /// The schedule start of the licensed schedule starter job: DeploymentScheduler.StartNextSchedule on a worker thread.
     /// </summary>
     public static class Handler
     {
         public static Task Handle(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService, IAssetFactory assetFactory)
         {
-            return Task.Run(() => ga.bub(db, scanConfig, dateTimeService, assetFactory));
+            return Task.Run(() => DeploymentScheduler.StartNextSchedule(db, scanConfig, dateTimeService, assetFactory));
         }
     }
 }

@@ -612,7 +612,7 @@ namespace PrineMex.Deployment
                                 }
 
                                 Logger.LogSection(LogSection.tsysDeployment, LogLevel.Snoring, deploymentPackage.ThisScanningAsset, "Created Task as user: " + deploymentPackage.UserName + " under domain: " + deploymentPackage.DomainName, LoggingType.Console);
-                                Logger.LogSection(LogSection.tsysDeployment, LogLevel.Snoring, deploymentPackage.ThisScanningAsset, "HighestSupportedVersion: " + ((Version)ts.HighestSupportedVersion).Major + "." + ((Version)ts.HighestSupportedVersion).Minor, LoggingType.Console);
+                                Logger.LogSection(LogSection.tsysDeployment, LogLevel.Snoring, deploymentPackage.ThisScanningAsset, "HighestSupportedVersion: " + ts.HighestSupportedVersion.Major + "." + ts.HighestSupportedVersion.Minor, LoggingType.Console);
                                 Logger.LogSection(LogSection.tsysDeployment, LogLevel.Snoring, deploymentPackage.ThisScanningAsset, "Connection: " + (ts.Connected ? "Connected" : "Disconnected"), LoggingType.Console);
 
                                 td.Actions.Add(new ExecAction(rootPath + @"\LSDeployment\" + service, deploymentPackage.Guid));

@@ -7,7 +7,7 @@ using System;
 
 namespace PrineMex.Jobs {
     /// <summary>
-    /// Runs fz.btw with a zero interval and no license check.
+    /// Runs DeploymentProcessMonitor.CheckNext with a zero interval and no license check.
     /// </summary>
     public class DeploymentProcessJobV1 : JobDefinition {
         private readonly IScanConfig _scanConfig;
@@ -22,12 +22,12 @@ namespace PrineMex.Jobs {
         }
 
         public override void Execute(JobExecutionResultEventArgs e) {
-            fz.btw(_db, _scanConfig, _dateTimeService);
+            DeploymentProcessMonitor.CheckNext(_db, _scanConfig, _dateTimeService);
         }
     }
 
     /// <summary>
-    /// Runs fz.btw every 500 ms while the license allows deployment and rechecks only once a minute
+    /// Runs DeploymentProcessMonitor.CheckNext every 500 ms while the license allows deployment and rechecks only once a minute
     /// while it does not.
     /// </summary>
     public class DeploymentProcessJobV2 : JobDefinition {
@@ -46,7 +46,7 @@ namespace PrineMex.Jobs {
 
         public override void Execute(JobExecutionResultEventArgs e) {
             if (((IDeploymentPermission)_scanConfig.LicenseCache.License).IsDeploymentAllowed()) {
-                fz.btw(_db, _scanConfig, _dateTimeService);
+                DeploymentProcessMonitor.CheckNext(_db, _scanConfig, _dateTimeService);
                 UpdateInterval(e, DefaultInterval);
             }
             else

@@ -7,7 +7,7 @@ using System;
 
 namespace PrineMex.Jobs {
     /// <summary>
-    /// Runs ga.bua every 500 ms with no license check.
+    /// Runs DeploymentScheduler.QueueDueSchedules every 500 ms with no license check.
     /// </summary>
     public class DeploymentScheduleJobV1 : JobDefinition {
         private readonly IScanConfig _scanConfig;
@@ -22,12 +22,12 @@ namespace PrineMex.Jobs {
         }
 
         public override void Execute(JobExecutionResultEventArgs e) {
-            ga.bua(_db, _scanConfig, _dateTimeService);
+            DeploymentScheduler.QueueDueSchedules(_db, _scanConfig, _dateTimeService);
         }
     }
 
     /// <summary>
-    /// Runs l.lq every 500 ms while deployment is licensed and drops to a one-minute recheck
+    /// Runs DeploymentScheduleHandler.Handle every 500 ms while deployment is licensed and drops to a one-minute recheck
     /// otherwise.
     /// </summary>
     public class DeploymentScheduleJobV2 : JobDefinition {
@@ -48,7 +48,7 @@ namespace PrineMex.Jobs {
             if (((IDeploymentPermission)_scanConfig.LicenseCache.License).IsDeploymentAllowed()) {
                 // The call is blocked on synchronously, so the next run cannot start until it
                 // completes; any exception from it propagates out of Execute.
-                l.lq(_db, _scanConfig, _dateTimeService).GetAwaiter().GetResult();
+                DeploymentScheduleHandler.Handle(_db, _scanConfig, _dateTimeService).GetAwaiter().GetResult();
                 UpdateInterval(e, DefaultInterval);
             }
             else

@@ -8,7 +8,7 @@ using System;
 
 namespace PrineMex.Jobs {
     /// <summary>
-    /// Runs ga.bub every 10 ms, also on startup, with no license check in this job.
+    /// Runs DeploymentScheduler.StartNextSchedule every 10 ms, also on startup, with no license check in this job.
     /// </summary>
     public class DeploymentScheduleStarterJobV1 : JobDefinition {
         private readonly IScanConfig _scanConfig;
@@ -25,7 +25,7 @@ namespace PrineMex.Jobs {
         }
 
         public override void Execute(JobExecutionResultEventArgs e) {
-            ga.bub(_db, _scanConfig, _dateTimeService, _assetFactory);
+            DeploymentScheduler.StartNextSchedule(_db, _scanConfig, _dateTimeService, _assetFactory);
         }
     }
 }

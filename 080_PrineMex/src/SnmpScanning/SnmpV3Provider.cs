@@ -251,7 +251,7 @@ namespace PrineMex.SnmpScanning
             _snmpTraget.Timeout = Timeout;
             Logger.LogSection(LogSection.GENERAL, LogLevel.CRITICAL_DEBUG, $"Performing an SNMP request for {_ip}. SNMP Version: {Version}, OID's: {string.Join(", ", pdu.VbList.Select(e => e.Oid.ToString()))}");
 
-            var answer = (SnmpV3Packet)_snmpTraget.Request(pdu, _agentParameters);
+            var answer = _snmpTraget.Request(pdu, _agentParameters);
 
             // Retry once when the agent reports a time-window or unknown engine ID
             // issue, or when double requests are enabled.
@@ -278,7 +278,7 @@ namespace PrineMex.SnmpScanning
                 ApplyDiscoveryParameters(_agentParameters, context);
                 // The retry reuses the same parameters and target without rediscovery. Its answer
                 // replaces the first one even when it is null.
-                answer = (SnmpV3Packet)_snmpTraget.Request(pdu, _agentParameters);
+                answer = _snmpTraget.Request(pdu, _agentParameters);
             }
 
             return answer;

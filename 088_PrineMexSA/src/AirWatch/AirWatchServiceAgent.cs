@@ -257,7 +257,7 @@ namespace PrineMex.SA.AirWatch
             catch (Exception e)
             {
                 LogSection($"An error occurred in the collection process: {e.GetInnermostExceptionMessage(string.Empty)}",
-                    (Exception) null, LogLevel.Debug);
+                    null, LogLevel.Debug);
             }
 
             return new List<AirWatchUser>();
@@ -272,7 +272,7 @@ namespace PrineMex.SA.AirWatch
             var devicesByUserIdLookup = devices.ToLookup(device => device.UserId);
             
             LogSection($"AirWatch user to AirWatchUser mapping process started.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
 
             // For-each loop is used for logging
             foreach (var userDto in userDtos)
@@ -290,12 +290,12 @@ namespace PrineMex.SA.AirWatch
                 catch (Exception e)
                 {
                     LogSection($"An error occurred while mapping AirWatchUserDto [id={userDto.Id.Value}, uuid={userDto.Uuid}] to AirWatchUser: {e.Message}",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                 }
             }
 
             LogSection($"AirWatch user to AirWatchUser mapping process completed.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             return airWatchUsers;
         }
@@ -320,7 +320,7 @@ namespace PrineMex.SA.AirWatch
                 try
                 {
                     LogSection($"Collecting user {userId} started.",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                     
                     var response = await client.GetAsync($"{EnrollmentResources.Users}/{userId}")
                         .ConfigureAwait(false);
@@ -332,7 +332,7 @@ namespace PrineMex.SA.AirWatch
                                 .ConfigureAwait(false);
 
                             LogSection($"Parsing user completed.",
-                                (Exception) null, LogLevel.Debug);
+                                null, LogLevel.Debug);
                             
                             var userDto = JsonConvert.DeserializeObject<AirWatchUserDto>(json);
                             
@@ -353,7 +353,7 @@ namespace PrineMex.SA.AirWatch
                 catch (Exception e)
                 {
                     LogSection($"An error occurred while collecting user with id '{userId}': {e.Message}",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                 }
             }
 
@@ -376,7 +376,7 @@ namespace PrineMex.SA.AirWatch
             catch (Exception e)
             {
                 LogSection($"An error occurred in the collection process: {e.GetInnermostExceptionMessage(string.Empty)}",
-                    (Exception) null, LogLevel.Debug);
+                    null, LogLevel.Debug);
             }
 
             return new List<AirWatchOrganizationGroup>();
@@ -397,7 +397,7 @@ namespace PrineMex.SA.AirWatch
                 try
                 {
                     LogSection($"Mapping AirWatch organization group [id={organizationGroupDto.Id.Value}, uuid={organizationGroupDto.Uuid}] to AirWatchOrganizationGroup started.",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                     
                     var organizationGroup = new AirWatchOrganizationGroup(organizationGroupDto);
                     
@@ -406,12 +406,12 @@ namespace PrineMex.SA.AirWatch
                 catch (Exception e)
                 {
                     LogSection($"An error occurred while mapping AirWatch organization group [id={organizationGroupDto.Id.Value}, uuid={organizationGroupDto.Uuid}] to AirWatchOrganizationGroup: {e.Message}",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                 }
             }
             
             LogSection($"AirWatch organization group to AirWatchOrganizationGroup mapping process completed.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             return organizationGroups;
         }
@@ -428,7 +428,7 @@ namespace PrineMex.SA.AirWatch
             foreach (var organizationGroupId in organizationGroupIds)
             {
                 LogSection($"Collecting location {organizationGroupId} started.",
-                    (Exception) null, LogLevel.Debug);
+                    null, LogLevel.Debug);
                 
                 var response = await client.GetAsync($"{EnrollmentResources.Organization_Groups}/{organizationGroupId}")
                     .ConfigureAwait(false);
@@ -438,13 +438,13 @@ namespace PrineMex.SA.AirWatch
                     if (response.IsSuccessStatusCode)
                     {
                         LogSection($"Collecting location completed.",
-                            (Exception) null, LogLevel.Debug);
+                            null, LogLevel.Debug);
                         
                         var json = await response.Content.ReadAsStringAsync()
                             .ConfigureAwait(false);
                         
                         LogSection($"Parsing location json response completed",
-                            (Exception) null, LogLevel.Debug);
+                            null, LogLevel.Debug);
                         
                         var organizationGroup = JsonConvert.DeserializeObject<AirWatchOrganizationGroupDto>(json);
                         
@@ -483,7 +483,7 @@ namespace PrineMex.SA.AirWatch
             catch (Exception e)
             {
                 LogSection($"An error occurred in the collection process: {e.GetInnermostExceptionMessage(string.Empty)}",
-                    (Exception) null, LogLevel.Debug);
+                    null, LogLevel.Debug);
             }
 
             return new List<AirWatchDevice>();
@@ -499,7 +499,7 @@ namespace PrineMex.SA.AirWatch
             var airWatchDevices = new List<AirWatchDevice>();
 
             LogSection($"AirWatch device to AirWatchDevice mapping process started.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             // For-each loop is used for logging
             foreach (var device in airWatchDeviceDto.Devices)
@@ -507,7 +507,7 @@ namespace PrineMex.SA.AirWatch
                 try
                 {
                     LogSection($"Mapping AirWatch device [id={device.Id.Value}, mac={device.MacAddress}, serial={device.Uuid}] to AirWatchDevice started.",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                     
                     var airWatchDevice = new AirWatchDevice(device);
                     // Installed applications are not requested for WindowsPc devices. Those
@@ -521,19 +521,19 @@ namespace PrineMex.SA.AirWatch
                     }
 
                     LogSection($"Mapping AirWatch device [id={device.Id.Value}, mac={device.MacAddress}, serial={device.Uuid}] to AirWatchDevice completed.",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                     
                     airWatchDevices.Add(airWatchDevice);
                 }
                 catch (Exception e)
                 {
                     LogSection($"An error occurred while mapping AirWatch device [id={device.Id.Value}, uuid={device.Uuid}] to AirWatchDevice: {e.Message}",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                 }
             }
             
             LogSection($"AirWatch device to AirWatchDevice mapping process completed.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
 
             return airWatchDevices;
         }
@@ -551,7 +551,7 @@ namespace PrineMex.SA.AirWatch
             catch (Exception e)
             {
                 LogSection($"An error occurred in the collection process: {e.GetInnermostExceptionMessage(string.Empty)}",
-                    (Exception) null, LogLevel.Debug);
+                    null, LogLevel.Debug);
             }
 
             return new List<AirWatchApplication>();
@@ -566,7 +566,7 @@ namespace PrineMex.SA.AirWatch
             if (deviceApplicationDto?.DeviceApps is null) return deviceApplications;
 
             LogSection($"AirWatch device application to AirWatchApplication mapping process started.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             // For-each loop is used for logging
             foreach (var deviceApplication in deviceApplicationDto.DeviceApps)
@@ -580,12 +580,12 @@ namespace PrineMex.SA.AirWatch
                 catch (Exception e)
                 {
                     LogSection($"An error occurred while mapping AirWatch device application [name={deviceApplication.ApplicationName}] to AirWatchApplication: {e.Message}",
-                        (Exception) null, LogLevel.Debug);
+                        null, LogLevel.Debug);
                 }
             }
 
             LogSection($"AirWatch device application to AirWatchApplication mapping process completed.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             return deviceApplications;
         }
@@ -614,7 +614,7 @@ namespace PrineMex.SA.AirWatch
             }
 
             LogSection($"Collecting applications completed. Application count: {deviceApplicationDtos.DeviceApps.Count}.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             return deviceApplicationDtos;
         }
@@ -658,7 +658,7 @@ namespace PrineMex.SA.AirWatch
             deviceDto.Devices = RemoveUnsupportedPlatforms(deviceDto.Devices);
             
             LogSection($"{deviceDto.Devices.Count} devices with possible compatible platforms were found.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             return deviceDto;
         }
@@ -676,7 +676,7 @@ namespace PrineMex.SA.AirWatch
             IHttpClient httpClient, string uri, bool getSingleDevice = false)
         {
             LogSection($"Collecting page {page} started.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             var response = await httpClient.GetAsync(uri)
                 .ConfigureAwait(false);
@@ -726,7 +726,7 @@ namespace PrineMex.SA.AirWatch
             int page, IHttpClient httpClient, string uri)
         {
             LogSection($"Collecting applications page {page} started.",
-                (Exception) null, LogLevel.Debug);
+                null, LogLevel.Debug);
             
             var response = await httpClient.GetAsync(uri)
                 .ConfigureAwait(false);
@@ -797,7 +797,7 @@ namespace PrineMex.SA.AirWatch
             // Every non-success response is logged as an error before it is looked up, even when
             // the status code is not in the table.
             LogSection($"Integration at your target returned a status code of {(int) response.StatusCode} : {response.ReasonPhrase}",
-                (Exception) null, LogLevel.Error);
+                null, LogLevel.Error);
 
             // The first entry with a matching status code wins. Each code appears only once in the
             // table, so the order does not matter.
@@ -814,16 +814,16 @@ namespace PrineMex.SA.AirWatch
                 CredentialCheckResult.Unauthorized && credential is not null)
             {
                 LogSection($"The API credential '{credential.Id}:{credential.Name}' has been deactivated.",
-                    (Exception) null, LogLevel.Error);
+                    null, LogLevel.Error);
             }
             
             LogSection(message.LoggingMessage,
-                (Exception) null, LogLevel.Error);
+                null, LogLevel.Error);
 
             if (!errorMessage.IsNullOrEmpty())
             {
                 LogSection(errorMessage,
-                    (Exception) null, LogLevel.Error);
+                    null, LogLevel.Error);
             }
 
             return message.CredentialCheckResult;

@@ -232,7 +232,7 @@ namespace PrineMex.SA.MsGraph
             {
                 // Only the Graph SDK serializer is used here, so the JSON body follows the same
                 // serialization rules as the SDK.
-                var httpProvider = new HttpProvider((ISerializer)null);
+                var httpProvider = new HttpProvider(null);
                 var jsonText = httpProvider.Serializer.SerializeObject(jsonObject);
 
                 content = new StringContent(jsonText, Encoding.UTF8, MediaTypeHeader);

@@ -778,8 +778,8 @@ namespace PrineMex.SA.Vmware
             {
                 eCluster.TotalCpu = summary.TotalCpu;
                 eCluster.TotalMemory = summary.TotalMemory;
-                eCluster.NumCpuCores = (int)summary.NumCpuCores;
-                eCluster.NumCpuThreads = (int)summary.NumCpuThreads;
+                eCluster.NumCpuCores = summary.NumCpuCores;
+                eCluster.NumCpuThreads = summary.NumCpuThreads;
                 eCluster.EffectiveCpu = summary.EffectiveCpu;
                 eCluster.EffectiveMemory = summary.EffectiveMemory * 1024 * 1024; // converted to bytes.
                 eCluster.NumHosts = summary.NumHosts;

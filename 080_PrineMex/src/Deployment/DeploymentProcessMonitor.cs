@@ -18,13 +18,13 @@ namespace PrineMex
     /// whose result can't be read and one still running after an hour are logged (DeploymentLog) and ended;
     /// one still running is looked at again ten seconds later.
     /// </summary>
-    public static class fz
+    public static class DeploymentProcessMonitor
     {
         private const string RegistryPath = @"Software\ralvorix\Remote Deployment\";
         private static readonly TimeSpan Recheck = TimeSpan.FromSeconds(10);
         private static readonly TimeSpan Timeout = TimeSpan.FromHours(1);
 
-        public static void btw(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService)
+        public static void CheckNext(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService)
         {
             var now = dateTimeService.GetDatabaseDateTime();
             var queues = scanConfig.PackageDeploymentQueues;

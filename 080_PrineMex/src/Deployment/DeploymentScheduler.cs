@@ -16,12 +16,12 @@ namespace PrineMex
 {
     /// <summary>
     /// The deployment schedules of this scan server (the console's tsysPackageSchedule with its tsysSchedule):
-    /// bua queues each schedule that is due, or asked to run now, as one DeploymentPackage; bub takes a queued
+    /// QueueDueSchedules queues each schedule that is due, or asked to run now, as one DeploymentPackage; StartNextSchedule takes a queued
     /// schedule, finds the assets it links to and queues one DeploymentPackage per asset for the package deployer.
     /// A schedule's start is recorded in DeploymentPackageSchedule (Executed 0) and its end (Executed 1) by
     /// DeploymentConfig.EndDeployment; a schedule is not queued again while it runs.
     /// </summary>
-    public static class ga
+    public static class DeploymentScheduler
     {
         private const string SchedulesSql =
             "SELECT ps.PackageScheduleID, ps.PackageID, p.PackageName, ps.ScheduleID, s.ScheduleName, s.StartTime, s.Interval, s.WeekDays, s.MonthDays, " +
@@ -36,7 +36,7 @@ namespace PrineMex
         private const string AssetColumns = "a.AssetID, a.AssetName, a.Domain, a.IPAddress, a.FQDN, a.Userdomain, a.Username, a.Processor, a.OScode";
 
         /// <summary>Queues the due schedules.</summary>
-        public static void bua(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService)
+        public static void QueueDueSchedules(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService)
         {
             try
             {
@@ -82,7 +82,7 @@ namespace PrineMex
         }
 
         /// <summary>Turns one queued schedule (run-now ones first) into a deployment per asset.</summary>
-        public static void bub(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService, IAssetFactory assetFactory)
+        public static void StartNextSchedule(IDB db, IScanConfig scanConfig, IDateTimeService dateTimeService, IAssetFactory assetFactory)
         {
             var queues = scanConfig.PackageDeploymentQueues;
             var schedule = Take(queues.DeploymentRunNowListLock, queues.DeploymentRunNowList) ?? Take(queues.DeploymentScheduleListLock, queues.DeploymentScheduleList);
