@@ -6,6 +6,6 @@ namespace LS
     /// </summary>
     public enum Features
     {
-        PerformanceChartingLastScan = (int)LS.Enums.FeatureErrorType.PerformanceCounters
+        PerformanceChartingLastScan = Enums.FeatureErrorType.PerformanceCounters
     }
 }

@@ -470,8 +470,8 @@ namespace LS
                 request[0] = 0x4C; request[1] = 0x53;          // transaction id
                 request[5] = 1;                                // one question
                 request[12] = 0x20;                            // encoded name length
-                request[13] = (byte)('A' + ('*' >> 4));
-                request[14] = (byte)('A' + ('*' & 0x0F));
+                request[13] = 'A' + ('*' >> 4);
+                request[14] = 'A' + ('*' & 0x0F);
                 for (int i = 15; i < 45; i++)
                     request[i] = (byte)'A';                    // 15 zero bytes of padding, encoded
                 request[47] = 0x21;                            // type NBSTAT

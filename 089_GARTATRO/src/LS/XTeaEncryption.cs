@@ -120,7 +120,7 @@ namespace LS
             }
             finally
             {
-                ((IDisposable)rng).Dispose();
+                rng.Dispose();
             }
 
             Byte[] encoded = Encrypt(password, iv, Key);

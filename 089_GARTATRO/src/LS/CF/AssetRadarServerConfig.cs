@@ -26,7 +26,7 @@ namespace LS.CF
                     Version = row["Version"].ToString(),
                     Mode = row["IsAssetRadarEnabled"] == DBNull.Value ? 0 : Convert.ToInt32(row["IsAssetRadarEnabled"]),
                     IsCompatible = Flag(row["IsAssetRadarCompatible"]),
-                    CompatibleLastScanned = row["AssetRadarCompatibleLastScanned"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(row["AssetRadarCompatibleLastScanned"]),
+                    CompatibleLastScanned = row["AssetRadarCompatibleLastScanned"] == DBNull.Value ? null : Convert.ToDateTime(row["AssetRadarCompatibleLastScanned"]),
                     CheckCompatibilityNow = Flag(row["CheckAssetRadarCompatibilityNow"]),
                     InstallDriverNow = Flag(row["InstallAssetRadarDriverNow"]),
                     SupportErspan = Flag(row["SupportErspan"]),

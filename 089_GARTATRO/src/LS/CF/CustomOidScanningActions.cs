@@ -438,7 +438,7 @@ public class CustomOidScanningActions {
                 targetItemName = ipController.GetIpScanRange(targetItemId);
                 break;
             case SnmpOidTargetType.Report:
-                IReportRepository reportRepository = ((bool)CacheController.GetFromCache(CacheItem.IsSqlServer)) ? new ReportRepositorySqlServer() as IReportRepository : new ReportRepositorySqlCe();
+                IReportRepository reportRepository = ((bool)CacheController.GetFromCache(CacheItem.IsSqlServer)) ? new ReportRepositorySqlServer() : new ReportRepositorySqlCe();
                 ReportController reportController = new ReportController(reportRepository);
                 targetItemName = reportController.GetReport(target.Target).ReportTitle;
                 break;

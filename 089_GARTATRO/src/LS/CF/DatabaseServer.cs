@@ -85,7 +85,7 @@ namespace LS.CF
                 // A text box the form doesn't post (a disabled one) keeps its value.
                 if (control is TextBox && posted == null)
                     continue;
-                object value = control is CheckBox ? (object)(posted == "on") : string.IsNullOrWhiteSpace(posted) ? (object)DBNull.Value : posted.Trim();
+                object value = control is CheckBox ? posted == "on" : string.IsNullOrWhiteSpace(posted) ? DBNull.Value : posted.Trim();
                 assignments.Add("[" + control.ID + "] = @v" + assignments.Count);
                 parameters.Add(DB.NewDBParameter("@v" + (assignments.Count - 1), value));
             }

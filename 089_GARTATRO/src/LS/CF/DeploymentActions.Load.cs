@@ -262,8 +262,8 @@ namespace LS.CF
             var kept = new List<int>();
             foreach (var condition in conditions.Values.OfType<System.Collections.ArrayList>())
             {
-                object Value(int i) => i < condition.Count && condition[i] != null && condition[i].ToString() != "" ? condition[i].ToString() : (object)DBNull.Value;
-                object Number(int i) => int.TryParse(Convert.ToString(Value(i)), out int n) ? n : (object)DBNull.Value;
+                object Value(int i) => i < condition.Count && condition[i] != null && condition[i].ToString() != "" ? condition[i].ToString() : DBNull.Value;
+                object Number(int i) => int.TryParse(Convert.ToString(Value(i)), out int n) ? n : DBNull.Value;
                 var values = new[] {
                     DB.NewDBParameter("@step", stepId),
                     DB.NewDBParameter("@type", Number(0)),

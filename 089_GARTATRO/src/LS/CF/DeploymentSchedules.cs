@@ -140,7 +140,7 @@ namespace LS.CF
             {
                 DB.NewDBParameter("@packageId", packageId), DB.NewDBParameter("@scheduleId", configId), DB.NewDBParameter("@linkType", linkType),
                 DB.NewDBParameter("@reportquery", (object)request["reportquery"] ?? DBNull.Value),
-                DB.NewDBParameter("@assetGroupId", string.IsNullOrEmpty(request["assetGroupId"]) ? (object)DBNull.Value : int.Parse(request["assetGroupId"])),
+                DB.NewDBParameter("@assetGroupId", string.IsNullOrEmpty(request["assetGroupId"]) ? DBNull.Value : int.Parse(request["assetGroupId"])),
                 DB.NewDBParameter("@executor", (request["executor"] ?? "").Trim()), DB.NewDBParameter("@runMode", int.Parse(request["runMode"] ?? "1")),
                 DB.NewDBParameter("@enabled", request["enabled"] != "0"), DB.NewDBParameter("@deployAfterScan", request["deployAfterScan"] == "1"),
                 DB.NewDBParameter("@creator", LS.User.Current().UserName ?? "")

@@ -9,7 +9,7 @@ namespace LS.CF
     {
         /// <summary>
         /// Loads the options the IP range schedule dialog shows, on the first request only. The fuller
-        /// form of the two-table LoadOptions in ScanningServerActions.3.cs (left out): ExtraInformation
+        /// form of the two-table LoadOptions in ScanningServerActions.ScanTargets.cs (left out): ExtraInformation
         /// gets the AD domain's scan interval and rescan times (table and columns of the service's
         /// AdDomainScanningTarget mapping, named as the dialog reads them).
         /// </summary>

@@ -252,9 +252,9 @@ namespace LS.Controllers
 
         internal static DataTable LoadAllCustomFields()
         {
-            return (DataTable)DB.ExecuteDataset(@"SELECT htblcustomfields.fieldid, htblcustomfields.type, htblcustomfields.editable, showinoverview, htblcustomfields.name, htblcustomfields.labeltext
+            return DB.ExecuteDataset(@"SELECT htblcustomfields.fieldid, htblcustomfields.type, htblcustomfields.editable, showinoverview, htblcustomfields.name, htblcustomfields.labeltext
                                                 FROM htblcustomfields 
-                                                ORDER BY name",true);
+                                                ORDER BY name", true);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace LS.Controllers
         /// </summary>
         internal static DataTable LoadCustomFieldTranslation(int id)
         {
-            return (DataTable)DB.ExecuteDataset(@"SELECT [language] , name, labeltext
+            return DB.ExecuteDataset(@"SELECT [language] , name, labeltext
                                 FROM htblcustomfieldsLang
                                 WHERE  fieldid = @id
                                 ORDER BY [language]"
@@ -277,11 +277,11 @@ namespace LS.Controllers
         /// </summary>
         internal static DataTable LoadCustomFieldsWithLinkCount()
         {
-            return (DataTable)DB.ExecuteDataset(@"SELECT *,linkCount.linkcount  FROM htblcustomfields 
+            return DB.ExecuteDataset(@"SELECT *,linkCount.linkcount  FROM htblcustomfields 
                                                 JOIN  (SELECT count(tickettypeid) as linkcount,htblcustomfields.fieldid FROM htblcustomfields 
                                                 LEFT JOIN htbltickettypecustomfield ON htbltickettypecustomfield.fieldid = htblcustomfields.fieldid
                                                 Group by htblcustomfields.fieldid) as linkCount on linkCount.fieldid = htblcustomfields.fieldid
-                                                ORDER BY name",true);            
+                                                ORDER BY name", true);            
         }
 
 
@@ -291,7 +291,7 @@ namespace LS.Controllers
         /// </summary>
         internal static DataTable LoadTicketCustomFields(int ticketID, int typeID)
         {
-            return (DataTable)
+            return
                    DB.ExecuteDataset(@"SELECT DISTINCT htblcustomfields.fieldid, type, htbltickettypecustomfield.tickettypecustomfieldid, data, name, labeltext, orderindex, linked, agentOnly
 					FROM htbltickettypecustomfield 
                     left JOIN htblticketcustomfield ON htbltickettypecustomfield.tickettypecustomfieldid = htblticketcustomfield.tickettypefieldid AND htblticketcustomfield.ticketid = @ticketid
@@ -309,7 +309,7 @@ namespace LS.Controllers
         /// </summary>
         internal static DataTable LoadTypeCustomFields(int typeID)
         {
-            return (DataTable) DB.ExecuteDataset(@"SELECT DISTINCT htblcustomfields.fieldid, type, htbltickettypecustomfield.tickettypecustomfieldid, name, labeltext, orderindex, requiredonclosing, requiredoncreation, linked
+            return DB.ExecuteDataset(@"SELECT DISTINCT htblcustomfields.fieldid, type, htbltickettypecustomfield.tickettypecustomfieldid, name, labeltext, orderindex, requiredonclosing, requiredoncreation, linked
                     FROM htbltickettypecustomfield 
                     JOIN htblcustomfields ON htbltickettypecustomfield.fieldid = htblcustomfields.fieldid 
                     LEFT JOIN htblcustomfieldvaluelinks ON htblcustomfieldvaluelinks.fieldid = htbltickettypecustomfield.tickettypecustomfieldid
@@ -327,7 +327,7 @@ namespace LS.Controllers
             // Selects fields stored on the ticket that belong neither to the given type's field
             // list nor to that type's type-field ids, so a ticket keeps values added outside its
             // current type.
-            return (DataTable)DB.ExecuteDataset(@"SELECT DISTINCT htblcustomfields.fieldid, type, data, name, labeltext 
+            return DB.ExecuteDataset(@"SELECT DISTINCT htblcustomfields.fieldid, type, data, name, labeltext 
                                     FROM htblticketcustomfield                                     
                                     JOIN htblcustomfields ON htblcustomfields.fieldid = htblticketcustomfield.fieldid 
                                     WHERE (
@@ -350,7 +350,7 @@ namespace LS.Controllers
         /// </summary>
         internal static DataTable LoadLinkedFields(int valueID, int fieldID, int typeID)
         {
-            return (DataTable)DB.ExecuteDataset(@"SELECT * FROM htbltickettypecustomfield 
+            return DB.ExecuteDataset(@"SELECT * FROM htbltickettypecustomfield 
 						   JOIN htblcustomfieldvaluelinks ON htblcustomfieldvaluelinks.fieldid = htbltickettypecustomfield.tickettypecustomfieldid
 						   JOIN htblcustomfields ON htblcustomfields.fieldid = htbltickettypecustomfield.fieldid
 						   WHERE htbltickettypecustomfield.tickettypeid = @typeid AND  htblcustomfieldvaluelinks.parentfieldid = @parentid AND htblcustomfieldvaluelinks.fieldvalueid=@valueid
@@ -364,7 +364,7 @@ namespace LS.Controllers
 
         public static DataTable LoadCustomFieldTypes()
         {
-            return (DataTable) DB.ExecuteDataset(@"SELECT * FROM tsysCustomFieldTypes ORDER BY typename ASC", true);
+            return DB.ExecuteDataset(@"SELECT * FROM tsysCustomFieldTypes ORDER BY typename ASC", true);
         }
 
 
@@ -374,7 +374,7 @@ namespace LS.Controllers
         /// </summary>
         internal static Dictionary<int, LS.Models.HDCustomField > getTypeCustomFields(int typeID)
         {
-            DataTable data = (DataTable) DB.ExecuteDataset(@"SELECT * FROM htblcustomfields
+            DataTable data = DB.ExecuteDataset(@"SELECT * FROM htblcustomfields
                         JOIN htbltickettypecustomfield ON htbltickettypecustomfield.fieldid = htblcustomfields.fieldid 
 	                    WHERE tickettypeid = @typeid AND linked = 0 
                         ORDER BY orderindex", true, DB.NewDBParameter("@typeid", typeID));
@@ -409,7 +409,7 @@ namespace LS.Controllers
 
             Dictionary<int, LS.Models.HDCustomField > fields = GetCachedCustomFields();
 
-            results = (DataTable)DB.ExecuteDataset(@"SELECT htblcustomfields.fieldid, htblcustomfields.type, htblcustomfields.editable, showinoverview, htblcustomfields.name, htblcustomfields.labeltext
+            results = DB.ExecuteDataset(@"SELECT htblcustomfields.fieldid, htblcustomfields.type, htblcustomfields.editable, showinoverview, htblcustomfields.name, htblcustomfields.labeltext
                                                 FROM htblcustomfields
                                                 WHERE htblcustomfields.fieldid = @fielid 
                                                 ORDER BY name"
@@ -651,7 +651,7 @@ namespace LS.Controllers
                             else
                             {
                                 //Try and resolve the data in the DB
-                                DataTable ticketData = (DataTable)DB.ExecuteDataset(@"SELECT * FROM htblticketcustomfield WHERE fieldid = @fieldid AND data <> '' AND ticketid=@ticketid", DB.NewDBParameter("@fieldid", customField.HDCustomFieldID), DB.NewDBParameter("@ticketid", httpContext.Request["ticketid"]));
+                                DataTable ticketData = DB.ExecuteDataset(@"SELECT * FROM htblticketcustomfield WHERE fieldid = @fieldid AND data <> '' AND ticketid=@ticketid", DB.NewDBParameter("@fieldid", customField.HDCustomFieldID), DB.NewDBParameter("@ticketid", httpContext.Request["ticketid"]));
                                 if (ticketData.Rows.Count > 0)
                                 {
                                     data = (string)ticketData.Rows[0]["data"];

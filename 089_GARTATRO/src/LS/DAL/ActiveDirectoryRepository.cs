@@ -34,7 +34,7 @@ namespace LS.DAL
                 FROM tblADObjects
                 INNER JOIN tblADComputers ON tblADComputers.ADObjectID = tblADObjects.ADObjectID
                 WHERE tblADComputers.AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
-            return lastScanned == null || lastScanned == DBNull.Value ? (DateTime?)null : (DateTime)lastScanned;
+            return lastScanned == null || lastScanned == DBNull.Value ? null : (DateTime)lastScanned;
         }
     }
 }

@@ -7,6 +7,6 @@ namespace LS.Enums
     /// </summary>
     public enum CompanyResourceType
     {
-        Computers = (int)FeatureErrorType.Exchange
+        Computers = FeatureErrorType.Exchange
     }
 }

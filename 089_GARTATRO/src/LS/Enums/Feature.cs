@@ -8,11 +8,11 @@ namespace LS.Enums
     public enum Feature
     {
         // The MIB importer is a custom OID configuration page.
-        CustomOIDsImporter = (int)FeatureErrorType.CustomOIDConfig,
+        CustomOIDsImporter = FeatureErrorType.CustomOIDConfig,
         // The software page's SQL Server cluster information.
-        ScanSqlServerClusterInfo = (int)FeatureErrorType.SqlServerCluster,
+        ScanSqlServerClusterInfo = FeatureErrorType.SqlServerCluster,
         // The VMware host and guest pages of an asset (vCenter scanning).
-        VMware = (int)FeatureErrorType.Vcenter,
-        VMWareGuests = (int)FeatureErrorType.Vcenter
+        VMware = FeatureErrorType.Vcenter,
+        VMWareGuests = FeatureErrorType.Vcenter
     }
 }

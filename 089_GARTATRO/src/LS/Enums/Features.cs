@@ -7,6 +7,6 @@ namespace LS.Enums
     /// </summary>
     public enum Features
     {
-        Relay = (int)FeatureErrorType.DalteLorConfig
+        Relay = FeatureErrorType.DalteLorConfig
     }
 }

@@ -400,7 +400,7 @@ namespace LS.WS
             // The column names come from the list above, never from the request.
             string set = string.Join(", ", changed.Select((c, i) => "[" + c + "] = @v" + i));
             return ForAssets(id => DB.ExecuteNonQuery("UPDATE tblAssetCustom SET " + set + ", Lastchanged = GETDATE() WHERE AssetID = @asset",
-                changed.Select((c, i) => DB.NewDBParameter("@v" + i, request.Form[c] == "" ? (object)DBNull.Value : request.Form[c]))
+                changed.Select((c, i) => DB.NewDBParameter("@v" + i, request.Form[c] == "" ? DBNull.Value : request.Form[c]))
                     .Concat(new[] { DB.NewDBParameter("@asset", id) }).ToArray()));
         }
     }

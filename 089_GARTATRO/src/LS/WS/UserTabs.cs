@@ -41,12 +41,12 @@ namespace LS.WS
 
         public static DateTime? GetDate(DataRow row, string column)
         {
-            return row == null || row[column] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(row[column]);
+            return row == null || row[column] == DBNull.Value ? null : Convert.ToDateTime(row[column]);
         }
 
         public static bool? GetBool(DataRow row, string column)
         {
-            return row == null || row[column] == DBNull.Value ? (bool?)null : Convert.ToBoolean(row[column]);
+            return row == null || row[column] == DBNull.Value ? null : Convert.ToBoolean(row[column]);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace LS.WS
                 {
                     Id = (int)row["Id"], Category = category, Criticality = criticality, Icon = row["Icon"].ToString(), Title = row["Title"].ToString(),
                     MenuUrl = Utils.FixDbNull<string>(row["MenuUrl"]), KbUrl = Utils.FixDbNull<string>(row["KbUrl"]), Description = row["Description"].ToString(),
-                    IsDismissable = (bool)row["IsDismissable"], EventDateToShow = row["EventDateToShow"] == DBNull.Value ? (DateTime?)null : (DateTime)row["EventDateToShow"]
+                    IsDismissable = (bool)row["IsDismissable"], EventDateToShow = row["EventDateToShow"] == DBNull.Value ? null : (DateTime)row["EventDateToShow"]
                 });
             }
             return model;

@@ -712,7 +712,7 @@ namespace LS.Controllers
             }
             else if (ev.Start.Day > ev.DayOfMonth)
             {
-                var nextMonth = ev.Start.AddMonths((int)ev.Amount);
+                var nextMonth = ev.Start.AddMonths(ev.Amount);
                 // In months shorter than DayOfMonth, the last day of the month is used, so day 31
                 // gives 30 April and 28 or 29 February.
                 if (DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month) >= ev.DayOfMonth)
@@ -741,7 +741,7 @@ namespace LS.Controllers
                 // The next month is worked out from the clamped date, but DayOfMonth is set again
                 // each time. So after a short month, day 31 goes back to the 31st, for example 30
                 // April to 31 May.
-                var nextMonth = arrEvDate.AddMonths((int)ev.Amount);
+                var nextMonth = arrEvDate.AddMonths(ev.Amount);
                 if (DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month) >= ev.DayOfMonth)
                 {
                     arrEvDate = new DateTime(nextMonth.Year, nextMonth.Month, ev.DayOfMonth, nextMonth.Hour, nextMonth.Minute, nextMonth.Second);

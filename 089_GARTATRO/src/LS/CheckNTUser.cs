@@ -128,7 +128,7 @@ namespace LS
 				// The NT authority (5) identifier, paired with sub-authority 11 below to build the
 				// Authenticated Users SID.
 				sidIdentifierAuthority.Value = new byte[] { 0, 0, 0, 0, 0, 5 };
-				if (CheckNTUser.LogonUserW(username, domain, password, (uint)(int)CheckNTUser.LogonType.LOGON32_LOGON_NETWORK, 0, out intPtr1))
+				if (CheckNTUser.LogonUserW(username, domain, password, (int)CheckNTUser.LogonType.LOGON32_LOGON_NETWORK, 0, out intPtr1))
 				{
 					userLevel = CheckNTUser.UserLevel.Normal;
 					bool nativeErrorCode1 = true;
@@ -196,14 +196,14 @@ namespace LS
 						try
 						{
 							int num1 = Marshal.SizeOf(typeof(CheckNTUser.SID_AND_ATTRIBUTES));
-							long groupCount = (long)tOKENGROUP.GroupCount;
-							for (long i = (long)0; i < groupCount; i++)
+							long groupCount = tOKENGROUP.GroupCount;
+							for (long i = 0; i < groupCount; i++)
 							{
 								IntPtr intPtr4 = IntPtr.Zero;
 								// Entries start one pointer width into the buffer, since
 								// GroupCount is padded to pointer alignment before the Groups
 								// array.
-								CheckNTUser.SID_AND_ATTRIBUTES sIDANDATTRIBUTE = (CheckNTUser.SID_AND_ATTRIBUTES)Marshal.PtrToStructure(new IntPtr(intPtr2.ToInt64() + i * (long)num1 + (long)IntPtr.Size), typeof(CheckNTUser.SID_AND_ATTRIBUTES));
+								CheckNTUser.SID_AND_ATTRIBUTES sIDANDATTRIBUTE = (CheckNTUser.SID_AND_ATTRIBUTES)Marshal.PtrToStructure(new IntPtr(intPtr2.ToInt64() + i * num1 + IntPtr.Size), typeof(CheckNTUser.SID_AND_ATTRIBUTES));
 								CheckNTUser.ConvertSidToStringSid(sIDANDATTRIBUTE.Sid, out intPtr4);
 								string stringAuto = Marshal.PtrToStringAuto(intPtr4);
 								if (stringAuto != null)
@@ -325,7 +325,7 @@ namespace LS
 			ArrayList arrayLists = new ArrayList();
 			try
 			{
-				if (CheckNTUser.LogonUserW(username, domain, password, (uint)(int)CheckNTUser.LogonType.LOGON32_LOGON_NETWORK, 0, out intPtr))
+				if (CheckNTUser.LogonUserW(username, domain, password, (int)CheckNTUser.LogonType.LOGON32_LOGON_NETWORK, 0, out intPtr))
 				{
 					WindowsIdentity windowsIdentity = new WindowsIdentity(intPtr);
 					try

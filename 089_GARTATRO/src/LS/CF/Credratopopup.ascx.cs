@@ -656,7 +656,7 @@ namespace LS.CF
                     password = encryption.EncodePassword(password);
                 // The Azure and Intune application ids are stored as NULL when they are blank. For
                 // other credential types, both ids were set to "" above and so are always NULL.
-                DB.ExecuteInsert(sql, out int id, new IDbDataParameter[] { DB.NewDBParameter("@login", username), DB.NewDBParameter("@name", credName), DB.NewDBParameter("@password", password), DB.NewDBParameter("@blank", blank), DB.NewDBParameter("@type", credType), DB.NewDBParameter("@flags", flags), DB.NewDBParameter("@pw2", password2), DB.NewDBParameter("@sshCredential", SSHKey), DB.NewDBParameter("@hash", (credentialEncryptionHash == null) ? DBNull.Value : (object)credentialEncryptionHash), DB.NewDBParameter("@AzureApplicationId", String.IsNullOrWhiteSpace(applicationId) ? DBNull.Value : (Object)applicationId), DB.NewDBParameter("@IntuneApplicationId", String.IsNullOrWhiteSpace(intuneApplicationId) ? DBNull.Value : (Object)intuneApplicationId) });
+                DB.ExecuteInsert(sql, out int id, new IDbDataParameter[] { DB.NewDBParameter("@login", username), DB.NewDBParameter("@name", credName), DB.NewDBParameter("@password", password), DB.NewDBParameter("@blank", blank), DB.NewDBParameter("@type", credType), DB.NewDBParameter("@flags", flags), DB.NewDBParameter("@pw2", password2), DB.NewDBParameter("@sshCredential", SSHKey), DB.NewDBParameter("@hash", (credentialEncryptionHash == null) ? DBNull.Value : credentialEncryptionHash), DB.NewDBParameter("@AzureApplicationId", String.IsNullOrWhiteSpace(applicationId) ? DBNull.Value : applicationId), DB.NewDBParameter("@IntuneApplicationId", String.IsNullOrWhiteSpace(intuneApplicationId) ? DBNull.Value : intuneApplicationId) });
 
                 // The new row is sent back with its text HTML-encoded and the type's icon, so the
                 // grid can add it without reloading.
@@ -963,9 +963,9 @@ namespace LS.CF
                     DB.NewDBParameter("@flags", flags),
                     DB.NewDBParameter("@pw2", password2),
                     DB.NewDBParameter("@SSHKey", keyString),
-                    DB.NewDBParameter("@hash", (credentialEncryptionHash == null) ? DBNull.Value : (object)credentialEncryptionHash),
-                    DB.NewDBParameter("@AzureApplicationID", String.IsNullOrWhiteSpace(applicationId) ? DBNull.Value : (Object)applicationId),
-                    DB.NewDBParameter("@IntuneApplicationID", String.IsNullOrWhiteSpace(intuneApplicationId) ? DBNull.Value : (Object)intuneApplicationId)
+                    DB.NewDBParameter("@hash", (credentialEncryptionHash == null) ? DBNull.Value : credentialEncryptionHash),
+                    DB.NewDBParameter("@AzureApplicationID", String.IsNullOrWhiteSpace(applicationId) ? DBNull.Value : applicationId),
+                    DB.NewDBParameter("@IntuneApplicationID", String.IsNullOrWhiteSpace(intuneApplicationId) ? DBNull.Value : intuneApplicationId)
                 });
             if (clearBlank)
                 DB.ExecuteNonQuery("UPDATE tsyscredentials SET Blank=0 WHERE CredID=@id", new IDbDataParameter[] { DB.NewDBParameter("@id", id) });
@@ -1398,7 +1398,7 @@ namespace LS.CF
                     sql = "INSERT INTO tsyscredentials(Username, Credname, Blank, Password,CredType,KeyHash) VALUES(@login,@name,@blank, @password,@type,@hash) ";
                 if (password != "")
                     password = encryption.EncodePassword(password);
-                DB.ExecuteInsert(sql, out int credid, new IDbDataParameter[] { DB.NewDBParameter("@login", username), DB.NewDBParameter("@name", name), DB.NewDBParameter("@password", password), DB.NewDBParameter("@blank", blank), DB.NewDBParameter("@type", type), DB.NewDBParameter("@hash", (credentialEncryptionHash == null) ? DBNull.Value : (object)credentialEncryptionHash) });
+                DB.ExecuteInsert(sql, out int credid, new IDbDataParameter[] { DB.NewDBParameter("@login", username), DB.NewDBParameter("@name", name), DB.NewDBParameter("@password", password), DB.NewDBParameter("@blank", blank), DB.NewDBParameter("@type", type), DB.NewDBParameter("@hash", (credentialEncryptionHash == null) ? DBNull.Value : credentialEncryptionHash) });
                 var newid = "";
                 if (context.Request["type"] == "Windows")
                 {
@@ -1867,9 +1867,9 @@ namespace LS.CF
                                 DB.NewDBParameter("@Flags", flags),
                                 DB.NewDBParameter("@Password2", password2),
                                 DB.NewDBParameter("@SSHKey", sskKey),
-                                DB.NewDBParameter("@KeyHash", (credentialEncryptionHash == null) ? DBNull.Value : (object)credentialEncryptionHash),
-                                DB.NewDBParameter("@AzureApplicationID", !String.IsNullOrWhiteSpace(applicationId) ? (object)applicationId : DBNull.Value),
-                                DB.NewDBParameter("@IntuneApplicationID", !String.IsNullOrWhiteSpace(intuneApplicationId) ? (object)intuneApplicationId : DBNull.Value)
+                                DB.NewDBParameter("@KeyHash", (credentialEncryptionHash == null) ? DBNull.Value : credentialEncryptionHash),
+                                DB.NewDBParameter("@AzureApplicationID", !String.IsNullOrWhiteSpace(applicationId) ? applicationId : DBNull.Value),
+                                DB.NewDBParameter("@IntuneApplicationID", !String.IsNullOrWhiteSpace(intuneApplicationId) ? intuneApplicationId : DBNull.Value)
                             });
 
 

@@ -1589,7 +1589,7 @@ namespace LS
             {
                 // not found
                 cacheTable = new CacheTable();
-                HttpContext.Current.Application[uniqueName] = (object)cacheTable;
+                HttpContext.Current.Application[uniqueName] = cacheTable;
             }
             else
             {

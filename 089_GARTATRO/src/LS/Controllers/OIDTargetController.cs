@@ -408,17 +408,17 @@ namespace LS.Controllers
                                      DB.NewDBParameter("@targetId", target.TargetID),
                                      DB.NewDBParameter("@deleteOnRescan", target.DeleteOnRescan),
                                      DB.NewDBParameter("@assetId",
-                                                       target.TargetTypeID == 1 ? (object)target.Target : System.DBNull.Value),
+                                                       target.TargetTypeID == 1 ? target.Target : System.DBNull.Value),
                                      DB.NewDBParameter("@assetType",
-                                                       target.TargetTypeID == 2 ? (object)target.Target : System.DBNull.Value),
+                                                       target.TargetTypeID == 2 ? target.Target : System.DBNull.Value),
                                      DB.NewDBParameter("@assetGroupId",
                                                        target.TargetTypeID == 3 || target.TargetTypeID == 4
-                                                           ? (object)target.Target
+                                                           ? target.Target
                                                            : System.DBNull.Value),
                                      DB.NewDBParameter("@iprangeId",
-                                                       target.TargetTypeID == 5 ? (object)target.Target : System.DBNull.Value),
+                                                       target.TargetTypeID == 5 ? target.Target : System.DBNull.Value),
                                      DB.NewDBParameter("@reportquery",
-                                                       target.TargetTypeID == 6 ? (object)target.Target : System.DBNull.Value),
+                                                       target.TargetTypeID == 6 ? target.Target : System.DBNull.Value),
                                  };
 
             DB.ExecuteNonQuery(sqlUpdate, parameters);

@@ -50,7 +50,7 @@ namespace LS.WS
                     DB.NewDBParameter("@state", stateid),
                     DB.NewDBParameter("@priority", priorityid),
                     DB.NewDBParameter("@client", clientid),
-                    DB.NewDBParameter("@agent", agentid == "" ? DBNull.Value : (object)agentid),
+                    DB.NewDBParameter("@agent", agentid == "" ? DBNull.Value : agentid),
                     DB.NewDBParameter("@flagged", false),
                     DB.NewDBParameter("@date", time)
                 });

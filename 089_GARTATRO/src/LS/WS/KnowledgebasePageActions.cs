@@ -371,7 +371,7 @@ namespace LS.WS{
                 if (!((Dictionary<int, bool>)var_context.Session["kbcategories"]).ContainsKey(currentCategoryId) || ((Dictionary<int, bool>)var_context.Session["kbcategories"])[currentCategoryId] != true)
                     throw new Exception("You do not have edit rights for this knowledgebase category.");
 
-                DB.ExecuteNonQuery(deleteDataQuery, DB.NewDBParameter("@p1", (string)var_context.Request["id"]));
+                DB.ExecuteNonQuery(deleteDataQuery, DB.NewDBParameter("@p1", var_context.Request["id"]));
 
                 string[] translations = new string[Enum.GetValues(typeof(Language)).Length];
                 foreach (Language enumTemp in Enum.GetValues(typeof(Language)))

@@ -636,7 +636,7 @@ namespace LS.WS
                                     if (dtt.Rows.Count == 0)
                                     {
                                         dt.Rows[i]["worked"] = "";
-                                        dt.Rows[i]["workedminutes"] = (int)0;
+                                        dt.Rows[i]["workedminutes"] = 0;
 
                                     }
                                     else

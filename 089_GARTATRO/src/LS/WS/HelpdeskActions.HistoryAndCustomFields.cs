@@ -87,20 +87,20 @@ namespace LS.WS
 
 							case "1":
 							case "30":
-								dr["actionname"] = (string)CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, dr["ticketstateid"].ToString());
+								dr["actionname"] = CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, dr["ticketstateid"].ToString());
 								dr["iconcolor"] = GetStateStyle(dr["ticketstateid"].ToString());
 								break;
 							case "2":
-								dr["actionname"] = (string)CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Name, dr["tickettypeid"].ToString());
-								dr["iconcolor"] = (string)CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Icon, dr["tickettypeid"].ToString());
+								dr["actionname"] = CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Name, dr["tickettypeid"].ToString());
+								dr["iconcolor"] = CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Icon, dr["tickettypeid"].ToString());
 								break;
 							case "3":
-								dr["actionname"] = (string)CacheController.GetItemFromCache(CacheItem.Priority, TranslationAttribute.Name, dr["priority"].ToString());
+								dr["actionname"] = CacheController.GetItemFromCache(CacheItem.Priority, TranslationAttribute.Name, dr["priority"].ToString());
 								dr["iconcolor"] = GetPriorityStyle(dr["priority"].ToString());
 								break;
 							case "4":
-								dr["actionname"] = (string)CacheController.GetItemFromCache(CacheItem.Team, TranslationAttribute.Name, dr["teamid"].ToString());
-								dr["iconcolor"] = (string)CacheController.GetItemFromCache(CacheItem.Team, TranslationAttribute.Color, dr["teamid"].ToString());
+								dr["actionname"] = CacheController.GetItemFromCache(CacheItem.Team, TranslationAttribute.Name, dr["teamid"].ToString());
+								dr["iconcolor"] = CacheController.GetItemFromCache(CacheItem.Team, TranslationAttribute.Color, dr["teamid"].ToString());
 								break;
 							case "6":
 								try { dr["actionname"] = DateTime.ParseExact(dr["action"].ToString(), "yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture).ToString(User.Current().DateTimeFormat, System.Globalization.CultureInfo.InvariantCulture); }
@@ -108,7 +108,7 @@ namespace LS.WS
 
 								break;
 							case "50":
-								dr["actionname"] = (string)CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, dr["ticketstateid"].ToString());
+								dr["actionname"] = CacheController.GetItemFromCache(CacheItem.TicketState, TranslationAttribute.Name, dr["ticketstateid"].ToString());
 								dr["iconcolor"] = GetStateStyle(dr["ticketstateid"].ToString());
 								break;
 							case "23":
@@ -250,9 +250,9 @@ namespace LS.WS
 						json.AddedRows.Add(new[] 
 						{
 							dr["tickettypecustomfieldid"].ToString(), 
-							(string)CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.Name, dr["fieldid"].ToString()), 
+							CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.Name, dr["fieldid"].ToString()),  
 							dr["type"].ToString(), 
-							(string)CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.LabelText, dr["fieldid"].ToString()), 
+							CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.LabelText, dr["fieldid"].ToString()),  
 							dr["editable"].ToString(), 
 							value,
 							dr["requiredoncreation"].ToString(),
@@ -440,7 +440,7 @@ namespace LS.WS
 						}
 					}
 
-					json.AddedRows.Add(new[] { dr["tickettypecustomfieldid"].ToString(), (string)CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.Name, dr["fieldid"].ToString()), dr["type"].ToString(), (string)CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.LabelText, dr["fieldid"].ToString()), dr["editable"].ToString(), value, dr["requiredoncreation"].ToString(), dr["requiredonclosing"].ToString(), dr["fieldid"].ToString() });
+					json.AddedRows.Add(new[] { dr["tickettypecustomfieldid"].ToString(), CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.Name, dr["fieldid"].ToString()), dr["type"].ToString(), CacheController.GetItemFromCache(CacheItem.HDCustomField, TranslationAttribute.LabelText, dr["fieldid"].ToString()), dr["editable"].ToString(), value, dr["requiredoncreation"].ToString(), dr["requiredonclosing"].ToString(), dr["fieldid"].ToString() });
 				}
 
 			}

@@ -829,7 +829,7 @@ namespace LS.WS
                                     reminderDate = newdate.Value.AddMinutes(-schedule.ReminderTime);
                                 DB.ExecuteNonQuery("UPDATE htbleventreminders SET NextReminder=@nextReminder WHERE eventid = @eventid",
                                     DB.NewDBParameter("@eventid", scheduleid),
-                                    DB.NewDBParameter("@nextReminder", reminderDate.HasValue ? (object)reminderDate.GetValueOrDefault() : DBNull.Value));
+                                    DB.NewDBParameter("@nextReminder", reminderDate.HasValue ? reminderDate.GetValueOrDefault() : DBNull.Value));
                                 foreach (var agent in AgentController.GetClonedCachedAgents().Values.ToList())
                                 {
                                     if (schedule.ReminderPerAgent.ContainsKey(agent.AgentID) && schedule.ReminderPerAgent[agent.AgentID] != null)
@@ -856,7 +856,7 @@ namespace LS.WS
                             var newdate = EventController.GetUpcommingOccurence(schedule);
                             DB.ExecuteNonQuery("UPDATE htbleventreminders SET NextReminder=@nextReminder WHERE eventid = @eventid",
                                 DB.NewDBParameter("@eventid", scheduleid),
-                                DB.NewDBParameter("@nextReminder", newdate.HasValue ? (object)newdate.GetValueOrDefault() : DBNull.Value));
+                                DB.NewDBParameter("@nextReminder", newdate.HasValue ? newdate.GetValueOrDefault() : DBNull.Value));
                             foreach (var agent in AgentController.GetClonedCachedAgents().Values.ToList())
                             {
                                 if (schedule.ReminderPerAgent.ContainsKey(agent.AgentID) && schedule.ReminderPerAgent[agent.AgentID] != null)

@@ -898,7 +898,7 @@ namespace LS.WS
                                 else
                                 {
                                     DB.ExecuteDataset("INSERT INTO htblfooterattachements(userid,fileid,contentid,mediatype,filename) VALUES(@userid,@fileid,@contentid,@mediatype,@filename)",
-                                        DB.NewDBParameter("@userid", (textType == TextType.GlobalFooter ? DBNull.Value : (object)itemID)),
+                                        DB.NewDBParameter("@userid", (textType == TextType.GlobalFooter ? DBNull.Value : itemID)),
                                         DB.NewDBParameter("@fileid", fileId),
                                         DB.NewDBParameter("@contentid", fileId + "." + fileId + img.Key.Substring(4 + filename.Length)),
                                         DB.NewDBParameter("@mediatype", General.GetImageContentType(image)),

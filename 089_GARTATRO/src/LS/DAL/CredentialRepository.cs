@@ -43,8 +43,8 @@ namespace LS.DAL
                 DB.NewDBParameter("@GlobalKey", isGlobal),
                 DB.NewDBParameter("@CredType", (int)credentialType),
                 DB.NewDBParameter("@Blank", blank),
-                DB.NewDBParameter("@KeyHash", !keyHash.HasValue ? DBNull.Value : (object)keyHash),
-                DB.NewDBParameter("@IntuneApplicationID", string.IsNullOrWhiteSpace(intuneAppId) ? DBNull.Value : (object)intuneAppId));
+                DB.NewDBParameter("@KeyHash", !keyHash.HasValue ? DBNull.Value : keyHash),
+                DB.NewDBParameter("@IntuneApplicationID", string.IsNullOrWhiteSpace(intuneAppId) ? DBNull.Value : intuneAppId));
 
             return credId;
         }
@@ -77,10 +77,10 @@ namespace LS.DAL
             DB.ExecuteNonQuery(sql,
                 DB.NewDBParameter("@username", username),
                 DB.NewDBParameter("@password", password),
-                DB.NewDBParameter("@hash", !keyHash.HasValue ? DBNull.Value : (object)keyHash),
+                DB.NewDBParameter("@hash", !keyHash.HasValue ? DBNull.Value : keyHash),
                 DB.NewDBParameter("@credentialType", (int)credentialType),
-                DB.NewDBParameter("@IntuneApplicationID", string.IsNullOrWhiteSpace(intuneAppId) ? DBNull.Value : (object)intuneAppId),
-                DB.NewDBParameter("@AzureApplicationID", string.IsNullOrWhiteSpace(azureAppId) ? DBNull.Value : (object)azureAppId)
+                DB.NewDBParameter("@IntuneApplicationID", string.IsNullOrWhiteSpace(intuneAppId) ? DBNull.Value : intuneAppId),
+                DB.NewDBParameter("@AzureApplicationID", string.IsNullOrWhiteSpace(azureAppId) ? DBNull.Value : azureAppId)
                 );
         }
 

@@ -47,7 +47,7 @@ namespace LS.Models {
         }
 
         public string GetNameTranslation(Language? lang = null) {
-            Language language = (Language)(lang ?? User.Current().Lang);
+            Language language = lang ?? User.Current().Lang;
             if(NameTranslations.ContainsKey(language)) {
                 return NameTranslations[language];
             }

@@ -240,7 +240,7 @@ namespace LS.WS
                     DB.NewDBParameter("@p2", priorityforcopy),
                     DB.NewDBParameter("@p3", stateforcopy),
                     DB.NewDBParameter("@p4", userIDforcopy),
-                    DB.NewDBParameter("@p5", (agentforcopy == 0 ? DBNull.Value : (object)agentforcopy)),
+                    DB.NewDBParameter("@p5", (agentforcopy == 0 ? DBNull.Value : agentforcopy)),
                     DB.NewDBParameter("@p6", typeforcopy),
                     DB.NewDBParameter("@p7", row["deadline"]),
                     DB.NewDBParameter("@p8", row["sourceid"]),
@@ -365,7 +365,7 @@ namespace LS.WS
                                               {HistoryItem.TicketTypeID, typeforcopy},
                                               {HistoryItem.Priority, priorityforcopy},
                                               {HistoryItem.TeamID, teamforcopy},
-                                              {HistoryItem.AgentID, (agentforcopy == 0 ? DBNull.Value : (object)agentforcopy)},
+                                              {HistoryItem.AgentID, (agentforcopy == 0 ? DBNull.Value : agentforcopy)},
                                               {HistoryItem.UserID2, userIDforcopy},
                                               {HistoryItem.Action, tickId},
                                               {HistoryItem.Status, 1}

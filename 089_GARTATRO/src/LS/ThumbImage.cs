@@ -126,11 +126,11 @@ namespace LS {
             graphics.Clear(color);
             // The font is half the tile height, or a third of it in half mode, so the letter still
             // fits the narrower tile.
-            Font font = new Font("Tahoma", (float)(thumbsize / (half ? 3 : 2)), FontStyle.Regular);
+            Font font = new Font("Tahoma", thumbsize / (half ? 3 : 2), FontStyle.Regular);
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
-            graphics.DrawString(letter, font, Brushes.White, new RectangleF(0f, 0f, (float)(thumbsize / (half ? 2 : 1)), (float)thumbsize), format);
+            graphics.DrawString(letter, font, Brushes.White, new RectangleF(0f, 0f, thumbsize / (half ? 2 : 1), thumbsize), format);
             using (MemoryStream output = new MemoryStream()) {
                 bitmap.Save(output, encoder, parameters);
                 HttpContext.Current.Response.AddHeader("Content-Length", output.Length.ToString(CultureInfo.InvariantCulture));
@@ -229,7 +229,7 @@ namespace LS {
             // 96-wide scaled image is drawn at -24, keeping its middle 48 pixels. Portrait images
             // keep offset 0 and are drawn from the top.
             if (sourceWidth > sourceHeight) {
-                ratio = (double)sourceHeight / (double)thumb.Width;
+                ratio = sourceHeight / (double)thumb.Width;
                 offset = (int)(sourceWidth / ratio / 2d) - thumb.Width / 2;
             }
             Graphics thumbGraphics = Graphics.FromImage(thumb);
@@ -279,11 +279,11 @@ namespace LS {
         private static Size NewthumbSize(int currentwidth, int currentheight, int currentsize) {
             decimal factor;
             if (currentheight < currentwidth) {
-                factor = (decimal)currentsize / (decimal)currentheight;
+                factor = currentsize / (decimal)currentheight;
             } else {
-                factor = (decimal)currentsize / (decimal)currentwidth;
+                factor = currentsize / (decimal)currentwidth;
             }
-            return new Size(Convert.ToInt32((decimal)currentwidth * factor), Convert.ToInt32((decimal)currentheight * factor));
+            return new Size(Convert.ToInt32(currentwidth * factor), Convert.ToInt32(currentheight * factor));
         }
 
         /// <summary>
@@ -347,7 +347,7 @@ namespace LS {
             int offset = 0;
             double ratio = 0d;
             if (sourceWidth > sourceHeight) {
-                ratio = (double)sourceHeight / (double)thumb.Width;
+                ratio = sourceHeight / (double)thumb.Width;
                 offset = (int)(sourceWidth / ratio / 2d) - thumb.Width / 2;
             }
             Graphics thumbGraphics = Graphics.FromImage(thumb);
@@ -428,7 +428,7 @@ namespace LS {
             int offset = 0;
             double ratio = 0d;
             if (sourceWidth > sourceHeight) {
-                ratio = (double)sourceHeight / (double)thumb.Width;
+                ratio = sourceHeight / (double)thumb.Width;
                 offset = (int)(sourceWidth / ratio / 2d) - thumb.Width / 2;
             }
             Graphics thumbGraphics = Graphics.FromImage(thumb);

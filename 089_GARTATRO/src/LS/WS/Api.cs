@@ -1185,7 +1185,7 @@ namespace LS.WS
                                         {
                                             // The history entry records the new flag value, the
                                             // follow-up day offset or marker, and agent id 1.
-                                            DictHistory = new Dictionary<HistoryItem, object>() { { HistoryItem.Action, flagged }, { HistoryItem.Type, followupHistory }, { HistoryItem.Status, 1 }, { HistoryItem.AgentID, (int)1 } };
+                                            DictHistory = new Dictionary<HistoryItem, object>() { { HistoryItem.Action, flagged }, { HistoryItem.Type, followupHistory }, { HistoryItem.Status, 1 }, { HistoryItem.AgentID, 1 } };
                                             HistoryController.InsertHistory(HistoryType.Flagged, ticketid, DictHistory);
                                         }
 

@@ -498,7 +498,7 @@ namespace LS.WS
                                         DB.NewDBParameter("@p9", namelock == 1 || dt.Rows[0]["Displayname"].ToString() == "" ? displayname : dt.Rows[0]["Displayname"].ToString()),
                                         DB.NewDBParameter("@p10", emaillock == 1 || dt.Rows[0]["email"].ToString() == "" ? email : dt.Rows[0]["email"].ToString()),
                                         DB.NewDBParameter("@p11", departmentlock == 1 || dt.Rows[0]["Department"].ToString() == "" ? department : dt.Rows[0]["Department"].ToString()),
-                                        DB.NewDBParameter("@p12", info == "" ? (object)DBNull.Value : info),
+                                        DB.NewDBParameter("@p12", info == "" ? DBNull.Value : info),
                                         DB.NewDBParameter("@p13", namelock),
                                         DB.NewDBParameter("@p14", descriptionlock),
                                         DB.NewDBParameter("@p15", addresslock),

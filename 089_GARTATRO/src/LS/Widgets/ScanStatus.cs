@@ -83,7 +83,7 @@ namespace LS.Widgets
                             {
                                 // The bar is 140 units wide at full size; 5120 of 10240 MB used
                                 // gives 70.
-                                decimal proc = ((decimal)used / (decimal)totalsize) * 140;
+                                decimal proc = (used / (decimal)totalsize) * 140;
 
                                 barsize = (long)Math.Truncate(proc);
                                 if (barsize == 0)
@@ -144,7 +144,7 @@ namespace LS.Widgets
                         showSizeWarning = true;
                     }
 
-                    decimal proc = ((decimal)used / (decimal)totalsize) * 140;
+                    decimal proc = (used / (decimal)totalsize) * 140;
                     barsize = (long)Math.Truncate(proc);
                     if (barsize == 0)
                     {

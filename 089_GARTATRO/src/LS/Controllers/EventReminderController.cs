@@ -358,7 +358,7 @@ namespace LS.Controllers
                 DB.NewDBParameter("@infotype", type),
                 DB.NewDBParameter("@scheduleid", eventID),
                 DB.NewDBParameter("@userid", userID),
-                DB.NewDBParameter("@agentid", agent != null ? (object) agent.AgentID : DBNull.Value));
+                DB.NewDBParameter("@agentid", agent != null ? agent.AgentID : DBNull.Value));
             // An owner change leaves only this user's notices for the event, the one just inserted
             // included.
             if (type == EventInfoType.AlteredOwner)
