@@ -22,7 +22,6 @@ internal static class AppFlags
     }
 
     public static bool UseSqlServer => IsSqlServer;
-    public static bool cp => IsSqlServer;
 }
 
 internal static class SqlServerConfig
@@ -38,12 +37,10 @@ internal static class SqlServerConfig
         }
     }
 
-    public static string ep => ConnectionString;
 }
 
 /// <summary>SQL Server Compact keeps the path as |DataDirectory|, which is the installation's Website\App_Data.</summary>
 internal static class SqlCeConfig
 {
     public static string ConnectionString => SqlServerConfig.ConnectionString.Replace("|DataDirectory|", Path.Combine(AppFlags.InstallPath, "Website", "App_Data") + Path.DirectorySeparatorChar);
-    public static string dn => ConnectionString;
 }

@@ -41,9 +41,6 @@ internal static class SecureStrings
         return WNetCancelConnection2(path.TrimEnd('\\'), 0, true);
     }
 
-    public static string ib(SecureString secure) => ToPlainText(secure);
-    public static int ib(string path) => DisconnectShare(path);
-    public static int ib(string path, string user, SecureString secret) => ConnectShare(path, user, secret);
 
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
     private class NetResource

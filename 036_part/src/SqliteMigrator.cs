@@ -86,7 +86,7 @@ internal sealed class SqliteMigrator {
         if (MainForm.UsePassword) {
             // In password mode, both the plain and the secure password must be non-blank.
             // Otherwise the method returns before any connection is opened.
-            if (string.IsNullOrWhiteSpace(MainForm.Password) || string.IsNullOrWhiteSpace(SecureStrings.ib(MainForm.SecurePassword))) {
+            if (string.IsNullOrWhiteSpace(MainForm.Password) || string.IsNullOrWhiteSpace(SecureStrings.ToPlainText(MainForm.SecurePassword))) {
                 ReportStatus(StringResolver.ResolveString(-1860480683), 0, StringResolver.ResolveString(-1860469901));
                 return;
             }
@@ -104,11 +104,11 @@ internal sealed class SqliteMigrator {
         System.Data.IDbConnection connection;
         // The flag chooses between a server target and a compact target. Both are used through
         // IDbConnection afterward.
-        if (AppFlags.cp) {
-            connection = new System.Data.SqlClient.SqlConnection(SqlServerConfig.ep);
+        if (AppFlags.IsSqlServer) {
+            connection = new System.Data.SqlClient.SqlConnection(SqlServerConfig.ConnectionString);
             connection.Open();
         } else {
-            connection = new System.Data.SqlServerCe.SqlCeConnection(SqlCeConfig.dn);
+            connection = new System.Data.SqlServerCe.SqlCeConnection(SqlCeConfig.ConnectionString);
             connection.Open();
         }
         int shareResult = -1;
@@ -213,7 +213,7 @@ internal sealed class SqliteMigrator {
                                     // formatted code matches none of the codes read before the
                                     // loop.
                                     number = (int)(1.6777216e+07 * (value / 4.294967295e+09));
-                                    code = string.Format(StringResolver.ResolveString(-1860478288), (object)number);
+                                    code = string.Format(StringResolver.ResolveString(-1860478288), number);
                                     taken = false;
                                     foreach (System.Data.DataRow codeRow in codes.Rows) {
                                         if (code == codeRow.ItemArray[0].ToString()) {
@@ -293,7 +293,7 @@ internal sealed class SqliteMigrator {
                             // When EnsureMemberId throws, the owner is stored as DBNull instead of
                             // ending the stage.
                             try {
-                                ownerId = (object)EnsureMemberId(helper, LookupId(System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(categoryRow, StringResolver.ResolveString(-1860478735))), userIds));
+                                ownerId = EnsureMemberId(helper, LookupId(System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(categoryRow, StringResolver.ResolveString(-1860478735))), userIds));
                             } catch {
                                 ownerId = System.DBNull.Value;
                             }
@@ -379,7 +379,7 @@ internal sealed class SqliteMigrator {
                         int sourceUser = System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(itemRow, StringResolver.ResolveString(-1860477202)));
                         object ownerId;
                         try {
-                            ownerId = (object)EnsureMemberId(helper, LookupId(System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(itemRow, StringResolver.ResolveString(-1860478735))), userIds));
+                            ownerId = EnsureMemberId(helper, LookupId(System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(itemRow, StringResolver.ResolveString(-1860478735))), userIds));
                         } catch {
                             ownerId = System.DBNull.Value;
                         }
@@ -496,7 +496,7 @@ internal sealed class SqliteMigrator {
                         int sourceUser = System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(historyRow, StringResolver.ResolveString(-1860477202)));
                         object ownerId;
                         try {
-                            ownerId = (object)EnsureMemberId(helper, LookupId(System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(historyRow, StringResolver.ResolveString(-1860478735))), userIds));
+                            ownerId = EnsureMemberId(helper, LookupId(System.Convert.ToInt32(System.Data.DataRowExtensions.Field<long>(historyRow, StringResolver.ResolveString(-1860478735))), userIds));
                         } catch {
                             ownerId = System.DBNull.Value;
                         }
@@ -552,11 +552,11 @@ internal sealed class SqliteMigrator {
                 RestoreIdentities(helper);
             }
         } finally {
-            // The one-argument call runs for every result other than -1 and 1219. That includes 0,
+            // The DisconnectShare call runs for every result other than -1 and 1219. That includes 0,
             // so it runs after a successful ConnectShare. It does not run when no password is
             // used, because shareResult then stays -1.
             if (shareResult != -1 && shareResult != 1219) {
-                SecureStrings.ib(targetFilesPath);
+                SecureStrings.DisconnectShare(targetFilesPath);
             }
             // The target connection is closed on every path after the source check. The early
             // return above closes it separately.
@@ -682,7 +682,7 @@ internal sealed class SqliteMigrator {
             }
             // A new row is inserted only for an unseen checksum, with the current local time.
             if (existing.Rows.Count == 0) {
-                helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860482213), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482335), (object)System.DateTime.Now), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482319), storedName), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482267), checksum)});
+                helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860482213), new System.Data.IDbDataParameter[]{helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482335), System.DateTime.Now), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482319), storedName), helper.__n526b47d67b0703c39735d980(StringResolver.ResolveString(-1860482267), checksum)});
                 fileId = System.Data.DataRowExtensions.Field<int>(helper.__n526b47d67b0703c39735d980(sharedConnection, StringResolver.ResolveString(-1860479785)).Rows[0], StringResolver.ResolveString(-1860479979));
             } else {
                 fileId = int.Parse(existing.Rows[0][StringResolver.ResolveString(-1860479979)].ToString());
@@ -696,7 +696,7 @@ internal sealed class SqliteMigrator {
     private int ConnectShare(string path) {
         int result = 0;
         try {
-            result = SecureStrings.ib(path, MainForm.Password, MainForm.SecurePassword);
+            result = SecureStrings.ConnectShare(path, MainForm.Password, MainForm.SecurePassword);
         } catch (System.Exception) {
         }
         return result;

@@ -36,8 +36,8 @@ public sealed class MainForm : Form
             // only recolours controls, so it does not depend on those steps.
             this.LoadThemeFromRegistry();
             this.labelVersion.Text = Application.ProductVersion;
-            System.Configuration.Configuration configuration = ConfigLoader.ako();
-            // ConfigLoader.ako supplies the configuration. A missing "CostosVELNETRO" entry throws
+            System.Configuration.Configuration configuration = ConfigLoader.OpenExeConfiguration();
+            // ConfigLoader.OpenExeConfiguration supplies the configuration. A missing "CostosVELNETRO" entry throws
             // here and ends in the catch below.
             this.ConnectionString = configuration.ConnectionStrings.ConnectionStrings["CostosVELNETRO"].ConnectionString;
             if (configuration.ConnectionStrings.ConnectionStrings["CostosVELNETRO"].ProviderName.ToLowerInvariant() != "system.data.sqlclient")
@@ -87,14 +87,14 @@ public sealed class MainForm : Form
                     sqlConnection.Open();
                     var sqlCommand = new SqlCommand("DELETE AspNetCostosWebUserInRoles", sqlConnection);
                     try { sqlCommand.ExecuteNonQuery(); }
-                    finally { if (sqlCommand != null) ((IDisposable) sqlCommand).Dispose(); }
+                    finally { if (sqlCommand != null) sqlCommand.Dispose(); }
                     // Leaving the switch here still runs both finally blocks, so the command and
                     // the connection are disposed.
                     break;
                 }
                 finally {
                     if(sqlConnection != null) 
-                        ((IDisposable) sqlConnection).Dispose();
+                        sqlConnection.Dispose();
                 }
             }
         }
@@ -174,13 +174,13 @@ public sealed class MainForm : Form
             finally
             {
                 if (sqlCommand != null)
-                    ((IDisposable) sqlCommand).Dispose();
+                    sqlCommand.Dispose();
             }
         }
         finally
         {
             if (sqlConnection != null)
-                ((IDisposable) sqlConnection).Dispose();
+                sqlConnection.Dispose();
         }
         return flag;
     }
@@ -205,13 +205,13 @@ public sealed class MainForm : Form
             finally
             {
                 if (sqlCommand != null)
-                    ((IDisposable) sqlCommand).Dispose();
+                    sqlCommand.Dispose();
             }
         }
         finally
         {
             if (sqlConnection != null)
-                ((IDisposable) sqlConnection).Dispose();
+                sqlConnection.Dispose();
         }
         return flag;
     }
@@ -233,13 +233,13 @@ public sealed class MainForm : Form
             finally
             {
                 if (sqlCommand != null)
-                    ((IDisposable) sqlCommand).Dispose();
+                    sqlCommand.Dispose();
             }
         }
         finally
         {
             if (sqlConnection != null)
-                ((IDisposable) sqlConnection).Dispose();
+                sqlConnection.Dispose();
         }
     }
 
@@ -269,7 +269,7 @@ public sealed class MainForm : Form
                         finally
                         {
                             if (sqlCommand != null)
-                                ((IDisposable) sqlCommand).Dispose();
+                                sqlCommand.Dispose();
                         }
                         // The in-memory flag flips only after the update succeeds. If the update
                         // throws, the form's state still matches the database.
@@ -280,7 +280,7 @@ public sealed class MainForm : Form
                     finally
                     {
                         if (sqlConnection != null)
-                            ((IDisposable) sqlConnection).Dispose();
+                            sqlConnection.Dispose();
                     }
                     default:
                         return;
@@ -329,13 +329,13 @@ public sealed class MainForm : Form
                         finally
                         {
                             if (sqlCommand != null)
-                                ((IDisposable) sqlCommand).Dispose();
+                                sqlCommand.Dispose();
                         }
                     }
                     finally
                     {
                         if (sqlConnection != null)
-                            ((IDisposable) sqlConnection).Dispose();
+                            sqlConnection.Dispose();
                     }
                     default:
                         return;

@@ -87,7 +87,7 @@ public sealed class RegistrationForm : Form
 
 	private void LoadConnectionString()
 	{
-		Configuration configuration = ConfigLoader.ako();
+		Configuration configuration = ConfigLoader.OpenExeConfiguration();
 		// Throws if the named connection string is missing from the configuration.
 		connectionString = configuration.ConnectionStrings.ConnectionStrings[StringTable.bfc(1552014080)].ConnectionString;
 	}
@@ -223,17 +223,17 @@ public sealed class RegistrationForm : Form
 		}
 		else
 		{
-			if (!CharacterRules.yt(password))
+			if (!CharacterRules.HasUpper(password))
 			{
 				valid = false;
 				problems.Add(StringTable.bfc(1552008693));
 			}
-			if (!CharacterRules.yu(password))
+			if (!CharacterRules.HasLower(password))
 			{
 				valid = false;
 				problems.Add(StringTable.bfc(1552008602));
 			}
-			if (!CharacterRules.ys(password))
+			if (!CharacterRules.HasDigit(password))
 			{
 				valid = false;
 				problems.Add(StringTable.bfc(1552008271));
@@ -244,7 +244,7 @@ public sealed class RegistrationForm : Form
 				valid = false;
 				problems.Add(string.Format(StringTable.bfc(1552008303), 10));
 			}
-			if (CollectionHelper.bfm<string>(problems))
+			if (CollectionHelper.HasAny<string>(problems))
 			{
 				StringBuilder builder = new StringBuilder(StringTable.bfc(1552008221) + Environment.NewLine);
 				foreach (string problem in problems)
@@ -279,7 +279,7 @@ public sealed class RegistrationForm : Form
 			valid = false;
 			userNameError = string.Format(StringTable.bfc(1552008397), StringTable.bfc(1552008246));
 		}
-		if (CharacterRules.yv(userName))
+		if (CharacterRules.HasWhiteSpace(userName))
 		{
 			valid = false;
 			userNameError = string.Format(StringTable.bfc(1552008430), StringTable.bfc(1552008246));

@@ -33,9 +33,9 @@ public sealed partial class ConfigEditorForm
     /// <summary>Each installed component's connection string, one keyword a row, in its tab's grid.</summary>
     private void LoadGridFromSettings()
     {
-        if (checker.cxa().hig())
+        if (checker.GetBotAgent().IsInstalled())
             LoadConnectionGrid(firstConfigPath, firstTabGrid);
-        if (checker.cxb().hig())
+        if (checker.GetDaemon().IsInstalled())
             LoadConnectionGrid(secondConfigPath, secondTabGrid);
     }
 

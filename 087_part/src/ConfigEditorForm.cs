@@ -133,7 +133,7 @@ public sealed partial class ConfigEditorForm : Form
         try
         {
             checker = context;
-            hasFullAccess = context.gzb().gou();
+            hasFullAccess = context.GetAccess().HasFullAccess();
             InitializeComponent();
             if (!value)
             {
@@ -159,12 +159,12 @@ public sealed partial class ConfigEditorForm : Form
 
             // Each RemoveAt below works on the tab collection as it is after any earlier removal,
             // so the order of these three checks decides which page each index refers to.
-            if (!checker.cxa().hig())
+            if (!checker.GetBotAgent().IsInstalled())
             {
                 configTabs.TabPages.RemoveAt(0);
             }
 
-            if (!checker.cxb().hig())
+            if (!checker.GetDaemon().IsInstalled())
             {
                 configTabs.TabPages.RemoveAt(1);
             }
@@ -173,21 +173,21 @@ public sealed partial class ConfigEditorForm : Form
             {
                 configTabs.TabPages.RemoveAt(2);
             }
-            firstConfigPath = context.cxa().elr();
-            secondConfigPath = context.cxb().elr();
-            firstSourcePath = context.cxa().els();
-            footerText = context.cxb().els();
+            firstConfigPath = context.GetBotAgent().GetConfigPath();
+            secondConfigPath = context.GetDaemon().GetConfigPath();
+            firstSourcePath = context.GetBotAgent().ReadConfigXml();
+            footerText = context.GetDaemon().ReadConfigXml();
 
             // The service is matched by exact, case-sensitive ServiceName. Nothing starts or
             // queries the service; it is only checked for presence.
             serviceInstalled = ServiceController.GetServices().FirstOrDefault(service => service.ServiceName == "A2019_Service") != null;
 
-            if (checker.cxb().hig() && !checker.cxa().hig() && !checker.gzb().gou())
+            if (checker.GetDaemon().IsInstalled() && !checker.GetBotAgent().IsInstalled() && !checker.GetAccess().HasFullAccess())
             {
                 serviceButton.Visible = false;
                 runButton.Location = new System.Drawing.Point(468, 500);
             }
-            else if (checker.cxa().hig() && !checker.cxb().hig() && !checker.gzb().gou())
+            else if (checker.GetBotAgent().IsInstalled() && !checker.GetDaemon().IsInstalled() && !checker.GetAccess().HasFullAccess())
             {
                 serviceButton.Text = "Up&date App.config";
             }
@@ -197,9 +197,9 @@ public sealed partial class ConfigEditorForm : Form
             InitializeDefaults();
             // Every later add, edit and delete goes through these grid and lookup fields. When the
             // first component is present it takes priority, even if the second is present too.
-            if (checker.cxa().hig())
+            if (checker.GetBotAgent().IsInstalled())
             {
-                configXml = context.cxa().els();
+                configXml = context.GetBotAgent().ReadConfigXml();
                 currentSourceName = firstConfigPath;
                 appSettingsGrid = rulesGrid;
                 currentDetailGrid = tableGrid;
@@ -208,7 +208,7 @@ public sealed partial class ConfigEditorForm : Form
             }
             else
             {
-                configXml = context.cxb().els();
+                configXml = context.GetDaemon().ReadConfigXml();
                 currentSourceName = secondConfigPath;
                 appSettingsGrid = detailGrid;
                 currentDetailGrid = connectionGrid;
@@ -282,22 +282,22 @@ public sealed partial class ConfigEditorForm : Form
     /// </summary>
     private String ResolveStatusText(String item)
     {
-        if (checker.cxa().hig())
+        if (checker.GetBotAgent().IsInstalled())
 
         {
-            if (checker.cxb().hig())
+            if (checker.GetDaemon().IsInstalled())
             {
                 item = ResourceLookup.csv(-572538512);
 
             }
-            else if (!checker.cxb().hig())
+            else if (!checker.GetDaemon().IsInstalled())
             {
                 item = "SeleniumBusinessLayer";
             }
         }
         else
         {
-            if (checker.cxb().hig())
+            if (checker.GetDaemon().IsInstalled())
             {
                 item = "Daemon";
             }

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 /// <summary>
-/// Asks for a new key and value (AddSetting), or edits a row's (EditRow: bpi(key, value, required) fills it first and a
-/// required key can't be changed).
+/// Asks for a new key and value (AddSetting), or edits a row's (EditRow: LoadSetting(key, value, required) fills it
+/// first and a required key can't be changed).
 /// </summary>
 public sealed class SettingEditorDialog : Form
 {
@@ -18,10 +18,10 @@ public sealed class SettingEditorDialog : Form
         InitializeDialog(this, keyBox, valueBox);
     }
 
-    public string bpi() => keyBox.Text.Trim();
-    public string bpj() => valueBox.Text;
+    public string GetKey() => keyBox.Text.Trim();
+    public string GetValue() => valueBox.Text;
 
-    public void bpi(string key, string value, bool required)
+    public void LoadSetting(string key, string value, bool required)
     {
         keyBox.Text = key;
         valueBox.Text = value;
@@ -50,7 +50,7 @@ public sealed class SettingEditorDialog : Form
 
 /// <summary>
 /// Picks one of the offered keys (EditSetting) and gives it a value; for an existing row (EditRowWithOptions)
-/// dlk(key, value, required) fills it first and a required key can't be changed.
+/// LoadSetting(key, value, required) fills it first and a required key can't be changed.
 /// </summary>
 public sealed class KeyValueEditorDialog : Form
 {
@@ -63,15 +63,15 @@ public sealed class KeyValueEditorDialog : Form
         this.options = options;
         Text = edit ? "Edit setting" : "New setting";
         keyBox.Items.AddRange(options.Keys.Cast<object>().ToArray());
-        keyBox.SelectedIndexChanged += (sender, e) => valueBox.Text = this.options.TryGetValue(dlk(), out string value) ? value : valueBox.Text;
+        keyBox.SelectedIndexChanged += (sender, e) => valueBox.Text = this.options.TryGetValue(GetKey(), out string value) ? value : valueBox.Text;
         SettingEditorDialog.InitializeDialog(this, keyBox, valueBox);
     }
 
-    public string dlk() => keyBox.SelectedItem?.ToString() ?? string.Empty;
+    public string GetKey() => keyBox.SelectedItem?.ToString() ?? string.Empty;
 
-    public string dlk(string key) => valueBox.Text;
+    public string GetValue(string key) => valueBox.Text;
 
-    public void dlk(string key, string value, bool required)
+    public void LoadSetting(string key, string value, bool required)
     {
         if (!keyBox.Items.Contains(key))
             keyBox.Items.Add(key);

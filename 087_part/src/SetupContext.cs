@@ -1,8 +1,9 @@
 using System.IO;
 
 /// <summary>
-/// What the setup program hands the editor: its two components (cxa: the bot agent, cxb: the service/daemon) and the
-/// user's access (gzb). A component is installed (hig) when its config file exists; elr is that file and els its XML.
+/// What the setup program hands the editor: its two components (GetBotAgent: the bot agent, GetDaemon: the
+/// service/daemon) and the user's access (GetAccess). A component is installed (IsInstalled) when its config file
+/// exists; GetConfigPath is that file and ReadConfigXml its XML.
 /// </summary>
 public sealed class SetupContext
 {
@@ -17,9 +18,9 @@ public sealed class SetupContext
         access = new AccessInfo(fullAccess);
     }
 
-    public ComponentInfo cxa() => first;
-    public ComponentInfo cxb() => second;
-    public AccessInfo gzb() => access;
+    public ComponentInfo GetBotAgent() => first;
+    public ComponentInfo GetDaemon() => second;
+    public AccessInfo GetAccess() => access;
 
     public sealed class ComponentInfo
     {
@@ -30,9 +31,9 @@ public sealed class SetupContext
             this.configPath = configPath;
         }
 
-        public bool hig() => !string.IsNullOrEmpty(configPath) && File.Exists(configPath);
-        public string elr() => configPath;
-        public string els() => hig() ? File.ReadAllText(configPath) : string.Empty;
+        public bool IsInstalled() => !string.IsNullOrEmpty(configPath) && File.Exists(configPath);
+        public string GetConfigPath() => configPath;
+        public string ReadConfigXml() => IsInstalled() ? File.ReadAllText(configPath) : string.Empty;
     }
 
     public sealed class AccessInfo
@@ -44,11 +45,11 @@ public sealed class SetupContext
             this.fullAccess = fullAccess;
         }
 
-        public bool gou() => fullAccess;
+        public bool HasFullAccess() => fullAccess;
     }
 }
 
-/// <summary>A setting the editor knows: its key (brr()), default value, the values it accepts and a note.</summary>
+/// <summary>A setting the editor knows: its key (GetKey()), default value, the values it accepts and a note.</summary>
 public sealed class ServerProfile
 {
     private readonly string key;
@@ -64,9 +65,9 @@ public sealed class ServerProfile
         Note = note;
     }
 
-    public static ServerProfile brr(string key, string defaultValue, string[] allowedValues, string note) => new ServerProfile(key, defaultValue, allowedValues, note);
+    public static ServerProfile Create(string key, string defaultValue, string[] allowedValues, string note) => new ServerProfile(key, defaultValue, allowedValues, note);
 
-    public string brr() => key;
+    public string GetKey() => key;
 }
 
 /// <summary>The editor's texts are stored encrypted; each stands as a placeholder naming its id.</summary>

@@ -87,7 +87,7 @@ namespace RalneFen
         {
             // This is set before anything else so that services and dialogs created during
             // initialisation can find the application's main window.
-            System.Windows.Application.Current.MainWindow = (Window) this;
+            System.Windows.Application.Current.MainWindow = this;
 
             InitServices();
 

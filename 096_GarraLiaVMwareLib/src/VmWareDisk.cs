@@ -115,7 +115,7 @@ namespace GarraLia.VMwareLib
                 {
 	                byte[] buffer = new byte[resteDividedCount];
                     var offset = (nStartSector + i * 4096) * _vixDiskLib.SectorSize + (blockDividedCount) * nRetBlockLength;
-                    Buffer.BlockCopy(readBuffers, (int)blockDividedCount * nRetBlockLength, buffer, 0, resteDividedCount);
+                    Buffer.BlockCopy(readBuffers, blockDividedCount * nRetBlockLength, buffer, 0, resteDividedCount);
                     yield return new VmBlockItem() { Buffers = buffer, Offset = offset, Index = offset / nRetBlockLength };
                 }
                 i++;
@@ -143,7 +143,7 @@ namespace GarraLia.VMwareLib
                 {
 	                byte[] buffer = new byte[blockDividedCount];
                     var offset = (nStartSector + i * 4096) * _vixDiskLib.SectorSize + (resteDividedCount) * nRetBlockLength;
-                    Buffer.BlockCopy(readBuffers, (int)resteDividedCount * nRetBlockLength, buffer, 0, blockDividedCount);
+                    Buffer.BlockCopy(readBuffers, resteDividedCount * nRetBlockLength, buffer, 0, blockDividedCount);
                     yield return new VmBlockItem() { Buffers = buffer, Offset = offset, Index = offset / nRetBlockLength };
                 }
             }

@@ -919,7 +919,7 @@ public sealed class AzureCloudProvider : CloudClass
                 byte[] data = new byte[count];
                 // One id slot for each block, rounded up. A 10 MiB file gives 3 blocks (4, 4 and 2
                 // MiB). A zero-length file gives no blocks, and the loop does not run.
-                string[] blockIds = new string[Convert.ToInt32(Math.Ceiling((decimal) (((decimal) el.fileLenght) / ((decimal) count))))];
+                string[] blockIds = new string[Convert.ToInt32(Math.Ceiling(el.fileLenght / ((decimal)count)))];
                 int num2 = 0;
                 int num5 = 0;
                 // The file's date, formatted with the invariant culture, is sent along with the

@@ -11,12 +11,12 @@ internal sealed class SecureStringWrapper : IDisposable, ISecureCharBuffer
     /// <summary>
     /// Set to null by Dispose; any use after that throws NullReferenceException.
     /// </summary>
-    private  SecureString huo = new SecureString();
+    private  SecureString secureString = new SecureString();
     public SecureStringWrapper()
     {               
     }
 
-    public int Length() => this.huo.Length;
+    public int Length() => this.secureString.Length;
 
     public ISecureCharBuffer CreateEmpty()
     {
@@ -39,7 +39,7 @@ internal sealed class SecureStringWrapper : IDisposable, ISecureCharBuffer
         char plaintTextChar = '\0';
         try
         {
-            stringPointer = Marshal.SecureStringToGlobalAllocUnicode(this.huo);
+            stringPointer = Marshal.SecureStringToGlobalAllocUnicode(this.secureString);
             // SecureStringToGlobalAllocUnicode produces UTF-16, so char n sits at byte offset n *
             // 2.
             plaintTextChar = (char)Marshal.ReadInt16(stringPointer, index * 2);
@@ -63,22 +63,22 @@ internal sealed class SecureStringWrapper : IDisposable, ISecureCharBuffer
     /// </summary>
     public void SetByteAt(int index, ref byte value)
     {
-        int currentLength = this.huo.Length;
+        int currentLength = this.secureString.Length;
         while (true)
         {
             if (currentLength > index)
             {
-                this.huo.SetAt(index, ToStoredChar(value, index));
+                this.secureString.SetAt(index, ToStoredChar(value, index));
                 return;
             }
 
             if (currentLength == index)
             {
-                this.huo.AppendChar(ToStoredChar(value, currentLength));
+                this.secureString.AppendChar(ToStoredChar(value, currentLength));
                 return;
             }
 
-            this.huo.AppendChar(ToStoredChar(0, currentLength));
+            this.secureString.AppendChar(ToStoredChar(0, currentLength));
             currentLength++;
         }
     }
@@ -94,11 +94,11 @@ internal sealed class SecureStringWrapper : IDisposable, ISecureCharBuffer
     /// <summary>
     /// Empties the buffer, but the object stays usable, unlike after Dispose.
     /// </summary>
-    public void ClearSecureString() => this.huo.Clear();
+    public void ClearSecureString() => this.secureString.Clear();
 
     public void Dispose()
     {
-        this.huo.Dispose();
-        this.huo = null;
+        this.secureString.Dispose();
+        this.secureString = null;
     }
 }

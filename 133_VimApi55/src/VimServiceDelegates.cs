@@ -1,6 +1,6 @@
 // Delegates of the VimService events, in the form wsdl.exe gives them to an asynchronous operation:
 // the sender and the completion arguments (result or error) of the call started with the ...Async method.
-// VimService.2.cs imports the namespace VimApi too; no type of this fragment stands in it.
+// VimService.HostConfigEvents.cs imports the namespace VimApi too; no type of this fragment stands in it.
 namespace VimApi { }
 
 namespace VimApi_55 {

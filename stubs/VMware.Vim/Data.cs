@@ -276,7 +276,7 @@ namespace VMware.Vim
 namespace VMware.Vim
 {
     /// <summary>
-    /// A file on a datastore. VmMachine.cs and VmWareOperations.cs (096) alias this type and use none of its members.
+    /// A file on a datastore. VmMachine.cs and VMWarePath.cs (096) alias this type and use none of its members.
     /// </summary>
     public class File
     {

@@ -197,11 +197,11 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
                 {ResourceLookup.csv(-572532483), ResourceLookup.csv(-572532501)}, {ResourceLookup.csv(-572532519), ResourceLookup.csv(-572532554)}, {ResourceLookup.csv(-572532549), ResourceLookup.csv(-572532605)}, {ResourceLookup.csv(-572532618), ResourceLookup.csv(-572532639)}
             };
 
-            ServerProfile profileSpecActive = ServerProfile.brr(ResourceLookup.csv(-572532631), ResourceLookup.csv(-572532479), new[]
+            ServerProfile profileSpecActive = ServerProfile.Create(ResourceLookup.csv(-572532631), ResourceLookup.csv(-572532479), new[]
             {
                 ResourceLookup.csv(-572532479), ResourceLookup.csv(-572532646), ResourceLookup.csv(-572532664), ResourceLookup.csv(-572532678)
             }, ResourceLookup.csv(-572532690));
-            entriesByKey = new Dictionary<string, ServerProfile>(StringComparer.InvariantCultureIgnoreCase) { { profileSpecActive.brr(), profileSpecActive } };
+            entriesByKey = new Dictionary<string, ServerProfile>(StringComparer.InvariantCultureIgnoreCase) { { profileSpecActive.GetKey(), profileSpecActive } };
         }
         catch (Exception e)
         {
@@ -267,7 +267,7 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
             {
                 // Reached only when nothing is unsaved. firstStateFlag is a nullable bool, so null
                 // skips this warning.
-                if (firstStateFlag != null && !(bool)firstStateFlag && checker.cxa().hig())
+                if (firstStateFlag != null && !(bool)firstStateFlag && checker.GetBotAgent().IsInstalled())
                 {
                     ShowWarning(ResourceLookup.csv(-572531951), null);
                 }
@@ -294,9 +294,9 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
                     result = frmNewSetting.ShowDialog(this);
                     if (result == DialogResult.OK)
                     {
-                        string newSetinngKey = frmNewSetting.bpi();
+                        string newSetinngKey = frmNewSetting.GetKey();
                         bool valid;
-                        string newSettingValue = frmNewSetting.bpj();
+                        string newSettingValue = frmNewSetting.GetValue();
                         valid = false;
                         foreach (DataGridViewRow row in dgv.Rows)
                         {
@@ -371,8 +371,8 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
                     result = newSetting.ShowDialog(this);
                     if (result == DialogResult.OK)
                     {
-                        newSettingKey = newSetting.dlk();
-                        string newSettingValue = newSetting.dlk(newSettingKey);
+                        newSettingKey = newSetting.GetKey();
+                        string newSettingValue = newSetting.GetValue(newSettingKey);
 
                         bool valid = false;
                         indexOfDb = -1;
@@ -483,7 +483,7 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
                     if (currentSettings.ContainsKey(currentKey)) { exists = true; }
                 }
 
-                frmNewSetting.bpi(currentKey, cells[1].Value.ToString(), exists);
+                frmNewSetting.LoadSetting(currentKey, cells[1].Value.ToString(), exists);
                 DialogResult result;
 
                 do
@@ -491,8 +491,8 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
                     result = frmNewSetting.ShowDialog(this);
                     if (result == DialogResult.OK)
                     {
-                        string newKey = frmNewSetting.bpi();
-                        string newVal = frmNewSetting.bpj();
+                        string newKey = frmNewSetting.GetKey();
+                        string newVal = frmNewSetting.GetValue();
 
                         bool valid = false;
                         // The duplicate check runs only when the key changed other than by letter
@@ -612,14 +612,14 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
                 // This lookup is case-sensitive, unlike the row comparisons below, which
                 // lower-case both sides.
                 bool exists = currentSettings.Any(x => x.Key == currentSettingKey);
-                newSetting.dlk(currentSettingKey, cells[1].Value.ToString(), exists);
+                newSetting.LoadSetting(currentSettingKey, cells[1].Value.ToString(), exists);
                 do
                 {
                     result = newSetting.ShowDialog(this);
                     if (result == DialogResult.OK)
                     {
-                        newSettingKey = newSetting.dlk();
-                        string newSettingValue = newSetting.dlk(newSettingKey);
+                        newSettingKey = newSetting.GetKey();
+                        string newSettingValue = newSetting.GetValue(newSettingKey);
                         bool valid = false;
                         indexOfDb = -1;
                         indexOfSysDb = -1;
@@ -901,7 +901,7 @@ public sealed partial class ConfigEditorForm : System.Windows.Forms.Form
 
             // The sources are compared only when both checker results report true. Otherwise no
             // question is asked and the method returns true.
-            if (checker.cxa().hig() && checker.cxb().hig())
+            if (checker.GetBotAgent().IsInstalled() && checker.GetDaemon().IsInstalled())
             {
                 pendingChanges = string.Empty;
 
